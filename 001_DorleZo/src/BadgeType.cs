@@ -1,0 +1,13 @@
+namespace DorleZo;
+
+
+/// <summary>
+/// Kind of glyph a badge shows.
+/// </summary>
+public enum BadgeType
+{
+    Normal,
+    Exclamation,
+    Question,
+    Alarm
+}

@@ -1,0 +1,12 @@
+namespace DorleZo;
+
+
+/// <summary>
+/// Bullet shape drawn before a heading.
+/// </summary>
+public enum HeadingBulletType
+{
+    CIRCLE,
+    SQUARE,
+    CHECKMARK,
+}

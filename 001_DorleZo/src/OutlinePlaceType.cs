@@ -1,0 +1,12 @@
+namespace DorleZo;
+
+
+public enum OutlinePlaceType
+{
+    NONE,
+    LEFT,
+    TOP,
+    RIGHT,
+    BOTTOM,
+    ALL
+}

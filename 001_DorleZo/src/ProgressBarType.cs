@@ -1,0 +1,10 @@
+namespace DorleZo;
+
+/// <summary>
+/// Progress indicator shape.
+/// </summary>
+public enum ProgressBarType
+{
+    Bar,
+    Circular,
+}

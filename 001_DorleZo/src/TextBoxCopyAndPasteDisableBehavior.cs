@@ -1,0 +1,62 @@
+using Microsoft.Xaml.Behaviors;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace DorleZo
+{
+	/// <summary>
+	/// Blocks Ctrl+A always, and Ctrl+C and Ctrl+Delete when CanCopyOrCut is false; only exact
+	/// Control is matched, so Ctrl+Shift combinations pass through.
+	/// </summary>
+	public class TextBoxCopyAndPasteDisableBehavior : Behavior<TextBox>
+	{
+		public static readonly DependencyProperty CanCopyOrCutProperty
+			= DependencyProperty.Register("CanCopyOrCut",
+										  typeof(bool),
+										  typeof(TextBoxCopyAndPasteDisableBehavior),
+										  new FrameworkPropertyMetadata(true));
+
+		public bool CanCopyOrCut
+		{
+			get => (bool)GetValue(CanCopyOrCutProperty);
+			set => SetValue(CanCopyOrCutProperty, value);
+		}
+
+		protected override void OnAttached()
+		{
+			base.OnAttached();
+			AssociatedObject.PreviewKeyDown += AssociatedObject_PreviewKeyDown;
+		}
+
+		protected override void OnDetaching()
+		{
+			base.OnDetaching();
+			AssociatedObject.PreviewKeyDown -= AssociatedObject_PreviewKeyDown;
+		}
+
+		private void AssociatedObject_PreviewKeyDown(object sender, KeyEventArgs e)
+		{
+			// Ctrl+A is swallowed whatever CanCopyOrCut says, so select-all by keyboard never
+			// works in a box using this behavior.
+			if (Keyboard.Modifiers == ModifierKeys.Control &&
+				e.Key == Key.A)
+			{
+				e.Handled = true;
+			}
+
+			// Copy 또는 
+			if (CanCopyOrCut == false &&
+				Keyboard.Modifiers == ModifierKeys.Control)
+			{
+				// Only Key.C and Key.Delete are checked here; Key.X and Key.V are not in this
+				// test.
+				if (e.Key == Key.Delete ||
+					e.Key == Key.C)
+				{
+					e.Handled = true;
+				}
+			}
+		}
+	}
+}

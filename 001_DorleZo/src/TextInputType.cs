@@ -1,0 +1,11 @@
+namespace DorleZo;
+
+
+/// <summary>
+/// Single-line or multiline text entry.
+/// </summary>
+public enum TextInputType
+{
+    Default,
+    Multiline,
+}

@@ -1,0 +1,10 @@
+using EldaVio;
+
+namespace PellaRen;
+
+/// <summary>
+/// Files come back as AsBoardFile items.
+/// </summary>
+public class AsBoardFileListResponseDTO : GetResponseBaseDTO<AsBoardFile>
+{
+}

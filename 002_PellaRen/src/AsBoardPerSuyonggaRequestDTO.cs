@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using LanvoRix;
+using EldaVio;
+
+namespace PellaRen;
+
+/// <summary>
+/// Service-board list filter scoped to one customer through SuyPkMain.
+/// </summary>
+public class AsBoardPerSuyonggaRequestDTO : GetRequestBaseDTO
+{
+
+    /// <summary>
+    /// 수용가 식별자 (수용가 정보 확인 시 사용 )
+    /// </summary>
+    public string? SuyPkMain { get; set; }
+
+    // 로그인한 회사 기준인지 공급자 기준인지
+    public TargetFilterType TargetFilterType { get; set; }
+
+    // =======================
+    // 검색
+    // =======================
+    // 접수 일자 검색 (요청/처리/완료)
+    public AsReqDateType AsReqDateType { get; set; }
+    /// <summary>
+    /// From and to bound the date chosen by AsReqDateType; an unset DateTime is DateTime.MinValue.
+    /// </summary>
+    public DateTime FromDateTime { get; set; }
+    public DateTime ToDateTime { get; set; }
+
+    // 상태 관련
+    public AsStatus AsStatus { get; set; }
+    public string? AsTypeCode { get; set; }
+    public BoardDmlType BoardDmlType { get; set; }
+    /// <summary>
+    /// Defaults to empty, never null, when no ids are sent.
+    /// </summary>
+    public IEnumerable<int> TargetIdList { get; set; } = Enumerable.Empty<int>();
+
+    // 요청
+    public string? ReqUser { get; set; }
+    public string? ReqContent { get; set; }
+
+    // ======================================
+    // 수용가 정보 
+    // =======================================
+
+    /// <summary>
+    /// 수용가 Filter 조건 
+    /// </summary>
+    public FilterSuyonggaInfo? FilterSuyonggaInfo { get; set; }
+
+    /// <summary>
+    /// 계량기 Filter 조건 
+    /// </summary>
+    public FilterMeterUnitInfo? FilterMeterUnitInfo { get; set; }
+
+    /// <summary>
+    /// 단말기 Filter 조건 
+    /// </summary>
+    public FilterRmUnitInfo? FilterRmUnitInfo { get; set; }
+
+    /// <summary>
+    /// 충전기 Filter 조건 
+    /// </summary>
+    public FilterChargingInfo? FilterChargingInfo { get; set; }
+
+    /// <summary>
+    /// 회사별 Status 리스트
+    /// </summary>
+    public IEnumerable<CompanyFilterStatusInfo> CompanyFilterStatusList { get; set; } = Enumerable.Empty<CompanyFilterStatusInfo>();
+
+}

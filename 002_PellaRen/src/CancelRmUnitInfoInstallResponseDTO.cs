@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen;
+
+/// <summary>
+/// Returns the affected target through the shared set response base.
+/// </summary>
+public class CancelRmUnitInfoInstallResponseDTO : SetResponseBaseDTO<TargetInfo>
+{
+
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen;
+
+/// <summary>
+/// Charge changes travel in the base payload.
+/// </summary>
+public class CommChargeChangesResponseDTO : GetResponseBaseDTO<CommChargeChanges>
+{
+
+}

@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Parameterless lookup of communication charges.
+    /// </summary>
+    public class CommChargeRequestDTO : GetRequestBaseDTO
+    {
+
+    }
+}

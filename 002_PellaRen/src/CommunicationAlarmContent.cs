@@ -1,0 +1,8 @@
+namespace PellaRen;
+
+/// <summary>
+/// Holds no members yet.
+/// </summary>
+public class CommunicationAlarmContent
+{
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Sets the defect expiration on the given remote unit records.
+    /// </summary>
+    public class CompanyInstallStatusDefectExpirationSetRequestDTO : SetRequestBaseDTO<RmUnitInfo>
+    {
+    }
+}

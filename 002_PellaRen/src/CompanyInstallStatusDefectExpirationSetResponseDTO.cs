@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Echoes the remote units that were updated.
+    /// </summary>
+    public class CompanyInstallStatusDefectExpirationSetResponseDTO : SetResponseBaseDTO<RmUnitInfo>
+    {
+    }
+}

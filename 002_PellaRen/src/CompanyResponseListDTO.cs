@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns company rows for the list request.
+    /// </summary>
+    public class CompanyResponseListDTO : GetResponseBaseDTO<CompanyInfo>
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Parameterless lookup of company types.
+    /// </summary>
+    public  class CompanyTypeRequestDTO : GetRequestBaseDTO
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+using EldaVio;
+
+namespace PellaRen;
+
+/// <summary>
+/// Files come back as ComplaintBoardFile items.
+/// </summary>
+public class ComplaintBoardFileListResponseDTO : GetResponseBaseDTO<ComplaintBoardFile>
+{
+}

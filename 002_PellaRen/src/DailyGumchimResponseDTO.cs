@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns DailyGumchimData rows. This type adds no fields.
+    /// </summary>
+    public class DailyGumchimResponseDTO : GetResponseBaseDTO<DailyGumchimData>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns OnsiteGumchim on-site readings. This type adds no fields.
+    /// </summary>
+    public class DirectMeterGumchimDataResponseDTO : GetResponseBaseDTO<OnsiteGumchim>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns SuyonggaInfoExtension rows. This type adds no fields.
+    /// </summary>
+    public class GumchimSnsAlarmRegistrationTargetResponseDTO : GetResponseBaseDTO<SuyonggaInfoExtension>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns ListNoticeMeterValue rows. This type adds no fields.
+    /// </summary>
+    public class GumchimSnsAlarmResponseDTO : GetResponseBaseDTO<ListNoticeMeterValue>
+    {
+    }
+}

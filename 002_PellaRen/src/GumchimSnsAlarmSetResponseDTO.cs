@@ -1,0 +1,10 @@
+using EldaVio;
+
+namespace PellaRen;
+
+/// <summary>
+/// Echoes ListNoticeMeterValue rows.
+/// </summary>
+public class GumchimSnsAlarmSetResponseDTO : SetResponseBaseDTO<ListNoticeMeterValue>
+{
+}

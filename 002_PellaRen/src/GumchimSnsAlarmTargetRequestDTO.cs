@@ -1,0 +1,14 @@
+using EldaVio;
+
+namespace PellaRen;
+
+/// <summary>
+/// FilterSuyonggaSearch is nullable, so it may be left unset.
+/// </summary>
+public class GumchimSnsAlarmTargetRequestDTO : GetRequestBaseDTO
+{
+    /// <summary>
+    /// スリンク検索情報
+    /// </summary>
+    public FilterSuyonggaSearch? FilterSuyonggaSearch { get; set; }
+}

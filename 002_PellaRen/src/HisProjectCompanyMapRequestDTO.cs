@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Parameterless mapping query.
+    /// </summary>
+    public  class HisProjectCompanyMapRequestDTO : GetRequestBaseDTO
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns project rows.
+    /// </summary>
+    public class HisProjectResponseDTO : GetResponseBaseDTO<HisProject>
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    public class HisSuyonggaLinkListResponseDTO : GetResponseBaseDTO<SuyonggaLink>
+    {
+    }
+}

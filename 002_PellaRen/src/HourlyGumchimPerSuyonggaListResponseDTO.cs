@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns HourlyGumchimData rows. This type adds no fields.
+    /// </summary>
+    public class HourlyGumchimPerSuyonggaListResponseDTO : GetResponseBaseDTO<HourlyGumchimData>
+    {
+    }
+}

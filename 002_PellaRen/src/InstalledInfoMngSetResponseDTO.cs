@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Carries a bool result for the save.
+    /// </summary>
+    public class InstalledInfoMngSetResponseDTO : SetResponseBaseDTO<bool>
+    {
+    }
+}

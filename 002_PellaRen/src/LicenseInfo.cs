@@ -1,0 +1,141 @@
+using LanvoRix;
+using System.Linq;
+
+namespace PellaRen
+{
+
+
+    [Table("WTILICENSE_INFO_TB")]
+    public class LicenseInfo : BaseDmlInsert
+    {
+        /// <summary>
+        /// This one constant serves ToLicenseItemType and ToFreePeriod alike, so both change
+        /// together if it changes.
+        /// </summary>
+        public const string FreePeriodItemName = "무상기간";
+
+        /// <summary>
+        /// Defaults to 0 until a value is read from the column.
+        /// </summary>
+        [Column("ROW_NO")]
+        public int RowNo { get; set; } = 0;
+
+        [Column("BIZ_YEAR")]
+        public string BizYear { get; set; }
+
+        [Column("PROJECT_NM")]
+        public string ProjectName { get; set; }
+
+        [Column("PROJECT_ITEM")]
+        public string ProjectItem { get; set; }
+
+        [Column("PROJECT_ITEM_NM")]
+        public string ProjectItemName { get; set; }
+
+        [Column("PROJECT_ITEM_TYPE")]
+        public LicenseItemType ProjectItemType { get; set; }
+
+        [Column("PROJECT_QTY")]
+        public int? ProjectQuantity { get; set; }
+
+        [Column("COMPLETION_MONTH")]
+        public string CompletionMonth { get; set; }
+
+        [Column("MAINT_ITEM")]
+        public string MaintenanceItem { get; set; }
+
+        [Column("MAINT_ITEM_NM")]
+        public string MaintenanceItemName { get; set; }
+
+        [Column("MAINT_ITEM_TYPE")]
+        public LicenseItemType MaintenanceItemType { get; set; }
+
+        [Column("FREE_PERIOD_YN")]
+        public bool IsFreePeriod { get; set; }
+
+        [Column("MAINT_QTY")]
+        public int? MaintenanceQuantity { get; set; }
+
+        [Column("GOODS_IDENT_NO")]
+        public string GoodsIdentNo { get; set; }
+
+        [Column("GOODS_IDENT_NO_QUERY_LINK_ADDR")]
+        public string GoodsIdentNoQueryLinkAddress { get; set; }
+
+        [Column("MAINT_START_MONTH")]
+        public string MaintenanceStartMonth { get; set; }
+
+        [Column("MAINT_END_MONTH")]
+        public string MaintenanceEndMonth { get; set; }
+
+        [Column("NOTE")]
+        public string Note { get; set; }
+
+        /// <summary>
+        /// Rows marked free period report the project quantity and other rows report the
+        /// maintenance quantity, so a free-period row with ProjectQuantity 5 and
+        /// MaintenanceQuantity null yields 5.
+        /// </summary>
+        public int? MaintenanceLicenseQuantity { get => IsFreePeriod ? ProjectQuantity : MaintenanceQuantity; }
+
+
+        /// <summary>
+        /// Whitespace is removed and ASCII letters are lower-cased before matching, so " Mobile App
+        /// " maps to MobileApp. Null, blank and unlisted names map to Unknown.
+        /// </summary>
+        public static LicenseItemType ToLicenseItemType(string itemName)
+        {
+            var name = Normalize(itemName).ToLowerInvariant();
+
+            return name switch
+            {
+                "메인모듈" => LicenseItemType.MainModule,
+                "원격모듈" => LicenseItemType.RemoteModule,
+                "빌더모듈" => LicenseItemType.BuilderModule,
+                "확장모듈" => LicenseItemType.ExtensionModule,
+                "기물관리모듈" => LicenseItemType.MeterManagementModule,
+                "mobileapp" => LicenseItemType.MobileApp,
+                "복지모듈" => LicenseItemType.WelfareModule,
+                "client" => LicenseItemType.Client,
+                FreePeriodItemName => LicenseItemType.FreePeriod,
+                _ => LicenseItemType.Unknown
+            };
+        }
+
+        /// <summary>
+        /// MobileApp maps to Content and the module and client items map to User. FreePeriod and
+        /// Unknown return null, so callers must handle a null account type.
+        /// </summary>
+        public static LicenseAccountType? ToLicenseAccountType(LicenseItemType itemType)
+        {
+            return itemType switch
+            {
+                LicenseItemType.MobileApp => LicenseAccountType.Content,
+                LicenseItemType.MainModule or LicenseItemType.RemoteModule or LicenseItemType.BuilderModule or LicenseItemType.ExtensionModule
+                    or LicenseItemType.MeterManagementModule or LicenseItemType.WelfareModule or LicenseItemType.Client => LicenseAccountType.User,
+                _ => null
+            };
+        }
+
+        /// <summary>
+        /// A row counts as free period if either the item code or the item name equals the
+        /// free-period name once whitespace is removed. There is no lower-casing here, unlike
+        /// ToLicenseItemType.
+        /// </summary>
+        public static bool ToFreePeriod(string maintenanceItem, string maintenanceItemName)
+        {
+            return Normalize(maintenanceItem) == FreePeriodItemName || Normalize(maintenanceItemName) == FreePeriodItemName;
+        }
+
+        /// <summary>
+        /// Null or all-whitespace input becomes an empty string, so callers never get null back.
+        /// Inner spaces are removed as well, not just the ends.
+        /// </summary>
+        private static string Normalize(string value)
+        {
+            return string.IsNullOrWhiteSpace(value)
+                ? string.Empty
+                : new string(value.Where(c => !char.IsWhiteSpace(c)).ToArray());
+        }
+    }
+}

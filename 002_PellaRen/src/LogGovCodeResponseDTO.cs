@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns area code rows.
+    /// </summary>
+    public  class LogGovCodeResponseDTO : GetResponseBaseDTO<LocGovCodeInfo>
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns menu group rows.
+    /// </summary>
+    public class MenuGroupResponseDTO : GetResponseBaseDTO<MenuGroupInfo>
+    {
+    }
+}

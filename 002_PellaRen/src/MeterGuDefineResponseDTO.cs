@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns meter definition rows.
+    /// </summary>
+    public class MeterGuDefineResponseDTO : GetResponseBaseDTO<MeterGuDefine>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns MeterStatusInfo items for the map job history.
+    /// </summary>
+    public class MeterJobHistoryGisInfoResponseDTO : GetResponseBaseDTO<MeterStatusInfo>
+    {
+    }
+}

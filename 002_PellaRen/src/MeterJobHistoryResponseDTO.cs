@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns MeterStatusInfo items.
+    /// </summary>
+    public class MeterJobHistoryResponseDTO : GetResponseBaseDTO<MeterStatusInfo>
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using LanvoRix;
+using EldaVio;
+using FenteTro;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns job rows in the base list.
+    /// </summary>
+    public class MeterJobListBySuyonggaResponseDTO: GetResponseBaseDTO<TargetInfo>
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using EldaVio;
+using FenteTro;
+using FenteTro.Dto;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Has no fields, so it still serialises as an empty object.
+    /// </summary>
+    public class MeterJobOverviewRequestDTO
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+using LanvoRix;
+using EldaVio;
+using FenteTro;
+
+namespace PellaRen
+{
+    public class MeterJobStatusPerWorkersListResponseDTO: GetResponseBaseDTO<TargetInfo>
+    {
+    }
+}

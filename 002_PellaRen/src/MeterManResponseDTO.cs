@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns meter reader rows.
+    /// </summary>
+    public class MeterManResponseDTO : GetResponseBaseDTO<MeterManInfo>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns MobileRefDeviceInfo items.
+    /// </summary>
+    public class MobileGisDeviceMeterDetailResponseDTO : GetResponseBaseDTO<MobileRefDeviceInfo>
+    {
+    }
+}

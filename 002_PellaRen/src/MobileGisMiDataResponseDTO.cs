@@ -1,0 +1,12 @@
+using EldaVio;
+using LanvoRix.SmartMetering;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns HisMinuteRefReportWtl items.
+    /// </summary>
+    public class MobileGisMiDataResponseDTO : GetResponseBaseDTO<HisMinuteRefReportWtl>
+    {
+    }
+}

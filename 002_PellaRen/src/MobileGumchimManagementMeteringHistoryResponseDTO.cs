@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns MeteringHistoryData items.
+    /// </summary>
+    public class MobileGumchimManagementMeteringHistoryResponseDTO : GetResponseBaseDTO<MeteringHistoryData>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Paged idle customer rows.
+    /// </summary>
+    public class MobileNonOperationalSuyonggaListResponseDTO : GetResponseBaseDTO<MobileNonOperationSuyongga>
+    {
+    }
+}

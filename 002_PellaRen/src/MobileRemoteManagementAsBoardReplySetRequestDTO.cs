@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Saves replies to service requests.
+    /// </summary>
+    public class MobileRemoteManagementAsBoardReplySetRequestDTO : EldaVio.SetRequestBaseDTO<MobileAsBoardReply>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Paged communication fault rows.
+    /// </summary>
+    public class MobileRemoteManagementCommunicationErrorListResponseDTO : GetResponseBaseDTO<MobileCommunicationError>
+    {
+    }
+}

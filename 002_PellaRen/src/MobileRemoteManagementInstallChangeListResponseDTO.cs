@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Paged install change rows.
+    /// </summary>
+    public class MobileRemoteManagementInstallChangeListResponseDTO : GetResponseBaseDTO<MobileInstallChange>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns the saved install change requests.
+    /// </summary>
+    public class MobileRemoteManagementInstallChangeSetResponseDTO : SetResponseBaseDTO<MobileInstallChangeReq>
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using LanvoRix;
+using LanvoRix.SmartMetering;
+using EldaVio;
+
+namespace PellaRen
+{
+    public class MobileRmUnitInfoListRequestDTO : GetRequestBaseDTO
+    {
+        /// <summary>
+        /// Search filter for the RmUnit list.
+        /// </summary>
+        public MobileSearchFilter SearchFilter { get; set; } 
+    }
+}

@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns RmUnitSearchResult items.
+    /// </summary>
+    public class MobileRmUnitInfoListResponseDTO : GetResponseBaseDTO<RmUnitSearchResult>
+    {
+
+    }
+}

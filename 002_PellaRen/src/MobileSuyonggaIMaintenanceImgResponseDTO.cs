@@ -1,0 +1,10 @@
+namespace PellaRen
+{
+    /// <summary>
+    /// Single maintenance image for the requested file key.
+    /// </summary>
+    public class MobileSuyonggaIMaintenanceImgResponseDTO
+    {
+        public HisSuyonggaMaintenanceImg HisSuyonggaMaintenanceImg { get; set; }
+    }
+}

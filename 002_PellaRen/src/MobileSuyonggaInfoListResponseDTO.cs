@@ -1,0 +1,12 @@
+using LanvoRix.SmartMetering;
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns SuyonggaSearchResult items.
+    /// </summary>
+    public class MobileSuyonggaInfoListResponseDTO : GetResponseBaseDTO<SuyonggaSearchResult>
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using EldaVio;
+
+using LanvoRix.SmartMetering;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Maintenance history for one customer over a date range.
+    /// </summary>
+    public class MobileSuyonggaMaintenanceRequestDTO : GetRequestBaseDTO
+    {
+        public string SuyPkMain { get; set; }
+
+        public DateTime FromDateTime { get; set; }
+
+        public DateTime ToDateTime { get; set; }
+    }
+}

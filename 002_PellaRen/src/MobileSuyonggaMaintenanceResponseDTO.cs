@@ -1,0 +1,13 @@
+using EldaVio;
+
+using LanvoRix.SmartMetering;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns MobileMaintenanceInfo items.
+    /// </summary>
+    public class MobileSuyonggaMaintenanceResponseDTO : GetResponseBaseDTO<MobileMaintenanceInfo>
+    {
+    }
+}

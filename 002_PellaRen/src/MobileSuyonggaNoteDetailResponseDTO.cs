@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns SuyonggaNote items.
+    /// </summary>
+    public class MobileSuyonggaNoteDetailResponseDTO : GetResponseBaseDTO<SuyonggaNote>
+    {
+    }
+}

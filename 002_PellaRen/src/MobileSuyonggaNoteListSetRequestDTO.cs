@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Saves a batch of SuyonggaNote items.
+    /// </summary>
+    public class MobileSuyonggaNoteListSetRequestDTO : SetRequestBaseDTO<SuyonggaNote>
+    {
+    }
+}

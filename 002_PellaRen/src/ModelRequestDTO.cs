@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Parameterless lookup of models.
+    /// </summary>
+    public  class ModelRequestDTO : GetRequestBaseDTO
+    {
+
+    }
+}

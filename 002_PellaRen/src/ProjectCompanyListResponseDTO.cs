@@ -1,0 +1,7 @@
+using EldaVio;
+
+namespace PellaRen;
+
+public class ProjectCompanyListResponseDTO : GetResponseBaseDTO<ProjectCompanyBundleInfo>
+{
+}

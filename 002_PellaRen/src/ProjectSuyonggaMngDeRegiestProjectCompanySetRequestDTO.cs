@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Deregisters contractor mappings by id.
+    /// </summary>
+    public class ProjectSuyonggaMngDeRegiestProjectCompanySetRequestDTO : SetRequestBaseDTO<int>
+    {
+    }
+}

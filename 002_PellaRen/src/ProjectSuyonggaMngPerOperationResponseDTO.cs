@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns matching target rows.
+    /// </summary>
+    public class ProjectSuyonggaMngPerOperationResponseDTO : GetResponseBaseDTO<TargetInfo>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns matching target rows.
+    /// </summary>
+    public class ProjectSuyonggaMngPerSuyonggaResponseDTO : GetResponseBaseDTO<TargetInfo>
+    {
+
+    }
+}

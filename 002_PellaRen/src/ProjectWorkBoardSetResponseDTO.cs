@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns the saved board entry through the shared set response base.
+    /// </summary>
+    public class ProjectWorkBoardSetResponseDTO : SetResponseBaseDTO<ProjectWorkBoardInfo>
+    {
+
+    }
+}

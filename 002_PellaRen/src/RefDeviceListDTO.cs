@@ -1,0 +1,11 @@
+using LanvoRix;
+using EldaVio;
+
+namespace PellaRen;
+public class RefDeviceListRequestDTO : GetRequestBaseDTO
+{
+}
+
+public class RefDeviceListResponseDTO : GetResponseBaseDTO<RefDeviceInfo?>
+{
+}

@@ -1,0 +1,10 @@
+using LanvoRix;
+using EldaVio;
+
+namespace PellaRen
+{
+    public class RelayQueueResponseDTO : GetResponseBaseDTO<string?>
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns target rows.
+    /// </summary>
+    public class RmJobStatusPerWorkersListResponseDTO : GetResponseBaseDTO<TargetInfo>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns worker status rows.
+    /// </summary>
+    public class RmJobWorkersRegistStatusResponseDTO : GetResponseBaseDTO<RmJobWorkerStatusInfo>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen;
+
+/// <summary>
+/// Export records travel in the base payload.
+/// </summary>
+public class RmUnitCancelExportInfoResponseDTO : GetResponseBaseDTO<RmUnitCancelExportInfoExtension>
+{
+
+}

@@ -1,0 +1,7 @@
+namespace PellaRen;
+/// <summary>
+/// Declares no members, so it serialises to an empty JSON object.
+/// </summary>
+public class Sample3ResponseInfo
+{
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// 値SNS一斉通知設定レスポンスDTO
+    /// </summary>
+    public class SendGumchimSnsAlarmSetResponseDTO : SetResponseBaseDTO<string>
+    {
+    }
+}

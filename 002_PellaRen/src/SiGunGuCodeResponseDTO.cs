@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns si-gun-gu code rows.
+    /// </summary>
+    public class SiGunGuCodeResponseDTO : GetResponseBaseDTO<SiGunGuCodeInfo>
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Parameterless customer list request.
+    /// </summary>
+    public  class SuyonggaListRequestDTO : GetRequestBaseDTO
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns customer rows.
+    /// </summary>
+    public  class SuyonggaListResponseDTO : GetResponseBaseDTO<SuyonggaInfo>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Re-survey approval response, echoing string items.
+    /// </summary>
+    public class SuyonggaReRegistApprovalSetResponseDTO : SetResponseBaseDTO<string>
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Response to the re-survey save, carrying the single record.
+    /// </summary>
+    public class SuyonggaReRegistSetResponseDTO : SetResponseSingleBaseDto<SuyonggaReRegist>
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns favourite group rows.
+    /// </summary>
+    public class SuyonggaUserFavoritesGroupListResponseDTO : GetResponseBaseDTO<SuyonggaUserFavoritesGroup>
+    {
+    }
+}

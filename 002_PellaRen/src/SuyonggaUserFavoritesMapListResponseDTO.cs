@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns favourite map rows.
+    /// </summary>
+    public class SuyonggaUserFavoritesMapListResponseDTO : GetResponseBaseDTO<SuyonggaUserFavoritesMap>
+    {
+    }
+}

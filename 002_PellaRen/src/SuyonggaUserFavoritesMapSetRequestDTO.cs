@@ -1,0 +1,12 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Payload is the favourite map rows in the base request.
+    /// </summary>
+    public class SuyonggaUserFavoritesMapSetRequestDTO : SetRequestBaseDTO<SuyonggaUserFavoritesMap>
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns TaxGumchimSendData items.
+    /// </summary>
+    public class TaxGumchimSendDataResponseDTO : GetResponseBaseDTO<TaxGumchimSendData>
+    {
+    }
+}

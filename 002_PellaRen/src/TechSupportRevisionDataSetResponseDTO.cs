@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns an int through the base set response.
+    /// </summary>
+    public class TechSupportRevisionDataSetResponseDTO : SetResponseBaseDTO<int>
+    {
+    }
+}

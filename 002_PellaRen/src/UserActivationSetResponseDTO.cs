@@ -1,0 +1,12 @@
+namespace PellaRen
+{
+    /// <summary>
+    /// Response to a user activation change, returning the affected ids.
+    /// </summary>
+    public class UserActivationSetResponseDTO : EldaVio.SetResponseBaseDTO<int>
+    {
+        public UserActivationSetResponseDTO()
+        {
+        }
+    }
+}

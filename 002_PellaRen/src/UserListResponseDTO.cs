@@ -1,0 +1,11 @@
+using EldaVio;
+
+namespace PellaRen
+{
+    /// <summary>
+    /// Returns user rows.
+    /// </summary>
+    public class UserListResponseDTO : GetResponseBaseDTO<UserInfo>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace EldaVio;
+
+/// <summary>
+/// Empty type with no members.
+/// </summary>
+internal class CommunicationException
+{
+}

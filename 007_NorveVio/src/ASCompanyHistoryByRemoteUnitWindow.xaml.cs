@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Controls;
+using DorleZo;
+using LanvoRix.Query.Filter;
+using EldaVio.Filter;
+using NorveVio.viewModels.화면구분._060.유지관리.as업체대상관리.단말기업체;
+
+namespace NorveVio
+{
+    // <summary>
+    // AS업체(단말기) 이력조회 윈도우 (DataGrid 표시)
+    // </summary>
+    public partial class ASCompanyHistoryByRemoteUnitWindow : MainWindowBase
+    {
+        // <summary>
+        // 생성자
+        // </summary>
+        public ASCompanyHistoryByRemoteUnitWindow()
+        {
+            // With no design-mode check here, InitializeComponent also runs in the designer,
+            // unlike the other windows.
+            InitializeComponent();
+        }
+    }
+}

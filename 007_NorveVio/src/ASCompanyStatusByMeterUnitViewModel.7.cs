@@ -1,0 +1,443 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+using LanvoRix;
+using BelraRia;
+using FensaTia;
+using FensaTia.Enums;
+using FensaTia.Req;
+using FensaTia.Res;
+using FensaTia.Section;
+using EldaVio;
+using MelvaNex;
+using PellaRen;
+using AlraVio;
+using DorleZo;
+using FenteTro;
+using CommunityToolkit.Mvvm.Input;
+using Microsoft.Extensions.DependencyInjection;
+using MainMenu = FensaTia.MainMenu;
+using Res = FensaTia.Localization.Res;
+
+namespace NorveVio
+{
+    public partial class ASCompanyStatusByMeterUnitViewModel : DialogViewModel
+    {
+        #region AS업체설정현황(계량기) 관련(Bookmark Remove, 재설치, 교체설치)
+
+
+        /// <summary>
+        /// 241030_AS업체설정현황(계량기) - 교체/재설치 관련 AS업체 설정팝업 표시 여부
+        /// -
+        /// 참고#1) "설치정보 관리"/"관리정보설정"/"현장조사결과 조정" 화면참조
+        /// </summary>
+        private async void OnASCompanySet(object obj)
+        {
+            try
+            {
+                if (CanASCompanySet(obj) is false) return;
+                LogUtil.AddLog($"AS업체(계량기) 설정: obj={obj}");
+
+                if (ParentViewModel is not IOverlay || Overlay is null) { }
+
+                // 241030_AS업체설정현황(계량기) - 교체/재설치 관련 AS업체 설정팝업 표시 여부
+                if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedSuyonggaInfo == true)
+                {
+
+                    // An empty selection also hides a popup that is already open, so it never
+                    // stays up with nothing to apply to.
+                    if (selectedSuyonggaInfo.IsNullOrEmpty() == true)
+                    {
+                        ShowASCompanySelectPopUp = false;
+                        Overlay.ToastAsync(Res.common_NoSelectedItems);
+                        return;
+                    }
+                    int selProjectId = QueryParameterVM.SelectedProjectId;
+                    int selPcmId = QueryParameterVM.SelectedProjectCompanyMapId;
+
+                    SuyonggaTotalInfoDtoViewModel? suyongga = selectedSuyonggaInfo.FirstOrDefault();
+
+                    // Only the first item is checked for customer data before the popup opens. Any
+                    // further items in the selection are not inspected here.
+                    if (suyongga is not null && suyongga.SuyonggaInfo is not null)
+                    {
+                        IsASCompanySelectAllPopUp = false;
+                        // Each call flips the popup, so a second click while it is open closes it.
+                        // Select-all mode is cleared first so the popup opens for the selected
+                        // meters only.
+                        ShowASCompanySelectPopUp = !ShowASCompanySelectPopUp;
+                    }
+                    else
+                    {
+                        ShowASCompanySelectPopUp = false;
+                        Overlay?.ToastAsync("수용가 정보가 없습니다! selectedSuyongga is NULL!");
+                        return;
+                    }
+                }
+                else
+                {
+                    ShowASCompanySelectPopUp = false;
+                    Overlay?.ToastAsync(Res.common_NoSelectedItems);
+                    return;
+                }
+            }
+            catch (Exception e)
+            {
+                // This is an async void handler, so the exception is caught and logged here.
+                // Nothing ever rethrows it to the caller.
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}");
+            }
+        }
+
+        /// <summary>
+        /// 설치정보 관리 - AS처리(교체설치/재설치) 버튼 클릭 처리
+        /// -
+        /// 참고#1) "설치정보 관리"/"관리정보설정"/"현장조사결과 조정" 화면참조
+        /// </summary>
+        private async void OnInstallInfoManagementByASProcess(object obj)
+        {
+            try
+            {
+                if (CanInstallInfoManagementByASProcess(obj) is false) return;
+
+                LogUtil.AddLog($"설치정보 관리 - AS처리(교체설치/재설치): obj={obj}");
+
+                if (ParentViewModel is not IOverlay || Overlay is null) { }
+
+                if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoCollection == true)
+                {
+                    if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty() == true)
+                    {
+                        Overlay.ToastAsync(Res.common_NoSelectedItems);
+                        return;
+
+                    }
+                    // Only one customer may be sent on. The count is taken from the list's checked
+                    // rows, not from obj. Two or more checked rows stop here with a toast.
+                    if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
+                    {
+                        Overlay.ToastAsync(Res.common_SelectSingleItemOnly);
+                        return;
+                    }
+
+                    int selProjectId = QueryParameterVM.SelectedProjectId;
+                    int selPcmId = QueryParameterVM.SelectedProjectCompanyMapId;
+
+                    // The customer passed on is the first element of obj. The check above only
+                    // limits how many rows are checked in the list.
+                    SuyonggaTotalInfoDtoViewModel? suyongga = suyonggaTotalInfoCollection.FirstOrDefault();
+                    if (suyongga is not null && suyongga.SuyonggaInfo is not null)
+                    {
+                        int? buildStatus = suyongga.SuyonggaInfo.BuildStatus;
+                        var projSuyonggaInfo = suyongga.ProjectSuyonggaInfo;
+                        int? rmId = projSuyonggaInfo?.RmUnitUesrSeqId;
+                        var rmInfo = projSuyonggaInfo?.RmUnitUserInfo;
+
+                        var menuType = MenuType.SINGLE_OR_COMPLEX_MONITORING_SETTING;
+                        var menuParam = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
+                        {
+                            SuyonggaTotalInfo = suyongga,
+                            MngType = MngType.AS_PROCESS
+                        };
+
+                        // The popup is closed only after the menu request completes. If the
+                        // request throws, the popup stays open and the catch below logs the error.
+                        await Overlay.RequestMenu(
+                            menuType,
+                            menuParam: menuParam,
+                            beforeMenuType: MenuType.NONE);
+
+                        ShowInstallInfoManagementPopUp = false;
+                    }
+                    else
+                    {
+                        Overlay?.ToastAsync("수용가 정보가 없습니다! selectedSuyongga is NULL!");
+                        return;
+                    }
+
+                }
+                else
+                {
+                    Overlay?.ToastAsync(Res.common_NoSelectedItems);
+                    return;
+                }
+
+            }
+            catch (Exception e)
+            {
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}");
+            }
+        }
+
+        /// <summary>
+        /// 설치정보 관리 - 설치변경 요청(이전/취소) 버튼 클릭 처리
+        /// -
+        /// 참고#1) "설치정보 관리"/"관리정보설정"/"현장조사결과 조정" 화면참조
+        /// </summary>
+        private async void OnInstallInfoManagementByInstallChangeRequest(object obj)
+        {
+            try
+            {
+                if (CanInstallInfoManagementByInstallChangeRequest(obj) is false) return;
+
+                LogUtil.AddLog($"설치정보 관리 - 설치변경 요청(이전/취소): obj={obj}");
+
+                if (ParentViewModel is not IOverlay || Overlay is null) { }
+
+                if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoCollection == true)
+                {
+                    if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty() == true)
+                    {
+                        Overlay.ToastAsync(Res.common_NoSelectedItems);
+                        return;
+
+                    }
+                    if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
+                    {
+                        Overlay.ToastAsync(Res.common_SelectSingleItemOnly);
+                        return;
+                    }
+
+                    int selProjectId = QueryParameterVM.SelectedProjectId;
+                    int selPcmId = QueryParameterVM.SelectedProjectCompanyMapId;
+
+                    SuyonggaTotalInfoDtoViewModel? suyongga = suyonggaTotalInfoCollection.FirstOrDefault();
+                    if (suyongga is not null && suyongga.SuyonggaInfo is not null)
+                    {
+                        int? buildStatus = suyongga.SuyonggaInfo.BuildStatus;
+                        var projSuyonggaInfo = suyongga.ProjectSuyonggaInfo;
+                        int? rmId = projSuyonggaInfo?.RmUnitUesrSeqId;
+                        var rmInfo = projSuyonggaInfo?.RmUnitUserInfo;
+
+                        var installChangeMngParam = new InstallChangeManagementQueryParameterDtoViewModel()
+                        {
+                            ProjectId = selProjectId,
+                            ProjectCompanyMapId = selPcmId,
+                            SelectedBaseSuyongga = suyongga
+                        };
+
+                        // beforeMenuType names this screen, which tells the install-change screen
+                        // where the request came from.
+                        await MainVM.RequestMenu(
+                            MenuType.INSTALL_CHANGE_INSTALL_INFOMATION_MANAGEMENT,
+                            menuParam: installChangeMngParam,
+                            beforeMenuType: MenuType.AS_COMPAMY_SET_BY_METER_UNIT);
+
+
+                        // As with the AS process, the popup is closed only after the request
+                        // returns without an exception.
+                        ShowInstallInfoManagementPopUp = false;
+                    }
+                    else
+                    {
+                        Overlay?.ToastAsync("수용가 정보가 없습니다! selectedSuyongga is NULL!");
+                        return;
+                    }
+
+                }
+                else
+                {
+                    Overlay?.ToastAsync(Res.common_NoSelectedItems);
+                    return;
+                }
+
+            }
+            catch (Exception e)
+            {
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}");
+            }
+        }
+
+        // 251105_AS업체설정현황(계량기) - Bookmark Remove
+        private async Task RunKeepBookmarksInProgressAsync(IProgress<string>? progress)
+        {
+            // The thread id and background flag are logged because this runs under a progress
+            // reporter and may not be on the UI thread.
+            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+            progress?.Report(Res.common_Delete + ": " + Res.common_Begin);
+            string errorLog = string.Empty;
+
+            try
+            {
+                // 삭제 데이터 전송 결과 처리
+                var response = await MainVM.FundamentalDataSaveInterestGroupItem(
+                    SuyonggaInfoListToBookmarkRemove,
+                    SetType.Remove,
+                    keepPreviousSetting: true,
+                    showResultPopup: true,
+                    showResultPopupOnSuccessOnly: false);
+
+                // The reload request goes out only when the query succeeds. This holds even if
+                // every item lands in the fail list.
+                var queryResult = response.QueryResult;
+                if (queryResult.IsSuccess)
+                {
+                    var dataSuccessList = response.ResultData.SuccessList;
+                    var dataFailList = response.ResultData.FailList;
+
+                    LogUtil.AddLog($"successList={dataSuccessList.Count()} / failList={dataFailList.Count()}");
+
+                    // A missing current or last menu becomes NONE. Distinct removes repeats, e.g.
+                    // when the last accessed menu is this screen itself, so each screen gets one
+                    // reload request.
+                    DataReloadRequestMessageWithTarget<MenuType> messageType
+                        = new DataReloadRequestMessageWithTarget<MenuType>(
+                                new List<MenuType>()
+                                {
+                                    MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE                // 현재 메뉴(총괄메뉴)
+                                    , MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE                // 마지막으로 접근한 메뉴(계량기 교체설치 등 - Quick Access 버튼으로 이동하는 경우도 가능)
+                                    , MenuType.AS_COMPAMY_SET_BY_METER_UNIT                             // AS업체설정현황(계량기)
+                                    , MenuType.SEARCH_PROCESSSTATUS                                     // 진행상황 조회
+                                }.Distinct().ToList(),
+                                targetMenu: MenuType.AS_COMPAMY_SET_BY_METER_UNIT
+                        );
+
+                    MessagingService.SendMessage(messageType);
+                }
+                else
+                {
+                    errorLog = $"{response.ErrorLog}{Environment.NewLine}- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay}){Environment.NewLine}- {queryResult.Reason}";
+                    LogUtil.AddLog(errorLog);
+                    // The alert is marshalled through BeginInvoke because this method may run off
+                    // the UI thread.
+                    BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
+                }
+
+                // The end report is sent on both success and query failure. An exception skips it
+                // and goes to the caller.
+                progress?.Report(Res.common_Delete + ": " + Res.common_End);
+            }
+            catch (Exception)
+            {
+                // Exceptions are not handled here. The caller running the progress operation
+                // receives them.
+                throw;
+            }
+
+        }
+
+
+        #endregion
+
+        #region AS업체설정현황(계량기) 항목선택 Item 설정 관련
+
+        /// <summary>
+        /// 251108_현장결과 조정 - 관리항목 선택 Item 설정
+        /// </summary>
+        /// <returns></returns>
+        private async Task<DataGridColumnFilterListViewModel<object>> CreateDataGridColumnFilterListViewModel(
+            DataGridColumnFilterTarget filterTarget)
+        {
+            try
+            {
+                ItemsControlViewModel<object, DataColumnItem>? listVM = null;
+                // The grouped source is the shared list in AppConfig, keyed by filterTarget.
+                // Changes to IsSelected below therefore affect that shared list, not a copy.
+                DataGridColumnFilterListViewModel<object> viewmodel = new DataGridColumnFilterListViewModel<object>(MainVM)
+                {
+                    GroupedItemsSource = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget],  // 해당 화면의 전체 컬럼 항목3  &  타 화면 전체항목
+                    WhenItemsSorted = async (items) =>                                      // Drag & Drop 으로 컬럼 순서를 변경하여, 서버에서 가져온 리스트의 기본순서가 변경될 경우의 Event 처리
+                    {
+                        if (items is not null && items.Count > 0)
+                        {
+                            LogUtil.AddLog($"WhenItemsSorted!");
+                        }
+                    }
+                    ,
+                    SearchPredicate = (obj) =>
+                    {
+                        if (obj is DataColumnItem item)
+                        {
+                            var isMatched = true;
+                            // listVM is assigned right after construction, before any search can
+                            // run. The predicate relies on that and dereferences it without a null
+                            // check.
+                            string? keyword = listVM!.SearchKeyword;
+                            // A blank or whitespace keyword shows every column.
+                            if (string.IsNullOrWhiteSpace(keyword)) return true;
+
+                            // The match ignores case by lowercasing both sides. Only the column
+                            // name is compared, not the group. For example, keyword "Meter"
+                            // matches "water meter id".
+                            keyword = keyword.ToLower();
+                            string name = item.ColumnName.ToLower();
+                            string group = item.ColumnGroup.ToLower();
+                            isMatched = name.Contains(keyword);
+                            return isMatched;
+                        }
+                        // Entries that are not DataColumnItem, such as group headers, always pass
+                        // the filter.
+                        return true;
+                    }
+                };
+                // This must stay before any search or selection event, because both lambdas read
+                // listVM.
+                listVM = viewmodel;
+                // 기존 選択값 표시<Start>
+                LogUtil.AddLog($"viewmodel.CheckedItems.Count ={viewmodel.CheckedItems.Count}");
+                foreach (var item in viewmodel.CheckedItems)
+                {
+                    LogUtil.AddLog($"item.KeyValue ={item.KeyValue} / item.DisplayName = {item.DisplayName}");
+                }
+                // 기존 選択값 표시<End>
+                viewmodel.Title = Res.common_SelectionItem;     // Title
+                // The summary text starts from the columns already checked when the list opens.
+                if (viewmodel is not null) viewmodel.PaginationInfo = viewmodel.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(); // 선택값 표시 텍스트 갱신
+
+                // 251107_현장결과 조정 - 관리항목 선택 Item 설정
+                LanvoRix.LogUtil.AddLog($"WhenItemSelectionChanged: {string.Join(',', viewmodel.CheckedItems.Select(i => i.DisplayName))}");
+
+                viewmodel.WhenItemSelectionChanged = (sender, e) =>
+                {
+                    var checkedItems = listVM?.CheckedItems.Select(i => i.Payload);
+
+                    //* SetValue 선택 값 업데이트<Start>
+                    CheckedDataGridColumnTypeList = checkedItems?.Select(i => i.ColumnType)?.ToList() ?? [];
+
+                    // Every column for this target is recomputed on each change, so unchecking a
+                    // column clears it in the shared AppConfig list.
+                    foreach (var item in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
+                    {
+                        // Fixed columns stay selected even when they are not checked. For example,
+                        // if the fixed column is A and the checked columns are B and C, then A, B
+                        // and C are selected and the rest are cleared.
+                        if (item.IsFixedSelected || CheckedDataGridColumnTypeList.Contains(item.ColumnType))
+                        {
+                            item.IsSelected = true;
+                        }
+                        else
+                        {
+                            item.IsSelected = false;
+                        }
+                    }
+                    //? SetValue 선택 값 업데이트<End>
+
+                    int selItemsCount = listVM!.Items.Where(i => i.IsSelected).Count();
+                    // These counts are for the log only.
+                    int notSelItemsCount = listVM.Items.Where(i => !i.IsSelected).Count();
+                    LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}");
+
+                    // The summary is rebuilt after every change so it always shows the current
+                    // checked names.
+                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(); // 선택값 표시 텍스트 갱신
+                };
+
+                return viewmodel;
+            }
+            catch (Exception ex)
+            {
+                // The error is logged here and then rethrown, so the caller still sees the
+                // failure.
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
+                throw;
+            }
+        }
+        #endregion
+    }
+}

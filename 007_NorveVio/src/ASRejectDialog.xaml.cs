@@ -1,0 +1,25 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using LanvoRix.Query.Filter;
+using EldaVio.Filter;
+using DorleZo;
+using NorveVio.viewModels.화면구분._060.유지관리.as접수처리;
+
+
+namespace NorveVio
+{
+    public partial class ASRejectDialog : DialogWindowBase
+    {
+        // 생성자
+        public ASRejectDialog()
+        {
+            // At design time the constructor returns early, so the designer never builds the
+            // reject dialog's content.
+            if (System.ComponentModel.DesignerProperties.GetIsInDesignMode(this))
+                return;
+
+            InitializeComponent();
+        }
+    }
+}

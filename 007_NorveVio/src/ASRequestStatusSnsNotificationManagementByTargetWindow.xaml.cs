@@ -1,0 +1,28 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media.Animation;
+using System.Windows.Threading;
+using FensaTia;
+using DorleZo;
+using WindowStartingLocation = DorleZo.WindowStartingLocation;
+
+namespace NorveVio
+{
+    /// <summary>
+    /// ASRequestStatusSnsNotificationManagementByTargetWindow.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class AsRequestStatusSnsNotificationManagementByTargetWindow : MainWindowBase
+    {
+        public AsRequestStatusSnsNotificationManagementByTargetWindow()
+        {
+            // Return early in the designer so the XAML tree, including any controls or timers
+            // declared there, is never created at design time.
+            if (DesignerProperties.GetIsInDesignMode(this))
+                return;
+
+            InitializeComponent();
+        }
+    }
+}

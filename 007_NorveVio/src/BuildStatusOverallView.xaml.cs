@@ -1,0 +1,28 @@
+using AlraVio;
+using NorveVio.apis;
+using NorveVio.apis.exceptions;
+using NorveVio.apis.grpcs;
+using NorveVio.apis.models;
+using NorveVio.apis.models.projects;
+using NorveVio.cmn;
+using NorveVio.controls;
+using NorveVio.core;
+using NorveVio.models;
+using NorveVio.TabMenuArea;
+using NorveVio.views.화면구분._030._설치관리;
+using Microsoft.Web.WebView2.Core;
+using System.Windows.Threading;
+
+namespace NorveVio
+{
+    public partial class BuildStatusOverallView : UserControl
+    {
+        public BuildStatusOverallView()
+        {
+            // In design mode InitializeComponent is skipped, so nothing declared in this view's
+            // XAML is created.
+            if (DesignerProperties.GetIsInDesignMode(this)) return;
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,175 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Threading;
+
+using Microsoft.Web.WebView2.Wpf;
+using DevExpress.Xpf.Map;
+
+using CommunityToolkit.Mvvm.Input;
+
+using PellaRen;
+using BelraRia;
+using FensaTia;
+using FensaTia.Localization;
+using JalbeNex;
+using DorleZo;
+using LanvoRix;
+using EldaVio;
+using MelvaNex;
+
+namespace NorveVio;
+
+public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogViewModel
+{
+    private void ItemCheckedChanged(object? sender, ItemsControlViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
+    {
+        LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}");
+        // Both branches assign the same list, so the selection always mirrors CheckedRawItems,
+        // including when nothing is checked.
+        if (e.Items.FirstOrDefault() is not null)
+        {
+            SelectedTargetSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.ToList();
+        }
+        else
+        {
+            SelectedTargetSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.ToList();
+        }
+
+        // PaginationInfo is rebuilt from the checked rows on every change, so an empty selection
+        // leaves it as AggregatedPrint of an empty sequence.
+        SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint();
+    }
+
+    private void SelectedCellCollectionChanged(object? sender, ItemsControlViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellSelectionChangedEventArgs e)
+    {
+        LogUtil.AddLog($"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+    }
+
+    private async void CellDoubleClick(object? sender, ItemsControlViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellDoubleClickEventArgs e)
+    {
+        SuyonggaTotalInfoDtoViewModel rowItem = e.RowItem;
+        // FirstOrDefault on the cell list feeds straight into member access below, so this handler
+        // expects at least one cell in the event.
+        var selectedCell = e.Cells.FirstOrDefault();
+        bool isValid = selectedCell.IsValid;
+        DataGridColumn column = selectedCell.Column;
+        object selectedCellItem = selectedCell.Item;
+        bool isFrozen = column.IsFrozen;
+        int displayIndex = column.DisplayIndex;
+        object displanName = column.Header ?? "TemplateCol";
+        LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}");
+
+        // The cell details are logged before this check, so a double-click with no row item still
+        // writes the cell log but opens no screen.
+        if (rowItem is null) return;
+
+        // The totals screen gets every row that the current collection view shows, in view order,
+        // plus the clicked row to focus on.
+        var suyonggaTotalInfoList = SuyonggaTotalInfoListVM.ItemCollectionView.OfType<SuyonggaTotalInfoDtoViewModel>().ToList();
+        var selectedSuyonggaInfo = rowItem;
+        var param = new OverallBySuyonggaQueryParameterDtoViewModel()
+        {
+            SuyonggaTotalInfoList = suyonggaTotalInfoList,
+            SelectedSuyonggaInfo = selectedSuyonggaInfo
+        };
+        Overlay.RequestMenu(MenuType.합계_수용가별, param: param);
+
+        if (rowItem is not null)
+        {
+            LogUtil.AddLog("Selected RowItem By DoubleClick:  SuyName=" + rowItem?.SuyonggaInfo.SuyName);
+        }
+    }
+
+    private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)
+    {
+        var meterUnitWorkRegisterManagementQueryParameterInfo = SuyonggaTotalInfoListVM.SelectedItem.Payload;
+        bool assignBookmarkGroup = e.AssignBookmarkGroup;
+        LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={meterUnitWorkRegisterManagementQueryParameterInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={meterUnitWorkRegisterManagementQueryParameterInfo.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+        // Only rows marked Add or Remove count as pending, so toggling a row back to its unchanged
+        // status can clear IsDirty again.
+        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add
+            || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+        if (IsDirty)
+        {
+            int totalCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add
+                || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            // These queries are deferred LINQ over RawItems, so the saved removal set is
+            // re-evaluated when the command later enumerates it and reflects the statuses at that
+            // moment.
+            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+            int addCount = SuyonggaInfoListToBookmarkAdd.Count();
+            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            int removeCount = SuyonggaInfoListToBookmarkRemove.Count();
+            var list = new List<string>();
+            string isDirtyMessage = $"- {Res.common_InterestGroup}";
+            string totalView = $"{Res.common_All}: {totalCount}";
+            // A zero count leaves its part null, so the line reads, for example, "(All: 3 / Add: 2
+            // / Delete: 1)" or just "(All: 2 / Add: 2)".
+            string addView = addCount > 0 ? $" / {Res.common_Add}: {addCount}" : null;
+            string removeView = removeCount > 0 ? $" / {Res.common_Delete}: {removeCount}" : null;
+            isDirtyMessage += $"({totalView}{addView}{removeView})";
+            list.Add(isDirtyMessage);
+            IsDirtyMessageList = list;
+        }
+        else
+        {
+            IsDirtyMessageList = [];
+        }
+
+        // The apply command's enabled state depends on the pending sets, so it is refreshed after
+        // every bookmark toggle.
+        _applyInterestSuyonggaCommand?.NotifyCanExecuteChanged();
+    }
+
+    private async void OnApplyInterestSuyongga(object? obj)
+    {
+        string? errorLog = null;
+        await RunActionInProgressAsync(
+                    async progress =>
+                    {
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
+
+                        // Only rows pending removal are sent, as a deletion with revert allowed;
+                        // rows pending addition are not sent here.
+                        var queryResultWrapper = await MainVM.FundamentalDataSaveInterestGroupItem<SuyonggaTotalInfoDtoViewModel>(SuyonggaInfoListToBookmarkRemove, setType: SetType.Deletion, canRevert: true, showSuccessPopup: true);
+                        var queryResult = queryResultWrapper.QueryResult;
+                        if (queryResult.IsSuccess)
+                        {
+                            var successList = queryResultWrapper.ResultData.SuccessList;
+                            var failList = queryResultWrapper.ResultData.FailList;
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+
+                            // On success the customer list and bookmark screens are asked to
+                            // reload so they pick up the new interest group membership.
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(
+                                [MenuType.계량기기본_수용가리스트
+                                , MenuType.수용가즐겨찾기
+                                ]));
+                        }
+                        else
+                        {
+                            // errorLog joins the wrapper's log, the result code with its display
+                            // error code, and the reason, each on its own line.
+                            errorLog = $"{queryResultWrapper.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
+                            LogUtil.AddLog(errorLog, LogType.Error);
+
+                            // The alert is posted through BeginInvoke because this delegate runs
+                            // inside the progress action, which may resume on a background thread.
+                            BeginInvoke(() =>
+                            {
+                                DialogManager.Alert(Overlay, errorLog);
+                            });
+                        }
+
+                        // The end message is reported on both the success and failure paths.
+                        progress?.Report($"{Res.common_Delete}: {Res.common_End}");
+                    },
+                    customExceptionHandler: null,
+                    cancellationTokenSource: null
+                    );
+    }
+}

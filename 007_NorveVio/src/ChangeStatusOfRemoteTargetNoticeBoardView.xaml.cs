@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace NorveVio
+{
+    public partial class ChangeStatusOfRemoteTargetNoticeBoardView : UserControl
+    {
+        /// <summary>
+        /// Always loads its XAML, so the designer also renders this board.
+        /// </summary>
+        public ChangeStatusOfRemoteTargetNoticeBoardView()
+        {
+            InitializeComponent();
+        }
+    }
+}

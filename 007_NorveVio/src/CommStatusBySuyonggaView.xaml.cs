@@ -1,0 +1,56 @@
+using BELTETRA.UI.BaseControls;
+using QuarelixMod.OpenApi.Enums;
+using QuarelixMod.OpenApi.Models.MeterCommon;
+using FensaTia.Enum;
+using FensaTia.Interface;
+using FensaTia.Models;
+using FensaTia.xlsx;
+using FensaTiaSmartMetering;
+using FensaTiaSmartMetering.Enum;
+using FensaTiaSmartMetering.Interface;
+using FensaTiaSmartMetering.Models.수용가;
+using FensaTiaSmartMetering.Models.수용가정보;
+using DorleZo.AllDialog.EventMessageBOX;
+using DorleZo.AllDialog.MakeExcel;
+using DorleZo.AllDialog.QueryResult;
+using DorleZo.AllDialog.SettingResult;
+using DorleZo.Common.Smart.AllUserControl.수용가별;
+using DorleZo.PopUp.ReferenceColumnSetting;
+using DorleZo.PopUp.ReferenceSearch;
+using DorleZo.Util;
+using NorveVio.Report;
+using NorveVio.ViewModels.화면구분._060.유지관리._060.수용가별종합정보.통신현황;
+using System.ComponentModel;
+using System.IO;
+using System.Net.Http;
+using System.Windows;
+using System.Windows.Controls;
+using Path = System.IO.Path;
+
+namespace NorveVio;
+
+public partial class CommStatusBySuyonggaView : UserControl
+{
+    /// <summary>
+    /// Compared with the sibling views, this one has no common function area; only the variable
+    /// area and check column are named.
+    /// </summary>
+    internal CommStatusBySuyonggaView LayoutRoot;
+    internal RowDefinition FilterRow;
+    internal RowDefinition ChartRow;
+    internal RowDefinition ListRow;
+    internal StackPanel SuyonggaVariableFuncArea;
+    internal DataGridTemplateColumn CheckCol;
+
+    /// <summary>
+    /// The designer guard leaves the XAML unloaded in design mode; at run time it loads as usual.
+    /// </summary>
+    public CommStatusBySuyonggaView()
+    {
+        if (DesignerProperties.GetIsInDesignMode(this))
+        {
+            return;
+        }
+        InitializeComponent();
+    }
+}

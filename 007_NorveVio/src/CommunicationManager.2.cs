@@ -1,0 +1,3528 @@
+namespace NorveVio
+{
+    using LanvoRix;
+    using BelraRia;
+    using FensaTia.ExtensionMethods;
+    using FensaTia.IO;
+    using FensaTia.Localization;
+    using EldaVio;
+    using MelvaNex;
+    using PellaRen;
+    using JalbeNex;
+    using AlraVio;
+    using AlraVio.Basic;
+    using AlraVio.Basic.Enum;
+    using DorleZo;
+    using FenteTro;
+    using FenteTro.DTO;
+    using NorveVio.API;
+    using NorveVio.API.NetworkImpl;
+    using NorveVio.Common;
+    using NorveVio.Common.Constant;
+    using NorveVio.Common.Enum;
+    using NorveVio.Common.Extension;
+    using NorveVio.Common.Mng;
+    using NorveVio.Extension;
+    using NorveVio.ImmediateRmUnit;
+    using NorveVio.ProjectManageMenu.BasicSettings.ManageUserMenu.ChangePwPopUp;
+    using NorveVio.ProjectManageMenu.BasicSettings.ManageUserMenu.ManageUserDetailPopUp;
+    using NorveVio.ProjectManageMenu.BasicSettings.SuperAdministratorSettingMenu.ManageDivisionMenu.DivisionManagePopUp;
+    using NorveVio.ProjectManageMenu.Installation.CompanyInstallStatusOverviewMenu.DefectManagementMenu.AnomalyModelManagePopUp;
+    using NorveVio.ProjectManageMenu.Installation.CompanyInstallStatusOverviewMenu.DefectManagementMenu.DefectManagementPopUp;
+    using NorveVio.ProjectManageMenu.SuyonggaManagement.CancelRegistration;
+    using NorveVio.ProjectManageMenu.SuyonggaManagement.SuyonggaManageMenu.ConnectionTestMenu.TestRealTimeResultPopUp;
+    using NorveVio.ProjectManageMenu.SuyonggaManagement.SuyonggaManageMenu.ManageGroupLink;
+    using NorveVio.ProjectManageMenu.SuyonggaManagement.SuyonggaManageMenu.SuyonggaDeRegistrationInternalProceeding.ReRegistrationRequest;
+    using NorveVio.ProjectManageMenu.SuyonggaManagement.SuyonggaManageMenu.SuyonggaDeRegistrationInternalProceeding.ReRegistrationStatus;
+    using NorveVio.ProjectManageMenu.SuyonggaManagement.SuyonggaManageMenu.SuyonggaManageFavoriteMap.FavoritesGroupManagement;
+    using NorveVio.ProjectManageMenu.SuyonggaManagement.SuyonggaMaintenanceManagementMenu.FieldRecordForm;
+    using NorveVio.ProjectManageMenu.SuyonggaManagement.SuyonggaMaintenanceManagementMenu.RepairHistoryMenu;
+    using NorveVio.ProjectManageMenu.SuyonggaManagement.SuyonggaMaintenanceManagementMenu.RepaceListManagement;
+    using NorveVio.ProjectManageMenu.SuyonggaManagement.SuyonggaMaintenanceManagementMenu.UpdateHistoryMenu;
+    using NorveVio.Properties.Localization;
+    using NorveVio.ResidentNotice.AlarmNoticeMenu.ResidentAlarmHistoryMenu;
+    using NorveVio.ResidentNotice.AlarmNoticeMenu.ResidentAlarmSettingMenu;
+    using System;
+    using System.Linq;
+
+    public partial class CommunicationManager : ICommonDtoCommunicationService, ICommunicationService
+    {
+        #region CommonDtoMessage Maker For ClientSide
+        /// <summary>
+        /// Builds the client-side envelope for one request. The header carries sender, session and
+        /// version data. The data part carries the action, the data type and, for JsonBytes, the
+        /// serialized request. Every failure inside is caught at the end and turned into a null
+        /// return, including the argument checks this method throws itself. Callers must test the
+        /// result for null; catching exceptions gets them nothing.
+        /// </summary>
+        public CommonDtoMessage MakeMessage<T>(DtoActionType apiType, DtoDataType dataType, T dataContentObject)
+        {
+            // Every throw below ends up in this try, including the one from CheckArray, so none of
+            // them escapes to the caller.
+            try
+            {
+                // The null-conditional GetType keeps this log line from throwing when no content
+                // is passed, which is allowed only for DtoDataType.None.
+                LogUtil.AddLog($"Make Common Dto Message from Object {dataContentObject?.GetType()} with Action {apiType}");
+
+                // Null content is accepted only with DtoDataType.None; every other data type
+                // rejects it here. Because of this guard, dataContentObject is never null inside
+                // the JsonBytes branch. That is why the mismatch messages there can call GetType
+                // on it without a null check.
+                if (dataType != DtoDataType.None && dataContentObject == null)
+                {
+                    // The same text goes to the warning log here and into the exception. The catch
+                    // below logs that exception again, so one rejected call leaves two log
+                    // entries.
+                    _logStr = $"dataType is not None, but dataContent is Null!!";
+                    LogUtil.AddLog(_logStr, LogType.Warning);
+                    // This exception is caught by the handler at the end of the method, so the
+                    // caller receives null, not the exception.
+                    throw new ArgumentNullException(nameof(dataContentObject), _logStr);
+                }
+
+                // One generated key serves as SendNodeKey and, when no user ID is set, also as
+                // SendUserKey. A message sent before login therefore still carries a non-empty
+                // sender key, equal to its node key. A new key is made on every call.
+                var guid = Util.CreateUniqueKeyOnUUID();
+                // Read once so that CreateMessageTime and ModifyMessageTime are identical on a new
+                // message; two separate reads could differ by a few ticks. DateTime.Now is local
+                // time, not UTC, so both stamps carry the machine's time zone offset.
+                var now = DateTime.Now;
+
+                // The header falls back field by field. When UserID is null, empty or whitespace,
+                // SendUserKey takes the generated key and UserId becomes an empty string. A blank
+                // LoginToken likewise becomes an empty string, so UserId and LoginToken are never
+                // null in the header. Example: UserID "   " gives UserId "" and a SendUserKey
+                // equal to SendNodeKey. VersionInfo and NodeInfo are copied as they stand, with no
+                // fallback.
+                var header = new CommonDtoHeader
+                {
+                    SendNodeKey = guid,
+                    SendUserKey = string.IsNullOrWhiteSpace(this.UserID) ? guid : this.UserID,
+                    LoginToken = string.IsNullOrWhiteSpace(this.LoginToken) ? "" : this.LoginToken,
+                    UserId = string.IsNullOrWhiteSpace(this.UserID) ? "" : this.UserID,
+                    VersionInfo = this.VersionInfo,
+                    NodeType = NodeType.Client,
+                    CreateMessageTime = now,
+                    ModifyMessageTime = now,
+                    NodeInfo = NodeInfo,
+                };
+
+                // DataContent is not set here; it is assigned only after the payload switch has
+                // finished. A failure while building the payload therefore never leaves a message
+                // without content in the caller's hands: the method returns null instead.
+                var dataPart = new CommonDtoData
+                {
+                    MessageActionType = apiType,
+                    MessageDataType = dataType
+                };
+
+                var messageObject = new CommonDtoMessage
+                {
+                    Header = header,
+                    Data = dataPart
+                };
+
+                // This stays null unless a JsonBytes case assigns it; no other data-type branch
+                // writes to it.
+                byte[] dataArray = null;
+                // Only JsonBytes serializes the content object. The other data types leave
+                // dataArray untouched, so the content object passed with them is not used.
+                switch (dataType)
+                {
+                    // The payload is chosen by action type, not by the runtime type of the
+                    // content. The same object can pass for one action and fail for another.
+                    case DtoDataType.JsonBytes:
+                        // This switches on the action just stored in the data part, which is
+                        // always apiType. Each listed action accepts only its own request type,
+                        // matched with 'is', so a subclass of that type also passes. Any other
+                        // object raises ArgumentException, and the caller gets null.
+                        switch (messageObject.Data.MessageActionType)
+                        {
+                            // Unlike the general cases, both login actions serialize the result of
+                            // ToDtoType, not the object passed in. The bytes sent therefore follow
+                            // the converted type, not AuthenticationRequestDtoMessage itself.
+                            case DtoActionType.CC_RequestLogin:
+                                if (dataContentObject is AuthenticationRequestDtoMessage d)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d.ToDtoType());
+                                }
+                                else
+                                {
+                                    // Null content was already rejected for JsonBytes at the top,
+                                    // so GetType here cannot throw. The ArgumentException is
+                                    // caught at the end of the method and the caller gets null.
+                                    // Each mismatch branch below works the same way.
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // Every case from here on has the same shape: accept the one listed
+                            // request type, serialize that object unchanged, otherwise throw. Only
+                            // the two login cases convert the object before serializing.
+                            case DtoActionType.SS_RequestAlarm:
+                                if (dataContentObject is GetSystemAlarmRequestDTO d2)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d2);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_HealthNoticeAlarm:
+                                if (dataContentObject is SetHealthNoticeAlarmRequestDTO d3)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d3);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // As with CC_RequestLogin, the content is converted by ToDtoType
+                            // before serializing. Only a LoginRequestDtoMessage passes the type
+                            // check; the converted form cannot be passed in directly.
+                            case DtoActionType.SS_RequestLogin:
+                                if (dataContentObject is LoginRequestDtoMessage d4)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d4.ToDtoType());
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommonCode:
+                                if (dataContentObject is CommonCodeRequestDTO d5)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d5);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_Model:
+                                if (dataContentObject is ModelRequestDTO d6)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d6);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterGUDefine:
+                                if (dataContentObject is MeterGuDefineRequestDTO d7)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d7);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_Division:
+                                if (dataContentObject is DivisionRequestDTO d8)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d8);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterMan:
+                                if (dataContentObject is MeterManRequestDTO d9)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d9);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_Block:
+                                if (dataContentObject is BlockRequestDTO d10)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d10);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SiGunGuCode:
+                                if (dataContentObject is SiGunGuCodeRequestDTO d11)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d11);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_LogGovCode:
+                                if (dataContentObject is LogGovCodeRequestDTO d12)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d12);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_Company:
+                                if (dataContentObject is CompanyRequestDTO d13)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d13);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectMaintenanceMap:
+                                if (dataContentObject is ProjectMaintenanceMapRequestDTO d14)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d14);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_HisProject:
+                                if (dataContentObject is HisProjectRequestDTO d15)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d15);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_HisProjectCompanyMap:
+                                if (dataContentObject is HisProjectCompanyMapRequestDTO d16)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d16);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompanyType:
+                                if (dataContentObject is CompanyTypeRequestDTO d17)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d17);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // MenuGroupRequestDTO is also the type expected by
+                            // SS_CommunicationStatusAnalysisMenuGroup. The same object shape is
+                            // sent for both, and only the action type in the data part tells the
+                            // two requests apart.
+                            case DtoActionType.SS_MenuGroup:
+                                if (dataContentObject is MenuGroupRequestDTO d18)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d18);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_TargetList:
+                                if (dataContentObject is TargetListRequestDTO d19)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d19);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaDupCheck:
+                                if (dataContentObject is SuyonggaDupCheckRequestDTO d20)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d20);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmUnitSearchList:
+                                if (dataContentObject is RmUnitSearchListRequestDTO d21)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d21);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaMaintenanceImg:
+                                if (dataContentObject is SuyonggaMaintenanceImgRequestDTO d22)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d22);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaSubSuyonggaMaintenanceImg:
+                                if (dataContentObject is SuyonggaSubSuyonggaMaintenanceImgRequestDTO d23)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d23);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaUserFavoritesMapList:
+                                if (dataContentObject is SuyonggaUserFavoritesMapListRequestDTO d24)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d24);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaUserFavoritesMapSet:
+                                if (dataContentObject is SuyonggaUserFavoritesMapSetRequestDTO d25)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d25);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaUserFavoritesGroupList:
+                                if (dataContentObject is SuyonggaUserFavoritesGroupListRequestDTO d26)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d26);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaUserFavoritesGroupSet:
+                                if (dataContentObject is SuyonggaUserFavoritesGroupSetRequestDTO d27)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d27);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommCharge:
+                                if (dataContentObject is CommChargeRequestDTO d28)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d28);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AlarmMiniView:
+                                if (dataContentObject is AlarmMiniViewRequestDTO d29)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d29);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectTaskQueue:
+                                if (dataContentObject is ProjectTaskQueueRequestDTO d30)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d30);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectProgressStatusOverview:
+                                if (dataContentObject is ProjectProgressStatusOverviewRequestDTO d31)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d31);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectProgressStatusDetail:
+                                if (dataContentObject is ProjectProgressStatusDetailRequestDTO d32)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d32);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectStatusOverviewList:
+                                if (dataContentObject is ProjectStatusOverviewListRequestDTO d33)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d33);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectStatusDetailPerCompany:
+                                if (dataContentObject is ProjectStatusDetailPerCompanyRequestDTO d34)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d34);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The expected type is HisProjectRequestDetailDTO, without the
+                            // RequestDTO suffix most request types carry.
+                            case DtoActionType.SS_HisProjectRequestDetail:
+                                if (dataContentObject is HisProjectRequestDetailDTO d35)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d35);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_HisProjectCompanyMapList:
+                                if (dataContentObject is HisProjectCompanyMapListRequestDTO d36)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d36);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The expected type is CompanyRequestListDTO, with Request in the
+                            // middle of the name instead of before DTO.
+                            case DtoActionType.SS_CompanyRequestList:
+                                if (dataContentObject is CompanyRequestListDTO d37)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d37);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectCompanySet:
+                                if (dataContentObject is ProjectCompanySetRequestDTO d38)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d38);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectContent:
+                                if (dataContentObject is ProjectContentRequestDTO d39)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d39);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectWorkBoardList:
+                                if (dataContentObject is ProjectWorkBoardListRequestDTO d40)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d40);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectWorkBoardDetail:
+                                if (dataContentObject is ProjectWorkBoardDetailRequestDTO d41)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d41);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectWorkBoardFileList:
+                                if (dataContentObject is ProjectWorkBoardFileListRequestDTO d42)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d42);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectWorkBoardSet:
+                                if (dataContentObject is ProjectWorkBoardSetRequestDTO d43)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d43);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectWorkBoardFileSet:
+                                if (dataContentObject is ProjectWorkBoardFileSetRequestDTO d44)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d44);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompanyInstallStatus:
+                                if (dataContentObject is CompanyInstallStatusRequestDTO d45)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d45);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompanyInstallStatusDetail:
+                                if (dataContentObject is CompanyInstallStatusDetailRequestDTO d46)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d46);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompanyInstallStatusPriorityWorkSet:
+                                if (dataContentObject is CompanyInstallStatusPriorityWorkSetRequestDTO d47)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d47);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The shortened action name maps to
+                            // CompanyInstallStatusDefectExpirationSetRequestDTO. Search by the
+                            // type name, not the action name, to find it.
+                            case DtoActionType.SS_CompanyInstallStatusDeSet:
+                                if (dataContentObject is CompanyInstallStatusDefectExpirationSetRequestDTO d48)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d48);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectInstallSummary:
+                                if (dataContentObject is ProjectInstallSummaryRequestDTO d49)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d49);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectCompanyInstallSummary:
+                                if (dataContentObject is ProjectCompanyInstallSummaryRequestDTO d50)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d50);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectSuyonggaMngPerSuyongga:
+                                if (dataContentObject is ProjectSuyonggaMngPerSuyonggaRequestDTO d51)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d51);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectSuyonggaMngPerProject:
+                                if (dataContentObject is ProjectSuyonggaMngPerProjectRequestDTO d52)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d52);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // This type is shared with SS_ProjectSuyonggaMngRegist just below. The
+                            // action type alone decides which of the two operations the request
+                            // stands for.
+                            case DtoActionType.SS_ProjectSuyonggaMngRegiestTargetSet:
+                                if (dataContentObject is ProjectSuyonggaMngRegiestTargetSetRequestDTO d53)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d53);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // This takes ProjectSuyonggaMngRegiestTargetSetRequestDTO, the same
+                            // type as SS_ProjectSuyonggaMngRegiestTargetSet. The type is spelled
+                            // with Regiest, unlike the action name.
+                            case DtoActionType.SS_ProjectSuyonggaMngRegist:
+                                if (dataContentObject is ProjectSuyonggaMngRegiestTargetSetRequestDTO d54)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d54);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The action has no Set in its name, but the expected type is
+                            // ProjectSuyonggaMngExcelUploadSetRequestDTO.
+                            case DtoActionType.SS_ProjectSuyonggaMngExcelUpload:
+                                if (dataContentObject is ProjectSuyonggaMngExcelUploadSetRequestDTO d55)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d55);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectSuyonggaMngCancelMng:
+                                if (dataContentObject is ProjectSuyonggaMngCancelMngRequestDTO d56)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d56);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // This expects ProjectSuyonggaMngDeRegiestTargetSetRequestDTO, also
+                            // used by SS_ProjectSuyonggaMngDeRegiestTargetSet below. The action
+                            // name says DeRegist, while the type says DeRegiest.
+                            case DtoActionType.SS_ProjectSuyonggaMngDeRegist:
+                                if (dataContentObject is ProjectSuyonggaMngDeRegiestTargetSetRequestDTO d57)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d57);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // This type is shared with SS_ProjectSuyonggaMngDeRegist above, so the
+                            // same object passes for both actions.
+                            case DtoActionType.SS_ProjectSuyonggaMngDeRegiestTargetSet:
+                                if (dataContentObject is ProjectSuyonggaMngDeRegiestTargetSetRequestDTO d58)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d58);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // This expects ProjectSuyonggaMngDeRegiestProjectCompanySetRequestDTO.
+                            // Its spelling, DeRegiest, differs from the action's DeRegist, so a
+                            // type guessed from the action name will not compile.
+                            case DtoActionType.SS_ProjectSuyonggaMngDeRegistProjectCompanySet:
+                                if (dataContentObject is ProjectSuyonggaMngDeRegiestProjectCompanySetRequestDTO d59)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d59);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompletionMngPerProject:
+                                if (dataContentObject is CompletionMngPerProjectRequestDTO d60)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d60);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // CompletionMngPerProjectSetRequestDTO is also the type for
+                            // SS_CompletionMngPerProjectConfirmSet just below. The action decides
+                            // between the two.
+                            case DtoActionType.SS_CompletionMngPerProjectSet:
+                                if (dataContentObject is CompletionMngPerProjectSetRequestDTO d61)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d61);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // This reuses CompletionMngPerProjectSetRequestDTO from
+                            // SS_CompletionMngPerProjectSet; no separate confirm type is checked.
+                            case DtoActionType.SS_CompletionMngPerProjectConfirmSet:
+                                if (dataContentObject is CompletionMngPerProjectSetRequestDTO d62)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d62);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // This expects DeCompletionMngPerProjectSetRequestDTO, not the
+                            // CompletionMngPerProjectSetRequestDTO used by the two actions above.
+                            // SS_CompletionMngPerProjectMasterAdminSet shares this type.
+                            case DtoActionType.SS_CompletionMngPerProjectHisConfirmSet:
+                                if (dataContentObject is DeCompletionMngPerProjectSetRequestDTO d63)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d63);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // This reuses DeCompletionMngPerProjectSetRequestDTO from
+                            // SS_CompletionMngPerProjectHisConfirmSet, not a type named after this
+                            // action.
+                            case DtoActionType.SS_CompletionMngPerProjectMasterAdminSet:
+                                if (dataContentObject is DeCompletionMngPerProjectSetRequestDTO d64)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d64);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompanyInstallProgressGisDashboard:
+                                if (dataContentObject is CompanyInstallProgressGisDashboardRequestDTO d65)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d65);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompanyInstallProgressTrend:
+                                if (dataContentObject is CompanyInstallProgressTrendRequestDTO d66)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d66);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_InstalledInfoMng:
+                                if (dataContentObject is InstalledInfoMngRequestDTO d67)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d67);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_InstalledInfoMngSet:
+                                if (dataContentObject is InstalledInfoMngSetRequestDTO d68)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d68);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmUnitCommTest:
+                                if (dataContentObject is RmUnitCommTestRequestDTO d69)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d69);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompletionMngGetHisCompletionImgList:
+                                if (dataContentObject is CompletionMngGetHisCompletionImgListRequestDTO d70)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d70);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompletionMngGetCompletionImg:
+                                if (dataContentObject is CompletionMngGetCompletionImgRequestDTO d71)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d71);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ChangeInstallReqList:
+                                if (dataContentObject is ChangeInstallReqListRequestDTO d72)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d72);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ChangeInstallReqListSet:
+                                if (dataContentObject is ChangeInstallReqListSetRequestDTO d73)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d73);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ChangeInstallApprovalRejectListSet:
+                                if (dataContentObject is ChangeInstallApprovalRejectListSetRequestDTO d74)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d74);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // This list action expects RepaceListUploadListSetRequestDTO, a Set
+                            // type. SS_RepaceListUploadHisList below uses a separate list type.
+                            case DtoActionType.SS_RepaceListUploadList:
+                                if (dataContentObject is RepaceListUploadListSetRequestDTO d75)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d75);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RepaceListUploadHisList:
+                                if (dataContentObject is RepaceListUploadHisListRequestDTO d76)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d76);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // 11−1. 수용가고장
+                            case DtoActionType.SS_SuyonggaRmProhibitList:
+                                if (dataContentObject is SuyonggaRmProhibitListRequestDTO d77)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d77);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaRmProhibitSet:
+                                if (dataContentObject is SuyonggaRmProhibitSetRequestDTO d78)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d78);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // 13. 검침
+                            case DtoActionType.SS_TotalGumchim:
+                                if (dataContentObject is TotalGumchimRequestDTO d79)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d79);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // HourlyGumchimPerSuyonggaListRequestDTO is a separate type from
+                            // HourlyGumchimPerSuyonggaRequestDTO, used by
+                            // SS_HourlyGumchimPerSuygongga, so the two are not interchangeable.
+                            case DtoActionType.SS_HourlyGumchimPerSuyonggaList:
+                                if (dataContentObject is HourlyGumchimPerSuyonggaListRequestDTO d80)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d80);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DailyGumchim:
+                                if (dataContentObject is DailyGumchimRequestDTO d81)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d81);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_HourlyGumchim:
+                                if (dataContentObject is HourlyGumchimRequestDTO d82)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d82);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RealTimeGumchim:
+                                if (dataContentObject is RealTimeGumchimRequestDTO d83)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d83);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_GumchimPerCycle:
+                                if (dataContentObject is GumchimPerCycleRequestDTO d84)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d84);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MonthChargeGumchimUsage:
+                                if (dataContentObject is MonthChargeGumchimUsageRequestDTO d85)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d85);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AbnormalGumchim:
+                                if (dataContentObject is AbnormalGumchimRequestDTO d86)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d86);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DirectMeterGumchimUploadList:
+                                if (dataContentObject is DirectMeterGumchimUploadListRequestDTO d87)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d87);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DirectMeterGumchimUploadFile:
+                                if (dataContentObject is DirectMeterGumchimUploadFileRequestDTO d88)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d88);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DirectMeterGumchimUploadSet:
+                                if (dataContentObject is DirectMeterGumchimUploadSetRequestDTO d89)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d89);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DirectMeterGumchimUploadRegist:
+                                if (dataContentObject is DirectMeterGumchimUploadRegistRequestDTO d90)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d90);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DirectMeterGumchimUploadRowList:
+                                if (dataContentObject is DirectMeterGumchimUploadRowListRequestDTO d91)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d91);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DirectMeterGumchimData:
+                                if (dataContentObject is DirectMeterGumchimDataRequestDTO d92)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d92);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DirectMeterGumchimDataSet:
+                                if (dataContentObject is DirectMeterGumchimDataSetRequestDTO d93)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d93);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DirectMeterGumchimRegistInfo:
+                                if (dataContentObject is DirectMeterGumchimRegistInfoRequestDTO d94)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d94);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DirectMeterGumchimFromToDate:
+                                if (dataContentObject is DirectMeterGumchimFromToDateRequestDTO d95)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d95);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_GumchimSnsAlarm:
+                                if (dataContentObject is GumchimSnsAlarmRequestDTO d96)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d96);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_GumchimSnsAlarmHistory:
+                                if (dataContentObject is GumchimSnsAlarmHistoryRequestDTO d97)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d97);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_GumchimSnsAlarmRegistrationTarget:
+                                if (dataContentObject is GumchimSnsAlarmRegistrationTargetRequestDTO d98)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d98);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // GumchimSnsAlarmTargetRequestDTO is separate from
+                            // GumchimSnsAlarmRegistrationTargetRequestDTO, used just above,
+                            // despite the similar names.
+                            case DtoActionType.SS_GumchimSnsAlarmTarget:
+                                if (dataContentObject is GumchimSnsAlarmTargetRequestDTO d99)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d99);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_GumchimSnsAlarmTargetSet:
+                                if (dataContentObject is GumchimSnsAlarmTargetSetRequestDTO d100)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d100);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_GumchimSnsAlarmSet:
+                                if (dataContentObject is GumchimSnsAlarmSetRequestDTO d101)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d101);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The send action expects SendGumchimSnsAlarmSetRequestDTO, a Set
+                            // type. It differs from the GumchimSnsAlarmSetRequestDTO used by
+                            // SS_GumchimSnsAlarmSet.
+                            case DtoActionType.SS_SendGumchimSnsAlarm:
+                                if (dataContentObject is SendGumchimSnsAlarmSetRequestDTO d102)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d102);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The expected type is MonthChargeGumchimSendRequest, with no DTO
+                            // suffix, unlike the neighbouring cases.
+                            case DtoActionType.SS_MonthChargeGumchimSend:
+                                if (dataContentObject is MonthChargeGumchimSendRequest d103)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d103);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The expected type is MonthChargeGumchimSendDetailRequest, also
+                            // without a DTO suffix.
+                            case DtoActionType.SS_MonthChargeGumchimSendDetail:
+                                if (dataContentObject is MonthChargeGumchimSendDetailRequest d104)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d104);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RefTaxDataForOut:
+                                if (dataContentObject is RefTaxDataForOutRequestDTO d105)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d105);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_BlockUsage:
+                                if (dataContentObject is BlockUsageRequestDTO d106)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d106);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_BlockUsageDetail:
+                                if (dataContentObject is BlockUsageDetailRequestDTO d107)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d107);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // 11−2. 통신이상 
+                            case DtoActionType.SS_CommunicationStatusTotalInformation:
+                                if (dataContentObject is CommunicationStatusTotalInformationRequestDTO d108)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d108);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommunicationStatusAnalysisDaily:
+                                if (dataContentObject is CommunicationStatusAnalysisDailyRequestDTO d109)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d109);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // CommunicationStatusAnalysisDailyGraphRequestDTO is also the type for
+                            // SS_CommunicationStatusAnalysisDailyGraphPerHour. The two requests
+                            // differ only in their action type.
+                            case DtoActionType.SS_CommunicationStatusAnalysisDailyGraph:
+                                if (dataContentObject is CommunicationStatusAnalysisDailyGraphRequestDTO d110)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d110);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommunicationStatusAnalysisHourly:
+                                if (dataContentObject is CommunicationStatusAnalysisHourlyRequestDTO d111)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d111);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The per-hour graph reuses
+                            // CommunicationStatusAnalysisDailyGraphRequestDTO; there is no
+                            // separate hourly graph type to pass.
+                            case DtoActionType.SS_CommunicationStatusAnalysisDailyGraphPerHour:
+                                if (dataContentObject is CommunicationStatusAnalysisDailyGraphRequestDTO d112)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d112);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommunicationConnectionTestReceiveLog:
+                                if (dataContentObject is CommunicationConnectionTestReceiveLogRequestDTO d113)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d113);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommunicationDataAnalysis:
+                                if (dataContentObject is CommunicationDataAnalysisRequestDTO d114)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d114);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommunicationDataVerificationUtility:
+                                if (dataContentObject is CommunicationDataVerificationUtilityRequestDTO d115)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d115);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommunicationStatusAnalysisTrendByIspCommType:
+                                if (dataContentObject is CommunicationStatusAnalysisTrendByIspCommTypeRequestDTO d116)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d116);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommunicationStatusAnalysisTrendByCompany:
+                                if (dataContentObject is CommunicationStatusAnalysisTrendByCompanyRequestDTO d117)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d117);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommunicationStatusAnalysisTrendByProjectCompany:
+                                if (dataContentObject is CommunicationStatusAnalysisTrendByProjectCompanyRequestDTO d118)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d118);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommunicationStatusAnalysisTrendByProjectCompanyGraph:
+                                if (dataContentObject is CommunicationStatusAnalysisTrendByProjectCompanyGraphRequestDTO d119)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d119);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommunicationStatusAnalysisSuyongga:
+                                if (dataContentObject is CommunicationStatusAnalysisSuyonggaRequestDTO d120)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d120);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommunicationStatusAnalysisBySuyonggaDetail:
+                                if (dataContentObject is CommunicationStatusAnalysisBySuyonggaDetailRequestDTO d121)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d121);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // This reuses MenuGroupRequestDTO from SS_MenuGroup instead of a type
+                            // named after this action. A request built for either action passes
+                            // the check for the other.
+                            case DtoActionType.SS_CommunicationStatusAnalysisMenuGroup:
+                                if (dataContentObject is MenuGroupRequestDTO d122)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d122);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The expected type is CommunicationSuddenDropThresholdSetRequestDTO,
+                            // without the StatusAnalysis part of the action name.
+                            case DtoActionType.SS_CommunicationStatusAnalysisSuddenDropThresholdSet:
+                                if (dataContentObject is CommunicationSuddenDropThresholdSetRequestDTO d123)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d123);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // 13−1. 검침변경 
+                            case DtoActionType.SS_RmTargetChangeStatusOverview:
+                                if (dataContentObject is RmTargetChangeStatusOverviewRequestDTO d124)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d124);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmTargetChangeStatusBoardList:
+                                if (dataContentObject is RmTargetChangeStatusBoardListRequestDTO d125)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d125);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // 14. 유지보수 
+                            case DtoActionType.SS_SuyonggaNoteList:
+                                if (dataContentObject is SuyonggaNoteListRequestDTO d126)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d126);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaMaintenanceBoardList:
+                                if (dataContentObject is SuyonggaMaintenanceBoardListRequestDTO d127)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d127);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsBoardList:
+                                if (dataContentObject is AsBoardListRequestDTO d128)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d128);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsApprovalMngBoardList:
+                                if (dataContentObject is AsApprovalMngBoardListRequestDTO d129)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d129);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsCompanyMngDetail:
+                                if (dataContentObject is AsCompanyMngDetailRequestDTO d130)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d130);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsCompanyMngListSet:
+                                if (dataContentObject is AsCompanyMngListSetRequestDTO d131)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d131);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The Meter AS company actions check MeterAsCompanyMng types. The
+                            // AsCompanyMng types of the two cases above do not pass here.
+                            case DtoActionType.SS_MeterAsCompanyMngDetail:
+                                if (dataContentObject is MeterAsCompanyMngDetailRequestDTO d132)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d132);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterAsCompanyMngListSet:
+                                if (dataContentObject is MeterAsCompanyMngListSetRequestDTO d133)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d133);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_WorkBoardList:
+                                if (dataContentObject is WorkBoardListRequestDTO d134)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d134);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ComplaintBoardList:
+                                if (dataContentObject is ComplaintBoardListRequestDTO d135)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d135);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_HisSuyonggaMaintenanceList:
+                                if (dataContentObject is HisSuyonggaMaintenanceListRequestDTO d136)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d136);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_HisRmUnitMaintenanceList:
+                                if (dataContentObject is HisRmUnitMaintenanceListRequestDTO d137)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d137);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // 14−0. 검침현황 
+                            case DtoActionType.SS_DailyGumchimPerSuygongga:
+                                if (dataContentObject is DailyGumchimPerSuyonggaRequestDTO d138)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d138);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The action is spelled Suygongga, the expected type
+                            // HourlyGumchimPerSuyonggaRequestDTO Suyongga. It is distinct from
+                            // HourlyGumchimPerSuyonggaListRequestDTO used by
+                            // SS_HourlyGumchimPerSuyonggaList.
+                            case DtoActionType.SS_HourlyGumchimPerSuygongga:
+                                if (dataContentObject is HourlyGumchimPerSuyonggaRequestDTO d139)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d139);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The enum member's name ends in RequestDTO, but the type checked is
+                            // MonthChargeGumchimSendPerSuyonggaRequest, with no DTO suffix.
+                            case DtoActionType.SS_MonthChargeGumchimSendPerSuyonggaRequestDTO:
+                                if (dataContentObject is MonthChargeGumchimSendPerSuyonggaRequest d140)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d140);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The action is spelled Suygongga, while the expected type
+                            // GumchimAlarmDataPerSuyonggaRequestDTO is spelled Suyongga.
+                            case DtoActionType.SS_GumchimAlarmDataPerSuygongga:
+                                if (dataContentObject is GumchimAlarmDataPerSuyonggaRequestDTO d141)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d141);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // 14−1. AS처리현황 
+                            case DtoActionType.SS_AsBoardPerSuyongga:
+                                if (dataContentObject is AsBoardPerSuyonggaRequestDTO d142)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d142);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // 14−2. 기기알림 
+                            case DtoActionType.SS_DeviceAlarmExceptSettingList:
+                                if (dataContentObject is DeviceAlarmExceptSettingListRequestDTO d143)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d143);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DeviceAlarmExceptSettingSet:
+                                if (dataContentObject is DeviceAlarmExceptSettingSetRequestDTO d144)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d144);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaNoteSet:
+                                if (dataContentObject is SuyonggaNoteSetRequestDTO d145)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d145);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaNoteDetail:
+                                if (dataContentObject is SuyonggaNoteDetailRequestDTO d146)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d146);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaNoteFileList:
+                                if (dataContentObject is SuyonggaNoteFileListRequestDTO d147)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d147);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsBoardSet:
+                                if (dataContentObject is AsBoardSetRequestDTO d148)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d148);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsBoardDetail:
+                                if (dataContentObject is AsBoardDetailRequestDTO d149)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d149);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsBoardFileList:
+                                if (dataContentObject is AsBoardFileListRequestDTO d150)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d150);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaMaintenanceBoardDetail:
+                                if (dataContentObject is SuyonggaMaintenanceBoardDetailRequestDTO d151)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d151);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaMaintenanceBoardFileListSet:
+                                if (dataContentObject is SuyonggaMaintenanceBoardFileListSetRequestDTO d152)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d152);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsBoardFileListSet:
+                                if (dataContentObject is AsBoardFileListRequestDTO d153)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d153);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AbnormalThresSetting:
+                                if (dataContentObject is AbnormalThresSettingRequestDTO d154)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d154);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AbnormalThresSettingSet:
+                                if (dataContentObject is AbnormalThresSettingSetRequestDTO d155)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d155);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RecordAbnormalThresSettingList:
+                                if (dataContentObject is RecordAbnormalThresSettingListRequestDTO d156)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d156);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RecordAbnormalThresSettingDetail:
+                                if (dataContentObject is RecordAbnormalThresSettingDetailRequestDTO d157)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d157);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AbnormalThresSettingExceptList:
+                                if (dataContentObject is AbnormalThresSettingExceptListRequestDTO d158)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d158);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AbnormalThresSettingExceptDetail:
+                                if (dataContentObject is AbnormalThresSettingExceptDetailRequestDTO d159)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d159);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AbnormalThresSettingExceptSet:
+                                if (dataContentObject is AbnormalThresSettingExceptSetRequestDTO d160)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d160);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The action name has no List, but the expected type is
+                            // HisSuyonggaChangeListRequestDTO.
+                            case DtoActionType.SS_HisSuyonggaChange:
+                                if (dataContentObject is HisSuyonggaChangeListRequestDTO d161)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d161);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The action name has no List, but the expected type is
+                            // HisRmUnitChangeListRequestDTO.
+                            case DtoActionType.SS_HisRmUnitChange:
+                                if (dataContentObject is HisRmUnitChangeListRequestDTO d162)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d162);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectCompanyList:
+                                if (dataContentObject is ProjectCompanyListRequestDTO d163)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d163);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectMaintenanceList:
+                                if (dataContentObject is ProjectMaintenanceListRequestDTO d164)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d164);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MaintenanceCompanyAsHistory:
+                                if (dataContentObject is MaintenanceCompanyAsHistoryRequestDTO d165)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d165);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectMaintenanceFileSet:
+                                if (dataContentObject is ProjectMaintenanceFileSetRequestDTO d166)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d166);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ProjectMaintenanceFileList:
+                                if (dataContentObject is ProjectMaintenanceFileListRequestDTO d167)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d167);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_InstalledInfoImgSet:
+                                if (dataContentObject is InstalledInfoImgSetRequestDTO d168)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d168);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // 16. 알림 SMS
+                            case DtoActionType.SS_AsStatusSnsAlarm:
+                                if (dataContentObject is AsStatusSnsAlarmRequestDTO d169)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d169);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsStatusSnsAlarmHistory:
+                                if (dataContentObject is AsStatusSnsAlarmHistoryRequestDTO d170)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d170);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // AsStatusSnsAlarmTargetRequestDTO is the type for listing targets.
+                            // Saving them goes through SS_AsStatusSnsAlarmTargetSet with its own
+                            // Set type.
+                            case DtoActionType.SS_AsStatusSnsAlarmTarget:
+                                if (dataContentObject is AsStatusSnsAlarmTargetRequestDTO d171)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d171);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsStatusSnsAlarmTargetSet:
+                                if (dataContentObject is AsStatusSnsAlarmTargetSetRequestDTO d172)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d172);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsStatusSnsAlarmSet:
+                                if (dataContentObject is AsStatusSnsAlarmSetRequestDTO d173)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d173);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The send action expects SendAsStatusSnsAlarmSetRequestDTO. It
+                            // differs from the AsStatusSnsAlarmSetRequestDTO used by
+                            // SS_AsStatusSnsAlarmSet.
+                            case DtoActionType.SS_SendAsStatusSnsAlarm:
+                                if (dataContentObject is SendAsStatusSnsAlarmSetRequestDTO d174)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d174);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsBoardAutoReceptSetting:
+                                if (dataContentObject is AsBoardAutoReceptSettingRequestDTO d175)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d175);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsBoardAutoReceptSettingSet:
+                                if (dataContentObject is AsBoardAutoReceptSettingSetRequestDTO d176)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d176);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsBoardAutoApprovalSetting:
+                                if (dataContentObject is AsBoardAutoApprovalSettingRequestDTO d177)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d177);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AsBoardAutoApprovalSettingSet:
+                                if (dataContentObject is AsBoardAutoApprovalSettingSetRequestDTO d178)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d178);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmUnitTotalInformation:
+                                if (dataContentObject is RmUnitTotalInformationRequestDTO d179)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d179);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmAssetManagement:
+                                if (dataContentObject is RmAssetManagementRequestDTO d180)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d180);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CanceledRmAssetManagement:
+                                if (dataContentObject is CanceledRmAssetManagementRequestDTO d181)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d181);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_TerminatedRmUnitAssetManagement:
+                                if (dataContentObject is TerminatedRmUnitAssetManagementRequestDTO d182)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d182);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ContractRequiredRmUnitAssetManagement:
+                                if (dataContentObject is ContractRequiredRmUnitAssetManagementRequestDTO d183)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d183);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_UnidentifiedRmUnitAssetData:
+                                if (dataContentObject is UnidentifiedRmUnitAssetDataRequestDTO d184)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d184);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_UnidentifiedRmUnitDetailList:
+                                if (dataContentObject is UnidentifiedRmUnitDetailListRequestDTO d185)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d185);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_UnidentifiedRmUnitRcvTotalData:
+                                if (dataContentObject is UnidentifiedRmUnitRcvTotalDataRequestDTO d186)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d186);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_OverCommRateRmUnitManagement:
+                                if (dataContentObject is OverCommRateRmUnitManagementRequestDTO d187)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d187);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmUnitCancelExportInfo:
+                                if (dataContentObject is RmUnitCancelExportInfoRequestDTO d188)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d188);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmUnitCancelExportRowInfo:
+                                if (dataContentObject is RmUnitCancelExportRowInfoRequestDTO d189)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d189);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmUnitCancelUploadInfoSet:
+                                if (dataContentObject is RmUnitCancelUploadInfoSetRequestDTO d190)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d190);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The cancel and dispose actions down to SS_DisposeRmUnitInfoLost each
+                            // check a separate type. None of them accepts another's request.
+                            case DtoActionType.SS_CancelRmUnitInfoInstall:
+                                if (dataContentObject is CancelRmUnitInfoInstallRequestDTO d191)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d191);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CancelRmUnitInfoRegistration:
+                                if (dataContentObject is CancelRmUnitInfoRegistrationRequestDTO d192)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d192);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DisposeRmUnitInfoUseless:
+                                if (dataContentObject is DisposeRmUnitInfoUselessRequestDTO d193)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d193);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DisposeRmUnitInfoLost:
+                                if (dataContentObject is DisposeRmUnitInfoLostRequestDTO d194)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d194);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmUnitRecallSet:
+                                if (dataContentObject is RmUnitRecallSetRequestDTO d195)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d195);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmUnitContractInfoSet:
+                                if (dataContentObject is RmUnitContractInfoSetRequestDTO d196)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d196);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The two rollback actions each check their own type. An
+                            // install-cancel rollback object fails the check of the dispose-cancel
+                            // rollback, and the reverse.
+                            case DtoActionType.SS_RollbackInstallCancelRmUnitInfoSet:
+                                if (dataContentObject is RollbackInstallCancelRmUnitInfoSetRequestDTO d197)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d197);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RollbackDisposeCancelRmUnitInfoSet:
+                                if (dataContentObject is RollbackDisposeCancelRmUnitInfoSetRequestDTO d198)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d198);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommChargeTrend:
+                                if (dataContentObject is CommChargeTrendRequestDTO d199)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d199);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommChargeChanges:
+                                if (dataContentObject is CommChargeChangesRequestDTO d200)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d200);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // CommChargeSetRequestDTO is shared with SS_CommChargeApprovalSet
+                            // below, so the same object shape serves both saving and approval.
+                            case DtoActionType.SS_CommChargeSet:
+                                if (dataContentObject is CommChargeSetRequestDTO d201)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d201);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // Approval takes the same CommChargeSetRequestDTO as SS_CommChargeSet;
+                            // only the action type distinguishes the two.
+                            case DtoActionType.SS_CommChargeApprovalSet:
+                                if (dataContentObject is CommChargeSetRequestDTO d202)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d202);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmUnitUploadInfoList:
+                                if (dataContentObject is RmUnitUploadInfoListRequestDTO d203)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d203);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmUnitUploadFile:
+                                if (dataContentObject is RmUnitUploadFileRequestDTO d204)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d204);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmUnitUploadInfoSet:
+                                if (dataContentObject is RmUnitUploadInfoSetRequestDTO d205)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d205);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // RmUnitInfoSetRequestDTO is separate from
+                            // RmUnitUploadInfoSetRequestDTO, used just above. Setting unit info
+                            // directly and through an upload are distinct requests.
+                            case DtoActionType.SS_RmUnitInfoSet:
+                                if (dataContentObject is RmUnitInfoSetRequestDTO d206)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d206);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RmUnitUploadRowInfoList:
+                                if (dataContentObject is RmUnitUploadRowInfoListRequestDTO d207)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d207);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterUnitAssetStatusList:
+                                if (dataContentObject is MeterUnitAssetStatusListRequestDTO d208)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d208);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterUnitRegistAndExportManagementSet:
+                                if (dataContentObject is MeterUnitRegistAndExportManagementSetRequestDTO d209)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d209);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // Each MeterUnit export action checks its own type. A request built
+                            // for SS_MeterUnitAssetStatusList is not accepted here.
+                            case DtoActionType.SS_MeterUnitExportHalfYearType:
+                                if (dataContentObject is MeterUnitExportHalfYearTypeRequestDTO d210)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d210);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterUnitExportPossible:
+                                if (dataContentObject is MeterUnitExportPossibleRequestDTO d211)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d211);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The action is spelled Suygongga, while the expected type
+                            // MeterJobListBySuyonggaRequestDTO is spelled Suyongga.
+                            case DtoActionType.SS_MeterJobListBySuygongga:
+                                if (dataContentObject is MeterJobListBySuyonggaRequestDTO d212)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d212);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // This expects ProjectSuyonggaMngPerProjectRequestDTO, the same type
+                            // as SS_ProjectSuyonggaMngPerProject. It does not use a type named
+                            // after this action.
+                            case DtoActionType.SS_MeterJobListByProject:
+                                if (dataContentObject is ProjectSuyonggaMngPerProjectRequestDTO d213)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d213);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobListExcelUploadSet:
+                                if (dataContentObject is MeterJobListExcelUploadSetRequestDTO d214)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d214);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobRegistMngStatus:
+                                if (dataContentObject is MeterJobRegistMngStatusRequestDTO d215)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d215);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobWorkersRegistStatus:
+                                if (dataContentObject is MeterJobWorkersRegistStatusRequestDTO d216)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d216);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobRegistWorkersSet:
+                                if (dataContentObject is MeterJobRegistWorkersSetRequestDTO d217)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d217);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobListForDeRegist:
+                                if (dataContentObject is MeterJobListForDeRegistRequestDTO d218)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d218);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobDeRegistWorkersSet:
+                                if (dataContentObject is MeterJobDeRegistWorkersSetRequestDTO d219)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d219);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobResultHisList:
+                                if (dataContentObject is MeterJobResultHisListRequestDTO d220)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d220);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // SS_MeterJobResultHisListNew has its own
+                            // MeterJobResultHisListNewRequestDTO. The older
+                            // MeterJobResultHisListRequestDTO does not pass here, and the new type
+                            // does not pass for SS_MeterJobResultHisList.
+                            case DtoActionType.SS_MeterJobResultHisListNew:
+                                if (dataContentObject is MeterJobResultHisListNewRequestDTO d240)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d240);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobInfoSet:
+                                if (dataContentObject is MeterJobInfoSetRequestDTO d237)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d237);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobApprovalSet:
+                                if (dataContentObject is MeterJobApprovalSetRequestDTO d238)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d238);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobInfoDetail:
+                                if (dataContentObject is MeterJobInfoDetailRequestDTO d239)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d239);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobFreezingHisList:
+                                if (dataContentObject is MeterJobFreezingHisListRequestDTO d221)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d221);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+                            // The case directly above ends in break like the others, so there is
+                            // no fall-through into this action despite the missing blank line.
+                            case DtoActionType.SS_MeterJobStatusPerWorkersList:
+                                if (dataContentObject is MeterJobStatusPerWorkersListRequestDTO d234)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d234);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The MeterJob dashboard checks
+                            // MeterJobCompanyInstallProgressGisDashboardRequestDTO. It does not
+                            // accept the CompanyInstallProgressGisDashboardRequestDTO of
+                            // SS_CompanyInstallProgressGisDashboard.
+                            case DtoActionType.SS_MeterJobCompanyInstallProgressGisDashboard:
+                                if (dataContentObject is MeterJobCompanyInstallProgressGisDashboardRequestDTO d235)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d235);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The MeterJob trend checks its own
+                            // MeterJobCompanyInstallProgressTrendRequestDTO. The
+                            // CompanyInstallProgressTrendRequestDTO of
+                            // SS_CompanyInstallProgressTrend does not pass here.
+                            case DtoActionType.SS_MeterJobCompanyInstallProgressTrend:
+                                if (dataContentObject is MeterJobCompanyInstallProgressTrendRequestDTO d236)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d236);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobFreezingHisReport:
+                                if (dataContentObject is MeterJobFreezingHisReportRequestDTO d241)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d241);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // This enum member carries the full type name, RequestDTO included,
+                            // unlike most actions here.
+                            case DtoActionType.SS_MeterJobWorkerCopySetRequestDTO:
+                                if (dataContentObject is MeterJobWorkerCopySetRequestDTO d244)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d244);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterJobOverview:
+                                if (dataContentObject is MeterJobOverviewRequestDTO d222)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d222);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterRemainingDurability:
+                                if (dataContentObject is MeterRemainingDurabilityRequestDTO d223)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d223);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // MeterJobGetHisCompletionImgListRequestDTO is separate from
+                            // CompletionMngGetHisCompletionImgListRequestDTO used by
+                            // SS_CompletionMngGetHisCompletionImgList. The two image list requests
+                            // are not interchangeable.
+                            case DtoActionType.SS_MeterJobGetHisCompletionImgList:
+                                if (dataContentObject is MeterJobGetHisCompletionImgListRequestDTO d242)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d242);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // MeterJobGetCompletionImgRequestDTO is separate from
+                            // CompletionMngGetCompletionImgRequestDTO used by
+                            // SS_CompletionMngGetCompletionImg.
+                            case DtoActionType.SS_MeterJobGetCompletionImg:
+                                if (dataContentObject is MeterJobGetCompletionImgRequestDTO d243)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d243);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The ChangeJob actions have their own request types, distinct from
+                            // the ChangeInstall types used by SS_ChangeInstallReqList and its Set
+                            // actions.
+                            case DtoActionType.SS_ChangeJobReqList:
+                                if (dataContentObject is ChangeJobReqListRequestDTO d245)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d245);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ChangeJobReqListSet:
+                                if (dataContentObject is ChangeJobReqListSetRequestDTO d246)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d246);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ChangeJobApprovalRejectListSet:
+                                if (dataContentObject is ChangeJobApprovalRejectListSetRequestDTO d247)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d247);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The Meter variant checks MeterRepaceListUploadListSetRequestDTO,
+                            // separate from the RepaceListUploadListSetRequestDTO used by
+                            // SS_RepaceListUploadList.
+                            case DtoActionType.SS_MeterRepaceListUploadListSet:
+                                if (dataContentObject is MeterRepaceListUploadListSetRequestDTO d248)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d248);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterRepaceListUploadHisList:
+                                if (dataContentObject is MeterRepaceListUploadHisListRequestDTO d249)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d249);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaLinkList:
+                                if (dataContentObject is SuyonggaLinkListRequestDTO d250)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d250);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_HisSuyonggaLinkList:
+                                if (dataContentObject is HisSuyonggaLinkListRequestDTO d251)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d251);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaLinkSet:
+                                if (dataContentObject is SuyonggaLinkSetRequestDTO d252)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d252);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+                            // SuyonggaDeLinkSetRequestDTO is separate from
+                            // SuyonggaLinkSetRequestDTO. A link request object cannot be reused to
+                            // remove a link.
+                            case DtoActionType.SS_SuyonggaDeLinkSet:
+                                if (dataContentObject is SuyonggaDeLinkSetRequestDTO d253)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d253);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaReRegistHisList:
+                                if (dataContentObject is SuyonggaReRegistHisListRequestDTO d254)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d254);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaReRegist:
+                                if (dataContentObject is SuyonggaReRegistRequestDTO d255)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d255);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaReRegistSet:
+                                if (dataContentObject is SuyonggaReRegistSetRequestDTO d256)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d256);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaReRegistApprovalSet:
+                                if (dataContentObject is SuyonggaReRegistApprovalSetRequestDTO d257)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d257);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_SuyonggaReRegistModNotiDateSet:
+                                if (dataContentObject is SuyonggaReRegistModNotiDateSetRequestDTO d258)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d258);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The equipment variant checks MeterEquipJobResultHisListRequestDTO,
+                            // separate from the two MeterJobResultHis types above, so none of the
+                            // three is accepted for another.
+                            case DtoActionType.SS_MeterEquipJobResultHisList:
+                                if (dataContentObject is MeterEquipJobResultHisListRequestDTO d259)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d259);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MeterEquipJobSet:
+                                if (dataContentObject is MeterEquipJobSetRequestDTO d260)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d260);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_ChangeMeterJobSet:
+                                if (dataContentObject is ChangeMeterJobSetRequestDTO d261)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d261);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The UserList request type is separate from UserInfoListRequestDTO,
+                            // used by SS_UserInfoList further down. An object built for one list
+                            // fails the other's check.
+                            case DtoActionType.SS_UserList:
+                                if (dataContentObject is UserListRequestDTO d262)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d262);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_MenuUserFavoritesSet:
+                                if (dataContentObject is MenuUserFavoritesSetRequestDTO d263)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d263);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AuthorityList:
+                                if (dataContentObject is AuthorityListRequestDTO d264)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d264);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AuthorityActivationSet:
+                                if (dataContentObject is AuthorityActivationSetRequestDTO d265)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d265);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AuthorityDuplicate:
+                                if (dataContentObject is AuthorityDuplicateRequestDTO d266)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d266);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AuthorityInfo:
+                                if (dataContentObject is AuthorityInfoRequestDTO d267)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d267);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AuthorityInfoSet:
+                                if (dataContentObject is AuthorityInfoSetRequestDTO d268)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d268);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // UserInfoListRequestDTO is separate from UserListRequestDTO, used by
+                            // SS_UserList, even though both actions request user lists.
+                            case DtoActionType.SS_UserInfoList:
+                                if (dataContentObject is UserInfoListRequestDTO d269)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d269);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_UserActivationSet:
+                                if (dataContentObject is UserActivationSetRequestDTO d270)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d270);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_UserDuplicate:
+                                if (dataContentObject is UserDuplicateRequestDTO d271)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d271);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_UserInfo:
+                                if (dataContentObject is UserInfoRequestDTO d272)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d272);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_UserInfoSet:
+                                if (dataContentObject is UserInfoSetRequestDTO d273)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d273);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_UserChangeEffectiveLifeSet:
+                                if (dataContentObject is UserChangeEffectiveLifeSetRequestDTO d274)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d274);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_UserChangePasswordSet:
+                                if (dataContentObject is UserChangePasswordSetRequestDTO d275)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d275);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The DivisionInfo actions have their own types. DivisionRequestDTO,
+                            // used by SS_Division, does not pass for any of them.
+                            case DtoActionType.SS_DivisionInfoList:
+                                if (dataContentObject is DivisionInfoListRequestDTO d276)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d276);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DivisionActivationSet:
+                                if (dataContentObject is DivisionActivationSetRequestDTO d277)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d277);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DivisionInfo:
+                                if (dataContentObject is DivisionInfoRequestDTO d278)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d278);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DivisionInfoSet:
+                                if (dataContentObject is DivisionInfoSetRequestDTO d279)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d279);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_DivisionInfoStatus:
+                                if (dataContentObject is DivisionInfoStatusRequestDTO d280)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d280);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The CompanyInfo actions take their own types. CompanyRequestDTO,
+                            // used by SS_Company, is not accepted here.
+                            case DtoActionType.SS_CompanyInfoList:
+                                if (dataContentObject is CompanyInfoListRequestDTO d281)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d281);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompanyActivationSet:
+                                if (dataContentObject is CompanyActivationSetRequestDTO d282)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d282);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompanyInfo:
+                                if (dataContentObject is CompanyInfoRequestDTO d283)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d283);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompanyInfoSet:
+                                if (dataContentObject is CompanyInfoSetRequestDTO d284)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d284);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The CompanyType list, delete, detail and set actions each check a
+                            // separate type. CompanyTypeRequestDTO from SS_CompanyType passes none
+                            // of them.
+                            case DtoActionType.SS_CompanyTypeList:
+                                if (dataContentObject is CompanyTypeListRequestDTO d285)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d285);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompanyTypeDeleteSet:
+                                if (dataContentObject is CompanyTypeDeleteSetRequestDTO d286)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d286);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompanyTypeDetail:
+                                if (dataContentObject is CompanyTypeDetailRequestDTO d287)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d287);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CompanyTypeSet:
+                                if (dataContentObject is CompanyTypeSetRequestDTO d288)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d288);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            // The CommonCodeInfo actions each check a separate type.
+                            // CommonCodeRequestDTO from SS_CommonCode is not accepted by any of
+                            // them.
+                            case DtoActionType.SS_CommonCodeInfoList:
+                                if (dataContentObject is CommonCodeInfoListRequestDTO d289)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d289);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommonCodeInfoDeleteSet:
+                                if (dataContentObject is CommonCodeInfoDeleteSetRequestDTO d290)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d290);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommonCodeInfoDetail:
+                                if (dataContentObject is CommonCodeInfoDetailRequestDTO d291)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d291);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_CommonCodeInfoSet:
+                                if (dataContentObject is CommonCodeInfoSetRequestDTO d292)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d292);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_LicenseStatus:
+                                if (dataContentObject is LicenseStatusRequestDTO d293)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d293);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_LicenseUploadSet:
+                                if (dataContentObject is LicenseUploadSetRequestDTO d294)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d294);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_AdministrativeDistrictCheck:
+                                if (dataContentObject is AdministrativeDistrictCheckRequestDTO d295)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(d295);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
+                                break;
+
+                            case DtoActionType.SS_RequestLogout:
+                                break;
+
+                            case DtoActionType.SS_ProjectMaintenanceSet:
+                                break;
+
+                            case DtoActionType.SS_AsStatusSnsAlarmRegistrationTarget:
+                                break;
+
+                            // Any action without its own case lands here, including enum members
+                            // added later. Here the object is serialized exactly as passed, with
+                            // no type check, so a wrong request type for such an action is not
+                            // caught anywhere in this method. Giving an action its own case turns
+                            // that silent send into a logged ArgumentException and a null return.
+                            default:
+                                dataArray = Util.JsonSerializeToBytes(dataContentObject);
+                                break;
+                        }
+
+                        // This check runs after whichever case was taken. If a case leaves
+                        // dataArray null, or the serializer yields an empty array, the method
+                        // returns null instead of sending an envelope with no payload.
+                        CheckArray(dataArray);
+                        break;
+                    case DtoDataType.ProtoBufBytes:
+                        CheckArray(dataArray);
+                        break;
+                    case DtoDataType.Plain:
+                        break;
+                    case DtoDataType.Encrypted:
+                        break;
+                    default:
+                        break;
+                }
+
+                // This is reached only after every check above has passed. For None, Plain,
+                // Encrypted or any unlisted data type it stores null, because only the JsonBytes
+                // branch fills dataArray.
+                dataPart.DataContent = dataArray;
+
+                // This return is never null; a null result comes only from the catch.
+                return messageObject;
+            }
+            catch (Exception e)
+            {
+                // Type, message and stack trace go out as one exception entry, separated by CRLF.
+                // The exception is not rethrown; the method returns null right after.
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Exception);
+                // Null is the only failure signal. A null content object, a wrong request type, an
+                // empty serialized payload and an exception from the serializer all reach the
+                // caller the same way. Only the logged exception tells them apart.
+                return null;
+            }
+
+            // This is a local function, so the JsonBytes and ProtoBufBytes branches share one
+            // rule. Its parameter has the same name as the outer local and receives the same
+            // reference. It is only ever called inside the try above, so its exception is handled
+            // like the others.
+            void CheckArray(byte[] dataArray)
+            {
+                // The array is rejected whenever IsNullOrEmpty reports true. The reason text comes
+                // from the shared resource string, not a literal.
+                if (dataArray.IsNullOrEmpty())
+                {
+                    // _logStr is shared with the null-content guard at the top. Each rejection
+                    // overwrites it with its own reason before logging and throwing.
+                    _logStr = $"dataContent array is {Res.common_NullOrEmptyValue}";
+                    LogUtil.AddLog(_logStr, LogType.Warning);
+                    // nameof resolves to the local function's parameter, which carries the same
+                    // name as the outer local, so the logged parameter name reads as the outer
+                    // variable.
+                    throw new ArgumentNullException(nameof(dataArray), _logStr);
+                }
+            }
+        }
+        #endregion
+    }
+}

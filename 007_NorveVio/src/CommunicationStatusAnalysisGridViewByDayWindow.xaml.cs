@@ -1,0 +1,21 @@
+using DorleZo;
+using LanvoRix.Query.Filter;
+using NorveVio.viewModels.화면구분._050.통신관리.통신현황분석표보기;
+
+namespace NorveVio
+{
+    public partial class CommunicationStatusAnalysisGridViewByDayWindow : MainWindowBase
+    {
+
+        public CommunicationStatusAnalysisGridViewByDayWindow()
+        {
+            // At design time the constructor returns early, so the designer shows an empty window
+            // and never builds the daily grid.
+            if (System.ComponentModel.DesignerProperties.GetIsInDesignMode(this))
+                return;
+
+            InitializeComponent();
+        }
+        
+    }
+}

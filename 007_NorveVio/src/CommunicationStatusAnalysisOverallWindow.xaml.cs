@@ -1,0 +1,24 @@
+using System.Windows;
+using System.Windows.Controls;
+using DorleZo;
+using LanvoRix.Query.Filter;
+using EldaVio.Filter;
+using NorveVio.viewModels.화면구분._050.통신관리.통신현황분석;
+
+namespace NorveVio
+{
+    public partial class CommunicationStatusAnalysisOverallWindow : MainWindowBase
+    {
+        // 생성자
+        public CommunicationStatusAnalysisOverallWindow()
+        {
+            // In the designer this returns before InitializeComponent, so the designer never runs
+            // the XAML-generated setup from here and no bindings or named elements are created at
+            // design time.
+            if (System.ComponentModel.DesignerProperties.GetIsInDesignMode(this))
+                return;
+
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System.Windows;
+using System.Windows.Controls;
+using LanvoRix;
+using FensaTia;
+using ObvoTo;
+using AlraVio;
+using DorleZo;
+using FenteTro;
+using QuarelixModService;
+using QuarelixSharpSet;
+using QuarelixSharpSet.Models.JsonModel;
+using QuarelixSharpSet.Models.ResultModels;
+using QuarelixSharpSet.Models.ResultModels.Communication;
+using NorveVio.Apis;
+using NorveVio.BIZ.ServiceImpl;
+using NorveVio.Interface.Service;
+using NorveVio.Models.ResultModels;
+using DevExpress.Utils.StructuredStorage;
+using DevExpress.Xpf.Bars;
+using DevExpress.Xpf.Grid;
+using DevExpress.Xpf.Map;
+using Microsoft.Extensions.DependencyInjection;
+using static FensaTia.CommonMethods;
+using static FensaTia.UIHelper;
+using static ObvoTo.QuarelixModemCommunicationInBoundPacketResultAnalysis;
+using static DorleZo.MainWindowPopupObjs;
+using static QuarelixSharpSet.CommonFilterContainer;
+using static QuarelixSharpSet.Models.JsonModel.JsonConvertParams;
+using static QuarelixSharpSet.VariableFuncUseReadOnly;
+using static QuarelixSharpSet.VariableFuncUseReadOnly.CommunicationVariableFunc;
+using static NorveVio.Apis.GridApiHelper;
+using static NorveVio.FilterProc.CommonFilterContainer;
+using static NorveVio.MainSharpMethods;
+using DGControl = DevExpress.Xpf.Grid.GridControl;
+using DGControlCol = DevExpress.Xpf.Grid.GridColumn;
+using DGEditStrategy = DevExpress.Xpf.Grid.EditStrategy;
+using DGRemovedInfo = DevExpress.Xpf.Grid.RemovedInfo;
+using IspMenuKind = NorveVio.Models.UserResItemsModels.UserResDetails.MenuKinds.IspMenuKind;
+
+namespace NorveVio
+{
+    /// <summary>
+    /// CommunicationTestOverallWindow.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class CommunicationTestOverallWindow : MainWindowBase
+    {
+        /// <summary>
+        /// Creates the communication test window. It derives from MainWindowBase, like the other
+        /// top-level windows in this area.
+        /// </summary>
+        public CommunicationTestOverallWindow()
+        {
+            // Skipping InitializeComponent in design mode keeps the designer from running window
+            // setup. As a result, the named fields are null there.
+            if (System.ComponentModel.DesignerProperties.GetIsInDesignMode(this))
+                return;
+
+            // Anything that reads a named element must run after this call, because the XAML
+            // loader assigns those fields here.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using DorleZo;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace NorveVio
+{
+    /// <summary>
+    /// DebugWindow.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class DebugWindow : MainWindowBase
+    {
+        public DebugWindow()
+        {
+            // Returning early in design mode keeps the designer from building the XAML content of
+            // this window.
+            if (DesignerProperties.GetIsInDesignMode(this))
+                return;
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The empty Loaded and Unloaded handlers stay because the XAML may reference them by name.
+        /// </summary>
+        private void LayoutRoot_Loaded(object sender, RoutedEventArgs e)
+        {
+        }
+        private void LayoutRoot_Unloaded(object sender, RoutedEventArgs e)
+        {
+        }
+    }
+}

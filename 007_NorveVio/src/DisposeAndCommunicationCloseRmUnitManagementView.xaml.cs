@@ -1,0 +1,23 @@
+using QuarelixCommonVariable.MDI.ExclusiveManagement;
+using QuarelixCommonVariable.MDI.MultiPrograming;
+using JalbeNex.GridSetting;
+using FenteTro.Managements.Dlms;
+using Microsoft.Win32;
+using System.Windows;
+using System.Windows.Controls;
+using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;
+using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageTooltip;
+
+namespace NorveVio;
+
+public partial class DisposeAndCommunicationCloseRmUnitManagementView : UserControl
+{
+    /// <summary>
+    /// Only InitializeComponent runs here, so the screen's content and bindings all come from the
+    /// XAML.
+    /// </summary>
+    public DisposeAndCommunicationCloseRmUnitManagementView()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,22 @@
+using QuarelixCommonVariable.MDI.ExclusiveManagement;
+using QuarelixCommonVariable.MDI.MultiPrograming;
+using JalbeNex.GridSetting;
+using FenteTro.Managements.Dlms;
+using Microsoft.Win32;
+using System.Windows;
+using System.Windows.Controls;
+using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;
+using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageTooltip;
+
+namespace NorveVio;
+
+public partial class ExcessiveRetransmissionRmUnitManagementView : UserControl
+{
+    /// <summary>
+    /// There is no design-mode guard here, so InitializeComponent also runs inside the designer.
+    /// </summary>
+    public ExcessiveRetransmissionRmUnitManagementView()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,13 @@
+using BelraRia.Service;
+using DorleZo;
+using System.Windows;
+
+namespace NorveVio
+{
+    /// <summary>
+    /// Static and non-generic, as C# requires for holding extension methods.
+    /// </summary>
+    public static class IOverlayExtension
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using System.CodeDom.Compiler;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+
+namespace NorveVio
+{
+    public partial class MaintenanceNoticeBoardView : UserControl
+    {
+        /// <summary>
+        /// Loads its XAML unconditionally, so the designer renders it too.
+        /// </summary>
+        public MaintenanceNoticeBoardView()
+        {
+            InitializeComponent();
+        }
+    }
+}

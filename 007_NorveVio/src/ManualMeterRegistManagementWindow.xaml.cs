@@ -1,0 +1,41 @@
+using LanvoRix;
+using FensaTia;
+using EldaVio;
+using PellaRen;
+using MelvaNex;
+using PellaRen;
+using JalbeNex;
+using JalbeNex.Export;
+using DorleZo;
+using DorleZo.Controls;
+using DorleZo.Controls.DataGridHelper;
+using DorleZo.Controls.DataGridSample;
+using DorleZo.Controls.DataGridSample.Columns;
+using DorleZo.Controls.DataGridSample.Data;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace NorveVio
+{
+    /// <summary>
+    /// ManualMeterRegistManagementWindow.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class ManualMeterRegistManagementWindow : MainWindowBase
+    {
+        /// <summary>
+        /// This window derives from MainWindowBase, so the base constructor runs before the
+        /// design-mode check below.
+        /// </summary>
+        public ManualMeterRegistManagementWindow()
+        {
+            if (DesignerProperties.GetIsInDesignMode(this))
+            {
+                // In design mode the window stops here with bd_grid and CheckCol left null.
+                return;
+            }
+            // Loads the bordered grid and assigns its named fields.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using LanvoRix;
+using FensaTia;
+using EldaVio;
+using PellaRen;
+using MelvaNex;
+using PellaRen;
+using JalbeNex;
+using JalbeNex.Export;
+using AlraVio;
+using DorleZo;
+using DorleZo.Controls;
+using DorleZo.Controls.DataGridHelper;
+using DorleZo.Controls.DataGridSample;
+using DorleZo.Controls.DataGridSample.Columns;
+using DorleZo.Controls.DataGridSample.Data;
+using QuarelixChart.Areas.ChartArea;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Threading;
+
+namespace NorveVio
+{
+    /// <summary>
+    /// MeterByMonthlyCostView.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class MeterByMonthlyCostView : System.Windows.Controls.UserControl
+    {
+        /// <summary>
+        /// Unlike the other views in this group, this constructor has no design-mode guard, so
+        /// InitializeComponent also runs inside the XAML designer.
+        /// </summary>
+        public MeterByMonthlyCostView()
+        {
+            // Creates the named elements such as ColumnSelectBtn, CheckCol and the function areas,
+            // so no code may touch them before this call.
+            InitializeComponent();
+        }
+    }
+}

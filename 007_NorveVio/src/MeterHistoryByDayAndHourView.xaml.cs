@@ -1,0 +1,46 @@
+using LanvoRix;
+using FensaTia;
+using EldaVio;
+using PellaRen;
+using MelvaNex;
+using PellaRen;
+using JalbeNex;
+using JalbeNex.Export;
+using AlraVio;
+using DorleZo;
+using DorleZo.Controls;
+using DorleZo.Controls.DataGridHelper;
+using DorleZo.Controls.DataGridSample;
+using DorleZo.Controls.DataGridSample.Columns;
+using DorleZo.Controls.DataGridSample.Data;
+using QuarelixChart.Areas.ChartArea;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+
+namespace NorveVio
+{
+    /// <summary>
+    /// MeterHistoryByDayAndHourView.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class MeterHistoryByDayAndHourView : System.Windows.Controls.UserControl
+    {
+        /// <summary>
+        /// The guard matches the day view, so both history views behave the same way in the
+        /// designer.
+        /// </summary>
+        public MeterHistoryByDayAndHourView()
+        {
+            if (DesignerProperties.GetIsInDesignMode(this))
+            {
+                // In design mode the constructor returns before the layout is built, so DayCol,
+                // TimeCol and the grid columns stay null.
+                return;
+            }
+            // Builds the chart row with its day and time columns above the grid, and sets the
+            // named fields.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using LanvoRix;
+using FensaTia;
+using FensaTia.AMI01.SmartMetering.Services.Core;
+using FensaTia.AMI01.SmartMetering.Services.Portal;
+using FensaTia.Channel.ChannelDataStore.ModemData;
+using FensaTia.Devices;
+using FensaTia.FileMng;
+using FensaTia.Localization;
+using FensaTia.Payload.Consts;
+using FensaTia.SmartMeteringMetadata;
+using FensaTia.SmartMeteringMetadata.DataClass.DataBase;
+using FensaTia.SmartMeteringMetadata.EnumClass;
+using FensaTia.SmartMeteringMetadata.InfoClass;
+using FensaTia.SmartMeteringMetadata.InfoClass.DataBase;
+using FensaTia.SmartMeteringMetadata.InfoClass.Helper;
+using FensaTia.SmartMeteringMetadata.Messages;
+using FensaTia.SmartMeteringMetadata.Messages.ReqRes;
+using FensaTia.SmartMeteringMetadata.Messages.ReqRes.BaseStationInfo;
+using FensaTia.SmartMeteringMetadata.Messages.ReqRes.Data;
+using FensaTia.SmartMeteringMetadata.Messages.ReqRes.McuModem;
+using FensaTia.SmartMeteringMetadata.Messages.ReqRes.SysConfig;
+using FensaTia.SmartMeteringMetadata.Messages.ReqRes.Thing;
+using FensaTia.SmartMeteringMetadata.Messages.ReqRes.Thing.Installation;
+using FensaTia.SmartMeteringMetadata.Messages.ReqRes.ThingComm;
+using FensaTia.SmartMeteringMetadata.Messages.ReqRes.Wums;
+using FensaTia.SmartMeteringMetadata.SettingClass.Core.SysConfig;
+using DorleZo;
+using DorleZo.Constants;
+using DorleZo.MenuHelper;
+using NorveVio.Common;
+using NorveVio.Common.Proceess;
+using NorveVio.Common.RemoteSetting;
+using NorveVio.Common.Resources;
+using NorveVio.Common.StaticConfig;
+using NorveVio.Components;
+using NorveVio.ViewModels.Data;
+using NorveVio.ViewModels.Interfaces;
+using NorveVio.Views;
+using NorveVio.Views.Dialog.Base;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using System.Diagnostics;
+using System.Drawing.Imaging;
+using System.Text.Json;
+using System.Windows;
+using TaskLogAsPayload = PellaRen.UpCommCommonSmartMeteringTaskStatusPayload;
+
+namespace NorveVio
+{
+    public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
+    {
+        /// <summary>
+        /// Handler for the step-2 reset command; async void, so any exception not caught here would
+        /// escape to the dispatcher, which is why the whole body sits in one try/catch that only
+        /// logs.
+        /// </summary>
+        private async void OnInitStep2(object? obj)
+        {
+            try
+            {
+                // Re-checks the guard because the handler can be invoked directly, not only
+                // through a command that already evaluated CanInitStep2.
+                if (!CanInitStep2(obj))
+                    return;
+                LogUtil.AddLog($"초기화: 2단계: obj={obj}", LogType.Information, LogSrcType.iPlatViewModel);
+
+                // Nothing is cleared unless the user answers OK; cancel or any other result leaves
+                // every test field as it was.
+                var res = DialogManager.Confirm(this.Overlay, "통신시험 조회결과가 초기화됩니다.\r\n" + Res.common_ProceedAsk, null, false, false, false, MessageBoxIconType.Question);
+                LogUtil.AddLog($"확인메시지 결과={res}", LogType.Information, LogSrcType.iPlatViewModel);
+                if (res is DialogReturnType.OK)
+                {
+                    // 각종 초기화
+                    this.IsStep2Success = null;
+                    this.IsStep2CommTestDone = false;
+                    this.RcvTotalData = null;
+                    this.MeteringDate = null;
+                    this.ReceiveDate = null;
+                    this.TestDate = null;
+                    this.MeteringValue = null;
+                    this.TestMeterSerialNo = null;
+                    // The expected serial is refilled from the customer's installed meter instead
+                    // of being nulled; if the detail info, its total info or meter info is
+                    // missing, the null-conditional chain leaves it null.
+                    this.SuyMeterSerialNo = this.MeterUnitWorkResultHistoryDetailInfo.SuyonggaTotalInfo?.MeterUnitInfo?.MeterSerialNumber; 
+                    this.RmUnitTestResultDetail = null;
+                    this.RemoteUnitInstallCommTestResultInfoList = null;
+                    // The error flags are cleared together with the results so no stale failure
+                    // outlives the data that raised it.
+                    this.HasErrorByCommTestReceiveFailed = false;
+                    this.HasErrorByCommTestMeterFailed = false;
+                    this.HasErrorByThingNumberMismatch = false;
+                    this.IsEnvCommTestSkip = false;
+                    this.IsEnvCommTestSnSkip = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                // Logs type, message and stack trace, then swallows the exception, so the dialog
+                // stays open.
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.iPlatViewModel);
+            }
+        }
+    }
+}

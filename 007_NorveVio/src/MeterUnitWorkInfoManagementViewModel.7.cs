@@ -1,0 +1,289 @@
+using LanvoRix;
+using FensaTia;
+using DorleZo;
+using FensaTia.Localization;
+using FensaTia.PUSH.Dto;
+using PellaRen;
+using static LanvoRix.UtilExtensions;
+
+namespace NorveVio;
+
+public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
+{
+    #region ErrorViewCopyStep1
+    private bool CanErrorViewCopyStep1(object obj)
+    {
+        return true;
+    }
+    #endregion;
+
+    #region ConfirmAndProceedStep2
+    private bool CanConfirmAndProceedStep2(object obj)
+    {
+        return true;
+    }
+    #endregion
+
+    #region InitStep2
+    private bool CanInitStep2(object obj)
+    {
+        return true;
+    }
+    #endregion
+
+    #region ErrorViewCopyStep2
+    private bool CanErrorViewCopyStep2(object obj)
+    {
+        // Copying the step 2 error is allowed only after a receive failure or another step 2 error
+        // has been flagged.
+        return HasErrorByCommTestReceiveFailed || HasErrorByEtcAsStep2;
+    }
+    #endregion;
+    
+    
+    /// <summary>
+    /// Call CS remote command
+    /// </summary>
+    private bool CanCommTest(object obj)
+    {
+        return true;
+    }
+
+    /// <summary>
+    /// async void is used so the command can call it directly; every exception is therefore caught
+    /// and logged here, because nothing awaits this method.
+    /// </summary>
+    private async void OnCommTest(object? obj)
+    {
+        try
+        {
+            if ( !CanCommTest(obj) ) return;
+            
+            LogUtil.AddLog($"통신시험: 2단계: obj={obj}");
+            
+            string? errorLog = null;
+            var remoteUnitKey = this.SelectedSuyongga?.RemoteUnitInfo?.RemoteUnitKey;
+            // Without a remote unit key there is nothing to address, so the test stops here with a
+            // toast and never shows the progress overlay.
+            if ( string.IsNullOrWhiteSpace(remoteUnitKey) )
+            {
+                errorLog = "단말기 정보가 없습니다!";
+                LogUtil.AddLog(errorLog, LogType.Warn);
+                this.Overlay.ToastAsync(errorLog, NotiLevel.Error);
+                return;
+            }
+            
+            
+            
+#pragma warning disable CS1998 // Async method lacks 'await' operators and will run synchronously
+            // The progress action body is empty, so errorLog is still null afterwards and the
+            // alert below is reached only if a later step sets it.
+            await this.RunActionInProgressAsync(async inprogress =>
+#pragma warning restore CS1998
+            {
+            }, "통신시험", paramIsShowInProgress: true);
+            
+            if ( !string.IsNullOrWhiteSpace(errorLog) )
+            {
+                LogUtil.AddLog(errorLog, LogType.Error);
+                var result = DialogManager.Alert(this.Overlay, errorLog);
+            }
+        }
+        catch (Exception e)
+        {
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+        }
+    }
+    
+
+
+    /// <summary>
+    /// show received data analysis viewmodel.
+    /// </summary>
+    private bool CanViewReceiveData(object? obj)
+    {
+        return true;
+    }
+
+    private async void OnViewReceiveData(object? obj)
+    {
+        try
+        {
+            if ( !CanViewReceiveData(obj) ) return;
+        
+            LogUtil.AddLog($"수신 내역보기(분석/원본): 2단계: obj={obj}");
+            
+            // The analysis menu needs a selected remote unit, so an empty or whitespace key ends
+            // the call with a toast instead of opening the screen.
+            if ( string.IsNullOrWhiteSpace(this.SelectedSuyongga?.RemoteUnitInfo?.RemoteUnitKey) )
+            {
+                var noti = "선택한 단말기가 없습니다! 먼저 단말기를 선택하세요!";
+                LogUtil.AddLog(noti, LogType.Warn);
+                this.Overlay.ToastAsync(noti, NotiLevel.Error);
+                return;
+            }
+            
+            
+            // The selected item is captured once so the menu receives the same object that passed
+            // the check above.
+            var suyongga = SelectedSuyongga;
+            await this.Overlay.RequestMenu(MenuType.물리원천데이터분석, paramSelectedItem: suyongga);
+        }
+        catch (Exception e)
+        {
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+        }
+    }
+    
+    private bool CanViewReceiveDataAsRaw(object obj)
+    {
+        return true;
+    }
+    
+    private async void OnViewReceiveDataAsRaw(object? obj)
+    {
+        try
+        {
+            if ( !CanViewReceiveDataAsRaw(obj) ) return;
+
+            LogUtil.AddLog($"수신정보원본보기: 2단계: obj={obj}");
+
+            // Opens the same analysis menu without a selected item, so no remote unit check is
+            // made here.
+            await this.Overlay.RequestMenu(MenuType.물리원천데이터분석);
+        }
+        catch (Exception e)
+        {
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+        }
+    }
+    
+    private bool CanSavePosition(object obj)
+    {
+        return true;
+    }
+
+    private bool CanSearchAddress(object obj)
+    {
+        return true;
+    }
+    
+    
+    private bool CanShowPhotoExample(object obj)
+    {
+        return true;
+    }
+
+    private async void OnShowPhotoExample(object? obj)
+    {
+        try
+        {
+            if ( !CanShowPhotoExample(obj) ) return;
+
+            LogUtil.AddLog($"예시사진보기: 4단계: obj={obj}");
+
+            // Only an explicit true selects Reset; false and null both fall through to EtcByHead.
+            var class_type = IsWorkReasonClose == true
+                ? MngTypeResult.Reset
+                : MngTypeResult.EtcByHead;
+            await this.Overlay.RequestMenu(MenuType.검침정보사진, paramSelectedItem: class_type);
+        }
+        catch (Exception e)
+        {
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+        }
+    }
+
+
+    #region PhotoShow
+
+    public bool CanPhotoShow(object? obj)
+    {
+        return true;
+    }
+
+    public async Task OnPhotoShow(object? obj)
+    {
+        try
+        {
+            if ( !CanPhotoShow(obj) ) return;            
+            
+            var fileRawDataList = this.AttatchedFilesVM.FileRawDataList;
+            var selectedFileItem = this.AttatchedFilesVM.SelectedFileItem;
+            // With an empty or missing list there is nothing to show, so a toast is raised and the
+            // viewer is never built.
+            if ( fileRawDataList.IsNullOrEmpty() )
+            {
+                this.Overlay?.ToastAsync("파일 목록이 없습니다!");
+                return;
+            }
+
+            // When no file is selected the method returns quietly, with no viewer and no message.
+            if ( selectedFileItem != null )
+            {
+                var fileKey = selectedFileItem.FileKey;
+                var customKey = selectedFileItem.CustomKey;
+
+                // When MainVM is null, errorClass falls back to false.
+                bool errorClass = MainVM?.IsFileSizeShrinkDisabled ?? false;
+                var attachedFilesVM = new FileItemsViewModel(dataContext: this,
+                    errorClass: errorClass)
+                {
+                    TitleText = "이미지보기",
+                    Title = "",
+
+                    MainItemTitle = "사진설명",
+
+                    IsConstraintGuideEnabled = false,
+                    IsFileDeleteEnabled = false,
+                    IsFileDownloadEnabled = true,
+                    IsFileCheckAllEnabled = true,
+                    IsFileCheckEnabled = true,
+
+                    OkContents = Res.common_Download,
+                    CancelContents = Res.common_Exit,
+                };
+                // Re-resolves the selected item by FileKey from the current list so the viewer
+                // receives an entry that is in the list it shows; FirstOrDefault yields null when
+                // no entry has that key.
+                selectedFileItem = this.AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == fileKey);
+
+                attachedFilesVM.FileRawDataList.Clear();
+                var list = new List<FileInfoViewModel>();
+                // Deep copies are handed to the viewer so that checking or other edits made there
+                // stay out of this screen's own attached file list.
+                foreach (var item in fileRawDataList)
+                {
+                    list.Add(item.DeepCopy());
+                }
+
+                attachedFilesVM.FileRawDataList.AddRange(list);
+
+                // The viewer is disposed only after RequestMenu completes; an exception before
+                // that point goes to the catch below and skips the Dispose call.
+                await this.Overlay.RequestMenu(MenuType.화면이미지보기, attachedFilesVM, paramSelectedItem: selectedFileItem);
+
+                attachedFilesVM?.Dispose();
+                attachedFilesVM = null;
+            }
+
+        }
+        catch (Exception e)
+        {
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+        }
+    }
+    #endregion    
+    #region 새로운 검침정보를 등록하는 메서드
+
+    /// <summary>
+    /// 계량기작업정보 등록을 활성화할 수 있는지 여부를 확인합니다.
+    /// </summary>
+    /// <param name="obj">검증에 사용할 객체 (현재 사용되지 않음)</param>
+    /// <returns>계량기작업정보 등록을 활성화할 수 있으면 true, 그렇지 않으면 false</returns>
+    private bool CanSave(object? obj)
+    {
+        return true;
+    }
+    #endregion
+}

@@ -1,0 +1,405 @@
+#region Using Directives
+
+using LanvoRix;
+using FensaTia;
+using FensaTia.Localization;
+using EldaVio;
+using EldaVio.Smartmeter;
+using DorleZo;
+using CommunityToolkit.Mvvm.ComponentModel;
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Runtime.CompilerServices;
+using System.Security.Cryptography;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Channels;
+using System.Threading.Tasks;
+using System.Web;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Forms;
+using System.Windows.Interop;
+using System.Windows.Shell;
+using System.Windows.Threading;
+using System.Linq.Expressions;
+using static LanvoRix.UtilExtensions;
+using Res = FensaTia.Localization.Res;
+
+#endregion
+
+
+namespace NorveVio
+{
+    /// <summary>
+    /// 계량기 작업결과이력 메인 조회 ViewModel
+    /// </summary>
+    public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
+    {
+        #region 커맨드 동작 메서드
+
+        #region 관심수용가 저장/삭제
+
+        /// <summary>
+        /// [커맨드 동작] 관심수용가 저장/삭제 실행
+        /// </summary>
+        private async void OnApplyInterestSuyongga()
+        {
+            // Removes the customers in SuyonggaInfoListToBookmarkRemove from the interest group.
+            // Failures are logged and shown to the user rather than thrown.
+            try
+            {
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+
+                // Holds the text for both the error log entry and the alert, so the two always
+                // match.
+                string errorLog = null;
+
+                async Task RunActionAsync(IProgress<string> progress)
+                {
+                    try
+                    {
+                        // Progress messages come in a Begin/End pair around the delete call.
+                        progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
+
+                        // SetType.Delete makes this call a removal. The three trailing flags are
+                        // passed straight through as given.
+                        var setResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Delete, true, true, false);
+
+                        var queryResult = setResult.QueryResult;
+
+                        if (queryResult.IsSuccess)
+                        {
+                            // Success and fail counts are only logged here. A partial failure
+                            // still counts as success and still triggers the reload.
+                            var successList = setResult.ResultData.SuccessList;
+                            var failList = setResult.ResultData.FailList;
+
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+
+                            //DataReloadRequestMessageWithTarget 이용해서 조회화면 모두 다시 조회
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.MeterAssetManagementSuyongga, MenuType.MeterWorkResultHistory }));
+                        }
+                        else
+                        {
+                            // The error text has three lines: the save call's own log, then the
+                            // result code with its error code, then the reason.
+                            errorLog = $"{setResult.ErrorLog}\r\n" +
+                                        "- " + queryResult.ResultCode + "(" + $"{Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay}" + ")" + "\r\n" +
+                                        "- " + queryResult.Reason;
+
+                            LogUtil.AddLog(errorLog, LogType.Error);
+
+
+                            // The alert goes through BeginInvoke so it is queued to the dispatcher
+                            // rather than shown from the current context after the await.
+                            BeginInvoke(() =>
+                            {
+                                DialogManager.Alert(Overlay, errorLog);
+                            });
+                        }
+
+
+                        // The End message is reported on both the success and the failure path.
+                        progress?.Report($"{Res.common_Delete}: {Res.common_End}");
+                    }
+                    catch (Exception ex)
+                    {
+                        throw;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // Any exception that reaches this point is only logged, so the command never
+                // throws out of the async void method.
+                LogUtil.AddLog(ex);
+            }
+            finally
+            { }
+        }
+        #endregion
+
+        #region 검색 필터 항목 선택(DataGrid Column 항목 선택)
+
+        /// <summary>
+        /// DataGridColumnFilterList 컨트롤 - ListBox ViewModel 생성
+        /// </summary>
+        /// <param name="filterTarget">화면 구분 (ex. PortalMainTab_1 시스템접속이력)</param>
+        /// <returns></returns>
+        internal ItemsControlViewModel<object, DataColumnItem> CreateDataGridColumnFilterListViewModel(DataGridColumnFilterTarget filterTarget)
+        {
+            // Builds the column picker for one screen. The items come from
+            // AppConfig.DataGridColumnFilteListDict[filterTarget], so that key must exist.
+            var listVM = new ItemsControlViewModel<object, DataColumnItem>();
+            // Several columns can be checked at once, and the checked set decides which grid
+            // columns are shown.
+            listVM.SelectionMode = ListBoxSelectionMode.Multiple; // 복수 선택
+            listVM.SupportsCheckedItems = true; //CheckBox 사용
+            listVM.SupportsSearch = true; // 검색 사용
+            listVM.PaginationOutputMode = PaginationOutputMode.Count;
+            // With this on, the checked names can be joined into one string for PaginationInfo.
+            listVM.SupportsAggregatedPrint = true; // 문자열 반환
+
+            #region DataFilter 적용
+            listVM.DataFilter = obj =>
+            {
+                if (obj is DataColumnItem item)
+                {
+                    var query = listVM.SearchKeyword;
+
+                    // A blank or whitespace keyword shows every column.
+                    if (string.IsNullOrWhiteSpace(query))
+                        return true;
+
+                    // Both sides are lower-cased, so "Meter" matches a search for "meter". Only
+                    // the column name is compared, not the group.
+                    query = query.ToLower();
+                    string targetName = item.ColumnName.ToLower();    // 컬럼명
+                    string targetGroup = item.ColumnGroup.ToLower();  // 컬럼 그룹(예: 기본정보, 지역정보 등)
+
+                    return targetName.Contains(query);
+                }
+                // Any item that is not a DataColumnItem always passes the filter.
+                return true;
+            };
+            #endregion
+
+            #region ItemCheckedChanged 이벤트 핸들러 연결
+
+            listVM.ItemCheckedChanged += (sender, e) =>
+            {
+                // 체크박스로 선택된 항목에서 DataColumnType만 추출
+                var selItems = listVM?.CheckedItems.Select(i => i.Payload);
+                // The whole list is replaced on every check change, not updated bit by bit.
+                CheckedDataGridColumnTypeList = selItems.Select(i => i.ColumnType).ToList();
+
+                // DataGridColumnFilterList 목록에 CheckedDataGridColumnTypeList 설정된 DataGridColumnType이 있으면 IsSelected 처리
+                foreach (var filterItem in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
+                {
+                    // A fixed column stays selected even when it is not in the checked list, so it
+                    // can never be hidden.
+                    if (filterItem.IsFixedSelected || CheckedDataGridColumnTypeList.Contains(filterItem.ColumnType))
+                    {
+                        filterItem.IsSelected = true;
+                    }
+                    else
+                    {
+                        filterItem.IsSelected = false;
+                    }
+                }
+
+                // These two counts feed only the log line below.
+                var selItemsCount = listVM.Items.Where(i => i.IsSelected).Count();
+                var notSelItemsCount = listVM.Items.Where(i => !i.IsSelected).Count();
+                LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}");
+
+
+                // 페이지네이션 정보 갱신
+                listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint();
+            };
+            #endregion
+
+            // 아이템 항목 할당
+            foreach (var item in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
+            {
+                // A fixed column starts checked and locked, so it is always part of CheckedItems.
+                listVM.AddItem(
+                    payload: item,
+                    displayName: item.ColumnName,
+                    isChecked: item.IsFixedSelected,
+                    isFixedSelection: item.IsFixedSelected,
+                    groupName: item.ColumnGroup
+                );
+            }
+
+            return listVM;
+        }
+        #endregion
+
+        #region 계량기 작업정보 관리 (팝업)
+        /// <summary>
+        /// [커맨드 동작] 계량기 작업정보 관리  (팝업)
+        /// </summary>
+        internal async void OnMeterUnitWorkManagement(object obj)
+        {
+            try
+            {
+                // When the guard fails, nothing happens at all, and the popup state stays as it
+                // was.
+                if (CanMeterUnitWorkManagement(obj))
+                {
+                    LogUtil.AddLog($"계량기 작업정보 관리  - 팝업: obj={obj}");
+
+                    var overlay = Overlay;
+
+                    switch (obj)
+                    {
+                        case IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoList:
+                            // The selection count comes from the list's checked items, while the
+                            // customer used below is the first element of obj.
+                            if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
+                            {
+                                // With no selection or more than one, the popup is closed and the
+                                // user is told why.
+                                ShowMeterUnitWorkInfoManagementPopUp = false;
+                                Overlay.ToastAsync(Res.common_NoSelectedItems);
+                            }
+                            else if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
+                            {
+                                ShowMeterUnitWorkInfoManagementPopUp = false;
+                                Overlay.ToastAsync(Res.common_SelectSingleItemOnly);
+                            }
+                            else
+                            {
+                                // 선택한 수용가 번호
+                                var selectItem = suyonggaTotalInfoList.FirstOrDefault();
+                                // The customer comes from the first element only. The checks above
+                                // ensure exactly one item is checked.
+                                var selectSuyongga = selectItem?.SuyonggaInfo;
+
+                                if (selectSuyongga is not null)
+                                {
+#pragma warning disable CS0219 // 변수가 할당되었지만 해당 값이 다시 사용되지 않습니다.
+                                    var buildStatus = selectSuyongga.BuildStatus;
+#pragma warning restore CS0219 // 변수가 할당되었지만 해당 값이 다시 사용되지 않습니다.
+#pragma warning disable CS0219 // 변수가 할당되었지만 해당 값이 다시 사용되지 않습니다.
+                                    var selectRmUnitUser = selectItem.ProjectSuyonggaInfo?.RmUnitUesrSeqId;
+#pragma warning restore CS0219 // 변수가 할당되었지만 해당 값이 다시 사용되지 않습니다.
+#pragma warning disable CS0219 // 변수가 할당되었지만 해당 값이 다시 사용되지 않습니다.
+                                    var rmUnitUserInfo = selectItem.ProjectSuyonggaInfo?.RmUnitUserInfo;
+#pragma warning restore CS0219 // 변수가 할당되었지만 해당 값이 다시 사용되지 않습니다.
+
+                                    
+                                    // 팝업 표시      
+                                    ShowMeterUnitWorkInfoManagementPopUp = !ShowMeterUnitWorkInfoManagementPopUp;
+                                }
+                                else
+                                {
+                                    ShowMeterUnitWorkInfoManagementPopUp = false;
+                                    // This fires when the item has no SuyonggaInfo. The popup is
+                                    // closed in that case.
+                                    overlay?.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!");
+                                }
+                            }
+                            break;
+
+                        default:
+                            // Any argument that is not a sequence of SuyonggaTotalInfoDtoViewModel
+                            // is treated as having no selection.
+                            ShowMeterUnitWorkInfoManagementPopUp = false;
+                            overlay?.ToastAsync(Res.common_NoSelectedItems);
+                            break;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            }
+            finally
+            {
+                // Do nothing
+            }
+        }
+        #endregion
+
+        #region 계량기 작업정보 관리 - 상세보기
+        /// <summary>
+        /// [커맨드 동작] 계량기 작업정보 관리 - 상세보기
+        /// </summary>
+        internal async void OnMeterUnitWorkManagementByDetail(object obj)
+        {
+            try
+            {
+                // Unlike the popup command, this one counts the items passed in obj, not the
+                // list's checked items.
+                if(CanMeterUnitWorkManagementByDetail(obj))
+                {
+                    LogUtil.AddLog($"계량기 작업정보 관리 - 상세보기: obj={obj}");
+
+                    var overlay = Overlay;
+
+                    switch (obj)
+                    {
+                        case IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoList:
+                            if (suyonggaTotalInfoList.IsNullOrEmpty())
+                            {
+                                // Here the overlay is used without a null check, unlike the toast
+                                // calls further down.
+                                overlay.ToastAsync(Res.common_NoSelectedItems);
+                            }
+                            else if (suyonggaTotalInfoList.Count() > 1)
+                            {
+                                overlay.ToastAsync(Res.common_SelectSingleItemOnly);
+                            }
+                            else
+                            {
+                                // 선택한 수용가 번호
+                                var selectItem = suyonggaTotalInfoList.FirstOrDefault();
+                                var selectSuyongga = selectItem?.SuyonggaInfo;
+
+                                if (selectSuyongga is not null)
+                                {
+#pragma warning disable CS0219 // 변수가 할당되었지만 해당 값이 다시 사용되지 않습니다.
+                                    var buildStatus = selectSuyongga.BuildStatus;
+#pragma warning restore CS0219 // 변수가 할당되었지만 해당 값이 다시 사용되지 않습니다.
+#pragma warning disable CS0219 // 변수가 할당되었지만 해당 값이 다시 사용되지 않습니다.
+                                    var selectRmUnitUser = selectItem.ProjectSuyonggaInfo?.RmUnitUesrSeqId;
+#pragma warning restore CS0219 // 변수가 할당되었지만 해당 값이 다시 사용되지 않습니다.
+#pragma warning disable CS0219 // 변수가 할당되었지만 해당 값이 다시 사용되지 않습니다.
+                                    var rmUnitUserInfo = selectItem.ProjectSuyonggaInfo?.RmUnitUserInfo;
+#pragma warning restore CS0219 // 변수가 할당되었지만 해당 값이 다시 사용되지 않습니다.
+
+                                    // The work management screen always opens in Create mode, with
+                                    // the selected customer's full info.
+                                    var queryParameter = new MeterUnitWorkInfoManagementQueryParameterDtoViewModel()
+                                    {
+                                        EditMode = EditModeType.Create,
+                                        SuyonggaTotalInfo = selectItem
+                                    }; 
+                                    
+                                    // The popup is hidden only after the navigation request
+                                    // completes.
+                                    await overlay.RequestMenu(MenuType.MeterUnitWorkManagement, paramObj: queryParameter);
+                                    ShowMeterUnitWorkInfoManagementPopUp = false; // 팝업 숨기기
+                                }
+                                else
+                                {
+                                    // With no SuyonggaInfo on the item, no navigation takes place.
+                                    overlay?.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!");
+                                }
+                            }
+                            break;
+
+                        default:                            
+                            overlay?.ToastAsync(Res.common_NoSelectedItems);
+                            break;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            }
+            finally
+            {
+                // The popup is hidden in every case: after navigation, after a validation toast,
+                // after a failed guard and after an exception.
+                ShowMeterUnitWorkInfoManagementPopUp = false;
+            }
+        }
+        #endregion
+
+        #endregion
+    }
+}

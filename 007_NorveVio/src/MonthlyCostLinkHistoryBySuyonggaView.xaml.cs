@@ -1,0 +1,56 @@
+using BELTETRA.UI.BaseControls;
+using QuarelixMod.OpenApi.Models.MeterCommon;
+using QuarelixMod.OpenApi.Models.MeterManage;
+using FensaTia;
+using FensaTia.Enum;
+using FensaTia.Interface;
+using FensaTia.Models;
+using FensaTia.xlsx;
+using FensaTiaSmartMetering;
+using FensaTiaSmartMetering.Enum;
+using FensaTiaSmartMetering.Interface;
+using FensaTiaSmartMetering.Models.수용가;
+using FensaTiaSmartMetering.Models.요금;
+using DorleZo.AllDialog.EventMessageBOX;
+using DorleZo.AllDialog.MakeExcel;
+using DorleZo.AllDialog.QueryResult;
+using DorleZo.AllDialog.SettingResult;
+using DorleZo.DGSort;
+using DorleZo.PopUp.QuerySetting;
+using DorleZo.Util;
+using DorleZo.ViewModel;
+using NorveVio.Report;
+using NorveVio.ViewModels.화면구분._060.유지관리._060.수용가별종합정보.월요금연계이력;
+using System.IO;
+using System.Net.Http;
+using System.Windows.Controls;
+using Path = System.IO.Path;
+
+namespace NorveVio;
+
+public partial class MonthlyCostLinkHistoryBySuyonggaView : UserControl
+{
+    /// <summary>
+    /// These named fields, including the check, bookmark and abnormal columns, are set only once
+    /// InitializeComponent has run.
+    /// </summary>
+    internal MonthlyCostLinkHistoryBySuyonggaView LayoutRoot;
+    internal RowDefinition QueryFilterRow;
+    internal RowDefinition StatusRow;
+    internal RowDefinition ListRow;
+    internal StackPanel SuyonggaCommonFuncArea;
+    internal Button ColumnSelectBtn;
+    internal StackPanel SuyonggaVariableFuncArea;
+    internal DataGridTemplateColumn CheckCol;
+    internal DataGridTemplateColumn BookmarkCol;
+    internal DataGridTemplateColumn AbnormalCol;
+
+    /// <summary>
+    /// Unlike the sibling screens, this view has no designer check, so its XAML and whatever it
+    /// constructs also run inside the designer.
+    /// </summary>
+    public MonthlyCostLinkHistoryBySuyonggaView()
+    {
+        InitializeComponent();
+    }
+}

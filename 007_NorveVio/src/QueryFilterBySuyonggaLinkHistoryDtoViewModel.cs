@@ -1,0 +1,79 @@
+using LanvoRix;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+
+namespace NorveVio;
+
+/// <summary>
+/// History filter row: date periods work as in the link filter, but the keyword type only clears
+/// Text on None and never tidies it.
+/// </summary>
+public class QueryFilterBySuyonggaLinkHistoryDtoViewModel : QueryFilterBaseDtoViewModel
+{
+    IEnumerable<DatePeriodType> _datePeriodTypeList;
+    public IEnumerable<DatePeriodType> DatePeriodTypeList { get => _datePeriodTypeList; set => SetProperty(ref _datePeriodTypeList, value); }
+
+    DatePeriodType _datePeriodTypeSelected;
+    public DatePeriodType DatePeriodTypeSelected
+    {
+        get => _datePeriodTypeSelected;
+        set
+        {
+            // StartDate moves only on an actual change of period, so a manual start date survives
+            // re-selecting the same period.
+            if (SetProperty(ref _datePeriodTypeSelected, value))
+            {
+                if (_datePeriodTypeSelected == DatePeriodType.Reset)
+                {
+                    // Reset and unlisted periods go back DayRangeMax days from EndDate.
+                    StartDate = EndDate.AddDays(-DayRangeMax);
+                    return;
+                }
+
+                switch (_datePeriodTypeSelected)
+                {
+                    case DatePeriodType.Week_1:
+                        StartDate = EndDate.AddDays(-7);
+                        break;
+                    case DatePeriodType.Month_1:
+                        StartDate = EndDate.AddMonths(-1);
+                        break;
+                    case DatePeriodType.Month_3:
+                        StartDate = EndDate.AddMonths(-3);
+                        break;
+                    default:
+                        StartDate = EndDate.AddDays(-DayRangeMax);
+                        break;
+                }
+            }
+        }
+    }
+
+    IEnumerable<KeywordType> _kewordTypeList;
+    public IEnumerable<KeywordType> KewordTypeList { get => _kewordTypeList; set => SetProperty(ref _kewordTypeList, value); }
+
+    KeywordType _kewordTypeSelected;
+    public KeywordType KewordTypeSelected
+    {
+        get => _kewordTypeSelected;
+        set
+        {
+            if (SetProperty(ref _kewordTypeSelected, value)) 
+            {
+                // No digit or separator cleanup here, so history searches use the text as typed.
+                if (_kewordTypeSelected == KeywordType.None) 
+                {
+                    Text = null;
+                    return; 
+                }                
+            } 
+        }
+    }
+
+    public ViewModelMain MainVM { get; init; }
+
+
+    public override void InitiaizeVM([CallerMemberName] string caller = "") => base.InitiaizeVM(caller);
+    public override Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "") => base.LoadAsync(loadParam, caller);
+}

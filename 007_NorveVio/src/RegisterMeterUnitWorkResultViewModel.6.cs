@@ -1,0 +1,146 @@
+using LanvoRix;
+using FensaTia;
+using FensaTia.Localization;
+using EldaVio;
+using DorleZo;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+
+namespace NorveVio
+{
+    public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
+    {
+        private async void MultipleGrant(object obj)
+        {
+            string errorLog = null;
+            var meterSuyonggaMapKeyList = obj as IEnumerable<string>;
+            // The whole batch is dropped with no message if the argument is not a string sequence
+            // or any key is blank, so one bad key blocks approval of all the others.
+            if (meterSuyonggaMapKeyList == null || meterSuyonggaMapKeyList.Any(i => string.IsNullOrWhiteSpace(i)) == true)
+            {
+                return;
+            }
+
+            // This local function is handed to the progress dialog. Task.Run moves the server call
+            // onto a pool thread so the dialog stays responsive while the request runs.
+            Task action(IProgress<string> progress)
+            {
+                return Task.Run(async delegate
+                {
+                    // Logs the thread id and background flag so the log shows the work ran off the
+                    // UI thread.
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+
+                    progress?.Report(Res.common_Begin ?? "");
+                    // All keys go to the server in one approve request. The outcome for each key
+                    // comes back in the success and fail lists.
+                    var res = await MainVM.DataQueryMeterUnitWorkResultRegisterGrant(meterSuyonggaMapKeyList, SetType.Approve);
+                    var queryResult = res.QueryResult;
+
+                    if (queryResult.IsSuccess == true)
+                    {
+                        var successList = res.ResultData.SuccessList;
+                        var failList = res.ResultData.FailList;
+                        LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+                        // The success message is shown whenever the request itself succeeds, even
+                        // when the fail list is not empty. The counts are only written to the log.
+                        DialogManager.DisplayMessage(Overlay, "승인 성공", null);
+
+                        //Reload
+                        var menuList = new List<MenuType> { MenuType.MeterUnitWorkResultRegister_Suyongga };
+                        var distinctMenuList = menuList.Distinct().ToList();
+                        // Asks the listed screens to reload, with the sub screen passed as the
+                        // target.
+                        var message = new DataReloadRequestMessageWithTarget<MenuType>(distinctMenuList, MenuType.MeterUnitWorkResultRegister_Suyongga_Sub);
+                        MessagingService.SendMessage(message);
+                    }
+                    else
+                    {
+                        // On failure, the server's error log is combined with the result code, its
+                        // display form and the reason into one error text.
+                        errorLog = res.ErrorLog;
+                        if (string.IsNullOrWhiteSpace(errorLog) == true)
+                        {
+                            errorLog = $"{errorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
+                        }
+                        else
+                        {
+                            errorLog = $"{errorLog}\r\n---------------\r\n{errorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
+                        }
+                    }
+                    // The end report is reached only if nothing above throws.
+                    progress?.Report(Res.common_End ?? "");
+                });
+            }
+
+            // Awaits until the action finishes and the progress dialog closes.
+            bool? closeDialogResult = await DialogManager.RunActionInProgressAsync(Overlay, Res.common_LoadingWait, action, Res.common_Cancel, false, null);
+        }
+
+        private async void SaveMeterUnitWorkResult(object obj)
+        {
+            string errorLog = null;
+            var userInfo = obj as UserItemInfo;
+            if (userInfo == null)
+            {
+                return;
+            }
+
+            Task action(IProgress<string> progress)
+            {
+                return Task.Run(async delegate
+                {
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+
+                    progress?.Report(Res.common_Begin ?? "");
+
+                    //Query
+
+                    var param = LoadParam as RegisterMeterUnitWorkResultQueryParameterDtoViewModel
+                        ?? new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null);
+                    // The current item is set on the parameter just before the query, so the
+                    // latest edits are the ones sent.
+                    param.RegisterMeterUnitWorkResultItemForSave = RegisterMeterUnitWorkResultItemForSave;
+
+                    var res = await MainVM.DataQueryMeterUnitWorkResultRegister(param, false);
+                    var queryResult = res.QueryResult;
+
+                    if (queryResult.IsSuccess == true)
+                    {
+                        var successList = res.ResultData.SuccessList;
+                        var failList = res.ResultData.FailList;
+                        LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+
+                        //Reload
+                        var menuList = new List<MenuType> { MenuType.MeterUnitWorkResultRegister_Suyongga, MenuType.MeterUnitWorkResultRegister_Suyongga_Sub };
+                        var distinctMenuList = menuList.Distinct().ToList();
+                        var message = new DataReloadRequestMessageWithTarget<MenuType>(distinctMenuList, MenuType.MeterUnitWorkResultRegister_Suyongga_Sub);
+                        MessagingService.SendMessage(message);
+                    }
+                    else
+                    {
+                        errorLog = res.ErrorLog;
+                        if (string.IsNullOrWhiteSpace(errorLog) == true)
+                        {
+                            errorLog = $"{errorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
+                        }
+                        else
+                        {
+                            errorLog = $"{errorLog}\r\n---------------\r\n{errorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
+                        }
+                    }
+
+                    progress?.Report(Res.common_End ?? "");
+                });
+            }
+
+            bool? closeDialogResult = await DialogManager.RunActionInProgressAsync(Overlay, Res.common_LoadingWait, action, Res.common_Cancel, false, null);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using FensaTia;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace NorveVio {
+    // 단말기관리 사이드패널 공용 VM
+    public class RemoteUniitManagementSidePanelViewModel : ManagementCategorySidePanelViewModel {
+        #region 생성자
+
+        /// <summary>
+        /// The categories must hold at least one entry, or the base constructor throws.
+        /// </summary>
+        public RemoteUniitManagementSidePanelViewModel(IEnumerable<ManagementCategoryFilterViewModel> categories, ViewModelBase parentViewModel = null) : base(categories, parentViewModel) {
+            this.WhoAmI = "단말기관리 사이드패널 공용 VM";
+            // The terminal panel shows the side pane toggle.
+            this.IsSidePaneToggleVisible = true;
+        }
+        #endregion
+        #region 메서드
+
+        public override void InitiaizeVM([System.Runtime.CompilerServices.CallerMemberName] string caller = "") {
+            base.InitiaizeVM(caller);
+        }
+
+        public override Task LoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "") {
+            return base.LoadAsync(loadParam, caller);
+        }
+
+        public override void ResetVM([System.Runtime.CompilerServices.CallerMemberName] string caller = "") {
+            base.ResetVM(caller);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,57 @@
+using BELTETRA.UI.BaseControls;
+using QuarelixMod.OpenApi.Enums;
+using QuarelixMod.OpenApi.Models.MeterManage;
+using FensaTia.Controls;
+using FensaTia.Enum;
+using FensaTia.Interface;
+using FensaTia.Models;
+using FensaTia.원격단말기;
+using FensaTiaSmartMetering;
+using FensaTiaSmartMetering.Enum;
+using FensaTiaSmartMetering.Interface;
+using FensaTiaSmartMetering.Models.검침;
+using FensaTiaSmartMetering.Models.계량기;
+using DorleZo;
+using DorleZo.AllDialog.EventMessageBOX;
+using DorleZo.AllDialog.MakeExcel;
+using DorleZo.AllDialog.QueryResult;
+using DorleZo.AllDialog.SettingResult;
+using DorleZo.PopUp.QuerySetting;
+using DorleZo.Util;
+using NorveVio.Views.화면구분._060.유지관리._060.원격단말기이력.원격단말기변동이력;
+using System.Net.Http;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace NorveVio;
+
+public partial class RemoteUnitInfoChangeHistoryWindow : MainWindowBase
+{
+    internal RemoteUnitInfoChangeHistoryWindow LayoutRoot;
+    internal ColumnDefinition InfoCol;
+    internal ColumnDefinition HistoryCol;
+    internal RowDefinition StatRow;
+    internal ColumnDefinition TitleCol;
+
+    public RemoteUnitInfoChangeHistoryWindow()
+    {
+        InitializeComponent();
+    }
+
+    /// <summary>
+    /// The handler takes over wheel scrolling for the ScrollViewer that raised it, which keeps a
+    /// nested control from consuming the wheel first.
+    /// </summary>
+    private void ScrollViewer_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
+    {
+        if (sender is ScrollViewer scrollViewer)
+        {
+            // Marking the event handled stops the default scroll from also running, which would
+            // otherwise move the view twice.
+            e.Handled = true;
+            // Delta is positive when the wheel rolls away from the user, so subtracting it scrolls
+            // up; one standard notch of 120 moves the offset by 120 units.
+            scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset - e.Delta);
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using QuarelixCommonVariable.MDI.ExclusiveManagement;
+using QuarelixCommonVariable.MDI.Member;
+using QuarelixCommunicationCommon.MultiProgrammings;
+using QuarelixMainScreen.DetailManagementPanels;
+using JalbeNex.GridSetting;
+using DorleZo;
+using FenteTro.Managements.Dlms;
+using FenteTro.ManagementTool;
+using NorveVio.MiscHelper;
+using Microsoft.Win32;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;
+using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageTooltip;
+
+namespace NorveVio;
+
+public partial class RemoteUnitInstallCancelTargetConfirmDialog : DialogWindowBase
+{
+    public RemoteUnitInstallCancelTargetConfirmDialog()
+    {
+        // At design time the constructor stops here, so named XAML elements stay null in the
+        // designer. Later code in this constructor must not reach them on that path.
+        if (DesignerProperties.GetIsInDesignMode(this)) { return; }
+
+        InitializeComponent();
+    }
+}

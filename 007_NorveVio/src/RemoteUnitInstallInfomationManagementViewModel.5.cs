@@ -1,0 +1,1243 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Threading.Tasks.Sources;
+using System.Windows;
+using System.Windows.Media.Animation;
+using LanvoRix;
+using FensaTia;
+using FensaTia.Localization;
+using DorleZo;
+using FenteTro;
+using Google.Protobuf;
+using Grpc.Core;
+using static FensaTia.EnumType;
+using static System.Runtime.InteropServices.JavaScript.JSType;
+using DTO = FenteTro.DTO;
+
+namespace NorveVio
+{
+    public partial class RemoteUnitInstallInfomationManagementViewModel : DialogViewModel
+    {
+        #region 사전단말기 사용
+
+        private async void OnUseBeforeRemoteUnit(object obj)
+        {
+            LogUtil.AddLog($"단말기정보: 사전 단말기 사용: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+            // Makes sure every object in the chain exists, so the server results below have
+            // somewhere to go even on the first call.
+            InstallCompleteInfomationManagementInfo ??= new RemoteUnitInstallInfomationManagementDtoViewModel();
+            InstallCompleteInfomationManagementInfo.BeforeRemoteUnitInfo ??= new DTO.RemoteUnitDto.RemoteUnitResponse();
+            InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo ??= new SuyonggaTotalInfoDtoViewModel();
+            InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo.RemoteUnitInfo ??= new RemoteUnitInfoDtoViewModel();
+
+            await RunActionInProgressAsync(async p =>
+            {
+                try
+                {
+                    #region 서버에서 사전단말기 정보 가져오기
+
+                    using var channel = await GrpcClient.GetChannelAsync();
+                    var client = new FensaTia.RemoteUnitService.RemoteUnitServiceClient(channel);
+
+                    var queryParam = new DTO.RemoteUnitDto.RemoteUnitQueryParam
+                    {
+                        SearchBy = FensaTia.SearchFilterType.TEXT_SEARCH_BY_SOLETTY_CHARGE,
+                        SearchTerm = SelectedSuyongga.SuyonggaInfo.SoletteyChargeGubun,
+                    };
+
+                    var response = await client.GetRemoteUnitBeforeAsync(queryParam);
+
+                    // The list is cleared and refilled in place rather than replaced, so bindings
+                    // to the collection keep working.
+                    InstallCompleteInfomationManagementInfo.BeforeRemoteUnitInfo.RemoteUnitResponseDataList.Clear();
+
+                    foreach (var item in response.RemoteUnitResponseDataList)
+                    {
+                        // A null ChargeType from the server is set to 0 before the item is kept.
+                        // The same is done for the mapped units below.
+                        if (item.ChargeType == null)
+                        {
+                            item.ChargeType = 0;
+                        }
+
+                        InstallCompleteInfomationManagementInfo.BeforeRemoteUnitInfo.RemoteUnitResponseDataList.Add(item);
+                    }
+
+                    var pkMainNow = InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo.SuyonggaInfo.SuyPkMain;
+                    DTO.RemoteUnitDto.RemoteUnitResponse usedBeforeRemoteUnit = null;
+
+                    // A unit already mapped to this customer takes priority over the first search
+                    // result. Only the first mapped item is used.
+                    if (!string.IsNullOrWhiteSpace(pkMainNow))
+                    {
+                        response = await client.GetMappedRemoteUnitBeforeAsync(pkMainNow);
+
+                        foreach (var item in response.RemoteUnitResponseDataList)
+                        {
+                            if (item.ChargeType == null)
+                            {
+                                item.ChargeType = 0;
+                            }
+
+                            usedBeforeRemoteUnit = item;
+                            break;
+                        }
+                    }
+
+                    if (usedBeforeRemoteUnit != null)
+                    {
+                        InstallCompleteInfomationManagementInfo.SelectedBeforeRemoteUntInfo = usedBeforeRemoteUnit;
+                    }
+                    else
+                    {
+                        // With no mapped unit, the first search result becomes the current and
+                        // selected item. If there is none, CurrentItem gets an empty response
+                        // while the selection stays null.
+                        var selectedBeforeRemoteUntInfo = InstallCompleteInfomationManagementInfo.BeforeRemoteUnitInfo.CurrentItem = InstallCompleteInfomationManagementInfo.BeforeRemoteUnitInfo.RemoteUnitResponseDataList.FirstOrDefault();
+
+                        if (selectedBeforeRemoteUntInfo == null)
+                        {
+                            InstallCompleteInfomationManagementInfo.BeforeRemoteUnitInfo.CurrentItem = new DTO.RemoteUnitDto.RemoteUnitResponse();
+
+                            var txt = $"사전단말기 정보 없음: 사전 단말기 사용(검색조건={queryParam.SearchTerm})";
+                            LogUtil.AddLog(txt, LogType.INFO, LogSrcType.DEBUG);
+                            // The toast is not awaited, so the work goes on while it shows.
+                            Overlay.ToastAsync(txt, NotiLevel.Warn);
+                        }
+
+                        InstallCompleteInfomationManagementInfo.SelectedBeforeRemoteUntInfo = selectedBeforeRemoteUntInfo;
+                    }
+                    #endregion
+                }
+                catch (RpcException ex) when (ex.StatusCode == StatusCode.Unimplemented)
+                {
+                    var errorLog = $"사전단말기 정보 API가 서버에 구현되지 않았습니다.\r\n" +
+                                   $"서버 관리자에게 문의하세요.\r\n" +
+                                   $"(Exception: {ex.GetType()},\r\n" +
+                                   $"Message: {ex.Message},\r\n" +
+                                   $"StackTrace: {ex.StackTrace})";
+                    DialogManager.Alert(new HtmlAlertDialog(errorLog));
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                }
+                catch (Exception ex)
+                {
+                    var errorLog = $"서버에서 사전단말기정보를 가져오는데 실패했습니다.\r\n(Exception: {ex.GetType()},\r\nMessage: {ex.Message},\r\nStackTrace: {ex.StackTrace})";
+                    DialogManager.Alert(new HtmlAlertDialog(errorLog));
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                }
+            }, "사전단말기 조회", true);
+
+        }
+
+        #endregion 사전단말기 사용
+
+        #region 설치 완료 보류 단말기 사용
+
+        private bool CanUseInstallOnHoldRemoteUnit(object obj) => true;
+        private async void OnUseInstallOnHoldRemoteUnit(object obj)
+        {
+            LogUtil.AddLog($"단말기정보: 설치완료 보류 단말기 사용: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+            InstallCompleteInfomationManagementInfo ??= new RemoteUnitInstallInfomationManagementDtoViewModel();
+            InstallCompleteInfomationManagementInfo.BeforeRemoteUnitInfo ??= new DTO.RemoteUnitDto.RemoteUnitResponse();
+            InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo ??= new SuyonggaTotalInfoDtoViewModel();
+            InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo.RemoteUnitInfo ??= new RemoteUnitInfoDtoViewModel();
+
+            await RunActionInProgressAsync(async p =>
+            {
+                try
+                {
+                    var pkMainNow = InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo.SuyonggaInfo.SuyPkMain;
+                    DTO.RemoteUnitDto.RemoteUnitResponse usedBeforeRemoteUnit = null;
+
+                    // Without a customer key there is nothing to look up, so the action stops with
+                    // a warning.
+                    if (string.IsNullOrWhiteSpace(pkMainNow))
+                    {
+                        var temp = $"설치완료 보류 단말기 사용: 수용가 정보 없음: SuyPkMain={pkMainNow}({InstallCompleteInfomationManagementInfo?.SuyonggaTotalInfo?.SuyonggaInfo?.SuyPkMain})";
+                        LogUtil.AddLog(temp, LogType.WARNING);
+                        Overlay.ToastAsync(temp, NotiLevel.Warn);
+                        return;
+                    }
+
+                    #region 서버에서 최신 단말기 정보 가져오기
+
+                    using var channel = await GrpcClient.GetChannelAsync();
+                    var client = new FensaTia.RemoteUnitService.RemoteUnitServiceClient(channel);
+
+                    // Takes the first unit mapped to this customer among previously received
+                    // units. No match leaves the selection unchanged.
+                    var response = await client.GetMappedRemoteUnitReceivedBeforeAsync(pkMainNow);
+
+                    foreach (var item in response.RemoteUnitResponseDataList)
+                    {
+                        if (item.ChargeType == null)
+                        {
+                            item.ChargeType = 0;
+                        }
+
+                        usedBeforeRemoteUnit = item;
+                        break;
+                    }
+
+                    if (usedBeforeRemoteUnit != null)
+                    {
+                        InstallCompleteInfomationManagementInfo.SelectedBeforeRemoteUntInfo = usedBeforeRemoteUnit;
+                    }
+                    else
+                    {
+                        var temp = $"설치완료 보류 단말기 사용: 단말기 정보 없음: pkMainNow={pkMainNow}(SuyPkMain={InstallCompleteInfomationManagementInfo?.SuyonggaTotalInfo?.SuyonggaInfo?.SuyPkMain})";
+                        LogUtil.AddLog(temp, LogType.WARNING);
+                        Overlay.ToastAsync(temp, NotiLevel.Warn);
+                        return;
+                    }
+                    #endregion
+                }
+                catch (RpcException ex)
+                {
+                    if (ex.StatusCode == StatusCode.Unimplemented)
+                    {
+                        var errorLog = $"사전단말기 정보 API가 서버에 구현되지 않았습니다.\r\n" +
+                                       $"서버 관리자에게 문의하세요.\r\n" +
+                                       $"(Exception: {ex.GetType()},\r\n" +
+                                       $"Message: {ex.Message},\r\n" +
+                                       $"StackTrace: {ex.StackTrace})";
+                        DialogManager.Alert(new HtmlAlertDialog(errorLog));
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
+                    }
+                    else
+                    {
+                        var errorLog = $"단말기를 정보를 가져오는데 실패했습니다.\r\n(Exception: {ex.GetType()},\r\nMessage: {ex.Message},\r\nStackTrace: {ex.StackTrace})";
+                        DialogManager.Alert(new HtmlAlertDialog(errorLog));
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    var errorLog = $"단말기 정보를 가져오는데 실패했습니다.\r\n(Exception: {ex.GetType()},\r\nMessage: {ex.Message},\r\nStackTrace: {ex.StackTrace})";
+                    DialogManager.Alert(new HtmlAlertDialog(errorLog));
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                }
+            }, "설치완료 보류 단말기 사용", true);
+        }
+
+        #endregion 설치 완료 보류 단말기 사용
+
+        #region 설치 보류 단말기 무시
+
+        private bool CanIgnoreInstallOnHoldRemoteUnit(object obj) => true;
+        private async void OnIgnoreInstallOnHoldRemoteUnit(object obj)
+        {
+            LogUtil.AddLog($"단말기정보: 설치 보류 단말기 무시: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+            InstallCompleteInfomationManagementInfo ??= new RemoteUnitInstallInfomationManagementDtoViewModel();
+            InstallCompleteInfomationManagementInfo.BeforeRemoteUnitInfo ??= new DTO.RemoteUnitDto.RemoteUnitResponse();
+            InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo ??= new SuyonggaTotalInfoDtoViewModel();
+            InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo.RemoteUnitInfo ??= new RemoteUnitInfoDtoViewModel();
+
+            await RunActionInProgressAsync(async p =>
+            {
+                try
+                {
+                    var pkMainNow = InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo.SuyonggaInfo.SuyPkMain;
+                    DTO.RemoteUnitDto.RemoteUnitResponse usedBeforeRemoteUnit = null;
+
+                    if (string.IsNullOrWhiteSpace(pkMainNow))
+                    {
+                        var temp = $"설치 보류 단말기 무시: 수용가 정보 없음: SuyPkMain={pkMainNow}({InstallCompleteInfomationManagementInfo?.SuyonggaTotalInfo?.SuyonggaInfo?.SuyPkMain})";
+                        LogUtil.AddLog(temp, LogType.WARNING);
+                        Overlay.ToastAsync(temp, NotiLevel.Warn);
+                        return;
+                    }
+
+                    #region 서버에서 최신 단말기 정보 가져오기
+
+                    using var channel = await GrpcClient.GetChannelAsync();
+                    var client = new FensaTia.RemoteUnitService.RemoteUnitServiceClient(channel);
+
+                    // This uses the same lookup and selection as the on-hold command above. Only
+                    // the log and toast texts differ.
+                    var response = await client.GetMappedRemoteUnitReceivedBeforeAsync(pkMainNow);
+
+                    foreach (var item in response.RemoteUnitResponseDataList)
+                    {
+                        if (item.ChargeType == null)
+                        {
+                            item.ChargeType = 0;
+                        }
+
+                        usedBeforeRemoteUnit = item;
+                        break;
+                    }
+
+                    if (usedBeforeRemoteUnit != null)
+                    {
+                        InstallCompleteInfomationManagementInfo.SelectedBeforeRemoteUntInfo = usedBeforeRemoteUnit;
+                    }
+                    else
+                    {
+                        var temp = $"설치 보류 단말기 무시: 단말기 정보 없음: pkMainNow={pkMainNow}(SuyPkMain={InstallCompleteInfomationManagementInfo?.SuyonggaTotalInfo?.SuyonggaInfo?.SuyPkMain})";
+                        LogUtil.AddLog(temp, LogType.WARNING);
+                        Overlay.ToastAsync(temp, NotiLevel.Warn);
+                        return;
+                    }
+                    #endregion
+                }
+                catch (RpcException ex)
+                {
+                    if (ex.StatusCode == StatusCode.Unimplemented)
+                    {
+                        var errorLog = $"단말기 정보 API가 서버에 구현되지 않았습니다.\r\n" +
+                                       $"서버 관리자에게 문의하세요.\r\n" +
+                                       $"(Exception: {ex.GetType()},\r\n" +
+                                       $"Message: {ex.Message},\r\n" +
+                                       $"StackTrace: {ex.StackTrace})";
+                        DialogManager.Alert(new HtmlAlertDialog(errorLog));
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
+                    }
+                    else
+                    {
+                        var errorLog = $"단말기를 정보를 가져오는데 실패했습니다.\r\n(Exception: {ex.GetType()},\r\nMessage: {ex.Message},\r\nStackTrace: {ex.StackTrace})";
+                        DialogManager.Alert(new HtmlAlertDialog(errorLog));
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    var errorLog = $"단말기 정보를 가져오는데 실패했습니다.\r\n(Exception: {ex.GetType()},\r\nMessage: {ex.Message},\r\nStackTrace: {ex.StackTrace})";
+                    DialogManager.Alert(new HtmlAlertDialog(errorLog));
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                }
+            }, "설치 보류 단말기 무시", true);
+        }
+
+        #endregion 설치 보류 단말기 무시
+
+        #region 1단계: 점검결과 처리
+
+        private bool CanConfirmAndProceedStep1(object obj) => true;
+        private async void OnConfirmAndProceedStep1(object obj)
+        {
+            try
+            {
+                if (!CanConfirmAndProceedStep1(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"점검결과 처리 및 다음단계 진행: 1단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                await RunActionInProgressAsync(async p =>
+                {
+                    var installCompleteInfoInspectionItem = SelectedSuyongga.SuyonggaInfo.InstallCompleteInfoInspectionItem;
+
+                    // A check that is still null (never answered) counts as passed. Only an
+                    // explicit false fails step 1.
+                    if ((installCompleteInfoInspectionItem.AfterRemoteUnitPathIsSheen ?? true)
+                        && (installCompleteInfoInspectionItem.AfterUsageLocationIsSheen ?? true)
+                        && (installCompleteInfoInspectionItem.AfterOpeningStatusIsSheen ?? true)
+                        && (installCompleteInfoInspectionItem.AfterCommunicationIsSheen ?? true)
+                        && (installCompleteInfoInspectionItem.AfterSuyonggaFwUpdateIsSheen ?? true)
+                        && (installCompleteInfoInspectionItem.DistributionBoxFixedIssue ?? true)
+                        && (installCompleteInfoInspectionItem.AfterOpeningBoxInspectorWrite ?? true)
+                        && (installCompleteInfoInspectionItem.AfterPorch1MInspectorWrite ?? true)
+                        && (installCompleteInfoInspectionItem.SuyonggaIndoorInspectorWrite ?? true)
+)
+                    {
+                        IsStep1Success = true;
+                    }
+                    else
+                    {
+                        IsStep1Success = false;
+                    }
+
+                }, "점검결과 처리 및 다음 단계 진행", true);
+            }
+            catch (Exception ex)
+            {
+                DialogManager.Alert(new HtmlAlertDialog(ex.Message));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+        private bool CanInitStep1(object obj) => true;
+        private async void OnInitStep1(object obj)
+        {
+            try
+            {
+                if (!CanInitStep1(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"점검항목: 다음단계로 진행: 1단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                await RunActionInProgressAsync(async p =>
+                {
+                    var step1CheckList = SelectedSuyongga.SuyonggaInfo.InstallCompleteInfoInspectionItem;
+
+                    // Sets every step 1 check to true so that the confirm step passes.
+                    step1CheckList.AfterRemoteUnitPathIsSheen = true;
+                    step1CheckList.AfterUsageLocationIsSheen = true;
+                    step1CheckList.AfterOpeningStatusIsSheen = true;
+                    step1CheckList.AfterCommunicationIsSheen = true;
+                    step1CheckList.AfterSuyonggaFwUpdateIsSheen = true;
+                    step1CheckList.DistributionBoxFixedIssue = true;
+                    step1CheckList.AfterOpeningBoxInspectorWrite = true;
+                    step1CheckList.AfterPorch1MInspectorWrite = true;
+                    step1CheckList.SuyonggaIndoorInspectorWrite = true;
+
+                }, "점검결과 처리 및 다음 단계 진행", true);
+            }
+            catch (Exception ex)
+            {
+                DialogManager.Alert(new HtmlAlertDialog(ex.Message));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+        private bool CanErrorViewCopyStep1(object obj) => true;
+        private async void OnErrorViewCopyStep1(object obj)
+        {
+            try
+            {
+                if (!CanErrorViewCopyStep1(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"오류사항 확인(복사), 클립보드에 저장: 1단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                await RunActionInProgressAsync(async p =>
+                {
+                    // Error types with no description in the dictionary are skipped, so the copied
+                    // text may be shorter than the list.
+                    var errorMsg = this.ErrorByStep1List
+                        .Where(x => LogicCommon.InstallCompletionInfoErrorTypeDescriptionDic.ContainsKey(x))
+                        .Select(x => LogicCommon.InstallCompletionInfoErrorTypeDescriptionDic[x])
+                        .ConcatAsSingleLine();
+
+                    Clipboard.SetText(errorMsg);
+
+                }, "통신결과 오류보기", true);
+            }
+            catch (Exception ex)
+            {
+                DialogManager.Alert(new HtmlAlertDialog(ex.Message));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+        #endregion 1단계: 점검결과 처리
+
+        #region 2단계: 통신시험
+        private bool CanConfirmAndProceedStep2(object obj) => true;
+        private async void OnConfirmAndProceedStep2(object obj)
+        {
+            try
+            {
+                if (!CanConfirmAndProceedStep2(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"점검결과 처리 및 다음단계 진행: 2단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                await RunActionInProgressAsync(async p =>
+                {
+                    var installCompleteInfoInspectionItem = SelectedSuyongga.SuyonggaInfo.InstallCompleteInfoInspectionItem;
+
+                    #region 오류사항 초기화
+
+                    // The error flags are cleared on every confirm and then set again from the
+                    // current check.
+                    HasErrorByCommTestReceiveFailed = false;
+                    HasErrorByEtcAsStep2 = false;
+
+                    #endregion 오류사항 초기화
+
+                    // Here, unlike step 1, an unanswered (null) state counts as failed. The
+                    // else-if is always true when reached.
+                    if ((installCompleteInfoInspectionItem.CommTestCompleteStateIsSheen ?? false)
+                    )
+                    {
+                        IsStep2Success = true;
+                    }
+                    else if (!(installCompleteInfoInspectionItem.CommTestCompleteStateIsSheen ?? false))
+                    {
+                        IsStep2Success = false;
+                        HasErrorByEtcAsStep2 = true;
+                    }
+
+                }, "점검결과 처리 및 다음 단계 진행", true);
+            }
+            catch (Exception ex)
+            {
+                DialogManager.Alert(new HtmlAlertDialog(ex.Message));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+        private bool CanInitStep2(object obj) => true;
+        private async void OnInitStep2(object obj)
+        {
+            try
+            {
+                if (!CanInitStep2(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"점검항목: 다음단계로 진행: 2단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                await RunActionInProgressAsync(async p =>
+                {
+                    var step2CheckList = SelectedSuyongga.SuyonggaInfo.InstallCompleteInfoInspectionItem;
+
+                    step2CheckList.CommTestCompleteStateIsSheen = true;
+
+                }, "점검결과 처리 및 다음단계 진행", true);
+            }
+            catch (Exception ex)
+            {
+                DialogManager.Alert(new HtmlAlertDialog(ex.Message));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+        /// <summary>
+        /// Copying is allowed only while a step 2 error flag is set.
+        /// </summary>
+        private bool CanErrorViewCopyStep2(object obj) => HasErrorByCommTestReceiveFailed || HasErrorByEtcAsStep2;
+        private async void OnErrorViewCopyStep2(object obj)
+        {
+            try
+            {
+                if (!CanErrorViewCopyStep2(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"오류사항 확인(복사), 클립보드에 저장: 2단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                await RunActionInProgressAsync(async p =>
+                {
+                    await Task.Delay(0);
+
+                    var errorLog = string.Empty;
+
+                    // Both messages are joined with no separator when both flags are set. With no
+                    // flags, empty text would be copied, but the guard above prevents that.
+                    if (HasErrorByCommTestReceiveFailed)
+                    {
+                        errorLog += $"통신 시험이 실패했습니다!"; 
+                    }
+
+                    if (HasErrorByEtcAsStep2)
+                    {
+                        errorLog += $"익일통신 상태(2단계)가 양호하지 않습니다!";
+                    }
+
+                    Clipboard.SetText(errorLog);
+
+                }, "통신시험 오류보기", true);
+            }
+            catch (Exception ex)
+            {
+                DialogManager.Alert(new HtmlAlertDialog(ex.Message));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+        private bool CanCommTest(object obj) => true;
+        private async void OnCommTest(object obj)
+        {
+            try
+            {
+                if (!CanCommTest(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"통신시험: 2단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                string errorLog = null;
+
+                // The test uses the unit picked through the unit search, not the unit on
+                // SelectedSuyongga, which is the one saved in OnSave.
+                var remoteUnitKey = SelectedSuyonggaByRemoteUnitSearch?.RemoteUnitInfo?.RemoteUnitKey;
+
+                if (string.IsNullOrWhiteSpace(remoteUnitKey))
+                {
+                    errorLog = "선택한 단말기가 없습니다! 먼저 단말기를 선택하세요!";
+                    LogUtil.AddLog(errorLog, LogType.WARNING);
+                    Overlay.ToastAsync(errorLog, NotiLevel.Warn);
+                    return;
+                }
+
+                await RunActionInProgressAsync(async p =>
+                {
+                    // Any open communication manager is closed before each test. The test then
+                    // sends through a reused or newly made manager rather than over a leftover
+                    // open connection.
+                    MainVM.CommunicationManager?.Close();
+
+                    var types = new[] { ProtocolType.Tcp, ProtocolType.Mqtt };
+
+                    // A manager is built only when none exists. Otherwise the closed one is
+                    // reused, so SendGridDataToAllAsync must work after Close.
+                    if (MainVM.CommunicationManager == null)
+                    {
+                        var defaultIoDirPath = @"D:\QUARELIX(GIT업무폴더)\@GITHUB_RTM_REPOS\@BearingRepository_02(CS00002)\CS00002_01_ForceField\Windops\IO";
+                        MainVM.CommunicationManager = new CommunicationManager(16, 5, types, null, null, string.Empty, defaultIoDirPath);
+                    }
+
+                    var resultList = await MainVM.CommunicationManager.SendGridDataToAllAsync(remoteUnitKey);
+
+                    // Counts as a pass only if at least one target reports success and its last
+                    // received data, as a hex string, is at least 130 characters long. A null hex
+                    // string counts as empty, so it fails this check. Anything shorter is treated
+                    // as no real reply.
+                    if ((resultList?.Any() ?? false)
+                        && resultList.Any(x => x.Success && (x.LastDataHexString ?? "").Length >= 130))
+                    {
+                        IsStep2Success = true;
+                        IsStep2CommTestDone = true;
+                        HasErrorByCommTestReceiveFailed = false;
+                        HasErrorByEtcAsStep2 = false;
+                    }
+                    else
+                    {
+                        errorLog = $"통신시험에 실패했습니다. 응답값이 없습니다.";
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
+                        HasErrorByCommTestReceiveFailed = true;
+                    }
+
+                    #region 수신내역 보관: 수신 내역 보관(원본/분석) 처리
+
+                    // The received results are stored whenever the list has entries, even when the
+                    // test failed above. This keeps failed replies on the server too.
+                    if (resultList != null && resultList.Count > 0)
+                    {
+                        using var channel = await GrpcClient.GetChannelAsync();
+
+                        var client = new DTO.SuyonggaElectricMeterDataViewDto.SuyonggaElectricMeterDataViewDtoService.SuyonggaElectricMeterDataViewDtoServiceClient(channel);
+                        DTO.SuyonggaElectricMeterDataViewDto.SekeRawDataDto.SekeRawDataResponse response = null;
+
+                        const int RETRY_COUNT = 6;
+                        const int DELAY_MS = 333;
+
+                        // Tries up to 6 times with 333 ms between failed attempts, so the retries
+                        // add about 5 × 333 = 1665 ms of waiting at most. An exception on the
+                        // sixth attempt shows an alert and ends the loop.
+                        for (int retryC = 0; retryC < RETRY_COUNT; retryC++)
+                        {
+                            try
+                            {
+                                response = await client.SaveReceivedRawDataAsync(resultList);
+
+                                // A reply with IsSuccess false does not throw and is not delayed.
+                                // The loop simply tries again at once, and after six such replies
+                                // it ends with no alert or log.
+                                if (response.IsSuccess)
+                                {
+                                    LogUtil.AddLog($"통신시험 수신내역 보관(원본/분석) 처리 성공(재시도회차: {retryC}, {remoteUnitKey})", LogType.INFO);
+                                    break;
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                if (retryC >= (RETRY_COUNT - 1))
+                                {
+                                    var temp = $"통신시험: 수신내역 보관(원본/분석) 처리 재시도 초과! 끝냅니다.\r\n(Exception: {ex.GetType()},\r\nMessage: {ex.Message},\r\nStackTrace: {ex.StackTrace}, {remoteUnitKey})";
+                                    DialogManager.Alert(new HtmlAlertDialog(temp));
+                                    LogUtil.AddLog(temp, LogType.ERROR);
+                                    break;
+                                }
+                                else
+                                {
+                                    var temp = $"통신시험: 수신내역 보관(원본/분석) 처리 재시도합니다.(Exception: {ex.GetType()},\r\nMessage: {ex.Message},\r\nStackTrace: {ex.StackTrace}, {remoteUnitKey})";
+                                    LogUtil.AddLog(temp, LogType.ERROR);
+                                    await Task.Delay(DELAY_MS);
+                                    continue;
+                                }
+                            }
+                        }
+                    }
+
+                    #endregion 수신내역 보관: 수신 내역 보관(원본/분석) 처리
+
+                    // Force save becomes enabled after every test attempt, whether it passed or
+                    // failed and whether storing the results worked.
+                    IsForceSaveEnabled = true;
+
+                }, "통신시험", true);
+
+                // errorLog is assigned inside the progress lambda, so this alert runs only after
+                // the progress action has finished. It then reports a failed test a second time,
+                // after the earlier log line.
+                if (!string.IsNullOrWhiteSpace(errorLog))
+                {
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                    DialogManager.Alert(Overlay, errorLog);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+        private bool CanViewReceiveData(object obj) => true;
+        private async void OnViewReceiveData(object obj)
+        {
+            try
+            {
+                if (!CanViewReceiveData(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"수신 내역보기(분석/원본): 2단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                if (string.IsNullOrWhiteSpace(SelectedSuyonggaByRemoteUnitSearch?.RemoteUnitInfo?.RemoteUnitKey))
+                {
+                    var temp = "선택한 단말기가 없습니다! 먼저 단말기를 선택하세요!";
+                    LogUtil.AddLog(temp, LogType.WARNING);
+                    Overlay.ToastAsync(temp, NotiLevel.Warn);
+                    return;
+                }
+
+                var param = SelectedSuyonggaByRemoteUnitSearch;
+                await Overlay.RequestMenu(MenuType.MENU_PROPERTY_SUYONGGA_ELECTRIRC_RAW_DATA_VIEW, param: param);
+            }
+            catch (Exception ex)
+            {
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+        private bool CanViewReceiveDataAsRaw(object obj) => true;
+        private async void OnViewReceiveDataAsRaw(object obj)
+        {
+            try
+            {
+                if (!CanViewReceiveDataAsRaw(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"수신정보원본보기: 2단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                await Overlay.RequestMenu(MenuType.MENU_PROPERTY_SUYONGGA_ELECTRIRC_RAW_DATA_VIEW);
+            }
+            catch (Exception ex)
+            {
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+
+        #endregion 2단계: 통신시험
+
+
+        #region 3단계: 수정사항 저장
+
+        private bool CanSavePosition(object obj) => true;
+        private async void OnSavePosition(object obj)
+        {
+            try
+            {
+                if (!CanSavePosition(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"좌표 저장(재요청): 3단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                await RunActionInProgressAsync(async p =>
+                {
+                    CoordinateConvertType coordinateConvertType;
+                    // The conversion direction follows the configured coordinate system: TM
+                    // settings convert from TM to longitude and latitude, and any other setting
+                    // converts the other way.
+                    if (MainVM.Setting.CoordinateSystemType == CoordinateType.TM)
+                    {
+                        coordinateConvertType = CoordinateConvertType.TmToLonLat;
+                    }
+                    else
+                    {
+                        coordinateConvertType = CoordinateConvertType.LonLatToTm;
+                    }
+
+                    var suyonggaInfo = SelectedSuyongga.SuyonggaInfo;
+                    // Parse failures give zeros instead of exceptions, going by the method name.
+                    // The results are only shown in a toast and are not stored.
+                    CoordinateUtil.TryParseOrZero(suyonggaInfo.XCoordinate, suyonggaInfo.YCoordinate, out var latH, out var lonHM, out var latS, out var lonS, out var latM, out var lonHMS, out var utmX, out var utmY, out var isTmStd, coordinateConvertType);
+
+                    Overlay.ToastAsync($"latH={latH}, lonHM={lonHM}, latS={latS},lonS={lonS},latM={latM},lonHMS={lonHMS},utmX={utmX},utmY={utmY})", NotiLevel.Info);
+                }, "좌표 저장(재요청)", true);
+            }
+            catch (Exception ex)
+            {
+                DialogManager.Alert(new HtmlAlertDialog(ex.Message));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+        private bool CanSearchAddress(object obj) => true;
+        private async void OnSearchAddress(object obj)
+        {
+            try
+            {
+                if (!CanSearchAddress(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"주소 검색(재요청): 3단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                await RunActionInProgressAsync(async p =>
+                {
+                    // A cancelled search can return null, which the null-conditional reads below
+                    // allow for.
+                    var addrResult = await Overlay.RequestMenu<AddressSearchResultDtoViewModel>(MenuType.MENU_PROPERTY_ADDRESS_SEARCH);
+                    Overlay.ToastAsync($"addrResult: AddressKey={addrResult?.AddressKey},Address={addrResult?.Address}", NotiLevel.Info);
+                }, "주소검색(재요청)", true);
+            }
+            catch (Exception ex)
+            {
+                DialogManager.Alert(new HtmlAlertDialog(ex.Message));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+        #endregion 3단계: 수정사항 저장
+
+
+        #region 4단계: 사진 첨부
+
+        private bool CanShowPhotoExample(object obj) => true;
+        private async void OnShowPhotoExample(object obj)
+        {
+            try
+            {
+                if (!CanShowPhotoExample(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"예시사진보기: 4단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                var mngType = MngTypeResult.MngTypeAsElectricMeter;
+                await Overlay.RequestMenu(MenuType.MENU_PROPERTY_SUYONGGA_PHOTO_EXAMPLE, param: mngType);
+            }
+            catch (Exception ex)
+            {
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+        public bool CanPhotoShow(object obj) => true;
+        public async Task OnPhotoShow(object obj)
+        {
+            try
+            {
+                if (!CanPhotoShow(obj))
+                {
+                    return;
+                }
+
+                var fileRawDataList = AttatchedFilesVM.FileRawDataList;
+                var currentSelectedFileItem = AttatchedFilesVM.SelectedFileItem;
+
+                // With no files there is nothing to view, so the method stops before building a
+                // viewer.
+                if (fileRawDataList.IsNullOrEmpty())
+                {
+                    Overlay?.ToastAsync("파일 목록이 없습니다!", NotiLevel.Info);
+                    return;
+                }
+
+                if (currentSelectedFileItem != null)
+                {
+                    var fileKey = currentSelectedFileItem.FileKey;
+                    var customKey = currentSelectedFileItem.CustomKey;
+
+                    var isFileSizeShrinkDisabled = this.MainVM?.IsFileSizeShrinkDisabled ?? false;
+                    var attatchedFilesVM = new FileItemsViewModel(false, false, false, true, 5, null, null, true, null, false, isFileSizeShrinkDisabled, this)
+                    {
+                        TitleText = "이미지보기",
+                        Title = "",
+                        MainItemTitle = "사진설명",
+                        IsConstraintGuideEnabled = false,
+                        IsFileDeleteEnabled = false,
+                        IsFileDownloadEnabled = true,
+                        IsFileCheckAllEnabled = true,
+                        IsFileCheckEnabled = true,
+                        OkContents = Res.common_Download,
+                        CancelContents = Res.common_Exit,
+                    };
+
+                    // The selection is looked up again by FileKey in the current list, so the
+                    // viewer opens on the live item even if the list changed. No match passes
+                    // null.
+                    currentSelectedFileItem = AttatchedFilesVM.FileRawDataList.FirstOrDefault(i => i.FileKey == fileKey);
+
+                    attatchedFilesVM.FileRawDataList.Clear();
+
+                    var fileRawDataList2 = new List<FileInfoViewModel>();
+                    // The viewer gets deep copies, so changes made in it do not reach the
+                    // attached-file list.
+                    foreach (var fileRawDataInfo in fileRawDataList)
+                    {
+                        fileRawDataList2.Add(fileRawDataInfo.DeepCopy());
+                    };
+
+                    attatchedFilesVM.FileRawDataList.AddRange(fileRawDataList2);
+                    await Overlay.RequestMenu(MenuType.MENU_PROPERTY_PHOTO_SHOW, attatchedFilesVM, param: currentSelectedFileItem);
+
+                    // The viewer model is disposed once the menu request finishes.
+                    attatchedFilesVM?.Dispose();
+                    attatchedFilesVM = null;
+                }
+            }
+            catch (Exception ex)
+            {
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+
+        #endregion 4단계: 사진 첨부
+
+        #region 저장
+        private bool CanSave(object obj) => true;
+        private async void OnSave(object obj)
+        {
+            try
+            {
+                if (!CanSave(obj))
+                {
+                    return;
+                }
+
+                LogUtil.AddLog($"보안폴더 확인: Client 장치 권한으로 파일로 저장(Download): \r\n\r\n1. obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+
+                await RunActionInProgressAsync(async p =>
+                {
+                    // This reads SelectedSuyongga.RemoteUnitInfo without null checks, so a missing
+                    // selection throws and is reported by the catch below.
+                    var remoteUnitKey = SelectedSuyongga.RemoteUnitInfo.RemoteUnitKey;
+
+                    if (string.IsNullOrWhiteSpace(remoteUnitKey))
+                    {
+                        var temp = "선택한 단말기가 없습니다!";
+                        LogUtil.AddLog(temp, LogType.WARNING);
+                        Overlay.ToastAsync(temp, NotiLevel.Warn);
+                        return;
+                    }
+
+                    #region 첨부 자료 업로드
+
+                    #region 미처리항목 검사
+
+                    // Lists files whose section type equals FileSetctionFileTypeProfile when the
+                    // file is neither checked nor currently send-enabled. FileSettingList and
+                    // CheckedFileList are read by the same index as FileRawDataList, so all three
+                    // must have the same length and order, or this throws.
+                    var errMostList2 = AttatchedFilesVM.FileRawDataList
+                        .Where((_, indexX) =>
+                            (AttatchedFilesVM.FileSettingList[indexX].FileSetctionFileType == FileInfoViewModel.FileSetctionFileTypeProfile
+                            ) &&
+                            (!(AttatchedFilesVM.CheckedFileList[indexX] ?? false) && !(AttatchedFilesVM.FileRawDataList[indexX]?.IsSendEnabledNow ?? false))
+                        )
+                        .ToList();
+
+                    // If any such file exists, the save always stops here, even when the user
+                    // confirms. Confirming only resets each list slot so that bound views redraw;
+                    // the user must then save again.
+                    if (errMostList2.Any())
+                    {
+                        var resultYn = DialogManager.Confirm(new HtmlConfirmDialog($"이미지들 중 전송상태가 {Res.mobile_general_failed_normal} 상태인 항목들이 있습니다:\r\n\r\n" + string.Join(Environment.NewLine, errMostList2.Select(i => $"FileKey={i.FileKey}, Status={i.UpDownLoadStatus}, UpDownLoaded={i.UpDownLoaded(false)}, FileName={i.OriginalSizeFileName}")) + $"\r\n\r\n그래도 진행하시겠습니까?"));
+
+                        if (resultYn == true)
+                        {
+                            // Setting each slot to null and back to the same object raises a
+                            // replace notification for every item, so the file list redraws
+                            // without its contents changing.
+                            for (int i = 0; i < AttatchedFilesVM.FileRawDataList.Count; ++i)
+                            {
+                                var tempFile = AttatchedFilesVM.FileRawDataList[i];
+                                AttatchedFilesVM.FileRawDataList[i] = null;
+                                AttatchedFilesVM.FileRawDataList[i] = tempFile;
+                            }
+                        }
+
+                        return;
+                    }
+
+                    #endregion 미처리항목 검사
+
+                    var isAttatchedFilesModified = false;
+
+                    // Only settings whose section type is "P" are uploaded. IsForceSave is sent
+                    // only when the option is both visible and enabled.
+                    var getFileResult = await UploadFiles<RemoteUnitInstallInfomationManagementDto.RemoteUnitInstallInfomationManagementUploadFileParameter, RemoteUnitInstallInfomationManagementDto.RemoteUnitInstallInfomationManagementUploadFileResponse>("#/suyongga_file_comp_info/add_suyongga_file", new RemoteUnitInstallInfomationManagementDto.RemoteUnitInstallInfomationManagementUploadFileParameter()
+                    {
+                        RemoteUnitKey = remoteUnitKey,
+                        FileSettingList = AttatchedFilesVM.FileSettingList.Where(item => item.FileSetctionFileType == "P").ToList(),
+                        RemoteUnitInstallInfomationManagementDescriptionList = AttatchedFilesVM.FileDescriptonList,
+                        SuyongNm = this.SelectedSuyongga?.SuyonggaInfo?.SuyongNm,
+                        DanjiNm = this.SelectedSuyongga?.SuyonggaInfo?.DanjiNm,
+                        SuyongNo = this.SelectedSuyongga?.SuyonggaInfo?.SuyongNo,
+                        Ipaddress = this.SelectedSuyongga?.SuyonggaInfo?.Ipaddress,
+                        IsForceSave = IsForceSaveVisible && IsForceSaveEnabled,
+                    }, AttatchedFilesVM, UploadFileProgress);
+
+                    ServerResultSuccess = getFileResult.success;
+
+                    // Rebuilds CheckedFileList as a new collection of false values, one per file,
+                    // and then marks the indexes that were checked before. An index beyond the
+                    // file count would throw here.
+                    if (AttatchedFilesVM.CheckedFileList?.Any(i => (bool?)i == true) ?? false)
+                    {
+                        var checkedFileList = AttatchedFilesVM.CheckedFileList
+                            .Select((value, index) => (value, index))
+                            .Where(x => (bool?)x.value == true)
+                            .Select(x => x.index)
+                            .ToList();
+                        // The new collection is sized from FileRawDataList rather than the old
+                        // check list, so the two line up by count after this point.
+                        AttatchedFilesVM.CheckedFileList = new ModelCollection<bool?>(Enumerable.Repeat<bool?>(false, AttatchedFilesVM.FileRawDataList.Count));
+                        foreach (var checkedIndex in checkedFileList)
+                        {
+                            isAttatchedFilesModified = true;
+                            AttatchedFilesVM.CheckedFileList[checkedIndex] = true;
+                        }
+                    }
+
+                    if (isAttatchedFilesModified)
+                    {
+                        AttatchedFilesVM.IsModified = isAttatchedFilesModified;
+                        AttatchedFilesVM.FireChangedModified();
+                    }
+
+                    #endregion 첨부 자료 업로드
+
+                    #region 엑셀 저장 기능
+
+                    // The Excel export runs only when the main menu is the Excel-download utility
+                    // and the load parameter is a SuyonggaTotalInfoDtoViewModel. The changed flag
+                    // is cleared only on that path.
+                    if (MainVM?.SelectedMenu == MenuType.MENU_UTILITY_EXCEL_DOWNLOAD && MainVM.LoadParam is SuyonggaTotalInfoDtoViewModel saveTarget)
+                    {
+                        await Overlay.RequestMenu(MenuType.MENU_PROPERTY_EXPORT_EXCEL, param: (InstallCompleteInfomationManagementInfo.ManageShow, saveTarget));
+                        this.DataHasChanged = false;
+                    }
+
+                    #endregion
+                }, "저장하기", true);
+            }
+            catch (Exception ex)
+            {
+                DialogManager.Alert(new HtmlAlertDialog(ex.Message));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
+            }
+        }
+
+        #endregion 저장
+
+        public override void InitiaizeVM([CallerMemberName] string caller = "")
+        {
+            base.InitiaizeVM(caller);
+        }
+        public override async Task LoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
+        {
+            // The base load is not awaited, so it may still be running while the steps below go
+            // on.
+            base.LoadAsync(loadParam, caller);
+
+            // The load goes ahead only with the right parameter type, a non-null SuyonggaInfo and
+            // a non-blank SuyPkMain. Any other input only records LogStr, which is then alerted.
+            if (loadParam is RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel param &&
+                param.SuyonggaTotalInfo is { SuyonggaInfo: { } } suyongga &&
+                !string.IsNullOrWhiteSpace(suyongga.SuyonggaInfo.SuyPkMain))
+            {
+                this.MngTypeByLoad = param.MngType;
+                this.EditMode = param.EditMode;
+
+                // A periodic-loss record is always opened read-only. Any other edit mode passed in
+                // is changed to View, and a toast says so.
+                if (this.MngTypeByLoad == MngType.REMOTE_UNIT_INSTALL_INFO_PERIODIC_LOSS
+                    && this.EditMode != EditModeType.View)
+                {
+                    Overlay.ToastAsync($"읽기전용 모드 초기값 불일치: MngTypeByLoad={this.MngTypeByLoad} / EditMode={this.EditMode}", NotiLevel.Info);
+                    this.EditMode = EditModeType.View;
+                }
+
+                this.BuildStatusNow = suyongga.SuyonggaInfo.BuildStatus;
+                IsStep1Success = null;
+                // Step 1 starts undecided, holding a single NoComplete error until the checks are
+                // confirmed. Steps 2 to 5 start as already passed.
+                ErrorByStep1List = new InstallCompletionInfoErrorType[] { InstallCompletionInfoErrorType.NoComplete };
+                IsStep2Success = true; //쿼리로 가져온 임시 단계이므로 필수항목 만족상태로 초기화
+                IsStep3Success = true; //쿼리로 가져온 임시 단계이므로 필수항목 만족상태로 초기화
+                IsStep4Success = true; //쿼리로 가져온 임시 단계이므로 필수항목 만족상태로 초기화
+                IsStep5Success = true; //쿼리로 가져온 임시 단계이므로 필수항목 만족상태로 초기화
+
+                await QueryAsync(suyongga);
+
+                // After the query, the record it loaded replaces the passed-in one. In debug mode
+                // a null SuyonggaTotalInfo keeps the passed-in record and shows a toast. Otherwise
+                // suyongga may become null here.
+                if (InstallCompleteInfomationManagementInfo != null)
+                {
+                    if (IsDebugMode)
+                    {
+                        if (InstallCompleteInfomationManagementInfo?.SuyonggaTotalInfo != null)
+                        {
+                            suyongga = InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo;
+                        }
+                        else
+                        {
+                            Overlay.ToastAsync("InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo is NULL", NotiLevel.Info);
+                        }
+                    }
+                    else
+                    {
+                        suyongga = InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo;
+                    }
+                }
+
+                if (suyongga == null || suyongga.SuyonggaInfo == null || string.IsNullOrWhiteSpace(suyongga.SuyonggaInfo.SuyPkMain))
+                {
+                    LogUtil.AddLog("suyonggaTotalInfo is NULL afterQueryAsync(suyonggaTotalInfo)", LogType.ERROR);
+                }
+
+                // A missing build status is stored as (BuildStatus)(-3), which matches none of the
+                // statuses checked below, so both installed flags end up false.
+                var status = this.BuildStatusNow = suyongga?.SuyonggaInfo?.BuildStatus ?? (BuildStatus)(-3);
+
+                // Installed means the unit key is present and the status is old normal opening or
+                // new install complete. On hold means a key with status new install on hold.
+                // Anything else clears both flags.
+                if (!string.IsNullOrWhiteSpace(suyongga?.RemoteUnitInfo?.RemoteUnitKey))
+                {
+                    if (status == BuildStatus.OldNormalOpening || status == BuildStatus.NewInstallComplete)
+                    {
+                        HasInstalledRemoteUnit = true;
+                        HasInstalledRemoteUnitByHold = false;
+                    }
+                    else if (status == BuildStatus.NewInstallOnHold)
+                    {
+                        HasInstalledRemoteUnit = false;
+                        HasInstalledRemoteUnitByHold = true;
+                    }
+                    else
+                    {
+                        HasInstalledRemoteUnit = false;
+                        HasInstalledRemoteUnitByHold = false;
+                    }
+                }
+                else
+                {
+                    HasInstalledRemoteUnit = false;
+                    HasInstalledRemoteUnitByHold = false;
+                }
+
+                // suyongga can be null at this point, as noted above. The null-forgiving operator
+                // only silences the warning; it does not stop null from being assigned.
+                this.SelectedSuyongga = suyongga!;
+
+                if (this.MngTypeByLoad == MngType.REMOTE_UNIT_INSTALL_INFO
+                    || this.MngTypeByLoad == MngType.REMOTE_UNIT_INSTALL_INFO_PERIODIC_LOSS)
+                {
+                    // Loading previous units is started but not awaited, so it runs after the
+                    // flags below are set. It reads SelectedSuyongga, so it must stay after the
+                    // assignment above.
+                    UseBeforeRemoteUnitCommand?.Execute(null);
+                }
+
+                // Force save starts enabled but hidden. It is shown only to non-company users in
+                // an editable mode who are high council or member admin.
+                IsForceSaveEnabled = true;
+                IsForceSaveVisible = false;
+
+                // AuthorityItemInfo is read without a null check, but only when the AsHighCouncil
+                // check before it is false.
+                if (!UserInfo.AsCompanyRole
+                    && this.EditMode != EditModeType.View
+                    && (UserInfo.AsHighCouncil || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.MemberAdmin))
+                {
+                    IsForceSaveVisible = true;
+                }
+            }
+            else
+            {
+                LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
+            }
+
+            if (!string.IsNullOrWhiteSpace(LogStr))
+            {
+                LogUtil.AddLog(LogStr, LogType.ERROR);
+                DialogManager.Alert(Overlay, LogStr);
+            }
+        }
+
+        public override async Task ReLoadAsync(object? loadParam = null, [CallerMemberName] string caller = "")
+        {
+            // The loadParam argument is ignored; the reload always uses the stored LoadParam. The
+            // base call is not awaited.
+            base.ReLoadAsync(this.LoadParam, caller);
+        }
+
+        public override void InitMessaging([CallerMemberName] string caller = "")
+        {
+            base.InitMessaging(caller);
+
+            MessagingService = MessagingManager.Instance;
+
+            this.MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async void (recipient, message) =>
+            {
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO, LogSrcType.DEBUG);
+                if (message != null && message.TargetList.Contains(MenuType.MENU_MANAGE_SUYONGGA))
+                {
+                    // The backing fields are cleared directly, so no property-change notifications
+                    // or setters run before the reload.
+                    this._selectedSuyongga = null;
+                    this._selectedSuyonggaByRemoteUnitSearch = null;
+
+                    // A reload clears the test-done flag, so the communication test has to be run
+                    // again for the reloaded record.
+                    this.IsStep2CommTestDone = false;
+
+                    await ReLoadAsync(caller: nameof(this.InitMessaging));
+                }
+            });
+        }
+
+        public override void Destroyed()
+        {
+            // Disposes this view model before the base teardown runs.
+            Dispose();
+            base.Destroyed();
+        }
+
+        protected override void OnCloseRequested()
+        {
+            // Only when SendUpdateNoti is set, other screens are asked to reload all base data for
+            // the management menu before the close goes ahead.
+            if (this.SendUpdateNoti)
+            {
+                MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.MENU_MANAGE_SUYONGGA, new List<CommonBaseDataType> { CommonBaseDataType.ALL }));
+            }
+
+            base.OnCloseRequested();
+        }
+    }
+}

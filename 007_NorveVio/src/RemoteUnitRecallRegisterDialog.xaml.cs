@@ -1,0 +1,27 @@
+using QuarelixCommonVariable.MDI.ExclusiveManagement;
+using QuarelixCommonVariable.MDI.Member;
+using QuarelixCommunicationCommon.MultiProgrammings;
+using QuarelixMainScreen.DetailManagementPanels;
+using JalbeNex.GridSetting;
+using DorleZo;
+using FenteTro.Managements.Dlms;
+using FenteTro.ManagementTool;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;
+using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageTooltip;
+
+namespace NorveVio;
+
+public partial class RemoteUnitRecallRegisterDialog : DialogWindowBase
+{
+    public RemoteUnitRecallRegisterDialog()
+    {
+        // In the designer this returns before InitializeComponent, so the dialog renders empty
+        // there and no XAML-created element exists. Anything added below must tolerate that.
+        if (DesignerProperties.GetIsInDesignMode(this)) { return; }
+
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,40 @@
+using System.Windows;
+using System.Windows.Controls;
+using LanvoRix;
+using FensaTia;
+using ObvoTo;
+using DorleZo;
+using QuarelixModService;
+using QuarelixSharpSet;
+using QuarelixSharpSet.Models.JsonModel;
+using QuarelixSharpSet.Models.ResultModels;
+using QuarelixSharpSet.Models.ResultModels.Communication;
+using NorveVio.Apis;
+using NorveVio.Models.ResultModels;
+using Microsoft.Extensions.DependencyInjection;
+using static FensaTia.CommonMethods;
+using static FensaTia.UIHelper;
+using static ObvoTo.QuarelixModemCommunicationInBoundPacketResultAnalysis;
+using static QuarelixSharpSet.CommonFilterContainer;
+using static QuarelixSharpSet.Models.JsonModel.JsonConvertParams;
+using static QuarelixSharpSet.VariableFuncUseReadOnly;
+using static NorveVio.MainSharpMethods;
+
+namespace NorveVio
+{
+    /// <summary>
+    /// RemoteUnitReceiveSendDataVerificationView.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class RemoteUnitReceiveSendDataVerificationView : UserControl
+    {
+        /// <summary>
+        /// Hosts the analysis and base info tabs, AnalyzeInfo and BaseInfo. It has no design-mode
+        /// guard, so the designer runs InitializeComponent.
+        /// </summary>
+        public RemoteUnitReceiveSendDataVerificationView()
+        {
+            // The AnalyzeInfo and BaseInfo fields are only usable after this call.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using QuarelixCommonVariable.MDI.ExclusiveManagement;
+using JalbeNex.GridSetting;
+using DorleZo;
+using FenteTro.Managements.Dlms;
+using System.Windows;
+using System.Windows.Controls;
+using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;
+using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageTooltip;
+
+namespace NorveVio
+{
+    public partial class RemoteUnitRegistManagementWindow : MainWindowBase
+    {
+        /// <summary>
+        /// The constructor only builds the XAML tree, so the layout is defined entirely in the
+        /// markup.
+        /// </summary>
+        public RemoteUnitRegistManagementWindow()
+        {          
+            this.InitializeComponent();           
+        }       
+    }
+}

@@ -1,0 +1,34 @@
+using FensaTia;
+using EldaVio.Models;
+using EldaVio.Models.Parsing;
+using EldaVio.Services;
+using PellaRen;
+using PellaRen.Models;
+using DorleZo;
+using DorleZo.Models;
+using DorleZo.Services;
+using DorleZo.ViewModels;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace NorveVio
+{
+    /// <summary>
+    /// RemoteUsagedbyDayWindow.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class RemoteUsagedbyDayWindow : MainWindowBase
+    {
+        /// <summary>
+        /// Main window for daily usage by remote unit, listed with the distribution analysis
+        /// screens.
+        /// </summary>
+        public RemoteUsagedbyDayWindow()
+        {
+            // Builds the XAML-declared content. Logic that needs named elements must run after
+            // this call.
+            InitializeComponent();
+        }
+    }
+}

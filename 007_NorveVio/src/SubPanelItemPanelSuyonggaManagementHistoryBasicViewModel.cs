@@ -1,0 +1,102 @@
+using LanvoRix;
+using FensaTia;
+using FensaTia.Localization;
+using System.Threading.Tasks;
+
+namespace NorveVio {
+    // 수용가 관리이력 기본정보 VM
+    public class SubPanelItemPanelSuyonggaManagementHistoryBasicViewModel : SubPanelItemPanelViewModel {
+        #region 생성자
+
+        /// <summary>
+        /// This panel has the same fields as the complaint history panel but titles itself as
+        /// management history.
+        /// </summary>
+        public SubPanelItemPanelSuyonggaManagementHistoryBasicViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel) {
+            this.WhoAmI = "서브 패널 항목 패널 수용가 관리이력 기본정보 VM";
+            // The title is read from localization resources and follows the current UI language.
+            this.Title = Res.common_SuyonggaManagementHistory;
+        }
+        #endregion
+        #region 속성
+        // 수용가번호
+        private string _suyonggaNumber;
+        public string SuyonggaNumber {
+            get { return _suyonggaNumber; }
+            set {
+                this.SetProperty(ref _suyonggaNumber, value);
+            }
+        }
+
+        // 관리번호
+        private string _managementNumber;
+        public string ManagementNumber {
+            get { return _managementNumber; }
+            set {
+                this.SetProperty(ref _managementNumber, value);
+            }
+        }
+
+        // 고객업종
+        private string _businessSector;
+        public string BusinessSector {
+            get { return _businessSector; }
+            set {
+                this.SetProperty(ref _businessSector, value);
+            }
+        }
+
+        // 검침권역
+        private string _calibrationCode;
+        /// <summary>
+        /// This property holds the reading zone despite the name CalibrationCode.
+        /// </summary>
+        public string CalibrationCode {
+            get { return _calibrationCode; }
+            set {
+                this.SetProperty(ref _calibrationCode, value);
+            }
+        }
+
+        // 주소
+        private string _address;
+        public string Address {
+            get { return _address; }
+            set {
+                this.SetProperty(ref _address, value);
+            }
+        }
+
+        // 계량기관리정보
+        private MeterManInfoDtoViewModel _meterManInfo;
+        /// <summary>
+        /// The meter info is a nested view model; assigning a new one replaces the object the view
+        /// binds to.
+        /// </summary>
+        public MeterManInfoDtoViewModel MeterManInfo {
+            get { return _meterManInfo; }
+            set {
+                this.SetProperty(ref _meterManInfo, value);
+            }
+        }
+
+        #endregion
+        #region 메서드
+
+        public override void InitiaizeVM([System.Runtime.CompilerServices.CallerMemberName] string caller = "") {
+            base.InitiaizeVM(caller);
+        }
+
+        /// <summary>
+        /// No extra load step is added; the properties are set from outside this class.
+        /// </summary>
+        public override Task LoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "") {
+            return base.LoadAsync(loadParam, caller);
+        }
+
+        public override void ResetVM([System.Runtime.CompilerServices.CallerMemberName] string caller = "") {
+            base.ResetVM(caller);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,281 @@
+using LanvoRix;
+using FensaTia;
+using FensaTia.Localization;
+using DorleZo;
+using CommunityToolkit.Mvvm.Input;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Input;
+
+namespace NorveVio
+{
+    public class SuyonggaMaintenanceManagementHistoryViewModel : DialogViewModel
+    {
+        public SuyonggaMaintenanceManagementHistoryViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
+        {
+            WhoAmI = "수용가별 유지관리 이력  VM";
+
+            MainVM = ViewModelMain.Instance;
+            UserInfo = MainVM.AppConfig.UserInfo;
+
+            if (QueryFilterVM == null)
+            {
+                QueryFilterVM = new QueryFilterViewModel(this);
+
+                // With daymax 93 and today at 00:00, the range runs from 00:00 ninety-three days
+                // ago to 00:00 today. This is the full width DayRangeMax allows.
+                var dt = DateTime.Now.StartOfDay();
+                var daymax = 93;
+                QueryFilterVM.QueryFilterItems.Add(new QueryFilterByDateTimeBeginEndWithDivisionAndMetermanDtoViewModel(this) {
+                    DayRangeMax = daymax,
+                    StartDate = dt - TimeSpan.FromDays(daymax),
+                    EndDate = dt,
+                    DateTitle = Res.common_RegisterStartEndDate,
+                    QueryFilterGroupTitle =  Res.common_QueryFilter,
+                });
+                // The date item must be added first, because index 0 becomes the current filter
+                // item. The meter-unit and customer filters are shared instances owned by MainVM,
+                // so their selections carry over from other screens.
+                QueryFilterVM.CurrentQueryFilterItem = QueryFilterVM.QueryFilterItems[0];
+                QueryFilterVM.QueryFilterItems.Add(MainVM.QueryFilterByMeterUnitVM);
+                QueryFilterVM.QueryFilterItems.Add(MainVM.QueryFilterBySuyonggaInfoVM);
+
+                // The filter panel's buttons run this view model's commands. The getters create
+                // each command lazily, so the panel and the view share one instance.
+                QueryFilterVM.QueryCommand = QueryCommand;
+                QueryFilterVM.ExcelExportCommand = ExcelExportCommand;
+
+            }
+        }
+
+        public ViewModelMain MainVM { get; set; }
+        public UserItemInfo UserInfo { get; set; }
+
+        private QueryFilterViewModel _queryFilterVM;
+        public QueryFilterViewModel QueryFilterVM
+        {
+            get => _queryFilterVM;
+            set => SetProperty(ref _queryFilterVM, value);
+        }
+
+        private PaginationQueryItemViewModel<InstallStatusDetailHistoryQueryParameterDtoViewModel> _lastPageQueryParam;
+        public PaginationQueryItemViewModel<InstallStatusDetailHistoryQueryParameterDtoViewModel> LastPageQueryParam
+        {
+            get => _lastPageQueryParam;
+            set => SetProperty(ref _lastPageQueryParam, value);
+        }
+
+        private RelayCommand<object> _queryCommand;
+        public ICommand QueryCommand => _queryCommand ?? (_queryCommand = new RelayCommand<object>(OnQuery, CanQuery));
+
+        private RelayCommand<object> _excelExportCommand;
+        public ICommand ExcelExportCommand => _excelExportCommand ?? (_excelExportCommand = new RelayCommand<object>(OnExcelExport, CanExcelExport));
+
+        private RelayCommand<object> _detailViewCommand;
+        public ICommand DetailViewCommand => _detailViewCommand ?? (_detailViewCommand = new RelayCommand<object>(OnDetailView, CanDetailView));
+
+        public override bool CanManualView(object obj)
+        {
+            return base.CanManualView(obj);
+        }
+        public override void OnManualView(object obj)
+        {
+            base.OnManualView(obj);
+            // Opens the usage help dialog at ManualLinkUrl after the base handling.
+            Overlay.RequestMenu(MenuType.UsageHelpDialog, null, false, null, default, ManualLinkUrl);
+        }
+
+        private bool CanExcelExport(object obj) => true;
+        private void OnExcelExport(object obj)
+        {
+            try
+            {
+                if (!CanExcelExport(obj)) return;
+
+                LogUtil.AddLog($"엑셀 내보내기: obj={obj}");
+
+                // Only a sequence of ProjectCompanyInfoDtoViewModel is logged. Any other argument,
+                // including null, is ignored silently.
+                if (obj is IEnumerable<ProjectCompanyInfoDtoViewModel> exportItems)
+                {
+                    if (!exportItems.IsNullOrEmpty())
+                        LogUtil.AddLog($"대상항목: {exportItems.Count()} / 첫항목: {exportItems.FirstOrDefault()}");
+                }
+
+            }
+            catch (Exception ex)
+            {
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            }
+        }
+
+
+        public bool CanQuery(object obj)
+        {
+            return true;
+        }
+        public async void OnQuery(object obj)
+        {
+            try
+            {
+                if (!CanQuery(obj))
+                    return;
+
+                LogUtil.AddLog($"조회:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+
+                // LogStr is cleared first so that only problems from this query are alerted.
+                LogStr = null;
+                IsBusy = true;
+
+                // This is the only check here. When QueryFilterVM exists, nothing is queried and
+                // IsBusy simply toggles back.
+                if (QueryFilterVM == null)
+                    LogStr = "QueryFilterVM is NULL";
+
+                if (!string.IsNullOrWhiteSpace(LogStr))
+                {
+                    LogUtil.AddLog(LogStr, LogType.Error);
+                    DialogManager.Alert(Overlay, LogStr);
+                }
+
+                IsBusy = false;
+
+            }
+            catch (Exception ex)
+            {
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                IsBusy = false;
+            }
+        }
+
+        private bool CanDetailView(object obj) => true;
+        private async void OnDetailView(object obj)
+        {
+            try
+            {
+                if (!CanDetailView(obj)) return;
+
+                LogUtil.AddLog($"상세보기: obj={obj}");
+            }
+            catch (Exception ex)
+            {
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            }
+        }
+
+
+        public override void InitiaizeVM([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
+        {
+            base.InitiaizeVM(caller);
+        }
+
+        public override async Task LoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
+        {
+            try
+            {
+                IsBusy = true;
+                // Not awaited, so the base load runs alongside the progress action below.
+                base.LoadAsync(loadParam, caller);
+
+                await Overlay.RunActionInProgressAsync(async (progress) => {
+                    progress?.Report(Res.common_Begin);
+
+                    // Only a boxed int (the company id) is accepted. A null or any other type is
+                    // not fatal: it is recorded in LogStr and shown in the alert after the
+                    // progress run ends.
+                    if (loadParam is int)
+                    {
+                        var paramCompanyUid = (int)loadParam;
+                        var result = await MainVM.FundamentalDataQueryProjectInfoDetailByCompany(paramCompanyUid);
+                        if (!result.QueryResult.IsSuccess)
+                        {
+                            var errStr = result.ErrorLog;
+                            // Errors accumulate in LogStr with a dashed separator instead of
+                            // replacing earlier text. LoadAsync never clears LogStr itself, so
+                            // text left by an earlier call is still shown.
+                            if (string.IsNullOrWhiteSpace(LogStr))
+                                LogStr = $"{errStr}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                            else
+                                LogStr += $"\r\n---------------\r\n{errStr}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                        }
+                    }
+                    else
+                    {
+                        var log = $"loadParam type mismatch: {loadParam}";
+                        if (string.IsNullOrWhiteSpace(LogStr))
+                            LogStr = log;
+                        else
+                            LogStr += $"\r\n---------------\r\n{log}";
+                    }
+
+                    progress?.Report(Res.common_End);
+
+                }, Res.common_OnQuery);
+
+                // The alert is raised after RunActionInProgressAsync finishes, so it appears
+                // outside the progress overlay.
+                if (!string.IsNullOrWhiteSpace(LogStr))
+                {
+                    LogUtil.AddLog(LogStr, LogType.Error);
+                    DialogManager.Alert(Overlay, LogStr);
+                }
+
+                IsBusy = false;
+
+            }
+            catch (Exception ex)
+            {
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                IsBusy = false;
+            }
+        }
+
+        /// <summary>
+        /// 다시 읽기
+        /// </summary>
+        public override async Task ReLoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
+        {
+            // Uses the LoadParam property, not the loadParam argument, so callers that pass null,
+            // like the reload message handler, do not clear what gets reloaded.
+            base.ReLoadAsync(LoadParam, caller);
+        }
+
+        public override void InitMessaging([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
+        {
+            base.InitMessaging(caller);
+
+            MessagingService = FensaTia.MessagingManager.Instance;
+
+            MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
+            {
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
+                // The null-conditional check compared with true skips both a null message and a
+                // list without this view's menu type. Only requests that target this screen
+                // trigger a reload.
+                if (message?.TargetList.Contains(MenuType.SuyonggaMaintenanceManagementHistoryView) == true)
+                {
+                    // Passes null because ReLoadAsync ignores its argument and hands the LoadParam
+                    // property to the base instead.
+                    await ReLoadAsync(null, "InitMessaging");
+                }
+            });
+        }
+
+        public override void Destroyed()
+        {
+            base.Destroyed();
+            // Removes the registration made in InitMessaging, so a destroyed instance no longer
+            // reloads on broadcast messages.
+            base.MessagingService.UnregisterAllMessages<DataReloadRequestMessageWithTarget<MenuType>>(this);
+        }
+
+        protected override void OnCloseRequested()
+        {
+            base.OnCloseRequested();
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using BELTETRA.UI.BaseControls;
+using QuarelixMod.OpenApi.Enums;
+using QuarelixMod.OpenApi.Models.MeterCommon;
+using FensaTia.Enum;
+using FensaTia.Interface;
+using FensaTia.Models.Base;
+using FensaTia.Util;
+using FensaTia.XmlClass;
+using FensaTia.배치도;
+using FensaTiaSmartMetering;
+using FensaTiaSmartMetering.Enum;
+using FensaTiaSmartMetering.Interface;
+using FensaTiaSmartMetering.Models.검침;
+using DorleZo;
+using DorleZo.AllDialog.EventMessageBOX;
+using DorleZo.AllDialog.MakeExcel;
+using DorleZo.AllDialog.QueryResult;
+using DorleZo.AllDialog.SettingResult;
+using DorleZo.Common.Smart.AllUserControl.수용가별;
+using DorleZo.Util;
+using DorleZo.ViewModel;
+using NorveVio.ViewModels.화면구분._060.유지관리._060.수용가별종합정보.시단위검침이력;
+using System.ComponentModel;
+using System.Net.Http;
+using System.Windows.Controls;
+
+namespace NorveVio;
+
+public partial class SuyonggaMeterHistoryByHourView : UserControl
+{
+    /// <summary>
+    /// These fields are assigned by InitializeComponent from the x:Name entries in the XAML;
+    /// renaming one here without the markup breaks the connection.
+    /// </summary>
+    internal SuyonggaMeterHistoryByHourView LayoutRoot;
+    internal RowDefinition FilterRow;
+    internal RowDefinition ChartRow;
+    internal RowDefinition ListRow;
+    internal StackPanel SuyonggaCommonFuncArea;
+    internal StackPanel SuyonggaVariableFuncArea;
+    internal DataGridTemplateColumn CheckCol;
+
+    /// <summary>
+    /// The designer check runs before InitializeComponent, so in design mode no XAML is loaded and
+    /// every named element field stays null.
+    /// </summary>
+    public SuyonggaMeterHistoryByHourView()
+    {
+        // GetIsInDesignMode is true only inside the XAML designer; at run time the full tree is
+        // built as usual.
+        if (DesignerProperties.GetIsInDesignMode(this))
+        {
+            return;
+        }
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,31 @@
+using FensaTia;
+using System.ComponentModel;
+using DorleZo;
+using System.Windows;
+
+namespace NorveVio;
+
+public partial class SuyonggaSearchDialog : DialogWindowBase
+{
+    /// <summary>
+    /// Designer instances skip InitializeComponent, so the grid and function areas only exist at
+    /// runtime.
+    /// </summary>
+    public SuyonggaSearchDialog()
+    {
+        if (DesignerProperties.GetIsInDesignMode(this))
+        {
+            return; // Designer에서는 실제 로직을 실행하지 않음
+        }
+
+        InitializeComponent();
+    }
+
+    private void LayoutRoot_Loaded(object sender, RoutedEventArgs e)
+    {
+    }
+
+    private void LayoutRoot_Unloaded(object sender, RoutedEventArgs e)
+    {
+    }
+}

@@ -1,0 +1,58 @@
+using BELTETRA.UI.BaseControls;
+using QuarelixMod.OpenApi.Enums;
+using QuarelixMod.OpenApi.Models.MeterCommon;
+using QuarelixMod.OpenApi.Models.MeterManage;
+using FensaTia;
+using FensaTia.Enum;
+using FensaTia.Interface;
+using FensaTia.Models;
+using FensaTia.xlsx;
+using FensaTia.배치도;
+using FensaTiaSmartMetering;
+using FensaTiaSmartMetering.Enum;
+using FensaTiaSmartMetering.Interface;
+using FensaTiaSmartMetering.Models.수용가;
+using FensaTiaSmartMetering.Models.요금;
+using DorleZo;
+using DorleZo.AllDialog.EventMessageBOX;
+using DorleZo.AllDialog.MakeExcel;
+using DorleZo.AllDialog.QueryResult;
+using DorleZo.AllDialog.SettingResult;
+using DorleZo.DGSort;
+using DorleZo.PopUp.QuerySetting;
+using DorleZo.Util;
+using DorleZo.ViewModel;
+using NorveVio.Report;
+using NorveVio.Views.화면구분._060.유지관리._060.수용가별종합정보.월요금연계이력;
+using System.ComponentModel;
+using System.Windows.Controls;
+
+namespace NorveVio;
+
+public partial class SuyonggaTaxMonthUsageLinkHistoryWindow : MainWindowBase
+{
+    /// <summary>
+    /// Holds the search, filter, chart and list rows named in the XAML; each is non-null only after
+    /// InitializeComponent.
+    /// </summary>
+    internal SuyonggaTaxMonthUsageLinkHistoryWindow LayoutRoot;
+    internal RowDefinition SuyonggaSearchRow;
+    internal RowDefinition FilterRow;
+    internal RowDefinition ChartRow;
+    internal RowDefinition ListRow;
+    internal StackPanel SuyonggaCommonFuncArea;
+    internal StackPanel SuyonggaVariableFuncArea;
+
+    /// <summary>
+    /// The window skips InitializeComponent in the designer, so no field below is set there, and
+    /// any code reaching them must allow for null.
+    /// </summary>
+    public SuyonggaTaxMonthUsageLinkHistoryWindow()
+    {
+        if (DesignerProperties.GetIsInDesignMode(this))
+        {
+            return;
+        }
+        InitializeComponent();
+    }
+}

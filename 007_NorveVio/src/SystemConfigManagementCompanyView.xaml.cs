@@ -1,0 +1,30 @@
+using System.Windows;
+using System.Windows.Controls;
+using QuarelixMod.Common;
+using QuarelixMod.Common.Extentions;
+using QuarelixMod.Device.Common;
+using QuarelixMod.Framework;
+using QuarelixMod.Server.Common;
+using QuarelixMod.Server.Common.SmartMetering.Portal.Controller;
+using DorleZo;
+using FenteTro;
+using CommunityToolkit.Mvvm.ComponentModel;
+using System.ComponentModel;
+
+namespace NorveVio;
+
+/// <summary>
+/// 업체 관리 View
+/// </summary>
+public partial class SystemConfigManagementCompanyView : UserControl
+{
+    public SystemConfigManagementCompanyView()
+    {
+        if (DesignerProperties.GetIsInDesignMode(this))
+        {
+            return;
+        }
+
+        this.InitializeComponent();
+    }
+}

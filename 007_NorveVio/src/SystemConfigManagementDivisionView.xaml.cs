@@ -1,0 +1,30 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using QuarelixMod.Common;
+using QuarelixMod.Common.Extentions;
+using QuarelixMod.Device.Common;
+using QuarelixMod.Framework;
+using QuarelixMod.Server.Common;
+using QuarelixMod.Server.Common.SmartMetering.Portal.Controller;
+using DorleZo;
+using FenteTro;
+using CommunityToolkit.Mvvm.ComponentModel;
+
+namespace NorveVio;
+
+/// <summary>
+/// 사업소 관리 View
+/// </summary>
+public partial class SystemConfigManagementDivisionView : UserControl
+{
+    public SystemConfigManagementDivisionView()
+    {
+        if (DesignerProperties.GetIsInDesignMode(this))
+        {
+            return;
+        }
+
+        this.InitializeComponent();
+    }
+}

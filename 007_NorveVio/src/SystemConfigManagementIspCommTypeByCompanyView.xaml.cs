@@ -1,0 +1,25 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using QuarelixMod.Framework;
+using DorleZo;
+using FenteTro;
+using DevExpress.Xpf.Core;
+
+namespace NorveVio;
+
+/// <summary>
+/// 업체별 통신타입 관리 View
+/// </summary>
+public partial class SystemConfigManagementIspCommTypeByCompanyView : UserControl
+{
+    public SystemConfigManagementIspCommTypeByCompanyView()
+    {
+        if (DesignerProperties.GetIsInDesignMode(this))
+        {
+            return;
+        }
+
+        this.InitializeComponent();
+    }
+}

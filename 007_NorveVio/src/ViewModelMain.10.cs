@@ -1,0 +1,85 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Security.AccessControl;
+using System.Windows;
+using AutoUpdaterDotNET;
+using LanvoRix;
+using BelraRia;
+using FensaTia;
+using AlraVio;
+using DorleZo;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace NorveVio
+{
+    public sealed partial class ViewModelMain : WindowViewModel
+    {
+        #region 외부창고_계열
+
+        #region 실행_명령
+
+        /// <summary>
+        /// Only writes a debug log entry; no query is opened here.
+        /// </summary>
+        private async void OnExcuteKakaoTalkQueryCommand(object obj)
+        {
+            if (!CanExcuteKakaoTalkQueryCommand(obj)) return;
+            try
+            {
+                LogUtil.AddLog("카카오톡 문의 버튼 클릭", LogType.Debug, LogSrcType.Main, true);
+            }
+            catch (Exception ddd)
+            {
+                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.Exception, LogSrcType.Main,
+                    true, "OnExcuteKakaoTalkQueryCommand");
+            }
+        }
+
+        #endregion
+
+        #region 명령수행_조건
+
+        private bool CanExcuteKakaoTalkQueryCommand(object obj) => true;
+
+        #endregion
+
+        #region 링크_명령
+
+        private async void OnOpenLink(object obj)
+        {
+            if (!CanOpenLink(obj)) return;
+            try
+            {
+                LogUtil.AddLog($"OnOpenLink Start: target={obj}", LogType.Debug, LogSrcType.Main, true);
+                // Already excluded by CanOpenLink, so this branch only runs if that guard changes.
+                if (obj == null)
+                {
+                    LogUtil.AddLog("obj is NULL", LogType.Debug, LogSrcType.Main, true);
+                    return;
+                }
+
+                // Strings, files and folders all go through OpenUrl, files and folders by full
+                // path; any other type is ignored silently.
+                if (obj is string url) Util.OpenUrl(url);
+                else if (obj is FileInfo fi) Util.OpenUrl(fi.FullName);
+                else if (obj is DirectoryInfo di) Util.OpenUrl(di.FullName);
+            }
+            catch (Exception ddd)
+            {
+                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.Exception, LogSrcType.Main,
+                    true, "OnOpenLink");
+            }
+        }
+
+        #endregion
+
+        #region 명령수행_조건
+
+        private bool CanOpenLink(object obj) => obj is not null;
+
+        #endregion
+
+        #endregion
+    }
+}

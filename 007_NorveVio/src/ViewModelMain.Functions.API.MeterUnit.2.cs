@@ -1,0 +1,465 @@
+using LanvoRix;
+using FensaTia.Localization;
+using PellaRen;
+using DorleZo;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace NorveVio
+{
+    public sealed partial class ViewModelMain
+    {
+        /// <summary>
+        /// 계량기 반출수량 검색
+        /// </summary>
+        public Task<DataQueryResult<MeterUnitResistAndExportViewModel>> DataQueryMeterUnitOutCountGet(MeterUnitResistAndExportViewModel param, bool showMessagePopup = false)
+        {
+            return Task.Run(async () =>
+            {
+                try
+                {
+#if DEBUG
+                    LogUtil.AddLog($"계량기자산관리/계량기 {param.MeterUnitAssetType} /  " +
+                            $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+#endif
+                    string errorLog = null;
+
+                    //Param To DTO
+                    var dto = ((MeterUnitResistAndExportViewModel)param).ToDtoType2();
+
+                    //통신
+                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.MeterUnitExportPossibleGet, DtoDataType.SmartMetering, dto);
+
+                    //결과 검증
+                    var result = res.QueryResult;
+                    var resultData = res.DtoDataObject as MeterUnitResistAndExportViewModel;
+
+                    if (result == null
+                        || result.IsSuccess == false)
+                    {
+                        errorLog = $"계량기자산관리/계량기 반출가능 수량확인" +
+                            $" {Res.common_Fail}" + System.Environment.NewLine +
+                            $"- {result.Reason}";
+
+                        LogUtil.AddLog(errorLog, LogType.Exception, src: LogSrcType.Client);
+
+                        if (showMessagePopup)
+                        {
+                            this.BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog));
+                        }
+                    }
+                    else
+                    {
+                        if (resultData == null)
+                        {
+                            throw new ArgumentNullException("resultData is NULL");
+                        }
+                    }
+
+                    return new DataQueryResult<MeterUnitResistAndExportViewModel>(result, resultData, errorLog);
+                }
+                catch (Exception ex)
+                {
+                    LogUtil.AddLog(
+                            $"{ex.GetType()}{System.Environment.NewLine}" +
+                            $"{ex.Message}{System.Environment.NewLine}" +
+                            $"{ex.StackTrace}",
+                            LogType.Exception,
+                            src: LogSrcType.Client);
+
+                    return new DataQueryResult<MeterUnitResistAndExportViewModel>(
+                        result: new RunResult(false,
+                                    reason: $"{ex.GetType()}{System.Environment.NewLine}{ex.Message}", null),
+                        resultData: null,
+                        errorLog: ex.Message);
+                }
+            });
+        }
+
+        /// <summary>
+        /// 계량기 반입시기예정 수량조회
+        /// </summary>
+        public Task<DataQueryResult<MeterUnitResistAndExportViewModel>> DataQueryMeterUnitRegistTimingGet(MeterUnitResistAndExportViewModel param, bool showMessagePopup = false)
+        {
+            return Task.Run(async () =>
+            {
+                try
+                {
+#if DEBUG
+                    LogUtil.AddLog($"계량기자산관리/계량기 반입시기 조회 /  " +
+                            $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+#endif
+                    string errorLog = null;
+
+                    //Param To DTO
+                    var dto = ((MeterUnitResistAndExportViewModel)param).ToDtoType1();
+
+                    //통신
+                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.MeterHalfYearCountGet, DtoDataType.SmartMetering, dto);
+
+                    //결과 검증
+                    var result = res.QueryResult;
+                    var resultData = res.DtoDataObject as MeterUnitResistAndExportViewModel;
+
+                    if (result == null
+                        || result.IsSuccess == false)
+                    {
+                        errorLog = $"계량기자산관리/계량기 반입시기 조회" +
+                            $" {Res.common_Fail}" + System.Environment.NewLine +
+                            $"- {result.Reason}";
+
+                        LogUtil.AddLog(errorLog, LogType.Exception, src: LogSrcType.Client);
+
+                        if (showMessagePopup)
+                        {
+                            this.BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog));
+                        }
+
+                    }
+                    else
+                    {
+                        if (resultData == null)
+                        {
+                            throw new ArgumentNullException("resultData is NULL");
+                        }
+                    }
+
+                    return new DataQueryResult<MeterUnitResistAndExportViewModel>(result, resultData, errorLog);
+                }
+                catch (Exception ex)
+                {
+                    LogUtil.AddLog(
+                            $"{ex.GetType()}{System.Environment.NewLine}" +
+                            $"{ex.Message}{System.Environment.NewLine}" +
+                            $"{ex.StackTrace}",
+                            LogType.Exception,
+                            src: LogSrcType.Client);
+
+                    return new DataQueryResult<MeterUnitResistAndExportViewModel>(
+                        result: new RunResult(false,
+                                    reason: $"{ex.GetType()}{System.Environment.NewLine}{ex.Message}", null),
+                        resultData: null,
+                        errorLog: ex.Message);
+                }
+            });
+        }
+        /// <summary>
+        /// 계량기 자산관리/개요 리스트를 쿼리 
+        /// </summary>
+        public Task<DataQueryResult<PaginationQueryResultItemViewModel<ProjectInfoByMeterUnitDtoViewModel>>>
+            DataQueryMeterUnitAssetManagementOverview(
+                                                    PaginationQueryItemViewModel<MeterUnitOverviewQueryParameterDtoViewModel> pageQueryParam,
+                                                    bool showMessagePopup = false)
+        {
+            return Task.Run(async () =>
+            {
+                try
+                {
+#if DEBUG
+                    LogUtil.AddLog($"DataQueryMeterUnitAssetManagementOverview: queryParams={pageQueryParam} " +
+                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+#endif
+                    string errorLog = null;
+
+                    if (pageQueryParam == null)
+                    {
+                        throw new NullReferenceException("pageQueryParam");
+                    }
+
+                    var param = pageQueryParam.Payload;
+
+                    //Param To DTO
+                    var dto = new MeterJobOverviewRequestDTO();
+
+                    //통신
+                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.MeterTerYrsOverSearch, DtoDataType.SmartMetering, dto);
+
+                    //결과 검증
+                    var result = res.QueryResult;
+                    var resultData = res.DtoDataObject as PaginationQueryResultItemViewModel<ProjectInfoByMeterUnitDtoViewModel>;
+
+                    if (result == null
+                        || result.IsSuccess == false)
+                    {
+                        errorLog = $"계량기 자산관리 - 계량기 관리 개요 조회" +
+                            $" {Res.common_Fail}" + System.Environment.NewLine +
+                            $"- {result.Reason}";
+
+                        LogUtil.AddLog(errorLog, LogType.Exception, src: LogSrcType.Client);
+
+                        if (showMessagePopup)
+                        {
+                            this.BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog));
+                        }
+
+                    }
+                    else
+                    {
+                        if (resultData == null)
+                        {
+                            throw new ArgumentNullException("resultData is NULL");
+                        }
+                    }
+
+                    return new DataQueryResult<PaginationQueryResultItemViewModel<ProjectInfoByMeterUnitDtoViewModel>>(result, resultData, errorLog);
+                }
+                catch (Exception ex)
+                {
+                    LogUtil.AddLog(
+                            $"{ex.GetType()}{System.Environment.NewLine}" +
+                            $"{ex.Message}{System.Environment.NewLine}" +
+                            $"{ex.StackTrace}",
+                            LogType.Exception,
+                            src: LogSrcType.Client);
+
+                    return new DataQueryResult<PaginationQueryResultItemViewModel<ProjectInfoByMeterUnitDtoViewModel>>(
+                        result: new RunResult(false,
+                                    reason: $"{ex.GetType()}{System.Environment.NewLine}{ex.Message}", null),
+                        resultData: null,
+                        errorLog: ex.Message);
+                }
+            });
+        }
+
+        /// <summary>
+        /// 기준별 잔여 내구연한 현황 조회
+        /// </summary>
+        public Task<DataQueryResult<PaginationQueryResultItemViewModel<MeterRemainingDurabilityInfoItemDtoViewModel>>>
+                DataQueryMeterUnitAssetManagementOverviewByRemainingDurability(
+                                                    PaginationQueryItemViewModel<MeterRemainingDurabilityQueryParameterDtoViewModel> pageQueryParam,
+                                                    bool showMessagePopup = false)
+        {
+            return Task.Run(async () =>
+            {
+                try
+                {
+#if DEBUG
+                    LogUtil.AddLog($"DataQueryMeterUnitAssetManagementOverviewByRemainingDurability: queryParams={pageQueryParam} " +
+                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+#endif
+                    string errorLog = null;
+
+                    if (pageQueryParam == null)
+                    {
+                        throw new NullReferenceException("pageQueryParam");
+                    }
+
+                    var param = pageQueryParam.Payload;
+
+                    //Param To DTO
+                    var dto = new MeterRemainingDurabilityRequestDTO()
+                    {
+                        ProjectIdList = param.ProjectIdList,
+                        MeterRemainingDurabilityItem = param.MeterRemainingDurabilityItem,
+                        MeterDurabilityList = param.MeterDurabilityList
+                    };
+
+                    //통신
+                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.MeterRemainingDurabilityInfoGet, DtoDataType.SmartMetering, dto);
+
+                    //결과 검증
+                    var result = res.QueryResult;
+                    var resultData = res.DtoDataObject as PaginationQueryResultItemViewModel<MeterRemainingDurabilityInfoItemDtoViewModel>;
+
+                    if (result == null
+                        || result.IsSuccess == false)
+                    {
+                        errorLog = $"기준별 잔여 내구연한 현황 조회" +
+                            $" {Res.common_Fail}" + System.Environment.NewLine +
+                            $"- {result.Reason}";
+
+                        LogUtil.AddLog(errorLog, LogType.Exception, src: LogSrcType.Client);
+
+                        if (showMessagePopup)
+                        {
+                            this.BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog));
+                        }
+
+                    }
+                    else
+                    {
+                        if (resultData == null)
+                        {
+                            throw new ArgumentNullException("resultData is NULL");
+                        }
+                    }
+
+                    return new DataQueryResult<PaginationQueryResultItemViewModel<MeterRemainingDurabilityInfoItemDtoViewModel>>(result, resultData, errorLog);
+                }
+                catch (Exception ex)
+                {
+                    LogUtil.AddLog(
+                            $"{ex.GetType()}{System.Environment.NewLine}" +
+                            $"{ex.Message}{System.Environment.NewLine}" +
+                            $"{ex.StackTrace}",
+                            LogType.Exception,
+                            src: LogSrcType.Client);
+
+                    return new DataQueryResult<PaginationQueryResultItemViewModel<MeterRemainingDurabilityInfoItemDtoViewModel>>(
+                        result: new RunResult(false,
+                                    reason: $"{ex.GetType()}{System.Environment.NewLine}{ex.Message}", null),
+                        resultData: null,
+                        errorLog: ex.Message);
+                }
+            });
+        }
+
+        /// <summary>
+        /// 작업진행 GIS 상황판 쿼리
+        /// </summary>
+        public Task<DataQueryResult<MeterUnitWorkProgressGisBoardDtoViewModel>> 
+                DataQueryMeterUnitWorkProgressGisBoard(QueryFilterByMeterUnitWorkProgressGisBoardViewModel param, bool showMessagePopup = false)
+        {
+            return Task.Run(async () =>
+            {
+                try
+                {
+#if DEBUG
+                    LogUtil.AddLog(
+                        $" 계량기자산관리/작업진행GIS상황판: " +
+                        $"ProjectId ={param.SelectedTargetProject.Payload.ProjectId} " +
+                        $"/ ProjectCompanyMapId = {param.SelectedCompany.Payload.ProjectCompanyMapId} " +
+                        $"/ WorkerId = {param.SelectedMeterUnitWorker.Payload?.UserSeqId} " +
+                        $"/ (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+#endif
+                    string errorLog = null;
+
+                    //Param To DTO
+                    var dto = new MeterJobCompanyInstallProgressGisDashboardRequestDTO()
+                    {
+                        ProjectId = param.SelectedTargetProject.Payload.ProjectId,
+                        ProjectCompanyMapId = param.SelectedCompany.Payload.ProjectCompanyMapId,
+                        WorkerId = param.SelectedMeterUnitWorker.IsDummy == true ? 0 : param.SelectedMeterUnitWorker.Payload.UserSeqId,
+                        FromDateTime = param.StartDate,
+                        ToDateTime = param.EndDate.EndOfDay()
+                    };
+
+                    //통신
+                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.MeterUnitInstallProgressGisBoard, DtoDataType.SmartMetering, dto);
+
+                    //결과 검증
+                    var result = res.QueryResult;
+                    var resultData = res.DtoDataObject as MeterUnitWorkProgressGisBoardDtoViewModel;
+
+                    if (result == null
+                        || result.IsSuccess == false)
+                    {
+                        errorLog = $"계량기자산관리/작업진행GIS상황판" +
+                            $" {Res.common_Fail}" + System.Environment.NewLine +
+                            $"- {result.Reason}";
+
+                        LogUtil.AddLog(errorLog, LogType.Exception, src: LogSrcType.Client);
+
+                        if (showMessagePopup)
+                        {
+                            this.BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog));
+                        }
+
+                    }
+                    else
+                    {
+                        if (resultData == null)
+                        {
+                            throw new ArgumentNullException("resultData is NULL");
+                        }
+                    }
+
+                    return new DataQueryResult<MeterUnitWorkProgressGisBoardDtoViewModel>(result, resultData, errorLog);
+                }
+                catch (Exception ex)
+                {
+                    LogUtil.AddLog(
+                            $"{ex.GetType()}{System.Environment.NewLine}" +
+                            $"{ex.Message}{System.Environment.NewLine}" +
+                            $"{ex.StackTrace}",
+                            LogType.Exception,
+                            src: LogSrcType.Client);
+
+                    return new DataQueryResult<MeterUnitWorkProgressGisBoardDtoViewModel>(
+                        result: new RunResult(false,
+                                    reason: $"{ex.GetType()}{System.Environment.NewLine}{ex.Message}", null),
+                        resultData: null,
+                        errorLog: ex.Message);
+                }
+            });
+        }
+        
+        /// <summary>
+        /// 작업진행 트랜드 쿼리
+        /// </summary>
+        public Task<DataQueryResult<MeterUnitWorkProgressTrendDtoViewModel>> 
+                DataQueryMeterUnitWorkProgressTrend(QueryFilterByMeterUnitProgressTrendDtoViewModel param, 
+                                                bool showMessagePopup = false)
+        {
+            return Task.Run(async () =>
+            {
+                try
+                {
+#if DEBUG
+                    LogUtil.AddLog($" 설치관리/작업진행트랜드: " +
+                        $"CompanyIspCommTypeCount ={0} " +
+                        $"/ (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+#endif
+                    string errorLog = null;
+
+                    //Param To DTO
+                    var dto = new MeterJobCompanyInstallProgressTrendRequestDTO()
+                    {
+                        ProjectId = param.SelectedTargetProject.Payload.ProjectId,
+                        ProjectCompanyMapId = param.SelectedCompany.Payload.ProjectCompanyMapId,
+                        FromDateTime = param.StartDate,
+                        ToDateTime = param.EndDate.EndOfDay()
+                    };
+
+                    //통신
+                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.MeterUnitInstallProgressTrend, DtoDataType.SmartMetering, dto);
+
+                    //결과 검증
+                    var result = res.QueryResult;
+                    var resultData = res.DtoDataObject as MeterUnitWorkProgressTrendDtoViewModel;
+
+                    if (result == null
+                        || result.IsSuccess == false)
+                    {
+                        errorLog = $"계량기자산관리/작업진행트랜드" +
+                            $" {Res.common_Fail}" + System.Environment.NewLine +
+                            $"- {result.Reason}";
+
+                        LogUtil.AddLog(errorLog, LogType.Exception, src: LogSrcType.Client);
+
+                        if (showMessagePopup)
+                        {
+                            this.BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog));
+                        }
+
+                    }
+                    else
+                    {
+                        if (resultData == null)
+                        {
+                            throw new ArgumentNullException("resultData is NULL");
+                        }
+                    }
+
+                    return new DataQueryResult<MeterUnitWorkProgressTrendDtoViewModel>(result, resultData, errorLog);
+                }
+                catch (Exception ex)
+                {
+                    LogUtil.AddLog(
+                            $"{ex.GetType()}{System.Environment.NewLine}" +
+                            $"{ex.Message}{System.Environment.NewLine}" +
+                            $"{ex.StackTrace}",
+                            LogType.Exception,
+                            src: LogSrcType.Client);
+
+                    return new DataQueryResult<MeterUnitWorkProgressTrendDtoViewModel>(
+                        result: new RunResult(false,
+                                    reason: $"{ex.GetType()}{System.Environment.NewLine}{ex.Message}", null),
+                        resultData: null,
+                        errorLog: ex.Message);
+                }
+            });
+        }
+    }
+}

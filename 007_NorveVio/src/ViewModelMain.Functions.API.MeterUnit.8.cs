@@ -1,0 +1,513 @@
+using LanvoRix;
+using FensaTia.OpenApi;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+
+namespace NorveVio
+{
+    public partial class ViewModelMain : WindowViewModel
+    {
+        public Task<DataQueryResult<PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>>> DataQueryMeterUnitInstallChangeByBatchUploadHistory(PaginationQueryItemViewModel<MeterUnitInstallChangeManagementByBatchUploadQueryParameterDtoViewModel> pageQueryParam, bool showMessagePopup = false)
+        {
+            // All work runs on a thread-pool thread, and every exception is caught inside it.
+            // Callers get a DataQueryResult with RunResult(false, ...) instead of a faulted task,
+            // so they must check the result.
+            return Task.Run<DataQueryResult<PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>>>(async () =>
+            {
+                try
+                {
+                    LogUtil.AddLog($"{nameof(DataQueryMeterUnitInstallChangeByBatchUploadHistory)}: queryParams={pageQueryParam} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.LwDll, LogSrcType.FromRemoteClientApp);
+
+                    string? errorLog = null;
+                    // Throwing inside the try means a null argument becomes a failed result rather
+                    // than an exception for the caller.
+                    if (pageQueryParam == null)
+                        throw new NullReferenceException($"{nameof(pageQueryParam)}");
+
+                    
+                    // Only the first item of the upload-history group is used; any further items
+                    // of that group are ignored.
+                    var queryFilterByFileNames = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.MeterRepaceListUploadHis);
+                    // No matching filter item means there is nothing to query by. The throw is
+                    // caught below and returned as a failed result.
+                    if (queryFilterByFileNames.IsNullOrEmpty())
+                        throw new ArgumentNullException($"업로드 이력 필터  NULL");
+
+                    var param = new PellaRen.MeterRepaceListUploadHisListRequestDTO()
+                    {
+                        FromDateTime = queryFilterByFileNames.First().StartDate,
+                        ToDateTime = queryFilterByFileNames.First().EndDate,                         
+                        CompanyName = queryFilterByFileNames.First().Author, 
+                        UploadFileName = queryFilterByFileNames.First().FileName,
+                        PageRowCount = pageQueryParam.ItemsPerPageCount,
+                        PageIndex = pageQueryParam.TargetPageIndex,
+                    };
+
+                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.스마트미터클라우드서비스_계량기자산_관리_설치변경요청관리_출고교체내역_일괄등록_업로드이력_조회요청, LanvoRix.DtoDataType.RequestParam, param);
+
+                    LanvoRix.RunResult? queryResult = runResult;
+                    DorleZo.PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>? resultData = dtoDataObject as DorleZo.PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>;
+
+                    // Success needs IsSuccess == true and a payload of the expected type. Because
+                    // of the "as" cast, a success with a missing or differently typed payload is
+                    // thrown and returned as a failure.
+                    if (queryResult != null && queryResult.IsSuccess == true)
+                    {
+                        if (resultData == null)
+                            throw new ArgumentNullException($"resultData is NULL"); 
+                    }
+                    else
+                    {
+                        // The same text is logged, shown in the dialog when requested, and
+                        // returned as the error message.
+                        errorLog = $"[계량기자산관리/설치변경요청관리 - 교체목록 일괄등록 업로드 이력 {FensaTia.Localization.Res.common_Fail}]\r\n-" + queryResult.Reason;
+                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.FromRemoteClientApp);
+
+                        // BeginInvoke hands the dialog to the UI thread because this code runs on
+                        // a pool thread. It is not awaited, so the result can return before the
+                        // dialog appears.
+                        if (showMessagePopup)
+                            BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog); });
+                    }
+
+                    // On failure the server's RunResult is passed through with whatever the cast
+                    // produced, which may be null.
+                    return new DataQueryResult<PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>>(queryResult, resultData, errorLog); 
+                }
+                catch (Exception ex)
+                {
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.FromRemoteClientApp);
+                    return new DataQueryResult<PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
+                }
+            });
+        }
+
+        public Task<DataQueryResult<SuyonggaLinkListDtoViewModel>> DataQueryMeterAssetManagementGetSuyonggaLinkList(SuyonggaLinkQueryParameterDtoViewModel queryParam, object queryMode, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        {
+            return Task.Run<DataQueryResult<SuyonggaLinkListDtoViewModel>>(async () =>
+            {
+                try
+                {
+                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementGetSuyonggaLinkList)}: queryParams={queryParam}, queryMode={queryMode}, allSuccess={allSuccess}, containsData={containsData}, showMessagePopup={showMessagePopup} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.LwDll, LogSrcType.FromRemoteClientApp);
+
+                    string? errorLog = null;
+                    if (queryParam == null)
+                        throw new NullReferenceException($"{nameof(queryParam)}");
+
+                    SuyonggaLinkListDtoViewModel? resultData = null;
+
+                    LogUtil.AddLog($"DEBUG:DataQueryMeterAssetManagementGetSuyonggaLinkList:queryMode={queryMode}", LogType.Warning, LogSrcType.FromRemoteClientApp);
+
+                    // Only the runtime type of queryMode is matched; its value is never read. A
+                    // queryMode of another type matches no case, leaves resultData null, and ends
+                    // as a failed result at the null check below.
+                    switch (queryMode)
+                    {
+                        case QueryFilterBySuyonggaLinkLwDtoViewModel:
+                        {
+                    // SingleOrDefault throws when more than one SuyonggaLink item exists and
+                    // yields null when there is none. Both end as a failed result.
+                    var queryFilterBy =  queryParam.QueryFilterVM.QueryFilterItems.SingleOrDefault(i => i.QueryFilterGroup == QueryFilterGroupType.SuyonggaLink);
+                    if (queryFilterBy == null)
+                        throw new ArgumentNullException($"계량기수용가연결관리_수용가목록 필터 NULL");
+
+                    var filterBy = (queryFilterBy as QueryFilterBySuyonggaLinkLwDtoViewModel).ToFilterSuyonggaLinkSearchDtoType();
+
+                    // The whole filter item list is handed to the API, not only the matched item.
+                    var hdGetReceiveApiCallResult = await MeterAssetManagementSuyonggaLinkApi.DataQueryHdApiInterface(queryParam.QueryFilterVM.QueryFilterItems, QueryApiType.LwQuery);
+
+                    if (!hdGetReceiveApiCallResult.IsSuccess)
+                        throw new Exception(hdGetReceiveApiCallResult.Message);
+
+                    // DataObject is expected to hold Base64 text. Convert.FromBase64String throws
+                    // FormatException on anything else, which is returned as a failure.
+                    string? hdGetReceiveApiCallResultData = hdGetReceiveApiCallResult?.DataObject?.ToString();
+                    if (hdGetReceiveApiCallResultData == null)
+                        throw new Exception("API Data Null");
+
+                    // The OpenApiType passed to Decode must match the parser used next. This
+                    // branch pairs the Lw response with the Lw parser.
+                    string? hdGetReceiveApiCallResultDataEncode = new OpenApiInterface().Decode(OpenApiType.SuyonggaLinkLwResponse, Convert.FromBase64String(hdGetReceiveApiCallResultData));
+
+
+                    var somProcResult = MelvaNexSomProcExtensions.ParseSuyonggaLinkLwResponseJsonString(hdGetReceiveApiCallResultDataEncode);
+                    AddLog($"somProcResult:LwQueryResultCode={somProcResult.LwQueryResultCode}");
+                    AddLog($"somProcResult:LwQueryResultMsg={somProcResult.LwQueryResultMsg}");
+                    AddLog($"somProcResult:LwData={somProcResult.LwData}");
+                    if (somProcResult.LwData != null)
+                    {
+                        AddLog($"somProcResult:LwData.Count={somProcResult.LwData.Count}");
+                        foreach (var item in somProcResult.LwData)
+                        {
+                            AddLog($"somProcResult:LwData.Item=AgreementNumber={item.Meter_serial}");
+                            AddLog($"somProcResult:LwData.Item=MemNumber={item.Customer_id}");
+                            AddLog($"somProcResult:LwData.Item=MemName={item.MemName}");
+                            AddLog($"somProcResult:LwData.Item=Auth_supply_addr={item.Auth_supply_addr}");
+                        }
+                    }
+                    // ToListDtoViewModel gives the shared list shape; the count log that follows
+                    // needs ItemList to be non-null.
+                    resultData = somProcResult.ToListDtoViewModel();
+                    AddLog($"somProcResult:resultData Count={resultData.ItemList.Count}");
+
+                            break;
+                        }
+
+                        case QueryFilterBySuyonggaLinkDtoViewModel:
+                            var queryFilterBy2 = queryParam.QueryFilterVM.QueryFilterItems.SingleOrDefault(i => i.QueryFilterGroup == QueryFilterGroupType.SuyonggaLink);
+                            if (queryFilterBy2 == null)
+                                throw new ArgumentNullException($"계량기수용가연결관리_수용가목록 필터 NULL");
+
+                            var filterBy2 = (queryFilterBy2 as QueryFilterBySuyonggaLinkDtoViewModel).ToFilterSuyonggaLinkSearchDtoType();
+                            var param = new PellaRen.SuyonggaLinkListRequestDTO()
+                            {
+                                FromDateTime = filterBy2.FromDateTime,
+                                ToDateTime = filterBy2.ToDateTime,
+                                SectionLocGovType = filterBy2.SectionLocGovType,
+                                UpLocGovCode = filterBy2.UpLocGovCode,
+                                LocGovCodeList = filterBy2.LocGovCodeList,
+                                SuyonggaLinkSearchType = filterBy2.SuyonggaLinkSearchType,
+                                SuyonggaLinkSearchValue = filterBy2.SuyonggaLinkSearchValue,
+                            };
+
+                            var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.스마트미터클라우드서비스_계량기자산_관리_수용가연결관리_수용가목록_조회요청, LanvoRix.DtoDataType.RequestParam, param);
+
+                            LanvoRix.RunResult? queryResult = runResult;
+                            var resultData2 = dtoDataObject as DorleZo.PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>;
+
+                            // On failure this branch logs errorLog and may show it, but resultData
+                            // stays null. The caller then gets the NullReferenceException message
+                            // from the check below, not errorLog or the server's reason.
+                            if (queryResult != null && queryResult.IsSuccess == true)
+                            {
+                                if (resultData2 == null)
+                                    throw new ArgumentNullException($"resultData is NULL");
+
+                                // The paged cloud result is converted to the same list DTO that
+                                // the Open API branches produce. That way every case returns one
+                                // shape.
+                                resultData = resultData2.ToListDtoViewModel();
+                            }
+                            else
+                            {
+                                errorLog = $"[계량기 자산관리 수용가 연결정보 조회 {FensaTia.Localization.Res.common_Fail}]\r\n-" + queryResult.Reason;
+                                LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.FromRemoteClientApp);
+
+                                if (showMessagePopup)
+                                    BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog); });
+                            }
+                            break;
+
+                        // C# rejects a type case that an earlier case already covers, so this case
+                        // must stay after the more specific ones if they derive from it. Otherwise
+                        // the general case would catch them first.
+                        case QueryFilterBaseDtoViewModel:
+                        {
+
+                            #region OpenAPI JSON결과 JSON결과 패킹
+                            // Unlike the first case, this one looks up no filter item and queries
+                            // with QueryApiType.HdQuery.
+                            var hdGetReceiveApiCallResult = await MeterAssetManagementSuyonggaLinkApi.DataQueryHdApiInterface(queryParam.QueryFilterVM.QueryFilterItems, QueryApiType.HdQuery);
+ 
+                            if (!hdGetReceiveApiCallResult.IsSuccess)
+                                throw new Exception(hdGetReceiveApiCallResult.Message);
+
+                            string? hdGetReceiveApiCallResultData = hdGetReceiveApiCallResult?.DataObject?.ToString();
+                            if (hdGetReceiveApiCallResultData == null) 
+                                throw new Exception("API Data Null");
+
+                            // This branch pairs the Hd response type with the Hd parser; mixing
+                            // them with the Lw pair would decode with the wrong layout.
+                            string? hdGetReceiveApiCallResultDataEncode = new OpenApiInterface().Decode(OpenApiType.SuyonggaLinkHdResponse, Convert.FromBase64String(hdGetReceiveApiCallResultData));
+                            #endregion
+                            var somProcResult = MelvaNexSomProcExtensions.ParseSuyonggaLinkHdResponseJsonString(hdGetReceiveApiCallResultDataEncode);
+                            AddLog($"somProcResult:LwQueryResultCode={somProcResult.LwQueryResultCode}");
+                            AddLog($"somProcResult:LwQueryResultMsg={somProcResult.LwQueryResultMsg}");
+                            AddLog($"somProcResult:LwData={somProcResult.LwData}");
+                            if (somProcResult.LwData != null)
+                            {
+                                AddLog($"somProcResult:LwData.Count={somProcResult.LwData.Count}");
+                                foreach (var item in somProcResult.LwData)
+                                {
+                                    AddLog($"somProcResult:LwData.Item=AgreementNumber={item.AgreementNumber}");
+                                    AddLog($"somProcResult:LwData.Item=MemNumber={item.MemNumber}");
+                                    AddLog($"somProcResult:LwData.Item=MemName={item.MemName}");
+                                }
+                            }
+                        resultData = somProcResult.ToListDtoViewModel();
+                        AddLog($"somProcResult:resultData Count={resultData.ItemList.Count}"); 
+
+
+ 
+                            break;
+                        }
+                    }
+
+
+
+
+
+                    // This is reached with null when queryMode matched no case or the cloud query
+                    // in the second case failed. Both turn into a failed DataQueryResult through
+                    // the catch.
+                    if (resultData == null)
+                        throw new NullReferenceException(nameof(resultData));
+
+                    // Success on every path is reported as a fresh RunResult(true); the server's
+                    // own RunResult from the cloud branch is not passed through.
+                    return new DataQueryResult<SuyonggaLinkListDtoViewModel>(new RunResult(true), resultData, errorLog); 
+                }
+                catch (Exception ex)
+                {
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.FromRemoteClientApp);
+                    return new DataQueryResult<SuyonggaLinkListDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
+                }
+            });
+        }
+
+        public Task<DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>>> DataQueryMeterAssetManagementGetSuyonggaLinkHistoryList(PaginationQueryItemViewModel<SuyonggaLinkHistoryQueryParameterDtoViewModel> pageQueryParam, bool showMessagePopup = false)
+        {
+            return Task.Run<DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>>>(async () =>
+            {
+                try
+                {
+                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementGetSuyonggaLinkHistoryList)}: queryParams={pageQueryParam}, searchMode={""}, (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.LwDll, LogSrcType.FromRemoteClientApp);
+ 
+                    string? errorLog = null;
+                    if (pageQueryParam == null)
+                        throw new NullReferenceException($"{nameof(pageQueryParam)}");
+ 
+                    var queryFilterBy = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.SuyonggaLinkHistory);
+                    if (queryFilterBy.IsNullOrEmpty())
+                        throw new ArgumentNullException($"계량기수용가연결관리_수용가연결이력 필터 NULL");
+
+                    // If the first history item is not of this type, filterBy is null. The keyword
+                    // switch then throws, and the call is returned as a failure.
+                    var filterBy = queryFilterBy.First() as QueryFilterBySuyonggaLinkHistoryDtoViewModel;
+                    var dtoParam = filterBy.ToFilterSuyonggaLinkSearchDtoType();
+                    // Keyword types map to a search type. Number-like keys use KODE, name and
+                    // address keys use 텍스트, and 전체 or any unlisted type falls back to 지자체코드.
+                    SuyonggaLinkSearchType searchType = SuyonggaLinkSearchType.지자체코드;
+                    switch (filterBy.KewordTypeSelected)
+                    {
+                        case KeywordType.MemNo:
+                        case KeywordType.Device:
+                        case KeywordType.CustNo:
+                        case KeywordType.OldMemNo:
+                        case KeywordType.HpNo:
+                        case KeywordType.Pnu:
+                            searchType = SuyonggaLinkSearchType.KODE;
+                            break;
+                        case KeywordType.MemName:
+                        case KeywordType.Address:
+                        case KeywordType.AddressRoad:
+                            searchType = SuyonggaLinkSearchType.텍스트;
+                            break;
+                        case KeywordType.전체:
+                            searchType = SuyonggaLinkSearchType.지자체코드;
+                            break;
+                        default:
+                            searchType = SuyonggaLinkSearchType.지자체코드;
+                            break;
+                    }
+
+                    var searchValue = filterBy.Text;
+                    // Null or whitespace-only text skips cleanup and is sent exactly as entered,
+                    // without trimming.
+                    if (String.IsNullOrWhiteSpace(searchValue) == false)
+                    {
+                        // Despite the names, both "_" and "-" are deleted and nothing is
+                        // substituted. For example, "A-B_C" becomes "ABC".
+                        var REMOVE_TARGET = "-";
+                        var REPLACE_TO = "_";
+
+                        searchValue = searchValue?.Trim();
+                        switch (filterBy.KewordTypeSelected)
+                        {
+                            case KeywordType.MemNo:
+                            case KeywordType.Device:
+                            case KeywordType.CustNo:
+                            case KeywordType.OldMemNo:
+                            case KeywordType.HpNo:
+                            case KeywordType.Pnu:
+                                // Number-like keys are reduced to digits first; the following
+                                // deletes are kept for the same key types.
+                                searchValue = searchValue.ExtractDigitsOnly();
+                                searchValue = searchValue.Replace(REPLACE_TO, "").Replace(REMOVE_TARGET, "");
+                                break;
+                            case KeywordType.MemName:
+                            case KeywordType.Address:
+                            case KeywordType.AddressRoad:
+                                searchValue = searchValue.Replace(REPLACE_TO, "").Replace(REMOVE_TARGET, "");
+                                break;
+                            default:
+                                break;
+                        }
+                    }
+
+                    // The date and region fields come from the filter's DTO. The search type and
+                    // search value are the ones derived above.
+                    var param = new PellaRen.HisSuyonggaLinkListRequestDTO()
+                    {
+                        FromDateTime = dtoParam.FromDateTime,
+                        ToDateTime = dtoParam.ToDateTime,
+                        SectionLocGovType = dtoParam.SectionLocGovType,
+                        UpLocGovCode = dtoParam.UpLocGovCode,
+                        LocGovCodeList = dtoParam.LocGovCodeList,
+                        SuyonggaLinkSearchType = searchType,
+                        SuyonggaLinkSearchValue = searchValue,
+                        PageRowCount = pageQueryParam.ItemsPerPageCount,
+                        PageIndex = pageQueryParam.TargetPageIndex,
+                    };
+
+                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.스마트미터클라우드서비스_계량기자산_관리_수용가연결관리_수용가연결이력조회요청, LanvoRix.DtoDataType.RequestParam, param);
+
+                    LanvoRix.RunResult? queryResult = runResult;
+                    var resultData = dtoDataObject as DorleZo.PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>;
+
+                    if (queryResult != null && queryResult.IsSuccess == true)
+                    {
+                        if (resultData == null)
+                            throw new ArgumentNullException($"resultData is NULL");
+                    }
+                    else
+                    {
+                        errorLog = $"[계량기 자산관리 수용가 연결정보 이력 조회 {FensaTia.Localization.Res.common_Fail}]\r\n-" + queryResult.Reason;
+                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.FromRemoteClientApp);
+
+                        if (showMessagePopup)
+                            BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog); });
+                    }
+
+                    return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>>(queryResult, resultData, errorLog);
+  
+                }
+                catch (Exception ex)
+                {
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.FromRemoteClientApp);
+                    return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
+                }
+
+            });
+        }
+
+        /// <summary>
+        /// setType defaults to Modify. The single item is converted to its DTO and sent with
+        /// containsData unchanged.
+        /// </summary>
+        public Task<DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>> DataQueryMeterAssetManagementSetSuyonggaLink(SuyonggaLinkDtoViewModel? suyonggaLinkItem, EldaVio.SetType setType = EldaVio.SetType.Modify, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        {
+            return Task.Run<DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>>(async () =>
+            {
+                try
+                {
+                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementSetSuyonggaLink)}: suyonggaLinkItem={suyonggaLinkItem},setType={setType}, allSuccess={allSuccess}, containsData={containsData}, showMessagePopup={showMessagePopup} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.LwDll, LogSrcType.FromRemoteClientApp);
+
+                    string? errorLog = null;
+                    // A null item fails before any request is built.
+                    if (suyonggaLinkItem == null)
+                        throw new NullReferenceException($"{nameof(suyonggaLinkItem)}");
+
+                    var dtoData = suyonggaLinkItem.ToDtoType();
+                    var param = new PellaRen.SuyonggaLinkSetRequestDTO()
+                    {
+                        SetType = setType,
+                        ContainsData = containsData,
+                        Data = dtoData,
+                    };
+
+                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.스마트미터클라우드서비스_계량기자산_관리_수용가연결관리_수용가연결_요청, LanvoRix.DtoDataType.RequestParam, param);
+
+                    LanvoRix.RunResult? queryResult = runResult;
+                    var resultData = dtoDataObject as EldaVio.SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>;
+
+                    // As with linking, a success without a payload of the expected type is thrown
+                    // and returned as a failure.
+                    if (queryResult != null && queryResult.IsSuccess == true)
+                    {
+                        if (resultData == null)
+                            throw new ArgumentNullException($"resultData is NULL");
+                    }
+                    else
+                    {
+                        errorLog = $"[계량기 자산관리 수용가 연결정보 설정 {FensaTia.Localization.Res.common_Fail}]\r\n-" + queryResult.Reason;
+                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.FromRemoteClientApp);
+
+                        if (showMessagePopup)
+                            BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog); });
+                    }
+
+                    return new DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>(queryResult, resultData, errorLog);
+
+                }
+                catch (Exception ex)
+                {
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.FromRemoteClientApp);
+                    return new DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
+                }
+
+            });
+        }
+        /// <summary>
+        /// setType defaults to DeleteLogical for unlinking.
+        /// </summary>
+        public Task<DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>> DataQueryMeterAssetManagementSetSuyonggaUnLink(IEnumerable<SuyonggaLinkDtoViewModel>? suyonggaLinkItemList, EldaVio.SetType setType = EldaVio.SetType.DeleteLogical, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        {
+            return Task.Run<DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>>(async () =>
+            {
+                try
+                {
+                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementSetSuyonggaUnLink)}: suyonggaLinkItemList={suyonggaLinkItemList}, setType={setType}, allSuccess ={allSuccess}, containsData={containsData}  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.LwDll, LogSrcType.FromRemoteClientApp);
+
+                    string? errorLog = null;
+                    // A null or empty list throws here and comes back as a failed result. The
+                    // server is not called.
+                    if (suyonggaLinkItemList.IsNullOrEmpty())
+                        throw new NullReferenceException($"{nameof(suyonggaLinkItemList)}");
+
+                    // Select is lazy and First takes one element, so only the first item of the
+                    // list is converted and sent. Later items are not part of this request.
+                    var dtoData = suyonggaLinkItemList.Select(i => i.ToDtoType()).First();
+                    var param = new PellaRen.SuyonggaDeLinkSetRequestDTO()
+                    {
+                        SetType = setType,
+                        ContainsData = containsData,
+                        Data = dtoData,
+                    };
+
+                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.스마트미터클라우드서비스_계량기자산_관리_수용가연결관리_수용가연결해제_요청, LanvoRix.DtoDataType.RequestParam, param);
+
+                    LanvoRix.RunResult? queryResult = runResult;
+                    var resultData = dtoDataObject as EldaVio.SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>;
+
+                    if (queryResult != null && queryResult.IsSuccess == true)
+                    {
+                        if (resultData == null)
+                            throw new ArgumentNullException($"resultData is NULL"); 
+                    }
+                    else
+                    {
+                        errorLog = $"[계량기 자산관리 수용가 연결정보 해제 {FensaTia.Localization.Res.common_Fail}]\r\n-" + queryResult.Reason;
+                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.FromRemoteClientApp);
+
+                        if (showMessagePopup)
+                            BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog); });
+                    }
+
+                    return new DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>(queryResult, resultData, errorLog); 
+                }
+                catch (Exception ex)
+                {
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.FromRemoteClientApp);
+                    return new DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
+                }
+            });
+        }
+    }
+}

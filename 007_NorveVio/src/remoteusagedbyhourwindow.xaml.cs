@@ -1,0 +1,22 @@
+using DorleZo;
+using System.Windows;
+using System.Windows.Controls;
+
+
+namespace NorveVio;
+
+/// <summary>
+/// RemoteUsagedbyHourWindow.xaml에 대한 상호 작용 논리
+/// </summary>
+public partial class RemoteUsagedbyHourWindow : MainWindowBase
+{
+    /// <summary>
+    /// 생성자
+    /// </summary>
+    public RemoteUsagedbyHourWindow()
+    {
+        // Loads the XAML and fills the named fields such as FilterRow and ColumnSelectBtn. Those
+        // fields stay null until this call.
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,22 @@
+using DorleZo;
+using System.Windows;
+using System.Windows.Controls;
+
+
+namespace NorveVio;
+
+/// <summary>
+/// RemoteUsagedbyTaxWindow.xaml에 대한 상호 작용 논리
+/// </summary>
+public partial class RemoteUsagedbyTaxWindow : MainWindowBase
+{
+    /// <summary>
+    /// 생성자
+    /// </summary>
+    public RemoteUsagedbyTaxWindow()
+    {
+        // Loads the XAML and fills the named fields such as ChartRow and ColumnSelectBtn. Those
+        // fields stay null until this call.
+        InitializeComponent();
+    }
+}

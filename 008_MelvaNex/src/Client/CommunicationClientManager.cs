@@ -1,0 +1,290 @@
+using LanvoRix;
+using EldaVio;
+using EldaVio.Client;
+using EldaVio.MainService;
+using Grpc.Core;
+using Grpc.Net.Client;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+
+namespace MelvaNex.Client
+{
+    /// <summary>
+    /// Process-wide holder of gRPC channels: one shared main-server channel plus one channel per
+    /// URL in ChannelDic. Both the gzip and gRPC-Web clients draw on the same main channel slot.
+    /// </summary>
+    public class CommunicationClientManager
+    {
+        /// <summary>
+        /// Lazy with default thread safety builds the instance exactly once even if several threads
+        /// read Instance together.
+        /// </summary>
+        private static readonly Lazy<CommunicationClientManager> _instance = new(() => new CommunicationClientManager());
+        private GrpcChannel _MainServerChannel = null;
+        private readonly object _channelLock = new();
+
+        public readonly ConcurrentDictionary<string, GrpcChannel> ChannelDic = new();
+
+        private CommunicationClientManager() { }
+
+        public static CommunicationClientManager Instance => _instance.Value;
+
+        public string MainServerUrl {  get; set;}
+
+        public GrpcChannel GetServerChannel(string serverUrl)
+        {
+            // Returns null instead of a channel when the reachability check (2000 timeout) fails;
+            // every caller turns null into an exception.
+            if (NetUtil.CheckNetAvailable(serverUrl, 2000))
+            {
+                // Accepts the server certificate only when the platform reports no policy errors
+                // at all, so self-signed or name-mismatched certificates fail the handshake.
+                var sslOptions = new System.Net.Security.SslClientAuthenticationOptions
+                {
+                    RemoteCertificateValidationCallback = (sender, cert, chain, errors) => errors == System.Net.Security.SslPolicyErrors.None
+                };
+
+                // Keep-alive pings every 30 seconds with a 10 second timeout, even with no active
+                // calls, so a dead idle connection is noticed rather than reused.
+                var handler = new System.Net.Http.SocketsHttpHandler
+                {
+                    EnableMultipleHttp2Connections = true,
+
+                    SslOptions = sslOptions,
+                    KeepAlivePingDelay = TimeSpan.FromSeconds(30),
+                    KeepAlivePingTimeout = TimeSpan.FromSeconds(10),
+                    KeepAlivePingPolicy = System.Net.Http.HttpKeepAlivePingPolicy.Always,
+                };
+
+                // Null message size limits lift the default receive cap, so large replies are not
+                // rejected. RequestVersionOrLower lets the connection fall back below HTTP/2.
+                return GrpcChannel.ForAddress(serverUrl, new GrpcChannelOptions
+                {
+                    HttpHandler = handler,
+                    DisposeHttpClient = true,
+                    MaxReceiveMessageSize = null,
+                    MaxSendMessageSize = null,
+
+                    HttpVersion = System.Net.HttpVersion.Version20,
+                    HttpVersionPolicy = System.Net.Http.HttpVersionPolicy.RequestVersionOrLower,
+                });
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Browser-compatible variant: gRPC-Web over HTTP/1.1, without the keep-alive pings of the
+        /// normal channel.
+        /// </summary>
+        public GrpcChannel GetServerChannelForWeb(string serverUrl)
+        {
+            if (NetUtil.CheckNetAvailable(serverUrl, 2000))
+            {
+                var sslOptions = new System.Net.Security.SslClientAuthenticationOptions
+                {
+                    RemoteCertificateValidationCallback = (sender, cert, chain, errors) => errors == System.Net.Security.SslPolicyErrors.None
+                };
+
+                var handler = new System.Net.Http.SocketsHttpHandler
+                {
+                    EnableMultipleHttp2Connections = true,
+
+                    SslOptions = sslOptions,
+                };
+
+                // GrpcWebHandler wraps the socket handler so calls are framed as gRPC-Web, which
+                // an HTTP/1.1 path can carry.
+                return GrpcChannel.ForAddress(serverUrl, new GrpcChannelOptions
+                {
+                    HttpHandler = new Grpc.Net.Client.Web.GrpcWebHandler(handler),
+                    DisposeHttpClient = true,
+
+                    HttpVersion = System.Net.HttpVersion.Version11,
+                });
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Runs without _channelLock, so a concurrent GetMainServerClient may hand out a channel
+        /// that is being disposed here.
+        /// </summary>
+        public void ResetMainServerClient()
+        {
+            if (_MainServerChannel != null)
+            {
+                _MainServerChannel.Dispose();
+                _MainServerChannel = null;
+            }
+            if (ChannelDic.Values.IsNullOrEmpty() == false)
+            {
+                // Disposes before clearing so no channel is dropped from the dictionary while
+                // still open.
+                foreach (var item in ChannelDic.Values)
+                {
+                    item.Dispose();
+                }
+
+                ChannelDic.Clear();
+            }
+        }
+
+        /// <summary>
+        /// The lock keeps two threads from each creating and replacing the shared main channel. A
+        /// Shutdown channel is disposed and rebuilt, other states are reused as they are.
+        /// </summary>
+        public MainServiceClient GetMainServerClient()
+        {
+            lock (_channelLock)
+            {
+                if (_MainServerChannel == null || _MainServerChannel.State == ConnectivityState.Shutdown)
+                {
+                    _MainServerChannel?.Dispose();
+                    // If GetServerChannel returns null, the field stays null and the next call
+                    // tries again.
+                    _MainServerChannel = GetServerChannel(MainServerUrl);
+                    if (_MainServerChannel == null)
+                    {
+                        throw new Exception("Channel connect fail");
+                    }
+                }
+
+                // Each call returns a new client wrapper over the same channel; the interceptor
+                // applies gzip to requests.
+                var client = new MainServiceClient(_MainServerChannel.Intercept(GzipRequestInterceptor.Instance));
+                return client;
+            }
+        }
+
+        /// <summary>
+        /// Shares _MainServerChannel with GetMainServerClient: whichever builds it first fixes its
+        /// kind, so a web client may run on a normal channel or the reverse until a reset or
+        /// shutdown.
+        /// </summary>
+        public MainServiceClient GetMainServerWebClient()
+        {
+            lock (_channelLock)
+            {
+                if (_MainServerChannel == null || _MainServerChannel.State == ConnectivityState.Shutdown)
+                {
+                    _MainServerChannel?.Dispose();
+                    _MainServerChannel = GetServerChannelForWeb(MainServerUrl);
+                    if (_MainServerChannel == null)
+                    {
+                        throw new Exception("Channel connect fail");
+                    }
+                }
+
+                var client = new MainServiceClient(_MainServerChannel);
+                return client;
+            }
+        }
+
+        /// <summary>
+        /// Per-URL channel cache without a lock; a race is settled by GetOrAdd below.
+        /// </summary>
+        public MainServiceClient GetMainServerClient(string url)
+        {
+            if (string.IsNullOrWhiteSpace(url))
+            {
+                throw new Exception("url is null or empty");
+            }
+
+            ChannelDic.TryGetValue(url, out var channel);
+
+            if (channel == null || channel.State == ConnectivityState.Shutdown)
+            {
+                // 關閉舊的 channel（如果有）
+                if (channel != null)
+                {
+                    // Removes only if the entry still holds this exact channel, so a replacement
+                    // another thread just added is kept.
+                    ChannelDic.TryRemove(new KeyValuePair<string, GrpcChannel>(url, channel));
+                    channel.Dispose();
+                }
+
+                // 建立新連線
+                var newChannel = GetServerChannel(url);
+                if (newChannel == null)
+                {
+                    throw new Exception($"Channel({url}) connect fail");
+                }
+
+                // 加入字典（支援多執行緒）
+                channel = ChannelDic.GetOrAdd(url, newChannel);
+
+                // 若此 channel 非剛建立（表示那一瞬間其他執行緒已建立）
+                if (channel != newChannel)
+                {
+                    newChannel.Dispose(); // 不使用自己建立的，關閉多餘 channel
+                }
+            }
+
+            var grpcClient = new MainServiceClient(channel.Intercept(GzipRequestInterceptor.Instance));
+            return grpcClient;
+        }
+
+        /// <summary>
+        /// Shares ChannelDic with GetMainServerClient(url), so one URL maps to whichever channel
+        /// kind was added first.
+        /// </summary>
+        public MainServiceClient GetMainServerWebClient(string url)
+        {            
+            if (string.IsNullOrWhiteSpace(url))
+            {
+                throw new Exception("url is null or empty");
+            }
+
+            ChannelDic.TryGetValue(url, out var channel);
+
+            if (channel == null || channel.State == ConnectivityState.Shutdown)
+            {
+                // 關閉舊的 channel（如果有）
+                if (channel != null)
+                {
+                    ChannelDic.TryRemove(new KeyValuePair<string, GrpcChannel>(url, channel));
+                    channel.Dispose();
+                }
+
+                // 建立新連線
+                var newChannel = GetServerChannelForWeb(url);
+                if (newChannel == null)
+                {
+                    throw new Exception($"Channel({url}) connect fail");
+                }
+
+                // 加入字典（支援多執行緒）
+                channel = ChannelDic.GetOrAdd(url, newChannel);
+
+                // 若此 channel 非剛建立（表示那一瞬間其他執行緒已建立）
+                if (channel != newChannel)
+                {
+                    newChannel.Dispose(); // 不使用自己建立的，關閉多餘 channel
+                }
+            }
+
+            var grpcClient = new MainServiceClient(channel);
+
+            return grpcClient;
+        }
+
+        /// <summary>
+        /// Builds a new, uncached channel on every call; the caller owns it and it is never
+        /// disposed by this manager.
+        /// </summary>
+        public MainServiceClient CreateMainServerClient()
+        {
+            var channel = GetServerChannel(MainServerUrl);
+            if (channel == null)
+            {
+                throw new Exception("Channel connect fail");
+            }
+
+            var client = new MainServiceClient(channel.Intercept(GzipRequestInterceptor.Instance));
+            return client;
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using System.Windows;
+using System.Windows.Controls;
+using LanvoRix;
+
+using DevExpress.Xpf.Map;
+
+namespace AlraVio
+{
+    /// <summary>
+    /// Interaction logic for QuarelixMapView.xaml
+    /// </summary>
+    public partial class QuarelixMapView : UserControl
+    {
+        /// <summary>
+        /// Hosts the main map, its theme and legend lists and the road view, and only logs load,
+        /// unload and selection events.
+        /// </summary>
+        public QuarelixMapView()
+        {
+            InitializeComponent();            
+        }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+
+            LogUtil.AddLog("Map View Loaded");
+        }
+
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e)
+        {
+
+            LogUtil.AddLog("Map View UnLoaded");
+        }
+
+        private void MapControl_SelectionChanged(object sender, MapItemSelectionChangedEventArgs e)
+        {
+
+            // Logged at warning level with the number of selected items.
+            LogUtil.AddLog($"Map View MapControl_SelectionChanged: {e.Selection.Count}", LogType.Wrn);
+        }
+
+        /// <summary>
+        /// Left empty; this view does not dispose any web view itself.
+        /// </summary>
+        private void DisposeWebView()
+        {
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using LanvoRix;
+using System.Timers;
+
+namespace FensaTia
+{
+    /// <summary>
+    /// 메뉴 정보 Dto ViewModel
+    /// </summary>
+    public class MenuInfoDtoViewModel : ServiceBaseViewModel
+    {
+        private int _menuId;
+        private string _menuName = "";
+        private string _menuDesc = "";
+        /// <summary>
+        /// Defaults to false, so a menu is unused until set.
+        /// </summary>
+        private bool _isUse;
+        
+
+        /// <summary>
+        /// 생성자
+        /// </summary>
+        /// <param name="parentViewModel">부모ViewModel</param>
+        public MenuInfoDtoViewModel(ViewModelBase parentViewModel = null)
+            : base(parentViewModel)
+        {
+
+        }
+
+        /// <summary>
+        /// 메뉴 모음ID
+        /// </summary>
+        public int MenuId
+        {
+            get => _menuId;
+            set
+            {
+                SetProperty(ref _menuId, value);
+            }
+        }
+
+        /// <summary>
+        /// 메뉴모음명
+        /// </summary>
+        public string MenuName
+        {
+            get => _menuName;
+            set
+            {
+                SetProperty(ref _menuName, value);
+            }
+        }
+
+        /// <summary>
+        /// 메뉴모음설명
+        /// </summary>
+        public string MenuDesc
+        {
+            get => _menuDesc;
+            set
+            {
+                SetProperty(ref _menuDesc, value);
+            }
+        }
+
+        /// <summary>
+        /// 메뉴 사용여부 true=사용함, false=사용하지 않음
+        /// </summary>
+        public bool IsUse
+        {
+            get => _isUse;
+            set
+            {
+                SetProperty(ref _isUse, value);
+            }
+        }
+
+        /// <summary>
+        /// 화면 초기 세팅값을 로드
+        /// </summary>
+        public override void InitiaizeVM([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
+        {
+            base.InitiaizeVM(caller);
+
+        }
+
+        /// <summary>
+        /// 화면에서 필요한 정보를 로드
+        /// </summary>
+        /// <param name="loadParam">로드시 필요 파라미터</param>
+        public override async Task LoadAsync(object loadParam = null, [System.Runtime.CompilerServices.CallerMemberName] string caller = "")
+        {
+            await base.LoadAsync(loadParam, caller);
+        }
+    }
+}
