@@ -11,5 +11,6 @@ public enum AuthorityTarget
     [Display(Name = "개발사", GroupName = "RELEASE", Prompt = "", Description = "개발사(기술지원)")] 개발사 = 0,
     [Display(Name = "고객사", GroupName = "RELEASE", Prompt = "", Description = "고객사(지자체)")] 고객사 = 1,
     [Display(Name = "업체", GroupName = "RELEASE", Prompt = "", Description = "업체(구축사/운영사/유지보수)")] 업체 = 2,
-    [Display(Name = "전체", GroupName = "RELEASE", Prompt = "", Description = "전체")] ALL = 999
+    [Display(Name = "전체", GroupName = "RELEASE", Prompt = "", Description = "전체")] ALL = 999,
+    [Display(Name = "Unknown", GroupName = "RELEASE", Prompt = "", Description = "Unknown")] Unknown = -1
 }

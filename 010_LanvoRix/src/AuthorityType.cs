@@ -38,5 +38,7 @@ public enum AuthorityType
     /// Because of [Flags], values combine bitwise. ALL = 999 is a filter value, not the union of
     /// the roles.
     /// </summary>
-    [Display(Name = "전체", GroupName = "RELEASE", Prompt = "", Description = "전체")] ALL = 999
+    [Display(Name = "전체", GroupName = "RELEASE", Prompt = "", Description = "전체")] ALL = 999,
+
+    [Display(Name = "Unknown", GroupName = "RELEASE", Prompt = "", Description = "Unknown")] Unknown = -1
 }
