@@ -1,0 +1,46 @@
+// Stand-in for Microsoft.Xaml.Behaviors.Wpf (not served): Behavior<T> as the callers use it.
+using System.Windows;
+
+namespace Microsoft.Xaml.Behaviors
+{
+    /// <summary>
+    /// Attaches to one element of type T; derived behaviors hook the element's events in
+    /// OnAttached and unhook them in OnDetaching. A DependencyObject so that derived
+    /// behaviors can register dependency properties.
+    /// </summary>
+    public abstract class Behavior<T> : DependencyObject where T : DependencyObject
+    {
+        /// <summary>The element this behavior is attached to, or null while detached.</summary>
+        protected T AssociatedObject { get; private set; }
+
+        /// <summary>Attaches to the element and calls OnAttached.</summary>
+        public void Attach(DependencyObject dependencyObject)
+        {
+            if (dependencyObject == AssociatedObject)
+                return;
+            if (AssociatedObject != null)
+                throw new InvalidOperationException("The behavior is already attached to another element.");
+            if (dependencyObject is not T element)
+                throw new InvalidOperationException($"The behavior can only attach to {typeof(T).Name}.");
+            AssociatedObject = element;
+            OnAttached();
+        }
+
+        /// <summary>Calls OnDetaching while AssociatedObject is still set, then clears it.</summary>
+        public void Detach()
+        {
+            if (AssociatedObject == null)
+                return;
+            OnDetaching();
+            AssociatedObject = null;
+        }
+
+        protected virtual void OnAttached()
+        {
+        }
+
+        protected virtual void OnDetaching()
+        {
+        }
+    }
+}

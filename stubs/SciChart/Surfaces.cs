@@ -1,0 +1,85 @@
+// Stand-in for SciChart WPF (not served): the chart surfaces and scrollbar BelraRia's views declare, as plain controls.
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using SciChart.Charting.ChartModifiers;
+using SciChart.Charting.Model.ChartSeries;
+using SciChart.Charting.Visuals.Axes;
+
+namespace SciChart.Charting.Visuals
+{
+    /// <summary>An X/Y chart: holds its series, X axis and modifier; draws nothing.</summary>
+    public class SciChartSurface : Control, IDisposable
+    {
+        public static readonly DependencyProperty XAxisProperty =
+            DependencyProperty.Register(nameof(XAxis), typeof(IAxisCore), typeof(SciChartSurface));
+
+        public IAxisCore XAxis
+        {
+            get => (IAxisCore)GetValue(XAxisProperty);
+            set => SetValue(XAxisProperty, value);
+        }
+
+        /// <summary>The series shown on this surface.</summary>
+        public ObservableCollection<IRenderableSeriesViewModel> RenderableSeries { get; } = new ObservableCollection<IRenderableSeriesViewModel>();
+
+        public ChartModifierBase ChartModifier { get; set; }
+
+        /// <summary>Lets go of the series and the modifier.</summary>
+        public void Dispose()
+        {
+            ChartModifier = null;
+            RenderableSeries.Clear();
+        }
+    }
+
+    /// <summary>A scrollbar over the visible range of Axis.</summary>
+    public class SciChartScrollbar : Control
+    {
+        public static readonly DependencyProperty AxisProperty =
+            DependencyProperty.Register(nameof(Axis), typeof(IAxisCore), typeof(SciChartScrollbar));
+
+        public IAxisCore Axis
+        {
+            get => (IAxisCore)GetValue(AxisProperty);
+            set => SetValue(AxisProperty, value);
+        }
+    }
+
+    /// <summary>A pie chart surface; draws nothing.</summary>
+    public class SciChartPieSurface : Control, IDisposable
+    {
+        public void Dispose()
+        {
+        }
+    }
+
+    /// <summary>A doughnut chart surface (a pie with a hole); draws nothing.</summary>
+    public class SciChartDonutSurface : SciChartPieSurface
+    {
+    }
+
+    /// <summary>One pie or doughnut segment.</summary>
+    public interface IPieSegmentViewModel
+    {
+        string Name { get; set; }
+        double Value { get; set; }
+        Brush Stroke { get; set; }
+        Brush Fill { get; set; }
+        double StrokeThickness { get; set; }
+        double Percentage { get; set; }
+        bool IsSelected { get; set; }
+    }
+
+    /// <summary>An exception thrown while a surface rendered.</summary>
+    public class SciChartExceptionEventArgs : EventArgs
+    {
+        public SciChartExceptionEventArgs(Exception exception)
+        {
+            Exception = exception;
+        }
+
+        public Exception Exception { get; }
+    }
+}
