@@ -115,8 +115,8 @@ namespace FensaTia
                                         , bool                      isAdditionalInfoGroup   = false
                                         , bool                      isSettingGroup          = false
                                         , ViewModelBase             parentViewModel         = null
-                                        ) : base(menuGroupID.GetDisplayAttributeInfo(DisplayAttrType.Name)
-                                               , menuGroupID.GetDisplayAttributeInfo(DisplayAttrType.Description)
+                                        ) : base(menuGroupID.GetDisplayAttributeInfo(DisplayAttrType.NAME)
+                                               , menuGroupID.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)
                                                , isEtcGroup
                                                , parentViewModel
                                                )

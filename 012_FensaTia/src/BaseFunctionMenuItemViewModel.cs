@@ -186,8 +186,8 @@ namespace FensaTia
                                         ) : base(name, isTotalMenu, isBookMarked, groupName, description, loadParam, menuActionCommand, menuActionCommandParameter, menuBookMarkCommand, menuBookMarkCommandParameter, parentViewModel)
         {
             MenuID              = menuID;
-            Name        = MenuID.GetDisplayAttributeInfo<T>(DisplayAttrType.Name);
-            Description = MenuID.GetDisplayAttributeInfo<T>(DisplayAttrType.Description);
+            Name        = MenuID.GetDisplayAttributeInfo<T>(DisplayAttrType.NAME);
+            Description = MenuID.GetDisplayAttributeInfo<T>(DisplayAttrType.DESCRIPTION);
         }
 
         #endregion // Constructor
@@ -204,8 +204,8 @@ namespace FensaTia
             {
                 if(SetProperty(ref _menuID, value))
                 {
-                    Name = _menuID.GetDisplayAttributeInfo<T>(DisplayAttrType.Name);
-                    Description = _menuID.GetDisplayAttributeInfo<T>(DisplayAttrType.Description);
+                    Name = _menuID.GetDisplayAttributeInfo<T>(DisplayAttrType.NAME);
+                    Description = _menuID.GetDisplayAttributeInfo<T>(DisplayAttrType.DESCRIPTION);
                 }
             }
         }
@@ -220,7 +220,7 @@ namespace FensaTia
             {
                 if(SetProperty(ref _menuGroupID, value))
                 {
-                    GroupName = _menuGroupID.GetDisplayAttributeInfo<T>(DisplayAttrType.Name);
+                    GroupName = _menuGroupID.GetDisplayAttributeInfo<T>(DisplayAttrType.NAME);
                 }
             }
         }

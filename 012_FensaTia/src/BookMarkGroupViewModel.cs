@@ -315,7 +315,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 // Rethrown after logging; in an async void method this surfaces on the calling
                 // synchronization context.
                 throw;
@@ -355,7 +355,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 throw;
             }
         }
@@ -386,8 +386,8 @@ namespace FensaTia
 
                     switch (columnType)
                     {
-                        case DataColumnType.SU_NUMBER      : ItemCollectionView?.SortDescriptions.Add(new SortDescription($"SuyonggaInfo.SuyonggaNumber", ListSortDirection.Ascending));  break;
-                        case DataColumnType.SU_NAME        : ItemCollectionView?.SortDescriptions.Add(new SortDescription($"SuyonggaInfo.SuyName", ListSortDirection.Ascending));  break;
+                        case DataColumnType.수용가번호      : ItemCollectionView?.SortDescriptions.Add(new SortDescription($"SuyonggaInfo.SuyonggaNumber", ListSortDirection.Ascending));  break;
+                        case DataColumnType.수용가명        : ItemCollectionView?.SortDescriptions.Add(new SortDescription($"SuyonggaInfo.SuyName", ListSortDirection.Ascending));  break;
                         // Column types without a mapping get an empty property path.
                         default                            : ItemCollectionView?.SortDescriptions.Add(new SortDescription("", ListSortDirection.Ascending));  break;
                     }
@@ -398,8 +398,8 @@ namespace FensaTia
 
                     switch (di.ColumnType)
                     {
-                        case DataColumnType.SU_NUMBER: ItemCollectionView?.SortDescriptions.Add(new SortDescription($"SuyonggaInfo.SuyonggaNumber", ListSortDirection.Ascending)); break;
-                        case DataColumnType.SU_NAME: ItemCollectionView?.SortDescriptions.Add(new SortDescription($"SuyonggaInfo.SuyName", ListSortDirection.Ascending)); break;
+                        case DataColumnType.수용가번호: ItemCollectionView?.SortDescriptions.Add(new SortDescription($"SuyonggaInfo.SuyonggaNumber", ListSortDirection.Ascending)); break;
+                        case DataColumnType.수용가명: ItemCollectionView?.SortDescriptions.Add(new SortDescription($"SuyonggaInfo.SuyName", ListSortDirection.Ascending)); break;
                         default: ItemCollectionView?.SortDescriptions.Add(new SortDescription("", ListSortDirection.Ascending)); break;
                     }
                 }
@@ -411,7 +411,7 @@ namespace FensaTia
             catch (Exception ex)
             {
                 // Unlike add and remove, sorting failures are logged and swallowed.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 

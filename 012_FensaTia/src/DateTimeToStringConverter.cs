@@ -36,47 +36,43 @@ public class DateTimeToStringConverter : IValueConverter
                 switch ((DateTimeType)parameter)
                 {
                     // Date uses the culture's full default pattern, not a date-only layout.
-                    case DateTimeType.Date: returnValue = dateValue.ToString(); break;
-                    case DateTimeType.DateString: returnValue = dateValue.ToString("yyyy-MM-dd"); break;
-                    case DateTimeType.DateYearString: returnValue = dateValue.ToString("yyyy"); break;
-                    case DateTimeType.DateYearStringKr: returnValue = dateValue.ToString("yyyy년"); break;
-                    case DateTimeType.DateMonthString: returnValue = dateValue.ToString("MM"); break;
-                    case DateTimeType.DateMonthStringKr: returnValue = dateValue.ToString("MM월"); break;
-                    case DateTimeType.DateDayString: returnValue = dateValue.ToString("dd"); break;
-                    case DateTimeType.DateDayStringKr: returnValue = dateValue.ToString("dd일"); break;
-                    case DateTimeType.DateYearMonthString: returnValue = dateValue.ToString("yyyy-MM"); break;
-                    case DateTimeType.DateYearMonthNumberString: returnValue = dateValue.ToString("yyyyMM"); break;
-                    case DateTimeType.DateYearMonthStringKr: returnValue = dateValue.ToString("yyyy년MM월"); break;
-                    case DateTimeType.FullDateString: returnValue = dateValue.ToString("yyyy-MM-dd"); break;
-                    case DateTimeType.FullDateNumberString: returnValue = dateValue.ToString("yyyyMMdd"); break;
-                    case DateTimeType.FullDateStringKr: returnValue = dateValue.ToString("yyyy년MM월dd일"); break;
-                    case DateTimeType.TimeString: returnValue = dateValue.ToString("HH:mm:ss"); break;
-                    case DateTimeType.TimeHourString: returnValue = dateValue.ToString("HH"); break;
-                    case DateTimeType.TimeHourStringKr: returnValue = dateValue.ToString("HH시"); break;
-                    case DateTimeType.TimeHourMinuteString: returnValue = $"{dateValue:HH:mm}"; break;
-                    case DateTimeType.TimeHourMinuteStringKr: returnValue = dateValue.ToString("HH시mm분"); break;
-                    case DateTimeType.FullTimeString: returnValue = dateValue.ToString("HH:mm:ss"); break;
-                    case DateTimeType.FullTimeStringKr: returnValue = dateValue.ToString("HH시mm분ss초"); break;
-                    case DateTimeType.FullTimeLongString: returnValue = dateValue.ToString("HH:mm:ss.fff"); break;
+                    case DateTimeType.DATE: returnValue = dateValue.ToString(); break;
+                    case DateTimeType.DATE_YMD: returnValue = dateValue.ToString("yyyy-MM-dd"); break;
+                    case DateTimeType.DATE_Y: returnValue = dateValue.ToString("yyyy"); break;
+                    case DateTimeType.DATE_Y_Kor: returnValue = dateValue.ToString("yyyy년"); break;
+                    case DateTimeType.DATE_M: returnValue = dateValue.ToString("MM"); break;
+                    case DateTimeType.DATE_M_Kor: returnValue = dateValue.ToString("MM월"); break;
+                    case DateTimeType.DATE_D: returnValue = dateValue.ToString("dd"); break;
+                    case DateTimeType.DATE_D_Kor: returnValue = dateValue.ToString("dd일"); break;
+                    case DateTimeType.DATE_YM: returnValue = dateValue.ToString("yyyy-MM"); break;
+                    case DateTimeType.DATE_YM2: returnValue = dateValue.ToString("yyyyMM"); break;
+                    case DateTimeType.DATE_YM_Kor: returnValue = dateValue.ToString("yyyy년MM월"); break;
+                    case DateTimeType.DATE_YMD2: returnValue = dateValue.ToString("yyyyMMdd"); break;
+                    case DateTimeType.DATE_YMD_Kor: returnValue = dateValue.ToString("yyyy년MM월dd일"); break;
+                    case DateTimeType.TIME_HMS: returnValue = dateValue.ToString("HH:mm:ss"); break;
+                    case DateTimeType.TIME_H: returnValue = dateValue.ToString("HH"); break;
+                    case DateTimeType.TIME_H_Kor: returnValue = dateValue.ToString("HH시"); break;
+                    case DateTimeType.TIME_HM: returnValue = $"{dateValue:HH:mm}"; break;
+                    case DateTimeType.TIME_HM_Kor: returnValue = dateValue.ToString("HH시mm분"); break;
+                    case DateTimeType.TIME_HMS_Kor: returnValue = dateValue.ToString("HH시mm분ss초"); break;
+                    case DateTimeType.TIME_HMSF: returnValue = dateValue.ToString("HH:mm:ss.fff"); break;
                     // "tt hh:mm" gives a 12-hour clock with the culture's AM/PM designator, e.g.
                     // 14:05 prints as "PM 02:05" under an English culture.
-                    case DateTimeType.MeridiemString: returnValue = $"{dateValue:tt hh:mm}"; break;
+                    case DateTimeType.TIME_AMPM: returnValue = $"{dateValue:tt hh:mm}"; break;
 
-                    case DateTimeType.DateTimeString: returnValue = dateValue.ToString("yyyy-MM-dd HH:mm:ss"); break;
-                    case DateTimeType.FullDateHourString: returnValue = dateValue.ToString("yyyy-MM-dd HH"); break;
-                    case DateTimeType.FullDateHourNumberString: returnValue = dateValue.ToString("yyyyMMddHH"); break;
-                    case DateTimeType.FullDateTimeHourStringKr: returnValue = dateValue.ToString("yyyy년MM월dd일HH시"); break;
-                    case DateTimeType.FullDateHourMinuteString: returnValue = dateValue.ToString("yyyy-MM-dd HH:mm"); break;
-                    case DateTimeType.FullDatetimeHourMinuteNumberString: returnValue = dateValue.ToString("yyyyMMddHHmm"); break;
-                    case DateTimeType.FullDateTimeHourMinuteStringKr: returnValue = dateValue.ToString("yyyy년MM월dd일HH시mm분"); break;
-                    case DateTimeType.FullDatetimeString: returnValue = dateValue.ToString("yyyy-MM-dd HH:mm:ss"); break;
-                    case DateTimeType.FullDatetimeNumberString: returnValue = dateValue.ToString("yyyyMMddHHmmss"); break;
-                    case DateTimeType.FullDateTimeStringKr: returnValue = dateValue.ToString("yyyy년MM월dd일HH시mm분ss초"); break;
-                    case DateTimeType.FullDatetimeLongString: returnValue = dateValue.ToString("yyyy-MM-dd HH:mm:ss.fff"); break;
-                    case DateTimeType.FullDatetimeLongNumberString: returnValue = dateValue.ToString("yyyyMMddHHmmssfff"); break;
+                    case DateTimeType.DATE_TIME_YMDHMS: returnValue = dateValue.ToString("yyyy-MM-dd HH:mm:ss"); break;
+                    case DateTimeType.DATE_TIME_YMDH: returnValue = dateValue.ToString("yyyy-MM-dd HH"); break;
+                    case DateTimeType.DATE_TIME_YMDH2: returnValue = dateValue.ToString("yyyyMMddHH"); break;
+                    case DateTimeType.DATE_TIME_YMDH_Kor: returnValue = dateValue.ToString("yyyy년MM월dd일HH시"); break;
+                    case DateTimeType.DATE_TIME_YMDHM: returnValue = dateValue.ToString("yyyy-MM-dd HH:mm"); break;
+                    case DateTimeType.DATE_TIME_YMDHM2: returnValue = dateValue.ToString("yyyyMMddHHmm"); break;
+                    case DateTimeType.DATE_TIME_YMDHM_Kor: returnValue = dateValue.ToString("yyyy년MM월dd일HH시mm분"); break;
+                    case DateTimeType.DATE_TIME_YMDHMS2: returnValue = dateValue.ToString("yyyyMMddHHmmss"); break;
+                    case DateTimeType.DATE_TIME_YMDHMS_Kor: returnValue = dateValue.ToString("yyyy년MM월dd일HH시mm분ss초"); break;
+                    case DateTimeType.DATE_TIME_YMDHMSF: returnValue = dateValue.ToString("yyyy-MM-dd HH:mm:ss.fff"); break;
+                    case DateTimeType.DATE_TIME_YMDHMSF2: returnValue = dateValue.ToString("yyyyMMddHHmmssfff"); break;
                     // Only the AM/PM designator is produced here, with no date or time digits.
-                    case DateTimeType.MeridiemDatetimeString: returnValue = $"{dateValue:tt}"; break;
-                    case DateTimeType.FullDatetimeNowString: returnValue = dateValue.ToString("yyyyMMddHHmmss"); break;
+                    case DateTimeType.AMPM: returnValue = $"{dateValue:tt}"; break;
 
                     // Any DateTimeType not listed above falls back to "yyyy-MM-dd HH:mm:ss".
                     default: returnValue = dateValue.ToString("yyyy-MM-dd HH:mm:ss"); break;

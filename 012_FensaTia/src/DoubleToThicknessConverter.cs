@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Data;
+using Binding = System.Windows.Data.Binding;
 
 namespace FensaTia;
 

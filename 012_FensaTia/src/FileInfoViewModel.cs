@@ -230,10 +230,10 @@ namespace FensaTia
                 // long as FileType goes through this setter.
                 if (SetProperty(ref _fileType, value))
                 {
-                    if (_fileType == AttatchedFileType.PngImage ||
-                        _fileType == AttatchedFileType.JpgImage ||
-                        _fileType == AttatchedFileType.BmpImage ||
-                        _fileType == AttatchedFileType.JpgPngBmpImage)
+                    if (_fileType == AttatchedFileType.PNG ||
+                        _fileType == AttatchedFileType.JPG ||
+                        _fileType == AttatchedFileType.BMP ||
+                        _fileType == AttatchedFileType.IMAGE)
                         IsImageFile = true;
 
                     else IsImageFile = false;
@@ -264,16 +264,16 @@ namespace FensaTia
                     // FileSize is set before the image check so the check below sees the new
                     // length.
                     FileSize = _fileData.Length;        // 파일 사이즈 
-                    if (FileType == AttatchedFileType.PngImage || FileType == AttatchedFileType.JpgImage || FileType == AttatchedFileType.BmpImage || FileType == AttatchedFileType.JpgPngBmpImage)  // 이미지 별도처리
+                    if (FileType == AttatchedFileType.PNG || FileType == AttatchedFileType.JPG || FileType == AttatchedFileType.BMP || FileType == AttatchedFileType.IMAGE)  // 이미지 별도처리
                     {
                         if (FileSize > 0)           // 데이터 존재할때만
                         {
-                            if (FileType == AttatchedFileType.JpgPngBmpImage)     // 이전이미지 타입일때만 
+                            if (FileType == AttatchedFileType.IMAGE)     // 이전이미지 타입일때만 
                             {
-                                // The legacy combined image type becomes JpgImage once real bytes
+                                // The legacy combined image type becomes JPG once real bytes
                                 // exist, and this also sets IsImageFile through the FileType
                                 // setter.
-                                FileType = AttatchedFileType.JpgImage;
+                                FileType = AttatchedFileType.JPG;
                             }
                         }
                         else FileImageSource = null;        // 빈파일일경우 이미지 소스도 없앤다.

@@ -15,9 +15,9 @@ namespace FensaTia
         /// </summary>
         private static readonly HashSet<AttatchedFileType> ImageTypes = new HashSet<AttatchedFileType>
         {
-            AttatchedFileType.BmpImage,
-            AttatchedFileType.PngImage,
-            AttatchedFileType.JpgImage,
+            AttatchedFileType.BMP,
+            AttatchedFileType.PNG,
+            AttatchedFileType.JPG,
         };
 
         /// <summary>
@@ -32,36 +32,36 @@ namespace FensaTia
                 throw new FileNotFoundException(self.FullName ?? "");
 
             var name = self.Name;
-            // The type is chosen from the extension only, not the content; SVG maps to WebpImage.
+            // The type is chosen from the extension only, not the content.
             AttatchedFileType fileType = self.Extension.ToUpper() switch
             {                
-	            ".BMP" => AttatchedFileType.BmpImage,
-	            ".PNG" => AttatchedFileType.PngImage,
-	            ".JPG" => AttatchedFileType.JpgImage,
-	            ".JPEG" => AttatchedFileType.JpgImage,
-	            ".GIF" => AttatchedFileType.GifImage,
-	            ".TIF" => AttatchedFileType.TifImage,
-	            ".TIFF" => AttatchedFileType.TifImage,
-	            ".SVG" => AttatchedFileType.WebpImage,
-	            ".TXT" => AttatchedFileType.Txt,
-	            ".PDF" => AttatchedFileType.Pdf,
-	            ".HWP" => AttatchedFileType.Hwp,
-	            ".HWPX" => AttatchedFileType.Hwp,
-	            ".DOC" => AttatchedFileType.Word,
-	            ".DOCX" => AttatchedFileType.Word,
-	            ".DOCM" => AttatchedFileType.Word,
-	            ".XLS" => AttatchedFileType.Excel,
-	            ".XLSX" => AttatchedFileType.Excel,
-	            ".XLSM" => AttatchedFileType.Excel,
-	            ".PPT" => AttatchedFileType.Powerpoint,
-	            ".PPTX" => AttatchedFileType.Powerpoint,
-	            ".PPTM" => AttatchedFileType.Powerpoint,
-	            ".CSV" => AttatchedFileType.Csv,
-	            ".JSON" => AttatchedFileType.Json,
-	            ".XML" => AttatchedFileType.Xml,
-	            ".HTML" => AttatchedFileType.Html,
-	            ".HTM" => AttatchedFileType.Html,
-                _ => AttatchedFileType.Unknown,
+	            ".BMP" => AttatchedFileType.BMP,
+	            ".PNG" => AttatchedFileType.PNG,
+	            ".JPG" => AttatchedFileType.JPG,
+	            ".JPEG" => AttatchedFileType.JPG,
+	            ".GIF" => AttatchedFileType.GIF,
+	            ".TIF" => AttatchedFileType.TIF,
+	            ".TIFF" => AttatchedFileType.TIF,
+	            ".SVG" => AttatchedFileType.SVG,
+	            ".TXT" => AttatchedFileType.TXT,
+	            ".PDF" => AttatchedFileType.PDF,
+	            ".HWP" => AttatchedFileType.HWP,
+	            ".HWPX" => AttatchedFileType.HWP,
+	            ".DOC" => AttatchedFileType.WORD,
+	            ".DOCX" => AttatchedFileType.WORD,
+	            ".DOCM" => AttatchedFileType.WORD,
+	            ".XLS" => AttatchedFileType.EXCEL,
+	            ".XLSX" => AttatchedFileType.EXCEL,
+	            ".XLSM" => AttatchedFileType.EXCEL,
+	            ".PPT" => AttatchedFileType.PPT,
+	            ".PPTX" => AttatchedFileType.PPT,
+	            ".PPTM" => AttatchedFileType.PPT,
+	            ".CSV" => AttatchedFileType.CSV,
+	            ".JSON" => AttatchedFileType.JSON,
+	            ".XML" => AttatchedFileType.XML,
+	            ".HTML" => AttatchedFileType.WEB,
+	            ".HTM" => AttatchedFileType.WEB,
+                _ => AttatchedFileType.UNKNOWN,
             };
 
             var originData = Util.ConvertFileInfoToByteArray(self);
@@ -115,7 +115,7 @@ namespace FensaTia
                         // attached.
                         if (shrinkResult.Data.Length< originData.Length)
                         {
-                            fileType = AttatchedFileType.JpgImage;
+                            fileType = AttatchedFileType.JPG;
                             // jpgpngbmp는 전부 jpg로 변환됨으로 jpg로 변환
                             name = $"{Path.GetFileNameWithoutExtension(name)}.jpg";
                             data = shrinkResult.Data;
@@ -123,7 +123,7 @@ namespace FensaTia
 
                     }else
                     {
-                        LogUtil.AddLog("BitmapSourceShrink result NULL", LogType.Error);
+                        LogUtil.AddLog("BitmapSourceShrink result NULL", LogType.ERROR);
                     }
                 }
             }
@@ -137,7 +137,7 @@ namespace FensaTia
                 ImageRotation = rotation,
                 FileType = fileType,
                 FileData = data,
-                SetType = ManipulationType.Add,
+                SetType = ManipulationType.INSERT,
                 FileSizeShrinkDesc = shrinkDesc,
             };
         }

@@ -20,8 +20,8 @@ namespace FensaTia
         public ManagementCategoryFilterViewModel(ManagementCategoryFillter category, bool isEnabled = true, ViewModelBase? parentViewModel = null) : base(parentViewModel)
         {
             Category = category;
-            Name = category.GetDisplayAttributeInfo<ManagementCategoryFillter>(DisplayAttrType.Name);
-            Description = category.GetDisplayAttributeInfo<ManagementCategoryFillter>(DisplayAttrType.Description);
+            Name = category.GetDisplayAttributeInfo<ManagementCategoryFillter>(DisplayAttrType.NAME);
+            Description = category.GetDisplayAttributeInfo<ManagementCategoryFillter>(DisplayAttrType.DESCRIPTION);
             IsEnabled = isEnabled;
         }
 

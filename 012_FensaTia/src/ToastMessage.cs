@@ -4,11 +4,11 @@ using LanvoRix;
 namespace FensaTia;
 
 /// <summary>
-/// Level defaults to Silent when no level is given.
+/// Level defaults to NORMAL when no level is given.
 /// </summary>
 public class ToastMessage
 {
-    public ToastMessage(string message, NotiLevel level = NotiLevel.Silent)
+    public ToastMessage(string message, NotiLevel level = NotiLevel.NORMAL)
     {
         Message = message;
         Level = level;

@@ -88,9 +88,9 @@ namespace FensaTia
         }
 
         /// <summary>
-        /// Fail is the starting value until something sets a result.
+        /// FAIL is the starting value until something sets a result.
         /// </summary>
-        private ResultCode _resultCode = ResultCode.Fail;
+        private ResultCode _resultCode = ResultCode.FAIL;
         public ResultCode ResultCode
         {
             get => _resultCode;

@@ -40,7 +40,7 @@ namespace FensaTia
                 // outcomes.
                 if(string.IsNullOrWhiteSpace(procName))
                 {
-                    LogUtil.AddLog("Target ProcName NULL", LogType.Error);
+                    LogUtil.AddLog("Target ProcName NULL", LogType.ERROR);
                     return $"Name : {procName} -> Not Exists!";
                 }
                 // Only the first match is described when several processes share the name; the
@@ -56,7 +56,7 @@ namespace FensaTia
                         // only logs a warning.
                         if (string.IsNullOrWhiteSpace(etcFilePath) || !File.Exists(etcFilePath))
                         {
-                            LogUtil.AddLog("File Path Invalid or Not Exists! Use FileVersion Attr", LogType.Warn);
+                            LogUtil.AddLog("File Path Invalid or Not Exists! Use FileVersion Attr", LogType.WARN);
                             // MainModule is read with ?. on every access, so a null module prints
                             // empty fields. Reading MainModule of a process this one cannot open
                             // may still throw, and that lands in the catch below.
@@ -100,12 +100,12 @@ namespace FensaTia
                     sb.AppendLine($"Name : {procName}  -> Process Not Exists!");
                 }
                 string result = sb.ToString();
-                LogUtil.AddLog(result, LogType.Info);
+                LogUtil.AddLog(result, LogType.INFO);
                 return result;
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return $"Name : {procName} Error -> {e.Message}";
             }
         }
@@ -186,7 +186,7 @@ namespace FensaTia
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return "";
             }
         }
@@ -230,7 +230,7 @@ namespace FensaTia
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return result;
             }
         }
@@ -274,7 +274,7 @@ namespace FensaTia
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return null;
             }
         }
@@ -319,7 +319,7 @@ namespace FensaTia
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return result;
             }
         }
@@ -392,12 +392,12 @@ namespace FensaTia
             {
                 if (String.IsNullOrWhiteSpace(filePath))
                 {
-                    LogUtil.AddLog($"saveFilePath is EMPTY!", LogType.Info);
+                    LogUtil.AddLog($"saveFilePath is EMPTY!", LogType.INFO);
                     return null;
                 }
                 if (!File.Exists(filePath))
                 {
-                    LogUtil.AddLog($"File Not Exists!", LogType.Info);
+                    LogUtil.AddLog($"File Not Exists!", LogType.INFO);
                     return null;
                 }
                 
@@ -584,12 +584,12 @@ namespace FensaTia
                         totalCount++;
                     }
                 }
-                LogUtil.AddLog($"#[EXIF]Total Item Count : {totalCount}\r\n{sbLog.ToString()}", LogType.Info);
+                LogUtil.AddLog($"#[EXIF]Total Item Count : {totalCount}\r\n{sbLog.ToString()}", LogType.INFO);
                 return resultExifInfo;
             }
             catch(Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return null;
             }
         }
@@ -620,7 +620,7 @@ namespace FensaTia
             }
             catch(Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return false;
             }
         }
@@ -649,7 +649,7 @@ namespace FensaTia
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return (null, null); ;
             }
         }
@@ -707,7 +707,7 @@ namespace FensaTia
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return null;
             }
         }
@@ -752,7 +752,7 @@ namespace FensaTia
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return null;
             }
         }
@@ -780,7 +780,7 @@ namespace FensaTia
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return null;
             }
         }
@@ -824,7 +824,7 @@ namespace FensaTia
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return null;
             }
         }

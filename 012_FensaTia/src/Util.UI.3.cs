@@ -18,6 +18,12 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
+using Brush = System.Windows.Media.Brush;
+using Pen = System.Windows.Media.Pen;
+using Point = System.Windows.Point;
+using FlowDirection = System.Windows.FlowDirection;
+using Brushes = System.Windows.Media.Brushes;
+using PrintDialog = System.Windows.Controls.PrintDialog;
 
 namespace FensaTia
 {
@@ -36,12 +42,12 @@ namespace FensaTia
             {
                 if (string.IsNullOrWhiteSpace(sourceFolder)) // "" == sourceFolder
                 {
-                    LogUtil.AddLog(strLog: "SRC Folder is NULL", LogType.Error, print: true);
+                    LogUtil.AddLog(log: "SRC Folder is NULL", LogType.ERROR);
                     return false;
                 }
                 if (Directory.Exists(sourceFolder) == false)
                 {
-                    LogUtil.AddLog(strLog: "SRC Folder Not EXISTS: " + sourceFolder, LogType.Error, print: true);
+                    LogUtil.AddLog(log: "SRC Folder Not EXISTS: " + sourceFolder, LogType.ERROR);
                     return false;
                 }
                 if (Directory.Exists(destFolder) == false)
@@ -55,7 +61,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return false;
             }
         }
@@ -84,12 +90,12 @@ namespace FensaTia
                     }
                     affectedRowNum = new SQLiteCommand(query, conn).ExecuteNonQuery();
                 }
-                LogUtil.AddLog(strLog: $"Affected Row Count: {affectedRowNum}", LogType.Success, print: true);
+                LogUtil.AddLog(log: $"Affected Row Count: {affectedRowNum}", LogType.INFO);
                 return true;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return false;
             }
         } // public static bool SqlInsert(string dbConnString, string table, string columns, string vals, bool multiRows = false, string? query = null)
@@ -115,12 +121,12 @@ namespace FensaTia
                     }
                     affectedRowNum = new SQLiteCommand(query, conn).ExecuteNonQuery();
                 }
-                LogUtil.AddLog(strLog: $"Affected Row Count: {affectedRowNum}", LogType.Success, print: true);
+                LogUtil.AddLog(log: $"Affected Row Count: {affectedRowNum}", LogType.INFO);
                 return true;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return false;
             }
         } // public static bool SqlInsertOrReplace(string dbConnString, string table, string columns, string vals, bool multiRows = false, string? query = null)
@@ -148,12 +154,12 @@ namespace FensaTia
                     }
                     affectedRowNum = new SQLiteCommand(query, conn).ExecuteNonQuery();
                 }
-                LogUtil.AddLog(strLog: $"Affected Row Count: {affectedRowNum}", LogType.Success, print: true);
+                LogUtil.AddLog(log: $"Affected Row Count: {affectedRowNum}", LogType.INFO);
                 return true;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return false;
             }
         }
@@ -181,12 +187,12 @@ namespace FensaTia
                     }
                     affectedRowNum = new SQLiteCommand(query, conn).ExecuteNonQuery();
                 }
-                LogUtil.AddLog(strLog: $"Affected Row Count: {affectedRowNum}", LogType.Success, print: true);
+                LogUtil.AddLog(log: $"Affected Row Count: {affectedRowNum}", LogType.INFO);
                 return true;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return false;
             }
         } // public bool SqlDelete ... pred에 해당하는 행을 삭제하는 함수
@@ -224,7 +230,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
         } // select <columns> from <table> where PRED between <begin> and <end> order by PRED like %KEYWORD% desc/asc
@@ -259,7 +265,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
         } // select <columns> from <table> where <pred> order by <pred>/<orderCols> desc/asc
@@ -287,7 +293,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
         } // select * from <table> order by pred desc
@@ -315,7 +321,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
         } // select * from <table where <PRED> order by pred desc
@@ -340,7 +346,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
         } // public static FormattedText GetFormattedText(string txt, Typeface typeface, double fontSize, Brush foreground, bool wrap = false, double maxTxtWidth = 0.0)
@@ -352,7 +358,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
         }
@@ -418,7 +424,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
         } // public static RenderTargetBitmap RenderTextOnBitmap(...)
@@ -440,7 +446,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return calcRows;
             }
         }
@@ -455,7 +461,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return pageNum;
             }
         }
@@ -478,7 +484,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return printerList;
             }
         }
@@ -495,7 +501,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
         }
@@ -526,7 +532,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return "프린터 정보를 가져올 수 없습니다. 다른 프린터를 선택하세요.";                
             }
         }
@@ -560,7 +566,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return Enumerable.Empty<string>();
             }
         }
@@ -580,7 +586,7 @@ namespace FensaTia
                         }
                         else
                         {
-                            LogUtil.AddLog(strLog: "pagenatorSrc is NULL. Nothing to Print", LogType.Success, print: true);
+                            LogUtil.AddLog(log: "pagenatorSrc is NULL. Nothing to Print", LogType.INFO);
                         }
                     }
                     else // Visual 그림을 인쇄하는 경우
@@ -593,8 +599,8 @@ namespace FensaTia
                         txtBlock.TextWrapping = TextWrapping.Wrap;
                         txtBlock.LayoutTransform = new ScaleTransform(5.0, 5.0);
 
-                        LogUtil.AddLog(strLog: $"PrintableAreaWidth={printDialog.PrintableAreaWidth}, PrintableAreaHeight={printDialog.PrintableAreaHeight}",
-                            LogType.Success, print: true);
+                        LogUtil.AddLog(log: $"PrintableAreaWidth={printDialog.PrintableAreaWidth}, PrintableAreaHeight={printDialog.PrintableAreaHeight}",
+                            LogType.INFO);
 
                         if (visual == null)
                         {
@@ -627,7 +633,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return false;
             }
         }
@@ -641,7 +647,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }
@@ -652,7 +658,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(strLog: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, print: true);
+                LogUtil.AddLog(log: "" + $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }

@@ -11,6 +11,8 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 
 using LanvoRix;
+using Color = System.Windows.Media.Color;
+using Size = System.Windows.Size;
 
 using static FensaTia.UtilFileSystem;
 
@@ -28,13 +30,13 @@ namespace FensaTia
             {
                 if (string.IsNullOrWhiteSpace(hexString))
                 {
-                    LogUtil.AddLog("Hex 문자열이 비어 있습니다!", LogType.Error);
+                    LogUtil.AddLog("Hex 문자열이 비어 있습니다!", LogType.ERROR);
                     return;
                 }
 
                 if (string.IsNullOrWhiteSpace(saveFilePath))
                 {
-                    LogUtil.AddLog("저장경로가 없습니다!", LogType.Error);
+                    LogUtil.AddLog("저장경로가 없습니다!", LogType.ERROR);
                     return;
                 }
 
@@ -42,13 +44,13 @@ namespace FensaTia
 
                 if(string.IsNullOrWhiteSpace(hexString))
                 {
-                    LogUtil.AddLog("유효한 Hex 문자열이 없습니다!", LogType.Error);
+                    LogUtil.AddLog("유효한 Hex 문자열이 없습니다!", LogType.ERROR);
                     return;
                 }
 
                 if(hexString.Length % 2 != 0)
                 {
-                    LogUtil.AddLog("올바르지 않은 Hex 문자열입니다!", LogType.Error);
+                    LogUtil.AddLog("올바르지 않은 Hex 문자열입니다!", LogType.ERROR);
                     return;
                 }
 
@@ -62,7 +64,7 @@ namespace FensaTia
 
                 string detectedDataSize = Util.DataSizeToHumanReadable(hexBytes.Length);
 
-                LogUtil.AddLog($"파일형식:{detectedType} / 파일크기:{detectedDataSize}", LogType.Info);
+                LogUtil.AddLog($"파일형식:{detectedType} / 파일크기:{detectedDataSize}", LogType.INFO);
 
                 string? saveFileDir = null;
 
@@ -83,7 +85,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }
@@ -102,9 +104,9 @@ namespace FensaTia
                     return null;
                 }
 
-                // The temporary file is placed in Common._dataFileDir and is not deleted after it
+                // The temporary file is placed in Const.kRootDataPath and is not deleted after it
                 // is read back.
-                string saveFilePath = Path.Combine(Common._dataFileDir, $"{GenerateUserFriendlyNameFile()}.tmp");
+                string saveFilePath = Path.Combine(Const.kRootDataPath, $"{GenerateUserFriendlyNameFile()}.tmp");
 
                 hexString = hexString.RemoveSpaceChars();
 
@@ -144,7 +146,7 @@ namespace FensaTia
 
                 // The bytes are read back from disk rather than reusing hexBytes, so the result
                 // reflects what was actually written.
-                byte[] readData = (await ReadAllBytesAsync(saveFilePath))!;
+                byte[] readData = (await File.ReadAllBytesAsync(saveFilePath))!;
 
                 return readData;
             }
@@ -165,13 +167,13 @@ namespace FensaTia
             {
                 if(bitmapSrc  == null)
                 {
-                    LogUtil.AddLog($"bitmapSrc is NULL", LogType.Error);
+                    LogUtil.AddLog($"bitmapSrc is NULL", LogType.ERROR);
                     return false;
                 }
 
                 if(string.IsNullOrWhiteSpace(saveFilePath))
                 {
-                    LogUtil.AddLog($"saveFilePath is NULL or Empty", LogType.Error);
+                    LogUtil.AddLog($"saveFilePath is NULL or Empty", LogType.ERROR);
                     return false;
                 }
 
@@ -241,7 +243,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 return false;
             }
@@ -260,7 +262,7 @@ namespace FensaTia
             {
                 if(wb == null || string.IsNullOrWhiteSpace(path))
                 {
-                    LogUtil.AddLog($"WriteableBitmap is NULL or File Path is EMPTY!", LogType.Info);
+                    LogUtil.AddLog($"WriteableBitmap is NULL or File Path is EMPTY!", LogType.INFO);
                     return "";
                 }
 
@@ -333,7 +335,7 @@ namespace FensaTia
             }
             catch(Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return "";
             }
         }
@@ -348,7 +350,7 @@ namespace FensaTia
 
                 if (!File.Exists(SrcImgFilePath))
                 {
-                    LogUtil.AddLog("Src Img Not Exists: " + SrcImgFilePath, LogType.Info);
+                    LogUtil.AddLog("Src Img Not Exists: " + SrcImgFilePath, LogType.INFO);
                     return null;
                 }
 
@@ -356,13 +358,13 @@ namespace FensaTia
                 // rather than against the current directory.
                 BitmapImage srcBitmapImage = new BitmapImage(new Uri(SrcImgFilePath, UriKind.RelativeOrAbsolute));
                 
-                LogUtil.AddLog($"Src Img Format: {srcBitmapImage.Format} / Tgt Img Format: {tgtFormat}", LogType.Info);
+                LogUtil.AddLog($"Src Img Format: {srcBitmapImage.Format} / Tgt Img Format: {tgtFormat}", LogType.INFO);
 
                 // When the formats already match, the source is returned and no file is written,
                 // even if isSaveTgtFile is true.
                 if (srcBitmapImage.Format == tgtFormat)
                 {
-                    LogUtil.AddLog($"Src, Tgt Format Equal: Just Return", LogType.Info);
+                    LogUtil.AddLog($"Src, Tgt Format Equal: Just Return", LogType.INFO);
                     return srcBitmapImage;
                 }
                 else
@@ -390,7 +392,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
         }
@@ -405,14 +407,14 @@ namespace FensaTia
             {
                 if (!File.Exists(SrcImgFilePath))
                 {
-                    LogUtil.AddLog($"Src Img Not Exists: {SrcImgFilePath}", LogType.Info);
+                    LogUtil.AddLog($"Src Img Not Exists: {SrcImgFilePath}", LogType.INFO);
                     return null;
                 }
 
                 // 1. 소스 이미지 로드
                 BitmapImage srcBitmap = new BitmapImage(new Uri(SrcImgFilePath, UriKind.RelativeOrAbsolute));
 
-                LogUtil.AddLog($"Src Img Format: {srcBitmap.Format} / Tgt Img Format: {tgtFormat}", LogType.Info);
+                LogUtil.AddLog($"Src Img Format: {srcBitmap.Format} / Tgt Img Format: {tgtFormat}", LogType.INFO);
 
                 // 2. ImgType에 따른 인코더 및 확장자 설정
                 string formatString = "PNG";
@@ -486,7 +488,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
         }
@@ -495,7 +497,7 @@ namespace FensaTia
         {
             if (bitmap== null)
             {
-                LogUtil.AddLog($"Src Bitmap is NULL", LogType.Info);
+                LogUtil.AddLog($"Src Bitmap is NULL", LogType.INFO);
                 return null;
             }
 
@@ -518,7 +520,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
             finally
@@ -534,7 +536,7 @@ namespace FensaTia
             {
                 if (bitmapSrc == null)
                 {
-                    LogUtil.AddLog("bitmapSrc is NULL", LogType.Error);
+                    LogUtil.AddLog("bitmapSrc is NULL", LogType.ERROR);
                     return false;
                 }
 
@@ -557,7 +559,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return false;
             }
         }
@@ -642,7 +644,7 @@ namespace FensaTia
             {
                 if (bitmapSrc == null)
                 {
-                    LogUtil.AddLog($"bitmapSrc is NULL", LogType.Error);
+                    LogUtil.AddLog($"bitmapSrc is NULL", LogType.ERROR);
                     return null;
                 }
 
@@ -687,7 +689,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
         }
@@ -706,7 +708,7 @@ namespace FensaTia
 
                     if(qrCodeData==null)
                     {
-                        LogUtil.AddLog($"qrCodeData is NULL", LogType.Error);
+                        LogUtil.AddLog($"qrCodeData is NULL", LogType.ERROR);
                         return null;
                     }
 
@@ -742,7 +744,7 @@ namespace FensaTia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return null;
             }
         }

@@ -1,5 +1,4 @@
 using LanvoRix;
-using FensaTia.Controls;
 using System.Data;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
@@ -26,6 +25,9 @@ using Point = System.Windows.Point;
 using Size = System.Windows.Size;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using Path = System.IO.Path;
+using Cursors = System.Windows.Input.Cursors;
+using KeyEventArgs = System.Windows.Input.KeyEventArgs;
+using MouseEventArgs = System.Windows.Input.MouseEventArgs;
 
 namespace FensaTia;
 
@@ -107,7 +109,7 @@ public static partial class UtilUI
                 {
                     // A failed save is only logged; the captured image is still returned to the
                     // caller.
-                    LogUtil.AddLog($"Capture File Save Failed!: {saveFilePath}\r\n{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+                    LogUtil.AddLog($"Capture File Save Failed!: {saveFilePath}\r\n{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
                 }
             }
 
@@ -118,7 +120,7 @@ public static partial class UtilUI
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             return null;
         }
     }
@@ -278,7 +280,7 @@ public static partial class UtilUI
                 }
                 catch (Exception e)
                 {
-                    LogUtil.AddLog($"Capture File Save Failed!: {saveFilePath}\r\n{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+                    LogUtil.AddLog($"Capture File Save Failed!: {saveFilePath}\r\n{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
                 }
             }
 
@@ -288,7 +290,7 @@ public static partial class UtilUI
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             return null;
         }
     }
@@ -316,7 +318,7 @@ public static partial class UtilUI
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             return null;
         }
     }
@@ -349,7 +351,7 @@ public static partial class UtilUI
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             return null;
         }
     }
@@ -395,7 +397,7 @@ public static partial class UtilUI
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             return null;
         }
     }
@@ -427,7 +429,7 @@ public static partial class UtilUI
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             return false;
         }
     }
@@ -452,7 +454,7 @@ public static partial class UtilUI
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             return Rect.Empty;
         }
     }
@@ -501,7 +503,7 @@ public static partial class UtilUI
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             return Enumerable.Empty<string>();
         }
     }
@@ -552,7 +554,7 @@ public static partial class UtilUI
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             return null;
         }
     }
@@ -583,7 +585,7 @@ public static partial class UtilUI
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             return null;
         }
     }
@@ -600,7 +602,7 @@ public static partial class UtilUI
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
         }
     }
 
@@ -633,7 +635,7 @@ public static partial class UtilUI
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
         }
     }
 
@@ -727,12 +729,12 @@ public static partial class UtilUI
                 // lines.
                 result = result.ToOneLine();
             }
-            LogUtil.AddLog(result, LogType.Debug, LogSrcType.Code);
+            LogUtil.AddLog(result, LogType.DEBUG, LogSrcType.PC);
             return result;
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             return "";
         }
     }
@@ -751,12 +753,12 @@ public static partial class UtilUI
             sb.AppendLine($"///// GPU Info");
 
             var result = sb.ToString();
-            LogUtil.AddLog(result, LogType.Debug, LogSrcType.Code);
+            LogUtil.AddLog(result, LogType.DEBUG, LogSrcType.PC);
             return result;
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.Code, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             return null;
         }
     }

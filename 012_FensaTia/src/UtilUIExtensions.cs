@@ -1,4 +1,6 @@
 using System.Windows.Media;
+using Color = System.Windows.Media.Color;
+using ColorConverter = System.Windows.Media.ColorConverter;
 
 namespace FensaTia {
     public static class UtilUIExtensions {

@@ -112,7 +112,7 @@ namespace FensaTia
             set { _isDirtyMessageList = value; }
         }
 
-        UiMsgType _uiMsgType = UiMsgType.Normal;
+        UiMsgType _uiMsgType = UiMsgType.NONE;
         [XmlIgnore]
         public UiMsgType UiMsgType
         {
@@ -120,7 +120,7 @@ namespace FensaTia
             set { SetProperty( ref _uiMsgType, value ); }
         }
 
-        EditModeType _editMode = EditModeType.None;
+        EditModeType _editMode = EditModeType.VIEW;
         [XmlIgnore]
         public EditModeType EditMode
         {
@@ -529,7 +529,7 @@ namespace FensaTia
                 // failure while setting it is logged and swallowed rather than thrown.
                 fi?.SetValue( this, null );
             } catch( Exception ex ) {
-                LogUtil.AddLog( $"ResetCloneState.ClearEventField({eventFieldName}) 실패: {ex.Message}", LogType.Error );
+                LogUtil.AddLog( $"ResetCloneState.ClearEventField({eventFieldName}) 실패: {ex.Message}", LogType.ERROR );
             }
         }
     }
