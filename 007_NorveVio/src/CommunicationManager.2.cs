@@ -143,7 +143,7 @@ namespace NorveVio
                             // Unlike the general cases, both login actions serialize the result of
                             // ToDtoType, not the object passed in. The bytes sent therefore follow
                             // the converted type, not AuthenticationRequestDtoMessage itself.
-                            case DtoActionType.CC_RequestLogin:
+                            case DtoActionType.COMMON_SERVER_LOGIN:
                                 if (dataContentObject is AuthenticationRequestDtoMessage d)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d.ToDtoType());
@@ -161,7 +161,7 @@ namespace NorveVio
                             // Every case from here on has the same shape: accept the one listed
                             // request type, serialize that object unchanged, otherwise throw. Only
                             // the two login cases convert the object before serializing.
-                            case DtoActionType.SS_RequestAlarm:
+                            case DtoActionType.PORTAL_SERVICE_COMMON_GET_SYSTEM_ALARM_LIST:
                                 if (dataContentObject is GetSystemAlarmRequestDTO d2)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d2);
@@ -172,7 +172,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_HealthNoticeAlarm:
+                            case DtoActionType.PORTAL_SERVICE_HEALTH_SET_HEALTH_ALARM_NOTICE:
                                 if (dataContentObject is SetHealthNoticeAlarmRequestDTO d3)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d3);
@@ -186,7 +186,7 @@ namespace NorveVio
                             // As with CC_RequestLogin, the content is converted by ToDtoType
                             // before serializing. Only a LoginRequestDtoMessage passes the type
                             // check; the converted form cannot be passed in directly.
-                            case DtoActionType.SS_RequestLogin:
+                            case DtoActionType.COMMON_USER_LOGIN:
                                 if (dataContentObject is LoginRequestDtoMessage d4)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d4.ToDtoType());
@@ -197,7 +197,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommonCode:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_COMMON_CODE_LIST:
                                 if (dataContentObject is CommonCodeRequestDTO d5)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d5);
@@ -208,7 +208,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_Model:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_MODEL_LIST:
                                 if (dataContentObject is ModelRequestDTO d6)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d6);
@@ -219,7 +219,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterGUDefine:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_METER_GU_DEFINE_LIST:
                                 if (dataContentObject is MeterGuDefineRequestDTO d7)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d7);
@@ -230,7 +230,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_Division:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_DIVISION_LIST:
                                 if (dataContentObject is DivisionRequestDTO d8)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d8);
@@ -241,7 +241,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterMan:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_METER_MAN_LIST:
                                 if (dataContentObject is MeterManRequestDTO d9)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d9);
@@ -252,7 +252,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_Block:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_BLOCK_LIST:
                                 if (dataContentObject is BlockRequestDTO d10)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d10);
@@ -263,7 +263,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SiGunGuCode:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_SI_GUN_GU_CODE_LIST:
                                 if (dataContentObject is SiGunGuCodeRequestDTO d11)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d11);
@@ -274,7 +274,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_LogGovCode:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_LOG_GOV_CODE_LIST:
                                 if (dataContentObject is LogGovCodeRequestDTO d12)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d12);
@@ -285,7 +285,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_Company:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_COMPANY_LIST:
                                 if (dataContentObject is CompanyRequestDTO d13)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d13);
@@ -296,7 +296,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectMaintenanceMap:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_PROJECT_MAINTENANCE_MAP_LIST:
                                 if (dataContentObject is ProjectMaintenanceMapRequestDTO d14)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d14);
@@ -307,7 +307,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_HisProject:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_HIS_PROJECT_LIST:
                                 if (dataContentObject is HisProjectRequestDTO d15)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d15);
@@ -318,7 +318,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_HisProjectCompanyMap:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_HIS_PROJECT_COMPANY_MAP_LIST:
                                 if (dataContentObject is HisProjectCompanyMapRequestDTO d16)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d16);
@@ -329,7 +329,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompanyType:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_COMPANY_TYPE_LIST:
                                 if (dataContentObject is CompanyTypeRequestDTO d17)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d17);
@@ -344,7 +344,7 @@ namespace NorveVio
                             // SS_CommunicationStatusAnalysisMenuGroup. The same object shape is
                             // sent for both, and only the action type in the data part tells the
                             // two requests apart.
-                            case DtoActionType.SS_MenuGroup:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_MENU_GROUP_TYPE_LIST:
                                 if (dataContentObject is MenuGroupRequestDTO d18)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d18);
@@ -355,7 +355,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_TargetList:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_TARGET_LIST:
                                 if (dataContentObject is TargetListRequestDTO d19)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d19);
@@ -366,7 +366,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaDupCheck:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_SUYONGGA_DUP_CHECK:
                                 if (dataContentObject is SuyonggaDupCheckRequestDTO d20)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d20);
@@ -377,7 +377,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmUnitSearchList:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_RM_UNIT_SEARCH_LIST:
                                 if (dataContentObject is RmUnitSearchListRequestDTO d21)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d21);
@@ -388,7 +388,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaMaintenanceImg:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_SUYONGGA_MAINTENANCE_IMG:
                                 if (dataContentObject is SuyonggaMaintenanceImgRequestDTO d22)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d22);
@@ -399,7 +399,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaSubSuyonggaMaintenanceImg:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_SUYONGGA_SUB_SUYONGGA_MAINTENANCE_IMG:
                                 if (dataContentObject is SuyonggaSubSuyonggaMaintenanceImgRequestDTO d23)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d23);
@@ -410,7 +410,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaUserFavoritesMapList:
+                            case DtoActionType.SMARTMETERING_CONFIG_GET_SUYONGGA_USER_FAVORITES_MAP_LIST:
                                 if (dataContentObject is SuyonggaUserFavoritesMapListRequestDTO d24)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d24);
@@ -421,7 +421,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaUserFavoritesMapSet:
+                            case DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_USER_FAVORITES_MAP_LIST:
                                 if (dataContentObject is SuyonggaUserFavoritesMapSetRequestDTO d25)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d25);
@@ -432,7 +432,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaUserFavoritesGroupList:
+                            case DtoActionType.SMARTMETERING_CONFIG_GET_SUYONGGA_USER_FAVORITES_GROUP_LIST:
                                 if (dataContentObject is SuyonggaUserFavoritesGroupListRequestDTO d26)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d26);
@@ -443,7 +443,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaUserFavoritesGroupSet:
+                            case DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_USER_FAVORITES_GROUP_LIST:
                                 if (dataContentObject is SuyonggaUserFavoritesGroupSetRequestDTO d27)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d27);
@@ -454,7 +454,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommCharge:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_COMM_CHARGE_LIST:
                                 if (dataContentObject is CommChargeRequestDTO d28)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d28);
@@ -465,7 +465,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AlarmMiniView:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_ALARM_MINI_VIEW:
                                 if (dataContentObject is AlarmMiniViewRequestDTO d29)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d29);
@@ -476,7 +476,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectTaskQueue:
+                            case DtoActionType.SMARTMETERING_COMMON_GET_PROJECT_TASK_QUEUE:
                                 if (dataContentObject is ProjectTaskQueueRequestDTO d30)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d30);
@@ -487,7 +487,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectProgressStatusOverview:
+                            case DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_PROGRESS_STATUS_OVERVIEW:
                                 if (dataContentObject is ProjectProgressStatusOverviewRequestDTO d31)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d31);
@@ -498,7 +498,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectProgressStatusDetail:
+                            case DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_PROGRESS_STATUS_DETAIL:
                                 if (dataContentObject is ProjectProgressStatusDetailRequestDTO d32)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d32);
@@ -509,7 +509,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectStatusOverviewList:
+                            case DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_STATUS_OVERVIEW_LIST:
                                 if (dataContentObject is ProjectStatusOverviewListRequestDTO d33)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d33);
@@ -520,7 +520,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectStatusDetailPerCompany:
+                            case DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_STATUS_DETAIL_PER_COMPANY:
                                 if (dataContentObject is ProjectStatusDetailPerCompanyRequestDTO d34)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d34);
@@ -533,7 +533,7 @@ namespace NorveVio
 
                             // The expected type is HisProjectRequestDetailDTO, without the
                             // RequestDTO suffix most request types carry.
-                            case DtoActionType.SS_HisProjectRequestDetail:
+                            case DtoActionType.SMARTMETERING_CONFIG_GET_HIS_PROJECT_DETAIL:
                                 if (dataContentObject is HisProjectRequestDetailDTO d35)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d35);
@@ -544,7 +544,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_HisProjectCompanyMapList:
+                            case DtoActionType.SMARTMETERING_CONFIG_GET_HIS_PROJECT_COMPANY_MAP_LIST:
                                 if (dataContentObject is HisProjectCompanyMapListRequestDTO d36)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d36);
@@ -557,7 +557,7 @@ namespace NorveVio
 
                             // The expected type is CompanyRequestListDTO, with Request in the
                             // middle of the name instead of before DTO.
-                            case DtoActionType.SS_CompanyRequestList:
+                            case DtoActionType.SMARTMETERING_CONFIG_GET_COMPANY_LIST:
                                 if (dataContentObject is CompanyRequestListDTO d37)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d37);
@@ -568,7 +568,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectCompanySet:
+                            case DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_COMPANY_LIST:
                                 if (dataContentObject is ProjectCompanySetRequestDTO d38)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d38);
@@ -579,7 +579,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectContent:
+                            case DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_CONTENT:
                                 if (dataContentObject is ProjectContentRequestDTO d39)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d39);
@@ -590,7 +590,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectWorkBoardList:
+                            case DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_WORKBOARD_LIST:
                                 if (dataContentObject is ProjectWorkBoardListRequestDTO d40)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d40);
@@ -601,7 +601,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectWorkBoardDetail:
+                            case DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_WORKBOARD_DETAIL:
                                 if (dataContentObject is ProjectWorkBoardDetailRequestDTO d41)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d41);
@@ -612,7 +612,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectWorkBoardFileList:
+                            case DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_WORKBOARD_FILE_LIST:
                                 if (dataContentObject is ProjectWorkBoardFileListRequestDTO d42)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d42);
@@ -623,7 +623,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectWorkBoardSet:
+                            case DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_WORKBOARD_LIST:
                                 if (dataContentObject is ProjectWorkBoardSetRequestDTO d43)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d43);
@@ -634,7 +634,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectWorkBoardFileSet:
+                            case DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_WORKBOARD_FILE_LIST:
                                 if (dataContentObject is ProjectWorkBoardFileSetRequestDTO d44)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d44);
@@ -645,7 +645,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompanyInstallStatus:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPANY_INSTALL_STATUS:
                                 if (dataContentObject is CompanyInstallStatusRequestDTO d45)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d45);
@@ -656,7 +656,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompanyInstallStatusDetail:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPANY_INSTALL_STATUS_DETAIL:
                                 if (dataContentObject is CompanyInstallStatusDetailRequestDTO d46)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d46);
@@ -667,7 +667,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompanyInstallStatusPriorityWorkSet:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPANY_INSTALL_STATUS_PRIORITY_WORK:
                                 if (dataContentObject is CompanyInstallStatusPriorityWorkSetRequestDTO d47)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d47);
@@ -681,7 +681,7 @@ namespace NorveVio
                             // The shortened action name maps to
                             // CompanyInstallStatusDefectExpirationSetRequestDTO. Search by the
                             // type name, not the action name, to find it.
-                            case DtoActionType.SS_CompanyInstallStatusDeSet:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPANY_INSTALL_STATUS_DEFECT_EXPIRATION:
                                 if (dataContentObject is CompanyInstallStatusDefectExpirationSetRequestDTO d48)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d48);
@@ -692,7 +692,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectInstallSummary:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PROJECT_INSTALL_SUMMARY:
                                 if (dataContentObject is ProjectInstallSummaryRequestDTO d49)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d49);
@@ -703,7 +703,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectCompanyInstallSummary:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PROJECT_COMPANY_INSTALL_SUMMARY:
                                 if (dataContentObject is ProjectCompanyInstallSummaryRequestDTO d50)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d50);
@@ -714,7 +714,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectSuyonggaMngPerSuyongga:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PER_PROJECT_SUYONGGA_MANAGEMENT:
                                 if (dataContentObject is ProjectSuyonggaMngPerSuyonggaRequestDTO d51)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d51);
@@ -725,7 +725,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectSuyonggaMngPerProject:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PER_PROJECT_MANAGEMENT:
                                 if (dataContentObject is ProjectSuyonggaMngPerProjectRequestDTO d52)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d52);
@@ -739,7 +739,7 @@ namespace NorveVio
                             // This type is shared with SS_ProjectSuyonggaMngRegist just below. The
                             // action type alone decides which of the two operations the request
                             // stands for.
-                            case DtoActionType.SS_ProjectSuyonggaMngRegiestTargetSet:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_REGISTER_TARGET:
                                 if (dataContentObject is ProjectSuyonggaMngRegiestTargetSetRequestDTO d53)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d53);
@@ -753,7 +753,7 @@ namespace NorveVio
                             // This takes ProjectSuyonggaMngRegiestTargetSetRequestDTO, the same
                             // type as SS_ProjectSuyonggaMngRegiestTargetSet. The type is spelled
                             // with Regiest, unlike the action name.
-                            case DtoActionType.SS_ProjectSuyonggaMngRegist:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_REGIST_TARGET_RESERV:
                                 if (dataContentObject is ProjectSuyonggaMngRegiestTargetSetRequestDTO d54)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d54);
@@ -766,7 +766,7 @@ namespace NorveVio
 
                             // The action has no Set in its name, but the expected type is
                             // ProjectSuyonggaMngExcelUploadSetRequestDTO.
-                            case DtoActionType.SS_ProjectSuyonggaMngExcelUpload:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_PROJECT_SUYONGGA_EXCEL_UPLOAD:
                                 if (dataContentObject is ProjectSuyonggaMngExcelUploadSetRequestDTO d55)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d55);
@@ -777,7 +777,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectSuyonggaMngCancelMng:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_CANCEL_MANAGEMENT:
                                 if (dataContentObject is ProjectSuyonggaMngCancelMngRequestDTO d56)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d56);
@@ -791,7 +791,7 @@ namespace NorveVio
                             // This expects ProjectSuyonggaMngDeRegiestTargetSetRequestDTO, also
                             // used by SS_ProjectSuyonggaMngDeRegiestTargetSet below. The action
                             // name says DeRegist, while the type says DeRegiest.
-                            case DtoActionType.SS_ProjectSuyonggaMngDeRegist:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DE_REGIST_TARGET_RESERV:
                                 if (dataContentObject is ProjectSuyonggaMngDeRegiestTargetSetRequestDTO d57)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d57);
@@ -804,7 +804,7 @@ namespace NorveVio
 
                             // This type is shared with SS_ProjectSuyonggaMngDeRegist above, so the
                             // same object passes for both actions.
-                            case DtoActionType.SS_ProjectSuyonggaMngDeRegiestTargetSet:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DEREGISTER_TARGET:
                                 if (dataContentObject is ProjectSuyonggaMngDeRegiestTargetSetRequestDTO d58)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d58);
@@ -818,7 +818,7 @@ namespace NorveVio
                             // This expects ProjectSuyonggaMngDeRegiestProjectCompanySetRequestDTO.
                             // Its spelling, DeRegiest, differs from the action's DeRegist, so a
                             // type guessed from the action name will not compile.
-                            case DtoActionType.SS_ProjectSuyonggaMngDeRegistProjectCompanySet:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DEREGISTER_PROJECT_COMPANY:
                                 if (dataContentObject is ProjectSuyonggaMngDeRegiestProjectCompanySetRequestDTO d59)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d59);
@@ -829,7 +829,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompletionMngPerProject:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPLETION_MANAGEMENT_PER_PROJECT:
                                 if (dataContentObject is CompletionMngPerProjectRequestDTO d60)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d60);
@@ -843,7 +843,7 @@ namespace NorveVio
                             // CompletionMngPerProjectSetRequestDTO is also the type for
                             // SS_CompletionMngPerProjectConfirmSet just below. The action decides
                             // between the two.
-                            case DtoActionType.SS_CompletionMngPerProjectSet:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPLETION_MANAGEMENT_PER_PROJECT:
                                 if (dataContentObject is CompletionMngPerProjectSetRequestDTO d61)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d61);
@@ -856,7 +856,7 @@ namespace NorveVio
 
                             // This reuses CompletionMngPerProjectSetRequestDTO from
                             // SS_CompletionMngPerProjectSet; no separate confirm type is checked.
-                            case DtoActionType.SS_CompletionMngPerProjectConfirmSet:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPLETION_MANAGEMENT_PER_PROJECT_RESERV:
                                 if (dataContentObject is CompletionMngPerProjectSetRequestDTO d62)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d62);
@@ -870,7 +870,7 @@ namespace NorveVio
                             // This expects DeCompletionMngPerProjectSetRequestDTO, not the
                             // CompletionMngPerProjectSetRequestDTO used by the two actions above.
                             // SS_CompletionMngPerProjectMasterAdminSet shares this type.
-                            case DtoActionType.SS_CompletionMngPerProjectHisConfirmSet:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DECOMPLETION_MANAGEMENT_PER_PROJECT:
                                 if (dataContentObject is DeCompletionMngPerProjectSetRequestDTO d63)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d63);
@@ -884,7 +884,7 @@ namespace NorveVio
                             // This reuses DeCompletionMngPerProjectSetRequestDTO from
                             // SS_CompletionMngPerProjectHisConfirmSet, not a type named after this
                             // action.
-                            case DtoActionType.SS_CompletionMngPerProjectMasterAdminSet:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DECOMPLETION_MANAGEMENT_PER_PROJECT_RESERV:
                                 if (dataContentObject is DeCompletionMngPerProjectSetRequestDTO d64)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d64);
@@ -895,7 +895,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompanyInstallProgressGisDashboard:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_INSTALL_PROGRESS_GIS_DASHBOARD:
                                 if (dataContentObject is CompanyInstallProgressGisDashboardRequestDTO d65)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d65);
@@ -906,7 +906,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompanyInstallProgressTrend:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_INSTALL_PROGRESS_TREND:
                                 if (dataContentObject is CompanyInstallProgressTrendRequestDTO d66)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d66);
@@ -917,7 +917,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_InstalledInfoMng:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_INSTALLED_INFO_MANAGEMENT:
                                 if (dataContentObject is InstalledInfoMngRequestDTO d67)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d67);
@@ -928,7 +928,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_InstalledInfoMngSet:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_INSTALLED_INFO_MANAGEMENT:
                                 if (dataContentObject is InstalledInfoMngSetRequestDTO d68)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d68);
@@ -939,7 +939,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmUnitCommTest:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_REMOTE_UNIT_COMM_TEST_RESULT:
                                 if (dataContentObject is RmUnitCommTestRequestDTO d69)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d69);
@@ -950,7 +950,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompletionMngGetHisCompletionImgList:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_HIS_COMPLETION_IMAGE_LIST:
                                 if (dataContentObject is CompletionMngGetHisCompletionImgListRequestDTO d70)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d70);
@@ -961,7 +961,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompletionMngGetCompletionImg:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPLETION_IMAGE:
                                 if (dataContentObject is CompletionMngGetCompletionImgRequestDTO d71)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d71);
@@ -972,7 +972,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ChangeInstallReqList:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_CHANGE_INSTALL_REQUEST_MANAGEMENT:
                                 if (dataContentObject is ChangeInstallReqListRequestDTO d72)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d72);
@@ -983,7 +983,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ChangeInstallReqListSet:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_CHANGE_INSTALL:
                                 if (dataContentObject is ChangeInstallReqListSetRequestDTO d73)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d73);
@@ -994,7 +994,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ChangeInstallApprovalRejectListSet:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_CHANGE_INSTALL_APPROVAL_REJECT:
                                 if (dataContentObject is ChangeInstallApprovalRejectListSetRequestDTO d74)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d74);
@@ -1007,7 +1007,7 @@ namespace NorveVio
 
                             // This list action expects RepaceListUploadListSetRequestDTO, a Set
                             // type. SS_RepaceListUploadHisList below uses a separate list type.
-                            case DtoActionType.SS_RepaceListUploadList:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_REPLACE_LIST_UPLOAD:
                                 if (dataContentObject is RepaceListUploadListSetRequestDTO d75)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d75);
@@ -1018,7 +1018,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RepaceListUploadHisList:
+                            case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_REPLACE_LIST_UPLOAD_HISTORY:
                                 if (dataContentObject is RepaceListUploadHisListRequestDTO d76)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d76);
@@ -1030,7 +1030,7 @@ namespace NorveVio
                                 break;
 
                             // 11−1. 수용가고장
-                            case DtoActionType.SS_SuyonggaRmProhibitList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_RM_PROHIBIT_LIST:
                                 if (dataContentObject is SuyonggaRmProhibitListRequestDTO d77)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d77);
@@ -1041,7 +1041,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaRmProhibitSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_SUYONGGA_RM_PROHIBIT_LIST:
                                 if (dataContentObject is SuyonggaRmProhibitSetRequestDTO d78)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d78);
@@ -1053,7 +1053,7 @@ namespace NorveVio
                                 break;
 
                             // 13. 검침
-                            case DtoActionType.SS_TotalGumchim:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_TOTAL_INFORMATION:
                                 if (dataContentObject is TotalGumchimRequestDTO d79)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d79);
@@ -1067,7 +1067,7 @@ namespace NorveVio
                             // HourlyGumchimPerSuyonggaListRequestDTO is a separate type from
                             // HourlyGumchimPerSuyonggaRequestDTO, used by
                             // SS_HourlyGumchimPerSuygongga, so the two are not interchangeable.
-                            case DtoActionType.SS_HourlyGumchimPerSuyonggaList:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_BY_SUYONGGALIST:
                                 if (dataContentObject is HourlyGumchimPerSuyonggaListRequestDTO d80)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d80);
@@ -1078,7 +1078,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DailyGumchim:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA:
                                 if (dataContentObject is DailyGumchimRequestDTO d81)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d81);
@@ -1089,7 +1089,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_HourlyGumchim:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_DATA:
                                 if (dataContentObject is HourlyGumchimRequestDTO d82)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d82);
@@ -1100,7 +1100,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RealTimeGumchim:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_REAL_TIME_GUMCHIM_DATA:
                                 if (dataContentObject is RealTimeGumchimRequestDTO d83)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d83);
@@ -1111,7 +1111,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_GumchimPerCycle:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_PER_CYCLE_DATA:
                                 if (dataContentObject is GumchimPerCycleRequestDTO d84)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d84);
@@ -1122,7 +1122,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MonthChargeGumchimUsage:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_USAGE_GUMCHIM:
                                 if (dataContentObject is MonthChargeGumchimUsageRequestDTO d85)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d85);
@@ -1133,7 +1133,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AbnormalGumchim:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_ALARM_DATA:
                                 if (dataContentObject is AbnormalGumchimRequestDTO d86)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d86);
@@ -1144,7 +1144,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DirectMeterGumchimUploadList:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_UPLOAD_LIST:
                                 if (dataContentObject is DirectMeterGumchimUploadListRequestDTO d87)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d87);
@@ -1155,7 +1155,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DirectMeterGumchimUploadFile:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_UPLOAD_FILE:
                                 if (dataContentObject is DirectMeterGumchimUploadFileRequestDTO d88)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d88);
@@ -1166,7 +1166,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DirectMeterGumchimUploadSet:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_DIRECT_METER_GUMCHIM_UPLOAD_VALID:
                                 if (dataContentObject is DirectMeterGumchimUploadSetRequestDTO d89)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d89);
@@ -1177,7 +1177,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DirectMeterGumchimUploadRegist:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_DIRECT_METER_GUMCHIM_UPLOAD:
                                 if (dataContentObject is DirectMeterGumchimUploadRegistRequestDTO d90)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d90);
@@ -1188,7 +1188,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DirectMeterGumchimUploadRowList:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_UPLOAD_ROW_LIST:
                                 if (dataContentObject is DirectMeterGumchimUploadRowListRequestDTO d91)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d91);
@@ -1199,7 +1199,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DirectMeterGumchimData:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_DATA:
                                 if (dataContentObject is DirectMeterGumchimDataRequestDTO d92)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d92);
@@ -1210,7 +1210,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DirectMeterGumchimDataSet:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_DIRECT_METER_GUMCHIM_DATA:
                                 if (dataContentObject is DirectMeterGumchimDataSetRequestDTO d93)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d93);
@@ -1221,7 +1221,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DirectMeterGumchimRegistInfo:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_REGIST_INFO:
                                 if (dataContentObject is DirectMeterGumchimRegistInfoRequestDTO d94)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d94);
@@ -1232,7 +1232,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DirectMeterGumchimFromToDate:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_FROM_TO_DATE_INFO:
                                 if (dataContentObject is DirectMeterGumchimFromToDateRequestDTO d95)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d95);
@@ -1243,7 +1243,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_GumchimSnsAlarm:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM:
                                 if (dataContentObject is GumchimSnsAlarmRequestDTO d96)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d96);
@@ -1254,7 +1254,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_GumchimSnsAlarmHistory:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM_HISTORY:
                                 if (dataContentObject is GumchimSnsAlarmHistoryRequestDTO d97)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d97);
@@ -1265,7 +1265,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_GumchimSnsAlarmRegistrationTarget:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM_REGISTRATION_TARGET:
                                 if (dataContentObject is GumchimSnsAlarmRegistrationTargetRequestDTO d98)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d98);
@@ -1279,7 +1279,7 @@ namespace NorveVio
                             // GumchimSnsAlarmTargetRequestDTO is separate from
                             // GumchimSnsAlarmRegistrationTargetRequestDTO, used just above,
                             // despite the similar names.
-                            case DtoActionType.SS_GumchimSnsAlarmTarget:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM_TARGET:
                                 if (dataContentObject is GumchimSnsAlarmTargetRequestDTO d99)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d99);
@@ -1290,7 +1290,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_GumchimSnsAlarmTargetSet:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_GUMCHIM_SNS_ALARM_TARGET:
                                 if (dataContentObject is GumchimSnsAlarmTargetSetRequestDTO d100)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d100);
@@ -1301,7 +1301,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_GumchimSnsAlarmSet:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_GUMCHIM_SNS_ALARM:
                                 if (dataContentObject is GumchimSnsAlarmSetRequestDTO d101)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d101);
@@ -1315,7 +1315,7 @@ namespace NorveVio
                             // The send action expects SendGumchimSnsAlarmSetRequestDTO, a Set
                             // type. It differs from the GumchimSnsAlarmSetRequestDTO used by
                             // SS_GumchimSnsAlarmSet.
-                            case DtoActionType.SS_SendGumchimSnsAlarm:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_SEND_GUMCHIM_SNS_ALARM:
                                 if (dataContentObject is SendGumchimSnsAlarmSetRequestDTO d102)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d102);
@@ -1328,7 +1328,7 @@ namespace NorveVio
 
                             // The expected type is MonthChargeGumchimSendRequest, with no DTO
                             // suffix, unlike the neighbouring cases.
-                            case DtoActionType.SS_MonthChargeGumchimSend:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_GUMCHIM_USAGE_DATA:
                                 if (dataContentObject is MonthChargeGumchimSendRequest d103)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d103);
@@ -1341,7 +1341,7 @@ namespace NorveVio
 
                             // The expected type is MonthChargeGumchimSendDetailRequest, also
                             // without a DTO suffix.
-                            case DtoActionType.SS_MonthChargeGumchimSendDetail:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_USAGE_GUMCHIM_DETAIL:
                                 if (dataContentObject is MonthChargeGumchimSendDetailRequest d104)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d104);
@@ -1352,7 +1352,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RefTaxDataForOut:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_TAX_REF_DATA_FOR_OUT:
                                 if (dataContentObject is RefTaxDataForOutRequestDTO d105)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d105);
@@ -1363,7 +1363,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_BlockUsage:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_BLOCK_USAGE:
                                 if (dataContentObject is BlockUsageRequestDTO d106)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d106);
@@ -1374,7 +1374,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_BlockUsageDetail:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_BLOCK_USAGE_DETAIL:
                                 if (dataContentObject is BlockUsageDetailRequestDTO d107)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d107);
@@ -1386,7 +1386,7 @@ namespace NorveVio
                                 break;
 
                             // 11−2. 통신이상 
-                            case DtoActionType.SS_CommunicationStatusTotalInformation:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_TOTAL_INFORMATION:
                                 if (dataContentObject is CommunicationStatusTotalInformationRequestDTO d108)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d108);
@@ -1397,7 +1397,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommunicationStatusAnalysisDaily:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_DAILY:
                                 if (dataContentObject is CommunicationStatusAnalysisDailyRequestDTO d109)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d109);
@@ -1411,7 +1411,7 @@ namespace NorveVio
                             // CommunicationStatusAnalysisDailyGraphRequestDTO is also the type for
                             // SS_CommunicationStatusAnalysisDailyGraphPerHour. The two requests
                             // differ only in their action type.
-                            case DtoActionType.SS_CommunicationStatusAnalysisDailyGraph:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_DAILY_GRAPH:
                                 if (dataContentObject is CommunicationStatusAnalysisDailyGraphRequestDTO d110)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d110);
@@ -1422,7 +1422,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommunicationStatusAnalysisHourly:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_HOURLY:
                                 if (dataContentObject is CommunicationStatusAnalysisHourlyRequestDTO d111)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d111);
@@ -1436,7 +1436,7 @@ namespace NorveVio
                             // The per-hour graph reuses
                             // CommunicationStatusAnalysisDailyGraphRequestDTO; there is no
                             // separate hourly graph type to pass.
-                            case DtoActionType.SS_CommunicationStatusAnalysisDailyGraphPerHour:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_HOURLY_GRAPH:
                                 if (dataContentObject is CommunicationStatusAnalysisDailyGraphRequestDTO d112)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d112);
@@ -1447,7 +1447,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommunicationConnectionTestReceiveLog:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_COMMUNICATION_CONNECTION_TEST_RECEIVE_LOG:
                                 if (dataContentObject is CommunicationConnectionTestReceiveLogRequestDTO d113)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d113);
@@ -1458,7 +1458,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommunicationDataAnalysis:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_COMMUNICATION_DATA_ANALYSIS:
                                 if (dataContentObject is CommunicationDataAnalysisRequestDTO d114)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d114);
@@ -1469,7 +1469,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommunicationDataVerificationUtility:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_COMMUNICATION_DATA_VERIFICATION_UTILITY:
                                 if (dataContentObject is CommunicationDataVerificationUtilityRequestDTO d115)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d115);
@@ -1480,7 +1480,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommunicationStatusAnalysisTrendByIspCommType:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_ISP_COMM_TYPE:
                                 if (dataContentObject is CommunicationStatusAnalysisTrendByIspCommTypeRequestDTO d116)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d116);
@@ -1491,7 +1491,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommunicationStatusAnalysisTrendByCompany:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_COMPANY:
                                 if (dataContentObject is CommunicationStatusAnalysisTrendByCompanyRequestDTO d117)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d117);
@@ -1502,7 +1502,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommunicationStatusAnalysisTrendByProjectCompany:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_PROJECT_COMPANY:
                                 if (dataContentObject is CommunicationStatusAnalysisTrendByProjectCompanyRequestDTO d118)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d118);
@@ -1513,7 +1513,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommunicationStatusAnalysisTrendByProjectCompanyGraph:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_PROJECT_COMPANY_GRAPH:
                                 if (dataContentObject is CommunicationStatusAnalysisTrendByProjectCompanyGraphRequestDTO d119)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d119);
@@ -1524,7 +1524,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommunicationStatusAnalysisSuyongga:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_SUYONGGA:
                                 if (dataContentObject is CommunicationStatusAnalysisSuyonggaRequestDTO d120)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d120);
@@ -1535,7 +1535,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommunicationStatusAnalysisBySuyonggaDetail:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_SUYONGGA_DETAIL:
                                 if (dataContentObject is CommunicationStatusAnalysisBySuyonggaDetailRequestDTO d121)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d121);
@@ -1549,7 +1549,7 @@ namespace NorveVio
                             // This reuses MenuGroupRequestDTO from SS_MenuGroup instead of a type
                             // named after this action. A request built for either action passes
                             // the check for the other.
-                            case DtoActionType.SS_CommunicationStatusAnalysisMenuGroup:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_GET_COMMUNICATION_SUDDEN_DROP_THRESHOLD:
                                 if (dataContentObject is MenuGroupRequestDTO d122)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d122);
@@ -1562,7 +1562,7 @@ namespace NorveVio
 
                             // The expected type is CommunicationSuddenDropThresholdSetRequestDTO,
                             // without the StatusAnalysis part of the action name.
-                            case DtoActionType.SS_CommunicationStatusAnalysisSuddenDropThresholdSet:
+                            case DtoActionType.SMARTMETERING_COMMUNICATION_SET_COMMUNICATION_SUDDEN_DROP_THRESHOLD:
                                 if (dataContentObject is CommunicationSuddenDropThresholdSetRequestDTO d123)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d123);
@@ -1574,7 +1574,7 @@ namespace NorveVio
                                 break;
 
                             // 13−1. 검침변경 
-                            case DtoActionType.SS_RmTargetChangeStatusOverview:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_REMOTE_TARGET_CHANGE_STATUS_OVERVIEW:
                                 if (dataContentObject is RmTargetChangeStatusOverviewRequestDTO d124)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d124);
@@ -1585,7 +1585,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmTargetChangeStatusBoardList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_REMOTE_TARGET_CHANGE_STATUS_BOARD_LIST:
                                 if (dataContentObject is RmTargetChangeStatusBoardListRequestDTO d125)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d125);
@@ -1597,7 +1597,7 @@ namespace NorveVio
                                 break;
 
                             // 14. 유지보수 
-                            case DtoActionType.SS_SuyonggaNoteList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_LIST:
                                 if (dataContentObject is SuyonggaNoteListRequestDTO d126)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d126);
@@ -1608,7 +1608,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaMaintenanceBoardList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_MAINTENANCE_BOARD_LIST:
                                 if (dataContentObject is SuyonggaMaintenanceBoardListRequestDTO d127)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d127);
@@ -1619,7 +1619,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsBoardList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_LIST:
                                 if (dataContentObject is AsBoardListRequestDTO d128)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d128);
@@ -1630,7 +1630,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsApprovalMngBoardList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_APPROVAL_MNG_BOARD_LIST:
                                 if (dataContentObject is AsApprovalMngBoardListRequestDTO d129)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d129);
@@ -1641,7 +1641,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsCompanyMngDetail:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_COMPANY_MNG_LIST:
                                 if (dataContentObject is AsCompanyMngDetailRequestDTO d130)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d130);
@@ -1652,7 +1652,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsCompanyMngListSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_COMPANY_MNG_LIST:
                                 if (dataContentObject is AsCompanyMngListSetRequestDTO d131)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d131);
@@ -1665,7 +1665,7 @@ namespace NorveVio
 
                             // The Meter AS company actions check MeterAsCompanyMng types. The
                             // AsCompanyMng types of the two cases above do not pass here.
-                            case DtoActionType.SS_MeterAsCompanyMngDetail:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_METER_AS_COMPANY_MNG_LIST:
                                 if (dataContentObject is MeterAsCompanyMngDetailRequestDTO d132)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d132);
@@ -1676,7 +1676,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterAsCompanyMngListSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_METER_AS_COMPANY_MNG_LIST:
                                 if (dataContentObject is MeterAsCompanyMngListSetRequestDTO d133)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d133);
@@ -1687,7 +1687,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_WorkBoardList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_WORK_BOARD_LIST:
                                 if (dataContentObject is WorkBoardListRequestDTO d134)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d134);
@@ -1698,7 +1698,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ComplaintBoardList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_COMPLAINT_BOARD_LIST:
                                 if (dataContentObject is ComplaintBoardListRequestDTO d135)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d135);
@@ -1709,7 +1709,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_HisSuyonggaMaintenanceList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_HIS_SUYONGGA_MAINTENANCE_LIST:
                                 if (dataContentObject is HisSuyonggaMaintenanceListRequestDTO d136)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d136);
@@ -1720,7 +1720,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_HisRmUnitMaintenanceList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_HIS_RM_UNIT_MAINTENANCE_LIST:
                                 if (dataContentObject is HisRmUnitMaintenanceListRequestDTO d137)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d137);
@@ -1732,7 +1732,7 @@ namespace NorveVio
                                 break;
 
                             // 14−0. 검침현황 
-                            case DtoActionType.SS_DailyGumchimPerSuygongga:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_PER_SUYONGGA:
                                 if (dataContentObject is DailyGumchimPerSuyonggaRequestDTO d138)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d138);
@@ -1747,7 +1747,7 @@ namespace NorveVio
                             // HourlyGumchimPerSuyonggaRequestDTO Suyongga. It is distinct from
                             // HourlyGumchimPerSuyonggaListRequestDTO used by
                             // SS_HourlyGumchimPerSuyonggaList.
-                            case DtoActionType.SS_HourlyGumchimPerSuygongga:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_PER_SUYONGGA:
                                 if (dataContentObject is HourlyGumchimPerSuyonggaRequestDTO d139)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d139);
@@ -1760,7 +1760,7 @@ namespace NorveVio
 
                             // The enum member's name ends in RequestDTO, but the type checked is
                             // MonthChargeGumchimSendPerSuyonggaRequest, with no DTO suffix.
-                            case DtoActionType.SS_MonthChargeGumchimSendPerSuyonggaRequestDTO:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_GUMCHIM_USAGE_PER_SUYONGGA:
                                 if (dataContentObject is MonthChargeGumchimSendPerSuyonggaRequest d140)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d140);
@@ -1773,7 +1773,7 @@ namespace NorveVio
 
                             // The action is spelled Suygongga, while the expected type
                             // GumchimAlarmDataPerSuyonggaRequestDTO is spelled Suyongga.
-                            case DtoActionType.SS_GumchimAlarmDataPerSuygongga:
+                            case DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_ALARM_DATA_PER_SUYONGGA:
                                 if (dataContentObject is GumchimAlarmDataPerSuyonggaRequestDTO d141)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d141);
@@ -1785,7 +1785,7 @@ namespace NorveVio
                                 break;
 
                             // 14−1. AS처리현황 
-                            case DtoActionType.SS_AsBoardPerSuyongga:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_ASBOARD_PER_SUYONGGA:
                                 if (dataContentObject is AsBoardPerSuyonggaRequestDTO d142)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d142);
@@ -1797,7 +1797,7 @@ namespace NorveVio
                                 break;
 
                             // 14−2. 기기알림 
-                            case DtoActionType.SS_DeviceAlarmExceptSettingList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_ALARM_EXCEPTION_TARGET_LIST:
                                 if (dataContentObject is DeviceAlarmExceptSettingListRequestDTO d143)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d143);
@@ -1808,7 +1808,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DeviceAlarmExceptSettingSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_ALARM_EXCEPTION_TARGET_INFO:
                                 if (dataContentObject is DeviceAlarmExceptSettingSetRequestDTO d144)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d144);
@@ -1819,7 +1819,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaNoteSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_SUYONGGA_NOTE_LIST:
                                 if (dataContentObject is SuyonggaNoteSetRequestDTO d145)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d145);
@@ -1830,7 +1830,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaNoteDetail:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_DETAIL:
                                 if (dataContentObject is SuyonggaNoteDetailRequestDTO d146)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d146);
@@ -1841,7 +1841,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaNoteFileList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_FILE_LIST:
                                 if (dataContentObject is SuyonggaNoteFileListRequestDTO d147)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d147);
@@ -1852,7 +1852,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsBoardSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_LIST:
                                 if (dataContentObject is AsBoardSetRequestDTO d148)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d148);
@@ -1863,7 +1863,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsBoardDetail:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_DETAIL:
                                 if (dataContentObject is AsBoardDetailRequestDTO d149)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d149);
@@ -1874,7 +1874,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsBoardFileList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_FILE_LIST:
                                 if (dataContentObject is AsBoardFileListRequestDTO d150)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d150);
@@ -1885,7 +1885,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaMaintenanceBoardDetail:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_MAINTENANCE_BOARD_DETAIL:
                                 if (dataContentObject is SuyonggaMaintenanceBoardDetailRequestDTO d151)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d151);
@@ -1896,7 +1896,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaMaintenanceBoardFileListSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_SUYONGGA_MAINTENANCE_BOARD_FILE_LIST:
                                 if (dataContentObject is SuyonggaMaintenanceBoardFileListSetRequestDTO d152)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d152);
@@ -1907,7 +1907,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsBoardFileListSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_FILE_LIST:
                                 if (dataContentObject is AsBoardFileListRequestDTO d153)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d153);
@@ -1918,7 +1918,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AbnormalThresSetting:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_ABNORMAL_THRES_SETTING:
                                 if (dataContentObject is AbnormalThresSettingRequestDTO d154)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d154);
@@ -1929,7 +1929,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AbnormalThresSettingSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_ABNORMAL_THRES_SETTING:
                                 if (dataContentObject is AbnormalThresSettingSetRequestDTO d155)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d155);
@@ -1940,7 +1940,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RecordAbnormalThresSettingList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_RECORD_ABNORMAL_THRES_SETTING_LIST:
                                 if (dataContentObject is RecordAbnormalThresSettingListRequestDTO d156)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d156);
@@ -1951,7 +1951,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RecordAbnormalThresSettingDetail:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_RECORD_ABNORMAL_THRES_SETTING_DETAIL:
                                 if (dataContentObject is RecordAbnormalThresSettingDetailRequestDTO d157)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d157);
@@ -1962,7 +1962,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AbnormalThresSettingExceptList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_ABNORMAL_THRES_SETTING_EXCEPT_LIST:
                                 if (dataContentObject is AbnormalThresSettingExceptListRequestDTO d158)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d158);
@@ -1973,7 +1973,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AbnormalThresSettingExceptDetail:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_ABNORMAL_THRES_SETTING_EXCEPT_DETAIL:
                                 if (dataContentObject is AbnormalThresSettingExceptDetailRequestDTO d159)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d159);
@@ -1984,7 +1984,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AbnormalThresSettingExceptSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_ABNORMAL_THRES_SETTING_EXCEPT:
                                 if (dataContentObject is AbnormalThresSettingExceptSetRequestDTO d160)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d160);
@@ -1997,7 +1997,7 @@ namespace NorveVio
 
                             // The action name has no List, but the expected type is
                             // HisSuyonggaChangeListRequestDTO.
-                            case DtoActionType.SS_HisSuyonggaChange:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_HIS_SUYONGGA_CHANGE_LIST:
                                 if (dataContentObject is HisSuyonggaChangeListRequestDTO d161)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d161);
@@ -2010,7 +2010,7 @@ namespace NorveVio
 
                             // The action name has no List, but the expected type is
                             // HisRmUnitChangeListRequestDTO.
-                            case DtoActionType.SS_HisRmUnitChange:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_HIS_RM_UNIT_CHANGE_LIST:
                                 if (dataContentObject is HisRmUnitChangeListRequestDTO d162)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d162);
@@ -2021,7 +2021,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectCompanyList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_PROJECT_COMPANY_LIST:
                                 if (dataContentObject is ProjectCompanyListRequestDTO d163)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d163);
@@ -2032,7 +2032,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectMaintenanceList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_PROJECT_MAINTENANCE_LIST:
                                 if (dataContentObject is ProjectMaintenanceListRequestDTO d164)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d164);
@@ -2043,7 +2043,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MaintenanceCompanyAsHistory:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_MAINTENANCE_COMPANY_AS_HISTORY:
                                 if (dataContentObject is MaintenanceCompanyAsHistoryRequestDTO d165)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d165);
@@ -2054,7 +2054,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectMaintenanceFileSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_PROJECT_MAINTENANCE_FILE:
                                 if (dataContentObject is ProjectMaintenanceFileSetRequestDTO d166)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d166);
@@ -2065,7 +2065,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ProjectMaintenanceFileList:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_PROJECT_MAINTENANCE_FILE_LIST:
                                 if (dataContentObject is ProjectMaintenanceFileListRequestDTO d167)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d167);
@@ -2076,7 +2076,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_InstalledInfoImgSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_INSTALLED_INFO_IMG:
                                 if (dataContentObject is InstalledInfoImgSetRequestDTO d168)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d168);
@@ -2088,7 +2088,7 @@ namespace NorveVio
                                 break;
 
                             // 16. 알림 SMS
-                            case DtoActionType.SS_AsStatusSnsAlarm:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_STATUS_SNS_ALARM:
                                 if (dataContentObject is AsStatusSnsAlarmRequestDTO d169)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d169);
@@ -2099,7 +2099,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsStatusSnsAlarmHistory:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_STATUS_SNS_ALARM_HISTORY:
                                 if (dataContentObject is AsStatusSnsAlarmHistoryRequestDTO d170)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d170);
@@ -2113,7 +2113,7 @@ namespace NorveVio
                             // AsStatusSnsAlarmTargetRequestDTO is the type for listing targets.
                             // Saving them goes through SS_AsStatusSnsAlarmTargetSet with its own
                             // Set type.
-                            case DtoActionType.SS_AsStatusSnsAlarmTarget:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_STATUS_SNS_ALARM_TARGET:
                                 if (dataContentObject is AsStatusSnsAlarmTargetRequestDTO d171)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d171);
@@ -2124,7 +2124,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsStatusSnsAlarmTargetSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_STATUS_SNS_ALARM_TARGET:
                                 if (dataContentObject is AsStatusSnsAlarmTargetSetRequestDTO d172)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d172);
@@ -2135,7 +2135,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsStatusSnsAlarmSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_STATUS_SNS_ALARM:
                                 if (dataContentObject is AsStatusSnsAlarmSetRequestDTO d173)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d173);
@@ -2149,7 +2149,7 @@ namespace NorveVio
                             // The send action expects SendAsStatusSnsAlarmSetRequestDTO. It
                             // differs from the AsStatusSnsAlarmSetRequestDTO used by
                             // SS_AsStatusSnsAlarmSet.
-                            case DtoActionType.SS_SendAsStatusSnsAlarm:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_SEND_AS_STATUS_SNS_ALARM:
                                 if (dataContentObject is SendAsStatusSnsAlarmSetRequestDTO d174)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d174);
@@ -2160,7 +2160,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsBoardAutoReceptSetting:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_AUTO_RECEPT_SETTING:
                                 if (dataContentObject is AsBoardAutoReceptSettingRequestDTO d175)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d175);
@@ -2171,7 +2171,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsBoardAutoReceptSettingSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_AUTO_RECEPT_SETTING:
                                 if (dataContentObject is AsBoardAutoReceptSettingSetRequestDTO d176)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d176);
@@ -2182,7 +2182,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsBoardAutoApprovalSetting:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_AUTO_APPROVAL_SETTING:
                                 if (dataContentObject is AsBoardAutoApprovalSettingRequestDTO d177)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d177);
@@ -2193,7 +2193,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AsBoardAutoApprovalSettingSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_AUTO_APPROVAL_SETTING:
                                 if (dataContentObject is AsBoardAutoApprovalSettingSetRequestDTO d178)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d178);
@@ -2204,7 +2204,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmUnitTotalInformation:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_TOTAL_INFOMATION:
                                 if (dataContentObject is RmUnitTotalInformationRequestDTO d179)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d179);
@@ -2215,7 +2215,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmAssetManagement:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_LIST:
                                 if (dataContentObject is RmAssetManagementRequestDTO d180)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d180);
@@ -2226,7 +2226,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CanceledRmAssetManagement:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_CANCELED_RM_UNIT_LIST:
                                 if (dataContentObject is CanceledRmAssetManagementRequestDTO d181)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d181);
@@ -2237,7 +2237,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_TerminatedRmUnitAssetManagement:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_TERMINATED_RM_UNIT_LIST:
                                 if (dataContentObject is TerminatedRmUnitAssetManagementRequestDTO d182)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d182);
@@ -2248,7 +2248,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ContractRequiredRmUnitAssetManagement:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_CONTRACT_REQUIRED_RM_UNIT_LIST:
                                 if (dataContentObject is ContractRequiredRmUnitAssetManagementRequestDTO d183)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d183);
@@ -2259,7 +2259,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_UnidentifiedRmUnitAssetData:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_UNIDENTIFIED_RM_UNIT_LIST:
                                 if (dataContentObject is UnidentifiedRmUnitAssetDataRequestDTO d184)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d184);
@@ -2270,7 +2270,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_UnidentifiedRmUnitDetailList:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_Overload_RM_UNIT_DETAIL_LIST:
                                 if (dataContentObject is UnidentifiedRmUnitDetailListRequestDTO d185)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d185);
@@ -2281,7 +2281,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_UnidentifiedRmUnitRcvTotalData:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_UNIDENTIFIED_RM_UNITRcvTOTAL_DATA:
                                 if (dataContentObject is UnidentifiedRmUnitRcvTotalDataRequestDTO d186)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d186);
@@ -2292,7 +2292,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_OverCommRateRmUnitManagement:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_OVERLOAD_RM_UNITLIST:
                                 if (dataContentObject is OverCommRateRmUnitManagementRequestDTO d187)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d187);
@@ -2303,7 +2303,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmUnitCancelExportInfo:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GETRM_UNIT_CANCEL_EXPORT_INFO_LIST:
                                 if (dataContentObject is RmUnitCancelExportInfoRequestDTO d188)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d188);
@@ -2314,7 +2314,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmUnitCancelExportRowInfo:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GETRM_UNIT_CANCEL_EXPORT_ROW_INFO_LIST:
                                 if (dataContentObject is RmUnitCancelExportRowInfoRequestDTO d189)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d189);
@@ -2325,7 +2325,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmUnitCancelUploadInfoSet:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_UPLOAD_FILE_RM_UNIT_CANCEL:
                                 if (dataContentObject is RmUnitCancelUploadInfoSetRequestDTO d190)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d190);
@@ -2338,7 +2338,7 @@ namespace NorveVio
 
                             // The cancel and dispose actions down to SS_DisposeRmUnitInfoLost each
                             // check a separate type. None of them accepts another's request.
-                            case DtoActionType.SS_CancelRmUnitInfoInstall:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_CANCEL_RM_UNITINFO_INSTALL:
                                 if (dataContentObject is CancelRmUnitInfoInstallRequestDTO d191)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d191);
@@ -2349,7 +2349,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CancelRmUnitInfoRegistration:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_CANCEL_RM_UNITINFO_REGISTRATION:
                                 if (dataContentObject is CancelRmUnitInfoRegistrationRequestDTO d192)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d192);
@@ -2360,7 +2360,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DisposeRmUnitInfoUseless:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_DISPOSE_RM_UNITINFO_USELESS:
                                 if (dataContentObject is DisposeRmUnitInfoUselessRequestDTO d193)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d193);
@@ -2371,7 +2371,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DisposeRmUnitInfoLost:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_DISPOSE_RM_UNITINFO_LOST:
                                 if (dataContentObject is DisposeRmUnitInfoLostRequestDTO d194)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d194);
@@ -2382,7 +2382,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmUnitRecallSet:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_RECALL:
                                 if (dataContentObject is RmUnitRecallSetRequestDTO d195)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d195);
@@ -2393,7 +2393,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmUnitContractInfoSet:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_CONTRACT_INFO:
                                 if (dataContentObject is RmUnitContractInfoSetRequestDTO d196)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d196);
@@ -2407,7 +2407,7 @@ namespace NorveVio
                             // The two rollback actions each check their own type. An
                             // install-cancel rollback object fails the check of the dispose-cancel
                             // rollback, and the reverse.
-                            case DtoActionType.SS_RollbackInstallCancelRmUnitInfoSet:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_ROLLBACK_INSTALL_CANCEL_RM_UNITINFO:
                                 if (dataContentObject is RollbackInstallCancelRmUnitInfoSetRequestDTO d197)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d197);
@@ -2418,7 +2418,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RollbackDisposeCancelRmUnitInfoSet:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_ROLLBACK_DISPOSE_CANCEL_RM_UNITINFO:
                                 if (dataContentObject is RollbackDisposeCancelRmUnitInfoSetRequestDTO d198)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d198);
@@ -2429,7 +2429,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommChargeTrend:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_COMM_CHARGE_TREND:
                                 if (dataContentObject is CommChargeTrendRequestDTO d199)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d199);
@@ -2440,7 +2440,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommChargeChanges:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_COMM_CHARGE_CHANGES:
                                 if (dataContentObject is CommChargeChangesRequestDTO d200)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d200);
@@ -2453,7 +2453,7 @@ namespace NorveVio
 
                             // CommChargeSetRequestDTO is shared with SS_CommChargeApprovalSet
                             // below, so the same object shape serves both saving and approval.
-                            case DtoActionType.SS_CommChargeSet:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_COMM_CHARGE_LIST:
                                 if (dataContentObject is CommChargeSetRequestDTO d201)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d201);
@@ -2466,7 +2466,7 @@ namespace NorveVio
 
                             // Approval takes the same CommChargeSetRequestDTO as SS_CommChargeSet;
                             // only the action type distinguishes the two.
-                            case DtoActionType.SS_CommChargeApprovalSet:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_COMM_CHARGE_APPROVAL:
                                 if (dataContentObject is CommChargeSetRequestDTO d202)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d202);
@@ -2477,7 +2477,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmUnitUploadInfoList:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_UPLOAD_INFO_LIST:
                                 if (dataContentObject is RmUnitUploadInfoListRequestDTO d203)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d203);
@@ -2488,7 +2488,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmUnitUploadFile:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_UPLOAD_FILE:
                                 if (dataContentObject is RmUnitUploadFileRequestDTO d204)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d204);
@@ -2499,7 +2499,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmUnitUploadInfoSet:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_UPLOAD_INFO:
                                 if (dataContentObject is RmUnitUploadInfoSetRequestDTO d205)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d205);
@@ -2513,7 +2513,7 @@ namespace NorveVio
                             // RmUnitInfoSetRequestDTO is separate from
                             // RmUnitUploadInfoSetRequestDTO, used just above. Setting unit info
                             // directly and through an upload are distinct requests.
-                            case DtoActionType.SS_RmUnitInfoSet:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_INFO:
                                 if (dataContentObject is RmUnitInfoSetRequestDTO d206)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d206);
@@ -2524,7 +2524,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RmUnitUploadRowInfoList:
+                            case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_UPLOAD_ROW_INFO:
                                 if (dataContentObject is RmUnitUploadRowInfoListRequestDTO d207)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d207);
@@ -2535,7 +2535,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterUnitAssetStatusList:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METERUNIT_ASSET_STATUS:
                                 if (dataContentObject is MeterUnitAssetStatusListRequestDTO d208)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d208);
@@ -2546,7 +2546,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterUnitRegistAndExportManagementSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METERUNIT_REGIST_AND_EXPORT_MANAGEMENT:
                                 if (dataContentObject is MeterUnitRegistAndExportManagementSetRequestDTO d209)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d209);
@@ -2559,7 +2559,7 @@ namespace NorveVio
 
                             // Each MeterUnit export action checks its own type. A request built
                             // for SS_MeterUnitAssetStatusList is not accepted here.
-                            case DtoActionType.SS_MeterUnitExportHalfYearType:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METERUNIT_EXPORT_HALFYEAR_TYPE:
                                 if (dataContentObject is MeterUnitExportHalfYearTypeRequestDTO d210)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d210);
@@ -2570,7 +2570,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterUnitExportPossible:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METERUNIT_EXPORT_POSSIBLE:
                                 if (dataContentObject is MeterUnitExportPossibleRequestDTO d211)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d211);
@@ -2583,7 +2583,7 @@ namespace NorveVio
 
                             // The action is spelled Suygongga, while the expected type
                             // MeterJobListBySuyonggaRequestDTO is spelled Suyongga.
-                            case DtoActionType.SS_MeterJobListBySuygongga:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_LIST_BY_SUYONGGA:
                                 if (dataContentObject is MeterJobListBySuyonggaRequestDTO d212)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d212);
@@ -2597,7 +2597,7 @@ namespace NorveVio
                             // This expects ProjectSuyonggaMngPerProjectRequestDTO, the same type
                             // as SS_ProjectSuyonggaMngPerProject. It does not use a type named
                             // after this action.
-                            case DtoActionType.SS_MeterJobListByProject:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_LIST_BY_PROJECT:
                                 if (dataContentObject is ProjectSuyonggaMngPerProjectRequestDTO d213)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d213);
@@ -2608,7 +2608,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobListExcelUploadSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_LIST_BY_EXCEL_UPLOAD:
                                 if (dataContentObject is MeterJobListExcelUploadSetRequestDTO d214)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d214);
@@ -2619,7 +2619,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobRegistMngStatus:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_REGIST_MNG_STATUS:
                                 if (dataContentObject is MeterJobRegistMngStatusRequestDTO d215)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d215);
@@ -2630,7 +2630,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobWorkersRegistStatus:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_WORKERS_GEGIST_STATUS:
                                 if (dataContentObject is MeterJobWorkersRegistStatusRequestDTO d216)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d216);
@@ -2641,7 +2641,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobRegistWorkersSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_REGIST_WORKERS:
                                 if (dataContentObject is MeterJobRegistWorkersSetRequestDTO d217)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d217);
@@ -2652,7 +2652,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobListForDeRegist:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_LIST_FOR_DE_REGIST:
                                 if (dataContentObject is MeterJobListForDeRegistRequestDTO d218)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d218);
@@ -2663,7 +2663,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobDeRegistWorkersSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_DE_REGIST_WORKERS:
                                 if (dataContentObject is MeterJobDeRegistWorkersSetRequestDTO d219)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d219);
@@ -2674,7 +2674,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobResultHisList:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_RESULT_HIS_LIST:
                                 if (dataContentObject is MeterJobResultHisListRequestDTO d220)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d220);
@@ -2689,7 +2689,7 @@ namespace NorveVio
                             // MeterJobResultHisListNewRequestDTO. The older
                             // MeterJobResultHisListRequestDTO does not pass here, and the new type
                             // does not pass for SS_MeterJobResultHisList.
-                            case DtoActionType.SS_MeterJobResultHisListNew:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_RESULT_HIS_LIST_NEW:
                                 if (dataContentObject is MeterJobResultHisListNewRequestDTO d240)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d240);
@@ -2700,7 +2700,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobInfoSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_INFO:
                                 if (dataContentObject is MeterJobInfoSetRequestDTO d237)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d237);
@@ -2711,7 +2711,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobApprovalSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_APPROVAL:
                                 if (dataContentObject is MeterJobApprovalSetRequestDTO d238)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d238);
@@ -2722,7 +2722,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobInfoDetail:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_INFO:
                                 if (dataContentObject is MeterJobInfoDetailRequestDTO d239)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d239);
@@ -2733,7 +2733,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobFreezingHisList:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_FREEZING_HIS_LIST:
                                 if (dataContentObject is MeterJobFreezingHisListRequestDTO d221)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d221);
@@ -2745,7 +2745,7 @@ namespace NorveVio
                                 break;
                             // The case directly above ends in break like the others, so there is
                             // no fall-through into this action despite the missing blank line.
-                            case DtoActionType.SS_MeterJobStatusPerWorkersList:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_STATUS_PER_WORKERS:
                                 if (dataContentObject is MeterJobStatusPerWorkersListRequestDTO d234)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d234);
@@ -2760,7 +2760,7 @@ namespace NorveVio
                             // MeterJobCompanyInstallProgressGisDashboardRequestDTO. It does not
                             // accept the CompanyInstallProgressGisDashboardRequestDTO of
                             // SS_CompanyInstallProgressGisDashboard.
-                            case DtoActionType.SS_MeterJobCompanyInstallProgressGisDashboard:
+                            case DtoActionType.SMARTMETERING_ASSET_MANAGEMENT_GET_INSTALL_PROGRESS_GIS_DASHBOARD:
                                 if (dataContentObject is MeterJobCompanyInstallProgressGisDashboardRequestDTO d235)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d235);
@@ -2775,7 +2775,7 @@ namespace NorveVio
                             // MeterJobCompanyInstallProgressTrendRequestDTO. The
                             // CompanyInstallProgressTrendRequestDTO of
                             // SS_CompanyInstallProgressTrend does not pass here.
-                            case DtoActionType.SS_MeterJobCompanyInstallProgressTrend:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_INSTALL_PROGRESS_TREND:
                                 if (dataContentObject is MeterJobCompanyInstallProgressTrendRequestDTO d236)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d236);
@@ -2786,7 +2786,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobFreezingHisReport:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_PREEZING_HIS_REPORT:
                                 if (dataContentObject is MeterJobFreezingHisReportRequestDTO d241)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d241);
@@ -2799,7 +2799,7 @@ namespace NorveVio
 
                             // This enum member carries the full type name, RequestDTO included,
                             // unlike most actions here.
-                            case DtoActionType.SS_MeterJobWorkerCopySetRequestDTO:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_TARGET_MANAGEMENT_BETWEEN_WORKERS:
                                 if (dataContentObject is MeterJobWorkerCopySetRequestDTO d244)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d244);
@@ -2810,7 +2810,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterJobOverview:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_OVERVIEW:
                                 if (dataContentObject is MeterJobOverviewRequestDTO d222)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d222);
@@ -2821,7 +2821,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterRemainingDurability:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_REMAINING_DURABILITY:
                                 if (dataContentObject is MeterRemainingDurabilityRequestDTO d223)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d223);
@@ -2836,7 +2836,7 @@ namespace NorveVio
                             // CompletionMngGetHisCompletionImgListRequestDTO used by
                             // SS_CompletionMngGetHisCompletionImgList. The two image list requests
                             // are not interchangeable.
-                            case DtoActionType.SS_MeterJobGetHisCompletionImgList:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_HIS_COMPLETION_IMAGE_LIST:
                                 if (dataContentObject is MeterJobGetHisCompletionImgListRequestDTO d242)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d242);
@@ -2850,7 +2850,7 @@ namespace NorveVio
                             // MeterJobGetCompletionImgRequestDTO is separate from
                             // CompletionMngGetCompletionImgRequestDTO used by
                             // SS_CompletionMngGetCompletionImg.
-                            case DtoActionType.SS_MeterJobGetCompletionImg:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_COMPLETION_IMAGE:
                                 if (dataContentObject is MeterJobGetCompletionImgRequestDTO d243)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d243);
@@ -2864,7 +2864,7 @@ namespace NorveVio
                             // The ChangeJob actions have their own request types, distinct from
                             // the ChangeInstall types used by SS_ChangeInstallReqList and its Set
                             // actions.
-                            case DtoActionType.SS_ChangeJobReqList:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_CHANGE_JOB_REQUEST_MANAGEMENT:
                                 if (dataContentObject is ChangeJobReqListRequestDTO d245)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d245);
@@ -2875,7 +2875,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ChangeJobReqListSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_JOB:
                                 if (dataContentObject is ChangeJobReqListSetRequestDTO d246)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d246);
@@ -2886,7 +2886,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ChangeJobApprovalRejectListSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_JOB_APPROVAL_REJECT:
                                 if (dataContentObject is ChangeJobApprovalRejectListSetRequestDTO d247)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d247);
@@ -2900,7 +2900,7 @@ namespace NorveVio
                             // The Meter variant checks MeterRepaceListUploadListSetRequestDTO,
                             // separate from the RepaceListUploadListSetRequestDTO used by
                             // SS_RepaceListUploadList.
-                            case DtoActionType.SS_MeterRepaceListUploadListSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_REPLACE_LIST_UPLOAD:
                                 if (dataContentObject is MeterRepaceListUploadListSetRequestDTO d248)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d248);
@@ -2911,7 +2911,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterRepaceListUploadHisList:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_REPLACE_LIST_UPLOAD_HISTORY:
                                 if (dataContentObject is MeterRepaceListUploadHisListRequestDTO d249)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d249);
@@ -2922,7 +2922,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaLinkList:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_LINK_LIST:
                                 if (dataContentObject is SuyonggaLinkListRequestDTO d250)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d250);
@@ -2933,7 +2933,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_HisSuyonggaLinkList:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_HIS_SUYONGGA_LINK_LIST:
                                 if (dataContentObject is HisSuyonggaLinkListRequestDTO d251)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d251);
@@ -2944,7 +2944,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaLinkSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_LINK:
                                 if (dataContentObject is SuyonggaLinkSetRequestDTO d252)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d252);
@@ -2957,7 +2957,7 @@ namespace NorveVio
                             // SuyonggaDeLinkSetRequestDTO is separate from
                             // SuyonggaLinkSetRequestDTO. A link request object cannot be reused to
                             // remove a link.
-                            case DtoActionType.SS_SuyonggaDeLinkSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_DE_LINK:
                                 if (dataContentObject is SuyonggaDeLinkSetRequestDTO d253)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d253);
@@ -2968,7 +2968,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaReRegistHisList:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_RE_REGIST_HIS_LIST:
                                 if (dataContentObject is SuyonggaReRegistHisListRequestDTO d254)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d254);
@@ -2979,7 +2979,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaReRegist:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_RE_REGIST:
                                 if (dataContentObject is SuyonggaReRegistRequestDTO d255)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d255);
@@ -2990,7 +2990,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaReRegistSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_RE_REGIST:
                                 if (dataContentObject is SuyonggaReRegistSetRequestDTO d256)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d256);
@@ -3001,7 +3001,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaReRegistApprovalSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_RE_REGIST_APPROVAL:
                                 if (dataContentObject is SuyonggaReRegistApprovalSetRequestDTO d257)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d257);
@@ -3012,7 +3012,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_SuyonggaReRegistModNotiDateSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_RE_REGIST_MOD_NOTIDATE:
                                 if (dataContentObject is SuyonggaReRegistModNotiDateSetRequestDTO d258)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d258);
@@ -3026,7 +3026,7 @@ namespace NorveVio
                             // The equipment variant checks MeterEquipJobResultHisListRequestDTO,
                             // separate from the two MeterJobResultHis types above, so none of the
                             // three is accepted for another.
-                            case DtoActionType.SS_MeterEquipJobResultHisList:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_EQUIP_JOB_HIS_LIST:
                                 if (dataContentObject is MeterEquipJobResultHisListRequestDTO d259)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d259);
@@ -3037,7 +3037,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MeterEquipJobSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_EQUIP_JOB:
                                 if (dataContentObject is MeterEquipJobSetRequestDTO d260)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d260);
@@ -3048,7 +3048,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_ChangeMeterJobSet:
+                            case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_METER_JOB:
                                 if (dataContentObject is ChangeMeterJobSetRequestDTO d261)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d261);
@@ -3062,7 +3062,7 @@ namespace NorveVio
                             // The UserList request type is separate from UserInfoListRequestDTO,
                             // used by SS_UserInfoList further down. An object built for one list
                             // fails the other's check.
-                            case DtoActionType.SS_UserList:
+                            case DtoActionType.SMARTMETERING_CONFIG_GET_USER_LIST:
                                 if (dataContentObject is UserListRequestDTO d262)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d262);
@@ -3073,7 +3073,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_MenuUserFavoritesSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_MENU_USER_FAVORITES:
                                 if (dataContentObject is MenuUserFavoritesSetRequestDTO d263)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d263);
@@ -3084,7 +3084,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AuthorityList:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_LIST:
                                 if (dataContentObject is AuthorityListRequestDTO d264)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d264);
@@ -3095,7 +3095,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AuthorityActivationSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_AUTHORITY_ACTIVATION:
                                 if (dataContentObject is AuthorityActivationSetRequestDTO d265)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d265);
@@ -3106,7 +3106,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AuthorityDuplicate:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_DUPLICATE:
                                 if (dataContentObject is AuthorityDuplicateRequestDTO d266)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d266);
@@ -3117,7 +3117,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AuthorityInfo:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_INFO:
                                 if (dataContentObject is AuthorityInfoRequestDTO d267)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d267);
@@ -3128,7 +3128,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AuthorityInfoSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_AUTHORITY_INFO:
                                 if (dataContentObject is AuthorityInfoSetRequestDTO d268)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d268);
@@ -3141,7 +3141,7 @@ namespace NorveVio
 
                             // UserInfoListRequestDTO is separate from UserListRequestDTO, used by
                             // SS_UserList, even though both actions request user lists.
-                            case DtoActionType.SS_UserInfoList:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_USER_LIST:
                                 if (dataContentObject is UserInfoListRequestDTO d269)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d269);
@@ -3152,7 +3152,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_UserActivationSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_USER_ACTIVATION:
                                 if (dataContentObject is UserActivationSetRequestDTO d270)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d270);
@@ -3163,7 +3163,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_UserDuplicate:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_USER_DUPLICATE:
                                 if (dataContentObject is UserDuplicateRequestDTO d271)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d271);
@@ -3174,7 +3174,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_UserInfo:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_USER_INFO:
                                 if (dataContentObject is UserInfoRequestDTO d272)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d272);
@@ -3185,7 +3185,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_UserInfoSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_USER_INFO:
                                 if (dataContentObject is UserInfoSetRequestDTO d273)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d273);
@@ -3196,7 +3196,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_UserChangeEffectiveLifeSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_USER_CHANGE_EFFECTIVE_LIFE:
                                 if (dataContentObject is UserChangeEffectiveLifeSetRequestDTO d274)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d274);
@@ -3207,7 +3207,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_UserChangePasswordSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_USER_CHANGE_PASSWORD:
                                 if (dataContentObject is UserChangePasswordSetRequestDTO d275)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d275);
@@ -3220,7 +3220,7 @@ namespace NorveVio
 
                             // The DivisionInfo actions have their own types. DivisionRequestDTO,
                             // used by SS_Division, does not pass for any of them.
-                            case DtoActionType.SS_DivisionInfoList:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_LIST:
                                 if (dataContentObject is DivisionInfoListRequestDTO d276)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d276);
@@ -3231,7 +3231,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DivisionActivationSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_DIVISION_ACTIVATION:
                                 if (dataContentObject is DivisionActivationSetRequestDTO d277)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d277);
@@ -3242,7 +3242,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DivisionInfo:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_INFO:
                                 if (dataContentObject is DivisionInfoRequestDTO d278)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d278);
@@ -3253,7 +3253,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DivisionInfoSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_DIVISION_INFO:
                                 if (dataContentObject is DivisionInfoSetRequestDTO d279)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d279);
@@ -3264,7 +3264,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_DivisionInfoStatus:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_INFO_STATUS:
                                 if (dataContentObject is DivisionInfoStatusRequestDTO d280)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d280);
@@ -3277,7 +3277,7 @@ namespace NorveVio
 
                             // The CompanyInfo actions take their own types. CompanyRequestDTO,
                             // used by SS_Company, is not accepted here.
-                            case DtoActionType.SS_CompanyInfoList:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_LIST:
                                 if (dataContentObject is CompanyInfoListRequestDTO d281)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d281);
@@ -3288,7 +3288,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompanyActivationSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_ACTIVATION:
                                 if (dataContentObject is CompanyActivationSetRequestDTO d282)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d282);
@@ -3299,7 +3299,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompanyInfo:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_INFO:
                                 if (dataContentObject is CompanyInfoRequestDTO d283)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d283);
@@ -3310,7 +3310,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompanyInfoSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_INFO:
                                 if (dataContentObject is CompanyInfoSetRequestDTO d284)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d284);
@@ -3324,7 +3324,7 @@ namespace NorveVio
                             // The CompanyType list, delete, detail and set actions each check a
                             // separate type. CompanyTypeRequestDTO from SS_CompanyType passes none
                             // of them.
-                            case DtoActionType.SS_CompanyTypeList:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_TYPE_LIST:
                                 if (dataContentObject is CompanyTypeListRequestDTO d285)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d285);
@@ -3335,7 +3335,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompanyTypeDeleteSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_TYPE_DELETE:
                                 if (dataContentObject is CompanyTypeDeleteSetRequestDTO d286)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d286);
@@ -3346,7 +3346,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompanyTypeDetail:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_TYPE:
                                 if (dataContentObject is CompanyTypeDetailRequestDTO d287)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d287);
@@ -3357,7 +3357,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CompanyTypeSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_TYPE:
                                 if (dataContentObject is CompanyTypeSetRequestDTO d288)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d288);
@@ -3371,7 +3371,7 @@ namespace NorveVio
                             // The CommonCodeInfo actions each check a separate type.
                             // CommonCodeRequestDTO from SS_CommonCode is not accepted by any of
                             // them.
-                            case DtoActionType.SS_CommonCodeInfoList:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_COMMON_CODE_INFO_LIST:
                                 if (dataContentObject is CommonCodeInfoListRequestDTO d289)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d289);
@@ -3382,7 +3382,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommonCodeInfoDeleteSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_COMMON_CODE_INFO_DELETE:
                                 if (dataContentObject is CommonCodeInfoDeleteSetRequestDTO d290)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d290);
@@ -3393,7 +3393,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommonCodeInfoDetail:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_COMMON_CODE_INFO:
                                 if (dataContentObject is CommonCodeInfoDetailRequestDTO d291)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d291);
@@ -3404,7 +3404,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_CommonCodeInfoSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_COMMON_CODE_INFO:
                                 if (dataContentObject is CommonCodeInfoSetRequestDTO d292)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d292);
@@ -3415,7 +3415,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_LicenseStatus:
+                            case DtoActionType.SMARTMETERING_SETTINGS_GET_LICENSE_STATUS:
                                 if (dataContentObject is LicenseStatusRequestDTO d293)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d293);
@@ -3426,7 +3426,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_LicenseUploadSet:
+                            case DtoActionType.SMARTMETERING_SETTINGS_SET_LICENSE_UPLOAD:
                                 if (dataContentObject is LicenseUploadSetRequestDTO d294)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d294);
@@ -3437,7 +3437,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_AdministrativeDistrictCheck:
+                            case DtoActionType.SMARTMETERING_MOBILE_COMMON_GET_IS_ADMINISTRATIVE_DISTRICT:
                                 if (dataContentObject is AdministrativeDistrictCheckRequestDTO d295)
                                 {
                                     dataArray = Util.JsonSerializeToBytes(d295);
@@ -3448,13 +3448,13 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DtoActionType.SS_RequestLogout:
+                            case DtoActionType.COMMON_USER_LOGOUT:
                                 break;
 
-                            case DtoActionType.SS_ProjectMaintenanceSet:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_SET_PROJECT_MAINTENANCE_LIST:
                                 break;
 
-                            case DtoActionType.SS_AsStatusSnsAlarmRegistrationTarget:
+                            case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_STATUS_SNS_ALARM_REGISTRATION_TARGET:
                                 break;
 
                             // Any action without its own case lands here, including enum members

@@ -26,7 +26,7 @@ namespace NorveVio
                         DivisionId = divisionId
                     };
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<SiGunGuCodeRequestDTO>(
-                        DtoActionType.GetSiGunGuCodeInfoList,
+                        DtoActionType.SMARTMETERING_COMMON_GET_SI_GUN_GU_CODE_LIST,
                         DtoDataType.List,
                         requestDto
                         );
@@ -101,7 +101,7 @@ namespace NorveVio
                         BlockSearchType = blockType
                     };
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<BlockRequestDTO>(
-                        DtoActionType.GetBlockInfoList,
+                        DtoActionType.SMARTMETERING_COMMON_GET_BLOCK_LIST,
                         DtoDataType.List,
                         requestDto
                         );
@@ -159,7 +159,7 @@ namespace NorveVio
 
                     CommChargeRequestDTO requestDto = new();
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<CommChargeRequestDTO>(
-                        DtoActionType.GetCommChargeInfo,
+                        DtoActionType.SMARTMETERING_COMMON_GET_COMM_CHARGE_LIST,
                         DtoDataType.List,
                         requestDto
                         );
@@ -219,7 +219,7 @@ namespace NorveVio
 
                     ModelRequestDTO requestDto = new();
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<ModelRequestDTO>(
-                        DtoActionType.GetMeterUnitModelInfoList,
+                        DtoActionType.SMARTMETERING_COMMON_GET_MODEL_LIST,
                         DtoDataType.List,
                         requestDto
                         );
@@ -279,7 +279,7 @@ namespace NorveVio
                         MeterGuBigType = meterCaliberType
                     };
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<MeterGuDefineRequestDTO>(
-                        DtoActionType.GetMeterGuInfoList,
+                        DtoActionType.SMARTMETERING_COMMON_GET_METER_GU_DEFINE_LIST,
                         DtoDataType.List,
                         requestDto
                         );
@@ -338,7 +338,7 @@ namespace NorveVio
                         IsSuyClosureExcept = isSuyClosureExcept
                     };
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<MeterManRequestDTO>(
-                        DtoActionType.GetMeterManInfoList,
+                        DtoActionType.SMARTMETERING_COMMON_GET_METER_MAN_LIST,
                         DtoDataType.List,
                         requestDto
                         );
@@ -396,7 +396,7 @@ namespace NorveVio
                         WTutCode = targetCode
                     };
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<DivisionRequestDTO>(
-                        DtoActionType.GetDivisionInfoList,
+                        DtoActionType.SMARTMETERING_COMMON_GET_DIVISION_LIST,
                         DtoDataType.List,
                         requestDto
                         );

@@ -41,7 +41,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<CommonCodeRequestDTO>(
-                        DtoActionType.Suyongga_CommonCodeItemList, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_COMMON_GET_COMMON_CODE_LIST, DtoDataType.Tree, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;
@@ -108,7 +108,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaUserFavoritesGroupListRequestDTO>(
-                        DtoActionType.Suyongga_UserBookmarkGroupList, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_CONFIG_GET_SUYONGGA_USER_FAVORITES_GROUP_LIST, DtoDataType.Tree, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;
@@ -172,7 +172,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaUserFavoritesGroupSetRequestDTO>(
-                        DtoActionType.Suyongga_UserBookmarkGroupSetItemList, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_USER_FAVORITES_GROUP_LIST, DtoDataType.Tree, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;
@@ -234,7 +234,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaUserFavoritesMapListRequestDTO>(
-                        DtoActionType.Suyongga_UserBookmarkSuyonggaItemList, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_CONFIG_GET_SUYONGGA_USER_FAVORITES_MAP_LIST, DtoDataType.Tree, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;
@@ -303,7 +303,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaUserFavoritesMapSetRequestDTO>(
-                        DtoActionType.Suyongga_UserBookmarkSuyonggaSetItemList, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_USER_FAVORITES_MAP_LIST, DtoDataType.Tree, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;

@@ -43,7 +43,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     IsActivation = isActivate
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserActivationSetRequestDTO>(DtoActionType.RqwsSmartMteringUserInfoListSet, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserActivationSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_ACTIVATION, DtoDataType.QUARELIX3xxTxt, requestDto);
 
                 var queryResult = datqQueryResult.QueryResult;
                 var resultData = datqQueryResult.DtoDataObject as SetResponseBaseDTO<int>;
@@ -116,7 +116,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     IsActivation = isActivate
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserActivationSetRequestDTO>(DtoActionType.RqwsSmartMteringUserInfoListSet, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserActivationSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_ACTIVATION, DtoDataType.QUARELIX3xxTxt, requestDto);
 
                 var queryResult = datqQueryResult.QueryResult;
                 var resultData = datqQueryResult.DtoDataObject as SetResponseBaseDTO<int>;
@@ -178,7 +178,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     UserId = queryParam.UserId
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserDuplicateRequestDTO>(DtoActionType.RqwsSmartMteringUserDuplicate, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserDuplicateRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_USER_DUPLICATE, DtoDataType.QUARELIX3xxTxt, requestDto);
 
                 var queryResult = datqQueryResult.QueryResult;
                 // The as-cast gives null when the payload is missing or is not a boxed bool. Both
@@ -238,7 +238,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     UserSeqId = queryParam.UserSeqId
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserInfoRequestDTO>(DtoActionType.RqwsSmartMteringUserInfoGet, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserInfoRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_USER_INFO, DtoDataType.QUARELIX3xxTxt, requestDto);
 
                 var queryResult = datqQueryResult.QueryResult;
                 // The cast gives null when the payload has some other type. Together with the
@@ -312,7 +312,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     UserAlarmRcvItemList = userAlarmRcvInfoItemList
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserInfoSetRequestDTO>(DtoActionType.RqwsSmartMteringUserInfoSet, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserInfoSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_INFO, DtoDataType.QUARELIX3xxTxt, requestDto);
                 var queryResult = datqQueryResult.QueryResult;
                 // The reply is expected to wrap the saved UserItemInfo. Callers can read values
                 // the server assigned from it.

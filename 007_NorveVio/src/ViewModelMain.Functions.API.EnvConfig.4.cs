@@ -49,7 +49,7 @@ public sealed partial class ViewModelMain
 					ContainsData = containsData
 				};
 				var queryResult = await App.Current.CommunicationService.SendMessage(
-																   DtoActionType.SetUserDateEffectiveLifeSpan,
+																   DtoActionType.SMARTMETERING_SETTINGS_SET_USER_CHANGE_EFFECTIVE_LIFE,
 																   DtoDataType.OneData,
 																   sendData);
 				// Success needs both a non-null run and IsSuccess true. Any other outcome takes
@@ -128,7 +128,7 @@ public sealed partial class ViewModelMain
 					UserChangePassword = queryParam.UserPasswordEncrypted
 				};
 				var queryResult = await App.Current.CommunicationService.SendMessage(
-																   DtoActionType.SetUserChangePassword,
+																   DtoActionType.SMARTMETERING_SETTINGS_SET_USER_CHANGE_PASSWORD,
 																   DtoDataType.OneData,
 																   sendData);
 				var run = queryResult.QueryResult;
@@ -196,7 +196,7 @@ public sealed partial class ViewModelMain
 					PageRowCount = pageQueryParam.ItemsPerPageCount,
 					PageIndex = pageQueryParam.TargetPageIndex
 				};
-				var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.DivisionInfoList, DtoDataType.OneData, sendData);
+				var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_LIST, DtoDataType.OneData, sendData);
 				var run = queryResult.QueryResult;
 				var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<DivisionInfoDtoViewModel>;
 
@@ -265,7 +265,7 @@ public sealed partial class ViewModelMain
 					ContainsData = containsData
 				};
 				var queryResult = await App.Current.CommunicationService.SendMessage(
-																   DtoActionType.SetDivisionInfoActivation,
+																   DtoActionType.SMARTMETERING_SETTINGS_SET_DIVISION_ACTIVATION,
 																   DtoDataType.OneData,
 																   sendData);
 				var run = queryResult.QueryResult;
@@ -326,7 +326,7 @@ public sealed partial class ViewModelMain
 				{
 					DivisionId = queryParam.DivisionId
 				};
-				var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.DivisionInfo, DtoDataType.OneData, sendData);
+				var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_INFO, DtoDataType.OneData, sendData);
 				var run = queryResult.QueryResult;
 				// The payload is expected to already be the view-model type. Any other type counts
 				// as missing data on success.

@@ -74,7 +74,7 @@ namespace NorveVio
                         BEmdList = _bemdInfoList,
                     };
 
-                    var _queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.DivisionInfoSet, DtoDataType.CENTER_SmartMeteringSystem, _requestData);
+                    var _queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_DIVISION_INFO, DtoDataType.CENTER_SmartMeteringSystem, _requestData);
 
                     var _runResult = _queryResult.QueryResult;
                     var _resultData = _queryResult.DtoDataObject as SetResponseSingleBaseDto<DivisionInfoDtoViewModel>;
@@ -142,7 +142,7 @@ namespace NorveVio
 
                     var _requestData = new DivisionInfoStatusRequestDTO();
 
-                    var _queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.DivisionInfoStatusGet, DtoDataType.CENTER_SmartMeteringSystem, _requestData);
+                    var _queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_INFO_STATUS, DtoDataType.CENTER_SmartMeteringSystem, _requestData);
 
                     var _runResult = _queryResult.QueryResult;
                     var _resultData = _queryResult.DtoDataObject as DivisionInfoDtoViewModel;
@@ -219,7 +219,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex,
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.CompanyInfoListGet, DtoDataType.CENTER_SmartMeteringSystem, requestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_LIST, DtoDataType.CENTER_SmartMeteringSystem, requestData);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel>;
@@ -288,7 +288,7 @@ namespace NorveVio
                         ContainsData = containsData,
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.CompanyActivationSet, DtoDataType.CENTER_SmartMeteringSystem, setRequestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_ACTIVATION, DtoDataType.CENTER_SmartMeteringSystem, setRequestData);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as SetResponseBaseDTO<int>;
@@ -349,7 +349,7 @@ namespace NorveVio
                         CompanyId = queryParam.CompanyId,
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.CompanyInfoGet, DtoDataType.CENTER_SmartMeteringSystem, requestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_INFO, DtoDataType.CENTER_SmartMeteringSystem, requestData);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as CompanyInfoDtoViewModel;

@@ -38,7 +38,7 @@ public sealed partial class ViewModelMain
                     DataList = dtos.Select(c => c.ToDtoType()).ToList()
                 };
                 var resultData = await App.Current.CommunicationService.SendMessage<LicenseUploadSetRequestDTO>(
-                    DtoActionType.Server_LicensMgntSetExcelUpload, DtoDataType.JSON, requestData);
+                    DtoActionType.SMARTMETERING_SETTINGS_SET_LICENSE_UPLOAD, DtoDataType.JSON, requestData);
                 // A reply only counts as success when both the run result says so and the payload
                 // casts to the expected response type.
                 RunResult result = resultData.QueryResult;
@@ -142,7 +142,7 @@ public sealed partial class ViewModelMain
                     DatabaseSelectedIdx = queryParam.DatabaseSelectedIdx,
                 };
                 var resultData = await App.Current.CommunicationService.SendMessage<TechSupportQueryRequestDTO>(
-                    DtoActionType.Server_TechSupportQuerySql, DtoDataType.JSON, requestData);
+                    DtoActionType.SMARTMETERING_SETTINGS_GET_TECH_SUPPORT_QUERY, DtoDataType.JSON, requestData);
 
                 RunResult result = resultData.QueryResult;
                 var dtos = resultData.DtoDataObject as TechSupportItemInfo;
@@ -203,7 +203,7 @@ public sealed partial class ViewModelMain
                 // Only the action type separates this call from the read query. Swapping it would
                 // send the SQL to the other server handler.
                 var resultData = await App.Current.CommunicationService.SendMessage<TechSupportQuerySetRequestDTO>(
-                    DtoActionType.Server_TechSupportExecuteSql, DtoDataType.JSON, requestData);
+                    DtoActionType.SMARTMETERING_SETTINGS_SET_TECH_SUPPORT_QUERY, DtoDataType.JSON, requestData);
 
                 RunResult result = resultData.QueryResult;
                 var dtos = resultData.DtoDataObject as TechSupportItemInfo;
@@ -262,7 +262,7 @@ public sealed partial class ViewModelMain
                     SearchFileName = queryParam.LogFileNameText,
                 };
                 var resultData = await App.Current.CommunicationService.SendMessage<TechSupportLogListRequestDTO>(
-                    DtoActionType.Server_TechSupportLogFile_List, DtoDataType.JSON, requestData);
+                    DtoActionType.SMARTMETERING_SETTINGS_GET_TECH_SUPPORT_LOG_LIST, DtoDataType.JSON, requestData);
 
                 RunResult result = resultData.QueryResult;
                 var dtos = resultData.DtoDataObject as TechSupportItemInfo;
@@ -321,7 +321,7 @@ public sealed partial class ViewModelMain
                     LogSelectType = queryParam.LogSelectType
                 };
                 var resultData = await App.Current.CommunicationService.SendMessage<TechSupportLogDataRequestDTO>(
-                    DtoActionType.Server_TechSupportLogFile_Data, DtoDataType.JSON, requestData);
+                    DtoActionType.SMARTMETERING_SETTINGS_GET_TECH_SUPPORT_LOG_DATA, DtoDataType.JSON, requestData);
 
                 RunResult result = resultData.QueryResult;
                 var dtos = resultData.DtoDataObject as TechSupportItemInfo;
@@ -378,7 +378,7 @@ public sealed partial class ViewModelMain
                 };
                 // A cache reload changes server state, so running this again repeats the reload.
                 var resultData = await App.Current.CommunicationService.SendMessage<TechSupportCachingReloadSetRequestDTO>(
-                    DtoActionType.Server_TechSupportCachingReload, DtoDataType.JSON, requestData);
+                    DtoActionType.SMARTMETERING_SETTINGS_SET_CACHING_RERLOAD, DtoDataType.JSON, requestData);
 
                 RunResult result = resultData.QueryResult;
                 var dtos = resultData.DtoDataObject as TechSupportItemInfo;

@@ -50,7 +50,7 @@ namespace NorveVio
                     //==========================================
                     //실제작업 수행
                     var retData = await App.Current.CommunicationService.SendMessage<CompanyInstallProgressTrendRequestDTO>(
-                        DtoActionType.SmartMeteringInstallMng_WorkProgress_000,
+                        DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_INSTALL_PROGRESS_TREND,
                         DtoDataType.Dto_SmartMeteringInstallMng_WorkProgress_000,
                         companyIspCommTypeCount);
 
@@ -137,7 +137,7 @@ namespace NorveVio
                     //===========================
                     //실제작업 수행 
                     var retData = await App.Current.CommunicationService.SendMessage<InstalledInfoMngRequestDTO>(
-                        DtoActionType.SmartMeteringInstallMng_InstalledInfo_100,
+                        DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_INSTALLED_INFO_MANAGEMENT,
                         DtoDataType.Dto_SmartMeteringInstallMng_InstalledInfo_100,
                         installedInfoMngDTO);
 
@@ -234,7 +234,7 @@ namespace NorveVio
                     };
 
                     var retData = await App.Current.CommunicationService.SendMessage<InstalledInfoMngSetRequestDTO>(
-                        DtoActionType.SmartMeteringInstallMng_InstalledInfo_200,
+                        DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_INSTALLED_INFO_MANAGEMENT,
                         DtoDataType.Dto_SmartMeteringInstallMng_InstalledInfo_200,
                         installedInfoMngSetRequestDTO);
 
@@ -307,7 +307,7 @@ namespace NorveVio
                     //===========================
                     //실제작업 수행
                     var retData = await App.Current.CommunicationService.SendMessage<RmUnitCommTestRequestDTO>(
-                        DtoActionType.SmartMeteringInstallMng_ModemCommTest_200,
+                        DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_REMOTE_UNIT_COMM_TEST_RESULT,
                         DtoDataType.Dto_SmartMeteringInstallMng_ModemCommTest_200,
                         remoteUnitCommTestExecRequestDTO);
 
@@ -398,7 +398,7 @@ namespace NorveVio
                     //===========================
                     //실제작업 수행 
                     var retData = await App.Current.CommunicationService.SendMessage<CompletionMngGetHisCompletionImgListRequestDTO>(
-                        DtoActionType.SmartMeteringInstallMng_CompletionMng_200,
+                        DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_HIS_COMPLETION_IMAGE_LIST,
                         DtoDataType.Dto_SmartMeteringInstallMng_CompletionMng_200,
                         completionMngGetHisCompletionImgListRequestDTO);
 

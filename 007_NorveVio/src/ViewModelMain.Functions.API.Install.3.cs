@@ -44,7 +44,7 @@ namespace NorveVio
                     var payload = new CompletionMngGetCompletionImgRequestDTO() { MaintenanceKeyList = maintenanceKeyList };
 
                     /* 통신 */
-                    var response = await App.Current.CommunicationService.SendMessage(DtoActionType.INSTALL_GET_ATTACHELE_FILE_INFOS_BY_KEYLIST, DtoDataType.JSON, payload);
+                    var response = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPLETION_IMAGE, DtoDataType.JSON, payload);
 
                     /* Result */
                     var queryResult = response.QueryResult;
@@ -164,7 +164,7 @@ namespace NorveVio
 
 
                     /* 통신 */
-                    var response = await App.Current.CommunicationService.SendMessage(DtoActionType.CHANGE_INSTALL_REQUEST_MANAGEMENT_GET_LIST, DtoDataType.JSON, payload);
+                    var response = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_CHANGE_INSTALL_REQUEST_MANAGEMENT, DtoDataType.JSON, payload);
 
                     /* Result */
                     var queryResult = response.QueryResult;
@@ -255,7 +255,7 @@ namespace NorveVio
 
 
                     /* 통신 */
-                    var response = await App.Current.CommunicationService.SendMessage(DtoActionType.CHANGE_INSTALL_REQUEST_MANAGEMENT_REQUEST_LIST, DtoDataType.JSON, payload);
+                    var response = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_CHANGE_INSTALL, DtoDataType.JSON, payload);
 
                     /* Result */
                     var queryResult = response.QueryResult;
@@ -339,7 +339,7 @@ namespace NorveVio
 
 
                     /* 통신 */
-                    var response = await App.Current.CommunicationService.SendMessage(DtoActionType.CHANGE_INSTALL_REQUEST_MANAGEMENT_APPROVAL_OR_REJECT_LIST, DtoDataType.JSON, payload);
+                    var response = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_CHANGE_INSTALL_APPROVAL_REJECT, DtoDataType.JSON, payload);
 
                     /* Result */
                     var queryResult = response.QueryResult;

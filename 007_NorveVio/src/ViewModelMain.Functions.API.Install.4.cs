@@ -63,7 +63,7 @@ namespace NorveVio
                     };
 
                     var resp = await App.Current.CommunicationService.SendMessage<RepaceListUploadListSetRequestDTO>(
-                        LanvoRix.DtoActionType.SetRemoteUnitChangeUploadUploadList,
+                        LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_REPLACE_LIST_UPLOAD,
                         LanvoRix.DtoDataType.SuyonggaTotalInfo,
                         req);
 
@@ -158,7 +158,7 @@ namespace NorveVio
                     };
 
                     var resp = await App.Current.CommunicationService.SendMessage<RepaceListUploadHisListRequestDTO>(
-                        LanvoRix.DtoActionType.GetRemoteUnitChangeUploadHisList,
+                        LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_REPLACE_LIST_UPLOAD_HISTORY,
                         LanvoRix.DtoDataType.SuyonggaTotalInfo,
                         req);
 
@@ -224,7 +224,7 @@ namespace NorveVio
                     };
 
                     var resp = await App.Current.CommunicationService.SendMessage<RmJobRegistMngListRequestDTO>(
-                        LanvoRix.DtoActionType.GetSuyonggaRegisterMngList,
+                        LanvoRix.DtoActionType.SMARTMETERING_FOR_COMPANY_GET_RM_JOB_REGIST_MNG_LIST,
                         LanvoRix.DtoDataType.SuyonggaTotalInfo,
                         req);
 
@@ -311,7 +311,7 @@ namespace NorveVio
                     };
 
                     var resp = await App.Current.CommunicationService.SendMessage<SuyonggaRmProhibitListRequestDTO>(
-                        LanvoRix.DtoActionType.GetSuyonggaRemoteProhibitList,
+                        LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_RM_PROHIBIT_LIST,
                         LanvoRix.DtoDataType.SuyonggaTotalInfo,
                         req);
 

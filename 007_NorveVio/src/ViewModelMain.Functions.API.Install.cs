@@ -42,7 +42,7 @@ namespace NorveVio
                     // DTO 전송
                     //---------------------------------------------
                     var sendResult = await App.Current.CommunicationService.SendMessage<CompletionMngPerProjectRequestDTO>(
-                        DtoActionType.CompletionMngPerProjectGet,
+                        DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPLETION_MANAGEMENT_PER_PROJECT,
                         DtoDataType.SmartMetering,
                         param);
 
@@ -161,7 +161,7 @@ namespace NorveVio
                     // DTO 전송
                     //---------------------------------------------
                     var sendResult = await App.Current.CommunicationService.SendMessage<CompletionMngPerProjectSetRequestDTO>(
-                        DtoActionType.CompletionMngPerProjectSet,
+                        DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPLETION_MANAGEMENT_PER_PROJECT,
                         DtoDataType.SmartMetering,
                         param);
 
@@ -261,7 +261,7 @@ namespace NorveVio
                     // DTO 전송
                     //---------------------------------------------
                     var sendResult = await App.Current.CommunicationService.SendMessage<CompletionMngPerProjectSetRequestDTO>(
-                        DtoActionType.CompletionMngPerProjectSetReserve,
+                        DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPLETION_MANAGEMENT_PER_PROJECT_RESERV,
                         DtoDataType.SmartMetering,
                         param);
 
@@ -365,7 +365,7 @@ namespace NorveVio
                     // DTO 전송
                     //---------------------------------------------
                     var sendResult = await App.Current.CommunicationService.SendMessage<DeCompletionMngPerProjectSetRequestDTO>(
-                        DtoActionType.DeCompletionMngPerProjectSet,
+                        DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DECOMPLETION_MANAGEMENT_PER_PROJECT,
                         DtoDataType.SmartMetering,
                         param);
 
@@ -448,7 +448,7 @@ namespace NorveVio
                     // DTO 전송
                     //---------------------------------------------
                     var sendResult = await App.Current.CommunicationService.SendMessage<DeCompletionMngPerProjectSetRequestDTO>(
-                        DtoActionType.DeCompletionMngPerProjectSetReserve,
+                        DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DECOMPLETION_MANAGEMENT_PER_PROJECT_RESERV,
                         DtoDataType.SmartMetering,
                         param);
 
@@ -541,7 +541,7 @@ namespace NorveVio
                     // DTO 전송
                     //---------------------------------------------
                     var sendResult = await App.Current.CommunicationService.SendMessage<CompanyInstallProgressGisDashboardRequestDTO>(
-                        DtoActionType.CompanyInstallProgressGisDashboard,
+                        DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_INSTALL_PROGRESS_GIS_DASHBOARD,
                         DtoDataType.SmartMetering,
                         dtoParam);
 

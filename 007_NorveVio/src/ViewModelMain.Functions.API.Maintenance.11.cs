@@ -129,7 +129,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    var resultMessage = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.DTO_SERVER_FUNC_AS_BOARD_PER_SUYONGGA_QUERY, DtoDataType.DtoArray, dto);
+                    var resultMessage = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_ASBOARD_PER_SUYONGGA, DtoDataType.DtoArray, dto);
 
                     var runResult = resultMessage.QueryResult;
                     var resultData = resultMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -233,7 +233,7 @@ namespace NorveVio
                         SuyPkMain = suPKMain
                     };
 
-                    var resultMessage = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.DTO_SERVER_FUNC_MONTH_CHARGE_GUMCHIM_SEND_PER_SUYONGGA_QUERY, DtoDataType.DtoArray, commDTO);
+                    var resultMessage = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_GUMCHIM_USAGE_PER_SUYONGGA, DtoDataType.DtoArray, commDTO);
 
                     var runResult = resultMessage.QueryResult;
                     var resultData = resultMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -326,7 +326,7 @@ namespace NorveVio
                         FilterCommOverUnderType = commonQueryFilter.SelectedCommRateCompareMode
                     };
 
-                    var resultMessage = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.DTO_SERVER_FUNC_COMM_STATUS_ANALYSIS_BY_SUYONGGA_DETAIL_QUERY, DtoDataType.DtoArray, dto);
+                    var resultMessage = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_SUYONGGA_DETAIL, DtoDataType.DtoArray, dto);
 
                     var runResult = resultMessage.QueryResult;
                     var resultData = resultMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

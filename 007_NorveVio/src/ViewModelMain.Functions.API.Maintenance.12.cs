@@ -58,7 +58,7 @@ public partial class ViewModelMain
                 // The page size and index are copied straight from the caller's query, so paging
                 // stays wherever the caller put it.
                 var queryResult = await App.Current.CommunicationService.SendMessage(
-                    DtoActionType.SD_RQ_HIS_SUYONGGA_CHANGE_LIST_RESPONSE, DtoDataType.JSON, requestData
+                    DtoActionType.SMARTMETERING_MAINTENANCE_GET_HIS_SUYONGGA_CHANGE_LIST, DtoDataType.JSON, requestData
                 );
 
                     var runResult = queryResult.QueryResult;
@@ -148,7 +148,7 @@ public partial class ViewModelMain
 							
 							
                 var queryResult = await App.Current.CommunicationService.SendMessage(
-                    DtoActionType.RD_RQ_HIS_RM_UNIT_CHANGE_LIST_RESPONSE, DtoDataType.JSON, requestData
+                    DtoActionType.SMARTMETERING_MAINTENANCE_GET_HIS_RM_UNIT_CHANGE_LIST, DtoDataType.JSON, requestData
                 );
 							
                     var runResult = queryResult.QueryResult;
@@ -240,7 +240,7 @@ public partial class ViewModelMain
                 // The two lists are sent as given. Their null or empty handling is left to the
                 // request DTO and the server.
                 var queryResult = await App.Current.CommunicationService.SendMessage(
-                    DtoActionType.SD_RQ_ASCOMPANY_MANAGEMENT_PROJECT_LIST_RESPONSE, DtoDataType.JSON, requestData
+                    DtoActionType.SMARTMETERING_MAINTENANCE_GET_PROJECT_COMPANY_LIST, DtoDataType.JSON, requestData
                 );
 
                     var runResult = queryResult.QueryResult;
@@ -322,7 +322,7 @@ public partial class ViewModelMain
                 // If ASCompanyProjectCompanyInfo or ProjectCompanyInfo is null, building the
                 // request above has already thrown, and the catch returns a failed result.
                 var queryResult = await App.Current.CommunicationService.SendMessage(
-                    DtoActionType.SD_RQ_ASCOMPANY_MANAGEMENT_MAINTENANCE_LIST_RESPONSE, DtoDataType.JSON, requestData
+                    DtoActionType.SMARTMETERING_MAINTENANCE_GET_PROJECT_MAINTENANCE_LIST, DtoDataType.JSON, requestData
                 );
 
                 var runResult = queryResult.QueryResult;

@@ -85,7 +85,7 @@ namespace NorveVio
                     };
 
                     // Action 호출 및 결과 검토
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.DataQueryASCompanyManagementMaintenanceHistory, DtoDataType.JSON, dtoData, default);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_MAINTENANCE_COMPANY_AS_HISTORY, DtoDataType.JSON, dtoData, default);
                     var result = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
 
@@ -155,7 +155,7 @@ namespace NorveVio
                     var dtoData = new object();
 
                     // Action 호출 및 결과 검토
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.DataQueryASCompanyManagementMaintenanceAsRegister, DtoDataType.JSON, dtoData, default);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_PROJECT_MAINTENANCE_LIST, DtoDataType.JSON, dtoData, default);
                     var result = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as SetResponseBaseDTO<ASCompanyProjectCompanyInfoDtoViewModel>;
 
@@ -246,7 +246,7 @@ namespace NorveVio
                     };
 
                     // Action 호출 및 결과 검토
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.DataQueryASCompanyManagementMaintenanceGetAttatchedFiles, DtoDataType.JSON, dtoData, default);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_PROJECT_MAINTENANCE_FILE_LIST, DtoDataType.JSON, dtoData, default);
                     var result = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<FileInfoViewModel>;
 
@@ -321,7 +321,7 @@ namespace NorveVio
                     };
 
                     // Action 호출 및 결과 검토
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles, DtoDataType.JSON, dtoData, default);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_PROJECT_MAINTENANCE_FILE, DtoDataType.JSON, dtoData, default);
                     // The response is expected as a single-item set response, matching the one
                     // Data entry sent.
                     var result = queryResult.QueryResult;

@@ -167,7 +167,7 @@ namespace NorveVio
 
 
 					// 조회 처리(DataQueryMaintenanceManagementNoticeBoardByASRequestManagement)
-					var resultComplete = await App.Current.CommunicationService.SendMessage(DtoActionType.MaintenanceManagementNoticeBoardByAsRequestManagement
+					var resultComplete = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_LIST
 																						, DtoDataType.PaginationQueryResult
 																						, targetDto
 																						, CancellationToken.None, false);
@@ -308,7 +308,7 @@ namespace NorveVio
 
 
 					// 조회 처리(DataQueryMaintenanceManagementNoticeBoardByASGrantManagement)
-					var resultComplete = await App.Current.CommunicationService.SendMessage(DtoActionType.MaintenanceManagementNoticeBoardByAsGrantManagement
+					var resultComplete = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_APPROVAL_MNG_BOARD_LIST
 																						, DtoDataType.PaginationQueryResult
 																						, targetDto
 																						, CancellationToken.None, false);

@@ -67,7 +67,7 @@ partial class ViewModelMain
 				dtoType.PageRowCount = pageQueryParam.ItemsPerPageCount;
 				dtoType.PageIndex = pageQueryParam.TargetPageIndex;
 				var queryResultDto = await App.Current.CommunicationService.SendMessage(
-					DtoActionType.Req_MaintenanceManagement_ASCompanyStatus,
+					DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_COMPANY_MNG_LIST,
 					DtoDataType.SmartMetering,
 					dtoType);
 
@@ -170,7 +170,7 @@ partial class ViewModelMain
 				};
 
 				var queryResultDto = await App.Current.CommunicationService.SendMessage(
-					DtoActionType.Set_MaintenanceManagement_ASCompany,
+					DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_COMPANY_MNG_LIST,
 					DtoDataType.SmartMetering,
 					requestDto);
 
@@ -240,7 +240,7 @@ partial class ViewModelMain
 				dtoType.PageRowCount = pageQueryParam.ItemsPerPageCount;
 				dtoType.PageIndex = pageQueryParam.TargetPageIndex;
 				var queryResultDto = await App.Current.CommunicationService.SendMessage(
-					DtoActionType.Req_MaintenanceManagement_ASCompany_MeterUnit,
+					DtoActionType.SMARTMETERING_MAINTENANCE_GET_METER_AS_COMPANY_MNG_LIST,
 					DtoDataType.SmartMetering,
 					dtoType);
 
@@ -335,7 +335,7 @@ partial class ViewModelMain
 				};
 
 				var queryResultDto = await App.Current.CommunicationService.SendMessage(
-					DtoActionType.Set_MaintenanceManagement_ASCompany_MeterUnit,
+					DtoActionType.SMARTMETERING_MAINTENANCE_SET_METER_AS_COMPANY_MNG_LIST,
 					DtoDataType.SmartMetering,
 					requestDto);
 

@@ -151,7 +151,7 @@ namespace NorveVio
                     paramDto.PageIndex = pageQueryParam.TargetPageIndex;
 
                     var queryResultWrapper = await App.Current.CommunicationService.SendMessage(
-                          DtoActionType.FetcWorkBoardeList
+                          DtoActionType.SMARTMETERING_MAINTENANCE_GET_WORK_BOARD_LIST
                         , DtoDataType.HttpActionRequest
                         , paramDto
                         );
@@ -249,7 +249,7 @@ namespace NorveVio
                     // Paging values are set just before this call, in the same way as for the work
                     // board.
                     var queryResultWrapper = await App.Current.CommunicationService.SendMessage(
-                          DtoActionType.FetchComplaintBoardeList
+                          DtoActionType.SMARTMETERING_MAINTENANCE_GET_COMPLAINT_BOARD_LIST
                         , DtoDataType.HttpActionRequest
                         , paramDto
                         );
@@ -296,7 +296,7 @@ namespace NorveVio
 
                     var paramDto = new AbnormalThresSettingRequestDTO();
                     var queryResultWrapper = await App.Current.CommunicationService.SendMessage(
-                          DtoActionType.SelectAbnormalThresSettingList
+                          DtoActionType.SMARTMETERING_MAINTENANCE_GET_ABNORMAL_THRES_SETTING
                         , DtoDataType.HttpActionRequest
                         , paramDto
                         );

@@ -56,7 +56,7 @@ public sealed partial class ViewModelMain
                 var requestParam = new AbnormalThresSettingSetRequestDTO() { AllSuccess = allSuccess, ContainsData = containsData, DataList = dataList };
 
                 var apiResult = await App.Current.CommunicationService
-                    .SendMessage(dtoAction: DtoActionType.BatchSettingThresList
+                    .SendMessage(dtoAction: DtoActionType.SMARTMETERING_MAINTENANCE_SET_ABNORMAL_THRES_SETTING
                                 , dtoType: DtoDataType.AbnormalThres
                                 , dto: requestParam);
 
@@ -123,7 +123,7 @@ public sealed partial class ViewModelMain
                 };
 
                 var apiResult = await App.Current.CommunicationService
-                    .SendMessage(dtoAction: DtoActionType.GetAbnormalRecordSettingList
+                    .SendMessage(dtoAction: DtoActionType.SMARTMETERING_MAINTENANCE_GET_RECORD_ABNORMAL_THRES_SETTING_LIST
                                 , dtoType: DtoDataType.AbnormalThres
                                 , dto: requestParam);
 
@@ -176,7 +176,7 @@ public sealed partial class ViewModelMain
                 var requestParam = new RecordAbnormalThresSettingDetailRequestDTO() { RecordKey = pageQueryParam.RecordKey };
 
                 var apiResult = await App.Current.CommunicationService
-                    .SendMessage(dtoAction: DtoActionType.GetAbnormalRecordSettingInfo
+                    .SendMessage(dtoAction: DtoActionType.SMARTMETERING_MAINTENANCE_GET_RECORD_ABNORMAL_THRES_SETTING_DETAIL
                                 , dtoType: DtoDataType.AbnormalThres
                                 , dto: requestParam);
 
@@ -258,7 +258,7 @@ public sealed partial class ViewModelMain
                 };
 
                 var apiResult = await App.Current.CommunicationService
-                    .SendMessage(dtoAction: DtoActionType.GetAbnormalExceptSettingList
+                    .SendMessage(dtoAction: DtoActionType.SMARTMETERING_MAINTENANCE_GET_ABNORMAL_THRES_SETTING_EXCEPT_LIST
                                 , dtoType: DtoDataType.AbnormalThres
                                 , dto: requestParam);
 

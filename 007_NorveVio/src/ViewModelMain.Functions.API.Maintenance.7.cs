@@ -60,7 +60,7 @@ namespace NorveVio
                         DataList = reqDataList
                     };
 
-                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.PORTAL_메인관리_경보감지대상관리_SetException, DtoDataType.SMARTMETERING, request);
+                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_ALARM_EXCEPTION_TARGET_INFO, DtoDataType.SMARTMETERING, request);
 
                     RunResult runResult = dt.QueryResult;
 
@@ -143,7 +143,7 @@ namespace NorveVio
                     {
                         DataList = reqDataList
                     };
-                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.PORTAL_메인관리_경보감지대상관리_SetException, DtoDataType.SMARTMETERING, request);
+                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_ALARM_EXCEPTION_TARGET_INFO, DtoDataType.SMARTMETERING, request);
 
                     RunResult runResult = dt.QueryResult;
 
@@ -229,7 +229,7 @@ namespace NorveVio
                         SuyonggaNoteFileList = suyonggaNoteFileList
                     };
 
-                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.PORTAL_유지관리수용가메모_SetData, DtoDataType.SMARTMETERING, request);
+                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_SUYONGGA_NOTE_LIST, DtoDataType.SMARTMETERING, request);
 
                     RunResult runResult = dt.QueryResult;
 
@@ -309,7 +309,7 @@ namespace NorveVio
                         SuyPkMain = targetSuyongga.SuyonggaInfo.SuyPkMain,
                     };
 
-                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.PORTAL_유지관리수용가메모_GetDetailData, DtoDataType.SMARTMETERING, request);
+                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_DETAIL, DtoDataType.SMARTMETERING, request);
 
                     RunResult runResult = dt.QueryResult;
 

@@ -59,7 +59,7 @@ namespace NorveVio
                 };
 
                 var dataQueryDtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaLinkListRequestDTO>(
-                    DtoActionType.RequestSuyongaLinkList,
+                    DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_LINK_LIST,
                     DtoDataType.MeterMod,
                     request);
 

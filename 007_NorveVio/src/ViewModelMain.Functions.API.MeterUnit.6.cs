@@ -43,7 +43,7 @@ namespace NorveVio
 
                     var requestParams = param;
                     DataQueryDtoResult result = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.PCT_SERVER_QRQ_PRT_SMT_MTR_UNIT_WORK_ASIS_MTR_UNREGIST,//[미등록종료처리]
+                        DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_DE_REGIST_WORKERS,//[미등록종료처리]
                         DtoDataType.REQUEST_OBJ,
                         requestParams,
                         CancellationToken.None);
@@ -113,7 +113,7 @@ namespace NorveVio
 
                     var requestParams = param;
                     DataQueryDtoResult result = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.PCT_SERVER_QRQ_PRT_SMT_MTR_UNIT_WORK_ASIS_MTR_UNREGIST_RESERVE,//[예비장비미등록]
+                        DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_DE_REGIST_WORKERS_RESERV,//[예비장비미등록]
                         DtoDataType.REQUEST_OBJ,
                         requestParams,
                         CancellationToken.None);
@@ -183,7 +183,7 @@ namespace NorveVio
                     // that conversion carries reaches the server.
                     var requestParams = pageQueryParam.ToByMeterUnitWorkerDtoType();
                     DataQueryDtoResult result = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.PCT_SERVER_TRN_PRT_SMT_MTR_UNIT_WORK_DATE_DUPLICATE_SET,//[일자별작업자간대상관리  복사초기화]
+                        DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_TARGET_MANAGEMENT_BETWEEN_WORKERS,//[일자별작업자간대상관리  복사초기화]
                         DtoDataType.REQUEST_OBJ,
                         requestParams,
                         CancellationToken.None);
@@ -292,7 +292,7 @@ namespace NorveVio
                         requestParams.PageRowCount = pageQueryParam.ItemsPerPageCount;
                         requestParams.PageIndex = pageQueryParam.TargetPageIndex;
                         DataQueryDtoResult result = await App.Current.CommunicationService.SendMessage(
-                            DtoActionType.PCT_SERVER_QRY_PRT_SMT_MTR_UNIT_WORK_HISTORY_TARGET_COMPLETION_IMG_H_1_LIST,
+                            DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_HIS_COMPLETION_IMAGE_LIST,
                             DtoDataType.REQUEST_OBJ,
                             requestParams,
                             CancellationToken.None);
@@ -386,7 +386,7 @@ namespace NorveVio
                     };
 
                     DataQueryDtoResult result = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.PCT_SERVER_QRY_PRT_SMT_MTR_UNIT_WORK_HISTORY_TARGET_COMPLETION_IMG_H_1_LIST_FIELS,
+                        DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_COMPLETION_IMAGE,
                         DtoDataType.REQUEST_OBJ,
                         requestParams,
                         CancellationToken.None);

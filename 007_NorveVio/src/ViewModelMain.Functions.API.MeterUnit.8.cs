@@ -49,7 +49,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex,
                     };
 
-                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.스마트미터클라우드서비스_계량기자산_관리_설치변경요청관리_출고교체내역_일괄등록_업로드이력_조회요청, LanvoRix.DtoDataType.RequestParam, param);
+                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_REPLACE_LIST_UPLOAD_HISTORY, LanvoRix.DtoDataType.RequestParam, param);
 
                     LanvoRix.RunResult? queryResult = runResult;
                     DorleZo.PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>? resultData = dtoDataObject as DorleZo.PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>;
@@ -176,7 +176,7 @@ namespace NorveVio
                                 SuyonggaLinkSearchValue = filterBy2.SuyonggaLinkSearchValue,
                             };
 
-                            var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.스마트미터클라우드서비스_계량기자산_관리_수용가연결관리_수용가목록_조회요청, LanvoRix.DtoDataType.RequestParam, param);
+                            var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_LINK_LIST, LanvoRix.DtoDataType.RequestParam, param);
 
                             LanvoRix.RunResult? queryResult = runResult;
                             var resultData2 = dtoDataObject as DorleZo.PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>;
@@ -366,7 +366,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex,
                     };
 
-                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.스마트미터클라우드서비스_계량기자산_관리_수용가연결관리_수용가연결이력조회요청, LanvoRix.DtoDataType.RequestParam, param);
+                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_HIS_SUYONGGA_LINK_LIST, LanvoRix.DtoDataType.RequestParam, param);
 
                     LanvoRix.RunResult? queryResult = runResult;
                     var resultData = dtoDataObject as DorleZo.PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>;
@@ -422,7 +422,7 @@ namespace NorveVio
                         Data = dtoData,
                     };
 
-                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.스마트미터클라우드서비스_계량기자산_관리_수용가연결관리_수용가연결_요청, LanvoRix.DtoDataType.RequestParam, param);
+                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_LINK, LanvoRix.DtoDataType.RequestParam, param);
 
                     LanvoRix.RunResult? queryResult = runResult;
                     var resultData = dtoDataObject as EldaVio.SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>;
@@ -481,7 +481,7 @@ namespace NorveVio
                         Data = dtoData,
                     };
 
-                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.스마트미터클라우드서비스_계량기자산_관리_수용가연결관리_수용가연결해제_요청, LanvoRix.DtoDataType.RequestParam, param);
+                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_DE_LINK, LanvoRix.DtoDataType.RequestParam, param);
 
                     LanvoRix.RunResult? queryResult = runResult;
                     var resultData = dtoDataObject as EldaVio.SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>;

@@ -41,7 +41,7 @@ namespace NorveVio
                     queryParamDto.PageIndex = pageQueryParam.TargetPageIndex;             // 타겟 페이지 인덱싱
 
                     DataQueryDtoResult dataQueryDtoResult = await App.Current.CommunicationService.SendMessage(
-                                    DtoActionType.GetFlfxExchangeMetrAssetHist,
+                                    DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METERUNIT_ASSET_STATUS,
                                     DtoDataType.PortalDTO,
                                     queryParamDto);
 
@@ -112,7 +112,7 @@ namespace NorveVio
                     var requestMessage = param.ToDtoType();
 
                     DataQueryDtoResult dataQueryDtoResult = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.SetFlfxExchangeMetrAsset,
+                        DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METERUNIT_REGIST_AND_EXPORT_MANAGEMENT,
                         DtoDataType.PortalDTO,
                         requestMessage);
 

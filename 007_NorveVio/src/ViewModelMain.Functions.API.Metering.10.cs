@@ -68,7 +68,7 @@ namespace NorveVio
                 };
 
                 var dataQueryDtoResult = await App.Current.CommunicationService.SendMessage<MonthChargeGumchimSendRequest>(
-                    DtoActionType.GetMonthChargeGumchimInfoNoti,
+                    DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_GUMCHIM_USAGE_DATA,
                     DtoDataType.MeterMod,
                     request);
 
@@ -143,7 +143,7 @@ namespace NorveVio
                 };
 
                 var dataQueryDtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaMeterModNotiDateSetRequestDTO>(
-                    DtoActionType.UpdateSuyonggaMeterModNotiDate,
+                    DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_METER_MOD_NOTIDATE,
                     DtoDataType.MeterMod,
                     request);
 

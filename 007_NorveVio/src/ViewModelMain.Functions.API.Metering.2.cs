@@ -71,7 +71,7 @@ namespace NorveVio
                     // point touches UI objects directly.
                     var resultOrg           =
                         await App.Current.CommunicationService
-                                        .SendMessage(DtoActionType.InteractiveGumchimQelry,
+                                        .SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA,
                                                      DtoDataType.InteractiveData,
                                                      requestData);
                     var queryResult         = resultOrg.QueryResult;
@@ -172,7 +172,7 @@ namespace NorveVio
 
                     var resultOrg           =
                         await App.Current.CommunicationService
-                                        .SendMessage(DtoActionType.InteractiveGumchimQelry,
+                                        .SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA,
                                                      DtoDataType.InteractiveData,
                                                      requestData);
                     var queryResult         = resultOrg.QueryResult;
@@ -261,7 +261,7 @@ namespace NorveVio
 
                     var resultOrg           =
                         await App.Current.CommunicationService
-                                        .SendMessage(DtoActionType.InteractiveGumchimQelry,
+                                        .SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA,
                                                      DtoDataType.InteractiveData,
                                                      requestData);
                     var queryResult         = resultOrg.QueryResult;

@@ -74,7 +74,7 @@ namespace NorveVio
                     // The request goes out as the ArrayOfDto type. The reply payload is then
                     // expected to be a PaginationQueryResultItemViewModel of
                     // SuyonggaTotalInfoDtoViewModel.
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.DataQueryAreaSuyonggaHistoryByTax, DtoDataType.ArrayOfDto, queryDto);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA, DtoDataType.ArrayOfDto, queryDto);
                     var queryRunResult = queryResult.QueryResult;
 
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -136,7 +136,7 @@ namespace NorveVio
 
                     var queryDto = new DailyGumchimRequestDTO() { };
 
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.DataQueryAreaSuyonggaHistoryByTax, DtoDataType.ArrayOfDto, queryDto);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA, DtoDataType.ArrayOfDto, queryDto);
                     var queryRunResult = queryResult.QueryResult;
 
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -209,7 +209,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.DataQueryMeterHistoryByHour, DtoDataType.ArrayOfDto, queryDto);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_DATA, DtoDataType.ArrayOfDto, queryDto);
                     var queryRunResult = queryResult.QueryResult;
 
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -287,7 +287,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.DataQueryMeterHistoryByHour, DtoDataType.ArrayOfDto, queryDto);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_DATA, DtoDataType.ArrayOfDto, queryDto);
                     var queryRunResult = queryResult.QueryResult;
 
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

@@ -146,7 +146,7 @@ namespace NorveVio
                     request.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 결과 처리
-                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType._5204, DtoDataType._3, request);
+                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_REAL_TIME_GUMCHIM_DATA, DtoDataType._3, request);
 
                     var runResult = resultDataMessage.QueryResult;
                     var resultData = resultDataMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -245,7 +245,7 @@ namespace NorveVio
                     request.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 결과 처리
-                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType._5205, DtoDataType._3, request);
+                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_PER_CYCLE_DATA, DtoDataType._3, request);
 
                     var runResult = resultDataMessage.QueryResult;
                     var resultData = resultDataMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -316,7 +316,7 @@ namespace NorveVio
                     request.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 결과 처리
-                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType._5207, DtoDataType._3, request);
+                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_ALARM_DATA, DtoDataType._3, request);
 
                     var runResult = resultDataMessage.QueryResult;
                     var resultData = resultDataMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

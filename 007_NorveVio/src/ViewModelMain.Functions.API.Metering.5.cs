@@ -67,7 +67,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    var response = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimDataRequestDTO>(DtoActionType.DirectMeterGumchimRead_ManualMeterHistoryManagementList, DtoDataType.JSON, requestData);
+                    var response = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimDataRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_DATA, DtoDataType.JSON, requestData);
 
                     var queryResult = response.QueryResult;
                     // A payload of any other type becomes null here. That is then treated as an
@@ -138,7 +138,7 @@ namespace NorveVio
                         DataList = param.UpLoadDataList.Select(c => c.ToDtoType())
                     };
 
-                    var response = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimUploadSetRequestDTO>(DtoActionType.DirectMeterGumchimUpload_ManualMeterExcelUploadValid, DtoDataType.JSON, requestData);
+                    var response = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimUploadSetRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_DIRECT_METER_GUMCHIM_UPLOAD_VALID, DtoDataType.JSON, requestData);
 
                     var queryResult = response.QueryResult;
                     var resultData = response.DtoDataObject as ManualMeterUploadResultInfoDtoViewModel;
@@ -195,7 +195,7 @@ namespace NorveVio
                         UploadKey = param.UploadKey,
                     };
 
-                    var response = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimUploadRegistRequestDTO>(DtoActionType.DirectMeterGumchimUpload_ManualMeterExcelUploadRegist, DtoDataType.JSON, requestData);
+                    var response = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimUploadRegistRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_DIRECT_METER_GUMCHIM_UPLOAD, DtoDataType.JSON, requestData);
 
                     var queryResult = response.QueryResult;
                     var resultData = response.DtoDataObject as ManualMeterUploadResultInfoDtoViewModel;
@@ -247,7 +247,7 @@ namespace NorveVio
                         UploadKey = uploadkey
                     };
 
-                    var response = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimUploadFileRequestDTO>(DtoActionType.DirectMeterGumchimUpload_ManualMeterExcelUploadFileDown, DtoDataType.JSON, requestData);
+                    var response = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimUploadFileRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_UPLOAD_FILE, DtoDataType.JSON, requestData);
 
                     var queryResult = response.QueryResult;
                     var resultData = response.DtoDataObject as ManualMeterUploadInfoDtoViewModel;
@@ -299,7 +299,7 @@ namespace NorveVio
                         ContainsImage = true
                     };
 
-                    var response = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimUploadRowListRequestDTO>(DtoActionType.DirectMeterGumchimUpload_ManualMeterExcelUploadRowsDown, DtoDataType.JSON, requestData);
+                    var response = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimUploadRowListRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_UPLOAD_ROW_LIST, DtoDataType.JSON, requestData);
 
                     var queryResult = response.QueryResult;
                     var resultData = response.DtoDataObject as ManualMeterUploadResultInfoDtoViewModel;
@@ -360,7 +360,7 @@ namespace NorveVio
                         RegisterUserName = filters.FirstOrDefault().Author ,
                     };
 
-                    var response = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimUploadListRequestDTO>(DtoActionType.DirectMeterGumchimUpload_ManualMeterExcelUploadList, DtoDataType.JSON, requestData);
+                    var response = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimUploadListRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_UPLOAD_LIST, DtoDataType.JSON, requestData);
 
                     var queryResult = response.QueryResult;
                     var resultData = response.DtoDataObject as PaginationQueryResultItemViewModel<ManualMeterExcelUploadHistoryDtoViewModel>;

@@ -99,7 +99,7 @@ namespace NorveVio
 
 
                     var dataResult = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimDataSetRequestDTO>(
-                        DtoActionType.SetMeterReadingData,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_DIRECT_METER_GUMCHIM_DATA,
                         DtoDataType.HMS_GRPC_SmartMetering,
                         requestObj);
 
@@ -235,7 +235,7 @@ namespace NorveVio
 
                     var requestObjectList = dtoId.CreateRepeatedDtoList(setRequestInfo);
                     var dataResult = await App.Current.CommunicationService.SendMessages<MeteringResultItemRemoveSetRequest>(
-                        DtoActionType.SetMeterReadingData,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_DIRECT_METER_GUMCHIM_DATA,
                         DtoDataType.HMS_GRPC_SmartMetering,
                         requestObjectList);
 
@@ -328,7 +328,7 @@ namespace NorveVio
 
 
                     var dataResult = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimRegistInfoRequestDTO>(
-                        DtoActionType.GetMeteringManualDataFundamentalInfo,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_REGIST_INFO,
                         DtoDataType.HMS_GRPC_SmartMetering,
                         requestObj);
 
@@ -400,7 +400,7 @@ namespace NorveVio
 
 
                     var dataResult = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimFromToDateRequestDTO>(
-                        DtoActionType.GetMeteringManualDataRangeDateInfo,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_FROM_TO_DATE_INFO,
                         DtoDataType.HMS_GRPC_SmartMetering,
                         requestObj);
 
@@ -509,7 +509,7 @@ namespace NorveVio
 
 
                     var dataResult = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmRequestDTO>(
-                        DtoActionType.GetMeteringSmsNotiList,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM,
                         DtoDataType.HMS_GRPC_SmartMetering,
                         requestObj);
 

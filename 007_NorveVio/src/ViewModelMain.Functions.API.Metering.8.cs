@@ -53,7 +53,7 @@ namespace NorveVio
                     // The cast below must match the type the communication layer produces for this
                     // action.
                     DataQueryDtoResult dataQueryDtoResult = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.GetFlfxExchangeMeterUsageHistDetail, DtoDataType.PortalDTO,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_USAGE_GUMCHIM_DETAIL, DtoDataType.PortalDTO,
                         requestMessage);
 
                     var runResult = dataQueryDtoResult.QueryResult;
@@ -130,7 +130,7 @@ namespace NorveVio
                     var requestMessage = param.Payload.ToDtoType();
 
                     DataQueryDtoResult dataQueryDtoResult = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.GetMonthTaxMeterHist, DtoDataType.PortalDTO,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_TAX_REF_DATA_FOR_OUT, DtoDataType.PortalDTO,
                         requestMessage);
 
                     var runResult = dataQueryDtoResult.QueryResult;
@@ -196,7 +196,7 @@ namespace NorveVio
                     var requestMessage = param.Payload.ToDtoType();
 
                     DataQueryDtoResult dataQueryDtoResult = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.GetBlkWateryHist, DtoDataType.PortalDTO,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_BLOCK_USAGE, DtoDataType.PortalDTO,
                         requestMessage);
 
                     var runResult = dataQueryDtoResult.QueryResult;
@@ -261,7 +261,7 @@ namespace NorveVio
                     var requestMessage = param.Payload.ToDtoType();
 
                     DataQueryDtoResult dataQueryDtoResult = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.GetBlkWateryDetailHist, DtoDataType.PortalDTO,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_BLOCK_USAGE_DETAIL, DtoDataType.PortalDTO,
                         requestMessage);
 
                     var runResult = dataQueryDtoResult.QueryResult;

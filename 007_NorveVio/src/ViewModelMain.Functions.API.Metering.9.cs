@@ -110,7 +110,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 				PageIndex = pageQueryParam.TargetPageIndex,
 			};
 
-			DataQueryDtoResult requestResult = await App.Current.CommunicationService.SendMessage(DtoActionType.RequestMeterMonthCostUsageAnalysis, DtoDataType.Json, requestParam);
+			DataQueryDtoResult requestResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_USAGE_GUMCHIM, DtoDataType.Json, requestParam);
 
 			// The server's own result and the payload are checked separately. A reply can carry a
 			// payload that cannot be used even when it arrives.
@@ -226,7 +226,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 			};
 
 			// This request uses the SendMessage overload without an explicit DtoDataType.
-			DataQueryDtoResult requestResult = await App.Current.CommunicationService.SendMessage(DtoActionType.RequestMeterMonthCostUsageLinkHistory, requestParam);
+			DataQueryDtoResult requestResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_GUMCHIM_USAGE_DATA, requestParam);
 
 			var queryResult = requestResult.QueryResult;
 			var resultData = requestResult.DtoDataObject as PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>;

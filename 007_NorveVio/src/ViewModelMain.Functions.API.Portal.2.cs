@@ -257,7 +257,7 @@ namespace NorveVio
 
                     var queryResult =
                         await App.Current.CommunicationService.SendMessage(
-                            DtoActionType.TaskBoardSystemAlarmGetReq,
+                            DtoActionType.PORTAL_SERVICE_COMMON_GET_SYSTEM_ALARM_LIST,
                             DtoDataType.Struct,
                             dtoObjPayLoad,
                             System.Threading.CancellationToken.None,
@@ -342,7 +342,7 @@ namespace NorveVio
 
                     var queryResult =
                         await App.Current.CommunicationService.SendMessage(
-                            DtoActionType.HealthAlarmSetNoticeReq,
+                            DtoActionType.PORTAL_SERVICE_HEALTH_SET_HEALTH_ALARM_NOTICE,
                             DtoDataType.Struct,
                             dtoObjPayLoad,
                             System.Threading.CancellationToken.None,
@@ -421,7 +421,7 @@ namespace NorveVio
 
                     var queryResult =
                         await App.Current.CommunicationService.SendMessage(
-                            DtoActionType.ProjectManagement_AlarmMiniView_Req,
+                            DtoActionType.SMARTMETERING_COMMON_GET_ALARM_MINI_VIEW,
                             DtoDataType.Struct,
                             dtoObjPayLoad,
                             System.Threading.CancellationToken.None,
@@ -490,7 +490,7 @@ namespace NorveVio
 
                     var queryResult =
                         await App.Current.CommunicationService.SendMessage(
-                            DtoActionType.ProjectManagement_GetOverallView_ProjectProgressStatusOverview,
+                            DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_PROGRESS_STATUS_OVERVIEW,
                             DtoDataType.Struct,
                             dtoObjPayLoad,
                             System.Threading.CancellationToken.None,

@@ -66,7 +66,7 @@ namespace NorveVio
 
 
                     var dtoResult = await App.Current.CommunicationService.SendMessage<ProjectCompanySetRequestDTO>
-                        (DtoActionType.ProjectCompanySet, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
+                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_COMPANY_LIST, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
 
                     var queryResult = dtoResult.QueryResult;
                     var resultData = dtoResult.DtoDataObject as SetResponseBaseDTO<ProjectCompanyInfoDtoViewModel>;
@@ -136,7 +136,7 @@ namespace NorveVio
                     // One request covers meters, repeaters and main devices together. A meter type
                     // left out of this list is not returned for the project.
                     var dtoResult = await App.Current.CommunicationService.SendMessage<ProjectInfoRequestDTO>
-                    (DtoActionType.ProjectContentQuery, DtoDataType.StructuredDataObject, new ProjectInfoRequestDTO()
+                    (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_CONTENT, DtoDataType.StructuredDataObject, new ProjectInfoRequestDTO()
                     {
                         ProjectId = projectId,
 
@@ -235,7 +235,7 @@ namespace NorveVio
                     };
 
                     var dtoResult = await App.Current.CommunicationService.SendMessage<ProjectWorkBoardListRequestDTO>
-                        (DtoActionType.ProjectWorkBoardListQuery, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
+                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_WORKBOARD_LIST, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
 
                     var queryResult = dtoResult.QueryResult;
                     var resultData = dtoResult.DtoDataObject as PaginationQueryResultItemViewModel<ProjectWorkBoardItemDtoViewModel>;
@@ -296,7 +296,7 @@ namespace NorveVio
                     };
 
                     var dtoResult = await App.Current.CommunicationService.SendMessage<ProjectWorkBoardDetailRequestDTO>
-                        (DtoActionType.ProjectWorkBoardDetailQuery, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
+                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_WORKBOARD_DETAIL, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
 
                     var queryResult = dtoResult.QueryResult;
                     var resultData = dtoResult.DtoDataObject as ProjectWorkBoardItemDtoViewModel;
@@ -358,7 +358,7 @@ namespace NorveVio
                     };
 
                     var dtoResult = await App.Current.CommunicationService.SendMessage<ProjectWorkBoardFileListRequestDTO>
-                        (DtoActionType.ProjectWorkBoardFileListQuery, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
+                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_WORKBOARD_FILE_LIST, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
 
                     var queryResult = dtoResult.QueryResult;
                     var resultData = dtoResult.DtoDataObject as IEnumerable<FileInfoViewModel>;
@@ -431,7 +431,7 @@ namespace NorveVio
 
 
                     var dtoResult = await App.Current.CommunicationService.SendMessage<ProjectWorkBoardSetRequestDTO>
-                        (DtoActionType.ProjectWorkBoardSet, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
+                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_WORKBOARD_LIST, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
 
                     var queryResult = dtoResult.QueryResult;
                     var resultData = dtoResult.DtoDataObject as SetResponseBaseDTO<ProjectWorkBoardItemDtoViewModel>;

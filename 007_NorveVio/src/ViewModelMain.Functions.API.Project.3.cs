@@ -53,7 +53,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                    <ProjectWorkBoardFileSetRequestDTO>(DtoActionType.HPrjectWorkBoardFileSetList, DtoDataType.dtoData3, requestDtoData);
+                    <ProjectWorkBoardFileSetRequestDTO>(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_WORKBOARD_FILE_LIST, DtoDataType.dtoData3, requestDtoData);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as SetResponseBaseDTO<FileInfoViewModel>;
@@ -132,7 +132,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 queryParams.PageIndex = pageQueryParam.TargetPageIndex;
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                   <CompanyInstallStatusDetailRequestDTO>(DtoActionType.HInstallStatusDetailHistoryList, DtoDataType.dtoData3, queryParams);
+                   <CompanyInstallStatusDetailRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPANY_INSTALL_STATUS_DETAIL, DtoDataType.dtoData3, queryParams);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -206,7 +206,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     ContainsData = false,
                 };
 
-                var resultDtoData = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaInfoSetRequestDTO>(DtoActionType.HPriorityWorkBuildList, DtoDataType.dtoData3, requestDtoData);
+                var resultDtoData = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaInfoSetRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPANY_INSTALL_STATUS_PRIORITY_WORK, DtoDataType.dtoData3, requestDtoData);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as SetResponseBaseDTO<ProjectSuyonggaInfoDtoViewModel>;
@@ -268,7 +268,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                   <ProjectInstallSummaryRequestDTO>(DtoActionType.HProject_InstallSummaryOnSuyonggaRegisterManagement, DtoDataType.dtoData3, requestDtoData);
+                   <ProjectInstallSummaryRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PROJECT_INSTALL_SUMMARY, DtoDataType.dtoData3, requestDtoData);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as InstallStatusSummaryByProjectDtoViewModel;
@@ -330,7 +330,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                   <ProjectCompanyInstallSummaryRequestDTO>(DtoActionType.HProject_CompanyInstallSummaryOnSuyonggaRegisterManagement, DtoDataType.dtoData3, requestDtoData);
+                   <ProjectCompanyInstallSummaryRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PROJECT_COMPANY_INSTALL_SUMMARY, DtoDataType.dtoData3, requestDtoData);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as InstallStatusSummaryByProjectCompanyDtoViewModel;
@@ -421,7 +421,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 queryParams.PageIndex = pageQueryParam.TargetPageIndex;
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                   <ProjectSuyonggaMngPerSuyonggaRequestDTO>(DtoActionType.HProject_SuyonggaRegisterManagementPerSuyonggaList, DtoDataType.dtoData3, queryParams);
+                   <ProjectSuyonggaMngPerSuyonggaRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PER_PROJECT_SUYONGGA_MANAGEMENT, DtoDataType.dtoData3, queryParams);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

@@ -54,7 +54,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 queryParam.PageIndex = pageQueryParam.TargetPageIndex;
 
                 DataQueryDtoResult response = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaMngPerProjectRequestDTO>(
-                    LanvoRix.DtoActionType.GET_PROJECT_SUYONGGA_MNG_PER_PROJECT_SEL,
+                    LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PER_PROJECT_MANAGEMENT,
                     LanvoRix.DtoDataType.FBX_DATA_CACHE,
                     queryParam,
                     CancellationToken.None,
@@ -159,7 +159,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 // The same request DTO is used for immediate registration and for reservation
                 // (below); only the action type differs.
                 var response = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaMngRegiestTargetSetRequestDTO>(
-                    LanvoRix.DtoActionType.GET_PROJECT_SUYONGGA_MNG_REGIEST_TARGET_SET,
+                    LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_REGISTER_TARGET,
                     LanvoRix.DtoDataType.FBX_DATA_CACHE,
                     suyonggaMngReq,
                     CancellationToken.None,
@@ -247,7 +247,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 // Reservation differs from immediate registration only in this action type; the
                 // payload is built in exactly the same way.
                 var response = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaMngRegiestTargetSetRequestDTO>(
-                    LanvoRix.DtoActionType.GET_PROJECT_SUYONGGA_MNG_REGIEST_TARGET_SET_RESERVE,
+                    LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_REGIST_TARGET_RESERV,
                     LanvoRix.DtoDataType.FBX_DATA_CACHE,
                     suyonggaMngReq,
                     CancellationToken.None,
@@ -327,7 +327,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
 
                 var response = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaMngExcelUploadSetRequestDTO>(
-                    LanvoRix.DtoActionType.GET_PROJECT_SUYONGGA_MNG_EXCEL_UPLOAD_SET,
+                    LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_PROJECT_SUYONGGA_EXCEL_UPLOAD,
                     LanvoRix.DtoDataType.FBX_DATA_CACHE,
                     query,
                     CancellationToken.None,
@@ -399,7 +399,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 queryParam.PageIndex = pageQueryParam.TargetPageIndex;
 
                 DataQueryDtoResult response = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaMngCancelMngRequestDTO>(
-                    LanvoRix.DtoActionType.GET_PROJECT_SUYONGGA_MNG_CANCEL_MNG,
+                    LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_CANCEL_MANAGEMENT,
                     LanvoRix.DtoDataType.FBX_DATA_CACHE,
                     queryParam,
                     CancellationToken.None,

@@ -65,7 +65,7 @@ namespace NorveVio
                     // through BeginInvoke.
                     var sendResult =
                         await App.Current.CommunicationService.SendMessage(
-                            DtoActionType.RemoteUnitRecallInstallConfirm,
+                            DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_CANCEL_RM_UNITINFO_INSTALL,
                             DtoDataType.CodeGroup, sendMessage);
 
                     RunResult result = sendResult.QueryResult;
@@ -146,7 +146,7 @@ namespace NorveVio
 
                     var sendResult =
                         await App.Current.CommunicationService.SendMessage(
-                            DtoActionType.RollbackInstallCancelRmUnitInfo,
+                            DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_ROLLBACK_INSTALL_CANCEL_RM_UNITINFO,
                             DtoDataType.CodeGroup, sendMessage);
 
                     RunResult result = sendResult.QueryResult;
@@ -217,7 +217,7 @@ namespace NorveVio
                     };
 
                     var sendResult =
-                        await App.Current.CommunicationService.SendMessage(DtoActionType.RemoteUnitAssetRegisterCancelConfirm,
+                        await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_CANCEL_RM_UNITINFO_REGISTRATION,
                             DtoDataType.CodeGroup, sendMessage);
 
                     RunResult result = sendResult.QueryResult;
@@ -290,7 +290,7 @@ namespace NorveVio
                     };
 
                     var sendResult =
-                        await App.Current.CommunicationService.SendMessage(DtoActionType.RemoteUnitDumpAsNotAvailableConfirm,
+                        await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_DISPOSE_RM_UNITINFO_USELESS,
                             DtoDataType.CodeGroup, sendMessage);
 
                     RunResult result = sendResult.QueryResult;

@@ -76,7 +76,7 @@ namespace NorveVio
                      // type expected for this action, and the cast yields null if the type does
                      // not match.
                      var ret = await App.Current.CommunicationService.SendMessage(
-                             DtoActionType.NewRemoteUnitRegist,
+                             DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_UPLOAD_INFO,
                              DtoDataType.Json,
                              dtoSetModel);
 
@@ -145,7 +145,7 @@ namespace NorveVio
                      };
 
                      var ret = await App.Current.CommunicationService.SendMessage(
-                             DtoActionType.NewRemoteUnitRegisResult,
+                             DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_INFO,
                              DtoDataType.Json,
                              dtoSetModel);
 
@@ -210,7 +210,7 @@ namespace NorveVio
                  dtoSetModel.PageRowCount = pageQueryParam.ItemsPerPageCount;
                  dtoSetModel.PageIndex = pageQueryParam.TargetPageIndex;
                  var ret = await App.Current.CommunicationService.SendMessage(
-                         DtoActionType.DataQueryRemoteUnitRegistManagement,
+                         DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_UPLOAD_INFO_LIST,
                          DtoDataType.Json,
                          dtoSetModel);
 
@@ -262,7 +262,7 @@ namespace NorveVio
                      };
 
                      var ret = await App.Current.CommunicationService.SendMessage(
-                             DtoActionType.CommunicationCostTrendAnalysis,
+                             DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_COMM_CHARGE_TREND,
                              DtoDataType.Json,
                              dtoSetModel);
 
@@ -316,7 +316,7 @@ namespace NorveVio
                     };
 
                     var ret = await App.Current.CommunicationService.SendMessage(
-                            DtoActionType.CommunicationCostChangeHistory,
+                            DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_COMM_CHARGE_CHANGES,
                             DtoDataType.Json,
                             dtoSetModel);
 
@@ -385,7 +385,7 @@ namespace NorveVio
                      };
 
                      var ret = await App.Current.CommunicationService.SendMessage(
-                             DtoActionType.ApplyForDeviceReturn,
+                             DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_RECALL,
                              DtoDataType.Json,
                              dtoSetModel);
 

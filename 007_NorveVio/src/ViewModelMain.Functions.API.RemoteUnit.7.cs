@@ -30,7 +30,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             {
                 var request = new PellaRen.RmUnitUploadFileRequestDTO() { UploadKey = uploadkey, FileSeq = seq };
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.RmUnitUploadFileRequestDTO>(
-                    PellaRen.DtoActionType.RmUnitUploadFileDownload,
+                    PellaRen.DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_UPLOAD_FILE,
                     LanvoRix.DtoDataType.GetList, request);
 
                 RunResult? result = resultRaw.QueryResult;

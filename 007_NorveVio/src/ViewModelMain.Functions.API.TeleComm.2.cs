@@ -83,7 +83,7 @@ namespace NorveVio
                     // OfficeCommAnalyze actions.
                     var ret = await App.Current.CommunicationService
                         .SendMessage<CommunicationStatusAnalysisTrendByIspCommTypeRequestDTO>(
-                            DtoActionType.OfficeDataAnalyze,
+                            DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_ISP_COMM_TYPE,
                             DtoDataType.OfficeStatisticsData,
                             param2);
                     var queryResult = ret.QueryResult;
@@ -192,7 +192,7 @@ namespace NorveVio
 
                     var ret = await App.Current.CommunicationService
                         .SendMessage<CommunicationStatusAnalysisTrendByCompanyRequestDTO>(
-                            DtoActionType.OfficeCommAnalyzeByCommunicationCompanyStatus,
+                            DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_COMPANY,
                             DtoDataType.OfficeStatisticsData,
                             param2);
                     var queryResult = ret.QueryResult;
@@ -258,7 +258,7 @@ namespace NorveVio
 
                     var ret = await App.Current.CommunicationService
                         .SendMessage<CommunicationStatusAnalysisTrendByProjectCompanyRequestDTO>(
-                            DtoActionType.OfficeCommAnalyzeByCommunicationCompanyStatusByProject,
+                            DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_PROJECT_COMPANY,
                             DtoDataType.OfficeStatisticsData,
                             param2);
                     var queryResult = ret.QueryResult;
@@ -334,7 +334,7 @@ namespace NorveVio
 
                     var ret = await App.Current.CommunicationService
                         .SendMessage<CommunicationStatusAnalysisTrendByProjectCompanyGraphRequestDTO>(
-                            DtoActionType.OfficeCommAnalyzeByCommunicationCompanyStatusByProjectGrid,
+                            DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_PROJECT_COMPANY_GRAPH,
                             DtoDataType.OfficeStatisticsData,
                             param2);
                     var queryResult = ret.QueryResult;
@@ -405,7 +405,7 @@ namespace NorveVio
                     requestParams.PageIndex = pageQueryParam.TargetPageIndex;
                     var ret = await App.Current.CommunicationService
                         .SendMessage<CommunicationStatusAnalysisSuyonggaRequestDTO>(
-                            DtoActionType.OfficeCommAnalyzeSuyongga,
+                            DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_SUYONGGA,
                             DtoDataType.OfficeStatisticsData,
                             requestParams);
 

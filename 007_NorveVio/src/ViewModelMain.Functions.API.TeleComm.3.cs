@@ -33,7 +33,7 @@ public sealed partial class ViewModelMain
                 var dto = new CommunicationConnectionTestReceiveLogRequestDTO { RmUnitKey = remoteUnitKey };
                 // The call passes CancellationToken.None, so once the request is sent it cannot be
                 // cancelled from here.
-                var dataQueryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.COMMUNICATION_CONNECTION_TEST_RECEIVE_LOG_REQ,
+                var dataQueryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_COMMUNICATION_GET_COMMUNICATION_CONNECTION_TEST_RECEIVE_LOG,
                                                                                                DtoDataType.JSON, dto, CancellationToken.None);
                 var runResult = dataQueryResult.QueryResult;
                 // The "as" cast yields null when the server returns another type. On success that
@@ -107,7 +107,7 @@ public sealed partial class ViewModelMain
                 if (string.IsNullOrWhiteSpace(suyPkMain)) throw new NullReferenceException(nameof(suyPkMain));
 
                 var dto = new CommunicationDataAnalysisRequestDTO { SuyPkMain = suyPkMain, FromDateTime = startdt, ToDateTime = enddt };
-                var dataQueryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.COMMUNICATION_DATA_ANALYSIS_REQ,
+                var dataQueryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_COMMUNICATION_GET_COMMUNICATION_DATA_ANALYSIS,
                                                                                                DtoDataType.JSON, dto, CancellationToken.None);
                 var runResult = dataQueryResult.QueryResult;
                 // An unexpected payload type becomes null here and then triggers the null check on
@@ -178,7 +178,7 @@ public sealed partial class ViewModelMain
                     ProtocolType = protocol,
                     ConData = con,
                 };
-                var dataQueryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.COMMUNICATION_DATA_VERIFICATION_UTILITY_REQ,
+                var dataQueryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_COMMUNICATION_GET_COMMUNICATION_DATA_VERIFICATION_UTILITY,
                                                                                          DtoDataType.JSON, dto, CancellationToken.None);
                 var runResult = dataQueryResult.QueryResult;
                 var resultData = dataQueryResult.DtoDataObject as OriginalCommunicationVerificationUtilDtoViewModel;
@@ -243,7 +243,7 @@ public sealed partial class ViewModelMain
 
 
                 var dto = new MenuGroupRequestDTO();
-                var dataQueryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SUDDEN_DROP_THRESHOLD_REQ,
+                var dataQueryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_COMMUNICATION_GET_COMMUNICATION_SUDDEN_DROP_THRESHOLD,
                                                                                                DtoDataType.JSON, dto, CancellationToken.None);
                 var runResult = dataQueryResult.QueryResult;
                 // This is a direct cast, not "as". A payload of another type throws
@@ -309,7 +309,7 @@ public sealed partial class ViewModelMain
                 // The threshold is sent as given, with no range check. SetType has to match the
                 // action type for the set request.
                 var dto = new CommunicationSuddenDropThresholdSetRequestDTO{SuddenDropThreshold = value, SetType = SetType.CommunicationSuddenDropThresholdSetReq};
-                var dataQueryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SUDDEN_DROP_THRESHOLD_SET_REQ,
+                var dataQueryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_COMMUNICATION_SET_COMMUNICATION_SUDDEN_DROP_THRESHOLD,
                                                                                          DtoDataType.JSON, dto, CancellationToken.None);
                 var runResult = dataQueryResult.QueryResult;
                 // The set reply is read as a SetResponseBaseDTO wrapping the view model; any other

@@ -35,7 +35,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     TargetIdList = ids
                 };
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusTotalInformationRequestDTO>(
-                    PellaRen.DtoActionType.CommunicationStatusTotalInformation,
+                    PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_TOTAL_INFORMATION,
                     LanvoRix.DtoDataType.GetList,
                     request);
                 
@@ -102,7 +102,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
 
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusAnalysisDailyRequestDTO>(
-                    PellaRen.DtoActionType.CommunicationStatusDaily,
+                    PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_DAILY,
                     LanvoRix.DtoDataType.GetList, request);
 
                 RunResult? result = resultRaw.QueryResult;
@@ -168,7 +168,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
 
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusAnalysisHourlyRequestDTO>(
-                    PellaRen.DtoActionType.CommunicationStatusHourly,
+                    PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_HOURLY,
                     LanvoRix.DtoDataType.GetList, request);
 
                 RunResult? result = resultRaw.QueryResult;
@@ -230,7 +230,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     ToDateTime = enddt
                 };
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusAnalysisDailyGraphRequestDTO>(
-                    PellaRen.DtoActionType.CommunicationStatusDailyGraph,
+                    PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_DAILY_GRAPH,
                     LanvoRix.DtoDataType.GetList, 
                     request);
                 
@@ -292,7 +292,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     ToDateTime = enddt
                 };
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusAnalysisDailyGraphRequestDTO>(
-                    PellaRen.DtoActionType.CommunicationStatusHourlyGraph,
+                    PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_HOURLY_GRAPH,
                     LanvoRix.DtoDataType.GetList,
                     request);
                

@@ -35,7 +35,7 @@ namespace NorveVio
                 };
 
                 var dataQueryDtoResult = await App.Current.CommunicationService.SendMessage<ProjectContentGetRequestDTO>(
-                    DtoActionType.ProjectContentGet,
+                    DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_CONTENT,
                     DtoDataType.PortalMgmt,
                     request);
 
@@ -93,7 +93,7 @@ namespace NorveVio
                 };
 
                 var dataQueryDtoResult = await App.Current.CommunicationService.SendMessage<MyProfileCenterInfoGetRequestDTO>(
-                    DtoActionType.MyProfileCenterInfoGet,
+                    DtoActionType.SMARTMETERING_CONFIG_GET_USER_DETAIL,
                     DtoDataType.PortalMgmt,
                     request);
 
@@ -140,7 +140,7 @@ namespace NorveVio
             try
             {
                 var dataQueryDtoResult = await App.Current.CommunicationService.SendMessage<MyProfileCenterInfoSetRequestDTO>(
-                    DtoActionType.MyProfileCenterInfoSet,
+                    DtoActionType.SMARTMETERING_CONFIG_SET_USER_LIST,
                     DtoDataType.PortalMgmt,
                     currentHasPoweroutageAgencyInfoInfo);
 

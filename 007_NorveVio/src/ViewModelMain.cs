@@ -69,7 +69,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.GET_ABNORMAL_THRES_SETTING_EXCEPT_DETAIL_LIST_BY_KEY_REQUEST, DtoDataType.INFOR, requestParam);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_ABNORMAL_THRES_SETTING_EXCEPT_DETAIL, DtoDataType.INFOR, requestParam);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemExceptDetailDtoViewModel>;
@@ -202,7 +202,7 @@ namespace NorveVio
                         ContainsData = containsData
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SET_ABNORMAL_THRES_SETTING_EXCEPT_REQUEST, DtoDataType.INFOR, containerDTO);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_ABNORMAL_THRES_SETTING_EXCEPT, DtoDataType.INFOR, containerDTO);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as SetResponseBaseDTO<AbnormalUsageCriteriaItemExceptDtoViewModel>;
@@ -302,7 +302,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.GET_DEVICE_ALARM_EXCEPT_SETTING_SUYONGGA_LIST_REQUEST, DtoDataType.INFOR, requestParam);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_ALARM_EXCEPTION_TARGET_LIST, DtoDataType.INFOR, requestParam);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
