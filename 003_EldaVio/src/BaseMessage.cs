@@ -173,7 +173,7 @@ namespace EldaVio {
     /// The default enum value is the one not written to the wire. Changing the default here without
     /// matching the checks in serialization, merging and hashing would make those disagree.
     /// </summary>
-    private global::EldaVio.NodeType noteType_ = global::EldaVio.NodeType.Reset;
+    private global::EldaVio.NodeType noteType_ = global::EldaVio.NodeType.NoneNodeType;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public global::EldaVio.NodeType NoteType {
       get { return noteType_; }
@@ -229,10 +229,10 @@ namespace EldaVio {
     /// <summary>Field number for the "resultCode" field.</summary>
     public const int ResultCodeFieldNumber = 15;
     /// <summary>
-    /// ResCodeFail is both the starting value and the value left out of serialization, so a fresh
-    /// message reports failure until ResultCode is set.
+    /// NoneResultCode is both the starting value and the value left out of serialization, so a
+    /// fresh message reports neither success nor failure until ResultCode is set.
     /// </summary>
-    private global::EldaVio.ResultCode resultCode_ = global::EldaVio.ResultCode.ResCodeFail;
+    private global::EldaVio.ResultCode resultCode_ = global::EldaVio.ResultCode.NoneResultCode;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public global::EldaVio.ResultCode ResultCode {
       get { return resultCode_; }
@@ -243,7 +243,7 @@ namespace EldaVio {
 
     /// <summary>Field number for the "resultErrorCode" field.</summary>
     public const int ResultErrorCodeFieldNumber = 16;
-    private global::EldaVio.ResultErrorCode resultErrorCode_ = global::EldaVio.ResultErrorCode.RoutingType0;
+    private global::EldaVio.ResultErrorCode resultErrorCode_ = global::EldaVio.ResultErrorCode.NoneResultErrorCode;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public global::EldaVio.ResultErrorCode ResultErrorCode {
       get { return resultErrorCode_; }
@@ -315,13 +315,13 @@ namespace EldaVio {
       if (LoginToken.Length != 0) hash ^= LoginToken.GetHashCode();
       if (UserId.Length != 0) hash ^= UserId.GetHashCode();
       if (VersionInfo.Length != 0) hash ^= VersionInfo.GetHashCode();
-      if (NoteType != global::EldaVio.NodeType.Reset) hash ^= NoteType.GetHashCode();
+      if (NoteType != global::EldaVio.NodeType.NoneNodeType) hash ^= NoteType.GetHashCode();
       if (PhoneNumber.Length != 0) hash ^= PhoneNumber.GetHashCode();
       if (NodeInfo.Length != 0) hash ^= NodeInfo.GetHashCode();
       if (CreateMessageTime.Length != 0) hash ^= CreateMessageTime.GetHashCode();
       if (ModifyMessageTime.Length != 0) hash ^= ModifyMessageTime.GetHashCode();
-      if (ResultCode != global::EldaVio.ResultCode.ResCodeFail) hash ^= ResultCode.GetHashCode();
-      if (ResultErrorCode != global::EldaVio.ResultErrorCode.RoutingType0) hash ^= ResultErrorCode.GetHashCode();
+      if (ResultCode != global::EldaVio.ResultCode.NoneResultCode) hash ^= ResultCode.GetHashCode();
+      if (ResultErrorCode != global::EldaVio.ResultErrorCode.NoneResultErrorCode) hash ^= ResultErrorCode.GetHashCode();
       if (ResultErrorMessage.Length != 0) hash ^= ResultErrorMessage.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
@@ -383,9 +383,9 @@ namespace EldaVio {
         output.WriteRawTag(74);
         output.WriteString(VersionInfo);
       }
-      // Reset is the default for NoteType, so it is never written; a receiver reads a missing
-      // field 10 as Reset.
-      if (NoteType != global::EldaVio.NodeType.Reset) {
+      // NoneNodeType is the default for NoteType, so it is never written; a receiver reads a
+      // missing field 10 as NoneNodeType.
+      if (NoteType != global::EldaVio.NodeType.NoneNodeType) {
         output.WriteRawTag(80);
         output.WriteEnum((int) NoteType);
       }
@@ -405,13 +405,13 @@ namespace EldaVio {
         output.WriteRawTag(114);
         output.WriteString(ModifyMessageTime);
       }
-      // ResCodeFail is the default and is never written, so a message with no result field decodes
-      // as a failure, not a success.
-      if (ResultCode != global::EldaVio.ResultCode.ResCodeFail) {
+      // NoneResultCode is the default and is never written, so a message with no result field
+      // decodes as NoneResultCode, neither a success nor a failure.
+      if (ResultCode != global::EldaVio.ResultCode.NoneResultCode) {
         output.WriteRawTag(120);
         output.WriteEnum((int) ResultCode);
       }
-      if (ResultErrorCode != global::EldaVio.ResultErrorCode.RoutingType0) {
+      if (ResultErrorCode != global::EldaVio.ResultErrorCode.NoneResultErrorCode) {
         // Tag 128 does not fit in one varint byte, so it is written as the two bytes 128, 1: the
         // low seven bits with the continuation bit set, then the remaining bits. CalculateSize
         // counts 2 here for the same reason.
@@ -463,7 +463,7 @@ namespace EldaVio {
       if (VersionInfo.Length != 0) {
         size += 1 + pb::CodedOutputStream.ComputeStringSize(VersionInfo);
       }
-      if (NoteType != global::EldaVio.NodeType.Reset) {
+      if (NoteType != global::EldaVio.NodeType.NoneNodeType) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) NoteType);
       }
       if (PhoneNumber.Length != 0) {
@@ -478,10 +478,10 @@ namespace EldaVio {
       if (ModifyMessageTime.Length != 0) {
         size += 1 + pb::CodedOutputStream.ComputeStringSize(ModifyMessageTime);
       }
-      if (ResultCode != global::EldaVio.ResultCode.ResCodeFail) {
+      if (ResultCode != global::EldaVio.ResultCode.NoneResultCode) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) ResultCode);
       }
-      if (ResultErrorCode != global::EldaVio.ResultErrorCode.RoutingType0) {
+      if (ResultErrorCode != global::EldaVio.ResultErrorCode.NoneResultErrorCode) {
         // The 2 is the length of the two-byte tag for field 16. It must stay in step with the
         // WriteRawTag call in InternalWriteTo, or the size written ahead of a nested message will
         // be wrong.
@@ -531,7 +531,7 @@ namespace EldaVio {
       if (other.VersionInfo.Length != 0) {
         VersionInfo = other.VersionInfo;
       }
-      if (other.NoteType != global::EldaVio.NodeType.Reset) {
+      if (other.NoteType != global::EldaVio.NodeType.NoneNodeType) {
         NoteType = other.NoteType;
       }
       if (other.PhoneNumber.Length != 0) {
@@ -546,12 +546,12 @@ namespace EldaVio {
       if (other.ModifyMessageTime.Length != 0) {
         ModifyMessageTime = other.ModifyMessageTime;
       }
-      // Because ResCodeFail is the default, merging a source whose result is a failure keeps this
+      // Because NoneResultCode is the default, merging a source with no result keeps this
       // message's existing ResultCode.
-      if (other.ResultCode != global::EldaVio.ResultCode.ResCodeFail) {
+      if (other.ResultCode != global::EldaVio.ResultCode.NoneResultCode) {
         ResultCode = other.ResultCode;
       }
-      if (other.ResultErrorCode != global::EldaVio.ResultErrorCode.RoutingType0) {
+      if (other.ResultErrorCode != global::EldaVio.ResultErrorCode.NoneResultErrorCode) {
         ResultErrorCode = other.ResultErrorCode;
       }
       if (other.ResultErrorMessage.Length != 0) {

@@ -1,7 +1,7 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Xml.Serialization;
-using CompressUtil = EldaVio.Util.CompressUtil;
+using CompressUtil = LanvoRix.Util.CompressUtil;
 
 namespace EldaVio;
 

@@ -1,3 +1,4 @@
+using LanvoRix;
 using Newtonsoft.Json;
 using System.Text.Json;
 using System.Text.Json.Serialization;

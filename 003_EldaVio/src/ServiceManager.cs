@@ -28,14 +28,14 @@ public class ServiceManager
     {
         try
         {
-            LogUtil.AddLog($"CommunicationServiceSetup", LogType.Info, LogSrcType.App);
+            LogUtil.AddLog($"CommunicationServiceSetup", LogType.INFO, LogSrcType.PC);
             return true;
         }
         catch (Exception ex)
         {
             // Any failure is logged with type, message and stack trace and turned into false
             // instead of being thrown.
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception, LogSrcType.App);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             return false;
         }
     }
@@ -47,12 +47,12 @@ public class ServiceManager
     {
         try
         {
-            LogUtil.AddLog($"CommunicationServiceTearDown", LogType.Info, LogSrcType.App);
+            LogUtil.AddLog($"CommunicationServiceTearDown", LogType.INFO, LogSrcType.PC);
             return true;
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception, LogSrcType.App);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             return false;
         }
     }
@@ -64,15 +64,15 @@ public class ServiceManager
     {
         try
         {
-            LogUtil.AddLog($"SendMessage", LogType.Info, LogSrcType.App);
+            LogUtil.AddLog($"SendMessage", LogType.INFO, LogSrcType.PC);
 
-            LogUtil.AddLog($"Sending Dto Message", LogType.Info, LogSrcType.App);
+            LogUtil.AddLog($"Sending Dto Message", LogType.INFO, LogSrcType.PC);
             var sampleResponse = new CommonDtoMessage();
             return await Task.FromResult(sampleResponse);
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception, LogSrcType.App);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             return null;
         }
     }
@@ -84,13 +84,13 @@ public class ServiceManager
     {
         try
         {
-            LogUtil.AddLog($"HandleMessageReceiving", LogType.Info, LogSrcType.App);
+            LogUtil.AddLog($"HandleMessageReceiving", LogType.INFO, LogSrcType.PC);
             var sampleReceived = default(T);
             return await Task.FromResult(sampleReceived);
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception, LogSrcType.App);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             return default(T);
         }
     }

@@ -282,7 +282,7 @@ namespace JalbeNex
         /// A non-null override is returned without touching the dongle, so callers can force either
         /// result.
         /// </summary>
-        public (bool IsValid, DateTime ReadTime) IsKeyLockExists(bool? overrideReturnValue = null)
+        public (bool, DateTime) IsKeyLockExists(bool? overrideReturnValue = null)
         {
             try
             {

@@ -28,7 +28,7 @@ namespace JalbeNex
         /// <summary>
         /// Reports a dongle as present unless the caller passes false.
         /// </summary>
-        public (bool IsValid, DateTime ReadTime) IsKeyLockExists(bool? overrideReturnValue = null)
+        public (bool, DateTime) IsKeyLockExists(bool? overrideReturnValue = null)
         {
             try
             {
