@@ -72,7 +72,7 @@ namespace DorleZo {
                         this.CopyTextList.ForEach(s => t.AppendLine(s));
                     }
                     // With nothing configured, the clipboard receives an empty string.
-                    UtilUI.SetClipboardText(t.ToString());
+                    Clipboard.SetText(t.ToString());
                 },
                 (o, p) => {
                     // Copy is always enabled while this element holds focus, even when there is no

@@ -35,7 +35,7 @@ namespace DorleZo
         {
             try
             {
-                $"{OkContents}".AddLog();
+                LogUtil.AddLog($"{OkContents}");
 
                 // Empty contents are allowed only when ContentsMinLength is zero or less;
                 // otherwise the user is told there are no contents.
@@ -80,7 +80,7 @@ namespace DorleZo
             }
             catch (System.Exception ex)
             {
-                $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}".AddLog(logType: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         /// <summary>

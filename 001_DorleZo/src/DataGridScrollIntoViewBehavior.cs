@@ -225,7 +225,7 @@ public class DataGridScrollIntoViewBehavior : Behavior<DataGrid>
         }
     }
 
-    private T? FindVisualChild<T>(DependencyObject parent)
+    internal static T? FindVisualChild<T>(DependencyObject parent)
         where T : DependencyObject
     {
         // Depth-first search that returns the first match, so an outer ScrollViewer wins over any

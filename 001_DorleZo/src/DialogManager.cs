@@ -16,39 +16,39 @@ public static class DialogManager
     /// and an optional caption; a null caption leaves the button to its default text for that
     /// result.
     /// </summary>
-    public static readonly IEnumerable<DialogResultViewModel> YesResultType = [new DialogResultViewModel(DialogReturnType.Yes, true, true, false, null)];
+    public static readonly IEnumerable<DialogResultViewModel> YesResultType = [new DialogResultViewModel(DialogReturnType.YES, true, true, false, null)];
     /// <summary>
     /// The affirmative entry is first with both leading flags set; the negative entry is last with
     /// only the cancel flag set. The custom sets built in Confirm and ConfirmAlt follow the same
     /// layout.
     /// </summary>
-    public static readonly IEnumerable<DialogResultViewModel> YesNoResultType = [new DialogResultViewModel(DialogReturnType.Yes, true, true, false, null), new DialogResultViewModel(DialogReturnType.No, false, false, true, null)];
-    public static readonly IEnumerable<DialogResultViewModel> OkResultType = [new DialogResultViewModel(DialogReturnType.Ok, true, true, false, null)];
-    public static readonly IEnumerable<DialogResultViewModel> OkCancelResultType = [new DialogResultViewModel(DialogReturnType.Ok, true, true, false, null), new DialogResultViewModel(DialogReturnType.Cancel, false, false, true, null)];
+    public static readonly IEnumerable<DialogResultViewModel> YesNoResultType = [new DialogResultViewModel(DialogReturnType.YES, true, true, false, null), new DialogResultViewModel(DialogReturnType.NO, false, false, true, null)];
+    public static readonly IEnumerable<DialogResultViewModel> OkResultType = [new DialogResultViewModel(DialogReturnType.OK, true, true, false, null)];
+    public static readonly IEnumerable<DialogResultViewModel> OkCancelResultType = [new DialogResultViewModel(DialogReturnType.OK, true, true, false, null), new DialogResultViewModel(DialogReturnType.CANCEL, false, false, true, null)];
     /// <summary>
     /// Apply has all three flags false, so it is neither the default nor the cancel button.
     /// </summary>
-    public static readonly IEnumerable<DialogResultViewModel> OkApplyCancelResultType = [new DialogResultViewModel(DialogReturnType.Ok, true, true, false, null), new DialogResultViewModel(DialogReturnType.Apply, false, false, false, null), new DialogResultViewModel(DialogReturnType.Cancel, false, false, true, null)];
-    public static readonly IEnumerable<DialogResultViewModel> CloseResultType = [new DialogResultViewModel(DialogReturnType.Close, true, true, false, null)];
+    public static readonly IEnumerable<DialogResultViewModel> OkApplyCancelResultType = [new DialogResultViewModel(DialogReturnType.OK, true, true, false, null), new DialogResultViewModel(DialogReturnType.APPLY, false, false, false, null), new DialogResultViewModel(DialogReturnType.CANCEL, false, false, true, null)];
+    public static readonly IEnumerable<DialogResultViewModel> CloseResultType = [new DialogResultViewModel(DialogReturnType.CLOSE, true, true, false, null)];
     /// <summary>
     /// Delete and Save keep the No result but swap in a localized caption for the first button.
     /// </summary>
-    public static readonly IEnumerable<DialogResultViewModel> DeleteResultType = [new DialogResultViewModel(DialogReturnType.Delete, true, true, false, Res.common_Delete), new DialogResultViewModel(DialogReturnType.No, false, false, true, null)];
-    public static readonly IEnumerable<DialogResultViewModel> SaveResultType = [new DialogResultViewModel(DialogReturnType.Yes, true, true, false, Res.common_Save), new DialogResultViewModel(DialogReturnType.No, false, false, true, null)];
+    public static readonly IEnumerable<DialogResultViewModel> DeleteResultType = [new DialogResultViewModel(DialogReturnType.DELETE, true, true, false, Res.common_Delete), new DialogResultViewModel(DialogReturnType.NO, false, false, true, null)];
+    public static readonly IEnumerable<DialogResultViewModel> SaveResultType = [new DialogResultViewModel(DialogReturnType.YES, true, true, false, Res.common_Save), new DialogResultViewModel(DialogReturnType.NO, false, false, true, null)];
     /// <summary>
     /// Returns Ok although its first caption is the shared Save text.
     /// </summary>
-    public static readonly IEnumerable<DialogResultViewModel> SendInquiryResultType = [new DialogResultViewModel(DialogReturnType.Ok, true, true, false, Res.common_Save), new DialogResultViewModel(DialogReturnType.Cancel, false, false, true, null)];
-    public static readonly IEnumerable<DialogResultViewModel> ExportExcelResultType = [new DialogResultViewModel(DialogReturnType.Ok, true, true, false, Res.common_Excel), new DialogResultViewModel(DialogReturnType.Cancel, false, false, true, null)];
+    public static readonly IEnumerable<DialogResultViewModel> SendInquiryResultType = [new DialogResultViewModel(DialogReturnType.OK, true, true, false, Res.common_Save), new DialogResultViewModel(DialogReturnType.CANCEL, false, false, true, null)];
+    public static readonly IEnumerable<DialogResultViewModel> ExportExcelResultType = [new DialogResultViewModel(DialogReturnType.OK, true, true, false, Res.common_Excel), new DialogResultViewModel(DialogReturnType.CANCEL, false, false, true, null)];
     /// <summary>
     /// Returns Ok and Cancel, with a fixed caption on the first button instead of a localized one.
     /// </summary>
-    public static readonly IEnumerable<DialogResultViewModel> UnregisterResultType = [new DialogResultViewModel(DialogReturnType.Ok, true, true, false, "해지"), new DialogResultViewModel(DialogReturnType.Cancel, false, false, true, null)];
+    public static readonly IEnumerable<DialogResultViewModel> UnregisterResultType = [new DialogResultViewModel(DialogReturnType.OK, true, true, false, "해지"), new DialogResultViewModel(DialogReturnType.CANCEL, false, false, true, null)];
     /// <summary>
     /// Three-button set with a custom caption on the cancel-flagged No button, used only by the two
     /// test helpers below.
     /// </summary>
-    public static readonly IEnumerable<DialogResultViewModel> TestResultType = [new DialogResultViewModel(DialogReturnType.Yes, true, true, false, null), new DialogResultViewModel(DialogReturnType.Apply, false, false, false, null), new DialogResultViewModel(DialogReturnType.No, false, false, true, "아니오이지만...")];
+    public static readonly IEnumerable<DialogResultViewModel> TestResultType = [new DialogResultViewModel(DialogReturnType.YES, true, true, false, null), new DialogResultViewModel(DialogReturnType.APPLY, false, false, false, null), new DialogResultViewModel(DialogReturnType.NO, false, false, true, "아니오이지만...")];
 
     /// <summary>
     /// Blocks until the dialog closes; null when no button result was recorded.
@@ -72,7 +72,7 @@ public static class DialogManager
         var ownerVM = new TextInputViewModel(title, text, placeHolderText, maxLength, maxLengthAsByte, maxLines, minLines, isTextLengthVisible, inputType, ownerViewModel);
 
         // Owner view model may be null, giving an ownerless dialog.
-        var dialog = NewWindow.Create<TextInputDialog>(ownerVM, ownerViewModel);
+        var dialog = NewWindow.Create<TextInputDialog>(ownerVM, (ViewModelBase)ownerViewModel);
         dialog.ShowDialog();
         // Owner is cleared after the modal loop returns so the closed dialog no longer refers to
         // its owner window.
@@ -90,7 +90,7 @@ public static class DialogManager
     public static void ShowInputTextBoxAsync(string title, string text = "", string placeHolderText = "", int maxLength = int.MaxValue, bool maxLengthAsByte = true, int maxLines = int.MaxValue, int minLines = 1, bool isTextLengthVisible = true, TextInputType inputType = TextInputType.Default, WindowViewModel ownerViewModel = null)
     {
         var ownerVM = new TextInputViewModel(title, text, placeHolderText, maxLength, maxLengthAsByte, maxLines, minLines, isTextLengthVisible, inputType, ownerViewModel);
-        var dialog = NewWindow.Create<TextInputDialog>(ownerVM, ownerViewModel);
+        var dialog = NewWindow.Create<TextInputDialog>(ownerVM, (ViewModelBase)ownerViewModel);
         dialog.Show();
         // Runs right after Show, so the open dialog is no longer owned and will not stay tied to
         // the owner window.
@@ -114,7 +114,7 @@ public static class DialogManager
     public static DialogReturnType? ShowMessageBox(IEnumerable<DialogResultViewModel> resultTypes, string message, IEnumerable<string> subMessages = null, bool isXamlMessage = false, bool isXamlSubMessage = false, MessageBoxIconType iconType = MessageBoxIconType.NONE, WindowViewModel ownerViewModel = null)
     {
         var ownerVM = new MessageBoxViewModel(resultTypes, message, isXamlMessage, subMessages, isXamlSubMessage, iconType);
-        var dialog = NewWindow.Create<MessageBoxDialog>(ownerVM, ownerViewModel);
+        var dialog = NewWindow.Create<MessageBoxDialog>(ownerVM, (ViewModelBase)ownerViewModel);
         dialog.ShowDialog();
         dialog.Owner = null;
         return ownerVM.SelectedRestult?.Result;
@@ -126,7 +126,7 @@ public static class DialogManager
     public static void ShowMessageBoxAsync(IEnumerable<DialogResultViewModel> resultTypes, string message, IEnumerable<string> subMessages = null, bool isXamlMessage = false, bool isXamlSubMessage = false, MessageBoxIconType iconType = MessageBoxIconType.NONE, WindowViewModel ownerViewModel = null)
     {
         var ownerVM = new MessageBoxViewModel(resultTypes, message, isXamlMessage, subMessages, isXamlSubMessage, iconType);
-        var dialog = NewWindow.Create<MessageBoxDialog>(ownerVM, ownerViewModel);
+        var dialog = NewWindow.Create<MessageBoxDialog>(ownerVM, (ViewModelBase)ownerViewModel);
         dialog.Show();
     }
 
@@ -162,8 +162,8 @@ public static class DialogManager
             {
                 throw new ArgumentException($"{nameof(altButtonTextList)} Item is Null or Empty!");
             }
-            resultTypes = new DialogResultViewModel[]{new DialogResultViewModel(DialogReturnType.Ok, true, true, false, text1),
-                                                      new DialogResultViewModel(DialogReturnType.Cancel, false, false, true, text2)};
+            resultTypes = new DialogResultViewModel[]{new DialogResultViewModel(DialogReturnType.OK, true, true, false, text1),
+                                                      new DialogResultViewModel(DialogReturnType.CANCEL, false, false, true, text2)};
         }
 
         return ShowMessageBox(resultTypes, message, subMessages, isXamlMessage, isXamlSubMessage, iconType, self.GetWindowViewModel());
@@ -202,9 +202,9 @@ public static class DialogManager
             {
                 throw new ArgumentException($"{nameof(altButtonTextList)} Item is Null or Empty!");
             }
-            resultTypes = new DialogResultViewModel[]{new DialogResultViewModel(DialogReturnType.Ok, true, true, false, text1),
-                                                      new DialogResultViewModel(DialogReturnType.Apply, false, false, false, text2),
-                                                      new DialogResultViewModel(DialogReturnType.Cancel, false, false, true, text3)};
+            resultTypes = new DialogResultViewModel[]{new DialogResultViewModel(DialogReturnType.OK, true, true, false, text1),
+                                                      new DialogResultViewModel(DialogReturnType.APPLY, false, false, false, text2),
+                                                      new DialogResultViewModel(DialogReturnType.CANCEL, false, false, true, text3)};
         }
 
         return ShowMessageBox(resultTypes, message, subMessages, isXamlMessage, isXamlSubMessage, iconType, ownerVM);

@@ -158,7 +158,7 @@ namespace DorleZo
 
             if (obj != null)
             {
-                $"CommandParameter: {obj}".AddLog();
+                LogUtil.AddLog($"CommandParameter: {obj}");
             }
         }
         protected void RaiseCanUserActionChanged()

@@ -30,7 +30,7 @@ namespace DorleZo
         /// This is registered as attached, so any DependencyObject can carry a footer message
         /// through GetFooterMessage and SetFooterMessage, not only the window.
         /// </summary>
-        public static readonly DependencyProperty FooterMessageProperty = DependencyProperty.RegisterAttached(nameof(FooterMessage), typeof(string), typeof(DialogWindowBase), new FrameworkPropertyMetadata(null));
+        public static readonly DependencyProperty FooterMessageProperty = DependencyProperty.RegisterAttached("FooterMessage", typeof(string), typeof(DialogWindowBase), new FrameworkPropertyMetadata(null));
 
 
 

@@ -31,7 +31,7 @@ namespace DorleZo
         // 내부 전용 필드 (FileAdd 후 적용)
         private const int _maxItemCapacity = 5;
         private string? _mainItemTitle = null!;
-        private readonly HashSet<AttatchedFileType> ImageTypes = new HashSet<AttatchedFileType> { AttatchedFileType.Jpeg, AttatchedFileType.Jpg, AttatchedFileType.Png };
+        private readonly HashSet<AttatchedFileType> ImageTypes = new HashSet<AttatchedFileType> { AttatchedFileType.JPG, AttatchedFileType.JPG, AttatchedFileType.PNG };
         private string? _constraintGuideMessageOverride;
 
         // 내부 전용 필드 (FileAdd 전)
@@ -100,7 +100,7 @@ namespace DorleZo
                     for (int i = 0; i < MaxFileItemsCapacity; i++)
                     {
                         var fileName = "빈파일";
-                        var fileType = AttatchedFileType.None;
+                        var fileType = AttatchedFileType.NONE;
                         var displayName = PlaceHolderNames?.ElementAtOrDefault(i) ?? "";
                         var isDisplayNameMarked = IsPlaceHolderNamesMarkedList?.ElementAtOrDefault(i) ?? false;
 
@@ -117,7 +117,7 @@ namespace DorleZo
                     {
                         // The single add slot gets index capacity - 1 so it sorts after files
                         // added from index 0 upward.
-                        emptyFileItem = MakeEmptyFileItem(Localization.Res.common_AddFile ?? "", AttatchedFileType.None, "", false, MaxFileItemsCapacity - 1);
+                        emptyFileItem = MakeEmptyFileItem(FensaTia.Localization.Res.common_AddFile ?? "", AttatchedFileType.NONE, "", false, MaxFileItemsCapacity - 1);
                         FileRawDataList.Add(emptyFileItem);
                     }
                 }
@@ -139,7 +139,7 @@ namespace DorleZo
         }
 
 
-        private string _title = Localization.Res.common_AttachedFile;
+        private string _title = FensaTia.Localization.Res.common_AttachedFile;
         public string Title
         {
             get => _title;
@@ -725,10 +725,10 @@ namespace DorleZo
                                     // is kept on the item for the viewer.
                                     if (item.FileSize > 0)
                                     {
-                                        if (item.FileType == AttatchedFileType.Jpg ||
-                                            item.FileType == AttatchedFileType.Png ||
-                                            item.FileType == AttatchedFileType.Jpeg ||
-                                            item.FileType == AttatchedFileType.Bmp)
+                                        if (item.FileType == AttatchedFileType.JPG ||
+                                            item.FileType == AttatchedFileType.PNG ||
+                                            item.FileType == AttatchedFileType.JPG ||
+                                            item.FileType == AttatchedFileType.BMP)
                                         {
                                             // Cleared first so the view drops the old image even
                                             // when decoding fails and the source stays null.
@@ -817,10 +817,10 @@ namespace DorleZo
 
                         if (addedFile.FileSize > 0)
                         {
-                            if (addedFile.FileType == AttatchedFileType.Jpg ||
-                                addedFile.FileType == AttatchedFileType.Png ||
-                                addedFile.FileType == AttatchedFileType.Jpeg ||
-                                addedFile.FileType == AttatchedFileType.Bmp)
+                            if (addedFile.FileType == AttatchedFileType.JPG ||
+                                addedFile.FileType == AttatchedFileType.PNG ||
+                                addedFile.FileType == AttatchedFileType.JPG ||
+                                addedFile.FileType == AttatchedFileType.BMP)
                             {
                                 addedFile.FileImageSource = null;
                                 var bitmap = UtilUI.MakeBitmapImageFromByteArray(addedFile.FileData!);
@@ -1163,7 +1163,7 @@ namespace DorleZo
                     return;
                 }
 
-                LogUtil.AddLog($"마우스 클릭", LogType.INFO, LogSrcType.UI);
+                LogUtil.AddLog($"마우스 클릭", LogType.INFO, LogSrcType.PC);
 
                 var selectedFileItem = obj as FileInfoViewModel;
                 if (selectedFileItem != null)
@@ -1182,7 +1182,7 @@ namespace DorleZo
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
             finally
             {
@@ -1204,7 +1204,7 @@ namespace DorleZo
                     return;
                 }
 
-                LogUtil.AddLog("파일 다운로드", LogType.INFO, LogSrcType.UI);
+                LogUtil.AddLog("파일 다운로드", LogType.INFO, LogSrcType.PC);
 
                 var saveFileList = new List<FileInfoViewModel>();
                 FileDownloadEventArgs<FileInfoViewModel>? downloadResult = null;
@@ -1236,20 +1236,20 @@ namespace DorleZo
                             else
                             {
                                 LogStr = $"다운로드한 파일이 원본 목록에 없습니다!\r\n- {selectedFileItem}";
-                                LogUtil.AddLog(LogStr, LogType.INFO, LogSrcType.UI);
-                                Overlay.ToastAsync(LogStr, NotiLevel.INFO);
+                                LogUtil.AddLog(LogStr, LogType.INFO, LogSrcType.PC);
+                                Overlay.ToastAsync(LogStr, NotiLevel.NORMAL);
                             }
                         }
                         else if (IsFileDownloadPreActionDone == false)
                         {
                             LogStr = $"파일 다운로드 전처리 수행 실패: {selectedFileItem}";
-                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                             return;
                         }
                         else
                         {
                             LogStr = $"파일 다운로드 전처리 미수행: {selectedFileItem}";
-                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                             return;
                         }
                     }
@@ -1259,7 +1259,7 @@ namespace DorleZo
                     if (selectedFileItem.IsFileDataExists == false)
                     {
                         LogStr = "실제 파일 데이터가 없습니다!";
-                        (this.ParentViewModel as IOverlay ?? this.Overlay)?.ToastAsync(LogStr, NotiLevel.INFO);
+                        (this.ParentViewModel as IOverlay ?? this.Overlay)?.ToastAsync(LogStr, NotiLevel.NORMAL);
 
                         downloadResult = new FileDownloadEventArgs<FileInfoViewModel>(false, false, saveFileList);
                         OnFileDownloadedEvent(downloadResult);
@@ -1270,7 +1270,7 @@ namespace DorleZo
                     if (selectedFileItem.IsFileMetaDataExistsOnly == true)
                     {
                         LogStr = "실제 파일 데이터가 없습니다(파일 메타데이터만 존재)!";
-                        (this.ParentViewModel as IOverlay ?? this.Overlay)?.ToastAsync(LogStr, NotiLevel.INFO);
+                        (this.ParentViewModel as IOverlay ?? this.Overlay)?.ToastAsync(LogStr, NotiLevel.NORMAL);
 
                         downloadResult = new FileDownloadEventArgs<FileInfoViewModel>(false, false, saveFileList);
                         OnFileDownloadedEvent(downloadResult);
@@ -1289,7 +1289,7 @@ namespace DorleZo
                         else
                         {
                             LogStr = $"User Selected Folder is NULL!";
-                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                             return;
                         }
                     }
@@ -1328,21 +1328,21 @@ namespace DorleZo
                         else
                         {
                             LogStr = $"FileSaveSubFolderName is INVALID! = {FileSaveSubFolderName}";
-                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 
                             saveFilePath = Path.Combine(saveFolder, saveFileName);
                         }
                     }
 
                     LogStr = $"파일저장을 시작합니다 \r\n- 저장경로 ({saveFilePath})";
-                    Overlay.ToastAsync(LogStr, NotiLevel.INFO);
+                    Overlay.ToastAsync(LogStr, NotiLevel.NORMAL);
 
                     // 파일 정보를 변환하여 저장
-                    var fileInfo = Util.ConvertByteArrayToFile(fileItem.FileData!, saveFilePath);
+                    var fileInfo = Util.ConvertByteArrayToFile(fileItem.FileData!, saveFilePath, true);
                     if (fileInfo != null)
                     {
-                        LogStr = $"{Localization.Res.common_FileSave} {Localization.Res.common_Success}\r\n- {fileInfo.FullName}\r\n- 저장경로 ({saveFilePath})";
-                        LogUtil.AddLog(LogStr, LogType.INFO, LogSrcType.UI);
+                        LogStr = $"{FensaTia.Localization.Res.common_FileSave} {FensaTia.Localization.Res.common_Success}\r\n- {fileInfo.FullName}\r\n- 저장경로 ({saveFilePath})";
+                        LogUtil.AddLog(LogStr, LogType.INFO, LogSrcType.PC);
                         DialogManager.DisplayMessage(this.Overlay, LogStr);
 
                         downloadResult = new FileDownloadEventArgs<FileInfoViewModel>(true, true, saveFileList);
@@ -1350,22 +1350,22 @@ namespace DorleZo
                     }
                     else
                     {
-                        LogStr = $"{Localization.Res.common_FileSaveFailed}\r\n - fileInfo is NULL";
-                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                        LogStr = $"{FensaTia.Localization.Res.common_FileSaveFailed}\r\n - fileInfo is NULL";
+                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                         DialogManager.Alert(this.Overlay, LogStr);
 
-                        downloadResult = new FileDownloadEventArgs<FileInfoViewModel>(false, saveFileList: saveFileList);
+                        downloadResult = new FileDownloadEventArgs<FileInfoViewModel>(false, true, saveFileList);
                         OnFileDownloadedEvent(downloadResult);
                     }
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
 
                 // The failure event carries an empty list because the item being saved is not
                 // known at this point.
-                var downloadFail = new FileDownloadEventArgs<FileInfoViewModel>(false, saveFileList: Enumerable.Empty<FileInfoViewModel>());
+                var downloadFail = new FileDownloadEventArgs<FileInfoViewModel>(false, null, Enumerable.Empty<FileInfoViewModel>());
                 OnFileDownloadedEvent(downloadFail);
             }
             finally
@@ -1390,7 +1390,7 @@ namespace DorleZo
                     return;
                 }
 
-                LogUtil.AddLog("다중 파일 다운로드", LogType.INFO, LogSrcType.UI);
+                LogUtil.AddLog("다중 파일 다운로드", LogType.INFO, LogSrcType.PC);
 
                 var fileList = obj as IEnumerable<FileInfoViewModel>;
                 if (fileList != null)
@@ -1429,7 +1429,7 @@ namespace DorleZo
                         else
                         {
                             LogStr = $"User Selected Folder is NULL!";
-                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                             return;
                         }
                     }
@@ -1450,8 +1450,8 @@ namespace DorleZo
                         else
                         {
                             LogStr = $"FileSaveSubFolderName is INVALID! = {FileSaveSubFolderName}";
-                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
-                            Overlay.ToastAsync(LogStr, NotiLevel.INFO);
+                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
+                            Overlay.ToastAsync(LogStr, NotiLevel.NORMAL);
 
                             saveFolderInner = FileSaveFolderPath;
                         }
@@ -1461,7 +1461,7 @@ namespace DorleZo
                     // reported below.
                     var targetFileCount = fileList.Count();
                     LogStr = $"파일저장을 시작합니다 (총 {targetFileCount:N0}개)\r\n- 저장경로 ({saveFolderInner})";
-                    Overlay.ToastAsync(LogStr, NotiLevel.INFO);
+                    Overlay.ToastAsync(LogStr, NotiLevel.NORMAL);
 
                     var isAllFileSaved = true;
                     var saveFailList = new List<string>();
@@ -1480,14 +1480,14 @@ namespace DorleZo
                             if (IsFileDownloadPreActionDone == false)
                             {
                                 LogStr = $"파일 다운로드 전처리 수행 실패: {fileList}";
-                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                 DialogManager.Alert(this.Overlay, LogStr);
                                 return;
                             }
                             else
                             {
                                 LogStr = $"파일 다운로드 전처리 미수행: {fileList}";
-                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                 DialogManager.Alert(this.Overlay, LogStr);
                                 return;
                             }
@@ -1506,7 +1506,7 @@ namespace DorleZo
                             if (fileItem == null)
                             {
                                 LogStr = $"fileItem is NULL";
-                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 
                                 isAllFileSaved = false;
                                 saveFailList.Add($"{fileItem}");
@@ -1516,7 +1516,7 @@ namespace DorleZo
                             else if (fileItem.IsFileMetaDataExistsOnly == true)
                             {
                                 LogStr = $"실제 파일 데이터가 없습니다(파일 메타데이터만 존재)! fileItem={fileItem}";
-                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 
                                 isAllFileSaved = false;
                                 saveFailList.Add($"{fileItem}");
@@ -1526,7 +1526,7 @@ namespace DorleZo
                             else if (fileItem == null || fileItem.FileData.IsNullOrEmpty())
                             {
                                 LogStr = $"fileItem is NULL or EMPTY! fileItem={fileItem}";
-                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 
                                 isAllFileSaved = false;
                                 saveFailList.Add($"{fileItem}");
@@ -1557,7 +1557,7 @@ namespace DorleZo
 
 
                             // 파일 정보를 변환하여 저장
-                            var fileInfo = Util.ConvertByteArrayToFile(fileItemAcc.FileData!, saveFilePath);
+                            var fileInfo = Util.ConvertByteArrayToFile(fileItemAcc.FileData!, saveFilePath, true);
                             if (fileInfo == null)
                             {
                                 isAllFileSaved = false;
@@ -1567,7 +1567,7 @@ namespace DorleZo
                     });
 
                     LogStr = $"파일저장이 완료되었습니다!";
-                    Overlay.ToastAsync(LogStr, NotiLevel.INFO);
+                    Overlay.ToastAsync(LogStr, NotiLevel.NORMAL);
 
                     if (isAllFileSaved == false)
                     {
@@ -1581,14 +1581,14 @@ namespace DorleZo
                         // Successes are derived, e.g. 4 targets with 1 failure reports 3 saved.
                         var saveOkCount = targetFileCount - saveFailCount;
 
-                        LogStr = $"{Localization.Res.common_FileSaveFailed} \r\n- 성공:{saveOkCount}개 \r\n- 실패:{saveFailCount}개 \r\n- {saveFailReason}\r\n- 저장경로 ({saveFolderInner})";
-                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                        LogStr = $"{FensaTia.Localization.Res.common_FileSaveFailed} \r\n- 성공:{saveOkCount}개 \r\n- 실패:{saveFailCount}개 \r\n- {saveFailReason}\r\n- 저장경로 ({saveFolderInner})";
+                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                         DialogManager.Alert(this.Overlay, LogStr);
                     }
                     else
                     {
-                        LogStr = $"{Localization.Res.common_FileSave} {Localization.Res.common_Success}\r\n- {targetFileCount}개\r\n- 저장경로 ({saveFolderInner})";
-                        LogUtil.AddLog(LogStr, LogType.INFO, LogSrcType.UI);
+                        LogStr = $"{FensaTia.Localization.Res.common_FileSave} {FensaTia.Localization.Res.common_Success}\r\n- {targetFileCount}개\r\n- 저장경로 ({saveFolderInner})";
+                        LogUtil.AddLog(LogStr, LogType.INFO, LogSrcType.PC);
                         DialogManager.DisplayMessage(this.Overlay, LogStr);
                     }
                 }
@@ -1599,8 +1599,8 @@ namespace DorleZo
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
-                LogStr = $"{Localization.Res.common_FileSaveFailed} \r\n- {ex.GetType()}\r\n- {ex.Message}\r\n- {ex.StackTrace}";
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
+                LogStr = $"{FensaTia.Localization.Res.common_FileSaveFailed} \r\n- {ex.GetType()}\r\n- {ex.Message}\r\n- {ex.StackTrace}";
                 DialogManager.Alert(this.Overlay, LogStr);
             }
             finally
@@ -1629,7 +1629,7 @@ namespace DorleZo
                     return;
                 }
 
-                LogUtil.AddLog($"파일 추가:  obj={obj}", LogType.INFO, LogSrcType.UI);
+                LogUtil.AddLog($"파일 추가:  obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 var filesAdded = new List<FileInfoViewModel>();
                 FileAddRemoveEventArgs<FileInfoViewModel>? addFileResult = null;
@@ -1660,8 +1660,8 @@ namespace DorleZo
                         // drop only records an error message and adds nothing.
                         var filesText = ((IEnumerable<string>)obj).AggregatedPrint();
 
-                        LogStr = $"{Localization.Res.common_DragDrop} {Localization.Res.common_NotSupport}\r\n- {filesText}";
-                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                        LogStr = $"{FensaTia.Localization.Res.common_DragDrop} {FensaTia.Localization.Res.common_NotSupport}\r\n- {filesText}";
+                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                     }
                     else
                     {
@@ -1698,7 +1698,7 @@ namespace DorleZo
                                 // decides on its own.
                                 bool? shrinkOverride = IsFileSizeShrinkDisabled ? null : true;
 
-                                var fileItem = fileItemAcc.ToFileInfoViewModel(shrinkOverride: shrinkOverride);
+                                var fileItem = fileItemAcc.ToFileInfoViewModel(isFileSizeShrink: shrinkOverride);
                                 if (fileItem == null)
                                 {
                                     LogStr = $"파일 데이터 변환 실패\r\n- {file}";
@@ -1739,7 +1739,7 @@ namespace DorleZo
                                 {
                                     if (IsDebugMode == true)
                                     {
-                                        overlay.ToastAsync(fileItem.FileSizeShrinkDesc, NotiLevel.INFO);
+                                        overlay.ToastAsync(fileItem.FileSizeShrinkDesc, NotiLevel.NORMAL);
 
                                     }
                                 }
@@ -1754,7 +1754,7 @@ namespace DorleZo
                                 {
                                     LogStr = LogStr + $"\r\n파일 추가 실패. fileItem is NULL\r\n- {file}";
                                 }
-                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                             }
                         }
                     }
@@ -1768,11 +1768,11 @@ namespace DorleZo
                         // receive the old slot along with the new files.
                         filesAdded.Add(fileItemOld);
 
-                        var filesSelected = UtilUI.OpenFileDialog(Localization.Res.common_AddFile!, FileOpenFolderPath, "All files|*.*", false);
+                        var filesSelected = UtilUI.OpenFileDialog(FensaTia.Localization.Res.common_AddFile!, FileOpenFolderPath, "All files|*.*", false);
                         if (filesSelected.IsNullOrEmpty())
                         {
-                            LogStr = Localization.Res.common_NoSelectedFiles ?? "";
-                            LogUtil.AddLog(LogStr, LogType.INFO, LogSrcType.UI);
+                            LogStr = FensaTia.Localization.Res.common_NoSelectedFiles ?? "";
+                            LogUtil.AddLog(LogStr, LogType.INFO, LogSrcType.PC);
                         }
                         else
                         {
@@ -1817,7 +1817,7 @@ namespace DorleZo
                                         }
                                     }
 
-                                    var fileItem = fileItemAcc.ToFileInfoViewModel(shrinkOverride: shrinkOverride);
+                                    var fileItem = fileItemAcc.ToFileInfoViewModel(isFileSizeShrink: shrinkOverride);
                                     if (fileItem == null)
                                     {
                                         LogStr = $"파일 데이터 변환 실패\r\n- {file}";
@@ -1849,13 +1849,13 @@ namespace DorleZo
                                             if (IsFileAddPreActionDone == false)
                                             {
                                                 LogStr = $"파일 추가 전처리 수행 실패\r\n- {file}";
-                                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                                 return;
                                             }
                                             else
                                             {
                                                 LogStr = $"파일 추가 전처리 미수행\r\n- {file}";
-                                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                                 return;
                                             }
                                         }
@@ -1880,7 +1880,7 @@ namespace DorleZo
                                     {
                                         if (IsDebugMode == true)
                                         {
-                                            overlay.ToastAsync(fileItem.FileSizeShrinkDesc, NotiLevel.INFO);
+                                            overlay.ToastAsync(fileItem.FileSizeShrinkDesc, NotiLevel.NORMAL);
 
                                         }
                                     }
@@ -1896,7 +1896,7 @@ namespace DorleZo
                                     {
                                         LogStr = LogStr + $"\r\n파일 추가 실패. fileItem is NULL\r\n- {file}";
                                     }
-                                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                 }
 
 
@@ -1907,11 +1907,11 @@ namespace DorleZo
                     }
                     else
                     {
-                        var filesSelected = UtilUI.OpenFileDialog(Localization.Res.common_AddFile!, FileOpenFolderPath, "All files|*.*", false);
+                        var filesSelected = UtilUI.OpenFileDialog(FensaTia.Localization.Res.common_AddFile!, FileOpenFolderPath, "All files|*.*", false);
                         if (filesSelected.IsNullOrEmpty())
                         {
-                            LogStr = Localization.Res.common_NoSelectedFiles ?? "";
-                            LogUtil.AddLog(LogStr, LogType.INFO, LogSrcType.UI);
+                            LogStr = FensaTia.Localization.Res.common_NoSelectedFiles ?? "";
+                            LogUtil.AddLog(LogStr, LogType.INFO, LogSrcType.PC);
                         }
                         else
                         {
@@ -1940,7 +1940,7 @@ namespace DorleZo
 
                                     bool? shrinkOverride = IsFileSizeShrinkDisabled ? null : false;
 
-                                    var fileItem = fileItemAcc.ToFileInfoViewModel(shrinkOverride: shrinkOverride);
+                                    var fileItem = fileItemAcc.ToFileInfoViewModel(isFileSizeShrink: shrinkOverride);
                                     if (fileItem == null)
                                     {
                                         LogStr = $"파일 데이터 변환 실패\r\n- {file}";
@@ -1969,13 +1969,13 @@ namespace DorleZo
                                             if (IsFileAddPreActionDone == false)
                                             {
                                                 LogStr = $"파일 추가 전처리 수행 실패\r\n- {file}";
-                                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                                 return;
                                             }
                                             else
                                             {
                                                 LogStr = $"파일 추가 전처리 미수행\r\n- {file}";
-                                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                                 return;
                                             }
                                         }
@@ -2000,7 +2000,7 @@ namespace DorleZo
                                     {
                                         if (IsDebugMode == true)
                                         {
-                                            overlay.ToastAsync(fileItem.FileSizeShrinkDesc, NotiLevel.INFO);
+                                            overlay.ToastAsync(fileItem.FileSizeShrinkDesc, NotiLevel.NORMAL);
 
                                         }
                                     }
@@ -2015,7 +2015,7 @@ namespace DorleZo
                                     {
                                         LogStr = LogStr + $"\r\n파일 추가 실패. fileItem is NULL\r\n- {file}";
                                     }
-                                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                 }
                             }
                         }
@@ -2028,15 +2028,15 @@ namespace DorleZo
                 // the post-action, even if some files were added.
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
-                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                     DialogManager.Alert(this.Overlay, LogStr);
 
-                    addFileResult = new FileAddRemoveEventArgs<FileInfoViewModel>(false, isAdd: true, filesList: filesAdded);
+                    addFileResult = new FileAddRemoveEventArgs<FileInfoViewModel>(false, isAdd: true, fileList: filesAdded);
                     OnFileAddRemoveEvent(addFileResult);
                 }
                 else
                 {
-                    addFileResult = new FileAddRemoveEventArgs<FileInfoViewModel>(true, isAdd: true, filesList: filesAdded);
+                    addFileResult = new FileAddRemoveEventArgs<FileInfoViewModel>(true, isAdd: true, fileList: filesAdded);
                     OnFileAddRemoveEvent(addFileResult);
 
                     // 파일 추가 후처리 (예: 업로드 로그 기록)
@@ -2057,8 +2057,8 @@ namespace DorleZo
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
-                LogStr = $"{Localization.Res.common_AddFile} {Localization.Res.common_Fail}\r\n- {ex.GetType()}\r\n- {ex.Message}\r\n- {ex.StackTrace}";
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
+                LogStr = $"{FensaTia.Localization.Res.common_AddFile} {FensaTia.Localization.Res.common_Fail}\r\n- {ex.GetType()}\r\n- {ex.Message}\r\n- {ex.StackTrace}";
                 DialogManager.Alert(this.Overlay, LogStr);
             }
             finally
@@ -2092,25 +2092,22 @@ namespace DorleZo
                 var selectedFileItem = obj as FileInfoViewModel;
                 if (selectedFileItem != null)
                 {
-                    LogUtil.AddLog($"파일 삭제: selectedFileItem={selectedFileItem}", LogType.INFO, LogSrcType.UI);
+                    LogUtil.AddLog($"파일 삭제: selectedFileItem={selectedFileItem}", LogType.INFO, LogSrcType.PC);
 
                     // 파일 삭제 준비
                     IsFileDeletePreActionDone = null;
 
-                    var deleteAskMsg = Localization.Res.common_DeleteAsk + "\r\n- " + selectedFileItem.FileName;
+                    var deleteAskMsg = FensaTia.Localization.Res.common_DeleteAsk + "\r\n- " + selectedFileItem.FileName;
 
                     var result = DialogManager.Confirm(Overlay,
                                                 deleteAskMsg,
-                                                null,
-                                                isOverlayTransparent: false,
-                                                isNeedCloseButton: false,
-                                                isNeedOtherClickMessageBoxClose: false,
-                                                messageIconType: MessageBoxIconType.INFO);
+                                                subMessages: null,
+                                                iconType: MessageBoxIconType.INFO);
 
                     // Only Ok or Yes proceeds; any other dialog result exits without an event.
-                    if (result == DialogReturnType.Ok || result == DialogReturnType.Yes)
+                    if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                     {
-                        LogUtil.AddLog("Remove Item: " + selectedFileItem.FileName, LogType.WARN, LogSrcType.UI);
+                        LogUtil.AddLog("Remove Item: " + selectedFileItem.FileName, LogType.WARN, LogSrcType.PC);
 
                         filesRemoved.Add(selectedFileItem);
 
@@ -2124,13 +2121,13 @@ namespace DorleZo
                                 if (IsFileDeletePreActionDone == false)
                                 {
                                     LogStr = $"파일 삭제 전처리 수행 실패\r\n- {selectedFileItem}";
-                                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                     return;
                                 }
                                 else
                                 {
                                     LogStr = $"파일 삭제 전처리 미수행\r\n- {selectedFileItem}";
-                                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                     return;
                                 }
                             }
@@ -2144,7 +2141,7 @@ namespace DorleZo
                             // In positional mode a deleted file becomes a placeholder with the
                             // same key, ID, index and label, so the slot stays in place and the
                             // deletion can be tracked by key.
-                            var emptyFileItem = MakeEmptyFileItem("빈파일", AttatchedFileType.None, "", false, -1, selectedFileItem);
+                            var emptyFileItem = MakeEmptyFileItem("빈파일", AttatchedFileType.NONE, "", false, -1, selectedFileItem);
 
                             this.FileRawDataList!.ReplaceInList(selectedFileItem, emptyFileItem);
                         }
@@ -2165,7 +2162,7 @@ namespace DorleZo
                                         // 비어있는 파일 아이템이 없으면 추가
                                         if (this.FileRawDataList.Any(i => i.IsFileDataExists == false) == false)
                                         {
-                                            var emptyFileItem = MakeEmptyFileItem("빈파일", AttatchedFileType.None, "", false, MaxFileItemsCapacity - 1);
+                                            var emptyFileItem = MakeEmptyFileItem("빈파일", AttatchedFileType.NONE, "", false, MaxFileItemsCapacity - 1);
                                             this.FileRawDataList.Add(emptyFileItem);
                                         }
                                     }
@@ -2178,18 +2175,18 @@ namespace DorleZo
 
                         if (removeOk == false)
                         {
-                            LogStr = $"{Localization.Res.common_FileDelete} {Localization.Res.common_Fail}\r\n - {selectedFileItem.FileName}";
-                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                            LogStr = $"{FensaTia.Localization.Res.common_FileDelete} {FensaTia.Localization.Res.common_Fail}\r\n - {selectedFileItem.FileName}";
+                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                             DialogManager.Alert(this.Overlay, LogStr);
 
-                            removeFileResult = new FileAddRemoveEventArgs<FileInfoViewModel>(false, isAdd: false, filesList: filesRemoved);
+                            removeFileResult = new FileAddRemoveEventArgs<FileInfoViewModel>(false, isAdd: false, fileList: filesRemoved);
                             OnFileAddRemoveEvent(removeFileResult);
 
                             return;
                         }
                         else
                         {
-                            removeFileResult = new FileAddRemoveEventArgs<FileInfoViewModel>(true, isAdd: false, filesList: filesRemoved);
+                            removeFileResult = new FileAddRemoveEventArgs<FileInfoViewModel>(true, isAdd: false, fileList: filesRemoved);
                             OnFileAddRemoveEvent(removeFileResult);
 
                             // 파일 삭제 후처리 (예: 삭제 로그 기록)
@@ -2206,8 +2203,8 @@ namespace DorleZo
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
-                LogStr = $"{Localization.Res.common_FileDelete} {Localization.Res.common_Fail}\r\n - {ex.GetType()}\r\n - {ex.Message}\r\n - {ex.StackTrace}";
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
+                LogStr = $"{FensaTia.Localization.Res.common_FileDelete} {FensaTia.Localization.Res.common_Fail}\r\n - {ex.GetType()}\r\n - {ex.Message}\r\n - {ex.StackTrace}";
                 DialogManager.Alert(this.Overlay, LogStr);
             }
             finally
@@ -2243,25 +2240,22 @@ namespace DorleZo
                 // The selection is copied to a list first because removing items from the
                 // collection while enumerating it would throw.
                 List<FileInfoViewModel> selectedFileList = this.FileRawDataList!.Where(i => i.IsSelected == true).ToList();
-                LogUtil.AddLog($"다중 파일 삭제: selectedFileList Count={selectedFileList.Count}", LogType.INFO, LogSrcType.UI);
+                LogUtil.AddLog($"다중 파일 삭제: selectedFileList Count={selectedFileList.Count}", LogType.INFO, LogSrcType.PC);
 
                 // 파일 삭제 준비
                 IsFileDeletePreActionDone = null;
 
                 var selectedFileNames = selectedFileList.AggregatedPrint();
-                var deleteAskMsg = Localization.Res.common_DeleteAsk + "\r\n- " + selectedFileNames;
+                var deleteAskMsg = FensaTia.Localization.Res.common_DeleteAsk + "\r\n- " + selectedFileNames;
 
                 var result = DialogManager.Confirm(Overlay,
                                             deleteAskMsg,
-                                            null,
-                                            isOverlayTransparent: false,
-                                            isNeedCloseButton: false,
-                                            isNeedOtherClickMessageBoxClose: false,
-                                            messageIconType: MessageBoxIconType.INFO);
+                                            subMessages: null,
+                                            iconType: MessageBoxIconType.INFO);
 
-                if (result == DialogReturnType.Ok || result == DialogReturnType.Yes)
+                if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                 {
-                    LogUtil.AddLog("Remove Item: " + selectedFileNames, LogType.WARN, LogSrcType.UI);
+                    LogUtil.AddLog("Remove Item: " + selectedFileNames, LogType.WARN, LogSrcType.PC);
 
                     filesRemoved.AddRange(selectedFileList);
 
@@ -2275,13 +2269,13 @@ namespace DorleZo
                             if (IsFileDeletePreActionDone == false)
                             {
                                 LogStr = $"파일 삭제 전처리 수행 실패\r\n- {selectedFileList.Count()}";
-                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                 return;
                             }
                             else
                             {
                                 LogStr = $"파일 삭제 전처리 미수행\r\n- {selectedFileList.Count()}";
-                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                 return;
                             }
                         }
@@ -2297,7 +2291,7 @@ namespace DorleZo
                         if (removeResult == false)
                         {
                             removeOk = removeResult;
-                            LogUtil.AddLog($"item remove failed!\r\n - {selectedFileItem}", LogType.ERROR, LogSrcType.UI);
+                            LogUtil.AddLog($"item remove failed!\r\n - {selectedFileItem}", LogType.ERROR, LogSrcType.PC);
 
                             removeFailList.Add($"{selectedFileItem}");
                         }
@@ -2310,18 +2304,18 @@ namespace DorleZo
                         {
                             removeFailReason += $"\r\n -{saveFail}";
                         }
-                        LogStr = $"{Localization.Res.common_FileDelete} {Localization.Res.common_Fail} {removeFailReason}";
-                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                        LogStr = $"{FensaTia.Localization.Res.common_FileDelete} {FensaTia.Localization.Res.common_Fail} {removeFailReason}";
+                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                         DialogManager.Alert(this.Overlay, LogStr);
 
-                        removeFileResult = new FileAddRemoveEventArgs<FileInfoViewModel>(false, isAdd: false, filesList: filesRemoved);
+                        removeFileResult = new FileAddRemoveEventArgs<FileInfoViewModel>(false, isAdd: false, fileList: filesRemoved);
                         OnFileAddRemoveEvent(removeFileResult);
 
                         return;
                     }
                     else
                     {
-                        removeFileResult = new FileAddRemoveEventArgs<FileInfoViewModel>(true, isAdd: false, filesList: filesRemoved);
+                        removeFileResult = new FileAddRemoveEventArgs<FileInfoViewModel>(true, isAdd: false, fileList: filesRemoved);
                         OnFileAddRemoveEvent(removeFileResult);
                     }
                 }
@@ -2330,8 +2324,8 @@ namespace DorleZo
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
-                LogStr = $"{Localization.Res.common_FileDelete} {Localization.Res.common_Fail}\r\n - {ex.GetType()}\r\n - {ex.Message}\r\n - {ex.StackTrace}";
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
+                LogStr = $"{FensaTia.Localization.Res.common_FileDelete} {FensaTia.Localization.Res.common_Fail}\r\n - {ex.GetType()}\r\n - {ex.Message}\r\n - {ex.StackTrace}";
                 DialogManager.Alert(this.Overlay, LogStr);
             }
             finally
@@ -2360,7 +2354,7 @@ namespace DorleZo
 
                 if (obj is bool select)
                 {
-                    LogUtil.AddLog($"{Localization.Res.common_SelectAll}: select={select} ", LogType.INFO, LogSrcType.UI);
+                    LogUtil.AddLog($"{FensaTia.Localization.Res.common_SelectAll}: select={select} ", LogType.INFO, LogSrcType.PC);
 
                     foreach (var item in this.FileRawDataList!)
                     {
@@ -2375,8 +2369,8 @@ namespace DorleZo
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
-                LogStr = $"{Localization.Res.common_SelectAll} {Localization.Res.common_Fail}\r\n - {ex.GetType()}\r\n - {ex.Message}\r\n - {ex.StackTrace}";
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
+                LogStr = $"{FensaTia.Localization.Res.common_SelectAll} {FensaTia.Localization.Res.common_Fail}\r\n - {ex.GetType()}\r\n - {ex.Message}\r\n - {ex.StackTrace}";
                 DialogManager.Alert(this.Overlay, LogStr);
             }
         }
@@ -2406,7 +2400,7 @@ namespace DorleZo
                     return;
                 }
 
-                LogUtil.AddLog("이전 항목", LogType.INFO, LogSrcType.UI);
+                LogUtil.AddLog("이전 항목", LogType.INFO, LogSrcType.PC);
                 if (this.ItemCollectionView != null)
                 {
                     if (this.ItemCollectionView.CurrentItem != null)
@@ -2421,7 +2415,7 @@ namespace DorleZo
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 DialogManager.Alert(this.Overlay, LogStr);
             }
         }
@@ -2449,7 +2443,7 @@ namespace DorleZo
                     return;
                 }
 
-                LogUtil.AddLog("다음 항목", LogType.INFO, LogSrcType.UI);
+                LogUtil.AddLog("다음 항목", LogType.INFO, LogSrcType.PC);
                 if (this.ItemCollectionView != null)
                 {
                     if (this.ItemCollectionView.CurrentItem != null)
@@ -2464,7 +2458,7 @@ namespace DorleZo
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 DialogManager.Alert(this.Overlay, LogStr);
             }
         }
@@ -2484,7 +2478,7 @@ namespace DorleZo
                     return;
                 }
 
-                LogUtil.AddLog("화면 캡쳐", LogType.INFO, LogSrcType.UI);
+                LogUtil.AddLog("화면 캡쳐", LogType.INFO, LogSrcType.PC);
 
                 LogStr = null;
 
@@ -2523,7 +2517,7 @@ namespace DorleZo
                                 if (result == null)
                                 {
                                     LogStr = $"화면 캡쳐 결과가 없습니다(rawData)";
-                                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                     DialogManager.Alert(this.Overlay, LogStr);
                                     return;
                                 }
@@ -2552,7 +2546,7 @@ namespace DorleZo
                                         compareResultDesc = $"원본파일    \r\n- Width:{source.PixelWidth}\r\n- Height: {source.PixelHeight}\r\n- ByteLength: {Util.DataSizeToHumanReadable(orgBytes.Length)}" +
                                             $"\r\n------------------------------\r\n압축파일\r\n- Width:{orgBytesShrinked.Width}\r\n- Height: {orgBytesShrinked.Height}" +
                                             $"\r\n- ByteLength: {Util.DataSizeToHumanReadable(orgBytesShrinked.ByteLength)}\r\n- QualityUsed: {orgBytesShrinked.QualityUsed}";
-                                        LogUtil.AddLog(compareResultDesc, LogType.INFO, LogSrcType.UI);
+                                        LogUtil.AddLog(compareResultDesc, LogType.INFO, LogSrcType.PC);
 
                                         // The shrunk bytes are used only when smaller than the
                                         // original capture.
@@ -2563,25 +2557,25 @@ namespace DorleZo
                                     }
                                     else
                                     {
-                                        LogUtil.AddLog("BitmapSourceShrink result NULL", LogType.ERROR, LogSrcType.UI);
+                                        LogUtil.AddLog("BitmapSourceShrink result NULL", LogType.ERROR, LogSrcType.PC);
                                     }
                                 }
                                 else
                                 {
                                     LogStr = $"화면 캡쳐 이미지 생성 실패!(MakeBitmapImageFromByteArray)";
-                                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                                     DialogManager.Alert(this.Overlay, LogStr);
                                     return;
                                 }
 
                                 // Captures are always stored as Jpg under a timestamp name and
-                                // marked Edit, so replacing a slot carries its key over.
+                                // marked UPDATE, so replacing a slot carries its key over.
                                 var item = new FileInfoViewModel(null)
                                 {
                                     FileName = $"ScreenCapture_{DateTime.Now:yyyyMMddHHmmss}",
-                                    FileType = AttatchedFileType.Jpg,
+                                    FileType = AttatchedFileType.JPG,
                                     FileData = finalBytes,
-                                    SetType = ManipulationType.Edit,
+                                    SetType = ManipulationType.UPDATE,
                                     FileSizeShrinkDesc = compareResultDesc,
                                 };
 
@@ -2612,7 +2606,7 @@ namespace DorleZo
 
                     if (string.IsNullOrWhiteSpace(LogStr) == false)
                     {
-                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                         DialogManager.Alert(this.Overlay, LogStr);
                     }
                 }
@@ -2625,7 +2619,7 @@ namespace DorleZo
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
 
                 DialogManager.Alert(this.Overlay, LogStr);
             }
@@ -2650,7 +2644,7 @@ namespace DorleZo
                     return;
                 }
 
-                LogUtil.AddLog($"화면 캡쳐 지연 항목 선택: obj={obj}", LogType.INFO, LogSrcType.UI);
+                LogUtil.AddLog($"화면 캡쳐 지연 항목 선택: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 if (obj is FileInfoViewModel oldFile)
                 {
@@ -2664,7 +2658,7 @@ namespace DorleZo
                     if (result == null)
                     {
                         LogStr = $"화면 캡쳐 결과가 없습니다(rawData)";
-                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                         DialogManager.Alert(this.Overlay, LogStr);
                         return;
                     }
@@ -2693,7 +2687,7 @@ namespace DorleZo
                             compareResultDesc = $"원본파일    \r\n- Width:{source.PixelWidth}\r\n- Height: {source.PixelHeight}\r\n- ByteLength: {Util.DataSizeToHumanReadable(orgBytes.Length)}" +
                                 $"\r\n------------------------------\r\n압축파일\r\n- Width:{orgBytesShrinked.Width}\r\n- Height: {orgBytesShrinked.Height}" +
                                 $"\r\n- ByteLength: {Util.DataSizeToHumanReadable(orgBytesShrinked.ByteLength)}\r\n- QualityUsed: {orgBytesShrinked.QualityUsed}";
-                            LogUtil.AddLog(compareResultDesc, LogType.INFO, LogSrcType.UI);
+                            LogUtil.AddLog(compareResultDesc, LogType.INFO, LogSrcType.PC);
 
                             if (orgBytesShrinked.Data!.Length < orgBytes.Length)
                             {
@@ -2702,13 +2696,13 @@ namespace DorleZo
                         }
                         else
                         {
-                            LogUtil.AddLog("BitmapSourceShrink result NULL", LogType.ERROR, LogSrcType.UI);
+                            LogUtil.AddLog("BitmapSourceShrink result NULL", LogType.ERROR, LogSrcType.PC);
                         }
                     }
                     else
                     {
                         LogStr = $"화면 캡쳐 이미지 생성 실패!(MakeBitmapImageFromByteArray)";
-                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                         DialogManager.Alert(this.Overlay, LogStr);
                         return;
                     }
@@ -2716,9 +2710,9 @@ namespace DorleZo
                     var item = new FileInfoViewModel(null)
                     {
                         FileName = $"ScreenCapture_{DateTime.Now:yyyyMMddHHmmss}",
-                        FileType = AttatchedFileType.Jpg,
+                        FileType = AttatchedFileType.JPG,
                         FileData = finalBytes,
-                        SetType = ManipulationType.Edit,
+                        SetType = ManipulationType.UPDATE,
                         FileSizeShrinkDesc = compareResultDesc,
                     };
 
@@ -2749,13 +2743,13 @@ namespace DorleZo
 
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
-                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                     DialogManager.Alert(this.Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 DialogManager.Alert(this.Overlay, LogStr);
             }
             finally
@@ -2785,7 +2779,7 @@ namespace DorleZo
                     return;
                 }
 
-                LogUtil.AddLog($"이미지 회전", LogType.INFO, LogSrcType.UI);
+                LogUtil.AddLog($"이미지 회전", LogType.INFO, LogSrcType.PC);
 
                 if (obj is FileInfoViewModel)
                 {
@@ -2796,7 +2790,7 @@ namespace DorleZo
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
             finally
             {
@@ -2847,7 +2841,7 @@ namespace DorleZo
 
             if (string.IsNullOrWhiteSpace(LogStr) == false)
             {
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.UI);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
 
             // CanExecute 재평가
@@ -3012,7 +3006,7 @@ namespace DorleZo
                         // Key and ID pass to the new item only when the slot held an existing,
                         // edited entry, so the replacement keeps its identity for whoever stores
                         // it; other states keep the new item's own key.
-                        if (oldItem.SetType == ManipulationType.Changed || oldItem.SetType == ManipulationType.Edit)
+                        if (oldItem.SetType == ManipulationType.UPDATE)
                         {
                             newItem!.FileKey = oldItem.FileKey;
                             newItem!.FileID = oldItem.FileID;
@@ -3028,7 +3022,7 @@ namespace DorleZo
                     }
                     else
                     {
-                        LogUtil.AddLog($"OldItem Not Exist in IsPositional Type!, oldIndex={oldIndex} ", LogType.ERROR, LogSrcType.UI);
+                        LogUtil.AddLog($"OldItem Not Exist in IsPositional Type!, oldIndex={oldIndex} ", LogType.ERROR, LogSrcType.PC);
                     }
                 }
                 else
@@ -3078,7 +3072,7 @@ namespace DorleZo
                             {
                                 var emptyItems = FileRawDataList!.Where(i => i.IsFileDataExists == false);
 
-                                LogUtil.AddLog($"Will Remove Empty Item Container:  emptyItem count={emptyItems.Count()} ", LogType.INFO, LogSrcType.UI);
+                                LogUtil.AddLog($"Will Remove Empty Item Container:  emptyItem count={emptyItems.Count()} ", LogType.INFO, LogSrcType.PC);
 
                                 if (emptyItems.Any())
                                 {
@@ -3086,7 +3080,7 @@ namespace DorleZo
                                     var emptyItem = FileRawDataList!.Remove(removeTargetEmptyItem!);
                                     if (emptyItem == false)
                                     {
-                                        LogUtil.AddLog($"emptyItem remove failed! {removeTargetEmptyItem!.FileName} ", LogType.ERROR, LogSrcType.UI);
+                                        LogUtil.AddLog($"emptyItem remove failed! {removeTargetEmptyItem!.FileName} ", LogType.ERROR, LogSrcType.PC);
                                     }
                                 }
 
@@ -3108,12 +3102,12 @@ namespace DorleZo
                 FileItemCount = this.FileRawDataList?.Where(i => i.IsDummy == false)?.Count() ?? 0;
 
                 LogUtil.AddLog($"파일 추가: file={newItem} ",
-                                LogType.INFO, LogSrcType.UI);
+                                LogType.INFO, LogSrcType.PC);
                 return (true, errDesc);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 // Any exception becomes a failed result instead of escaping, so the add loops can
                 // gather the message and keep going.
                 return (false, $"파일 추가 실패: file={newItem}");
@@ -3171,7 +3165,7 @@ namespace DorleZo
                 {
                     if (oldIndex != -1)
                     {
-                        if (oldItem.SetType == ManipulationType.Changed || oldItem.SetType == ManipulationType.Edit)
+                        if (oldItem.SetType == ManipulationType.UPDATE)
                         {
                             newItem!.FileKey = oldItem.FileKey;
                             newItem!.FileID = oldItem.FileID;
@@ -3185,7 +3179,7 @@ namespace DorleZo
                     }
                     else
                     {
-                        LogUtil.AddLog($"OldItem Not Exist in IsPositional Type!, oldIndex={oldIndex} ", LogType.ERROR, LogSrcType.UI);
+                        LogUtil.AddLog($"OldItem Not Exist in IsPositional Type!, oldIndex={oldIndex} ", LogType.ERROR, LogSrcType.PC);
                     }
                 }
                 else
@@ -3209,7 +3203,7 @@ namespace DorleZo
                         {
                             var emptyItems = FileRawDataList!.Where(i => i.IsFileDataExists == false);
 
-                            LogUtil.AddLog($"Will Remove Empty Item Container:  emptyItem count={emptyItems.Count()} ", LogType.INFO, LogSrcType.UI);
+                            LogUtil.AddLog($"Will Remove Empty Item Container:  emptyItem count={emptyItems.Count()} ", LogType.INFO, LogSrcType.PC);
 
                             if (emptyItems.Any())
                             {
@@ -3217,7 +3211,7 @@ namespace DorleZo
                                 var emptyItem = FileRawDataList!.Remove(removeTargetEmptyItem!);
                                 if (emptyItem == false)
                                 {
-                                    LogUtil.AddLog($"emptyItem remove failed! {removeTargetEmptyItem!.FileName} ", LogType.ERROR, LogSrcType.UI);
+                                    LogUtil.AddLog($"emptyItem remove failed! {removeTargetEmptyItem!.FileName} ", LogType.ERROR, LogSrcType.PC);
                                 }
                             }
 
@@ -3230,12 +3224,12 @@ namespace DorleZo
                 FileItemCount = this.FileRawDataList?.Where(i => i.IsDummy == false)?.Count() ?? 0;
 
                 LogUtil.AddLog($"파일 추가: file={newItem} ",
-                                LogType.INFO, LogSrcType.UI);
+                                LogType.INFO, LogSrcType.PC);
                 return (true, errDesc);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 return (false, $"파일 추가 실패: file={newItem}");
             }
 
@@ -3264,12 +3258,12 @@ namespace DorleZo
                 var foundFiles = FileRawDataList!.Where(i => i.FileIndex == item.FileIndex);
                 int count = foundFiles.Count();
 
-                LogUtil.AddLog($"TakeItemsOnSameFileIndex Result = {count}", LogType.INFO, LogSrcType.UI);
+                LogUtil.AddLog($"TakeItemsOnSameFileIndex Result = {count}", LogType.INFO, LogSrcType.PC);
                 return foundFiles;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 return null;
             }
         }
@@ -3307,9 +3301,9 @@ namespace DorleZo
 
             // The message shows the whole list count, placeholders included, while the check above
             // counts filled items only, so the two numbers can differ.
-            var desc = $"{Localization.Res.common_ExceedItemCountLimit}: 현재수량 {this.FileRawDataList!.Count()} / 최대수량 {this.MaxFileItemsCapacity}";
+            var desc = $"{FensaTia.Localization.Res.common_ExceedItemCountLimit}: 현재수량 {this.FileRawDataList!.Count()} / 최대수량 {this.MaxFileItemsCapacity}";
 
-            LogUtil.AddLog(desc, LogType.ERROR, LogSrcType.UI);
+            LogUtil.AddLog(desc, LogType.ERROR, LogSrcType.PC);
             return (true, desc);
         }
 
@@ -3324,9 +3318,9 @@ namespace DorleZo
             // byte more is refused.
             if (fileItem.FileSize > maxFileSize)
             {
-                var desc = $"{Localization.Res.common_FileSizeLimitExceed} ({Localization.Res.common_Max} {Util.DataSizeToHumanReadable(MaxFileItemSize)}) : {fileItem}";
+                var desc = $"{FensaTia.Localization.Res.common_FileSizeLimitExceed} ({FensaTia.Localization.Res.common_Max} {Util.DataSizeToHumanReadable(MaxFileItemSize)}) : {fileItem}";
 
-                LogUtil.AddLog(desc, LogType.ERROR, LogSrcType.UI);
+                LogUtil.AddLog(desc, LogType.ERROR, LogSrcType.PC);
                 return (true, desc);
             }
 
@@ -3342,7 +3336,7 @@ namespace DorleZo
         /// <returns></returns>
         private FileInfoViewModel MakeEmptyFileItem(
                                                     string? fileName = "빈파일",
-                                                    AttatchedFileType fileType = AttatchedFileType.None,
+                                                    AttatchedFileType fileType = AttatchedFileType.NONE,
                                                     string displayName = "",
                                                     bool isDisplayNameMarked = false,
                                                     int index = -1,
@@ -3352,7 +3346,7 @@ namespace DorleZo
             if (oldFileItem != null)
             {
                 // A placeholder replacing a deleted file keeps the old key, ID, index, label and
-                // memo and is marked Edit, so the removal can be matched to the stored record.
+                // memo and is marked UPDATE, so the removal can be matched to the stored record.
                 fileItem = new FileInfoViewModel(this)    // VM에 의해 생성된 객체
                 {
                     FileKey = oldFileItem.FileKey,
@@ -3363,7 +3357,7 @@ namespace DorleZo
                     IsDisplayNameMarked = oldFileItem.IsDisplayNameMarked,
                     Memo = oldFileItem.Memo,
 
-                    SetType = ManipulationType.Edit,
+                    SetType = ManipulationType.UPDATE,
                 };
             }
             else

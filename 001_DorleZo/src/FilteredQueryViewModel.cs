@@ -175,7 +175,7 @@ public class FilteredQueryViewModel : DialogViewModel
         catch ( Exception ex ) {
             // Exceptions are logged with type, message and stack trace and then swallowed, so a
             // failing click never reaches the dispatcher.
-            LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error );
+            LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR );
         }
     }
     // ISaveCommand.. Implements ====================
@@ -193,7 +193,7 @@ public class FilteredQueryViewModel : DialogViewModel
             LogUtil.AddLog( $"저장 버튼 클릭" );
         }
         catch ( Exception ex ) {
-            LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error );
+            LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR );
         }
     }
     // IExcelSavetCommand.. Implements ====================
@@ -217,7 +217,7 @@ public class FilteredQueryViewModel : DialogViewModel
             Util.OpenUrl( "http://portal.example/support" );
         }
         catch ( Exception ex ) {
-            LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error );
+            LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR );
         }
     }
     #endregion

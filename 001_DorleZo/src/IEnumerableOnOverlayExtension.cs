@@ -17,7 +17,7 @@ namespace DorleZo
             // Count() enumerates the whole collection, and a null collection throws.
             if (collection.Count() > 1)
             {
-                overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Info);
+                overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
                 return true;
             }
             return false;

@@ -1,3 +1,5 @@
+using LanvoRix;
+
 namespace DorleZo;
 
 
@@ -7,7 +9,7 @@ namespace DorleZo;
 public interface IOverlay
 {
 
-    public void ToastAsync(string message, NotiLevel level = NotiLevel.SnackbarConfirm);
+    public void ToastAsync(string message, NotiLevel level = NotiLevel.NORMAL);
 
     /// <summary>
     /// Runs the action with a progress reporter; the flags choose how messages and errors are

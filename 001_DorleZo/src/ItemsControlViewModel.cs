@@ -24,7 +24,7 @@ using System.Windows.Input;
 
 namespace DorleZo
 {
-    public class ItemsControlViewModel<TPageQueryItemPayload, T> : ViewModels.DialogViewModel
+    public class ItemsControlViewModel<TPageQueryItemPayload, T> : DialogViewModel
     {
         #region Constructors
         public ItemsControlViewModel(ViewModelBase parent = null) : base(parent)
@@ -910,20 +910,20 @@ namespace DorleZo
 
             if (item is IBookMark bookmark)
             {
-                BookMarkStatus nextstatus = BookMarkStatus.None;
-                // Bookmarked items toggle between BookMarkOn and BookMarkOff. Unbookmarked items
-                // toggle between None and NoBookMark. Any other pairing throws, and the status
+                BookMarkStatus nextstatus = BookMarkStatus.NO;
+                // Bookmarked items toggle between YES and YES marked for removal. Unbookmarked items
+                // toggle between NO and NO marked for adding. Any other pairing throws, and the status
                 // stays unchanged.
                 if (bookmark.IsBookmarked)
                 {
                     switch (bookmark.BookMarkStat)
                     {
-                        case BookMarkStatus.BookMarkOn:
-                            nextstatus = BookMarkStatus.BookMarkOff;
+                        case BookMarkStatus.YES:
+                            nextstatus = BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE;
                             break;
 
-                        case BookMarkStatus.BookMarkOff:
-                            nextstatus = BookMarkStatus.BookMarkOn;
+                        case BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE:
+                            nextstatus = BookMarkStatus.YES;
                             break;
 
                         default:
@@ -934,12 +934,12 @@ namespace DorleZo
                 {
                     switch (bookmark.BookMarkStat)
                     {
-                        case BookMarkStatus.None:
-                            nextstatus = BookMarkStatus.NoBookMark;
+                        case BookMarkStatus.NO:
+                            nextstatus = BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD;
                             break;
 
-                        case BookMarkStatus.NoBookMark:
-                            nextstatus = BookMarkStatus.None;
+                        case BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD:
+                            nextstatus = BookMarkStatus.NO;
                             break;
 
                         default:
@@ -1034,12 +1034,12 @@ namespace DorleZo
                 if(ItemCollectionView is not null)
                 {
                     var deleteAskMessage = $"{Res.common_DeleteAsk}\r\n- {item.DisplayName}";
-                    // Removal waits for the confirmation dialog. Only Positive or Affirmative
+                    // Removal waits for the confirmation dialog. Only YES or OK
                     // removes the item; any other answer reports a removal of 0 items.
                     var result = DialogManager.Confirm(Overlay, deleteAskMessage, null, false);
 
-                    if (result == DialogReturnType.Positive ||
-                        result == DialogReturnType.Affirmative)
+                    if (result == DialogReturnType.YES ||
+                        result == DialogReturnType.OK)
                     {
                         LogUtil.AddLog($"Remove Item: {item.DisplayName}", LogType.INFO);
                         // Removing through the view removes the item from Items. The view's
@@ -1140,7 +1140,7 @@ namespace DorleZo
                 }
                 else
                 {
-                    UtilUI.SetClipboardText(str);
+                    Clipboard.SetText(str);
                 }
             }
         }
@@ -1483,7 +1483,7 @@ namespace DorleZo
                             isSelected, 
                             item, 
                             isEnabled,
-                            isFavorite: false,
+                            isHighlighted: false,
                             isBookmarked: isBookmarked,
                             category: GetItemCategoryDelegate?.Invoke(item));
                     });
@@ -1507,7 +1507,7 @@ namespace DorleZo
                             isSelected, 
                             item, 
                             isEnabled,
-                            isFavorite: false,
+                            isHighlighted: false,
                             isBookmarked: isBookmarked,
                             category: GetItemCategoryDelegate?.Invoke(item));
                     });
@@ -1603,7 +1603,7 @@ namespace DorleZo
                         isSelected, 
                         item, 
                         isEnabled, 
-                        isFavorite: false,
+                        isHighlighted: false,
                         isBookmarked: isBookmarked,
                         category: GetItemCategoryDelegate?.Invoke(item));
 

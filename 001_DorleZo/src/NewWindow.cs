@@ -131,7 +131,7 @@ public static class NewWindow
 	public static T Create<T>(WindowViewModel viewModel, IOverlay overlay) where T : WindowBase
 	{
 		// With no overlay, the currently active window's view model becomes the owner.
-		return Create<T>(viewModel, overlay?.GetWindowViewModel() ?? GetActiveWindowViewModel());
+		return Create<T>(viewModel, (ViewModelBase)(overlay?.GetWindowViewModel() ?? GetActiveWindowViewModel()));
 	}
 
     public static TViewModel ShowWindow<TWindow, TViewModel>(
@@ -146,7 +146,7 @@ public static class NewWindow
 
 	    TViewModel viewModel = createViewModel();
 
-	    TWindow window = Create<TWindow>(viewModel, overlay?.GetWindowViewModel());
+	    TWindow window = Create<TWindow>(viewModel, (ViewModelBase)overlay?.GetWindowViewModel());
 
         try
         {
@@ -216,7 +216,7 @@ public static class NewWindow
 
         TViewModel viewModel = createViewModel();
 
-        window = Create<TWindow>((WindowViewModel)viewModel, overlay?.GetWindowViewModel());
+        window = Create<TWindow>((WindowViewModel)viewModel, (ViewModelBase)overlay?.GetWindowViewModel());
 
         if (loadAsync != null)
         {

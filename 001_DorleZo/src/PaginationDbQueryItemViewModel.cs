@@ -4,30 +4,8 @@ using LanvoRix;
 using FensaTia;
 
 namespace DorleZo;
-/// <summary>
-/// Order values repeat between the sort group and the page group, so they only rank within a group.
-/// </summary>
-public enum PageMoveType
-{
-	[Display(Name = "LToH", Description = "新しい順", Order = 40)]
-	NewToOld,
-	[Display(Name = "LToH", Description = "古い順", Order = 30)]
-	OldToNew,
-	[Display(Name = "LToH", Description = "短い順", Order = 20)]
-	ShortToLong,
-	[Display(Name = "HToL", Description = "長い順", Order = 10)]
-	LongToShort,
-	[Display(Name = "First", Description = "最初のページ", Order = 40)]
-	ToFirstPage,
-	[Display(Name = "Previous", Description = "前のページ", Order = 30)]
-	ToPreviousPage,
-	[Display(Name = "Next", Description = "次のページ", Order = 20)]
-	ToNextPage,
-	[Display(Name = "Last", Description = "最後のページ", Order = 10)]
-	ToLastPage,
-	[Display(Name = "To", Description = "指定のページ", Order = 5)]
-	ToSpecifiedPage,
-}
+// PageMoveType: the copy built is PageMoveType.cs (Paginator uses its members); the second
+// declaration that stood here (NewToOld ... ToSpecifiedPage) was a repeat of the name that no caller used.
 public class QueryFilterInfo
 {
 	public bool UseFilter { get; set; }
@@ -63,7 +41,7 @@ public class PaginationQueryItemViewModel : ViewModelBase
         this.PageMoveType = pageMoveType;
         // Description is read from the Display attribute once; PageMoveType cannot change later
         // because its setter is private.
-        PageMoveTypeDescription = pageMoveType.GetDisplayAttributeInfo(DisplayAttrType.Description);
+        PageMoveTypeDescription = pageMoveType.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
         CurrentPageIndex = currentPageIndex;
         TargetPageIndex = targetPageIndex;
         ItemsPerPageCount = itemsPerPageCount;

@@ -45,7 +45,7 @@ public class ScrollSyncViewModel : ViewModelBase
     public ICommand ScrollOffsetSyncCommand => new RelayCommand<object>(obj =>
     {
         // Expects a two-element tuple (vertical, horizontal) of doubles; anything else is ignored.
-        if (obj is ITuple (double newVertOffset, double newHorzOffset))
+        if (obj is (double newVertOffset, double newHorzOffset))
         {
             // ScrollType is treated as flags, so a value with both VERTICAL and HORIZONTAL syncs
             // both offsets.

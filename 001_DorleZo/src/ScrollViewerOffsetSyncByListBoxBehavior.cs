@@ -95,7 +95,7 @@ public class ScrollViewerOffsetSyncByListBoxBehavior : Behavior<ListBox>
         base.OnAttached();
         // This line assigns to the dependency property, so any ScrollViewer binding set in markup
         // is replaced by the visual child found here.
-        ScrollViewer = UtilUI.FindVisualChild<ScrollViewer>(AssociatedObject);
+        ScrollViewer = DataGridScrollIntoViewBehavior.FindVisualChild<ScrollViewer>(AssociatedObject);
         // If the ListBox has no template-generated ScrollViewer yet, attaching fails instead of
         // leaving the offset callbacks to hit null later.
         if (ScrollViewer is null) throw new InvalidOperationException("ScrollViewer Not Found");

@@ -98,7 +98,7 @@ namespace DorleZo
                 // CanExecute and Execute both receive the ScrollViewer itself as the parameter.
                 if (temp is not null && temp.CanExecute(_grid))
                 {
-                    LogUtil.AddLog($"VerticalChange={e.VerticalChange} / VerticalOffset={e.VerticalOffset} /  ExtentHeight={e.ExtentHeight} / ExtentHeightChange={e.ExtentHeightChange}", debUG: true);
+                    LogUtil.AddLog($"VerticalChange={e.VerticalChange} / VerticalOffset={e.VerticalOffset} /  ExtentHeight={e.ExtentHeight} / ExtentHeightChange={e.ExtentHeightChange}", LogType.DEBUG);
 
                     // A disabled viewer logs the event but never runs the command.
                     if (false==_grid.IsEnabled)
@@ -108,7 +108,7 @@ namespace DorleZo
                     var changeHor = Math.Abs(e.HorizontalChange);
                     var offsetVer = e.VerticalOffset;
                     var offsetHor = e.HorizontalOffset;
-                    LogUtil.AddLog($"verChanget={changeVer} / horChange={changeHor}", debUG: true);
+                    LogUtil.AddLog($"verChanget={changeVer} / horChange={changeHor}", LogType.DEBUG);
                     // Only vertical jumps over 40 units run the command; small steps and
                     // horizontal-only scrolls are ignored, and so is a change of exactly 40.
                     if (40 < changeVer)
@@ -150,7 +150,7 @@ namespace DorleZo
 
             if (_grid is not null)
             {
-                LogUtil.AddLog($"VerticalChange={e.VerticalChange} / VerticalOffset={e.VerticalOffset} /  ExtentHeight={e.ExtentHeight} / ExtentHeightChange={e.ExtentHeightChange}", debUG: true);
+                LogUtil.AddLog($"VerticalChange={e.VerticalChange} / VerticalOffset={e.VerticalOffset} /  ExtentHeight={e.ExtentHeight} / ExtentHeightChange={e.ExtentHeightChange}", LogType.DEBUG);
 
                 var temp = ScrollViewerProperties.GetEndScrollByOffsetCommand(_grid);
                 if (temp is not null && temp.CanExecute(_grid))
@@ -163,7 +163,7 @@ namespace DorleZo
                     var offsetVer = e.VerticalOffset;
                     var offsetHor = e.HorizontalOffset;
                     var abs = Math.Abs(verOffsetOld - offsetVer);
-                    LogUtil.AddLog($"verChanget={changeVer} / horChange={changeHor} / verOffset={offsetVer} / horOffset={offsetHor} ", debUG: true);
+                    LogUtil.AddLog($"verChanget={changeVer} / horChange={changeHor} / verOffset={offsetVer} / horOffset={offsetHor} ", LogType.DEBUG);
                     // Fires on vertical moves of 3 units or more, passing a (vertical, horizontal)
                     // offset tuple; the command must accept that tuple type.
                     if (3 <= changeVer)

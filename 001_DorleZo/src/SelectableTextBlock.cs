@@ -94,7 +94,7 @@ public class SelectableTextBlock : TextBlock
 
             if (IsAutoCopy)
             {
-                FensaTia.UtilUI.SetClipboardText(_selectedText);   // クリップボード取り込み
+                Clipboard.SetText(_selectedText);   // クリップボード取り込み
             }
 
         }
@@ -173,7 +173,7 @@ public class SelectableTextBlock : TextBlock
         // loss, clears the highlight and applies the captured binding again.
         if (e.Key == Key.C && Keyboard.Modifiers == ModifierKeys.Control)            // txtBoxでのCtrl+Cは異常動作するのでここで動作させる
         {
-            FensaTia.UtilUI.SetClipboardText(_selectedText);
+            Clipboard.SetText(_selectedText);
         }
         else if (e.Key == Key.Enter)
         {

@@ -279,11 +279,11 @@ namespace DorleZo
 			catch (COMException ex)
 			{
 				// Outlook 등에서 복사한 내용을 붙여넣으면 클립보드 데이터를 읽지 못하는 경우가 있음 (CLIPBRD_E_BAD_DATA)
-				LogUtil.AddLog($"클립보드 데이터 읽기 실패: {ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"클립보드 데이터 읽기 실패: {ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 			finally
 			{

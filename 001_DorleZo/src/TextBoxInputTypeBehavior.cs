@@ -20,7 +20,7 @@ namespace DorleZo
 		public static readonly DependencyProperty InputModeProperty = DependencyProperty.Register(nameof(InputMode),
 																								  typeof(TextInputMode),
 																								  typeof(TextBoxInputTypeBehavior),
-																								  new PropertyMetadata(TextInputMode.All, OnInputModeChanged));
+																								  new PropertyMetadata(TextInputMode.Default, OnInputModeChanged));
 
 		public static readonly DependencyProperty InputModeRegexPatternProperty
 			= DependencyProperty.Register("InputModeRegexPattern",
@@ -169,13 +169,13 @@ namespace DorleZo
 			var maxBytes = MaxBytes;
 
 			// With the default mode and no byte limit there is nothing to check.
-			if (maxBytes == int.MaxValue && InputMode == TextInputMode.All)
+			if (maxBytes == int.MaxValue && InputMode == TextInputMode.Default)
 			{
 				return;
 			}
 
 			// IME 상태에서 스페이스바는 Key.ImeProcess 오면서 Key.Space 로 인식 못하므로...
-			if (InputMode != TextInputMode.All &&
+			if (InputMode != TextInputMode.Default &&
 				e.Key == Key.Space)
 			{
 				e.Handled = true;
@@ -367,7 +367,7 @@ namespace DorleZo
 
 				switch (InputMode)
 				{
-					case TextInputMode.All:
+					case TextInputMode.Default:
 						break;
 					case TextInputMode.Digit:
 					case TextInputMode.PhoneNumber:

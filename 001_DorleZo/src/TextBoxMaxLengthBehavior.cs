@@ -114,13 +114,13 @@ namespace DorleZo
             }
             catch (COMException ex)
             {
-                LogUtil.AddLog($"클립보드 데이터 읽기 실패: {ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.InfoError, LogSrcType.Frm);
+                LogUtil.AddLog($"클립보드 데이터 읽기 실패: {ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 e.CancelCommand();
                 return;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.InfoError, LogSrcType.Frm);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 e.CancelCommand();
                 return;
             }
@@ -185,7 +185,7 @@ namespace DorleZo
 
             if (inputLength > MaxLength)
             {
-                LogUtil.AddLog($"Input Text Length is Exceed!  InputLength={inputLength} / MaxLength={MaxLength} / MaxLengthAsByte={MaxLengthAsByte}", LogType.WarnWarn, LogSrcType.Frm);
+                LogUtil.AddLog($"Input Text Length is Exceed!  InputLength={inputLength} / MaxLength={MaxLength} / MaxLengthAsByte={MaxLengthAsByte}", LogType.WARN, LogSrcType.PC);
                 return (true, inputLength);
             }
             else

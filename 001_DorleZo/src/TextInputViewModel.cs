@@ -161,7 +161,7 @@ namespace DorleZo
                     TextLength = charLength;
                 }
 
-                $"{(_hasMaxLengthError ? "IsMaxLengthError" : "GOOD")}=> charLength({charLength}) / byteLength({byteLength}) ".AddLog();
+                LogUtil.AddLog($"{(_hasMaxLengthError ? "IsMaxLengthError" : "GOOD")}=> charLength({charLength}) / byteLength({byteLength}) ");
 
                 return _hasMaxLengthError;
             }

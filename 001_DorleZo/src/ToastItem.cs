@@ -58,7 +58,7 @@ namespace DorleZo
                  nameof(ExpirationMode),
                  typeof(ExpirationMode),
                  typeof(ToastItem),
-                 new FrameworkPropertyMetadata(ExpirationMode.Successive)
+                 new FrameworkPropertyMetadata(ExpirationMode.Auto)
              );
 
         public static readonly DependencyProperty IsExpiredProperty =
@@ -103,7 +103,7 @@ namespace DorleZo
                  nameof(Level),
                  typeof(NotiLevel),
                  typeof(ToastItem),
-                 new FrameworkPropertyMetadata(NotiLevel.None)
+                 new FrameworkPropertyMetadata(NotiLevel.NORMAL)
              );
 
 

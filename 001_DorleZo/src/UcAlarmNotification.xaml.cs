@@ -1,4 +1,4 @@
-using LanvoRix.Log;
+using LanvoRix;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

@@ -1,4 +1,4 @@
-using LanvoRix.Log;
+using LanvoRix;
 using System;
 using System.ComponentModel;
 using System.Windows;

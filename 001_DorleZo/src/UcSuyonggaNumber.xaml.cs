@@ -20,10 +20,10 @@ namespace DorleZo
         public static readonly DependencyProperty SuyonggaNumberGroupCountProperty = DependencyProperty.Register(nameof(SuyonggaNumberGroupCount), typeof(int), typeof(UcSuyonggaNumber), new FrameworkPropertyMetadata(0));
 
         /// <summary>
-        /// The default site is ServerCode.GA. OnCustomerSiteChanged runs on every change, including
+        /// The default site is ServerCode.NONE. OnCustomerSiteChanged runs on every change, including
         /// the first set from XAML, but not for the default value itself.
         /// </summary>
-        public static readonly DependencyProperty CustomerSiteProperty = DependencyProperty.Register(nameof(CustomerSite), typeof(ServerCode), typeof(UcSuyonggaNumber), new FrameworkPropertyMetadata(ServerCode.GA, OnCustomerSiteChanged));
+        public static readonly DependencyProperty CustomerSiteProperty = DependencyProperty.Register(nameof(CustomerSite), typeof(ServerCode), typeof(UcSuyonggaNumber), new FrameworkPropertyMetadata(ServerCode.NONE, OnCustomerSiteChanged));
 
         // 연락처 전화번호
         public static readonly DependencyProperty ContactPhoneNumberProperty = DependencyProperty.Register(nameof(ContactPhoneNumber), typeof(string), typeof(UcSuyonggaNumber), new FrameworkPropertyMetadata("000-000-0000"));

@@ -148,7 +148,7 @@ namespace DorleZo
             if (obj is ShowHideEventArgs show)
                 OnShowHideRequested(show);
             else
-                LogUtil.AddLog($"obj type mismatch obj = {obj} ", LogType.Error);
+                LogUtil.AddLog($"obj type mismatch obj = {obj} ", LogType.ERROR);
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace DorleZo
                 ManualLinkUrl = s;
         }
 
-        public void ToastAsync(string message, NotiLevel level = NotiLevel.Info)
+        public void ToastAsync(string message, NotiLevel level = NotiLevel.NORMAL)
         {
             // Marshalled to the UI thread because the collection is bound to the view and this may
             // be called from background work.
@@ -202,7 +202,7 @@ namespace DorleZo
             }
             try
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 // Replaces any previous item; if two runs overlap, the first to finish hides the
                 // screen while the other is still working.
                 InProgressItem = new ProgressItem(message, isShowMessageBox, isUrgent);
@@ -232,7 +232,7 @@ namespace DorleZo
             {
                 // The exception is swallowed after logging, so callers cannot tell from the
                 // returned task whether the action failed.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 // With showError false the failure is only logged.
                 if (showError)
@@ -316,12 +316,12 @@ namespace DorleZo
         public bool IsUrgent { get; set; }
         public NotiLevel Level { get; set; }
 
-        public ToastViewModel(string message, NotiLevel level = NotiLevel.Info)
+        public ToastViewModel(string message, NotiLevel level = NotiLevel.NORMAL)
         {
             _message = GetDisplayMessage(message);
             Level = level;
-            // Warning and Error toasts are flagged urgent; Info and other levels are not.
-            IsUrgent = Level == NotiLevel.Warning || Level == NotiLevel.Error;
+            // IMPORTANT and URGENT toasts are flagged urgent; NORMAL ones are not.
+            IsUrgent = Level == NotiLevel.IMPORTANT || Level == NotiLevel.URGENT;
         }
 
         private static string GetDisplayMessage(string message)

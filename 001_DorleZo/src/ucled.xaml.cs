@@ -23,14 +23,14 @@ namespace DorleZo
 
         /// <summary>
         /// Sets Text from the current State. This is needed because OnStateChanged only fires on a
-        /// change, so a State left at its default NONE would otherwise never fill in Text.
+        /// change, so a State left at its default OFF would otherwise never fill in Text.
         /// </summary>
         public override void OnApplyTemplate() 
         {
             base.OnApplyTemplate();
             // Overwrites any Text set directly, so the display name always follows State when the
             // template is applied.
-            this.Text = State.GetDisplayAttributeInfo(DisplayAttrType.LedName);
+            this.Text = State.GetDisplayAttributeInfo(DisplayAttrType.NAME);
         }
         #region Event.........................................................
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
@@ -54,14 +54,14 @@ namespace DorleZo
                 StateLevel value = (StateLevel)e.NewValue;
                 // Each change of State replaces Text, so a Text set by hand only lasts until the
                 // next change.
-                control.Text = value.GetDisplayAttributeInfo( DisplayAttrType.LedName);
+                control.Text = value.GetDisplayAttributeInfo( DisplayAttrType.NAME);
             }
         }
         #endregion PropertyChanged............................................
 
         #region Dependency Properties Of Members.............................
         /// <summary>
-        /// Defaults to StateLevel.NONE. Setting the same value again does not call OnStateChanged.
+        /// Defaults to StateLevel.OFF. Setting the same value again does not call OnStateChanged.
         /// </summary>
         public static readonly DependencyProperty StateProperty = 
             DependencyProperty.Register( 
@@ -69,7 +69,7 @@ namespace DorleZo
                 typeof(StateLevel), 
                 typeof(UcLED),
                 new FrameworkPropertyMetadata(
-                    StateLevel.NONE, 
+                    StateLevel.OFF, 
                     new PropertyChangedCallback(OnStateChanged)));
 
         public StateLevel State 

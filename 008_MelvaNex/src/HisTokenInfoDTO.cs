@@ -38,7 +38,7 @@ namespace MelvaNex
         /// 노드 유형
         /// </summary>
         [Column("NODE_TYPE")]
-        public NodeType NodeType { get; set; }
+        public LanvoRix.NodeType NodeType { get; set; }
         /// <summary>
         /// 버전 정보
         /// </summary>

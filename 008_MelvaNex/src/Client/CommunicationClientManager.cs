@@ -1,8 +1,8 @@
 using LanvoRix;
 using EldaVio;
-using EldaVio.Client;
-using EldaVio.MainService;
+using static EldaVio.MainService;
 using Grpc.Core;
+using Grpc.Core.Interceptors;
 using Grpc.Net.Client;
 using System;
 using System.Collections.Concurrent;
@@ -30,7 +30,57 @@ namespace MelvaNex.Client
 
         public static CommunicationClientManager Instance => _instance.Value;
 
+        /// <summary>
+        /// Set on an instance made by CreateInstanceAsHttp1: its main channel is the gRPC-Web one
+        /// over HTTP/1.1.
+        /// </summary>
+        private bool _isHttp1;
+
+        /// <summary>
+        /// A separate manager (not the shared Instance) whose main channel is plain gRPC.
+        /// </summary>
+        public static CommunicationClientManager CreateInstance() => new();
+
+        /// <summary>
+        /// A separate manager whose main channel is gRPC-Web over HTTP/1.1.
+        /// </summary>
+        public static CommunicationClientManager CreateInstanceAsHttp1() => new() { _isHttp1 = true };
+
+        /// <summary>
+        /// Header values the owner of this manager fills in for its messages (sender keys).
+        /// </summary>
+        public CommonDtoHeader HeaderDto { get; set; } = new();
+
         public string MainServerUrl {  get; set;}
+
+        /// <summary>
+        /// Points the manager at serverUrl and opens its main channel; false (logged) when the
+        /// server is not reachable.
+        /// </summary>
+        public async Task<bool> Connect(string serverUrl)
+        {
+            try
+            {
+                ResetMainServerClient();
+                MainServerUrl = serverUrl;
+                await Task.Run(() => GetMainServerClient());
+                return true;
+            }
+            catch (Exception ex)
+            {
+                LogUtil.AddLog($"Connect({serverUrl}) failed: {ex.Message}", LogType.ERROR);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Closes every channel this manager holds.
+        /// </summary>
+        public Task<bool> Disconnect()
+        {
+            ResetMainServerClient();
+            return Task.FromResult(true);
+        }
 
         public GrpcChannel GetServerChannel(string serverUrl)
         {
@@ -145,7 +195,7 @@ namespace MelvaNex.Client
                     _MainServerChannel?.Dispose();
                     // If GetServerChannel returns null, the field stays null and the next call
                     // tries again.
-                    _MainServerChannel = GetServerChannel(MainServerUrl);
+                    _MainServerChannel = _isHttp1 ? GetServerChannelForWeb(MainServerUrl) : GetServerChannel(MainServerUrl);
                     if (_MainServerChannel == null)
                     {
                         throw new Exception("Channel connect fail");
