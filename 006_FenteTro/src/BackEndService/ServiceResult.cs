@@ -1,5 +1,4 @@
 using EldaVio;
-using EldaVio.Util;
 using FenteTro.Common.Const;
 using Microsoft.Extensions.Logging;
 using System.ComponentModel.DataAnnotations;

@@ -1,6 +1,6 @@
 using System.Text;
 using LanvoRix;
-using EldaVio.Util;
+using EldaVio;
 
 namespace FenteTro.KakaoBiz
 {
@@ -41,7 +41,7 @@ namespace FenteTro.KakaoBiz
                 // reformatted numbers after this call.
                 foreach (var usr in userlist)
                 {
-                    usr.PhoneNo = DataUtil.GetCellNumForBizTalk(usr.PhoneNo);
+                    usr.PhoneNo = usr.PhoneNo.ExtractDigitsOnly();
                     // Placeholders are swapped by plain string replacement rather than
                     // string.Format, so braces in the template stay literal. Bodies for several
                     // users are joined end to end with no separator or enclosing array.

@@ -1078,7 +1078,7 @@ namespace FenteTro.Util
                             case DatabaseType.Oracle:
                                 if (descriptor.PropertyType == typeof(byte[]))
                                 {
-                                    lParam.Add(new OracleParameter(columnName, (object)SqlDbType.VarBinary)
+                                    lParam.Add(new OracleParameter(columnName, OracleDbType.Blob)
                                     {
                                         Value = value
                                     });
