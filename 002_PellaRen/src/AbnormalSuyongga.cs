@@ -12,7 +12,7 @@ public class AbnormalSuyongga: BaseDml
     public int AbnormalSuyId { get; set; }
     
     [Column("ABNOMAL_TYPE")]
-    public AbnormalType AbnormalType { get; set; }
+    public AbnormalUsedType AbnormalType { get; set; }
 
     [Column("ABNOMAL_STTUS")]
     public AbnormalStatus AbnormalStatus { get; set; }

@@ -17,8 +17,8 @@ namespace PellaRen
         public string? LastJobDt { get; set; }
         public string? LastJobInfo { get; set; }
         /// <summary>
-        /// Defaults to MngType.None so an unset last job has a defined value.
+        /// Defaults to MngType.NONE so an unset last job has a defined value.
         /// </summary>
-        public MngType LastJobMngType { get; set; } = MngType.None;
+        public MngType LastJobMngType { get; set; } = MngType.NONE;
     }
 }

@@ -15,27 +15,27 @@ public class BuildStatusOverviewInfo
     {
         ReplaceReady = new BuildStatusInfo()
         {
-            BuildStatus = BuildStatus.REPLACE_READY
+            BuildStatus = BuildStatus.교체대기
         };
         InstallPossible = new BuildStatusInfo()
         {
-            BuildStatus = BuildStatus.INSTALL_POSSIBLE
+            BuildStatus = BuildStatus.설치가능
         };
         InstallHold = new BuildStatusInfo()
         {
-            BuildStatus = BuildStatus.INSTALL_HOLD
+            BuildStatus = BuildStatus.설치보류
         };
         Installed = new BuildStatusInfo()
         {
-            BuildStatus = BuildStatus.INSTALLED
+            BuildStatus = BuildStatus.설치완료
         };
         Checking = new BuildStatusInfo()
         {
-            BuildStatus = BuildStatus.CHECKING
+            BuildStatus = BuildStatus.AS점검
         };
         ExcludeProject = new BuildStatusInfo()
         {
-            BuildStatus = BuildStatus.EXCLUDE_PROJECT
+            BuildStatus = BuildStatus.사업제외
         };
     }
 

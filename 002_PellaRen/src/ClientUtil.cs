@@ -1,5 +1,6 @@
 using EldaVio;
 using Google.Protobuf;
+using Action = EldaVio.Action;
 
 namespace PellaRen;
 
@@ -7,14 +8,14 @@ public class ClientUtil
 {
     /// <summary>
     /// Builds a request envelope with sender fields filled in and receiver fields empty. A null
-    /// login yields empty token and user id, though SndUserKey then stays null rather than empty.
+    /// login yields empty user key, token and user id (protobuf string fields reject null).
     /// </summary>
     public static DataMessage CreateDataMessage(LoginResponseDTO loginResInfo, string nodeKey, Action action)
     {
         var loginRequest = new DataMessage
         {
             // 1) 송수신 정보
-            SndUserKey = loginResInfo?.UserInfo?.UserId,
+            SndUserKey = loginResInfo?.UserInfo?.UserId ?? "",
             SndNodeKey = nodeKey,
             SndCommKey = NetUtil.CreateKey(),
             RcvUserKey = "",
@@ -25,7 +26,7 @@ public class ClientUtil
             UserId = loginResInfo?.UserInfo?.UserId ?? "",
             // 3) Node 정보
             VersionInfo = NetUtil.GetApplicationVersionInfo(),
-            NodeType = NodeType.ClientBasicApiDeviceMobileApp,
+            NodeType = NodeType.MobileClient,
             PhoneNumber = "",
             NodeInfo = NetUtil.GetNodeInfo(),
             // 4) 메시지 생성

@@ -17,7 +17,7 @@ namespace PellaRen;
         public CommTestResultVerify? CommTestResultVerify { get; set; }
         public CommTestResultMeter? CommTestResultMeter { get; set; }
         /// <summary>
-        /// Defaults to Ok, so a handler that never sets it reports success.
+        /// Defaults to 수신성공, so a handler that never sets it reports success.
         /// </summary>
-        public CommTestResultRcv CommTestResultRcv { get; set; } = CommTestResultRcv.Ok;
+        public CommTestResultRcv CommTestResultRcv { get; set; } = CommTestResultRcv.수신성공;
     }

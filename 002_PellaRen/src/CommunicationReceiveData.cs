@@ -49,7 +49,7 @@ public class CommunicationReceiveData
     /// <summary>
     /// redis agg 에서 py 에서 파싱해준 정상,…에 대한 통신결과값, 다운로드실패, 네트워크 범위 초과 등의 실패
     /// </summary>
-    public CommTestResultRcv CommTestResultRcv { get; set; } = CommTestResultRcv.REAL_TIME_SUCCESS;
+    public CommTestResultRcv CommTestResultRcv { get; set; } = CommTestResultRcv.수신성공;
     /// <summary>
     /// Meter part of the test result; its enum default applies unless it is set.
     /// </summary>

@@ -10,9 +10,9 @@ public class CommunicationStatusAnalysis : TargetInfo
 {
     public CommunicationStatusType CommunicationStatusType { get; set; }
     /// <summary>
-    /// Starts as UNKNOWN until the analysis assigns a status.
+    /// Starts as NONE until the analysis assigns a status.
     /// </summary>
-    public CommStatusType CommStatusType { get; set; } = CommStatusType.UNKNOWN;
+    public CommStatusType CommStatusType { get; set; } = CommStatusType.NONE;
     /// <summary>
     /// 마지막 수신일시 문자열.
     /// </summary>

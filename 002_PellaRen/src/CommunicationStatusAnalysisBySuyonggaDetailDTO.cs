@@ -19,15 +19,15 @@ namespace PellaRen;
         /// Over is the default direction, so enabling a filter without choosing a direction keeps
         /// rates above the threshold.
         /// </summary>
-        public OverUnderType FilterRcvOverUnderType { get; set; } = OverUnderType.Over;
+        public OverUnderType FilterRcvOverUnderType { get; set; } = OverUnderType.초과;
 
         public bool IsUseFilterGumchimRate { get; set; } = false;
         public double FilterGumchimRate { get; set; }
-        public OverUnderType FilterGumchimOverUnderType { get; set; } = OverUnderType.Over;
+        public OverUnderType FilterGumchimOverUnderType { get; set; } = OverUnderType.초과;
 
         public bool IsUseFilterCommRate { get; set; } = false;
         public double FilterCommRate { get; set; }
-        public OverUnderType FilterCommOverUnderType { get; set; } = OverUnderType.Over;
+        public OverUnderType FilterCommOverUnderType { get; set; } = OverUnderType.초과;
     }
 
     public class CommunicationStatusAnalysisBySuyonggaDetailResponseDTO : GetResponseBaseDTO<CommunicationStatusAnalysisBySuyonggaDetail?>

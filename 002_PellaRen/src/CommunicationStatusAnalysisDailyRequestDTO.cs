@@ -16,7 +16,7 @@ namespace PellaRen;
         public FilterSuyonggaSearch? FilterSuyonggaSearch { get; set; }
         public FilterRmUnitSearch? FilterRmUnitSearch { get; set; }
         public bool IsRecovery { get; set; } = false;
-        public CommunicationAbnormalType CommunicationAbnormalType { get; set; } = CommunicationAbnormalType.All;
+        public CommunicationAbnormalType CommunicationAbnormalType { get; set; } = CommunicationAbnormalType.ALL;
         /// <summary>
         /// Filter lists sent by the client mirror those returned in the response, so a returned set
         /// can be sent back as the next filter.

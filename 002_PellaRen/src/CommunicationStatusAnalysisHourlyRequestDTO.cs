@@ -11,7 +11,7 @@ namespace PellaRen;
         public FilterSuyonggaSearch? FilterSuyonggaSearch { get; set; }
         public FilterRmUnitSearch? FilterRmUnitSearch { get; set; }
         public bool IsRecovery { get; set; } = false;
-        public CommunicationAbnormalType CommunicationAbnormalType { get; set; } = CommunicationAbnormalType.All;
+        public CommunicationAbnormalType CommunicationAbnormalType { get; set; } = CommunicationAbnormalType.ALL;
         /// <summary>
         /// Same filter lists as the daily request; keep both classes in step when adding a filter.
         /// </summary>

@@ -13,15 +13,15 @@ public class CommunicationStatusAnalysisTrendByIspCommTypeRequestDTO : GetReques
     /// </summary>
     public bool IsUseFilterRcvRate { get; set; } = false;
     public double FilterRcvRate { get; set; }
-    public OverUnderType FilterRcvOverUnderType { get; set; } = OverUnderType.Over;
+    public OverUnderType FilterRcvOverUnderType { get; set; } = OverUnderType.초과;
 
     public bool IsUseFilterGumchimRate { get; set; } = false;
     public double FilterGumchimRate { get; set; }
-    public OverUnderType FilterGumchimOverUnderType { get; set; } = OverUnderType.Over;
+    public OverUnderType FilterGumchimOverUnderType { get; set; } = OverUnderType.초과;
 
     public bool IsUseFilterCommRate { get; set; } = false;
     public double FilterCommRate { get; set; }
-    public OverUnderType FilterCommOverUnderType { get; set; } = OverUnderType.Over;
+    public OverUnderType FilterCommOverUnderType { get; set; } = OverUnderType.초과;
 }
 
 public class CommunicationStatusAnalysisTrendByIspCommTypeResponseDTO : GetResponseBaseDTO<CommunicationTrendByIspCommType?>

@@ -1,7 +1,6 @@
 using LanvoRix;
 using EldaVio;
 using FenteTro;
-using static LanvoRix.QuarelixUtil;
 using static EldaVio.NetUtil;
 
 namespace PellaRen;

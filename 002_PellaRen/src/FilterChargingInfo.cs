@@ -13,11 +13,11 @@ public class FilterChargingInfo : BaseFilterInfo
     {
         // Tags this filter with its query group. Code that reads QueryFilterGroupType after
         // construction sees this value unless a caller overwrites it.
-        QueryFilterGroupType = QueryFilterGroupType.관리계획수립_관리대상선정_상세;
+        QueryFilterGroupType = QueryFilterGroupType.과금정보;
     }
 
     /// <summary>
-    /// 관리계획수립_관리대상선정_상세 필터 적용 대상 검침구분
+    /// 과금정보 필터 적용 대상 검침구분
     /// </summary>
     public GumchimPeriod GumchimPeriod { get; set; }
 

@@ -19,9 +19,9 @@ public class FilterMeterInstallInfo : BaseFilterInfo
     /// </summary>
     public FilterMeterInstallInfo()
     {
-        // Every new instance is bound to the 계측설치현황_필터 group. The DateTime ranges start at
+        // Every new instance is bound to the 설치상태 group. The DateTime ranges start at
         // DateTime.MinValue until they are set.
-        QueryFilterGroupType = QueryFilterGroupType.계측설치현황_필터;
+        QueryFilterGroupType = QueryFilterGroupType.설치상태;
     }
 
     /// <summary>

@@ -44,10 +44,10 @@ public class FilterMeterUnitInfo : BaseFilterInfo
     /// </summary>
     public FilterMeterUnitInfo()
     {
-        // Binds the filter to 장치수명만료_필터. All date ranges and coordinate bounds stay at their
+        // Binds the filter to 계량기. All date ranges and coordinate bounds stay at their
         // defaults (DateTime.MinValue and 0) until assigned, so a zero coordinate box is
         // indistinguishable from an unset one.
-        QueryFilterGroupType = QueryFilterGroupType.장치수명만료_필터;
+        QueryFilterGroupType = QueryFilterGroupType.계량기;
     }
 
     /// <summary>

@@ -23,10 +23,10 @@ public class FilterRmAssetInfo : BaseFilterInfo
     /// </summary>
     public FilterRmAssetInfo()
     {
-        // Binds the filter to 장치교체대상_필터. The from/to dates stay at DateTime.MinValue, and
+        // Binds the filter to 원격단말기자산현황. The from/to dates stay at DateTime.MinValue, and
         // RmAssetDateType and RmAssetItemType stay at their first enum value, until a caller
         // assigns them.
-        QueryFilterGroupType = QueryFilterGroupType.장치교체대상_필터;
+        QueryFilterGroupType = QueryFilterGroupType.원격단말기자산현황;
     }
 
     /// <summary>

@@ -29,9 +29,9 @@ public class FilterRmInstallInfo : BaseFilterInfo
     /// </summary>
     public FilterRmInstallInfo()
     {
-        // Binds the filter to 장치설치현황_필터. StartInstallDt and EndInstallDt are not filled in here,
+        // Binds the filter to 설치상세정보. StartInstallDt and EndInstallDt are not filled in here,
         // whatever their doc says about defaults, so they stay at DateTime.MinValue until set.
-        QueryFilterGroupType = QueryFilterGroupType.장치설치현황_필터;
+        QueryFilterGroupType = QueryFilterGroupType.설치상세정보;
     }
 
     /// <summary>

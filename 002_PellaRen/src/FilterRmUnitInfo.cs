@@ -53,9 +53,9 @@ public class FilterRmUnitInfo : BaseFilterInfo
     /// </summary>
     public FilterRmUnitInfo()
     {
-        // Shares the 장치통신상태_필터 group with FilterRmUnitSearch, so code that keys on the group alone
+        // Shares the 원격단말기 group with FilterRmUnitSearch, so code that keys on the group alone
         // cannot tell the two types apart. The week, month and year periods start at 0.
-        QueryFilterGroupType = QueryFilterGroupType.장치통신상태_필터;
+        QueryFilterGroupType = QueryFilterGroupType.원격단말기;
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ public class FilterRmUnitSearch : BaseFilterInfo
     public FilterRmUnitSearch()
     {
         // Uses the same group as FilterRmUnitInfo, but carries only the unique-id type and RmText.
-        QueryFilterGroupType = QueryFilterGroupType.장치통신상태_필터;
+        QueryFilterGroupType = QueryFilterGroupType.원격단말기;
     }
 
     /// <summary>

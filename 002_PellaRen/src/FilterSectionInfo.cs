@@ -39,9 +39,9 @@ public class FilterSectionInfo : BaseFilterInfo
     /// </summary>
     public FilterSectionInfo()
     {
-        // Binds the filter to 공통_구역정보_필터. SectionLocGovType stays at its first enum value until a
+        // Binds the filter to 구간정보. SectionLocGovType stays at its first enum value until a
         // caller assigns it.
-        QueryFilterGroupType = QueryFilterGroupType.공통_구역정보_필터;
+        QueryFilterGroupType = QueryFilterGroupType.구간정보;
     }
 
     /// <summary>

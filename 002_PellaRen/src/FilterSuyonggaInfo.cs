@@ -28,9 +28,9 @@ public class FilterSuyonggaInfo : BaseFilterInfo
     /// </summary>
     public FilterSuyonggaInfo()
     {
-        // Shares 수용가리스트_필터 with FilterSuyonggaSearch, so the group value alone does not identify
+        // Shares 수용가 with FilterSuyonggaSearch, so the group value alone does not identify
         // the type.
-        QueryFilterGroupType = QueryFilterGroupType.수용가리스트_필터;
+        QueryFilterGroupType = QueryFilterGroupType.수용가;
     }
 
     /// <summary>

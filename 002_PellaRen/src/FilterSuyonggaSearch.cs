@@ -27,6 +27,6 @@ public class FilterSuyonggaSearch : BaseFilterInfo
     {
         // Same group as FilterSuyonggaInfo. SuyonggaSearchType stays at its first enum value until
         // set.
-        QueryFilterGroupType = QueryFilterGroupType.수용가리스트_필터;
+        QueryFilterGroupType = QueryFilterGroupType.수용가;
     }
 }

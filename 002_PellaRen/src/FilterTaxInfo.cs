@@ -10,9 +10,9 @@ public class FilterTaxInfo : BaseFilterInfo
 {
     public FilterTaxInfo()
     {
-        // Binds the filter to 검침. The dates are strings in the 2001-02-26 form and are not parsed
+        // Binds the filter to DATETIME_BEGIN_END_WITH_GUMCHIM. The dates are strings in the 2001-02-26 form and are not parsed
         // or checked here.
-        QueryFilterGroupType = QueryFilterGroupType.검침;
+        QueryFilterGroupType = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_GUMCHIM;
     }
 
     /// <summary>

@@ -37,14 +37,14 @@ public class HisHourlyHealthService : BaseHis
     /// </summary>
     public HisHourlySystemAlarm ToHisHourlySystemAlarm()
     {
-        // ServiceStatus is assigned to a HealthItemStatus property, so the two status types must
-        // stay assignable; changing either type breaks this mapping.
+        // ServiceStatus is cast to the HealthItemStatus property: 정상(0) stays 정상 and 다운(1)
+        // becomes 비정상(1); changing either enum's numbers breaks this mapping.
         return new HisHourlySystemAlarm
         {
             BaseDt = BaseDt,
             SystemAlarmTarget = SystemAlarmTarget,
             SystemAlarmType = SystemAlarmType,
-            ItemStatus = ServiceStatus,
+            ItemStatus = (HealthItemStatus)ServiceStatus,
             ItemName = nameof(HisHourlyHealthService),
             ItemValue1 = ContinueCnt,
             Note = Note,

@@ -181,7 +181,7 @@ public class HisRmMaintenance : BaseDml
     /// RM 유닛 회수 여부
     /// </summary>
     [Column("IS_RM_UNIT_RECALL")]
-    public IsRmUnitRecall IsRmUnitRecall { get; set; } = IsRmUnitRecall.Yes;
+    public IsRmUnitRecall IsRmUnitRecall { get; set; } = IsRmUnitRecall.회수_완료;
     /// <summary>
     /// 요청자 추가 정보
     /// </summary>

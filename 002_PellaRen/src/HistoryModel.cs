@@ -185,7 +185,7 @@ namespace PellaRen
         public string NodeInfo { get; set; }
 
         [Column("NODE_TYPE")]
-        public NodeType NodeType { get; set; }
+        public LanvoRix.NodeType NodeType { get; set; }
         
         [Column("LOGIN_TOKEN")]
         public string LoginToken { get; set; }

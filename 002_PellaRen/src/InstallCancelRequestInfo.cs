@@ -21,7 +21,7 @@ public class InstallCancelRequestInfo
     /// <summary>
     /// 수거 유무
     /// </summary>
-    public IsRmUnitRecall IsRmUnitRecall { get; set; } = IsRmUnitRecall.Y;
+    public IsRmUnitRecall IsRmUnitRecall { get; set; } = IsRmUnitRecall.회수_완료;
 
     /// <summary>
     /// 장치 보관 위치

@@ -10,9 +10,9 @@ namespace PellaRen;
 public class InstalledInfoImgSetRequestDTO
 {
     /// <summary>
-    /// Defaults to installed when the caller does not choose a search type.
+    /// Defaults to 전체 when the caller does not choose a search type.
     /// </summary>
-    public ProjectSearchType ProjectSearchType { get; set; } = ProjectSearchType.installed;
+    public ProjectSearchType ProjectSearchType { get; set; } = ProjectSearchType.전체;
     public string? SuyPkMain { get; set; }
     public string? MapKey { get; set; }
     /// <summary>

@@ -21,7 +21,7 @@ public class JobCancelRequestInfo
     /// <summary>
     /// 계량기 폐기/수거 보관
     /// </summary>
-    public IsMeterUnitRecall IsMeterUnitRecall { get; set; } = IsMeterUnitRecall.Y;
+    public IsMeterUnitRecall IsMeterUnitRecall { get; set; } = IsMeterUnitRecall.회수_완료;
 
     /// <summary>
     /// 계량기 수거 보관 장소 리스트 (UserCode에 등록된 값)

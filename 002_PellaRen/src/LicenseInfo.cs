@@ -81,7 +81,7 @@ namespace PellaRen
 
         /// <summary>
         /// Whitespace is removed and ASCII letters are lower-cased before matching, so " Mobile App
-        /// " maps to MobileApp. Null, blank and unlisted names map to Unknown.
+        /// " maps to MobileApp. Null, blank and unlisted names map to NONE.
         /// </summary>
         public static LicenseItemType ToLicenseItemType(string itemName)
         {
@@ -89,30 +89,30 @@ namespace PellaRen
 
             return name switch
             {
-                "메인모듈" => LicenseItemType.MainModule,
-                "원격모듈" => LicenseItemType.RemoteModule,
-                "빌더모듈" => LicenseItemType.BuilderModule,
-                "확장모듈" => LicenseItemType.ExtensionModule,
-                "기물관리모듈" => LicenseItemType.MeterManagementModule,
+                "메인모듈" => LicenseItemType.메인모듈,
+                "원격모듈" => LicenseItemType.원격모듈,
+                "빌더모듈" => LicenseItemType.빌더모듈,
+                "확장모듈" => LicenseItemType.확장모듈,
+                "기물관리모듈" => LicenseItemType.기물관리모듈,
                 "mobileapp" => LicenseItemType.MobileApp,
-                "복지모듈" => LicenseItemType.WelfareModule,
+                "복지모듈" => LicenseItemType.복지모듈,
                 "client" => LicenseItemType.Client,
-                FreePeriodItemName => LicenseItemType.FreePeriod,
-                _ => LicenseItemType.Unknown
+                FreePeriodItemName => LicenseItemType.무상기간,
+                _ => LicenseItemType.NONE
             };
         }
 
         /// <summary>
-        /// MobileApp maps to Content and the module and client items map to User. FreePeriod and
-        /// Unknown return null, so callers must handle a null account type.
+        /// MobileApp maps to the MobileApp account and the module and client items map to Client.
+        /// 무상기간 and NONE return null, so callers must handle a null account type.
         /// </summary>
         public static LicenseAccountType? ToLicenseAccountType(LicenseItemType itemType)
         {
             return itemType switch
             {
-                LicenseItemType.MobileApp => LicenseAccountType.Content,
-                LicenseItemType.MainModule or LicenseItemType.RemoteModule or LicenseItemType.BuilderModule or LicenseItemType.ExtensionModule
-                    or LicenseItemType.MeterManagementModule or LicenseItemType.WelfareModule or LicenseItemType.Client => LicenseAccountType.User,
+                LicenseItemType.MobileApp => LicenseAccountType.MobileApp,
+                LicenseItemType.메인모듈 or LicenseItemType.원격모듈 or LicenseItemType.빌더모듈 or LicenseItemType.확장모듈
+                    or LicenseItemType.기물관리모듈 or LicenseItemType.복지모듈 or LicenseItemType.Client => LicenseAccountType.Client,
                 _ => null
             };
         }

@@ -20,11 +20,11 @@ public class LoginResponseDTO
     public UserInfo? UserInfo { get; set; }
 
     //User에 대한 메뉴정보
-    public IEnumerable<MenuType?> FavoritesMenuList { get; set; } = Enumerable.Empty<MenuType>();
-    public IEnumerable<MenuType?> AllMenuList { get; set; } = Enumerable.Empty<MenuType>();
+    public IEnumerable<MenuType?> FavoritesMenuList { get; set; } = Enumerable.Empty<MenuType?>();
+    public IEnumerable<MenuType?> AllMenuList { get; set; } = Enumerable.Empty<MenuType?>();
 
-    public IEnumerable<MenuTypeMobile?> MobileFavoritesMenuList { get; set; } = Enumerable.Empty<MenuTypeMobile>();
-    public IEnumerable<MenuTypeMobile?> MobileAllMenuList { get; set; } = Enumerable.Empty<MenuTypeMobile>();
+    public IEnumerable<MenuTypeMobile?> MobileFavoritesMenuList { get; set; } = Enumerable.Empty<MenuTypeMobile?>();
+    public IEnumerable<MenuTypeMobile?> MobileAllMenuList { get; set; } = Enumerable.Empty<MenuTypeMobile?>();
 
     //로그인 정보
     public string? LoginToken { get; set; } = null; //로그인 성공시 발행되는 토큰, 보통 세션토큰이랑 동일

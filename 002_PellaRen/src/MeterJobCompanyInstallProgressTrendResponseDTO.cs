@@ -1,6 +1,5 @@
 using EldaVio;
 using FenteTro;
-using FenteTro.Dto;
 
 namespace PellaRen
 {

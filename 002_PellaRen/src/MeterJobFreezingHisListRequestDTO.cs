@@ -11,15 +11,15 @@ namespace PellaRen
         public DateTime FromDateTime { get; set; }
         public DateTime ToDateTime { get; set; }
         /// <summary>
-        /// Defaults to the work date, so a request that omits this field filters by work date.
+        /// Defaults to the work (처리일) date, so a request that omits this field filters by work date.
         /// </summary>
-        public ReqDateType ReqDateType { get; set; } = ReqDateType.Work;
+        public ReqDateType ReqDateType { get; set; } = ReqDateType.처리일;
         public string ReqUser { get; set; }
         public string Worker { get; set; }
         /// <summary>
-        /// Flags enum; the default combines both Suyongga and Meter targets.
+        /// Flags enum; the default is ALL, every target group.
         /// </summary>
-        public TargetFilterType TargetFilterType { get; set; } = TargetFilterType.Suyongga | TargetFilterType.Meter;
+        public TargetFilterType TargetFilterType { get; set; } = TargetFilterType.ALL;
         /// <summary>
         /// Starts empty instead of null, so servers can enumerate it without a null check.
         /// </summary>

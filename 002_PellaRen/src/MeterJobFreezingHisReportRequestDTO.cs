@@ -13,6 +13,6 @@ namespace PellaRen
         /// <summary>
         /// Work date is used unless the caller asks otherwise.
         /// </summary>
-        public ReqDateType ReqDateType { get; set; } = ReqDateType.Work;
+        public ReqDateType ReqDateType { get; set; } = ReqDateType.처리일;
     }
 }

@@ -37,12 +37,12 @@ namespace PellaRen
         /// <summary>
         /// 작업내역 계량기 상태
         /// </summary>
-        public MeterStatus MeterStatus { get; set; } = MeterStatus.Exchange;
+        public MeterStatus MeterStatus { get; set; } = MeterStatus.완료;
 
         /// <summary>
         /// 작업내역 정렬 타입
         /// </summary>
-        public OrderByType OrderByType { get; set; } = OrderByType.RecentDateTimeDesc;
+        public OrderByType OrderByType { get; set; } = OrderByType.수정일;
 
         /// <summary>
         /// 작업내역 기준 시간 (몇일 기준)

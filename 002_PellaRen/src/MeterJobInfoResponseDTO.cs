@@ -25,10 +25,10 @@ namespace PellaRen
         public MeterUnitInstallResult MeterUnitInstallResult { get; set; }
 
         /// <summary>
-        /// Defaults to BuildStatus.None, so a job with no build status set reads as None rather
+        /// Defaults to BuildStatus.NONE, so a job with no build status set reads as NONE rather
         /// than an undefined enum value.
         /// </summary>
-        public BuildStatus BuildStatus { get; set; } = BuildStatus.None;
+        public BuildStatus BuildStatus { get; set; } = BuildStatus.NONE;
 
         public MobileMaintenanceInfo MobileMaintenanceInfo { get; set; }
 

@@ -13,12 +13,12 @@ namespace PellaRen
     {
         public DateTime FromDateTime { get; set; }
         public DateTime ToDateTime { get; set; }
-        public ReqDateType ReqDateType { get; set; } = ReqDateType.Work;
+        public ReqDateType ReqDateType { get; set; } = ReqDateType.처리일;
         public string SuyName { get; set; }
         /// <summary>
-        /// Flags default to both Suyongga and Meter.
+        /// Flags default to ALL.
         /// </summary>
-        public TargetFilterType TargetFilterType { get; set; } = TargetFilterType.Suyongga | TargetFilterType.Meter;
+        public TargetFilterType TargetFilterType { get; set; } = TargetFilterType.ALL;
         public IEnumerable<int> TargetIdList { get; set; } = Enumerable.Empty<int>();
         public FilterSuyonggaInfo FilterSuyonggaInfo { get; set; }
         public FilterMeterUnitInfo FilterMeterUnitInfo { get; set; }

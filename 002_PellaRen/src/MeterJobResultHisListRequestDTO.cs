@@ -13,10 +13,10 @@ namespace PellaRen
     {
         public DateTime FromDateTime { get; set; }
         public DateTime ToDateTime { get; set; }
-        public ReqDateType ReqDateType { get; set; } = ReqDateType.Work;
+        public ReqDateType ReqDateType { get; set; } = ReqDateType.처리일;
         public string ReqUser { get; set; }
         public string Worker { get; set; }
-        public TargetFilterType TargetFilterType { get; set; } = TargetFilterType.Suyongga | TargetFilterType.Meter;
+        public TargetFilterType TargetFilterType { get; set; } = TargetFilterType.ALL;
         public IEnumerable<int> TargetIdList { get; set; } = Enumerable.Empty<int>();
         public FilterSuyonggaInfo FilterSuyonggaInfo { get; set; }
         public FilterMeterUnitInfo FilterMeterUnitInfo { get; set; }

@@ -47,6 +47,6 @@ namespace PellaRen
         /// <summary>
         /// Newest registrations come first unless another order is sent.
         /// </summary>
-        public OrderByType OrderByType { get; set; } = OrderByType.RegistDateTimeOrderByDescending;
+        public OrderByType OrderByType { get; set; } = OrderByType.등록일;
     }
 }

@@ -16,7 +16,7 @@ namespace PellaRen
         public ReqDateType ReqDateType { get; set; }
         public DateTime FromDateTime { get; set; }
         public DateTime ToDateTime { get; set; }
-        public MeterStatus MeterStatus { get; set; } = MeterStatus.All;
+        public MeterStatus MeterStatus { get; set; } = MeterStatus.전체;
         public FilterSuyonggaInfo FilterSuyonggaInfo { get; set; }
         /// <summary>
         /// Sends the caller's authority along with the query.

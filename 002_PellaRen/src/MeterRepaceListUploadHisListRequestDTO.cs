@@ -1,4 +1,3 @@
-using LanvoRix.SmartMetering;
 using EldaVio;
 using System;
 

@@ -1,4 +1,3 @@
-using LanvoRix.SmartMetering;
 using LanvoRix;
 using EldaVio;
 using System;

@@ -14,5 +14,5 @@ public class MeterUnitExportHalfYearType : BaseModel
     /// The tens and above are the year and the last digit is the half: 20241 gives year 2024 and
     /// half value 1, cast to HalfYearType.
     /// </summary>
-    public string HalfYearName => $"{HalfYear / 10}년 {(HalfYear % 10).As<HalfYearType>()}";
+    public string HalfYearName => $"{HalfYear / 10}년 {(HalfYearType)(HalfYear % 10)}";
 }

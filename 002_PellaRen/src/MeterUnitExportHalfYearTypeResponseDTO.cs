@@ -1,5 +1,4 @@
 using EldaVio;
-using LanvoRix.SmartMetering;
 
 namespace PellaRen
 {

@@ -1,6 +1,6 @@
 using System;
 using LanvoRix;
-using EldaVio.Util;
+using EldaVio;
 
 namespace PellaRen;
 

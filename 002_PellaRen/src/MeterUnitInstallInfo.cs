@@ -16,10 +16,10 @@ public class MeterUnitInstallInfo : MeterUnitInstallResult
     public string WorkAddWorkReasonCode { get; set; }
 
     /// <summary>
-    /// Defaults to NotDefined rather than the enum's zero value, so an unset type can be told
+    /// Defaults to NONE rather than the enum's zero value, so an unset type can be told
     /// apart.
     /// </summary>
-    public MngType WorkAddMngType { get; set; } = MngType.NotDefined;
+    public MngType WorkAddMngType { get; set; } = MngType.NONE;
 
     public MngRst MngRst { get; set; }
 

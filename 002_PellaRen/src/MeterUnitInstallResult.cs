@@ -140,9 +140,9 @@ public class MeterUnitInstallResult : BaseDml
     [Column("BUILD_USE")] public string BuildUse { get; set; } // 건물용도
 
     /// <summary>
-    /// Initialized with null!, so it is expected to be assigned before it is read.
+    /// Starts at the enum's zero value (정상) until it is assigned.
     /// </summary>
-    public VerificationResult VerificationResult { get; set; } = null!;
+    public VerificationResult VerificationResult { get; set; }
 
     /// <summary>
     /// Starts as an empty list, so it can be appended to without a null check.

@@ -14,7 +14,7 @@ namespace PellaRen
         /// <summary>
         /// Newest registrations come first unless another order is sent.
         /// </summary>
-        public OrderByType OrderByType { get; set; } = OrderByType.RegistDateTimeOrderByDescending;
+        public OrderByType OrderByType { get; set; } = OrderByType.등록일;
 
         public int DivisionId { get; set; }
 

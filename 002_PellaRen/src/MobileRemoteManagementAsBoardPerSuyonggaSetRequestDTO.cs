@@ -1,4 +1,5 @@
 using EldaVio;
+using LanvoRix;
 
 namespace PellaRen
 {

@@ -1,5 +1,4 @@
 using LanvoRix;
-using LanvoRix.SmartMetering;
 using EldaVio;
 
 namespace PellaRen

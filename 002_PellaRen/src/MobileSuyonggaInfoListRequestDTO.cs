@@ -1,8 +1,6 @@
 using EldaVio;
 
-using LanvoRix.SmartMetering;
 using LanvoRix;
-using LanvoRix.Configuration;
 
 namespace PellaRen
 {

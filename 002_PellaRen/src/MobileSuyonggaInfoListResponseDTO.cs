@@ -1,4 +1,3 @@
-using LanvoRix.SmartMetering;
 using EldaVio;
 
 namespace PellaRen

@@ -1,7 +1,6 @@
 using System;
 using EldaVio;
 
-using LanvoRix.SmartMetering;
 
 namespace PellaRen
 {

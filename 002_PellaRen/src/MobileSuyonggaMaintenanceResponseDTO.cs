@@ -1,6 +1,5 @@
 using EldaVio;
 
-using LanvoRix.SmartMetering;
 
 namespace PellaRen
 {

@@ -35,7 +35,7 @@ namespace PellaRen
 
         // 계량기 상태(준비, 납부, 미기록, 홈미비, 폐전 등등 크롤러에서 받은 정보)
         [Column("METER_STTUS")]
-        public MeterStatus MeterStatus { get; set; } = MeterStatus.READY;
+        public MeterStatus MeterStatus { get; set; } = MeterStatus.할당;
 
         // 계량기 관리 방법(1: 직접 수정, 2: 수도계량기 교체)
         [Column("MNG_TYPE")]
@@ -47,7 +47,7 @@ namespace PellaRen
 
         // 유지보수 승인 상태(0: 승인 대기, 1: 승인 요청, 2:승인, 3: 반려, 4: 결과 없음)
         [Column("APPROVAL_STTUS")]
-        public ApprovalStatus ApprovalStatus { get; set; } = ApprovalStatus.REQUEST;
+        public ApprovalStatus ApprovalStatus { get; set; } = ApprovalStatus.미승인;
 
         // 계량원 타입
         [Column("METER_WORKER_TYPE")]
@@ -152,12 +152,12 @@ namespace PellaRen
 
         /// <summary>
         /// Computed only from MeterStatus, so it is never stored or mapped. MeterStatus defaults to
-        /// READY, so a freshly constructed instance reports true until a real status is assigned.
+        /// 할당 (작업대기), so a freshly constructed instance reports true until a real status is assigned.
         /// If code relies on this flag to tell loaded rows from new ones, the default must stay
-        /// READY. A change to that default would silently flip the result for every unloaded
+        /// 할당. A change to that default would silently flip the result for every unloaded
         /// object.
         /// </summary>
-        public bool IsStatusReady => MeterStatus == MeterStatus.READY;
+        public bool IsStatusReady => MeterStatus == MeterStatus.할당;
         #endregion
     }
 
@@ -175,7 +175,7 @@ namespace PellaRen
 
         // 계량기 상태(준비, 납부, 미기록, 홈미비, 폐전 등등 크롤러에서 받은 정보)
         [Column("METER_STTUS")]
-        public MeterStatus MeterStatus { get; set; } = MeterStatus.READY;
+        public MeterStatus MeterStatus { get; set; } = MeterStatus.할당;
 
         // 계량기 관리 방법(1: 직접 수정, 2: 수도계량기 교체)
         [Column("MNG_TYPE")]

@@ -93,7 +93,7 @@ public class ProjectProgressStatusDetailInfo
     {
         ProjectProgressStatusDetailInfo entry = new()
         {
-            ItemType = ItemType.None,
+            ItemType = ItemType.ID,
             ItemId = data.DivisionId,
             ItemName = data.DivisionName
         };
@@ -105,7 +105,7 @@ public class ProjectProgressStatusDetailInfo
     {
         ProjectProgressStatusDetailInfo entry = new()
         {
-            ItemType = ItemType.None,
+            ItemType = ItemType.ID,
             ItemId = data.BlockId,
             ItemName = data.BlockName
         };
@@ -117,7 +117,7 @@ public class ProjectProgressStatusDetailInfo
     {
         ProjectProgressStatusDetailInfo entry = new()
         {
-            ItemType = ItemType.None,
+            ItemType = ItemType.ID,
             ItemId = data.MeterManId,
             ItemName = data.MeterManDisplayName
         };
@@ -129,7 +129,7 @@ public class ProjectProgressStatusDetailInfo
     {
         ProjectProgressStatusDetailInfo entry = new()
         {
-            ItemType = ItemType.None,
+            ItemType = ItemType.ID,
             ItemId = data.LocGovId,
             ItemName = data.LocGovName,
             UpItemId = data.UpLocGovId,
@@ -143,7 +143,7 @@ public class ProjectProgressStatusDetailInfo
     {
         ProjectProgressStatusDetailInfo entry = new()
         {
-            ItemType = ItemType.None,
+            ItemType = ItemType.ID,
             ItemId = data.LocGovId,
             ItemName = data.LocGovName,
             UpItemId = data.UpLocGovId,
@@ -157,7 +157,7 @@ public class ProjectProgressStatusDetailInfo
     {
         ProjectProgressStatusDetailInfo entry = new()
         {
-            ItemType = ItemType.None,
+            ItemType = ItemType.ID,
             ItemId = data.MeterGuNo,
             ItemName = data.MeterGuName,
         };
@@ -166,13 +166,13 @@ public class ProjectProgressStatusDetailInfo
     }
 
     /// <summary>
-    /// Rows grouped by code use ItemCode and ItemCodeBase, and leave ItemId at 0.
+    /// Rows grouped by code use ItemCode and ItemType.Code, and leave ItemId at 0.
     /// </summary>
     public static ProjectProgressStatusDetailInfo from(HisProjectProgressStatusPerUpJong data)
     {
         ProjectProgressStatusDetailInfo entry = new()
         {
-            ItemType = ItemType.ItemCodeBase,
+            ItemType = ItemType.Code,
             ItemCode = data.UpJongCode,
             ItemName = data.UpJongName,
         };
@@ -187,9 +187,9 @@ public class ProjectProgressStatusDetailInfo
     {
         ProjectProgressStatusDetailInfo entry = new()
         {
-            ItemType = ItemType.ItemIdBase,
+            ItemType = ItemType.Enum,
             ItemId = (int)data.MeterDurability,
-            ItemName = data.MeterDurability.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            ItemName = data.MeterDurability.GetDisplayAttributeInfo(DisplayAttrType.NAME),
         };
         entry.SetStatusCount(data);
         return entry;
@@ -199,7 +199,7 @@ public class ProjectProgressStatusDetailInfo
     {
         ProjectProgressStatusDetailInfo entry = new()
         {
-            ItemType = ItemType.ItemCodeBase,
+            ItemType = ItemType.Code,
             ItemCode = data.MeterTypeCode,
             ItemName = data.MeterTypeName,
         };

@@ -5,9 +5,9 @@ namespace PellaRen;
 public class PushDataRequestDTO
 {
     /// <summary>
-    /// Defaults to PushType.Push when the sender leaves the type unset.
+    /// Defaults to PushType.알림 when the sender leaves the type unset.
     /// </summary>
-    public PushType PushDataType { get; set; } = PushType.Push;
+    public PushType PushDataType { get; set; } = PushType.알림;
     public string? Title { get; set; }
     public string? Content { get; set; }
 }

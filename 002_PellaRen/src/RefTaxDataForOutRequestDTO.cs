@@ -30,7 +30,7 @@ namespace PellaRen
         /// <summary>
         /// 絞り込み方対象区分
         /// </summary>
-        public TargetFilterType TargetFilterType { get; set; } = TargetFilterType.SuyonggaInfo;
+        public TargetFilterType TargetFilterType { get; set; } = TargetFilterType.미지정;
 
         /// <summary>
         /// 利用者ID

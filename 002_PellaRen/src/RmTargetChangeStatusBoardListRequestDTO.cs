@@ -9,10 +9,10 @@ namespace PellaRen
     public class RmTargetChangeStatusBoardListRequestDTO : GetRequestBaseDTO
     {
         /// <summary>
-        /// Unlike the maintenance-board and note requests, this one starts at ExceptPipeless rather
+        /// Unlike the maintenance-board and note requests, this one starts at 미지정 rather
         /// than the enum's zero value.
         /// </summary>
-        public TargetFilterType TargetFilterType { get; set; } = TargetFilterType.ExceptPipeless;
+        public TargetFilterType TargetFilterType { get; set; } = TargetFilterType.미지정;
         public DateTime FromDateTime { get; set; }
         public DateTime ToDateTime { get; set; }
         // 수용가 용 필터 - 수용가정보

@@ -12,9 +12,9 @@ public class RmUnitCommTestResponseDTO
 {
 
     /// <summary>
-    /// Starts as success, so a caller that never sets it reports a successful receive.
+    /// Starts as 수신성공, so a caller that never sets it reports a successful receive.
     /// </summary>
-    public CommTestResultRcv CommTestResultRcv { get; set; } = CommTestResultRcv.success;
+    public CommTestResultRcv CommTestResultRcv { get; set; } = CommTestResultRcv.수신성공;
     /// <summary>
     /// Defaults to local server time at construction, not UTC.
     /// </summary>

@@ -9,7 +9,7 @@ namespace PellaRen;
 public class SuyonggaMaintenanceBoardListRequestDTO : GetRequestBaseDTO
 {
     /// <summary>
-    /// No initializer, so this starts at the enum's zero value rather than the ExceptPipeless
+    /// No initializer, so this starts at the enum's zero value rather than the 미지정
     /// default of the change-status requests.
     /// </summary>
     public TargetFilterType TargetFilterType { get; set; }

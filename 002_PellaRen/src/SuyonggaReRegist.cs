@@ -66,9 +66,9 @@ namespace PellaRen
         [Column("TGT_GIS_X")] public double TgtGisX { get; set; }
         [Column("TGT_GIS_Y")] public double TgtGisY { get; set; }
         /// <summary>
-        /// New requests start as Wait unless the status is set explicitly before insert.
+        /// New requests start as 미승인 unless the status is set explicitly before insert.
         /// </summary>
-        [Column("APPROVAL_STTUS")] public ApprovalStatus ApprovalStatus { get; set; } = ApprovalStatus.Wait;
+        [Column("APPROVAL_STTUS")] public ApprovalStatus ApprovalStatus { get; set; } = ApprovalStatus.미승인;
 
         /// <summary>
         /// Approval, data out and apply each have their own date, so a row can be approved but not

@@ -1,4 +1,3 @@
-using LanvoRix.SmartMetering;
 using LanvoRix;
 using EldaVio;
 using System;
@@ -24,9 +23,9 @@ namespace PellaRen
 
         /// <summary>
         /// 대상 검색 필터타입
-        /// 기본은 수용가 검색
+        /// 기본은 미지정(사용안함)
         /// </summary>
-        public TargetFilterType TargetFilterType { get; set; } = TargetFilterType.Suyongga;
+        public TargetFilterType TargetFilterType { get; set; } = TargetFilterType.미지정;
 
         /// <summary>
         /// 대상 ID들
@@ -36,7 +35,7 @@ namespace PellaRen
         /// <summary>
         /// 검색처리타입
         /// </summary>
-        public ReqDateType ReqDateType { get; set; } = ReqDateType.RegDate;
+        public ReqDateType ReqDateType { get; set; } = ReqDateType.요청일;
 
         /// <summary>
         /// 출력 대상 상태

@@ -134,7 +134,7 @@ namespace PellaRen
                 UpJongCode = UpJong ?? "",
                 MeterGuNo = 0,
                 MeterGuCode = MeterGuCd ?? "",
-                MeterGuBigType = MeterGuBigType.None,
+                MeterGuBigType = MeterGuBigType.전체,
                 JoJungCode = JoJung ?? "",
                 MeterInsertDt = MeterInsDt ?? "",
                 MeterTransDt = MeterTransDt ?? "",
@@ -184,61 +184,61 @@ namespace PellaRen
                 {
                     if (StringUtil.Compare(suyonggaInfo.SuyName, SuyName) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MainPartial, $"수용가명({suyonggaInfo.SuyName} -> {SuyName})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가명({suyonggaInfo.SuyName} -> {SuyName})"));
                         suyonggaInfo.SuyName = SuyName ?? "";
                     }
                     if (StringUtil.Compare(suyonggaInfo.SuyAddr1, SuyAddr1) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MainPartial, $"수용가주소1({suyonggaInfo.SuyAddr1} -> {SuyAddr1})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소1({suyonggaInfo.SuyAddr1} -> {SuyAddr1})"));
                         suyonggaInfo.SuyAddr1 = SuyAddr1 ?? "";
                     }
                     if (StringUtil.Compare(suyonggaInfo.SuyAddr2, SuyAddr2) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MainPartial, $"수용가주소2({suyonggaInfo.SuyAddr2} -> {SuyAddr2})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소2({suyonggaInfo.SuyAddr2} -> {SuyAddr2})"));
                         suyonggaInfo.SuyAddr2 = SuyAddr2 ?? "";
                     }
                     // SuyPk3 and SuyPk5 are never compared, so a change in those parts alone
                     // reports nothing.
                     if (StringUtil.Compare(suyonggaInfo.SuyPk1, SuyPk1) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MainPartial, $"시군구코드({suyonggaInfo.SuyPk1} -> {SuyPk1})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"시군구코드({suyonggaInfo.SuyPk1} -> {SuyPk1})"));
                         suyonggaInfo.SuyPk1 = SuyPk1 ?? "";
                     }
                     if (StringUtil.Compare(suyonggaInfo.SuyPk2, SuyPk2) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MainPartial, $"수용가번호({suyonggaInfo.SuyPk2} -> {SuyPk2})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가번호({suyonggaInfo.SuyPk2} -> {SuyPk2})"));
                         suyonggaInfo.SuyPk2 = SuyPk2 ?? "";
                     }
                     if (StringUtil.Compare(suyonggaInfo.SuyPk4, SuyPk4) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MainPartial, $"자원구분({suyonggaInfo.SuyPk4} -> {SuyPk4})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"자원구분({suyonggaInfo.SuyPk4} -> {SuyPk4})"));
                         suyonggaInfo.SuyPk4 = SuyPk4 ?? "";
                     }
                     if (suyonggaInfo.Gagusu != Gagusu)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MainPartial, $"가구수({suyonggaInfo.Gagusu} -> {Gagusu})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"가구수({suyonggaInfo.Gagusu} -> {Gagusu})"));
                         suyonggaInfo.Gagusu = Gagusu;
                     }
                     if (StringUtil.Compare(suyonggaInfo.MeterManCode, MeterMan) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MainPartial, $"검침원({suyonggaInfo.MeterManCode} -> {MeterMan})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"검침원({suyonggaInfo.MeterManCode} -> {MeterMan})"));
                         suyonggaInfo.MeterManCode = MeterMan ?? "";
                     }
                     if (StringUtil.Compare(suyonggaInfo.Block1Code, BlkCd1) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MainPartial, $"블록1코드({suyonggaInfo.Block1Code} -> {BlkCd1})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"블록1코드({suyonggaInfo.Block1Code} -> {BlkCd1})"));
                         suyonggaInfo.Block1Code = BlkCd1 ?? "";
                     }
                     // Unlike the other fields, the block 2 code is copied as it is, so a null
                     // imported value stays null.
                     if (StringUtil.Compare(suyonggaInfo.Block2Code, BlkCd2) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MainPartial, $"블록2코드({suyonggaInfo.Block2Code} -> {BlkCd2})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"블록2코드({suyonggaInfo.Block2Code} -> {BlkCd2})"));
                         suyonggaInfo.Block2Code = BlkCd2;
                     }
                     if (StringUtil.Compare(suyonggaInfo.Note, Memo2) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MainPartial, $"계량기위치({suyonggaInfo.Note} -> {Memo2})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"계량기위치({suyonggaInfo.Note} -> {Memo2})"));
                         suyonggaInfo.Note = Memo2 ?? string.Empty;
                     }
                 }
@@ -296,47 +296,47 @@ namespace PellaRen
                 {
                     if (StringUtil.Compare(meterUnitInfo.UpJongCode, UpJong) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MeterUnitPartial, $"업종코드({meterUnitInfo.UpJongCode} -> {UpJong})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"업종코드({meterUnitInfo.UpJongCode} -> {UpJong})"));
                         meterUnitInfo.UpJongCode = UpJong ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.JoJungCode, JoJung) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MeterUnitPartial, $"조정코드({meterUnitInfo.JoJungCode} -> {JoJung})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"조정코드({meterUnitInfo.JoJungCode} -> {JoJung})"));
                         meterUnitInfo.JoJungCode = JoJung ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.MeterGuCode, MeterGuCd) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MeterUnitPartial, $"구경({meterUnitInfo.MeterGuCode} -> {MeterGuCd})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"구경({meterUnitInfo.MeterGuCode} -> {MeterGuCd})"));
                         meterUnitInfo.MeterGuCode = MeterGuCd ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.MeterKind, MeterKind) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MeterUnitPartial, $"종류({meterUnitInfo.MeterKind} -> {MeterKind})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"종류({meterUnitInfo.MeterKind} -> {MeterKind})"));
                         meterUnitInfo.MeterKind = MeterKind ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.MeterType, MeterType) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MeterUnitPartial, $"타입({meterUnitInfo.MeterType} -> {MeterType})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"타입({meterUnitInfo.MeterType} -> {MeterType})"));
                         meterUnitInfo.MeterType = MeterType ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.MeterSn, MeterSerialNo) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MeterUnitPartial, $"기물번호({meterUnitInfo.MeterSn} -> {MeterSerialNo})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"기물번호({meterUnitInfo.MeterSn} -> {MeterSerialNo})"));
                         meterUnitInfo.MeterSn = MeterSerialNo ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.MeterInsertDt, MeterInsDt) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MeterUnitPartial, $"설치일자({meterUnitInfo.MeterInsertDt} -> {MeterInsDt})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"설치일자({meterUnitInfo.MeterInsertDt} -> {MeterInsDt})"));
                         meterUnitInfo.MeterInsertDt = MeterInsDt ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.MeterTransDt, MeterTransDt) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MeterUnitPartial, $"교체일자({meterUnitInfo.MeterTransDt} -> {MeterTransDt})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"교체일자({meterUnitInfo.MeterTransDt} -> {MeterTransDt})"));
                         meterUnitInfo.MeterTransDt = MeterTransDt ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.MeterExpireDt, MeterExpireDt) != 0)
                     {
-                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.MeterUnitPartial, $"만료일자({meterUnitInfo.MeterExpireDt} -> {MeterExpireDt})"));
+                        lstChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"만료일자({meterUnitInfo.MeterExpireDt} -> {MeterExpireDt})"));
                         meterUnitInfo.MeterExpireDt = MeterExpireDt ?? "";
                     }
                 }

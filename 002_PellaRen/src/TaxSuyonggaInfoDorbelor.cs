@@ -12,7 +12,7 @@ namespace PellaRen;
 #pragma warning disable 1591
 
 [Table("WTITAX_SUYONGGA_DORBELOR")]
-public class TaxSuyonggaInfoDorbelor : EldaVio.BaseDmlInsert
+public class TaxSuyonggaInfoDorbelor : BaseDmlInsert
 {
     #region 속성
 
@@ -347,7 +347,7 @@ public class TaxSuyonggaInfoDorbelor : EldaVio.BaseDmlInsert
         {
             // The meter id is 0 and the GIS coordinates and addresses are left empty, so a new
             // meter from this path has no location until set elsewhere. The big-type flag starts
-            // as NONE regardless of IsBig.
+            // as 전체 regardless of IsBig.
             var result = new MeterUnitInfo
             {
                 MeterUnitId = 0,
@@ -355,7 +355,7 @@ public class TaxSuyonggaInfoDorbelor : EldaVio.BaseDmlInsert
                 UpJongCode = this.UpJong ?? "",
                 MeterGuNo = 0,
                 MeterGuCode = this.MetGuCode ?? "",
-                MeterGuBigType = MeterGuBigType.NONE,
+                MeterGuBigType = MeterGuBigType.전체,
                 JoJungCode = this.JojungCode ?? "",
                 MeterInsertDt = this.MeterInsDt ?? "",
                 MeterTransDt = this.MeterTransDt ?? "",
@@ -416,74 +416,74 @@ public class TaxSuyonggaInfoDorbelor : EldaVio.BaseDmlInsert
                 // value is stored as "" rather than null.
                 if (0 != StringUtil.Compare(suyonggaInfo.SuyPkFull, this.SuyPkFull))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"수용가관리번호({suyonggaInfo.SuyPkFull} -> {this.SuyPkFull})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가관리번호({suyonggaInfo.SuyPkFull} -> {this.SuyPkFull})"));
                     suyonggaInfo.SuyPkFull = this.SuyPkFull ?? "";
                 }
 
                 if (0 != StringUtil.Compare(suyonggaInfo.SuyNoCommon, this.SuyNoCommon))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"수용가공용번호({suyonggaInfo.SuyNoCommon} -> {this.SuyNoCommon})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가공용번호({suyonggaInfo.SuyNoCommon} -> {this.SuyNoCommon})"));
                     suyonggaInfo.SuyNoCommon = this.SuyNoCommon ?? "";
                 }
 
                 if (0 != StringUtil.Compare(suyonggaInfo.SuyName, this.SuyName))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"수용가명({suyonggaInfo.SuyName} -> {this.SuyName})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가명({suyonggaInfo.SuyName} -> {this.SuyName})"));
                     suyonggaInfo.SuyName = this.SuyName ?? "";
                 }
                 if (0 != StringUtil.Compare(suyonggaInfo.SuyAddr1, this.SuyAddr1))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"수용가주소1({suyonggaInfo.SuyAddr1} -> {this.SuyAddr1})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소1({suyonggaInfo.SuyAddr1} -> {this.SuyAddr1})"));
                     suyonggaInfo.SuyAddr1 = this.SuyAddr1 ?? "";
                 }
                 if (0 != StringUtil.Compare(suyonggaInfo.SuyAddr2, this.SuyAddr2))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"수용가주소2({suyonggaInfo.SuyAddr2} -> {this.SuyAddr2})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소2({suyonggaInfo.SuyAddr2} -> {this.SuyAddr2})"));
                     suyonggaInfo.SuyAddr2 = this.SuyAddr2 ?? "";
                 }
 
                 if (0 != StringUtil.Compare(suyonggaInfo.SuyPk1, this.SuyPk1))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"시군구코드({suyonggaInfo.SuyPk1} -> {this.SuyPk1})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"시군구코드({suyonggaInfo.SuyPk1} -> {this.SuyPk1})"));
                     suyonggaInfo.SuyPk1 = this.SuyPk1 ?? "";
                 }
                 if (0 != StringUtil.Compare(suyonggaInfo.SuyPk2, this.SuyPk2))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"수용가번호({suyonggaInfo.SuyPk2} -> {this.SuyPk2})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가번호({suyonggaInfo.SuyPk2} -> {this.SuyPk2})"));
                     suyonggaInfo.SuyPk2 = this.SuyPk2 ?? "";
                 }
 
                 if (0 != StringUtil.Compare(suyonggaInfo.SuyPk3, this.SuyPk3))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"수전번호({suyonggaInfo.SuyPk3} -> {this.SuyPk3})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수전번호({suyonggaInfo.SuyPk3} -> {this.SuyPk3})"));
                     suyonggaInfo.SuyPk3 = this.SuyPk3 ?? "";
                 }
                 if (0 != StringUtil.Compare(suyonggaInfo.SuyPk4, this.SuyPk4))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"자원구분({suyonggaInfo.SuyPk4} -> {this.SuyPk4})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"자원구분({suyonggaInfo.SuyPk4} -> {this.SuyPk4})"));
                     suyonggaInfo.SuyPk4 = this.SuyPk4 ?? "";
                 }
                 if (0 != StringUtil.Compare(suyonggaInfo.SuyPk5, this.SuyPk5))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"분구({suyonggaInfo.SuyPk5} -> {this.SuyPk5})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"분구({suyonggaInfo.SuyPk5} -> {this.SuyPk5})"));
                     suyonggaInfo.SuyPk5 = this.SuyPk5 ?? "";
                 }
 
                 if (suyonggaInfo.Gagusu != this.Gagusu)
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"가구수({suyonggaInfo.Gagusu} -> {this.Gagusu})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"가구수({suyonggaInfo.Gagusu} -> {this.Gagusu})"));
                     suyonggaInfo.Gagusu = this.Gagusu;
                 }
 
                 if (0 != StringUtil.Compare(suyonggaInfo.MeterManCode, this.MeterMan))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"검침원({suyonggaInfo.MeterManCode} -> {this.MeterMan})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"검침원({suyonggaInfo.MeterManCode} -> {this.MeterMan})"));
                     suyonggaInfo.MeterManCode = this.MeterMan ?? "";
                 }
 
                 if (0 != StringUtil.Compare(suyonggaInfo.GumChimIl, this.MtinspDe))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"검침일({suyonggaInfo.GumChimIl} -> {this.MtinspDe})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"검침일({suyonggaInfo.GumChimIl} -> {this.MtinspDe})"));
                     // Unlike the other fields, the inspection day is copied as is, so a null
                     // source value stays null here.
                     suyonggaInfo.GumChimIl = this.MtinspDe;
@@ -491,7 +491,7 @@ public class TaxSuyonggaInfoDorbelor : EldaVio.BaseDmlInsert
 
                 if (0 != StringUtil.Compare(suyonggaInfo.EmdCode, this.EmdCode))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"행정동코드({suyonggaInfo.EmdCode} -> {this.EmdCode})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"행정동코드({suyonggaInfo.EmdCode} -> {this.EmdCode})"));
                     suyonggaInfo.EmdCode = this.EmdCode ?? "";
                 }
                 // This compares against BEmdCode, while ToSuyonggaInfo fills BEmdCode from
@@ -499,18 +499,18 @@ public class TaxSuyonggaInfoDorbelor : EldaVio.BaseDmlInsert
                 // report a change on this field.
                 if (0 != StringUtil.Compare(suyonggaInfo.BEmdCode, this.BEmdCode))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"법정동코드({suyonggaInfo.BEmdCode} -> {this.BEmdCode})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"법정동코드({suyonggaInfo.BEmdCode} -> {this.BEmdCode})"));
                     suyonggaInfo.BEmdCode = this.BEmdCode ?? "";
                 }
                 // 블록 변경
                 if (0 != StringUtil.Compare(suyonggaInfo.Block1Code, this.BlockCode1))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"블록1코드({suyonggaInfo.Block1Code} -> {this.BlockCode1})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"블록1코드({suyonggaInfo.Block1Code} -> {this.BlockCode1})"));
                     suyonggaInfo.Block1Code = this.BlockCode1 ?? "";
                 }
                 if (0 != StringUtil.Compare(suyonggaInfo.Block2Code, this.BlockCode2))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_CUSTOMER, $"블록2코드({suyonggaInfo.Block2Code} -> {this.BlockCode2})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"블록2코드({suyonggaInfo.Block2Code} -> {this.BlockCode2})"));
                     // Block 2 is copied without "" substitution, matching ToSuyonggaInfo, which
                     // also leaves Block2Code nullable.
                     suyonggaInfo.Block2Code = this.BlockCode2;
@@ -591,62 +591,62 @@ public class TaxSuyonggaInfoDorbelor : EldaVio.BaseDmlInsert
             {
                 if (0 != StringUtil.Compare(meterUnitInfo.UpJongCode, this.UpJong))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_METER, $"업종코드({meterUnitInfo.UpJongCode} -> {this.UpJong})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"업종코드({meterUnitInfo.UpJongCode} -> {this.UpJong})"));
                     meterUnitInfo.UpJongCode = this.UpJong ?? "";
                 }
                 if (0 != StringUtil.Compare(meterUnitInfo.JoJungCode, this.JojungCode))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_METER, $"조정코드({meterUnitInfo.JoJungCode} -> {this.JojungCode})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"조정코드({meterUnitInfo.JoJungCode} -> {this.JojungCode})"));
                     meterUnitInfo.JoJungCode = this.JojungCode ?? "";
                 }
                 if (0 != StringUtil.Compare(meterUnitInfo.MeterGuCode, this.MetGuCode))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_METER, $"구경({meterUnitInfo.MeterGuCode} -> {this.MetGuCode})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"구경({meterUnitInfo.MeterGuCode} -> {this.MetGuCode})"));
                     meterUnitInfo.MeterGuCode = this.MetGuCode ?? "";
                 }
 
                 if (0 != StringUtil.Compare(meterUnitInfo.MeterKind, this.MeterKind))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_METER, $"종류({meterUnitInfo.MeterKind} -> {this.MeterKind})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"종류({meterUnitInfo.MeterKind} -> {this.MeterKind})"));
                     meterUnitInfo.MeterKind = this.MeterKind ?? "";
                 }
                 if (0 != StringUtil.Compare(meterUnitInfo.MeterType, this.MeterType))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_METER, $"타입({meterUnitInfo.MeterType} -> {this.MeterType})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"타입({meterUnitInfo.MeterType} -> {this.MeterType})"));
                     meterUnitInfo.MeterType = this.MeterType ?? "";
                 }
                 if (0 != StringUtil.Compare(meterUnitInfo.MeterModelCode, this.MeterModel))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_METER, $"계량기업체({meterUnitInfo.MeterModelCode} -> {this.MeterModel})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"계량기업체({meterUnitInfo.MeterModelCode} -> {this.MeterModel})"));
                     meterUnitInfo.MeterModelCode = this.MeterModel ?? "";
                 }
                 // The serial is compared here without trimming, unlike IsTaxSystemApplied, so
                 // whitespace differences count as a change.
                 if (0 != StringUtil.Compare(meterUnitInfo.MeterSn, this.MeterSn))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_METER, $"기물번호({meterUnitInfo.MeterSn} -> {this.MeterSn})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"기물번호({meterUnitInfo.MeterSn} -> {this.MeterSn})"));
                     meterUnitInfo.MeterSn = this.MeterSn ?? "";
                 }
                 if (0 != StringUtil.Compare(meterUnitInfo.MeterInsertDt, this.MeterInsDt))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_METER, $"설치일자({meterUnitInfo.MeterInsertDt} -> {this.MeterInsDt})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"설치일자({meterUnitInfo.MeterInsertDt} -> {this.MeterInsDt})"));
                     meterUnitInfo.MeterInsertDt = this.MeterInsDt ?? "";
                 }
                 if (0 != StringUtil.Compare(meterUnitInfo.MeterTransDt, this.MeterTransDt))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_METER, $"교체일자({meterUnitInfo.MeterTransDt} -> {this.MeterTransDt})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"교체일자({meterUnitInfo.MeterTransDt} -> {this.MeterTransDt})"));
                     meterUnitInfo.MeterTransDt = this.MeterTransDt ?? "";
                 }
                 if (0 != StringUtil.Compare(meterUnitInfo.MeterExpireDt, this.MeterExpireDt))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_METER, $"만료일자({meterUnitInfo.MeterExpireDt} -> {this.MeterExpireDt})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"만료일자({meterUnitInfo.MeterExpireDt} -> {this.MeterExpireDt})"));
                     meterUnitInfo.MeterExpireDt = this.MeterExpireDt ?? "";
                 }
                 // Only the seal type is compared; seal number, thing number, level-origin number
                 // and bundle number are set on creation in ToMeterUnitInfo but never updated here.
                 if (0 != StringUtil.Compare(meterUnitInfo.SealngSeCode, this.SealngSeCode))
                 {
-                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.AMOUNT_METER, $"봉인유형({meterUnitInfo.SealngSeCode} -> {this.SealngSeCode})"));
+                    result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"봉인유형({meterUnitInfo.SealngSeCode} -> {this.SealngSeCode})"));
                     meterUnitInfo.SealngSeCode = this.SealngSeCode ?? "";
                 }
             }

@@ -170,7 +170,7 @@ namespace PellaRen
                 UpJongCode = this.UpJong ?? "", // NOT NULL
                 MeterGuNo = 0,
                 MeterGuCode = this.MeterGuCd ?? "", // NOT NULL
-                MeterGuBigType = MeterGuBigType.None,
+                MeterGuBigType = MeterGuBigType.전체,
                 JoJungCode = this.JoJung ?? "", // NOT NULL
                 MeterInsertDt = this.MeterInsDt ?? "", // NOT NULL
                 MeterTransDt = this.MeterTransDt ?? "", // NOT NULL
@@ -283,66 +283,66 @@ namespace PellaRen
                     // the message still shows the previous value.
                     if (StringUtil.Compare(suyonggaInfo.SuyPkFull, this.SuyNo) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.SY, $"수용가관리번호({suyonggaInfo.SuyPkFull} -> {this.SuyNo})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가관리번호({suyonggaInfo.SuyPkFull} -> {this.SuyNo})"));
                         // Nulls from the tax side are stored as empty strings for most fields, but
                         // Block1Code and the phone numbers below copy null as is.
                         suyonggaInfo.SuyPkFull = this.SuyNo ?? "";
                     }
                     if (StringUtil.Compare(suyonggaInfo.SuyName, this.SuyName) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.SY, $"수용가명({suyonggaInfo.SuyName} -> {this.SuyName})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가명({suyonggaInfo.SuyName} -> {this.SuyName})"));
                         suyonggaInfo.SuyName = this.SuyName ?? "";
                     }
                     if (StringUtil.Compare(suyonggaInfo.SuyAddr1, this.SuyAddr1) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.SY, $"수용가주소1({suyonggaInfo.SuyAddr1} -> {this.SuyAddr1})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소1({suyonggaInfo.SuyAddr1} -> {this.SuyAddr1})"));
                         suyonggaInfo.SuyAddr1 = this.SuyAddr1 ?? "";
                     }
                     if (StringUtil.Compare(suyonggaInfo.SuyAddr2, this.SuyAddr2) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.SY, $"수용가주소2({suyonggaInfo.SuyAddr2} -> {this.SuyAddr2})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소2({suyonggaInfo.SuyAddr2} -> {this.SuyAddr2})"));
                         suyonggaInfo.SuyAddr2 = this.SuyAddr2 ?? "";
                     }
                     if (StringUtil.Compare(suyonggaInfo.EmdCode, this.EmdCode) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.SY, $"행정동코드({suyonggaInfo.EmdCode} -> {this.EmdCode})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"행정동코드({suyonggaInfo.EmdCode} -> {this.EmdCode})"));
                         suyonggaInfo.EmdCode = this.EmdCode ?? "";
                     }
                     else if (!string.IsNullOrWhiteSpace(suyonggaInfo.EmdCode) && suyonggaInfo.EmdLocGovId == 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.SY, $"행정동ID SEEK"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"행정동ID SEEK"));
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.BEmdCode, this.BEmdCode) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.SY, $"법정동코드({suyonggaInfo.BEmdCode} -> {this.BEmdCode})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"법정동코드({suyonggaInfo.BEmdCode} -> {this.BEmdCode})"));
                         suyonggaInfo.BEmdCode = this.BEmdCode ?? "";
                     }
                     // Household count is a plain int, so 0 on the tax side replaces a nonzero
                     // utility value.
                     if (suyonggaInfo.Gagusu != this.Gagusu)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.SY, $"가구수({suyonggaInfo.Gagusu} -> {this.Gagusu})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"가구수({suyonggaInfo.Gagusu} -> {this.Gagusu})"));
                         suyonggaInfo.Gagusu = this.Gagusu;
                     }
                     if (StringUtil.Compare(suyonggaInfo.MeterManCode, this.MeterMan) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.SY, $"검침원({suyonggaInfo.MeterManCode} -> {this.MeterMan})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"검침원({suyonggaInfo.MeterManCode} -> {this.MeterMan})"));
                         suyonggaInfo.MeterManCode = this.MeterMan ?? "";
                     }
                     if (StringUtil.Compare(suyonggaInfo.Block1Code, this.Block1Code) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.SY, $"블록1({suyonggaInfo.Block1Code} -> {this.Block1Code})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"블록1({suyonggaInfo.Block1Code} -> {this.Block1Code})"));
                         suyonggaInfo.Block1Code = this.Block1Code;
                     }
                     if (StringUtil.Compare(suyonggaInfo.SuyTelNo, this.TelNo) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.SY, $"전화번호({suyonggaInfo.SuyTelNo} -> {this.TelNo})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"전화번호({suyonggaInfo.SuyTelNo} -> {this.TelNo})"));
                         suyonggaInfo.SuyTelNo = this.TelNo;
                     }
                     if (StringUtil.Compare(suyonggaInfo.SuyPhoneNo, this.PhoneNo) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.SY, $"휴대번호({suyonggaInfo.SuyPhoneNo} -> {this.PhoneNo})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"휴대번호({suyonggaInfo.SuyPhoneNo} -> {this.PhoneNo})"));
                         suyonggaInfo.SuyPhoneNo = this.PhoneNo;
                     }
                 }
@@ -376,22 +376,22 @@ namespace PellaRen
                 {
                     if (StringUtil.Compare(meterUnitInfo.UpJongCode, this.UpJong) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.GM, $"업종코드({meterUnitInfo.UpJongCode} -> {this.UpJong})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"업종코드({meterUnitInfo.UpJongCode} -> {this.UpJong})"));
                         meterUnitInfo.UpJongCode = this.UpJong ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.JoJungCode, this.JoJung) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.GM, $"조정코드({meterUnitInfo.JoJungCode} -> {this.JoJung})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"조정코드({meterUnitInfo.JoJungCode} -> {this.JoJung})"));
                         meterUnitInfo.JoJungCode = this.JoJung ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.MeterGuCode, this.MeterGuCd) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.GM, $"구경({meterUnitInfo.MeterGuCode} -> {this.MeterGuCd})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"구경({meterUnitInfo.MeterGuCode} -> {this.MeterGuCd})"));
                         meterUnitInfo.MeterGuCode = this.MeterGuCd ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.MeterKind, this.MeterKind) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.GM, $"종류({meterUnitInfo.MeterKind} -> {this.MeterKind})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"종류({meterUnitInfo.MeterKind} -> {this.MeterKind})"));
                                                 
                         meterUnitInfo.MeterKind = this.MeterKind ?? "";
                         // The model code is only looked up when the kind itself changed; a kind
@@ -403,30 +403,30 @@ namespace PellaRen
                             && this.ModelCodeDic.TryGetValue(this.MeterKind.Substring(0, 2), out var mi))
                         {
                             // Logged even when the looked-up model code equals the current one.
-                            result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.GM, $"모델정보({meterUnitInfo.MeterModelCode} -> {mi.ModelCode})"));
+                            result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"모델정보({meterUnitInfo.MeterModelCode} -> {mi.ModelCode})"));
                             meterUnitInfo.MeterModelCode = mi.ModelCode;
                         }
                     }
                     if (StringUtil.Compare(meterUnitInfo.MeterType, this.MeterType) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.GM, $"타입({meterUnitInfo.MeterType} -> {this.MeterType})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"타입({meterUnitInfo.MeterType} -> {this.MeterType})"));
                         meterUnitInfo.MeterType = this.MeterType ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.MeterSn, this.MeterSerialNo) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.GM, $"기물번호({meterUnitInfo.MeterSn} -> {this.MeterSerialNo})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"기물번호({meterUnitInfo.MeterSn} -> {this.MeterSerialNo})"));
                         meterUnitInfo.MeterSn = this.MeterSerialNo ?? "";
                     }
                     // Dates are compared as strings with no parsing, so differing formats of the
                     // same day count as a change.
                     if (StringUtil.Compare(meterUnitInfo.MeterInsertDt, this.MeterInsDt) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.GM, $"설치일자({meterUnitInfo.MeterInsertDt} -> {this.MeterInsDt})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"설치일자({meterUnitInfo.MeterInsertDt} -> {this.MeterInsDt})"));
                         meterUnitInfo.MeterInsertDt = this.MeterInsDt ?? "";
                     }
                     if (StringUtil.Compare(meterUnitInfo.MeterTransDt, this.MeterTransDt) != 0)
                     {
-                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.GM, $"교체일자({meterUnitInfo.MeterTransDt} -> {this.MeterTransDt})"));
+                        result.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"교체일자({meterUnitInfo.MeterTransDt} -> {this.MeterTransDt})"));
                         meterUnitInfo.MeterTransDt = this.MeterTransDt ?? "";
                     }
                 }

@@ -106,7 +106,7 @@ namespace PellaRen
                 UpJongCode = UpJong ?? "",
                 MeterGuNo = 0,
                 MeterGuCode = MeterGuCd ?? "",
-                MeterGuBigType = MeterGuBigType.total,
+                MeterGuBigType = MeterGuBigType.전체,
                 JoJungCode = JoJung ?? "",
                 MeterInsertDt = MeterInsDt ?? "",
                 MeterTransDt = MeterTransDt ?? "",
@@ -204,13 +204,13 @@ namespace PellaRen
                 {
                     if (StringUtil.Compare(suyonggaInfo.SuyPkFull, this.SuyNo) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"수용가관리번호({suyonggaInfo.SuyPkFull} -> {this.SuyNo})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가관리번호({suyonggaInfo.SuyPkFull} -> {this.SuyNo})"));
                         suyonggaInfo.SuyPkFull = this.SuyNo ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.SuyName, this.SuyName) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"수용가명({suyonggaInfo.SuyName} -> {this.SuyName})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가명({suyonggaInfo.SuyName} -> {this.SuyName})"));
                         suyonggaInfo.SuyName = this.SuyName ?? "";
                     }
 
@@ -218,27 +218,27 @@ namespace PellaRen
                     // produces a single note.
                     if (StringUtil.Compare(suyonggaInfo.SuyAddr1, SuyAddr1) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"수용가주소1({suyonggaInfo.SuyAddr1} -> {SuyAddr1})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소1({suyonggaInfo.SuyAddr1} -> {SuyAddr1})"));
                         suyonggaInfo.SuyAddr1 = SuyAddr1 ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.SuyAddr2, SuyAddr2) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"수용가주소2({suyonggaInfo.SuyAddr2} -> {SuyAddr2})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소2({suyonggaInfo.SuyAddr2} -> {SuyAddr2})"));
                         suyonggaInfo.SuyAddr2 = SuyAddr2 ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.SuyAddrDetail, SuyAddrDetail) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"수용가주소상세({suyonggaInfo.SuyAddrDetail} -> {SuyAddrDetail})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소상세({suyonggaInfo.SuyAddrDetail} -> {SuyAddrDetail})"));
                         suyonggaInfo.SuyAddrDetail = SuyAddrDetail ?? "";
                     }
 
-                    // Only the first block code is checked. Its change notes use the Disuse type,
+                    // Only the first block code is checked. Its change notes use the 수용가 type,
                     // like the other customer fields.
                     if (StringUtil.Compare(suyonggaInfo.Block1Code, BlkCd1) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"블록1({suyonggaInfo.Block1Code} -> {BlkCd1})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"블록1({suyonggaInfo.Block1Code} -> {BlkCd1})"));
                         suyonggaInfo.Block1Code = BlkCd1 ?? "";
                     }
 
@@ -246,13 +246,13 @@ namespace PellaRen
                     // change to 0.
                     if (suyonggaInfo.Gagusu != Gagusu)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"가구수({suyonggaInfo.Gagusu} -> {Gagusu})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"가구수({suyonggaInfo.Gagusu} -> {Gagusu})"));
                         suyonggaInfo.Gagusu = Gagusu;
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.MeterManCode, MeterMan) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"검침원({suyonggaInfo.MeterManCode} -> {MeterMan})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"검침원({suyonggaInfo.MeterManCode} -> {MeterMan})"));
                         suyonggaInfo.MeterManCode = MeterMan ?? "";
                     }
                 }
@@ -276,31 +276,31 @@ namespace PellaRen
                 {
                     if (StringUtil.Compare(meterUnitInfo.UpJongCode, UpJong) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"업종코드({meterUnitInfo.UpJongCode} -> {UpJong})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"업종코드({meterUnitInfo.UpJongCode} -> {UpJong})"));
                         meterUnitInfo.UpJongCode = UpJong ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.JoJungCode, JoJung) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"조정코드({meterUnitInfo.JoJungCode} -> {JoJung})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"조정코드({meterUnitInfo.JoJungCode} -> {JoJung})"));
                         meterUnitInfo.JoJungCode = JoJung ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterGuCode, MeterGuCd) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"구경({meterUnitInfo.MeterGuCode} -> {MeterGuCd})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"구경({meterUnitInfo.MeterGuCode} -> {MeterGuCd})"));
                         meterUnitInfo.MeterGuCode = MeterGuCd ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterKind, MeterKind) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"종류({meterUnitInfo.MeterKind} -> {MeterKind})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"종류({meterUnitInfo.MeterKind} -> {MeterKind})"));
                         meterUnitInfo.MeterKind = MeterKind ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterType, MeterType) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"타입({meterUnitInfo.MeterType} -> {MeterType})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"타입({meterUnitInfo.MeterType} -> {MeterType})"));
                         meterUnitInfo.MeterType = MeterType ?? "";
                     }
 
@@ -308,7 +308,7 @@ namespace PellaRen
                     // whitespace-only difference is still logged and overwritten here.
                     if (StringUtil.Compare(meterUnitInfo.MeterSn, MeterSerialNo) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"기물번호({meterUnitInfo.MeterSn} -> {MeterSerialNo})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"기물번호({meterUnitInfo.MeterSn} -> {MeterSerialNo})"));
                         meterUnitInfo.MeterSn = MeterSerialNo ?? "";
                     }
 
@@ -316,13 +316,13 @@ namespace PellaRen
                     // check passes on equal values.
                     if (StringUtil.Compare(meterUnitInfo.MeterInsertDt, MeterInsDt) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"설치일자({meterUnitInfo.MeterInsertDt} -> {MeterInsDt})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"설치일자({meterUnitInfo.MeterInsertDt} -> {MeterInsDt})"));
                         meterUnitInfo.MeterInsertDt = MeterInsDt ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterTransDt, MeterTransDt) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"교체일자({meterUnitInfo.MeterTransDt} -> {MeterTransDt})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"교체일자({meterUnitInfo.MeterTransDt} -> {MeterTransDt})"));
                         meterUnitInfo.MeterTransDt = MeterTransDt ?? "";
                     }
                 }

@@ -218,7 +218,7 @@ namespace PellaRen
                 UpJongCode = this.UpJong ?? "",
                 MeterGuNo = 0,
                 MeterGuCode = this.MeterGuCd ?? "",
-                MeterGuBigType = MeterGuBigType.NotDefined,
+                MeterGuBigType = MeterGuBigType.전체,
 
                 JoJungCode = this.JoJung ?? "",
 
@@ -332,19 +332,19 @@ namespace PellaRen
                     // there.
                     if (StringUtil.Compare(suyonggaInfo.SuyPkFull, this.SuyNo) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"수용가관리번호({suyonggaInfo.SuyPkFull} -> {this.SuyNo})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가관리번호({suyonggaInfo.SuyPkFull} -> {this.SuyNo})"));
                         suyonggaInfo.SuyPkFull = this.SuyNo ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.SuyName, this.SuyName) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"수용가명({suyonggaInfo.SuyName} -> {this.SuyName})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가명({suyonggaInfo.SuyName} -> {this.SuyName})"));
                         suyonggaInfo.SuyName = this.SuyName ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.SuyAddr1, this.SuyAddr) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"수용가주소({suyonggaInfo.SuyAddr1} -> {this.SuyAddr})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소({suyonggaInfo.SuyAddr1} -> {this.SuyAddr})"));
                         suyonggaInfo.SuyAddr1 = this.SuyAddr ?? "";
                     }
 
@@ -352,14 +352,14 @@ namespace PellaRen
                     // entry, so a caller gets a non-empty list and can resolve the missing id.
                     if (StringUtil.Compare(suyonggaInfo.EmdCode, this.EmdCode) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"행정동코드({suyonggaInfo.EmdCode} -> {this.EmdCode})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"행정동코드({suyonggaInfo.EmdCode} -> {this.EmdCode})"));
                         suyonggaInfo.EmdCode = this.EmdCode ?? "";
                     }
                     else
                     {
                         if (string.IsNullOrWhiteSpace(suyonggaInfo.EmdCode) == false && suyonggaInfo.EmdLocGovId == 0)
                         {
-                            changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"행정동ID SEEK"));
+                            changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"행정동ID SEEK"));
                         }
                     }
 
@@ -368,14 +368,14 @@ namespace PellaRen
                     // value.
                     if (suyonggaInfo.Gagusu != this.Gagusu)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"가구수({suyonggaInfo.Gagusu} -> {Gagusu})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"가구수({suyonggaInfo.Gagusu} -> {Gagusu})"));
                         suyonggaInfo.Gagusu = this.Gagusu;
                     }
 
 
                     if (StringUtil.Compare(suyonggaInfo.MeterManCode, this.MeterMan) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"검침원({suyonggaInfo.MeterManCode} -> {MeterMan})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"검침원({suyonggaInfo.MeterManCode} -> {MeterMan})"));
                         suyonggaInfo.MeterManCode = this.MeterMan ?? "";
                     }
                 }
@@ -405,38 +405,38 @@ namespace PellaRen
                 {
                     if (StringUtil.Compare(meterUnitInfo.UpJongCode, this.UpJong) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"업종코드({meterUnitInfo.UpJongCode} -> {this.UpJong})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"업종코드({meterUnitInfo.UpJongCode} -> {this.UpJong})"));
                         meterUnitInfo.UpJongCode = this.UpJong ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.JoJungCode, this.JoJung) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"조정코드({meterUnitInfo.JoJungCode} -> {this.JoJung})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"조정코드({meterUnitInfo.JoJungCode} -> {this.JoJung})"));
                         meterUnitInfo.JoJungCode = this.JoJung ?? "";
                     }
 
 
                     if (StringUtil.Compare(meterUnitInfo.MeterGuCode, this.MeterGuCd) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"구경({meterUnitInfo.MeterGuCode} -> {this.MeterGuCd})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"구경({meterUnitInfo.MeterGuCode} -> {this.MeterGuCd})"));
                         meterUnitInfo.MeterGuCode = this.MeterGuCd ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterKind, this.MeterKind) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"종류({meterUnitInfo.MeterKind} -> {this.MeterKind})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"종류({meterUnitInfo.MeterKind} -> {this.MeterKind})"));
                         meterUnitInfo.MeterKind = this.MeterKind ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterType, this.MeterType) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"타입({meterUnitInfo.MeterType} -> {this.MeterType})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"타입({meterUnitInfo.MeterType} -> {this.MeterType})"));
                         meterUnitInfo.MeterType = this.MeterType ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterSn, this.MeterSerialNo) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"기물번호({meterUnitInfo.MeterSn} -> {this.MeterSerialNo})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"기물번호({meterUnitInfo.MeterSn} -> {this.MeterSerialNo})"));
                         meterUnitInfo.MeterSn = this.MeterSerialNo ?? "";
                     }
 
@@ -446,13 +446,13 @@ namespace PellaRen
                     // dates equal and the date test pass.
                     if (StringUtil.Compare(meterUnitInfo.MeterInsertDt, this.MeterInsDt) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"설치일자({meterUnitInfo.MeterInsertDt} -> {this.MeterInsDt})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"설치일자({meterUnitInfo.MeterInsertDt} -> {this.MeterInsDt})"));
                         meterUnitInfo.MeterInsertDt = this.MeterInsDt ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterTransDt, this.MeterTransDt) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"교체일자({meterUnitInfo.MeterTransDt} -> {this.MeterTransDt})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"교체일자({meterUnitInfo.MeterTransDt} -> {this.MeterTransDt})"));
                         meterUnitInfo.MeterTransDt = this.MeterTransDt ?? "";
                     }
                 }

@@ -106,7 +106,7 @@ namespace PellaRen
                 UpJongCode = UpJong ?? "",
                 MeterGuNo = 0,
                 MeterGuCode = MeterGuCd ?? "",
-                MeterGuBigType = MeterGuBigType.total,
+                MeterGuBigType = MeterGuBigType.전체,
                 JoJungCode = JoJung ?? "",
                 MeterInsertDt = MeterInsDt ?? "",
                 MeterTransDt = MeterTransDt ?? "",
@@ -207,7 +207,7 @@ namespace PellaRen
                 {
                     if (StringUtil.Compare(suyonggaInfo.SuyPkFull, this.SuyNo) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"수용가관리번호({suyonggaInfo.SuyPkFull} -> {this.SuyNo})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가관리번호({suyonggaInfo.SuyPkFull} -> {this.SuyNo})"));
                         // A null tax value is stored as "". The note still shows the null side as
                         // blank.
                         suyonggaInfo.SuyPkFull = this.SuyNo ?? "";
@@ -215,43 +215,43 @@ namespace PellaRen
 
                     if (StringUtil.Compare(suyonggaInfo.SuyName, this.SuyName) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"수용가명({suyonggaInfo.SuyName} -> {this.SuyName})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가명({suyonggaInfo.SuyName} -> {this.SuyName})"));
                         suyonggaInfo.SuyName = this.SuyName ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.SuyAddr1, SuyAddr) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"수용가주소({suyonggaInfo.SuyAddr1} -> {SuyAddr})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소({suyonggaInfo.SuyAddr1} -> {SuyAddr})"));
                         suyonggaInfo.SuyAddr1 = SuyAddr ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.EmdCode, EmdCode) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"행정동코드({suyonggaInfo.EmdCode} -> {EmdCode})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"행정동코드({suyonggaInfo.EmdCode} -> {EmdCode})"));
                         suyonggaInfo.EmdCode = EmdCode ?? "";
                     }
                     else if (!string.IsNullOrWhiteSpace(suyonggaInfo.EmdCode) && suyonggaInfo.EmdLocGovId == 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"행정동ID SEEK"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"행정동ID SEEK"));
                     }
 
                     // Gagusu is an int compared directly. A missing column reads as 0, which shows
                     // up as a change to 0.
                     if (suyonggaInfo.Gagusu != Gagusu)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"가구수({suyonggaInfo.Gagusu} -> {Gagusu})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"가구수({suyonggaInfo.Gagusu} -> {Gagusu})"));
                         suyonggaInfo.Gagusu = Gagusu;
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.MeterManCode, MeterMan) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"검침원({suyonggaInfo.MeterManCode} -> {MeterMan})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"검침원({suyonggaInfo.MeterManCode} -> {MeterMan})"));
                         suyonggaInfo.MeterManCode = MeterMan ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.NabGiIl, NabGiIl) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Disuse, $"납기일({suyonggaInfo.NabGiIl} -> {NabGiIl})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"납기일({suyonggaInfo.NabGiIl} -> {NabGiIl})"));
                         // Unlike the other fields, a null tax due date is stored as null, not "".
                         suyonggaInfo.NabGiIl = NabGiIl;
                     }
@@ -277,31 +277,31 @@ namespace PellaRen
                 {
                     if (StringUtil.Compare(meterUnitInfo.UpJongCode, UpJong) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"업종코드({meterUnitInfo.UpJongCode} -> {UpJong})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"업종코드({meterUnitInfo.UpJongCode} -> {UpJong})"));
                         meterUnitInfo.UpJongCode = UpJong ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.JoJungCode, JoJung) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"조정코드({meterUnitInfo.JoJungCode} -> {JoJung})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"조정코드({meterUnitInfo.JoJungCode} -> {JoJung})"));
                         meterUnitInfo.JoJungCode = JoJung ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterGuCode, MeterGuCd) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"구경({meterUnitInfo.MeterGuCode} -> {MeterGuCd})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"구경({meterUnitInfo.MeterGuCode} -> {MeterGuCd})"));
                         meterUnitInfo.MeterGuCode = MeterGuCd ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterKind, MeterKind) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"종류({meterUnitInfo.MeterKind} -> {MeterKind})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"종류({meterUnitInfo.MeterKind} -> {MeterKind})"));
                         meterUnitInfo.MeterKind = MeterKind ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterType, MeterType) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"타입({meterUnitInfo.MeterType} -> {MeterType})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"타입({meterUnitInfo.MeterType} -> {MeterType})"));
                         meterUnitInfo.MeterType = MeterType ?? "";
                     }
 
@@ -310,7 +310,7 @@ namespace PellaRen
                     // here.
                     if (StringUtil.Compare(meterUnitInfo.MeterSn, MeterSerialNo) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"기물번호({meterUnitInfo.MeterSn} -> {MeterSerialNo})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"기물번호({meterUnitInfo.MeterSn} -> {MeterSerialNo})"));
                         meterUnitInfo.MeterSn = MeterSerialNo ?? "";
                     }
 
@@ -318,13 +318,13 @@ namespace PellaRen
                     // record compares against these new values.
                     if (StringUtil.Compare(meterUnitInfo.MeterInsertDt, MeterInsDt) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"설치일자({meterUnitInfo.MeterInsertDt} -> {MeterInsDt})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"설치일자({meterUnitInfo.MeterInsertDt} -> {MeterInsDt})"));
                         meterUnitInfo.MeterInsertDt = MeterInsDt ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterTransDt, MeterTransDt) != 0)
                     {
-                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"교체일자({meterUnitInfo.MeterTransDt} -> {MeterTransDt})"));
+                        suyonggaChanges.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"교체일자({meterUnitInfo.MeterTransDt} -> {MeterTransDt})"));
                         meterUnitInfo.MeterTransDt = MeterTransDt ?? "";
                     }
                 }

@@ -275,37 +275,37 @@ namespace PellaRen
                     // Each differing field is logged as "old -> new" and then overwritten with the
                     // billing value, so billing always wins. Null billing strings mostly become ""
                     // so that later comparisons stay stable.
-                    if (StringUtil.Compare(suyonggaInfo.SuyPkFull, FSuyNo) != 0) { result.Add(new(SuyonggaChangeType.None, $"수용가관리번호({suyonggaInfo.SuyPkFull} -> {FSuyNo})")); suyonggaInfo.SuyPkFull = FSuyNo ?? ""; }
-                    if (StringUtil.Compare(suyonggaInfo.SuyName, SuyName) != 0) { result.Add(new(SuyonggaChangeType.None, $"수용가명({suyonggaInfo.SuyName} -> {SuyName})")); suyonggaInfo.SuyName = SuyName ?? ""; }
-                    if (StringUtil.Compare(suyonggaInfo.SuyAddr1, SuyAddr1) != 0) { result.Add(new(SuyonggaChangeType.None, $"수용가주소1({suyonggaInfo.SuyAddr1} -> {SuyAddr1})")); suyonggaInfo.SuyAddr1 = SuyAddr1 ?? ""; }
-                    if (StringUtil.Compare(suyonggaInfo.SuyAddr2, SuyAddr2) != 0) { result.Add(new(SuyonggaChangeType.None, $"수용가주소2({suyonggaInfo.SuyAddr2} -> {SuyAddr2})")); suyonggaInfo.SuyAddr2 = SuyAddr2 ?? ""; }
-                    if (StringUtil.Compare(suyonggaInfo.SuyPk1, SuyPk1) != 0) { result.Add(new(SuyonggaChangeType.None, $"시군구코드({suyonggaInfo.SuyPk1} -> {SuyPk1})")); suyonggaInfo.SuyPk1 = SuyPk1 ?? ""; }
-                    if (StringUtil.Compare(suyonggaInfo.SuyPk2, SuyPk2) != 0) { result.Add(new(SuyonggaChangeType.None, $"수용가번호({suyonggaInfo.SuyPk2} -> {SuyPk2})")); suyonggaInfo.SuyPk2 = SuyPk2 ?? ""; }
-                    if (StringUtil.Compare(suyonggaInfo.SuyPk4, SuyPk4) != 0) { result.Add(new(SuyonggaChangeType.None, $"자원구분({suyonggaInfo.SuyPk4} -> {SuyPk4})")); suyonggaInfo.SuyPk4 = SuyPk4 ?? ""; }
-                    if (suyonggaInfo.Gagusu != Gagusu) { result.Add(new(SuyonggaChangeType.None, $"가구수({suyonggaInfo.Gagusu} -> {Gagusu})")); suyonggaInfo.Gagusu = Gagusu; }
-                    if (StringUtil.Compare(suyonggaInfo.MeterManCode, MeterMan) != 0) { result.Add(new(SuyonggaChangeType.None, $"검침원({suyonggaInfo.MeterManCode} -> {MeterMan})")); suyonggaInfo.MeterManCode = MeterMan ?? ""; }
+                    if (StringUtil.Compare(suyonggaInfo.SuyPkFull, FSuyNo) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"수용가관리번호({suyonggaInfo.SuyPkFull} -> {FSuyNo})")); suyonggaInfo.SuyPkFull = FSuyNo ?? ""; }
+                    if (StringUtil.Compare(suyonggaInfo.SuyName, SuyName) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"수용가명({suyonggaInfo.SuyName} -> {SuyName})")); suyonggaInfo.SuyName = SuyName ?? ""; }
+                    if (StringUtil.Compare(suyonggaInfo.SuyAddr1, SuyAddr1) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"수용가주소1({suyonggaInfo.SuyAddr1} -> {SuyAddr1})")); suyonggaInfo.SuyAddr1 = SuyAddr1 ?? ""; }
+                    if (StringUtil.Compare(suyonggaInfo.SuyAddr2, SuyAddr2) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"수용가주소2({suyonggaInfo.SuyAddr2} -> {SuyAddr2})")); suyonggaInfo.SuyAddr2 = SuyAddr2 ?? ""; }
+                    if (StringUtil.Compare(suyonggaInfo.SuyPk1, SuyPk1) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"시군구코드({suyonggaInfo.SuyPk1} -> {SuyPk1})")); suyonggaInfo.SuyPk1 = SuyPk1 ?? ""; }
+                    if (StringUtil.Compare(suyonggaInfo.SuyPk2, SuyPk2) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"수용가번호({suyonggaInfo.SuyPk2} -> {SuyPk2})")); suyonggaInfo.SuyPk2 = SuyPk2 ?? ""; }
+                    if (StringUtil.Compare(suyonggaInfo.SuyPk4, SuyPk4) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"자원구분({suyonggaInfo.SuyPk4} -> {SuyPk4})")); suyonggaInfo.SuyPk4 = SuyPk4 ?? ""; }
+                    if (suyonggaInfo.Gagusu != Gagusu) { result.Add(new(SuyonggaChangeType.수용가, $"가구수({suyonggaInfo.Gagusu} -> {Gagusu})")); suyonggaInfo.Gagusu = Gagusu; }
+                    if (StringUtil.Compare(suyonggaInfo.MeterManCode, MeterMan) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"검침원({suyonggaInfo.MeterManCode} -> {MeterMan})")); suyonggaInfo.MeterManCode = MeterMan ?? ""; }
                     // NabGiIl, GumChimIl and Block2Code are copied without ?? "", so a null from
                     // billing is stored as null here, unlike the neighbouring fields.
-                    if (StringUtil.Compare(suyonggaInfo.NabGiIl, NabGiIl) != 0) { result.Add(new(SuyonggaChangeType.None, $"납기일({suyonggaInfo.NabGiIl} -> {NabGiIl})")); suyonggaInfo.NabGiIl = NabGiIl; }
-                    if (StringUtil.Compare(suyonggaInfo.GumChimIl, GumChimIl) != 0) { result.Add(new(SuyonggaChangeType.None, $"검침일({suyonggaInfo.GumChimIl} -> {GumChimIl})")); suyonggaInfo.GumChimIl = GumChimIl; }
-                    if (suyonggaInfo.GumChimJuGi != GumChimJuGi) { result.Add(new(SuyonggaChangeType.None, $"검침주기({suyonggaInfo.GumChimJuGi} -> {GumChimJuGi})")); suyonggaInfo.GumChimJuGi = GumChimJuGi; }
+                    if (StringUtil.Compare(suyonggaInfo.NabGiIl, NabGiIl) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"납기일({suyonggaInfo.NabGiIl} -> {NabGiIl})")); suyonggaInfo.NabGiIl = NabGiIl; }
+                    if (StringUtil.Compare(suyonggaInfo.GumChimIl, GumChimIl) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"검침일({suyonggaInfo.GumChimIl} -> {GumChimIl})")); suyonggaInfo.GumChimIl = GumChimIl; }
+                    if (suyonggaInfo.GumChimJuGi != GumChimJuGi) { result.Add(new(SuyonggaChangeType.수용가, $"검침주기({suyonggaInfo.GumChimJuGi} -> {GumChimJuGi})")); suyonggaInfo.GumChimJuGi = GumChimJuGi; }
                     // Compares the stored code with DongCd alone, while ToSuyonggaInfo builds
                     // EmdCode as SiGun + DongCd. A record created by ToSuyonggaInfo with a
                     // non-empty SiGun therefore reports a difference on its first check, and after
                     // that EmdCode holds DongCd only.
-                    if (StringUtil.Compare(suyonggaInfo.EmdCode, DongCd) != 0) { result.Add(new(SuyonggaChangeType.None, $"행정동코드({suyonggaInfo.EmdCode} -> {DongCd})")); suyonggaInfo.EmdCode = DongCd ?? ""; }
+                    if (StringUtil.Compare(suyonggaInfo.EmdCode, DongCd) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"행정동코드({suyonggaInfo.EmdCode} -> {DongCd})")); suyonggaInfo.EmdCode = DongCd ?? ""; }
                     // 행정동 코드는 일치하나 위치가 다른 행정동에 등록되어 있는 문제 해결 - 별도 처리
                     else if (!string.IsNullOrWhiteSpace(suyonggaInfo.EmdCode) && suyonggaInfo.EmdLocGovId == 0)
                     {
                         // Only marks the record when the codes agree but no local-government ID
                         // has been resolved; nothing is overwritten, so the caller must look up
                         // the ID from this entry.
-                        result.Add(new(SuyonggaChangeType.None, "행정동ID SEEK"));
+                        result.Add(new(SuyonggaChangeType.수용가, "행정동ID SEEK"));
                     }
-                    if (StringUtil.Compare(suyonggaInfo.Block1Code, BlkCd1) != 0) { result.Add(new(SuyonggaChangeType.None, $"블록1코드({suyonggaInfo.Block1Code} -> {BlkCd1})")); suyonggaInfo.Block1Code = BlkCd1 ?? ""; }
-                    if (StringUtil.Compare(suyonggaInfo.Block2Code, BlkCd2) != 0) { result.Add(new(SuyonggaChangeType.None, $"블록2코드({suyonggaInfo.Block2Code} -> {BlkCd2})")); suyonggaInfo.Block2Code = BlkCd2; }
-                    if (StringUtil.Compare(suyonggaInfo.Note, Memo2) != 0) { result.Add(new(SuyonggaChangeType.None, $"계량기위치({suyonggaInfo.Note} -> {Memo2})")); suyonggaInfo.Note = Memo2 ?? ""; }
-                    if (StringUtil.Compare(suyonggaInfo.SuyTelNo, SuyTelNo) != 0) { result.Add(new(SuyonggaChangeType.None, $"전화번호({suyonggaInfo.SuyTelNo} -> {SuyTelNo})")); suyonggaInfo.SuyTelNo = SuyTelNo ?? ""; }
+                    if (StringUtil.Compare(suyonggaInfo.Block1Code, BlkCd1) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"블록1코드({suyonggaInfo.Block1Code} -> {BlkCd1})")); suyonggaInfo.Block1Code = BlkCd1 ?? ""; }
+                    if (StringUtil.Compare(suyonggaInfo.Block2Code, BlkCd2) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"블록2코드({suyonggaInfo.Block2Code} -> {BlkCd2})")); suyonggaInfo.Block2Code = BlkCd2; }
+                    if (StringUtil.Compare(suyonggaInfo.Note, Memo2) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"계량기위치({suyonggaInfo.Note} -> {Memo2})")); suyonggaInfo.Note = Memo2 ?? ""; }
+                    if (StringUtil.Compare(suyonggaInfo.SuyTelNo, SuyTelNo) != 0) { result.Add(new(SuyonggaChangeType.수용가, $"전화번호({suyonggaInfo.SuyTelNo} -> {SuyTelNo})")); suyonggaInfo.SuyTelNo = SuyTelNo ?? ""; }
                 }
             }
             catch (Exception)
@@ -375,19 +375,19 @@ namespace PellaRen
             {
                 if (meterUnitInfo != null)
                 {
-                    // Meter fields are tagged SuyonggaChangeType.Meter so that callers can tell
-                    // them from customer-field changes, which carry None.
-                    if (StringUtil.Compare(meterUnitInfo.UpJongCode, UpJong) != 0) { result.Add(new(SuyonggaChangeType.Meter, $"업종코드({meterUnitInfo.UpJongCode} -> {UpJong})")); meterUnitInfo.UpJongCode = UpJong ?? ""; }
-                    if (StringUtil.Compare(meterUnitInfo.JoJungCode, JoJung) != 0) { result.Add(new(SuyonggaChangeType.Meter, $"조정코드({meterUnitInfo.JoJungCode} -> {JoJung})")); meterUnitInfo.JoJungCode = JoJung ?? ""; }
-                    if (StringUtil.Compare(meterUnitInfo.MeterGuCode, MeterGuCd) != 0) { result.Add(new(SuyonggaChangeType.Meter, $"구경({meterUnitInfo.MeterGuCode} -> {MeterGuCd})")); meterUnitInfo.MeterGuCode = MeterGuCd ?? ""; }
-                    if (StringUtil.Compare(meterUnitInfo.MeterKind, MeterKind) != 0) { result.Add(new(SuyonggaChangeType.Meter, $"종류({meterUnitInfo.MeterKind} -> {MeterKind})")); meterUnitInfo.MeterKind = MeterKind ?? ""; }
-                    if (StringUtil.Compare(meterUnitInfo.MeterType, MeterType) != 0) { result.Add(new(SuyonggaChangeType.Meter, $"타입({meterUnitInfo.MeterType} -> {MeterType})")); meterUnitInfo.MeterType = MeterType ?? ""; }
+                    // Meter fields are tagged SuyonggaChangeType.계량기 so that callers can tell
+                    // them from customer-field changes, which carry 수용가.
+                    if (StringUtil.Compare(meterUnitInfo.UpJongCode, UpJong) != 0) { result.Add(new(SuyonggaChangeType.계량기, $"업종코드({meterUnitInfo.UpJongCode} -> {UpJong})")); meterUnitInfo.UpJongCode = UpJong ?? ""; }
+                    if (StringUtil.Compare(meterUnitInfo.JoJungCode, JoJung) != 0) { result.Add(new(SuyonggaChangeType.계량기, $"조정코드({meterUnitInfo.JoJungCode} -> {JoJung})")); meterUnitInfo.JoJungCode = JoJung ?? ""; }
+                    if (StringUtil.Compare(meterUnitInfo.MeterGuCode, MeterGuCd) != 0) { result.Add(new(SuyonggaChangeType.계량기, $"구경({meterUnitInfo.MeterGuCode} -> {MeterGuCd})")); meterUnitInfo.MeterGuCode = MeterGuCd ?? ""; }
+                    if (StringUtil.Compare(meterUnitInfo.MeterKind, MeterKind) != 0) { result.Add(new(SuyonggaChangeType.계량기, $"종류({meterUnitInfo.MeterKind} -> {MeterKind})")); meterUnitInfo.MeterKind = MeterKind ?? ""; }
+                    if (StringUtil.Compare(meterUnitInfo.MeterType, MeterType) != 0) { result.Add(new(SuyonggaChangeType.계량기, $"타입({meterUnitInfo.MeterType} -> {MeterType})")); meterUnitInfo.MeterType = MeterType ?? ""; }
                     // Overwriting the serial number and the dates here affects any later
                     // IsTaxSystemApplied call on this same object, so the order of calls matters.
-                    if (StringUtil.Compare(meterUnitInfo.MeterSn, MeterSerialNo) != 0) { result.Add(new(SuyonggaChangeType.Meter, $"기물번호({meterUnitInfo.MeterSn} -> {MeterSerialNo})")); meterUnitInfo.MeterSn = MeterSerialNo ?? ""; }
-                    if (StringUtil.Compare(meterUnitInfo.MeterInsertDt, MeterInsDt) != 0) { result.Add(new(SuyonggaChangeType.Meter, $"설치일자({meterUnitInfo.MeterInsertDt} -> {MeterInsDt})")); meterUnitInfo.MeterInsertDt = MeterInsDt ?? ""; }
-                    if (StringUtil.Compare(meterUnitInfo.MeterTransDt, MeterTransDt) != 0) { result.Add(new(SuyonggaChangeType.Meter, $"교체일자({meterUnitInfo.MeterTransDt} -> {MeterTransDt})")); meterUnitInfo.MeterTransDt = MeterTransDt ?? ""; }
-                    if (StringUtil.Compare(meterUnitInfo.MeterExpireDt, MeterExpireDt) != 0) { result.Add(new(SuyonggaChangeType.Meter, $"만료일자({meterUnitInfo.MeterExpireDt} -> {MeterExpireDt})")); meterUnitInfo.MeterExpireDt = MeterExpireDt ?? ""; }
+                    if (StringUtil.Compare(meterUnitInfo.MeterSn, MeterSerialNo) != 0) { result.Add(new(SuyonggaChangeType.계량기, $"기물번호({meterUnitInfo.MeterSn} -> {MeterSerialNo})")); meterUnitInfo.MeterSn = MeterSerialNo ?? ""; }
+                    if (StringUtil.Compare(meterUnitInfo.MeterInsertDt, MeterInsDt) != 0) { result.Add(new(SuyonggaChangeType.계량기, $"설치일자({meterUnitInfo.MeterInsertDt} -> {MeterInsDt})")); meterUnitInfo.MeterInsertDt = MeterInsDt ?? ""; }
+                    if (StringUtil.Compare(meterUnitInfo.MeterTransDt, MeterTransDt) != 0) { result.Add(new(SuyonggaChangeType.계량기, $"교체일자({meterUnitInfo.MeterTransDt} -> {MeterTransDt})")); meterUnitInfo.MeterTransDt = MeterTransDt ?? ""; }
+                    if (StringUtil.Compare(meterUnitInfo.MeterExpireDt, MeterExpireDt) != 0) { result.Add(new(SuyonggaChangeType.계량기, $"만료일자({meterUnitInfo.MeterExpireDt} -> {MeterExpireDt})")); meterUnitInfo.MeterExpireDt = MeterExpireDt ?? ""; }
                 }
             }
             catch (Exception)

@@ -241,7 +241,7 @@ namespace PellaRen
                 UpJongCode = this.UpJong ?? "",
                 MeterGuNo = 0,
                 MeterGuCode = this.MeterGuCd ?? "",
-                MeterGuBigType = MeterGuBigType.NotDefined,
+                MeterGuBigType = MeterGuBigType.전체,
 
                 JoJungCode = this.JoJung ?? "",
 
@@ -301,19 +301,19 @@ namespace PellaRen
                 {
                     if(StringUtil.Compare(suyonggaInfo.SuyName, this.SuyName) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"수용가명({suyonggaInfo.SuyName} -> {this.SuyName})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가명({suyonggaInfo.SuyName} -> {this.SuyName})"));
                         suyonggaInfo.SuyName = this.SuyName ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.SuyAddr1, this.SuyAddr1) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"수용가주소1({suyonggaInfo.SuyAddr1} -> {this.SuyAddr1})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소1({suyonggaInfo.SuyAddr1} -> {this.SuyAddr1})"));
                         suyonggaInfo.SuyAddr1 = this.SuyAddr1 ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.SuyAddr2, this.SuyAddr2) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"수용가주소2({suyonggaInfo.SuyAddr2} -> {this.SuyAddr2})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가주소2({suyonggaInfo.SuyAddr2} -> {this.SuyAddr2})"));
                         suyonggaInfo.SuyAddr2 = this.SuyAddr2 ?? "";
                     }
 
@@ -321,39 +321,39 @@ namespace PellaRen
                     // key differ from the one it was looked up by.
                     if (StringUtil.Compare(suyonggaInfo.SuyPk1, this.SuyPk1) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"시군구코드({suyonggaInfo.SuyPk1} -> {this.SuyPk1})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"시군구코드({suyonggaInfo.SuyPk1} -> {this.SuyPk1})"));
                         suyonggaInfo.SuyPk1 = this.SuyPk1 ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.SuyPk2, this.SuyPk2) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"수용가번호({suyonggaInfo.SuyPk2} -> {this.SuyPk2})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"수용가번호({suyonggaInfo.SuyPk2} -> {this.SuyPk2})"));
                         suyonggaInfo.SuyPk2 = this.SuyPk2 ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.SuyPk4, this.SuyPk4) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"자원구분({suyonggaInfo.SuyPk4} -> {this.SuyPk4})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"자원구분({suyonggaInfo.SuyPk4} -> {this.SuyPk4})"));
                         suyonggaInfo.SuyPk4 = this.SuyPk4 ?? "";
                     }
 
 
                     if (suyonggaInfo.Gagusu != this.Gagusu)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"가구수({suyonggaInfo.Gagusu} -> {Gagusu})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"가구수({suyonggaInfo.Gagusu} -> {Gagusu})"));
                         suyonggaInfo.Gagusu = this.Gagusu;
                     }
                     
 
                     if (StringUtil.Compare(suyonggaInfo.MeterManCode, this.MeterMan) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"검침원({suyonggaInfo.MeterManCode} -> {MeterMan})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"검침원({suyonggaInfo.MeterManCode} -> {MeterMan})"));
                         suyonggaInfo.MeterManCode = this.MeterMan ?? "";
                     }
 
                     if (StringUtil.Compare(suyonggaInfo.Block1Code, this.BlkCd1) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"블록1코드({suyonggaInfo.Block1Code} -> {BlkCd1})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"블록1코드({suyonggaInfo.Block1Code} -> {BlkCd1})"));
                         suyonggaInfo.Block1Code = this.BlkCd1 ?? "";
                     }
 
@@ -361,7 +361,7 @@ namespace PellaRen
                     // unlike the other fields, which fall back to "".
                     if (StringUtil.Compare(suyonggaInfo.Block2Code, this.BlkCd2) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Basic, $"블록2코드({suyonggaInfo.Block2Code} -> {BlkCd2})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.수용가, $"블록2코드({suyonggaInfo.Block2Code} -> {BlkCd2})"));
                         suyonggaInfo.Block2Code = this.BlkCd2;
                     }
                 }
@@ -437,39 +437,39 @@ namespace PellaRen
                 {
                     if (StringUtil.Compare(meterUnitInfo.UpJongCode, this.UpJong) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"업종코드({meterUnitInfo.UpJongCode} -> {this.UpJong})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"업종코드({meterUnitInfo.UpJongCode} -> {this.UpJong})"));
                         meterUnitInfo.UpJongCode = this.UpJong ?? "";
                     }
 
 
                     if (StringUtil.Compare(meterUnitInfo.JoJungCode, this.JoJung) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"조정코드({meterUnitInfo.JoJungCode} -> {this.JoJung})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"조정코드({meterUnitInfo.JoJungCode} -> {this.JoJung})"));
                         meterUnitInfo.JoJungCode = this.JoJung ?? "";
                     }
 
 
                     if (StringUtil.Compare(meterUnitInfo.MeterGuCode, this.MeterGuCd) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"구경({meterUnitInfo.MeterGuCode} -> {this.MeterGuCd})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"구경({meterUnitInfo.MeterGuCode} -> {this.MeterGuCd})"));
                         meterUnitInfo.MeterGuCode = this.MeterGuCd ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterKind, this.MeterKind) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"종류({meterUnitInfo.MeterKind} -> {this.MeterKind})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"종류({meterUnitInfo.MeterKind} -> {this.MeterKind})"));
                         meterUnitInfo.MeterKind = this.MeterKind ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterType, this.MeterType) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"타입({meterUnitInfo.MeterType} -> {this.MeterType})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"타입({meterUnitInfo.MeterType} -> {this.MeterType})"));
                         meterUnitInfo.MeterType = this.MeterType ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterSn, this.MeterSerialNo) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"기물번호({meterUnitInfo.MeterSn} -> {this.MeterSerialNo})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"기물번호({meterUnitInfo.MeterSn} -> {this.MeterSerialNo})"));
                         meterUnitInfo.MeterSn = this.MeterSerialNo ?? "";
                     }
 
@@ -478,19 +478,19 @@ namespace PellaRen
                     // stored meter date.
                     if (StringUtil.Compare(meterUnitInfo.MeterInsertDt, this.MeterInsDt) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"설치일자({meterUnitInfo.MeterInsertDt} -> {this.MeterInsDt})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"설치일자({meterUnitInfo.MeterInsertDt} -> {this.MeterInsDt})"));
                         meterUnitInfo.MeterInsertDt = this.MeterInsDt ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterTransDt, this.MeterTransDt) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"교체일자({meterUnitInfo.MeterTransDt} -> {this.MeterTransDt})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"교체일자({meterUnitInfo.MeterTransDt} -> {this.MeterTransDt})"));
                         meterUnitInfo.MeterTransDt = this.MeterTransDt ?? "";
                     }
 
                     if (StringUtil.Compare(meterUnitInfo.MeterExpireDt, this.MeterExpireDt) != 0)
                     {
-                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.Meter, $"만료일자({meterUnitInfo.MeterExpireDt} -> {this.MeterExpireDt})"));
+                        changedMembers.Add(new SuyonggaChangeInfo(SuyonggaChangeType.계량기, $"만료일자({meterUnitInfo.MeterExpireDt} -> {this.MeterExpireDt})"));
                         meterUnitInfo.MeterExpireDt = this.MeterExpireDt ?? "";
                     }
                 }

@@ -1,6 +1,5 @@
 using LanvoRix;
 using EldaVio;
-using FenteTro.Database.Local;
 using System;
 
 namespace PellaRen

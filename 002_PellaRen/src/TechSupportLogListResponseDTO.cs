@@ -1,5 +1,4 @@
 using EldaVio;
-using FenteTro.Database.Local;
 
 namespace PellaRen
 {

@@ -23,7 +23,7 @@ namespace PellaRen
         [Column("USE_YN")]
         public bool IsUse { get; set; }
 
-        public WorkFlags WorkFlags { get; set; } = WorkFlags.None;
+        public WorkFlags WorkFlags { get; set; } = WorkFlags.NONE;
         public string CompanyName { get; set; }
         public string DivisionName { get; set; }
         public AuthorityInfo AuthorityInfo { get; set; }
@@ -100,7 +100,7 @@ namespace PellaRen
         public int UserSeqId { get; set; }
 
         [Column("NODE_TYPE")]
-        public NodeType NodeType { get; set; }
+        public LanvoRix.NodeType NodeType { get; set; }
 
         [Column("LOGIN_TRY_CNT")]
         public int LoginTryCnt { get; set; }

@@ -4,10 +4,11 @@ using static EldaVio.MainService;
 using System.Net;
 using System.Net.Security;
 using System.Collections.Concurrent;
-using EldaVio.Client;
+using EldaVio;
 using Grpc.Core;
 using Grpc.Core.Interceptors;
 using Grpc.Net.Client;
+using Grpc.Net.Client.Web;
 
 namespace PellaRen.Client;
 public class CommunicationClientManager
@@ -29,8 +30,62 @@ public class CommunicationClientManager
     {
     }
 
+    /// <summary>
+    /// Set on an instance made by CreateInstanceAsHttp1: its channels are gRPC-Web over HTTP/1.1.
+    /// </summary>
+    private bool _isHttp1;
+
+    /// <summary>
+    /// A separate manager (not the shared Instance) whose channels are plain gRPC.
+    /// </summary>
+    public static CommunicationClientManager CreateInstance() => new();
+
+    /// <summary>
+    /// A separate manager whose channels are gRPC-Web over HTTP/1.1.
+    /// </summary>
+    public static CommunicationClientManager CreateInstanceAsHttp1() => new() { _isHttp1 = true };
+
+    /// <summary>
+    /// Header values the owner of this manager fills in for its messages (sender keys).
+    /// </summary>
+    public CommonDtoHeader HeaderDto { get; set; } = new();
+
+    /// <summary>
+    /// Points the manager at serverUrl and opens its main channel; false (logged) when the
+    /// server is not reachable.
+    /// </summary>
+    public async Task<bool> Connect(string serverUrl)
+    {
+        try
+        {
+            ResetMainServerClient();
+            MainServerUrl = serverUrl;
+            await Task.Run(() => GetMainServerClient());
+            return true;
+        }
+        catch (Exception ex)
+        {
+            LogUtil.AddLog($"Connect({serverUrl}) failed: {ex.Message}", LogType.ERROR);
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// Closes every channel this manager holds.
+    /// </summary>
+    public Task<bool> Disconnect()
+    {
+        ResetMainServerClient();
+        return Task.FromResult(true);
+    }
+
     public GrpcChannel? GetServerChannel(string serverUrl)
     {
+        if (_isHttp1)
+        {
+            return GetServerChannelForWeb(serverUrl);
+        }
+
         // Probes reachability with a 2000 timeout first, so an unreachable server yields null
         // instead of a lazily failing channel.
         if (NetUtil.CheckNetAvailable(serverUrl, 2000))
@@ -58,6 +113,37 @@ public class CommunicationClientManager
                 MaxSendMessageSize = null,
                 HttpVersion = System.Net.HttpVersion.Version30, // 서버와 같은 버전을 명시
                 HttpVersionPolicy = HttpVersionPolicy.RequestVersionOrLower
+            });
+        }
+
+        return null;
+    }
+
+    /// <summary>
+    /// gRPC-Web over HTTP/1.1 (for an instance made by CreateInstanceAsHttp1), with the same
+    /// reachability probe and certificate rule as the plain channel but no keep-alive pings.
+    /// </summary>
+    private GrpcChannel? GetServerChannelForWeb(string serverUrl)
+    {
+        if (NetUtil.CheckNetAvailable(serverUrl, 2000))
+        {
+            var sslOptions = new System.Net.Security.SslClientAuthenticationOptions
+            {
+                RemoteCertificateValidationCallback = (sender, cert, chain, errors) => errors == SslPolicyErrors.None
+            };
+
+            var handler = new SocketsHttpHandler
+            {
+                SslOptions = sslOptions,
+            };
+
+            return GrpcChannel.ForAddress(serverUrl, new GrpcChannelOptions
+            {
+                HttpHandler = new GrpcWebHandler(GrpcWebMode.GrpcWeb, handler),
+                DisposeHttpClient = true,
+                MaxReceiveMessageSize = null,
+                MaxSendMessageSize = null,
+                HttpVersion = System.Net.HttpVersion.Version11,
             });
         }
 

@@ -1,5 +1,5 @@
 using LanvoRix;
-using EldaVio.Util;
+using EldaVio;
 
 namespace PellaRen.Common.Const;
 
@@ -10,8 +10,8 @@ using EldaVio;
 
 public class EnumCastUtil
 {
-    public static EnableType ToEnableType(bool enable) => enable ? EnableType.Enable : EnableType.Disable;
-    public bool IsEnableType(EnableType type) => type == EnableType.Enable;
+    public static EnableType ToEnableType(bool enable) => enable ? EnableType.활성 : EnableType.비활성;
+    public bool IsEnableType(EnableType type) => type == EnableType.활성;
 
     public static string ToSelect(Type type)
     {
@@ -37,64 +37,60 @@ public class EnumCastUtil
     }
     
     /// <summary>
-    /// Any pair not listed below returns Undefined. For example, Rf is accepted only for the first
-    /// three ISP types, and Lte only for Torvetor.
+    /// Any pair not listed below returns NONE. For example, LoRa is accepted only for the three
+    /// carriers, and UDP only for a direct company link.
     /// </summary>
     public static IspCommType ToIspCommType(IspType ispType, CommType commType)
     {
-        var result = IspCommType.Undefined;
+        var result = IspCommType.NONE;
         switch (ispType)
         {
-            case IspType.Pridenix:
+            case IspType.SKT:
                 result = commType switch
                 {
-                    CommType.Rf => IspCommType.Pridenix_Rf,
-                    CommType.PowerLine => IspCommType.Pridenix_Plc,
-                    CommType.Open => IspCommType.Pridenix_Open,
-                    CommType.All => IspCommType.Pridenix_All,
+                    CommType.LoRa => IspCommType.SKT_LoRa,
+                    CommType.NB_IoT => IspCommType.SKT_NB_IoT,
+                    CommType.LTE_CAT_M1 => IspCommType.SKT_CAT_M1,
                      _ => result
                 }; break;
             
-            case IspType.Logos:
+            case IspType.KT:
                 result = commType switch
                 {
-                    CommType.Rf => IspCommType.Logos_Rf,
-                    CommType.PowerLine => IspCommType.Logos_Plc,
-                    CommType.Open => IspCommType.Logos_Open,
-                    CommType.All => IspCommType.Logos_All,
+                    CommType.LoRa => IspCommType.KT_LoRa,
+                    CommType.NB_IoT => IspCommType.KT_NB_IoT,
+                    CommType.LTE_CAT_M1 => IspCommType.KT_CAT_M1,
                     _ => result
                 };
                 break;
-            case IspType.PridenixSmartGrid:
+            case IspType.LG_UPlus:
                 result = commType switch
                 {
-                    CommType.Rf => IspCommType.PridenixSmartGrid_Rf,
-                    CommType.PowerLine => IspCommType.PridenixSmartGrid_Plc,
-                    CommType.Open => IspCommType.PridenixSmartGrid_Open,
-                    CommType.All => IspCommType.PridenixSmartGrid_All,
-                    _ => result
-                };
-                break;
-                
-            case IspType.Torvetor:
-                result = commType switch
-                {
-                    CommType.Wyc => IspCommType.Torvetor_Wyc,
-                    CommType.PowerLine => IspCommType.Torvetor_Plc,
-                    CommType.Open => IspCommType.Torvetor_Open,
-                    CommType.All => IspCommType.Torvetor_All,
-                    CommType.Lte => IspCommType.Torvetor_Lte,
+                    CommType.LoRa => IspCommType.LGU_LoRa,
+                    CommType.NB_IoT => IspCommType.LGU_NB_IoT,
+                    CommType.LTE_CAT_M1 => IspCommType.LGU_CAT_M1,
                     _ => result
                 };
                 break;
                 
-            case IspType.ZalvirioEnc:
+            case IspType.Company_Direct:
                 result = commType switch
                 {
-                    CommType.Wyc => IspCommType.ZalvirioEnc_Wyc,
-                    CommType.PowerLine => IspCommType.ZalvirioEnc_Plc,
-                    CommType.Open => IspCommType.ZalvirioEnc_Open,
-                    CommType.All => IspCommType.ZalvirioEnc_All,
+                    CommType.NB_IoT => IspCommType.Company_Direct_NB_IOT,
+                    CommType.LTE_CAT_M1 => IspCommType.Company_Direct_CAT_M1,
+                    CommType.Custom => IspCommType.Company_Direct_Custom,
+                    CommType.UDP => IspCommType.Company_Direct_UDP,
+                    _ => result
+                };
+                break;
+                
+            case IspType.Company_Relay:
+                result = commType switch
+                {
+                    CommType.NB_IoT => IspCommType.Company_Relay_NB_IOT,
+                    CommType.LTE_CAT_M1 => IspCommType.Company_Relay_CAT_M1,
+                    CommType.Video_Gumchim => IspCommType.영상검침,
+                    CommType.Custom => IspCommType.Company_Relay_Custom,
                     _ => result
                 };
                 break;
@@ -104,30 +100,30 @@ public class EnumCastUtil
     }
 
     /// <summary>
-    /// Maps each set type to the DML it triggers. A set type not listed here stays Unknown, so any
+    /// Maps each set type to the DML it triggers. A set type not listed here stays NONE, so any
     /// new SetType needs its own case added.
     /// </summary>
     public static SetTypeDml ToSetTypeDml(SetType setType)
     {
-        var result = SetTypeDml.Unknown;
+        var result = SetTypeDml.NONE;
         switch (setType)
         {
-            case SetType.Extenal:
-            case SetType.Parameter:
-            case SetType.UpdateYearFee:
-                result = SetTypeDml.Insert;
+            case SetType.BULK_INSERT:
+            case SetType.INSERT:
+            case SetType.TRANS_INSERT:
+                result = SetTypeDml.INSERT;
                 break;
             
-            case SetType.Unit:
-            case SetType.Other:
-            case SetType.ExpireDate:
-            case SetType.UpdateParameter:
-                result = SetTypeDml.Update;
+            case SetType.BULK_UPDATE:
+            case SetType.UPDATE:
+            case SetType.PART_UPDATE:
+            case SetType.TRANS_UPDATE:
+                result = SetTypeDml.UPDATE;
                 break;
             
-            case SetType.Delete:
-            case SetType.AmbinParameter:
-                result = SetTypeDml.Remove;
+            case SetType.DELETE:
+            case SetType.TRUNCATE:
+                result = SetTypeDml.DELETE;
                 break;
         }
 
@@ -136,8 +132,8 @@ public class EnumCastUtil
 
     /// <summary>
     /// endDt must be exactly yyyyMMdd, or ParseExact throws. Whole months are counted by rounding
-    /// up days/30, so 61 days left gives 3, which falls in Week. A past date gives zero or less,
-    /// which is also Week.
+    /// up days/30, so 61 days left gives 3, which falls in WithinThreeMonths. A past date gives zero
+    /// or less, which is also WithinThreeMonths.
     /// </summary>
     public static PeriodCategory EndDateToPeriod(string endDt)
     {
@@ -148,10 +144,10 @@ public class EnumCastUtil
 
         var result = weekPeriod switch
         {
-            <= 3 => PeriodCategory.Week,
-            <= 6 => PeriodCategory.OneMonth,
-            <= 9 => PeriodCategory.ThreeMonths,
-            _ => PeriodCategory.OverSixMonths
+            <= 3 => PeriodCategory.WithinThreeMonths,
+            <= 6 => PeriodCategory.FourToSixMonths,
+            <= 9 => PeriodCategory.SevenToNineMonths,
+            _ => PeriodCategory.TenToTwelveMonths
         };
 
         return result;
@@ -167,19 +163,19 @@ public class EnumCastUtil
     public static RecallPeriodStatus EndDateToRecallPeriodStatus(string endDt)
     {
         // An unparsable or null date falls back to MinValue. The elapsed days are then huge, so
-        // the result is always Monthly.
+        // the result is always MoreThanSixteenDays.
         var endDate = DateUtil.ParseDate(endDt) ?? DateTime.MinValue;
         var TimeSpans = DateTime.Now - endDate;
 
-        // Partial days round up, so 3.1 days elapsed counts as 4 and lands in Task.
+        // Partial days round up, so 3.1 days elapsed counts as 4 and lands in FourToSevenDays.
         var weekPeriod = Math.Ceiling(TimeSpans.TotalDays);
 
         var result = weekPeriod switch
         {
-            <= 3 => RecallPeriodStatus.Instant, // 3일 이하
-            <= 7 => RecallPeriodStatus.Task,    // 3~7일
-            <= 15 => RecallPeriodStatus.Weekly, // 7~15일
-            _ => RecallPeriodStatus.Monthly     // 15일 초과
+            <= 3 => RecallPeriodStatus.OneToThreeDays, // 3일 이하
+            <= 7 => RecallPeriodStatus.FourToSevenDays,    // 3~7일
+            <= 15 => RecallPeriodStatus.EightToFifteenDays, // 7~15일
+            _ => RecallPeriodStatus.MoreThanSixteenDays     // 15일 초과
         };
 
         return result;
@@ -195,9 +191,9 @@ public class EnumCastUtil
     {
         var result = abnormalCount switch
         {
-            <= 3 => AbnormalContinuousStatus.Normal,
-            <= 29 => AbnormalContinuousStatus.OneWeek,
-            _ => AbnormalContinuousStatus.OneMonth
+            <= 3 => AbnormalContinuousStatus.OneToThreeDay,
+            <= 29 => AbnormalContinuousStatus.FourToTwentyNineDays,
+            _ => AbnormalContinuousStatus.MoreThanThirtyDays
         };
 
         return result;
@@ -208,25 +204,26 @@ public class EnumCastUtil
         // This is an ordinal-style compare that keeps the later of the two timestamps. Both must
         // share the yyyyMMddHH layout for string order to match time order.
         var date = string.Compare(rmInsertDt, rmTransDt) >= 0 ? rmInsertDt : rmTransDt;
-        // A missing or wrongly sized value counts as Ok, not as expired.
+        // A missing or wrongly sized value counts as MoreThanThreeYears, not as expired.
         if (string.IsNullOrWhiteSpace(date) || date.Length != 10)
-            return RmExpireStatus.Ok;
+            return RmExpireStatus.MoreThanThreeYears;
 
         var expireDateTime = DateUtil.ParseDate(date, "yyyyMMddHH");
         if (expireDateTime == null)
-            return RmExpireStatus.Ok;
+            return RmExpireStatus.MoreThanThreeYears;
 
-        // The lifetime is eight years from the later timestamp. More than 1095 days left is Ok,
-        // more than 365 days is OneYear, and anything else, including a past date, is Expire.
+        // The lifetime is eight years from the later timestamp. More than 1095 days left is
+        // MoreThanThreeYears, more than 365 days is OneYearToThreeYears, and anything else,
+        // including a past date, is WithinOneYear.
         var expireDate = expireDateTime.Value.AddYears(8);
         var timeSpan = expireDate - DateTime.Now;
         var totalDays = timeSpan.TotalDays;
 
         var result = totalDays switch
         {
-            > 1095 => RmExpireStatus.Ok,
-            > 365 => RmExpireStatus.OneYear,
-            _ => RmExpireStatus.Expire
+            > 1095 => RmExpireStatus.MoreThanThreeYears,
+            > 365 => RmExpireStatus.OneYearToThreeYears,
+            _ => RmExpireStatus.WithinOneYear
         };
         return result;
     }
@@ -242,31 +239,31 @@ public class EnumCastUtil
     {
         const string FORMAT = "yyyyMMddHHmmss";
 
-        // Either date missing yields Under1Year before any span is computed. The register date is
+        // Either date missing yields WithinOneYear before any span is computed. The register date is
         // still parsed first, so a malformed register date throws even when the dispose date is
         // empty.
         if (string.IsNullOrEmpty(rmRegisterDt))
-            return OperatePeriodStatus.Under1Year;
+            return OperatePeriodStatus.WithinOneYear;
 
         var registerDate = DateTime.ParseExact(rmRegisterDt, FORMAT, System.Globalization.CultureInfo.InvariantCulture);
 
         if (string.IsNullOrEmpty(rmDisposeDt))
-            return OperatePeriodStatus.Under1Year;
+            return OperatePeriodStatus.WithinOneYear;
 
         var disposeDate = DateTime.ParseExact(rmDisposeDt, FORMAT, System.Globalization.CultureInfo.InvariantCulture);
 
         var TimeSpans = disposeDate - registerDate;
 
         // Years are approximated as 365 days, leap days ignored, so 1826 days gives 5.003 and
-        // falls in Over8's neighbour Under8Year.
+        // falls in SixToFEightYears.
         var date = TimeSpans.TotalDays / 365;
 
         var result = date switch
         {
-            < 1 => OperatePeriodStatus.Under1Year,
-            < 5 => OperatePeriodStatus.Under5Year,
-            < 8 => OperatePeriodStatus.Under8Year,
-            _ => OperatePeriodStatus.Over8Year
+            < 1 => OperatePeriodStatus.WithinOneYear,
+            < 5 => OperatePeriodStatus.TwoToFiveYears,
+            < 8 => OperatePeriodStatus.SixToFEightYears,
+            _ => OperatePeriodStatus.MoreThanNineYears
         };
 
         return result;
@@ -281,14 +278,14 @@ public class EnumCastUtil
     /// </summary>
     public static CommOverRate RcvRateToCommOverRate(double rcvRate)
     {
-        // Bounds are inclusive, so 130 is Over1 and 130.5 is Over2. The doc's "131~160" leaves no
+        // Bounds are inclusive, so 130 is BETWEEN_100_130 and 130.5 is BETWEEN_130_160. The doc's "131~160" leaves no
         // gap for fractional rates.
         switch (rcvRate)
         {
-            case <= 130: return CommOverRate.Over1;
-            case <= 160: return CommOverRate.Over2;
-            case <= 190: return CommOverRate.Over3;
-            default: return CommOverRate.Over4;
+            case <= 130: return CommOverRate.BETWEEN_100_130;
+            case <= 160: return CommOverRate.BETWEEN_130_160;
+            case <= 190: return CommOverRate.BETWEEN_160_190;
+            default: return CommOverRate.OVER_190;
         }
     }
 
@@ -304,10 +301,10 @@ public class EnumCastUtil
         switch (continueCount)
         {
             // The count is read as days, with 30 standing for one month and 90 for three months.
-            case <= 7: return CommStatusOverTime.Over1;
-            case <= 30: return CommStatusOverTime.Over2;
-            case <= 90: return CommStatusOverTime.Over3;
-            default: return CommStatusOverTime.Over4;
+            case <= 7: return CommStatusOverTime.WithinOneWeek;
+            case <= 30: return CommStatusOverTime.OneWeekToOneMonth;
+            case <= 90: return CommStatusOverTime.OneMonthToThreeMonth;
+            default: return CommStatusOverTime.OverThreeMonth;
         }
     }
 
@@ -335,10 +332,10 @@ public class EnumCastUtil
     {
         var result = IsRmUnitRecall switch
         {
-            IsRmUnitRecall.Restoring => RecallStatus.Pending, // 회수중
-            IsRmUnitRecall.Recall => RecallStatus.OK, // 회수성공
-            IsRmUnitRecall.Collect => RecallStatus.Pending,
-            IsRmUnitRecall.Disposed => RecallStatus.Pending,
+            IsRmUnitRecall.회수_미확인 => RecallStatus.회수_미확인, // 회수중
+            IsRmUnitRecall.회수_완료 => RecallStatus.회수_완료, // 회수성공
+            IsRmUnitRecall.폐기처리_불용 => RecallStatus.회수_미확인,
+            IsRmUnitRecall.폐기처리_분실 => RecallStatus.회수_미확인,
             _ => throw new ArgumentOutOfRangeException(nameof(IsRmUnitRecall), IsRmUnitRecall, null)
         };
 
@@ -349,10 +346,10 @@ public class EnumCastUtil
     {
         var result = IsRmUnitRecall switch
         {
-            IsMeterUnitRecall.Restoring => RecallStatus.Pending, // 회수중
-            IsMeterUnitRecall.Recall => RecallStatus.OK, // 회수성공
-            IsMeterUnitRecall.Collect => RecallStatus.Pending,
-            IsMeterUnitRecall.Disposed => RecallStatus.Pending,
+            IsMeterUnitRecall.회수_미확인 => RecallStatus.회수_미확인, // 회수중
+            IsMeterUnitRecall.회수_완료 => RecallStatus.회수_완료, // 회수성공
+            IsMeterUnitRecall.폐기처리_불용 => RecallStatus.회수_미확인,
+            IsMeterUnitRecall.폐기처리_분실 => RecallStatus.회수_미확인,
             _ => throw new ArgumentOutOfRangeException(nameof(IsRmUnitRecall), IsRmUnitRecall, null)
         };
 
@@ -363,10 +360,10 @@ public class EnumCastUtil
     {
         var result = IsRmUnitRecall switch
         {
-            IsRmUnitRecall.Recall => AssetStatus.Warehouse, // 보관대
-            IsRmUnitRecall.Restoring => AssetStatus.Active, // 정상
-            IsRmUnitRecall.Collect => AssetStatus.Restored, // 회수(철거복구)완료
-            IsRmUnitRecall.Disposed => AssetStatus.Disconnected, // 공장폐기 기록(단선)
+            IsRmUnitRecall.회수_완료 => AssetStatus.예비기기_회수완료, // 보관대
+            IsRmUnitRecall.회수_미확인 => AssetStatus.운영기기, // 정상
+            IsRmUnitRecall.폐기처리_불용 => AssetStatus.폐기기기_불용, // 폐기처리(불용)
+            IsRmUnitRecall.폐기처리_분실 => AssetStatus.폐기기기_분실, // 폐기처리(분실)
             _ => throw new ArgumentOutOfRangeException(nameof(IsRmUnitRecall), IsRmUnitRecall, null)
         };
 
@@ -393,10 +390,11 @@ public class EnumCastUtil
     {
         var convert = status switch
         {
-            TaxGumChimAbnormalStatus.Normal => TaxGumChimAbnormalFilter.Normal, // 정상
-            TaxGumChimAbnormalStatus.Abnormal => TaxGumChimAbnormalFilter.Abnormal, // 이상
-            TaxGumChimAbnormalStatus.Nondetect => TaxGumChimAbnormalFilter.Nondetect, // 미검침
-            TaxGumChimAbnormalStatus.Total => TaxGumChimAbnormalFilter.Nondetect, // 전체건
+            TaxGumChimAbnormalStatus.과다 => TaxGumChimAbnormalFilter.과다, // 과다
+            TaxGumChimAbnormalStatus.과소 => TaxGumChimAbnormalFilter.과소, // 과소
+            TaxGumChimAbnormalStatus.ALL => TaxGumChimAbnormalFilter.ALL, // 전체건
+            TaxGumChimAbnormalStatus.정상 or TaxGumChimAbnormalStatus.초기화_교체 or TaxGumChimAbnormalStatus.통신장애
+                or TaxGumChimAbnormalStatus.기타 or TaxGumChimAbnormalStatus.원보계량기 => TaxGumChimAbnormalFilter.기타, // 기타
             _ => throw new ArgumentOutOfRangeException(nameof(status), status, null)
         };
 
@@ -409,7 +407,7 @@ public class EnumCastUtil
         {
             SnsAlarmMessageType.Sms => "sms",
             SnsAlarmMessageType.Mms => "mms",
-            SnsAlarmMessageType.kakao => "alimtalk",
+            SnsAlarmMessageType.Alimtalk => "alimtalk",
             _ => "alimtalk" // 서비스 가입자용 기본 메시지 타입은 알림톡
         };
 
