@@ -100,22 +100,22 @@ namespace BelraRia
             set
             {
                 // Charts are rebuilt only when a different collection is assigned, and only in
-                // diff mode for the CommUnitBtUp data type.
+                // diff mode for the COMM_STATUS_OLDNEW data type.
                 if(SetProperty(ref _commChartItems, value) == true)
                 {
                     if(IsChangeDiffType == true)
                     {
-                        if(SeriseChartDataType == SeriseChartDataType.CommUnitBtUp)
+                        if(SeriseChartDataType == SeriseChartDataType.COMM_STATUS_OLDNEW)
                         {
                             // A fresh series chart replaces the constructor one on every
                             // assignment, so no series from the previous set remain.
-                            SeriesChartVM = new SeriesChartViewModel(this, SeriseChartDataType, SeriseChartToolTipType.IntBarPercent, false)
+                            SeriesChartVM = new SeriesChartViewModel(this, SeriseChartDataType, SeriseChartToolTipType.COMM_STATUS_OLDNEW, false)
                             {
                                 ChartTitle = "",
                             };
                             _seriesChartVM.ClearAxesX();
                             _seriesChartVM.ClearAxesY();
-                            _seriesChartVM.AddXAxis(ChartAxisDataType.NumbericCustom_OldNew, ChartAxisType.X, ChartAxisAlignment.Bottom, isShow: Visibility.Visible, title:"", dataUnit: "", dataFormatString: "", dateFormatString:"HH시mm분");
+                            _seriesChartVM.AddXAxis(ChartAxisDataType.NumbericCustom_OldNew, ChartAxisType.X, ChartAxisAlignment.Bottom, axisVisible: Visibility.Visible, axisTitle: "", textFormatting: "", subTextFormatting: "HH시mm분");
                             _seriesChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "", "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0d);
                             // Items are expected as three current-day values followed by the
                             // previous-day values; X runs 1 to 3. IndexOf finds the first equal
@@ -127,11 +127,11 @@ namespace BelraRia
                             var vmYValuesOld = _commChartItems.Skip(3).Select(c => c.ValueNumeric);
                             // Tooltips are labelled by the same 1-based position as X, for the
                             // first three items only.
-                            var vmToolTips = _commChartItems.Take(3).Select(i => new ToolTipMetadata((_commChartItems.IndexOf(i) + 1).ToString(), "%", SeriseChartDataType.CommUnitBtUp));
+                            var vmToolTips = _commChartItems.Take(3).Select(i => new ToolTipMetadata((_commChartItems.IndexOf(i) + 1).ToString(), "%", SeriseChartDataType.COMM_STATUS_OLDNEW));
                             // The previous-day series is inserted before the current-day one,
                             // which sets the stacking order of the bars.
-                            _seriesChartVM.InsertXyDataSeries(SeriesChartDataType.IntPercent, vmXValues, vmYValuesOld, vmToolTips, ChartGraphType.StackBar, new SolidColorBrush(Colors.Red), seriesName: "전일", dataSeriesName: "Old");
-                            _seriesChartVM.InsertXyDataSeries(SeriesChartDataType.IntPercent, vmXValues, vmYValuesNew, vmToolTips, ChartGraphType.StackBar, new SolidColorBrush(Colors.Blue), seriesName: "당일", dataSeriesName: "New");
+                            _seriesChartVM.InsertXyDataSeries(SeriesChartDataType.IntPercent, vmXValues, vmYValuesOld, vmToolTips, ChartGraphType.StackBar, new SolidColorBrush(Colors.Red), Colors.Red, seriesName: "전일");
+                            _seriesChartVM.InsertXyDataSeries(SeriesChartDataType.IntPercent, vmXValues, vmYValuesNew, vmToolTips, ChartGraphType.StackBar, new SolidColorBrush(Colors.Blue), Colors.Blue, seriesName: "당일");
                         }
                     }
                 }
@@ -159,7 +159,7 @@ namespace BelraRia
         /// The mode and data type are set before the child charts exist, and must be, because the
         /// item setters read them.
         /// </summary>
-        public ChartItemPanelViewModel(bool isChangeDiffType = false, ViewModelBase? parentViewModel = null, SeriseChartDataType chartDataType = SeriseChartDataType.Unknown) : base(parentViewModel)
+        public ChartItemPanelViewModel(bool isChangeDiffType = false, ViewModelBase? parentViewModel = null, SeriseChartDataType chartDataType = SeriseChartDataType.NONE) : base(parentViewModel)
         {
             WhoAmI = "차트아아템 패널 VM";
             SeriseChartDataType = chartDataType;
@@ -178,7 +178,7 @@ namespace BelraRia
             }
             catch (Exception ex) 
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         public override void InitiaizeVM([CallerMemberName] string caller = "")

@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using LanvoRix;
 using FensaTia;
 using DorleZo;
-using DorleZo.Controls;
 using SciChart.Data.Model;
 
 namespace BelraRia

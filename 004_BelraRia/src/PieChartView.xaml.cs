@@ -67,7 +67,7 @@ namespace BelraRia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", logType: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", logType: LogType.ERROR);
             }
         }
     }

@@ -14,11 +14,9 @@ using System.Windows.Media;
 using LanvoRix;
 using FensaTia;
 using DorleZo;
-using DorleZo.Controls;
 using SciChart.Charting.Visuals;
 using SciChart.Charting.Visuals.Axes;
 using SciChart.Data.Model;
-using static LanvoRix.NativeMethods;
 
 namespace BelraRia
 {
@@ -165,7 +163,7 @@ namespace BelraRia
                 // warning and not treated as a failure.
                 if (brushes.IsNullOrEmpty())
                 {
-                    LogUtil.AddLog($": Null or Empty: Default Brushes Collection Will Be Used", importance: LogType.Warning);
+                    LogUtil.AddLog($": Null or Empty: Default Brushes Collection Will Be Used", logType: LogType.WARN);
 
                     // User 지정 Brush 없을 시 default 색상
                     items = values.Zip(labels, (v, l) => new PieSegmentViewModel

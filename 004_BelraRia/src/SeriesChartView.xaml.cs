@@ -74,7 +74,7 @@ namespace BelraRia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", logType: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", logType: LogType.ERROR);
             }
         }
 
@@ -103,7 +103,7 @@ namespace BelraRia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", logType: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", logType: LogType.ERROR);
             }
         }
 
@@ -121,7 +121,7 @@ namespace BelraRia
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", logType: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", logType: LogType.ERROR);
             }
         }
     }

@@ -1,5 +1,4 @@
 using LanvoRix;
-using BelraRia.Common;
 using BelraRia.Provider;
 using FensaTia;
 using DorleZo;
@@ -269,7 +268,7 @@ namespace BelraRia
 			{
 				if (!CanRenderException(obj)) return;
 
-				LogUtil.AddLog($"차트 렌더링 예외: obj={obj}", LogType.Info);
+				LogUtil.AddLog($"차트 렌더링 예외: obj={obj}", LogType.INFO);
 
 				if (obj is SciChartExceptionEventArgs ex)
 					LogUtil.AddLog(ex.Exception.Message);
@@ -299,6 +298,27 @@ namespace BelraRia
 		private bool CanChartMouseLeftButtonDown(object obj)
 		{
 			return IsUseAxisClickEvent;
+		}
+
+		/// <summary>
+		/// Raises ChartAxisClicked with the X axis date under the mouse.
+		/// </summary>
+		private void OnChartMouseLeftButtonDown(SciChartSurface chart)
+		{
+			try
+			{
+				if (!CanChartMouseLeftButtonDown(chart)) return;
+
+				var x = Mouse.GetPosition(chart).X;
+				IComparable xValue = chart.XAxis?.GetDataValue(x);
+
+				if (xValue is DateTime xaxisDateTime)
+					OnChartAxisClicked(new ChartAxisClickEventArgs(xaxisDateTime));
+			}
+			catch (Exception ex)
+			{
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
+			}
 		}
 
 		public override void InitiaizeVM([CallerMemberName] string caller = "")
@@ -361,7 +381,7 @@ namespace BelraRia
 							axisVM = new NumericAxisViewModel   // Numeric Axis
 							{
 								AxisTitle = axisTitle,
-								AxisAlignment = axisAlignment,
+								AxisAlignment = (AxisAlignment)axisAlignment,
 								AutoRange = AutoRange.Once,
 								MajorGridLinesBrush = null,
 								DrawMajorBands = false,
@@ -376,7 +396,7 @@ namespace BelraRia
 							};
 							// For this chart type, the X axis refits to the data on every change
 							// instead of only the first time.
-							if (SeriseChartDataType == SeriseChartDataType.NumericInt_MaxValeAxis) (axisVM as NumericAxisViewModel).AutoRange = AutoRange.Always;
+							if (SeriseChartDataType == SeriseChartDataType.TOPOGRAPHYSECTION) (axisVM as NumericAxisViewModel).AutoRange = AutoRange.Always;
 
 							toolbarAxisVM = axisVM;
 
@@ -389,7 +409,7 @@ namespace BelraRia
 								AxisTitle = axisTitle,
 								TextFormatting = textFormatting,
 								SubDayTextFormatting = subTextFormatting,
-								AxisAlignment = axisAlignment,
+								AxisAlignment = (AxisAlignment)axisAlignment,
 								AutoRange = AutoRange.Once,
 								GrowBy = new DoubleRange(0.02, 0.02),
 								MajorGridLinesBrush = null,
@@ -401,27 +421,27 @@ namespace BelraRia
 								AutoTicks = true,
 							};
 
-							if (SeriseChartDataType == SeriseChartDataType.DayInt_Falut)
+							if (SeriseChartDataType == SeriseChartDataType.COMM_STATUS)
 							{
 								axisVM.LabelProvider = new ColoredLabelProvider();
 							}
-							else if (SeriseChartDataType == SeriseChartDataType.MonthInt_ElectUsageTrend || SeriseChartDataType == SeriseChartDataType.MonthInt_PumpUsageTrend)
+							else if (SeriseChartDataType == SeriseChartDataType.USAGE_TREND_MONTH)
 							{
 								axisVM.MaxAutoTicks = 16;
 							}
-							else if (SeriseChartDataType == SeriseChartDataType.DayDouble_UsageOfTheYear)
+							else if (SeriseChartDataType == SeriseChartDataType.USAGE_TREND_DAY)
 							{
 								axisVM.GrowBy = new DoubleRange(0.05, 0.05);
 							}
-							else if (SeriseChartDataType == SeriseChartDataType.MonthInt_ChargeTrend)
+							else if (SeriseChartDataType == SeriseChartDataType.COMM_CHARGE_TREND)
 							{
 								axisVM.MaxAutoTicks = 12;
 							}
-							else if (SeriseChartDataType == SeriseChartDataType.StringInt_Line_CustomLabel)
+							else if (SeriseChartDataType == SeriseChartDataType.COMM_STATUS_WEEK)
 							{
-								axisVM.LabelProvider = new CustomLabelProvider(SeriseChartDataType.StringInt_Line_CustomLabel, ChartAxisType.X);
+								axisVM.LabelProvider = new CustomLabelProvider(SeriseChartDataType.COMM_STATUS_WEEK, ChartAxisType.X);
 							}
-							else if (SeriseChartDataType == SeriseChartDataType.DateTimeInt_Usage)
+							else if (SeriseChartDataType == SeriseChartDataType.USAGE_TREND_HOUR)
 							{
 								axisVM.MaxAutoTicks = 36;
 							}
@@ -455,7 +475,7 @@ namespace BelraRia
 							axisVM = new NumericAxisViewModel   // Numeric Axis
 							{
 								AxisTitle = axisTitle,
-								AxisAlignment = axisAlignment,
+								AxisAlignment = (AxisAlignment)axisAlignment,
 								AutoRange = AutoRange.Always,
 								GrowBy = new DoubleRange(1, 1),
 								MaxAutoTicks = 3
@@ -472,7 +492,7 @@ namespace BelraRia
 							(axisVM as NumericAxisViewModel).MajorDelta = 1;
 							(axisVM as NumericAxisViewModel).MinorDelta = 0.5;
 							(axisVM as NumericAxisViewModel).VisibleRangeLimit = new DoubleRange(0.5, 3.5);
-							(axisVM as NumericAxisViewModel).LabelProvider = new CustomLabelProvider(SeriseChartDataType.NumericInt_Barstack_CustomLabel, ChartAxisType.X);
+							(axisVM as NumericAxisViewModel).LabelProvider = new CustomLabelProvider(SeriseChartDataType.COMM_STATUS_OLDNEW, ChartAxisType.X);
 							(axisVM as NumericAxisViewModel).Visibility = axisVisible;
 							(axisVM as NumericAxisViewModel).TickLabelsOffset = 1;
 							(axisVM as NumericAxisViewModel).FontSize = 10;
@@ -485,7 +505,7 @@ namespace BelraRia
 								AxisTitle = axisTitle,
 								TextFormatting = textFormatting,
 								SubDayTextFormatting = textFormatting,
-								AxisAlignment = axisAlignment,
+								AxisAlignment = (AxisAlignment)axisAlignment,
 								AutoRange = AutoRange.Once,
 								GrowBy = new DoubleRange(0.02, 0.02),
 								MajorGridLinesBrush = null,
@@ -499,16 +519,16 @@ namespace BelraRia
 
 
 
-							if (SeriseChartDataType == SeriseChartDataType.DateTimeInt_Usage)
+							if (SeriseChartDataType == SeriseChartDataType.USAGE_TREND_HOUR)
 							{
 								axisVM.MaxAutoTicks = 36;
 							}
-							else if (SeriseChartDataType == SeriseChartDataType.NumericInt_BarStackV_LeftRightAxis)
+							else if (SeriseChartDataType == SeriseChartDataType.COMM_CHARGE_STATUS)
 							{
 								axisVM.MaxAutoTicks = 36;
 								axisVM.TextFormatting = "MM-dd";
 							}
-							else if (SeriseChartDataType == SeriseChartDataType.DateTimePercent_UsageSurvey)
+							else if (SeriseChartDataType == SeriseChartDataType.USAGE_TREND_PERIOD)
 							{
 								axisVM.LabelProvider = new DatetimeLabelProvider(textFormatting);
 							}
@@ -543,7 +563,7 @@ namespace BelraRia
 							axisVM = new NumericAxisViewModel   // Numeric Axis
 							{
 								AxisTitle = axisTitle,
-								AxisAlignment = axisAlignment,
+								AxisAlignment = (AxisAlignment)axisAlignment,
 								AutoRange = AutoRange.Once,
 								DrawMinorTicks = false,
 								DrawMajorBands = false,
@@ -624,7 +644,7 @@ namespace BelraRia
 							{
 								AxisTitle = axisTitle,
 								TextFormatting = string.IsNullOrWhiteSpace(textFormatting) ? "N1" : textFormatting,
-								AxisAlignment = axisAlignment,
+								AxisAlignment = (AxisAlignment)axisAlignment,
 								AutoRange = AutoRange.Once,
 								MaxAutoTicks = 10,
 								DrawMajorTicks = false,
@@ -641,15 +661,14 @@ namespace BelraRia
 								Visibility = yxisVislble
 							};
 
-							if (SeriseChartDataType == SeriseChartDataType.DayInt_Falut ||
-								SeriseChartDataType == SeriseChartDataType.DatetimInt_SummaryOfThisYear ||
-								SeriseChartDataType == SeriseChartDataType.NumericInt_Barstack_CustomLabel)
+							if (SeriseChartDataType == SeriseChartDataType.COMM_STATUS ||
+								SeriseChartDataType == SeriseChartDataType.INSTALL_PROGRESS ||
+								SeriseChartDataType == SeriseChartDataType.COMM_STATUS_OLDNEW)
 							{
 								axisVM.AutoTicks = false;
 								axisVM.GrowBy = new DoubleRange(0, 0.3);
 							}
-							else if (SeriseChartDataType == SeriseChartDataType.MonthInt_ElectUsageTrend ||
-								SeriseChartDataType == SeriseChartDataType.MonthInt_PumpUsageTrend)
+							else if (SeriseChartDataType == SeriseChartDataType.USAGE_TREND_MONTH)
 							{
 								axisVM.AutoTicks = true;
 								axisVM.MinorDelta = 0.5;
@@ -657,18 +676,18 @@ namespace BelraRia
 								axisVM.GrowBy = new DoubleRange(0, 0.1);
 								axisVM.TextFormatting = "N1";
 							}
-							else if (SeriseChartDataType == SeriseChartDataType.DayDouble_UsageOfTheYear ||
-								SeriseChartDataType == SeriseChartDataType.NumericInt_BarStackV_LeftRightAxis)
+							else if (SeriseChartDataType == SeriseChartDataType.USAGE_TREND_DAY ||
+								SeriseChartDataType == SeriseChartDataType.COMM_CHARGE_STATUS)
 							{
 								axisVM.Id = axisId;
 								axisVM.Visibility = yxisVislble;
 								axisVM.AutoTicks = true;
 							}
-							else if (SeriseChartDataType == SeriseChartDataType.DateTimeInt_Usage)
+							else if (SeriseChartDataType == SeriseChartDataType.USAGE_TREND_HOUR)
 							{
 								axisVM.AutoRange = AutoRange.Once;
 							}
-							else if (SeriseChartDataType == SeriseChartDataType.NumericInt_MaxValeAxis)
+							else if (SeriseChartDataType == SeriseChartDataType.TOPOGRAPHYSECTION)
 							{
 								// Leaves 20% above the largest expected value. For example,
 								// maxvalue 500 gives a range of 0 to 600, and the default of 0
@@ -679,7 +698,7 @@ namespace BelraRia
 								axisVM.AutoRange = AutoRange.Once;
 								axisVM.Visibility = Visibility.Visible;
 							}
-							else if (SeriseChartDataType == SeriseChartDataType.NumericInt_MainSpace)
+							else if (SeriseChartDataType == SeriseChartDataType.COMM_STATUS_PROJECTCOMPANY)
 							{
 								axisVM.GrowBy = new DoubleRange(0, 0.1);
 							}
@@ -715,7 +734,7 @@ namespace BelraRia
 								Id = axisId,
 								AxisTitle = axisTitle,
 								TextFormatting = string.IsNullOrWhiteSpace(textFormatting) ? "N0" : textFormatting,
-								AxisAlignment = axisAlignment,
+								AxisAlignment = (AxisAlignment)axisAlignment,
 								AutoRange = AutoRange.Once,
 								MajorGridLinesBrush = null,
 								DrawMajorBands = false,
@@ -726,19 +745,19 @@ namespace BelraRia
 								Visibility = yxisVislble
 							};
 
-							if (!(SeriseChartDataType == SeriseChartDataType.DayInt_Falut ||
-								SeriseChartDataType == SeriseChartDataType.DatetimInt_SummaryOfThisYear ||
-								SeriseChartDataType == SeriseChartDataType.StringInt_Line_CustomLabel ||
-								SeriseChartDataType == SeriseChartDataType.NumericInt_ExcessPump ||
-								SeriseChartDataType == SeriseChartDataType.NumericInt_Barstack_CustomLabel))
+							if (!(SeriseChartDataType == SeriseChartDataType.COMM_STATUS ||
+								SeriseChartDataType == SeriseChartDataType.INSTALL_PROGRESS ||
+								SeriseChartDataType == SeriseChartDataType.COMM_STATUS_WEEK ||
+								SeriseChartDataType == SeriseChartDataType.COMM_STATUS_HOUR ||
+								SeriseChartDataType == SeriseChartDataType.COMM_STATUS_OLDNEW))
 							{
-								if (SeriseChartDataType == SeriseChartDataType.NumericInt_AsLine)
+								if (SeriseChartDataType == SeriseChartDataType.DETAIL_BLOCK)
 								{
 									axisVM.AutoTicks = true;
 									axisVM.MaxAutoTicks = 4;
 									axisVM.GrowBy = new DoubleRange(0, 0.2);
 								}
-								else if (SeriseChartDataType == SeriseChartDataType.MonthInt_ChargeTrend)
+								else if (SeriseChartDataType == SeriseChartDataType.COMM_CHARGE_TREND)
 								{
 									axisVM.GrowBy = new DoubleRange(0, 0.3);
 									axisVM.AutoTicks = true;
@@ -890,51 +909,51 @@ namespace BelraRia
 		/// </summary>
 		public void SetChartSeriesCursorTooltip()
 		{
-			if (SeriseChartToolTipType == SeriseChartToolTipType.UsageTrendDaily)
+			if (SeriseChartToolTipType == SeriseChartToolTipType.USAGE_TREND_DAY)
 			{
 				ChartCursorTooltipStyle = (Style)_resourceDictionary["SeriesChartCursorTooltipStyle_UsageTrendByDay"];
 			}
-			else if (SeriseChartToolTipType == SeriseChartToolTipType.UsageTrendHourly)
+			else if (SeriseChartToolTipType == SeriseChartToolTipType.USAGE_TREND_HOUR)
 			{
 				ChartCursorTooltipStyle = (Style)_resourceDictionary["SeriesChartCursorTooltipStyle_UsageTrendByHour"];
 			}
-			else if (SeriseChartToolTipType == SeriseChartToolTipType.CommTax_KeyValue)
+			else if (SeriseChartToolTipType == SeriseChartToolTipType.COMM_CHARGE_STATUS)
 			{
 				ChartCursorTooltipStyle = (Style)_resourceDictionary["SeriesChartCursorTooltipStyle_CommTax_KeyValue"];
 			}
-			else if (SeriseChartToolTipType == SeriseChartToolTipType.CommStatus_OldNew)
+			else if (SeriseChartToolTipType == SeriseChartToolTipType.COMM_STATUS_OLDNEW)
 			{
 				ChartCursorTooltipStyle = (Style)_resourceDictionary["SeriesChartCursorTooltipStyle_CommStatus_OldNew"];
 			}
-			else if (SeriseChartToolTipType == SeriseChartToolTipType.WorkProgress)
+			else if (SeriseChartToolTipType == SeriseChartToolTipType.INSTALL_PROGRESS)
 			{
 				ChartCursorTooltipStyle = (Style)_resourceDictionary["SeriesChartCursorTooltipStyle_WorkProgress"];
 			}
-			else if (SeriseChartToolTipType == SeriseChartToolTipType.CommCharge)
+			else if (SeriseChartToolTipType == SeriseChartToolTipType.COMM_CHARGE_TREND)
 			{
 				ChartCursorTooltipStyle = (Style)_resourceDictionary["SeriesChartCursorTooltipStyle_CommChargeTrend"];
 			}
-			else if(SeriseChartToolTipType == SeriseChartToolTipType.Hour_KeyValue)
+			else if(SeriseChartToolTipType == SeriseChartToolTipType.COMM_STATUS_HOUR)
 			{
 				ChartCursorTooltipStyle = (Style)_resourceDictionary["SeriesChartCursorTooltipStyle_Hour_KeyValue"];
 			}
-			else if (SeriseChartToolTipType == SeriseChartToolTipType.Week_KeyValue)
+			else if (SeriseChartToolTipType == SeriseChartToolTipType.COMM_STATUS_WEEK)
 			{
 				ChartCursorTooltipStyle = (Style)_resourceDictionary["SeriesChartCursorTooltipStyle_Week_KeyValue"];
 			}
-			else if(SeriseChartToolTipType == SeriseChartToolTipType.Month_KeyValue)
+			else if(SeriseChartToolTipType == SeriseChartToolTipType.COMM_STATUS_MONTH)
 			{
 				ChartCursorTooltipStyle = (Style)_resourceDictionary["SeriesChartCursorTooltipStyle_Month_KeyValue"];
 			}
-			else if (SeriseChartToolTipType == SeriseChartToolTipType.UsageTrendByPeriod)
+			else if (SeriseChartToolTipType == SeriseChartToolTipType.USAGE_TREND_PERIOD)
 			{
 				ChartCursorTooltipStyle = (Style)_resourceDictionary["SeriesChartCursorTooltipStyle_UsageTrendByPeriod"];
 			}
-			else if (SeriseChartToolTipType == SeriseChartToolTipType.Topographysection)
+			else if (SeriseChartToolTipType == SeriseChartToolTipType.TOPOGRAPHYSECTION)
 			{
 				ChartCursorTooltipStyle = (Style)_resourceDictionary["SeriesChartCursorTooltipStyle_Topographysection"];
 			}
-			else if (SeriseChartToolTipType == SeriseChartToolTipType.CategoryFormatKeyValue)
+			else if (SeriseChartToolTipType == SeriseChartToolTipType.BASE_CATEGORY_KEYVALUE)
 			{
 				ChartCursorTooltipStyle = (Style)_resourceDictionary["SeriesChartCursorTooltipStyle_CategoryFormatKeyValue"];
 			}
@@ -1097,11 +1116,11 @@ namespace BelraRia
 							};
 							// Only these chart types bind the line to a given Y axis. All other
 							// line series plot on the default axis, whatever axisid is passed in.
-							if ((SeriseChartDataType.NumericInt_BarGroup_LeftRightAxis == SeriseChartDataType) || (SeriseChartDataType.NumericInt_AsLine == SeriseChartDataType) || (SeriseChartDataType.MonthInt_ChargeTrend == SeriseChartDataType) || (SeriseChartDataType.DayDouble_UsageOfTheYear == SeriseChartDataType) || (SeriseChartDataType.NumericInt_MainSpace == SeriseChartDataType))
+							if ((SeriseChartDataType.ALL_BLOCK == SeriseChartDataType) || (SeriseChartDataType.DETAIL_BLOCK == SeriseChartDataType) || (SeriseChartDataType.COMM_CHARGE_TREND == SeriseChartDataType) || (SeriseChartDataType.USAGE_TREND_DAY == SeriseChartDataType) || (SeriseChartDataType.COMM_STATUS_PROJECTCOMPANY == SeriseChartDataType))
 							{
 								renderableSeries.YAxisId = axisid;
 							}
-							else if (SeriseChartDataType.DateTimePercent_UsageSurvey == SeriseChartDataType)
+							else if (SeriseChartDataType.USAGE_TREND_PERIOD == SeriseChartDataType)
 							{
 								renderableSeries.StrokeThickness = 1;
 							}
@@ -1126,18 +1145,18 @@ namespace BelraRia
 								DataSeries = dataSeries,
 								PaletteProvider = null,
 							};
-							if ((SeriseChartDataType.NumericInt_Barstack_CustomLabel == SeriseChartDataType) || (SeriseChartDataType.MonthInt_ElectUsageTrend == SeriseChartDataType) || (SeriseChartDataType.MonthInt_PumpUsageTrend == SeriseChartDataType))
+							if ((SeriseChartDataType.COMM_STATUS_OLDNEW == SeriseChartDataType) || (SeriseChartDataType.USAGE_TREND_MONTH == SeriseChartDataType))
 							{
 								// These chart types colour each bar through the palette provider
 								// instead of using the single fill brush.
 								renderableSeries.PaletteProvider = new GraphPaletteProvider(SeriseChartDataType);
 							}
-							else if (SeriseChartDataType.DateTimeInt_Usage == SeriseChartDataType)
+							else if (SeriseChartDataType.USAGE_TREND_HOUR == SeriseChartDataType)
 							{
 								(renderableSeries as ColumnRenderableSeriesViewModel).DataPointWidth = 0.2;
 								(renderableSeries as ColumnRenderableSeriesViewModel).DrawNaNAs = LineDrawMode.ClosedLines;
 							}
-							else if (SeriseChartDataType.DateTimePercent_UsageSurvey == SeriseChartDataType)
+							else if (SeriseChartDataType.USAGE_TREND_PERIOD == SeriseChartDataType)
 							{
 								renderableSeries.YAxisId = axisid;
 							}
@@ -1157,19 +1176,19 @@ namespace BelraRia
 								DataSeries = dataSeries,
 								IsSelected = false,
 							};
-							if ((SeriseChartDataType.NumericInt_Barstack_CustomLabel == SeriseChartDataType) || (SeriseChartDataType.MonthInt_ElectUsageTrend == SeriseChartDataType) || (SeriseChartDataType.MonthInt_PumpUsageTrend == SeriseChartDataType))
+							if ((SeriseChartDataType.COMM_STATUS_OLDNEW == SeriseChartDataType) || (SeriseChartDataType.USAGE_TREND_MONTH == SeriseChartDataType))
 							{
 								renderableSeries.PaletteProvider = new GraphPaletteProvider(SeriseChartDataType);
 							}
-							else if (SeriseChartDataType.NumericInt_BarGroup_LeftRightAxis == SeriseChartDataType)
+							else if (SeriseChartDataType.ALL_BLOCK == SeriseChartDataType)
 							{
 								renderableSeries.YAxisId = axisid;
 							}
-							else if (SeriseChartDataType.NumericInt_AsLine == SeriseChartDataType)
+							else if (SeriseChartDataType.DETAIL_BLOCK == SeriseChartDataType)
 							{
 								renderableSeries.YAxisId = axisid;
 							}
-							else if ((SeriseChartDataType.MonthInt_ChargeTrend == SeriseChartDataType) || (SeriseChartDataType.NumericInt_BarStackV_LeftRightAxis == SeriseChartDataType))
+							else if ((SeriseChartDataType.COMM_CHARGE_TREND == SeriseChartDataType) || (SeriseChartDataType.COMM_CHARGE_STATUS == SeriseChartDataType))
 							{
 								// StackedGroupId is already set in the initializer. Series that
 								// share the same group id stack on one another, and different ids
@@ -1179,13 +1198,13 @@ namespace BelraRia
 								(renderableSeries as StackedColumnRenderableSeriesViewModel).DataPointWidth = 0.3;
 								(renderableSeries as StackedColumnRenderableSeriesViewModel).UseUniformWidth = true;
 							}
-							else if (SeriseChartDataType.DayDouble_UsageOfTheYear == SeriseChartDataType)
+							else if (SeriseChartDataType.USAGE_TREND_DAY == SeriseChartDataType)
 							{
 								renderableSeries.YAxisId = axisid;
 								(renderableSeries as StackedColumnRenderableSeriesViewModel).DataPointWidth = 0.5;
 								(renderableSeries as StackedColumnRenderableSeriesViewModel).UseUniformWidth = true;
 							}
-							else if (SeriseChartDataType.NumericInt_MainSpace == SeriseChartDataType)
+							else if (SeriseChartDataType.COMM_STATUS_PROJECTCOMPANY == SeriseChartDataType)
 							{
 								(renderableSeries as StackedColumnRenderableSeriesViewModel).DataPointWidth = 0.8;
 								(renderableSeries as StackedColumnRenderableSeriesViewModel).UseUniformWidth = true;

@@ -1,5 +1,6 @@
 using System.Data;
 using System.Diagnostics;
+using System.IO;
 using System.Windows;
 using System.Windows.Documents;
 
@@ -12,7 +13,6 @@ using ObvoTo.Localization;
 using DorleZo;
 
 using DevExpress.Spreadsheet;
-using DevExpress.Utils.About;
 
 namespace ObvoTo;
 
@@ -106,7 +106,7 @@ public static partial class UtilExcel
 
 			if (IsAutoOpen)
 			{
-				if (DialogManager.Confirm(ObvoTo.Localization.Res.doc_ExcelSaveComplete + "\r\n" + ObvoTo.Localization.Res.doc_FileOpenAsk) == DialogReturnType.Confirm)
+				if (DialogManager.Confirm(ObvoTo.Localization.Res.doc_ExcelSaveComplete + "\r\n" + ObvoTo.Localization.Res.doc_FileOpenAsk) == DialogReturnType.YES)
 				{
 					Util.ExecuteProcess(filepath);
 				}
@@ -197,7 +197,7 @@ public static partial class UtilExcel
 			{
 				var displaymessage = ObvoTo.Localization.Res.doc_ExcelSaveComplete + "\r\n" + ObvoTo.Localization.Res.doc_FileOpenAsk;
 
-				if (DialogManager.Confirm(displaymessage) == DialogReturnType.Confirm)
+				if (DialogManager.Confirm(displaymessage) == DialogReturnType.YES)
 				{
 					Util.ExecuteProcess(path);
 				}
@@ -207,7 +207,7 @@ public static partial class UtilExcel
 			{
 				var displaymessage = ObvoTo.Localization.Res.doc_ExcelSaveComplete + "\r\n" + " 첫번째 파일을 열어보시겠습니까??";
 
-				if (DialogManager.Confirm(displaymessage) == DialogReturnType.Confirm)
+				if (DialogManager.Confirm(displaymessage) == DialogReturnType.YES)
 				{
 					Util.ExecuteProcess(firstFile);
 				}
@@ -362,7 +362,7 @@ public static partial class UtilExcel
 			{
 				displaymessage = ObvoTo.Localization.Res.doc_ExcelSaveComplete + "\r\n" + ObvoTo.Localization.Res.doc_FileOpenAsk;
 
-				if (DialogManager.Confirm(displaymessage) == DialogReturnType.Confirm)
+				if (DialogManager.Confirm(displaymessage) == DialogReturnType.YES)
 				{
 					Util.ExecuteProcess(firstpath);
 				}
@@ -470,7 +470,7 @@ public static partial class UtilExcel
 
 				if (IsAutoOpen)
 				{
-					if (DialogManager.Confirm(ObvoTo.Localization.Res.doc_ExcelSaveComplete + "\r\n" + ObvoTo.Localization.Res.doc_FileOpenAsk) == DialogReturnType.Confirm)
+					if (DialogManager.Confirm(ObvoTo.Localization.Res.doc_ExcelSaveComplete + "\r\n" + ObvoTo.Localization.Res.doc_FileOpenAsk) == DialogReturnType.YES)
 					{
 						Util.ExecuteProcess(path);
 					}
@@ -563,7 +563,7 @@ public static partial class UtilExcel
 
 			if (IsAutoOpen)
 			{
-				if (DialogManager.Confirm(ObvoTo.Localization.Res.doc_ExcelSaveComplete + "\r\n" + ObvoTo.Localization.Res.doc_FileOpenAsk) == DialogReturnType.Confirm)
+				if (DialogManager.Confirm(ObvoTo.Localization.Res.doc_ExcelSaveComplete + "\r\n" + ObvoTo.Localization.Res.doc_FileOpenAsk) == DialogReturnType.YES)
 				{
 					Util.ExecuteProcess(path);
 				}
@@ -593,14 +593,14 @@ public static partial class UtilExcel
 			// validate parameter
 			if (string.IsNullOrWhiteSpace(title))
 			{
-				LogUtil.AddLog("title is NULL or EMPTY", LogType.Error, LogSrcType.Server);
+				LogUtil.AddLog("title is NULL or EMPTY", LogType.ERROR, LogSrcType.SERVER);
 				DialogManager.Alert("title is NULL or EMPTY");
 				return;
 			}
 
 			if (string.IsNullOrWhiteSpace(sampleFilePath))
 			{
-				LogUtil.AddLog("sampleFilePath is NULL or EMPTY", LogType.Error, LogSrcType.Server);
+				LogUtil.AddLog("sampleFilePath is NULL or EMPTY", LogType.ERROR, LogSrcType.SERVER);
 				DialogManager.Alert("sampleFilePath is NULL or EMPTY");
 				return;
 			}
@@ -608,7 +608,7 @@ public static partial class UtilExcel
 			if (!File.Exists(sampleFilePath))
 			{
 				var displaymessage = "sampleFilePath is Not Exists!: sampleFilePath=" + sampleFilePath;
-				LogUtil.AddLog(displaymessage, LogType.Error, LogSrcType.Server);
+				LogUtil.AddLog(displaymessage, LogType.ERROR, LogSrcType.SERVER);
 				DialogManager.Alert(displaymessage);
 				return;
 			}
@@ -638,7 +638,7 @@ public static partial class UtilExcel
 				#region Open Excel
 				var displaymessage = ObvoTo.Localization.Res.doc_ExcelSaveComplete + "\r\n" + ObvoTo.Localization.Res.doc_FileOpenAsk;
 				var ret = DialogManager.Confirm(displaymessage);
-				if (ret == DialogReturnType.Confirm)
+				if (ret == DialogReturnType.YES)
 				{
 					Util.ExecuteProcess(saveFilePath);
 				}

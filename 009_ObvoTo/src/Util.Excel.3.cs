@@ -60,7 +60,7 @@ namespace ObvoTo
                         // Header names must match the enum display names in order, column by
                         // column; extra columns after hcnt are ignored, and a short sheet fails on
                         // the first mismatch.
-                        if (worksheet.Cells[0, i].Value.ToString().Trim() != headers[i].GetDisplayAttributeInfo(DisplayAttrType.Name).ToString().Trim())
+                        if (worksheet.Cells[0, i].Value.ToString().Trim() != headers[i].GetDisplayAttributeInfo(DisplayAttrType.NAME).ToString().Trim())
                         {
                             return false;
                         }
@@ -118,7 +118,7 @@ namespace ObvoTo
                     //컬럼 데이터유형 처리
                     foreach (var hItem in headers)
                     {
-                        var colNm = hItem.GetDisplayAttributeInfo(DisplayAttrType.Name)?.ToString();
+                        var colNm = hItem.GetDisplayAttributeInfo(DisplayAttrType.NAME)?.ToString();
                         if (!string.IsNullOrWhiteSpace(colNm))
                         {
                             colNm=colNm.Trim();
@@ -170,7 +170,7 @@ namespace ObvoTo
                     // Columns are read by position, so the sheet column order must match the
                     // header list for each carrier type; any other carrier type returns an empty
                     // list.
-                    if (commType == CommType.한전)
+                    if (commType == CommType.LoRa)
                     {
                         unList = tb.Rows.Cast<DataRow>()
                                         .Select(r => new RmUnitUploadData()
@@ -182,7 +182,7 @@ namespace ObvoTo
                                         })
                                         .ToList();
                     }
-                    else if (commType == CommType.지인모드 || commType == CommType.지인모드영평)
+                    else if (commType == CommType.NB_IoT || commType == CommType.LTE_CAT_M1)
                     {
                         if(ispType== IspType.KT)
                         {
@@ -295,7 +295,7 @@ namespace ObvoTo
                     //파일 열기
                     DialogReturnType? dialog = null;
                     dialog = DialogManager.Confirm(Localization.Res.doc_ExcelSaveComplete + "\r\n" + Localization.Res.doc_FileOpenAsk);
-                    if (dialog == DialogReturnType.Yes)
+                    if (dialog == DialogReturnType.YES)
                     {
                         Util.ExecuteProcess(savepath);
                     }
@@ -380,7 +380,7 @@ namespace ObvoTo
                     DialogReturnType? dialog = null;
                     msg = Localization.Res.doc_ExcelSaveComplete + "\r\n" + Localization.Res.doc_FileOpenAsk;
                     dialog = DialogManager.Confirm(msg);
-                    if (dialog == DialogReturnType.Yes)
+                    if (dialog == DialogReturnType.YES)
                     {
                         Util.ExecuteProcess(savepath);
                     }
@@ -484,7 +484,7 @@ namespace ObvoTo
                     //파일 열기
                     DialogReturnType? dialog = null;
                     dialog = DialogManager.Confirm(Localization.Res.doc_ExcelSaveComplete + "\r\n" + Localization.Res.doc_FileOpenAsk);
-                    if (dialog == DialogReturnType.Yes)
+                    if (dialog == DialogReturnType.YES)
                     {
                         Util.ExecuteProcess(saveFilePath);
                     }
@@ -679,7 +679,7 @@ namespace ObvoTo
                     //파일 열기
                     if (IsAutoOpen)
                     {
-                        if (DialogManager.Confirm(Localization.Res.doc_ExcelSaveComplete + "\r\n" + Localization.Res.doc_FileOpenAsk).GetValueOrDefault() == DialogReturnType.Yes)
+                        if (DialogManager.Confirm(Localization.Res.doc_ExcelSaveComplete + "\r\n" + Localization.Res.doc_FileOpenAsk).GetValueOrDefault() == DialogReturnType.YES)
                         {
                             Util.ExecuteProcess(path);
                         }

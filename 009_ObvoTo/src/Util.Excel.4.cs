@@ -80,7 +80,7 @@ namespace ObvoTo
                 // The site is chosen by an exact match on the display name. The three blocks are
                 // independent ifs, not else-ifs. A name matching none of them still saves the
                 // template with none of its cells filled.
-                if (server.GetDisplayAttributeInfo(DisplayAttrType.Name) == "인천")
+                if (server.GetDisplayAttributeInfo(DisplayAttrType.NAME) == "인천")
                 {
                     Worksheet? sheet = book.Sheets[0 + 1] as Worksheet;
 
@@ -237,7 +237,7 @@ namespace ObvoTo
                 // In this site's template, the period labels sit in column 14 and the three
                 // district totals in columns 16 to 18. The totals are always written as 0 here
                 // instead of being taken from divisionData.
-                if (server.GetDisplayAttributeInfo(DisplayAttrType.Name) == "고양")
+                if (server.GetDisplayAttributeInfo(DisplayAttrType.NAME) == "고양")
                 {
                     Worksheet? sheet = book.Sheets[0 + 1] as Worksheet;
 
@@ -347,7 +347,7 @@ namespace ObvoTo
 
                 // This block matches the second site except for the district names and the city
                 // name in the titles. The total cells are likewise fixed at 0.
-                if (server.GetDisplayAttributeInfo(DisplayAttrType.Name) == "부천")
+                if (server.GetDisplayAttributeInfo(DisplayAttrType.NAME) == "부천")
                 {
                     Worksheet? sheet = book.Sheets[0 + 1] as Worksheet;
 
@@ -459,7 +459,7 @@ namespace ObvoTo
                 {
                     // The open prompt appears only when IsAutoOpen is set, and the file opens only
                     // on an explicit Yes.
-                    if (DialogManager.Confirm($"{Res.doc_ExcelSaveComplete}\r\n{Res.doc_FileOpenAsk}", null) == DialogReturnType.Yes)
+                    if (DialogManager.Confirm($"{Res.doc_ExcelSaveComplete}\r\n{Res.doc_FileOpenAsk}", null) == DialogReturnType.YES)
                     {
                         Util.ExecuteProcess(path);
                     }

@@ -61,7 +61,7 @@ namespace ObvoTo
                     // category with no case writes no cells but still advances the row.
                     switch (category)
                     {
-                        case ManagementCategoryFillter.프로젝트:
+                        case ManagementCategoryFillter.ByProject:
                             worksheet[row, col].Value = TypeToConvertValue(raw, "ProjectName"); //프로젝트명
                             col++;
                             worksheet[row, col].Value = TypeToConvertValue(raw, "ProgressStatus"); //진행상태
@@ -93,7 +93,7 @@ namespace ObvoTo
                             worksheet[row, col].Value = $"{TypeToConvertValue(raw, "Name", "ProjectManagerInfo")} / {TypeToConvertValue(raw, "Rank", "ProjectManagerInfo")}\n{TypeToConvertValue(raw, "Contact", "ProjectManagerInfo")}";
                             col++;
                             break;
-                        case ManagementCategoryFillter.장치관리:
+                        case ManagementCategoryFillter.ByCompany:
                             worksheet[row, col].Value = TypeToConvertValue(raw, "CompanyName"); //업체명
                             col++;
                             worksheet[row, col].Alignment.Horizontal = SpreadsheetHorizontalAlignment.Right;    //Align 오른쪽
@@ -127,7 +127,7 @@ namespace ObvoTo
                             worksheet[row, col].Value = $"{TypeToConvertValue(raw, "Name", "FieldManagerInfo")} / {TypeToConvertValue(raw, "Rank", "FieldManagerInfo")}\n{TypeToConvertValue(raw, "Contact", "FieldManagerInfo")}"; //현장관리자
                             col++;
                             break;
-                        case ManagementCategoryFillter.통신사관리:
+                        case ManagementCategoryFillter.ByCommunicationType:
                             worksheet[row, col].Value = TypeToConvertValue(raw, "IspCommType"); //통신사
                             col++;
                             worksheet[row, col].Value = TypeToConvertValue(raw, "RemoteUnitCompanyListDisplay"); //고객사
@@ -156,7 +156,7 @@ namespace ObvoTo
                             worksheet[row, col].Value = $"{TypeToConvertValue(raw, "Name", "ProjectManagerInfo")} / {TypeToConvertValue(raw, "Rank", "ProjectManagerInfo")}\n{TypeToConvertValue(raw, "Contact", "ProjectManagerInfo")}"; //통신사담당자
                             col++;
                             break;
-                        case ManagementCategoryFillter.프로토콜관리:
+                        case ManagementCategoryFillter.ByProtocol:
                             worksheet[row, col].Value = TypeToConvertValue(raw, "ProtocolType"); //프로토콜명
                             col++;
                             worksheet[row, col].Value = TypeToConvertValue(raw, "RemoteUnitCompanyListDisplay"); //고객사
@@ -198,7 +198,7 @@ namespace ObvoTo
                 }
                 catch (OverflowException ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.App);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 }
 
                 // Saving happens before the open prompt, so the file exists whether or not the
@@ -207,7 +207,7 @@ namespace ObvoTo
 
                 // A failure after saving still falls into the outer catch, which reports a
                 // generation error even though the file was written.
-                DialogReturnType? dr = DialogManager.Confirm(common.common_Success + "\r\n" + doc.doc_FileOpenAsk, transparent: false, iconType: MessageBoxIconType.Information);
+                DialogReturnType? dr = DialogManager.Confirm(common.common_Success + "\r\n" + doc.doc_FileOpenAsk, iconType: MessageBoxIconType.INFO);
                 if (dr == DialogReturnType.OK)
                 {
                     Util.ExecuteProcess(filepath);    //파일 열기
@@ -219,7 +219,7 @@ namespace ObvoTo
                 // Any failure in the export is logged, shown to the user and reported as false
                 // instead of being thrown.
                 string errMsg = $"{common.common_Error}\r\n{doc.doc_ExcelFileGenerationError}";
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 DialogManager.Alert(errMsg);
                 return false;
             }
@@ -242,7 +242,7 @@ namespace ObvoTo
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 DialogManager.Alert($"{common.common_Error}\r\n{doc.doc_ExcelFileGenerationError}\r\n{ex.Message}");
                 return null;
             }
@@ -316,7 +316,7 @@ namespace ObvoTo
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 // Any reflection failure is logged and yields whatever was set so far, so one bad
                 // record blanks a cell instead of aborting the whole export.
                 return reval;
@@ -388,7 +388,7 @@ namespace ObvoTo
                 List<string> colums = [];
                 switch (category)
                 {
-                    case ManagementCategoryFillter.프로젝트:
+                    case ManagementCategoryFillter.ByProject:
                         colums.Add(common.common_ProjectName);
                         colums.Add(common.common_ProgressStatus);
                         colums.Add(common.common_ContractDate);
@@ -399,7 +399,7 @@ namespace ObvoTo
                         colums.Add(common.common_OperationCount + "(%)");
                         colums.Add(common.common_OrderManager);
                         break;
-                    case ManagementCategoryFillter.장치관리:
+                    case ManagementCategoryFillter.ByCompany:
                         colums.Add(common.common_RemoteUnitCompany);
                         colums.Add(common.common_ProjectBudget);
                         colums.Add(common.common_ContractCount);
@@ -412,7 +412,7 @@ namespace ObvoTo
                         colums.Add(common.common_SalesManager);
                         colums.Add(common.common_OnSiteManager);
                         break;
-                    case ManagementCategoryFillter.통신사관리:
+                    case ManagementCategoryFillter.ByCommunicationType:
                         colums.Add(common.common_CommunicationType);
                         colums.Add(common.common_RemoteUnitCompany);
                         colums.Add(common.common_RemoteUnitAsset + "(EA)");
@@ -424,7 +424,7 @@ namespace ObvoTo
                         colums.Add(common.common_CommunicationCostExpectedForThisMonthByThousandWon + "(천원)");
                         colums.Add(common.common_CommunicationCompanyManager);
                         break;
-                    case ManagementCategoryFillter.프로토콜관리:
+                    case ManagementCategoryFillter.ByProtocol:
                         colums.Add(common.common_ProtocolName);
                         colums.Add(common.common_RemoteUnitCompany);
                         colums.Add(common.common_RemoteUnitAsset + "(EA)");

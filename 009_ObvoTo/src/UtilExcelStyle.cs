@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using DorleZo.Properties;
 using DevExpress.Spreadsheet;
 
 namespace ObvoTo;

@@ -4,6 +4,7 @@ namespace SciChart.Charting.Visuals.Axes
     /// <summary>An axis as a label provider or scrollbar sees it.</summary>
     public interface IAxisCore
     {
+        IComparable GetDataValue(double pixelCoordinate);
     }
 
     /// <summary>When an axis fits its visible range to the data.</summary>
