@@ -208,7 +208,7 @@ namespace ObvoTo
                 // A failure after saving still falls into the outer catch, which reports a
                 // generation error even though the file was written.
                 DialogReturnType? dr = DialogManager.Confirm(common.common_Success + "\r\n" + doc.doc_FileOpenAsk, iconType: MessageBoxIconType.INFO);
-                if (dr == DialogReturnType.OK)
+                if (dr == DialogReturnType.YES)
                 {
                     Util.ExecuteProcess(filepath);    //파일 열기
                 }
