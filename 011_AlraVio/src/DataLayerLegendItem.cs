@@ -27,7 +27,7 @@ namespace AlraVio
 			get => _legendTitle;
 			set => SetProperty(ref _legendTitle, value);
 		}
-		private MapLayerLegendType _layerType = MapLayerLegendType.None;
+		private MapLayerLegendType _layerType = MapLayerLegendType.NONE;
 		public MapLayerLegendType LayerType
 		{
 			get => _layerType;
@@ -93,7 +93,7 @@ namespace AlraVio
 			set => SetProperty(ref _targetLayerName, value);
 		}
 
-		private DataLayerType _dataLayerType = DataLayerType.None;
+		private DataLayerType _dataLayerType = DataLayerType.NONE;
 		public DataLayerType DataLayerType
 		{
 			get => _dataLayerType;

@@ -17,6 +17,8 @@ namespace AlraVio
         public QuarelixGisMapView()
         {
             InitializeComponent();
+            MapViewCommands.Hook(this, map, MainImageLayer);
+            wv2.Loaded += (_, _) => (DataContext as QuarelixGisMapViewModel)?.Map3DWebViewLoadedCommand.Execute(wv2);
 
             Loaded += QuarelixGisMapView_Loaded;
         }
@@ -95,7 +97,7 @@ namespace AlraVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Except);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
     }

@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
+using System.IO;
 using System.Net.Http;
 using System.Net.Http.Json;
 using System.Net.Security;
@@ -148,7 +149,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 
 	private Dictionary<int, TopographicalSectionChangedEventArgs> _topographySectionList = new Dictionary<int, TopographicalSectionChangedEventArgs>();
 
-	public QuarelixGisMapViewModel(ViewModelBase parent = null, IEnumerable<GisLayerAttMapInfo> attinfo = null, ServerCode code = ServerCode.CODE__QUARELIX) : base(parent) {
+	public QuarelixGisMapViewModel(ViewModelBase parent = null, IEnumerable<GisLayerAttMapInfo> attinfo = null, ServerCode code = ServerCode.NONE) : base(parent) {
 		WhoAmI = "Gis 분포분석 지도 VM";
 		ServerCD = code;
 		GisLayerAttMapInfoList = attinfo;
@@ -231,7 +232,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 	private void OnMapLoad(object obj) {
 		try {
 			if (!CanMapLoad(obj)) return;
-			LogUtil.AddLog($"MapLoad obj={obj}", LogType.쓰기, LogSrcType.GIS지도);
+			LogUtil.AddLog($"MapLoad obj={obj}", LogType.INFO, LogSrcType.PC);
 			IsBusy = true;
 			if (obj is MapControl map) {
 				Map = map;
@@ -252,7 +253,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) {
 			IsBusy = false;
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<object> _imageLayerViewportChangedCommand;
@@ -273,7 +274,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) {
 			IsBusy = false;
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<object> _mapZoomLevelChangeCommand;
@@ -285,7 +286,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		try {
 			if (!CanMapZoomLevelChange(obj)) return;
 			MapZoomLevel = Map.ZoomLevel;
-			LogUtil.AddLog($"줌레벨 ={MapZoomLevel}", LanvoRix.LogType.쓰기, LogSrcType.GIS지도);
+			LogUtil.AddLog($"줌레벨 ={MapZoomLevel}", LanvoRix.LogType.INFO, LogSrcType.PC);
 			if (obj is MouseEventArgs) {
 				if (Map == null) return;
 				var esclat = 380.0 / Math.Pow(2.0, Map.ZoomLevel - 8.0) * 1000;
@@ -296,7 +297,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<object> _mapMouseLeftButtonUpCommand;
@@ -308,18 +309,18 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		try {
 			if (!CanMapMouseLeftButtonUp(obj)) return;
 
-			LogUtil.AddLog($"마우스 클릭업: obj={obj}", LogType.쓰기, LogSrcType.GIS지도);
+			LogUtil.AddLog($"마우스 클릭업: obj={obj}", LogType.INFO, LogSrcType.PC);
 			IsBusy = true;
 			if (obj is MouseButtonEventArgs e) {
 				var point = e.GetPosition(Map);
 				var mapPoint = Map.ScreenPointToCoordPoint(point);
 				var yy = mapPoint.GetY();
 				var xx = mapPoint.GetX();
-				LogUtil.AddLog($"Map Click Point={point}/mapPoint={mapPoint}/Source={e.Source}", LogType.쓰기, LogSrcType.GIS지도);
+				LogUtil.AddLog($"Map Click Point={point}/mapPoint={mapPoint}/Source={e.Source}", LogType.INFO, LogSrcType.PC);
 
 				if (IsUseTopographicalSection) {
 					if(_topographySectionList.Count==5) {
-						(ParentViewModel as DorleZo.IOverlay).ToastAsync("지형단면도는 5개까지 추가 가능합니다.", NotiLevel.Warning);
+						(ParentViewModel as DorleZo.IOverlay).ToastAsync("지형단면도는 5개까지 추가 가능합니다.", NotiLevel.IMPORTANT);
 					}
 					else {
 						DrawTopographicalSectionLine(mapPoint);
@@ -342,7 +343,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<object> _mapLostMouseCaptureCommand;
@@ -360,7 +361,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<object> _mapMouseRightButtonDownCommand;
@@ -371,19 +372,19 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 	private void OnMapMouseRightButtonDown(object obj) {
 		try {
 			if (!CanMapMouseRightButtonDown(obj)) return;
-			LogUtil.AddLog($"마우스 우클릭: obj={obj}", LogType.쓰기, LogSrcType.GIS지도);
+			LogUtil.AddLog($"마우스 우클릭: obj={obj}", LogType.INFO, LogSrcType.PC);
 			if (obj is MouseButtonEventArgs e) {
 				var point = e.GetPosition(Map);
 				var mapPoint = Map.ScreenPointToCoordPoint(point);
 				var yy = mapPoint.GetY();
 				var xx = mapPoint.GetX();
-				LogUtil.AddLog($"Map Click Point={point}/mapPoint={mapPoint}/Source={e.Source}", LogType.쓰기, LogSrcType.GIS지도);
+				LogUtil.AddLog($"Map Click Point={point}/mapPoint={mapPoint}/Source={e.Source}", LogType.INFO, LogSrcType.PC);
 				MouseClickPoint = point;
 			}
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<object> _mapMouseDoubleClickCommand;
@@ -394,16 +395,16 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 	private async void OnMapMouseDoubleClick(object obj) {
 		try {
 			if (!CanMapMouseDoubleClick(obj)) return;
-			LogUtil.AddLog($"맵 마우스 더블클릭", LogType.쓰기, LogSrcType.GIS지도);
+			LogUtil.AddLog($"맵 마우스 더블클릭", LogType.INFO, LogSrcType.PC);
 			if (obj is MouseButtonEventArgs e) {
 				var point = e.GetPosition(Map);
 				var mapPoint = Map.ScreenPointToCoordPoint(point);
 				var yy = mapPoint.GetY();
 				var xx = mapPoint.GetX();
-				LogUtil.AddLog($"Map Click Point={point}/mapPoint={mapPoint}/Source={e.Source}", LogType.쓰기, LogSrcType.GIS지도);
+				LogUtil.AddLog($"Map Click Point={point}/mapPoint={mapPoint}/Source={e.Source}", LogType.INFO, LogSrcType.PC);
 				if(IsUseTopographicalSection) {
 					if(_topographySectionList.Count==5) { 
-						(ParentViewModel as DorleZo.IOverlay).ToastAsync("지형단면도는 5개까지 추가 가능합니다.", NotiLevel.Warning);
+						(ParentViewModel as DorleZo.IOverlay).ToastAsync("지형단면도는 5개까지 추가 가능합니다.", NotiLevel.IMPORTANT);
 					}
 					else {
 						DrawTopographicalSectionLine(mapPoint, true);
@@ -416,7 +417,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<object> _mapContextMenuCommand;
@@ -428,7 +429,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		try {
 			if (!CanMapContextMenu(obj)) return;
 			
-			LogUtil.AddLog($"컨텍스트 메뉴: obj={obj}", LogType.쓰기, LogSrcType.GIS지도);
+			LogUtil.AddLog($"컨텍스트 메뉴: obj={obj}", LogType.INFO, LogSrcType.PC);
 			IsBusy = true;
 			var mapPoint = Map.ScreenPointToCoordPoint(MouseClickPoint);
 			double lat = mapPoint.GetY();
@@ -457,7 +458,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) {
 			IsBusy = false;
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<(double lat, double lon)> _roadViewCommand;
@@ -468,7 +469,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 	private void OnRoadView((double lat, double lon) obj) {
 		try {
 			if (!CanRoadView(obj)) return;
-			LogUtil.AddLog($"로드뷰 obj={obj}", LogType.쓰기, LogSrcType.GIS지도);
+			LogUtil.AddLog($"로드뷰 obj={obj}", LogType.INFO, LogSrcType.PC);
 			IsBusy = true;
 			string RoadViewUrl = string.Format("{0}{1}", "http://gis.example:7021/RoadView.html?", $"xPoint={obj.lon}&yPoint={obj.lat}");
 			RoadViewModel roadView = new RoadViewModel(RoadViewUrl, this);
@@ -482,7 +483,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) {
 			IsBusy = false;
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<(double lat, double lon)> _showAddressCommand;
@@ -493,7 +494,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 	private async void OnShowAddress((double lat, double lon) obj) {
 		try {
 			if (!CanShowAddress(obj)) return;
-			LogUtil.AddLog($"주소 보기 obj={obj}", LogType.쓰기, LogSrcType.GIS지도);
+			LogUtil.AddLog($"주소 보기 obj={obj}", LogType.INFO, LogSrcType.PC);
 			IsBusy = true;
 			await AddressSearch(obj.lat, obj.lon);
 			IsBusy = false;
@@ -501,7 +502,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) {
 			IsBusy = false;
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<(double lat, double lon)> _checkElevationCommand;
@@ -512,7 +513,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 	private async void OnCheckElevation((double lat, double lon) obj) {
 		try {
 			if (!CanCheckElevation(obj)) return;
-			LogUtil.AddLog($"표고확인 obj={obj}", LogType.쓰기, LogSrcType.GIS지도);
+			LogUtil.AddLog($"표고확인 obj={obj}", LogType.INFO, LogSrcType.PC);
 			IsBusy = true;
 
 			if (AltitudeLayer == null) {
@@ -527,7 +528,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) {
 			IsBusy = false;
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<object> _markerRoadViewCommand;
@@ -538,7 +539,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 	private void OnMarkerRoadView(object obj) {
 		try {
 			if (!CanMarkerRoadView(obj)) return;
-			LogUtil.AddLog($"로드뷰 obj={obj}", LogType.쓰기, LogSrcType.GIS지도);
+			LogUtil.AddLog($"로드뷰 obj={obj}", LogType.INFO, LogSrcType.PC);
 			IsBusy = true;
 			if(obj is DeviceInfo item) {
 				string RoadViewUrl = string.Format("{0}{1}", "http://gis.example:7021/RoadView.html?", $"xPoint={item.GisX}&yPoint={item.GisY}");
@@ -554,7 +555,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) {
 			IsBusy = false;
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<object> _markerDeviceHistoryViewCommand;
@@ -565,10 +566,10 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 	private void OnMarkerDeviceHistoryView(object obj) {
 		try {
 			if (!CanMarkerDeviceHistoryView(obj)) return;
-			LogUtil.AddLog($"장비이력 obj={obj}", LogType.쓰기, LogSrcType.GIS지도);
+			LogUtil.AddLog($"장비이력 obj={obj}", LogType.INFO, LogSrcType.PC);
 			IsBusy = true;
 			if(obj is DeviceInfo item) {
-				MapMenuLinkPopupLoadedEventArgs args = new MapMenuLinkPopupLoadedEventArgs(MenuType.OPERATION, item);
+				MapMenuLinkPopupLoadedEventArgs args = new MapMenuLinkPopupLoadedEventArgs(MenuType.장비별이력조회, item);
 				OnMapMenuLinkPopupLoaded(args);
 			}
 			IsBusy = false;
@@ -576,7 +577,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) {
 			IsBusy = false;
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private void MarkerMouseLeftButtonDown(object obj) {
@@ -600,7 +601,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private RelayCommand<object> _map3DWebViewLoadedCommand;
@@ -635,7 +636,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) {
 			_webViewInitialized = false;
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public void ReleaseMap3D() {
@@ -655,7 +656,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private async void CoreWebView2_NavigationCompleted(object? sender, CoreWebView2NavigationCompletedEventArgs e) {
@@ -666,7 +667,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public void DeviceListInit(IEnumerable<DeviceInfo> devices) {
@@ -675,16 +676,16 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 			foreach (DeviceInfo vm in devices) {
 				DeviceInfo vm2 = vm;
 				vm2.MouseLeftButtonDownCommand = new RelayCommand<object>(MarkerMouseLeftButtonDown);
-				if (vm.DeviceType == CODE__DEVICE_TYPE.FLOW_METER) {
+				if (vm.DeviceType == CODE__DEVICE_TYPE.유량계) {
 					vm2.MarkerTemplate = _resourceDictionary["LayerBoardNonSelectedFlowMarker"] as DataTemplate;
 					vm2.SelectedMarkerTemplate = _resourceDictionary["LayerBoardSelectedFlowMarker"] as DataTemplate;
 				}
-				else if (vm.DeviceType == CODE__DEVICE_TYPE.PRESSURE_METER) {
+				else if (vm.DeviceType == CODE__DEVICE_TYPE.수압계) {
 					vm2.MarkerTemplate = _resourceDictionary["LayerBoardNonSelectedPressMarker"] as DataTemplate;
 					vm2.SelectedMarkerTemplate = _resourceDictionary["LayerBoardSelectedPressMarker"] as DataTemplate;
 				}
 				else {
-					if (vm.DeviceType != CODE__DEVICE_TYPE.WATER_QUALITY_INSTRUMENT) {
+					if (vm.DeviceType != CODE__DEVICE_TYPE.수질계) {
 						continue;
 					}
 
@@ -698,7 +699,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public void MoveItem(ViewportChangedEventArgs e = null) {
@@ -713,19 +714,19 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 			foreach (var device in DeviceList) {
 				if (e.TopLeft.Longitude < device.GisX && e.TopLeft.Latitude > device.GisY && e.BottomRight.Longitude > device.GisX &&
 					e.BottomRight.Latitude < device.GisY) {
-					if (device.DeviceType == CODE__DEVICE_TYPE.FLOW_METER) {
+					if (device.DeviceType == CODE__DEVICE_TYPE.유량계) {
 						if (IsFlowDeviceVisible)
 							device.ItemVisibility = Visibility.Visible;
 						else
 							device.ItemVisibility = Visibility.Collapsed;
 					}
-					else if (device.DeviceType == CODE__DEVICE_TYPE.PRESSURE_METER) {
+					else if (device.DeviceType == CODE__DEVICE_TYPE.수압계) {
 						if (IsPressDeviceVisible)
 							device.ItemVisibility = Visibility.Visible;
 						else
 							device.ItemVisibility = Visibility.Collapsed;
 					}
-					else if (device.DeviceType == CODE__DEVICE_TYPE.WATER_QUALITY_INSTRUMENT) {
+					else if (device.DeviceType == CODE__DEVICE_TYPE.수질계) {
 						if (IsQulityDeviceVisible)
 							device.ItemVisibility = Visibility.Visible;
 						else
@@ -745,25 +746,25 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public void DeviceVisibleChange(object? obj) {
 		try {
 			if (obj is CODE__DEVICE_TYPE) {
 				var type = (CODE__DEVICE_TYPE)obj;
-				if (type == CODE__DEVICE_TYPE.ALL_TYPE ) {
+				if (type == CODE__DEVICE_TYPE.NONE ) {
 					IsFlowDeviceVisible = true;
 					IsPressDeviceVisible = true;
 					IsQulityDeviceVisible = true;
 				}
-				else if (type == CODE__DEVICE_TYPE.FLOW_METER) {
+				else if (type == CODE__DEVICE_TYPE.유량계) {
 					IsFlowDeviceVisible = IsFlowDeviceVisible ? false : true;
 				}
-				else if (type == CODE__DEVICE_TYPE.PRESSURE_METER) {
+				else if (type == CODE__DEVICE_TYPE.수압계) {
 					IsPressDeviceVisible = IsPressDeviceVisible ? false : true;
 				}
-				else if (type == CODE__DEVICE_TYPE.WATER_QUALITY_INSTRUMENT) {
+				else if (type == CODE__DEVICE_TYPE.수질계) {
 					IsQulityDeviceVisible = IsQulityDeviceVisible ? false : true;
 				}
 			}
@@ -776,7 +777,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public void Map3DWidthChange(bool IsUse) {
@@ -876,7 +877,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) { 
 			DorleZo.DialogManager.Alert(Overlay, exc.Message);
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public void SetAreaSupplySectionView(bool IsUse) { 
@@ -927,7 +928,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) {
 			DorleZo.DialogManager.Alert(Overlay, exc.Message);
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public async void DrawAreaSupplySectionClear() {
@@ -944,7 +945,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) {
 			DorleZo.DialogManager.Alert(Overlay, exc.Message);
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public string WfsPolygonParameter(MapPolygon polygon) {
@@ -983,13 +984,13 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 				return;
 			}
 
-			MapMenuLinkPopupLoadedEventArgs args = new MapMenuLinkPopupLoadedEventArgs(MenuType.DASHBOARD_4_DAYS, "-", suygg);
+			MapMenuLinkPopupLoadedEventArgs args = new MapMenuLinkPopupLoadedEventArgs(MenuType.구역사용량조회_일, "-", suygg);
 			OnMapMenuLinkPopupLoaded(args);
 		}
 		catch (Exception exc) {
 			DorleZo.DialogManager.Alert(Overlay, exc.Message);
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public async void RemoteSupplyByHour() {
@@ -1004,13 +1005,13 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 				return;
 			}
 
-			MapMenuLinkPopupLoadedEventArgs args = new MapMenuLinkPopupLoadedEventArgs(MenuType.DASHBOARD_BOUNDARY_HOUR, "-", suygg);
+			MapMenuLinkPopupLoadedEventArgs args = new MapMenuLinkPopupLoadedEventArgs(MenuType.구역사용량조회_시, "-", suygg);
 			OnMapMenuLinkPopupLoaded(args);
 		}
 		catch (Exception exc) {
 			DorleZo.DialogManager.Alert(Overlay, exc.Message);
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public async void RemoteSupplyByTax() {
@@ -1025,19 +1026,19 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 				return;
 			}
 
-			MapMenuLinkPopupLoadedEventArgs args = new MapMenuLinkPopupLoadedEventArgs(MenuType.DASHBOARD_DEDUCTION, "-", suygg);
+			MapMenuLinkPopupLoadedEventArgs args = new MapMenuLinkPopupLoadedEventArgs(MenuType.구역사용량조회_과금, "-", suygg);
 			OnMapMenuLinkPopupLoaded(args);
 		}
 		catch (Exception exc) {
 			DorleZo.DialogManager.Alert(Overlay, exc.Message);
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public async Task<List<string>> GetPolygonSuyongga() {
 		List<string> rst = new List<string>();
 		try {
-			var suyu = ActiveLayerList.Where(c => c.BaseLayerKey == GisBaseLayerKey.HWJD.ToString()).FirstOrDefault();
+			var suyu = ActiveLayerList.Where(c => c.BaseLayerKey == GisBaseLayerKey.MAP__CUSTOMER.ToString()).FirstOrDefault();
 			if (suyu == null) {
 				DorleZo.DialogManager.Alert(Overlay, "수도전 레이어가 없습니다.");
 				return null;
@@ -1063,7 +1064,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 			return null;
 		}
 	}
@@ -1077,8 +1078,8 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 			}
 			if (target.IsChecked) {
 				if (MapZoomLevel > target.WmsMaxZoomLevel || MapZoomLevel < target.WmsMinZoomLevel) {
-					var dialogResult=DorleZo.DialogManager.Confirm(Overlay, "  축척변경\r\n   -테마지도가 보이는 최소 축적으로 이동하시겠습니까?", null, false, false, false, DorleZo.MessageBoxIconType.Number2);
-					if(dialogResult==DialogReturnType.Yes) {
+					var dialogResult=DorleZo.DialogManager.Confirm(Overlay, "  축척변경\r\n   -테마지도가 보이는 최소 축적으로 이동하시겠습니까?", null, false, false, false, DorleZo.MessageBoxIconType.WARN);
+					if(dialogResult==DialogReturnType.YES) {
 						MapZoomLevel = target.WmsMinZoomLevel;
 					}
 				}
@@ -1089,7 +1090,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		catch (Exception exc) {
 			DorleZo.DialogManager.Alert(Overlay, exc.Message);
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 
 	}
@@ -1136,7 +1137,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 			}
 		}
 		catch (Exception exc) {
-			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public void AddressSearchWindowOpen() {
@@ -1150,7 +1151,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public async void SelectAddressMoveMap(double lat, double lon, vWorldAddrsyviZa info=null) {
@@ -1161,7 +1162,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 			ExecScript($"MoveMap({Map.CenterPoint.GetX()},{Map.CenterPoint.GetY()})");
 		}
 		catch (Exception exc) {
-			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR, LogSrcType.PC);
 			LogStr = $"{AlraVio.Localization.Res.map_GetAltitudeInfoFailed}\r\n{exc.Message}";
 			DorleZo.DialogManager.Alert(Overlay, LogStr);
 		}
@@ -1184,7 +1185,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 			AddressLayerStorage?.Items.Add(test);
 		}
 		catch (Exception exc) {
-			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR, LogSrcType.PC);
 			LogStr = $"{AlraVio.Localization.Res.map_GetAltitudeInfoFailed}\r\n{exc.Message}";
 			DorleZo.DialogManager.Alert(Overlay, LogStr);
 		}
@@ -1208,7 +1209,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 			SuyonggaSearchAddressLayerStorage?.Items.Add(test);
 		}
 		catch (Exception exc) {
-			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR, LogSrcType.PC);
 			LogStr = $"{AlraVio.Localization.Res.map_GetAltitudeInfoFailed}\r\n{exc.Message}";
 			DorleZo.DialogManager.Alert(Overlay, LogStr);
 		}
@@ -1230,69 +1231,23 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 			return (true, $"{annotation.Altitude}");
 		}
 		catch (Exception exc) {
-			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR, LogSrcType.PC);
 			LogStr = $"{AlraVio.Localization.Res.map_GetAltitudeInfoFailed}\r\n{exc.Message}";
 			DorleZo.DialogManager.Alert(Overlay, LogStr);
 			return (false, LogStr);
 		}
 	}
-	async Task<double> GetAlititude(double lat, double lon) {
-		var rstval = 0.0;
-		try {
-			JsPoint jsPoint = new() { X=lat, Y=lon };
-			{
-				using var httpClientHandler = new HttpClientHandler();
-				httpClientHandler.SslProtocols = SslProtocols.Tls12;
-				var clientHandler = httpClientHandler;
-				HttpClient httpClient = new HttpClient(clientHandler);
-				httpClient.Timeout = TimeSpan.FromMinutes(1);
-				httpClient.DefaultRequestHeaders.ExpectContinue = false;
-				var requestMessage = new HttpRequestMessage(HttpMethod.Post, "http://gis.example:7022/IMapService/Get_TopographysectionPoint");
-				var stringContent = new System.Net.Http.StringContent(System.Text.Json.JsonSerializer.Serialize(jsPoint), System.Text.Encoding.UTF8, "application/json");
-				requestMessage.Content = stringContent;
-				var response = await httpClient.SendAsync(requestMessage);
-				var responseAsString = await response.Content.ReadAsStringAsync();
-				var node = System.Text.Json.Nodes.JsonNode.Parse(responseAsString);
-				using (var doc = System.Text.Json.JsonDocument.Parse(responseAsString)) {
-					var root = doc.RootElement;
-					if (root.TryGetProperty("IsSuccess", out var successValue)
-						&& root.TryGetProperty("InsertObjects", out var objects)
-						&& root.TryGetProperty("Message", out var message)) {
-						if (successValue.TryGetInt32(out var success)) {
-							if (success == 1) {
-								foreach (var insertedObject in objects.EnumerateArray().ToList()) {
-									var elevatorNode = insertedObject.ToString();
-									var node2 = System.Text.Json.Nodes.JsonNode.Parse(elevatorNode);
-									rstval = double.Parse(node2.ToString());
-								}
-							}
-							else {
-								DorleZo.DialogManager.Alert(Overlay, message.GetString());
-							}
-						}
-					}
-				}
-
-				return rstval;
-			}
-			
-		}
-		catch (Exception exc) {
-			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.에러, LogSrcType.GIS지도);
-			LogStr = AlraVio.Localization.Res.map_GetAltitudeInfoFailed + "\r\n" + exc.Message;
-			return 0.0;
-		}
-	}
+	// GetAlititude: declared in MapBaseViewModel (the location map and QuarelixMapViewModel ask it too)
 
 	#region Kml Layer Control
 
-	public void UpdateMap(ObservableCollection<LayerInfo> layerlist, LanvoRix.GisPipeLayerType type = LanvoRix.GisPipeLayerType.ALL) {
+	public void UpdateMap(ObservableCollection<LayerInfo> layerlist, LanvoRix.GisPipeLayerType type = LanvoRix.GisPipeLayerType.BASE) {
 		try {
 			if (Map == null) { return; }
 			foreach (var row in layerlist) {
 				if (row.IsChecked) {
 					string layername = row.TargetLayerName;
-					if (row.BaseLayerKey == GisBaseLayerKey.WTSPLC.ToString() || row.BaseLayerKey == GisBaseLayerKey.WTSBNC.ToString()) {
+					if (row.BaseLayerKey == GisBaseLayerKey.MAP__PIPE_LINE.ToString() || row.BaseLayerKey == GisBaseLayerKey.MAP__PIPE_SUPPLY_LINE.ToString()) {
 						if (Map.Layers.Contains(row.ImageLayer)) {
 							Map.Layers.Remove(row.ImageLayer);
 							ActiveLayerList.Remove(row);
@@ -1300,7 +1255,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 						row.ImageLayer = null;
 
 						switch (type) {
-							case GisPipeLayerType.DEPTH:
+							case GisPipeLayerType.DEP:
 								layername = layername + "_DEP";
 								break;
 							case GisPipeLayerType.DIP:
@@ -1309,7 +1264,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 							case GisPipeLayerType.YMD:
 								layername = layername + "_YMD";
 								break;
-							case GisPipeLayerType.PIPEKIND:
+							case GisPipeLayerType.TYPE:
 								layername = layername + "_KIND";
 								break;
 						}
@@ -1345,7 +1300,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 			}
 		}
 		catch (Exception exc) {
-			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR, LogSrcType.PC);
 			LogStr = AlraVio.Localization.Res.map_GetAltitudeInfoFailed + "\r\n" + exc.Message;
 		}
 	}
@@ -1431,7 +1386,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 
@@ -1501,19 +1456,19 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 											}
 										}
 										else {
-											LogUtil.AddLog($"structure element not exists", LogType.에러, LogSrcType.GIS지도);
+											LogUtil.AddLog($"structure element not exists", LogType.ERROR, LogSrcType.PC);
 											roadAddress = null;
 										}
 									}
 								}
 								else {
-									LogUtil.AddLog($"text element not exists", LogType.에러, LogSrcType.GIS지도);
+									LogUtil.AddLog($"text element not exists", LogType.ERROR, LogSrcType.PC);
 									roadAddress = null;
 									driveAddress = null;
 								}
 							}
 							else {
-								LogUtil.AddLog($"{"result"} element type mismatch! Not Array! real type = {resultElem.ValueKind}", LogType.에러, LogSrcType.GIS지도);
+								LogUtil.AddLog($"{"result"} element type mismatch! Not Array! real type = {resultElem.ValueKind}", LogType.ERROR, LogSrcType.PC);
 								roadAddress = null;
 								driveAddress = null;
 							}
@@ -1543,14 +1498,14 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 					}
 				}
 				else {
-					LogUtil.AddLog($"{response.ReasonPhrase}", LogType.에러, LogSrcType.GIS지도);
+					LogUtil.AddLog($"{response.ReasonPhrase}", LogType.ERROR, LogSrcType.PC);
 					return (false, AlraVio.Localization.Res.map_GetAddrsyviZaFailed + "\r\n" + response.ReasonPhrase);
 				}
 			}
 			return (true, driveAddress + " / " + roadAddress);
 		}
 		catch (Exception exc) {
-			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR, LogSrcType.PC);
 			LogStr = AlraVio.Localization.Res.map_GetAddrsyviZaFailed + "\r\n" + exc.Message;
 			DorleZo.DialogManager.Alert(Overlay, LogStr);
 			return (false, LogStr);
@@ -1565,7 +1520,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 
@@ -1582,7 +1537,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 				SelectedFeatureLayer.EnableHighlighting = false;
 			}
 			var storage = SelectedFeatureLayer.Data as MapItemStorage;
-			if (vm.SelectedGisAttributeInfo.LayerInfo.BaseLayerKey == GisBaseLayerKey.BLDT.ToString() || vm.SelectedGisAttributeInfo.LayerInfo.BaseLayerKey == GisBaseLayerKey.MHWS.ToString()) {
+			if (vm.SelectedGisAttributeInfo.LayerInfo.BaseLayerKey == GisBaseLayerKey.MAP__SMALL_BLOCK_AREA.ToString() || vm.SelectedGisAttributeInfo.LayerInfo.BaseLayerKey == GisBaseLayerKey.MAP__BUSINESS_AREA.ToString()) {
 				SelectedFeatureLayer.Opacity = 0.1;
 			}
 			else {
@@ -1611,7 +1566,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 				Map3DFeatureCollectionRemove();
 				ExecScript($"MoveMap({Map?.CenterPoint.GetX()},{Map?.CenterPoint.GetY()})");
 				OnMapZoomLevelChange(null);
-				if (vm.SelectedGisAttributeInfo.LayerInfo.ShapeType == ShapeType.polygon) { 
+				if (vm.SelectedGisAttributeInfo.LayerInfo.ShapeType == ShapeType.Polygon) { 
 					var polylinemapitem = vm.SelectedGisAttributeInfo.MapObjectItem as MapPath;
 					if(polylinemapitem != null) {
 						var Polypoints=((ISupportCoordPoints)polylinemapitem).Points;
@@ -1625,7 +1580,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 						}
 					}
 				}
-				else if (vm.SelectedGisAttributeInfo.LayerInfo.ShapeType == ShapeType.line) { 
+				else if (vm.SelectedGisAttributeInfo.LayerInfo.ShapeType == ShapeType.Line) { 
 					var lineitem = vm.SelectedGisAttributeInfo.MapObjectItem as MapPolyline;
 					if(lineitem !=null) {
 						IEnumerable<Point> points = lineitem.Points.Select(c => new Point() {
@@ -1636,7 +1591,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 						ExecScript($"AddMapLineSectionArray({jsonPoints})");
 					}
 				}
-				else if(vm.SelectedGisAttributeInfo.LayerInfo.ShapeType == ShapeType.point) { 
+				else if(vm.SelectedGisAttributeInfo.LayerInfo.ShapeType == ShapeType.Point) { 
 					var markeritem = vm.SelectedGisAttributeInfo.MapObjectItem as MapCustomElement;
 					if (markeritem != null) {
 						Point points = new Point() {
@@ -1651,7 +1606,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	private async void ExecScript(string script) {
@@ -1667,7 +1622,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public void SelectedFeatureLayerRefresh() {
@@ -1684,7 +1639,7 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 	public void DataLayerUpdate(ObservableCollection<LayerInfo> layerinfos, string filter, bool isViewChange=false) {
@@ -1760,14 +1715,10 @@ public class QuarelixGisMapViewModel : MapBaseViewModel {
 		}
 		catch (Exception exc) {
 			LogStr = $"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}";
-			LogUtil.AddLog(LogStr, LogType.에러, LogSrcType.GIS지도);
+			LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 		}
 	}
 }
 #region JsWeb
-[Serializable]
-public sealed class JsPoint {
-	public double X;
-	public double Y;
-}
+// JsPoint: the copy built is JsPoint.cs (properties, so System.Text.Json serializes it)
 #endregion

@@ -9,11 +9,21 @@ namespace AlraVio
     public partial class QuarelixLocationMapView : UserControl
     {
         /// <summary>
-        /// View that only hosts the location map and its layers.
+        /// View that hosts the location map and its layers; the map's events go to the view model's
+        /// commands.
         /// </summary>
         public QuarelixLocationMapView()
         {
             InitializeComponent();
+            MapViewCommands.Hook(this, map, MainImageLayer);
+            // the layers show the view model's item storages
+            DataContextChanged += (_, _) =>
+            {
+                var vm = DataContext as QuarelixLocationMapViewModel;
+                ThemaMapLayer.Data = vm?.ThemaMapLayerStorage;
+                ContextMenuLayer.Data = vm?.ContextMenuLayerData;
+                SuyonggaLayer.Data = vm?.SuyonggaLayerData;
+            };
         }
 
     }

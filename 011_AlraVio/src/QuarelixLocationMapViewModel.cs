@@ -1,8 +1,6 @@
 using LanvoRix;
 using FensaTia;
-using AlraVio.Controls;
 using AlraVio.Localization;
-using AlraVio.Map;
 using DorleZo;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
@@ -334,7 +332,7 @@ namespace AlraVio
                     return;
                 }
 
-                LogUtil.AddLog($"MapLoad obj={obj}", LogType.DEBUG, LogSrcType.APP);
+                LogUtil.AddLog($"MapLoad obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 IsBusy = true;
 
@@ -352,7 +350,7 @@ namespace AlraVio
             {
                 IsBusy = false;
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -394,7 +392,7 @@ namespace AlraVio
             {
                 IsBusy = false;
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -423,7 +421,7 @@ namespace AlraVio
                 // This reads Map before the null check below, so a zoom event that arrives before
                 // MapLoad will throw and be logged.
                 MapZoomLevel = Map.ZoomLevel;
-                LogUtil.AddLog($"줌레벨 ={MapZoomLevel}", LogType.DEBUG, LogSrcType.APP);
+                LogUtil.AddLog($"줌레벨 ={MapZoomLevel}", LogType.DEBUG, LogSrcType.PC);
 
                 if (obj is MouseEventArgs)
                 {
@@ -445,7 +443,7 @@ namespace AlraVio
             catch (Exception ex)
             {
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -471,7 +469,7 @@ namespace AlraVio
                     return;
                 }
 
-                LogUtil.AddLog($"마우스 클릭업: obj={obj}", LogType.DEBUG, LogSrcType.APP);
+                LogUtil.AddLog($"마우스 클릭업: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 IsBusy = true;
                 if (obj is MouseButtonEventArgs e)
@@ -481,7 +479,7 @@ namespace AlraVio
                     double lat = mapPoints.GetY();
                     double lng = mapPoints.GetX();
 
-                    LogUtil.AddLog($"Map Click Point={p}/mapPoint={mapPoints}/Source={e.Source}", LogType.DEBUG, LogSrcType.APP);
+                    LogUtil.AddLog($"Map Click Point={p}/mapPoint={mapPoints}/Source={e.Source}", LogType.DEBUG, LogSrcType.PC);
 
                     //항목 선택 모드로 되어 있을 때
                     if (IsUseGisLayerAttributeView && ActiveLayerList.IsNullOrEmpty() == false)
@@ -508,7 +506,7 @@ namespace AlraVio
             catch (Exception ex)
             {
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -537,7 +535,7 @@ namespace AlraVio
             catch (Exception ex)
             {
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -563,7 +561,7 @@ namespace AlraVio
                     return;
                 }
 
-                LogUtil.AddLog($"마우스 우클릭: obj={obj}", LogType.DEBUG, LogSrcType.APP);
+                LogUtil.AddLog($"마우스 우클릭: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 if (obj is MouseButtonEventArgs e)
                 {
@@ -572,7 +570,7 @@ namespace AlraVio
                     double lat = mapPoints.GetY();
                     double lng = mapPoints.GetX();
 
-                    LogUtil.AddLog($"Map Click Point={point}/mapPoint={mapPoints}/Source={e.Source}", LogType.DEBUG, LogSrcType.APP);
+                    LogUtil.AddLog($"Map Click Point={point}/mapPoint={mapPoints}/Source={e.Source}", LogType.DEBUG, LogSrcType.PC);
 
                     // Only the screen point is kept. The context menu turns it into coordinates
                     // when an item is picked, and by then the map may have moved.
@@ -582,7 +580,7 @@ namespace AlraVio
             catch (Exception ex)
             {
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -608,7 +606,7 @@ namespace AlraVio
                     return;
                 }
 
-                LogUtil.AddLog("맵 마우스 더블클릭", LogType.DEBUG, LogSrcType.APP);
+                LogUtil.AddLog("맵 마우스 더블클릭", LogType.DEBUG, LogSrcType.PC);
 
                 if (obj is MouseButtonEventArgs e)
                 {
@@ -617,13 +615,13 @@ namespace AlraVio
                     double lat = mapPoints.GetY();
                     double lng = mapPoints.GetX();
 
-                    LogUtil.AddLog($"Map Click Point={p}/mapPoint={mapPoints}/Source={e.Source}", LogType.DEBUG, LogSrcType.APP);
+                    LogUtil.AddLog($"Map Click Point={p}/mapPoint={mapPoints}/Source={e.Source}", LogType.DEBUG, LogSrcType.PC);
                 }
             }
             catch (Exception ex)
             {
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -649,7 +647,7 @@ namespace AlraVio
                     return;
                 }
 
-                LogUtil.AddLog($"컨텍스트 메뉴: obj={obj}", LogType.DEBUG, LogSrcType.APP);
+                LogUtil.AddLog($"컨텍스트 메뉴: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 IsBusy = true;
 
@@ -691,7 +689,7 @@ namespace AlraVio
             {
                 IsBusy = false;
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -717,7 +715,7 @@ namespace AlraVio
                     return;
                 }
 
-                LogUtil.AddLog($"로드뷰 obj={obj}", LogType.DEBUG, LogSrcType.APP);
+                LogUtil.AddLog($"로드뷰 obj={obj}", LogType.DEBUG, LogSrcType.PC);
                 IsBusy = true;
 
                 // -------------------  WebView2 구연
@@ -737,7 +735,7 @@ namespace AlraVio
             {
                 IsBusy = false;
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
 
 
@@ -763,7 +761,7 @@ namespace AlraVio
                     return;
                 }
 
-                LogUtil.AddLog($"주소 보기 obj={obj}", LogType.DEBUG, LogSrcType.APP);
+                LogUtil.AddLog($"주소 보기 obj={obj}", LogType.DEBUG, LogSrcType.PC);
                 IsBusy = true;
 
                 AddAddressMarker(obj.Latitude, obj.Longitude);
@@ -774,7 +772,7 @@ namespace AlraVio
             {
                 IsBusy = false;
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -798,7 +796,7 @@ namespace AlraVio
                     return;
                 }
 
-                LogUtil.AddLog($"표고확인 obj={obj}", LogType.DEBUG, LogSrcType.APP);
+                LogUtil.AddLog($"표고확인 obj={obj}", LogType.DEBUG, LogSrcType.PC);
                 IsBusy = true;
 
                 AddAltitudeMarker(obj.Latitude, obj.Longitude);
@@ -809,7 +807,7 @@ namespace AlraVio
             {
                 IsBusy = false;
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -833,7 +831,7 @@ namespace AlraVio
                     return;
                 }
 
-                LogUtil.AddLog($"위치초기화 obj={obj}", LogType.DEBUG, LogSrcType.APP);
+                LogUtil.AddLog($"위치초기화 obj={obj}", LogType.DEBUG, LogSrcType.PC);
                 IsBusy = true;
 
                 // 고정 좌표값으로 다시 이동
@@ -851,7 +849,7 @@ namespace AlraVio
             {
                 IsBusy = false;
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -903,7 +901,7 @@ namespace AlraVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 LogStr = "위치지도 설정 실패\r\n" + ex.Message;
                 DialogManager.Alert(Overlay, LogStr);
             }
@@ -943,7 +941,7 @@ namespace AlraVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 LogStr = Res.map_GetAltitudeInfoFailed + "\r\n" + ex.Message;
                 DialogManager.Alert(Overlay, LogStr);
             }
@@ -974,7 +972,7 @@ namespace AlraVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 LogStr = Res.map_GetAddrsyviZaFailed + "\r\n" + ex.Message;
                 DialogManager.Alert(Overlay, LogStr);
             }
@@ -1002,7 +1000,7 @@ namespace AlraVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 LogStr = Res.map_GetAltitudeInfoFailed + "\r\n" + ex.Message;
                 DialogManager.Alert(Overlay, LogStr);
             }
@@ -1038,7 +1036,7 @@ namespace AlraVio
             {
                 DialogManager.Alert(Overlay, ex.Message);
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1127,7 +1125,7 @@ namespace AlraVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion Command (ThemaMap)
@@ -1142,7 +1140,7 @@ namespace AlraVio
             catch (Exception ex)
             {
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1272,7 +1270,7 @@ namespace AlraVio
             catch (Exception ex)
             {
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1305,7 +1303,7 @@ namespace AlraVio
         /// <summary>
         /// 지도 업데이트 :  Xmap 컨트롤 비용이 큼
         /// </summary>
-        public void UpdateMap(ObservableCollection<LayerInfo> layerlist, GisPipeLayerType type = GisPipeLayerType.NONE)
+        public void UpdateMap(ObservableCollection<LayerInfo> layerlist, GisPipeLayerType type = GisPipeLayerType.BASE)
         {
             try
             {
@@ -1320,7 +1318,7 @@ namespace AlraVio
                         // For these two base layer keys the tile layer is always rebuilt, because
                         // the layer name gets a suffix picked by type. An existing image layer is
                         // removed and cleared first, so the new suffix takes effect.
-                        if (item.BaseLayerKey == GisBaseLayerKey.노후현황.ToString() || item.BaseLayerKey == GisBaseLayerKey.노후도.ToString())
+                        if (item.BaseLayerKey == GisBaseLayerKey.MAP__PIPE_LINE.ToString() || item.BaseLayerKey == GisBaseLayerKey.MAP__PIPE_SUPPLY_LINE.ToString())
                         {
                             if (Map.Layers.Contains(item.ImageLayer))
                             {
@@ -1330,16 +1328,16 @@ namespace AlraVio
                             item.ImageLayer = null;
                             switch (type)
                             {
-                                case GisPipeLayerType.REPAIR:
+                                case GisPipeLayerType.DEP:
                                     name += "_DEP";
                                     break;
-                                case GisPipeLayerType.PROTECT:
+                                case GisPipeLayerType.DIP:
                                     name += "_DIP";
                                     break;
-                                case GisPipeLayerType.AGE:
+                                case GisPipeLayerType.YMD:
                                     name += "_YMD";
                                     break;
-                                case GisPipeLayerType.MATERIAL:
+                                case GisPipeLayerType.TYPE:
                                     name += "_KIND";
                                     break;
                                 default:
@@ -1384,7 +1382,7 @@ namespace AlraVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 LogStr = Res.map_GetAltitudeInfoFailed + "\r\n" + ex.Message;
             }
         }
@@ -1410,7 +1408,7 @@ namespace AlraVio
             catch (Exception ex)
             {
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1438,7 +1436,7 @@ namespace AlraVio
 
                 var store = SelectedFeatureLayer.Data as MapItemStorage;
 
-                if (vm.SelectedGisAttributeInfo.LayerInfo.BaseLayerKey == GisBaseLayerKey.토지.ToString() || vm.SelectedGisAttributeInfo.LayerInfo.BaseLayerKey == GisBaseLayerKey.건물.ToString())
+                if (vm.SelectedGisAttributeInfo.LayerInfo.BaseLayerKey == GisBaseLayerKey.MAP__SMALL_BLOCK_AREA.ToString() || vm.SelectedGisAttributeInfo.LayerInfo.BaseLayerKey == GisBaseLayerKey.MAP__BUSINESS_AREA.ToString())
                 {
                     // Land and building features are drawn at 0.1 opacity so the underlying
                     // parcels stay readable. Other layers have their shape titles turned off.
@@ -1480,7 +1478,7 @@ namespace AlraVio
             catch (Exception ex)
             {
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.APP);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
             }
         }
 

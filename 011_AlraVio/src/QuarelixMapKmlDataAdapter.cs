@@ -117,7 +117,7 @@ namespace AlraVio
             catch(Exception ex)
             {
                 // Errors are logged and swallowed, so shapes may end up only partly styled.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         /// <summary>

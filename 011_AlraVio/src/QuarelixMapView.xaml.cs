@@ -12,12 +12,23 @@ namespace AlraVio
     public partial class QuarelixMapView : UserControl
     {
         /// <summary>
-        /// Hosts the main map, its theme and legend lists and the road view, and only logs load,
-        /// unload and selection events.
+        /// Hosts the main map, its theme and legend lists and the road view; the map's events go to
+        /// the view model's commands, and load, unload and selection events are logged.
         /// </summary>
         public QuarelixMapView()
         {
-            InitializeComponent();            
+            InitializeComponent();
+            MapViewCommands.Hook(this, map, MainImageLayer);
+            // the layers show the view model's item storages
+            DataContextChanged += (_, _) =>
+            {
+                var vm = DataContext as QuarelixMapViewModel;
+                WmsDataLayer.Data = vm?.WmsDataLayerData;
+                ThemeLayer.Data = vm?.ThemeLayerData;
+                SpreadLayer.Data = vm?.SpreadLayerData;
+                DataLegendLayer.Data = vm?.DataLayerStarageData;
+                ContextMenuLayer.Data = vm?.ContextMenuLayerData;
+            };
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
@@ -36,7 +47,8 @@ namespace AlraVio
         {
 
             // Logged at warning level with the number of selected items.
-            LogUtil.AddLog($"Map View MapControl_SelectionChanged: {e.Selection.Count}", LogType.Wrn);
+            LogUtil.AddLog($"Map View MapControl_SelectionChanged: {e.Selection.Count}", LogType.WARN);
+            (DataContext as QuarelixMapViewModel)?.MapSelectionChangedCommand.Execute(e);
         }
 
         /// <summary>

@@ -2,10 +2,7 @@ using CommunityToolkit.Mvvm.Input;
 using DevExpress.Map;
 using DevExpress.Xpf.Map;
 using LanvoRix;
-using FensaTia.Controls;
-using FensaTia.Helpers;
 using DorleZo;
-using Microsoft.Xaml.Behaviors.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +12,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using GeoCoordinate = DorleZo.GeoCoordinate;
 
 namespace AlraVio
 {
@@ -36,27 +32,27 @@ namespace AlraVio
                 // Setting the legend type also picks the column name that legend filtering works
                 // on. The project and its unit-project split share one column, and any legend type
                 // without a branch here clears the filter to an empty string.
-                if (_maplayerlegenttype == MapLayerLegendType.업무 || _maplayerlegenttype == MapLayerLegendType.사업_단위사업_구분)
+                if (_maplayerlegenttype == MapLayerLegendType.PROJECT || _maplayerlegenttype == MapLayerLegendType.PROJECT_TARGET)
                 {
                     FilterParameter = "PROJECT_ID";
                 }
-                else if (_maplayerlegenttype == MapLayerLegendType.ISP)
+                else if (_maplayerlegenttype == MapLayerLegendType.COM_TYPE)
                 {
                     FilterParameter = "ISP_COMM_TYPE";
                 }
-                else if (_maplayerlegenttype == MapLayerLegendType.업체_집중국설치취수_상세)
+                else if (_maplayerlegenttype == MapLayerLegendType.VENDOR)
                 {
                     FilterParameter = "CONS_COMPANY_ID";
                 }
-                else if (_maplayerlegenttype == MapLayerLegendType.전송방식)
+                else if (_maplayerlegenttype == MapLayerLegendType.PROTOCOL_TYPE)
                 {
                     FilterParameter = "PROTOCOL_TYPE";
                 }
-                else if (_maplayerlegenttype == MapLayerLegendType.지자체)
+                else if (_maplayerlegenttype == MapLayerLegendType.BUILDSTATUS)
                 {
                     FilterParameter = "PROJECT_COMPANY_MAP_ID";
                 }
-                else if (_maplayerlegenttype == MapLayerLegendType.수도계량기상태)
+                else if (_maplayerlegenttype == MapLayerLegendType.METERUNIT_WORK_BOARD)
                 {
                     FilterParameter = "METER_DURABILITY";
                 }
@@ -77,31 +73,31 @@ namespace AlraVio
             get
             {
                 string lRetVal = string.Empty;
-                if (_maplayerlegenttype == MapLayerLegendType.업무)
+                if (_maplayerlegenttype == MapLayerLegendType.PROJECT)
                 {
                     lRetVal = "V1_SuyonggaBusiness";
                 }
-                else if (_maplayerlegenttype == MapLayerLegendType.사업_단위사업_구분)
+                else if (_maplayerlegenttype == MapLayerLegendType.PROJECT_TARGET)
                 {
                     lRetVal = "V1_ProjectSuyongga";
                 }
-                else if (_maplayerlegenttype == MapLayerLegendType.업체_집중국설치취수_상세)
+                else if (_maplayerlegenttype == MapLayerLegendType.VENDOR)
                 {
                     lRetVal = "V1_VendorSuyongga";
                 }
-                else if (_maplayerlegenttype == MapLayerLegendType.ISP)
+                else if (_maplayerlegenttype == MapLayerLegendType.COM_TYPE)
                 {
                     lRetVal = "V1_ISPSuyongga";
                 }
-                else if (_maplayerlegenttype == MapLayerLegendType.전송방식)
+                else if (_maplayerlegenttype == MapLayerLegendType.PROTOCOL_TYPE)
                 {
                     lRetVal = "V1_ProtocolSuyongga";
                 }
-                else if (_maplayerlegenttype == MapLayerLegendType.지자체)
+                else if (_maplayerlegenttype == MapLayerLegendType.BUILDSTATUS)
                 {
                     lRetVal = "V1_ProjectSuyongga";
                 }
-                 else if (_maplayerlegenttype == MapLayerLegendType.수도계량기상태)
+                 else if (_maplayerlegenttype == MapLayerLegendType.METERUNIT_WORK_BOARD)
                 {
                     lRetVal = "V1_MeterOld";
                 }
@@ -434,94 +430,14 @@ namespace AlraVio
             return true;
         }
 
-        /// <summary>
-        /// Busy is switched on before the work and off both at the end and in the catch, so a
-        /// failed switch never leaves the view busy. Being async void, any exception not caught
-        /// here would not reach a caller.
-        /// </summary>
-        private async void OnChangeMapProvider(object obj)
-        {
-            try
-            {
-                if (!CanChangeMapProvider(obj))
-                    return;
-                IsBusy = true;
-
-                // Reads the selected provider without a null check; a null selection throws into
-                // the catch below, which logs it and clears busy.
-                LogUtil.AddLog($"맵 프로바이더 변경 : obj={_selectedMapProvider.MapType}");
-
-                // The 3D provider shows the web view with fixed HTML instead of the map control;
-                // every other provider shows the map control and navigates to the provider's
-                // location.
-                if (_selectedMapProvider.MapType == MapControlMapType.ThreeDimensional)
-                {
-                    IsMapVisible = false;
-                    IsMapWebViewVisible = true;
-                    WebView2HtmlCode = _web3DMapView1HtmlCode;
-                }
-                else
-                {
-                    IsMapVisible = true;
-                    IsMapWebViewVisible = false;
-                    await Navigate(_selectedMapProvider.Location);
-                }
-
-                // When the layer collection holds exactly four entries, the first two are dropped,
-                // leaving the last two; any other count leaves it untouched. The same step ends
-                // every map and theme command, so all of them must keep removing index 1 before
-                // index 0, since removing 0 first would shift the second entry down and drop the
-                // wrong one.
-                if (_layers.Count == 4)
-                {
-                    _layers.RemoveAt(1);
-                    _layers.RemoveAt(0);
-                }
-
-                IsBusy = false;
-            }
-            catch (Exception xx)
-            {
-                IsBusy = false;
-                LogStr = $"{xx.GetType()}\r\n{xx.Message}\r\n{xx.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.Error);
-            }
-        }
+        // OnChangeMapProvider: the copy built is in QuarelixMapViewModel.8.cs (this repeat used a map-provider list, layer list and web-view fields that exist nowhere)
 
         private bool CanChangeMapType(object obj)
         {
             return true;
         }
 
-        private async void OnChangeMapType(object obj)
-        {
-            try
-            {
-                if (!CanChangeMapType(obj))
-                    return;
-                IsBusy = true;
-
-                LogUtil.AddLog($"맵 타입 변경 : obj={_selectedMapType}");
-
-                // Changing only the map type still navigates with the current provider's location
-                // so the new tiles load at the same place.
-                await Navigate(_selectedMapProvider.Location);
-
-                if (_layers.Count == 4)
-                {
-                    _layers.RemoveAt(1);
-                    _layers.RemoveAt(0);
-                }
-
-                IsBusy = false;
-            }
-            catch (Exception xx)
-            {
-                IsBusy = false;
-                LogStr = $"{xx.GetType()}\r\n{xx.Message}\r\n{xx.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.Error);
-            }
-        }
+        // OnChangeMapType: the copy built is in QuarelixMapViewModel.8.cs (this repeat used provider/map-type fields that exist nowhere)
 
 
         public ICommand ThemeMapToggleCommand
@@ -538,76 +454,7 @@ namespace AlraVio
             return true;
         }
 
-        private async void OnThemeMapToggle(object obj)
-        {
-            try
-            {
-                if (!CanThemeMapToggle(obj))
-                    return;
-                IsBusy = true;
-
-                LogUtil.AddLog($"주제도 토글 : obj={IsThemeMapOn}");
-
-                //맵 주제도 레전드 다운로드
-                var tokenModel = await GridCommManager.OpenLegendMap();
-                if (tokenModel.IsSucceed) //url 가져오기
-                {
-                    ThemeMapLegendImage = await CommonUtil.GetImageFromUrlAsync(tokenModel.Data as string);
-                }
-
-                if (IsThemeMapOn)
-                {
-                    //주제도 사용시변경
-                    IsMapVisible = true;
-                    IsThemeMapMapVisible = true;
-                    IsMapWebViewVisible = false;
-                    // With auto-select on, the list of active theme maps is hidden because a
-                    // single theme map is used; with it off, the user picks from the list.
-                    IsActiveThemeMapVisible = !UseAutoSelect;
-
-
-                    // A missing provider or the 3D provider cannot host the theme overlay, so the
-                    // default national map is looked up; First throws when no provider of that
-                    // type exists.
-                    if (SelectedMapProvider == null || SelectedMapProvider.MapType == MapControlMapType.ThreeDimensional)
-                    {
-                        var selMap = MapProviders.First(m => m.MapType == MapControlMapType.DefaultNationalMap);
-                    }
-
-                    //주제도 조회
-                    await GetActiveThemeMapList();
-                    //레전드 표시
-                    IsLegendVisible = true;
-                }
-                else
-                {
-                    //주제도 미사용시 변경
-                    IsMapVisible = true;
-                    IsThemeMapMapVisible = false;
-                    IsMapWebViewVisible = false;
-                    IsActiveThemeMapVisible = false;
-                    IsLegendVisible = false;
-
-                    // Turning the theme map off also drops the live data together with the legend
-                    // and overlay visibility.
-                    LiveData = null;
-                }
-
-                if (_layers.Count == 4)
-                {
-                    _layers.RemoveAt(1);
-                    _layers.RemoveAt(0);
-                }
-
-                IsBusy = false;
-            }
-            catch (Exception xx)
-            {
-                IsBusy = false;
-                LogStr = $"{xx.GetType()}\r\n{xx.Message}\r\n{xx.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.Error);
-            }
-        }
+        // OnThemeMapToggle: the copy built is in QuarelixMapViewModel.9.cs (this repeat used a legend download service and provider list that exist nowhere)
 
         public ICommand ThemeMapItemToggleCommand
         {
@@ -623,29 +470,7 @@ namespace AlraVio
             return true;
         }
 
-        private async void OnThemeMapItemToggle(object obj)
-        {
-            try
-            {
-                if (!CanThemeMapItemToggle(obj))
-                    return;
-                IsBusy = true;
-
-                if (_layers.Count == 4)
-                {
-                    _layers.RemoveAt(1);
-                    _layers.RemoveAt(0);
-                }
-
-                IsBusy = false;
-            }
-            catch (Exception xx)
-            {
-                IsBusy = false;
-                LogStr = $"{xx.GetType()}\r\n{xx.Message}\r\n{xx.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.Error);
-            }
-        }
+        // OnThemeMapItemToggle: the copy built is in QuarelixMapViewModel.9.cs
 
         public ICommand AutoThemeMapToggleCommand
         {
@@ -661,43 +486,7 @@ namespace AlraVio
             return true;
         }
 
-        private async void OnAutoThemeMapToggle(object obj)
-        {
-            try
-            {
-                if (!CanAutoThemeMapToggle(obj))
-                    return;
-                IsBusy = true;
-
-                LogUtil.AddLog($"주제도 자동선택 토글 : obj={UseAutoSelect}");
-                // Auto-select reloads the active theme map list before hiding it, so the single
-                // chosen map stays current.
-                if (UseAutoSelect) //한개의 주제도만 사용
-                {
-                    await GetActiveThemeMapList();
-                    IsActiveThemeMapVisible = false;
-                }
-                else  //리스트에서 선택하여 사용
-                {
-                    IsActiveThemeMapVisible = true;
-                }
-
-
-                if (_layers.Count == 4)
-                {
-                    _layers.RemoveAt(1);
-                    _layers.RemoveAt(0);
-                }
-
-                IsBusy = false;
-            }
-            catch (Exception xx)
-            {
-                IsBusy = false;
-                LogStr = $"{xx.GetType()}\r\n{xx.Message}\r\n{xx.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.Error);
-            }
-        }
+        // OnAutoThemeMapToggle: the copy built is in QuarelixMapViewModel.8.cs
 
         public ICommand SearchAddressCommand
         {
@@ -713,33 +502,7 @@ namespace AlraVio
             return true;
         }
 
-        private async void OnSearchAddress(object obj)
-        {
-            try
-            {
-                if (!CanSearchAddress(obj))
-                    return;
-                IsBusy = true;
-
-                LogUtil.AddLog($"주소 검색 : obj={AddressSearchString}");
-
-                // Only input that the number check rejects goes on to the postal-code document and
-                // keyword split.
-                if (!CommonUtil.IsNumberAccess(AddressSearchString, true))
-                {
-                    string postCode = GridCommManager.ReadDocument(DocumentPath.POST_CODE);
-                    var searchKeywordStrings = AddressSearchString.Split(' ');
-                }
-
-                IsBusy = false;
-            }
-            catch (Exception xx)
-            {
-                IsBusy = false;
-                LogStr = $"{xx.GetType()}\r\n{xx.Message}\r\n{xx.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.Error);
-            }
-        }
+        // OnSearchAddress: the copy built is in QuarelixMapViewModel.9.cs (opens AddressSearchDialog; this repeat used a document service that exists nowhere)
 
         public ICommand MapClearCommand
         {
@@ -755,47 +518,7 @@ namespace AlraVio
             return true;
         }
 
-        private async void OnMapClear(object obj)
-        {
-            try
-            {
-                if (!CanMapClear(obj))
-                    return;
-                IsBusy = true;
-
-                LogUtil.AddLog($"도형 Clear : obj={_selectedMapType}");
-                // Called directly so a drawn cross-section line is removed when its toggle is off;
-                // when the toggle is on, only the cursor is set.
-                OnTopographysectionToggle(null);
-                // The dot selection must be empty before the customer dots and the layer are
-                // rebuilt, so both redraw with nothing selected.
-                _selectedDotShapeList.Clear();
-                // Passing an empty block list with the initial state resets tile polygon
-                // selection.
-                SelectMapTilePolygons(initialLicenseState: true,
-                    sstBlockList: [])
-                    ;
-
-                // Customer dots are refreshed before the layer is updated from the cleared shape
-                // list.
-                await UpdateSuyonggaDots();
-                await UpdateV1Layer(_selectedDotShapeList);
-
-                if (_layers.Count == 4)
-                {
-                    _layers.RemoveAt(1);
-                    _layers.RemoveAt(0);
-                }
-
-                IsBusy = false;
-            }
-            catch (Exception xx)
-            {
-                IsBusy = false;
-                LogStr = $"{xx.GetType()}\r\n{xx.Message}\r\n{xx.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.Error);
-            }
-        }
+        // OnMapClear: the copy built is in QuarelixMapViewModel.8.cs (this repeat used dot-shape and tile-polygon members that exist nowhere)
 
         public ICommand TopographysectionToggleCommand
         {
@@ -843,7 +566,7 @@ namespace AlraVio
                 // handlers.
                 IsBusy = false;
                 LogStr = $"{xx.GetType()}\r\n{xx.Message}\r\n{xx.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
             }
         }
 
@@ -880,7 +603,7 @@ namespace AlraVio
             {
                 IsBusy = false;
                 LogStr = $"{xx.GetType()}\r\n{xx.Message}\r\n{xx.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
             }
         }
 

@@ -58,7 +58,7 @@ namespace AlraVio
                     {
                         if (item.IsSelected)
                         {
-                            if (Maplayerlegenttype == MapLayerLegendType.Binary)
+                            if (Maplayerlegenttype == MapLayerLegendType.PROJECT_TARGET)
                             {
                                 // In binary mode a legend value of 0 means the field is empty and
                                 // any other value means it is positive. For example, field "cnt"
@@ -124,69 +124,9 @@ namespace AlraVio
             return true;
         }
 
-        /// <summary>아이템선택 이벤트</summary>
-        /// <param name="obj"></param>
-        /// <returns></returns>
-        public async void OnChangeDisplayItems(IEnumerable<SelectableItemViewModel<object>> obj)
-        {
-            try
-            {
-                if (!CanChangeDisplayItems(obj)) { return; }
+        // OnChangeDisplayItems(IEnumerable<...>): the copy built is in QuarelixMapViewModel.8.cs (fills LegendItems, which SpreadLayerUpdate reads)
 
-                LogUtil.AddLog($"표시항목 선택/취소 obj={obj}", LogType.Debug);
-
-                // The busy flag is cleared on both the normal and the failing path, so the screen
-                // is not left locked.
-                IsBusy = true;
-
-                // 통계 실행
-                await SelectMapData(SelectedSpreadAreaLayerSigngu, obj);
-
-                // 지도 갱신
-                UpdateThemeMap();
-
-                IsBusy = false;
-            }
-            catch (Exception ex)
-            {
-                IsBusy = false;
-
-                LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-
-                LogUtil.AddLog(LogStr);
-            }
-        }
-
-        /// <summary>아이템선택 이벤트</summary>
-        /// <param name="obj"></param>
-        /// <returns></returns>
-        public async void OnChangeDisplayItems(object obj)
-        {
-            try
-            {
-                if (!CanChangeDisplayItems(obj as IEnumerable<SelectableItemViewModel<object>>)) { return; }
-
-                LogUtil.AddLog($"항목 리스트박스 선택/취소 obj={obj}", LogType.Debug);
-
-                IsBusy = true;
-
-                // 통계 실행
-                await SelectMapData(SelectedSpreadAreaLayerSigngu, obj);
-
-                // 지도 갱신
-                UpdateThemeMap();
-
-                IsBusy = false;
-            }
-            catch (Exception ex)
-            {
-                IsBusy = false;
-
-                LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-
-                LogUtil.AddLog(LogStr);
-            }
-        }
+        // OnChangeDisplayItems(object): the copy built is in QuarelixMapViewModel.8.cs
 
         /// <summary>지도 부드럽게 이동 조건</summary>
         /// <param name="obj"></param>
@@ -205,7 +145,7 @@ namespace AlraVio
             {
                 if (!CanMapMove(obj)) { return; }
 
-                LogUtil.AddLog($"위경도 좌표 이동 obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"위경도 좌표 이동 obj={obj}", LogType.DEBUG);
                 IsBusy = true;
 
                 // The centre is moved only while one of its coordinates is still 0, so a later
@@ -247,7 +187,7 @@ namespace AlraVio
             {
                 if (!CanMapMoveScreen(obj)) { return; }
 
-                LogUtil.AddLog($"화면 좌표 이동 obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"화면 좌표 이동 obj={obj}", LogType.DEBUG);
                 IsBusy = true;
 
                 Point screenPoint = new(obj.x, obj.y);
@@ -287,7 +227,7 @@ namespace AlraVio
             {
                 if (!CanSuyonggaDisplayItemsChange(obj)) { return; }
 
-                LogUtil.AddLog($"수용가 조회목록 화면표시 obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"수용가 조회목록 화면표시 obj={obj}", LogType.DEBUG);
 
                 IsBusy = true;
 
@@ -326,7 +266,7 @@ namespace AlraVio
             {
                 if (!CanMapMouseLeftButtonDown(obj)) { return; }
 
-                LogUtil.AddLog($"마우스 클릭: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"마우스 클릭: obj={obj}", LogType.DEBUG);
 
                 if (obj is MouseButtonEventArgs mouseArgs)
                 {
@@ -341,7 +281,7 @@ namespace AlraVio
                     double lat = mapPoint.GetY();
                     double lon = mapPoint.GetX();
 
-                    LogUtil.AddLog($"Map Click Point={position}/mapPoint={mapPoint}/Source={mouseArgs.Source}", LogType.Debug);
+                    LogUtil.AddLog($"Map Click Point={position}/mapPoint={mapPoint}/Source={mouseArgs.Source}", LogType.DEBUG);
 
                     MouseClickPoint = position;
 
@@ -358,9 +298,7 @@ namespace AlraVio
                     {
                         switch (DrawingItemType)
                         {
-                            case DrawItemType.Point:
-                                break;
-                            case DrawItemType.Line:
+                            case DrawItemType.LINE:
                                 // The first click in line mode creates the line and adds it to the
                                 // drawing layer, and each later click appends a vertex.
                                 if (DrawingPolyLine == null)
@@ -371,9 +309,9 @@ namespace AlraVio
 
                                 DrawingPolyLine.Points.Add(mapPoint);
                                 break;
-                            case DrawItemType.Polyline:
+                            case DrawItemType.POLYLINE:
                                 break;
-                            case DrawItemType.Polygon:
+                            case DrawItemType.POLYGON:
                                 // This works the same as the line case: a polygon is created once
                                 // and each click adds a vertex in click order.
                                 if (DrawingPolygon == null)
@@ -384,9 +322,7 @@ namespace AlraVio
 
                                 DrawingPolygon.Points.Add(mapPoint);
                                 break;
-                            case DrawItemType.Circle:
-                                break;
-                            case DrawItemType.Marker:
+                            case DrawItemType.ELLIPSE:
                                 break;
                         }
                     }
@@ -396,7 +332,7 @@ namespace AlraVio
                     // In navigation mode the address is looked up before the click event is
                     // raised, so listeners get it with the coordinates, and a marker is placed at
                     // the point.
-                    if (MapBase == MapBaseFunction.Navigation)
+                    if (MapBase == MapBaseFunction.CustomType1)
                     {
                         var result = await AddressResult(lat, lon);
 
@@ -435,7 +371,7 @@ namespace AlraVio
             {
                 if (!CanMapMouseLeftButtonUp(obj)) { return; }
 
-                LogUtil.AddLog($"마우스 클릭업: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"마우스 클릭업: obj={obj}", LogType.DEBUG);
 
                 IsBusy = true;
 
@@ -454,7 +390,7 @@ namespace AlraVio
                     var lat = mapPoint.GetY();
                     var lon = mapPoint.GetX();
 
-                    LogUtil.AddLog($"Map Click Point={position}/mapPoint={mapPoint}/Source={mouseArgs.Source}", LogType.Debug);
+                    LogUtil.AddLog($"Map Click Point={position}/mapPoint={mapPoint}/Source={mouseArgs.Source}", LogType.DEBUG);
 
                     #region 지상 우수관로 라인 그리기
 
@@ -474,13 +410,13 @@ namespace AlraVio
 
                     // In custom mode a release with nothing selected on the layer restores the
                     // colours and clears the list.
-                    if (Maplayerlegenttype == MapLayerLegendType.Custom)
+                    if (Maplayerlegenttype == MapLayerLegendType.SUYONGGA_INFO)
                     {
                         SelectCusomDotRefresh();
                     }
 
                     // Value 표시 여부
-                    if (Maplayerlegenttype == MapLayerLegendType.Value)
+                    if (Maplayerlegenttype == MapLayerLegendType.METERUNIT_WORK_BOARD)
                     {
                         UpdateDataMap();
                     }
@@ -590,7 +526,7 @@ namespace AlraVio
             {
                 if (!CanMapMouseRightButtonDown(obj)) { return; }
 
-                LogUtil.AddLog($"마우스 우클릭: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"마우스 우클릭: obj={obj}", LogType.DEBUG);
 
                 if (obj is MouseButtonEventArgs mouseArgs)
                 {
@@ -601,7 +537,7 @@ namespace AlraVio
                     double lat = mapPoint.GetY();
                     double lon = mapPoint.GetX();
 
-                    LogUtil.AddLog($"Map Click Point={position}/mapPoint={mapPoint}/Source={mouseArgs.Source}", LogType.Debug);
+                    LogUtil.AddLog($"Map Click Point={position}/mapPoint={mapPoint}/Source={mouseArgs.Source}", LogType.DEBUG);
 
                     MouseClickPoint = position;
 
@@ -644,7 +580,7 @@ namespace AlraVio
 
                         // Movement is only logged while the left button is held, which is during a
                         // drag.
-                        LogUtil.AddLog($"마우스 이동 Map Moving Point={position}/mapPoint={mapPoint}/Source={mouseArgs.Source}", LogType.Debug);
+                        LogUtil.AddLog($"마우스 이동 Map Moving Point={position}/mapPoint={mapPoint}/Source={mouseArgs.Source}", LogType.DEBUG);
                     }
                 }
             }
@@ -676,14 +612,14 @@ namespace AlraVio
 
                 // 줌레벨 변경
                 MapZoomLevel = Map.ZoomLevel;
-                LogUtil.AddLog($"줌레벨 ={MapZoomLevel}", LogType.Debug);
+                LogUtil.AddLog($"줌레벨 ={MapZoomLevel}", LogType.DEBUG);
 
                 UpdateThemeMap();
 
                 SpreadLayerUpdate();
 
                 // Value 표시 여부
-                if (Maplayerlegenttype == MapLayerLegendType.Value)
+                if (Maplayerlegenttype == MapLayerLegendType.METERUNIT_WORK_BOARD)
                 {
                     UpdateDataMap();
                 }

@@ -2,7 +2,7 @@
 using LanvoRix;
 using FensaTia.Localization;
 using DorleZo;
-using DevExpress.Map.Native;
+using DevExpress.Map;
 using DevExpress.Xpf.Map;
 using Microsoft.Web.WebView2.Core;
 using System.Diagnostics;
@@ -11,31 +11,13 @@ using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Threading;
-using DevExpress.Pdf.Native;
-using DevExpress.Utils.Commands;
-using LanvoRix.Models;
 using System.Runtime.CompilerServices;
-using LanvoRix.Layer;
 
 namespace AlraVio
 {
 	public partial class QuarelixMapViewModel : MapBaseViewModel
 	{
-		private async void OnMapMouseDoubleClick(object obj)
-		{
-			try
-			{
-				// The short delay lets the map finish handling the double click before the POI
-				// selection is cleared.
-				await Task.Delay(100);
-				this.IsPoiSelected = false;
-			}
-			catch(Exception ex)
-			{
-				LogStr = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-				LogUtil.AddLog(LogStr);
-			}
-		}
+		// OnMapMouseDoubleClick: the copy built is in QuarelixMapViewModel.8.cs (ends the cross-section line)
 
 		/**
 		* @brief    단면도 Polyline Draw 처리
@@ -177,23 +159,23 @@ namespace AlraVio
 							CheckElevationCommand.Execute((latitude, longitude));
 							break;
 						case MapContextMenuActionType.DrawLine:
-							DrawingItemType = DrawItemType.Line;
+							DrawingItemType = DrawItemType.LINE;
 							break;
 						case MapContextMenuActionType.DrawPolygon:
-							DrawingItemType = DrawItemType.Polygon;
+							DrawingItemType = DrawItemType.POLYGON;
 							break;
 						case MapContextMenuActionType.DrawRect:
-							DrawingItemType = DrawItemType.Rect;
+							DrawingItemType = DrawItemType.RECT;
 							break;
 						case MapContextMenuActionType.DrawEllipse:
-							DrawingItemType = DrawItemType.Ellipse;
+							DrawingItemType = DrawItemType.ELLIPSE;
 							break;
 						// The drawn item is removed only in drawing mode with a selection. The
 						// menu and address layers are cleared every time.
 						case MapContextMenuActionType.RemoveItem:
 							if (IsDrawingMode && SelectedDrawingItem != null)
 							{
-								RemoveMapItemFromLayer(DrawingLayerData, true, DrawingItemType);
+								OnContextMenuSetting(DrawingLayerData, true, DrawingItemType);
 							}
 							ContextMenuLayerData?.Items.Clear();
 							AddressSearchResultLayerData?.Items.Clear();
@@ -258,72 +240,14 @@ namespace AlraVio
 			return true;
 		}
 
-		private async void OnShowAddress((double latitude, double longitude) obj)
-		{
-			try
-			{
-				if (!CanShowAddress(obj))
-				{
-					return;
-				}
-
-				LogUtil.AddLog($"주소 표시 obj={obj}");
-				IsBusy = true;
-				var result = await MapBase.GetAddrsyviZaAsync(obj.longitude, obj.latitude);
-				// The address layer is made on the first lookup and reused after. RemoveItem in
-				// the context menu clears its items but keeps the layer.
-				if (AddressSearchResultLayerData == null)
-				{
-					AddressSearchResultLayerData = new MapItemStorage();
-					_addressLayer = new VectorLayer() { Data = AddressSearchResultLayerData, Title = _addressLayerTitle };
-					if (!Map.Layers.Contains(_addressLayer))
-					{
-						Map.Layers.Add(_addressLayer);
-					}
-				}
-
-				// A null result shows an error alert. A non-null result adds nothing to the layer
-				// here.
-				if (result == null)
-				{
-					DialogManager.Alert(Overlay, Res.addrInfo_Error);
-				}
-				IsBusy = false;
-			}
-			catch (Exception e)
-			{
-				IsBusy = false;
-				LogStr = e.GetType() + "\r\n" + e.Message + "\r\n" + e.StackTrace;
-				LogUtil.AddLog(LogStr);
-			}
-		}
+		// OnShowAddress: the copy built is in QuarelixMapViewModel.9.cs (this repeat read a resource text that exists nowhere)
 
 		private bool CanCheckElevation((double latitude, double longitude) obj)
 		{
 			return true;
 		}
 
-		private async void OnCheckElevation((double latitude, double longitude) obj)
-		{
-			try
-			{
-				if (!CanCheckElevation(obj))
-				{
-					return;
-				}
-
-				LogUtil.AddLog($"표고 확인 obj={obj}");
-				IsBusy = true;
-				DialogManager.Alert(Overlay, Res.checkElevation_Info);
-				IsBusy = false;
-			}
-			catch (Exception e)
-			{
-				IsBusy = false;
-				LogStr = e.GetType() + "\r\n" + e.Message + "\r\n" + e.StackTrace;
-				LogUtil.AddLog(LogStr);
-			}
-		}
+		// OnCheckElevation: the copy built is in QuarelixMapViewModel.8.cs (this repeat read a resource text that exists nowhere)
 
 		private bool CanMapLoad(object obj)
 		{
@@ -359,7 +283,7 @@ namespace AlraVio
 
 				// Block shapes are set up only for the polygon legend type, after Map has been
 				// assigned.
-				if (Maplayerlegenttype == MapLayerLegendType.AAB_수용가분포도_폴리곤)
+				if (Maplayerlegenttype == MapLayerLegendType.ANALYZE_REVENUE_WATER_RATE)
 				{
 					BlockShapeInit();
 				}
@@ -383,7 +307,7 @@ namespace AlraVio
 			try
 			{
 				// With VWMap as the base, the WebView2 is never set up and Map3D stays unset.
-				if (MapBase == MapBaseFunction.VWMap)
+				if (MapBase == MapBaseFunction.None)
 				{
 					return;
 				}
@@ -542,7 +466,7 @@ namespace AlraVio
 					// and the catch logs it and clears IsBusy.
 					LogUtil.AddLog($"DisplayItems Count = {_suyonggaLayerData.DisplayItems.Count()}");
 					
-					if (_maplayerlegenttype == MapLayerLegendType.AAB_수용가분포도_폴리곤)
+					if (_maplayerlegenttype == MapLayerLegendType.ANALYZE_REVENUE_WATER_RATE)
 					{
 						// Only a MapPath first in the selection, under the polygon legend, is
 						// passed on. Other selections are only logged.
@@ -587,7 +511,7 @@ namespace AlraVio
 					BoundingBoxTopLeft = e.TopLeft;
 					BoundingBoxBottomRight = e.BottomRight;
 					LogUtil.AddLog($"OnImageLayerViewportChanged: BoundingBoxTopLeft={BoundingBoxTopLeft}/BoundingBoxBottomRight={BoundingBoxBottomRight}");
-					if (Maplayerlegenttype == MapLayerLegendType.SUYONGGA_DOT)
+					if (Maplayerlegenttype == MapLayerLegendType.SUYONGGA_INFO)
 					{
 						// Counts the SUYONGGA_DOT items inside the new viewport. Every item must
 						// be a SuyonggaMapDot, or the cast gives null and the lambda throws.
@@ -643,7 +567,7 @@ namespace AlraVio
 				Console.WriteLine($"확인메시지 결과={ret}");
 				// Only a Yes answer shuts down, with exit code 0. Any other answer leaves the app
 				// running.
-				if (ret == LanvoRix.DialogReturnType.Yes)
+				if (ret == LanvoRix.DialogReturnType.YES)
 				{
 					Application.Current.Shutdown(0);
 				}

@@ -55,151 +55,9 @@ namespace AlraVio
             base.Dispose(disposing);
         }
 
-        /// <summary>
-        /// Declared async void so it can be fired from UI code without awaiting. Every exception is
-        /// caught and logged here because none can reach the caller, and nothing is shown to the
-        /// user.
-        /// </summary>
-        private async void AddAddressMarker(double lat, double lon)
-        {
-            try
-            {
-                // Clears every pin in the 3D view first, so the 2D and 3D maps each end up with
-                // only the new marker.
-                await Map3D.CoreWebView2.ExecuteScriptAsync("removePinMarkerAll()");
-                // Iterates over a ToList snapshot because pin layers are removed from Map.Layers
-                // inside the loop. Enumerating the live collection while removing from it would
-                // throw.
-                foreach (var item in Map.Layers.ToList())
-                {
-                    if (item is MapPinLayer)
-                    {
-                        var tempMapPin = item as MapPinLayer;
-                        // The predicate accepts every item, so each element in this pin layer is
-                        // dropped before the layer itself is removed.
-                        tempMapPin.Data.RemoveElement((CoordPoint)Map.CenterPoint, t => true);
-                        tempMapPin.Data.RefreshData();
-                        Map.Layers.Remove(item);
-                    }
-                }
+        // AddAddressMarker: the copy built is in QuarelixMapViewModel.8.cs (address annotation, as the location map does; this repeat used pin-layer types that exist nowhere)
 
-                // A fresh pin layer is built on each call. The loop above guarantees only one
-                // MapPinLayer is on the map at a time.
-                MapPinLayer pinlayer = new MapPinLayer();
-                var pinLayerData = new ListMapItemStorage();
-                // The new layer shows the items in UseableMapinList, so that list decides which
-                // pins appear after the rebuild.
-                pinLayerData.Data = UseableMapinList;
-                pinlayer.Data = pinLayerData;
-                pinlayer.EnableSelection = true;
-                pinlayer.EnableHighlighting = true;
-                pinlayer.ToolTipEnabled = true;
-                pinlayer.ToolTipContentTemplate = _resourceDictionary[MainTemplates.AddressResultPointMarkerTip] as DataTemplate;
-                Map.Layers.Add(pinlayer);
-                Map.CenterPoint = new GeoPoint(lat, lon);
-                // The 3D script takes longitude before latitude, both quoted as strings. For
-                // example, lat 37.5 and lon 127.0 produce AddPinMarker('127','37.5').
-                await Map3D.CoreWebView2.ExecuteScriptAsync($"AddPinMarker('{lon}','{lat}')");
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog(
-                    $"{ex.GetType()}\r\n" +
-                    $"{ex.Message}\r\n" +
-                    $"{ex.StackTrace}");
-            }
-        }
-
-        /// <summary>
-        /// Declared async void, so the caller cannot observe completion. Failures surface only
-        /// through the log and the alert dialog.
-        /// </summary>
-        private async void AddAltitudeMarker(double lat, double lon)
-        {
-            try
-            {
-                // A new HttpClient is created for each lookup and is not shared between calls.
-                var client = new HttpClient();
-
-                // location와 responseType 파라미터를 URL에 직접 추가
-                string location = lat + "," + lon;
-                string hereDEMUrl = "https://elevation.ls.hereapi.com/2/calculateheight/" +
-                                    "?key=<HERE_API_KEY>" +
-                                    "&location=" + location +
-                                    "&returnAttributes=3" +
-                                    "&responseType=json";
-
-                // 요청 헤더 초기화
-                client.DefaultRequestHeaders.Clear();
-                // Asks the service for a JSON body, which the parsing below assumes.
-                client.DefaultRequestHeaders.TryAddWithoutValidation("accept", "application/json");
-
-                HttpResponseMessage response = await client.GetAsync(hereDEMUrl);
-
-                if (response.IsSuccessStatusCode)
-                {
-                    string apiResponse = await response.Content.ReadAsStringAsync();
-                    // An empty or whitespace body ends the lookup silently, without an alert and
-                    // without placing a marker.
-                    if(string.IsNullOrWhiteSpace(apiResponse))
-                    {
-                        return;
-                    }
-
-                    // 디버그 출력에 API 응답 전체를 출력 추가
-                    Console.WriteLine("API Response: " + apiResponse);
-
-                    // Expected shape is response, then metadata, then its values. Each step uses
-                    // "as" and "?." so a missing level yields null instead of throwing.
-                    var jsonObj = JsonObject.Parse(apiResponse) as JsonObject;
-                    JsonObject location_search = jsonObj?["response"] as JsonObject;
-
-                    JsonObject position = location_search?["metadata"] as JsonObject;
-
-                    string lat1;
-                    string lon1;
-                    var values = position?.Values.Cast<JsonValue>().ToList();
-                    // A missing response or metadata object ends the lookup silently. If metadata
-                    // exists but has no values, values[0] below throws, and the catch block
-                    // reports it.
-                    if (values is null) return;
-
-                    // Only the first metadata value is read, and its nested position object
-                    // supplies height, latitude and longitude. The coordinates sent to the 3D view
-                    // are the ones the service returns, not the clicked lat and lon.
-                    string height = ((JsonObject)values[0]["position"])["height"].ToString();
-                    lat1 = ((JsonObject)values[0]["position"])["latitude"].ToString();
-                    lon1 = ((JsonObject)values[0]["position"])["longitude"].ToString();
-
-                    // Longitude comes before latitude here too. The third argument, 0.064, is
-                    // passed to the script unchanged.
-                    await Map3D.CoreWebView2.ExecuteScriptAsync($"MoveMapCoord('{lon1}','{lat1}',0.064)");
-                    // The height is inserted unquoted so the script receives a number, while the
-                    // coordinates are quoted strings.
-                    await Map3D.CoreWebView2.ExecuteScriptAsync($"AddExtruePoint('{lon1}','{lat1}',{height},'#000000','#FFFF00',true, '', '');");
-                }
-                else
-                {
-                    // A non-success HTTP status only shows the failure message. Unlike the
-                    // exception path, it leaves MapBase unchanged.
-                    LogStr = Res.map_GetAltitudeInfoFailed;
-                    DialogManager.Alert(Overlay, LogStr);
-                }
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog(
-                    $"{ex.GetType()}\r\n" +
-                    $"{ex.Message}\r\n" +
-                    $"{ex.StackTrace}");
-                LogStr = Res.map_GetAltitudeInfoFailed + "\r\n" + ex.Message;
-                // On an exception the map mode is set to AddAltitude, so later address selections
-                // go through the altitude branch of SelectAddressMoveMap.
-                MapBase = MapBaseFunction.AddAltitude;
-                DialogManager.Alert(Overlay, LogStr);
-            }
-
-        }
+        // AddAltitudeMarker: the copy built is in QuarelixMapViewModel.8.cs (altitude annotation, as the location map does)
 
         /// <summary>
         /// 주소 검색 결과를 맵 이동하기
@@ -221,7 +79,7 @@ namespace AlraVio
                 // In altitude mode the given lat and lon are passed on directly, together with the
                 // optional address info. In other modes the marker position is read back from the
                 // map's new center through GetX and GetY.
-                if (MapBase == MapBaseFunction.AddAltitude)
+                if (MapBase == MapBaseFunction.CustomType1)
                 {
                     // When info is null, both address fields in the event args are null.
                     OnMapClickPointChanged(new LatLonChangedEventArgs(lat, lon, info?.Address, info?.RoadAddress));

@@ -1,14 +1,11 @@
 using LanvoRix;
-using LanvoRix.WLRwsAPI;
 using FensaTia;
-using FensaTia.HelperControl.Dialog;
 using AlraVio.Control;
 using DorleZo;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using DevExpress.Map;
 using DevExpress.Xpf.Map;
-using DevExpress.Xpf.Map.Extensions;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -128,7 +125,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.UI);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
         }
     }
 
@@ -145,7 +142,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.UI);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
         }
     }
 
@@ -158,7 +155,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.UI);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
         }
     }
     #endregion
@@ -173,15 +170,15 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
     /// <param name="obj"></param>
     public void DataLayerLegendItemsAdd(object? obj)
     {
-        if (Maplayerlegenttype == MapLayerLegendType.MeterDurability)
+        if (Maplayerlegenttype == MapLayerLegendType.METERUNIT_WORK_BOARD)
         {
             if (obj is IEnumerable<MeterDurability> enums)
             {
                 foreach (MeterDurability item in enums)
                 {
                     DataLayerLegendItem tempItem = new DataLayerLegendItem();
-                    tempItem.LegendTitle = item.GetDisplayAttributeInfo(DisplayAttrType.Name);
-                    tempItem.LayerType = MapLayerLegendType.MeterDurability;
+                    tempItem.LegendTitle = item.GetDisplayAttributeInfo(DisplayAttrType.NAME);
+                    tempItem.LayerType = MapLayerLegendType.METERUNIT_WORK_BOARD;
                     tempItem.IsUseChecked = true;
                     tempItem.MarkerBrush = DataLayerLegendMarkerBrush(item);
                     tempItem.IsColorMarkerView = true;
@@ -210,35 +207,35 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         {
             switch ((MeterDurability)obj)
             {
-                case MeterDurability.OneYearLess:
-                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.OneYearLess}"] as SolidColorBrush;
+                case MeterDurability.UNDER_1YEAR:
+                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.UNDER_1YEAR}"] as SolidColorBrush;
                     break;
-                case MeterDurability.OneYearMore:
-                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.OneYearMore}"] as SolidColorBrush;
+                case MeterDurability.BETWEEN_1TO2:
+                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.BETWEEN_1TO2}"] as SolidColorBrush;
                     break;
-                case MeterDurability.TwoYearMore:
-                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.TwoYearMore}"] as SolidColorBrush;
+                case MeterDurability.BETWEEN_2TO3:
+                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.BETWEEN_2TO3}"] as SolidColorBrush;
                     break;
-                case MeterDurability.ThreeYearMore:
-                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.ThreeYearMore}"] as SolidColorBrush;
+                case MeterDurability.BETWEEN_3TO4:
+                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.BETWEEN_3TO4}"] as SolidColorBrush;
                     break;
-                case MeterDurability.FourYearMore:
-                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.FourYearMore}"] as SolidColorBrush;
+                case MeterDurability.BETWEEN_4TO5:
+                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.BETWEEN_4TO5}"] as SolidColorBrush;
                     break;
-                case MeterDurability.FiveYearMore:
-                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.FiveYearMore}"] as SolidColorBrush;
+                case MeterDurability.BETWEEN_5TO6:
+                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.BETWEEN_5TO6}"] as SolidColorBrush;
                     break;
-                case MeterDurability.SixYearMore:
-                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.SixYearMore}"] as SolidColorBrush;
+                case MeterDurability.BETWEEN_6TO7:
+                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.BETWEEN_6TO7}"] as SolidColorBrush;
                     break;
-                case MeterDurability.SevenYearMore:
-                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.SevenYearMore}"] as SolidColorBrush;
+                case MeterDurability.BETWEEN_7TO8:
+                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.BETWEEN_7TO8}"] as SolidColorBrush;
                     break;
-                case MeterDurability.EightYearMore:
-                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.EightYearMore}"] as SolidColorBrush;
+                case MeterDurability.EXCEED:
+                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.EXCEED}"] as SolidColorBrush;
                     break;
-                case MeterDurability.Else:
-                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.Else}"] as SolidColorBrush;
+                case MeterDurability.UNDEFINED:
+                    solidColorBrush = _resourceDictionary[$"MeterOldBrush{(int)MeterDurability.UNDEFINED}"] as SolidColorBrush;
                     break;
                 default:
                     break;
@@ -252,7 +249,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
     /// </summary>
     private void DataLayerLegendInit()
     {
-        if (Maplayerlegenttype == MapLayerLegendType.MeterDurability)
+        if (Maplayerlegenttype == MapLayerLegendType.METERUNIT_WORK_BOARD)
         {
             DataLayerLegendItem TempItem = new DataLayerLegendItem();
             TempItem.LegendTitle = "1년미만";
@@ -303,7 +300,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
             // The filter is rebuilt from scratch on every check change, and the map is always
             // refreshed afterwards.
             DataLayerCqlFilter = string.Empty;
-            if (Maplayerlegenttype == MapLayerLegendType.MeterDurability)
+            if (Maplayerlegenttype == MapLayerLegendType.METERUNIT_WORK_BOARD)
             {
                 foreach (DataLayerLegendItem item in DataLayerLegendList)
                 {
@@ -453,7 +450,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         }
         catch (Exception ex)
         {
-            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.UI);
+            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
         }
     }
 
@@ -494,24 +491,24 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
                     }
                 }
                 else
-                    LanvoRix.LogUtil.AddLog($"{response.ReasonPhrase}", LogType.Error, LogSrcType.UI);
+                    LanvoRix.LogUtil.AddLog($"{response.ReasonPhrase}", LogType.ERROR, LogSrcType.PC);
             }
         }
         catch (HttpRequestException ex)
         {
-            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.UI);
+            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
         }
         catch (TimeoutException ex)
         {
-            LanvoRix.LogUtil.AddLog($"Time Out!\r\n{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.UI);
+            LanvoRix.LogUtil.AddLog($"Time Out!\r\n{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
         }
         catch (TaskCanceledException ex)
         {
-            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.UI);
+            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
         }
         catch (Exception ex)
         {
-            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.UI);
+            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
         }
     }
 
@@ -552,7 +549,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         }
         catch (Exception ex)
         {
-            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.UI);
+            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             return null;
         }
     }
@@ -566,7 +563,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
             pin.State = MapPushpinState.Busy;
             CoordPoint point = pin.Location;
 
-            LanvoRix.LogUtil.AddLog($"pushPin Loc = {point.ToString()} / State= {pin.State} / IsHighlighted= {pin.IsHighlighted}", LogType.Info, LogSrcType.UI);
+            LanvoRix.LogUtil.AddLog($"pushPin Loc = {point.ToString()} / State= {pin.State} / IsHighlighted= {pin.IsHighlighted}", LogType.INFO, LogSrcType.PC);
         }
     }
 

@@ -42,7 +42,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
 
     protected virtual void OnMapItemSelectionChanged(MapItemSelectionChangedEventArgs args)
     {
-        LogUtil.AddLog("OnMapItemSelectionChanged //// SelectionCount " + args.Selection.Count, LogType.Info);
+        LogUtil.AddLog("OnMapItemSelectionChanged //// SelectionCount " + args.Selection.Count, LogType.INFO);
         MapItemSelectionChanged?.Invoke(this, args);
     }
 
@@ -81,14 +81,14 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         try
         {
             var requestUrl = string.Empty;
-            // The satellite and default providers use https, while MAP_VWORLD_MAP uses http; the
+            // The satellite map type and other providers use https, while the VWORLD provider uses http; the
             // query is otherwise identical and takes the point as longitude first, then latitude,
             // in EPSG:4326.
-            if (MapProviderType == MapProviderType.MAP_VWORLD_SATELLITE_MAP)
+            if (MapStyle == MapType.SATELLITE)
             {
                 requestUrl = $@"https://api.vworld.kr/req/address?service=address&version=2.0&request=getaddress&key=YOUR_VWORLD_API_KEY&format=json&point={lon},{lat}&crs=epsg:4326&type=both&zipcode=true&simple=True";
             }
-            else if (MapProviderType == MapProviderType.MAP_VWORLD_MAP)
+            else if (MapProviderType == MapProviderType.VWORLD)
             {
                 requestUrl = $@"http://api.vworld.kr/req/address?service=address&version=2.0&request=getaddress&key=YOUR_VWORLD_API_KEY&format=json&point={lon},{lat}&crs=epsg:4326&type=both&zipcode=true&simple=True";
             }
@@ -474,7 +474,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         return attributeName;
     }
 
-    private bool OnContextMenuSetting(MapItemStorage targetLayerStorage, bool isDrawingItem = true, DrawItemType drawType = DrawItemType.None)
+    private bool OnContextMenuSetting(MapItemStorage targetLayerStorage, bool isDrawingItem = true, DrawItemType drawType = default)
     {
         try
         {
@@ -482,7 +482,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
             {
                 switch (DrawingItemType)
                 {
-                    case DrawItemType.Polyline:
+                    case DrawItemType.POLYLINE:
                         {
                             var selectedLine = SelectedDrawingItem as MapLine;
                         }
@@ -523,7 +523,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         MainImageLayerDataPrivider = new QuarelixMapDataProvider();
         MainImageLayerDataPrivider.SetTileSource(mapSource);
 
-        if (Maplayerlegenttype == DorleZo.MapLayerLegendType.Spread)
+        if (Maplayerlegenttype == DorleZo.MapLayerLegendType.SUYONGGA_INFO)
         {
             SuyonggaLayerInit();
         }
@@ -534,11 +534,11 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         TopographysectionLayerData?.Items.Clear();
 
         // After the reset only the WoodPile or InstallProgress legend gets its data layer rebuilt.
-        if (Maplayerlegenttype == DorleZo.MapLayerLegendType.WoodPile)
+        if (Maplayerlegenttype == DorleZo.MapLayerLegendType.METERUNIT_WORK_BOARD)
         {
             UpdateDataMap();
         }
-        else if (Maplayerlegenttype == DorleZo.MapLayerLegendType.InstallProgress)
+        else if (Maplayerlegenttype == DorleZo.MapLayerLegendType.REMOTEUNIT_WORK_BOARD)
         {
             SpreadLayerUpdate();
         }

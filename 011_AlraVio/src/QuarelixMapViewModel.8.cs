@@ -1,15 +1,11 @@
 #pragma warning disable CA1416
 
 using DevExpress.Map;
-using DevExpress.Mvvm;
-using DevExpress.Mvvm.POCO;
 using DevExpress.Xpf.Map;
 
 using LanvoRix;
 using FensaTia;
-using QuarelixModProjMgmt.Enums;
 using DorleZo;
-using DorleZoCommon;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -28,12 +24,9 @@ using static System.Runtime.CompilerServices.RuntimeHelpers;
 using NetworkInterface = System.Net.NetworkInformation.NetworkInterface;
 using Point = System.Windows.Point;
 using AlraVio.Localization;
-using static LightSerial.BinHexComm;
 using System.Windows.Controls.Primitives;
 using System.Xml.Linq;
 using System.Net.Http.Headers;
-using DevExpress.Xpo.Metadata;
-using DevExpress.XtraPrinting.Native;
 using System.Runtime.ExceptionServices;
 
 namespace AlraVio;
@@ -72,7 +65,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             #region 주소정보 조회에 실패했습니다. 출력
             LogStr = $@"{Res.map_GetAddrsyviZaFailed}" + "\r\n" + ex.Message;
             DialogManager.Alert(Overlay, LogStr);
@@ -105,7 +98,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             #region 표고정보 조회에 실패했습니다. 출력
             LogStr = $@"{Res.map_GetAltitudeInfoFailed}" + "\r\n" + ex.Message;
             DialogManager.Alert(Overlay, LogStr);
@@ -140,7 +133,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         {
             IsBusy = false;
             LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
         }
     }
 
@@ -181,7 +174,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         catch (Exception ex)
         {
             LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
         }
     }
 
@@ -201,15 +194,9 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
             {
                 switch (type)
                 {
-                    case MapType.Topographic:
+                    case MapType.NORMAL:
                         break;
-                    case MapType.Normal:
-                        break;
-                    case MapType.SpotImages:
-                        break;
-                    case MapType.Mix:
-                        break;
-                    case MapType.Cadastral:
+                    case MapType.SATELLITE:
                         break;
                 }
 
@@ -232,7 +219,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         {
             IsBusy = false;
             LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
         }
     }
 
@@ -251,15 +238,11 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
             {
                 switch (type)
                 {
-                    case MapProviderType.VWorld:
+                    case MapProviderType.VWORLD:
                         break;
-                    case MapProviderType.Google:
+                    case MapProviderType.GOOGLE:
                         break;
-                    case MapProviderType.Naver:
-                        break;
-                    case MapProviderType.OSM:
-                        break;
-                    case MapProviderType.Custom:
+                    case MapProviderType.NAVER:
                         break;
                 }
             }
@@ -270,7 +253,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         {
             IsBusy = false;
             LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
         }
     }
 
@@ -332,7 +315,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         {
             IsBusy = false;
             LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
         }
     }
 
@@ -358,7 +341,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         {
             IsBusy = false;
             LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
         }
     }
 
@@ -389,7 +372,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         {
             IsBusy = false;
             LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
         }
     }
 
@@ -421,7 +404,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
             // empty.
             if (obj.IsNullOrEmpty())
             {
-                if(Maplayerlegenttype == MapLayerLegendType.Project)
+                if(Maplayerlegenttype == MapLayerLegendType.PROJECT_TARGET)
                 {
                     LegendItems.Add(new SelectableItemViewModel<object>(Res.map_ProjectTarget, true, ""));
                     LegendItems.Add(new SelectableItemViewModel<object>(Res.map_NonProjectTarget, true, "", true, false, false, 0, 0d));
@@ -441,10 +424,15 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         {
             IsBusy = false;
             LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
         }
     }
 
+
+    private bool CanInitialize(object obj)
+    {
+        return true;
+    }
 
     // 초기화
     public async void OnInitialize(object obj)
@@ -463,7 +451,7 @@ public partial class QuarelixMapViewModel : MapBaseViewModel
         {
             IsBusy = false;
             LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
         }
     }
     #endregion 커맨드

@@ -1,10 +1,6 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.Bindable;
-using FensaTia.Cls;
-using FensaTia.Json;
 using CommunityToolkit.Mvvm.Input;
-using DevExpress.Data.Selection;
 using DevExpress.Map;
 using DevExpress.Xpf.Map;
 using Microsoft.Win32;
@@ -138,17 +134,17 @@ namespace AlraVio
                     // draw outside that range.
                     if (MapZoomLevel > layer.WmsMaxZoomLevel || MapZoomLevel < layer.WmsMinZoomLevel)
                     {
-                        DialogReturnType? result  = DialogReturnType.Yes;
+                        DialogReturnType? result  = DialogReturnType.YES;
                         // When UseAutoSelect is set, the confirmation is skipped and the result
                         // stays Yes, so the zoom always moves.
                         if (!UseAutoSelect)
                         {
-                            result = DialogManager.Confirm(Overlay, "  축척변경\r\n   -테마지도가 보이는 최소 축적으로 이동하시겠습니까?", errorIconMode: MessageBoxIconType.Error);
+                            result = DialogManager.Confirm(Overlay, "  축척변경\r\n   -테마지도가 보이는 최소 축적으로 이동하시겠습니까?", iconType: MessageBoxIconType.ALERT);
                         }
 
                         // A null result from the dialog counts as not Yes, so the zoom is left
                         // unchanged.
-                        if (result.GetValueOrDefault() == DialogReturnType.Yes) MapZoomLevel = layer.WmsMinZoomLevel;
+                        if (result.GetValueOrDefault() == DialogReturnType.YES) MapZoomLevel = layer.WmsMinZoomLevel;
                     }
 
                     UpdateThemeMap();
@@ -239,7 +235,7 @@ namespace AlraVio
 
                 LogUtil.AddLog("맵 단면도 Polyline WebView Script Call Functions MakePolyLine()");
 
-                var viewModel = new TopographysectionModel(polyLineBase, cnt, pushPin, this, () => NewWindow.ClearWindwByKey<TopographysectionDialog>($"{Pageid}"));
+                var viewModel = new TopographysectionModel(polyLineBase, cnt, pushPin, this, () => _topographysectionWindow.Remove(cnt));
 
                 var window = NewWindow.ShowWindowAsync<TopographysectionDialog, TopographysectionModel>(() => viewModel,   // CreateViewModel;
                                                                                                          vm => vm.LoadAsync(null),   // InitializeAsync;

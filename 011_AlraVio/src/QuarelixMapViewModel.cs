@@ -10,19 +10,12 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using System.Xml.XPath;
 using LanvoRix;
-using LanvoRix.DataTypes;
-using LanvoRix.Objects;
 using FensaTia;
 using FensaTia.Localization;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using DevExpress.Map;
-using DevExpress.Map.Kml.Model;
-using DevExpress.Utils;
-using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Map;
-using DevExpress.Xpf.NavBar;
-using DevExpress.Xpf.WindowsUI;
 using Microsoft.Web.WebView2.Wpf;
 using static System.Formats.Asn1.AsnWriter;
 using static System.Net.Mime.MediaTypeNames;
@@ -122,17 +115,15 @@ namespace AlraVio
                     // has no effect that depends on the item type.
                     switch (this.DrawingItemType)
                     {
-                        case DrawItemType.Line:
+                        case DrawItemType.LINE:
                             {
                                 break;
                             }
-                        case DrawItemType.Rect:
+                        case DrawItemType.RECT:
                             break;
-                        case DrawItemType.Square:
+                        case DrawItemType.ELLIPSE:
                             break;
-                        case DrawItemType.Circle:
-                            break;
-                        case DrawItemType.Polyline:
+                        case DrawItemType.POLYLINE:
                             break;
                         default:
                             break;
@@ -311,19 +302,9 @@ namespace AlraVio
         }
         private MapItemStorage _drawingLayerData = new MapItemStorage();
 
-        public MapItemStorage ContextMenuLayerData
-        {
-            get { return _contextMenuLayerData; }
-            set { SetProperty(ref _contextMenuLayerData, value); }
-        }
-        private MapItemStorage _contextMenuLayerData = new MapItemStorage();
+        // ContextMenuLayerData: declared in MapBaseViewModel (the location map uses it too)
 
-        public MapItemStorage SuyonggaLayerData
-        {
-            get { return _suyonggaLayerData; }
-            set { SetProperty(ref _suyonggaLayerData, value); }
-        }
-        private MapItemStorage _suyonggaLayerData = new MapItemStorage();
+        // SuyonggaLayerData: declared in MapBaseViewModel (the location map uses it too)
 
         public MapItemStorage DataLayerStarageData
         {
@@ -332,12 +313,7 @@ namespace AlraVio
         }
         private MapItemStorage _dataLayerStarageData = new MapItemStorage();
 
-        public ObservableCollection<ThemeLayerInfo> ThemeLayerInfoList
-        {
-            get { return _themeLayerInfoList; }
-            set { SetProperty(ref _themeLayerInfoList, value); }
-        }
-        private ObservableCollection<ThemeLayerInfo> _themeLayerInfoList = new ObservableCollection<ThemeLayerInfo>();
+        // ThemeLayerInfoList: declared in MapBaseViewModel (the GIS and location maps set it too)
 
         public MapItemStorage ThemeLayerData
         {
@@ -438,10 +414,7 @@ namespace AlraVio
         private List<string> _inValidShapeBlocks = new List<string>();
 
         private Dictionary<int, object> _topographysectionWindow = new Dictionary<int, object>();
-        /// <summary>
-        /// Keeps one HttpClient for each map element whose image is being requested.
-        /// </summary>
-        private Dictionary<MapCustomElement, System.Net.Http.HttpClient> imageSourceRequestDict = new Dictionary<MapCustomElement, System.Net.Http.HttpClient>();
+        // imageSourceRequestDict: declared in MapBaseViewModel (the GIS and location maps use it too)
 
         private MapItemStorage _installProgressLayerData = new MapItemStorage();
 
@@ -656,7 +629,7 @@ namespace AlraVio
         /// blockLayerName becomes SmallBlockTargetLayerName, which SmallBlockWFSUrl puts into its
         /// WFS GetFeature query. The default empty string gives a query with no layer name.
         /// </summary>
-        public QuarelixMapViewModel(ViewModelBase parent = null, ServerCode code = ServerCode.NOT_DEFINED, string blockLayerName = "")
+        public QuarelixMapViewModel(ViewModelBase parent = null, ServerCode code = ServerCode.NONE, string blockLayerName = "")
             : base(parent)
         {
             // WhoAmI is a fixed label for this view model.
@@ -682,7 +655,7 @@ namespace AlraVio
             KmlFileFolder = Path.Combine(AppRootDir, "KML");
             // Writes the resolved paths to the log, so a wrong folder can be traced back to the
             // entry assembly that chose it.
-            LogUtil.AddLog($"ExeAssembly={ExeAssembly}/AppName={AppName}/AppRootDir={AppRootDir}/KmlFileFolder={KmlFileFolder}", LogType.Info, LogSrcType.View);
+            LogUtil.AddLog($"ExeAssembly={ExeAssembly}/AppName={AppName}/AppRootDir={AppRootDir}/KmlFileFolder={KmlFileFolder}", LogType.INFO, LogSrcType.PC);
 
 
             // Runs last in the constructor, after ServerCD and the folders are set.
@@ -699,20 +672,20 @@ namespace AlraVio
         {
             // Only MAP, GISMAP and GISMAP_EDIT honor titleVisible. STATUSMAP always hides the
             // title, and the final else branch leaves the title flag unchanged.
-            if (obj == MapBaseFunction.MAP)
+            if (obj == MapBaseFunction.All)
             {
                 BaseFunctionInit(true, true, true);
                 IsTitleVisible = titleVisible;
             }
-            else if (obj == MapBaseFunction.GISMAP)
+            else if (obj == MapBaseFunction.FunctionsType1)
             {
                 BaseFunctionInit(false, true, false);
                 IsTitleVisible = titleVisible;
-            } else if (obj == MapBaseFunction.GISMAP_EDIT) // GIS 지도 편집모드
+            } else if (obj == MapBaseFunction.FunctionsType1) // GIS 지도 편집모드
             {
                 BaseFunctionInit(false, true, false);
                 IsTitleVisible = titleVisible;
-            } else if (obj == MapBaseFunction.STATUSMAP) // 지도 줌기능 실제뷰
+            } else if (obj == MapBaseFunction.FunctionsType2) // 지도 줌기능 실제뷰
             {
                 // The status view shows the subtitle in place of the title and hides the item
                 // legend.
@@ -735,7 +708,7 @@ namespace AlraVio
 
             // The topography-geo legend type overrides whatever legend visibility the mode set. It
             // hides the item legend and turns on the meter-unit legend filter.
-            if (Maplayerlegenttype == MapLayerLegendType.MAPLEGENDTYPE_MAX_TOPOGRAPHY_GEO)
+            if (Maplayerlegenttype == MapLayerLegendType.METERUNIT_WORK_BOARD)
             {
                 IsItemLegendVisible = Visibility.Hidden;
                 IsMeterUnitFileterLegend = true;

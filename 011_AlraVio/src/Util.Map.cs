@@ -130,22 +130,22 @@ namespace AlraVio
             }
             catch (JsonException jsonEx)
             {
-                LogUtil.AddLog($"{jsonEx.GetType()}\r\n{jsonEx.Message}\r\n{jsonEx.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{jsonEx.GetType()}\r\n{jsonEx.Message}\r\n{jsonEx.StackTrace}", LogType.ERROR);
                 return (false, $"JsonException: {jsonEx.Message}", "", "", false, isMatchOverride);
             }
             catch (HttpRequestException httpEx)
             {
-                LogUtil.AddLog($"{httpEx.GetType()}\r\n{httpEx.Message}\r\n{httpEx.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{httpEx.GetType()}\r\n{httpEx.Message}\r\n{httpEx.StackTrace}", LogType.ERROR);
                 return (false, $"HttpRequestException: {httpEx.Message}", "", "", false, isMatchOverride);
             }
             catch (OperationCanceledException cancelEx)
             {
-                LogUtil.AddLog($"{cancelEx.GetType()}\r\n{cancelEx.Message}\r\n{cancelEx.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{cancelEx.GetType()}\r\n{cancelEx.Message}\r\n{cancelEx.StackTrace}", LogType.ERROR);
                 return (false, $"OperationCanceledException: {cancelEx.Message}", "", "", false, isMatchOverride);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return (false, $"ERROR: {ex.Message}", "", "", false, isMatchOverride);
             }
         }
