@@ -451,7 +451,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
     {
         base.OnManualView(obj);
         // Opens the manual menu using this screen's manual link as its parameter.
-        Overlay.RequestMenu(MenuType.MAN, currentParameter: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, currentParameter: ManualLinkUrl);
     }
     #endregion
 
@@ -532,7 +532,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
                         // Send Message - FavoriteSuyonggaBoard Reload
-                        var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MainVM.CurrentTotalMenuItem.MenuID, MainVM.LastAccessMenuItem.MenuID, MenuType.수용가_즐겨찾기_그룹 }.Distinct().ToList(), MenuType.수용가_즐겨찾기_그룹);
+                        var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MainVM.CurrentTotalMenuItem.MenuID, MainVM.LastAccessMenuItem.MenuID, MenuType.AS업체_유지관리이력_단말기 }.Distinct().ToList(), MenuType.AS업체_유지관리이력_단말기);
                         MessagingService.SendMessage(msg);
                     }
                     else
@@ -570,7 +570,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                 LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
 
                 // 관심수용가 탭 추가
-                IOverlayExtension.RequestMenu(MainVM, MenuType.관심수용가_그룹등록, null, false, null, MenuType.수용가_즐겨찾기_그룹, bookmarkTargetItems);
+                IOverlayExtension.RequestMenu(MainVM, MenuType.관심그룹, null, false, null, MenuType.AS업체_유지관리이력_단말기, bookmarkTargetItems);
             }
         }
         catch (Exception e)
@@ -632,7 +632,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                 if (currentSelectedItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
                     // 수용가 메모 팝업
-                    await Overlay.RequestMenu(MenuType.수용가_메모, currentParameter: currentSelectedItem);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, currentParameter: currentSelectedItem);
                 }
                 else
                 {
@@ -648,7 +648,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                 if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
                     // 수용가 메모 팝업
-                    await Overlay.RequestMenu(MenuType.수용가_메모, currentParameter: item);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, currentParameter: item);
                 }
                 else
                 {
@@ -722,7 +722,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                                     {
                                         dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                     }
-                                    ExcelConvertManager.FixColumnAdd(MenuType.유지관리이력_AS업체별, dic, row);
+                                    ExcelConvertManager.FixColumnAdd(MenuType.AS업체_유지관리이력_단말기, dic, row);
 
 
                                     dics.Add(dic);
@@ -826,7 +826,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                                     {
                                         dic.AddRange(colvm.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                     }
-                                    ExcelConvertManager.FixColumnAdd(MenuType.유지관리이력_AS업체별, dic, row);
+                                    ExcelConvertManager.FixColumnAdd(MenuType.AS업체_유지관리이력_단말기, dic, row);
 
                                     dics.Add(dic);
                                 }
@@ -922,7 +922,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> itemList)
             {
                 // 수용가 메모 팝업
-                await Overlay.RequestMenu(MenuType.수용가_메모등록, currentParameter: itemList);
+                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, currentParameter: itemList);
             }
 
             else
@@ -968,7 +968,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                     return;
                 }
                 // AS접수 팝업
-                await Overlay.RequestMenu(MenuType.수용가_AS접수_입력, currentParameter: (itemList, EditModeType.Create));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, currentParameter: (itemList, EditModeType.Create));
                 return;
             }
 
@@ -1017,7 +1017,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                     return;
                 }
                 // AS이력 입력 팝업
-                await Overlay.RequestMenu(MenuType.수용가_AS이력_입력, currentParameter: (itemList, EditModeType.Create));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, currentParameter: (itemList, EditModeType.Create));
                 return;
             }
 
@@ -1076,7 +1076,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                 SelectedSuyonggaInfo = suyonggaInfo,
                 QueryFilterVM = { ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(startYear: 2020, endYear: 2035, startMonth: 1, endMonth: 12, containsNowData: true) { StartDate = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate, EndDate = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate } }
             };
-            await Overlay.RequestMenu(MenuType.수용가별_일자별_검침이력, currentParameter: queryParam);
+            await Overlay.RequestMenu(MenuType.수용가별종합정보, currentParameter: queryParam);
         }
         catch (Exception e)
         {
@@ -1126,7 +1126,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
             {
                 SelectedSuyongga = suyonggaInfo
             };
-            await Overlay.RequestMenu(MenuType.수용가별_시간별_검침이력, currentParameter: queryParam);
+            await Overlay.RequestMenu(MenuType.수용가별유지관리이력, currentParameter: queryParam);
         }
         catch (Exception e)
         {
@@ -1189,7 +1189,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                         TargetSuyonggaInfo = suyonggaInfo,
                         MaintenanceKey = maintenanceKey
                     };
-                    await Overlay.RequestMenu(MenuType.수용가_중계기관리, currentParameter: queryParam);
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, currentParameter: queryParam);
                     return;
                 }
 
@@ -1200,7 +1200,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                     MngType = mngType,
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가_유지관리게시판_일괄상세조회, currentParameter: queryParam1);
+                await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, currentParameter: queryParam1);
                 return;
             }
             MainVM.ToastAsync("이력정보가 없습니다! HistoryBySuyonggaMaintenance is NULL!");
@@ -1299,7 +1299,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
             LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
 
-            if (message is not null && message.TargetList.Contains(MenuType.수용가_즐겨찾기_그룹))
+            if (message is not null && message.TargetList.Contains(MenuType.AS업체_유지관리이력_단말기))
             {
                 await this.ReLoadAsync();
             }

@@ -458,7 +458,7 @@ namespace NorveVio {
         public override void OnManualView(object obj) {
             base.OnManualView(obj);
             // The manual opens with ManualLinkUrl as its menu parameter.
-            this.Overlay.RequestMenu(MenuType.ManualView, null, false, null, MenuType.None, ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
 
 
@@ -606,7 +606,7 @@ namespace NorveVio {
                         ProgressStatus = ProgressStatus,
                         ASCompanyProjectCompanyInfo = SelectedProjectCompanyInfo,
                     };
-                    await this.Overlay.RequestMenu(MenuType.ASCompanyHistoryRegister, null, false, null, MenuType.None, queryParameterVM);
+                    await this.Overlay.RequestMenu(MenuType.AS업체_대상관리_단말기_등록수정, null, false, null, MenuType.NONE, queryParameterVM);
 
                 } else {
                     Overlay.ToastAsync(Res.common_NoSelectedItems);
@@ -662,7 +662,7 @@ namespace NorveVio {
                         ProgressStatus = ProgressStatus,
                         ASCompanyProjectCompanyInfo = SelectedProjectCompanyInfoByMaintenance,
                     };
-                    await this.Overlay.RequestMenu(MenuType.ASCompanyHistoryRegisterByMaintenance, null, false, null, MenuType.None, queryParameterVM);
+                    await this.Overlay.RequestMenu(MenuType.AS업체_유지관리이력_단말기, null, false, null, MenuType.NONE, queryParameterVM);
 
                 } else {
                     Overlay.ToastAsync(Res.common_NoSelectedItems);
@@ -1150,7 +1150,7 @@ namespace NorveVio {
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) => {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
-                if (message != null && message.TargetList.Contains(MenuType.ASCompanyHistory)) {
+                if (message != null && message.TargetList.Contains(MenuType.AS업체_대상관리_단말기)) {
                     await ReLoadAsync(null);
                 }
             });

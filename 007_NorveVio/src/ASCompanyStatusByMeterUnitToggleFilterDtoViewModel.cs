@@ -1,9 +1,6 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.Common;
-using FensaTia.Interfaces;
 using FensaTia.Localization;
-using FensaTia.Services;
 using PellaRen;
 using ObvoTo;
 using DorleZo;

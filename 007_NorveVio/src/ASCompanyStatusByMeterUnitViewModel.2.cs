@@ -639,9 +639,9 @@ namespace NorveVio
                     LogUtil.AddLog(message: $"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logLevel: LogType.Info);
                     // 팝업을 통한 그룹 즐겨찾기 추가
                     MainVM.RequestMenu(
-                        targetMenuType: MenuType.즐겨찾기설정,
+                        targetMenuType: MenuType.관심그룹,
                         isNew: false,
-                        caller: MenuType.유지관리_AS업체설정현황_계량기_즐겨찾기설정,
+                        caller: MenuType.AS업체설정현황_계량기,
                         parameter: bookmarkTargetItems);
                 }
             }
@@ -878,7 +878,7 @@ namespace NorveVio
             // on top of it.
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(targetMenuType: MenuType.매뉴얼_뷰, isNew: false, parameter: ManualLinkUrl);
+            Overlay.RequestMenu(targetMenuType: MenuType.MANUAL_WEB, isNew: false, parameter: ManualLinkUrl);
         }
         #endregion methods
     }

@@ -5,7 +5,6 @@ using ObvoTo;
 using AlraVio;
 using DorleZo;
 using FenteTro;
-using FenteTro.MapItems.EntityMaps.CU_Entity;
 using CommunityToolkit.Mvvm.ComponentModel;
 using System.Data;
 
@@ -53,7 +52,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        await IOverlayExtension.RequestMenu(Overlay, MenuType.ViewSuyonggaMemo, null, false, null, MenuType.None, selectData, actionNameToLog: nameof(OnShowMemo));
+                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, selectData, actionNameToLog: nameof(OnShowMemo));
                     }
                     return;
                 }
@@ -66,7 +65,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        await IOverlayExtension.RequestMenu(Overlay, MenuType.ViewSuyonggaMemo, null, false, null, MenuType.None, datasum, actionNameToLog: nameof(OnShowMemo));
+                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, datasum, actionNameToLog: nameof(OnShowMemo));
                     }
                     return;
                 }
@@ -142,7 +141,7 @@ namespace NorveVio
                                         dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row, null).FirstOrDefault()));
                                     }
 
-                                    ExcelConvertManager.FixColumnAdd(MenuType.ASCompanyStatusByMeterUnit, dic, row);
+                                    ExcelConvertManager.FixColumnAdd(MenuType.AS업체설정현황_계량기, dic, row);
                                     dics.Add(dic);
                                 }
                             });
@@ -199,7 +198,7 @@ namespace NorveVio
                                                     dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row, null).FirstOrDefault()));
                                                 }
 
-                                                ExcelConvertManager.FixColumnAdd(MenuType.ASCompanyStatusByMeterUnit, dic, row);
+                                                ExcelConvertManager.FixColumnAdd(MenuType.AS업체설정현황_계량기, dic, row);
                                                 dics.Add(dic);
                                             }
                                         });
@@ -278,7 +277,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = selectedSuyonggaInfo
                 };
                 // 수용가별 계량기(단말기)종합정보 팝업창: 메뉴요청
-                await IOverlayExtension.RequestMenu(Overlay, MenuType.OverallBySuyongga, null, false, null, MenuType.None, overallBySuyonggaQueryParameterDtoVM, actionNameToLog: nameof(OnOverallBySuyonggaWithRemoteUnit));
+                await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가별종합정보, null, false, null, MenuType.NONE, overallBySuyonggaQueryParameterDtoVM, actionNameToLog: nameof(OnOverallBySuyonggaWithRemoteUnit));
             }
             catch (Exception exc)
             {
@@ -317,7 +316,7 @@ namespace NorveVio
                 {
                     // Unlike memo viewing, registration passes the whole collection, so several
                     // customers can be given a memo at once.
-                    await IOverlayExtension.RequestMenu(Overlay, MenuType.SuyonggaMemoAddEdit, null, false, null, MenuType.None, suyonggaList, actionNameToLog: nameof(OnRegisterMemo));
+                    await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, suyonggaList, actionNameToLog: nameof(OnRegisterMemo));
                     return;
                 }
                 Overlay.ToastAsync(Res.common_NoSelectedItems);

@@ -159,7 +159,7 @@ namespace NorveVio
                             // 유지관리 - 데이터관리 - AS업체설정현황-계량기단위 -> 데이터 재조회
 
 
-                            var message1 = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.EQUIP_AS_COMPANY_STATUS_BY_METER_UNIT }.Distinct().ToList(), MenuType.EQUIP_AS_COMPANY_STATUS_BY_METER_UNIT);
+                            var message1 = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.AS업체설정현황_계량기 }.Distinct().ToList(), MenuType.AS업체설정현황_계량기);
                             MessagingService.SendMessage(message1);
 
                         }
@@ -215,7 +215,7 @@ namespace NorveVio
 
                     // The whole checked selection is passed with AddNew, so the popup can create
                     // one receipt for all checked rows.
-                    await Overlay.RequestMenu(MenuType.ASRECEIPT_REGISTER_POPUP, editModels: (cc, EditModeType.AddNew));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, editModels: (cc, EditModeType.AddNew));
                 }
 
                 else
@@ -267,7 +267,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.ASREGISTER_REG_POPUP, editModels: (sl, EditModeType.AddNew));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, editModels: (sl, EditModeType.AddNew));
                 }
 
                 else
@@ -376,7 +376,7 @@ namespace NorveVio
                     vm.OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")";
                     // Execution resumes here only after the confirmation popup completes. vm then
                     // holds the user's choice.
-                    await Overlay.RequestMenu(MenuType.EQUIPMENT_AS_STATUS_DISC_REGI_PATH_CFRM_POPUP, viewModel: vm, editModels: sl);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, viewModel: vm, editModels: sl);
                     if (vm is not null)
                     {
                         if (vm.IsOk)
@@ -434,7 +434,7 @@ namespace NorveVio
                     // lost-disposal confirmation popup instead.
                     RemoteUnitDumpAsLostTargetConfirmViewModel vm = new(this);
                     vm.OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")";
-                    await Overlay.RequestMenu(MenuType.EQUIPMENT_AS_STATUS_LOSS_REGI_PATH_CFRM_POPUP, viewModel: vm, editModels: sl);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, viewModel: vm, editModels: sl);
                     if (vm is not null)
                     {
                         if (vm.IsOk)

@@ -56,7 +56,7 @@ namespace NorveVio
 
                     // The dialog is awaited, and the view model is read afterwards to learn
                     // whether the user confirmed.
-                    await Overlay.RequestMenu(MenuType.RemoteUnitInstallCancelRetrieveList, vm, true, null, default, selSuyonggaList);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, true, null, default, selSuyonggaList);
                     if (vm is RemoteUnitInstallCancelTargetConfirmViewModel confirmVM)
                     {
                         if (confirmVM.IsOk)
@@ -206,13 +206,13 @@ namespace NorveVio
                         {
                             SuyonggaTotalInfoList = _selSuyonggaList,
                             ProjectProhibitStatus = RmProhibitFlag.T,
-                            SelectedMenuType = MenuType.RemoteProjectManagementByProjectUnitList,
+                            SelectedMenuType = MenuType.AS업체설정현황_계량기,
                             EditMode = EditModeType.Query
                         };
 
                         // The exclusion list screen is opened with the parameter object. No view
                         // model is supplied, so that screen creates its own.
-                        await Overlay.RequestMenu(MenuType.ProjectProhibitSelectedSuyonggaList, null, false, null, default, suyonggaSearchQueryParam);
+                        await Overlay.RequestMenu(MenuType.원격사업_지정금지_사유등록, null, false, null, default, suyonggaSearchQueryParam);
                         #endregion
                     }
                 }
@@ -356,7 +356,7 @@ namespace NorveVio
                 // The photo export receives a tuple of the current project id and project-company
                 // map id, read when the link is clicked.
                 var param = (QueryParameterVM.SelectedProjectId, QueryParameterVM.SelectedProjectCompanyMapId);
-                await Overlay.RequestMenu(MenuType.PhotoExportByPeriodLink, null, false, null, default, param);
+                await Overlay.RequestMenu(MenuType.사진저장_기간별_계량기, null, false, null, default, param);
             }
             catch (Exception ex)
             {
@@ -480,7 +480,7 @@ namespace NorveVio
 
                 // Only reload requests that name RemoteProjectAsCompanyMap among their targets
                 // trigger a new query. Other reload broadcasts are ignored.
-                if (message != null && message.TargetList.Contains(MenuType.RemoteProjectAsCompanyMap))
+                if (message != null && message.TargetList.Contains(MenuType.AS업체설정현황_계량기))
                 {
                     await ReLoadAsync(); // 재 조회
                 }

@@ -10,10 +10,6 @@ using System.Windows;
 using LanvoRix;
 using BelraRia;
 using FensaTia;
-using FensaTia.Enums;
-using FensaTia.Req;
-using FensaTia.Res;
-using FensaTia.Section;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
@@ -21,7 +17,6 @@ using AlraVio;
 using DorleZo;
 using FenteTro;
 using CommunityToolkit.Mvvm.Input;
-using Microsoft.Extensions.DependencyInjection;
 using MainMenu = FensaTia.MainMenu;
 using Res = FensaTia.Localization.Res;
 
@@ -139,7 +134,7 @@ namespace NorveVio
                         int? rmId = projSuyonggaInfo?.RmUnitUesrSeqId;
                         var rmInfo = projSuyonggaInfo?.RmUnitUserInfo;
 
-                        var menuType = MenuType.SINGLE_OR_COMPLEX_MONITORING_SETTING;
+                        var menuType = MenuType.단말기설치정보;
                         var menuParam = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
                         {
                             SuyonggaTotalInfo = suyongga,
@@ -225,9 +220,9 @@ namespace NorveVio
                         // beforeMenuType names this screen, which tells the install-change screen
                         // where the request came from.
                         await MainVM.RequestMenu(
-                            MenuType.INSTALL_CHANGE_INSTALL_INFOMATION_MANAGEMENT,
+                            MenuType.설치관리_설치변경요청관리_설치이전,
                             menuParam: installChangeMngParam,
-                            beforeMenuType: MenuType.AS_COMPAMY_SET_BY_METER_UNIT);
+                            beforeMenuType: MenuType.AS업체설정현황_계량기);
 
 
                         // As with the AS process, the popup is closed only after the request
@@ -292,10 +287,10 @@ namespace NorveVio
                                 {
                                     MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE                // 현재 메뉴(총괄메뉴)
                                     , MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE                // 마지막으로 접근한 메뉴(계량기 교체설치 등 - Quick Access 버튼으로 이동하는 경우도 가능)
-                                    , MenuType.AS_COMPAMY_SET_BY_METER_UNIT                             // AS업체설정현황(계량기)
-                                    , MenuType.SEARCH_PROCESSSTATUS                                     // 진행상황 조회
+                                    , MenuType.AS업체설정현황_계량기                             // AS업체설정현황(계량기)
+                                    , MenuType.관심그룹                                     // 진행상황 조회
                                 }.Distinct().ToList(),
-                                targetMenu: MenuType.AS_COMPAMY_SET_BY_METER_UNIT
+                                targetMenu: MenuType.AS업체설정현황_계량기
                         );
 
                     MessagingService.SendMessage(messageType);

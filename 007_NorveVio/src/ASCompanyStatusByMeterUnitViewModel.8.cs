@@ -177,7 +177,7 @@ namespace NorveVio
                         // RequestMenu throws, the catch below logs the error and the popup keeps
                         // its current state.
                         await this.Overlay.RequestMenu(
-                            MenuType.ASCOMPANY_STATUS_BY_METER_UNIT, null, false, null, MenuType.EMPTY, queryVm);
+                            MenuType.단말기설치정보, null, false, null, MenuType.NONE, queryVm);
 
                         this.ShowInstallInfoManagementPopUp = false;
                     }
@@ -247,7 +247,7 @@ namespace NorveVio
                         queryVm.EditMode = EditModeType.READ_ONLY;
 
                         await this.Overlay.RequestMenu(
-                            MenuType.ASCOMPANY_STATUS_BY_METER_UNIT, null, false, null, MenuType.EMPTY, queryVm);
+                            MenuType.단말기설치정보, null, false, null, MenuType.NONE, queryVm);
 
                         this.ShowInstallInfoManagementPopUp = false;
                     }
@@ -319,7 +319,7 @@ namespace NorveVio
                         // This navigates to the same menu as the other handlers. Only MngType
                         // selects the installation-data edit screen here.
                         await this.Overlay.RequestMenu(
-                            MenuType.ASCOMPANY_STATUS_BY_METER_UNIT, null, false, null, MenuType.EMPTY, queryVm);
+                            MenuType.단말기설치정보, null, false, null, MenuType.NONE, queryVm);
 
                         this.ShowInstallInfoManagementPopUp = false;
                     }

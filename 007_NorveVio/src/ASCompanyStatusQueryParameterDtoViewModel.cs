@@ -4,17 +4,13 @@ using BelraRia;
 using FensaTia;
 using FensaTia.Localization;
 
-using AlraVio.Models;
-using AlraVio.ViewModels.MapV2;
 
 using DorleZo;
 
 using NorveVio.Views;
-using NorveVio.Views.Pages;
 
 using CommunityToolkit.Mvvm.Input;
 
-using Microsoft.Extensions.DependencyInjection;
 
 using System.Threading.Tasks;
 using System.Windows.Input;

@@ -3,7 +3,6 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 
-using BelraRia.Models.FilterModels;
 
 using PellaRen;
 

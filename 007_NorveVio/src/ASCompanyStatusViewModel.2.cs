@@ -661,7 +661,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // The manual viewer is requested after the base handling has run.
-            Overlay.RequestMenu(MenuType.ManualViewer,
+            Overlay.RequestMenu(MenuType.MANUAL_WEB,
                                 linkUrl: ManualLinkUrl);
         }
         #endregion
@@ -807,11 +807,11 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
 
                     /// 팝업 선택사항에 따른 BOOKMARK 저장 처리
-                    MainVM.RequestMenu(MenuType.BookMarkGroup,
+                    MainVM.RequestMenu(MenuType.관심그룹,
                                        null,
                                        false,
                                        null,
-                                       MenuType.ASCompanyStatus,
+                                       MenuType.AS업체설정현황,
                                        bookmarkTargetItems);
                 }
             }

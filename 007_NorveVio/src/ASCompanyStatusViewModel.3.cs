@@ -56,7 +56,7 @@ namespace NorveVio
                     // explains there is none.
                     if (checkedRow.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.RquestSuyonggaMemoShow, null, false, null, default, checkedRow);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, default, checkedRow);
                     }
                     else
                     {
@@ -71,7 +71,7 @@ namespace NorveVio
                 {
                     if (row.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.RquestSuyonggaMemoShow, null, false, null, default, row);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, default, row);
                     }
                     else
                     {
@@ -150,7 +150,7 @@ namespace NorveVio
                                 if (ColumnSelectorVM != null)
                                     dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
 
-                                ExcelConvertManager.FixColumnAdd(MenuType.RemoteUnitStatus, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.AS업체설정현황, dic, row);
 
                                 dics.Add(dic);
                             }
@@ -210,7 +210,7 @@ namespace NorveVio
                                             if (ColumnSelectorVM != null)
                                                 dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.RemoteUnitStatus, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.AS업체설정현황, dic, row);
 
                                             dics.Add(dic);
                                         }
@@ -277,7 +277,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = selectedSuyongga
                 };
 
-                await Overlay.RequestMenu(MenuType.OverallBySuyongga, null, false, null, default, tmp);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, default, tmp);
             }
             catch (Exception ex)
             {
@@ -309,7 +309,7 @@ namespace NorveVio
                 {
                     // Every row in the argument is passed for registration, so one memo can be
                     // registered for several sites at once.
-                    await Overlay.RequestMenu(MenuType.RquestSuyonggaMemoRegister, null, false, null, default, rows);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, default, rows);
                 }
                 else
                 {

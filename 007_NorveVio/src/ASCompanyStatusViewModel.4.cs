@@ -1,25 +1,11 @@
-using BelraRia.Util;
 using LanvoRix;
 using FensaTia;
 using DorleZo;
 using static FenteTro.ProtoData.DataReport.Types;
 using static FenteTro.ProtoData.DataType.Types;
 using LanvoRix;
-using FensaTia.Converters;
 using FensaTia;
-using PellaRen.Dtos.Common.SuyonggaInfo.Dtos;
-using PellaRen.Dtos.Common.Hmt;
-using PellaRen.DTOs.Common.Hmt;
-using PellaRen.Base;
-using PellaRen.Dtos.Common.SuyonggaInfo.Dtos;
-using PellaRen.Dtos.Common.Hmt;
-using PellaRen.Dtos.GasCuttingOff.GasCuttingOffPermitInfo;
-using PellaRen.Dtos;
 using PellaRen;
-using MelvaNex.Dtos;
-using PellaRen.Dtos.Common.Hmt;
-using PellaRen.Dtos.HmtSysProgramDownloadInfo;
-using PellaRen.Dtos.HmtSysQosInfo.Dtos.Command;
 using EldaVio;
 using LanvoRix;
 using FensaTia.Localization;
@@ -251,7 +237,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.AS접수이력등록_독립, p: (suyonggaList: list, dialogEditMode: EditModeType.Insert));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, p: (suyonggaList: list, dialogEditMode: EditModeType.Insert));
                 }
                 else
                 {
@@ -313,7 +299,7 @@ namespace NorveVio
 
                     // The single-item list is still passed as a list, in the same tuple shape used
                     // by the registration dialog.
-                    await Overlay.RequestMenu(MenuType.AS이력조회, p: (suyonggaList: list, dialogEditMode: EditModeType.Insert));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, p: (suyonggaList: list, dialogEditMode: EditModeType.Insert));
                 }
                 else
                 {
@@ -466,7 +452,7 @@ namespace NorveVio
 
                     // The result is inspected only after this await returns, so the dialog must
                     // finish before IsOk is read.
-                    await Overlay.RequestMenu(MenuType.원격검침기폐기처리_1불용_대상확인, vm, isMsg: true, p: list);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, isMsg: true, p: list);
 
                     if (vm != null)
                     {
@@ -530,7 +516,7 @@ namespace NorveVio
 
                     // The result is inspected only after this await returns, so the dialog must
                     // finish before IsOk is read.
-                    await Overlay.RequestMenu(MenuType.원격검침기폐기처리_2분실_대상확인, vm, isMsg: true, p: list);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, isMsg: true, p: list);
 
                     if (vm != null)
                     {

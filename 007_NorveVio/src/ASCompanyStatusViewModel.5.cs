@@ -12,13 +12,8 @@ using System.Windows;
 using LanvoRix;
 using BelraRia;
 using FensaTia;
-using FensaTia.Controls;
-using FensaTia.Document;
-using FensaTia.Localization.Converters;
-using FensaTia.ViewModels.Chart;
 using ObvoTo;
 using DorleZo;
-using DorleZo.Control;
 
 namespace NorveVio
 {
@@ -51,7 +46,7 @@ namespace NorveVio
                     };
                     // The view model is filled by the overlay. After the await, IsOk tells whether
                     // the user confirmed.
-                    await Overlay.RequestMenu(MenuType.CONTROL_REMOTEUNITINSTALLCANCELRETRIEVECONFIRMVIEW, vm, exportTargetSuyonggaList: targetList);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, exportTargetSuyonggaList: targetList);
                     if (vm != null)
                     {
                         // On refusal only the selected result is logged. Nothing further runs
@@ -186,10 +181,10 @@ namespace NorveVio
                         {
                             SuyonggaTotalInfoList = enableditems,
                             ProjectProhibitStatus = RmProhibitFlag.Release,
-                            SelectedMenuType = MenuType.MENU_ID_CONTROL_PROJECT_PROHIBIT,
+                            SelectedMenuType = MenuType.원격사업_지정금지_사유등록,
                             EditMode = EditModeType.Update
                         };
-                        await Overlay.RequestMenu(MenuType.CONTROL_PROJECT_PROHIBIT_CONFIRM_VIEW, null, queryParameter: vm);
+                        await Overlay.RequestMenu(MenuType.원격사업_지정금지_사유등록, null, queryParameter: vm);
                     }
                 }
                 else
@@ -287,7 +282,7 @@ namespace NorveVio
                 // The photo export view receives a tuple of (project id, project-company map id)
                 // rather than the query parameter object.
                 var queryParameter = (QueryParameterVM.SelectedProjectId, QueryParameterVM.SelectedProjectCompanyMapId);
-                await Overlay.RequestMenu(MenuType.CONTROL_PHOTOEXPORTBYPERIOD, queryParameter: queryParameter);
+                await Overlay.RequestMenu(MenuType.준공사진저장_기간별, queryParameter: queryParameter);
             }
             catch (Exception ex)
             {
@@ -393,7 +388,7 @@ namespace NorveVio
                 {
                     // Only reload requests that name the AS established-site project-company map
                     // trigger a reload. Other targets are ignored.
-                    if (message.TargetList.Contains(MenuType.CONTROL_AS_ESTABLISHED_SUYONGGA_PROJECT_COMPANY_MAP))
+                    if (message.TargetList.Contains(MenuType.AS업체설정현황))
                     {
                         // ConfigureAwait(false) lets any work after the reload resume off the UI
                         // thread.

@@ -1,10 +1,8 @@
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using FensaTia.SmartMetering.ViewModels;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
-using ComponentModels;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -584,7 +582,7 @@ namespace NorveVio
             };
             // The detail menu opens even when rowItem is null. The log below runs only when a row
             // is known.
-            var getVMA = Overlay.RequestMenu(MenuType.SuyonggaFourth, null, false, null, MenuType.Empty, mapqueryparam);
+            var getVMA = Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, MenuType.NONE, mapqueryparam);
 
 
 

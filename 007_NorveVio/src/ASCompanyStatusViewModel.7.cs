@@ -39,13 +39,13 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
 
                 // Distinct removes repeats, for example when the current and last-accessed menus
                 // are the same or either one falls back to default. The second argument names
-                // MenuType.MAIN_SuyonggaMap as the target menu.
+                // MenuType.AS업체설정현황 as the target menu.
                 var dataReloadRequestMessage = new DataReloadRequestMessageWithTarget<MenuType>(
                         new List<MenuType>() {
                             MainVM.CurrentTotalMenuItem?.MenuID ?? default,
                             MainVM.LastAccessMenuItem?.MenuID ?? default,
-                            MenuType.MAIN_SuyonggaMap,
-                            MenuType.MAIN_LIBRARY_MANAGEMENT}.Distinct().ToList(), MenuType.MAIN_SuyonggaMap);
+                            MenuType.AS업체설정현황,
+                            MenuType.관심그룹}.Distinct().ToList(), MenuType.AS업체설정현황);
 
                 MessagingService.SendMessage(dataReloadRequestMessage);
             } else {
@@ -104,7 +104,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
         // menu and the confirm popup built above is not shown. A failure opening that menu is
         // shown as a warning toast and is not thrown.
         if (MainVM.AppConfig.IsANumberInterestMenuUsage) {
-            MenuType popUpMenuType = MenuType.MAIN_SuyonggaInterestGroup_Save;
+            MenuType popUpMenuType = MenuType.관심그룹;
             
             try {
                 DorleZo.WindowBase window = MainVM.ChangedMenuItem(popUpMenuType);
@@ -213,7 +213,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
 
                     // The popup is closed only after the install menu request finishes. If the
                     // request throws, the popup stays open and the error is only logged.
-                    await Overlay.RequestMenu(MenuType.MAIN_REMOTEUNIT_INSTALL, parameter: obj2);
+                    await Overlay.RequestMenu(MenuType.단말기설치정보, parameter: obj2);
                     
                     ShowInstallInfoManagementPopUp = false;
                 } else {

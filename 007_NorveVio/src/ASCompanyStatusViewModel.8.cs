@@ -1,15 +1,9 @@
 using AutoUpdaterDotNET;
 using LanvoRix;
 using FensaTia.Localization;
-using FensaTia.Portal;
-using FensaTia.Resources;
-using FensaTia.SmartMetering;
-using FensaTia.ViewModels.AttachedFileInfo;
-using FensaTia.ViewModels.ProjectCompanyMap;
 using FensaTia.ViewModels.화면구분._010.조회.공용.ASIS.ProjectCompanyMapList;
 using DorleZo;
 using FenteTro;
-using NorveVio.Services;
 using NorveVio.ViewModels.진행율;
 using System;
 using System.Collections;
@@ -91,11 +85,11 @@ namespace NorveVio
 
                                 // This screen opens through MainVM. The install info management
                                 // screen is passed as the requesting menu, unlike the other
-                                // handlers here, which pass MenuType.None.
-                                await MainVM.RequestMenu(MenuType.ConditionSetRemoteUnitInstallChangeManagementViewModel
+                                // handlers here, which pass MenuType.NONE.
+                                await MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전
                                     , parent: null
                                     , usingPopup: false
-                                    , req_menu: MenuType.InstallInfoManagementViewModel
+                                    , req_menu: MenuType.단말기설치정보
                                     , req_menu_paramter: dt
                                     );
 
@@ -175,7 +169,7 @@ namespace NorveVio
                                     MngType = mngType,
                                 };
                                 // Opened inline, not as a popup, with no requesting menu recorded.
-                                await Overlay.RequestMenu(MenuType.RemoteUnitInstallInfomationManagementViewModel, parent: null, usingPopup: false, req_menu: MenuType.None, req_menu_paramter: dt);
+                                await Overlay.RequestMenu(MenuType.단말기설치정보, parent: null, usingPopup: false, req_menu: MenuType.NONE, req_menu_paramter: dt);
 
                                 // Closes the management popup once the target screen has been
                                 // requested.
@@ -254,7 +248,7 @@ namespace NorveVio
                                 };
                                 // The detail view reuses the management screen, so it also closes
                                 // the popup afterwards.
-                                await Overlay.RequestMenu(MenuType.RemoteUnitInstallInfomationManagementViewModel, parent: null, usingPopup: false, req_menu: MenuType.None, req_menu_paramter: dt);
+                                await Overlay.RequestMenu(MenuType.단말기설치정보, parent: null, usingPopup: false, req_menu: MenuType.NONE, req_menu_paramter: dt);
 
                                 ShowInstallInfoManagementPopUp = false;
                             }
@@ -328,10 +322,10 @@ namespace NorveVio
                                     SuyonggaTotalInfo = selectedSuyongga,
                                     MngType = mngType,
                                 };
-                                await Overlay.RequestMenu(MenuType.RemoteUnitInstallInfomationManagementViewModel
+                                await Overlay.RequestMenu(MenuType.단말기설치정보
                                     , null
                                     , usingPopup: false
-                                    , req_menu: MenuType.None
+                                    , req_menu: MenuType.NONE
                                     , req_menu_paramter: dt
                                     );
 

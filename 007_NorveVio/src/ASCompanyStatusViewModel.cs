@@ -1,26 +1,11 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.Excel;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.ASCompanySMS;
-using EldaVio.BaseInformationSMS;
-using EldaVio.MaintenanceManagementSMS;
-using EldaVio.Message;
-using EldaVio.Message.Excel;
-using EldaVio.Portal;
-using EldaVio.Portal.MessageProcessing;
-using EldaVio.Portal.MessageProcessing.Excel;
-using EldaVio.Portal.Request;
-using EldaVio.RemoteUnitSMS;
 using PellaRen;
 using JalbeNex;
-using JalbeNex.BackEndService;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
-using ModuleZENRALIN_SMSCommon.ASCompanyInfo.ViewModels;
-using ModuleZENRALIN_SMSCommon.DiagimMssql;
-using ModuleZENRALINSMS;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,10 +14,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using EldaVio.Portal.MessageProcessing.ASCompanyStatus;
-using ModuleZENRALIN_SMSCommon.Data;
 using System.Windows.Input;
-using QuarelixPortalAPIClient;
 
 namespace NorveVio
 {

@@ -2,17 +2,10 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using MelvaNex;
-using MelvaNex.Projects.Response;
-using MelvaNex.RemoteUnits.Response;
 using PellaRen;
-using PellaRen.Common.Response;
-using PellaRen.UnitStatus.Response;
-using AlraVio.Models;
-using AlraVio.ViewModels.MapV2;
 using DorleZo;
 
 using NorveVio.Views;
-using NorveVio.Views.Pages;
 
 using CommunityToolkit.Mvvm.Input;
 

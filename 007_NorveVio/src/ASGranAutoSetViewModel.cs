@@ -4,22 +4,10 @@ using FensaTia;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
-using ObvoTo.Excel.Models;
-using ObvoTo.Excel.Models.CellModels;
-using ObvoTo.Excel.Models.HeaderModels;
-using ObvoTo.Excel.Models.TableModels;
-using ObvoTo.Excel.Service;
-using JalbeNex.Extensions;
 using AlraVio;
-using AlraVio.Components;
-using AlraVio.Elements;
-using AlraVio.Helpers;
-using AlraVio.Services;
 using DorleZo;
-using FenteTro.API.Model;
 using NorveVio.ViewModels.서비스.스마트미터링.KT.BLIDnt;
 using CommunityToolkit.Mvvm.Input;
-using SciChart.Charting.Common.Helpers;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -285,7 +273,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.UserManual, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
         }
 
         /// <summary>
@@ -401,7 +389,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"단말기 AS업체 설정현황: obj={obj}");
 
-                await Overlay.RequestMenu(MenuType.ASGranAutoSetRemoteUnit);
+                await Overlay.RequestMenu(MenuType.AS업체설정현황);
             }
             catch (Exception ex)
             {
@@ -430,7 +418,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"계량기 AS업체 설정현황: obj={obj}");
 
-                await Overlay.RequestMenu(MenuType.ASGranAutoSetMeterUnit);
+                await Overlay.RequestMenu(MenuType.AS업체설정현황_계량기);
             }
             catch (Exception ex)
             {

@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using System.Windows;
-using LanvoRix.Query.Filter;
-using EldaVio.Filter;
 using DorleZo;
 using NorveVio.viewModels.화면구분._060.유지관리.as접수처리;
 

@@ -658,11 +658,11 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
                 // 즐겨찾기화면으로 이동
                 _ = MainVM.RequestMenu(
-                    MenuType.즐겨찾기그룹관리팝업,
+                    MenuType.관심그룹,
                     null,
                     false,
                     null,
-                    MenuType.즐겨찾기그룹관리,
+                    MenuType.관심그룹,
                     removeItems);
             }
         }
@@ -726,7 +726,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                 if(s.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
                     await Overlay.RequestMenu(
-                        MenuType.수용가메모현황_팝업_미완,
+                        MenuType.수용가메모게시판_상세보기,
                         attachedData: s
                     );
                 }
@@ -741,7 +741,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                 if (s.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
                     await Overlay.RequestMenu(
-                    MenuType.수용가메모현황_팝업_미완,
+                    MenuType.수용가메모게시판_상세보기,
                         attachedData: s
                     );
                 }
@@ -988,7 +988,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             };
 
             await Overlay.RequestMenu(
-                MenuType.계량기현황_수용가별_일단위_사용량확인,
+                MenuType.수용가별종합정보,
                 attachedData: p
             );
         }
@@ -1065,7 +1065,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                 param.SuyonggaTotalInfoList = suyonggaResult;
 
                 await Overlay.RequestMenu(
-                    MenuType.수용가등록관리,
+                    MenuType.사업별수용가등록관리_신규등록,
                     attachedData: param
                 );
             }
@@ -1131,7 +1131,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     };
 
                     await Overlay.RequestMenu(
-                        MenuType.유지관리_AS상세_팝업,
+                        MenuType.AS요청게시판_상세,
                         attachedData: p
                     );
                 }
@@ -1140,7 +1140,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     if (IsDebugMode)
                     {
                         await Overlay.RequestMenu(
-                            MenuType.AS결과등록_테스트용_팝업,
+                            MenuType.AS결과_처리등록_연결안내,
                             attachedData: item
                         );
 
@@ -1151,7 +1151,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                         // The attached data is a tuple of the row list and the edit mode, so the
                         // popup opens in result-register mode.
                         await Overlay.RequestMenu(
-                            MenuType.유지관리_AS결과등록_팝업,
+                            MenuType.AS요청게시판_결과등록,
                             attachedData: (item, EditModeType.AsResultRegister)
                         );
                     }
@@ -1215,7 +1215,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                 };
 
                 await Overlay.RequestMenu(
-                    MenuType.유지관리_AS상세_팝업,
+                    MenuType.AS요청게시판_상세,
                     attachedData: p
                 );
             }
@@ -1364,7 +1364,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             LogUtil.AddLog($"단말기 AS업체 설정현황: obj={obj}");
 
             await Overlay.RequestMenu(
-                menuType: MenuType.단말기AS업체설정현황,
+                menuType: MenuType.AS업체설정현황,
                 attachedData: null
             );
         }
@@ -1392,7 +1392,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             LogUtil.AddLog($"계량기 AS업체 설정현황: obj={obj}");
 
             await Overlay.RequestMenu(
-                menuType: MenuType.계량기AS업체설정현황,
+                menuType: MenuType.AS업체설정현황_계량기,
                 attachedData: null
             );
         }
@@ -1421,7 +1421,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             LogUtil.AddLog($"통신이상 AS접수 자동설정: obj={obj}");
 
             await Overlay.RequestMenu(
-                menuType: MenuType.통신이상ASRegisterAutoSet,
+                menuType: MenuType.통신이상AS접수자동설정,
                 attachedData: null
             );
         }
@@ -1448,7 +1448,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             LogUtil.AddLog($"AS자동승인설정: obj={obj}");
 
             await Overlay.RequestMenu(
-                menuType: MenuType.ASGrantAutoSet,
+                menuType: MenuType.AS자동승인설정,
                 attachedData: null
             );
         }
@@ -1522,7 +1522,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                 {
                     var vm = new ASGrantViewModel(this);
                     await Overlay.RequestMenu(
-                        MenuType.AS승인_처리팝업,
+                        MenuType.AS요청승인,
                         viewModel: vm,
                         isModal: true,
                         attachedData: selItems
@@ -1534,7 +1534,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                 {
                     var vm = new ASRejectViewModel(this);
                     await Overlay.RequestMenu(
-                        MenuType.AS거절_입력팝업,
+                        MenuType.AS요청거절,
                         viewModel: vm,
                         isModal: true,
                         attachedData: selItems
@@ -2107,7 +2107,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             };
 
             await Overlay.RequestMenu(
-                MenuType.유지관리_AS상세_팝업,
+                MenuType.AS요청게시판_상세,
                 attachedData: p
             );
         }

@@ -207,7 +207,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"단말기 AS업체 설정현황: obj={obj}");
 
-                await this.Overlay.RequestMenu(MenuType.MENU_SETTING_MANUFACTURER_COMPANY_BYUNIT);
+                await this.Overlay.RequestMenu(MenuType.AS업체설정현황);
             }
             catch (Exception ex)
             {
@@ -233,7 +233,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"계량기 AS업체 설정현황: obj={obj}");
 
-                await this.Overlay.RequestMenu(MenuType.MENU_SETTING_MANUFACTURER_COMPANY_BYMETERUNIT);
+                await this.Overlay.RequestMenu(MenuType.AS업체설정현황_계량기);
             }
             catch (Exception ex)
             {
@@ -262,7 +262,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            this.Overlay.RequestMenu(MenuType.MENU_DETAIL_MANUAL, linkUrl: ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, linkUrl: ManualLinkUrl);
         }
         #endregion
 
@@ -416,7 +416,7 @@ namespace NorveVio
                             // The reload targets the current menu, the last accessed menu and the
                             // grant list screen. Distinct drops duplicates when these are the same
                             // screen, and a missing menu falls back to MENU_NONE.
-                            var msg = new DataReloadRequestMessageWithTarget<MenuType>([this.MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.MENU_NONE, this.MainVM.LastAccessMenuItem?.MenuID ?? MenuType.MENU_NONE, MenuType.MENU_MANAGEMENT_AFTER_SERVICE_GRANT].Distinct().ToList(), MenuType.MENU_MANAGEMENT_AFTER_SERVICE_GRANT_ACCEPT);
+                            var msg = new DataReloadRequestMessageWithTarget<MenuType>([this.MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, this.MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.유지관리종합정보_AS요청게시판].Distinct().ToList(), MenuType.AS요청승인);
                             this.MessagingService.SendMessage(msg);
                         }
                         else

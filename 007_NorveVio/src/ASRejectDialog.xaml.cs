@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using LanvoRix.Query.Filter;
-using EldaVio.Filter;
 using DorleZo;
 using NorveVio.viewModels.화면구분._060.유지관리.as접수처리;
 

@@ -2,7 +2,6 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using DorleZo;
-using DorleZo.Controls;
 
 using System.Collections.Generic;
 using System.Linq;
@@ -56,7 +55,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            this.Overlay.RequestMenu(MenuType.UtilityAsGrantMetering, null, false, null, default(MenuType), this.ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, default(MenuType), this.ManualLinkUrl);
         }
 
         public override void Ok(object obj)

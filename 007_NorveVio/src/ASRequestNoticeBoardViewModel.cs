@@ -441,9 +441,9 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
                         // Reload the current menu, the last accessed menu, this board and the
-                        // image popup. A missing menu item becomes MenuType.None, and Distinct
+                        // image popup. A missing menu item becomes MenuType.NONE, and Distinct
                         // keeps each target to one reload.
-                        DataReloadRequestMessageWithTarget<MenuType> reload_msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { this.MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.None, this.MainVM.LastAccessMenuItem?.MenuID ?? MenuType.None, MenuType.유지관리종합정보_AS요청게시판, MenuType.공통_ImageChangePopup }.Distinct().ToList(), MenuType.유지관리종합정보_AS요청게시판);
+                        DataReloadRequestMessageWithTarget<MenuType> reload_msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { this.MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, this.MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.유지관리종합정보_AS요청게시판, MenuType.관심그룹 }.Distinct().ToList(), MenuType.유지관리종합정보_AS요청게시판);
                         MessagingService.SendMessage(reload_msg);
                     }
                     else
@@ -478,7 +478,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
 
                 var param = bookmarkTargetItems;
-                MainVM.RequestMenu(MenuType.수용가관심그룹관리, null, false, null, MenuType.유지관리종합정보_AS요청게시판, param);
+                MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.유지관리종합정보_AS요청게시판, param);
             }
 
         }
@@ -543,7 +543,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 // The memo popup opens only when a valid memo exists. Otherwise a toast is shown
                 // and no popup opens.
                 if (checkedWork.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
-                    await this.Overlay.RequestMenu(MenuType.수용가메모팝업, param: checkedWork);
+                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: checkedWork);
                 else
                 {
                     this.MainVM.ToastAsync("등록된 메모가 없습니다!");
@@ -553,7 +553,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             if (obj is SuyonggaTotalInfoDtoViewModel targetItem)
             {
                 if (targetItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
-                    await this.Overlay.RequestMenu(MenuType.수용가메모팝업, param: targetItem);
+                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: targetItem);
                 else
                 {
                     this.MainVM.ToastAsync("등록된 메모가 없습니다!");
@@ -827,7 +827,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 // selected and the target screen must handle that.
                 regManagementVM.QueryFilterBySuyonggaVM.SelectedTargetProject = regManagementVM.QueryFilterBySuyonggaVM.TargetProjectList.FirstOrDefault();
                 regManagementVM.SuyonggaTotalInfoList = canRegisterItems;
-                await this.Overlay.RequestMenu(MenuType.사업별수용가등록관리, param: regManagementVM);
+                await this.Overlay.RequestMenu(MenuType.사업별수용가등록관리_신규등록, param: regManagementVM);
                 return;
             }
             this.MainVM.ToastAsync($"{Res.common_NoSelectedItems}");
@@ -990,7 +990,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 StartDate = mainParam.StartDate,
                 EndDate = mainParam.EndDate,
             };
-            await this.Overlay.RequestMenu(MenuType.수용가별일단위검침이력, param);
+            await this.Overlay.RequestMenu(MenuType.수용가별종합정보, param);
 
         }
         catch (Exception ex)
@@ -1050,18 +1050,18 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                     {
                         TargetSuyonggaInfoList = items,
                     };
-                    await this.Overlay.RequestMenu(MenuType.AS관리상세보기, param);
+                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, param);
                     return;
                 }
                 // Debug mode routes to the v2 result entry screen, which receives the items alone.
                 // Otherwise the item list is passed with Add mode.
                 if (this.IsDebugMode == true)
                 {
-                    await this.Overlay.RequestMenu(MenuType.AS결과등록v2, param: items);
+                    await this.Overlay.RequestMenu(MenuType.AS결과_처리등록_연결안내, param: items);
                 }
                 else
                 {
-                    await this.Overlay.RequestMenu(MenuType.AS결과등록, param: (items, EditModeType.Add)); //21-05-21 -메뉴명 변경 없이 메뉴ID만 변경으로 AS결과등록서버 최적화. 종전AS결과등록 기능테스트용
+                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_결과등록, param: (items, EditModeType.Add)); //21-05-21 -메뉴명 변경 없이 메뉴ID만 변경으로 AS결과등록서버 최적화. 종전AS결과등록 기능테스트용
                 }
                 return;
 
@@ -1119,7 +1119,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 {
                     TargetSuyonggaInfoList = items
                 };
-                await this.Overlay.RequestMenu(MenuType.AS관리상세보기, param);
+                await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, param);
                 return;
             }
             this.MainVM.ToastAsync($"{Res.common_NoSelectedItems}");
@@ -1218,7 +1218,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                     }
                     // After a successful delete, the current menu, the last menu and this board
                     // are told to reload. Duplicate targets are removed.
-                    var reload_msg = new DataReloadRequestMessageWithTarget<MenuType>(listTarget: new List<MenuType> { this.MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.None, this.MainVM.LastAccessMenuItem?.MenuID ?? MenuType.None, MenuType.유지관리종합정보_AS요청게시판 }.Distinct().ToList(), MenuType.유지관리종합정보_AS요청게시판);
+                    var reload_msg = new DataReloadRequestMessageWithTarget<MenuType>(listTarget: new List<MenuType> { this.MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, this.MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.유지관리종합정보_AS요청게시판 }.Distinct().ToList(), MenuType.유지관리종합정보_AS요청게시판);
                     this.MessagingService.SendMessage(reload_msg);
 
 
@@ -1647,7 +1647,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 TargetSuyonggaInfoList = param,
                 TargetSuyonggaInfo = row, //좌표생성 대상이 아닌 상세보기 기능
             };
-            await this.Overlay.RequestMenu(MenuType.AS관리상세보기, param: queryparam);
+            await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, param: queryparam);
         }
     }
 

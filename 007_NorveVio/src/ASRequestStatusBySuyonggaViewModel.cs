@@ -7,7 +7,6 @@ using ObvoTo;
 using DorleZo;
 using FenteTro;
 using CommunityToolkit.Mvvm.Input;
-using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -517,7 +516,7 @@ namespace NorveVio
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
                             //메시지 호출
-                            DataReloadRequestMessageWithTarget<MenuType> message = new(new List<MenuType>() { MenuType.WG0110W, MenuType.WF0115P, }.Distinct().ToList(), MenuType.WG0110W);
+                            DataReloadRequestMessageWithTarget<MenuType> message = new(new List<MenuType>() { MenuType.수용가별종합정보_AS요청현황, MenuType.관심그룹, }.Distinct().ToList(), MenuType.수용가별종합정보_AS요청현황);
                             MessagingService.SendMessage(message);
                         }
                         else // runResult.IsSuccess == false
@@ -547,7 +546,7 @@ namespace NorveVio
                         {
                             LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookMarkTargetItemCount}");
 
-                            _ = MainVM.RequestMenu(MenuType.WPopFavoriteSuyongListEntry, null, false, null, MenuType.WG0110W, bookmarkTargetItems);
+                            _ = MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.수용가별종합정보_AS요청현황, bookmarkTargetItems);
                         }
                         else
                         {
@@ -622,7 +621,7 @@ namespace NorveVio
                     // toast reports that there is no memo.
                     if (target.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await base.Overlay.RequestMenu(MenuType.WMemoListDetailView, null, false, null, MenuType.NONE, target); ;
+                        await base.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, target); ;
                     }
                     else
                     {
@@ -634,7 +633,7 @@ namespace NorveVio
                 {
                     if (selectedItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await base.Overlay.RequestMenu(MenuType.WMemoListDetailView, null, false, null, MenuType.NONE, selectedItem); ;
+                        await base.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, selectedItem); ;
                     }
                     else
                     {
@@ -701,7 +700,7 @@ namespace NorveVio
                                     // follows the column selector.
                                     dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                 }
-                                ExcelConvertManager.FixColumnAdd(MenuType.WG0110W, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.수용가별종합정보_AS요청현황, dic, row);
                                 dics.Add(dic);
                             };
                         });
@@ -757,7 +756,7 @@ namespace NorveVio
                                             {
                                                 dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                             }
-                                            ExcelConvertManager.FixColumnAdd(MenuType.WG0110W, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.수용가별종합정보_AS요청현황, dic, row);
                                             // This branch appends to the field, not to a local
                                             // list. The field is reset to a new list at the start
                                             // of the export, so rows from an earlier export are
@@ -906,7 +905,7 @@ namespace NorveVio
 
 
                 await base.Overlay.RequestMenu(
-                    MenuType.WI0302P,
+                    MenuType.수용가별종합정보,
                     null,
                     false,
                     null,
@@ -937,7 +936,7 @@ namespace NorveVio
                 if (QueryParameterVM.SelectedSuyongga != null)
                 {
                     List<SuyonggaTotalInfoDtoViewModel> selectedTargtItems = new List<SuyonggaTotalInfoDtoViewModel>() { QueryParameterVM.SelectedSuyongga };
-                    await base.Overlay.RequestMenu(MenuType.WF0121P, null, false, null, MenuType.NONE, (selectedTargtItems, EditModeType.ADD));
+                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (selectedTargtItems, EditModeType.ADD));
 
                 }
                 else
@@ -973,7 +972,7 @@ namespace NorveVio
                 if (QueryParameterVM.SelectedSuyongga != null)
                 {
                     List<SuyonggaTotalInfoDtoViewModel> selectedTargtItems = new List<SuyonggaTotalInfoDtoViewModel>() { QueryParameterVM.SelectedSuyongga };
-                    await base.Overlay.RequestMenu(MenuType.WF0124P, null, false, null, MenuType.NONE, (selectedTargtItems, EditModeType.ADD));
+                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (selectedTargtItems, EditModeType.ADD));
 
                 }
                 else
@@ -1042,7 +1041,7 @@ namespace NorveVio
                             {
                                 TargetSuyonggaInfoList = checkedItems
                             };
-                        await base.Overlay.RequestMenu(MenuType.WF0123P, null, false, null, MenuType.NONE, resultListQueryParam);
+                        await base.Overlay.RequestMenu(MenuType.AS요청게시판_상세, null, false, null, MenuType.NONE, resultListQueryParam);
 
                     }
                     else
@@ -1050,11 +1049,11 @@ namespace NorveVio
                         // In debug mode the test screen opens in place of the result entry form.
                         if (this.IsDebugMode)
                         {
-                            await base.Overlay.RequestMenu(MenuType.WBasickarmTestUi, null, false, null, MenuType.NONE, checkedItems);
+                            await base.Overlay.RequestMenu(MenuType.AS요청게시판_결과등록, null, false, null, MenuType.NONE, checkedItems);
                         }
                         else
                         {
-                            await base.Overlay.RequestMenu(MenuType.WF0122P, null, false, null, MenuType.NONE, (checkedItems, EditModeType.ADD));
+                            await base.Overlay.RequestMenu(MenuType.AS요청게시판_결과등록, null, false, null, MenuType.NONE, (checkedItems, EditModeType.ADD));
                         }
                     }
                 }
@@ -1121,7 +1120,7 @@ namespace NorveVio
                         {
                             TargetSuyonggaInfoList = checkedItems
                         };
-                    await base.Overlay.RequestMenu(MenuType.WF0123P, null, false, null, MenuType.NONE, resultListQueryParam);
+                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_상세, null, false, null, MenuType.NONE, resultListQueryParam);
                 }
                 else
                 {
@@ -1255,7 +1254,7 @@ namespace NorveVio
                             else
                             {
                                 //메시지 호출
-                                DataReloadRequestMessageWithTarget<MenuType> message = new(new List<MenuType>() { MenuType.WG0100W }.Distinct().ToList(), MenuType.WG0110W);
+                                DataReloadRequestMessageWithTarget<MenuType> message = new(new List<MenuType>() { MenuType.유지관리종합정보_AS요청게시판 }.Distinct().ToList(), MenuType.수용가별종합정보_AS요청현황);
                                 base.MessagingService.SendMessage(message);
                             }
 
@@ -1360,7 +1359,7 @@ namespace NorveVio
                     if (message != null)
                     {
                         //필터링 조건 확인 - 타겟 메뉴 타입 등
-                        if (message.TargetList.Contains(MenuType.WG0110W))
+                        if (message.TargetList.Contains(MenuType.수용가별종합정보_AS요청현황))
                         {
                             LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={base.ClassInstanceID}");
                             await ReLoadAsync();
@@ -1378,7 +1377,7 @@ namespace NorveVio
                         IEnumerable<MenuType> targetMenus = message.TargetMenus;
                         IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedItems = message.Items;
 
-                        if (targetMenus.Contains(MenuType.WG0110W))
+                        if (targetMenus.Contains(MenuType.수용가별종합정보_AS요청현황))
                         {
                             LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={base.ClassInstanceID}");
                         }

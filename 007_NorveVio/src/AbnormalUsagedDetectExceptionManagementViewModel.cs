@@ -8,7 +8,6 @@ using JalbeNex;
 using DorleZo;
 using FenteTro;
 using CommunityToolkit.Mvvm.Input;
-using DevExpress.Xpf.Bars;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -416,7 +415,7 @@ namespace NorveVio
                             {
                                 Dictionary<string, string> newrow = new Dictionary<string, string>();
 
-                                ExcelConvertManager.FixColumnAdd(MenuType.AbnormalUsagedDetectExceptionManagement, newrow, item);
+                                ExcelConvertManager.FixColumnAdd(MenuType.이상사용량감지예외관리, newrow, item);
                                 dics.Add(newrow);
 
                             }
@@ -483,7 +482,7 @@ namespace NorveVio
                                         {
                                             Dictionary<string, string> newrow = new Dictionary<string, string>();
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.AbnormalUsagedDetectExceptionManagement, newrow, item);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.이상사용량감지예외관리, newrow, item);
                                             dics.Add(newrow);
                                         }
                                     });
@@ -661,7 +660,7 @@ namespace NorveVio
                             // After a successful release, a reload message is sent that targets
                             // this menu. The handler in InitMessaging picks it up and reloads this
                             // screen and any other open instance of it.
-                            var reload = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.AbnormalUsagedDetectExceptionManagement }.Distinct().ToList(), MenuType.AbnormalUsagedDetectExceptionManagement);
+                            var reload = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.이상사용량감지예외관리 }.Distinct().ToList(), MenuType.이상사용량감지예외관리);
                             MessagingService.SendMessage(reload);
                         }
                         else
@@ -716,7 +715,7 @@ namespace NorveVio
 
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", src: LogSrcType.ViewModel);
 
-                            var reload = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.AbnormalUsagedDetectExceptionManagement }.Distinct().ToList(), MenuType.AbnormalUsagedDetectExceptionManagement);
+                            var reload = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.이상사용량감지예외관리 }.Distinct().ToList(), MenuType.이상사용량감지예외관리);
                             MessagingService.SendMessage(reload);
                         }
                         else
@@ -806,11 +805,11 @@ namespace NorveVio
                     // nothing.
                     if (SettingType == SettingType.DefaultSetting)
                     {
-                        await Overlay.RequestMenu(MenuType.NewAbnormalUsagedDetectException, parameter: paramdto);
+                        await Overlay.RequestMenu(MenuType.이상사용량감지예외등록, parameter: paramdto);
                     }
                     else if (SettingType == SettingType.MultiSetting)
                     {
-                        await Overlay.RequestMenu(MenuType.NewAbnormalUsagedDetectExceptionMultiSetting, parameter: paramdto);
+                        await Overlay.RequestMenu(MenuType.이상사용량감지예외등록, parameter: paramdto);
                     }
                     else
                     {
@@ -843,7 +842,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay!.RequestMenu(MenuType.OpenUrl, url: ManualLinkUrl);
+            Overlay!.RequestMenu(MenuType.MANUAL_WEB, url: ManualLinkUrl);
         }
 
         public override void InitiaizeVM([CallerMemberName] string caller = "")
@@ -930,7 +929,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", src: LogSrcType.ViewModel);
                 // Only reload messages whose target list includes this menu trigger a reload.
                 // Messages for other menus are ignored.
-                if (message != null && message.TargetList.Contains(MenuType.AbnormalUsagedDetectExceptionManagement))
+                if (message != null && message.TargetList.Contains(MenuType.이상사용량감지예외관리))
                 {
                     await ReLoadAsync();
                 }

@@ -1,12 +1,5 @@
 using AutoUpdaterDotNET;
-using LanvoRix.Common;
-using LanvoRix.Models;
-using BelraRia.Controls;
-using FensaTia.Common;
-using EldaVio.Requests;
-using EldaVio.Responses;
 using MelvaNex = EldaVio.Portal;
-using AlraVio.Common;
 using DorleZo;
 using System.ComponentModel;
 using static NorveVio.MainWindow;

@@ -1,12 +1,5 @@
 using AutoUpdaterDotNET;
-using LanvoRix.Common;
-using LanvoRix.Models;
-using LanvoRix.ViewModels;
-using FensaTia.Common;
 using EldaVio;
-using EldaVio.Dtos.Condition;
-using EldaVio.Requests;
-using EldaVio.Responses;
 using DorleZo;
 using System.ComponentModel;
 using static NorveVio.MainWindow;

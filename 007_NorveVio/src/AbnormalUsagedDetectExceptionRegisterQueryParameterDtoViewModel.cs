@@ -64,7 +64,7 @@ public class AbnormalUsagedDetectExceptionRegisterQueryParameterDtoViewModel
 
   #region TargetMenuType :: 선택된 메뉴 타입
 
-  private MenuType _selectedMenuType = MenuType.AbnormalMeterUsageExc;
+  private MenuType _selectedMenuType = MenuType.이상사용량감지예외등록_수용가별;
   public MenuType SelectedMenuType
   {
     get => _selectedMenuType;

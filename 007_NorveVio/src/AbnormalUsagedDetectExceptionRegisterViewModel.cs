@@ -2,20 +2,14 @@
 #pragma warning disable IDE0008, IDE0017
 using AutoUpdaterDotNET;
 using LanvoRix;
-using BelraRia.Models;
-using BelraRia.Services;
-using BelraRia.ViewModels;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.StaticValues;
 using MelvaNex;
 using PellaRen;
-using ObvoTo.Options;
 using DorleZo;
 using NorveVio.ViewModels.화면구분._020.수용가관리;
 using CommunityToolkit.Mvvm.Input;
-using Microsoft.Extensions.DependencyInjection;
 using Microsoft.VisualBasic;
 using System;
 using System.Collections;
@@ -252,7 +246,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
     /// <inheritdoc />
     public override void OnManualView(object obj) {
         base.OnManualView(obj);
-        Overlay.RequestMenu(MenuType.UM500_Help, null, false, null, default, ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, default, ManualLinkUrl);
     }
     #endregion
 
@@ -390,7 +384,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             // The current customer list is passed as it stands. Changes made in that view are not
             // read back into this dialog.
             svm.SuyonggaTotalInfoListVM.LoadData(data, false, true, false);
-            MainVM.RequestMenu(MenuType.Suyonggakwalli, svm);
+            MainVM.RequestMenu(MenuType.수용가검색결과, svm);
         }
         catch (Exception ex) {
             LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", caller: "OnShowSuyonggaList", type: LogType.Error);
@@ -671,7 +665,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
 
                 // The menu type decides the setting type and which target lists are sent. Any
                 // other menu type aborts the save with an exception.
-                if (SelectedMenuType == MenuType.IM100_AbnormalUsageDetectionBySuygongaExceptionRegistration) {
+                if (SelectedMenuType == MenuType.이상사용량감지예외등록_수용가별) {
                     save.AbnormalUsageCriteriaItemExcept.SettingType = SettingType.ExceptionBySuyongga;
 
                     // A customer-based exception needs at least one selected customer row.
@@ -688,7 +682,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                     // The selected rows become the list that is saved, copied with ToList.
                     save.AbnormalUsageCriteriaItemBySuyonggaList = save.AbnormalUsageCriteriaItemBySuyonggaSelectedList.ToList();
                 }
-                else if (SelectedMenuType == MenuType.IM110_AbnormalUsageDetectionByBusinessSectorCaliperExceptionRegistration) {
+                else if (SelectedMenuType == MenuType.이상사용량감지예외등록_업종_구경별) {
                     save.AbnormalUsageCriteriaItemExcept.SettingType = SettingType.ExceptionByBusinessSectorOrCaliber;
 
 
@@ -773,8 +767,8 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                         // Asks the exception management menu to reload, targeting the exception
                         // list view, so the new or changed entry shows there.
                         var dataReloadMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() {
-                            MenuType.IM090_AbnormalUsageDetectionExceptionManagement
-                        }.Distinct().ToList(), MenuType.IM095_AbnormalUsageDetectionExceptionList);
+                            MenuType.이상사용량감지예외관리
+                        }.Distinct().ToList(), MenuType.이상사용량감지예외관리);
 
                         MessagingService.SendMessage(dataReloadMessage);
                     }
@@ -1028,7 +1022,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                 SelectedMeterCaliberInfoList.AddRange(QueryParameterVM.MeterCaliberInfoList.ToList());
             }
 
-            if (param.SelectedMenuType == MenuType.IM100_AbnormalUsageDetectionBySuygongaExceptionRegistration) {
+            if (param.SelectedMenuType == MenuType.이상사용량감지예외등록_수용가별) {
                 if (SuyonggaTotalInfoList.IsNullOrEmpty()) {
                     (this.ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!");
                 }
@@ -1138,7 +1132,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
         var anomalyDetectedCriteriaSettingKey = queryParameterVM.AbnormalUsageCriteriaItemExcept.AbnormalThresSettingExceptKey;
         var anomalyDetectedCriteriaSettingKeyOld = queryParameterVM.AbnormalUsageCriteriaItemExcept.AbnormalThresSettingExceptKeyOld;
 
-        if (selectedMenuType == MenuType.IM100_AbnormalUsageDetectionBySuygongaExceptionRegistration) {
+        if (selectedMenuType == MenuType.이상사용량감지예외등록_수용가별) {
             // For the customer menu, an empty old key means a new entry and keeps the current key.
             // Otherwise the old key is restored on the header and on every child list, so the save
             // updates the same record.
@@ -1184,7 +1178,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                 AsNew = QueryParameterVM.AsNew;
             }
         }
-        else if (selectedMenuType == MenuType.IM110_AbnormalUsageDetectionByBusinessSectorCaliperExceptionRegistration) {
+        else if (selectedMenuType == MenuType.이상사용량감지예외등록_업종_구경별) {
             var initNew = false;
 
             // For the sector/caliber menu, an empty selection on both lists is treated as a fresh

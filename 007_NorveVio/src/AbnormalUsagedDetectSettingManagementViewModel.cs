@@ -315,7 +315,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.웹문서_ETC_이상사용량감지기준, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
         }
 
         /// <summary>
@@ -524,8 +524,8 @@ namespace NorveVio
 
                         // Sent to this same menu, so this screen and any other open copy of it
                         // reload through ReLoadAsync.
-                        var message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.화면_060_유지관리_이상사용량감지기준설정관리 }.Distinct().ToList(),
-                            MenuType.화면_060_유지관리_이상사용량감지기준설정관리);
+                        var message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.이상사용량감지기준설정관리 }.Distinct().ToList(),
+                            MenuType.이상사용량감지기준설정관리);
                         base.MessagingService.SendMessage(message);
                     }
                     else
@@ -647,7 +647,7 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
-                    if ((message != null) && message.TargetList.Contains(MenuType.화면_060_유지관리_이상사용량감지기준설정관리))
+                    if ((message != null) && message.TargetList.Contains(MenuType.이상사용량감지기준설정관리))
                     {
                         await ReLoadAsync();
                     }
@@ -664,7 +664,7 @@ namespace NorveVio
                         var targets = message.TargetMenus;
                         var items = message.Items;
 
-                        if (targets.Contains(MenuType.화면_060_유지관리_이상사용량감지기준설정관리))
+                        if (targets.Contains(MenuType.이상사용량감지기준설정관리))
                         {
                         }
                     }

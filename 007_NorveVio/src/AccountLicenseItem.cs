@@ -6,8 +6,6 @@ using EldaVio;
 using MelvaNex;
 using PellaRen;
 using FenteTro;
-using NorveVio.SmartMetering.Web;
-using CommuModSmartMeteringApiFactory;
 using static NorveVio.SettingControl;
 
 namespace NorveVio;

@@ -27,7 +27,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Xaml;
 using System.Xml.Serialization;
-using NorveVio.Models;
 using System.Runtime;
 using System.Runtime.CompilerServices;
 
@@ -872,7 +871,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            this.Overlay.RequestMenu(MenuType.EXT_SUB_MANUAL_VIEW, null, false, null, MenuType.NONE, this.ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, this.ManualLinkUrl);
         }
 
         #endregion
@@ -924,7 +923,7 @@ namespace NorveVio
                         }
 
                         // The whole target list goes to the result screen in NEW mode.
-                        await Overlay.RequestMenu(MenuType.MENU_MENU_0602_999999_Group_060200_AfterServiceResult, null,
+                        await Overlay.RequestMenu(MenuType.AS요청게시판_결과등록, null,
                             false, null, MenuType.NONE, (TargetSuyonggaInfoList, EditModeType.NEW));
                     }
                     else
@@ -985,7 +984,7 @@ namespace NorveVio
                                 MngType = remoteUnitBasicMngType,
                             };
 
-                        await Overlay.RequestMenu(MenuType.EXT_SUB_REMOTE_UNIT_INSTALL_INFO_MANAGEMENT, null,
+                        await Overlay.RequestMenu(MenuType.단말기설치정보, null,
                             false, null, MenuType.NONE, remoteUnitInstallInfomationManagementQueryParameter);
                     }
                     else
@@ -1043,7 +1042,7 @@ namespace NorveVio
                                 SuyonggaTotalInfo = suyongga,
                             };
 
-                        await Overlay.RequestMenu(MenuType.EXT_SUB_METERUNIT_WORK_INFO_MANAGEMENT, null,
+                        await Overlay.RequestMenu(MenuType.계량기_작업정보, null,
                             false, null, MenuType.NONE, meterUnitWorkInfoManagementQueryParameter);
                     }
                     else
@@ -1133,7 +1132,7 @@ namespace NorveVio
                                 EditMode = EditModeType.NEW
                             };
 
-                        await Overlay.RequestMenu(MenuType.EXT_SUB_METERUNIT_FACILITY_WORK_REGISTER, null,
+                        await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, null,
                             false, null, MenuType.NONE, meterUnitFacilityWorkQp);
                     }
                     else
@@ -1184,7 +1183,7 @@ namespace NorveVio
                     var targetSuyonggaInfo = TargetSuyonggaInfoList.FirstOrDefault();
                     if (targetSuyonggaInfo != null)
                     {
-                        await Overlay.RequestMenu(MenuType.EXT_SUB_SUYONGA_COMM_TEST, null,
+                        await Overlay.RequestMenu(MenuType.통신시험, null,
                             false, null, MenuType.NONE, targetSuyonggaInfo);
                     }
                     else
@@ -1281,8 +1280,8 @@ namespace NorveVio
                                 //ViewModel 다시 불러오기
                                 var reloadData = new DataReloadRequestMessageWithTarget<MenuType>(targetViewList: new List<MenuType>
                                 {
-                                    MenuType.MENU_MENU_0602_999999_Group_060200_AfterServiceResultRouting
-                                }.Distinct().ToList(), MenuType.MENU_MENU_0602_999999_Group_060200_AfterServiceResult);
+                                    MenuType.AS결과_처리등록_연결안내
+                                }.Distinct().ToList(), MenuType.AS요청게시판_결과등록);
                                 MessagingService.SendMessage(reloadData);
                             }
                             else
@@ -1548,9 +1547,9 @@ namespace NorveVio
                             //ViewModel 다시 불러오기
                             var reloadData = new DataReloadRequestMessageWithTarget<MenuType>(targetViewList: new List<MenuType>
                             {
-                                MenuType.MENU_MENU_0602_999999_Group_060200_AfterServiceResultRouting,
-                                MenuType.MENU_MENU_0602_999999_Group_060200_AfterServiceMgmt
-                            }.Distinct().ToList(), MenuType.MENU_MENU_0602_999999_Group_060200_AfterServiceResult);
+                                MenuType.AS결과_처리등록_연결안내,
+                                MenuType.유지관리종합정보_AS요청게시판
+                            }.Distinct().ToList(), MenuType.AS요청게시판_결과등록);
                             MessagingService.SendMessage(reloadData);
                         }
                         else

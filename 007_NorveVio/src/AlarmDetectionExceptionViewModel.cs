@@ -99,7 +99,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 #pragma warning disable CS0612 // 만료된 형식 또는 멤버입니다.
-            Overlay.RequestMenu(MenuType.MenuHelpFile, linkParam: ManualLinkUrl, caller: nameof(OnManualView));
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, linkParam: ManualLinkUrl, caller: nameof(OnManualView));
 #pragma warning restore CS0612 // 만료된 형식 또는 멤버입니다.
         }
 
@@ -201,7 +201,7 @@ namespace NorveVio
 
                             // Only the exception list screen is told to reload, with this register
                             // screen named as the sender.
-                            DataReloadRequestMessageWithTarget<MenuType> reCreateTreeMessage = new(new List<MenuType> { MenuType.AlarmDetectionExceptionList }.Distinct().ToList(), MenuType.AlarmDetectionExceptionRegister);
+                            DataReloadRequestMessageWithTarget<MenuType> reCreateTreeMessage = new(new List<MenuType> { MenuType.경보감지_대상관리 }.Distinct().ToList(), MenuType.경보감지_제외등록);
                             MessagingService!.SendMessage(reCreateTreeMessage);
                         }
                         else

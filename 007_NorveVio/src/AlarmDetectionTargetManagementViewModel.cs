@@ -6,11 +6,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using LanvoRix;
 using FensaTia;
-using FensaTia.Messages;
-using FensaTia.Messaging;
 using EldaVio;
 using DorleZo;
-using DorleZo.MainWindow;
 using FenteTro;
 using NorveVio.Localization;
 using CommunityToolkit.Mvvm.Input;
@@ -321,7 +318,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
     public override void OnManualView(object obj)
     {
         base.OnManualView(obj);
-        _ = Overlay.RequestMenu(MenuType.사용자매뉴얼, tableData: ManualLinkUrl);
+        _ = Overlay.RequestMenu(MenuType.MANUAL_WEB, tableData: ManualLinkUrl);
     }
 
     #region Landing Commands
@@ -396,7 +393,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
 
                         // Reloads both this screen and the bookmark group screen, since both show
                         // group membership.
-                        var doneMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.경보감시대상관리, MenuType.즐겨찾기그룹관리 }.Distinct().ToList(), MenuType.경보감시대상관리);
+                        var doneMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.경보감지_대상관리, MenuType.관심그룹 }.Distinct().ToList(), MenuType.경보감지_대상관리);
 
                         MessagingService.SendMessage(doneMessage);
                     }
@@ -424,7 +421,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
 
-                    _ = MainVM.RequestMenu(MenuType.즐겨찾기그룹조회_그룹추가, null, false, null, MenuType.경보감시대상관리, bookmarkTargetItems);
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.경보감지_대상관리, bookmarkTargetItems);
                 }
             }
 
@@ -477,7 +474,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                 {
                     var suyong = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                     if (suyong.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
-                        await Overlay.RequestMenu(MenuType.수용メモレイヤー, tableData: suyong, callerName: nameof(OnShowMemo));
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, tableData: suyong, callerName: nameof(OnShowMemo));
                     else
                         Overlay.ToastAsync($"등록된 메모가 없습니다!");
                 }
@@ -485,7 +482,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
             else if (obj is SuyonggaTotalInfoDtoViewModel suyongga)
             {
                 if (suyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
-                    await Overlay.RequestMenu(MenuType.수용メモレイヤー, tableData: suyongga, callerName: nameof(OnShowMemo));
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, tableData: suyongga, callerName: nameof(OnShowMemo));
                 else
                     Overlay.ToastAsync($"등록된 메모가 없습니다!");
             }
@@ -553,7 +550,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                                 // are added next regardless of the selection.
                                 tempDir.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                             }
-                            ExcelConvertManager.FixColumnAdd(MenuType.경보감시대상관리, tempDir, row);
+                            ExcelConvertManager.FixColumnAdd(MenuType.경보감지_대상관리, tempDir, row);
 
                             dics.Add(tempDir);//표시되는 계측데이터 리스트
                         }
@@ -614,7 +611,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                                         {
                                             tempDir.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                         }
-                                        ExcelConvertManager.FixColumnAdd(MenuType.경보감시대상관리, tempDir, row);
+                                        ExcelConvertManager.FixColumnAdd(MenuType.경보감지_대상관리, tempDir, row);
 
                                         dics.Add(tempDir);//표시되는 계측데이터 리스트
                                     }
@@ -704,7 +701,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                 // The tuple of items and edit mode is what the AS request screen receives as
                 // tableData.
                 var asType = EditModeType.Edit;
-                await Overlay.RequestMenu(MenuType.AS요청내역_등록, tableData: (s, asType), callerName: nameof(OnProcessAS));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, tableData: (s, asType), callerName: nameof(OnProcessAS));
             }
             else
             {
@@ -769,7 +766,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                         var successList = result.ResultData;
                         LogUtil.AddLog($"successList={successList.Count()}");
 
-                        var doneMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.경보감시대상관리 }.Distinct().ToList(), MenuType.경보감시대상관리);
+                        var doneMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.경보감지_대상관리 }.Distinct().ToList(), MenuType.경보감지_대상관리);
 
                         MessagingService.SendMessage(doneMessage);
                     }
@@ -849,7 +846,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
             LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
             if (message != null)
             {
-                if (message.TargetList.Contains(MenuType.경보감시대상관리))
+                if (message.TargetList.Contains(MenuType.경보감지_대상관리))
                 {
                     await ReLoadAsync();
                 }

@@ -1187,8 +1187,8 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
 
                         // 수용가 목록을 다시 쿼리해야 하고 + 관심그룹 컨트롤 뷰모델 값도 갱신해야 한다!!
                         var reQueryExecute = new DataReloadRequestMessageWithTarget<MenuType>(
-                            new List<MenuType>() { MenuType.Menu060_NA037, MenuType.Menu060_NA015 }.Distinct().ToList(),
-                            MenuType.Menu060_NA082);
+                            new List<MenuType>() { MenuType.수용가별종합정보_경보_이상_알람, MenuType.관심그룹 }.Distinct().ToList(),
+                            MenuType.수용가별종합정보_경보_이상_알람);
                         MessagingService.SendMessage(reQueryExecute);
                     }
                     else
@@ -1216,7 +1216,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
 
                     // 관심그룹 등록/삭제 진행하도록 팝업 메뉴 요청
-                    MainVM.RequestMenu(MenuType.Menu060_NA036, null, false, null, MenuType.Menu060_NA037, bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.수용가별종합정보_경보_이상_알람, bookmarkTargetItems);
 
                 }
             }
@@ -1257,7 +1257,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 //선택된 수용가 메모 정보가 있는지 확인
                 if (suyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
-                    await Overlay.RequestMenu(MenuType.Menu060_NA033, targetItems: suyonggaInfo);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetItems: suyonggaInfo);
                 }
                 else
                 {
@@ -1329,7 +1329,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                         foreach (var tce in SuyonggaTotalInfoListVM.Items.Select(c => c.Payload))
                         {
                             Dictionary<string, string> dic = [];
-                            ExcelConvertManager.FixColumnAdd(MenuType.Menu060_NA037, dic, tce);
+                            ExcelConvertManager.FixColumnAdd(MenuType.수용가별종합정보_경보_이상_알람, dic, tce);
                             list.Add(dic);
                         }
                         // Rows are sorted by the value of the first column the converter added, as
@@ -1464,7 +1464,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                     }
 
                     //경보제외 등록 팝업창 요청
-                    await Overlay.RequestMenu(MenuType.Menu060_NA026, targetItems: alertExcludeRegisterDtoViewModel);
+                    await Overlay.RequestMenu(MenuType.경보감지_제외등록, targetItems: alertExcludeRegisterDtoViewModel);
                 }
                 else
                 {
@@ -1519,7 +1519,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 var vmParam = new AbnormalUsagedDetectExceptionRegisterQueryParameterDtoViewModel(this);
                 if (selectedSuyonggaInfos.IsNullOrEmpty())
                 {
-                    await Overlay.RequestMenu(MenuType.Menu060_NA031, targetItems: vmParam);
+                    await Overlay.RequestMenu(MenuType.이상사용량감지예외등록, targetItems: vmParam);
                     return;
                 }
                 // 선택된 수용가의 갯수가 1개 이상일 수 있으므로 완전 동일한 수용가가 있는 경우도 고려하여 
@@ -1535,7 +1535,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 vmParam.SuyonggaTotalInfoList = distSeletedSuyonggaList.ToList();
 
                 //이상예외 등록 팝업창 요청
-                await Overlay.RequestMenu(MenuType.Menu060_NA025, targetItems: vmParam);
+                await Overlay.RequestMenu(MenuType.이상사용량감지예외등록, targetItems: vmParam);
                 return;
             }
             else
@@ -1583,7 +1583,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 List<SuyonggaTotalInfoDtoViewModel> suyonggaInfos = [QueryParameterVM.SelectedSuyongga];
 
                 //메모 등록 팝업창 요청
-                await Overlay.RequestMenu(MenuType.Menu060_NA034, targetItems: suyonggaInfos);
+                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, targetItems: suyonggaInfos);
             }
             else
             {
@@ -1628,7 +1628,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
             {
                 var suyonggaInfo = QueryParameterVM.SelectedSuyongga;
 
-                await Overlay.RequestMenu(MenuType.Menu061_NA006, this, targetItems: suyonggaInfo);
+                await Overlay.RequestMenu(MenuType.통신원본분석, this, targetItems: suyonggaInfo);
             }
             else
             {
@@ -1671,7 +1671,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
             {
                 List<SuyonggaTotalInfoDtoViewModel> suyonggaInfos = [QueryParameterVM.SelectedSuyongga];
 
-                await Overlay.RequestMenu(MenuType.Menu043_A002, targetItems: (TargetItems: suyonggaInfos, AsMode: EditModeType.Create));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, targetItems: (TargetItems: suyonggaInfos, AsMode: EditModeType.Create));
             }
             else
             {
@@ -1714,7 +1714,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
             {
                 List<SuyonggaTotalInfoDtoViewModel> suyonggaInfos = [QueryParameterVM.SelectedSuyongga];
 
-                await Overlay.RequestMenu(MenuType.Menu043_A005, targetItems: (TargetItems: suyonggaInfos, AsMode: EditModeType.Create));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, targetItems: (TargetItems: suyonggaInfos, AsMode: EditModeType.Create));
             }
             else
             {
@@ -1795,7 +1795,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                     OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
                 };
                 // messageToParent lets the confirm screen report back to this screen.
-                await Overlay.RequestMenu(MenuType.Menu060_NA039, vm, messageToParent: true, targetItems: checkedSuyonggaInfos);
+                await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, messageToParent: true, targetItems: checkedSuyonggaInfos);
 
                 // vm is the dialog's own view model, so after the await it holds the operator's
                 // choice. IsOk reports the confirmed target list; any other outcome is only
@@ -1855,7 +1855,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 {
                     OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
                 };
-                await Overlay.RequestMenu(MenuType.Menu060_NA040, vm, messageToParent: true, targetItems: checkedSuyonggaInfos);
+                await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, messageToParent: true, targetItems: checkedSuyonggaInfos);
 
                 if (vm != null)
                 {
@@ -1912,7 +1912,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 {
                     OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")"
                 };
-                await Overlay.RequestMenu(MenuType.Menu060_NA038, vm, messageToParent: true, targetItems: checkedSuyonggaInfos);
+                await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, messageToParent: true, targetItems: checkedSuyonggaInfos);
 
                 if (vm != null)
                 {
@@ -2011,7 +2011,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 EndDate = currentFilter.EndDate
             };
 
-            await Overlay.RequestMenu(MenuType.Menu060_NA029, targetItems: vm);
+            await Overlay.RequestMenu(MenuType.수용가별종합정보, targetItems: vm);
             
         }
         catch (Exception e)
@@ -2038,7 +2038,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
             LogUtil.AddLog($"경보감시 제외대상 관리: obj={obj}");
 
 
-            await Overlay.RequestMenu(MenuType.Menu060_NA027);
+            await Overlay.RequestMenu(MenuType.경보감지_대상관리);
         }
         catch (Exception e)
         {
@@ -2063,7 +2063,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
 
             LogUtil.AddLog($"이상 사용량 감지 예외관리 : obj={obj}");
 
-            await Overlay.RequestMenu(MenuType.Menu060_NA022);
+            await Overlay.RequestMenu(MenuType.이상사용량감지예외관리);
         }
         catch (Exception e)
         {
@@ -2088,7 +2088,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
 
             LogUtil.AddLog($"이상 사용량 감지기준 설정관리  : obj={obj}");
 
-            await Overlay.RequestMenu(MenuType.Menu060_NA021);
+            await Overlay.RequestMenu(MenuType.이상사용량감지기준설정관리);
         }
         catch (Exception e)
         {
@@ -2121,7 +2121,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
 
             if (obj is SuyonggaTotalInfoDtoViewModel selectedSuyongga)
             {
-                var menuType = MenuType.Menu060_NA021;
+                var menuType = MenuType.이상사용량감지기준설정관리;
                 var vm = new AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel(null);
                                 
 
@@ -2179,10 +2179,10 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 switch (selectedSuyongga.AlertAbnormalAlarmStatusSettingTypeDetail)
                 {
                     case SettingTypeDetail.사용량:
-                        menuType = MenuType.Menu060_NA021;
+                        menuType = MenuType.이상사용량감지기준설정관리;
                         break;
                     case SettingTypeDetail.지침:
-                        menuType = MenuType.Menu060_NA022;
+                        menuType = MenuType.이상사용량감지예외관리;
                         // This dereferences queryFilter, so every case except 사용량 and default
                         // relies on CurrentQueryFilterItem being a
                         // QueryFilterByAbnormalUsageExceptionManagementDtoViewModel. Any other
@@ -2193,7 +2193,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                         vm.QueryFilterVM.CurrentQueryFilterItem.SuyonggaManagementNumber = suyonggaNumber;
                         break;
                     case SettingTypeDetail.업종_구경:
-                        menuType = MenuType.Menu060_NA022;
+                        menuType = MenuType.이상사용량감지예외관리;
                         queryFilter.SettingType = SettingType.업종_구경;
                         // For 업종_구경 only the caliber is preset and the sector is cleared, so the
                         // popup lists every sector for that caliber.
@@ -2201,20 +2201,20 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                         vm.QueryFilterVM.CurrentQueryFilterItem.SelectedCaliberType = caliber;
                         break;
                     case SettingTypeDetail.업종:
-                        menuType = MenuType.Menu060_NA022;
+                        menuType = MenuType.이상사용량감지예외관리;
                         queryFilter.SettingType = SettingType.업종_구경;
                         vm.QueryFilterVM.CurrentQueryFilterItem.SelectedBusinessSector = businessSector;
                         // For 업종 only the sector is preset and the caliber is cleared.
                         vm.QueryFilterVM.CurrentQueryFilterItem.SelectedCaliberType = null;
                         break;
                     case SettingTypeDetail.업종_구경_수용가:
-                        menuType = MenuType.Menu060_NA022;
+                        menuType = MenuType.이상사용량감지예외관리;
                         queryFilter.SettingType = SettingType.업종_구경;
                         vm.QueryFilterVM.CurrentQueryFilterItem.SelectedBusinessSector = businessSector;
                         vm.QueryFilterVM.CurrentQueryFilterItem.SelectedCaliberType = caliber;
                         break;
                     default:
-                        menuType = MenuType.Menu060_NA021;
+                        menuType = MenuType.이상사용량감지기준설정관리;
                         break;
                 }
 
@@ -2317,7 +2317,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         {
             // Only reload requests that list this screen (NA037) trigger a reload; others are
             // ignored.
-            if (message != null && message.TargetList.Contains(MenuType.Menu060_NA037))
+            if (message != null && message.TargetList.Contains(MenuType.수용가별종합정보_경보_이상_알람))
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
@@ -2331,7 +2331,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 {
                     var targetMenuType = message.TargetMenus;
                     var suyonggaTotalInfos = message.Items;
-                    if (targetMenuType.Contains(MenuType.Menu060_NA037))
+                    if (targetMenuType.Contains(MenuType.수용가별종합정보_경보_이상_알람))
                     {
                         LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                     }

@@ -2,7 +2,6 @@ using LanvoRix;
 using FensaTia;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
-using ModelComboBox;
 using System.Runtime.CompilerServices;
 using NumberSequencing = System.UInt32;
 using PaginationSourceType = BelraRia.PaginationSourceType;
@@ -32,7 +31,7 @@ namespace NorveVio
 
             // Opens the screen manual at ManualLinkUrl as an in-app page rather than an external
             // link.
-            Overlay.RequestMenu(MenuType.ScreenManuals, IsLink: false, UrlFullPath: ManualLinkUrl, ScreenCode: MenuType.None);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, IsLink: false, UrlFullPath: ManualLinkUrl, ScreenCode: MenuType.NONE);
         }
     }
 }

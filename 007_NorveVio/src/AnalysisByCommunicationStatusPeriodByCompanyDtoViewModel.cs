@@ -1,7 +1,6 @@
 using LanvoRix;
 using BelraRia;
 using FensaTia;
-using FensaTia.DataPortal;
 using FensaTia.Localization;
 using DorleZo;
 using SciChart.Charting.Model.DataSeries;

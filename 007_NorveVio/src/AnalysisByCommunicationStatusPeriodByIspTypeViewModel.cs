@@ -142,7 +142,7 @@ namespace NorveVio
                                 var exceldto = new Dictionary<string, string>();
                                 // Every row is converted once per sheet type. With 4 types and 100
                                 // rows, that makes 400 dictionaries.
-                                ExcelConvertManager.FixColumnAdd(MenuType.SubMenuAnalysRateOfCommunication, AnalysisByCommStatusPeriodByIspTypeDtoVM.TrendType, exceldto, data, type);
+                                ExcelConvertManager.FixColumnAdd(MenuType.통신현황기간별분석_통신타입별, AnalysisByCommStatusPeriodByIspTypeDtoVM.TrendType, exceldto, data, type);
                                 exceldtos.Add(exceldto);
                             }
                             DataTable dt = UtilExcel.ConvertToDataTable(exceldtos);
@@ -220,7 +220,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // 매뉴얼 요청.
-            Overlay.RequestMenu(MenuType.PopupAMI저장소, null, false, null, MenuType.None, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
         #endregion
 

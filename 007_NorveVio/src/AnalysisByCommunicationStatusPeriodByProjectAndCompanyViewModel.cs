@@ -127,7 +127,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // The manual opens as a menu request using this screen's ManualLinkUrl.
-            _ = Overlay.RequestMenu(MenuType.WefManual, null, false, null, MenuType.None, ManualLinkUrl);
+            _ = Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
         #endregion 기본 command
 
@@ -293,7 +293,7 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"사업정보 상세: ProjectID ={obj}");
                     // PrjInfoSearch opens the project detail for this row's project.
-                    await Overlay.RequestMenu(MenuType.PrjInfoSearch, null, false, null, MenuType.None, target.ProjectId);
+                    await Overlay.RequestMenu(MenuType.사업정보등록관리_상세보기, null, false, null, MenuType.NONE, target.ProjectId);
                 }
             }
             catch (Exception e)
@@ -310,7 +310,7 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"업무게시판: ProjectID ={obj}");
                     // PrjInfo opens the work board for the same project ID.
-                    await Overlay.RequestMenu(MenuType.PrjInfo, null, false, null, MenuType.None, target.ProjectId);
+                    await Overlay.RequestMenu(MenuType.사업관리업무게시판, null, false, null, MenuType.NONE, target.ProjectId);
                 }
             }
             catch (Exception e)
@@ -338,7 +338,7 @@ namespace NorveVio
                     // Matched by CompanyId, the same way the project is matched by ProjectId.
                     parameter.SelectedCompany = parameter.CompanyList.Where(c => c.Payload.CompanyId == dto.CompanyId).FirstOrDefault();
 
-                    await Overlay.RequestMenu(MenuType.AnalysisByMeterCommunicationStatusPeriodGridWindow, null, false, null, MenuType.None, parameter);
+                    await Overlay.RequestMenu(MenuType.통신현황기간별분석_표보기, null, false, null, MenuType.NONE, parameter);
                 }
             }
             catch (Exception e)

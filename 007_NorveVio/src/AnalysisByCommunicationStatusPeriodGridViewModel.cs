@@ -41,7 +41,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
     public AnalysisByCommunicationStatusPeriodGridViewModel(ViewModelBase? parentViewModel = null) : base(parentViewModel)
     {
         WhoAmI = "통신현황 기간별분석 - 표보기 VM";
-        TitleText = MenuType.AnalysisByCommunicationStatusPeriodGrid.GetDisplayAttributeInfo(DisplayAttrType.MenuText);
+        TitleText = MenuType.통신현황기간별분석_표보기.GetDisplayAttributeInfo(DisplayAttrType.MenuText);
         MainVM = ViewModelMain.Instance;
         UserInfo = MainVM.AppConfig.UserInfo;
 
@@ -172,7 +172,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
 
                         // Column names and their order come from the mapping registered for this
                         // menu type, so every row has the same keys.
-                        ExcelConvertManager.FixColumnAdd(MenuType.AnalysisByCommunicationStatusPeriodGrid, dic, v);
+                        ExcelConvertManager.FixColumnAdd(MenuType.통신현황기간별분석_표보기, dic, v);
                         dics.Add(dic);
                     }
                 });
@@ -207,7 +207,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
                 LogUtil.AddLog($"사업정보 상세: ProjectID ={obj}");
                 // The selected row's project id is passed as the load parameter of the detail
                 // screen.
-                await IOverlayExtension.RequestMenu(Overlay, MenuType.BssinfoDetailQuery, loadParam: Item.ProjectId);
+                await IOverlayExtension.RequestMenu(Overlay, MenuType.사업정보등록관리_상세보기, loadParam: Item.ProjectId);
             }
         }
         catch (Exception ex)
@@ -223,7 +223,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
             if (obj is AnalysisByCommunicationStatusPeriodGridDtoViewModel Item)
             {
                 LogUtil.AddLog($"업무게시판: ProjectID ={obj}");
-                await IOverlayExtension.RequestMenu(Overlay, MenuType.BusinsyviZaBoard, loadParam: Item.ProjectId);
+                await IOverlayExtension.RequestMenu(Overlay, MenuType.사업관리업무게시판, loadParam: Item.ProjectId);
             }
         }
         catch (Exception ex)
@@ -241,7 +241,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
     {
         base.OnManualView(obj);
         // The manual opens through the help menu with ManualLinkUrl as its load parameter.
-        IOverlayExtension.RequestMenu(Overlay, MenuType.HelpLink, loadParam: ManualLinkUrl);
+        IOverlayExtension.RequestMenu(Overlay, MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
     }
     #endregion Command
 

@@ -1,5 +1,3 @@
-using NorveVio.Models.UserResModels;
-using NorveVio.Models.UserResItemsModels.UserResDetails.MenuKinds;
 using static ObvoTo.QuarelixModemCommunicationInBoundPacketResultAnalysis;
 using DorleZo;
 using ObvoTo;
@@ -7,9 +5,7 @@ using FensaTia;
 using static FensaTia.CommonEnumTypes;
 using static NorveVio.Models.UserResItemsModels.UserResDetails.MenuKinds.IspMenuKind;
 using static FensaTia.CommonMethods;
-using NorveVio.Views.UserControls.CommunicationAnalysis;
 using static ObvoTo.GridApiDataModels;
-using QuarelixSharpSet.Models.ResultModels.Communication.DetailView;
 using System.Windows;
 using System.Windows.Controls;
 using DGControl = DevExpress.Xpf.Grid.GridControl;

@@ -10,7 +10,7 @@ namespace NorveVio
         public AnalysisByCommunicationStatusPeriodOverallViewModel(MenuType menu, ViewModelBase parentViewModel = null) : base(parentViewModel)
         {
             WhoAmI = "통신현황기간별분석  VM";
-            TitleText = MenuType.AnalysisByCommunicationStatusPeriodOverall.GetDisplayAttributeInfo();
+            TitleText = MenuType.통신현황기간별분석.GetDisplayAttributeInfo();
             // MainVM must be assigned here, before SelectedMenuType is set below, because the
             // setter reads MainVM.MenuTypeManualConfigDict.
             MainVM = ViewModelMain.Instance; UserInfo = MainVM.AppConfig.UserInfo;
@@ -18,9 +18,9 @@ namespace NorveVio
             #region 탭메뉴 초기화 설정
             // The overall menu has no view of its own, so it opens on the provider-type tab. Any
             // other menu value is taken as the tab to show.
-            if (menu == MenuType.AnalysisByCommunicationStatusPeriodOverall)
+            if (menu == MenuType.통신현황기간별분석)
             {
-                SelectedMenuType = MenuType.AnalysisByCommunicationStatusPeriodByIspType;//최초화면
+                SelectedMenuType = MenuType.통신현황기간별분석_통신타입별;//최초화면
             }
             else
             {
@@ -71,15 +71,15 @@ namespace NorveVio
                 ManualLinkUrl = metaData.ManualLinkUrl;
                 switch (_selectedMenuType)
                 {
-                    case MenuType.AnalysisByCommunicationStatusPeriodByIspType:
+                    case MenuType.통신현황기간별분석_통신타입별:
                         AnalysisByCommunicationStatusPeriodByIspTypeVM?.LoadAsync(_selectedMenuType, nameof(SelectedMenuType));
                         break;
 
-                    case MenuType.AnalysisByCommunicationStatusPeriodByCompany:
+                    case MenuType.통신현황기간별분석_단말기업체제조사별:
                         AnalysisByCommunicationStatusPeriodByCompanyVM?.LoadAsync(_selectedMenuType, nameof(SelectedMenuType));
                         break;
 
-                    case MenuType.AnalysisByCommunicationStatusPeriodByProjectAndCompany:
+                    case MenuType.통신현황기간별분석_사업_단말기업체제조사별:
                         AnalysisByCommunicationStatusPeriodByProjectAndCompanyVM?.LoadAsync(_selectedMenuType, nameof(SelectedMenuType));
                         break;
 
@@ -106,7 +106,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.InternalWebWithNavigation, loadParam: null, isModal: false, menuOfTabCtrl: MenuType.None, navigationUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: null, isModal: false, menuOfTabCtrl: MenuType.NONE, navigationUrl: ManualLinkUrl);
         }
         #endregion
 
@@ -125,10 +125,10 @@ namespace NorveVio
             base.LoadAsync(loadParam, caller);
             LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}");
 
-            if (SelectedMenuType == MenuType.AnalysisByCommunicationStatusPeriodByCompany)
+            if (SelectedMenuType == MenuType.통신현황기간별분석_단말기업체제조사별)
                 await AnalysisByCommunicationStatusPeriodByCompanyVM.LoadAsync(loadParam, nameof(LoadAsync));
 
-            if (SelectedMenuType == MenuType.AnalysisByCommunicationStatusPeriodByIspType)
+            if (SelectedMenuType == MenuType.통신현황기간별분석_통신타입별)
                 await AnalysisByCommunicationStatusPeriodByIspTypeVM.LoadAsync(loadParam, nameof(LoadAsync));
         }
 

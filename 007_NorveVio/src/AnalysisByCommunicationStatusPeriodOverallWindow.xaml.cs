@@ -1,7 +1,6 @@
 using FensaTia;
 using ObvoTo;
 using DorleZo;
-using NorveVio.Views.UserControls.CommunicationAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using static FensaTia.CommonEnumTypes;

@@ -3,17 +3,12 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.DTO;
-using EldaVio.Menu;
-using EldaVio.SetRequestDTO;
-using EldaVio.SiteTypeInfo;
 using ObvoTo;
 using JalbeNex;
 using AlraVio;
 using DorleZo;
 using NorveVio.ViewModels.화면구분;
 using CommunityToolkit.Mvvm.Input;
-using DevExpress.Xpf.Map.Native;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -103,7 +98,7 @@ namespace NorveVio
         {
             WhoAmI = "통신현황수용가별현황분석  VM";
 
-            TitleText = MenuType.분석_통신현황수용가별분석.GetDisplayAttributeInfo(DisplayAttrType.타이틀명);
+            TitleText = MenuType.통신현황수용가별현황분석.GetDisplayAttributeInfo(DisplayAttrType.타이틀명);
 
             MainVM = ViewModelMain.Instance;
 
@@ -691,8 +686,8 @@ namespace NorveVio
                             // removed bookmarks show up here at once.
                             this.MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
                             {
-                                    MenuType.관심수용가,
-                                    MenuType.분석_통신현황수용가별분석 // 해당 메뉴 바로 반영되도록 조치
+                                    MenuType.관심그룹,
+                                    MenuType.통신현황수용가별현황분석 // 해당 메뉴 바로 반영되도록 조치
                             }));
                         }
                         else
@@ -726,7 +721,7 @@ namespace NorveVio
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug, CallerInfo: new LogCallerInfo());
 
-                    MainVM.RequestMenu(MenuType.관심가입자_그룹등록, null, false, null, MenuType.관심수용가, bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.관심그룹, bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -783,7 +778,7 @@ namespace NorveVio
                     // the memo screen.
                     if (row.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.분석_통신현황수용가별분석_메모확인, payload: row);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, payload: row);
                     }
                     else
                     {
@@ -796,7 +791,7 @@ namespace NorveVio
                 {
                     if (suyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.분석_통신현황수용가별분석_메모확인, payload: suyongga);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, payload: suyongga);
                     }
                     else
                     {
@@ -874,7 +869,7 @@ namespace NorveVio
                                     d.AddRange(this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                 }
 
-                                ExcelConvertManager.FixColumnAdd(MenuType.분석_통신현황수용가별분석, d, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.통신현황수용가별현황분석, d, row);
 
                                 dics.Add(d);
                             }
@@ -948,7 +943,7 @@ namespace NorveVio
                                                 d.AddRange(this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                             }
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.분석_통신현황수용가별분석, d, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.통신현황수용가별현황분석, d, row);
 
                                             dics.Add(d);
                                         }
@@ -1002,7 +997,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfos)
                 {
-                    await Overlay.RequestMenu(MenuType.분석_통신현황수용가별분석_메모등록, payload: suyonggaTotalInfos);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, payload: suyonggaTotalInfos);
                 }
                 else
                 {
@@ -1049,7 +1044,7 @@ namespace NorveVio
                     // suyonggaTotalInfos.First() <- 현재값이 선택되서 넘어오는 값.
                     var payLoad = (suyonggaTotalInfos, EditModeType.Add);
 
-                    await Overlay.RequestMenu(MenuType.분석_통신현황수용가별분석_AS등록, payload: payLoad);
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, payload: payLoad);
                 }
                 else
                 {
@@ -1099,7 +1094,7 @@ namespace NorveVio
                 LogUtil.AddLog($"통신원본 분석: obj={obj}", CallerInfo: new LogCallerInfo());
 
 #pragma warning disable CS8601 // Possible null reference assignment.
-                await Overlay.RequestMenu(MenuType.분석_통신현황수용가별분석_통신원본분석, this, payload: row);
+                await Overlay.RequestMenu(MenuType.통신원본분석, this, payload: row);
 #pragma warning restore CS8601 // Possible null reference assignment.
 
             }
@@ -1147,7 +1142,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"통신원본 분석: obj={obj}", CallerInfo: new LogCallerInfo());
 
-                await Overlay.RequestMenu(MenuType.공통_통신시험, payload: row);
+                await Overlay.RequestMenu(MenuType.통신시험, payload: row);
 
 
             }
@@ -1213,7 +1208,7 @@ namespace NorveVio
                         EndDate = baseQueryParamVM.EndDate
                     };
 
-                    await Overlay.RequestMenu(MenuType.분석_통신현황수용가별분석_수용가별통신이력, payload: payLoad);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, payload: payLoad);
                 }
                 else
                 {
@@ -1239,7 +1234,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.매뉴얼, payload: base.ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, payload: base.ManualLinkUrl);
         }
 
         #endregion

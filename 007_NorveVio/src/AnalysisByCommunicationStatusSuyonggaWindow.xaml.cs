@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using LanvoRix.Query.Filter;
-using EldaVio.Filter;
 using DorleZo;
 using NorveVio.viewModels.화면구분._050.통신관리.통신현황수용가별분석.수용가별통신현황분석;
 

@@ -218,7 +218,7 @@ namespace NorveVio
 
             var overlay = base.Overlay;
 
-            overlay!.RequestMenu(LanvoRix.MenuType.OTHER_APPLICATION_WEBVIEW, manualLinkUrl: base.ManualLinkUrl);
+            overlay!.RequestMenu(LanvoRix.MenuType.MANUAL_WEB, manualLinkUrl: base.ManualLinkUrl);
         }
 
         private bool CanExcelExport(object obj)

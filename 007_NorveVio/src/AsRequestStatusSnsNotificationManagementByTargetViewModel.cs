@@ -166,7 +166,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
         {
             base.OnManualView(obj);
 
-            this.Overlay.RequestMenu(MenuType.Manual_AsRequestStatusSnsNotificationManagement, null, false, null, MenuType.None, ManualLinkUrl, "OnManualView");
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl, "OnManualView");
         }
 
 
@@ -220,7 +220,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         SuyonggaSearchByNotiTargetCommand?.Execute(null);
 
                         // 데이터 재조회 요청 메시지 발행
-                        DataReloadRequestMessageWithTarget<MenuType> send = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>().Distinct().ToList(), MenuType.Management_AsRequestStatusSnsNotiTarget);
+                        DataReloadRequestMessageWithTarget<MenuType> send = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>().Distinct().ToList(), MenuType.AS접수현황SNS알림관리_대상관리);
                         MessagingService.SendMessage(send);
                     }
                     else
@@ -295,7 +295,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         var failList = queryResult.ResultData.FailList;
 
                         // 데이터 재조회 요청 메시지 발행
-                        DataReloadRequestMessageWithTarget<MenuType> send = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>().Distinct().ToList(), MenuType.Management_AsRequestStatusSnsNotiTarget);
+                        DataReloadRequestMessageWithTarget<MenuType> send = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>().Distinct().ToList(), MenuType.AS접수현황SNS알림관리_대상관리);
                         MessagingService.SendMessage(send);
                     }
                     else
@@ -569,7 +569,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                             TargetClearCommand?.Execute(null);
 
                             // 데이터 재조회 요청 메시지 발행
-                            DataReloadRequestMessageWithTarget<MenuType> send = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.Management_AsRequestStatusSnsNoti, MenuType.Management_AsRequestStatusSnsNotiTarget }.Distinct().ToList(), MenuType.Management_AsRequestStatusSnsNotiTarget);
+                            DataReloadRequestMessageWithTarget<MenuType> send = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.AS접수현황SNS알림관리, MenuType.AS접수현황SNS알림관리_대상관리 }.Distinct().ToList(), MenuType.AS접수현황SNS알림관리_대상관리);
                             MessagingService.SendMessage(send);
                         }
                         else
@@ -1418,7 +1418,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Debug, AppBase.UILogSrcType);
 
                 // Only messages naming this menu in their target list trigger a reload.
-                if (message != null && message.TargetList.Contains(MenuType.Management_AsRequestStatusSnsNotiTarget))
+                if (message != null && message.TargetList.Contains(MenuType.AS접수현황SNS알림관리_대상관리))
                 {
                     await ReLoadAsync();
                 }

@@ -319,7 +319,7 @@ namespace NorveVio
 		{
 			base.OnManualView(obj);
 
-			Overlay.RequestMenu(MenuType.BrowserView, data: ManualLinkUrl);
+			Overlay.RequestMenu(MenuType.MANUAL_WEB, data: ManualLinkUrl);
 		}
 		#endregion
 		#region ----- Public Virtual Function ----
@@ -340,7 +340,7 @@ namespace NorveVio
 			{
 				LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
-				if (message != null && message.TargetList.Contains(MenuType.AsRequestStatusSnsNotificationManagement))
+				if (message != null && message.TargetList.Contains(MenuType.AS접수현황SNS알림관리))
 				{
 					await ReLoadAsync();
 				}
@@ -719,7 +719,7 @@ namespace NorveVio
 							foreach (var item in AsRequestStatusSnsNotiHistoryListVM.Items.Select(c => c.Payload))
 							{
 								Dictionary<string, string> model = new Dictionary<string, string>();
-								ExcelConvertManager.FixColumnAdd(MenuType.AsRequestStatusSnsNotificationManagement, model, item);
+								ExcelConvertManager.FixColumnAdd(MenuType.AS접수현황SNS알림관리, model, item);
 
 								dics.Add(model);
 							}
@@ -782,7 +782,7 @@ namespace NorveVio
 										foreach (var item in asRequestStatusSnsNotiItems)
 										{
 											Dictionary<string, string> model = new Dictionary<string, string>();
-											ExcelConvertManager.FixColumnAdd(MenuType.AsRequestStatusSnsNotificationManagement, model, item);
+											ExcelConvertManager.FixColumnAdd(MenuType.AS접수현황SNS알림관리, model, item);
 
 											dics.Add(model);
 										}
@@ -861,20 +861,20 @@ namespace NorveVio
 
 							//-------------------------------------
 							//- Overlay 메뉴 방식을 우선 권장 (메뉴 상태 관리 자유도가 높음) + Overlay.RequestMenu가 메뉴 이동 gating + NavigationInfo 로그/추후 분석에 유리
-							await Overlay.RequestMenu(MenuType.AsRequestStatusSnsNotificationManagementHistoryView, data: QueryParameterVM);
+							await Overlay.RequestMenu(MenuType.AS접수현황SNS알림관리_전송이력, data: QueryParameterVM);
 						}
 						else
 						{
 							QueryParameterVM.SelectedCompany = null;
 
-							await Overlay.RequestMenu(MenuType.AsRequestStatusSnsNotificationManagementHistoryView, data: QueryParameterVM);
+							await Overlay.RequestMenu(MenuType.AS접수현황SNS알림관리_전송이력, data: QueryParameterVM);
 						}
 					}
 					else
 					{
 						QueryParameterVM.SelectedCompany = null;
 
-						await Overlay.RequestMenu(MenuType.AsRequestStatusSnsNotificationManagementHistoryView, data: QueryParameterVM);
+						await Overlay.RequestMenu(MenuType.AS접수현황SNS알림관리_전송이력, data: QueryParameterVM);
 					}
 				}
 				else
@@ -905,7 +905,7 @@ namespace NorveVio
 
 				//-------------------------------------
 				//- Overlay 메뉴 방식을 우선 권장 (메뉴 상태 관리 자유도가 높음) + Overlay.RequestMenu가 메뉴 이동 gating + NavigationInfo 로그/추후 분석에 유리
-				await Overlay.RequestMenu(MenuType.AsRequestStatusSnsNotificationManagementTargetView, data: QueryParameterVM);
+				await Overlay.RequestMenu(MenuType.AS접수현황SNS알림관리_대상관리, data: QueryParameterVM);
 			}
 			catch (Exception ex)
 			{

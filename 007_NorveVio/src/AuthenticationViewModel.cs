@@ -406,7 +406,7 @@ namespace NorveVio
                     // MainWindow is replaced with the window returned for the login menu before
                     // this dialog is closed, so the application keeps a live main window when the
                     // authentication window goes away.
-                    Application.Current.MainWindow = await Overlay.RequestMenu(MenuType.MAIN_Login);
+                    Application.Current.MainWindow = await Overlay.RequestMenu(MenuType.LOGIN);
                     this.OnCloseRequested(); // 인증창 닫기
 
                 }

@@ -1,6 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using AlraVio.Layer;
 
 namespace NorveVio
 {

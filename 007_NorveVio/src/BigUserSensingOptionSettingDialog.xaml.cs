@@ -1,10 +1,5 @@
-using BELTETRA.UI.BaseControls;
-using FensaTia.Models;
-using FensaTiaSmartMetering;
 using FensaTiaSmartMetering.Models.수용가;
 using DorleZo;
-using DorleZo.AllDialog.EventMessageBOX;
-using DorleZo.Util;
 using NorveVio.Views.화면구분._060.유지관리._060.이상사용량감지기준설정관리;
 using System.ComponentModel;
 using System.Net.Http;

@@ -110,7 +110,7 @@ namespace NorveVio;
             base.OnManualView(obj);
 
             // Overlay may be null, in which case no manual view is requested.
-            Overlay?.RequestMenu(MenuType.ManualView, manualUrl: ManualLinkUrl);
+            Overlay?.RequestMenu(MenuType.MANUAL_WEB, manualUrl: ManualLinkUrl);
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace NorveVio;
             // SendUpdateNoti is set, and this must come before base.OnCloseRequested.
             if (SendUpdateNoti)
             {
-                MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.공통기준정보설정, [CommonBaseDataType.ALL]));
+                MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.이상사용량감지기준설정관리, [CommonBaseDataType.ALL]));
             }
 
             base.OnCloseRequested();

@@ -1,14 +1,4 @@
 using AlraVio;
-using NorveVio.apis;
-using NorveVio.apis.exceptions;
-using NorveVio.apis.grpcs;
-using NorveVio.apis.models;
-using NorveVio.apis.models.projects;
-using NorveVio.cmn;
-using NorveVio.controls;
-using NorveVio.core;
-using NorveVio.models;
-using NorveVio.TabMenuArea;
 using NorveVio.views.화면구분._030._설치관리;
 using Microsoft.Web.WebView2.Core;
 using System.Windows.Threading;

@@ -876,7 +876,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 
 					// Opens the customer registration menu with the prepared parameter. Exceptions
 					// from it are caught and logged below.
-					await this.Overlay.RequestMenu(MenuType.MTR112, loadParam: loadParam);
+					await this.Overlay.RequestMenu(MenuType.사업별수용가등록관리_신규등록, loadParam: loadParam);
 				}
 				else
 				{
@@ -937,7 +937,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 					
 							// Column names and order follow the MTR109 layout, which is this
 							// screen's menu type.
-							ExcelConvertManager.FixColumnAdd(MenuType.MTR109, dic, propItem);
+							ExcelConvertManager.FixColumnAdd(MenuType.설치현황종합정보, dic, propItem);
 
 							dics.Add(dic);
 						}
@@ -1090,7 +1090,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 
 			// Reloads only when the sender lists MTR109 as a target. The reload uses the ids
 			// currently selected on this screen.
-			if (message != null && message.TargetList.Contains(MenuType.MTR109))
+			if (message != null && message.TargetList.Contains(MenuType.설치현황종합정보))
 			{
 				var loadParam = (this.SelectedProjectId, this.SelectedProjectCompanyMapId);
 				await this.QueryAsync(loadParam);

@@ -366,10 +366,10 @@ namespace NorveVio
                                 = new DataReloadRequestMessageWithTarget<MenuType>(
                                 new List<MenuType>()
                                 {
-                                    MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.Unknown,
-                                    MainVM.LastAccessMenuItem?.MenuID ?? MenuType.Unknown,
+                                    MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
+                                    MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
                                     MenuType.유지관리종합정보_업무관리게시판,                        // 업무관리게시판
-                                    MenuType.관제종합정보_관심수용가_그룹화면_숨김                    // 단순조회테이블
+                                    MenuType.관심그룹                    // 단순조회테이블
                                 }.Distinct().ToList(), MenuType.유지관리종합정보_업무관리게시판);
                             // This board is itself a target, so the handler registered in
                             // InitMessaging reloads it after a successful delete.
@@ -407,7 +407,7 @@ namespace NorveVio
 
                         LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Warning);
 
-                        IOverlayExtension.RequestMenu(MainVM, MenuType.관심수용가_그룹화면,
+                        IOverlayExtension.RequestMenu(MainVM, MenuType.관심그룹,
                             closingAction: null,
                             useKeepAlive: false,
                             parameter: bookmarkTargetItems,
@@ -464,7 +464,7 @@ namespace NorveVio
                     // that there is no memo.
                     if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가_메모표시,
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기,
                             closingAction: null,
                             useKeepAlive: false,
                             parameter: item);
@@ -479,7 +479,7 @@ namespace NorveVio
                 {
                     if (item1.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가_메모표시,
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기,
                              closingAction: null,
                              useKeepAlive: false,
                              parameter: item1);
@@ -699,7 +699,7 @@ namespace NorveVio
                         return;
                     }
                     // The AS screen receives the items together with Add mode.
-                    await Overlay.RequestMenu(MenuType.유지관리_AS접수등록화면,
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수,
                              closingAction: null,
                              useKeepAlive: false,
                              parameter: (items, EditModeType.Add));
@@ -754,7 +754,7 @@ namespace NorveVio
                         SelectedSuyongga = item
                     };
 
-                await Overlay.RequestMenu(MenuType.유지관리종합정보_수용가_유지관리이력,
+                await Overlay.RequestMenu(MenuType.수용가별유지관리이력,
                                 closingAction: null,
                                 useKeepAlive: false,
                                 parameter: param);
@@ -779,7 +779,7 @@ namespace NorveVio
                 }
                 LogUtil.AddLog($"신규 업무 등록: obj={obj}");
 
-                await Overlay.RequestMenu(MenuType.유지관리_유지관리_유지관리정보등록_화면,
+                await Overlay.RequestMenu(MenuType.업무관리게시판_문의_요청등록,
                                 closingAction: null,
                                 useKeepAlive: false,
                                 parameter: null);
@@ -827,7 +827,7 @@ namespace NorveVio
                         SelectedSuyongga = item
                     };
 
-                await Overlay.RequestMenu(MenuType.유지관리_유지관리_유지관리정보처리_화면,
+                await Overlay.RequestMenu(MenuType.업무관리게시판_처리등록,
                                 closingAction: null,
                                 useKeepAlive: false,
                                 parameter: param);

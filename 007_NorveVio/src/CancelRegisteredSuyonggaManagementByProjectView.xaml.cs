@@ -1,18 +1,5 @@
-using QuarelixCommunicationCommon.Client;
-using QuarelixCommunicationCommon.Model;
 using EldaVio;
-using PellaRen.Service;
-using PellaRen.Session;
-using PellaRen.Util;
-using EldaVio.Service;
-using EldaVio.Session;
-using EldaVio.Util;
-using ObvoTo.Common;
 using DorleZo;
-using DorleZo.Zoom;
-using DorleZo.Dialog;
-using DorleZo.Dialog.SearchDialog;
-using DorleZo.Util;
 using System.ComponentModel;
 using System.Windows.Controls;
 

@@ -379,7 +379,7 @@ namespace NorveVio
 			// The base handling runs before the manual menu is requested.
 			base.OnManualView(obj);
 
-			Overlay.RequestMenu(MenuType.SYS_MENU_미정의보기, param: ManualLinkUrl);
+			Overlay.RequestMenu(MenuType.MANUAL_WEB, param: ManualLinkUrl);
 		}
 
 		private bool CanSelectColumn(object obj) => true;
@@ -446,7 +446,7 @@ namespace NorveVio
 
 					// The bookmark screen receives this screen's menu type as its origin, together
 					// with the merged items.
-					MainVM.RequestMenu(MenuType.SHR_작업관리_즐겨찾기수용가일괄등록관리, null, false, null, MenuType.INS_설치관리_사업별수용가등록취소관리, bookmarkTargetItems);
+					MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.사업별수용가등록관리_등록취소, bookmarkTargetItems);
 					return;
 				}
 			}
@@ -500,7 +500,7 @@ namespace NorveVio
 					// reports that none is registered.
 					if (CheckedRawItems.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.PSM_수용가관리_메모관리, param: CheckedRawItems);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: CheckedRawItems);
 					}
 					else
 					{
@@ -513,7 +513,7 @@ namespace NorveVio
 				{
 					if (selected.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.PSM_수용가관리_메모관리, param: selected);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: selected);
 					}
 					else
 					{

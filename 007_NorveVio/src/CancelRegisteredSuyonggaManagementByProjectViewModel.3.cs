@@ -100,7 +100,7 @@ namespace NorveVio
                                     // chosen ones, so their order in the sheet follows.
                                     dicRow.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                 }
-                                ExcelConvertManager.FixColumnAdd(MenuType.Basic_수용가_sr_mng, dicRow, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.사업별수용가등록관리_등록취소, dicRow, row);
 
                                 dics.Add(dicRow);
                             }
@@ -176,7 +176,7 @@ namespace NorveVio
                                             {
                                                 dicRow.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                             }
-                                            ExcelConvertManager.FixColumnAdd(MenuType.Basic_수용가_sr_mng, dicRow, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.사업별수용가등록관리_등록취소, dicRow, row);
 
                                             dics.Add(dicRow);
                                         }
@@ -300,7 +300,7 @@ namespace NorveVio
                     // The confirm view model is created here and passed in, so its IsOk and result
                     // can be read after the overlay closes. The handler's name is passed as the
                     // caller tag.
-                    await (Overlay as IOverlay)?.RequestMenu(MenuType.원격장치폐기_불용_대상확인, vm, true, null, MenuType.Void, selectedSuyongga, nameof(OnRemoteUnitDumpAsNotAvailable));
+                    await (Overlay as IOverlay)?.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, true, null, MenuType.NONE, selectedSuyongga, nameof(OnRemoteUnitDumpAsNotAvailable));
 
                     // vm is never null at this point. Both the OK path and the close path only
                     // log; the disposal itself is not done in this handler.
@@ -368,7 +368,7 @@ namespace NorveVio
                     };
                     // Same flow as the unusable case, but it opens the lost-unit confirmation
                     // menu. The OK text is the same.
-                    await (Overlay as IOverlay)?.RequestMenu(MenuType.원격장치폐기_분실_대상확인, vm, true, null, MenuType.Void, selectedSuyongga, nameof(OnRemoteUnitDumpAsLost));
+                    await (Overlay as IOverlay)?.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, true, null, MenuType.NONE, selectedSuyongga, nameof(OnRemoteUnitDumpAsLost));
 
                     if (vm != null)
                     {
@@ -434,7 +434,7 @@ namespace NorveVio
                     };
                     // Same flow as the disposal handlers, but the OK text is cancel-install with
                     // retrieve instead of cancel-registered with delete.
-                    await (Overlay as IOverlay)?.RequestMenu(MenuType.원격장치설치취소_회수_대상확인, vm, true, null, MenuType.Void, selectedSuyongga, nameof(OnRemoteUnitInstallCancelRetrieve));
+                    await (Overlay as IOverlay)?.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, true, null, MenuType.NONE, selectedSuyongga, nameof(OnRemoteUnitInstallCancelRetrieve));
 
                     if (vm != null)
                     {

@@ -2,9 +2,6 @@ using CommunityToolkit.Mvvm.Input;
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using FenteTro.V1.Common;
-using FenteTro.V1.Common.SuyonggaData;
-using FenteTro.V1.Common.SuyonggaRegister;
 using DorleZo;
 using System;
 using System.Collections.Generic;
@@ -147,7 +144,7 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
             { 
                 OkContents = Res.common_UnRegister ?? ""
             };
-            await Overlay.RequestMenu(MenuType.UnRegisterTargetConfirm, vm, true, loadParam: SelectedTargetSuyonggaList);
+            await Overlay.RequestMenu(MenuType.사업별수용가등록관리_등록해지대상재확인, vm, true, loadParam: SelectedTargetSuyonggaList);
             if (vm is not null)
             {
                 if (vm.IsOk)
@@ -321,7 +318,7 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
             var selected = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
             // The whole raw list is passed along with the chosen customer.
             var qp = new OverallBySuyonggaQueryParameterDtoViewModel() { SuyonggaTotalInfoList = SuyonggaTotalInfoListVM.RawItems, SelectedSuyonggaInfo = selected };
-            await Overlay.RequestMenu(MenuType.OverallBySuyongga, null, false, loadParam: qp);
+            await Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, loadParam: qp);
         }
         catch (Exception err)
         {

@@ -5,14 +5,12 @@ using EldaVio;
 using PellaRen;
 using AlraVio;
 using DorleZo;
-using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using UpdaterVersion.Interface.LogService;
 using static LanvoRix.MustUtil;
 using static LanvoRix.UtilExtensions;
 using static JalbeNex.ExtLocalization;
@@ -62,7 +60,7 @@ namespace NorveVio
                                                              // cancel-registration history as the target.
                                                              // Distinct keeps the list free of duplicates if the
                                                              // same menu is ever listed twice.
-                                                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.CancelRegisteredSuyonggaHistory, MenuType.CreatedHistory }.Distinct().ToList(), MenuType.CancelRegisteredSuyonggaHistory));
+                                                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.사업별수용가등록관리_등록취소, MenuType.사업별수용가등록관리_신규등록 }.Distinct().ToList(), MenuType.사업별수용가등록관리_등록취소));
                                                          }
                                                          else
                                                          {

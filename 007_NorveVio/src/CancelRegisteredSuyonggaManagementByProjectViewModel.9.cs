@@ -4,12 +4,8 @@ using LanvoRix;
 using BelraRia;
 using FensaTia;
 using FensaTia.Localization;
-using EldaVio.PortalServer;
-using PellaRen.ServerData;
 using ObvoTo;
 using DorleZo;
-using FenteTro.DBHelper.Redis.Service;
-using NorveVio.Communication.DataMapping;
 
 namespace NorveVio;
 

@@ -1,14 +1,8 @@
 using System.Windows.Controls;
-using System.Windows.Controls.DataVisualization.Charting;
 using DorleZo;
-using DevExpress.XtraSpellChecker.NLP;
 using AlraVio;
 using LanvoRix;
 using EldaVio;
-using MelvaNex.CodeClfcMgmt.Response;
-using MelvaNex.CodeClfcMgmt.Request;
-using PellaRen.Common.Request;
-using PellaRen.WithLog.Response;
 
 namespace NorveVio
 {

@@ -1,33 +1,11 @@
 using LanvoRix;
 using EldaVio;
-using EldaVio.CommandBasedFunctions;
-using EldaVio.Dto;
-using EldaVio.Hierarchy;
-using EldaVio.UserCompany;
-using PellaRen.Dto.Suyongga;
-using PellaRen.Hierarchy;
-using PellaRen.SystemControllers.SmartMeterCommunication;
-using PellaRen.SystemControllers.SmartMeterManager;
-using PellaRen.SystemControllers.SmartMetering;
-using QuarelixModCommunicationPortal;
-using QuarelixModCommunicationSmartMetering.SmartMeterDataBroker.LinData;
-using QuarelixModCommunicationSmartMetering.SmartMeterLinCommunication.Lin;
-using QuarelixModCommunicationSmartMetering.SmartMeterRepo.Model.LinSvrCmdProcessor;
-using QuarelixModCommunicationSmartMetering.SmartMeterRepo.Suyongga;
-using QuarelixModCommunicationSmartMetering.SmartMeterRepo.SvrCmdProcessorHierarchy.Project;
-using FensaTia.Convert;
 using FensaTia.Localization;
-using AlraVio.Map.DevExpress;
-using QuarelixModForm;
-using JalbeNex.Notification;
-using JalbeNex.WPF;
 using DorleZo;
-using FenteTro.SmartMeterRepo.Suyongga;
 using static EldaVio.GrpcData.DtoGrpcDataProvider;
 using static QuarelixModCommunicationSmartMetering.CommonDataProvider;
 using static QuarelixModCommunicationSmartMetering.SmartMeterYouLink.YouLinkDataProvider;
 using static DorleZo.Util.ViewUtil;
-using Microsoft.Extensions.DependencyInjection;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System;
@@ -41,7 +19,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media.Media3D;
 using AutoUpdaterDotNET;
-using EldaVio.Dto.Query;
 using Window = System.Windows.Window;
 
 namespace NorveVio
@@ -487,7 +464,7 @@ namespace NorveVio
 
                         LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Info);
 
-                        MainVM.RequestMenu(MenuType.BOOKMARK_SUYONGGA, parameter1: bookmarkTargetItems);
+                        MainVM.RequestMenu(MenuType.관심그룹, parameter1: bookmarkTargetItems);
                     }
                 }
             }

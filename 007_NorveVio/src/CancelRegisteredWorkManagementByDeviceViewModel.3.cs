@@ -1,14 +1,11 @@
 using LanvoRix;
-using LanvoRix.Logging;
 using BelraRia;
 using FensaTia.Localization;
 using ObvoTo;
 using AlraVio;
 using DorleZo;
-using NorveVio.LogDtoTemplate;
 using NorveVio.Localization;
 using NorveVio.Views;
-using NorveVio.Views.UserControlViews;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -62,7 +59,7 @@ namespace NorveVio
                     // gets a warning instead of an empty memo view.
                     if (suyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.SUYONGGA_MEMO, null, false, null, MenuType.NONE, suyonggaInfo);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, suyonggaInfo);
                     }
                     else
                     {
@@ -74,7 +71,7 @@ namespace NorveVio
                 {
                     if (suyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.SUYONGGA_MEMO, null, false, null, MenuType.NONE, suyonggaInfo);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, suyonggaInfo);
                     }
                     else
                     {
@@ -154,7 +151,7 @@ namespace NorveVio
                                 // The fixed-column layout is keyed by the dashboard menu type, not
                                 // by this screen's own type, so that layout defines the leading
                                 // columns of this sheet.
-                                ExcelConvertManager.FixColumnAdd(MenuType.MAP_MONITORING_SUYONGGA_DASHBOARD_WINDOW, col, row);//고정항목
+                                ExcelConvertManager.FixColumnAdd(MenuType.계량기작업등록관리_작업취소관리, col, row);//고정항목
                                 if (ColumnSelectorVM != null)
                                     col.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems
                                                                         .Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row)
@@ -223,7 +220,7 @@ namespace NorveVio
                                         foreach (var row in result)
                                         {
                                             var col = new Dictionary<string, string>();
-                                            ExcelConvertManager.FixColumnAdd(MenuType.MAP_MONITORING_SUYONGGA_DASHBOARD_WINDOW, col, row);//고정항목
+                                            ExcelConvertManager.FixColumnAdd(MenuType.계량기작업등록관리_작업취소관리, col, row);//고정항목
                                             if (ColumnSelectorVM != null)
                                                 col.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems
                                                                         .Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row)
@@ -326,7 +323,7 @@ namespace NorveVio
 
                     // true here, unlike the memo request, passes the dialog VM so its result can
                     // be read once the await returns.
-                    await Overlay.RequestMenu(MenuType.MAP_MONITORING_REMOTE_UNIT_DUMP_AS_NOTAVAILABLE, diaLogviewmodel,true, null,MenuType.NONE, suyonggaInfos);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, diaLogviewmodel,true, null,MenuType.NONE, suyonggaInfos);
                     if (diaLogviewmodel != null)
                     {
                         // Both branches only log the outcome. Any disposal work happens inside the
@@ -380,7 +377,7 @@ namespace NorveVio
                     var diaLogviewmodel = new RemoteUnitDumpAsLostTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };
 
                     // Same flow as the unusable case, but with the lost-type dialog and menu.
-                    await Overlay.RequestMenu(MenuType.MAP_MONITORING_REMOTE_UNIT_DUMP_AS_LOST, diaLogviewmodel, true, null, MenuType.NONE, suyonggaInfos);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, diaLogviewmodel, true, null, MenuType.NONE, suyonggaInfos);
                     if (diaLogviewmodel != null)
                     {
                         if (diaLogviewmodel.IsOk)

@@ -14,7 +14,6 @@ using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Threading;
 using FenteTro;
-using FensaTia.DBGate;
 using FensaTia.Localization;
 using Grpc.Core;
 using LanvoRix;
@@ -48,8 +47,8 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
 
                 // Awaits the modal confirmation overlay. The user's choice is read from vm
                 // afterwards, through IsOk, ExportTargetSuyonggaList and SelectedRestult.
-                await Overlay.RequestMenu(MenuType.RemoteUnitInstallCancelTargetConfirm, vm, true, null,
-                    MenuType.None, checkedSuyonggaList);
+                await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, true, null,
+                    MenuType.NONE, checkedSuyonggaList);
 
                 if (vm is not null)
                 {
@@ -322,7 +321,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
 
                 // Only a project tree item opens the detail overlay, and it receives the project
                 // id as its load parameter. Other argument types do nothing.
-                await Overlay.RequestMenu(MenuType.MeterUnitProjectDetailForInfoContents, isModal: false, loadParam: objProjectID.Payload.ProjectId);
+                await Overlay.RequestMenu(MenuType.계량기사업등록관리_상세보기, isModal: false, loadParam: objProjectID.Payload.ProjectId);
             }
         }
         catch (Exception ex)
@@ -341,7 +340,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
 
             // The whole worker registration status view model is passed as the load parameter of a
             // non-modal overlay.
-            await Overlay.RequestMenu(MenuType.SelectDownloadTaskCondition, isModal: false, loadParam: MeterUnitWorkerRegistMngStatusDtoVM);
+            await Overlay.RequestMenu(MenuType.계량기작업자간대상관리, isModal: false, loadParam: MeterUnitWorkerRegistMngStatusDtoVM);
         }
         catch (Exception ex)
         {
@@ -370,7 +369,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
                 AuthorityName = MeterUnitWorkerManRegistStatusDtoVM.SelectedMeterJobWorkerAuthorityName
             };
 
-            await Overlay.RequestMenu(MenuType.MeterUnitWorkerStatusHistoryContent, isModal: false, loadParam: loadParam);
+            await Overlay.RequestMenu(MenuType.계량기작업자별작업현황조회, isModal: false, loadParam: loadParam);
         }
         catch (Exception ex)
         {
@@ -425,7 +424,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
             var selectedSuyongga = SuyonggaTotalInfoListVM.CheckedItems.FirstOrDefault();
 
             OverallBySuyonggaQueryParameterDtoViewModel vm = new() { SuyonggaTotalInfoList = selectedSuyonggaList, SelectedSuyonggaInfo = selectedSuyongga.Payload };
-            await Overlay.RequestMenu(MenuType.P0305OverallBySuyonggaList, isModal: false, loadParam: vm);
+            await Overlay.RequestMenu(MenuType.수용가별종합정보, isModal: false, loadParam: vm);
 
         }
         else

@@ -9,7 +9,6 @@ using JalbeNex;
 using DorleZo;
 using DevExpress.Map;
 using DevExpress.Xpf.Map;
-using DevExpress.Xpf.Map.Native;
 using SciChart.Charting.Model.DataSeries;
 using System;
 using System.Collections;

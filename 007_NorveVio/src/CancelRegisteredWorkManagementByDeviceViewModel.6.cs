@@ -75,7 +75,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
             SuyonggaTotalInfoList = suyonggaTotalInfoList,
             SelectedSuyonggaInfo = selectedSuyonggaInfo
         };
-        Overlay.RequestMenu(MenuType.합계_수용가별, param: param);
+        Overlay.RequestMenu(MenuType.수용가별종합정보, param: param);
 
         if (rowItem is not null)
         {
@@ -146,8 +146,8 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
                             // On success the customer list and bookmark screens are asked to
                             // reload so they pick up the new interest group membership.
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(
-                                [MenuType.계량기기본_수용가리스트
-                                , MenuType.수용가즐겨찾기
+                                [MenuType.계량기작업등록관리_작업취소관리
+                                , MenuType.관심그룹
                                 ]));
                         }
                         else

@@ -475,12 +475,12 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                         DataReloadRequestMessageWithTarget<MenuType> msg = new DataReloadRequestMessageWithTarget<MenuType>(
                             new List<MenuType>
                             {
-                                MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.None,
-                                MainVM.LastAccessMenuItem?.MenuID ?? MenuType.None,
-                                MenuType.원격대상변동현황,
-                                MenuType.수용가통합관리
+                                MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
+                                MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
+                                MenuType.유지관리종합정보_원격대상변동현황게시판,
+                                MenuType.관심그룹
                             }.Distinct().ToList(),
-                            MenuType.원격대상변동현황);
+                            MenuType.유지관리종합정보_원격대상변동현황게시판);
 
                         MessagingService.SendMessage(msg);
                     }
@@ -511,7 +511,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
                     // 서버 업데이트는 팝업에 있는 확인버튼을 누를때 한다.
-                    _ = MainVM.RequestMenu(MenuType.관심수용가관리, bookmarkTargetItems, targetMenuID: MenuType.원격대상변동현황);
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, bookmarkTargetItems, targetMenuID: MenuType.유지관리종합정보_원격대상변동현황게시판);
                 }
             }
         }
@@ -576,7 +576,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     // memo.
                     if (station.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가관리자메모보기, station);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, station);
                     }
                     else
                     {
@@ -588,7 +588,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
             {
                 if (suyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가관리자메모보기, suyongga);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, suyongga);
                 }
                 else
                 {
@@ -668,7 +668,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                         {
                             Dictionary<string, string> dic = new Dictionary<string, string>();
 
-                            ExcelConvertManager.FixColumnAdd(MenuType.원격대상변동현황, dic, row);
+                            ExcelConvertManager.FixColumnAdd(MenuType.유지관리종합정보_원격대상변동현황게시판, dic, row);
 
                             if (ColumnSelectorVM != null)
                             {
@@ -741,7 +741,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                                     {
                                         Dictionary<string, string> dic = new Dictionary<string, string>();
 
-                                        ExcelConvertManager.FixColumnAdd(MenuType.원격대상변동현황, dic, row);
+                                        ExcelConvertManager.FixColumnAdd(MenuType.유지관리종합정보_원격대상변동현황게시판, dic, row);
 
                                         if (ColumnSelectorVM != null)
                                         {
@@ -871,7 +871,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     EndDate = qParam.EndDate,
                 };
 
-                await Overlay.RequestMenu(MenuType.일단위수용가검침이력, queryParam);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, queryParam);
             }
         }
         catch (Exception ex)
@@ -912,7 +912,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> collection)
             {
-                await Overlay.RequestMenu(MenuType.수용가관리자메모등록, collection);
+                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, collection);
             }
             else
             {
@@ -965,7 +965,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                 // The menu receives a tuple of the rows and the input edit mode, not the
                 // collection alone.
-                await Overlay.RequestMenu(MenuType.등록_AS접수, (collection, EditModeType.입력));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, (collection, EditModeType.입력));
             }
             else
             {
@@ -1024,7 +1024,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     return;
                 }
 
-                await Overlay.RequestMenu(MenuType.AS이력등록, (collection, EditModeType.입력));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, (collection, EditModeType.입력));
             }
             else
             {
@@ -1218,7 +1218,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                 // Only messages that list this board's menu trigger a reload. The bookmark save
                 // above sends exactly such a message.
-                if (message != null && message.TargetList.Contains(MenuType.원격대상변동현황))
+                if (message != null && message.TargetList.Contains(MenuType.유지관리종합정보_원격대상변동현황게시판))
                 {
                     await ReLoadAsync(caller: nameof(InitMessaging));
                 }
@@ -1372,7 +1372,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                 EndDate = qParam.EndDate,
             };
 
-            await Overlay.RequestMenu(MenuType.일단위수용가검침이력, queryParam);
+            await Overlay.RequestMenu(MenuType.수용가별종합정보, queryParam);
         }
     }
 

@@ -1,7 +1,3 @@
-using LanvoRix.Common;
-using LanvoRix.Models;
-using FensaTia.Common;
-using EldaVio.Primitives;
 using DorleZo;
 using System.Collections.Concurrent;
 using System.ComponentModel;

@@ -398,7 +398,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.WebViewAfterLoggedIn, manualLinkUrl: this.ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: this.ManualLinkUrl);
         }
 
         /// @brief 수용가 목록 보기 명령실행 조건 확인
@@ -447,7 +447,7 @@ namespace NorveVio
                         // The data is loaded into the view model before the menu is requested, so
                         // the list is populated when it first appears.
                         vm.SuyonggaTotalInfoListVM.LoadData(list);
-                        Overlay.RequestMenu(MenuType.Suyongga, vm);
+                        Overlay.RequestMenu(MenuType.수용가검색결과, vm);
                     }
                     else
                     {
@@ -729,7 +729,7 @@ namespace NorveVio
                             [
                                 MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, //==>현재메뉴자기자신
                                 MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, //==>네비게이션바에서 가장 마지막에 진입했던 메뉴
-                                MenuType.MUcommAnomalyASRegisterAutoSetList //==>[메뉴ID:239]통신이상AS접수자동설정_목록
+                                MenuType.통신이상AS접수자동설정 //==>[메뉴ID:239]통신이상AS접수자동설정_목록
                             ].Distinct().ToList());
                             MessagingService.SendMessage(dataReloadMessage);
                         }

@@ -25,11 +25,9 @@ using MelvaNex;
 using PellaRen;
 using ObvoTo;
 using DorleZo;
-using DorleZo.Components;
 
 using BelraRia;
 using SciChart.Charting.Model.DataSeries;
-using DorleZo.Converters;
 using AlraVio;
 using CommunityToolkit.Mvvm.Messaging;
 using static NorveVio.HistoryCommStatusInfoSuyonggaListSearchConditionViewModel;
@@ -477,7 +475,7 @@ namespace NorveVio
                             foreach (var row in SuyonggaMeteringResultItemListVM.Items.Select(c => c.Payload))
                             {
                                 Dictionary<string, string> dic = new();
-                                ExcelConvertManager.FixColumnAdd(MenuType.MaintenanceManagementCommunicationStatusSuyongga, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.수용가별종합정보_통신현황, dic, row);
                                 dics.Add(dic);
                             }
                         });
@@ -571,7 +569,7 @@ namespace NorveVio
                             var suyonggaAlarm = (QueryParameterVM.SelectedSuyongga, alarm);
                             suyonggaAlarms.Add(suyonggaAlarm);
                         }
-                        await base.Overlay.RequestMenu(MenuType.MaintenanceManagementMeterStatusAlertException, null, false, null, default, suyonggaAlarms);
+                        await base.Overlay.RequestMenu(MenuType.경보감지_제외등록, null, false, null, default, suyonggaAlarms);
                     }
                     else
                     {
@@ -620,7 +618,7 @@ namespace NorveVio
                     {
                         SuyonggaTotalInfoList = selectedInfo.ToList(),
                     };
-                    await base.Overlay.RequestMenu(MenuType.MaintenanceManagementMeterStatusAbnormalException, null, false, null, default, qpVM);
+                    await base.Overlay.RequestMenu(MenuType.이상사용량감지예외등록, null, false, null, default, qpVM);
                 }
                 else
                 {
@@ -659,7 +657,7 @@ namespace NorveVio
                     List<SuyonggaTotalInfoDtoViewModel> selectedInfo = new();
                     selectedInfo.Add(QueryParameterVM.SelectedSuyongga);
 
-                    await base.Overlay.RequestMenu(MenuType.MaintenanceManagementSuyonggaMemoRegister, null, false, null, default, selectedInfo);
+                    await base.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, default, selectedInfo);
                 }
                 else
                 {
@@ -699,7 +697,7 @@ namespace NorveVio
                 {
                     if (row.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await base.Overlay.RequestMenu(MenuType.MaintenanceManagementSuyonggaMemoShow, null, false, null, default, row);
+                        await base.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, default, row);
                     }
                     else
                     {
@@ -749,7 +747,7 @@ namespace NorveVio
                     selectedItems.Add(QueryParameterVM.SelectedSuyongga);
                     // The AS screen opens in update mode with a one-element list of the queried
                     // customer.
-                    await base.Overlay.RequestMenu(MenuType.MaintenanceManagementASCUDList, null, false, null, default, (selectedItems, EditModeType.Update));
+                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, default, (selectedItems, EditModeType.Update));
                 }
                 else
                 {
@@ -790,7 +788,7 @@ namespace NorveVio
                     selectedItems.Add(QueryParameterVM.SelectedSuyongga);
                     // Opens the communication check request screen in update mode for the queried
                     // customer.
-                    await base.Overlay.RequestMenu(MenuType.MaintenanceManagementCommunicationCheckRequest, null, false, null, default, (selectedItems, EditModeType.Update));
+                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, default, (selectedItems, EditModeType.Update));
                 }
                 else
                 {
@@ -828,7 +826,7 @@ namespace NorveVio
                 {
                     // This screen is passed as the owner so the analysis screen opens in relation
                     // to it.
-                    await base.Overlay.RequestMenu(MenuType.MaintenanceManagementHistorySuyonggaCommunicationStatus, this, false, null, default, selectedSuy);
+                    await base.Overlay.RequestMenu(MenuType.통신원본분석, this, false, null, default, selectedSuy);
                 }
                 else
                 {
@@ -866,7 +864,7 @@ namespace NorveVio
                 {
                     // The communication test screen receives this screen as owner and the selected
                     // customer.
-                    await base.Overlay.RequestMenu(MenuType.MaintenanceManagementCommunicationTest, this, false, null, default, selectedSuy);
+                    await base.Overlay.RequestMenu(MenuType.통신시험, this, false, null, default, selectedSuy);
                 }
                 else
                 {
@@ -976,7 +974,7 @@ namespace NorveVio
                 async (recipient, message) =>
                 {
                     // 서버에 업데이트 확인 요청
-                    if (message?.TargetList.Contains(MenuType.MaintenanceManagementCommunicationStatusSuyongga) == true)
+                    if (message?.TargetList.Contains(MenuType.수용가별종합정보_통신현황) == true)
                     {
                         LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                         await ReLoadAsync();

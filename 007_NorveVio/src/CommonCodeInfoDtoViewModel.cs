@@ -28,7 +28,6 @@ global using System.Windows.Threading;
 global using System.ComponentModel;
 global using System.Runtime.CompilerServices;
 global using System.Diagnostics;
-global using System.ServiceModel;
 global using System.Windows.Documents;
 global using System.Xml;
 global using System.IO;
@@ -37,22 +36,12 @@ global using LanvoRix;
 global using AlraVio;
 global using CommunityToolkit.Mvvm.ComponentModel;
 global using CommunityToolkit.Mvvm.Input;
-global using SkiaSharp;
 
 
 
-global using Nito.AsyncEx;
 global using AutoUpdaterDotNET;
 global using System.ComponentModel.Design.Serialization;
-global using DevExpress.Xpf.Map.Native;
 
-global using DevExpress.Xpf.Grid;
-global using DevExpress.Xpf.LayoutControl;
-global using DevExpress.Xpf.Editors;
-global using DevExpress.Xpf.Docking;
-global using Microsoft.Extensions.DependencyInjection;
-global using System.Windows.Interactivity;
-global using PellaRenExt;
 global using Microsoft.Web.WebView2.Core;
 
 

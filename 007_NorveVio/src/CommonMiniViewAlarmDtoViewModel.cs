@@ -841,7 +841,7 @@ namespace NorveVio
                         // been replaced separately.
                         if (IsSystemStatNotiTooltipList)
                         {
-                            await MainVM.RequestMenu(MenuType.화면알림리스트_8, payload: NotiItemsDelivery);
+                            await MainVM.RequestMenu(MenuType.미니뷰알람공지팝업, payload: NotiItemsDelivery);
                         }
                         else
                         {
@@ -877,7 +877,7 @@ namespace NorveVio
                                                 // when the list is empty.
                                                 var defaultIspCommType = filterItem.IspCommTypeList.Where(i => i.Payload != null && i.Payload.IspCommType == commCharge.IspCommType).FirstOrDefault();
                                                 filterItem.SelectedIspCommType = defaultIspCommType ?? filterItem.IspCommTypeList.FirstOrDefault();
-                                                await MainVM.RequestMenu(menuType: MenuType.단말기등록관리_171, payload: queryParamVM);
+                                                await MainVM.RequestMenu(menuType: MenuType.원격단말기등록관리, payload: queryParamVM);
                                             }
                                             else
                                             {
@@ -929,7 +929,7 @@ namespace NorveVio
                 {
                     if (UserInfo.AuthorityItemInfo.AsHighCouncil)
                     {
-                        await MainVM.RequestMenu(MenuType.업무요청_220);
+                        await MainVM.RequestMenu(MenuType.유지관리종합정보_업무관리게시판);
                     }
                 }
             }
@@ -959,7 +959,7 @@ namespace NorveVio
 
                 if (UserInfo.AuthorityItemInfo.AsHighCouncil)
                 {
-                    await MainVM.RequestMenu(MenuType.AS처리_100);
+                    await MainVM.RequestMenu(MenuType.유지관리종합정보_AS요청게시판);
                 }
             }
             catch (Exception ex)
@@ -1004,7 +1004,7 @@ namespace NorveVio
                     {
                         if (IsCommDownStatNotiTooltipList)
                         {
-                            await MainVM.RequestMenu(MenuType.화면알림리스트_8, payload: NotiItemsDelivery);
+                            await MainVM.RequestMenu(MenuType.미니뷰알람공지팝업, payload: NotiItemsDelivery);
                         }
                         else
                         {
@@ -1037,7 +1037,7 @@ namespace NorveVio
                                                 TargetIdList = companyIdList,
                                                 ProjectCompanyInfoList = projectCompanyInfoList,
                                             };
-                                            await MainVM.RequestMenu(menuType: MenuType.통신관리_142, payload: queryParamVM);
+                                            await MainVM.RequestMenu(menuType: MenuType.통신관리종합정보, payload: queryParamVM);
                                         }
                                         else
                                         {
@@ -1066,7 +1066,7 @@ namespace NorveVio
                                                 TargetIdList = companyIdList,
                                                 ProjectCompanyInfoList = projectCompanyInfoList,
                                             };
-                                            await MainVM.RequestMenu(menuType: MenuType.통신관리_142, payload: queryParamVM);
+                                            await MainVM.RequestMenu(menuType: MenuType.통신관리종합정보, payload: queryParamVM);
                                         }
                                         else
                                         {
@@ -1114,7 +1114,7 @@ namespace NorveVio
                     {
                         TargetFilter = TargetFilterType.TargetIdAndProjectCompanyInfo,
                     };
-                    await MainVM.RequestMenu(menuType: MenuType.통신현황분석_144, payload: queryParamVM);
+                    await MainVM.RequestMenu(menuType: MenuType.통신현황분석, payload: queryParamVM);
                 }
                 else
                 {
@@ -1125,7 +1125,7 @@ namespace NorveVio
                         TargetIdList = new List<int> { 7, 3 }, //공사, 지역
                         ProjectCompanyInfoList = projectCompanyInfoList,
                     };
-                    await MainVM.RequestMenu(menuType: MenuType.통신관리_142, payload: null);
+                    await MainVM.RequestMenu(menuType: MenuType.통신관리종합정보, payload: null);
                 }
             }
             catch (Exception ex)
@@ -1245,7 +1245,7 @@ namespace NorveVio
 
                 if (UserInfo.AuthorityItemInfo.AsHighCouncil)
                 {
-                    await MainVM.RequestMenu(MenuType.원격운영_161);
+                    await MainVM.RequestMenu(MenuType.원격단말기자산관리);
                 }
             }
             catch (Exception ex)
@@ -1276,7 +1276,7 @@ namespace NorveVio
                 {
                     // The dashboard menu type is passed as the payload rather than a query object;
                     // the leak report screen receives it as-is.
-                    await MainVM.RequestMenu(menuType: MenuType.누수감지보고, payload: MenuType.대시보드_1);
+                    await MainVM.RequestMenu(menuType: MenuType.검침관리종합정보_경보이상알람분석현황, payload: MenuType.MAIN);
                 }
             }
             catch (Exception ex)

@@ -1,6 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.Command;
 using EldaVio.Data.Dtos.Entities.통신관리.통신사별_전체현황;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
@@ -306,7 +305,7 @@ namespace NorveVio
                                 // screen still opens with some carrier selected.
                                 ispCommTypeFilter.SelectedIspCommType = ispCommTypeItem ?? ispCommTypeFilter.IspCommTypeList.FirstOrDefault();
 
-                                await MainVM.RequestMenu(MenuType.M171단말장치등록관리, parameter: qFilter);
+                                await MainVM.RequestMenu(MenuType.원격단말기등록관리, parameter: qFilter);
                             }
                             else
                             {
@@ -341,7 +340,7 @@ namespace NorveVio
                                 TargetIdList = ppcMapIdList,
                                 ProjectCompanyInfoList = projCompList
                             };
-                            await MainVM.RequestMenu(MenuType.M142통신관리_통신급등락_일별, parameter: vm);
+                            await MainVM.RequestMenu(MenuType.통신관리종합정보, parameter: vm);
                         }
                         else
                         {
@@ -367,7 +366,7 @@ namespace NorveVio
                                 TargetIdList = ppcMapIdList,
                                 ProjectCompanyInfoList = projCompList
                             };
-                            await MainVM.RequestMenu(MenuType.M142통신관리_통신급등락_일별, parameter: vm);
+                            await MainVM.RequestMenu(MenuType.통신관리종합정보, parameter: vm);
                         }
                         else
                         {

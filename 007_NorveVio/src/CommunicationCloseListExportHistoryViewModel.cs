@@ -437,7 +437,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
                 SuyonggaTotalInfo = SelectedHistory,
             };
 
-            await Overlay.RequestMenu(MenuType.MaintenanceManagementChangeHistory, null, false, null, MenuType.None, parameter);
+            await Overlay.RequestMenu(MenuType.원격단말기_변동이력, null, false, null, MenuType.NONE, parameter);
         }
         catch (Exception ex)
         {
@@ -592,7 +592,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
     {
         base.OnManualView(obj);
 
-        _ = Overlay.RequestMenu(MenuType.Manual_Viewer, null, false, null, MenuType.None, base.ManualLinkUrl);
+        _ = Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, base.ManualLinkUrl);
     }
 
     public async Task QueryAsync(object loadParam)

@@ -10,7 +10,6 @@ using AlraVio;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using DevExpress.Xpf.Map;
-using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.Data;

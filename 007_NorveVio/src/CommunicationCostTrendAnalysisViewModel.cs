@@ -1,6 +1,4 @@
 using System.Windows;
-using PellaRen.Device;
-using PellaRen.Site;
 using LanvoRix;
 using FensaTia;
 using DorleZo;
@@ -17,7 +15,7 @@ namespace NorveVio
         public CommunicationCostTrendAnalysisViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
         {
             WhoAmI = "통신비트렌드분석  VM";
-            TitleText = $"{MenuType.CommunicationCostTrendAnalysis.GetDisplayAttributeInfo()}";
+            TitleText = $"{MenuType.통신비트렌드분석.GetDisplayAttributeInfo()}";
 
             // MainVM is null when there is no parent or the parent is not a ViewModelMain.
             MainVM = parentViewModel as ViewModelMain;
@@ -72,7 +70,7 @@ namespace NorveVio
                     // loading anything.
                     switch (_selectedMenuType)
                     {
-                        case MenuType.CoummunicationCostTrendAnalysis_ByType:
+                        case MenuType.통신비트렌드분석_통신타입별:
                             {
                                 // LoadAsync is not awaited, so the setter returns while loading
                                 // continues, and any exception stays in the returned task. The
@@ -80,12 +78,12 @@ namespace NorveVio
                                 CommunicationCostTrendAnalysisByTypeVM?.LoadAsync(_selectedMenuType);
                             }
                             break;
-                        case MenuType.CoummunicationCostTrendAnalysis_ByUnitCostItemName:
+                        case MenuType.통신비트렌드분석_단기품목별:
                             {
                                 CommunicationCostTrendAnalysisByUnitCostItemVM?.LoadAsync(_selectedMenuType);
                             }
                             break;
-                        case MenuType.CoummunicationCostTrendAnalysis_DeivceStatus:
+                        case MenuType.통신비트렌드분석_기기상태별:
                             {
                                 CommunicationCostTrendAnalysisByDeivceStatusVM?.LoadAsync(_selectedMenuType);
                             }
@@ -99,7 +97,7 @@ namespace NorveVio
         /// The field starts as Undefined so that the setter always has an item to write MenuID into
         /// before any view has been selected.
         /// </summary>
-        private BaseFunctionMenuItemViewModel<MenuType> _currentTotalMenuItem = new BaseFunctionMenuItemViewModel<MenuType>(MenuType.Undefined);
+        private BaseFunctionMenuItemViewModel<MenuType> _currentTotalMenuItem = new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE);
         public BaseFunctionMenuItemViewModel<MenuType> CurrentTotalMenuItem
         {
             get { return _currentTotalMenuItem; }
@@ -121,7 +119,7 @@ namespace NorveVio
             base.OnManualView(obj);
             // The manual opens as a separate Manual menu request through the overlay, pointed at
             // ManualLinkUrl. It runs after the base handler.
-            Overlay.RequestMenu(MenuType.Manual, null, false, null, MenuType.Undefined, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
 
         #endregion

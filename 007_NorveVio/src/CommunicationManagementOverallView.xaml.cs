@@ -1,12 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using FenteTro;
-using QuarelixModService;
-using NorveVio.Apis;
-using NorveVio.Models.ResultModels;
-using NorveVio.Models.UserResModels;
-using DevExpress.Xpf.Editors;
-using DevExpress.Xpf.Grid;
 using System.Windows;
 using System.Windows.Controls;
 using static FensaTia.CommonEnumTypes;

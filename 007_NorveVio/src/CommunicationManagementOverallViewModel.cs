@@ -25,7 +25,7 @@ namespace NorveVio
         public ViewModelMain MainVM { get; init; }
         public UserItemInfo UserInfo { get; set; }
 
-        private MenuType _selectedMenuType = MenuType.CommunicationManagementOverall;
+        private MenuType _selectedMenuType = MenuType.통신관리종합정보;
         public MenuType SelectedMenuType
         {
             get { return _selectedMenuType; }
@@ -468,7 +468,7 @@ namespace NorveVio
                     if (totalInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
                         // 수용가 메모 정보 dialog 요청
-                        await Overlay.RequestMenu(menuType: MenuType.SuyonggaMemoInfo, param: totalInfo, caller: nameof(OnShowMemo));
+                        await Overlay.RequestMenu(menuType: MenuType.수용가메모게시판_상세보기, param: totalInfo, caller: nameof(OnShowMemo));
                     }
                     else
                     {
@@ -580,7 +580,7 @@ namespace NorveVio
                 analysisQueryParam.TargetFilter = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;               
 
                 // 쿼리 파라미터 세팅 후 다이얼로그 show
-                await Overlay.RequestMenu(menuType: MenuType.CommunicationStatusTrendByDay, param: analysisQueryParam, caller: nameof(OnCommunicationStatusAnalysisByDayLink));
+                await Overlay.RequestMenu(menuType: MenuType.통신현황분석, param: analysisQueryParam, caller: nameof(OnCommunicationStatusAnalysisByDayLink));
             }
             catch (Exception ex)
             {
@@ -680,7 +680,7 @@ namespace NorveVio
                 else { /* 전체 선택상태 */ }
 
                 // 통신현황추이(일간) 다이얼로그 show
-                await Overlay.RequestMenu(menuType: MenuType.CommunicationStatusTrend, param: analysisQueryParam, caller: nameof(OnCommunicationStatusTrendByDayLink));
+                await Overlay.RequestMenu(menuType: MenuType.통신현황분석_일_표보기, param: analysisQueryParam, caller: nameof(OnCommunicationStatusTrendByDayLink));
             }
             catch (Exception ex)
             {
@@ -778,7 +778,7 @@ namespace NorveVio
                 }
                 else { /* 전체 선택상태 */ }
 
-                await Overlay.RequestMenu(menuType: MenuType.CommunicationStatusTrendByHour, param: analysisQueryParam, caller: nameof(OnCommunicationStatusTrendByHourLink));
+                await Overlay.RequestMenu(menuType: MenuType.통신현황분석_시_표보기, param: analysisQueryParam, caller: nameof(OnCommunicationStatusTrendByHourLink));
             }
             catch (Exception ex)
             {
@@ -817,7 +817,7 @@ namespace NorveVio
                 queryParam.IsUseAbnormalType = true;
                 queryParam.SelectedAbnormalType = commAbnormalType;
 
-                await Overlay.RequestMenu(menuType: MenuType.CommunicationStatusTrendByDay
+                await Overlay.RequestMenu(menuType: MenuType.통신현황분석
                                         , param: queryParam
                                         , caller: nameof(OnAbnoramlCommunicationStatusLink));
             }
@@ -838,7 +838,7 @@ namespace NorveVio
                 queryParam.StartDate = DateTime.Today.AddDays(-7);
                 queryParam.EndDate = DateTime.Today.EndOfDay();
 
-                await Overlay.RequestMenu(menuType: MenuType.CommunicationSuddenDropByCompany
+                await Overlay.RequestMenu(menuType: MenuType.통신현황기간별분석
                                         , param: queryParam
                                         , caller: nameof(OnAbnoramlCommunicationStatusByCompanyLink));
             }
@@ -859,7 +859,7 @@ namespace NorveVio
                 queryParam.StartDate = DateTime.Today.AddDays(-7);
                 queryParam.EndDate = DateTime.Today.EndOfDay();
 
-                await Overlay.RequestMenu(menuType: MenuType.CommunicationSuddenDropByIspCommType
+                await Overlay.RequestMenu(menuType: MenuType.통신현황기간별분석
                                         , param: queryParam
                                         , caller: nameof(OnAbnoramlCommunicationStatusByIspCommTypeLink));
             }

@@ -1,9 +1,6 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.Base;
-using FensaTia.Commands;
 using EldaVio;
-using EldaVio.Info;
 using PellaRen;
 using PellaRen.Client;
 using PellaRen.Model;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 
 using LanvoRix;
 using EldaVio;
-using EldaVio.MainService;
 using MelvaNex.Client;
 using PellaRen.Client;
 using CommunityToolkit.Mvvm.ComponentModel;

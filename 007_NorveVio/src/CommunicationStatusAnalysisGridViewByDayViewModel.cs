@@ -23,7 +23,7 @@ namespace NorveVio {
                         ViewModelBase parentViewModel = null)
                 : base(parentViewModel) {
             WhoAmI = "통신현황 분석_표보기(일)  VM";
-            TitleText = UtilExtensions.GetDisplayAttributeInfo<MenuType>(MenuType.CommunicationStatusAnalysisGridViewByDay);
+            TitleText = UtilExtensions.GetDisplayAttributeInfo<MenuType>(MenuType.통신현황분석_일_표보기);
             MainVM = ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;
 
@@ -73,7 +73,7 @@ namespace NorveVio {
             base.OnManualView(obj);
 
             // This opens the help menu at this view model's manual link after the base handling.
-            Overlay.RequestMenu(MenuType.GuideHelp, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
         }
 
         #endregion
@@ -241,7 +241,7 @@ namespace NorveVio {
                             // current grid filter in FilterDtoList has no effect on it.
                             foreach (var c in CommStatusAalysisGridViewDtoVM.CommunicationHistoryTotalDtoVM.Select(c => c)) {
                                 Dictionary<string, string> m = new Dictionary<string, string>();
-                                ExcelConvertManager.FixColumnAdd(MenuType.CommunicationStatusAnalysisGridViewByDay, m, c);
+                                ExcelConvertManager.FixColumnAdd(MenuType.통신현황분석_일_표보기, m, c);
                                 dics.Add(m);
                             }
                         });

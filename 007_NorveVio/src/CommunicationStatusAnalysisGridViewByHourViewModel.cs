@@ -54,7 +54,7 @@ namespace NorveVio
         public CommunicationStatusAnalysisGridViewByHourViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
         {
             WhoAmI = "통신현황 분석_표보기(시)  VM";
-            TitleText = UtilExtensions.GetDisplayAttributeInfo(MenuType.통신현황분석_표보기);
+            TitleText = UtilExtensions.GetDisplayAttributeInfo(MenuType.통신현황분석_시_표보기);
             MainVM = ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;
 
@@ -144,7 +144,7 @@ namespace NorveVio
                             {
                                 Dictionary<string, string> dic = [];
 
-                                ExcelConvertManager.FixColumnAdd(MenuType.통신현황분석_표보기, dic, item);
+                                ExcelConvertManager.FixColumnAdd(MenuType.통신현황분석_시_표보기, dic, item);
                                 dics.Add(dic);
                             }
                         });
@@ -198,7 +198,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.업무매뉴얼_페이지, extraParam: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, extraParam: ManualLinkUrl);
         }
 
 

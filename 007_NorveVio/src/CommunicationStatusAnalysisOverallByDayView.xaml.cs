@@ -1,14 +1,10 @@
 using System.Windows.Controls;
 using System.Windows;
 using NorveVio.viewModels.화면구분._050.통신관리.통신현황분석;
-using LanvoRix.Query.Filter;
 using DorleZo;
-using EldaVio.Filter;
 using SciChart.Charting.Model.DataSeries;
 using SciChart.Charting.Visuals.RenderableSeries;
 using System.Web;
-using FenteTro.packet;
-using QuarelixModComm.Meter.SmartMeteringDeviceModel2;
 using static NorveVio.viewModels.화면구분._050.통신관리.통신현황분석.CommunicationStatusAnalysisViewModelBase;
 using System.Net.Http;
 using System.Windows.Controls.Primitives;

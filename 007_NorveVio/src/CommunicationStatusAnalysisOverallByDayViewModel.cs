@@ -536,7 +536,7 @@ namespace NorveVio
                                 // The fixed columns are written first, then one entry for each
                                 // column checked in the column selector, so the sheet's column
                                 // order follows the checked order.
-                                ExcelConvertManager.FixColumnAdd(MenuType.CommunicationStatusAnalysisOverallByDay, temp, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.통신현황분석_일, temp, row);
 
                                 if (ColumnSelectorVM != null)
                                 {
@@ -605,7 +605,7 @@ namespace NorveVio
                                         {
                                             var temp = new Dictionary<string, string>();
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.CommunicationStatusAnalysisOverallByDay, temp, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.통신현황분석_일, temp, row);
 
                                             if (ColumnSelectorVM != null)
                                             {
@@ -767,8 +767,8 @@ namespace NorveVio
                             // the handler registered in InitMessaging.
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>((new List<MenuType>()
                             {
-                                MenuType.CommunicationStatusAnalysisOverallByDay,
-                                MenuType.BookMarkGroup
+                                MenuType.통신현황분석_일,
+                                MenuType.관심그룹
                             })));
                         }
                         else
@@ -803,7 +803,7 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
 
                     //popup 열기
-                    MainVM.RequestMenu(MenuType.BookMarkGroupPopup, null, false, null, MenuType.CommunicationStatusAnalysisOverallByDay, bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.통신현황분석_일, bookmarkTargetItems);
                 }
                 #endregion
             }
@@ -865,7 +865,7 @@ namespace NorveVio
                     // A row without a valid memo shows a toast instead of opening the memo viewer.
                     if (suyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.SuyonggaMemoViewDoc, null, loadParam: suyongga);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, loadParam: suyongga);
                     }
                     else
                     {
@@ -877,7 +877,7 @@ namespace NorveVio
                     #region 메모 조회
                     if (single.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.SuyonggaMemoViewDoc, null, loadParam: single);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, loadParam: single);
                     }
                     else
                     {
@@ -923,7 +923,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> list)
                 {
-                    await Overlay.RequestMenu(MenuType.SuyonggaMemoEnrollmentViewDoc, null, loadParam: list);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, loadParam: list);
                 }
                 else
                 {
@@ -968,7 +968,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.BsAsReceivePopup, null, loadParam: (list, EditModeType.CreateNew));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, loadParam: (list, EditModeType.CreateNew));
                 }
                 else
                 {
@@ -1168,7 +1168,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"통신현황 트랜드: obj={obj}");
 
-                await Overlay.RequestMenu(MenuType.CommunicationStatusTrendOnDay, null, loadParam: QueryParameterVM);
+                await Overlay.RequestMenu(MenuType.통신현황분석_일_표보기, null, loadParam: QueryParameterVM);
             }
             catch (Exception e)
             {
@@ -1236,7 +1236,7 @@ namespace NorveVio
                     EndDate = filter.EndDate,
                 };
 
-                await Overlay.RequestMenu(MenuType.월간시계열, null, loadParam: param);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, null, loadParam: param);
             }
             catch (Exception e)
             {
@@ -1291,7 +1291,7 @@ namespace NorveVio
                     return;
                 }
 
-                await Overlay.RequestMenu(MenuType.OriginalDataCommunicationResult, null, loadParam: suyongga);
+                await Overlay.RequestMenu(MenuType.통신원본분석, null, loadParam: suyongga);
             }
             catch (Exception e)
             {
@@ -1442,7 +1442,7 @@ namespace NorveVio
                 #region 다른 View Model 에서 특정 ViewModel 에 메시지를 보내서 리프래쉬를 유도할 수 있다.            
                 // A reload message refreshes this screen only when its target list includes this
                 // menu type.
-                if (message != null && message.TargetList.Contains(MenuType.CommunicationStatusAnalysisOverallByDay))
+                if (message != null && message.TargetList.Contains(MenuType.통신현황분석_일))
                 {
                     await ReLoadAsync();
                 }
@@ -1807,7 +1807,7 @@ namespace NorveVio
                 };
                 #endregion
 
-                await Overlay.RequestMenu(MenuType.월간시계열, null, loadParam: chlidFilterParam);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, null, loadParam: chlidFilterParam);
             }
         }
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)

@@ -11,7 +11,6 @@ using EldaVio;
 using PellaRen;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
-using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -610,7 +609,7 @@ namespace NorveVio
                                 // 수용가 메타정보 또는 통신현황 이력 등 다시 조회하여 데이터 갱신
                                 MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>()
                                 {
-                                            MenuType.통신현황분석_시, MenuType.계량기현황
+                                            MenuType.통신현황분석_시, MenuType.관심그룹
                                 }));
                             }
                             else
@@ -642,7 +641,7 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
                     // The combined add-and-remove list goes to the 관심그룹설정 menu, with this screen
                     // given as the source MenuType.
-                    MainVM.RequestMenu(MenuType.관심그룹설정, null, false, null, MenuType.통신현황분석_시, bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.통신현황분석_시, bookmarkTargetItems);
                 }
 
             }
@@ -693,7 +692,7 @@ namespace NorveVio
                     // toast says none is registered.
                     if (selItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.메모조회, null, false, null, MenuType.None, selItem);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, selItem);
                     }
                     else
                     {
@@ -705,7 +704,7 @@ namespace NorveVio
                 {
                     if (one.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.메모조회, null, false, null, MenuType.None, one);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, one);
                     }
                     else
                     {
@@ -742,7 +741,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> list)
                 {
-                    await Overlay.RequestMenu(MenuType.메모입력, null, false, null, MenuType.None, list);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, list);
                 }
                 else
                 {
@@ -780,7 +779,7 @@ namespace NorveVio
                     }
                     // The list goes out with EditModeType.INSERT as a tuple, so the AS screen
                     // opens in insert mode.
-                    await Overlay.RequestMenu(MenuType.AS접수등록, null, false, null, MenuType.None, (list, EditModeType.INSERT));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (list, EditModeType.INSERT));
                 }
                 else
                 {
@@ -954,7 +953,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"통신현황 트랜드: obj={obj}");
                 // 조회조건 사전두기..
-                await Overlay.RequestMenu(MenuType.통신현황트렌드, null, false, null, MenuType.None, QueryParameterVM);
+                await Overlay.RequestMenu(MenuType.통신현황분석_시_표보기, null, false, null, MenuType.NONE, QueryParameterVM);
 
             }
             catch (Exception ex) { LogUtil.AddLog(ex); }
@@ -1014,9 +1013,9 @@ namespace NorveVio
                     EndDate = sd.EndDate
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별검침이력, null, false
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, null, false
                     , null
-                    , MenuType.None
+                    , MenuType.NONE
                     , queryParameter);
 
             }
@@ -1063,7 +1062,7 @@ namespace NorveVio
                 }
                 await Overlay.RequestMenu(MenuType.통신원본분석, null, false
                     , null
-                    , MenuType.None
+                    , MenuType.NONE
                     , checkedItem);
             }
             catch (Exception ex) { LogUtil.AddLog(ex); }
@@ -1101,9 +1100,9 @@ namespace NorveVio
                 }
 
                 SuyonggaTotalInfoDtoViewModel checkedItem = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
-                await Overlay.RequestMenu(MenuType.원격제어, null, false
+                await Overlay.RequestMenu(MenuType.통신시험, null, false
                     , null
-                    , MenuType.None
+                    , MenuType.NONE
                     , checkedItem);
             }
             catch (Exception ex) { LogUtil.AddLog(ex); }
@@ -1151,7 +1150,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
-                // 부모 Target MenuType.통신현황분석_시에 대한 인식 필요
+                // 부모 Target MenuType.통신현황분석_시 대한 인식 필요
                 if (message != null && message.TargetList.Contains(MenuType.통신현황분석_시))
                 {
                     await ReLoadAsync();  // ReLoadAsync로 해야 나옴
@@ -1353,7 +1352,7 @@ namespace NorveVio
                     listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint();
                 };
 
-                // Append AppConfig.DataGridColumnList[MenuType.항목목록]
+                // Append AppConfig.DataGridColumnList[MenuType.통신현황분석_시]
                 List<DataColumnItem>? dataGridColumnFilterList = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
 
                 if (!dataGridColumnFilterList.IsNullOrEmpty())
@@ -1527,9 +1526,9 @@ namespace NorveVio
                     EndDate = sd.EndDate
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별검침이력, null, false
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, null, false
                     , null
-                    , MenuType.None
+                    , MenuType.NONE
                     , queryParameter);
             }
         }

@@ -35,7 +35,7 @@ namespace NorveVio
             // Name used to identify this view model, e.g. in logs.
             WhoAmI = "통신현황 분석 VM";
 
-            TitleText = MenuType.COMM_STATUS_ANALYSIS.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
+            TitleText = MenuType.통신현황분석.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
 
             MainVM = ViewModelMain.Instance;
             
@@ -59,7 +59,7 @@ namespace NorveVio
             CommunicationStatusAnalysisOverallByHourVM.SubPanelVM = SubPanelVM;
 
             // The screen opens on the by-day tab unless LoadAsync receives a MenuType.
-            SelectedMenuType = MenuType.COMM_STATUS_ANALYSIS_OVERALL_BY_DAY;
+            SelectedMenuType = MenuType.통신현황분석_일;
         }
 
         #endregion 생성자
@@ -374,7 +374,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // 고객사 시스템 - 통신현황 분석
-            Overlay.RequestMenu(MenuType.HELP_USER, null, false, null, MenuType.NONE, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
 
         #endregion 명령
@@ -572,7 +572,7 @@ namespace NorveVio
                         TargetFilterVM_CheckedItemCollectionChanged(null, null);
                     }
                     
-                    if (SelectedMenuType == MenuType.COMM_STATUS_ANALYSIS_OVERALL_BY_DAY)
+                    if (SelectedMenuType == MenuType.통신현황분석_일)
                     {
                         await CommunicationStatusAnalysisOverallByDayVM.LoadAsync(dto);
                     }
@@ -606,7 +606,7 @@ namespace NorveVio
                     queryDto.TargetIdList = new List<int> { projectCompanyMapId };
                     queryDto.TargetFilter = TargetFilterType.Company;
 
-                    if (SelectedMenuType == MenuType.COMM_STATUS_ANALYSIS_OVERALL_BY_DAY)
+                    if (SelectedMenuType == MenuType.통신현황분석_일)
                     {
                         CommunicationStatusAnalysisOverallByDayVM.LoadAsync(queryDto);
                     }
@@ -622,7 +622,7 @@ namespace NorveVio
                     SelectedMenuType = menuType;
                     TargetFilterVM_CheckedItemCollectionChanged(null, null);
 
-                    if (SelectedMenuType == MenuType.COMM_STATUS_ANALYSIS_OVERALL_BY_DAY)
+                    if (SelectedMenuType == MenuType.통신현황분석_일)
                     {
                         CommunicationStatusAnalysisOverallByDayVM.LoadAsync(loadParam);
                     }
@@ -636,7 +636,7 @@ namespace NorveVio
                     // Any other parameter, like null below, keeps the current tab and pushes the
                     // current tree selection before loading.
                     TargetFilterVM_CheckedItemCollectionChanged(null, null);
-                    if (SelectedMenuType == MenuType.COMM_STATUS_ANALYSIS_OVERALL_BY_DAY)
+                    if (SelectedMenuType == MenuType.통신현황분석_일)
                     {
                         CommunicationStatusAnalysisOverallByDayVM.LoadAsync(loadParam);
                     }
@@ -649,7 +649,7 @@ namespace NorveVio
             else
             {
                 TargetFilterVM_CheckedItemCollectionChanged(null, null);
-                if (SelectedMenuType == MenuType.COMM_STATUS_ANALYSIS_OVERALL_BY_DAY)
+                if (SelectedMenuType == MenuType.통신현황분석_일)
                 {
                     CommunicationStatusAnalysisOverallByDayVM.LoadAsync(loadParam);
                 }

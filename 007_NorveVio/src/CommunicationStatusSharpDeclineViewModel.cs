@@ -135,9 +135,9 @@ namespace NorveVio
                 // The reload request goes out whether or not the save succeeded.
                 var message = new DataReloadRequestMessageWithTarget<MenuType>
                     (new List<MenuType>{ 
-                        MenuType.MENU_276, MenuType.MENU_279, MenuType.MENU_280
+                        MenuType.통신관리종합정보, MenuType.통신관리종합정보, MenuType.통신관리종합정보
                     }.Distinct().ToList(), 
-                    MenuType.MENU_275);
+                    MenuType.통신관리종합정보);
 
                 MessagingService.SendMessage(message);
             }

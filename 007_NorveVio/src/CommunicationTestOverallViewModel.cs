@@ -48,7 +48,7 @@ public class CommunicationTestOverallViewModel : DialogViewModel
     public CommunicationTestOverallViewModel(ViewModelBase? parentViewModel= null) : base(parentViewModel)
     {
         WhoAmI = "통신시험  VM";
-        TitleText = MenuType.COMMUNICATION_TEST.GetDisplayAttributeInfo(DisplayAttrType.TITLE_NAME);
+        TitleText = MenuType.통신시험.GetDisplayAttributeInfo(DisplayAttrType.TITLE_NAME);
 
         MainVM = ViewModelMain.Instance; // 인스턴스 참조
         // The null-forgiving operator assumes the user info is already set in the app config
@@ -161,7 +161,7 @@ public class CommunicationTestOverallViewModel : DialogViewModel
                 switch (_selectedMenuType)
                 {
 
-                    case MenuType.REM_RUN_IF_RES_DATA_VERIF:
+                    case MenuType.통신시험_지정기기서버수신데이터검증:
                         // Each view loads only the first time its menu is selected; after the flag
                         // is set, switching back to the menu reuses the loaded view and later
                         // customer info changes are not passed to it.
@@ -175,7 +175,7 @@ public class CommunicationTestOverallViewModel : DialogViewModel
                         }
                         break;
 
-                    case MenuType.REM_RUN_LOG_QUERYS:
+                    case MenuType.통신시험_지정기기수신로그조회:
                         if (RemoteUnitReceiveLogQueryVM != null && !IsLoadedRemoteUnitReceiveLogQueryVM)
                         {
                             RemoteUnitReceiveLogQueryVM?.LoadAsync(SuyonggaTotalInfo, nameof(SelectedMenuType));
@@ -223,7 +223,7 @@ public class CommunicationTestOverallViewModel : DialogViewModel
 
         // The manual is always requested with the SUYONGGA_ETC menu type, with the URL taken from
         // the most recently selected menu.
-        Overlay.RequestMenu(MenuType.SUYONGGA_ETC, manualLinkUrl: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
     }
 
 

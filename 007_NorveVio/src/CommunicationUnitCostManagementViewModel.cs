@@ -1,18 +1,10 @@
 using LanvoRix;
-using BelraRia.ViewModels;
 using FensaTia;
-using FensaTia.Localization.POS;
-using FensaTia.Localization.Smd;
 using EldaVio;
-using EldaVio.DTO.Device.Response;
-using EldaVio.Smd;
-using EldaVio.Smd.DTO.Isp;
-using EldaVio.Smd.DTO.Suyongga.Response;
 using ObvoTo;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
-using DevExpress.Xpf.Grid;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -437,7 +429,7 @@ namespace NorveVio
             base.OnManualView(obj);
             // After the base handling, the manual page for ManualLinkUrl is opened as a sub-manual
             // menu.
-            Overlay.RequestMenu(MenuType.프로그램하위매뉴얼, null, false, null, default(MenuType), ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, default(MenuType), ManualLinkUrl);
         }
 
         #endregion;

@@ -2,22 +2,14 @@ using AutoUpdaterDotNET;
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using FensaTiaPortal;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
-using JalbeNexensions;
 using AlraVio;
 using DorleZo;
-using DorleZo.Charts;
-using DorleZo.PredefinedDialogs;
-using DorleZo.ProcessingDialogs;
-using DorleZo.WndPanels;
 using CommunityToolkit.Mvvm.Input;
 using DevExpress.Map;
-using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Map;
-using DevExpress.Xpf.Map.Native;
 using Grpc.Core;
 using Microsoft.Web.WebView2.Wpf;
 using SciChart.Charting.Model;
@@ -602,13 +594,13 @@ namespace NorveVio
 
                             //-- 관심수용가 조회및 갱신 요청                        
                             DataReloadRequestMessageWithTarget<MenuType> reloadRequestMessageWithTarget = new DataReloadRequestMessageWithTarget<MenuType>(
-                                targetList: new List<MenuType>() { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.UnKnown,
-                                MainVM.LastAccessMenuItem?.MenuID ?? MenuType.UnKnown,
+                                targetList: new List<MenuType>() { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
+                                MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
                                 //-- 필요시 추가 대상 등록
-                                MenuType.REMOTING_SUYONGGA_MAIN,
-                                MenuType.MAIN_WINDOW_LEFTTOP_HOME
+                                MenuType.유지관리종합정보_민원관리게시판,
+                                MenuType.MAIN
                                 }.Distinct().ToList(), //-- 멤버 중복 제거            
-                                sender: MenuType.REMOTING_SUYONGGA_MAIN);
+                                sender: MenuType.유지관리종합정보_민원관리게시판);
                             MessagingService.SendMessage(reloadRequestMessageWithTarget);
                         }
                         else
@@ -650,7 +642,7 @@ namespace NorveVio
                     }
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Info);
-                    _ = MainVM.RequestMenu(MenuType.관심수용가그룹조회, loadParam: MenuType.REMOTING_SUYONGGA_MAIN, dataParam: bookmarkTargetItems, opener: "OnApplyInterestSuyongga");
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, loadParam: MenuType.유지관리종합정보_민원관리게시판, dataParam: bookmarkTargetItems, opener: "OnApplyInterestSuyongga");
                     
                     return;
                 }
@@ -711,7 +703,7 @@ namespace NorveVio
                         // toast is shown.
                         if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                         {
-                            await this.Overlay.RequestMenu(MenuType.수용가메모, null, false, null, MenuType.UnKnown, item);
+                            await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, item);
                         }
                         else
                         {
@@ -724,7 +716,7 @@ namespace NorveVio
                     var item = _item;
                     if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await this.Overlay.RequestMenu(MenuType.수용가메모, null, false, null, MenuType.UnKnown, item);
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, item);
                     }
                     else
                     {
@@ -869,7 +861,7 @@ namespace NorveVio
 
                     // Opens service-request registration in add mode with all passed sites
                     // together.
-                    await Overlay.RequestMenu(MenuType.UnMountingSuyonggaAsRegister, null, false, null, MenuType.UnKnown, (items, EditModeType.Add));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (items, EditModeType.Add));
                 }
                 else
                 {
@@ -921,7 +913,7 @@ namespace NorveVio
                         SelectedSuyongga = selectedSuyongga
                     };
 
-                    await Overlay.RequestMenu(MenuType.시간단위검침이력, null, false, null, MenuType.UnKnown, meterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel);
+                    await Overlay.RequestMenu(MenuType.수용가별유지관리이력, null, false, null, MenuType.NONE, meterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel);
                 }
             }
             catch (Exception ex)
@@ -969,7 +961,7 @@ namespace NorveVio
                         SelectedSuyongga = selectedSuyongga
                     };
 
-                    await Overlay.RequestMenu(MenuType.유지관리_원격지_민원관리게시판상세, null, false, null, MenuType.UnKnown, meterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel);
+                    await Overlay.RequestMenu(MenuType.민원관리게시판_상세보기, null, false, null, MenuType.NONE, meterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel);
                 }
             }
             catch (Exception ex)
@@ -1016,7 +1008,7 @@ namespace NorveVio
                         SelectedSuyongga = selectedSuyongga
                     };
 
-                    await Overlay.RequestMenu(MenuType.유지관리_원격지_민원관리게시판, null, false, null, MenuType.UnKnown, meterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel);
+                    await Overlay.RequestMenu(MenuType.민원관리게시판_민원처리, null, false, null, MenuType.NONE, meterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel);
                 }
             }
             catch (Exception ex)
@@ -1164,7 +1156,7 @@ namespace NorveVio
                 {
                     // This screen answers to REMOTING_SUYONGGA_MAIN, the same key the bookmark
                     // removal sends, so a successful removal also reloads this list.
-                    if (obj.TargetList.Contains(MenuType.REMOTING_SUYONGGA_MAIN))
+                    if (obj.TargetList.Contains(MenuType.유지관리종합정보_민원관리게시판))
                     {
                         await this.ReLoadAsync();
                     }

@@ -308,7 +308,7 @@ namespace NorveVio
                 if (CanUnitCostManagementLink(obj) == false) { return; }
 
                 LogUtil.AddLog($"단가관리 링크: obj={obj}");
-                await MainVM.RequestMenu(MenuType.UnitCostManagement);
+                await MainVM.RequestMenu(MenuType.통신비단가관리);
             }
             catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error); }
         }
@@ -321,7 +321,7 @@ namespace NorveVio
                 if (CanCommCostAnalysisLink(obj) == false) { return; }
 
                 LogUtil.AddLog($"통신비분석 링크: obj={obj}");
-                await MainVM.RequestMenu(MenuType.CommCostAnalysisByDate);
+                await MainVM.RequestMenu(MenuType.통신비트렌드분석);
             }
             catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error); }
         }
@@ -345,7 +345,7 @@ namespace NorveVio
                 string pageTitle = "요금절감 폐기처리";
                 // 튜플 (title, projectId, projectMapId)
                 var initParam = (pageTitle, SelectedProjectId, SelectedProjectCompanyMapId);
-                await MainVM.RequestMenu(MenuType.Scrapping, initParam: initParam);
+                await MainVM.RequestMenu(MenuType.관리필요단말기현황, initParam: initParam);
             }
             catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error); }
         }
@@ -378,7 +378,7 @@ namespace NorveVio
                     TargetDisplayTooltipText = companyName,
                 };
 
-                await MainVM.RequestMenu(MenuType.CommunicationStatusAnalysisByDay, initParam: param);
+                await MainVM.RequestMenu(MenuType.통신현황분석_일_표보기, initParam: param);
             }
             catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error); }
 

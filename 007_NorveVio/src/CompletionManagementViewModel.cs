@@ -347,7 +347,7 @@ namespace NorveVio
 				LogUtil.AddLog($"설치현황종합정보 링크: obj={obj}");
 
 				var args = (SelectedProjectId, SelectedProjectCompanyMapId);
-				await Overlay.RequestMenu(MenuType.IndivProjBuildMgmtInfo, args: args);
+				await Overlay.RequestMenu(MenuType.설치현황종합정보, args: args);
 
 			}
 			catch (Exception ex)
@@ -410,8 +410,8 @@ namespace NorveVio
 
 								// Both this screen and the build-status summary screen are asked
 								// to reload, so the changed progress status shows in each.
-								List<MenuType> targetMenuList = [MenuType.CompletionManagement, MenuType.IndivProjBuildMgmtInfo,];
-								DataReloadRequestMessageWithTarget<MenuType> data = new([.. targetMenuList.Distinct().ToList()], MenuType.CompletionManagement);
+								List<MenuType> targetMenuList = [MenuType.사업별준공관리, MenuType.설치현황종합정보,];
+								DataReloadRequestMessageWithTarget<MenuType> data = new([.. targetMenuList.Distinct().ToList()], MenuType.사업별준공관리);
 								MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(data);
 								// Remembered so that closing the screen broadcasts a full
 								// base-data reload.
@@ -540,8 +540,8 @@ namespace NorveVio
 
 								LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-								List<MenuType> targetMenuList = [MenuType.CompletionManagement, MenuType.IndivProjBuildMgmtInfo,];
-								DataReloadRequestMessageWithTarget<MenuType> data = new([.. targetMenuList.Distinct().ToList()], MenuType.CompletionManagement);
+								List<MenuType> targetMenuList = [MenuType.사업별준공관리, MenuType.설치현황종합정보,];
+								DataReloadRequestMessageWithTarget<MenuType> data = new([.. targetMenuList.Distinct().ToList()], MenuType.사업별준공관리);
 								MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(data);
 								SendUpdateNoti = true;
 							}
@@ -599,7 +599,7 @@ namespace NorveVio
 				LogUtil.AddLog($"기간별사진출력 링크: obj={obj}");
 
 				var args = (SelectedProjectId, SelectedProjectCompanyMapId);
-				await Overlay.RequestMenu(MenuType.CompletionFaucetPhotoExport, args: args);
+				await Overlay.RequestMenu(MenuType.준공사진저장_기간별, args: args);
 
 			}
 			catch (Exception ex)
@@ -664,7 +664,7 @@ namespace NorveVio
 		{
 			base.OnManualView(obj);
 
-			_ = Overlay.RequestMenu(MenuType.ManualByWeb, caller: "OnManualView", node: ManualLinkUrl);
+			_ = Overlay.RequestMenu(MenuType.MANUAL_WEB, caller: "OnManualView", node: ManualLinkUrl);
 		}
 
 		protected override void OnCloseRequested()
@@ -672,7 +672,7 @@ namespace NorveVio
 			// Only sent when a confirm or cancel succeeded during this screen's life.
 			if (SendUpdateNoti)
 			{
-				MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.CompletionManagement, new List<CommonBaseDataType>(){ CommonBaseDataType.ALL}));
+				MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.사업별준공관리, new List<CommonBaseDataType>(){ CommonBaseDataType.ALL}));
 			}
 
 			base.OnCloseRequested();
@@ -820,7 +820,7 @@ namespace NorveVio
 
 				if (message != null)
 				{
-					if (message.TargetList.Contains(MenuType.CompletionManagement))
+					if (message.TargetList.Contains(MenuType.사업별준공관리))
 					{
 						// Requeries with the current selection whenever a reload names this
 						// screen, including the reload this screen sends itself after confirm or

@@ -1,7 +1,4 @@
 using FensaTia;
-using FensaTia.Controls;
-using FensaTia.Util;
-using DorleZo.Const;
 
 using CommunityToolkit.Mvvm.Messaging;
 

@@ -1,5 +1,4 @@
 using System.Security.Cryptography;
-using LanvoRix.Utility.Security;
 
 namespace NorveVio
 {

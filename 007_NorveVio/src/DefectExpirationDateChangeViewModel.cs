@@ -78,7 +78,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.ScreenManuals, IsLink: false, UrlFullPath: ManualLinkUrl, ScreenCode: MenuType.None);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, IsLink: false, UrlFullPath: ManualLinkUrl, ScreenCode: MenuType.NONE);
         }
 
         public override async void Ok(object obj)
@@ -188,7 +188,7 @@ namespace NorveVio
 
                             // Tells the unit registration and all-units screens to reload so they
                             // show the new expiry dates.
-                            var message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.UnitManageRegist, MenuType.UnitManageAll }.Distinct().ToList(), MenuType.DataReloadRequest_CurrentMenu);
+                            var message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치현황상세내역, MenuType.원격단말기자산관리 }.Distinct().ToList(), MenuType.하자만료일변경_단말기);
                             MessagingService.SendMessage(message);
                         }
                         else

@@ -368,7 +368,7 @@ namespace NorveVio
                         targetSuyongga.AfterServiceItemEdit.EditMode = LanvoRix.EditModeType.MODIFY;
                         // The edit screen receives the whole target list paired with MODIFY as one
                         // tuple parameter.
-                        await Overlay.RequestMenu(LanvoRix.MenuType.AS요청작성_TOTAL, null, false, null, LanvoRix.MenuType.UNDEFINED,
+                        await Overlay.RequestMenu(LanvoRix.MenuType.AS요청게시판_접수, null, false, null, LanvoRix.MenuType.NONE,
                             (TargetSuyonggaInfoList, LanvoRix.EditModeType.MODIFY));
                     }
                     else
@@ -458,9 +458,9 @@ namespace NorveVio
 
                                 // AS 리로딩 (데이터 변경 알림) 메시지 전송
                                 // 보내는 객체: 수정한 AS요청 게시판 - 상세보기(this.WhoAmI) -> 받는 객체: AS요청 게시판(MainVM.WhoAmI)
-                                var reloadTarget = new FensaTia.DataReloadRequestMessageWithTarget<LanvoRix.MenuType>(new List<LanvoRix.MenuType> { MainVM.CurrentTotalMenuItem?.MenuID ?? LanvoRix.MenuType.UNDEFINED, MainVM.LastAccessMenuItem?.MenuID ?? LanvoRix.MenuType.UNDEFINED }
+                                var reloadTarget = new FensaTia.DataReloadRequestMessageWithTarget<LanvoRix.MenuType>(new List<LanvoRix.MenuType> { MainVM.CurrentTotalMenuItem?.MenuID ?? LanvoRix.MenuType.NONE, MainVM.LastAccessMenuItem?.MenuID ?? LanvoRix.MenuType.NONE }
                                                       .Distinct()
-                                                      .ToList(), LanvoRix.MenuType.요청처리);
+                                                      .ToList(), LanvoRix.MenuType.AS요청게시판_상세);
 
                                 MessagingService.SendMessage(reloadTarget);
                             }
@@ -676,7 +676,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        await Overlay.RequestMenu(LanvoRix.MenuType.사진보기, attatchedFilesVM, false, null, LanvoRix.MenuType.UNDEFINED,
+                        await Overlay.RequestMenu(LanvoRix.MenuType.IMAGE_VIEW, attatchedFilesVM, false, null, LanvoRix.MenuType.NONE,
                         selectedItem);
                     }
 
@@ -743,12 +743,12 @@ namespace NorveVio
 
                         if (IsDebugMode)
                         {
-                            await Overlay.RequestMenu(LanvoRix.MenuType.처리등록_WORKBOX_STANDARD, null, false, null, LanvoRix.MenuType.UNDEFINED,
+                            await Overlay.RequestMenu(LanvoRix.MenuType.AS요청게시판_결과등록, null, false, null, LanvoRix.MenuType.NONE,
                                 TargetSuyonggaInfoList);
                         }
                         else
                         {
-                            await Overlay.RequestMenu(LanvoRix.MenuType.AS처리등록_TOTAL, null, false, null, LanvoRix.MenuType.UNDEFINED,
+                            await Overlay.RequestMenu(LanvoRix.MenuType.AS요청게시판_결과등록, null, false, null, LanvoRix.MenuType.NONE,
                                 (TargetSuyonggaInfoList, LanvoRix.EditModeType.MODIFY));
                         }
                     }
@@ -839,9 +839,9 @@ namespace NorveVio
 
                                 // 데이터 변경 알림 메시지 전송
                                 // 보내는 객체: AS요청 게시판 - 상세보기(this.WhoAmI) -> 받는 객체: AS요청 게시판(MainVM.WhoAmI)
-                                var reloadTarget = new FensaTia.DataReloadRequestMessageWithTarget<LanvoRix.MenuType>(new List<LanvoRix.MenuType> { MainVM.CurrentTotalMenuItem?.MenuID ?? LanvoRix.MenuType.UNDEFINED,
-                                  MainVM.LastAccessMenuItem?.MenuID ?? LanvoRix.MenuType.UNDEFINED, LanvoRix.MenuType.요청처리 }
-                                  .Distinct().ToList(), LanvoRix.MenuType.요청처리);
+                                var reloadTarget = new FensaTia.DataReloadRequestMessageWithTarget<LanvoRix.MenuType>(new List<LanvoRix.MenuType> { MainVM.CurrentTotalMenuItem?.MenuID ?? LanvoRix.MenuType.NONE,
+                                  MainVM.LastAccessMenuItem?.MenuID ?? LanvoRix.MenuType.NONE, LanvoRix.MenuType.AS요청게시판_상세 }
+                                  .Distinct().ToList(), LanvoRix.MenuType.AS요청게시판_상세);
 
                                 MessagingService.SendMessage(reloadTarget);
                             }
@@ -1045,7 +1045,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        await Overlay.RequestMenu(LanvoRix.MenuType.사진보기, attatchedFilesVM, false, null, LanvoRix.MenuType.UNDEFINED,
+                        await Overlay.RequestMenu(LanvoRix.MenuType.IMAGE_VIEW, attatchedFilesVM, false, null, LanvoRix.MenuType.NONE,
                         selectedItem);
                     }
 
@@ -1126,7 +1126,7 @@ namespace NorveVio
                                         EditMode = LanvoRix.EditModeType.NONE,
                                         SuyonggaTotalInfo = targetSuyongga,
                                     };
-                                    await Overlay.RequestMenu(LanvoRix.MenuType.검침항목조회_WORK, null, false, null, LanvoRix.MenuType.UNDEFINED, parameterMeterUnitWorkInfo);
+                                    await Overlay.RequestMenu(LanvoRix.MenuType.계량기_작업정보, null, false, null, LanvoRix.MenuType.NONE, parameterMeterUnitWorkInfo);
                                     break;
                                 case LanvoRix.AsWorkDivision.METER_UNIT_FIXTURE_WORK_BOX:
                                 case LanvoRix.AsWorkDivision.METER_UNIT_FIXTURE_WORK_VALVE:
@@ -1174,7 +1174,7 @@ namespace NorveVio
                                         Memo = newTargetSuyongga.HistoryBySuyonggaMaintenance?.MngNote,
                                         EditMode = LanvoRix.EditModeType.NONE,
                                     };
-                                    await Overlay.RequestMenu(LanvoRix.MenuType.검침항목조회_WORKBOX_STANDARD, null, false, null, LanvoRix.MenuType.UNDEFINED, parameter);
+                                    await Overlay.RequestMenu(LanvoRix.MenuType.계량기_설비작업_등록, null, false, null, LanvoRix.MenuType.NONE, parameter);
                                     break;
                                 case LanvoRix.AsWorkDivision.REMOTE_UNIT_INSTALL_INFO: // 단말기 설치정보
                                     // mngType is still UNDEFINED at this point, so the install
@@ -1186,7 +1186,7 @@ namespace NorveVio
                                         EditMode = LanvoRix.EditModeType.MODIFY,
                                     };
 
-                                    await Overlay.RequestMenu(LanvoRix.MenuType.단말기설치정보관리_TOTAL, null, false, null, LanvoRix.MenuType.UNDEFINED, parameter2);
+                                    await Overlay.RequestMenu(LanvoRix.MenuType.단말기설치정보, null, false, null, LanvoRix.MenuType.NONE, parameter2);
 
                                     break;
                                 default:
@@ -1285,12 +1285,12 @@ namespace NorveVio
                         // instead of the list paired with an edit mode.
                         if (IsDebugMode)
                         {
-                            await Overlay.RequestMenu(LanvoRix.MenuType.처리등록_WORKBOX_STANDARD, null, false, null, LanvoRix.MenuType.UNDEFINED,
+                            await Overlay.RequestMenu(LanvoRix.MenuType.AS요청게시판_결과등록, null, false, null, LanvoRix.MenuType.NONE,
                                 TargetSuyonggaInfoList);
                         }
                         else
                         {
-                            await Overlay.RequestMenu(LanvoRix.MenuType.AS처리등록_TOTAL, null, false, null, LanvoRix.MenuType.UNDEFINED,
+                            await Overlay.RequestMenu(LanvoRix.MenuType.AS요청게시판_결과등록, null, false, null, LanvoRix.MenuType.NONE,
                                 (TargetSuyonggaInfoList, editMode));
                         }
                     }
@@ -1330,7 +1330,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(LanvoRix.MenuType.UrlManual, null, false, null, LanvoRix.MenuType.UNDEFINED,
+            Overlay.RequestMenu(LanvoRix.MenuType.MANUAL_WEB, null, false, null, LanvoRix.MenuType.NONE,
                 ManualLinkUrl, "OnManualView");
         }
         #endregion
@@ -1518,7 +1518,7 @@ namespace NorveVio
 
                     // Only messages whose target list includes 요청처리 trigger a reload. The delete
                     // commands send this target, so a successful delete makes this view reload.
-                    if (message != null && message.TargetList.Contains(LanvoRix.MenuType.요청처리))
+                    if (message != null && message.TargetList.Contains(LanvoRix.MenuType.AS요청게시판_상세))
                     {
                         await ReLoadAsync();
                     }

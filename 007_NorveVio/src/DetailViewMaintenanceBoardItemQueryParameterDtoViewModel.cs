@@ -1,7 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using Microsoft.Extensions.DependencyInjection;
 using System.Windows;
 using System.Windows.Input;
 using ViewModelList = System.Collections.Generic.IEnumerable<NorveVio.DetailViewMaintenanceBoardItemQueryParameterDtoViewModel>;
@@ -38,7 +37,7 @@ namespace NorveVio
             get => _queryFilterVM; set => SetProperty(ref _queryFilterVM, value);
         }
 
-        private MenuType _selectedMenuType = MenuType.Maintenance_ManagementUsageIndex;
+        private MenuType _selectedMenuType = MenuType.유지관리게시판_상세보기;
         /// <summary> 현재 선택된 메뉴 </summary>
         public MenuType SelectedMenuType { get => _selectedMenuType; set => SetProperty(ref _selectedMenuType, value); }
 

@@ -803,7 +803,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            IOverlayExtension.RequestMenu(base.Overlay, MenuType.MANUAL_VIEW, null, false, null, MenuType.NONE, base.ManualLinkUrl);
+            IOverlayExtension.RequestMenu(base.Overlay, MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, base.ManualLinkUrl);
         }
 
         #region 사진 수정
@@ -1011,9 +1011,9 @@ namespace NorveVio
                                     {
                                         MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
                                         MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
-                                        MenuType.MAINTENANCE_BOARD
+                                        MenuType.유지관리종합정보_유지관리게시판
                                     }.Distinct().ToList(),
-                                    MenuType.MAINTENANCE_BOARD);
+                                    MenuType.유지관리종합정보_유지관리게시판);
                                 base.MessagingService.SendMessage(reloadMessage);
                             }
                             else
@@ -1073,7 +1073,7 @@ namespace NorveVio
                 // NONE means there is no sample for this job, so a toast is shown instead.
                 if (WorkMngTypeResult != MngTypeResult.NONE)
                 {
-                    IOverlayExtension.RequestMenu(MainVM, MenuType.PHOTO_SAMPLE, null, false, null, MenuType.NONE, WorkMngTypeResult);
+                    IOverlayExtension.RequestMenu(MainVM, MenuType.유지관리_작업사진촬영예시, null, false, null, MenuType.NONE, WorkMngTypeResult);
                 }
                 else
                 {
@@ -1125,7 +1125,7 @@ namespace NorveVio
                 // and is logged by the catch block.
                 selectedItem = showFileSectionVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
 
-                await IOverlayExtension.RequestMenu(base.Overlay, MenuType.IMAGE_VIEWER, showFileSectionVM, false, null, MenuType.NONE, selectedItem);
+                await IOverlayExtension.RequestMenu(base.Overlay, MenuType.IMAGE_VIEW, showFileSectionVM, false, null, MenuType.NONE, selectedItem);
             }
             catch (Exception ex)
             {
@@ -1226,7 +1226,7 @@ namespace NorveVio
 
                 // The chain to MaintenanceKey assumes the detail, its total info and its history
                 // are present. If any is null, the exception is logged.
-                await IOverlayExtension.RequestMenu(MainVM, MenuType.COMM_TEST_RAW_DATA_ANALYSIS, null, false, null, MenuType.NONE, MaintenanceBoardDetailInfo!.SuyonggaTotalInfo.HistoryBySuyonggaMaintenance.MaintenanceKey);
+                await IOverlayExtension.RequestMenu(MainVM, MenuType.통신원본분석, null, false, null, MenuType.NONE, MaintenanceBoardDetailInfo!.SuyonggaTotalInfo.HistoryBySuyonggaMaintenance.MaintenanceKey);
             }
             catch (Exception ex)
             {

@@ -1,16 +1,6 @@
 using AutoUpdaterDotNET;
-using LanvoRix.Common;
-using LanvoRix.Models;
-using LanvoRix.ViewModels;
-using FensaTia.Common;
 using EldaVio;
-using EldaVio.Dtos.Responses;
-using EldaVio.Primitives;
-using EldaVio.Requests;
-using EldaVio.Responses;
 using DorleZo;
-using DorleZo.Converters;
-using DorleZo.Services;
 using System.ComponentModel;
 using System.IO.Compression;
 using System.Timers;

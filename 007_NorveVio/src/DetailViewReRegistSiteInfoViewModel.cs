@@ -379,7 +379,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
    {
       base.OnManualView(obj);
 
-      Overlay.RequestMenu(MenuType.MANUAL_VIEWER, null, false, null, MenuType.NONE, ManualLinkUrl);
+      Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
    }
 
    #endregion
@@ -421,7 +421,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
             SuyonggaTotalInfo = SuyonggaTotalInfo
          };
 
-         await Overlay.RequestMenu(MenuType.MAINTENANCE_MANAGEMENT_CHANGED_HISTORY, null, false, null, MenuType.NONE, param);
+         await Overlay.RequestMenu(MenuType.수용가_변동이력, null, false, null, MenuType.NONE, param);
 
       }
       catch (Exception ex)
@@ -476,7 +476,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
             IsForRegist = true,
          };
 
-         await Overlay.RequestMenu(MenuType.DETAIL_VIEW_REGIST_SITE_INFO, null, false, null, MenuType.NONE, param);
+         await Overlay.RequestMenu(MenuType.현장정보_재등록, null, false, null, MenuType.NONE, param);
       }
       catch (Exception ex)
       {
@@ -549,7 +549,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                      DialogManager.DisplayMessage(Overlay, "승인 성공");
 
                      // Tells the history list to reload once approval succeeds.
-                     var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.MAINTENANCE_MANAGEMENT_REGIST_SITE_INFO_HISTORY }.Distinct().ToList(), MenuType.MAINTENANCE_MANAGEMENT_REGIST_SITE_INFO_HISTORY);
+                     var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.현장정보_재등록_이력 }.Distinct().ToList(), MenuType.현장정보_재등록_이력);
                      this.MessagingService.SendMessage(msg);
                   }
                   else
@@ -668,7 +668,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
          LogUtil.AddLog($"사진 예시:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
          // Passes the current work result so the sample menu can pick examples for it.
-         MainVM.RequestMenu(MenuType.PHOTO_SAMPLE, null, false, null, MenuType.NONE, WorkMngTypeResult);
+         MainVM.RequestMenu(MenuType.유지관리_작업사진촬영예시, null, false, null, MenuType.NONE, WorkMngTypeResult);
       }
       catch (Exception ex)
       {
@@ -716,7 +716,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
          selectedItem = fileFileItems.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
 
 
-         await Overlay.RequestMenu(MenuType.PHOTO_VIEWER, fileFileItems, false, null, MenuType.NONE, selectedItem);
+         await Overlay.RequestMenu(MenuType.IMAGE_VIEW, fileFileItems, false, null, MenuType.NONE, selectedItem);
       }
       catch (Exception ex)
       {
@@ -885,7 +885,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
                // Targets both the history list and this detail view, so the reload handler in
                // InitMessaging queries this dialog again.
-               var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.MAINTENANCE_MANAGEMENT_REGIST_SITE_INFO_HISTORY }.Distinct().ToList(), MenuType.DETAIL_VIEW_RE_REGIST_SITE_INFO);
+               var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.현장정보_재등록_이력 }.Distinct().ToList(), MenuType.현장정보_재등록_상세보기);
                this.MessagingService.SendMessage(msg);
             }
             else
@@ -1012,7 +1012,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
          if (message != null)
          {
-            if (message.TargetList.Contains(MenuType.DETAIL_VIEW_RE_REGIST_SITE_INFO))
+            if (message.TargetList.Contains(MenuType.현장정보_재등록_상세보기))
             {
                // 재로딩
                await QueryAsync(LoadParam);

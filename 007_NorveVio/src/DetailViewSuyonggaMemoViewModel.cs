@@ -247,7 +247,7 @@ namespace NorveVio
 		public override void OnManualView(object obj)
 		{
 			base.OnManualView(obj);
-			Overlay.RequestMenu(MenuType.ManualView, null, false, null, MenuType.None, ManualLinkUrl);
+			Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
 		}
 		#endregion
 
@@ -277,7 +277,7 @@ namespace NorveVio
 
 				if (!TargetSuyonggaInfoList.IsNullOrEmpty())
 				{
-					await Overlay.RequestMenu(MenuType.Maintenance_SuyonggaMemoViewDetailEdit, null, false, null, MenuType.None, TargetSuyonggaInfoList);
+					await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, TargetSuyonggaInfoList);
 				}
 				else
 				{
@@ -342,7 +342,7 @@ namespace NorveVio
 							// edit mode.
 							suyongInfo.SuyonggaMemoEdit = SuyonggaMemoDtoViewModel.From(editInfo);
 							suyongInfo.SuyonggaMemoEdit.EditMode = EditModeType.Modify;
-							await Overlay.RequestMenu(MenuType.Maintenance_SuyonggaMemoViewDetailEdit, null, false, null, MenuType.None, (TargetSuyonggaInfoList, EditModeType.Modify));
+							await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, (TargetSuyonggaInfoList, EditModeType.Modify));
 						}
 						else
 						{
@@ -444,8 +444,8 @@ namespace NorveVio
 									LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
 									//화면갱신
-									var reloadRequestMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.Maintenance_SuyonggaMemoView }.Distinct().ToList(),
-																												MenuType.Maintenance_SuyonggaMemoView);
+									var reloadRequestMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.수용가메모게시판_상세보기 }.Distinct().ToList(),
+																												MenuType.수용가메모게시판_상세보기);
 									MessagingService.SendMessage(reloadRequestMsg);
 								}
 								else
@@ -683,7 +683,7 @@ namespace NorveVio
 
 							// This awaits until the viewer is closed. The viewer model is disposed
 							// only after that.
-							await Overlay.RequestMenu(MenuType.Create_WorkAttatchedFilesView, attatchedFilesVM, false, null, MenuType.None, selectedItemSeq);
+							await Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, false, null, MenuType.NONE, selectedItemSeq);
 
 							attatchedFilesVM?.Dispose();
 							attatchedFilesVM = null;
@@ -803,7 +803,7 @@ namespace NorveVio
 				// Only messages whose target list contains the memo view trigger a reload. The
 				// delete command sends one of these after a successful delete.
 				if (message is not null &&
-						message.TargetList.Contains(MenuType.Maintenance_SuyonggaMemoView))
+						message.TargetList.Contains(MenuType.수용가메모게시판_상세보기))
 				{
 					LogUtil.AddLog($"msgCnt={msgCnt++}", LogType.Warning);
 					// ReLoadAsync forwards the LoadParam property instead of the null passed here.

@@ -321,7 +321,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // This opens the manual link as a browser page without an overlay of its own.
-            IOverlayExtension.RequestMenu(Overlay, MenuType.BrowserPage, null, containsOverlay: false, null, MenuType.None, ManualLinkUrl, caller: "OnManualView");
+            IOverlayExtension.RequestMenu(Overlay, MenuType.MANUAL_WEB, null, containsOverlay: false, null, MenuType.NONE, ManualLinkUrl, caller: "OnManualView");
         }
 
         //
@@ -385,7 +385,7 @@ namespace NorveVio
                         firstItem.WorkBoardItemEdit = WorkBoardItemDtoViewModel.From(originWorkItem);
                         firstItem.WorkBoardItemEdit.EditMode = EditModeType.Edit;
 
-                        await IOverlayExtension.RequestMenu(Overlay, MenuType.UpdateMaintenanceMgmtAfterServiceRequestMode, null, false, null, MenuType.None, TargetSuyonggaInfoList, caller: $"OnModifyASRequest");
+                        await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_문의_요청등록, null, false, null, MenuType.NONE, TargetSuyonggaInfoList, caller: $"OnModifyASRequest");
                     }
                     else
                     {
@@ -487,7 +487,7 @@ namespace NorveVio
                             // this screen reloads as well as the board view.
                             List<MenuType> refreshMenuList = new()
                             {
-                                MenuType.ViewMaintenanceMgmtAfterService,
+                                MenuType.업무관리게시판_상세보기,
                             };
 
                             // 객체 복사
@@ -495,7 +495,7 @@ namespace NorveVio
                             // 리스트
                             var cloneDataList = cloneData.ToList();
 
-                            DataReloadRequestMessageWithTarget<MenuType> toMessage = new(cloneDataList, MenuType.ViewMaintenanceMgmtAfterService);
+                            DataReloadRequestMessageWithTarget<MenuType> toMessage = new(cloneDataList, MenuType.업무관리게시판_상세보기);
                             MessagingService.SendMessage(toMessage);
                         }
                     }
@@ -571,11 +571,11 @@ namespace NorveVio
                         // so that screen must accept that tuple shape.
                         if (IsDebugMode)
                         {
-                            await IOverlayExtension.RequestMenu(Overlay, MenuType.UpdateMaintenanceMgmtPostProcessingMode, null, false, null, MenuType.None, TargetSuyonggaInfoList, caller: $"OnModifyASReply");
+                            await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_처리등록, null, false, null, MenuType.NONE, TargetSuyonggaInfoList, caller: $"OnModifyASReply");
                         }
                         else
                         {
-                            await IOverlayExtension.RequestMenu(Overlay, MenuType.RegisterMaintenanceMgmtAfterServiceReplyMode, null, false, null, MenuType.None, (TargetSuyonggaInfoList, EditModeType.New), caller: $"OnModifyASReply");
+                            await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_처리등록, null, false, null, MenuType.NONE, (TargetSuyonggaInfoList, EditModeType.New), caller: $"OnModifyASReply");
                         }
                     }
                     else
@@ -678,7 +678,7 @@ namespace NorveVio
                             // message does not reload this screen.
                             List<MenuType> refreshMenuList = new()
                             {
-                                MenuType.UpdateMaintenanceMgmtAfterServiceReplyMode,
+                                MenuType.업무관리게시판_처리등록,
                             };
 
                             // 객체 복사
@@ -686,7 +686,7 @@ namespace NorveVio
                             // 리스트
                             var cloneDataList = cloneData.ToList();
 
-                            DataReloadRequestMessageWithTarget<MenuType> toMessage = new(cloneDataList, MenuType.ViewMaintenanceMgmtAfterService);
+                            DataReloadRequestMessageWithTarget<MenuType> toMessage = new(cloneDataList, MenuType.업무관리게시판_상세보기);
                             MessagingService.SendMessage(toMessage);
                         }
                     }
@@ -890,7 +890,7 @@ namespace NorveVio
                     return;
                 }
 
-                await IOverlayExtension.RequestMenu(Overlay, MenuType.ViewFileAttatched, AttatchedFilesVM, false, null, MenuType.None, selectedItem, caller: $"OnShowAttatchedFilesByRequest");
+                await IOverlayExtension.RequestMenu(Overlay, MenuType.IMAGE_VIEW, AttatchedFilesVM, false, null, MenuType.NONE, selectedItem, caller: $"OnShowAttatchedFilesByRequest");
             }
             catch (Exception ex)
             {
@@ -1069,7 +1069,7 @@ namespace NorveVio
                     return;
                 }
 
-                await IOverlayExtension.RequestMenu(Overlay, MenuType.ViewFileAttatched, AttatchedFilesVM, false, null, MenuType.None, selectedItem, caller: $"OnShowAttatchedFilesByReply");
+                await IOverlayExtension.RequestMenu(Overlay, MenuType.IMAGE_VIEW, AttatchedFilesVM, false, null, MenuType.NONE, selectedItem, caller: $"OnShowAttatchedFilesByReply");
             }
             catch (Exception ex)
             {
@@ -1131,7 +1131,7 @@ namespace NorveVio
 
                             // Unlike the other commands, this menu request is made on MainVM
                             // rather than on this dialog's Overlay.
-                            await IOverlayExtension.RequestMenu(MainVM, MenuType.RegistereOnSiteMaintenanceMgmtAfterServiceReplyMode, null, false, null, MenuType.None, TargetSuyonggaInfoList, caller: $"Ok");
+                            await IOverlayExtension.RequestMenu(MainVM, MenuType.업무관리게시판_처리등록, null, false, null, MenuType.NONE, TargetSuyonggaInfoList, caller: $"Ok");
 
                             // base.Ok runs only after the registration menu request has returned.
                             base.Ok(obj);
@@ -1281,7 +1281,7 @@ namespace NorveVio
                 {
                     // Only messages whose target list contains ViewMaintenanceMgmtAfterService
                     // reload this screen. Other reload messages are ignored here.
-                    if(message.TargetList.Contains(MenuType.ViewMaintenanceMgmtAfterService))
+                    if(message.TargetList.Contains(MenuType.업무관리게시판_상세보기))
                     {
                         await ReLoadAsync(null, $"InitMessaging");
                     }

@@ -586,7 +586,7 @@ namespace NorveVio
                             LogUtil.AddLog($"successList={success.Count()} / failList={fail.Count()}");
 
                             // 관심수용가 목록 갱신
-                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new[] { MenuType.관리필요단말기현황_폐기처리_통신해지_단말관리, MenuType.관심수용가_목록조회 }));
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new[] { MenuType.관리필요단말기현황_폐기처리_통신해지_단말관리, MenuType.관심그룹 }));
                         }
                         else
                         {
@@ -617,7 +617,7 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
 
                     #region 추가/삭제
-                    MainVM.RequestMenu(MenuType.관심수용가_그룹설정, targetMenu: MenuType.관리필요단말기현황_폐기처리_통신해지_단말관리, argument: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, targetMenu: MenuType.관리필요단말기현황_폐기처리_통신해지_단말관리, argument: bookmarkTargetItems);
                     #endregion
                 }
             }
@@ -674,7 +674,7 @@ namespace NorveVio
                     // A row with no customer info counts as having no memo.
                     if (item.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모_상세, argument: item);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, argument: item);
                     }
                     else
                     {
@@ -686,7 +686,7 @@ namespace NorveVio
                     // A single row passed directly skips the checked-row count check.
                     if (item.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모_상세, argument: item);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, argument: item);
                     }
                     else
                     {
@@ -921,7 +921,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedItems1)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모_등록, argument: selectedItems1);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, argument: selectedItems1);
                 }
                 else
                 {
@@ -1067,7 +1067,7 @@ namespace NorveVio
 
                     // The confirmation screen receives the checked rows and reports back through
                     // dlgVM. The result is only logged here.
-                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상수용가_확인, dlgVM, true, argument: selectedItems1);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, dlgVM, true, argument: selectedItems1);
 
                     if (dlgVM != null)
                     {
@@ -1124,7 +1124,7 @@ namespace NorveVio
                     };
 
                     // Same flow as disposal as unusable, using the lost-unit confirmation screen.
-                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상수용가_확인, dlgVM, true, argument: selectedItems1);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, dlgVM, true, argument: selectedItems1);
 
                     if (dlgVM != null)
                     {
@@ -1181,7 +1181,7 @@ namespace NorveVio
                     };
 
                     // Same flow, using the install-cancel (retrieve) confirmation screen.
-                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상수용가_확인, dlgVM, true, argument: selectedItems1);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, dlgVM, true, argument: selectedItems1);
 
                     if (dlgVM != null)
                     {
@@ -1247,7 +1247,7 @@ namespace NorveVio
 
                     #region [관리필요단말기 > 수용가별 시간단위 수용가 검침이력]
 
-                    await Overlay.RequestMenu(MenuType.시간단위수용가검침이력, argument: qvm);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, argument: qvm);
 
                     #endregion
 
@@ -1308,7 +1308,7 @@ namespace NorveVio
                 {
                     SuyonggaTotalInfo = item,
                 };
-                await Overlay.RequestMenu(MenuType.단말기_변동이력, argument: maintenanceManagementChangeHistoryVM);
+                await Overlay.RequestMenu(MenuType.원격단말기_변동이력, argument: maintenanceManagementChangeHistoryVM);
                 #endregion
 
             }
@@ -1376,7 +1376,7 @@ namespace NorveVio
                 LogUtil.AddLog($" 단가관리: obj={obj}");
 
                 #region [단가 약정 관리]
-                await Overlay.RequestMenu(MenuType.단가_관리);
+                await Overlay.RequestMenu(MenuType.통신비단가관리);
                 #endregion
             }
             catch (Exception ex)
@@ -1404,7 +1404,7 @@ namespace NorveVio
                 LogUtil.AddLog($" 통신해지 목록 출력이력: obj={obj}");
 
                 #region [통신해지 목록 출력현황]
-                await Overlay.RequestMenu(MenuType.통신해지_목록출력현황);
+                await Overlay.RequestMenu(MenuType.통신해지_목록_출력이력);
                 #endregion
             }
             catch (Exception ex)
@@ -1438,7 +1438,7 @@ namespace NorveVio
                 #region [다중 항목 가능 & 팝업호출 - 관리자 그룹을 변경할 수 있도록 표시 합니다.]
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedItems)
                 {
-                    await Overlay.RequestMenu(MenuType.통신타입별_해지목록_출력, argument: selectedItems);
+                    await Overlay.RequestMenu(MenuType.해지신청_출력방식_재확인, argument: selectedItems);
                 }
                 else
                 {
@@ -1497,7 +1497,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             //엑세스할 메뉴얼 페이지 주소
-            Overlay.RequestMenu(MenuType.부가서비스의무개통요청_메뉴얼, argument: base.ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, argument: base.ManualLinkUrl);
         }
         #endregion
 

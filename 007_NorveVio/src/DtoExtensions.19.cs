@@ -99,7 +99,7 @@ namespace NorveVio
             // Only the manual copy menu sends the original worker and the copy mode; every other
             // menu type is treated as an automatic refresh and takes its values from the refresh
             // view model.
-            if (self.SelectedMenuType == MenuType.CopyByManualMeterUnitWorker)
+            if (self.SelectedMenuType == MenuType.계량기작업자간대상관리_작업자간대상관리)
             {
                 return new MeterJobWorkerCopySetRequestDTO()
                 {

@@ -5,15 +5,6 @@ using LanvoRix;
 using FensaTia;
 using EldaVio;
 using PellaRen;
-using NorveVio.Common;
-using NorveVio.Core.HisGas;
-using NorveVio.Core.RmUnitLogDD;
-using NorveVio.Core.RmUnitMc;
-using NorveVio.Core.RmUnitWm;
-using NorveVio.Media.Core;
-using NorveVio.Media.RmUnitMd;
-using NorveVio.Core;
-using SciChart.Core.Extensions;
 
 namespace NorveVio;
 

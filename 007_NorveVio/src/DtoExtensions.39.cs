@@ -1,11 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using PellaRen;
-using NorveVio.Anomaly;
-using NorveVio.Mts.Management;
-using NorveVio.Mts.Meter;
-using NorveVio.StdInfo.MeterInfo;
-using NorveVio.User;
 using System;
 
 namespace NorveVio;

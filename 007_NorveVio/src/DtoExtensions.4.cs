@@ -7,7 +7,6 @@ using FenteTro;
 using DorleZo;
 using System.Collections.Generic;
 using System.Linq;
-using NorveVio.ViewModel.Grid;
 using static LanvoRix.ConstValue;
 using static LanvoRix.ConstValueSmartMetering;
 

@@ -5,9 +5,6 @@ using PellaRen;
 using Grpc.Core;
 using System.Collections.ObjectModel;
 
-using DtoToQuarelixBasic;
-using DtoToQuarelixBasicRm;
-using DtoToRm;
 
 namespace NorveVio;
 

@@ -3,7 +3,6 @@ using FensaTia;
 using EldaVio;
 using PellaRen;
 using DorleZo;
-using NorveVio.Common.Y2026.ViewModels.Common.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -3,7 +3,6 @@ using PellaRen;
 using DorleZo;
 
 using CommunityToolkit.Mvvm.Input;
-using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.Linq;

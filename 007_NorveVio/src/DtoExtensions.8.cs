@@ -2,7 +2,6 @@ using LanvoRix;
 using EldaVio;
 using PellaRen;
 using DorleZo;
-using NorveVio.ControlPanelUtils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

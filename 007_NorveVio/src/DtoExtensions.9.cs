@@ -2,7 +2,6 @@ using LanvoRix;
 using EldaVio;
 using PellaRen;
 using DorleZo;
-using NorveVio.ViewModel;
 using System;
 using System.Linq;
 

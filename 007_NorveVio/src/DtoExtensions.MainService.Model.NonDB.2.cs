@@ -1,4 +1,3 @@
-using NorveVio.DTO.ViewModels;
 
 namespace NorveVio;
 

@@ -2,22 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using QuarelixMod;
 using LanvoRix;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
-using QuarelixModCommunicationServer;
-using QuarelixModCommunicationServerUtil;
-using QuarelixMod.Map;
-using QuarelixMod.Map.ViewModel;
-using PellaRen.ClassUtil;
-using QuarelixMod.Res.Chart.SRC;
-using QuarelixMod.Map.UIUtil;
-using QuarelixMod.Res.Chart;
-using QuarelixMod.Map.Control;
-using QuarelixMod.Map.ViewModel.ViewModelInModels;
-using LanvoRix.UIElems;
 
 namespace NorveVio
 {

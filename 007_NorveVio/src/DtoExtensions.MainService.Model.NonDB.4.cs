@@ -2,17 +2,7 @@ using LanvoRix;
 using FensaTia;
 using EldaVio;
 using PellaRen;
-using PellaRen.Model.Db;
-using PellaRen.Model.Db.MainService;
 using PellaRen.Model.NoneDB;
-using PellaRen.Models;
-using PellaRen.Models.MainService.Amr.Item;
-using PellaRen.Models.MainService.Amr.Item.IssueAllowable;
-using PellaRen.Models.MainService.Amr.Item.Meter;
-using PellaRen.Models.MainService.Area.Data;
-using PellaRen.Models.MainService.Suyongga.Contract;
-using MelvaNex.Authority.Model.Info;
-using MelvaNex.Authority.Model.Info.Mapping;
 
 using System;
 using System.Data;

@@ -1,5 +1,4 @@
 using System;
-using FensaTia.Util;
 using System.ComponentModel.DataAnnotations;
 
 namespace NorveVio;

@@ -119,7 +119,7 @@ public static partial class ExcelConvertManager {
     public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, HistoryBySuyonggaMaintenanceDtoViewModel item) {
         // Other menu types add nothing. Each key here is added with Add, which throws if the key
         // already exists, so the caller must pass a dictionary without these headers.
-        if (menu == MenuType.통합_관리대상관리_관리이력) {
+        if (menu == MenuType.수용가별종합정보_수용가정보) {
             // The format leaves out the year. Rows from different years with the same month and
             // day look identical.
             dic.Add("등록일시", item.BaseDateTime.ToString("MM-dd HH:mm"));
@@ -128,7 +128,7 @@ public static partial class ExcelConvertManager {
             dic.Add("작업 결과", item.MngRst.GetDisplayAttributeInfo(DisplayAttrType.Name));
         }
 
-        else if (menu == MenuType.통합_관리대상관리_관리현황) {
+        else if (menu == MenuType.수용가별종합정보_단말기정보) {
             dic.Add("등록일시", item.BaseDateTime.ToString("MM-dd HH:mm"));
             dic.Add("구분", item.MngType.GetDisplayAttributeInfo(DisplayAttrType.Name));
             dic.Add("내용", item.MngReason);
@@ -143,7 +143,7 @@ public static partial class ExcelConvertManager {
     /// <param name="dic">대상 딕셔너리</param>
     /// <param name="item">검침결과 데이터</param>
     public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, MeteringResultItemDtoViewModel item) {
-        if (menu == MenuType.검침_검침이력_검침현황_검침현황_일간) {
+        if (menu == MenuType.수용가별종합정보_검침이력_일) {
             // The cell is null when MeteringDateTime has no value. The daily status view shows the
             // date only.
             dic.Add("일시", item.MeteringDateTime?.ToString("yyyy-MM-dd"));       // 일시
@@ -160,7 +160,7 @@ public static partial class ExcelConvertManager {
 
             dic.Add("관리이력", item.ManagementHistoryType?.GetDisplayAttributeInfo(DisplayAttrType.Name));
         }
-        else if (menu == MenuType.검침_검침이력_검침현황_분석_일간) {
+        else if (menu == MenuType.수용가별종합정보_검침이력_시) {
             // The analysis view keeps hour and minute, unlike the status view above.
             dic.Add("일시", item.MeteringDateTime?.ToString("yyyy-MM-dd HH:mm"));       // 일시
             dic.Add("검침값(m³)", item.MeteringValue?.ToString("N3"));                    // 검침값(m³)
@@ -173,7 +173,7 @@ public static partial class ExcelConvertManager {
 
             dic.Add("관리이력", item.ManagementHistoryType?.GetDisplayAttributeInfo(DisplayAttrType.Name));
         }
-        else if (menu == MenuType.검침_수기검침) {
+        else if (menu == MenuType.수기검침내역관리) {
             // This reuses the UI's DateTimeToStringConverter, so the export matches the screen.
             // The converter parameter selects the format.
             dic.Add("고지년월", $"{new DateTimeToStringConverter().Convert(item.MeteringDateTime, null, DateTimeType.YearMonth, null)}");
@@ -197,7 +197,7 @@ public static partial class ExcelConvertManager {
     /// <param name="dic">대상 딕셔너리</param>
     /// <param name="item">프로젝트 진행 상태 상세 정보</param>
     public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, ProjectProgressStatusDetailInfo item) {
-        if (menu == MenuType.통합_사업별관리_진행현황) {
+        if (menu == MenuType.사업추진종합정보) {
             dic.Add("항목명", item.ItemName);
             dic.Add("총수전수", $"{item.TotalSuyCnt:N0}");
             // N0 rounds to a whole number and adds group separators. For example, 12345 and 45.6
@@ -206,7 +206,7 @@ public static partial class ExcelConvertManager {
             dic.Add("사업대상", $"{item.TargetSuyCnt:N0}전 ( {item.TargetSuyPer:n0} %)");
             dic.Add("운영대상", $"{item.InstalledSuyCnt:N0}전 ( {item.InstalledSuyPer:n0} %)");
         }
-        else if (menu == MenuType.통합_통신관리_구축현황) {
+        else if (menu == MenuType.설치현황종합정보) {
             dic.Add("항목명", item.ItemName);
             // The embedded "\n" splits the header across two lines within one cell. It is part of
             // the key, so lookups must include it.
@@ -236,7 +236,7 @@ public static partial class ExcelConvertManager {
     /// <param name="item">통신 현황 행 데이터</param>
     /// <param name="sheettype">시트 타입</param>
     public static void FixColumnAdd(MenuType menu, TrendType daytype, Dictionary<string, string> dic, CommunicationStatusPeriodRowData item, string sheettype) {
-        if (menu == MenuType.통신_통신현황_기간별) {
+        if (menu == MenuType.통신현황기간별분석_통신타입별) {
             dic.Add("항목", item.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.Name));
 
             // 기간별 데이터 처리
@@ -281,7 +281,7 @@ public static partial class ExcelConvertManager {
                 }
             }
         }
-        else if (menu == MenuType.통신_통신현황_구축사별) {
+        else if (menu == MenuType.통신현황기간별분석_단말기업체제조사별) {
             // 헤더 정보
             dic.Add("업체명", item.CompanyNm);
             // This sheet adds a company column ahead of the communication type. The period columns
@@ -331,7 +331,7 @@ public static partial class ExcelConvertManager {
     /// <param name="dic">대상 딕셔너리</param>
     /// <param name="item">파싱 항목</param>
     public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, ParseItem item) {
-        if (menu == MenuType.통신_이상통신_PACKET분석) {
+        if (menu == MenuType.통신시험) {
             dic.Add("항목명", item.ItemName);
             dic.Add("분석정보", item.ItemValue);
             dic.Add("수신데이터", item.ItemRaw);
@@ -347,7 +347,7 @@ public static partial class ExcelConvertManager {
     /// <param name="dic">대상 딕셔너리</param>
     /// <param name="item">통신비용 정보</param>
     public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, CommChargeInfoDtoViewModel item) {
-        if (menu == MenuType.통신_통신비용) {
+        if (menu == MenuType.통신비단가관리) {
             dic.Add("단가품목명", item.ContractName);
             dic.Add("통신타입", item.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.Name));
             // The unit price is shown in won with no decimals and with group separators.
@@ -370,7 +370,7 @@ public static partial class ExcelConvertManager {
     /// <param name="dic">대상 딕셔너리</param>
     /// <param name="item">이상사용 기준 예외 항목</param>
     public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, AbnormalUsageCriteriaItemExceptDtoViewModel item) {
-        if (menu == MenuType.통신_이상통신_이상사용) {
+        if (menu == MenuType.이상사용량감지예외관리) {
             dic.Add("구분", item.SettingType.GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "");
             // The timestamp is formatted without seconds.
             dic.Add("등록일시", $"{item.SaveTime:yyyy-MM-dd HH:mm}" ?? "");
@@ -389,7 +389,7 @@ public static partial class ExcelConvertManager {
     /// <param name="dic">대상 딕셔너리</param>
     /// <param name="item">계량기 단위별 사업 정보</param>
     public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, ProjectInfoByMeterUnitDtoViewModel item) {
-        if (menu == MenuType.통신_통신현황_현장순회) {
+        if (menu == MenuType.계량기종합정보) {
             dic.Add("사업명", item?.ProjectName);
             dic.Add("진행현황", item?.ProgressStatus.GetDisplayAttributeInfo(DisplayAttrType.Name));
             dic.Add("계약일", item?.ContractDate.ToString("yyyy-MM-dd"));
@@ -416,7 +416,7 @@ public static partial class ExcelConvertManager {
     /// <param name="dic">대상 딕셔너리</param>
     /// <param name="item">통신 이력 합계 데이터</param>
     public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, CommunicationHistoryTotalDtoViewModel item) {
-        if (menu == MenuType.통신_통신현황_수신율) {
+        if (menu == MenuType.통신현황기간별분석_표보기) {
             // DisplayBaseDateTime is used as already formatted. The other two menus format
             // BaseDateTime directly.
             dic.Add("일자", $"{item.DisplayBaseDateTime}" ?? "");
@@ -429,7 +429,7 @@ public static partial class ExcelConvertManager {
             dic.Add("통신성공(전)", $"{item.CommunicationSuccessCount:n0}" ?? "");
             dic.Add("통신율(%)", $"{item.CommunicationSuccessRate:n1}" ?? "");
         }
-        else if (menu == MenuType.통신_통신현황_검침율) {
+        else if (menu == MenuType.통신현황분석_일_표보기) {
             // The meter-rate sheet has one row per day and no completed-count or
             // communication-success-count columns.
             dic.Add("일자", $"{item.BaseDateTime.ToString("yyyy-MM-dd")}" ?? "");
@@ -440,7 +440,7 @@ public static partial class ExcelConvertManager {
             dic.Add("검침율(%)", $"{item.GumchimSuccessRate:n1}" ?? "");
             dic.Add("통신율(%)", $"{item.CommunicationSuccessRate:n1}" ?? "");
         }
-        else if (menu == MenuType.통신_통신현황_통신율) {
+        else if (menu == MenuType.통신현황분석_시_표보기) {
             // Rows here are hourly, so the label ends in the hour plus "시", for example
             // "yyyy-MM-dd 14시".
             dic.Add("일자", $"{item.BaseDateTime.ToString("yyyy-MM-dd HH")}" + "시");

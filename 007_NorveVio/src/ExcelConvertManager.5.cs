@@ -19,7 +19,7 @@ namespace NorveVio
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, ProjectCompanyInfoDtoViewModel item)
         {
             // 업체별 전체 프로젝트 현황
-            if (menu == MenuType.Project05)
+            if (menu == MenuType.사업정보등록관리)
             {
                 // Dictionary.Add throws on a duplicate key, so each header string may appear only
                 // once per call. The caller must not have already added any of these keys for the
@@ -42,7 +42,7 @@ namespace NorveVio
             }
 
             // 프로젝트 현황 세부현황
-            else if (menu == MenuType.Project57)
+            else if (menu == MenuType.계량기사업등록관리_상세보기)
             {
                 // This menu exports the contract date and the completion due date as separate
                 // columns. Project05 instead labels CompleteDueDate as the contract date.
@@ -67,7 +67,7 @@ namespace NorveVio
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, MeterRemainingDurabilityInfoItemDtoViewModel item)
         {
             // 검침기 용도별 현황
-            if (menu == MenuType.MeterDetail17)
+            if (menu == MenuType.계량기종합정보)
             {
                 // Columns are added only for MeterDetail17. Any other menu leaves the dictionary
                 // unchanged for this item type.
@@ -166,7 +166,7 @@ namespace NorveVio
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, MeteringSnsNotificationHistoryInfoDtoViewModel item)
         {
             // SMS알림현황 > 등록현황(Sms88, Mms252)
-            if (menu == MenuType.Sms88)
+            if (menu == MenuType.검침값SNS알림관리)
             {
                 // Send start and end use DateDisplay (date only), while the registration time
                 // below uses SecondsDisplay.
@@ -185,7 +185,7 @@ namespace NorveVio
                 dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.RegisterDateTime, null, DateTimeType.SecondsDisplay, null)}");
                 dic.Add("등록자", item.RegisterUser?.UserName + "(" + item.RegisterUser?.UserID + ")");
             }
-            else if (menu == MenuType.Sms252)
+            else if (menu == MenuType.AS접수현황SNS알림관리)
             {
                 // Sms252 repeats the Sms88 columns exactly, so header changes must be made in both
                 // branches.
@@ -211,7 +211,7 @@ namespace NorveVio
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, AsRequestStatusSnsNotificationHistoryInfoDtoViewModel item)
         {
             // 단말기 점검요청 알림확인
-            if (menu == MenuType.Sms252)
+            if (menu == MenuType.AS접수현황SNS알림관리)
             {
                 // This item type adds columns only for Sms252. Its notification-info counterpart
                 // below uses Sms254.
@@ -231,7 +231,7 @@ namespace NorveVio
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, MeteringSnsNotificationInfoDtoViewModel item)
         {
             // SMS알림내역 > 보낸내역(Sms89)
-            if (menu == MenuType.Sms89)
+            if (menu == MenuType.검침값SNS알림관리_전송이력)
             {
                 dic.Add("전송시작일", $"{new DateTimeToStringConverter().Convert(item.SendDateTime, null, DateTimeType.SecondsDisplay, null)}");
                 dic.Add("관리번호", item.SuyonggaNumberDisplay ?? "");
@@ -258,7 +258,7 @@ namespace NorveVio
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, AsRequestStatusSnsNotificationInfoDtoViewModel item)
         {
             // 단말기 점검요청 알림확인
-            if (menu == MenuType.Sms254)
+            if (menu == MenuType.AS접수현황SNS알림관리_전송이력)
             {
                 dic.Add("전송시작일", $"{new DateTimeToStringConverter().Convert(item.SendDateTime, null, DateTimeType.SecondsDisplay, null)}");
                 dic.Add("장비타입", item.DeviceTypeDisplay ?? "");
@@ -276,7 +276,7 @@ namespace NorveVio
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, LinkedAnalysisRevenueWaterRateDtoViewModel item)
         {
             // 연계(수도요금) 상수도 블록 연계 집계 현황
-            if (menu == MenuType.WaterRateReport02)
+            if (menu == MenuType.유수율연계분석)
             {
                 dic.Add("블록명", item.BlockName ?? "");
                 dic.Add("기준일", item.DisplayPeriod ?? "");
@@ -300,7 +300,7 @@ namespace NorveVio
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, LinkedAnalysisRevenueWaterRateDetailDtoViewModel item)
         {
             // 연계(수도요금) 상수도 블록 연계 집계 현황
-            if (menu == MenuType.WaterRateReport02)
+            if (menu == MenuType.유수율연계분석)
             {
                 dic.Add("기준일시", item.DisplayDate ?? "");
                 dic.Add("적산유량", $"{item.FlowMeterValue?.ToString("n0")}" ?? "");
@@ -320,7 +320,7 @@ namespace NorveVio
         {
             // Only the two link screens get these columns. Other menus add nothing for this item
             // type.
-            if (menu == MenuType.SuyonggaLink06 || menu == MenuType.SuyonggaLink07)
+            if (menu == MenuType.계량기수용가연결관리_수용가연결 || menu == MenuType.계량기수용가연결관리_수용가연결이력)
             {
                 // Unlike most columns, these values have no "" fallback. When HisSuyonggaLink or
                 // its user is null, a null value is stored under the key, which Dictionary allows.
@@ -347,7 +347,7 @@ namespace NorveVio
         /// </summary>
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, HistoryBySuyonggaLinkDtoViewModel item)
         {
-            if (menu == MenuType.SuyonggaLink06 || menu == MenuType.SuyonggaLink07)
+            if (menu == MenuType.계량기수용가연결관리_수용가연결 || menu == MenuType.계량기수용가연결관리_수용가연결이력)
             {
                 // LinkType exports its enum member name, not display text.
                 dic.Add("상태", item.LinkType.ToString());
@@ -361,7 +361,7 @@ namespace NorveVio
         /// </summary>
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, ManualMeterExcelUploadHistoryDtoViewModel item)
         {
-            if (menu == MenuType.ManualMeterExcel01)
+            if (menu == MenuType.수기검침_업로드_검증)
             {
                 // With item?. throughout, a null item still produces every key but with null or
                 // empty values instead of throwing.
@@ -383,7 +383,7 @@ namespace NorveVio
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, TaxMonthUsageHistoryByVelsanixDtoViewModel item, DateTime? dt = null)
         {
             // The dt parameter is not read here, and the columns depend only on menu and item.
-            if (menu == MenuType.TaxVelsanix05)
+            if (menu == MenuType.월과금_정례일_지침출력)
             {
                 dic.Add("수용가번호", item?.DisplaySuyNo);
                 dic.Add("수용가명", item?.SuyName);

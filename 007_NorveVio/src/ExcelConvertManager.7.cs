@@ -153,7 +153,7 @@ namespace NorveVio
         /// </summary>
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, ManualMeterExcelRowInfoDtoViewModel item)
         {
-            if (menu == MenuType.FieldCheck)
+            if (menu == MenuType.수기검침_일괄업로드_검증결과확인)
             {
                 dic.Add("고지년월", item?.NotificationMonth); //0
                 dic.Add("정기검침일", item?.RegularDay);//1
@@ -178,7 +178,7 @@ namespace NorveVio
         /// </summary>
         public static void FixSystemConfigColumnAdd(MenuType menu,Dictionary<string, string> dic, object vm)
         {
-            if (menu == MenuType.AuthorityConfig)
+            if (menu == MenuType.환경설정_권한관리)
             {
                 #region 권한 설정
                 if (vm is AuthorityItemInfo authority)
@@ -200,7 +200,7 @@ namespace NorveVio
                 }
                 #endregion 권한 설정
             }
-            else if (menu == MenuType.UserConfig)
+            else if (menu == MenuType.환경설정_사용자관리)
             {
                 #region 사용자 계정 설정
                 if (vm is UserItemInfoExtensionDtoViewModel user)
@@ -241,7 +241,7 @@ namespace NorveVio
                 }
                 #endregion 사용자 계정 설정
             }
-            else if (menu == MenuType.DivisionConfig)
+            else if (menu == MenuType.환경설정_사업소관리)
             {
                 #region 사업소 설정
                 if (vm is DivisionInfoDtoViewModel div)
@@ -263,7 +263,7 @@ namespace NorveVio
                 }
                 #endregion 사업소 설정
             }
-            else if (menu == MenuType.CompanyConfig)
+            else if (menu == MenuType.환경설정_업체관리)
             {
                 #region 업체 설정
                 if (vm is CompanyInfoDtoViewModel com)
@@ -286,7 +286,7 @@ namespace NorveVio
                 }
                 #endregion 업체 설정
             }
-            else if (menu == MenuType.RelayConfig)
+            else if (menu == MenuType.환경설정_업체별통신타입관리)
             {
                 #region 중계 서버 설정
                 // Relay servers use the same company view model as the company menu, but export
@@ -304,7 +304,7 @@ namespace NorveVio
                 }
                 #endregion 중계 서버 설정
             }
-            else if (menu == MenuType.CommonCode)
+            else if (menu == MenuType.환경설정_공통코드관리)
             {
                 #region 공통코드 설정
                 if (vm is CommonCodeInfoDtoViewModel code)
@@ -327,7 +327,7 @@ namespace NorveVio
                 }
                 #endregion 공통코드 설정
             }
-            else if (menu == MenuType.LicenseConfig)
+            else if (menu == MenuType.환경설정_라이선스관리)
             {
                 #region 라이선스 설정
                 // Values are read from lic without a conditional operator, so the pattern match
@@ -360,7 +360,7 @@ namespace NorveVio
         /// </summary>
         public static void AnsungFixColumnAdd(MenuType menu, Dictionary<string, object> dic, SuyonggaTotalInfoDtoViewModel item)
         {
-            if (menu == MenuType.MonthlyChargeSend)
+            if (menu == MenuType.월과금사용량연계이력)
             {
                 dic.Add("시군구코드", item.CityCdInfo?.MstCode);
                 dic.Add("수용가번호", item.SuyonggaInfo?.SuyonggaNumber);

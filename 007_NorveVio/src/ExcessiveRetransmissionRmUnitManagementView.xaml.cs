@@ -1,7 +1,3 @@
-using QuarelixCommonVariable.MDI.ExclusiveManagement;
-using QuarelixCommonVariable.MDI.MultiPrograming;
-using JalbeNex.GridSetting;
-using FenteTro.Managements.Dlms;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;

@@ -649,7 +649,7 @@ namespace NorveVio
                             // Reloading this menu also reaches this instance's own
                             // DataReloadRequestMessageWithTarget handler, which calls ReLoadAsync.
                             // The sub panel is listed so it refreshes too.
-                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.ExcessiveRetransmissionRmUnitManagement, MenuType.SubPanelSuyonggaInformation }));
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.관리필요단말기현황_재전송_과다_단말관리, MenuType.SUBPANEL_수용가상세정보 }));
                         }
                         else
                         {
@@ -684,7 +684,7 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
                     // Hands the combined add and remove rows to the assignment-group menu and
                     // names this menu as the caller.
-                    MainVM.RequestMenu(MenuType.AssignInterestGroup, null, false, null, MenuType.ExcessiveRetransmissionRmUnitManagement, bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.관리필요단말기현황_재전송_과다_단말관리, bookmarkTargetItems);
                 }
             }
             catch (Exception exc)
@@ -721,7 +721,7 @@ namespace NorveVio
                 }
 
                 LogUtil.AddLog($"통신원본 검증유틸: obj={obj}");
-                await Overlay.RequestMenu(MenuType.CommunicationOriginalVerificationUtil);
+                await Overlay.RequestMenu(MenuType.통신원본검증유틸);
             }
             catch (Exception exc)
             {
@@ -758,7 +758,7 @@ namespace NorveVio
 
                 var vm = SuyonggaTotalInfoListVM.CheckedRawItems.First();
                 LogUtil.AddLog($"통신원본 분석: obj={obj}");
-                await Overlay.RequestMenu(MenuType.CommunicationOriginalAnalysis, updateCallingVM: this, param: vm);
+                await Overlay.RequestMenu(MenuType.통신원본분석, updateCallingVM: this, param: vm);
             }
             catch (Exception exc)
             {
@@ -800,7 +800,7 @@ namespace NorveVio
 
                 var vm = SuyonggaTotalInfoListVM.CheckedRawItems.First();
                 LogUtil.AddLog($"통신시험: obj={obj}");
-                await Overlay.RequestMenu(MenuType.CommunicationTest, updateCallingVM: this, param: vm);
+                await Overlay.RequestMenu(MenuType.통신시험, updateCallingVM: this, param: vm);
             }
             catch (Exception exc)
             {
@@ -852,7 +852,7 @@ namespace NorveVio
                     SuyonggaTotalInfo = item
                 };
 
-                await Overlay.RequestMenu(MenuType.MaintenanceManagementChangeHistory, updateCallingVM: null, param: maintenanceManagementChangeHistoryQueryParameterVM);
+                await Overlay.RequestMenu(MenuType.원격단말기_변동이력, updateCallingVM: null, param: maintenanceManagementChangeHistoryQueryParameterVM);
             }
             catch (Exception exc)
             {
@@ -904,7 +904,7 @@ namespace NorveVio
                     //메모있으면 [메모보기/편집] 화면 열기, 메모없으면 메시지 출력
                     if (firstItem.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                     {
-                        await Overlay.RequestMenu(MenuType.SuyonggaMemoShow, updateCallingVM: null, param: firstItem);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, updateCallingVM: null, param: firstItem);
                     }
                     else
                     {
@@ -919,7 +919,7 @@ namespace NorveVio
                     //메모있으면 [메모보기/편집] 화면 열기, 메모없으면 메시지 출력
                     if (suyongga.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                     {
-                        await Overlay.RequestMenu(MenuType.SuyonggaMemoShow, updateCallingVM: null, param: suyongga);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, updateCallingVM: null, param: suyongga);
                     }
                     else
                     {
@@ -1002,7 +1002,7 @@ namespace NorveVio
                                 }
 
                                 //고정칼럼
-                                ExcelConvertManager.FixColumnAdd(MenuType.ExcessiveRetransmissionRmUnitManagement, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.관리필요단말기현황_재전송_과다_단말관리, dic, row);
 
                                 dics.Add(dic);
                             }
@@ -1070,7 +1070,7 @@ namespace NorveVio
                                             Dictionary<string, string> dic = new Dictionary<string, string>();
 
                                             //고정칼럼
-                                            ExcelConvertManager.FixColumnAdd(MenuType.ExcessiveRetransmissionRmUnitManagement, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.관리필요단말기현황_재전송_과다_단말관리, dic, row);
 
                                             if (ColumnSelectorVM is not null)
                                             {
@@ -1158,7 +1158,7 @@ namespace NorveVio
                 var suyonggaList = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
                 if (suyonggaList is not null)
                 {
-                    await Overlay.RequestMenu(MenuType.SuyonggaMemoRegister, updateCallingVM: null, param: suyonggaList);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, updateCallingVM: null, param: suyonggaList);
                     return;
                 }
 
@@ -1200,7 +1200,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.MaintenanceManagementRemoteUnitAs, updateCallingVM: null, param: (suyonggaList, EditModeType.Register));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, updateCallingVM: null, param: (suyonggaList, EditModeType.Register));
                     return;
                 }
 
@@ -1290,7 +1290,7 @@ namespace NorveVio
                         OkContents = FensaTia.Localization.Res.common_CancelRegistered + "(" + FensaTia.Localization.Res.common_Delete + ")",
                     };
 
-                    await Overlay.RequestMenu(MenuType.RemoteUnitDumpAsNotAvailableTargetConfirm,
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인,
                         vm,
                         isDialog: true,
                         args: items);
@@ -1343,7 +1343,7 @@ namespace NorveVio
                         OkContents = FensaTia.Localization.Res.common_CancelRegistered + "(" + FensaTia.Localization.Res.common_Delete + ")",
                     };
 
-                    await Overlay.RequestMenu(MenuType.RemoteUnitDumpAsLostTargetConfirm,
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인,
                         vm,
                         isDialog: true,
                         args: items);
@@ -1394,7 +1394,7 @@ namespace NorveVio
                         OkContents = FensaTia.Localization.Res.common_CancelInstall + "(" + FensaTia.Localization.Res.common_Retrieve + ")",
                     };
 
-                    await Overlay.RequestMenu(MenuType.RemoteUnitInstallCancelRetrieveTargetConfirm,
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인,
                         vm,
                         isDialog: true,
                         args: items);
@@ -1469,7 +1469,7 @@ namespace NorveVio
                         EndDate = queryFilterQueryFilterItem.EndDate,
                     };
 
-                    Window createdWindow = await Overlay.RequestMenu(MenuType.MeterHistoryByHourPerSuyonggaAnalysis, updateCallingVM: null, param: vm);
+                    Window createdWindow = await Overlay.RequestMenu(MenuType.수용가별종합정보, updateCallingVM: null, param: vm);
                 }
                 else
                 {
@@ -1494,7 +1494,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.LinkHelect, args: base.ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, args: base.ManualLinkUrl);
         }
 
         public override void InitiaizeVM([CallerMemberName] string caller = "")
@@ -1571,7 +1571,7 @@ namespace NorveVio
 
                 // Reloads only when this menu is among the targets. A null message or target list
                 // is ignored.
-                if (message?.TargetList.Contains(MenuType.ExcessiveRetransmissionRmUnitManagement) ?? false)
+                if (message?.TargetList.Contains(MenuType.관리필요단말기현황_재전송_과다_단말관리) ?? false)
                 {
                     await ReLoadAsync();
                 }
@@ -1926,7 +1926,7 @@ namespace NorveVio
                         EndDate = queryFilterQueryFilterItem.EndDate,
                     };
 
-                    var createdWindow3 = await Overlay.RequestMenu(MenuType.OverallSuyonggaPhenomenon, updateCallingVM: null, param: vm);
+                    var createdWindow3 = await Overlay.RequestMenu(MenuType.수용가별종합정보, updateCallingVM: null, param: vm);
                 }
             }
         }

@@ -1,4 +1,3 @@
-using QuarelixModCommunity;
 using DorleZo;
 using System.ComponentModel;
 using System.Windows;

@@ -11,29 +11,11 @@ using CommunityToolkit.Mvvm.Input;
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using FensaTiaExtField;
-using BelraRia.ChartCustomerExt;
-using BelraRia.ChartEtcExt;
-using BelraRia.ReportExt;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
-using EldaVioSV;
-using EldaVioSVExt;
 using ObvoTo;
-using ObvoTo.Pdf;
-using AlraVio.MapExt;
 using DorleZo;
-using DorleZo.ContentContainerExt;
-using DorleZo.Controls.BreadcrumbNav;
-using DorleZo.Controls.Buttons;
-using DorleZo.Controls.ComboBoxes;
-using DorleZo.Controls.Dialogs;
-using DorleZo.Controls.Indicator;
-using DorleZo.Controls.Menus;
-using DorleZo.DialogExt;
-using DorleZo.ExtComponents.Chart;
-using JalbeNex.Excels;
 using System.Windows;
 using System.Windows.Controls;
 using System.Net.Http.Json;
@@ -304,11 +286,11 @@ namespace NorveVio
         public override void OnManualView(object? obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.SUPPLY_USER,
+            Overlay.RequestMenu(MenuType.MANUAL_WEB,
             null,
             false,
             null,
-            MenuType.None,
+            MenuType.NONE,
             ManualLinkUrl,
             nameof(OnManualView)
             );

@@ -7,10 +7,6 @@ using JalbeNex;
 using AlraVio;
 using DorleZo;
 using NorveVio;
-using NorveVio.Controls;
-using NorveVio.Configuration;
-using NorveVio.Data;
-using NorveVio.ViewModels;
 using CommunityToolkit.Mvvm.Input;
 using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
@@ -500,7 +496,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // Manual
-            Overlay.RequestMenu(MenuType.매뉴얼, linkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, linkUrl: ManualLinkUrl);
         }
 
         protected override void OnCloseRequested()

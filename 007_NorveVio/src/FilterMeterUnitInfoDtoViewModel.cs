@@ -8,7 +8,6 @@ using NorveVio;
 using LanvoRix;
 using FensaTia.Localization;
 using FensaTia;
-using FensaTia.EnumperDef;
 
 namespace NorveVio
 {

@@ -1,10 +1,7 @@
 using FensaTia;
-using FensaTia.Controls;
 using FensaTia.Localization;
 using LanvoRix;
-using MelvaNex.DataQuery;
 using PellaRen.Common;
-using AlraVio.ViewModel;
 using DorleZo;
 using FenteTro;
 using Google.Protobuf.WellKnownTypes;
@@ -77,7 +74,7 @@ public class FunctionMenuViewModel : BaseFunctionMenuViewModel<MenuType>
             // the chosen screen has finished loading.
             var reqTask = MainVM.RequestMenu(menuID, loadParam: SelectedMenuItem.LoadParam);
             await reqTask;
-            var hideToolTask = MainVM.RequestMenu(MenuType.메뉴선택정보패널);
+            var hideToolTask = MainVM.RequestMenu(MenuType.MENU_CLOSE);
             await hideToolTask;
         }
         catch (Exception ex)

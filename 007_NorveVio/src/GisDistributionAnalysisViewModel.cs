@@ -70,19 +70,19 @@ namespace NorveVio
       // 지도 메뉴아이템에서 선택했을 때
       MapVM.MapMenuLinkPopupLoaded += async (s, e) =>
       {
-        if (e.Menu == MenuType.PMAP_관로관리_상수도관로)
+        if (e.Menu == MenuType.NONE)
         {
           await Overlay.RequestMenu(e.Menu, null, false, null, default, e);
         }
-        else if (e.Menu == MenuType.PMAP_관로관리_배수지)
+        else if (e.Menu == MenuType.NONE)
         {
           await Overlay.RequestMenu(e.Menu, null, false, null, default, e);
         }
-        else if (e.Menu == MenuType.PMAP_관로관리_정수장)
+        else if (e.Menu == MenuType.NONE)
         {
           await Overlay.RequestMenu(e.Menu, null, false, null, default, e);
         }
-        else if (e.Menu == MenuType.PMAP_관로관리_계량기)
+        else if (e.Menu == MenuType.NONE)
         {
           // Meter links pass the device as the menu argument, while the other menu types pass the
           // event itself.

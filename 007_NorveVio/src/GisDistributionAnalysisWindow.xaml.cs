@@ -1,8 +1,5 @@
 using FensaTia;
-using EldaVio.Models.Parsing;
-using PellaRen.Models;
 using DorleZo;
-using DorleZo.ViewModels;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System.Collections.Concurrent;

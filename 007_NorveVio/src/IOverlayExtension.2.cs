@@ -1,4 +1,3 @@
-using BelraRia.Service;
 using DorleZo;
 using System.Windows;
 

@@ -1,14 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using DorleZo;
-using NorveVio.MeterUnitManagement;
-using NorveVio.MeterUnitMobileManagement;
-using NorveVio.MeterUnitWorkManagement;
-using NorveVio.Management;
-using NorveVio.MapManagement;
-using NorveVio.RemoteUnitManagement;
-using NorveVio.SystemAdmin;
-using NorveVio.SystemConfiguration;
 using FileItemCommon = DorleZo.FileItemCommon;
 
 
@@ -62,7 +54,7 @@ namespace NorveVio
                                                        , ViewModelBase targetViewModel = null
                                                        , bool asDialog = false
                                                        , Type closeTargetWindowType = null
-                                                       , MenuType fromMenu = MenuType.Unknown
+                                                       , MenuType fromMenu = MenuType.NONE
                                                        , object loadParam = null
                                                        , [CallerMemberName] string caller = "") 
         {
@@ -110,47 +102,47 @@ namespace NorveVio
             {
                    
 
-                case var _ when targetMenu == MenuType.MainWindow:
+                case var _ when targetMenu == MenuType.MAIN:
                     // When asDialog is true, RequestWindow returns null, so callers in dialog mode
                     // get a null WindowBase here and in every case below.
                     dialog = await RequestWindow<MainWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
-                case var _ when targetMenu == MenuType.MainWindowMiniView:
+                case var _ when targetMenu == MenuType.MINI_VIEW:
                     dialog = await RequestWindow<MainWindowMiniView, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
-                case var _ when targetMenu == MenuType.AuthenticationWindow:
+                case var _ when targetMenu == MenuType.AUTHENTICATION:
                     dialog = await RequestWindow<AuthenticationWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
-                case var _ when targetMenu == MenuType.LoginWindow:
+                case var _ when targetMenu == MenuType.LOGIN:
                     dialog = await RequestWindow<LoginWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
-                case var _ when targetMenu == MenuType.ManualWindow:
+                case var _ when targetMenu == MenuType.MANUAL:
                     dialog = await RequestWindow<ManualWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
-                case var _ when targetMenu == MenuType.ManualWebWindow:
+                case var _ when targetMenu == MenuType.MANUAL_WEB:
                     dialog = await RequestWindow<ManualWebWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
-                case var _ when targetMenu == MenuType.WebPageWindow:
+                case var _ when targetMenu == MenuType.WEB_PAGE:
                     dialog = await RequestWindow<WebPageWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.CommonMiniViewAlarmWindow:
+                case var _ when targetMenu == MenuType.미니뷰알람공지팝업:
                     dialog = await RequestWindow<CommonMiniViewAlarmWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.SuyonggaSearchResultDialog:
+                case var _ when targetMenu == MenuType.수용가검색결과:
                     dialog = await RequestWindow<SuyonggaSearchResultDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -159,7 +151,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUnitSearchResultDialog:
+                case var _ when targetMenu == MenuType.원격단말기검색결과:
                     dialog = await RequestWindow<RemoteUnitSearchResultDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -168,7 +160,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.PhotoExampleByWiringAndResetDialog:
+                case var _ when targetMenu == MenuType.결선_리셋_방법예시:
                     dialog = await RequestWindow<PhotoExampleByWiringAndResetDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -177,7 +169,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.AttatchedFileItemsViewerDialog:
+                case var _ when targetMenu == MenuType.IMAGE_VIEW:
                     dialog = await RequestWindow<AttatchedFileItemsViewerDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -189,7 +181,7 @@ namespace NorveVio
 
                 // This case opens a download progress dialog instead of a menu window. dialog
                 // stays null, so the caller always gets null for this menu.
-                case var _ when targetMenu == MenuType.FileItemsDownloadDialog:
+                case var _ when targetMenu == MenuType.파일다운로드:
                     
                     // The source path is taken only from the two view model types below. Any other
                     // targetViewModel, including null, leaves the path empty.
@@ -214,7 +206,7 @@ namespace NorveVio
                         , new Tuple<string, string>(originFilePath, System.Text.Json.JsonSerializer.Serialize(new FileItemCommon[] { }) ));
                     break;
 
-                case var _ when targetMenu == MenuType.ProjectInfoDetailWindow:
+                case var _ when targetMenu == MenuType.사업정보등록관리_상세보기:
 
                     dialog = await RequestWindow<ProjectInfoDetailWindow, ViewModelMain>
                                                             (          targetMenu
@@ -224,7 +216,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ProjectInfoRegisterManagementDialog:
+                case var _ when targetMenu == MenuType.사업정보등록관리:
                     dialog = await RequestWindow<ProjectInfoRegisterManagementDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -233,7 +225,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ProjectManagementWorkBoardWindow:
+                case var _ when targetMenu == MenuType.사업관리업무게시판:
 
                     // This is the only menu that maximizes, and asFullScreen follows asDialog, so
                     // maximizing is tied to the same flag as modal mode.
@@ -247,7 +239,7 @@ namespace NorveVio
                     );
                     break;
 
-                case var _ when targetMenu == MenuType.ProjectManagementWorkBoardItemDetailDialog:
+                case var _ when targetMenu == MenuType.사업관리업무게시판_상세보기:
                     dialog = await RequestWindow<ProjectManagementWorkBoardItemDetailDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -256,7 +248,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ProjectManagementWorkBoardItemAddModifyDialog:
+                case var _ when targetMenu == MenuType.사업관리업무게시판_추가수정:
                     dialog = await RequestWindow<ProjectManagementWorkBoardItemAddModifyDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -266,7 +258,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.RegisterSuyonggaManagementByProjectWindow:
+                case var _ when targetMenu == MenuType.사업별수용가등록관리_신규등록:
 
                     dialog = await RequestWindow<RegisterSuyonggaManagementByProjectWindow, ViewModelMain>
                                                             (          targetMenu
@@ -276,7 +268,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.CompletionManagementWindow:
+                case var _ when targetMenu == MenuType.사업별준공관리:
 
                     dialog = await RequestWindow<CompletionManagementWindow, ViewModelMain>
                                                             (          targetMenu
@@ -286,7 +278,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.PhotoOutputByPeriodWindow:
+                case var _ when targetMenu == MenuType.준공사진저장_기간별:
 
                     dialog = await RequestWindow<PhotoOutputByPeriodWindow, ViewModelMain>
                                                             (          targetMenu
@@ -296,7 +288,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.FileItemsViewerOnPhotoOutputByPeriodDialog:
+                case var _ when targetMenu == MenuType.준공사진저장_기간별_사진보기:
                     dialog = await RequestWindow<FileItemsViewerOnPhotoOutputByPeriodDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -305,7 +297,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.InstallStatusDetailHistoryWindow:
+                case var _ when targetMenu == MenuType.설치현황상세내역:
                     dialog = await RequestWindow<InstallStatusDetailHistoryWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -315,7 +307,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.InstallTrendWindow:
+                case var _ when targetMenu == MenuType.설치완료수량트렌드:
                     dialog = await RequestWindow<InstallTrendWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -324,7 +316,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUnitUnregisterTargetManagementWindow:
+                case var _ when targetMenu == MenuType.원격단말기통신해지대상관리:
                     dialog = await RequestWindow<RemoteUnitUnregisterTargetManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -335,7 +327,7 @@ namespace NorveVio
 
 
 
-                case var _ when targetMenu == MenuType.RegisterTargetConfirmDialog:
+                case var _ when targetMenu == MenuType.사업별수용가등록관리_등록대상재확인:
                     dialog = await RequestWindow<RegisterTargetConfirmDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -345,7 +337,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.UnRegisterTargetConfirmDialog:
+                case var _ when targetMenu == MenuType.사업별수용가등록관리_등록해지대상재확인:
                     dialog = await RequestWindow<UnRegisterTargetConfirmDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -354,7 +346,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.InstallChangeReqestManagementWindow:
+                case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_설치이전:
                     dialog = await RequestWindow<InstallChangeReqestManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -363,7 +355,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.InstallChangeReqestManagementByBatchUploadHistoryWindow:
+                case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_교체목록일괄등록_업로드이력:
                     dialog = await RequestWindow<InstallChangeReqestManagementByBatchUploadHistoryWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -372,7 +364,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterRejectReasonDialog:
+                case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_거절사유등록:
                     dialog = await RequestWindow<RegisterRejectReasonDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -381,7 +373,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUnitInstallInfomationManagementReadOnlyWindow:
+                case var _ when targetMenu == MenuType.단말기설치정보_조회:
                     dialog = await RequestWindow<RemoteUnitInstallInfomationManagementReadOnlyWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -390,7 +382,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUnitInstallInfomationManagementWindow:
+                case var _ when targetMenu == MenuType.단말기설치정보:
                     dialog = await RequestWindow<RemoteUnitInstallInfomationManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -399,7 +391,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.WorkProgressTrendWindow:
+                case var _ when targetMenu == MenuType.작업진행트렌드:
                     {
                         dialog = await RequestWindow<WorkProgressTrendWindow, ViewModelMain>
                                                             (          targetMenu
@@ -411,7 +403,7 @@ namespace NorveVio
 
                     break;
 
-                case var _ when targetMenu == MenuType.WorkProgressGisBoardWindow:
+                case var _ when targetMenu == MenuType.단말기작업진행GIS상황판:
 
                     dialog = await RequestWindow<WorkProgressGisBoardWindow, ViewModelMain>
                                                             (          targetMenu
@@ -421,7 +413,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterWorkManagementByRemoteUnitWindow:
+                case var _ when targetMenu == MenuType.원격단말기작업자별등록관리:
                     dialog = await RequestWindow<RegisterWorkManagementByRemoteUnitWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -431,7 +423,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.RemoteUnitWorkManTargetManagementOverallDialog:
+                case var _ when targetMenu == MenuType.원격단말기작업자간대상관리:
                     dialog = await RequestWindow<RemoteUnitWorkManTargetManagementOverallDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -440,7 +432,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ProjectProhibitListManagementWindow:
+                case var _ when targetMenu == MenuType.원격사업_지정금지_목록관리:
                     dialog = await RequestWindow<ProjectProhibitListManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -449,7 +441,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterProjectProhibitedReasonDialog:
+                case var _ when targetMenu == MenuType.원격사업_지정금지_사유등록:
                     dialog = await RequestWindow<RegisterProjectProhibitedReasonDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -459,7 +451,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.DefectExpirationDateChangeDialog:
+                case var _ when targetMenu == MenuType.하자만료일변경_단말기:
                     dialog = await RequestWindow<DefectExpirationDateChangeDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -468,7 +460,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.TaxMonthUsageLinkHistoryWindow:
+                case var _ when targetMenu == MenuType.월과금사용량연계이력:
                     dialog = await RequestWindow<TaxMonthUsageLinkHistoryWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -477,7 +469,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ManualMeterHistoryManagementWindow:
+                case var _ when targetMenu == MenuType.수기검침내역관리:
                     dialog = await RequestWindow<ManualMeterHistoryManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -485,7 +477,7 @@ namespace NorveVio
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
-                case var _ when targetMenu == MenuType.RegisterManualMeterHistoryDialog:
+                case var _ when targetMenu == MenuType.수기검침내역등록:
                     dialog = await RequestWindow<RegisterManualMeterHistoryDialog, ViewModelMain>
                                                (targetMenu
                                               , MenuViewModel
@@ -496,7 +488,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.MeteringSnsNotificationManagementWindow:
+                case var _ when targetMenu == MenuType.검침값SNS알림관리:
 
                     dialog = await RequestWindow<MeteringSnsNotificationManagementWindow, ViewModelMain>
                                                         (          targetMenu
@@ -506,7 +498,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeteringSnsNotificationManagementBySendHistoryWindow:
+                case var _ when targetMenu == MenuType.검침값SNS알림관리_전송이력:
                     dialog = await RequestWindow<MeteringSnsNotificationManagementBySendHistoryWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -515,7 +507,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeteringSnsNotificationManagementByTargetWindow:
+                case var _ when targetMenu == MenuType.검침값SNS알림관리_대상관리:
                     dialog = await RequestWindow<MeteringSnsNotificationManagementByTargetWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -525,7 +517,7 @@ namespace NorveVio
 
                     break;
 
-                case var _ when targetMenu == MenuType.GisDistributionAnalysisWindow:
+                case var _ when targetMenu == MenuType.GIS분포분석:
                     dialog = await RequestWindow<GisDistributionAnalysisWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -535,7 +527,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.LinkedAnalysisRevenueWaterRateWindow:
+                case var _ when targetMenu == MenuType.유수율연계분석:
                     dialog = await RequestWindow<LinkedAnalysisRevenueWaterRateWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -544,7 +536,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUsagedbyDayWindow:
+                case var _ when targetMenu == MenuType.구역사용량조회_일:
                     dialog = await RequestWindow<RemoteUsagedbyDayWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -553,7 +545,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUsagedbyHourWindow:
+                case var _ when targetMenu == MenuType.구역사용량조회_시:
                     dialog = await RequestWindow<RemoteUsagedbyHourWindow, ViewModelMain>
                                                     (          targetMenu
                                                              , MenuViewModel
@@ -562,7 +554,7 @@ namespace NorveVio
                                                              , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUsagedbyTaxWindow:
+                case var _ when targetMenu == MenuType.구역사용량조회_과금:
                     dialog = await RequestWindow<RemoteUsagedbyTaxWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -572,7 +564,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.WaterDeviceHistoryWindow:
+                case var _ when targetMenu == MenuType.장비별이력조회:
                     dialog = await RequestWindow<WaterDeviceHistoryWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -581,7 +573,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.TaxMonthUsageHistoryByVelsanixWindow:
+                case var _ when targetMenu == MenuType.월과금_정례일_지침출력:
                     dialog = await RequestWindow<TaxMonthUsageHistoryByVelsanixWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -590,7 +582,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ManualMeterUploadResultDialog:
+                case var _ when targetMenu == MenuType.수기검침_일괄업로드_검증결과확인:
                     dialog = await RequestWindow<ManualMeterUploadResultDialog, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -600,7 +592,7 @@ namespace NorveVio
 
                     break;
 
-                case var _ when targetMenu == MenuType.ManualMeterRegistManagementWindow:
+                case var _ when targetMenu == MenuType.수기검침_업로드_검증:
                     dialog = await RequestWindow<ManualMeterRegistManagementWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -610,7 +602,7 @@ namespace NorveVio
 
                     break;
 
-                case var _ when targetMenu == MenuType.CommunicationStatusAnalysisOverallWindow:
+                case var _ when targetMenu == MenuType.통신현황분석:
                     dialog = await RequestWindow<CommunicationStatusAnalysisOverallWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -619,7 +611,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.CommunicationStatusAnalysisOverallWindow_GridView_Day:
+                case var _ when targetMenu == MenuType.통신현황분석_일_표보기:
                     dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByDayWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -628,7 +620,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.CommunicationStatusAnalysisOverallWindow_GridView_Hourly:
+                case var _ when targetMenu == MenuType.통신현황분석_시_표보기:
                     dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByHourWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -637,7 +629,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.CommunicationTestOverallWindow:
+                case var _ when targetMenu == MenuType.통신시험:
                     dialog = await RequestWindow<CommunicationTestOverallWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -646,7 +638,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.AnalysisByCommunicationStatusPeriodOverallWindow:
+                case var _ when targetMenu == MenuType.통신현황기간별분석:
                     dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodOverallWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -655,7 +647,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.AnalysisByCommunicationStatusPeriodGridWindow:
+                case var _ when targetMenu == MenuType.통신현황기간별분석_표보기:
                     dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodGridWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -664,7 +656,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.AnalysisByCommunicationStatusSuyonggaWindow:
+                case var _ when targetMenu == MenuType.통신현황수용가별현황분석:
                     dialog = await RequestWindow<AnalysisByCommunicationStatusSuyonggaWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -673,7 +665,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.OriginalCommunicationVerificationUtilWindow:
+                case var _ when targetMenu == MenuType.통신원본검증유틸:
                     dialog = await RequestWindow<OriginalCommunicationVerificationUtilWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -682,7 +674,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.OriginalCommunicationAnalysisWindow:
+                case var _ when targetMenu == MenuType.통신원본분석:
                     dialog = await RequestWindow<OriginalCommunicationAnalysisWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -691,7 +683,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.OverallBySuyonggaWindow:
+                case var _ when targetMenu == MenuType.수용가별종합정보:
                     dialog = await RequestWindow<OverallBySuyonggaWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -700,7 +692,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.SuyonggaMaintenanceManagementHistoryWindow:
+                case var _ when targetMenu == MenuType.수용가별유지관리이력:
                     dialog = await RequestWindow<SuyonggaMaintenanceManagementHistoryWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -709,7 +701,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.AbnormalUsagedDetectSettingManagementDialog:
+                case var _ when targetMenu == MenuType.이상사용량감지기준설정관리:
                     dialog = await RequestWindow<AbnormalUsagedDetectSettingManagementDialog, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -718,7 +710,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.AbnormalUsagedDetectExceptionRegisterDialog:
+                case var _ when targetMenu == MenuType.이상사용량감지예외등록:
                     dialog = await RequestWindow<AbnormalUsagedDetectExceptionRegisterDialog, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -728,7 +720,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.AbnormalUsagedDetectExceptionManagementWindow:
+                case var _ when targetMenu == MenuType.이상사용량감지예외관리:
                     dialog = await RequestWindow<AbnormalUsagedDetectExceptionManagementWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -737,7 +729,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.AlarmDetectionTargetManagementWindow:
+                case var _ when targetMenu == MenuType.경보감지_대상관리:
                     dialog = await RequestWindow<AlarmDetectionTargetManagementWindow, ViewModelMain>
                             (         targetMenu
                                     , MenuViewModel
@@ -747,7 +739,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.AlarmDetectionExceptionDialog:
+                case var _ when targetMenu == MenuType.경보감지_제외등록:
                     dialog = await RequestWindow<AlarmDetectionExceptionDialog, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -756,7 +748,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.SuyonggaInfoChangeHistoryWindow:
+                case var _ when targetMenu == MenuType.수용가_변동이력:
                     dialog = await RequestWindow<SuyonggaInfoChangeHistoryWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -765,7 +757,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUnitInfoChangeHistoryWindow:
+                case var _ when targetMenu == MenuType.원격단말기_변동이력:
                     dialog = await RequestWindow<RemoteUnitInfoChangeHistoryWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -774,7 +766,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterSuyonggaMemoDialog:
+                case var _ when targetMenu == MenuType.수용가메모게시판_등록:
                     dialog = await RequestWindow<RegisterSuyonggaMemoDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -783,7 +775,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.DetailViewSuyonggaMemoDialog:
+                case var _ when targetMenu == MenuType.수용가메모게시판_상세보기:
                     dialog = await RequestWindow<DetailViewSuyonggaMemoDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -792,7 +784,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterAfterServiceRequestDialog:
+                case var _ when targetMenu == MenuType.AS요청게시판_접수:
                     dialog = await RequestWindow<RegisterAfterServiceRequestDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -801,7 +793,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterAfterServiceRequestResultDialog:
+                case var _ when targetMenu == MenuType.AS요청게시판_결과등록:
                     dialog = await RequestWindow<RegisterAfterServiceRequestResultDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -810,7 +802,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterAfterServiceRequestHistoryDialog:
+                case var _ when targetMenu == MenuType.AS요청게시판_이력등록:
                     dialog = await RequestWindow<RegisterAfterServiceRequestHistoryDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -819,7 +811,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.DetailViewAfterServiceRequestDialog:
+                case var _ when targetMenu == MenuType.AS요청게시판_상세:
                     dialog = await RequestWindow<DetailViewAfterServiceRequestDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -828,7 +820,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ASGrantDialog:
+                case var _ when targetMenu == MenuType.AS요청승인:
                     dialog = await RequestWindow<ASGrantDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -837,7 +829,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ASRejectDialog:
+                case var _ when targetMenu == MenuType.AS요청거절:
                     dialog = await RequestWindow<ASRejectDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -846,7 +838,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.AfterServiceResultRoutingDialog:
+                case var _ when targetMenu == MenuType.AS결과_처리등록_연결안내:
                     dialog = await RequestWindow<AfterServiceResultRoutingDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -855,7 +847,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterWorkBoardItemRequestDialog:
+                case var _ when targetMenu == MenuType.업무관리게시판_문의_요청등록:
                     dialog = await RequestWindow<RegisterWorkBoardItemRequestDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -864,7 +856,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterWorkBoardItemRequestResultDialog:
+                case var _ when targetMenu == MenuType.업무관리게시판_처리등록:
                     dialog = await RequestWindow<RegisterWorkBoardItemRequestResultDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -873,7 +865,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.DetailViewWorkBoardItemRequestDialog:
+                case var _ when targetMenu == MenuType.업무관리게시판_상세보기:
                     dialog = await RequestWindow<DetailViewWorkBoardItemRequestDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -882,7 +874,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ASCompanyManagementByRemoteUnitDialog:
+                case var _ when targetMenu == MenuType.AS업체_대상관리_단말기:
                     dialog = await RequestWindow<ASCompanyManagementByRemoteUnitDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -891,7 +883,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterASCompanyByRemoteUnitWindow:
+                case var _ when targetMenu == MenuType.AS업체_대상관리_단말기_등록수정:
                     dialog = await RequestWindow<RegisterASCompanyByRemoteUnitWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -900,7 +892,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ASCompanyHistoryByRemoteUnitWindow:
+                case var _ when targetMenu == MenuType.AS업체_유지관리이력_단말기:
                     dialog = await RequestWindow<ASCompanyHistoryByRemoteUnitWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -909,7 +901,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ASCompanyStatusWindow:
+                case var _ when targetMenu == MenuType.AS업체설정현황:
                     dialog = await RequestWindow<ASCompanyStatusWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -918,7 +910,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ASCompanyStatusByMeterUnitWindow:
+                case var _ when targetMenu == MenuType.AS업체설정현황_계량기:
                     dialog = await RequestWindow<ASCompanyStatusByMeterUnitWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -927,7 +919,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.DetailViewMaintenanceBoardItemDialog:
+                case var _ when targetMenu == MenuType.유지관리게시판_상세보기:
                     dialog = await RequestWindow<DetailViewMaintenanceBoardItemDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -936,7 +928,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.PhotoExampleByWorkDialog:
+                case var _ when targetMenu == MenuType.유지관리_작업사진촬영예시:
                     dialog = await RequestWindow<PhotoExampleByWorkDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -945,7 +937,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterCoverPhotoDialog:
+                case var _ when targetMenu == MenuType.대표사진등록:
                     dialog = await RequestWindow<RegisterCoverPhotoDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -954,7 +946,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.AsRequestStatusSnsNotificationManagementWindow:
+                case var _ when targetMenu == MenuType.AS접수현황SNS알림관리:
 
                     dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementWindow, ViewModelMain>
                                                         (          targetMenu
@@ -964,7 +956,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.AsRequestStatusSnsNotificationManagementBySendHistoryWindow:
+                case var _ when targetMenu == MenuType.AS접수현황SNS알림관리_전송이력:
                     dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementBySendHistoryWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -973,7 +965,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.AsRequestStatusSnsNotificationManagementByTargetWindow:
+                case var _ when targetMenu == MenuType.AS접수현황SNS알림관리_대상관리:
                     dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementByTargetWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -983,7 +975,7 @@ namespace NorveVio
 
                     break;
 
-                case var _ when targetMenu == MenuType.CommAnomalyASRegisterAutoSetDialog:
+                case var _ when targetMenu == MenuType.통신이상AS접수자동설정:
                     dialog = await RequestWindow<CommAnomalyASRegisterAutoSetDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -992,7 +984,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ASGranAutoSetDialog:
+                case var _ when targetMenu == MenuType.AS자동승인설정:
                     dialog = await RequestWindow<ASGranAutoSetDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1001,7 +993,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.SiteInfoReRegistHistoryWindow:
+                case var _ when targetMenu == MenuType.현장정보_재등록_이력:
                     dialog = await RequestWindow<SiteInfoReRegistHistoryWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1010,7 +1002,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ReRegistSiteInfoDialog:
+                case var _ when targetMenu == MenuType.현장정보_재등록:
                     dialog = await RequestWindow<ReRegistSiteInfoDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1019,7 +1011,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.DetailViewReRegistSiteInfoDialog:
+                case var _ when targetMenu == MenuType.현장정보_재등록_상세보기:
                     dialog = await RequestWindow<DetailViewReRegistSiteInfoDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1028,7 +1020,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUnitAssetManagementWindow:
+                case var _ when targetMenu == MenuType.원격단말기자산관리:
                     dialog = await RequestWindow<RemoteUnitAssetManagementWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1037,7 +1029,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.CommunicationCostTrendAnalysisWindow:
+                case var _ when targetMenu == MenuType.통신비트렌드분석:
                     dialog = await RequestWindow<CommunicationCostTrendAnalysisWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1046,7 +1038,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.CommunicationUnitCostManagementWindow:
+                case var _ when targetMenu == MenuType.통신비단가관리:
                     dialog = await RequestWindow<CommunicationUnitCostManagementWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1055,7 +1047,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUnitRegistManagementWindow:
+                case var _ when targetMenu == MenuType.원격단말기등록관리:
                     dialog = await RequestWindow<RemoteUnitRegistManagementWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1064,7 +1056,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUnitInstallCancelTargetConfirmDialog:
+                case var _ when targetMenu == MenuType.설치취소_회수_대상재확인:
                     dialog = await RequestWindow<RemoteUnitInstallCancelTargetConfirmDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1073,7 +1065,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUnitAssetRegisterCancelTargetConfirmDialog:
+                case var _ when targetMenu == MenuType.자산취소_등록취소_대상재확인:
                     dialog = await RequestWindow<RemoteUnitAssetRegisterCancelTargetConfirmDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1082,7 +1074,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUnitDumpAsNotAvailableTargetConfirmDialog:
+                case var _ when targetMenu == MenuType.폐기처리_불용_대상재확인:
                     dialog = await RequestWindow<RemoteUnitDumpAsNotAvailableTargetConfirmDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1091,7 +1083,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RemoteUnitDumpAsLostTargetConfirmDialog:
+                case var _ when targetMenu == MenuType.폐기처리_분실_대상재확인:
                     dialog = await RequestWindow<RemoteUnitDumpAsLostTargetConfirmDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1100,7 +1092,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.NewRemoteUnitRegistWindow:
+                case var _ when targetMenu == MenuType.신규원격단말기등록및검증:
                     dialog = await RequestWindow<NewRemoteUnitRegistWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1109,7 +1101,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.ManagementRequiredRmUnitStatusOverallWindow:
+                case var _ when targetMenu == MenuType.관리필요단말기현황:
                     dialog = await RequestWindow<ManagementRequiredRmUnitStatusOverallWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1119,7 +1111,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.RemoteUnitRecallRegisterDialog:
+                case var _ when targetMenu == MenuType.단말기_회수등록:
                     dialog = await RequestWindow<RemoteUnitRecallRegisterDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1129,7 +1121,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.RemoteUniCloseRequestExportTypeConfirmDialog:
+                case var _ when targetMenu == MenuType.해지신청_출력방식_재확인:
                     dialog = await RequestWindow<RemoteUniCloseRequestExportTypeConfirmDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1140,7 +1132,7 @@ namespace NorveVio
 
                     
 
-                case var _ when targetMenu == MenuType.CommunicationCloseListExportHistoryWindow:
+                case var _ when targetMenu == MenuType.통신해지_목록_출력이력:
                     dialog = await RequestWindow<CommunicationCloseListExportHistoryWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1150,7 +1142,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.RemoteUnitSettingChangeDialog:
+                case var _ when targetMenu == MenuType.단말기일괄설정변경:
                     dialog = await RequestWindow<RemoteUnitSettingChangeDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1160,7 +1152,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.ProjectInfoDetailByMeterUnitWindow:
+                case var _ when targetMenu == MenuType.계량기사업등록관리_상세보기:
 
                     dialog = await RequestWindow<ProjectInfoDetailByMeterUnitWindow, ViewModelMain>
                                                             (          targetMenu
@@ -1170,7 +1162,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitProjectInfoRegisterManagementDialog:
+                case var _ when targetMenu == MenuType.계량기사업등록관리:
                     dialog = await RequestWindow<MeterUnitProjectInfoRegisterManagementDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1180,7 +1172,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.RegisterWorkManagementByDeviceWindow:
+                case var _ when targetMenu == MenuType.계량기작업등록관리:
 
                     dialog = await RequestWindow<RegisterWorkManagementByDeviceWindow, ViewModelMain>
                                                             (          targetMenu
@@ -1190,7 +1182,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitRegisterTargetConfirmDialog:
+                case var _ when targetMenu == MenuType.계량기작업등록재확인:
                     dialog = await RequestWindow<MeterUnitRegisterTargetConfirmDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1199,7 +1191,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitResistInOutManagementWindow:
+                case var _ when targetMenu == MenuType.계량기등록반출관리:
                     dialog = await RequestWindow<MeterUnitResistInOutManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1208,7 +1200,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitWorkProgressGisBoardWindow:
+                case var _ when targetMenu == MenuType.계량기작업진행GIS상황판:
 
                     dialog = await RequestWindow<MeterUnitWorkProgressGisBoardWindow, ViewModelMain>
                                                             (          targetMenu
@@ -1218,7 +1210,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitWorkProgressTrendWindow:
+                case var _ when targetMenu == MenuType.계량기작업진행트랜드:
                     {
                         dialog = await RequestWindow<MeterUnitWorkProgressTrendWindow, ViewModelMain>
                                                             (          targetMenu
@@ -1230,7 +1222,7 @@ namespace NorveVio
 
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitWorkResultHistoryWindow:
+                case var _ when targetMenu == MenuType.계량기작업결과이력:
                     dialog = await RequestWindow<MeterUnitWorkResultHistoryWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1240,7 +1232,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.NewMeterUnitWorkResultHistoryWindow:
+                case var _ when targetMenu == MenuType.계량기작업결과이력_신설:
                     dialog = await RequestWindow<NewMeterUnitWorkResultHistoryWindow, ViewModelMain>
                                                             (        targetMenu
                                                                     ,MenuViewModel
@@ -1249,7 +1241,7 @@ namespace NorveVio
                                                                     , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterMeterUnitWorkResultDialog:
+                case var _ when targetMenu == MenuType.계량기작업결과이력_신설_등록:
                     dialog = await RequestWindow<RegisterMeterUnitWorkResultDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1258,7 +1250,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitWorkFrozenHistoryWindow:
+                case var _ when targetMenu == MenuType.계량기작업동파이력:
                     dialog = await RequestWindow<MeterUnitWorkFrozenHistoryWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1267,7 +1259,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitWorkManTargetManagementOverallDialog:
+                case var _ when targetMenu == MenuType.계량기작업자간대상관리:
                     dialog = await RequestWindow<MeterUnitWorkManTargetManagementOverallDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1276,7 +1268,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitWorkersStatusWindow:
+                case var _ when targetMenu == MenuType.계량기작업자별작업현황조회:
                     dialog = await RequestWindow<MeterUnitWorkersStatusWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1285,7 +1277,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.PhotoOutputByPeriodByMeterUnitWindow:
+                case var _ when targetMenu == MenuType.사진저장_기간별_계량기:
 
                     dialog = await RequestWindow<PhotoOutputByPeriodByMeterUnitWindow, ViewModelMain>
                                                             (          targetMenu
@@ -1295,7 +1287,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.FileItemsViewerOnPhotoOutputByPeriodByMeterUnitDialog:
+                case var _ when targetMenu == MenuType.사진저장_기간별_계량기_사진보기:
                     dialog = await RequestWindow<FileItemsViewerOnPhotoOutputByPeriodByMeterUnitDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1304,7 +1296,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitInstallChangeReqestManagementWindow:
+                case var _ when targetMenu == MenuType.계량기_설치변경요청관리_설치이전:
                     dialog = await RequestWindow<MeterUnitInstallChangeReqestManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1313,7 +1305,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitInstallChangeReqestManagementByBatchUploadHistoryWindow:
+                case var _ when targetMenu == MenuType.계량기_설치변경요청관리_교체목록일괄등록_업로드이력:
                     dialog = await RequestWindow<MeterUnitInstallChangeReqestManagementByBatchUploadHistoryWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1322,7 +1314,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.SuyonggaLinkManagementWindow:
+                case var _ when targetMenu == MenuType.계량기수용가연결관리:
                     dialog = await RequestWindow<SuyonggaLinkManagementWindow, ViewModelMain>
                                                                 (           targetMenu
                                                                          , MenuViewModel
@@ -1331,7 +1323,7 @@ namespace NorveVio
                                                                          , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitWorkInfoManagementWindow:
+                case var _ when targetMenu == MenuType.계량기_작업정보:
                     dialog = await RequestWindow<MeterUnitWorkInfoManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1341,7 +1333,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.MeterUnitWorkResultModifyDialog:
+                case var _ when targetMenu == MenuType.계량기_작업결과_변경:
                     dialog = await RequestWindow<MeterUnitWorkResultModifyDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1350,7 +1342,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.MeterUnitFacilityWorkHistoryWindow:
+                case var _ when targetMenu == MenuType.계량기_설비작업_이력:
                     dialog = await RequestWindow<MeterUnitFacilityWorkHistoryWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1359,7 +1351,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.RegisterMeterUnitFacilityWorkDialog:
+                case var _ when targetMenu == MenuType.계량기_설비작업_등록:
                     dialog = await RequestWindow<RegisterMeterUnitFacilityWorkDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1368,7 +1360,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.SystemConfigWindow:
+                case var _ when targetMenu == MenuType.환경설정:
                     dialog = await RequestWindow<SystemConfigWindow, ViewModelMain>
                                                                 (           targetMenu
                                                                          , MenuViewModel
@@ -1380,7 +1372,7 @@ namespace NorveVio
 
 
 
-                case var _ when targetMenu == MenuType.SystemConfigManagementAuthorityRegisterDialog:
+                case var _ when targetMenu == MenuType.환경설정_권한관리_등록수정:
                     dialog = await RequestWindow<SystemConfigManagementAuthorityRegisterDialog, ViewModelMain>
                                                                (           targetMenu
                                                                           , MenuViewModel
@@ -1390,7 +1382,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.SystemConfigManagementUserRegisterDialog:
+                case var _ when targetMenu == MenuType.환경설정_사용자관리_등록수정:
                     dialog = await RequestWindow<SystemConfigManagementUserRegisterDialog, ViewModelMain>
                                                                (           targetMenu
                                                                           , MenuViewModel
@@ -1400,7 +1392,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.SystemConfigManagementDivisionRegistDialog:
+                case var _ when targetMenu == MenuType.환경설정_사업소관리_등록수정:
                     dialog = await RequestWindow<SystemConfigManagementDivisionRegistDialog, ViewModelMain>
                                                                (           targetMenu
                                                                           , MenuViewModel
@@ -1410,7 +1402,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.SystemConfigManagementCompanyRegistDialog:
+                case var _ when targetMenu == MenuType.환경설정_업체관리_등록수정:
                     dialog = await RequestWindow<SystemConfigManagementCompanyRegistDialog, ViewModelMain>
                                                                (           targetMenu
                                                                           , MenuViewModel
@@ -1420,7 +1412,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.SystemConfigManagementIspCommTypeByCompanyRegistDialog:
+                case var _ when targetMenu == MenuType.환경설정_업체별통신타입관리_등록수정:
                     dialog = await RequestWindow<SystemConfigManagementIspCommTypeByCompanyRegistDialog, ViewModelMain>
                                                                (           targetMenu
                                                                           , MenuViewModel
@@ -1430,7 +1422,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.SystemConfigManagementCommonCodeRegistDialog:
+                case var _ when targetMenu == MenuType.환경설정_공통코드관리_등록수정:
                     dialog = await RequestWindow<SystemConfigManagementCommonCodeRegistDialog, ViewModelMain>
                                                                (           targetMenu
                                                                           , MenuViewModel
@@ -1439,7 +1431,7 @@ namespace NorveVio
                                                                           , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.InterestGroupManagementWindow:
+                case var _ when targetMenu == MenuType.관심그룹:
                     dialog = await RequestWindow<InterestGroupManagementWindow, ViewModelMain>
                                                                 (           targetMenu
                                                                               , MenuViewModel
@@ -1448,7 +1440,7 @@ namespace NorveVio
                                                                               , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.SuyonggaSearchDialog:
+                case var _ when targetMenu == MenuType.수용가검색:
                     dialog = await RequestWindow<SuyonggaSearchDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1458,7 +1450,7 @@ namespace NorveVio
 
                     break;
 
-                case var _ when targetMenu == MenuType.CaptureQueryDialog:
+                case var _ when targetMenu == MenuType.화면캡쳐:
                     dialog = await RequestWindow<CaptureQueryDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1467,7 +1459,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.LocationMapWindow:
+                case var _ when targetMenu == MenuType.위치지도:
                     dialog = await RequestWindow<LocationMapWindow, ViewModelMain>
                                                 (           targetMenu
                                                          , MenuViewModel
@@ -1477,13 +1469,13 @@ namespace NorveVio
                     
                     break;
 
-                case var _ when targetMenu == MenuType.RoadViewDialog:
+                case var _ when targetMenu == MenuType.로드뷰:
                     // The road view uses a new RoadMapDialogViewModel set to RoadView, not the
                     // shared MenuViewModel. Each request therefore starts with fresh map state.
                     // The MenuType is passed as a literal, and it is equal to targetMenu in this
                     // case.
                     dialog = await RequestWindow<AlraVio.RoadViewDialog, RoadMapDialogViewModel>(
-                          MenuType.RoadViewDialog
+                          MenuType.로드뷰
                         , new RoadMapDialogViewModel() { RoadMapType = RoadMapDialogType.RoadView }
                         , asDialog
                         , loadParam: loadParam
@@ -1491,7 +1483,7 @@ namespace NorveVio
                         );
                     break;
 
-                case var _ when targetMenu == MenuType.TestWindow:
+                case var _ when targetMenu == MenuType.TEST:
                     dialog = await RequestWindow<TestWindow, ViewModelMain>
                                             (           targetMenu
                                                      , MenuViewModel
@@ -1500,7 +1492,7 @@ namespace NorveVio
                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.Test2Window:
+                case var _ when targetMenu == MenuType.TEST2:
                     dialog = await RequestWindow<Test2Window, ViewModelMain>
                                         (           targetMenu
                                                  , MenuViewModel
@@ -1509,7 +1501,7 @@ namespace NorveVio
                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.DebugDialog:
+                case var _ when targetMenu == MenuType.DEBUG:
                     dialog = await RequestWindow<DebugDialog, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -1586,7 +1578,7 @@ namespace NorveVio
             // Only SearchFunctionDialog has one: it is kept above other windows.
             switch (targetMenu)
             {
-                case var _ when targetMenu == MenuType.SearchFunctionDialog:
+                case var _ when targetMenu == MenuType.수용가검색:
                     window.Topmost = true;
                     break;
                 default:

@@ -1,13 +1,5 @@
 using AutoUpdaterDotNET;
-using LanvoRix.Common;
-using LanvoRix.Common.ViewModels;
-using LanvoRix.Models;
-using LanvoRix.ViewModels;
-using FensaTia.Common;
-using EldaVio.Requests;
-using EldaVio.Responses;
 using DorleZo;
-using DorleZo.Windows;
 using static NorveVio.MainWindow;
 using Color = System.Drawing.Color;
 using System.Windows;

@@ -509,8 +509,8 @@ namespace NorveVio
                             // their bookmark state matches the server.
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
                             {
-                                MenuType.고객수용가_수용가정제_수용가정제,
-                                MenuType.고객수용가_수용가정제_수용가정제로밍로그로딩
+                                MenuType.관리필요단말기현황_설치취소_회수_단말관리,
+                                MenuType.관심그룹
                             }));
                         }
                         else
@@ -545,7 +545,7 @@ namespace NorveVio
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
-                    IOverlayExtension.RequestMenu(MainVM, MenuType.즐겨찾기_그룹, actionMenuType: MenuType.고객수용가_수용가정제_수용가정제, param: bookmarkTargetItems);
+                    IOverlayExtension.RequestMenu(MainVM, MenuType.관심그룹, actionMenuType: MenuType.관리필요단말기현황_설치취소_회수_단말관리, param: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -595,7 +595,7 @@ namespace NorveVio
                     // Otherwise the user gets the "no memo" toast.
                     if (selectedItem.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                     {
-                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가정제_이력메모, param: selectedItem);
+                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_상세보기, param: selectedItem);
                     }
                     else
                     {
@@ -607,7 +607,7 @@ namespace NorveVio
                 {
                     if (item.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                     {
-                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가정제_이력메모, param: item);
+                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_상세보기, param: item);
                     }
                     else
                     {
@@ -685,7 +685,7 @@ namespace NorveVio
                                 // The fixed columns go in first. After them come the columns
                                 // checked in the column selector, in the order they were checked,
                                 // so the sheet layout follows the selector.
-                                ExcelConvertManager.FixColumnAdd(MenuType.고객수용가_수용가정제_수용가정제, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.관리필요단말기현황_설치취소_회수_단말관리, dic, row);
 
                                 if (ColumnSelectorVM != null)
                                 {
@@ -742,7 +742,7 @@ namespace NorveVio
                                         foreach (var row in result)
                                         {
                                             var dic = new Dictionary<string, string>();
-                                            ExcelConvertManager.FixColumnAdd(MenuType.고객수용가_수용가정제_수용가정제, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.관리필요단말기현황_설치취소_회수_단말관리, dic, row);
                                             if(ColumnSelectorVM != null)
                                             {
                                                 dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems
@@ -859,7 +859,7 @@ namespace NorveVio
                     {
                         OkContents = Localization.Res.common_RemoteUnitDumpAsNotAvailable ?? "",
                     };
-                    await IOverlayExtension.RequestMenu(Overlay, MenuType.폐기처리_불용, vm, isModal: true, param: suyonggaList);
+                    await IOverlayExtension.RequestMenu(Overlay, MenuType.폐기처리_불용_대상재확인, vm, isModal: true, param: suyonggaList);
                     if (vm != null)
                     {
                         if (vm.IsOk)
@@ -909,7 +909,7 @@ namespace NorveVio
                     {
                         OkContents = Localization.Res.common_RemoteUnitDumpAsLost ?? "",
                     };
-                    await IOverlayExtension.RequestMenu(Overlay, MenuType.폐기처리_분실, vm, isModal: true, param: suyonggaList);
+                    await IOverlayExtension.RequestMenu(Overlay, MenuType.폐기처리_분실_대상재확인, vm, isModal: true, param: suyonggaList);
                     if (vm != null)
                     {
                         if (vm.IsOk)
@@ -961,7 +961,7 @@ namespace NorveVio
                     {
                         OkContents = Localization.Res.common_CancelInstall + "(" + Localization.Res.common_Retrieve + ")",
                     };
-                    await IOverlayExtension.RequestMenu(Overlay, MenuType.단말기설치취소_회수, vm, isModal: true, param: suyonggaList);
+                    await IOverlayExtension.RequestMenu(Overlay, MenuType.설치취소_회수_대상재확인, vm, isModal: true, param: suyonggaList);
                     if (vm != null)
                     {
                         if (vm.IsOk)
@@ -1025,7 +1025,7 @@ namespace NorveVio
                 {
                     OkContents = Localization.Res.common_CancelInstall + "(" + Localization.Res.common_Retrieve + ")",
                 };
-                await IOverlayExtension.RequestMenu(Overlay, MenuType.회수등록, vm, isModal: true, param: param);
+                await IOverlayExtension.RequestMenu(Overlay, MenuType.단말기_회수등록, vm, isModal: true, param: param);
                 if (vm != null)
                 {
                     if (vm.IsOk)
@@ -1047,7 +1047,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            IOverlayExtension.RequestMenu(Overlay, MenuType.설명서_전자, param: ManualLinkUrl);
+            IOverlayExtension.RequestMenu(Overlay, MenuType.MANUAL_WEB, param: ManualLinkUrl);
         }
 
         public override void InitiaizeVM([CallerMemberName] string caller = "")
@@ -1284,7 +1284,7 @@ namespace NorveVio
                             // between them.
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
                             {
-                                MenuType.관리필요단말기현황_설치완료_설치완료관리, MenuType.관리필요단말기현황_설치취소_회수단말관리
+                                MenuType.설치현황상세내역, MenuType.관리필요단말기현황_설치취소_회수_단말관리
                             }));
                         }
                     }

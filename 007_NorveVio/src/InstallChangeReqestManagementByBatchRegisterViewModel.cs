@@ -788,7 +788,7 @@ namespace NorveVio
                                 var dic = new Dictionary<string, string>();
                                 // Fixed columns are added before the user-selected ones, so they
                                 // come first in every row's dictionary.
-                                ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리_설치이전, dic, row);
 
                                 if (ColumnSelectorVM != null)
                                 {
@@ -854,7 +854,7 @@ namespace NorveVio
                                         foreach (var row in list)
                                         {
                                             var dic = new Dictionary<string, string>();
-                                            ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리_설치이전, dic, row);
 
                                             if (ColumnSelectorVM != null)
                                             {
@@ -964,7 +964,7 @@ namespace NorveVio
                     case IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> historyByRmUnitMaintenance when !historyByRmUnitMaintenance.IsNullOrEmpty():
                         // The whole non-empty list is passed to the memo registration menu as its
                         // parameter.
-                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_메모등록, null, false, null, MenuType.NONE, historyByRmUnitMaintenance);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, historyByRmUnitMaintenance);
                         break;
 
                     default:
@@ -1096,7 +1096,7 @@ namespace NorveVio
                                     // This broadcast is also received by this view model's own
                                     // handler in InitMessaging, which reloads the list. Other
                                     // screens registered for the same menu type reload too.
-                                    DataReloadRequestMessageWithTarget<MenuType> _msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리);
+                                    DataReloadRequestMessageWithTarget<MenuType> _msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
                                     MessagingService.SendMessage(_msg);
                                 }
                                 else
@@ -1198,7 +1198,7 @@ namespace NorveVio
 
                                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-                                        DataReloadRequestMessageWithTarget<MenuType> _msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리);
+                                        DataReloadRequestMessageWithTarget<MenuType> _msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
                                         MessagingService.SendMessage(_msg);
                                     }
                                     else
@@ -1276,7 +1276,7 @@ namespace NorveVio
                                 // The reject reason dialog is modal (the true argument), so
                                 // vm.IsOk and vm.Contents are read only after the user closes it.
                                 var vm = new RegisterRejectReasonViewModel(this) { OkContents = FensaTia.Localization.Res.common_Save ?? "" };
-                                await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_설치변경요청관리등록_거절사유등록, vm, true);
+                                await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, vm, true);
 
                                 if (vm is not null)
                                 {
@@ -1310,7 +1310,7 @@ namespace NorveVio
 
                                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-                                                DataReloadRequestMessageWithTarget<MenuType> _msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리);
+                                                DataReloadRequestMessageWithTarget<MenuType> _msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
                                                 MessagingService.SendMessage(_msg);
                                             }
                                             else
@@ -1540,7 +1540,7 @@ namespace NorveVio
 
                 var vm = new InstallChangeManagementByBatchUploadQueryParameterDtoViewModel(null);
 
-                await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_교체목록_업로드이력조회, null, false, null, MenuType.NONE, vm);
+                await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_교체목록일괄등록_업로드이력, null, false, null, MenuType.NONE, vm);
             }
             catch (Exception ex)
             {
@@ -1561,7 +1561,7 @@ namespace NorveVio
             // 메뉴얼보기
             base.OnManualView(obj);
             
-            _ = Overlay.RequestMenu(MenuType.매뉴얼, null, false, null, MenuType.NONE, ManualLinkUrl);
+            _ = Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
         #endregion
 
@@ -1632,7 +1632,7 @@ namespace NorveVio
 
                 // Only messages whose target list includes this menu trigger a reload. Others are
                 // ignored.
-                if (message is not null && message.TargetList.Contains(MenuType.설치관리_설치변경요청관리))
+                if (message is not null && message.TargetList.Contains(MenuType.설치관리_설치변경요청관리_설치이전))
                 {
                     await ReLoadAsync();
                 }

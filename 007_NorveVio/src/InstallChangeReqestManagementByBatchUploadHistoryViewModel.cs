@@ -11,11 +11,7 @@ using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
 using DorleZo;
-using DorleZo.Models;
-using FenteTro.API.Model;
-using FenteTro.SvcPortalRemUnit.SmartMeter.HistoryItem.GetMeteringResultList;
 using NorveVio;
-using NorveVio.Models;
 using CommunityToolkit.Mvvm.Input;
 
 namespace NorveVio;
@@ -360,7 +356,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
     {
         base.OnManualView(obj);
 
-        Overlay.RequestMenu(MenuType.Ref_Manual_Main, 
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, 
             manualLinkUrl: this.ManualLinkUrl);
     }
 
@@ -417,7 +413,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                             Dictionary<string, string> dic = new Dictionary<string, string>();
                             // FixColumnAdd fills one dictionary per record using the column layout
                             // registered for this menu type.
-                            ExcelConvertManager.FixColumnAdd(MenuType.ChangeManagementByBatchUploadHistory, dic, item);
+                            ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리_교체목록일괄등록_업로드이력, dic, item);
                             dics.Add(dic);
                         }
                     });
@@ -473,7 +469,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                                     foreach (var item2 in data)
                                     {
                                         Dictionary<string, string> dic = new Dictionary<string, string>();
-                                        ExcelConvertManager.FixColumnAdd(MenuType.ChangeManagementByBatchUploadHistory, dic, item2);
+                                        ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리_교체목록일괄등록_업로드이력, dic, item2);
                                         dics.Add(dic);
                                     }
                                 });
@@ -710,7 +706,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
             {
                 // The selected items are passed through the manualLinkUrl argument of RequestMenu.
-                await this.Overlay.RequestMenu(MenuType.PrivacyPolicy_RegisterMultiMemo, manualLinkUrl: items);
+                await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, manualLinkUrl: items);
                 return;
             }
 
@@ -903,7 +899,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Debug);
 
                 // Only reload requests whose target list contains this menu cause a reload.
-                if (message != null && message.TargetList.Contains(MenuType.ChangeManagementByBatchUploadHistory))
+                if (message != null && message.TargetList.Contains(MenuType.설치관리_설치변경요청관리_교체목록일괄등록_업로드이력))
                 {
                     await this.ReLoadAsync();
                 }

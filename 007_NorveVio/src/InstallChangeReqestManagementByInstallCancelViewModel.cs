@@ -11,7 +11,6 @@ using FenteTro;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Grpc.Core;
-using Microsoft.Extensions.DependencyInjection;
 using NorveVio.Localization;
 using NorveVio.Views.화면구분._030.설치관리.설치변경요청관리;
 using System;
@@ -870,7 +869,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.화면도움말_보기, isAlwaysNew: false, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, isAlwaysNew: false, manualLinkUrl: ManualLinkUrl);
         }
         #endregion
 
@@ -1059,7 +1058,7 @@ namespace NorveVio
                                 // the first entry returned by CheckColumnByHistoryDic, then the
                                 // last entry. A column yielding a single entry is therefore
                                 // offered twice.
-                                ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리_설치이전, dic, row);
 
                                 // 콤보 컬럼 체크 및 칼럼 추가
                                 if (ColumnSelectorVM != null)
@@ -1148,7 +1147,7 @@ namespace NorveVio
                                         foreach (var row in result)
                                         {
                                             Dictionary<string, string> dic = new Dictionary<string, string>();
-                                            ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리_설치이전, dic, row);
 
                                             // 콤보 컬럼 체크 및 칼럼 추가
                                             if (ColumnSelectorVM != null)
@@ -1266,7 +1265,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> itemList)
                 {
-                    await Overlay.RequestMenu(MenuType.설치내역_메모_등록, isAlwaysNew: false, payLoadViewModel: itemList);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, isAlwaysNew: false, payLoadViewModel: itemList);
                 }
                 else
                 {
@@ -1415,7 +1414,7 @@ namespace NorveVio
 
                                 // Broadcast to this menu, so every open instance, including this
                                 // one via InitMessaging, reloads its list.
-                                var datareloadmsgs = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리);
+                                var datareloadmsgs = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
                                 MessagingService.SendMessage(datareloadmsgs);
                             }
                             else
@@ -1508,7 +1507,7 @@ namespace NorveVio
 
                                 // Approval also reloads the installation application menu, since
                                 // approving a cancel changes installation state there.
-                                var datareloadmsgs = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리, MenuType.설치관리_설치신청관리 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리);
+                                var datareloadmsgs = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전, MenuType.설치현황상세내역 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
                                 MessagingService.SendMessage(datareloadmsgs);
                             }
                             else
@@ -1589,7 +1588,7 @@ namespace NorveVio
                             OkContents = $"{Localization.Res.common_Save}",
                         };
 
-                        await Overlay.RequestMenu(MenuType.설치변경요청관리_거절사유_등록, dialogVM: vm, isCloseButtonVisible: true);
+                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, dialogVM: vm, isCloseButtonVisible: true);
 
                         if (vm is not null && vm.IsOk == true)
                         {
@@ -1611,7 +1610,7 @@ namespace NorveVio
                                     var failList = result.ResultData.FailList;
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-                                    var datareloadmsgs = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리);
+                                    var datareloadmsgs = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
                                     MessagingService.SendMessage(datareloadmsgs);
                                 }
                                 else
@@ -1763,7 +1762,7 @@ namespace NorveVio
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
-                if (message != null && message.TargetList.Contains(MenuType.설치관리_설치변경요청관리))
+                if (message != null && message.TargetList.Contains(MenuType.설치관리_설치변경요청관리_설치이전))
                 {
                     // Any reload message naming this menu triggers a reload, including the ones
                     // this screen sends after request, approve and reject.

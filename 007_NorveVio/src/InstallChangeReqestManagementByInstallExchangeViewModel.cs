@@ -19,7 +19,6 @@ using PellaRen;
 using MelvaNex;
 using ObvoTo;
 using System.Windows.Data;
-using Microsoft.Extensions.DependencyInjection;
 
 namespace NorveVio
 {
@@ -613,7 +612,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.ViewModels_Common_Dialogs_WindowPdfViewerViewModel, isModal: false, arg: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, isModal: false, arg: ManualLinkUrl);
         }
         #region 명령
         private ICommand? _selectColumnCommand;
@@ -791,7 +790,7 @@ namespace NorveVio
                             foreach (var row in InstallChangeRequestListVM.Items.Select(c => c.Payload))
                             {
                                 Dictionary<String, String> data = new Dictionary<String, String>();
-                                ExcelConvertManager.FixColumnAdd(MenuType.ViewModels_관리_설치관리_설치변경요청관리_설치맞교환ViewModel, data, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리_설치맞교환, data, row);
                                 if (ColumnSelectorVM is not null)
                                 {
                                     // Each checked optional column adds the first and the last
@@ -850,7 +849,7 @@ namespace NorveVio
                                         foreach (var row in items)
                                         {
                                             Dictionary<String, String> data = new Dictionary<String, String>();
-                                            ExcelConvertManager.FixColumnAdd(MenuType.ViewModels_관리_설치관리_설치변경요청관리_설치맞교환ViewModel, data, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리_설치맞교환, data, row);
                                             if (ColumnSelectorVM is not null)
                                             {
                                                 data.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems
@@ -939,7 +938,7 @@ namespace NorveVio
                 if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> items)
                 {// 선택항목 등록,수정
 
-                    await Overlay.RequestMenu(MenuType.ViewModels_Dialogs_RegisterMemoViewModel, arg: items, isModal: false);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, arg: items, isModal: false);
 
                 }
                 else
@@ -1124,8 +1123,8 @@ namespace NorveVio
                                 // handler then reloads this list.
                                 var message = new DataReloadRequestMessageWithTarget<MenuType>(
                                    new List<MenuType>{
-                                    MenuType.ViewModels_관리_설치관리_설치변경요청관리_설치맞교환ViewModel
-                                   }.Distinct().ToList(), MenuType.ViewModels_관리_설치관리_설치변경요청관리_설치맞교환ViewModel
+                                    MenuType.설치관리_설치변경요청관리_설치맞교환
+                                   }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치맞교환
                                    );
                                 base.MessagingService.SendMessage(message);
                             }
@@ -1223,10 +1222,10 @@ namespace NorveVio
                                 var message = new DataReloadRequestMessageWithTarget<MenuType>(
                                  new List<MenuType>
                                  {
-                                        MenuType.ViewModels_관리_설치관리_설치변경요청관리_설치맞교환ViewModel,
-                                        MenuType.ViewModels_관리_설치관리_설치변경작업결과관리_설치맞교환ViewModel
+                                        MenuType.설치관리_설치변경요청관리_설치맞교환,
+                                        MenuType.설치현황상세내역
                                  }.Distinct().ToList(),
-                                 MenuType.ViewModels_관리_설치관리_설치변경요청관리_설치맞교환ViewModel
+                                 MenuType.설치관리_설치변경요청관리_설치맞교환
                              );
                                 base.MessagingService.SendMessage(message);
                             }
@@ -1298,7 +1297,7 @@ namespace NorveVio
                         {
                             OkContents = Res.common_Save ?? ""
                         };
-                        await Overlay.RequestMenu(MenuType.ViewModels_Dialogs_RegisterRejectReasonViewModel, vm, isModal: true);
+                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, vm, isModal: true);
                         if (vm is not null)
                         {
                             if (vm.IsOk == true)
@@ -1327,9 +1326,9 @@ namespace NorveVio
                                         var message = new DataReloadRequestMessageWithTarget<MenuType>(
                                          new List<MenuType>
                                          {
-                                        MenuType.ViewModels_관리_설치관리_설치변경요청관리_설치맞교환ViewModel
+                                        MenuType.설치관리_설치변경요청관리_설치맞교환
                                          }.Distinct().ToList(),
-                                         MenuType.ViewModels_관리_설치관리_설치변경요청관리_설치맞교환ViewModel
+                                         MenuType.설치관리_설치변경요청관리_설치맞교환
                                      );
                                         base.MessagingService.SendMessage(message);
                                     }
@@ -1481,7 +1480,7 @@ namespace NorveVio
                 var args = $"recipient={r} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}";
                 LogUtil.AddLog(args);
 
-                if (message != null && message.TargetList.Contains(MenuType.ViewModels_관리_설치관리_설치변경요청관리_설치맞교환ViewModel))
+                if (message != null && message.TargetList.Contains(MenuType.설치관리_설치변경요청관리_설치맞교환))
                 {
                     await ReLoadAsync(loadParam: null);
                 }

@@ -787,7 +787,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // The base call runs first, then the manual page for this screen is opened.
-            Overlay.RequestMenu(MenuType.InfoManual, null, false, null, MenuType.None, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
 
         #region Command
@@ -938,7 +938,7 @@ namespace NorveVio
                             foreach (var row in InstallChangeRequestListVM.Items.Select(c => c.Payload))
                             {
                                 var keyValuePairs = new Dictionary<string, string>();
-                                ExcelConvertManager.FixColumnAdd(MenuType.InstallChangeRequestByInstallTransfer, keyValuePairs, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리_설치이전, keyValuePairs, row);
                                 if (ColumnSelectorVM != null)
                                 {
                                     // For each checked column, the first entry produced by
@@ -1005,7 +1005,7 @@ namespace NorveVio
                                         foreach (var row in cntList)
                                         {
                                             var keyValuePairs = new Dictionary<string, string>();
-                                            ExcelConvertManager.FixColumnAdd(MenuType.InstallChangeRequestByInstallTransfer, keyValuePairs, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.설치관리_설치변경요청관리_설치이전, keyValuePairs, row);
                                             if (ColumnSelectorVM != null)
                                             {
                                                 keyValuePairs.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems
@@ -1095,8 +1095,8 @@ namespace NorveVio
                 if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> multiItem)
                 {
                     // The passed collection is handed to the popup as its parameter.
-                    await Overlay.RequestMenu(MenuType.PopupRegisterCommucationHistory, null,
-                        false, null, MenuType.None, multiItem);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null,
+                        false, null, MenuType.NONE, multiItem);
                 }
                 else
                 {
@@ -1290,7 +1290,7 @@ namespace NorveVio
 
                                 // The reload message targets only this menu. InitMessaging turns
                                 // it into ReLoadAsync here.
-                                var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.InstallChangeRequestByInstallTransfer }.Distinct().ToList(), MenuType.InstallChangeRequestByInstallTransfer);
+                                var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
                                 MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(msg);
                             }
                             else
@@ -1392,7 +1392,7 @@ namespace NorveVio
 
                                 // Approval also reloads map monitoring, while request and reject
                                 // reload only this menu.
-                                var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.InstallChangeRequestByInstallTransfer, MenuType.MapMonitoring }.Distinct().ToList(), MenuType.InstallChangeRequestByInstallTransfer);
+                                var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전, MenuType.단말기작업진행GIS상황판 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
                                 MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(msg);
                             }
                             else
@@ -1472,7 +1472,7 @@ namespace NorveVio
 
                         // The reason popup is awaited modally, so the reject is sent only after it
                         // closes.
-                        await Overlay.RequestMenu(MenuType.PopupRegisterRejectReason, vm, true);
+                        await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, vm, true);
                         if (vm != null) // pop-up의 vm객체가 null이 아닐 때만 거절사유처리
                         {
                             // Only confirming with OK sends the rejection, with the entered text
@@ -1503,7 +1503,7 @@ namespace NorveVio
                                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
                                         // 이력관리(WithOriginal, WihtTarget포함) 및 단말기정보 데이터 초기화
-                                        var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.InstallChangeRequestByInstallTransfer }.Distinct().ToList(), MenuType.InstallChangeRequestByInstallTransfer);
+                                        var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.설치관리_설치변경요청관리_설치이전 }.Distinct().ToList(), MenuType.설치관리_설치변경요청관리_설치이전);
                                         MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(msg);
                                     }
                                     else
@@ -1677,7 +1677,7 @@ namespace NorveVio
 
                 // Only messages that list this menu in TargetList trigger a reload. The sender can
                 // therefore refresh several menus with one message.
-                if (message != null && message.TargetList.Contains(MenuType.InstallChangeRequestByInstallTransfer))
+                if (message != null && message.TargetList.Contains(MenuType.설치관리_설치변경요청관리_설치이전))
                 {
                     await ReLoadAsync();
                 }                

@@ -203,7 +203,7 @@ namespace NorveVio
                     // QueryParameter.SelectedMenuType and load nothing.
                     switch (_selectedMenuType)
                     {
-                        case MenuType.InstallChangeReqestManagementByInstallTransfer:
+                        case MenuType.설치관리_설치변경요청관리_설치이전:
                             {
                                 if (InstallTransferVM != null)
                                 {
@@ -215,7 +215,7 @@ namespace NorveVio
                                 }
                             }
                             break;
-                        case MenuType.InstallChangeReqestManagementByInstallExchange:
+                        case MenuType.설치관리_설치변경요청관리_설치맞교환:
                             {
                                 if (InstallExchangeVM != null)
                                 {
@@ -224,7 +224,7 @@ namespace NorveVio
                                 }
                             }
                             break;
-                        case MenuType.InstallChangeReqestManagementByInstallCancel:
+                        case MenuType.설치관리_설치변경요청관리_설치취소:
                             {
                                 if (InstallCancelVM != null)
                                 {
@@ -233,7 +233,7 @@ namespace NorveVio
                                 }
                             }
                             break;
-                        case MenuType.InstallChangeReqestManagementByBatchRegister:
+                        case MenuType.설치관리_설치변경요청관리_교체목록일괄등록:
                             {
                                 if (BatchRegisterVM != null)
                                 {
@@ -285,7 +285,7 @@ namespace NorveVio
         public override void OnManualView(object? obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.ManualManagement, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
         }
 
 

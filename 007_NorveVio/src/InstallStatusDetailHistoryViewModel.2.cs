@@ -5,8 +5,6 @@ using PellaRen;
 using DorleZo;
 using NorveVio.Views.ChildrenWindow.화면구분.범용;
 using NorveVio.Views.ChildrenWindow.화면구분.원격검침조회.수용가실시간조회;
-using NorveVio.Views.Common.ComboBox;
-using NorveVio.Views.Common.UiElement;
 using CommunityToolkit.Mvvm.Input;
 using Grpc.Core;
 using System;
@@ -629,7 +627,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            this.Overlay.RequestMenu(MenuType.Manual, url: ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, url: ManualLinkUrl);
         }
 
         #region SelectColumn Method

@@ -15,7 +15,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using CommunityToolkit.Mvvm.Messaging;
-using NorveVio.Utilities;
 using PellaRen;
 using System.Windows.Media.Media3D;
 using System.Threading;
@@ -70,7 +69,7 @@ namespace NorveVio
 
                     // The group selector receives the merged targets, along with the bookmark menu
                     // type that identifies which list they belong to.
-                    MainVM.RequestMenu(MenuType.BookmarkGroupSelector, null, false, null, MenuType.BookmarkSuyongaSmartMeteringControl, suyongInterestInfoList);
+                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.설치현황상세내역, suyongInterestInfoList);
                 }
             }
             catch (Exception ex)
@@ -104,7 +103,7 @@ namespace NorveVio
 
                 if (ret)
                 {
-                    await MainVM.RequestMenu(MenuType.SuyonggaMemoManagementPopup,
+                    await MainVM.RequestMenu(MenuType.수용가메모게시판_등록,
                                          viewModel: obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>);
                 }
             });
@@ -156,7 +155,7 @@ namespace NorveVio
                     // gets a toast saying no memo is registered.
                     if (selectedInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.SuyonggaMemoView, viewModel: selectedInfo);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, viewModel: selectedInfo);
                     }
                     else
                     {
@@ -171,7 +170,7 @@ namespace NorveVio
                     {
                         if (selectedInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                         {
-                            await Overlay.RequestMenu(MenuType.SuyonggaMemoView, viewModel: selectedInfo);
+                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, viewModel: selectedInfo);
                         }
                         else
                         {
@@ -255,7 +254,7 @@ namespace NorveVio
                                 // The fixed columns are added first, then the columns the user
                                 // checked in the column selector, so column order in the file
                                 // follows that sequence.
-                                ExcelConvertManager.FixColumnAdd(MenuType.BookmarkSuyongaSmartMeteringControl, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.설치현황상세내역, dic, row);
 
                                 if (ColumnSelectorVM != null)
                                 {
@@ -331,7 +330,7 @@ namespace NorveVio
                                         foreach (var row in items)
                                         {
                                             var dic = new Dictionary<string, string>();
-                                            ExcelConvertManager.FixColumnAdd(MenuType.BookmarkSuyongaSmartMeteringControl, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.설치현황상세내역, dic, row);
 
                                             if (ColumnSelectorVM != null)
                                             {
@@ -415,7 +414,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = firstItem
                 };
 
-                await Overlay.RequestMenu(MenuType.SuyonggaOverallSmartMeteringControlBySuyongga, viewModel: queryParamInfo);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, viewModel: queryParamInfo);
             }
             catch (Exception ex)
             {
@@ -448,7 +447,7 @@ namespace NorveVio
                 {
                     // Registration is opened for the passed collection as a whole, not only the
                     // checked rows. CanRegisterMemo has already ruled out null and empty.
-                    await Overlay.RequestMenu(MenuType.SuyonggaMemoRegister, viewModel: items);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, viewModel: items);
                 }
                 else
                 {
@@ -491,7 +490,7 @@ namespace NorveVio
                 if (MainVM.CommonCode == null)
                 {
                     //AS그룹(코드그룹명) 데이터 가져오기
-                    MainVM.FundamentalDataQueryCommonCodes(progress, acceptCodeGroupIds: MenuType.SuyonggaASManagementRegister);
+                    MainVM.FundamentalDataQueryCommonCodes(progress, acceptCodeGroupIds: MenuType.AS요청게시판_접수);
                 }
 
                 // The "ForAs" argument asks for the memo types used by AS. The AS popup opens only
@@ -500,7 +499,7 @@ namespace NorveVio
 
                 if (ret)
                 {
-                    await MainVM.RequestMenu(MenuType.SuyonggaASManagementPopup,
+                    await MainVM.RequestMenu(MenuType.AS요청게시판_접수,
                                          viewModel: obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>);
                 }
             });
@@ -539,7 +538,7 @@ namespace NorveVio
                     }
 
                     //AS접수 등록 화면 띄우기
-                    await Overlay.RequestMenu(MenuType.SuyonggaASManagementRegister, viewModel: (items,EditModeType.YangsikSingleAddMode));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, viewModel: (items,EditModeType.YangsikSingleAddMode));
                 }
                 else
                 {

@@ -49,7 +49,7 @@ namespace NorveVio
 
                     // The selection and Update mode go as a tuple payload. The receiving menu must
                     // deconstruct exactly this shape.
-                    await Overlay.RequestMenu(MenuType.AS이력_수용가_선택후_판넬사이즈, null, false, null, MenuType.Unknown,
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE,
                               (selectedSuyonggaTotalInfoList, EditModeType.Update));
                 }
                 else
@@ -162,7 +162,7 @@ namespace NorveVio
                             OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
                         };
 
-                    await Overlay.RequestMenu(MenuType.PageMenu8, suyonggaPersonalInfoViewModel, true, null, MenuType.Unknown, suyonggaList);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, suyonggaPersonalInfoViewModel, true, null, MenuType.NONE, suyonggaList);
                     // The variable was assigned with new and is never null here. The results are
                     // only logged, and any actual disposal happens inside the confirm flow.
                     if (suyonggaPersonalInfoViewModel != null)
@@ -219,7 +219,7 @@ namespace NorveVio
                             OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
                         };
 
-                    await Overlay.RequestMenu(MenuType.PageMenu6, suyonggaPersonalInfoViewModel, true, null, MenuType.Unknown, suyonggaList);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, suyonggaPersonalInfoViewModel, true, null, MenuType.NONE, suyonggaList);
                     if (suyonggaPersonalInfoViewModel != null)
                     {
                         if (suyonggaPersonalInfoViewModel.IsOk)
@@ -282,7 +282,7 @@ namespace NorveVio
 
                     // The cancel-install confirm opens PageMenu4 with the selection. The outcome
                     // here is logging only.
-                    await Overlay.RequestMenu(MenuType.PageMenu4, suyonggaPersonalInfoViewModel, true, null, MenuType.Unknown, suyonggaList);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, suyonggaPersonalInfoViewModel, true, null, MenuType.NONE, suyonggaList);
                     if (suyonggaPersonalInfoViewModel != null)
                     {
                         if (suyonggaPersonalInfoViewModel.IsOk)
@@ -427,11 +427,11 @@ namespace NorveVio
                         {
                             SuyonggaTotalInfoList = availableSuyonggaList,
                             ProjectProhibitStatus = RmProhibitFlag.PROHIBITED,
-                            SelectedMenuType = MenuType.PageMenu_P,
+                            SelectedMenuType = MenuType.설치현황상세내역,
                             EditMode = EditModeType.Update                            
                         };
 
-                        await Overlay.RequestMenu(MenuType.DialogMenu, null, false, null, MenuType.Unknown, queryParameter);
+                        await Overlay.RequestMenu(MenuType.원격사업_지정금지_사유등록, null, false, null, MenuType.NONE, queryParameter);
                     }
                 }
                 else

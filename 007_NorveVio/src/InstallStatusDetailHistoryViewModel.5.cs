@@ -3,38 +3,7 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.Enums.PortalServer;
-using EldaVio.Enums.SmartMeteringServer;
-using EldaVio.ModelViews.Portal.Common;
-using EldaVio.ModelViews.Portal.Installation;
-using EldaVio.ModelViews.Portal.Installation.Commands;
-using EldaVio.ModelViews.RemoteUnit;
-using EldaVio.ModelViews.SmartMeteringServer.Commands.Installation;
-using EldaVio.ModelViews.SmartMeteringServer.Queries.Installation;
-using MelvaNex.ModelViews.Installation.Commands;
-using MelvaNex.ModelViews.Installation.Queries;
 using FenteTro;
-using FenteTro.ModelViews.Fta.Rst;
-using FenteTro.ModelViews.Installation.Commands;
-using FenteTro.ModelViews.Installation.Dtos;
-using FenteTro.ModelViews.Installation.Queries;
-using FenteTro.ModelViews.Project.Dtos;
-using FenteTro.ModelViews.Project.Queries;
-using FenteTro.ModelViews.PubSys.Queries;
-using FenteTro.ModelViews.RemoteUnit.Queries;
-using FenteTro.ModelViews.RemoteUnitBatch.Commands;
-using FenteTro.ModelViews.RemoteUnitBatch.Queries;
-using FenteTro.ModelViews.Spot.Commands;
-using FenteTro.ModelViews.Spot.Dtos;
-using FenteTro.ModelViews.Spot.Queries;
-using FenteTro.ModelViews.Ssp.Queries;
-using NorveVio.Enums;
-using NorveVio.HttpAPI.Fta;
-using NorveVio.UserControls;
-using NorveVio.Utils;
-using NorveVio.Windows;
-using NorveVio.Windows.DataGridFilterInfos;
-using NorveVio.Windows.DataGridFilterInfos.Dtos;
 using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Collections.Concurrent;
@@ -108,7 +77,7 @@ namespace NorveVio
                     var levelType = selectedCount == validCount ? NotiLevel.Error : NotiLevel.Warn;
                     Overlay.ToastAsync(resultMessage, levelType);
                     // --
-                    await Overlay.RequestMenu(MenuType.R25031_RemoteUnitDefectExpirationDateChangeView, null, false, null, MenuType.None, applyItemList.ToList(), caller: "OnDefectExpirationDateChange");
+                    await Overlay.RequestMenu(MenuType.하자만료일변경_단말기, null, false, null, MenuType.NONE, applyItemList.ToList(), caller: "OnDefectExpirationDateChange");
                 }
                 else
                 {
@@ -432,7 +401,7 @@ namespace NorveVio
                 // The printout screen receives the current project id and company map id. Either
                 // can be 0 when select-all is in effect.
                 var wkTuple = new ValueTuple<int, int>(QueryParameterVM.SelectedProjectId, QueryParameterVM.SelectedProjectCompanyMapId);
-                await Overlay.RequestMenu(MenuType.R25004_InstallationPhotoPrintByPeriodView, null, false, null, MenuType.None, wkTuple);
+                await Overlay.RequestMenu(MenuType.준공사진저장_기간별, null, false, null, MenuType.NONE, wkTuple);
             }
             catch (Exception ex)
             {
@@ -564,7 +533,7 @@ namespace NorveVio
             base.MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
-                if (message is not null && message.TargetList.Contains(MenuType.R25029_InstallStatusDetailHistoryView))
+                if (message is not null && message.TargetList.Contains(MenuType.설치현황상세내역))
                 {
                     await ReLoadAsync();
                 }

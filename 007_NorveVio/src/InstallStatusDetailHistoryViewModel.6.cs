@@ -2,13 +2,7 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.ApiDtoGen.Project.Suyongga;
-using EldaVio.ApiDtoGen.Project.Suyongga.Member;
-using EldaVio.ApiDtoGen.Shared;
 using DorleZo;
-using NorveVio.Services;
-using NorveVio.Views.UserControls;
-using NorveVio.Views.Windows;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -499,7 +493,7 @@ namespace NorveVio
 
             // The customer view opens through the overlay menu request, so it is hosted like any
             // other menu screen rather than as a separate dialog.
-            IOverlayExtension.RequestMenu(Overlay, LanvoRix.MenuType.Overall_ByProject_ByNewMeter_ByFiveMinInterval, loadParam: loadParam, sourceMethod: nameof(CellDoubleClick));
+            IOverlayExtension.RequestMenu(Overlay, LanvoRix.MenuType.수용가별종합정보, loadParam: loadParam, sourceMethod: nameof(CellDoubleClick));
 
             if (rowItem is not null)
             {

@@ -1,9 +1,6 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.ExportFileNameFormatUtil;
-using FensaTia.FieldDictionaryManager;
 using FensaTia.Localization;
-using FensaTiaSmartMetering;
 using EldaVio;
 using PellaRen;
 using DorleZo;
@@ -89,8 +86,8 @@ namespace NorveVio
                 // last-accessed menus are the same, or when either is null and falls back to 0.
                 // Distinct keeps each menu to one reload request.
                 var message = new DataReloadRequestMessageWithTarget<MenuType>(
-                    new List<MenuType>() { MainVM.CurrentTotalMenuItem?.MenuID ?? 0, MainVM.LastAccessMenuItem?.MenuID ?? 0, MenuType.EnergyMeterManagement, MenuType.SystemManagement }.Distinct().ToList(),
-                    MenuType.EnergyMeterManagement);
+                    new List<MenuType>() { MainVM.CurrentTotalMenuItem?.MenuID ?? 0, MainVM.LastAccessMenuItem?.MenuID ?? 0, MenuType.설치현황상세내역, MenuType.관심그룹 }.Distinct().ToList(),
+                    MenuType.설치현황상세내역);
                 MessagingService.SendMessage(message);
             }
             else
@@ -137,7 +134,7 @@ namespace NorveVio
                             SuyonggaTotalInfo = suyonggaTotalInfoDtoViewModel,
                             MngType = mngType
                         };
-                        await Overlay.RequestMenu(MenuType.SuyonggaInstallInfoManagement, null, false, null, 0, param);
+                        await Overlay.RequestMenu(MenuType.단말기설치정보, null, false, null, 0, param);
                         // The popup is closed only after the menu request completes.
                         ShowInstallInfoManagementPopUp = false;
                     }

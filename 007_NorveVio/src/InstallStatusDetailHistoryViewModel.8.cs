@@ -1,7 +1,6 @@
 using LanvoRix;
 using FensaTia.Localization;
 using PellaRen;
-using PellaRen.DataSimulator;
 using JalbeNex;
 using DorleZo;
 using CommunityToolkit.Mvvm.ComponentModel;
@@ -204,7 +203,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     };
                     ///////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
                     await Overlay!.RequestMenu(
-                        targetMenuType: MenuType.설치정보_메인,
+                        targetMenuType: MenuType.단말기설치정보,
                         paramDto: currRemoteInstallView,
                         parentMenuType: MenuType.NONE,
                         callerName: nameof(OnInstallInfoManagementByRemoteUnitInstallView));
@@ -282,7 +281,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     };
                     /////////////////////////////////////////////////////////////////////
                     await Overlay!.RequestMenu(
-                        targetMenuType: MenuType.설치정보_메인,
+                        targetMenuType: MenuType.단말기설치정보,
                         paramDto: currRemoteInstallView,
                         parentMenuType: MenuType.NONE,
                         callerName: nameof(OnInstallInfoManagementByInstallInfoDetail));
@@ -365,7 +364,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     };
                     //////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
                     await MainVM!.RequestMenu(
-                        targetMenuType: MenuType.설치변경요청_이전_취소,
+                        targetMenuType: MenuType.설치관리_설치변경요청관리_설치이전,
                         paramDto: tmpViewModel,
                         parentMenuType: MenuType.설치관리,
                         callerName: nameof(OnInstallInfoManagementByInstallChangeRequest));
@@ -444,7 +443,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     };
                     /////////////////////////////////////////////////////////////////////
                     await Overlay!.RequestMenu(
-                        targetMenuType: MenuType.설치정보_메인,
+                        targetMenuType: MenuType.단말기설치정보,
                         paramDto: currRemoteInstallView,
                         parentMenuType: MenuType.NONE,
                         callerName: nameof(OnInstallInfoManagementByInstallInfoChange));

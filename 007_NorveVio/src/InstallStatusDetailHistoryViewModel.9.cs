@@ -1,9 +1,4 @@
 #region Using
-using QuarelixPkg.Document;
-using QuarelixPkg.Http;
-using QuarelixPkg.Server.Sqlite;
-using QuarelixPkg.SmartMetering.Models;
-using NorveVio.Models;
 using NorveVio.Views;
 using NorveVio.Views.화면구분._030_설치관리.설치현황상세내역;
 using NorveVio.Views.화면구분._030_설치관리.설치현황상세내역.통합수용가정보관리;
@@ -15,7 +10,6 @@ using CommunityToolkit.Mvvm.Input;
 using Microsoft.Win32;
 using LanvoRix;
 using FensaTia.Localization;
-using AlraVio.LoadData;
 using DorleZo;
 using System;
 using System.Collections;

@@ -1,7 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using FensaTia.PackageHttp;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using System.Collections;

@@ -1,10 +1,3 @@
-using NorveVio.apis;
-using NorveVio.apis.exceptions;
-using NorveVio.apis.grpcs;
-using NorveVio.apis.models;
-using NorveVio.cmn;
-using NorveVio.core;
-using NorveVio.models;
 
 namespace NorveVio
 {

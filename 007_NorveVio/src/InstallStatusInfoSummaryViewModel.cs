@@ -230,7 +230,7 @@ namespace NorveVio
                 }
                 // async void is used because a command handler cannot be awaited; the catch below
                 // keeps a failed navigation from escaping to the dispatcher and only logs it.
-                await Overlay.RequestMenu(MenuType.MONITORING_SUYONGGA_REGIST_MANAGE_BY_PROJECT, null, false, null, MenuType.NULL, queryParameterNow);
+                await Overlay.RequestMenu(MenuType.사업별수용가등록관리_신규등록, null, false, null, MenuType.NONE, queryParameterNow);
             }
             catch (Exception ex)
             {
@@ -253,7 +253,7 @@ namespace NorveVio
 
                 // The command argument is passed through unchanged as the load parameter of the
                 // completion management screen.
-                await Overlay.RequestMenu(MenuType.PROJECT_INSTALLMENT_COMPLETION_MANAGE, null, false, null, MenuType.NULL, obj);
+                await Overlay.RequestMenu(MenuType.사업별준공관리, null, false, null, MenuType.NONE, obj);
             }
             catch (Exception ex)
             {
@@ -276,7 +276,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"{"사업정보상세"} 링크: obj={obj}", LogType.Informative, LogSrcType.Debug);
 
-                await Overlay.RequestMenu(MenuType.PROJECT_INFO_DETAIL_INQUIRY, null, false, null, MenuType.NULL, obj);
+                await Overlay.RequestMenu(MenuType.사업정보등록관리_상세보기, null, false, null, MenuType.NONE, obj);
             }
             catch (Exception ex)
             {
@@ -304,7 +304,7 @@ namespace NorveVio
                     SelectedProjectId = SelectedProjectId,
                     SelectedProjectCompanyMapId = SelectedProjectCompanyMapId,
                 };
-                await Overlay.RequestMenu(MenuType.INSTALL_STATUS_DETAIL_INFO_INQUIRY, null, false, null, MenuType.NULL, queryParameterNow);
+                await Overlay.RequestMenu(MenuType.설치현황상세내역, null, false, null, MenuType.NONE, queryParameterNow);
             }
             catch (Exception ex)
             {
@@ -332,7 +332,7 @@ namespace NorveVio
                 {
                     // Unlike the other links, this one passes true as the third RequestMenu
                     // argument.
-                    await Overlay.RequestMenu(MenuType.PROJECT_INFO_MODIFY, null, true, null, MenuType.NULL, projectId);
+                    await Overlay.RequestMenu(MenuType.사업정보등록관리, null, true, null, MenuType.NONE, projectId);
                 }
             }
             catch (Exception ex)

@@ -746,11 +746,11 @@ namespace NorveVio
                 // 로그
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.IPC, LogSrcType.INTERNAL);
                 // 상단 메뉴에서 범주 선택이 변경될 때 처리
-                if (message is not null && !message.TargetList.IsNullOrEmpty() && message.TargetList.Contains(MenuType.InstallStatusMenu))
+                if (message is not null && !message.TargetList.IsNullOrEmpty() && message.TargetList.Contains(MenuType.설치완료수량트렌드))
                 {
                     // If the payload is not a ManagementCategoryFilterViewModel, the cast yields
                     // null, and SelectedCategory then clears OverallSelected. The filter is
-                    // accepted only when the target list names MenuType.InstallStatusMenu. A
+                    // accepted only when the target list names MenuType.설치완료수량트렌드. A
                     // message that does not list that menu is ignored, even if it carries a
                     // category.
                     SelectedCategory = message.Payload as ManagementCategoryFilterViewModel;

@@ -495,7 +495,7 @@ namespace NorveVio
                                 {
                                     // Only the menu that opened this dialog is asked to reload;
                                     // NONE means no page is notified.
-                                    var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { FromMenu }.Distinct().ToList(), MenuType.PAGE_RELOAD_REQUEST);
+                                    var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { FromMenu }.Distinct().ToList(), MenuType.관심그룹);
                                     MessagingService.SendMessage(msg);
                                 }
                             }
@@ -949,7 +949,7 @@ namespace NorveVio
 
                                 if (FromMenu != MenuType.NONE)
                                 {
-                                    var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { FromMenu }.Distinct().ToList(), MenuType.PAGE_RELOAD_REQUEST);
+                                    var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { FromMenu }.Distinct().ToList(), MenuType.관심그룹);
                                     MessagingService.SendMessage(msg);
                                 }
                             }
@@ -1062,7 +1062,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = selectedSuyonggaInfo,
                 };
 
-                await Overlay.RequestMenu(MenuType.SUYONGGA_SUMMARY_01, caller: nameof(OnOverallBySuyongga), param: param);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, caller: nameof(OnOverallBySuyongga), param: param);
             }
             else
             {

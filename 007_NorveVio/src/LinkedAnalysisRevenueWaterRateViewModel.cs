@@ -3,7 +3,6 @@ using LanvoRix;
 using BelraRia;
 using FensaTia;
 using FensaTia.Localization;
-using EldaVio.SmartMeteringSystem;
 using ObvoTo;
 using AlraVio;
 using DorleZo;
@@ -335,7 +334,7 @@ base(parentViewModel)
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            _ = this.Overlay.RequestMenu(MenuType.WebAppUsingHelp, manualLinkUrl: this.ManualLinkUrl);
+            _ = this.Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: this.ManualLinkUrl);
 
         }
 
@@ -392,7 +391,7 @@ base(parentViewModel)
                                 Dictionary<string, string> simpleDic = new Dictionary<string, string>();
                                 // Both the main and the detail export use the
                                 // WATER_SUPPLY_MONITORING_DATA column set.
-                                ExcelConvertManager.FixColumnAdd(MenuType.WATER_SUPPLY_MONITORING_DATA, simpleDic, item);
+                                ExcelConvertManager.FixColumnAdd(MenuType.유수율연계분석, simpleDic, item);
 
                                 this.dics.Add(simpleDic);
                             }
@@ -500,7 +499,7 @@ base(parentViewModel)
                             foreach (var item in DetailSuyonggaTotalInfoListVM.Items.Select(c => c.Payload))
                             {
                                 Dictionary<string, string> simpleDic = new Dictionary<string, string>();
-                                ExcelConvertManager.FixColumnAdd(MenuType.WATER_SUPPLY_MONITORING_DATA, simpleDic, item);
+                                ExcelConvertManager.FixColumnAdd(MenuType.유수율연계분석, simpleDic, item);
 
                                 this.dics.Add(simpleDic);
                             }

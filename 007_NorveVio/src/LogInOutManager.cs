@@ -1,9 +1,7 @@
-using LanvoRix.JsonConvert;
 using LanvoRix;
 using FensaTia.Localization;
 using FensaTia;
 using DorleZo;
-using DorleZo.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Net.Http.Json;
@@ -14,7 +12,6 @@ using System.Threading.Tasks;
 using System.Windows.Shell;
 using System.Windows;
 
-using FensaTia.Util;
 using PellaRen;
 using CommunityToolkit.Mvvm.Messaging;
 

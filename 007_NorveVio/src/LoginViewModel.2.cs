@@ -4,7 +4,6 @@ using FensaTia.Localization;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using Grpc.Core;
-using Microsoft.Extensions.DependencyInjection;
 using System.Data;
 using System.Diagnostics;
 using System.Threading;
@@ -1126,7 +1125,7 @@ namespace NorveVio
                     // This short pause gives the UI time to show the entering message before the
                     // main window is built.
                     await Task.Delay(100);
-                    MenuType nowMenuType = MenuType.검침원사용자CRUD관리;
+                    MenuType nowMenuType = MenuType.유지관리종합정보_유지관리게시판;
 
                     if (LastUserId != UserId || LastServerCode == ServerCode.Ralneren || LastServerCode != MainVM.AppConfig.LastServerCode)
                     {
@@ -1137,10 +1136,10 @@ namespace NorveVio
                     // exists, when the previous menu is UnDefined, or when the previous menu is
                     // missing from AllMenuList. Company-role users start on the meter-reader CRUD
                     // screen; everyone else starts on the admin user screen.
-                    if (MainVM.CurrentTotalMenuItem == null || MainVM.CurrentTotalMenuItem.MenuID == MenuType.UnDefined)
+                    if (MainVM.CurrentTotalMenuItem == null || MainVM.CurrentTotalMenuItem.MenuID == MenuType.NONE)
                     {
-                        if (userInfo.AsCompanyRole) nowMenuType = MenuType.검침원사용자CRUD관리;
-                        else nowMenuType = MenuType.관리자_사용자정보화면;
+                        if (userInfo.AsCompanyRole) nowMenuType = MenuType.유지관리종합정보_유지관리게시판;
+                        else nowMenuType = MenuType.설치현황종합정보;
                     }
                     else
                     {
@@ -1152,8 +1151,8 @@ namespace NorveVio
                             var _allMenus = MainVM.AllMenuList.Select(i => i.MenuID);
                             if (!_allMenus.IsNullOrEmpty() && !_allMenus.Contains(nowMenuType))
                             {
-                                if (userInfo.AsCompanyRole) nowMenuType = MenuType.검침원사용자CRUD관리;
-                                else nowMenuType = MenuType.관리자_사용자정보화면;
+                                if (userInfo.AsCompanyRole) nowMenuType = MenuType.유지관리종합정보_유지관리게시판;
+                                else nowMenuType = MenuType.설치현황종합정보;
                             }
                         }
 
@@ -1162,7 +1161,7 @@ namespace NorveVio
 
                     // The main window must be assigned as Application.MainWindow before the login
                     // screen closes, so the app always has a main window.
-                    var window = await Overlay.RequestMenu(MenuType.메인화면, null, false, null, MenuType.UnDefined, nowMenuType);
+                    var window = await Overlay.RequestMenu(MenuType.MAIN, null, false, null, MenuType.NONE, nowMenuType);
                     Application.Current.MainWindow = window;
 
                     //2025-08-03 미니뷰 알림 작업 실행
@@ -1175,7 +1174,7 @@ namespace NorveVio
 
                     // The login menu is requested after the main window is open, and the dialog
                     // closes last.
-                    await Overlay.RequestMenu(MenuType.인증로그인화면);
+                    await Overlay.RequestMenu(MenuType.LOGIN);
 
                     OnCloseRequested();
 

@@ -41,7 +41,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog("Authentication Retry Start..");
 
-                var authRes = await Overlay.RequestMenu(MenuType.WebFullLinkAuth);
+                var authRes = await Overlay.RequestMenu(MenuType.AUTHENTICATION);
                 // The result of the web authentication menu replaces MainVM.AuthWnd.
                 MainVM.AuthWnd = authRes;
             }
@@ -213,7 +213,7 @@ namespace NorveVio
                 }
 
                 // The menu request is not awaited, so this handler returns before the page opens.
-                Overlay.RequestMenu(MenuType.WebFull, null, false, null, MenuType.None, manualPageUrl);
+                Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, manualPageUrl);
             }
             catch (Exception ex)
             {

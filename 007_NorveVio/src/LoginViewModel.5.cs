@@ -23,7 +23,6 @@ using SciChart.Charting.Model.ChartSeries;
 using SciChart.Charting.Visuals;
 using SciChart.Charting.Visuals.Annotations;
 using SciChart.Charting.Visuals.Axes;
-using SciChart.Charting.Visuals.PointMarkers;
 using SciChart.Charting.Visuals.RenderableSeries;
 using SciChart.Charting.Model.DataSeries;
 using SciChart.Data.Model;

@@ -1124,7 +1124,7 @@ namespace NorveVio
 					LoginGuideMessage = LogStr;
 
 					await Task.Delay(100);
-					MenuType defaultOpenMenu = MenuType.StartScreenByInstall;
+					MenuType defaultOpenMenu = MenuType.유지관리종합정보_유지관리게시판;
 
 					if (LastUserId != UserId ||
 							LastServerCode == ServerCode.None ||
@@ -1137,15 +1137,15 @@ namespace NorveVio
 					// If there is no remembered menu, or the remembered one is no longer in
 					// AllMenuList, the start screen is chosen by role: the install screen for AS
 					// company users and the default screen for everyone else.
-					if (MainVM.CurrentTotalMenuItem == default || MainVM.CurrentTotalMenuItem.MenuID == MenuType.None)
+					if (MainVM.CurrentTotalMenuItem == default || MainVM.CurrentTotalMenuItem.MenuID == MenuType.NONE)
 					{
 						if (userInfo.AsCompanyRole)
 						{
-							defaultOpenMenu = MenuType.StartScreenByInstall;
+							defaultOpenMenu = MenuType.유지관리종합정보_유지관리게시판;
 						}
 						else
 						{
-							defaultOpenMenu = MenuType.StartScreenByDefault;
+							defaultOpenMenu = MenuType.설치현황종합정보;
 						}
 					}
 					else
@@ -1158,11 +1158,11 @@ namespace NorveVio
 							{
 								if (userInfo.AsCompanyRole)
 								{
-									defaultOpenMenu = MenuType.StartScreenByInstall;
+									defaultOpenMenu = MenuType.유지관리종합정보_유지관리게시판;
 								}
 								else
 								{
-									defaultOpenMenu = MenuType.StartScreenByDefault;
+									defaultOpenMenu = MenuType.설치현황종합정보;
 								}
 							}
 						}
@@ -1174,7 +1174,7 @@ namespace NorveVio
 					// The main window is created and assigned as Application.MainWindow before the
 					// login dialog closes, so the application keeps a main window when this one
 					// shuts.
-					Window iMainWindow = (Window)await Overlay.RequestMenu(MenuType.MainWindow,
+					Window iMainWindow = (Window)await Overlay.RequestMenu(MenuType.MAIN,
 							parameter: defaultOpenMenu, caller: nameof(OnLogin));
 					Application.Current.MainWindow = iMainWindow;
 
@@ -1189,7 +1189,7 @@ namespace NorveVio
 
 
 
-					await Overlay.RequestMenu(MenuType.AsyncLoginDialog, caller: nameof(OnLogin));
+					await Overlay.RequestMenu(MenuType.CLOSE_WINDOW, caller: nameof(OnLogin));
 
 					OnCloseRequested();
 					#endregion

@@ -1,8 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using DorleZo;
-using NorveVio.ViewModels;
-using NorveVio.Views.Dialogs;
 using CommunityToolkit.Mvvm.Input;
 using System.Runtime.CompilerServices;
 using System.Security;

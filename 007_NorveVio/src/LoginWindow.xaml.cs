@@ -4,7 +4,6 @@ using System.Windows;
 
 using LanvoRix;
 using DorleZo;
-using NorveVio.Views.ParameterClass;
 
 namespace NorveVio
 {

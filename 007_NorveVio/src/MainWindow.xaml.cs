@@ -1,6 +1,5 @@
 using LanvoRix;
 using AlraVio;
-using MapTest;
 using System.Diagnostics;
 using System.Net.Http;
 using FensaTia;

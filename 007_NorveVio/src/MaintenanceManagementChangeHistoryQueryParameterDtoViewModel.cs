@@ -1,7 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using Microsoft.Extensions.DependencyInjection;
 using System.Windows;
 using System.Windows.Input;
 using ViewModelList = System.Collections.Generic.IEnumerable<NorveVio.MaintenanceManagementChangeHistoryQueryParameterDtoViewModel>;
@@ -41,7 +40,7 @@ namespace NorveVio
             get => _queryFilterVM; set => SetProperty(ref _queryFilterVM, value);
         }
 
-        private MenuType _selectedMenuType = MenuType.Maintenance_ManagementChangeHistory;
+        private MenuType _selectedMenuType = MenuType.수용가_변동이력;
         /// <summary> 현재 선택된 메뉴 </summary>
         public MenuType SelectedMenuType { get => _selectedMenuType; set => SetProperty(ref _selectedMenuType, value); }
 

@@ -126,7 +126,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 						// Only the remote status board runs a query on every filter change, and
 						// only while its own menu is shown. The other boards just take the new
 						// parameters and query when they are next loaded.
-						if(SelectedMenuType == MenuType.ChangeInMeterOperationStatus) {
+						if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판) {
 							if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
 								ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting = new();
 							}
@@ -211,7 +211,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					if(selItems.IsNullOrEmpty()) {
 						break;
 					} else {
-						if(SelectedMenuType == MenuType.ChangeInMeterOperationStatus) {
+						if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판) {
 							if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
 								ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting = new();
 							}
@@ -305,7 +305,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					if(selItems.IsNullOrEmpty()) {
 						break;
 					} else {
-						if(SelectedMenuType == MenuType.ChangeInMeterOperationStatus) {
+						if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판) {
 							if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
 								ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting = new();
 							}
@@ -400,7 +400,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					if(selItems.IsNullOrEmpty()) {
 						break;
 					} else {
-						if(SelectedMenuType == MenuType.ChangeInMeterOperationStatus) {
+						if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판) {
 							if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
 								ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting = new();
 							}
@@ -494,7 +494,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					if(selItems.IsNullOrEmpty()) {
 						break;
 					} else {
-						if(SelectedMenuType == MenuType.ChangeInMeterOperationStatus) {
+						if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판) {
 							if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
 								ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting = new();
 							}
@@ -584,7 +584,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 				case TargetFilterType.MeterMan: {
 					// Here the remote status board is checked for null before use, which the
 					// non-empty branch does not do.
-					if(SelectedMenuType == MenuType.ChangeInMeterOperationStatus
+					if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판
 						&& ChangeStatusOfRemoteTargetNoticeBoardVM is not null) {
 						if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
 							ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting = new();
@@ -645,7 +645,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					break;
 				}
 				case TargetFilterType.Block: {
-					if(SelectedMenuType == MenuType.ChangeInMeterOperationStatus
+					if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판
 						&& ChangeStatusOfRemoteTargetNoticeBoardVM is not null) {
 						if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
 							ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting = new();
@@ -725,7 +725,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					break;
 				}
 				case TargetFilterType.DistrictWithoutRoad: {
-					if(SelectedMenuType == MenuType.ChangeInMeterOperationStatus
+					if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판
 						&& ChangeStatusOfRemoteTargetNoticeBoardVM is not null) {
 						if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
 							ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting = new();
@@ -802,7 +802,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					break;
 				}
 				case TargetFilterType.DistrictWithRoad: {
-					if(SelectedMenuType == MenuType.ChangeInMeterOperationStatus
+					if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판
 						&& ChangeStatusOfRemoteTargetNoticeBoardVM is not null) {
 						if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
 							ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting = new();
@@ -879,7 +879,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					break;
 				}
 				case TargetFilterType.ProjectCompany: {
-					if(SelectedMenuType == MenuType.ChangeInMeterOperationStatus
+					if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판
 						&& ChangeStatusOfRemoteTargetNoticeBoardVM is not null) {
 						if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
 							ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting = new();
@@ -1045,7 +1045,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					//					이상유량/배터리 조회/ 검침값조회(퍼가기)
 					//직접 구현하는 메뉴: 작동상태변경, 유지관리, 유지관리일괄관리, AS요청관리, AS부여관리, 민원관리
 
-					if(_selectedMenuType == MenuType.ChangeInMeterOperationStatus) {
+					if(_selectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판) {
 						// In the remote status menu a company-role user is given no filter type at
 						// all. FirstOrDefault below then picks the enum's default value.
 						if(!UserInfo.AsCompanyRole) {
@@ -1095,36 +1095,36 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 
 				//다른 모든 메뉴의 상태가 존재하지 않는 경우(dic이 null, 또는 dic.Count=1이면서 다른메뉴키 값을 가질 경우)
 				//현재 메뉴의 상태값을 저장
-                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.ChangeInMeterOperationStatus, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> changeInMeterOperationStatusDic)
+                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.유지관리종합정보_원격대상변동현황게시판, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> changeInMeterOperationStatusDic)
 					|| (changeInMeterOperationStatusDic == null || changeInMeterOperationStatusDic.Count() == 0)) {   
 					{
-                        MainVM.SideFilterSelectionStateDict[MenuType.ChangeInMeterOperationStatus] = restoreValue;
+                        MainVM.SideFilterSelectionStateDict[MenuType.유지관리종합정보_원격대상변동현황게시판] = restoreValue;
 						
                     }                    
                 }
-                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.SuyonggaMemoManagement, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> suyonggaMemoDic)
+                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.유지관리종합정보_수용가메모관리게시판, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> suyonggaMemoDic)
 					|| (suyonggaMemoDic == null || suyonggaMemoDic.Count() == 0)) {
-					MainVM.SideFilterSelectionStateDict[MenuType.SuyonggaMemoManagement] = restoreValue;
+					MainVM.SideFilterSelectionStateDict[MenuType.유지관리종합정보_수용가메모관리게시판] = restoreValue;
                 }
-                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.MaintenanceManagement, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> maintenanceDic)
+                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.유지관리종합정보_유지관리게시판, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> maintenanceDic)
 					|| (maintenanceDic == null || maintenanceDic.Count() == 0)) {
-					MainVM.SideFilterSelectionStateDict[MenuType.MaintenanceManagement] = restoreValue;
+					MainVM.SideFilterSelectionStateDict[MenuType.유지관리종합정보_유지관리게시판] = restoreValue;
                 }
-                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.ASRequestManagement, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> aSRequestDic)
+                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.유지관리종합정보_AS요청게시판, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> aSRequestDic)
 					|| (aSRequestDic == null || aSRequestDic.Count() == 0)) {
-                    MainVM.SideFilterSelectionStateDict[MenuType.ASRequestManagement] = restoreValue;
+                    MainVM.SideFilterSelectionStateDict[MenuType.유지관리종합정보_AS요청게시판] = restoreValue;
                 }
-                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.ASApprovalManagement, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> aSApprovalDic)
+                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.유지관리종합정보_AS승인게시판, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> aSApprovalDic)
 					|| (aSApprovalDic == null || aSApprovalDic.Count() == 0)) {
-                    MainVM.SideFilterSelectionStateDict[MenuType.ASApprovalManagement] = restoreValue;
+                    MainVM.SideFilterSelectionStateDict[MenuType.유지관리종합정보_AS승인게시판] = restoreValue;
                 }
-                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.BusinessManagement, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> businessDic)
+                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.유지관리종합정보_업무관리게시판, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> businessDic)
 					|| (businessDic == null || businessDic.Count() == 0)) {
-                    MainVM.SideFilterSelectionStateDict[MenuType.BusinessManagement] = restoreValue;
+                    MainVM.SideFilterSelectionStateDict[MenuType.유지관리종합정보_업무관리게시판] = restoreValue;
                 }
-                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.ComplaintRefundManagement, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> complaintDic)
+                if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.유지관리종합정보_민원관리게시판, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> complaintDic)
 					|| (complaintDic == null || complaintDic.Count() == 0)) {
-                    MainVM.SideFilterSelectionStateDict[MenuType.ComplaintRefundManagement] = restoreValue;
+                    MainVM.SideFilterSelectionStateDict[MenuType.유지관리종합정보_민원관리게시판] = restoreValue;
                 }
                 
                 // CurrentTotalMenuItem becomes null when the menu is not in FunctionMenuItemsList.
@@ -1139,7 +1139,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 				// filters collapsed and is then loaded. LoadAsync is not awaited, so the setter
 				// returns before loading ends and errors from those tasks are not seen here.
 				switch(_selectedMenuType) {
-					case MenuType.ChangeInMeterOperationStatus: {
+					case MenuType.유지관리종합정보_원격대상변동현황게시판: {
 						if(ChangeStatusOfRemoteTargetNoticeBoardVM is not null) {
 							ChangeStatusOfRemoteTargetNoticeBoardVM
 								.QueryParameterVM.TargetFilter
@@ -1154,7 +1154,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 						
 						break;
 					}
-					case MenuType.SuyonggaMemoManagement: {
+					case MenuType.유지관리종합정보_수용가메모관리게시판: {
 						if(SuyonggaMemoManagementNoticeBoardVM is not null) {
 							SuyonggaMemoManagementNoticeBoardVM.QueryParameterVM.TargetFilter
 								= SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
@@ -1167,7 +1167,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 
 						break;
 					}
-					case MenuType.MaintenanceManagement: {
+					case MenuType.유지관리종합정보_유지관리게시판: {
 						if(MaintenanceNoticeBoardVM is not null) {
 							MaintenanceNoticeBoardVM.QueryParameterVM.TargetFilter
 								= SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
@@ -1180,7 +1180,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 
 						break;
 					}
-					case MenuType.ASRequestManagement: {
+					case MenuType.유지관리종합정보_AS요청게시판: {
 						if(ASRequestNoticeBoardVM is not null) {
 							ASRequestNoticeBoardVM.QueryParameterVM.TargetFilter
 								= SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
@@ -1192,7 +1192,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 						}
 						break;
 					}
-					case MenuType.ASApprovalManagement: {
+					case MenuType.유지관리종합정보_AS승인게시판: {
 						if(ASGrantManageBoardVM is not null) {
 							ASGrantManageBoardVM.QueryParameterVM.TargetFilter
 								= SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
@@ -1206,7 +1206,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					}
 					// The business task list does not use the side filter, so the side panel, its
 					// toggle and the sub panel are hidden, after being shown above.
-					case MenuType.BusinessManagement: {
+					case MenuType.유지관리종합정보_업무관리게시판: {
 						SidePanelVM.IsSidePanelOn = false;
 						SidePanelVM.IsSidePaneToggleVisible =  false;
 						SidePanelVM.IsSidePanelFilterAreaSectionVisible = false;
@@ -1226,7 +1226,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					}
 					// The complaint menu hides the sub panel but, unlike business tasks, leaves
 					// the side filter visible.
-					case MenuType.ComplaintRefundManagement: {
+					case MenuType.유지관리종합정보_민원관리게시판: {
 						MainVM.MainWindowSubPanelVM.IsSubPanelVisible = false;
 						if(ComplaintManagementNoticeBoardVM is not null) {
 							ComplaintManagementNoticeBoardVM.QueryParameterVM.TargetFilter

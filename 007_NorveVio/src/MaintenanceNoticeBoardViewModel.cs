@@ -4,7 +4,6 @@ using EldaVio;
 using ObvoTo;
 using DorleZo;
 using FenteTro;
-using FenteTro.Class;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using DevExpress.Xpf.Map;
@@ -574,8 +573,8 @@ namespace NorveVio
                             var dataReloadRequestMessage
                                  = new DataReloadRequestMessageWithTarget<MenuType>(
                                      new List<MenuType>() {
-                                         MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.None,
-                                         MainVM.LastAccessMenuItem?.MenuID ?? MenuType.None,
+                                         MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
+                                         MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
                                          MenuType.유지관리종합정보_유지관리게시판,
                                          MenuType.관심그룹
                                      }.Distinct().ToList(),
@@ -618,7 +617,7 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {addRemoveItems.Count()}", LogType.DataFlow);
 
                     MainVM.RequestMenu(
-                       MenuType.BookmarkSuyongga,
+                       MenuType.관심그룹,
                        requestFromLast: false,
                        payloadMenu: MenuType.유지관리종합정보_유지관리게시판,
                        payload: addRemoveItems
@@ -678,7 +677,7 @@ namespace NorveVio
                     var targetItem = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                     if (targetItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await this.Overlay.RequestMenu(MenuType.유지관리종합정보_유지관리게시판_메모, false, null, MenuType.None, targetItem);
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, false, null, MenuType.NONE, targetItem);
                     }
                     else
                     {
@@ -690,7 +689,7 @@ namespace NorveVio
                 {
                     if (targetItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await this.Overlay.RequestMenu(MenuType.유지관리종합정보_유지관리게시판_메모, false, null, MenuType.None, targetItem);
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, false, null, MenuType.NONE, targetItem);
                     }
                     else
                     {
@@ -1022,7 +1021,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItem)
                 {
-                    await this.Overlay.RequestMenu(MenuType.유지관리종합정보_유지관리게시판_메모관리, requestFromLast: false, null, MenuType.None, targetItem);
+                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, requestFromLast: false, null, MenuType.NONE, targetItem);
                 }
                 else
                 {
@@ -1067,7 +1066,7 @@ namespace NorveVio
 
                     // The payload is a tuple of the selected items and Edit mode, and all selected
                     // items are passed.
-                    await this.Overlay.RequestMenu(MenuType.ASManagement, requestFromLast: false, null, MenuType.None, (targetItem, EditModeType.Edit));
+                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_접수, requestFromLast: false, null, MenuType.NONE, (targetItem, EditModeType.Edit));
                 }
                 else
                 {
@@ -1117,7 +1116,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await this.Overlay.RequestMenu(viewType: MenuType.ASHistory, requestFromLast: false, menuName: null, MenuType.None, (targetItem, EditModeType.Edit));
+                    await this.Overlay.RequestMenu(viewType: MenuType.AS요청게시판_이력등록, requestFromLast: false, menuName: null, MenuType.NONE, (targetItem, EditModeType.Edit));
                 }
                 else
                 {
@@ -1183,10 +1182,10 @@ namespace NorveVio
                     )
                 { StartDate = sharedQueryFilter.StartDate, EndDate = sharedQueryFilter.EndDate };
                 await this.Overlay.RequestMenu(
-                    viewType: MenuType.PerSuyonggaByDayHour,
+                    viewType: MenuType.수용가별종합정보,
                     requestFromLast: false,
                     menuName: null,
-                    MenuType.None,
+                    MenuType.NONE,
                     quuryParams
                 );
             }
@@ -1237,10 +1236,10 @@ namespace NorveVio
                 };
 
                 await this.Overlay.RequestMenu(
-                    viewType: MenuType.MaintenanceHistoryPerSuyonggaByDayHour,
+                    viewType: MenuType.수용가별유지관리이력,
                     requestFromLast: false,
                     menuName: null,
-                    MenuType.None,
+                    MenuType.NONE,
                     queryParams
                 );
 
@@ -1308,7 +1307,7 @@ namespace NorveVio
                             MaintenanceKey = maintenanceKey,
                         };
 
-                        await this.Overlay.RequestMenu(MenuType.MaintenanceView, requestFromLast: false, null, MenuType.None, menuParams);
+                        await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, requestFromLast: false, null, MenuType.NONE, menuParams);
                     }
                     else if (mngType == MngType.계량기기능점검 || mngType == MngType.중계기설치작업)
                     {
@@ -1348,10 +1347,10 @@ namespace NorveVio
                         };
 
                         await this.Overlay.RequestMenu(
-                            viewType: MenuType.Detail_MeterUnitFacilityWork,
+                            viewType: MenuType.계량기_설비작업_등록,
                             requestFromLast: false,
                             menuName: null,
-                            MenuType.None,
+                            MenuType.NONE,
                             queryParams
                         );
 
@@ -1365,7 +1364,7 @@ namespace NorveVio
                             MngType = mngType
                         };
 
-                        await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, requestFromLast: false, null, MenuType.None, menuParams);
+                        await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, requestFromLast: false, null, MenuType.NONE, menuParams);
                     }
                 }
                 else
@@ -1434,10 +1433,10 @@ namespace NorveVio
                     };
 
                     await this.Overlay.RequestMenu(
-                        viewType: MenuType.유지관리게시판_계량기작업결과_상세보기,
+                        viewType: MenuType.현장정보_재등록_상세보기,
                         requestFromLast: false,
                         menuName: null,
-                        MenuType.None,
+                        MenuType.NONE,
                         queryParam
                     );
 
@@ -1898,7 +1897,7 @@ namespace NorveVio
                             MaintenanceKey = maintenanceKey,
                         };
 
-                        await this.Overlay.RequestMenu(MenuType.MaintenanceView, requestFromLast: false, null, MenuType.None, menuParams);
+                        await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, requestFromLast: false, null, MenuType.NONE, menuParams);
                     }
                     else if (mngType == MngType.계량기기능점검 || mngType == MngType.중계기설치작업)
                     {
@@ -1935,10 +1934,10 @@ namespace NorveVio
                         };
 
                         await this.Overlay.RequestMenu(
-                            viewType: MenuType.Detail_MeterUnitFacilityWork,
+                            viewType: MenuType.계량기_설비작업_등록,
                             requestFromLast: false,
                             menuName: null,
-                            MenuType.None,
+                            MenuType.NONE,
                             queryParams
                         );
                     }
@@ -1951,7 +1950,7 @@ namespace NorveVio
                             MngType = mngType
                         };
 
-                        await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, requestFromLast: false, null, MenuType.None, menuParams);
+                        await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, requestFromLast: false, null, MenuType.NONE, menuParams);
                     }
                 }
                 else

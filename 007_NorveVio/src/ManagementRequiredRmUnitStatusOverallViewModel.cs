@@ -107,7 +107,7 @@ namespace NorveVio
                     this.ManualLinkUrl = findensConfig.ManualLinkUrl;
                     switch( _selectedMenuType )
                     {
-                        case MenuType._00_RmUnit_INSTALL_CANCEL_AND_RECALL_RM_UNIT_MANAGEMENT:
+                        case MenuType.관리필요단말기현황_설치취소_회수_단말관리:
                             // A child list loads only while IsLoadedFirstView is false. Setting it
                             // back to true means later tab switches show the already loaded list
                             // instead of loading again.
@@ -119,28 +119,28 @@ namespace NorveVio
                                 this.IsLoadedFirstView = true;
                             }
                             break;
-                        case MenuType._00_RmUnit_RECONTRACT_RM_UNIT_MANAGEMENT:
+                        case MenuType.관리필요단말기현황_재약정필요_단말관리:
                             if( ReContractRmUnitManagementVM != null && this.IsLoadedFirstView == false )
                             {
                                 this.ReContractRmUnitManagementVM?.LoadAsync();
                                 this.IsLoadedFirstView = true;
                             }
                             break;
-                        case MenuType._00_RmUnit_EXCESSIVE_RETRANSMISSION_RM_UNIT_MANAGEMENT:
+                        case MenuType.관리필요단말기현황_재전송_과다_단말관리:
                             if( ExcessiveRetransmissionRmUnitManagementVM != null && this.IsLoadedFirstView == false )
                             {
                                 this.ExcessiveRetransmissionRmUnitManagementVM?.LoadAsync();
                                 this.IsLoadedFirstView = true;
                             }
                             break;
-                        case MenuType._00_RmUnit_DISPOSE_AND_COMMUNICATION_CLOSE_RM_UNIT_MANAGEMENT:
+                        case MenuType.관리필요단말기현황_폐기처리_통신해지_단말관리:
                             if( DisposeAndCommunicationCloseRmUnitManagementVM != null && this.IsLoadedFirstView == false )
                             {
                                 this.DisposeAndCommunicationCloseRmUnitManagementVM?.LoadAsync();
                                 this.IsLoadedFirstView = true;
                             }
                             break;
-                        case MenuType._00_RmUnit_UNVERIFIABLE_SERVER_RECEIVED_RM_UNIT_MANAGEMENT:
+                        case MenuType.관리필요단말기현황_확인불가_서버수신_단말관리:
                             if( UnverifiableServerReceivedRmUnitManagentVM != null && this.IsLoadedFirstView == false )
                             {
                                 this.UnverifiableServerReceivedRmUnitManagentVM?.LoadAsync();
@@ -154,7 +154,7 @@ namespace NorveVio
                 else
                 {
                     // 재검색이 발생하지 않았다면 이곳으로 유입된 Menu Type이 첫번째로 표시되는 View에 대한 동작이 없는 경우, 검색 기능의 호출을 처리
-                    if( this._selectedMenuType == MenuType._00_RmUnit_INSTALL_CANCEL_AND_RECALL_RM_UNIT_MANAGEMENT && this.IsLoadedFirstView )
+                    if( this._selectedMenuType == MenuType.관리필요단말기현황_설치취소_회수_단말관리 && this.IsLoadedFirstView )
                     {
                         this.InstallCancelAndRecallRmUnitManagementVM?.LoadAsync();
                         // The flag is already true on this path, so this assignment leaves it
@@ -183,7 +183,7 @@ namespace NorveVio
         public ManagementRequiredRmUnitStatusOverallViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
         {
             WhoAmI = "관리필요 단말기 현황 종합화면 VM";
-            this.TitleText = ((MenuType._00_RmUnit_MANAGEMENT_REQUIRED_RM_UNIT_STATUS_OVERALL).GetDisplayAttributeInfo(DisplayAttrType.Name));
+            this.TitleText = ((MenuType.관리필요단말기현황).GetDisplayAttributeInfo(DisplayAttrType.Name));
             // MainVM must be assigned before SelectedMenuType is set, because the setter reads its
             // manual config dictionary.
             this.MainVM = ViewModelMain.Instance;
@@ -218,7 +218,7 @@ namespace NorveVio
 
             // The base handler runs first, then the help menu opens with the link of the currently
             // selected menu.
-            this.Overlay.RequestMenu(MenuType.__09_Help_INTEGRATED_MANAGEMENTSYSTEM_GUID, manualLinkUrl: this.ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: this.ManualLinkUrl);
         }
 
         /// <summary>
@@ -242,9 +242,9 @@ namespace NorveVio
                 // Opening the overall screen itself selects the install/recall list.
                 // IsLoadedFirstView is not cleared here, so loading is left to the setter's else
                 // branch when that list is already selected.
-                if( menuType == MenuType._00_RmUnit_MANAGEMENT_REQUIRED_RM_UNIT_STATUS_OVERALL )
+                if( menuType == MenuType.관리필요단말기현황 )
                 {
-                    SelectedMenuType = MenuType._00_RmUnit_INSTALL_CANCEL_AND_RECALL_RM_UNIT_MANAGEMENT;
+                    SelectedMenuType = MenuType.관리필요단말기현황_설치취소_회수_단말관리;
                     return;
                 }
                 else

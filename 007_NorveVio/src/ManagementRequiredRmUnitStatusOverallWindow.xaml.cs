@@ -1,6 +1,3 @@
-using LanvoRix.Common;
-using LanvoRix.ViewModels;
-using BelraRia.Controls;
 using DorleZo;
 using System.ComponentModel;
 using static NorveVio.MainWindow;

@@ -18,9 +18,6 @@ using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
 using DorleZo;
-using DorleZo.Controls;
-using DorleZo.GradientControls;
-using DorleZo.GradientControls.CustomAttrXCustomDisplayVM;
 
 namespace NorveVio
 {
@@ -269,7 +266,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // 매뉴얼(메뉴얼 페이지 호출)
-            base.Overlay.RequestMenu(MenuType.Manual_ReadingMgmt, null, false, payload: base.ManualLinkUrl);
+            base.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, payload: base.ManualLinkUrl);
         }
         private bool CanExcelExport(object obj)
         {
@@ -323,7 +320,7 @@ namespace NorveVio
                             {
                                 var newObj = new Dictionary<string, string>();
 
-                                ExcelConvertManager.FixColumnAdd(MenuType.MeterHistoryMgmtByManualViewModel, newObj, item);
+                                ExcelConvertManager.FixColumnAdd(MenuType.수기검침내역관리, newObj, item);
 
                                 dics.Add(newObj);
                             }
@@ -378,7 +375,7 @@ namespace NorveVio
                                         {
                                             var newObj = new Dictionary<string, string>();
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.MeterHistoryMgmtByManualViewModel, newObj, item);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.수기검침내역관리, newObj, item);
 
                                             dics.Add(newObj);
                                         }
@@ -492,7 +489,7 @@ namespace NorveVio
                     selected.EditMode = EditModeType.View;
 
                     var vm = new RegisterManualMeterHistoryViewModel(this) { OkContents = Res.common_Save };
-                    await this.Overlay.RequestMenu(MenuType.ManualPowerHistoryRegis, vm, true, payload: selected);
+                    await this.Overlay.RequestMenu(MenuType.수기검침내역등록, vm, true, payload: selected);
                     if (vm is { IsOk: false })
                     {
                         LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.VisualLog);
@@ -555,7 +552,7 @@ namespace NorveVio
                 selectManualMetering.SuyPkMain = SuyonggaSearchVM.SelectedSuyongga.SuyonggaInfo?.SuyPkMain;
                 selectManualMetering.EditMode = EditModeType.Register;
                 var vm = new RegisterManualMeterHistoryViewModel(this) { OkContents = Res.common_Save };
-                await this.Overlay.RequestMenu(MenuType.ManualPowerHistoryRegis, vm, true, payload: selectManualMetering);
+                await this.Overlay.RequestMenu(MenuType.수기검침내역등록, vm, true, payload: selectManualMetering);
                 // A cancelled dialog only logs. The list is not refreshed from here.
                 if (vm is { IsOk: false })
                 {
@@ -587,7 +584,7 @@ namespace NorveVio
                 MeteringResultItemDtoViewModel selectManualMetering = new MeteringResultItemDtoViewModel(null) { MeterDateBaseBegin = MeterDateBaseBegin, MeterDateBaseEnd = MeterDateBaseEnd};
 
                 var vm = new ManualMeterRegistManagementViewModel(this) { OkContents = Res.common_Save };
-                await this.Overlay.RequestMenu(MenuType.ManualPowerHistoryBatchRegis, vm, true, payload: selectManualMetering);
+                await this.Overlay.RequestMenu(MenuType.수기검침_업로드_검증, vm, true, payload: selectManualMetering);
             }
             catch (Exception ex)
             {
@@ -642,7 +639,7 @@ namespace NorveVio
                         if (runResult.IsSuccess)
                         {
                             // 삭제된 결과가 있으면, 대상 메뉴에 새로고침 메시지 전달
-                            var reloadMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.MeterHistoryMgmtByManualViewModel }.Distinct().ToList(), MenuType.MeterHistoryMgmtByManualViewModel);
+                            var reloadMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.수기검침내역관리 }.Distinct().ToList(), MenuType.수기검침내역관리);
                             this.MessagingService.SendMessage(reloadMessage);
                         }
                         else
@@ -667,14 +664,14 @@ namespace NorveVio
                     var msgr = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
                     {
                         //수기검침내역관리
-                        MenuType.MeterHistoryMgmtByManualViewModel,
+                        MenuType.수기검침내역관리,
 
                         //내역으로 통계-수기검침
-                        MenuType.MeterHistoryStatByManualViewModel,
+                        MenuType.검침관리종합정보_월과금사용량분석,
 
                         //검침현황 토탈통계-기간선택 화면
-                        MenuType.MeterHistoryStatByPeriodViewModel
-                    }.Distinct().ToList(), MenuType.MeterHistoryMgmtByManualViewModel);
+                        MenuType.검침관리종합정보_기간별사용량비교
+                    }.Distinct().ToList(), MenuType.수기검침내역관리);
 
                     // The statistics screens derive their figures from manual readings, so they
                     // are told to reload along with this list.
@@ -741,7 +738,7 @@ namespace NorveVio
                 // Reload messages are broadcast to many screens. This screen reloads only when its
                 // own menu is in the target list, and a null message or list counts as not
                 // targeted.
-                bool isTarget = message?.TargetList?.Contains(MenuType.MeterHistoryMgmtByManualViewModel) == true;
+                bool isTarget = message?.TargetList?.Contains(MenuType.수기검침내역관리) == true;
                 if (isTarget)
                     await ReLoadAsync();
             });

@@ -3,7 +3,6 @@ using System.Windows.Input;
 
 using LanvoRix;
 using FensaTia;
-using FensaTia.Apis;
 using FensaTia.Localization;
 
 using CommunityToolkit.Mvvm.Input;

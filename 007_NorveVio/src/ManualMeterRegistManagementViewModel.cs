@@ -54,7 +54,7 @@ namespace NorveVio
             WhoAmI = "수기검침 업로드 및 검증 VM";
             MainVM = ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;
-            TitleText = MenuType.ManualMeterRegistManagement.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.Name);
+            TitleText = MenuType.수기검침_업로드_검증.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.Name);
 
             // The query parameter VM shares this VM's export and query commands, so buttons bound
             // on either side run the same handlers.
@@ -241,7 +241,7 @@ namespace NorveVio
                             foreach (ManualMeterExcelUploadHistoryDtoViewModel viewModel in ManualMeterExcelUploadHistoryVM.Items.Select(c => c.Payload))
                             {
                                 var NewDic = new Dictionary<string, string>();
-                                ExcelConvertManager.FixColumnAdd(MenuType.ManualMeterRegistManagement, NewDic, viewModel);
+                                ExcelConvertManager.FixColumnAdd(MenuType.수기검침_업로드_검증, NewDic, viewModel);
                                 dics.Add(NewDic);
                             }
                         });
@@ -306,7 +306,7 @@ namespace NorveVio
                                         foreach (ManualMeterExcelUploadHistoryDtoViewModel viewModel in result)
                                         {
                                             var NewDic = new Dictionary<string, string>();
-                                            ExcelConvertManager.FixColumnAdd(MenuType.ManualMeterRegistManagement, NewDic, viewModel);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.수기검침_업로드_검증, NewDic, viewModel);
                                             dics.Add(NewDic);
                                         }
                                     });
@@ -467,7 +467,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.Manual, null, false, null, MenuType.None, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
 
 
@@ -527,7 +527,7 @@ namespace NorveVio
                         OkContents = FensaTia.Localization.Res.common_Save
                     };
 
-                    await Overlay.RequestMenu(MenuType.ManualMeterUploadResult, popupVM, true, null, MenuType.None, this.ManualMeterUploadResultInfoDtoVM);
+                    await Overlay.RequestMenu(MenuType.수기검침_일괄업로드_검증결과확인, popupVM, true, null, MenuType.NONE, this.ManualMeterUploadResultInfoDtoVM);
 
                 }
             }
@@ -821,7 +821,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
-                if (message != null && message.TargetList.Contains(MenuType.ManualMeterRegistManagement))
+                if (message != null && message.TargetList.Contains(MenuType.수기검침_업로드_검증))
                 {
                     await QueryAsync(QueryParameterVM);
                 }
@@ -1025,7 +1025,7 @@ namespace NorveVio
                     foreach (ManualMeterExcelRowInfoDtoViewModel viewModel in dto?.UpLoadDataList)
                     {
                         var NewDic = new Dictionary<string, string>();
-                        ExcelConvertManager.FixColumnAdd(MenuType.ManualMeterUploadResult, NewDic, viewModel);
+                        ExcelConvertManager.FixColumnAdd(MenuType.수기검침_일괄업로드_검증결과확인, NewDic, viewModel);
                         dics.Add(NewDic);
                     }
                     DataTable table = UtilExcel.ConvertToDataTable(dics);

@@ -142,7 +142,7 @@ namespace NorveVio
                     foreach (var item in this._manualMeterUploadResultInfoDtoVM.UpLoadDataList)
                     {
                         var rowMap = new Dictionary<string, string>();
-                        ExcelConvertManager.FixColumnAdd(MenuType.수기검침일괄업로드, rowMap, item);
+                        ExcelConvertManager.FixColumnAdd(MenuType.수기검침_일괄업로드_검증결과확인, rowMap, item);
                         resultList.Add(rowMap);
                     }
                     DataTable table = UtilExcel.ConvertToDataTable(resultList);

@@ -9,7 +9,6 @@ using FensaTia;
 using MelvaNex;
 
 using DorleZo;
-using DorleZo.Controls;
 
 namespace NorveVio;
 /// <summary>

@@ -899,14 +899,14 @@ namespace NorveVio
 							// itself.
 							var msg = new DataReloadRequestMessageWithTarget<MenuType>(
 								new[] {
-									MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.None,
-									MainVM.LastAccessMenuItem?.MenuID ?? MenuType.None,
-									MenuType.MeterHistoryByAlertAbnormalAlarmStatus,
-									MenuType.MeterHistoryTotalInfo
+									MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
+									MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
+									MenuType.검침관리종합정보_경보이상알람분석현황,
+									MenuType.검침관리종합정보
 								}
 								.Distinct()
 								.ToList(),
-								MenuType.MeterHistoryByAlertAbnormalAlarmStatus);
+								MenuType.검침관리종합정보_경보이상알람분석현황);
 
 							MessagingService.SendMessage(msg);
 
@@ -940,7 +940,7 @@ namespace NorveVio
 
 					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.Debug);
 
-					MainVM.RequestMenu(MenuType.MenuGroupTotalInfoRegister, param: bookmarkTargetItems, overlayType: MenuType.MeterHistoryByAlertAbnormalAlarmStatus, externalProgress: null);
+					MainVM.RequestMenu(MenuType.관심그룹, param: bookmarkTargetItems, overlayType: MenuType.검침관리종합정보_경보이상알람분석현황, externalProgress: null);
 				}
 
 			}
@@ -997,7 +997,7 @@ namespace NorveVio
 					// toast reports that no memo exists.
 					if (checkedSUyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.MeterMemoInfo, param: checkedSUyonggaInfo);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: checkedSUyonggaInfo);
 					}
 					else//NoMemoInfo
 					{
@@ -1008,7 +1008,7 @@ namespace NorveVio
 				{
 					if (suyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.MeterMemoInfo, param: suyonggaInfo);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: suyonggaInfo);
 					}
 					else//NoMemoInfo
 					{
@@ -1096,7 +1096,7 @@ namespace NorveVio
 
 									// Fixed columns are added after the chosen columns, so they
 									// are always present whatever the user has picked.
-									ExcelConvertManager.FixColumnAdd(MenuType.MeterHistoryByAlertAbnormalAlarmStatus, col, row);
+									ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_경보이상알람분석현황, col, row);
 
 									dics.Add(col);
 								}
@@ -1176,7 +1176,7 @@ namespace NorveVio
 													col.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
 												}
 
-												ExcelConvertManager.FixColumnAdd(MenuType.MeterHistoryByAlertAbnormalAlarmStatus, col, row);
+												ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_경보이상알람분석현황, col, row);
 
 												dics.Add(col);
 											}
@@ -1299,7 +1299,7 @@ namespace NorveVio
 						}
 					}
 
-					await this.Overlay.RequestMenu(MenuType.MeterAlarmExportRegister, param: alertAbnormalList);//118
+					await this.Overlay.RequestMenu(MenuType.경보감지_제외등록, param: alertAbnormalList);//118
 				}
 				else
 				{
@@ -1336,7 +1336,7 @@ namespace NorveVio
 					// A non-empty one opens the queue screen.
 					if (suyonggaTotalInfoList.IsNullOrEmpty()) //null or Empty
 					{
-						await this.Overlay.RequestMenu(MenuType.AbnormalUsagedDetectExceptionRegister, param: queryParam);//117
+						await this.Overlay.RequestMenu(MenuType.이상사용량감지예외등록, param: queryParam);//117
 					}
 					else
 					{
@@ -1353,7 +1353,7 @@ namespace NorveVio
 						}	
 
 						queryParam.SuyonggaTotalInfoList = distinctItems.ToList();
-						await this.Overlay.RequestMenu(MenuType.AbnormalUsagedDetectExceptionRegisterQueue, param: queryParam);//116
+						await this.Overlay.RequestMenu(MenuType.이상사용량감지예외등록, param: queryParam);//116
 					}
 				}
 				else
@@ -1390,7 +1390,7 @@ namespace NorveVio
 
 				if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList)
 				{
-					await Overlay.RequestMenu(MenuType.MeterMemoRegister, param: suyonggaInfoList);//128
+					await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, param: suyonggaInfoList);//128
 				}
 				else
 				{
@@ -1433,7 +1433,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.MeterASRegister, param: (suyonggaInfoList, EditModeType.Edit) );//121
+					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param: (suyonggaInfoList, EditModeType.Edit) );//121
 				}
 				else
 				{
@@ -1485,7 +1485,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.MeterASHistoryRegister, param: (suyonggaInfoList, EditModeType.Edit));//124
+					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, param: (suyonggaInfoList, EditModeType.Edit));//124
 
 				}
 				else
@@ -1562,7 +1562,7 @@ namespace NorveVio
 
 					// The confirm screen is given this vm instance, so after the await its IsOk
 					// and target list show what the user chose. The result is only logged here.
-					await Overlay.RequestMenu(MenuType.RemoteUnitDumpAsNotAvailableConfirm, vm, param: suyonggaInfoList);
+					await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, param: suyonggaInfoList);
 
 					if (vm != null)
 					{
@@ -1617,7 +1617,7 @@ namespace NorveVio
 						OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
 					};
 
-					await Overlay.RequestMenu(MenuType.RemoteUnitDumpAsLostConfirm, vm, param: suyonggaInfoList);
+					await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, param: suyonggaInfoList);
 
 					if (vm != null)
 					{
@@ -1672,7 +1672,7 @@ namespace NorveVio
 						OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")"
 					};
 
-					await Overlay.RequestMenu(MenuType.RemoteUnitInstallCancelConfirm, vm, param: suyonggaInfoList);
+					await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, param: suyonggaInfoList);
 
 					if (vm != null)
 					{
@@ -1751,7 +1751,7 @@ namespace NorveVio
 						IsCheckBoxSelected = filter.IsCheckBoxSelected,
 					};
 
-				await Overlay.RequestMenu(MenuType.MeterHistoryByAlertAbnormalAlarmStatusSuyonggaDaily, param: queryParam);
+				await Overlay.RequestMenu(MenuType.수용가별종합정보, param: queryParam);
 
 			}
 			catch (Exception ex)
@@ -1774,7 +1774,7 @@ namespace NorveVio
 
 				LogUtil.AddLog($"경보감시 제외대상 관리: obj={obj}");
 
-				await Overlay.RequestMenu(MenuType.MeterAlarmExportIdentify);//119
+				await Overlay.RequestMenu(MenuType.경보감지_대상관리);//119
 			}
 			catch (Exception ex)
 			{
@@ -1797,7 +1797,7 @@ namespace NorveVio
 
 				LogUtil.AddLog($"이상 사용량 감지 예외관리 : obj={obj}");
 
-				await Overlay.RequestMenu(MenuType.AbnormalUsageWatchExceptionManagement);//114
+				await Overlay.RequestMenu(MenuType.이상사용량감지예외관리);//114
 			}
 			catch (Exception ex)
 			{
@@ -1819,7 +1819,7 @@ namespace NorveVio
 
 				LogUtil.AddLog($"이상 사용량 감지기준 설정관리  : obj={obj}");
 
-				await Overlay.RequestMenu(MenuType.AbnormalUsageWatchThresholdManagement);//113
+				await Overlay.RequestMenu(MenuType.이상사용량감지기준설정관리);//113
 			}
 			catch (Exception ex)
 			{
@@ -1852,7 +1852,7 @@ namespace NorveVio
 				if (obj is SuyonggaTotalInfoDtoViewModel selectedSuyongga)
 				{
 					var alarmType = selectedSuyongga.AlertAbnormalAlarmStatusAlarmType;
-					var menuType = MenuType.AbnormalUsageWatchThresholdManagement;
+					var menuType = MenuType.이상사용량감지기준설정관리;
 					var queryParam = new AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel(null);
 
 					var tempSiGunGuObj = default(CommonCodeInfoDtoViewModel?);
@@ -1902,13 +1902,13 @@ namespace NorveVio
 					{
 						case SettingTypeDetail.UsageDetectionValueOver:
 							{
-								menuType = MenuType.AbnormalUsageWatchThresholdManagement;//113
+								menuType = MenuType.이상사용량감지기준설정관리;//113
 
 								break;
 							}
 						case SettingTypeDetail.DayUsageDetectionValueOver:
 							{
-								menuType = MenuType.AbnormalUsageWatchExceptionManagement;//114
+								menuType = MenuType.이상사용량감지예외관리;//114
 								currentQueryFilterItem.SettingType = SettingType.Suyongga;
 
 								//수용가 일단위 이상감지옵션을 쿼리한다.
@@ -1920,7 +1920,7 @@ namespace NorveVio
 							}
 						case SettingTypeDetail.BusinessSectorDayUsageDetectValueOver:
 							{
-								menuType = MenuType.AbnormalUsageWatchExceptionManagement;//114
+								menuType = MenuType.이상사용량감지예외관리;//114
 								currentQueryFilterItem.SettingType = SettingType.Supply;
 
 								queryParam.QueryFilterVM.CurrentQueryFilterItem.SelectedBusinessSector = null;
@@ -1930,7 +1930,7 @@ namespace NorveVio
 							}
 						case SettingTypeDetail.CaliberDayUsageDetectValueOver:
 							{
-								menuType = MenuType.AbnormalUsageWatchExceptionManagement;//114
+								menuType = MenuType.이상사용량감지예외관리;//114
 								currentQueryFilterItem.SettingType = SettingType.Supply;
 
 								queryParam.QueryFilterVM.CurrentQueryFilterItem.SelectedBusinessSector = tempBusinessSectorData;
@@ -1941,7 +1941,7 @@ namespace NorveVio
 							}
 						case SettingTypeDetail.BusinessSectorCaliberDayUsageDetectValueOver:
 							{
-								menuType = MenuType.AbnormalUsageWatchExceptionManagement;//114
+								menuType = MenuType.이상사용량감지예외관리;//114
 								currentQueryFilterItem.SettingType = SettingType.Supply;
 
 								queryParam.QueryFilterVM.CurrentQueryFilterItem.SelectedBusinessSector = tempBusinessSectorData;
@@ -1952,7 +1952,7 @@ namespace NorveVio
 
 						default:
 							{
-								menuType = MenuType.AbnormalUsageWatchThresholdManagement;//113
+								menuType = MenuType.이상사용량감지기준설정관리;//113
 
 								break;
 							}
@@ -2064,7 +2064,7 @@ namespace NorveVio
                 {
                     // A reload runs only when this screen's menu is in the target list, so
                     // messages meant for other screens are ignored.
-                    isConstainedInMessage = targetList.Contains(MenuType.MeterHistoryByAlertAbnormalAlarmStatus);
+                    isConstainedInMessage = targetList.Contains(MenuType.검침관리종합정보_경보이상알람분석현황);
                 }
 
 
@@ -2089,7 +2089,7 @@ namespace NorveVio
                     {
                         // The result is computed but never used; the items are not applied to this
                         // screen.
-                        isConstainedInMessage = targetMenus.Contains(MenuType.MeterHistoryByAlertAbnormalAlarmStatus);
+                        isConstainedInMessage = targetMenus.Contains(MenuType.검침관리종합정보_경보이상알람분석현황);
                     }
 
                     var items = message?.Items;  //null이 안들어옴
@@ -2518,7 +2518,7 @@ namespace NorveVio
 						EndDate = filter.EndDate,
 					};
 
-				await Overlay.RequestMenu(MenuType.MeterHistoryByAlertAbnormalAlarmStatusSuyonggaMeasureOverall, param: queryParam);
+				await Overlay.RequestMenu(MenuType.수용가별종합정보, param: queryParam);
             }
         }
 

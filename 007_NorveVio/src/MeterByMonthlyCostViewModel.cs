@@ -17,7 +17,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using LanvoRix;
 using FensaTia;
-using FensaTia.BaseClasses;
 using FensaTia.Localization;
 using EldaVio;
 using ObvoTo;
@@ -607,8 +606,8 @@ namespace NorveVio
                             // when these coincide or are None. Because this screen is in the list,
                             // its own message handler reloads it.
                             var msg = new DataReloadRequestMessageWithTarget<MenuType>(
-                                Enumerable.Distinct(new List<MenuType> { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.None, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.None, MenuType.MeterByMonthlyCostUsageAnalysis, MenuType.FavoriteSuyongga}).ToList(),
-                                MenuType.MeterByMonthlyCostUsageAnalysis);
+                                Enumerable.Distinct(new List<MenuType> { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.검침관리종합정보_월과금사용량분석, MenuType.관심그룹}).ToList(),
+                                MenuType.검침관리종합정보_월과금사용량분석);
                             MessagingService.SendMessage(msg);
                         }
                         else
@@ -645,7 +644,7 @@ namespace NorveVio
 
                     LogUtil.AddLog(message: $"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.Cons);
 
-                    MainVM.RequestMenu(MenuType.FavoriteSuyonggaEdit, null, false, null, MenuType.MeterByMonthlyCostUsageAnalysis, bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.검침관리종합정보_월과금사용량분석, bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -703,7 +702,7 @@ namespace NorveVio
                         // toast.
                         if (suyInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                         {
-                            await Overlay.RequestMenu(MenuType.SuyonggaMemoViewInPopup, param2: suyInfo);
+                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param2: suyInfo);
                         }
                         else
                         {
@@ -716,7 +715,7 @@ namespace NorveVio
 
                         if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                         {
-                            await Overlay.RequestMenu(MenuType.SuyonggaMemoViewInPopup, param2: item);
+                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param2: item);
                         }
                         else
                         {
@@ -810,7 +809,7 @@ namespace NorveVio
                                    .FirstOrDefault()));
                                 }
                                 
-                                ExcelConvertManager.FixColumnAdd(MenuType.MeterByMonthlyCostUsageAnalysis, addDic, row, null, false);
+                                ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_월과금사용량분석, addDic, row, null, false);
                                 dics.Add(addDic);
                             }
                         });
@@ -886,7 +885,7 @@ namespace NorveVio
                                                .FirstOrDefault()));
                                             }
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.MeterByMonthlyCostUsageAnalysis, addDic, row, null, false);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_월과금사용량분석, addDic, row, null, false);
                                             dics.Add(addDic);
 
                                         }
@@ -966,7 +965,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
                 {
-                    await Overlay.RequestMenu(MenuType.SuyonggaMemoRegisterPopup, param2: items);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, param2: items);
                 }
                 else
                 {
@@ -1009,7 +1008,7 @@ namespace NorveVio
 
                     // Service requests are created for every passed account in add mode, so
                     // multiple selection is allowed here.
-                    await Overlay.RequestMenu(MenuType.AfterServiceRequestRegister, param2: (suyonggaInfoList: items, editMode: EditModeType.Add));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param2: (suyonggaInfoList: items, editMode: EditModeType.Add));
                 }
                 else
                 {
@@ -1105,7 +1104,7 @@ namespace NorveVio
 
                     // The dialog is awaited with the confirm view model. Its IsOk and result
                     // fields are read only after it closes.
-                    await Overlay.RequestMenu(MenuType.RemoteUnitDumpAsNotAvailable, vm, true, param2: items);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, true, param2: items);
 
                     if (vm != null)
                     {
@@ -1158,7 +1157,7 @@ namespace NorveVio
                         OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
                     };
 
-                    await Overlay.RequestMenu(MenuType.RemoteUnitDumpAsLost, vm, true, param2: items);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, true, param2: items);
 
                     if (vm != null)
                     {
@@ -1211,7 +1210,7 @@ namespace NorveVio
                         OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")"
                     };
 
-                    await Overlay.RequestMenu(MenuType.RemoteUnitInstallCancelRetrieve, vm, true, param2: items);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, true, param2: items);
 
                     if (vm != null)
                     {
@@ -1292,7 +1291,7 @@ namespace NorveVio
                     StartMonth = queryFilterItem.StartMonth
                 };
 
-                await Overlay.RequestMenu(MenuType.OverallBySuyongga,param2: vm);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보,param2: vm);
 
             }
             catch (Exception ex)
@@ -1350,7 +1349,7 @@ namespace NorveVio
                     EndDate = DateTime.Today.EndOfDay()
                 };
 
-                await Overlay.RequestMenu(MenuType.ManualMeterHistoryManagement, param2: vm);
+                await Overlay.RequestMenu(MenuType.수기검침내역관리, param2: vm);
 
             }
             catch (Exception ex)
@@ -1389,7 +1388,7 @@ namespace NorveVio
                     StartMonth = queryFilterItem.StartMonth,
                 };
 
-                await Overlay.RequestMenu(MenuType.TaxMonthUsageHistoryByVelsanix, param2: vm);
+                await Overlay.RequestMenu(MenuType.월과금_정례일_지침출력, param2: vm);
             }
             catch (Exception ex)
             {
@@ -1503,7 +1502,7 @@ namespace NorveVio
                                         Dictionary<string, object> addDic = new();
                                         // The template export uses its own fixed column set and
                                         // ignores the column selector.
-                                        ExcelConvertManager.BrimetiaFixColumnAdd(MenuType.MeterByMonthlyCostUsageAnalysis, addDic, row);
+                                        ExcelConvertManager.BrimetiaFixColumnAdd(MenuType.검침관리종합정보_월과금사용량분석, addDic, row);
 
                                         dics.Add(addDic);
                                     }
@@ -1689,7 +1688,7 @@ namespace NorveVio
                 LogUtil.AddLog(message: $"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}");
                 // Only messages whose target list includes this menu trigger a reload. Other
                 // reload broadcasts are ignored.
-                if (message != null && message.TargetList.Contains(MenuType.MeterByMonthlyCostUsageAnalysis))
+                if (message != null && message.TargetList.Contains(MenuType.검침관리종합정보_월과금사용량분석))
                 {
                     await ReLoadAsync();
                 }
@@ -1960,7 +1959,7 @@ namespace NorveVio
                 LogUtil.AddLog(message: $"Selected RowItem By DoubleClick:  SuyName={RowItem?.SuyonggaInfo.SuyName}");
 
                 string customerSiteName = MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.DisplayName);
-                bool hasOverallBySuyonggaMenu = MainVM.AllMenuTypeList?.Contains(MenuType.OverallBySuyongga) ?? false;
+                bool hasOverallBySuyonggaMenu = MainVM.AllMenuTypeList?.Contains(MenuType.수용가별종합정보) ?? false;
 
                 // Double-click opens the per-account screen when the site display name matches or
                 // the user's menu list includes that screen; otherwise it only logs.
@@ -1981,7 +1980,7 @@ namespace NorveVio
                         EndDate = queryFilterItem.EndDate,
                     };
 
-                    await Overlay.RequestMenu(MenuType.OverallBySuyongga,param2: queryParameterVM);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보,param2: queryParameterVM);
                 }
             }
         }

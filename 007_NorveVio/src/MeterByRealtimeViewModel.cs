@@ -5,7 +5,6 @@ using EldaVio;
 using ObvoTo;
 using DorleZo;
 using FenteTro;
-using FenteTro.Models;
 using NorveVio.Localization;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
@@ -429,11 +428,11 @@ namespace NorveVio
 
                             var reloadMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() {
 
-                                MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.None,
-                                MainVM.LastAccessMenuItem?.MenuID ?? MenuType.None,
-                                MenuType.Menu_WholeMeterManagement_MeterHistoryComprehensiveInformation,    //실시간검침
-                                MenuType.Menu_WholeMeterManagement,//종합정보
-                            }.Distinct().ToList(), MenuType.Menu_WholeMeterManagement_MeterHistoryComprehensiveInformation);
+                                MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
+                                MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
+                                MenuType.검침관리종합정보_실시간검침조회,    //실시간검침
+                                MenuType.검침관리종합정보,//종합정보
+                            }.Distinct().ToList(), MenuType.검침관리종합정보_실시간검침조회);
 
 
                             MessagingService.SendMessage(reloadMsg);
@@ -464,7 +463,7 @@ namespace NorveVio
                     }
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookMarkTargetItems.Count()}", LogType.Debug);
 
-                    MainVM.RequestMenu(MenuType.Component_UserSelectGroupType, targetMenu: MenuType.Menu_WholeMeterManagement_MeterHistoryComprehensiveInformation, loadParam: bookMarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, targetMenu: MenuType.검침관리종합정보_실시간검침조회, loadParam: bookMarkTargetItems);
                 }
 
                 
@@ -517,7 +516,7 @@ namespace NorveVio
                     SuyonggaTotalInfoDtoViewModel item = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                     if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.DataDetail_WholeMeterManagement_SuyonggaMemoShow, loadParam: item);
+                        await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.수용가메모게시판_상세보기, loadParam: item);
                     }
                     else
                     {
@@ -528,7 +527,7 @@ namespace NorveVio
                 {
                     if (item1.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                       await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.DataDetail_WholeMeterManagement_SuyonggaMemoShow, loadParam: item1);
+                       await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.수용가메모게시판_상세보기, loadParam: item1);
                     }
                     else
                     {
@@ -597,7 +596,7 @@ namespace NorveVio
                                     ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
 
                                 }
-                                ExcelConvertManager.FixColumnAdd(MenuType.Menu_WholeMeterManagement_MeterHistoryComprehensiveInformation, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_실시간검침조회, dic, row);
 
 
                                 dics.Add(dic);
@@ -655,7 +654,7 @@ namespace NorveVio
                                                 ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
 
                                             }
-                                            ExcelConvertManager.FixColumnAdd(MenuType.Menu_WholeMeterManagement_MeterHistoryComprehensiveInformation, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_실시간검침조회, dic, row);
 
 
                                             dics.Add(dic);
@@ -743,7 +742,7 @@ namespace NorveVio
 
                 if(obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
                 {
-                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.Data_WholeMeterManagement_SuyonggaMemoRegister, loadParam: items);
+                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.수용가메모게시판_등록, loadParam: items);
                 }
                 else
                 {
@@ -785,7 +784,7 @@ namespace NorveVio
                         Overlay.ToastAsync(Res.common_NoSelectedItems);
                         return;
                     }
-                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.DataCreate_WholeMeterManagement_AsRegister, loadParam: (items,EditModeType.Create));
+                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.AS요청게시판_접수, loadParam: (items,EditModeType.Create));
                 }
                 else
                 {
@@ -832,7 +831,7 @@ namespace NorveVio
                         return;
 
                     }
-                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.DataCreate_WholeMeterManagement_AsHistory, loadParam: (items,EditModeType.Create));
+                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.AS요청게시판_이력등록, loadParam: (items,EditModeType.Create));
                 }
                 else
                 {
@@ -895,7 +894,7 @@ namespace NorveVio
                 };
 
 
-                await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.Data_WholeMeterManagement_MeterHistoryByDay, loadParam: vm2);
+                await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.수용가별종합정보, loadParam: vm2);
 
             }
             catch (Exception ex)
@@ -970,7 +969,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
-                if (message != null && message.TargetList.Contains(MenuType.Menu_WholeMeterManagement_MeterHistoryComprehensiveInformation))
+                if (message != null && message.TargetList.Contains(MenuType.검침관리종합정보_실시간검침조회))
                 {
                     await ReLoadAsync();
                 }
@@ -1330,7 +1329,7 @@ namespace NorveVio
 
                 };
 
-                await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.Data_WholeMeterManagement_MeterHistoryByDay, loadParam : vm2);
+                await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.수용가별종합정보, loadParam : vm2);
             }
         }
 

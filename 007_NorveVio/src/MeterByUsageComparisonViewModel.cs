@@ -542,7 +542,7 @@ namespace NorveVio
                             // Requests a reload of the current menu, the last accessed menu, this
                             // screen and bookmark management. Distinct keeps each target once even
                             // when the current and last menus coincide or are None.
-                            DataReloadRequestMessageWithTarget<MenuType> message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.None, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.None, MenuType.SearchByUsageComparisonResult, MenuType.SearchBookMarkManagement }.Distinct().ToList(), MenuType.SearchByUsageComparisonResult);
+                            DataReloadRequestMessageWithTarget<MenuType> message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.검침관리종합정보_기간별사용량비교, MenuType.관심그룹 }.Distinct().ToList(), MenuType.검침관리종합정보_기간별사용량비교);
                             MessagingService.SendMessage(message);
                         }
                         else
@@ -575,7 +575,7 @@ namespace NorveVio
                     }
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {targetList.Count()}", LogType.Debug);
 
-                    IOverlayExtension.RequestMenu(MainVM, MenuType.SearchBookMarkManagementSetPopup, null, false, null, MenuType.SearchByUsageComparisonResult, targetList);
+                    IOverlayExtension.RequestMenu(MainVM, MenuType.관심그룹, null, false, null, MenuType.검침관리종합정보_기간별사용량비교, targetList);
                 }
             }
             catch (Exception ex)
@@ -643,7 +643,7 @@ namespace NorveVio
                             MainVM.ToastAsync($"등록된 메모가 없습니다!");
                             return;
                         }
-                        _ = await this.Overlay.RequestMenu(MenuType.SearchShowMemoPopup, null, false, null, MenuType.None, selectedItem);
+                        _ = await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, selectedItem);
                         return;
                     }
                 }
@@ -655,7 +655,7 @@ namespace NorveVio
                         MainVM.ToastAsync($"등록된 메모가 없습니다!");
                         return;
                     }
-                    _ = await this.Overlay.RequestMenu(MenuType.SearchShowMemoPopup, null, false, null, MenuType.None, selectedItem);
+                    _ = await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, selectedItem);
                     return;
                 }
                 MainVM.ToastAsync(Res.common_NoSelectedItems);
@@ -726,7 +726,7 @@ namespace NorveVio
                                     // columns that are always exported for this menu.
                                     dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                 }
-                                ExcelConvertManager.FixColumnAdd(MenuType.SearchByUsageComparisonResult, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_기간별사용량비교, dic, row);
                                 dics.Add(dic);
                             }
                         });
@@ -784,7 +784,7 @@ namespace NorveVio
                                             {
                                                 dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                             }
-                                            ExcelConvertManager.FixColumnAdd(MenuType.SearchByUsageComparisonResult, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_기간별사용량비교, dic, row);
                                             dics.Add(dic);
                                         }
                                     });
@@ -865,7 +865,7 @@ namespace NorveVio
 
                 if (targetList != null)
                 {
-                    _ = await Overlay.RequestMenu(MenuType.SearchSetMemoPopup, null, false, null, MenuType.None, targetList);
+                    _ = await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, targetList);
                     return;
                 }
                 Overlay.ToastAsync(Res.common_NoSelectedItems);
@@ -909,7 +909,7 @@ namespace NorveVio
                         return;
                     }
 
-                    _ = await Overlay.RequestMenu(MenuType.SearchSetASPopup, null, false, null, MenuType.None, (targetList, EditModeType.Register));
+                    _ = await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (targetList, EditModeType.Register));
                     return;
                 }
                 Overlay.ToastAsync(Res.common_NoSelectedItems);
@@ -961,7 +961,7 @@ namespace NorveVio
                         return;
                     }
 
-                    _ = await Overlay.RequestMenu(MenuType.SearchRegisterASHistoryPopup, null, false, null, MenuType.None, (targetList, EditModeType.Register));
+                    _ = await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (targetList, EditModeType.Register));
 
                     return;
                 }
@@ -995,7 +995,7 @@ namespace NorveVio
                 // Both management commands act on the current selection, not on checked rows.
                 if (SelectedSuyongga != null)
                 {
-                    IOverlayExtension.RequestMenu(base.Overlay, MenuType.SearchByRegisterASPopup, null, false, null, MenuType.None, new SuyonggaTotalInfoDto(SelectedSuyongga).AsDataModel());
+                    IOverlayExtension.RequestMenu(base.Overlay, MenuType.단말기설치정보, null, false, null, MenuType.NONE, new SuyonggaTotalInfoDto(SelectedSuyongga).AsDataModel());
                 }
                 else
                 {
@@ -1030,7 +1030,7 @@ namespace NorveVio
                 if (SelectedSuyongga != null)
                 {
 
-                    IOverlayExtension.RequestMenu(base.Overlay, MenuType.SearchByRegisterASPopup, null, false, null, MenuType.None, new SuyonggaTotalInfoDto(SelectedSuyongga).AsDataModel());
+                    IOverlayExtension.RequestMenu(base.Overlay, MenuType.단말기설치정보, null, false, null, MenuType.NONE, new SuyonggaTotalInfoDto(SelectedSuyongga).AsDataModel());
                 }
                 else
                 {
@@ -1076,7 +1076,7 @@ namespace NorveVio
 
                     // Opens modally. The popup's confirm result is only logged here; no reload is
                     // triggered from this screen.
-                    _ = await Overlay.RequestMenu(MenuType.SearchByDumpPopup, vm, isModal: true, null, MenuType.None, targetList);
+                    _ = await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, isModal: true, null, MenuType.NONE, targetList);
 
 
                     if (vm != null)
@@ -1134,7 +1134,7 @@ namespace NorveVio
                         OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
                     };
 
-                    _ = await Overlay.RequestMenu(MenuType.SearchByLossPopup, vm, isModal: true, null, MenuType.None, targetList);
+                    _ = await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, isModal: true, null, MenuType.NONE, targetList);
 
 
                     if (vm != null)
@@ -1192,7 +1192,7 @@ namespace NorveVio
                         OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")"
                     };
 
-                    _ = await Overlay.RequestMenu(MenuType.SeachInstallCancelPopup, vm, isModal: true, null, MenuType.None, targetList);
+                    _ = await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, isModal: true, null, MenuType.NONE, targetList);
 
 
                     if (vm != null)
@@ -1271,7 +1271,7 @@ namespace NorveVio
                     StartDate = tempfilterbase.StartDate,
                     EndDate = tempfilterbase.EndDate
                 };
-                _ = await Overlay.RequestMenu(MenuType.SearchResultSuyonggaTotalInfo, null, false, null, MenuType.None, vm);
+                _ = await Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, MenuType.NONE, vm);
             }
             catch (Exception ex)
             {
@@ -1340,7 +1340,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                 if (message is not null)
                 {
-                    if (message.TargetList.Contains(MenuType.SearchByUsageComparisonResult) == true)
+                    if (message.TargetList.Contains(MenuType.검침관리종합정보_기간별사용량비교) == true)
                     {
                         // Reloads this screen after the bookmark save above or a matching request
                         // from elsewhere.
@@ -1807,7 +1807,7 @@ namespace NorveVio
                     StartDate = tempfilterbase.StartDate,
                     EndDate = tempfilterbase.EndDate
                 };
-                _ = await Overlay.RequestMenu(MenuType.SearchResultSuyonggaTotalInfo, null, false, null, MenuType.None, vm);
+                _ = await Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, MenuType.NONE, vm);
             }
             if (selItem != null)
             {

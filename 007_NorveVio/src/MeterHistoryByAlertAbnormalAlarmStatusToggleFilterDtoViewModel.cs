@@ -10,7 +10,6 @@ using System.Windows.Automation;
 using static BelraRia.DetailDailyUsageBarChartDtoViewModel;
 using static BelraRia.DetailEditorDtoViewModel;
 using System.Windows.Automation.Peers;
-using DorleZoMedia;
 using System.Windows.Input;
 using static LanvoRix.BaseObject;
 using static EldaVio.BaseObject;

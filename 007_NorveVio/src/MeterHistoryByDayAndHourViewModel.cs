@@ -17,7 +17,6 @@ using FensaTia.Localization;
 using EldaVio;
 using ObvoTo;
 using DorleZo;
-using DorleZo.Grid.Command;
 using CommunityToolkit.Mvvm.Input;
 using SciChart.Charting.Model.ChartSeries;
 using SciChart.Charting.Model.DataSeries;
@@ -672,11 +671,11 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                                 MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
                                 //검침관리->종합정보->수용가별 보기 또는 수용가별 보기
                                 MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
-                                MenuType.NorveVio_MeterHistory_ByDayAndHour, 
+                                MenuType.검침관리종합정보_일_시단위통합조회, 
 
-                                MenuType.NorveVio_BilingHistory_Info,
+                                MenuType.월과금사용량연계이력,
                             }.Distinct().ToList(),
-                            MenuType.NorveVio_MeterHistory_ByDayAndHour); // Reload 나를 향해 (나에게) 보냄
+                            MenuType.검침관리종합정보_일_시단위통합조회); // Reload 나를 향해 (나에게) 보냄
 
                         MessagingService.SendMessage(reloadMessage);
                     }
@@ -713,8 +712,8 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 //서버에 저장/삭제는 ScreenOpen 하기 전에 이미 수행 했다.
                 //따라서 이 코드는 실패된 케이스가 있으면 실패 성공 정보를 Report 하는 역할을 함.(이미 처리는 서버내에서 수행완료되었음)
                 LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
-                _ = MainVM.RequestMenu(MenuType.NorveVio_InterestGroup_01_Popup, null,
-                    false, null, MenuType.NorveVio_MeterHistory_ByDayAndHour, bookmarkTargetItems);
+                _ = MainVM.RequestMenu(MenuType.관심그룹, null,
+                    false, null, MenuType.검침관리종합정보_일_시단위통합조회, bookmarkTargetItems);
 
                 return;
             }
@@ -782,7 +781,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                     if (rowItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
                         await Overlay.RequestMenu(
-                            MenuType.NorveVio_MemoMgmt_Popup_Read,
+                            MenuType.수용가메모게시판_상세보기,
                             null, false, null,
                             MenuType.NONE, rowItem);
                     }
@@ -799,7 +798,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                     if (rowItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
                         await Overlay.RequestMenu(
-                            MenuType.NorveVio_MemoMgmt_Popup_Read,
+                            MenuType.수용가메모게시판_상세보기,
                             null, false, null,
                             MenuType.NONE, rowItem);
                     }
@@ -898,7 +897,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                                         }));
                                 }
 
-                                ExcelConvertManager.FixColumnAdd(MenuType.NorveVio_MeterHistory_ByDayAndHour, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_일_시단위통합조회, dic, row);
 
                                 dics.Add(dic);
                             }
@@ -979,7 +978,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                                                     }));
                                             }
                                             
-                                            ExcelConvertManager.FixColumnAdd(MenuType.NorveVio_MeterHistory_ByDayAndHour, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_일_시단위통합조회, dic, row);
 
                                             dics.Add(dic);
                                         }
@@ -1044,7 +1043,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
 
                                 // The hourly current-page export passes the selected date so the
                                 // fixed columns match the hourly sub-grid.
-                                ExcelConvertManager.FixColumnAdd(MenuType.NorveVio_MeterHistory_ByHour, dic, row, SelectedDateColumnDisplayName);
+                                ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_시단위이력조회, dic, row, SelectedDateColumnDisplayName);
 
                                 dics.Add(dic);
                             }
@@ -1126,7 +1125,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                                                     }));
                                             }
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.NorveVio_MeterHistory_ByHour, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_시단위이력조회, dic, row);
 
                                             
                                             dics.Add(dic);
@@ -1224,7 +1223,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             if (obj is (IEnumerable<SuyonggaTotalInfoDtoViewModel> useItems))
             {
                 await Overlay.RequestMenu(
-                    MenuType.NorveVio_MemoMgmt_Popup_Add,
+                    MenuType.수용가메모게시판_등록,
                     null, false, null,
                     MenuType.NONE, useItems);
             }
@@ -1279,7 +1278,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 else
                 {
                     await Overlay.RequestMenu(
-                        MenuType.NorveVio_ASMgmt_30_Popup,
+                        MenuType.AS요청게시판_접수,
                         null, false, null,
                         MenuType.NONE, (useItems, EditModeType.ADD));
                 }
@@ -1342,7 +1341,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                     else
                     {
                         await Overlay.RequestMenu(
-                            MenuType.NorveVio_ASMgmt_40_Popup,
+                            MenuType.AS요청게시판_이력등록,
                             null, false, null,
                             MenuType.NONE, (useItems, EditModeType.ADD));
                     }
@@ -1391,8 +1390,8 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             }
             else
             {
-                await Overlay.RequestMenu(MenuType.NorveVio_InstallationMgmt_40_2_Popup,
-                    null, false, null, MenuType.NorveVio_MeterHistory_ByDayAndHour,
+                await Overlay.RequestMenu(MenuType.단말기설치정보,
+                    null, false, null, MenuType.검침관리종합정보_일_시단위통합조회,
                     new List<SuyonggaTotalInfoDtoViewModel>() { SelectedSuyongga });
             }
         }
@@ -1479,7 +1478,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 };
 
                 await Overlay.RequestMenu(
-                    MenuType.NorveVio_UnitDrySumit_Popup_CancelWarrantyOrLease,
+                    MenuType.폐기처리_불용_대상재확인,
                     vm,
                     true, null, MenuType.NONE, useItems);
 
@@ -1548,7 +1547,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 };
 
                 await Overlay.RequestMenu(
-                    MenuType.NorveVio_UnitDrySumit_Popup_CancelDelivery,
+                    MenuType.폐기처리_분실_대상재확인,
                     vm,
                     true, null, MenuType.NONE, useItems);
 
@@ -1615,7 +1614,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 };
 
                 await Overlay.RequestMenu(
-                    MenuType.NorveVio_UnitDrySumit_Popup_CancelUninstallation,
+                    MenuType.설치취소_회수_대상재확인,
                     vm,
                     true, null, MenuType.NONE, useItems);
 
@@ -1705,7 +1704,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                             EndDate = currentQueryFitler.EndDate
                         };
                     await Overlay.RequestMenu(
-                        MenuType.NorveVio_MeterHistory_ByDayPerSuyongga,
+                        MenuType.수용가별종합정보,
                         null,
                         false, null, MenuType.NONE, vm);
                 }
@@ -1809,7 +1808,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
 
                 // Reload messages that do not list this menu are ignored.
                 if (message != null
-                    && message.TargetList.Contains(MenuType.NorveVio_MeterHistory_ByDayAndHour))
+                    && message.TargetList.Contains(MenuType.검침관리종합정보_일_시단위통합조회))
                 {
                     await ReLoadAsync();
                 }
@@ -1827,7 +1826,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
 
                     // Item-selected messages aimed at this menu are received, but nothing is done
                     // with them yet.
-                    if (currentTargetList.Contains(MenuType.NorveVio_MeterHistory_ByDayAndHour))
+                    if (currentTargetList.Contains(MenuType.검침관리종합정보_일_시단위통합조회))
                     {
                         
                     }
@@ -2728,7 +2727,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                     EndDate = currentQueryFitler.EndDate
                 };
             await Overlay.RequestMenu(
-                MenuType.NorveVio_MeterHistory_ByDayPerSuyongga,
+                MenuType.수용가별종합정보,
                 null,
                 false, null, MenuType.NONE, vm);
         }

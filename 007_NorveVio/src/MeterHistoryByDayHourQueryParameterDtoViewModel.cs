@@ -4,7 +4,6 @@ using System.Windows.Input;
 
 using LanvoRix;
 using FensaTia;
-using FensaTia.Apis;
 using FensaTia.Localization;
 
 using CommunityToolkit.Mvvm.Input;

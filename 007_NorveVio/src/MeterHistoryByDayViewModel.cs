@@ -684,15 +684,15 @@ namespace NorveVio
                             List<MenuType> menuList = new List<MenuType>
                                 //메인메뉴
                                 {
-                                    MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.UNDEFINED,
-                                    MainVM.LastAccessMenuItem?.MenuID ?? MenuType.UNDEFINED,
-                                    MenuType.MNU_00_13,
+                                    MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
+                                    MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
+                                    MenuType.검침관리종합정보,
                                     //세부메뉴
-                                    MenuType.MNU_00_02,
-                                    MenuType.MNU_00_07,
+                                    MenuType.검침관리종합정보_일단위이력조회,
+                                    MenuType.관심그룹,
                                 };
 
-                            DataReloadRequestMessageWithTarget<MenuType> reloadParam = new DataReloadRequestMessageWithTarget<MenuType>(menuList.Distinct().ToList(), MenuType.MNU_00_02);
+                            DataReloadRequestMessageWithTarget<MenuType> reloadParam = new DataReloadRequestMessageWithTarget<MenuType>(menuList.Distinct().ToList(), MenuType.검침관리종합정보_일단위이력조회);
                             MessagingService.SendMessage(reloadParam);
                         }
                         else
@@ -721,7 +721,7 @@ namespace NorveVio
                     }
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
                     // 팝업메뉴 호출
-                    _ = MainVM.RequestMenu(MenuType.MNU_00_03, relatedTarget: MenuType.MNU_00_02, data: bookmarkTargetItems);
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, relatedTarget: MenuType.검침관리종합정보_일단위이력조회, data: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -778,7 +778,7 @@ namespace NorveVio
                     // says there is none.
                     if (rowItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.MNU_00_33, data: rowItem);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, data: rowItem);
                     }
                     else
                     {
@@ -789,7 +789,7 @@ namespace NorveVio
                 {
                     if (rowItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.MNU_00_33, data: rowItem);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, data: rowItem);
                     }
                     else
                     {
@@ -873,7 +873,7 @@ namespace NorveVio
 
                                 }
 
-                                ExcelConvertManager.FixColumnAdd(MenuType.MNU_00_02, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_일단위이력조회, dic, row);
 
                                 dics.Add(dic);
                             }
@@ -937,7 +937,7 @@ namespace NorveVio
                                                     dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => i.Payload).Select(i => ExcelConvertManager.CheckColumnByDic(i, row).FirstOrDefault()));
 
                                                 }
-                                                ExcelConvertManager.FixColumnAdd(MenuType.MNU_00_02, dic, row);
+                                                ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_일단위이력조회, dic, row);
                                                 dics.Add(dic);
                                             }
                                         }
@@ -1019,7 +1019,7 @@ namespace NorveVio
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedRowItemList)
                 {
                     // 팝업메뉴 호출 및 대기, 결과값 확인
-                    await Overlay.RequestMenu(MenuType.MNU_00_32, data: checkedRowItemList);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, data: checkedRowItemList);
                 }
                 else
                 {
@@ -1069,7 +1069,7 @@ namespace NorveVio
                     }
                     // The service-request menu receives the checked rows together with Insert mode
                     // as one tuple.
-                    await Overlay.RequestMenu(MenuType.MNU_00_25, data: (checkedRowItemList, EditModeType.Insert));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, data: (checkedRowItemList, EditModeType.Insert));
                 }
                 else
                 {
@@ -1119,7 +1119,7 @@ namespace NorveVio
                         return; // Ensure only one row is selected
                     }
 
-                    await Overlay.RequestMenu(MenuType.MNU_00_28, data: (checkedRowItemList, EditModeType.Insert));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, data: (checkedRowItemList, EditModeType.Insert));
                 }
                 else
                 {
@@ -1192,7 +1192,7 @@ namespace NorveVio
 
                 if (vm != null)
                 {
-                    await Overlay.RequestMenu(MenuType.MNU_00_35, relatedTarget: MenuType.MNU_00_02, vm, modal: true);
+                    await Overlay.RequestMenu(MenuType.단말기설치정보, relatedTarget: MenuType.검침관리종합정보_일단위이력조회, vm, modal: true);
                 }
             }
             catch (Exception ex)
@@ -1259,7 +1259,7 @@ namespace NorveVio
                     // The confirm view model is created here so its result (IsOk and the target
                     // list) can be read after the modal menu closes. The results are only logged.
                     var vm = new RemoteUnitDumpAsNotAvailableTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };
-                    await Overlay.RequestMenu(MenuType.MNU_00_24, vm, modal: true, data: checkedRowItemList);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, modal: true, data: checkedRowItemList);
 
 
                     if (vm != null)
@@ -1309,7 +1309,7 @@ namespace NorveVio
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedRowItemList)
                 {
                     var vm = new RemoteUnitDumpAsLostTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };
-                    await Overlay.RequestMenu(MenuType.MNU_00_26, vm, modal: true, data: checkedRowItemList);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, modal: true, data: checkedRowItemList);
 
 
                     if (vm != null)
@@ -1361,7 +1361,7 @@ namespace NorveVio
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedRowItemList)
                 {
                     var vm = new RemoteUnitInstallCancelTargetConfirmViewModel(this) { OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")" };
-                    await Overlay.RequestMenu(MenuType.MNU_00_29, vm, modal: true, data: checkedRowItemList);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, modal: true, data: checkedRowItemList);
 
                     if (vm != null)
                     {
@@ -1438,7 +1438,7 @@ namespace NorveVio
                     EndDate = currFilterItem.EndDate,
                 };
 
-                await Overlay.RequestMenu(MenuType.MNU_00_10, data: data);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, data: data);
 
 
             }
@@ -1597,7 +1597,7 @@ namespace NorveVio
                 // ignored.
                 if (
                     message != null
-                    && message.TargetList.Contains(MenuType.MNU_00_02)
+                    && message.TargetList.Contains(MenuType.검침관리종합정보_일단위이력조회)
                     )
                 {
                     await ReLoadAsync();
@@ -2227,7 +2227,7 @@ namespace NorveVio
                         EndDate = currFilterItem.EndDate,
                     };
 
-                    await Overlay.RequestMenu(MenuType.MNU_00_10, data: data);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, data: data);
                 }
             }
 

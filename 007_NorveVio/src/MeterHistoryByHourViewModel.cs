@@ -1,24 +1,10 @@
 using LanvoRix;
 using BelraRia;
 using FensaTia;
-using FensaTia.Enum;
-using FensaTia.Model;
 using EldaVio;
-using EldaVio.Entity;
-using EldaVio.Model;
-using EldaVio.Serialize;
-using EldaVio.TransferDTO;
-using EldaVio.TransferDTO.SMSCommunicationServer.TransferDTO.ModelStatusAssessment;
-using EldaVio.TransferDTO.SMSCommunicationServer.TransferDTO.TotalMeteringResult;
 using ObvoTo;
 using DorleZo;
-using DorleZo.Enum;
-using DorleZo.Validator;
-using DorleZo.ValueConverter;
-using NorveVio.ViewModels;
 using CommunityToolkit.Mvvm.Input;
-using MapControlLib.Map;
-using Microsoft.Extensions.DependencyInjection;
 using SciChart.Charting.Model.DataSeries;
 using System.Collections;
 using System.Collections.Specialized;
@@ -35,8 +21,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using DorleZo.Converter;
-using SciChart.Data.Numerics;
 using System.Web;
 using Color = System.Windows.Media.Color;
 using DialogHelper = DorleZo.Validator.DialogHelper;
@@ -48,11 +32,8 @@ using Size = System.Windows.Size;
 using TextBox = System.Windows.Controls.TextBox;
 using TimeSpan = System.TimeSpan;
 using TrueColor = LanvoRix.TrueColors;
-using AlraVio.Markup;
-using AlraVio.Map.Providers;
 using System.Diagnostics;
 using System.Windows.Interop;
-using FenteTro.IO;
 
 namespace NorveVio
 {
@@ -839,14 +820,14 @@ namespace NorveVio
                             DataReloadRequestMessageWithTarget<MenuType> message = new(
                                 new List<MenuType>()
                                 {
-                                    MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.Unknown,
-                                    MainVM.LastAccessMenuItem?.MenuID ?? MenuType.Unknown,
-                                    MenuType.MeterHistoryByHour_시단위이력조회,
-                                    MenuType.BookmarkSuyongga_관심수용가조회
+                                    MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
+                                    MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
+                                    MenuType.검침관리종합정보_시단위이력조회,
+                                    MenuType.관심그룹
                                 }
                                 .Distinct()
                                 .ToList(),
-                                MenuType.MeterHistoryByHour_시단위이력조회);
+                                MenuType.검침관리종합정보_시단위이력조회);
                             MessagingService.SendMessage(message);
                         }
                         else
@@ -878,7 +859,7 @@ namespace NorveVio
                     }
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
-                    _ = MainVM.RequestMenu(MenuType.BookmarkGroupIndividual_관심수용가그룹개별관리027, null, false, null, MenuType.MeterHistoryByHour_시단위이력조회, bookmarkTargetItems);
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.검침관리종합정보_시단위이력조회, bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -932,7 +913,7 @@ namespace NorveVio
                     var suyonggaInfo = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                     if (suyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await Overlay.RequestMenu(MenuType.SuyonggaMemoShow_수용가메모표시129, null, false, null, MenuType.Unknown, suyonggaInfo);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, suyonggaInfo);
 
                     }
                     else
@@ -945,7 +926,7 @@ namespace NorveVio
                 {
                     if (suyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await Overlay.RequestMenu(MenuType.SuyonggaMemoShow_수용가메모표시129, null, false, null, MenuType.Unknown, suyonggaInfo);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, suyonggaInfo);
                     }
                     else
                     {
@@ -1017,7 +998,7 @@ namespace NorveVio
                                             ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()
                                                 ));
                                 }
-                                ExcelConvertManager.FixColumnAdd(MenuType.MeterHistoryByHour_시단위이력조회,dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_시단위이력조회,dic, row);
                                 dics.Add(dic);
                             }
                         });
@@ -1091,7 +1072,7 @@ namespace NorveVio
                                                         ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()
                                                             ));
                                             }
-                                            ExcelConvertManager.FixColumnAdd(MenuType.MeterHistoryByHour_시단위이력조회, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.검침관리종합정보_시단위이력조회, dic, row);
                                             dics.Add(dic);
                                         }
                                     });
@@ -1162,7 +1143,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel?> suyonggaInfoList)
                 {
-                    await Overlay.RequestMenu(MenuType.SuyonggaMemoRetrieve_수용가메모등록관리128, null, false, null, MenuType.Unknown, suyonggaInfoList);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, suyonggaInfoList);
 
                 }
                 else
@@ -1203,7 +1184,7 @@ namespace NorveVio
                         Overlay.ToastAsync(Res.common_NoSelectedItems);
                         return;
                     }
-                    await Overlay.RequestMenu(MenuType.ASReceiptAdd_AS접수등록121, null, false, null, MenuType.Unknown, (suyonggaInfoList, EditModeType.Add));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (suyonggaInfoList, EditModeType.Add));
 
                 }
                 else
@@ -1250,7 +1231,7 @@ namespace NorveVio
                         MainVM.ToastAsync(Res.common_SelectSingleItemOnly);
                         return;
                     }
-                    await Overlay.RequestMenu(MenuType.ASMeterHistoryAdd_As이력자료등록124, null, false, null, MenuType.Unknown, (suyonggaInfoList, EditModeType.Add));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (suyonggaInfoList, EditModeType.Add));
 
                 }
                 else
@@ -1333,8 +1314,8 @@ namespace NorveVio
                     {
                         OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
                     };
-                    await Overlay.RequestMenu(MenuType.RemoteUnitDumpAsNotAvailableTargetConfirm_폐기처리불용대상확인175,
-                        vm, true, null, MenuType.Unknown, suyonggaInfoList);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인,
+                        vm, true, null, MenuType.NONE, suyonggaInfoList);
                     // RequestMenu is awaited with vm passed in, so IsOk is read after the confirm
                     // screen has closed.
                     if (vm != null)
@@ -1385,8 +1366,8 @@ namespace NorveVio
                     {
                         OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete+")"
                     };
-                    await Overlay.RequestMenu(MenuType.RemoteUnitDumpAsLostTargetConfirm_폐기처리분실대상확인176,
-                        vm, true, null, MenuType.Unknown, suyonggaInfoList);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인,
+                        vm, true, null, MenuType.NONE, suyonggaInfoList);
                     if (vm != null)
                     {
                         if (vm.IsOk)
@@ -1436,8 +1417,8 @@ namespace NorveVio
                     {
                         OkContents = Res.common_CancelInstall + "("+ Res.common_Retrieve+")"
                     };
-                    await Overlay.RequestMenu(MenuType.RemoteUnitInstallCancelTargetConfirm_설치취소회수대상확인173,
-                        vm, true, null, MenuType.Unknown, suyonggaInfoList);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인,
+                        vm, true, null, MenuType.NONE, suyonggaInfoList);
                     if (vm != null)
                     {
                         if (vm.IsOk)
@@ -1507,8 +1488,8 @@ namespace NorveVio
                     EndDate = queryFitlerItem.EndDate
                 };
 
-                await Overlay.RequestMenu(MenuType.MeterHistoryByDayWithRemoteUnitInfo_일단위검침이력107,
-                    null, false, null, MenuType.Unknown, queryParameter);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보,
+                    null, false, null, MenuType.NONE, queryParameter);
             }
             catch (Exception ex)
             {
@@ -1590,7 +1571,7 @@ namespace NorveVio
                     LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}");
 
                     // Reloads only when this screen's menu is among the message targets.
-                    if ((message != null) && (message.TargetList.Contains(MenuType.MeterHistoryByHour_시단위이력조회)))
+                    if ((message != null) && (message.TargetList.Contains(MenuType.검침관리종합정보_시단위이력조회)))
                     {
                         await ReLoadAsync();
                     }
@@ -1602,7 +1583,7 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}");
 
-                    if ((message != null) && (message.TargetMenus.Contains(MenuType.MeterHistoryByHour_시단위이력조회)))
+                    if ((message != null) && (message.TargetMenus.Contains(MenuType.검침관리종합정보_시단위이력조회)))
                     {
                         var suyonggaTotalInfoList = message.Items;
                     }
@@ -2113,8 +2094,8 @@ namespace NorveVio
                         StartDate = queryFitlerItem.StartDate,
                         EndDate = queryFitlerItem.EndDate
                     };
-                    await Overlay.RequestMenu(MenuType.MeterHistoryByDayWithRemoteUnitInfo_일단위검침이력107,
-                         null, false, null, MenuType.Unknown, viewModel);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보,
+                         null, false, null, MenuType.NONE, viewModel);
                 }
             }
         }

@@ -2,7 +2,6 @@ using System.Windows.Input;
 
 using LanvoRix;
 using FensaTia;
-using FensaTia.Apis;
 using FensaTia.Localization;
 
 using CommunityToolkit.Mvvm.Input;

@@ -1223,50 +1223,50 @@ namespace NorveVio
                     // targets. All seeded menus share one dictionary instance. When any menu later
                     // changes its selection, the check handler assigns that menu a new dictionary,
                     // so the other menus keep the seeded one.
-                    if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.MenuID_MeterIntegrateHistory_IntegrateInfo_Day, out var dayMenu) ||
+                    if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.검침관리종합정보_일_시단위통합조회, out var dayMenu) ||
                         dayMenu is null || dayMenu.Count() == 0)
                     {
-                        MainVM.SideFilterSelectionStateDict[MenuType.MenuID_MeterIntegrateHistory_IntegrateInfo_Day] = currentMenuSelectTargetNodes;
+                        MainVM.SideFilterSelectionStateDict[MenuType.검침관리종합정보_일_시단위통합조회] = currentMenuSelectTargetNodes;
                     }
 
-                    if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.MenuID_MeterIntegrateHistory_DetailHistory_Day, out var dayMenu2) ||
+                    if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.검침관리종합정보_일단위이력조회, out var dayMenu2) ||
                         dayMenu2 is null || dayMenu2.Count() == 0)
                     {
-                        MainVM.SideFilterSelectionStateDict[MenuType.MenuID_MeterIntegrateHistory_DetailHistory_Day] = currentMenuSelectTargetNodes;
+                        MainVM.SideFilterSelectionStateDict[MenuType.검침관리종합정보_일단위이력조회] = currentMenuSelectTargetNodes;
                     }
 
-                    if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.MenuID_MeterIntegrateHistory_DetailHistory_Hour, out var dayMenu3) ||
+                    if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.검침관리종합정보_시단위이력조회, out var dayMenu3) ||
                         dayMenu3 is null || dayMenu3.Count() == 0)
                     {
-                        MainVM.SideFilterSelectionStateDict[MenuType.MenuID_MeterIntegrateHistory_DetailHistory_Hour] = currentMenuSelectTargetNodes;
+                        MainVM.SideFilterSelectionStateDict[MenuType.검침관리종합정보_시단위이력조회] = currentMenuSelectTargetNodes;
                     }
 
-                    if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.MenuID_MeterIntegrateHistory_RealtimeInfo, out var dayMenu4) ||
+                    if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.검침관리종합정보_실시간검침조회, out var dayMenu4) ||
                         dayMenu4 is null || dayMenu4.Count() == 0)
                     {
-                        MainVM.SideFilterSelectionStateDict[MenuType.MenuID_MeterIntegrateHistory_RealtimeInfo] = currentMenuSelectTargetNodes;
+                        MainVM.SideFilterSelectionStateDict[MenuType.검침관리종합정보_실시간검침조회] = currentMenuSelectTargetNodes;
                     }
 
-                    if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.MenuID_MeterIntegrateHistory_UsageComparison, out var dayMenu5) ||
+                    if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.검침관리종합정보_기간별사용량비교, out var dayMenu5) ||
                         dayMenu5 is null || dayMenu5.Count() == 0)
                     {
-                        MainVM.SideFilterSelectionStateDict[MenuType.MenuID_MeterIntegrateHistory_UsageComparison] = currentMenuSelectTargetNodes;
+                        MainVM.SideFilterSelectionStateDict[MenuType.검침관리종합정보_기간별사용량비교] = currentMenuSelectTargetNodes;
                     }
 
-                    if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.MenuID_MeterIntegrateHistory_MonthlyCost, out var dayMenu6) ||
+                    if (!MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.검침관리종합정보_월과금사용량분석, out var dayMenu6) ||
                         dayMenu6 is null || dayMenu6.Count() == 0)
                     {
-                        MainVM.SideFilterSelectionStateDict[MenuType.MenuID_MeterIntegrateHistory_MonthlyCost] = currentMenuSelectTargetNodes;
+                        MainVM.SideFilterSelectionStateDict[MenuType.검침관리종합정보_월과금사용량분석] = currentMenuSelectTargetNodes;
                     }
 
 
                     // The return value is ignored on purpose. When the key is missing, the out
                     // value is null, so the null test below covers both the missing and the empty
                     // case, just like the combined tests above.
-                    MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.MenuID_MeterIntegrateHistory_AlertAndAbnormalStatusAnalysis, out var dayMenu7);
+                    MainVM.SideFilterSelectionStateDict.TryGetValue(MenuType.검침관리종합정보_경보이상알람분석현황, out var dayMenu7);
                     if (dayMenu7 is null || dayMenu7.Count() == 0)
                     {
-                        MainVM.SideFilterSelectionStateDict[MenuType.MenuID_MeterIntegrateHistory_AlertAndAbnormalStatusAnalysis] = currentMenuSelectTargetNodes;
+                        MainVM.SideFilterSelectionStateDict[MenuType.검침관리종합정보_경보이상알람분석현황] = currentMenuSelectTargetNodes;
                     }
 
                     // 다른 메뉴에 UI는 처리 안 되더라도, 맞는 데이터를 UI와 매핑시키기 - 성능보다는 정확성과 단순성을 중시함 즉, 사용자 UX
@@ -1283,7 +1283,7 @@ namespace NorveVio
                     var tIsChartAreaVisible = MainVM.AppConfig.IsChartAreaVisible;
                     switch (_selectedMenuType)
                     {
-                        case MenuType.MenuID_MeterIntegrateHistory_IntegrateInfo_Day:
+                        case MenuType.검침관리종합정보_일_시단위통합조회:
                             {
                                 if (MeterHistoryByDayAndHourVM == null)
                                     break;
@@ -1308,7 +1308,7 @@ namespace NorveVio
                                 MeterHistoryByDayAndHourVM?.LoadAsync(_selectedMenuType);
                             }
                             break;
-                        case MenuType.MenuID_MeterIntegrateHistory_DetailHistory_Day:
+                        case MenuType.검침관리종합정보_일단위이력조회:
                             {
                                 if (MeterHistoryByDayVM == null)
                                     break;
@@ -1338,7 +1338,7 @@ namespace NorveVio
                                 }
                             }
                             break;
-                        case MenuType.MenuID_MeterIntegrateHistory_DetailHistory_Hour:
+                        case MenuType.검침관리종합정보_시단위이력조회:
                             {
                                 if (MeterHistoryByHourVM == null)
                                     break;
@@ -1357,7 +1357,7 @@ namespace NorveVio
                                 MeterHistoryByHourVM?.LoadAsync(_selectedMenuType);
                             }
                             break;
-                        case MenuType.MenuID_MeterIntegrateHistory_RealtimeInfo:
+                        case MenuType.검침관리종합정보_실시간검침조회:
                             {
                                 if (MeterByRealtimeVM == null)
                                     break;
@@ -1374,7 +1374,7 @@ namespace NorveVio
                                 MeterByRealtimeVM?.LoadAsync(_selectedMenuType);
                             }
                             break;
-                        case MenuType.MenuID_MeterIntegrateHistory_UsageComparison:
+                        case MenuType.검침관리종합정보_기간별사용량비교:
                             {
                                 if (MeterByUsageComparisonVM == null)
                                     break;
@@ -1393,7 +1393,7 @@ namespace NorveVio
                                 MeterByUsageComparisonVM?.LoadAsync(_selectedMenuType);
                             }
                             break;
-                        case MenuType.MenuID_MeterIntegrateHistory_MonthlyCost:
+                        case MenuType.검침관리종합정보_월과금사용량분석:
                             {
                                 if (MeterByMonthlyCostVM == null)
                                     break;
@@ -1418,7 +1418,7 @@ namespace NorveVio
                                 }
                             }
                             break;
-                        case MenuType.MenuID_MeterIntegrateHistory_AlertAndAbnormalStatusAnalysis:
+                        case MenuType.검침관리종합정보_경보이상알람분석현황:
                             {
                                 if (MeterByAlertAndAbnormalStatusAnalysisVM == null)
                                     break;
@@ -1467,16 +1467,16 @@ namespace NorveVio
                     MainVM?.CustomerSite == ServerCode.ZALMEZA ||
                     MainVM?.CustomerSite == ServerCode.ZALMEZA_REAL)
                 {
-                    return MenuType.MenuID_MeterIntegrateHistory_MonthlyCost.GetDisplayAttributeInfo(DisplayAttrType.Name) + " (to.WIMS)";
+                    return MenuType.검침관리종합정보_월과금사용량분석.GetDisplayAttributeInfo(DisplayAttrType.Name) + " (to.WIMS)";
                 }
                 #endregion MonthTaxInfo
 
                 if (MainVM?.CustomerSite == ServerCode.Melrotor_PRODUCT_NEWAMRVERSION)
                 {
-                    return MenuType.MenuID_MeterIntegrateHistory_MonthlyCost.GetDisplayAttributeInfo(DisplayAttrType.Name) + " (to.WIMS)";
+                    return MenuType.검침관리종합정보_월과금사용량분석.GetDisplayAttributeInfo(DisplayAttrType.Name) + " (to.WIMS)";
                 }
 
-                return MenuType.MenuID_MeterIntegrateHistory_MonthlyCost.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                return MenuType.검침관리종합정보_월과금사용량분석.GetDisplayAttributeInfo(DisplayAttrType.Name);
             }
         }
 

@@ -5,7 +5,6 @@ using PellaRen;
 using ObvoTo;
 using JalbeNex;
 using DorleZo;
-using DorleZo.CustomItemsControl;
 using NorveVio.Localization;
 using System;
 using System.Collections.Generic;
@@ -22,11 +21,8 @@ using CommunityToolkit.Mvvm.Input;
 using static LanvoRix.LogUtil;
 using System.IO;
 using LanvoRix;
-using DorleZo.Sort;
-using DorleZo.Filter;
 using System.Collections.Specialized;
 using System.Windows.Controls;
-using DorleZo.DataGridViews.FlatDataGridViews;
 using static DorleZo.MessageViewModel;
 using System.Windows.Documents;
 
@@ -865,7 +861,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                         MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
                         {
                             MenuType.계량기_설비작업_이력, // 무조건 리로드
-                            MenuType.검침_미결_현황 // 무조건 리로드
+                            MenuType.관심그룹 // 무조건 리로드
                         }));
                     }
                     else
@@ -896,7 +892,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     throw new TargetParameterCountException("bookmarkTargetItems count is 0");
 
                 LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
-                var popupMenuVm = MainVM.RequestMenu(MenuType.관심수용가그룹등록, null, false, null, MenuType.계량기_설비작업_이력, bookmarkTargetItems);
+                var popupMenuVm = MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.계량기_설비작업_이력, bookmarkTargetItems);
             }
 
         }
@@ -936,7 +932,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
             // 등록 성공 시 등록 완료 후 > 업무작업정보로 재조회
 
             // 수용가 검색 팝업창 출력
-            await Overlay.RequestMenu(MenuType.수용가_검색, SuyonggaSearchVM, true);// 팝업창 표시
+            await Overlay.RequestMenu(MenuType.수용가검색, SuyonggaSearchVM, true);// 팝업창 표시
             if (SuyonggaSearchVM != null && SuyonggaSearchVM.IsOk)
             {
                 var suyName = SuyonggaSearchVM.SuyName;
@@ -987,7 +983,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     EditMode = EditModeType.New
                 };
 
-                await Overlay.RequestMenu(MenuType.계량기_설비작업_관리, parameter: workDtoParameter);
+                await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, parameter: workDtoParameter);
 
 
             }
@@ -1079,7 +1075,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     EditMode = EditModeType.Edit
                 };
 
-                await Overlay.RequestMenu(MenuType.계량기_설비작업_관리, parameter: workDtoParameter);
+                await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, parameter: workDtoParameter);
 
                 return;
 
@@ -1146,7 +1142,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     };
 
 
-                await Overlay.RequestMenu(MenuType.수용가별_이력조회, parameter: queryDtoVM);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, parameter: queryDtoVM);
 
                 return;
             }
@@ -1210,7 +1206,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     };
 
 
-                    await Overlay.RequestMenu(MenuType.AS항목상세조회, parameter: paraMeter);
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, parameter: paraMeter);
 
                 }
                 else
@@ -1222,7 +1218,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                         MngType = mngType,
                     };
 
-                    await Overlay.RequestMenu(MenuType.유지보수내역상세조회, parameter: param);
+                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, parameter: param);
                 }
 
 
@@ -1248,7 +1244,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
     public override void OnManualView(object obj)
     {
         base.OnManualView(obj);
-        Overlay.RequestMenu(MenuType.매뉴얼_웹서버, parameter: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, parameter: ManualLinkUrl);
     }
     #endregion 메뉴얼
 

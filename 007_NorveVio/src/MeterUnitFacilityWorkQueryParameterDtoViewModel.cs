@@ -1,6 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using NorveVio.Display;
 
 namespace NorveVio
 {

@@ -58,7 +58,7 @@ namespace NorveVio
 		/// Defaults to the install change request menu, and the include flags below start on, so a
 		/// new instance asks for all related data until the screen turns them off.
 		/// </summary>
-		private MenuType _selectedMenuType = MenuType.MeterMeterunitManagement_InstallChangeRequest;
+		private MenuType _selectedMenuType = MenuType.계량기_설치변경요청관리_설치이전;
 
 		private bool _isIncludeRemoteUnitInfo = true;
 

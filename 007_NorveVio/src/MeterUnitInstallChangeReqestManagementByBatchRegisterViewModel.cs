@@ -880,7 +880,7 @@ namespace NorveVio
                                     // Each row dictionary holds the fixed columns first, then the
                                     // first entry of every checked optional column, then the last
                                     // entry. This order decides the column order in the sheet.
-                                    ExcelConvertManager.FixColumnAdd(MenuType.Meter_UnitInstallChangeReqestManagementByBatchRegister, dic, row);
+                                    ExcelConvertManager.FixColumnAdd(MenuType.계량기_설치변경요청관리_교체목록일괄등록, dic, row);
 
                                     if (ColumnSelectorVM != null)
                                     {
@@ -944,7 +944,7 @@ namespace NorveVio
                                             foreach (var row in result)
                                             {
                                                 Dictionary<string, string> dic = new Dictionary<string, string>();
-                                                ExcelConvertManager.FixColumnAdd(MenuType.Meter_UnitInstallChangeReqestManagementByBatchRegister, dic, row);
+                                                ExcelConvertManager.FixColumnAdd(MenuType.계량기_설치변경요청관리_교체목록일괄등록, dic, row);
 
                                                 if (ColumnSelectorVM != null)
                                                 {
@@ -1028,7 +1028,7 @@ namespace NorveVio
                     IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel>? memoItems = obj as IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel>;
                     if (memoItems != null)
                     {
-                        await Overlay.RequestMenu(MenuType.Meter_UnitInstallChangeReqestManagementByMemo, null, false, null, default, memoItems);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, default, memoItems);
 
                         return;
                     }
@@ -1162,7 +1162,7 @@ namespace NorveVio
                                     // Sends a reload to every listener registered for this menu,
                                     // including this instance through InitMessaging. This
                                     // refreshes the list.
-                                    var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.Meter_UnitInstallChangeReqestManagementByBatchRegister }.Distinct().ToList(), MenuType.Meter_UnitInstallChangeReqestManagementByBatchRegister);
+                                    var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리_교체목록일괄등록 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리_교체목록일괄등록);
                                     MessagingService.SendMessage(msg);
                                 }
                                 else
@@ -1257,7 +1257,7 @@ namespace NorveVio
 
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-                                    var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.Meter_UnitInstallChangeReqestManagementByBatchRegister }.Distinct().ToList(), MenuType.Meter_UnitInstallChangeReqestManagementByBatchRegister);
+                                    var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리_교체목록일괄등록 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리_교체목록일괄등록);
                                     MessagingService.SendMessage(msg);
                                 }
                                 else
@@ -1333,7 +1333,7 @@ namespace NorveVio
                             {
                                 OkContents = Res.common_Save ?? "",
                             };
-                            await Overlay.RequestMenu(MenuType.Meter_UnitInstallChangeReqestManagementByRejectReason, vm, true);
+                            await Overlay.RequestMenu(MenuType.계량기_설치변경요청관리_거절사유등록, vm, true);
 
                             if (vm != null)
                             {
@@ -1360,7 +1360,7 @@ namespace NorveVio
 
                                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
-                                            var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.Meter_UnitInstallChangeReqestManagementByBatchRegister }.Distinct().ToList(), MenuType.Meter_UnitInstallChangeReqestManagementByBatchRegister);
+                                            var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리_교체목록일괄등록 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리_교체목록일괄등록);
                                             MessagingService.SendMessage(msg);
                                         }
                                         else
@@ -1586,7 +1586,7 @@ namespace NorveVio
                     LogUtil.AddLog($"업로드 이력조회: obj={obj}");
 
                     var queryParamVM = new InstallChangeManagementByBatchUploadQueryParameterDtoViewModel(null);
-                    await Overlay.RequestMenu(MenuType.Meter_UnitInstallChangeReqestManagementByBatchRegisteredResult, null, false, null, default, queryParamVM);
+                    await Overlay.RequestMenu(MenuType.계량기_설치변경요청관리_교체목록일괄등록_업로드이력, null, false, null, default, queryParamVM);
                 }
             }
             catch (Exception ex)
@@ -1606,7 +1606,7 @@ namespace NorveVio
         public override void OnManualView(object? obj)
         {
             base.OnManualView(obj);
-            _ = Overlay.RequestMenu(MenuType.ManulaView, null, false, null, default, ManualLinkUrl);
+            _ = Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, default, ManualLinkUrl);
         }
         #endregion
 
@@ -1676,7 +1676,7 @@ namespace NorveVio
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
-                if (message != null && message.TargetList.Contains(MenuType.Meter_UnitInstallChangeReqestManagementByBatchRegister))
+                if (message != null && message.TargetList.Contains(MenuType.계량기_설치변경요청관리_교체목록일괄등록))
                 {
                     await ReLoadAsync(caller: "InitMessaging");
                 }

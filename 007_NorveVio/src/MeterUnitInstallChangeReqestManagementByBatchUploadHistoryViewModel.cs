@@ -446,7 +446,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // Opens the detail menu at this screen's manual link.
-            this.Overlay.RequestMenu(MenuType.Detail, null, false, null, customLink: this.ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, customLink: this.ManualLinkUrl);
         }
 
         #region ExportExcel
@@ -505,7 +505,7 @@ namespace NorveVio
                                     // Rows in the current-page export are mapped with the
                                     // MeterUnitInstallChangeReqestManagementByBatchUploadHistorySearch
                                     // column layout.
-                                    ExcelConvertManager.FixColumnAdd(MenuType.MeterUnitInstallChangeReqestManagementByBatchUploadHistorySearch, new_row, item);
+                                    ExcelConvertManager.FixColumnAdd(MenuType.계량기_설치변경요청관리_교체목록일괄등록_업로드이력, new_row, item);
                                     dics.Add(new_row);
                                 }
                             });
@@ -572,7 +572,7 @@ namespace NorveVio
                                                 // Rows in the full export are mapped with the
                                                 // MeterUnitInstallChangeReqestManagementByBatchUpload
                                                 // column layout.
-                                                ExcelConvertManager.FixColumnAdd(MenuType.MeterUnitInstallChangeReqestManagementByBatchUpload, new_row, item);
+                                                ExcelConvertManager.FixColumnAdd(MenuType.계량기_설치변경요청관리_교체목록일괄등록_업로드이력, new_row, item);
                                                 dics.Add(new_row);
                                             }
                                         });
@@ -816,7 +816,7 @@ namespace NorveVio
                 if (payload != null)
                 {
                     // Opens the modify menu with the selected items as its parameter.
-                    await this.Overlay.RequestMenu(MenuType.Modify, param: payload);
+                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, param: payload);
                 }
                 else
                     this.Overlay.ToastAsync($"{Res.common_NoSelectedItems}");
@@ -881,7 +881,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}");
                 // ◎ 이 화면을 대상으로 한 메시지만 수신.
                 if (message != null
-                    && message.TargetList.Contains(MenuType.MeterUnitInstallChangeReqestManagementByBatchUploadHistorySearch))
+                    && message.TargetList.Contains(MenuType.계량기_설치변경요청관리_교체목록일괄등록_업로드이력))
                 {
                     // Reload
                     await ReLoadAsync(null);
@@ -895,7 +895,7 @@ namespace NorveVio
                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}");
                // ◎ 대상- 공용 조회조건 VM의 경우 : 이 화면을 대상으로 한 메시지만 수신.
                if (message != null
-                   && message.TargetMenus.Contains(MenuType.MeterUnitInstallChangeReqestManagementByBatchUploadHistorySearch))
+                   && message.TargetMenus.Contains(MenuType.계량기_설치변경요청관리_교체목록일괄등록_업로드이력))
                {
                    var items = message.Items;
                }

@@ -31,7 +31,6 @@ using NorveVio.Localization;
 
 using CommunityToolkit.Mvvm.Input;
 
-using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Map;
 
 using static LanvoRix.Util;
@@ -844,7 +843,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
     public override void OnManualView(object obj)
     {
         base.OnManualView(obj);
-        Overlay?.RequestMenu(MenuType.Manual_계량기자산, null, false, null, MenuType.None, ManualLinkUrl);
+        Overlay?.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
     }
 
     #region Command
@@ -968,7 +967,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                         foreach (var row in InstallChangeRequestListVM.Items.Select(c => c.Payload))
                         {
                             var dic = new Dictionary<string, string>();
-                            ExcelConvertManager.FixColumnAdd(MenuType.계량기_설치변경요청관리, dic, row!);
+                            ExcelConvertManager.FixColumnAdd(MenuType.계량기_설치변경요청관리_설치취소, dic, row!);
                             if (ColumnSelectorVM is not null)
                             {
                                 // For each checked column, the first entry and then the last entry
@@ -1044,7 +1043,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                                     foreach (var row in installChangeList)
                                     {
                                         var dic = new Dictionary<string, string>();
-                                        ExcelConvertManager.FixColumnAdd(MenuType.계량기_설치변경요청관리, dic, row!);
+                                        ExcelConvertManager.FixColumnAdd(MenuType.계량기_설치변경요청관리_설치취소, dic, row!);
                                         if (ColumnSelectorVM is not null)
                                         {
                                             dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(
@@ -1134,7 +1133,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
             if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> items)
             {
                 // Memo registration passes the given items straight to the memo menu.
-                await Overlay!.RequestMenu(MenuType.계량기_메모등록, null, false, null, MenuType.None, items);
+                await Overlay!.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, items);
             }
             else
             {
@@ -1286,7 +1285,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                             // The reload is broadcast through messaging rather than called
                             // directly. Any open view registered for this menu, including this one
                             // through InitMessaging, then refreshes.
-                            var dt = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리);
+                            var dt = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리_설치취소 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리_설치취소);
                             MessagingService.SendMessage(dt);
                         }
                         else
@@ -1371,7 +1370,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                             var failList = queryResult.ResultData.FailList;
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Sql, LogSrcType.File, true);
 
-                            var dt = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리);
+                            var dt = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리_설치취소 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리_설치취소);
                             MessagingService.SendMessage(dt);
                         }
                         else
@@ -1449,7 +1448,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                     };
                     // The true argument is expected to make this await last until the reason
                     // dialog closes, so that IsOk and Contents can be read afterwards.
-                    await Overlay!.RequestMenu(MenuType.계량기자산_거절사유입력, registerRejectReason, true, null, MenuType.None, null);
+                    await Overlay!.RequestMenu(MenuType.설치관리_설치변경요청관리_거절사유등록, registerRejectReason, true, null, MenuType.NONE, null);
 
                     if (registerRejectReason is not null)
                     {
@@ -1479,7 +1478,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                                     var failList = queryResult.ResultData.FailList;
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Sql, LogSrcType.File, true);
 
-                                    var dt = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리);
+                                    var dt = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리_설치취소 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리_설치취소);
                                     MessagingService.SendMessage(dt);
                                 }
                                 else
@@ -1634,7 +1633,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
             if (message is not null)
             {
-                if (message.TargetList.Contains(MenuType.계량기_설치변경요청관리))
+                if (message.TargetList.Contains(MenuType.계량기_설치변경요청관리_설치취소))
                 {
                     await ReLoadAsync(null, nameof(InitMessaging));
                 }

@@ -2,11 +2,9 @@
 using AutoUpdaterDotNET;
 using LanvoRix;
 using FensaTia;
-using FensaTia.Objects;
 using EldaVio;
 using ObvoTo;
 using DorleZo;
-using FenteTro.ObjectHelper;
 using NorveVio.Localization;
 using CommunityToolkit.Mvvm.Input;
 using System;
@@ -573,7 +571,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
   public override void OnManualView(object obj)
   {
     base.OnManualView(obj);
-    _ = this.Overlay.RequestMenu(MenuType.MN000009, null, false, null, default(MenuType), this.ManualLinkUrl);
+    _ = this.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, default(MenuType), this.ManualLinkUrl);
   }
 
   private bool CanSelectColumn(object obj) => true;
@@ -677,7 +675,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
               foreach (HistoryByMeterUnitInstallMaintenanceDtoViewModel row in this.InstallChangeRequestListVM.Items.Select<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>, HistoryByMeterUnitInstallMaintenanceDtoViewModel>((Func<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>, HistoryByMeterUnitInstallMaintenanceDtoViewModel>) (c => c.Payload)))
               {
                 Dictionary<string, string> dic = new Dictionary<string, string>();
-                ExcelConvertManager.FixColumnAdd(MenuType.MN000234, dic, row);
+                ExcelConvertManager.FixColumnAdd(MenuType.계량기_설치변경요청관리_설치이전, dic, row);
                 if (this.ColumnSelectorVM != null)
                 {
                   // For each checked column there are two passes. The first takes the first
@@ -731,7 +729,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
                     foreach (HistoryByMeterUnitInstallMaintenanceDtoViewModel row in items)
                     {
                       Dictionary<string, string> dic = new Dictionary<string, string>();
-                      ExcelConvertManager.FixColumnAdd(MenuType.MN000234, dic, row);
+                      ExcelConvertManager.FixColumnAdd(MenuType.계량기_설치변경요청관리_설치이전, dic, row);
                       if (this.ColumnSelectorVM != null)
                       {
                         dic.AddRange<KeyValuePair<string, string>>(((IEnumerable<SelectableItemViewModel<DataColumnItem>>) this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems).Select<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>((Func<SelectableItemViewModel<DataColumnItem>, KeyValuePair<string, string>>) (i => ExcelConvertManager.CheckColumnByHistoryDic(i.Payload, row, new MenuType?()).FirstOrDefault<KeyValuePair<string, string>>())));
@@ -791,7 +789,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         return;
       LogUtil.AddLog($"메모등록: obj={obj}", LogType.Info);
       if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> maintList)
-        await this.Overlay.RequestMenu(MenuType.MN000128, null, false, null, default(MenuType), maintList);
+        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, default(MenuType), maintList);
       else
         (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Warn);
     }
@@ -897,8 +895,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
               // InitMessaging reacts to MN000234 and reloads itself.
               this.MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>()
               {
-                MenuType.MN000234
-              }.Distinct<MenuType>().ToList<MenuType>(), MenuType.MN000234));
+                MenuType.계량기_설치변경요청관리_설치이전
+              }.Distinct<MenuType>().ToList<MenuType>(), MenuType.계량기_설치변경요청관리_설치이전));
             }
             else
             {
@@ -967,8 +965,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
                 LogUtil.AddLog($"successList={successList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()} / failList={failList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()}", LogType.Info);
                 this.MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>()
                 {
-                  MenuType.MN000234
-                }.Distinct<MenuType>().ToList<MenuType>(), MenuType.MN000234));
+                  MenuType.계량기_설치변경요청관리_설치이전
+                }.Distinct<MenuType>().ToList<MenuType>(), MenuType.계량기_설치변경요청관리_설치이전));
               }
               else
               {
@@ -1024,7 +1022,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
             vm.OkContents = FensaTia.Localization.Res.common_Save ?? "";
             // The reason dialog is shown as modal (true) and awaited. Only an OK result proceeds,
             // and the view model is disposed on both paths.
-            await this.Overlay.RequestMenu(MenuType.MN000238, (ViewModelBase) vm, true);
+            await this.Overlay.RequestMenu(MenuType.계량기_설치변경요청관리_거절사유등록, (ViewModelBase) vm, true);
             if (vm != null)
             {
               if (vm.IsOk)
@@ -1047,8 +1045,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
                     LogUtil.AddLog($"successList={successList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()} / failList={failList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()}", LogType.Info);
                     this.MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>()
                     {
-                      MenuType.MN000234
-                    }.Distinct<MenuType>().ToList<MenuType>(), MenuType.MN000234));
+                      MenuType.계량기_설치변경요청관리_설치이전
+                    }.Distinct<MenuType>().ToList<MenuType>(), MenuType.계량기_설치변경요청관리_설치이전));
                   }
                   else
                   {
@@ -1160,7 +1158,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.Info);
       // Reload only for messages targeting MN000234, which is the same menu this screen broadcasts
       // after request, approve and reject.
-      if (message != null && message.TargetList.Contains<MenuType>(MenuType.MN000234))
+      if (message != null && message.TargetList.Contains<MenuType>(MenuType.계량기_설치변경요청관리_설치이전))
       {
         await this.ReLoadAsync((object) null);
       }

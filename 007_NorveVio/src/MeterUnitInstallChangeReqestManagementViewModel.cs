@@ -153,19 +153,19 @@ public class MeterUnitInstallChangeReqestManagementViewModel : BaseOverallViewMo
 
 				switch(_selectedMenuType)
 				{
-					case MenuType.SmartPurchaseBatchRegisterMenuItem:
+					case MenuType.계량기_설치변경요청관리_설치이전:
 						// The child view models are null after Dispose, and then no load is
 						// started.
 						if(InstallTranferVM==null) break;
 						QueryParameter.TaskType = MeterTaskType.AfterInstallTransfer;
 						InstallTranferVM.LoadAsync(QueryParameter, nameof(SelectedMenuType));
 						break;
-					case MenuType.SmartPurchaseInstallBatchRegisterMenuItem:
+					case MenuType.계량기_설치변경요청관리_설치취소:
 						if(InstallCancelVM==null) break;
 						QueryParameter.TaskType = MeterTaskType.AfterInstallCancel;
 						InstallCancelVM.LoadAsync(QueryParameter, nameof(SelectedMenuType));
 						break;
-					case MenuType.SmartPurchaseVendorBatchRegisterMenuItem:
+					case MenuType.계량기_설치변경요청관리_교체목록일괄등록:
 						if(BatchRegisterVM==null) break;
 						QueryParameter.TaskType = MeterTaskType.NewMeter;
 						BatchRegisterVM.LoadAsync(QueryParameter, nameof(SelectedMenuType));
@@ -231,7 +231,7 @@ public class MeterUnitInstallChangeReqestManagementViewModel : BaseOverallViewMo
 	public override void OnManualView(object obj)
 	{
 		base.OnManualView(obj);
-		Overlay.RequestMenu(MenuType.FrmManualMiniView, manualUrl: ManualLinkUrl);
+		Overlay.RequestMenu(MenuType.MANUAL_WEB, manualUrl: ManualLinkUrl);
     }
 
     async void OnSelectionChanged(object obj)

@@ -1,6 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.Extensions;
 using FensaTia.Localization;
 using EldaVio;
 using PellaRen;
@@ -291,7 +290,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            this.Overlay.RequestMenu(MenuType.setting_reference_manual, null, false, null, default, ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, default, ManualLinkUrl);
         }
 
         /// <summary>
@@ -949,7 +948,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"GoodCount={goodCount} / BadCount={badCount}");
 
-                var requestMessage = new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.meter_project_information_register, [CommonBaseDataType.ALL]);
+                var requestMessage = new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.계량기사업등록관리, [CommonBaseDataType.ALL]);
                 // Other screens are told to reload their base data only when the save call itself
                 // succeeded. This happens even if some rows were counted as failed.
                 MessagingService.SendMessage(requestMessage);
@@ -975,7 +974,7 @@ namespace NorveVio
 
             // After a successful save, the spot management and meter distribution screens are
             // asked to reload.
-            DataReloadRequestMessageWithTarget<MenuType> reLoadMessage = new DataReloadRequestMessageWithTarget<MenuType>([MenuType.meter_project_mgmt_spot_management, MenuType.meter_project_mgmt_meter_distribution]);
+            DataReloadRequestMessageWithTarget<MenuType> reLoadMessage = new DataReloadRequestMessageWithTarget<MenuType>([MenuType.계량기사업등록관리_상세보기, MenuType.계량기종합정보]);
             MessagingService.SendMessage(reLoadMessage);
         }
 

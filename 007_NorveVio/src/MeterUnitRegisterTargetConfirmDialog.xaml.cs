@@ -1,7 +1,3 @@
-using QuarelixModComm;
-using QuarelixModCommSmartMetering;
-using QuarelixModCommunity;
-using QuarelixModDoc;
 using DorleZo;
 using System.ComponentModel;
 using System.Windows;

@@ -217,7 +217,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.External_Url, null, false, null, MenuType.None, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
         #endregion Command
         #region Load

@@ -342,7 +342,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                         foreach (var rawData in SuyonggaTotalInfoListVM.Items.Select(c => c.Payload))
                         {
                             Dictionary<string, string> DictionaryFixColumn = new Dictionary<string, string>();
-                            ExcelConvertManager.FixColumnAdd(MenuType.MeterUnitResistInOutManagement, DictionaryFixColumn, rawData);
+                            ExcelConvertManager.FixColumnAdd(MenuType.계량기등록반출관리, DictionaryFixColumn, rawData);
                             dics.Add(DictionaryFixColumn);
                         }
                     });
@@ -411,7 +411,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                                     {
 
                                         Dictionary<string, string> DictionaryFixColumn = new Dictionary<string, string>();
-                                        ExcelConvertManager.FixColumnAdd(MenuType.MeterUnitResistInOutManagement, DictionaryFixColumn, rawData);
+                                        ExcelConvertManager.FixColumnAdd(MenuType.계량기등록반출관리, DictionaryFixColumn, rawData);
                                         dics.Add(DictionaryFixColumn);
                                     }
                                 });
@@ -627,7 +627,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
         base.OnManualView(obj);
         // After the base behaviour, the manual is opened as a separate menu with ManualLinkUrl as
         // its parameter.
-        Overlay.RequestMenu(LanvoRix.MenuType.QuestionCenter, superMenuType: LanvoRix.MenuType.Empty, parameter: ManualLinkUrl);
+        Overlay.RequestMenu(LanvoRix.MenuType.MANUAL_WEB, superMenuType: LanvoRix.MenuType.NONE, parameter: ManualLinkUrl);
     }
 
 
@@ -637,7 +637,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
     {
 
         WhoAmI = "계량기 등록반출관리 VM";
-        TitleText = MenuType.MeterUnitResistInOutManagement.GetDisplayAttributeInfo();
+        TitleText = MenuType.계량기등록반출관리.GetDisplayAttributeInfo();
         MainVM = ViewModelMain.Instance;
         UserInfo = MainVM.AppConfig.UserInfo;
         QueryParameterVM = new MeterUnitResistInOutManagementQueryParameterDtoViewModel(null)
@@ -948,7 +948,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                     else
                     {
                         // 조회 메뉴 리로드
-                        MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.MeterUnitResistInOutManagement }));
+                        MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기등록반출관리 }));
                     }
 
                     progress?.Report(common_End);

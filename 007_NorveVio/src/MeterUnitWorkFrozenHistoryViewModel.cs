@@ -788,7 +788,7 @@ namespace NorveVio
 							// On success, this screen and the favorite-customer screen are asked
 							// to reload. The per-item fail list is counted in the log but is not
 							// shown to the user.
-							MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.계량기작업동파이력, MenuType.관심수용가 }));
+							MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.계량기작업동파이력, MenuType.관심그룹 }));
 						}
 						else
 						{
@@ -815,7 +815,7 @@ namespace NorveVio
 
 					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
 
-					MainVM.RequestMenu(MenuType.관심그룹설정, null, false, null, MenuType.계량기작업동파이력, bookmarkTargetItems);
+					MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.계량기작업동파이력, bookmarkTargetItems);
 				}
 			}
 			catch (Exception ex)
@@ -953,7 +953,7 @@ namespace NorveVio
 						var _bizItems = new List<SuyonggaTotalInfoDtoViewModel>() { bizItem };
 						AfterServiceItemDetailViewQueryParameterDtoViewModel param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null)
 						{ TargetSuyonggaInfoList = _bizItems, TargetSuyonggaInfo = bizItem, MaintenanceKey = key };
-						await this.Overlay.RequestMenu(MenuType.AS지원항목상세, null, false, null, default, param);
+						await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, null, false, null, default, param);
 					}
 					else
 					{
@@ -963,7 +963,7 @@ namespace NorveVio
 							MaintenanceKey = key,
 							MngType = temp
 						};
-						await this.Overlay.RequestMenu(MenuType.시스템검침관리상세, null, false, null, default, param);
+						await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, null, false, null, default, param);
 					}
 				}
 				else
@@ -1181,7 +1181,7 @@ namespace NorveVio
 					var _bizItems = new List<SuyonggaTotalInfoDtoViewModel>() { bizItem };
 					AfterServiceItemDetailViewQueryParameterDtoViewModel param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null)
 					{ TargetSuyonggaInfoList = _bizItems, TargetSuyonggaInfo = bizItem, MaintenanceKey = key };
-					await this.Overlay.RequestMenu(MenuType.AS지원항목상세, null, false, null, default, param);
+					await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, null, false, null, default, param);
 				}
 				else
 				{
@@ -1191,7 +1191,7 @@ namespace NorveVio
 						MaintenanceKey = key,
 						MngType = temp
 					};
-					await this.Overlay.RequestMenu(MenuType.시스템검침관리상세, null, false, null, default, param);
+					await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, null, false, null, default, param);
 				}
 			}
 			else

@@ -1,11 +1,8 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using LanvoRix;
-using LanvoRix.Proto;
 using FensaTia;
-using FensaTia.Map;
 using EldaVio;
-using EldaVio.Portal;
 using DorleZo;
 using System;
 using System.Collections;

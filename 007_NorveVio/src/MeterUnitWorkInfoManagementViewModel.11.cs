@@ -7,7 +7,6 @@ using PellaRen;
 using ObvoTo;
 using AlraVio;
 using DorleZo;
-using DorleZo.Localization;
 using FenteTro;
 using CommunityToolkit.Mvvm.Input;
 using Google.Protobuf.WellKnownTypes;

@@ -3,7 +3,6 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
-using FensaTia.Model.Map;
 using DorleZo;
 using BelraRia;
 using System;
@@ -14,7 +13,6 @@ using System.Threading.Tasks;
 using ObvoTo;
 using FenteTro;
 using PellaRen;
-using FensaTia.Model.SmartMetering;
 using MelvaNex;
 
 namespace NorveVio

@@ -6,11 +6,8 @@ using System.Windows;
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using FensaTia.Models.Base;
-using FensaTia.Services.Executor;
 using EldaVio;
 using DorleZo;
-using NorveVio.Implementations.Managers;
 using NorveVio.ViewModels.화면구분._031.사용자검색;
 using NorveVio.Views;
 using CommunityToolkit.Mvvm.Input;
@@ -563,8 +560,8 @@ namespace NorveVio
                                 // dialog closes whether or not the re-filing succeeded.
                                 DataReloadRequestMessageWithTarget<MenuType> dto =
                                     new DataReloadRequestMessageWithTarget<MenuType>(
-                                        [MenuType.계량기수사팀작업정보]
-                                            .Distinct().ToList(), MenuType.계량기수사팀작업정보결과확인);
+                                        [MenuType.계량기작업결과이력]
+                                            .Distinct().ToList(), MenuType.계량기_작업정보);
                                 MessagingService.SendMessage(dto);
 
                                 OnCloseRequested();

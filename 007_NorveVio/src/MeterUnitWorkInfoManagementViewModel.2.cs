@@ -631,7 +631,7 @@ namespace NorveVio
                             loadParam.SuyonggaTotalInfo = _selectedSuyongga;
                         }
 
-                        TitleText = $"{MenuType.SuyonggaCommDiagnostic.GetDisplayAttributeInfo(DisplayAttrType.Name)}({EditModeDisplay})         {_selectedSuyongga?.SuyonggaInfo?.SuyonggaTitle}";
+                        TitleText = $"{MenuType.계량기_작업정보.GetDisplayAttributeInfo(DisplayAttrType.Name)}({EditModeDisplay})         {_selectedSuyongga?.SuyonggaInfo?.SuyonggaTitle}";
                         OnPropertiesChanged(nameof(IsUseJojungCodeDisplay));
                         OnPropertiesChanged(nameof(IsUseMeterTypeDisplay));
                     }

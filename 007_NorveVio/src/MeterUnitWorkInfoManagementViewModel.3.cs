@@ -5,18 +5,12 @@ using System.Linq;
 using LanvoRix;
 
 using FensaTia;
-using FensaTia.Communication.Portal;
 
 using EldaVio;
-using EldaVio.Modbus.Common;
-using EldaVio.Modbus.HEXANET;
-using EldaVio.Portal.Common;
-using EldaVio.SmartMetering.Common;
 
 using JalbeNex;
 
 using DorleZo;
-using DorleZo.Popup;
 
 using FenteTro;
 

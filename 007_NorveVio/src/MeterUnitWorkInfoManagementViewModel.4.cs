@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Linq;
 using FensaTia;
 using DorleZo;
-using DorleZo.DataTemplateSelectors;
 using LanvoRix;
 
 namespace NorveVio

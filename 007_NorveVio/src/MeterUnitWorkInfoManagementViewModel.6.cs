@@ -6,7 +6,6 @@ using LanvoRix;
 
 using FensaTia;
 using FensaTia.Localization;
-using FensaTiaPortal;
 
 using AlraVio;
 
@@ -14,10 +13,6 @@ using DorleZo;
 
 using FenteTro;
 
-using NorveVio.ViewModels;
-using NorveVio.Views.Dialog;
-using NorveVio.Views.Dialog.AttatchedFilesView;
-using NorveVio.Views.Dialog.MeterUnitWorkInfoManagementExtensions;
 
 namespace NorveVio
 {
@@ -328,7 +323,7 @@ namespace NorveVio
                         }
 
                         // Awaited so the view model is disposed only after the dialog has closed.
-                        await Overlay.RequestMenu(MenuType.AttatchedFilesDialog, attatchedFilesVM, false, null, MenuType.None, selectedFileItem, nameof(OnShowAttatchedFiles));
+                        await Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, false, null, MenuType.NONE, selectedFileItem, nameof(OnShowAttatchedFiles));
 
                         attatchedFilesVM?.Dispose();
                         attatchedFilesVM = null;
@@ -442,7 +437,7 @@ namespace NorveVio
                             return;
                         }
 
-                        await Overlay.RequestMenu(MenuType.AttatchedFilesDialog, attatchedFilesVM, false, null, MenuType.None, selectedFileItem, nameof(OnShowAttatchedFilesByMeterUnit));
+                        await Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, false, null, MenuType.NONE, selectedFileItem, nameof(OnShowAttatchedFilesByMeterUnit));
 
                         // Disposed after the awaited dialog returns, so it is not released while
                         // still shown.
@@ -499,13 +494,13 @@ namespace NorveVio
                     // one falls back to the terminal company name.
                     if (!string.IsNullOrWhiteSpace(wiringTypeDescrOrResetWayDescr))
                     {
-                        await Overlay.RequestMenu(MenuType.PhotoExampleByWiringAndResetDialog, null, false, null, MenuType.None, wiringTypeDescrOrResetWayDescr, nameof(OnShowPhotoExampleByWiringAndReset));
+                        await Overlay.RequestMenu(MenuType.결선_리셋_방법예시, null, false, null, MenuType.NONE, wiringTypeDescrOrResetWayDescr, nameof(OnShowPhotoExampleByWiringAndReset));
                     }
                     else
                     {
                         if (!string.IsNullOrWhiteSpace(companyName))
                         {
-                            await Overlay.RequestMenu(MenuType.PhotoExampleByWiringAndResetDialog, null, false, null, MenuType.None, companyName, nameof(OnShowPhotoExampleByWiringAndReset));
+                            await Overlay.RequestMenu(MenuType.결선_리셋_방법예시, null, false, null, MenuType.NONE, companyName, nameof(OnShowPhotoExampleByWiringAndReset));
                         }
                         else
                         {
@@ -519,7 +514,7 @@ namespace NorveVio
                 {
                     if (!string.IsNullOrWhiteSpace(companyName))
                     {
-                        await Overlay.RequestMenu(MenuType.PhotoExampleByWiringAndResetDialog, null, false, null, MenuType.None, companyName, nameof(OnShowPhotoExampleByWiringAndReset));
+                        await Overlay.RequestMenu(MenuType.결선_리셋_방법예시, null, false, null, MenuType.NONE, companyName, nameof(OnShowPhotoExampleByWiringAndReset));
                     }
                     else
                     {
@@ -692,7 +687,7 @@ namespace NorveVio
         public override void OnManualView(object? obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.OpenManualLink, null, false, null, MenuType.None, ManualLinkUrl, nameof(OnManualView));
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl, nameof(OnManualView));
         }
     }
 }

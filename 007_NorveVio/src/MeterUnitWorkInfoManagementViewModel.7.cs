@@ -2,7 +2,6 @@ using LanvoRix;
 using FensaTia;
 using DorleZo;
 using FensaTia.Localization;
-using FensaTia.PUSH.Dto;
 using PellaRen;
 using static LanvoRix.UtilExtensions;
 
@@ -127,7 +126,7 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
             // The selected item is captured once so the menu receives the same object that passed
             // the check above.
             var suyongga = SelectedSuyongga;
-            await this.Overlay.RequestMenu(MenuType.물리원천데이터분석, paramSelectedItem: suyongga);
+            await this.Overlay.RequestMenu(MenuType.통신원본분석, paramSelectedItem: suyongga);
         }
         catch (Exception e)
         {
@@ -150,7 +149,7 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
 
             // Opens the same analysis menu without a selected item, so no remote unit check is
             // made here.
-            await this.Overlay.RequestMenu(MenuType.물리원천데이터분석);
+            await this.Overlay.RequestMenu(MenuType.통신원본분석);
         }
         catch (Exception e)
         {
@@ -186,7 +185,7 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
             var class_type = IsWorkReasonClose == true
                 ? MngTypeResult.Reset
                 : MngTypeResult.EtcByHead;
-            await this.Overlay.RequestMenu(MenuType.검침정보사진, paramSelectedItem: class_type);
+            await this.Overlay.RequestMenu(MenuType.유지관리_작업사진촬영예시, paramSelectedItem: class_type);
         }
         catch (Exception e)
         {
@@ -261,7 +260,7 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
 
                 // The viewer is disposed only after RequestMenu completes; an exception before
                 // that point goes to the catch below and skips the Dispose call.
-                await this.Overlay.RequestMenu(MenuType.화면이미지보기, attachedFilesVM, paramSelectedItem: selectedFileItem);
+                await this.Overlay.RequestMenu(MenuType.IMAGE_VIEW, attachedFilesVM, paramSelectedItem: selectedFileItem);
 
                 attachedFilesVM?.Dispose();
                 attachedFilesVM = null;

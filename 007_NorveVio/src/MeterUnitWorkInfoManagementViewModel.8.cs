@@ -660,7 +660,7 @@ namespace NorveVio
                         #endregion AS재접수 요청 등록
 
                         //데이터 리로드 요청
-                        var param = new DataReloadRequestMessageWithTarget<MenuType>([MenuType.AS_REQUEST_LIST_CHECK_OS200300].Distinct().ToList(), MenuType.AS_PROCESS_REQUEST);
+                        var param = new DataReloadRequestMessageWithTarget<MenuType>([MenuType.유지관리종합정보_AS요청게시판].Distinct().ToList(), MenuType.계량기_작업정보);
                         MessagingService.SendMessage(param);
 
                         OnCloseRequested();

@@ -8,21 +8,16 @@ using System.Windows.Threading;
 using LanvoRix;
 using BelraRia;
 using FensaTia;
-using FensaTia.Data;
-using FensaTia.Model;
 using FensaTia.Localization;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
 using ObvoTo;
 using DorleZo;
-using FenteTro.Data;
-using FenteTro.Model;
 using JalbeNex;
 using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
-using LanvoRix.Data;
 using AlraVio;
 
 namespace NorveVio
@@ -221,7 +216,7 @@ namespace NorveVio
                 // A null message is skipped here. The log line above already reads message.Sender
                 // before this check.
                 if (
-                    (message != null && message.TargetList.Contains(MenuType.suy_management))
+                    (message != null && message.TargetList.Contains(MenuType.계량기_작업정보))
                     )
                 {
                     this._selectedSuyongga = null;

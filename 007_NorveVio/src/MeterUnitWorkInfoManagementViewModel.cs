@@ -1094,7 +1094,7 @@ namespace NorveVio
             MainVM = ViewModelMain.Instance;
             CustomerSite = MainVM.CustomerSite;
             UserInfo = MainVM.AppConfig.UserInfo;
-            TitleText = MenuType.MeterUnitWorkInfoManagement.GetDisplayAttributeInfo(DisplayAttrType.Name);
+            TitleText = MenuType.계량기_작업정보.GetDisplayAttributeInfo(DisplayAttrType.Name);
 
             // The global setting overrides the default validity period only when present and a
             // whole number; a missing or non-numeric value leaves DefectExpirationYear unchanged.

@@ -1,5 +1,3 @@
-using QuarelixModComm;
-using QuarelixModCommunity;
 using DorleZo;
 using System.Windows;
 using System.Windows.Controls;

@@ -59,7 +59,7 @@ namespace NorveVio
             this.MeterUnitWorkManTargetManagementVM = new MeterUnitWorkManTargetManagementViewModel(this);
             // Setting the menu here triggers the switch in the setter, since the field starts at
             // its default value.
-            this.SelectedMenuType = MenuType.원격단말기_작업자간대상관리;
+            this.SelectedMenuType = MenuType.계량기작업자간대상관리_작업자간대상관리;
         }
 
         public ViewModelMain MainVM { get; init; }
@@ -133,10 +133,10 @@ namespace NorveVio
                 {
                     switch (this._selectedMenuType)
                     {
-                        case MenuType.원격단말기_작업자간대상관리:
+                        case MenuType.계량기작업자간대상관리_작업자간대상관리:
                             _ = this.MeterUnitWorkManTargetManagementVM;
                             break;
-                        case MenuType.원격단말기_작업자간대상갱신:
+                        case MenuType.계량기작업자간대상관리_작업자대상초기화:
                             _ = this.MeterUnitWorkManTargetRefreshVM;
                             break;
                         default:

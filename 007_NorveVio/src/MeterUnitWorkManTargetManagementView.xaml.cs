@@ -1,6 +1,3 @@
-using QuarelixModComm;
-using QuarelixModCommunity;
-using QuarelixModDoc;
 using DorleZo;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,6 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.APIs;
 using FensaTia.Localization;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
@@ -164,7 +163,7 @@ namespace NorveVio {
                                 DialogManager.DisplayMessage(Overlay, $"정상적으로 적용되었습니다.");
                                 // Asks only the 작업자계량기관리 menu to reload, so other open screens
                                 // keep their current counts until they reload themselves.
-                                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.작업자계량기관리 }));
+                                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기작업자별작업현황조회 }));
                                 //기준, 변경 양쪽 작업자의 회사설치계량기 현황정보 다시 불러옴.
                                 
                                 _ = Task.Run(async () => {

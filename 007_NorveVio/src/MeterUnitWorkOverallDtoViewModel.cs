@@ -207,7 +207,7 @@ namespace NorveVio
                             var dic = new Dictionary<string, string>();
                             // The column layout comes from the MeterMaintenanceInfoLink menu type,
                             // so the export columns follow that menu's settings.
-                            ExcelConvertManager.FixColumnAdd(MenuType.MeterMaintenanceInfoLink, dic, item);
+                            ExcelConvertManager.FixColumnAdd(MenuType.계량기종합정보, dic, item);
                             dics.Add(dic);
                         }
                     });
@@ -259,7 +259,7 @@ namespace NorveVio
 
                 // The previous menu type is passed so the registration screen knows it was opened
                 // from this overview.
-                await MainVM.RequestMenu(MenuType.ProjectInfoNew, null, true, preMenuType: MenuType.MeterMaintenanceInfoLink);
+                await MainVM.RequestMenu(MenuType.계량기사업등록관리, null, true, preMenuType: MenuType.계량기종합정보);
             }
             catch (Exception ex)
             {
@@ -291,7 +291,7 @@ namespace NorveVio
                 // The project id alone is passed as the menu parameter of the detail screen.
                 if (obj is ProjectInfoByMeterUnitDtoViewModel s)
                 {
-                    await MainVM.RequestMenu(MenuType.ProjectInfoDetail, preMenuParam: s.ProjectId);
+                    await MainVM.RequestMenu(MenuType.계량기사업등록관리_상세보기, preMenuParam: s.ProjectId);
                 }
                 
             }

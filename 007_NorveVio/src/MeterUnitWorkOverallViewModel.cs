@@ -151,14 +151,14 @@ namespace NorveVio
             base.InitMessaging(caller);
             MessagingService = MessagingManager.Instance;
             // Any screen can ask for a refresh by sending this message with
-            // MenuType.MeterUnitWorkOverallViewModel in its target list; messages that do not name
+            // MenuType.계량기종합정보 in its target list; messages that do not name
             // this screen are ignored.
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                 if (message is not null)
                 {
-                    if (message.TargetList.Contains(MenuType.MeterUnitWorkOverallViewModel))
+                    if (message.TargetList.Contains(MenuType.계량기종합정보))
                     {
                         await this.QueryAsync(loadParam: null, caller: "InitMessaging");
                     }

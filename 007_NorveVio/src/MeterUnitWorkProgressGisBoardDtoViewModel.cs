@@ -9,7 +9,6 @@ using FensaTia;
 using PellaRen;
 using AlraVio;
 using DorleZo;
-using DorleZo.Localization.View;
 
 namespace NorveVio;
 

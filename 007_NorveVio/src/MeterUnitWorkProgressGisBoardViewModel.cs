@@ -3,7 +3,6 @@ using FensaTia;
 using FensaTia.Localization;
 using AlraVio;
 using DorleZo;
-using QuarelixModSmartMeteringGrpc.GrpcSvc;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.VisualBasic.Logging;
 using System.Data;
@@ -27,7 +26,7 @@ namespace NorveVio
             WhoAmI = $"계량기 작업진행 GIS상황판 VM";
 
             // 타이틀
-            TitleText = MenuType.MeterUnitWorkProgressGisBoard.GetDisplayAttributeInfo();
+            TitleText = MenuType.계량기작업진행GIS상황판.GetDisplayAttributeInfo();
             MainVM = ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;
 
@@ -63,7 +62,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // 메뉴 유저 메뉴얼 문서
-            Overlay.RequestMenu(MenuType.DocumentForUserManual, parameter: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, parameter: ManualLinkUrl);
         }
         #endregion
 
@@ -199,7 +198,7 @@ namespace NorveVio
                 if (queryfilter != null)
                 {
                     await Overlay.RequestMenu(
-                        MenuType.MeterUnitWorkProgressTrend,
+                        MenuType.계량기작업진행트랜드,
                         parameter: queryfilter);
                 }
             }
@@ -485,7 +484,7 @@ namespace NorveVio
             }
             else
             {
-                await Overlay.RequestMenu(MenuType.MeterUnitWorkProgressGisBoardUnitDetail, parameter: queryfilter);
+                await Overlay.RequestMenu(MenuType.계량기작업자별작업현황조회, parameter: queryfilter);
             }
         }
     }

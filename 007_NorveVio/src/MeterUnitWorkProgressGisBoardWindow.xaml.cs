@@ -4,9 +4,7 @@ using FensaTia;
 using EldaVio;
 using PellaRen;
 using DorleZo;
-using NorveVio.ViewModels;
 using AlraVio;
-using AlraVio.Models;
 
 namespace NorveVio
 {

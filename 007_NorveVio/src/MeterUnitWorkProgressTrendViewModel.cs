@@ -31,7 +31,7 @@ namespace NorveVio
 
             WhoAmI = "계량기 작업진행트랜드 VM";
 
-            TitleText = MenuType.Menu_090_090_201.GetDisplayAttributeInfo(DisplayAttrType.Caption);
+            TitleText = MenuType.계량기작업진행트랜드.GetDisplayAttributeInfo(DisplayAttrType.Caption);
 
             //  ViewModel 설정
             MainVM = ViewModelMain.Instance;
@@ -278,7 +278,7 @@ namespace NorveVio
 
                         // The history screen is opened without isCloseRequest, unlike the board
                         // and inquiry navigations.
-                        await Overlay.RequestMenu(eMenu: MenuType.Menu_090_090_197, loadParam: meterWorkHistoryParam);
+                        await Overlay.RequestMenu(eMenu: MenuType.계량기작업결과이력, loadParam: meterWorkHistoryParam);
                     }
                 }
             }
@@ -303,7 +303,7 @@ namespace NorveVio
                 LogUtil.AddLog($"업무게시판: obj={obj}");
 
                 // This navigation is requested with isCloseRequest set.
-                await Overlay.RequestMenu(eMenu: MenuType.Menu_040_040_040, isCloseRequest: true);
+                await Overlay.RequestMenu(eMenu: MenuType.유지관리종합정보_업무관리게시판, isCloseRequest: true);
             }
             catch (Exception ex)
             {
@@ -326,7 +326,7 @@ namespace NorveVio
                 LogUtil.AddLog($"업무문의 등록: obj={obj}");
 
                 // This navigation is requested with isCloseRequest set, like the work board.
-                await Overlay.RequestMenu(eMenu: MenuType.Menu_045_045_125, isCloseRequest: true);
+                await Overlay.RequestMenu(eMenu: MenuType.업무관리게시판_문의_요청등록, isCloseRequest: true);
             }
             catch (Exception ex)
             {
@@ -345,7 +345,7 @@ namespace NorveVio
 
             // Opens the manual screen with ManualLinkUrl as its load parameter, after the base
             // handling runs.
-            Overlay.RequestMenu(eMenu: MenuType.Menu_900_900_009, loadParam: ManualLinkUrl);
+            Overlay.RequestMenu(eMenu: MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         public override async void InitiaizeVM([CallerMemberName] string caller = "")

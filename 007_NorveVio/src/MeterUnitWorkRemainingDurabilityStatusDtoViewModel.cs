@@ -428,7 +428,7 @@ namespace NorveVio
                             foreach (var i in this.MeterRemainingDurabilityInfoListVM.Items.Select(c => c.Payload))
                             {
                                 var dic = new Dictionary<string, string>();
-                                ExcelConvertManager.FixColumnAdd(MenuType.M_090116_계량기잔여내구연한_현황, dic, i);
+                                ExcelConvertManager.FixColumnAdd(MenuType.계량기종합정보, dic, i);
                                 currentpage.Add(dic);
                             }
                         });
@@ -480,7 +480,7 @@ namespace NorveVio
                                         foreach (var i in result)
                                         {
                                             var dic = new Dictionary<string, string>();
-                                            ExcelConvertManager.FixColumnAdd(MenuType.M_090116_계량기잔여내구연한_현황, dic, i);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.계량기종합정보, dic, i);
                                             dics.Add(dic);
                                         }
                                     });
@@ -604,7 +604,7 @@ namespace NorveVio
                     MeterDurabilityItem = this.MeterDurabilitySelected.Payload
                 };
                 // isParmaterLoad is false, so the passed parameter object is used as given.
-                await this.MainVM.RequestMenu(MenuType.M_090203_수용가등록관리, isParmaterLoad: false, queryParameter: vm);
+                await this.MainVM.RequestMenu(MenuType.계량기작업등록관리, isParmaterLoad: false, queryParameter: vm);
 
             }
             catch (Exception ex)
@@ -636,7 +636,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                 // Reload requests are ignored unless this menu is among the message's targets.
-                if (message != null && message.TargetList.Contains(MenuType.M_090116_계량기잔여내구연한_현황))
+                if (message != null && message.TargetList.Contains(MenuType.계량기종합정보))
                     await this.ReLoadAsync();
             });
         }

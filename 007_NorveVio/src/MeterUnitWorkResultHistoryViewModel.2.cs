@@ -210,12 +210,12 @@ namespace NorveVio
                                     // Each checked column contributes only the first pair returned
                                     // by CheckColumnByDic, in the order of CheckedItems. Without a
                                     // column selector, only the fixed columns below are written.
-                                    dic.AddRange(this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row, MenuType.MeterUnitWorkResultHistory).FirstOrDefault()));
+                                    dic.AddRange(this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row, MenuType.계량기작업결과이력).FirstOrDefault()));
                                 }
 
                                 // Fixed columns are added after the selected ones for every row,
                                 // so each row gets the same set of keys.
-                                ExcelConvertManager.FixColumnAdd(MenuType.MeterUnitWorkResultHistory, dic, row, null, IsUseWorkTypeBySpaceInfo);
+                                ExcelConvertManager.FixColumnAdd(MenuType.계량기작업결과이력, dic, row, null, IsUseWorkTypeBySpaceInfo);
                                 dics.Add(dic);
                             }
                         });
@@ -293,7 +293,7 @@ namespace NorveVio
                                                 dic.AddRange(this.ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                             }
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.MeterUnitWorkResultHistory, dic, row, IsUseWorkTypeBySpaceInfo: IsUseWorkTypeBySpaceInfo);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.계량기작업결과이력, dic, row, IsUseWorkTypeBySpaceInfo: IsUseWorkTypeBySpaceInfo);
                                             dics.Add(dic);
                                         }
                                     });
@@ -436,7 +436,7 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug, LogSrcType.ServerListener);
                     // The combined list is handed to the bookmark menu, with this screen passed as
                     // the outer menu.
-                    MainVM.RequestMenu(MenuType.BookmarkSuyongga, outerMenu: MenuType.MeterUnitWorkResultHistory, newParameter: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, outerMenu: MenuType.계량기작업결과이력, newParameter: bookmarkTargetItems);
                 }
             }
             catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, writeToFile: true); }

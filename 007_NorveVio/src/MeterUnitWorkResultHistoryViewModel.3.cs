@@ -86,7 +86,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
             // TargetIdList stays unset when nothing is checked or no checked item matches the
             // selected filter type, while TargetFilter is still sent, so the history screen gets a
             // filter type with no ids.
-            await Overlay.RequestMenu(MenuType.HistoryMeterUnitFrozenHistory, null, false, null, MenuType.Unknown, frozenHistoryParamVM);
+            await Overlay.RequestMenu(MenuType.계량기작업동파이력, null, false, null, MenuType.NONE, frozenHistoryParamVM);
         }
         catch (Exception ex)
         {
@@ -112,7 +112,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
                 CancelContents             = Res.common_Exit
             };
             SuyonggaSearchVM.IsSearchResultViewEmbedded = true;
-            await Overlay.RequestMenu(MenuType.CommonSmallSuyonggaSearch, SuyonggaSearchVM, true);
+            await Overlay.RequestMenu(MenuType.수용가검색, SuyonggaSearchVM, true);
 
             // IsOk is read after the awaited search closes; a cancelled or exited search falls
             // through to the finally without opening registration.
@@ -152,7 +152,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
                     EditMode            = EditModeType.New,
                     SuyonggaTotalInfo   = targetSuyonggaInfo, // 등록상태
                 };
-                await Overlay.RequestMenu(MenuType.MeterUnitWorkInfoManagement, null, false, null, MenuType.Unknown, meterUnitWorkInfoManagementQueryParameterVM);
+                await Overlay.RequestMenu(MenuType.계량기_작업정보, null, false, null, MenuType.NONE, meterUnitWorkInfoManagementQueryParameterVM);
             }
         }
         catch (Exception ex)
@@ -249,7 +249,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
                         TargetSuyonggaInfo = suyonggaTotalInfo,
                         MaintenanceKey = maintenanceKey
                     };
-                    await Overlay.RequestMenu(MenuType.MeterUnitDetailAfterServiceDetailView, null, false, null, MenuType.Unknown, afterServiceItemDetailViewQueryParameterVM);
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, null, false, null, MenuType.NONE, afterServiceItemDetailViewQueryParameterVM);
                 }
                 else
                 {
@@ -259,7 +259,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
                         MaintenanceKey = maintenanceKey,
                         MngType = mngType
                     };
-                    await Overlay.RequestMenu(MenuType.MeterUnitDetailDetailMaintenanceView, null, false, null, MenuType.Unknown, detailViewMaintenanceBoardItemQueryParameterVM);
+                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, null, false, null, MenuType.NONE, detailViewMaintenanceBoardItemQueryParameterVM);
                 }
             }
             else
@@ -319,7 +319,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
                     StartDate = srcQueryFilterVM.StartDate,
                     EndDate = srcQueryFilterVM.EndDate,
                 };
-                await Overlay.RequestMenu(MenuType.HistoryOverallBySuyonggaOverallBySuyonggaListView, null, false, null, MenuType.Unknown, overallBySuyonggaQueryParameterVM);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, MenuType.NONE, overallBySuyonggaQueryParameterVM);
             }
             else
             {
@@ -343,7 +343,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
     public override void OnManualView(object obj)
     {
         base.OnManualView(obj);
-        Overlay.RequestMenu(MenuType.WebBrowser, null, false, null, MenuType.Unknown, ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
     }
 
     private bool CanWorkResultReflectRequstDataByTaxExport(object obj) => true;

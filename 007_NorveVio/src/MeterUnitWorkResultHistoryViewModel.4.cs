@@ -2,7 +2,6 @@ using LanvoRix;
 using FensaTia.Localization;
 using ObvoTo;
 using DorleZo;
-using DorleZo.Interface;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -428,7 +428,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
                 // 내가 해당하는지 체크
-                if (message != null && message.TargetList.Contains(MenuType.Menu_065_090_작업결과이력_계량기자산관리))
+                if (message != null && message.TargetList.Contains(MenuType.계량기작업결과이력))
                 {
                     await ReLoadAsync();
                 }

@@ -4,7 +4,6 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.Smartmeter;
 using DorleZo;
 using CommunityToolkit.Mvvm.ComponentModel;
 using System;
@@ -87,7 +86,7 @@ namespace NorveVio
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
                             //DataReloadRequestMessageWithTarget 이용해서 조회화면 모두 다시 조회
-                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.MeterAssetManagementSuyongga, MenuType.MeterWorkResultHistory }));
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.관심그룹, MenuType.계량기작업결과이력 }));
                         }
                         else
                         {
@@ -370,7 +369,7 @@ namespace NorveVio
                                     
                                     // The popup is hidden only after the navigation request
                                     // completes.
-                                    await overlay.RequestMenu(MenuType.MeterUnitWorkManagement, paramObj: queryParameter);
+                                    await overlay.RequestMenu(MenuType.계량기_작업정보, paramObj: queryParameter);
                                     ShowMeterUnitWorkInfoManagementPopUp = false; // 팝업 숨기기
                                 }
                                 else

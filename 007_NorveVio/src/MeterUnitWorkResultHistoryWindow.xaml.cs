@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using FensaTia;
 using DorleZo;
-using DorleZo.Commands;
-using NorveVio.ViewModels;
 
 namespace NorveVio
 {

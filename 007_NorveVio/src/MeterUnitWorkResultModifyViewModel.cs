@@ -651,7 +651,7 @@ namespace NorveVio
             MainVM = ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;                         // 사용자 기본 정보 설정
 
-            TitleText = MenuType.MeterUnitWorkResultModify.GetDisplayAttributeInfo(DisplayAttrType.Display);
+            TitleText = MenuType.계량기_작업결과_변경.GetDisplayAttributeInfo(DisplayAttrType.Display);
 
             // Setting the site here also sets all the field titles and formats through the
             // CustomerSite setter.
@@ -745,7 +745,7 @@ namespace NorveVio
                 SuyonggaSearchVM.IsSearchResultViewEmbedded = true;
                 // The search view model is kept in a property while its dialog is open. The
                 // finally block disposes it and clears it however this method ends.
-                await Overlay.RequestMenu(MenuType.SuyonggaSearch, SuyonggaSearchVM, asDialog: true);
+                await Overlay.RequestMenu(MenuType.수용가검색, SuyonggaSearchVM, asDialog: true);
 
                 if (SuyonggaSearchVM != null && SuyonggaSearchVM.IsOk)
                 {
@@ -1108,7 +1108,7 @@ namespace NorveVio
 
                     wVM.SuyonggaTotalInfoListVM.LoadData(suyList);
 
-                    MainVM.RequestMenu(MenuType.SuyonggaSearchResult, wVM, asDialog: false);
+                    MainVM.RequestMenu(MenuType.수용가검색결과, wVM, asDialog: false);
                 }
                 else
                 {
@@ -1299,7 +1299,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.Help, 
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, 
                 null, false, 
                 null, default, 
                 ManualLinkUrl);
@@ -1348,7 +1348,7 @@ namespace NorveVio
                 LogUtil.AddLog($"사진 예시:");
 
                 var actParam = MngTypeResult.Mt7MeterUnit;
-                await MainVM.RequestMenu(MenuType.SamplePhotoManagement, null, false, null, default, actParam);
+                await MainVM.RequestMenu(MenuType.유지관리_작업사진촬영예시, null, false, null, default, actParam);
             }
             catch (Exception ex)
             {
@@ -1400,7 +1400,7 @@ namespace NorveVio
                 currentSelectedFileItem = showFileSectionVM.FileRawDataList.FirstOrDefault(i => i.FileKey == currentSelectedFileItem.FileKey);
 
 
-                await Overlay.RequestMenu(MenuType.Preview, showFileSectionVM, false, null, default, currentSelectedFileItem);
+                await Overlay.RequestMenu(MenuType.IMAGE_VIEW, showFileSectionVM, false, null, default, currentSelectedFileItem);
             }
             catch (Exception ex)
             {
@@ -1501,10 +1501,10 @@ namespace NorveVio
                             var reloadMsg = new DataReloadRequestMessageWithTarget<MenuType>(
                                 new List<MenuType>()
                                 {
-                                    MenuType.MeterUnitCollectUnitUninstallListImport,
-                                    MenuType.MeterUnitWorkResultHistory,
+                                    MenuType.계량기등록반출관리,
+                                    MenuType.계량기작업결과이력,
                                 }.Distinct().ToList(),
-                                MenuType.MeterUnitWorkResultModify);
+                                MenuType.계량기_작업결과_변경);
 
                             MessagingService.SendMessage(reloadMsg);
                         }

@@ -10,7 +10,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 	public MeterUnitWorkersStatusViewModel(ViewModelBase parentViewModel = null):base(parentViewModel)
 	{
 		WhoAmI = "계량기 작업자별 작업현황 조회 VM";
-		TitleText = MenuType.MenuCounterMeterman.GetDisplayAttributeInfo();
+		TitleText = MenuType.계량기작업자별작업현황조회.GetDisplayAttributeInfo();
 		MainVM = ViewModelMain.Instance;
 		UserInfo = MainVM.AppConfig.UserInfo;
 
@@ -464,7 +464,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 
 							// Fixed columns for this menu are added after the chosen ones, so they
 							// come after them in each row's dictionary.
-							ExcelConvertManager.FixColumnAdd ( MenuType.MenuCounterMeterman , dic , row );
+							ExcelConvertManager.FixColumnAdd ( MenuType.계량기작업자별작업현황조회 , dic , row );
 
 							dics.Add(dic);
 						}
@@ -536,7 +536,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 											dic.AddRange ( ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select ( i => ExcelConvertManager.CheckColumnByDic ( i.Payload , row ).FirstOrDefault() ) );
 										}
 
-										ExcelConvertManager.FixColumnAdd ( MenuType.MenuCounterMeterman , dic , row );
+										ExcelConvertManager.FixColumnAdd ( MenuType.계량기작업자별작업현황조회 , dic , row );
 
 
 										dics.Add(dic);
@@ -681,7 +681,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 						LogUtil.AddLog ( $"successList={successList.Count()} / failList={failList.Count()}" , LogType.Info , LogSrcType.CSMS , true );
 
 						// 관심수용가 데이터 리로드
-						MessagingService.SendMessage ( new DataReloadRequestMessageWithTarget < MenuType > ( new List < MenuType > { MenuType.MenuCounterMeterman , MenuType.MenuBookmarkSuyonggaManagement } ) );
+						MessagingService.SendMessage ( new DataReloadRequestMessageWithTarget < MenuType > ( new List < MenuType > { MenuType.계량기작업자별작업현황조회 , MenuType.관심그룹 } ) );
 					}
 					else
 					{
@@ -710,7 +710,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}" , LogType.Debug , LogSrcType.CSMS , true);
 
 					// 관심수용가 그룹에 등록/삭제.
-					IOverlayExtension.RequestMenu(MainVM, MenuType.MenuAssignBookMarkGroup, null, false, null, MenuType.MenuCounterMeterman, bookmarkTargetItems, "OnApplyInterestSuyongga");
+					IOverlayExtension.RequestMenu(MainVM, MenuType.관심그룹, null, false, null, MenuType.계량기작업자별작업현황조회, bookmarkTargetItems, "OnApplyInterestSuyongga");
 				}
             }
 		}
@@ -732,7 +732,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 	{
 		base.OnManualView(obj);
 
-		IOverlayExtension.RequestMenu ( Overlay , MenuType.MenuSimpleMessage , null , false , null , MenuType.MenuNone , ManualLinkUrl , "OnManualView" );
+		IOverlayExtension.RequestMenu ( Overlay , MenuType.MANUAL_WEB , null , false , null , MenuType.NONE , ManualLinkUrl , "OnManualView" );
 	}
 	#endregion
 

@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using LanvoRix;
 using FensaTia;
-using EldaVio.Portal;
 using PellaRen;
 
 namespace NorveVio;

@@ -10,8 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using LanvoRix;
 using FensaTia;
-using FensaTia.FileHelper;
-using FensaTia.FileHelper.Word;
 using FensaTia.Localization;
 using ObvoTo;
 using AlraVio;
@@ -163,7 +161,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // Opens the manual menu at this screen's manual link after the base handling has run.
-            Overlay!.RequestMenu(MenuType.Manual, payload: ManualLinkUrl);
+            Overlay!.RequestMenu(MenuType.MANUAL_WEB, payload: ManualLinkUrl);
         }
         private bool CanExcelExport(object? obj)
         {
@@ -229,7 +227,7 @@ namespace NorveVio
                             {
                                 var dic = new Dictionary<string, string>();
 
-                                ExcelConvertManager.FixColumnAdd(MenuType.MeteringSnsNotiSendHistoryManagement, dic, source);
+                                ExcelConvertManager.FixColumnAdd(MenuType.검침값SNS알림관리_전송이력, dic, source);
 
                                 dics!.Add(dic);
                             }
@@ -291,7 +289,7 @@ namespace NorveVio
                                         {
                                             var dic = new Dictionary<string, string>();
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.MeteringSnsNotiSendHistoryManagement, dic, item);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.검침값SNS알림관리_전송이력, dic, item);
 
                                             dics!.Add(dic);
                                         }
@@ -361,7 +359,7 @@ namespace NorveVio
                 // shown and nothing is opened.
                 if (QueryParameterVM!.SelectedSuyongga != null)
                 {
-                    await Overlay!.RequestMenu(MenuType.MeteringSnsNotiSendHistoryManagement, payload: QueryParameterVM!.SelectedSuyongga);
+                    await Overlay!.RequestMenu(MenuType.검침값SNS알림관리_전송이력, payload: QueryParameterVM!.SelectedSuyongga);
                 }
                 else
                 {
@@ -400,7 +398,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<MeteringSnsNotificationHistoryInfoDtoViewModel> items)
                 {
-                    await Overlay!.RequestMenu(MenuType.MeteringSnsNotiSendTargetManagement, payload: items);
+                    await Overlay!.RequestMenu(MenuType.검침값SNS알림관리_대상관리, payload: items);
                 }
                 else
                 {
@@ -491,7 +489,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                 // Reloads only when this menu type is among the targets, so broadcasts meant for
                 // other screens are ignored.
-                if (message is not null && message.TargetList.Contains(MenuType.MeteringSnsNotiSendHistoryManagement))
+                if (message is not null && message.TargetList.Contains(MenuType.검침값SNS알림관리_전송이력))
                 {
                     await ReLoadAsync();
                 }

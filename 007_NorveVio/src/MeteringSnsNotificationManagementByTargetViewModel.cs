@@ -9,10 +9,6 @@ using PellaRen;
 using JalbeNex;
 using AlraVio;
 using DorleZo;
-using NorveVio.Map;
-using NorveVio.Util;
-using NorveVio.View;
-using NorveVio.Windows;
 using DevExpress.Xpf.Map;
 using Grpc.Core;
 using Microsoft.Web.WebView2.Core;
@@ -313,7 +309,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
         base.OnManualView(obj);
 
         // 매뉴얼 링크
-        Overlay!.RequestMenu(Utility.MenuType.PdfViewer, FromWhere: "OnManualView", LinkUrl: ManualLinkUrl);
+        Overlay!.RequestMenu(Utility.MenuType.MANUAL_WEB, FromWhere: "OnManualView", LinkUrl: ManualLinkUrl);
     }
 
 
@@ -363,7 +359,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
                     SuyonggaSearchByNotiTargetCommand?.Execute(null);
 
                     // 데이터 리로드 메시지(this ==> Listener)
-                    var message = new DataReloadRequestMessageWithTarget<Utility.MenuType>(new List<Utility.MenuType> { Utility.MenuType.SmsSendResult }.Distinct().ToList(), Utility.MenuType.MeteringSnsNotiTargetManagement);
+                    var message = new DataReloadRequestMessageWithTarget<Utility.MenuType>(new List<Utility.MenuType> { Utility.MenuType.검침값SNS알림관리 }.Distinct().ToList(), Utility.MenuType.검침값SNS알림관리_대상관리);
                     MessagingService!.SendMessage(message);
                 }
                 else
@@ -425,7 +421,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
 
 
                     // 데이터 리로드 메시지(this ==> Listener)
-                    var message = new DataReloadRequestMessageWithTarget<Utility.MenuType>(new List<Utility.MenuType> { Utility.MenuType.SmsSendResult }.Distinct().ToList(), Utility.MenuType.MeteringSnsNotiTargetManagement);
+                    var message = new DataReloadRequestMessageWithTarget<Utility.MenuType>(new List<Utility.MenuType> { Utility.MenuType.검침값SNS알림관리 }.Distinct().ToList(), Utility.MenuType.검침값SNS알림관리_대상관리);
                     MessagingService!.SendMessage(message);
                 }
                 else
@@ -539,7 +535,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
 
 
                     // 데이터 리로드 메시지(this ==> Listener)
-                    var message = new DataReloadRequestMessageWithTarget<Utility.MenuType>(new List<Utility.MenuType> { Utility.MenuType.SmsSendResult }.Distinct().ToList(), Utility.MenuType.MeteringSnsNotiTargetManagement);
+                    var message = new DataReloadRequestMessageWithTarget<Utility.MenuType>(new List<Utility.MenuType> { Utility.MenuType.검침값SNS알림관리 }.Distinct().ToList(), Utility.MenuType.검침값SNS알림관리_대상관리);
                     MessagingService!.SendMessage(message);
                 }
                 else
@@ -1104,7 +1100,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
             LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
             if (message is not null)
             {
-                if (message.TargetList.Contains(Utility.MenuType.MeteringSnsNotiTargetManagement))
+                if (message.TargetList.Contains(Utility.MenuType.검침값SNS알림관리_대상관리))
                 {
                     await ReLoadAsync();
                 }

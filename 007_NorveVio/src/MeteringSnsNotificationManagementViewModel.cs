@@ -176,7 +176,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.POP008_MANUAL_VIEW, null, false, null, default, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, default, ManualLinkUrl);
         }
 
 
@@ -228,7 +228,7 @@ namespace NorveVio
                             {
                                 Dictionary<string, string> dicMeterInfo = new Dictionary<string, string> { };
 
-                                ExcelConvertManager.FixColumnAdd(MenuType.MNU061_METERING_SNS_NOTI_MANAGEMENT, dicMeterInfo, item);
+                                ExcelConvertManager.FixColumnAdd(MenuType.검침값SNS알림관리, dicMeterInfo, item);
 
                                 dics.Add(dicMeterInfo);
                             }
@@ -296,7 +296,7 @@ namespace NorveVio
                                         {
                                             Dictionary<string, string> dicMeterInfo = new Dictionary<string, string> { };
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.MNU061_METERING_SNS_NOTI_MANAGEMENT, dicMeterInfo, item);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.검침값SNS알림관리, dicMeterInfo, item);
 
                                             dics.Add(dicMeterInfo);
                                         }
@@ -374,7 +374,7 @@ namespace NorveVio
                         MeteringSnsNotificationHistoryInfoDtoViewModel item = MeteringSnsNotiHistoryListVM.CheckedRawItems?.FirstOrDefault();
                         if (item != null && item.SuyonggaInfo != null && MeteringSnsNotiHistoryListVM.CheckedRawItems?.Count() == 1)
                         {
-                            await Overlay.RequestMenu(MenuType.POP011_METERING_SNS_NOTI_SEND_HISTORY, null, false, null, default, this.QueryParameterVM);
+                            await Overlay.RequestMenu(MenuType.검침값SNS알림관리_전송이력, null, false, null, default, this.QueryParameterVM);
                         }
                         else
                         {
@@ -391,7 +391,7 @@ namespace NorveVio
                                 filter.SnsNotiReceiveNumber = null;
                             }
                             
-                            await Overlay.RequestMenu(MenuType.POP011_METERING_SNS_NOTI_SEND_HISTORY, null, false, null, default, this.QueryParameterVM);
+                            await Overlay.RequestMenu(MenuType.검침값SNS알림관리_전송이력, null, false, null, default, this.QueryParameterVM);
                         }
                     }
                     else
@@ -406,7 +406,7 @@ namespace NorveVio
                             filter.SnsNotiReceiveNumber = null;
                         }
 
-                        await Overlay.RequestMenu(MenuType.POP011_METERING_SNS_NOTI_SEND_HISTORY, null, false, null, default, this.QueryParameterVM);
+                        await Overlay.RequestMenu(MenuType.검침값SNS알림관리_전송이력, null, false, null, default, this.QueryParameterVM);
                     }
                 }
                 else
@@ -433,7 +433,7 @@ namespace NorveVio
                 }
                 LogUtil.AddLog($"대상관리: obj={obj}");
 
-                await Overlay.RequestMenu(MenuType.POP012_METERING_SNS_NOTI_REGIST_LIST, null, false, null, default, this.QueryParameterVM);
+                await Overlay.RequestMenu(MenuType.검침값SNS알림관리_대상관리, null, false, null, default, this.QueryParameterVM);
 
             }
             catch (Exception e)
@@ -584,7 +584,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
                 // Reloads only when this menu is named in the message's target list.
-                if (message is not null && message.TargetList.Contains(MenuType.MNU061_METERING_SNS_NOTI_MANAGEMENT))
+                if (message is not null && message.TargetList.Contains(MenuType.검침값SNS알림관리))
                 {
                     await ReLoadAsync();
                 }

@@ -1,4 +1,3 @@
-using FensaTia.Events;
 using DorleZo;
 using FenteTro;
 using System.CodeDom.Compiler;

@@ -130,7 +130,7 @@ public class MiniViewViewModel : DialogViewModel
 		base.OnManualView(obj);
 		// After the base handling, the help page opens in an HTML view on the overlay at
 		// ManualLinkUrl.
-		IOverlayExtension.RequestMenu(this.Overlay, MenuType.HtmlView, null, false, null, MenuType.NONE, ManualLinkUrl);
+		IOverlayExtension.RequestMenu(this.Overlay, MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
 	}
 
 	/// <summary>

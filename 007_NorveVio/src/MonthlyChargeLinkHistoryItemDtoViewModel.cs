@@ -8,7 +8,6 @@ using System.Windows.Automation;
 using static BelraRia.DetailDailyUsageBarChartDtoViewModel;
 using static BelraRia.DetailEditorDtoViewModel;
 using System.Windows.Automation.Peers;
-using DorleZoMedia;
 using static LanvoRix.BaseObject;
 using static EldaVio.BaseObject;
 using static EldaVio.DBAccessor;

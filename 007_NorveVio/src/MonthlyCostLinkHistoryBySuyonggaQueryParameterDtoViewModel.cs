@@ -1,7 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using Microsoft.Extensions.DependencyInjection;
 using System.Windows;
 using System.Windows.Input;
 using ViewModelList = System.Collections.Generic.IEnumerable<NorveVio.MonthlyCostLinkHistoryBySuyonggaQueryParameterDtoViewModel>;

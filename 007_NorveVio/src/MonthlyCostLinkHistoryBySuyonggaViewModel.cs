@@ -433,15 +433,15 @@ namespace NorveVio
                             //DataReloadRequestMessage 를 통한 초기화...
                             var reloadTargetList = new List<MenuType>()
                             {
-                                MenuType.MDM_BY_SUYONGGA,
+                                MenuType.수용가별종합정보_월과금연계이력,
 
                                 //WorkOrder 해지/복구 처리시 수용가 관심그룹도 등록/삭제 발생시킴에 따라 요청 추가 함...
-                                MenuType.MDM_ETC_NORMAL_MANAGEMENT_MANUAL,
+                                MenuType.관심그룹,
                             };
                             // The reload message also targets MDM_BY_SUYONGGA, and this screen's
                             // own handler in InitMessaging reacts to that target. The screen
                             // therefore reloads itself after the delete.
-                            DataReloadRequestMessageWithTarget<MenuType> message = new(reloadTargetList.Distinct().ToList(), MenuType.MDM_BY_SUYONGGA);
+                            DataReloadRequestMessageWithTarget<MenuType> message = new(reloadTargetList.Distinct().ToList(), MenuType.수용가별종합정보_월과금연계이력);
                             MessagingService.SendMessage(message);
                         }
                         else
@@ -478,7 +478,7 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Info, LogSrcType.App);
 
                     //수용가 관심그룹 추가창 호출...
-                    MainVM.RequestMenu(MenuType.MDM_ETC_NORMAL_MANAGEMENT_BOOKMARK, null, false, null, MenuType.MDM_BY_SUYONGGA, bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.수용가별종합정보_월과금연계이력, bookmarkTargetItems);
                 }
             }
             catch (Exception exp)
@@ -540,7 +540,7 @@ namespace NorveVio
                     // the user sees a toast.
                     if (checkedItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.MDM_ETC_NORMAL_MANAGEMENT_MEMO, null, false, null, MenuType.COMMON, checkedItem);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, checkedItem);
                         return;
                     }
                     else
@@ -556,7 +556,7 @@ namespace NorveVio
                 {
                     if (selectedItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.MDM_ETC_NORMAL_MANAGEMENT_MEMO, null, false, null, MenuType.COMMON, selectedItem);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, selectedItem);
                         return;
                     }
                     else
@@ -627,7 +627,7 @@ namespace NorveVio
                         foreach (var item in SuyonggaTotalInfoListVM.Items.Select(c => c.Payload))
                         {
                             Dictionary<string, string> dic = [];
-                            ExcelConvertManager.FixColumnAdd(MenuType.MDM_BY_SUYONGGA, dic, item);
+                            ExcelConvertManager.FixColumnAdd(MenuType.수용가별종합정보_월과금연계이력, dic, item);
                             dics.Add(dic);
                         }
                     });
@@ -703,7 +703,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedItems)
                 {
-                    await Overlay.RequestMenu(MenuType.MDM_ETC_NORMAL_MANAGEMENT, null, false, null, MenuType.COMMON, checkedItems);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, checkedItems);
                 }
                 //중단: 아래가 실행되지않아야함...
                 else
@@ -751,7 +751,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.MDM_ETC_NORMAL_MANAGEMENT_AS_REGISTER, null, false, null, MenuType.COMMON,
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE,
                         (
                             suyonggaTotalInfoListToBookmarkAdd: checkedItems,
                             editModeType: EditModeType.Insert
@@ -864,11 +864,11 @@ namespace NorveVio
                     // The true argument together with the supplied vm makes the result readable
                     // after the dialog closes. The same pattern is repeated for the lost and
                     // retrieve dialogs.
-                    var win = await Overlay.RequestMenu(MenuType.MDM_ETC_REMOTE_URIT_COLLECT_DISPOSED_UNUSABLE,
+                    var win = await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인,
                        vm,
                        true,
                        null,
-                       MenuType.COMMON,
+                       MenuType.NONE,
                        checkedItems);
                     // vm is assigned above and is never null. IsOk reflects how the confirmation
                     // dialog was closed, and both outcomes are only logged on this screen.
@@ -927,11 +927,11 @@ namespace NorveVio
                     {
                         OkContents = $"{MyRes.common_CancelRegistered}({MyRes.common_Delete})"
                     };
-                    var win = await Overlay.RequestMenu(MenuType.MDM_ETC_REMOTE_URIT_COLLECT_DISPOSED_LOST,
+                    var win = await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인,
                        vm,
                        true,
                        null,
-                       MenuType.COMMON,
+                       MenuType.NONE,
                        checkedItems);
                     if (vm != null)
                     {
@@ -988,11 +988,11 @@ namespace NorveVio
                     {
                         OkContents = $"{MyRes.common_CancelInstall}({MyRes.common_Retrieve})"
                     };
-                    var win = await Overlay.RequestMenu(MenuType.MDM_ETC_REMOTE_URIT_COLLECT_RETIEVE,
+                    var win = await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인,
                        vm,
                        true,
                        null,
-                       MenuType.COMMON,
+                       MenuType.NONE,
                        checkedItems);
                     if (vm != null)
                     {
@@ -1053,11 +1053,11 @@ namespace NorveVio
                     SuyonggaTotalInfoList = SuyonggaTotalInfoListVM.RawItems,
                     SelectedSuyonggaInfo = selectedSuyongga,
                 };
-                await Overlay.RequestMenu(MenuType.MDM_ELEC_METER_HISTORY_BY_DAY_PER_SUYONGGA_LINK,
+                await Overlay.RequestMenu(MenuType.수용가별종합정보,
                     null,
                     false,
                     null,
-                    MenuType.COMMON,
+                    MenuType.NONE,
                     dataTupple);
             }
             catch (Exception exp)
@@ -1101,11 +1101,11 @@ namespace NorveVio
                     StartDate = toFrom.StartDate.ToFirstDayOfMonth(),
                     EndDate = toFrom.EndDate.ToLastDayOfMonth().EndOfDay(),
                 };
-                await Overlay.RequestMenu(MenuType.MDM_BY_MANUAL_REGIST,
+                await Overlay.RequestMenu(MenuType.수기검침내역관리,
                     null,
                     false,
                     null,
-                    MenuType.COMMON,
+                    MenuType.NONE,
                     dataTupple);
             }
             catch (Exception exp)
@@ -1191,7 +1191,7 @@ namespace NorveVio
                 async (recipient, message) =>
                 {
                     // Messages that do not list MDM_BY_SUYONGGA among their targets are ignored.
-                    if (message != null && message.TargetList.Contains(MenuType.MDM_BY_SUYONGGA))
+                    if (message != null && message.TargetList.Contains(MenuType.수용가별종합정보_월과금연계이력))
                     {
                         LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Info, LogSrcType.App);
 

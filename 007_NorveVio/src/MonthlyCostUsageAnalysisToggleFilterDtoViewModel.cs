@@ -2,14 +2,12 @@ using LanvoRix;
 using FensaTia;
 using EldaVio;
 using PellaRen;
-using JalbeNex.WPF.XAML;
 using DorleZo;
 using FenteTro;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Reflection.Metadata.Ecma335;
-using Microsoft.Extensions.DependencyInjection;
 
 namespace NorveVio {
     /// <summary>

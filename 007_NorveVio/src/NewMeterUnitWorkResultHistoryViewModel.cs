@@ -6,7 +6,6 @@ using ObvoTo;
 using DorleZo;
 using NorveVio.Localization;
 using CommunityToolkit.Mvvm.Input;
-using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -30,7 +29,7 @@ namespace NorveVio
         {
             WhoAmI = "계량기 작업결과이력(신설) VM";
 
-            TitleText = MenuType.계량기_작업결과이력_신규_납품관리.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.Name);
+            TitleText = MenuType.계량기작업결과이력_신설.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.Name);
 
             MainVM = ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;
@@ -221,7 +220,7 @@ namespace NorveVio
             get => _selectedMenuType;
             set => SetProperty(ref _selectedMenuType, value);
         }
-        private MenuType _selectedMenuType = MenuType.계량기_작업결과이력_전체;
+        private MenuType _selectedMenuType = MenuType.계량기작업결과이력_신설;
 
         #region ColumnSelect
         public ColumnSelectorViewModel ColumnSelectorVM
@@ -551,7 +550,7 @@ namespace NorveVio
                              foreach (var item in SuyonggaTotalInfoListVM.Items.Select(c => c.Payload))
                              {
                                  Dictionary<string, string> dic = new Dictionary<string, string>();
-                                 ExcelConvertManager.FixColumnAdd(MenuType.계량기_작업결과이력_신규_납품관리, dic, item);
+                                 ExcelConvertManager.FixColumnAdd(MenuType.계량기작업결과이력_신설, dic, item);
                                  dics.Add(dic);
                              }
                          });
@@ -601,7 +600,7 @@ namespace NorveVio
                                          foreach (var item in items)
                                          {
                                              Dictionary<string, string> dic = new Dictionary<string, string>();
-                                             ExcelConvertManager.FixColumnAdd(MenuType.계량기_작업결과이력_신규_납품관리, dic, item);
+                                             ExcelConvertManager.FixColumnAdd(MenuType.계량기작업결과이력_신설, dic, item);
                                              dics.Add(dic);
                                          }
                                      });
@@ -712,7 +711,7 @@ namespace NorveVio
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
                                 // 신규납품관리 재조회
-                                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.계량기_작업결과이력_신규_납품관리, MenuType.기본_관리내역_운영관리_관심수용가_ }));
+                                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.계량기작업결과이력_신설, MenuType.관심그룹 }));
                             }
                             else
                             {
@@ -744,7 +743,7 @@ namespace NorveVio
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {targetItems.Count()}");
 
-                    IOverlayExtension.RequestMenu(this.MainVM, MenuType.별도팝업_관심수용가_그룹싱크, null, false, null, MenuType.계량기_작업결과이력_신규_납품관리, targetItems, "OnApplyInterestSuyongga");
+                    IOverlayExtension.RequestMenu(this.MainVM, MenuType.관심그룹, null, false, null, MenuType.계량기작업결과이력_신설, targetItems, "OnApplyInterestSuyongga");
                 }
             }
             catch (Exception ex)
@@ -794,12 +793,12 @@ namespace NorveVio
                     {
                         IEnumerable<SuyonggaTotalInfoDtoViewModel> list = new List<SuyonggaTotalInfoDtoViewModel> { suyonggaTotalInfo };
                         var param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null) {TargetSuyonggaInfoList = list, TargetSuyonggaInfo = suyonggaTotalInfo, MaintenanceKey = maintenanceKey  };
-                        _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.AS유지보수_상세_WRAP, null, false, null, default(MenuType), param);
+                        _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.AS요청게시판_상세, null, false, null, default(MenuType), param);
                     }
                     else
                     {
                         var param = new DetailViewMaintenanceBoardItemQueryParameterDtoViewModel(null) { SuyonggaTotalInfo = suyonggaTotalInfo, MaintenanceKey= maintenanceKey, MngType = dataMngType };
-                        _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.상세보기_유지보수_작업이력, null, false, null, default(MenuType), param);
+                        _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.유지관리게시판_상세보기, null, false, null, default(MenuType), param);
 
                     }
                 }
@@ -865,7 +864,7 @@ namespace NorveVio
                         EndDate = q_currentInfo.EndDate,
                     };
 
-                    _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가별이력, null, false, null, default(MenuType), param);
+                    _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가별종합정보, null, false, null, default(MenuType), param);
                 }
                 else
                 {
@@ -886,7 +885,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            IOverlayExtension.RequestMenu(this.Overlay, MenuType.별도팝업_매뉴얼_WebView, null, false, null, default(MenuType), this.ManualLinkUrl);
+            IOverlayExtension.RequestMenu(this.Overlay, MenuType.MANUAL_WEB, null, false, null, default(MenuType), this.ManualLinkUrl);
         }
 
         public bool CanNewMeterUnitWorkRegist(object obj)
@@ -902,7 +901,7 @@ namespace NorveVio
                 LogUtil.AddLog($"계량기 작업결과 등록(신규): obj={obj}");
 
                 var param = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null) { EditMode = EditModeType.Create };
-                _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.계량기_작업결과등록신규, null, false, null, default(MenuType), param);
+                _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.계량기작업결과이력_신설_등록, null, false, null, default(MenuType), param);
             }
             catch (Exception ex)
             {
@@ -983,7 +982,7 @@ namespace NorveVio
                                     // Asks this screen to re-run its query. The handler in
                                     // InitMessaging reacts only when this menu is in the target
                                     // list.
-                                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.계량기_작업결과이력_신규_납품관리 }.Distinct().ToList(), MenuType.계량기_작업결과이력_신규_납품관리));
+                                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.계량기작업결과이력_신설 }.Distinct().ToList(), MenuType.계량기작업결과이력_신설));
                                 }
                                 else
                                 {
@@ -1055,7 +1054,7 @@ namespace NorveVio
                     var targetItem = suyonggaInfoInfoList.FirstOrDefault();
 
                     var param = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null) { EditMode = EditModeType.Read, TargetSuyonggaInfo = targetItem };
-                    _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.계량기_작업결과등록상세보기, null, false, null, default(MenuType), param);
+                    _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.계량기작업결과이력_신설_등록, null, false, null, default(MenuType), param);
                 }
                 else
                 {
@@ -1371,7 +1370,7 @@ namespace NorveVio
                 {
                     // The reload runs only when the message lists this menu. Messages for other
                     // screens are ignored.
-                    if (message.TargetList.Contains(MenuType.계량기_작업결과이력_신규_납품관리))
+                    if (message.TargetList.Contains(MenuType.계량기작업결과이력_신설))
                     {
                         await QueryAsync(QueryParameterVM);
                     }
@@ -1691,7 +1690,7 @@ namespace NorveVio
 
             // A double-click opens the selected row's detail in read-only mode.
             var param = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null) { EditMode = EditModeType.Read, TargetSuyonggaInfo = outerSuyongga };
-            _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.계량기_작업결과등록상세보기, null, false, null, default(MenuType), param);
+            _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.계량기작업결과이력_신설_등록, null, false, null, default(MenuType), param);
         }
 
         private void BookMarkStatusChanged(object sender, BookMarkStatusChangedEventArgs e)

@@ -1,5 +1,4 @@
 using LanvoRix;
-using LanvoRix.Excel;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
@@ -7,9 +6,6 @@ using MelvaNex;
 using PellaRen;
 using ObvoTo;
 using DorleZo;
-using NorveVio.Dto.Domain;
-using NorveVio.Dto.ExcelHelper;
-using NorveVio.Windows;
 using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Collections.Generic;
@@ -720,7 +716,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUALVIEW, manualHtmlFileName: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualHtmlFileName: ManualLinkUrl);
         }
 
         public override void InitMessaging([CallerMemberName] string caller = "")
@@ -835,7 +831,7 @@ namespace NorveVio
                             DialogManager.Alert(this.Overlay, "원격단말기가 등록되었습니다.", null, false, false);
                             // Reload is requested only after success, so the status list is not
                             // refreshed on a failed registration.
-                            this.MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.원격단말기현황 }));
+                            this.MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.원격단말기자산관리 }));
                         }
                         else
                         {

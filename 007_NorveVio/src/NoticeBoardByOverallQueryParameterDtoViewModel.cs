@@ -1,7 +1,6 @@
 using LanvoRix;
 
 using FensaTia;
-using FensaTia.Odata;
 
 using System.Runtime.CompilerServices;
 using System.Windows.Input;

@@ -1,9 +1,7 @@
-using LanvoRix.JsonConvert;
 using LanvoRix;
 using FensaTia.Localization;
 using FensaTia;
 using DorleZo;
-using DorleZo.ViewModel;
 using NorveVio;
 using System;
 using System.Net.Http.Json;

@@ -3,8 +3,6 @@ using FensaTia;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
-using AlraVio.Data.WindowImplementationClasses;
-using AlraVio.Helpers;
 using DorleZo;
 using NorveVio;
 using System.Net.Http;

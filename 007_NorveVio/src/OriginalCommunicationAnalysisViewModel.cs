@@ -3,7 +3,6 @@ using MelvaNex;
 using PellaRen;
 using ObvoTo;
 using DorleZo;
-using DorleZo.Collection;
 using CommunityToolkit.Mvvm.Messaging;
 using System;
 using System.Collections.Generic;
@@ -46,7 +45,7 @@ namespace NorveVio
             MainVM = ViewModelMain.Instance;
 
             // 타이틀
-            TitleText = MenuType.OriginalCommunicationAnalysis.GetDisplayAttributeInfo(DisplayAttrType.Text);
+            TitleText = MenuType.통신원본분석.GetDisplayAttributeInfo(DisplayAttrType.Text);
 
             // 사용자 정보 초기화
             UserInfo = MainVM.AppConfig.UserInfo;
@@ -419,7 +418,7 @@ namespace NorveVio
 
                             // The column layout comes from the communication-test menu type, so
                             // this export matches the communication-test screen's format.
-                            ExcelConvertManager.FixColumnAdd(MenuType.CommunicationTestReg, dic, item);
+                            ExcelConvertManager.FixColumnAdd(MenuType.통신시험, dic, item);
 
                             dics.Add(dic);
                         }
@@ -527,7 +526,7 @@ namespace NorveVio
                 if (SelectedSuyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                 {
                     await Overlay!.RequestMenu(
-                        MenuType.SuyonggaMemoGrid, // 수용가 메모 팝업 on
+                        MenuType.수용가메모게시판_상세보기, // 수용가 메모 팝업 on
                         param: SelectedSuyongga // 수용가 정보
                         );
                 }
@@ -580,7 +579,7 @@ namespace NorveVio
                 var targetItems = new List<SuyonggaTotalInfoDtoViewModel>() { SelectedSuyongga };
 
                 await Overlay!.RequestMenu(
-                    MenuType.SuyonggaMemoRegisterReadOnly, // 수용가 메모 팝업 on
+                    MenuType.수용가메모게시판_등록, // 수용가 메모 팝업 on
                     param: targetItems // 수용가 정보
                     );
             } // try
@@ -636,7 +635,7 @@ namespace NorveVio
                     // The AS registration menu receives a named tuple of the customer list and
                     // Register edit mode. The receiving menu reads these names.
                     await Overlay!.RequestMenu(
-                        MenuType.SpotMonitorAsIssueParsingAllReg, // AS 등록 팝업 on
+                        MenuType.AS요청게시판_접수, // AS 등록 팝업 on
                         param: (suyonggaVMs : targetItems, editModeType : EditModeType.Register) // 수용가 정보
                         );
                     return;
@@ -682,7 +681,7 @@ namespace NorveVio
                 // ----------------------------------------------
 
                 await Overlay!.RequestMenu(
-                    MenuType.CommOriginDataVerification);
+                    MenuType.통신원본검증유틸);
             }
             catch (Exception ex)
             {
@@ -722,7 +721,7 @@ namespace NorveVio
                 }
 
                 await Overlay!.RequestMenu(
-                    MenuType.CommunicationTestReg,	// 통신시험
+                    MenuType.통신시험,	// 통신시험
                     param: SelectedSuyongga // 수용가 정보
                     );
             } // try

@@ -44,7 +44,7 @@ namespace NorveVio
         {
             WhoAmI = "통신원본 검증유틸  VM";
 
-            TitleText = UtilExtensions.GetDisplayAttributeInfo(MenuType.MNU_0050_002_005);
+            TitleText = UtilExtensions.GetDisplayAttributeInfo(MenuType.통신원본검증유틸);
 
             MainVM = ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;
@@ -251,7 +251,7 @@ namespace NorveVio
 
                             // Column layout is taken from the MNU_0050_001_002 menu definition,
                             // not this screen's own menu.
-                            ExcelConvertManager.FixColumnAdd(MenuType.MNU_0050_001_002, pair, item);
+                            ExcelConvertManager.FixColumnAdd(MenuType.통신원본검증유틸, pair, item);
 
                             data.Add(pair);
                         }

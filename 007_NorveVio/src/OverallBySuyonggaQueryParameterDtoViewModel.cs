@@ -1,7 +1,6 @@
 using LanvoRix;
 
 using FensaTia;
-using FensaTia.Odata;
 using System.Collections;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
@@ -68,7 +67,7 @@ public class OverallBySuyonggaQueryParameterDtoViewModel
     /// <summary>
     /// Defaults to the customer overview data set.
     /// </summary>
-    private MenuType _selectedMenuType = MenuType.U_SuyonggaTotal;
+    private MenuType _selectedMenuType = MenuType.수용가별종합정보;
     #endregion
 
 

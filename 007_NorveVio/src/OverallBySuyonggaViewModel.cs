@@ -6,7 +6,6 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using DorleZo;
-using DorleZo.Controls;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -574,7 +573,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            base.Overlay.RequestMenu(MenuType.INTEGRATION_MANUAL, manualLinkUrl: this.ManualLinkUrl);
+            base.Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: this.ManualLinkUrl);
         }
 
         public override void InitiaizeVM([CallerMemberName] string caller = "")
@@ -780,7 +779,7 @@ namespace NorveVio
             {
                 // Only reload requests that target the web integration-information menu are acted
                 // on. Messages for other targets are ignored.
-                if (message != null && message.TargetList.Contains(MenuType.SUYONGGA_INTEGRATION_INFORMATION_ON_WEB))
+                if (message != null && message.TargetList.Contains(MenuType.수용가별종합정보))
                 {
                     LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                     // 재로드
@@ -1176,7 +1175,7 @@ namespace NorveVio
 
             switch (selectedMenuType)
             {
-                case MenuType.SUYONGGA_INFO_BY_SUYONGGA:
+                case MenuType.수용가별종합정보_수용가정보:
                     // Each tab queries only once per customer, while its loaded flag is still
                     // false. The flag is set even though the child load is not awaited. If that
                     // load fails, the tab stays marked as loaded until the customer changes or the
@@ -1206,7 +1205,7 @@ namespace NorveVio
                         IsLoadedSuyonggaInfoVM = true;
                     }
                     break;
-                case MenuType.REMOTE_UNIT_INFO_BY_SUYONGGA:
+                case MenuType.수용가별종합정보_단말기정보:
                     if (RemoteUnitInfoVM != null && IsLoadedRemoteUnitInfoVM == false)
                     {
                         var projectSearchType = ProjectSearchType.NONE;
@@ -1227,7 +1226,7 @@ namespace NorveVio
                         IsLoadedRemoteUnitInfoVM = true;
                     }
                     break;
-                case MenuType.METER_HISTORY_PER_SUYONGGA_BY_DAY:
+                case MenuType.수용가별종합정보_검침이력_일:
                     if (SuyonggaMeterHistoryByDayVM != null && IsLoadedSuyonggaMeterHistoryByDayVM == false)
                     {
                         MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel inParam = new MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel(this)
@@ -1241,7 +1240,7 @@ namespace NorveVio
                         IsLoadedSuyonggaMeterHistoryByDayVM = true;
                     }
                     break;
-                case MenuType.METER_HISTORY_PER_SUYONGGA_BY_HOUR:
+                case MenuType.수용가별종합정보_검침이력_시:
                     if (SuyonggaMeterHistoryByHourVM != null && IsLoadedSuyonggaMeterHistoryByHourVM == false)
                     {
                         MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel inParam = new MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel(this)
@@ -1254,7 +1253,7 @@ namespace NorveVio
                         IsLoadedSuyonggaMeterHistoryByHourVM = true;
                     }
                     break;
-                case MenuType.MONTHLY_COST_LINK_HISTORY_BY_SUYONGGA:
+                case MenuType.수용가별종합정보_월과금연계이력:
                     if (MonthlyCostLinkHistoryBySuyonggaVM != null && IsLoadedMonthlyCostLinkHistoryBySuyonggaVM == false)
                     {
                         MonthlyCostLinkHistoryBySuyonggaQueryParameterDtoViewModel inParam = new MonthlyCostLinkHistoryBySuyonggaQueryParameterDtoViewModel(this)
@@ -1265,7 +1264,7 @@ namespace NorveVio
                         IsLoadedMonthlyCostLinkHistoryBySuyonggaVM = true;
                     }
                     break;
-                case MenuType.ALERT_ABNORMAL_ALARM_STATUS:
+                case MenuType.수용가별종합정보_경보_이상_알람:
                     if (AlertAndAbnormalStatusInfoVM != null && IsLoadedAlertAndAbnormalStatusInfoVM == false)
                     {
                         MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel inParam = new MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel(this)
@@ -1276,7 +1275,7 @@ namespace NorveVio
                         IsLoadedAlertAndAbnormalStatusInfoVM = true;
                     }
                     break;
-                case MenuType.AS_REQUEST_HISTORY_INFO_BY_SUYONGGA:
+                case MenuType.수용가별종합정보_AS요청현황:
                     if (ASRequestStatusInfoVM != null && IsLoadedASRequestStatusInfoVM == false)
                     {
                         NoticeBoardByAsRequestManagementQueryParameterDtoViewModel inParam = new NoticeBoardByAsRequestManagementQueryParameterDtoViewModel(this)
@@ -1287,7 +1286,7 @@ namespace NorveVio
                         IsLoadedASRequestStatusInfoVM = true;
                     }
                     break;
-                case MenuType.COMM_STATUS_INFO_BY_SUYONGGA:
+                case MenuType.수용가별종합정보_통신현황:
                     if (CommStatusInfoVM != null && IsLoadedCommStatusInfoVM == false)
                     {
                         // The communication status tab reuses the day/hour meter history parameter

@@ -1,5 +1,4 @@
 using LanvoRix;
-using LanvoRix.Models.Authentication;
 using FensaTia;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;

@@ -8,7 +8,6 @@ using LanvoRix;
 using FensaTia;
 
 using DorleZo;
-using DorleZo.Controls;
 namespace NorveVio;
 /// <summary>
 /// Dialog showing example photos for one job result type and sizing its main area to suit the

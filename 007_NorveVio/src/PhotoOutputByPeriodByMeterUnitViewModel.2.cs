@@ -3,7 +3,6 @@ using FensaTia;
 using ObvoTo;
 using JalbeNex;
 using DorleZo;
-using NorveVio.Common;
 using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Collections.Generic;
@@ -157,7 +156,7 @@ namespace NorveVio
             // The base handler runs first, and then the web help menu is requested with this
             // screen's manual link.
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.웹도움말, linkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, linkUrl: ManualLinkUrl);
         }
         #endregion
 
@@ -246,7 +245,7 @@ namespace NorveVio
                     LanvoRix.LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LanvoRix.LogType.DEBUG);
 
                     // 관심수용가 검색 팝업 제공
-                    MainVM.RequestMenu(MenuType.관심수용가검색팝업, menuSource: MenuType.계량기자산관리상세조회검색목록조회1, parameter: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, menuSource: MenuType.사진저장_기간별_계량기, parameter: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -307,7 +306,7 @@ namespace NorveVio
                     // that no memo is registered.
                     if(dummy.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.개별메모필터보기, parameter: dummy);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, parameter: dummy);
                     }
                     else
                     {
@@ -322,7 +321,7 @@ namespace NorveVio
                     {
                         if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                         {
-                            await Overlay.RequestMenu(MenuType.개별메모필터보기, parameter: item);
+                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, parameter: item);
                         }
                         else
                         {

@@ -87,7 +87,7 @@ namespace NorveVio
 
                                 // Fixed columns for this menu are added after the checked ones, so
                                 // they are always present whatever the selection.
-                                ExcelConvertManager.FixColumnAdd(MenuType.SuyonggaView_Main, m, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.사진저장_기간별_계량기, m, row);
 
                                 dics.Add(m);
                             }
@@ -165,7 +165,7 @@ namespace NorveVio
                                                     i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                             }
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.SuyonggaView_Main, m, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.사진저장_기간별_계량기, m, row);
 
                                             dics.Add(m);
                                         }
@@ -441,10 +441,10 @@ namespace NorveVio
                         // The viewer opens modally, with the full grid list and the chosen row
                         // passed along so it can show that meter's context.
                         await this.Overlay.RequestMenu(
-                            menuType: MenuType.FileItemsViewer_OnPhotoOutputByPeriodByMeterUnit,
+                            menuType: MenuType.사진저장_기간별_계량기_사진보기,
                             forceUseCustomMenuBindingNameOrIndex: filevm,
                             openAsModeless: false,
-                            fromViewModelContext: MenuType.None,
+                            fromViewModelContext: MenuType.NONE,
                             DestroySymbolObj: vvm,
                             testCaller: nameof(OnPhotoView));
                     }

@@ -2,7 +2,6 @@ using LanvoRix;
 using BelraRia;
 using FensaTia;
 using DorleZo;
-using Microsoft.Extensions.DependencyInjection;
 using System.Data;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
@@ -312,7 +311,7 @@ namespace NorveVio
                     // are passed as given.
                     param.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12, true) { StartDate = extraInfoDeliveryQFVM.StartDate, EndDate = extraInfoDeliveryQFVM.EndDate };
 
-                    await Overlay.RequestMenu(menu: MenuType.전체수용가이력, loadParam: param);
+                    await Overlay.RequestMenu(menu: MenuType.수용가별종합정보, loadParam: param);
 
                     return;
                 }
@@ -375,12 +374,12 @@ namespace NorveVio
                         if (mngType == MngType.계량기기타 || mngType == MngType.통신모듈 || mngType == MngType.하이브리드 || mngType == MngType.계량기개통 || mngType == MngType.하이브리드EDGE교체)
                         {
                             var param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null) { TargetSuyonggaInfoList = suyonggaList, TargetSuyonggaInfo = suyonggaInfo, MaintenanceKey = maintenanceKey, };
-                            await Overlay.RequestMenu(menu: MenuType.AS항목상세보기, loadParam: param);
+                            await Overlay.RequestMenu(menu: MenuType.AS요청게시판_상세, loadParam: param);
                         }
                         else
                         {
                             var param = new DetailViewMaintenanceBoardItemQueryParameterDtoViewModel(null) { SuyonggaTotalInfo = suyonggaInfo, MaintenanceKey = maintenanceKey, MngType = mngType };
-                            await Overlay.RequestMenu(menu: MenuType.유지관리상세조회, loadParam: param);
+                            await Overlay.RequestMenu(menu: MenuType.유지관리게시판_상세보기, loadParam: param);
                         }
                     }
                     else
@@ -427,7 +426,7 @@ namespace NorveVio
 
                 // Only reload requests that list the maintenance board trigger a reload; other
                 // targets are ignored.
-                if (message != null && message.TargetList.Contains(MenuType.유지관리게시판))
+                if (message != null && message.TargetList.Contains(MenuType.사진저장_기간별_계량기))
                 {
                     await ReLoadAsync();
                 }
@@ -445,7 +444,7 @@ namespace NorveVio
 
                     // Selections aimed at the maintenance board are received but nothing is done
                     // with them yet.
-                    if (targetList.Contains(MenuType.유지관리게시판))
+                    if (targetList.Contains(MenuType.사진저장_기간별_계량기))
                     {
 
                     }
@@ -459,7 +458,7 @@ namespace NorveVio
             // this screen has flagged a change.
             if (SendUpdateNoti)
             {
-                MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.유지관리게시판, new List<CommonBaseDataType>() { CommonBaseDataType.ALL }));
+                MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.사진저장_기간별_계량기, new List<CommonBaseDataType>() { CommonBaseDataType.ALL }));
             }
 
             base.OnCloseRequested();

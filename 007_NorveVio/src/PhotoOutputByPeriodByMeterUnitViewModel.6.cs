@@ -1,8 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using EldaVio.PortalBuildingApiService;
-using EldaVio.SmartMeteringApiService;
 using DorleZo;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using DorleZo;
-using DorleZo.Converters;
 using Google.Protobuf;
 using System;
 using System.Collections;

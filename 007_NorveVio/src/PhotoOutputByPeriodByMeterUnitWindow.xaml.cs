@@ -1,4 +1,3 @@
-using QuarelixModCommSmartMetering;
 using DorleZo;
 
 namespace NorveVio

@@ -10,8 +10,6 @@ using FenteTro;
 
 using CommunityToolkit.Mvvm.Input;
 
-using NorveVio.Models;
-using NorveVio.Model.Models;
 
 using static NorveVio.ViewModels.SuyonggasViewModel;
 
@@ -50,7 +48,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
 
         // The manual opens in a web popup pointed at this screen's manual link, after the base
         // handling runs.
-        Overlay.RequestMenu(MenuType.WebDisplayPopup, listParam: ManualLinkUrl, methodCallerName: nameof(OnManualView));
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, listParam: ManualLinkUrl, methodCallerName: nameof(OnManualView));
     }
     #endregion
 
@@ -165,7 +163,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
 
                 LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
 
-                MainVM.RequestMenu(MenuType.BookmarkGroupAddFromPeriodPhoto, null, false, null, MenuType.PhoneOutputByPeriod, listParam: bookmarkTargetItems, methodCallerName: nameof(OnApplyInterestSuyongga));
+                MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.준공사진저장_기간별, listParam: bookmarkTargetItems, methodCallerName: nameof(OnApplyInterestSuyongga));
             }
         }
         catch (Exception ex)
@@ -227,7 +225,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                 // says there is none.
                 if (target.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                 {
-                    await Overlay.RequestMenu(MenuType.MemoViewPopup, listParam: target);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, listParam: target);
                 }
                 else
                 {
@@ -244,7 +242,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
             {
                 if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                 {
-                    await Overlay.RequestMenu(MenuType.MemoViewPopup, listParam: item);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, listParam: item);
                 }
                 else
                 {
@@ -330,7 +328,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                                 dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
 
                             }
-                            ExcelConvertManager.FixColumnAdd(MenuType.PhoneOutputByPeriod, dic, row);
+                            ExcelConvertManager.FixColumnAdd(MenuType.준공사진저장_기간별, dic, row);
 
                             dics.Add(dic);
                         }
@@ -401,7 +399,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                                             dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
 
                                         }
-                                        ExcelConvertManager.FixColumnAdd(MenuType.PhoneOutputByPeriod, dic, row);
+                                        ExcelConvertManager.FixColumnAdd(MenuType.준공사진저장_기간별, dic, row);
 
                                         dics.Add(dic);
                                     }

@@ -6,18 +6,9 @@ using System.Numerics;
 using System.Threading;
 using AutoUpdaterDotNET;
 using LanvoRix;
-using LanvoRixChart;
-using LanvoRixChart.Dtos.Wrappers;
-using LanvoRixDocument;
-using LanvoRixDocument.Documents.Common;
-using LanvoRixDocument.Documents.Guides;
-using LanvoRixDocument.Documents.Histories;
-using LanvoRixDocument.Documents.Reports;
-using LanvoRixDocument.Documents.Settings;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.Dtos;
 using DorleZo;
 using Google.Protobuf.WellKnownTypes;
 using static LanvoRix.Util;
@@ -194,7 +185,7 @@ namespace NorveVio
                             SelectedFileItem = previewItem
                         };
 
-                        await Overlay.RequestMenu(MenuType.DISP_RES_06_501_FILEITEMVIEWER_ONPHOTOOUTPUTBYPERIOD, model, false, null, MenuType.UNSPECIFIED, paramVM);
+                        await Overlay.RequestMenu(MenuType.준공사진저장_기간별_사진보기, model, false, null, MenuType.NONE, paramVM);
                     }
                     else
                     {
@@ -543,13 +534,13 @@ namespace NorveVio
                     // The popup reuses only the start and end dates of the current filter, so the
                     // history opens on the same date range as this screen.
                     var qfilter = this.QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
-                    model.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(MenuType.FILTER_START, MenuType.FILTER_END, 1, FilterSize.MD, true)
+                    model.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(MenuType.NONE, MenuType.NONE, 1, FilterSize.MD, true)
                     {
                         StartDate = qfilter.StartDate,
                         EndDate = qfilter.EndDate,
                     };
 
-                    await Overlay.RequestMenu(MenuType.DISP_RES_06_016_MNGMNT_BY_SUYONGGA, null, false, null, MenuType.UNSPECIFIED, model);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, MenuType.NONE, model);
                 }
                 else
                 {

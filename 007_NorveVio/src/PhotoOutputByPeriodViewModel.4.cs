@@ -5,7 +5,6 @@ using EldaVio;
 using MelvaNex;
 using PellaRen;
 using DorleZo;
-using NorveVio.DataServices;
 using NorveVio.ViewModels.화면구분._038.유지보수;
 using NorveVio.ViewModels.화면구분._110.계량기관리;
 using CommunityToolkit.Mvvm.Messaging;
@@ -67,7 +66,7 @@ namespace NorveVio
                             // view gets a single-element list.
                             var queryAfterServiceParam = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null) { TargetSuyonggaInfoList = targetItems };
 
-                            await Overlay.RequestMenu(MenuType.Menu_518, loadParam: queryAfterServiceParam);
+                            await Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: queryAfterServiceParam);
                         }
                         else
                         {
@@ -79,7 +78,7 @@ namespace NorveVio
                                 MaintenanceKey = maintenanceKey,
                                 MngType = mngType,
                             };
-                            await Overlay.RequestMenu(MenuType.Menu_486, loadParam: queryMaintenanceBoardParam);
+                            await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, loadParam: queryMaintenanceBoardParam);
                         }
                     }
                     else
@@ -128,7 +127,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                 if (message != null)
                 {
-                    if (message.TargetList.Contains(MenuType.Menu_38))
+                    if (message.TargetList.Contains(MenuType.준공사진저장_기간별))
                     {
                         await ReLoadAsync();
                     }
@@ -143,7 +142,7 @@ namespace NorveVio
                 {
                     var targetMenus = message.TargetMenus;
                     var checkedItems = message.Items;
-                    if (targetMenus.Contains(MenuType.Menu_38))
+                    if (targetMenus.Contains(MenuType.준공사진저장_기간별))
                     {
                         
                     }
@@ -159,7 +158,7 @@ namespace NorveVio
         {
             if (SendUpdateNoti)
             {
-                MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.Menu_38, new List<CommonBaseDataType>() { CommonBaseDataType.ALL }));
+                MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.준공사진저장_기간별, new List<CommonBaseDataType>() { CommonBaseDataType.ALL }));
             }
 
             base.OnCloseRequested();

@@ -1,12 +1,6 @@
 using LanvoRix;
 using FensaTia;
-using EldaVio.CoreConfig;
-using EldaVio.DialogData;
 using DorleZo;
-using NorveVio.Dialogs;
-using NorveVio.Enums;
-using NorveVio.Services;
-using NorveVio.ViewModels.DrillDown;
 using CommunityToolkit.Mvvm.Input;
 using Google.Protobuf.WellKnownTypes;
 using System;

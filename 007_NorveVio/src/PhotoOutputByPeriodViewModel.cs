@@ -16,8 +16,6 @@ using DorleZo;
 using FenteTro;
 using CommunityToolkit.Mvvm.Input;
 using Google.Protobuf.WellKnownTypes;
-using GrpcQuarelixCommunicationPortal;
-using GrpcQuarelixCommunicationSmartMetering;
 using Microsoft.Web.WebView2.Core;
 
 namespace NorveVio

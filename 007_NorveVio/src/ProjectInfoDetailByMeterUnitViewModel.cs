@@ -160,7 +160,7 @@ namespace NorveVio
                         foreach (var item in ProjectStatusDetailByCompanyListVM.Items.Select(c => c.Payload))
                         {
                             var dic = new Dictionary<string, string>();
-                            ExcelConvertManager.FixColumnAdd(MenuType.ProjecInfoDetailByMeterUnit, dic, item);
+                            ExcelConvertManager.FixColumnAdd(MenuType.계량기사업등록관리_상세보기, dic, item);
                             dics.Add(dic);
                         }
                     });
@@ -197,7 +197,7 @@ namespace NorveVio
                 {
                     // This screen's menu type is passed along with the project code so the edit
                     // screen knows which menu requested it.
-                    await Overlay.RequestMenu(MenuType.ProjecInfoModify, null, true, null, MenuType.ProjecInfoDetailByMeterUnit, projectCode);
+                    await Overlay.RequestMenu(MenuType.계량기사업등록관리, null, true, null, MenuType.계량기사업등록관리_상세보기, projectCode);
                 }
             }
             catch (Exception ex)
@@ -219,7 +219,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // 메뉴얼 창 요청
-            Overlay.RequestMenu(MenuType.Manual, null, false, null, MenuType.None, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
         #endregion
 
@@ -344,7 +344,7 @@ namespace NorveVio
                 // a reload; other screens' requests are ignored.
                 if (message is not null)
                 {
-                    var targetMenu = MenuType.ProjecInfoDetailByMeterUnit;
+                    var targetMenu = MenuType.계량기사업등록관리_상세보기;
                     if (message.TargetList.Contains(targetMenu))
                     {
                         await ReLoadAsync();

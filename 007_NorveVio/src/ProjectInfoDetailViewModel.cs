@@ -158,7 +158,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // 메뉴얼(사용자 도움말) 띄우기
-            Overlay.RequestMenu(MenuType.사용자도움말, loadParam: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
         private bool CanExcelExport(object obj)
         {
@@ -249,7 +249,7 @@ namespace NorveVio
                     // map id as a tuple, and opens modally with this screen as its sender.
                     var loadParam = (ProjectId: SelectedProjectCompanyInfoDtoVM.ProjectId, ProjectCompanyMapId: SelectedProjectCompanyInfoDtoVM.ProjectCompanyMapId);
                     await Overlay.RequestMenu(MenuType.사업정보등록관리, modal: true,
-                        sender: MenuType.사업정보상세, loadParam: loadParam);
+                        sender: MenuType.사업정보등록관리_상세보기, loadParam: loadParam);
                 }
             }
             catch (Exception ex)
@@ -359,7 +359,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                 // Reload happens only when this screen's menu type is among the message targets,
                 // so messages aimed at other screens are ignored.
-                if (message != null && message.TargetList.Contains(MenuType.사업정보상세))
+                if (message != null && message.TargetList.Contains(MenuType.사업정보등록관리_상세보기))
                 {
                     await ReLoadAsync();
                 }

@@ -109,7 +109,7 @@ namespace NorveVio
         public ViewModelMain MainVM { get; init; } = null!;
         public UserItemInfo UserInfo { get; set; } = null!;
 
-        private MenuType _fromMenuType = MenuType.None;
+        private MenuType _fromMenuType = MenuType.NONE;
         public MenuType FromMenuType
         {
             get => _fromMenuType;
@@ -227,7 +227,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            IOverlayExtension.RequestMenu(Overlay, MenuType.ManualView, null, false, null, MenuType.None, ManualLinkUrl);
+            IOverlayExtension.RequestMenu(Overlay, MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
 
         /// <summary>
@@ -920,7 +920,7 @@ namespace NorveVio
 
                 // Only a successful save sends the reload request; per-item failures are logged
                 // but still count as success.
-                this.MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.ProjectInfoRegisterManagement, [CommonBaseDataType.ALL]));
+                this.MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.사업정보등록관리, [CommonBaseDataType.ALL]));
 
                 return true;
             }
@@ -944,20 +944,20 @@ namespace NorveVio
         {
             LogUtil.AddLog($"ParentViewModel={ParentViewModel}", LogType.Debug);
 
-            if (FromMenuType != MenuType.None)
+            if (FromMenuType != MenuType.NONE)
             {
                 // - 원래 화면 메뉴를 새로고침해줘야 한다.
                 var destMenus = new List<MenuType>
                 {
-                    MenuType.ProjectInfoRegistration,
-                    MenuType.RemoteUnitConstructionAssetManagement,
-                    MenuType.RemoteUnitContractAssetManagement,
-                    MenuType.RemoteUnitManufactureAssetManagement,
-                    MenuType.RemoteUnitBudgetMaterialCostManagement,
+                    MenuType.사업관리종합정보_사업구분,
+                    MenuType.원격단말기자산관리,
+                    MenuType.원격단말기자산관리,
+                    MenuType.원격단말기자산관리,
+                    MenuType.원격단말기자산관리,
                 };
                 var filteredDestMenus = destMenus.Distinct().ToList();
 
-                var sndMsg = new DataReloadRequestMessageWithTarget<MenuType>(filteredDestMenus, MenuType.ProjectInfoRegisterManagement);
+                var sndMsg = new DataReloadRequestMessageWithTarget<MenuType>(filteredDestMenus, MenuType.사업정보등록관리);
                 this.MessagingService.SendMessage(sndMsg);
             }
         }

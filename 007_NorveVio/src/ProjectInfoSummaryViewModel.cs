@@ -278,7 +278,7 @@ namespace NorveVio
             // the screen is in.
             base.OnManualView(obj); // no CanManualView checking
             //업체원격검침시스템 사용설명서 실행(경로는 실행파일(DLL)폴더 밑 ProgramUseHelp에 넣어두도록 함)
-            Overlay.RequestMenu(MenuType.Unknown, param: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.NONE, param: ManualLinkUrl);
         }
         #endregion .. 사용설명서(조회) ..
         #region .. 작업목록(링크) ..
@@ -304,7 +304,7 @@ namespace NorveVio
                 }
 
                 // The completion screen receives only the project id and not the company map id.
-                await Overlay.RequestMenu(MenuType.ProjectCompletion, param: SelectedProjectId);
+                await Overlay.RequestMenu(MenuType.사업별준공관리, param: SelectedProjectId);
 
             } catch (Exception ex) {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
@@ -328,7 +328,7 @@ namespace NorveVio
                 // in.
                 var projectId = ProjectContentInfo!.ProjectInfo.ProjectId;
 
-                await Overlay.RequestMenu(MenuType.ProjectInfoDetail, param: projectId);
+                await Overlay.RequestMenu(MenuType.사업정보등록관리_상세보기, param: projectId);
             }
             catch (Exception ex)
             {
@@ -366,7 +366,7 @@ namespace NorveVio
                 };
 
 
-                await Overlay.RequestMenu(MenuType.InstallStatusDetailHistory, param: parameter);
+                await Overlay.RequestMenu(MenuType.설치현황상세내역, param: parameter);
             }
             catch (Exception ex)
             {
@@ -393,7 +393,7 @@ namespace NorveVio
                 // The tuple order is (project id, company map id). With autoReturn, the modify
                 // screen goes back to WorkBoard when it finishes.
                 var rqParam = new ValueTuple<int, int>(SelectedProjectId, SelectedProjectCompanyMapId);
-                await Overlay.RequestMenu(MenuType.ProjectInfoModify, autoReturn: true, parameter: MenuType.WorkBoard, param: rqParam);
+                await Overlay.RequestMenu(MenuType.사업정보등록관리, autoReturn: true, parameter: MenuType.사업관리업무게시판, param: rqParam);
             }
             catch (Exception ex)
             {
@@ -432,7 +432,7 @@ namespace NorveVio
                     return;
                 }
 
-                await Overlay.RequestMenu(MenuType.WorkBoard, param: SelectedProjectId);
+                await Overlay.RequestMenu(MenuType.사업관리업무게시판, param: SelectedProjectId);
 
             } catch (Exception ex) {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
@@ -507,7 +507,7 @@ namespace NorveVio
                         LogUtil.AddLog($"successList={성공리스트.Count()} / failList={실패리스트.Count()}");
 
                         //해지된 건으로 수용가 리스트 갱신
-                        var message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.ProjectInfoSummary, MenuType.ProjectCompletion}.Distinct().ToList(), MenuType.DeregisterManagement);
+                        var message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.설치현황종합정보, MenuType.사업별준공관리}.Distinct().ToList(), MenuType.사업별수용가등록관리_등록취소);
                         MessagingService.SendMessage(message);
                     }
                     else

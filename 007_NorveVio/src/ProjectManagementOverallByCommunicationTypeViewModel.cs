@@ -1,13 +1,10 @@
 using LanvoRix;
 using BelraRia;
 using FensaTia;
-using FensaTia.Converters;
 using FensaTia.Localization;
-using FensaTia.Util;
 using MelvaNex;
 using PellaRen;
 using DorleZo;
-using NorveVio.Services;
 using CommunityToolkit.Mvvm.Input;
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;

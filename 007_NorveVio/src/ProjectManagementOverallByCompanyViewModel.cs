@@ -8,7 +8,6 @@ using MelvaNex;
 using PellaRen;
 using JalbeNex;
 using AlraVio;
-using AlraVio.ViewModels;
 using DorleZo;
 using FenteTro;
 using CommunityToolkit.Mvvm.Input;

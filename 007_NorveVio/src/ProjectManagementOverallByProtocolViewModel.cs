@@ -10,19 +10,14 @@ using System.Windows.Input;
 using LanvoRix;
 using BelraRia;
 
-using BelraRia.MessageProc;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
 using PellaRen;
-using JalbeNex.Protocol;
-using AlraVio.MessageProc;
 
 using DorleZo;
 
-using DorleZo.MessageProc;
 
-using DorleZo.WinFormSupports;
 using FenteTro;
 
 using CommunityToolkit.Mvvm.Input;

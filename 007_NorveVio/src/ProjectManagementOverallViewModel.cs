@@ -6,7 +6,6 @@ using System.Windows.Input;
 
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
-using Microsoft.Extensions.DependencyInjection;
 
 using LanvoRix;
 using FensaTia;
@@ -109,11 +108,11 @@ namespace NorveVio
                     // the block below.
                     MenuType menuType = SelectedCategory?.Category switch
                     {
-                        ManagementCategoryFillter.사업별 => MenuType.사업관리종합정보_사업별,
-                        ManagementCategoryFillter.원격검침사별 => MenuType.사업관리종합정보_원격검침사별,
-                        ManagementCategoryFillter.통신유형별 => MenuType.사업관리종합정보_통신유형별,
-                        ManagementCategoryFillter.프로토콜별 => MenuType.사업관리종합정보_프로토콜별,
-                        _ => MenuType.사업관리종합정보_사업별
+                        ManagementCategoryFillter.사업별 => MenuType.사업관리종합정보_사업구분,
+                        ManagementCategoryFillter.원격검침사별 => MenuType.사업관리종합정보_업체구분,
+                        ManagementCategoryFillter.통신유형별 => MenuType.사업관리종합정보_통신타입구분,
+                        ManagementCategoryFillter.프로토콜별 => MenuType.사업관리종합정보_프로토콜구분,
+                        _ => MenuType.사업관리종합정보_사업구분
                     };
                     // While SelectedCategory is null, as it is during construction, the grouping
                     // is only stored. No manual link is set and no query runs.
@@ -445,7 +444,7 @@ namespace NorveVio
                     case ManagementCategoryFillter.사업별:
                         // Only the by-project grouping offers registration. In the other
                         // categories the command does nothing.
-                        await Overlay.RequestMenu(MenuType.기준정보_공사_사업정보등록, null, true, null, MenuType.사업관리종합정보, obj, caller: nameof(OnRegisterNewProjectInfoLink));
+                        await Overlay.RequestMenu(MenuType.사업정보등록관리, null, true, null, MenuType.사업관리종합정보, obj, caller: nameof(OnRegisterNewProjectInfoLink));
                         break;
                     case ManagementCategoryFillter.원격검침사별:
                         break;
@@ -489,7 +488,7 @@ namespace NorveVio
                     case ManagementCategoryFillter.사업별:
                         //obj : 클릭한 DTO Item
                         if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject)
-                            await Overlay.RequestMenu(MenuType.프로젝트_공사_사업준공정보관리, obj: overallByProject.ProjectId);
+                            await Overlay.RequestMenu(MenuType.사업별준공관리, obj: overallByProject.ProjectId);
                         break;
                     case ManagementCategoryFillter.원격검침사별:
                         break;
@@ -530,7 +529,7 @@ namespace NorveVio
                     case ManagementCategoryFillter.사업별:
                         //obj : 클릭한 DTO Item
                         if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject)
-                            await Overlay.RequestMenu(MenuType.기준정보_공사_사업정보상세조회, obj: overallByProject.ProjectId);
+                            await Overlay.RequestMenu(MenuType.사업정보등록관리_상세보기, obj: overallByProject.ProjectId);
                         break;
                     case ManagementCategoryFillter.원격검침사별:
                         break;
@@ -578,7 +577,7 @@ namespace NorveVio
                                 SelectedProjectId = overallByProject.ProjectId,
                             };
 
-                            await Overlay.RequestMenu(MenuType.사업관리_설치현황, obj: queryParameterDto);
+                            await Overlay.RequestMenu(MenuType.설치현황상세내역, obj: queryParameterDto);
                         }
 
                         break;
@@ -634,7 +633,7 @@ namespace NorveVio
                     case ManagementCategoryFillter.사업별:
                         //obj : 클릭한 DTO Item
                         if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject)
-                            await Overlay.RequestMenu(MenuType.항목별업무게시판, obj: overallByProject.ProjectId);
+                            await Overlay.RequestMenu(MenuType.사업관리업무게시판, obj: overallByProject.ProjectId);
                         break;
                     case ManagementCategoryFillter.원격검침사별:
                         break;
@@ -776,7 +775,7 @@ namespace NorveVio
                         {
                             //단가 관리 이동 시 통신유형 List 전달
                             List<object> param = new() { overallByCommType.IspCommType };
-                            await Overlay.RequestMenu(MenuType.통신단가관리, obj: param);
+                            await Overlay.RequestMenu(MenuType.통신비단가관리, obj: param);
                         }
                         else
                             LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.오류);
@@ -818,8 +817,8 @@ namespace NorveVio
                         if (obj is ProjectManagementOverallByCommunicationTypeDtoViewModel overallByCommType)
                         {
                             //해지관리 이동 시 통신유형 Tuple 전달
-                            var param = new Tuple<MenuType, IspCommType>(MenuType.해지관리,overallByCommType.IspCommType);
-                            await Overlay.RequestMenu(MenuType.해지관리, obj: param);
+                            var param = new Tuple<MenuType, IspCommType>(MenuType.관리필요단말기현황,overallByCommType.IspCommType);
+                            await Overlay.RequestMenu(MenuType.관리필요단말기현황, obj: param);
                         }
                        else
                             LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.오류);
@@ -887,7 +886,7 @@ namespace NorveVio
 
                             // The utility screen receives a view model built here, owned by this
                             // screen, rather than a DTO.
-                            await Overlay.RequestMenu(MenuType.원래통신규격검증유틸, parameter);
+                            await Overlay.RequestMenu(MenuType.통신원본검증유틸, parameter);
                         }
                         else
                             LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.오류);
@@ -1050,10 +1049,10 @@ namespace NorveVio
                 if (message != null && !message.TargetList.IsNullOrEmpty())
                 {
                     if (message.TargetList.Contains(MenuType.사업관리종합정보) ||
-                        message.TargetList.Contains(MenuType.사업관리종합정보_사업별) ||
-                        message.TargetList.Contains(MenuType.사업관리종합정보_원격검침사별) ||
-                        message.TargetList.Contains(MenuType.사업관리종합정보_통신유형별) ||
-                        message.TargetList.Contains(MenuType.사업관리종합정보_프로토콜별))
+                        message.TargetList.Contains(MenuType.사업관리종합정보_사업구분) ||
+                        message.TargetList.Contains(MenuType.사업관리종합정보_업체구분) ||
+                        message.TargetList.Contains(MenuType.사업관리종합정보_통신타입구분) ||
+                        message.TargetList.Contains(MenuType.사업관리종합정보_프로토콜구분))
                     {
                         // Setting the category here is what switches the grouping and starts its
                         // load.
@@ -1083,28 +1082,28 @@ namespace NorveVio
                     {
                         case ManagementCategoryFillter.사업별:
                             if (this.LoadParam is not null
-                                && message.TargetList.Contains(MenuType.사업관리종합정보_사업별))
+                                && message.TargetList.Contains(MenuType.사업관리종합정보_사업구분))
                             {
                                 await ReLoadAsync();
                             }
                             break;
                         case ManagementCategoryFillter.원격검침사별:
                             if (this.LoadParam is not null
-                                && message.TargetList.Contains(MenuType.사업관리종합정보_원격검침사별))
+                                && message.TargetList.Contains(MenuType.사업관리종합정보_업체구분))
                             {
                                 await ReLoadAsync();
                             }
                             break;
                         case ManagementCategoryFillter.통신유형별:
                             if (this.LoadParam is not null
-                                && message.TargetList.Contains(MenuType.사업관리종합정보_통신유형별))
+                                && message.TargetList.Contains(MenuType.사업관리종합정보_통신타입구분))
                             {
                                 await ReLoadAsync();
                             }
                             break;
                         case ManagementCategoryFillter.프로토콜별:
                             if (this.LoadParam is not null
-                                && message.TargetList.Contains(MenuType.사업관리종합정보_프로토콜별))
+                                && message.TargetList.Contains(MenuType.사업관리종합정보_프로토콜구분))
                             {
                                 await ReLoadAsync();
                             }

@@ -175,7 +175,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.WebView, null, false, null, MenuType.None, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
 
         public override void Cancel(object obj)
@@ -286,8 +286,8 @@ namespace NorveVio
                                         // menus to keep, and ProjectPortal is passed as the
                                         // target. On success both screens are asked to reload.
                                         // Nothing is sent on failure.
-                                        var _menuKeepWorkIds = new List<MenuType> { MenuType.ProjectManagementWorkBoard }.Distinct().ToList();
-                                        var reloadMessageTarget = new DataReloadRequestMessageWithTarget<MenuType>(_menuKeepWorkIds, MenuType.ProjectPortal);
+                                        var _menuKeepWorkIds = new List<MenuType> { MenuType.사업관리업무게시판 }.Distinct().ToList();
+                                        var reloadMessageTarget = new DataReloadRequestMessageWithTarget<MenuType>(_menuKeepWorkIds, MenuType.사업관리업무게시판_상세보기);
                                         MessagingService.SendMessage(reloadMessageTarget);
                                     }
                                     else

@@ -260,7 +260,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.ManualView, isDialog: false, header: null, dialogCloseButtonType: MenuType.None, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, isDialog: false, header: null, dialogCloseButtonType: MenuType.NONE, manualLinkUrl: ManualLinkUrl);
         }
 
         #endregion
@@ -322,7 +322,7 @@ namespace NorveVio
                         foreach (var vm in WorkBoardItemListVM.Items.Select(c => c.Payload))
                         {
                             var dic = new Dictionary<string, string>();
-                            ExcelConvertManager.FixColumnAdd(MenuType.ProjectManagementWorkBoard_A2, dic, vm);
+                            ExcelConvertManager.FixColumnAdd(MenuType.사업관리업무게시판, dic, vm);
                             dics.Add(dic);
                         }
                     });
@@ -447,7 +447,7 @@ namespace NorveVio
 
                 // The detail screen opens as a non-dialog menu, with the checked row as its load
                 // parameter.
-                await Overlay.RequestMenu(MenuType.ProjectManagementWorkBoardItemDetailView_A4, isDialog: false, header: null, dialogCloseButtonType: MenuType.None, loadParam: projectWorkBoardItem);
+                await Overlay.RequestMenu(MenuType.사업관리업무게시판_상세보기, isDialog: false, header: null, dialogCloseButtonType: MenuType.NONE, loadParam: projectWorkBoardItem);
             }
             catch (Exception ex)
             {
@@ -514,7 +514,7 @@ namespace NorveVio
                     ItemSetType = SetType.Add,
                 };
 
-                await Overlay.RequestMenu(MenuType.ProjectManagementAddWorkBoardItem_A3, isDialog: true, header: null, dialogCloseButtonType: MenuType.None, loadParam: projectWorkBoardItem);
+                await Overlay.RequestMenu(MenuType.사업관리업무게시판_추가수정, isDialog: true, header: null, dialogCloseButtonType: MenuType.NONE, loadParam: projectWorkBoardItem);
             }
             catch (Exception ex)
             {
@@ -573,7 +573,7 @@ namespace NorveVio
                 // 수정항목
                 projectWorkBoardItem.ItemSetType = SetType.Edit;
 
-                await Overlay.RequestMenu(MenuType.ProjectManagementAddWorkBoardItem_A3, isDialog: true, header: null, dialogCloseButtonType: MenuType.None, loadParam: projectWorkBoardItem);
+                await Overlay.RequestMenu(MenuType.사업관리업무게시판_추가수정, isDialog: true, header: null, dialogCloseButtonType: MenuType.NONE, loadParam: projectWorkBoardItem);
             }
             catch (Exception ex)
             {
@@ -670,8 +670,8 @@ namespace NorveVio
 
                             // 필요시 메뉴 리프레쉬 
                             var message = new DataReloadRequestMessageWithTarget<MenuType>(
-                                new List<MenuType> { MenuType.ProjectManagementWorkBoard_A2 }.Distinct().ToList()
-                                , MenuType.ProjectManagementWorkBoard_A2);
+                                new List<MenuType> { MenuType.사업관리업무게시판 }.Distinct().ToList()
+                                , MenuType.사업관리업무게시판);
 
                             // 메시지 전송 후 받는 곳
                             MessagingService.SendMessage(message);
@@ -1055,7 +1055,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
                 // Check if the message sender is the target window
-                if (message != null && message.TargetList.Contains(MenuType.ProjectManagementWorkBoard_A2))
+                if (message != null && message.TargetList.Contains(MenuType.사업관리업무게시판))
                 {
                     await ReLoadAsync();
                 }

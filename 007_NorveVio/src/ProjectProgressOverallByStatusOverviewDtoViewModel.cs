@@ -1,17 +1,11 @@
 using LanvoRix;
 using BelraRia;
 using FensaTia;
-using FensaTia.Base;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.Dto.Page;
 using PellaRen;
-using PellaRen.Http;
-using PellaRen.Web;
 using JalbeNex;
 using DorleZo;
-using DorleZo.LabelControls.ValueNumericEntry;
-using DorleZo.StatusControls.TrendChart.OrganList;
 using SciChart.Charting.Model.DataSeries;
 using SciChart.Charting.Visuals.Annotations;
 using System.Collections;

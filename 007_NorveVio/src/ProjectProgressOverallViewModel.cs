@@ -550,7 +550,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
 
             // The menu is requested with this screen as its origin, and the command parameter is
             // passed through unchanged.
-            await Overlay.RequestMenu(MenuType.신규사업정보등록, null, true, null, MenuType.사업추진종합정보, obj);
+            await Overlay.RequestMenu(MenuType.사업정보등록관리, null, true, null, MenuType.사업추진종합정보, obj);
         }
         catch (Exception ex)
         {
@@ -1120,7 +1120,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                     // selected rows.
                     loadParam.SelectedFaucetStatus = loadParam.QueryFilterBySuyonggaVM.SelectedFaucetStatus;
                     // 파라미터 전달하여 화면 이동 요청
-                    await Overlay.RequestMenu(menuType: MenuType.수용가등록및관리, parameter: loadParam);
+                    await Overlay.RequestMenu(menuType: MenuType.사업별수용가등록관리_신규등록, parameter: loadParam);
                 }
                 else
                 {
@@ -1167,7 +1167,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                            LogSrcType.Domain);
             
             // The daily analysis screen opens with the project filter type preselected.
-            await MainVM.RequestMenu(menuType: MenuType.통신운영현황분석_일별, parameter: TargetFilterType.TWGPrj);
+            await MainVM.RequestMenu(menuType: MenuType.통신현황분석, parameter: TargetFilterType.TWGPrj);
         }
         catch (Exception ex)
         {
@@ -1201,7 +1201,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                            LogType.Diag,
                            LogSrcType.Domain);
             
-            await MainVM.RequestMenu(menuType: MenuType.통신비분석_년도별);
+            await MainVM.RequestMenu(menuType: MenuType.통신비트렌드분석);
         }
         catch (Exception ex)
         {
@@ -1235,7 +1235,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                            LogType.Diag,
                            LogSrcType.Domain);
 
-            await Overlay.RequestMenu(menuType: MenuType.단가관리화면);
+            await Overlay.RequestMenu(menuType: MenuType.통신비단가관리);
         }
         catch (Exception ex)
         {

@@ -5,7 +5,6 @@ using FensaTia;
 using EldaVio;
 using PellaRen;
 using ObvoTo;
-using ObvoTo.File;
 using DorleZo;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
@@ -476,7 +475,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.Manual, updateUI: false, targetItem: ManualLinkUrl); // 메뉴변경은 꼭 RunActionInProgressAsync 바깥에서
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, updateUI: false, targetItem: ManualLinkUrl); // 메뉴변경은 꼭 RunActionInProgressAsync 바깥에서
         }
         /// <summary>
         /// 열선택 RelayCommand Can 핸들러
@@ -556,7 +555,7 @@ namespace NorveVio
                             // or the main menu when null, so Distinct keeps each target once. The
                             // equipment search screen is also told to reload after bookmark
                             // removal.
-                            var reloadMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.MainMenu, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.MainMenu, MenuType.ProjectProhibitListManagement, MenuType.EquipmentSearch }.Distinct().ToList(), MenuType.ProjectProhibitListManagement);
+                            var reloadMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.MAIN, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.MAIN, MenuType.원격사업_지정금지_목록관리, MenuType.원격단말기검색결과 }.Distinct().ToList(), MenuType.원격사업_지정금지_목록관리);
                             MessagingService.SendMessage(reloadMsg);
                         }
                         else
@@ -638,7 +637,7 @@ namespace NorveVio
                     // toast says no memo is registered.
                     if (selectedVM.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await Overlay.RequestMenu(MenuType.ProjectProhibitMemoViewBySuyongga, updateUI: false, targetItem: selectedVM);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, updateUI: false, targetItem: selectedVM);
                     }
                     else
                     {
@@ -649,7 +648,7 @@ namespace NorveVio
                 {
                     if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await Overlay.RequestMenu(MenuType.ProjectProhibitMemoViewBySuyongga, updateUI: false, targetItem: item);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, updateUI: false, targetItem: item);
                     }
                     else
                     {
@@ -728,7 +727,7 @@ namespace NorveVio
                                     dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                 }
                                 //공통으로 열추가 항목
-                                ExcelConvertManager.FixColumnAdd(MenuType.ProjectProhibitListManagement, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.원격사업_지정금지_목록관리, dic, row);
                                 dics.Add(dic);
                             }
                         });
@@ -782,7 +781,7 @@ namespace NorveVio
                                                 dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                             }
                                             //공통으로 열추가 항목
-                                            ExcelConvertManager.FixColumnAdd(MenuType.ProjectProhibitListManagement, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.원격사업_지정금지_목록관리, dic, row);
                                             dics.Add(dic);
                                         }
                                     });
@@ -865,7 +864,7 @@ namespace NorveVio
                 var items = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
                 if (items != null)
                 {
-                    await Overlay.RequestMenu(MenuType.ProjectProhibitMemoRegistBySuyongga, updateUI: false, targetItem: items);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, updateUI: false, targetItem: items);
                 }
                 else
                 {
@@ -934,7 +933,7 @@ namespace NorveVio
                         {
                             SuyonggaTotalInfoList = items,
                             ProjectProhibitStatus = RmProhibitFlag.RESET,//해제
-                            SelectedMenuType = MenuType.ProjectProhibitListManagement,
+                            SelectedMenuType = MenuType.원격사업_지정금지_목록관리,
                             EditMode = EditModeType.Reset
                         };
                         #endregion
@@ -954,10 +953,10 @@ namespace NorveVio
                                 var failList = result.ResultData.FailList;
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
                                 var reloadMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() {                                    
-                                    MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.MainMenu,
-                                    MainVM.LastAccessMenuItem?.MenuID ?? MenuType.MainMenu,
-                                    MenuType.ProjectProhibitListManagement }.Distinct().ToList(),
-                                    MenuType.ProjectProhibitListManagement);
+                                    MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.MAIN,
+                                    MainVM.LastAccessMenuItem?.MenuID ?? MenuType.MAIN,
+                                    MenuType.원격사업_지정금지_목록관리 }.Distinct().ToList(),
+                                    MenuType.원격사업_지정금지_목록관리);
                                 MessagingService.SendMessage(reloadMsg);
                             }
                             else
@@ -1049,7 +1048,7 @@ namespace NorveVio
                         StartDate = curQueryFilterItem.StartDate,
                         EndDate = curQueryFilterItem.EndDate
                     };
-                    await Overlay.RequestMenu(MenuType.ProjectProhibitMeteringHistoryBySuyongga, updateUI: false, targetItem: param);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, updateUI: false, targetItem: param);
                 }
                 else
                 {
@@ -1121,7 +1120,7 @@ namespace NorveVio
                                 TargetSuyonggaInfoList = items,
                                 MaintenanceKey = mntKey
                             };
-                            await Overlay.RequestMenu(MenuType.AfterServiceItemDetailView, updateUI: false, targetItem: param1);
+                            await Overlay.RequestMenu(MenuType.AS요청게시판_상세, updateUI: false, targetItem: param1);
                         }
                         else
                         {
@@ -1131,7 +1130,7 @@ namespace NorveVio
                                 MaintenanceKey = mntKey,
                                 MngType = mtngType
                             };
-                            await Overlay.RequestMenu(MenuType.DetailViewMaintenanceBoardItem, updateUI: false, targetItem: param);
+                            await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, updateUI: false, targetItem: param);
                         }
                         
                     }
@@ -1226,7 +1225,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                 // A reload runs only when this menu appears in the message's target list.
                 // Broadcasts aimed at other menus are ignored.
-                if (message != null && message.TargetList.Contains(MenuType.ProjectProhibitListManagement))
+                if (message != null && message.TargetList.Contains(MenuType.원격사업_지정금지_목록관리))
                 {
                     await ReLoadAsync();
                 }
@@ -1239,7 +1238,7 @@ namespace NorveVio
                 {
                     var menuTypes = message.TargetMenus;
                     var items = message.Items;
-                    menuTypes.Contains(MenuType.ProjectProhibitListManagement);
+                    menuTypes.Contains(MenuType.원격사업_지정금지_목록관리);
                 }
             });
         }

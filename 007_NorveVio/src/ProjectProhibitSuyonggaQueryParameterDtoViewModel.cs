@@ -45,7 +45,7 @@ namespace NorveVio
         /// <summary>
         /// By default this opens on the project prohibition management menu.
         /// </summary>
-        MenuType _selectedMenuType = MenuType.PrjFixPrhbMngt;
+        MenuType _selectedMenuType = MenuType.원격사업_지정금지_목록관리;
         public MenuType SelectedMenuType
         {
             get => _selectedMenuType;

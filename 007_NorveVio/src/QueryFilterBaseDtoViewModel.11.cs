@@ -1,5 +1,4 @@
 using LanvoRix;
-using PellaRen.Dto;
 using FenteTro;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,6 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.Dto;
 using FensaTia.Localization;
 using AlraVio;
 using DorleZo;

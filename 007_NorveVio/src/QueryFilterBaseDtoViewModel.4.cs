@@ -1,8 +1,6 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.DatePicker;
 using FensaTia.Localization;
-using SmartMeteringSystem;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

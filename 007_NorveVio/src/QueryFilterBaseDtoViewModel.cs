@@ -5,7 +5,6 @@ using FensaTia; // ServiceBaseViewModel, BookMarkGroupViewModel
 using FensaTia.Localization;
 using JalbeNex;
 using DorleZo;    // SelectableItemViewModel<T>
-using DorleZo.DataTemplate;
 
 using static LanvoRix.UtilExtensions;
 

@@ -1,8 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using MelvaNex.Constants;
-using MelvaNex.Dto.AlarmDetectionTargetMngt;
 using DevExpress.Xpf.Map;
 
 namespace NorveVio

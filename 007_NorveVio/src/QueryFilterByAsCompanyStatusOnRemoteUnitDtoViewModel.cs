@@ -1,7 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using MelvaNex.Constants;
 
 
 namespace NorveVio

@@ -1,6 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.ServerCommon;
 using DorleZo;
 using System;
 using System.Diagnostics.CodeAnalysis;

@@ -102,7 +102,7 @@ namespace NorveVio
         /// <summary>
         /// By default this opens on the install-changing authorisation menu.
         /// </summary>
-        MenuType _selectedMenuType = MenuType.AuthInstallChanging;
+        MenuType _selectedMenuType = MenuType.설치관리_설치변경요청관리_설치이전;
         public MenuType SelectedMenuType
         {
             get => _selectedMenuType;

@@ -508,8 +508,8 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                         // removal that was just saved.
                         this.MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>()
                         {
-                            MenuType.FavoriteSuyonggaInfoList
-                            , MenuType.BookmarkManagement
+                            MenuType.관리필요단말기현황_재약정필요_단말관리
+                            , MenuType.관심그룹
                         }));
                     }
                     else
@@ -548,7 +548,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                 throw new TargetParameterCountException("bookmarkTargetItems count is 0");
 
             LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
-            MainVM.RequestMenu(MenuType.관심수용가목록_관심그룹지정, null, false, null, MenuType.단말기자산관리_모뎀현황_재약정필요_단말관리
+            MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.관리필요단말기현황_재약정필요_단말관리
                 , dataLoadParam: bookmarkTargetItems, callerName: nameof(OnApplyInterestSuyongga));
         }
         catch (Exception ex) 
@@ -609,7 +609,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                 // counts as having no memo.
                 if (item.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                 {
-                    await Overlay.RequestMenu(MenuType.관심수용가_수용가메모_읽기, dataLoadParam: item
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, dataLoadParam: item
                         , callerName: nameof(OnShowMemo));
                     return;
                 }
@@ -627,7 +627,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             {
                 if (item.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                 {
-                    await Overlay.RequestMenu(MenuType.관심수용가_수용가메모_읽기, dataLoadParam: item
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, dataLoadParam: item
                         , callerName: nameof(OnShowMemo));
                     return;
                 }
@@ -715,7 +715,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                         // Fixed columns go in first. Then each column checked in the column
                         // selector adds one entry, using the first pair CheckColumnByDic returns
                         // for it.
-                        ExcelConvertManager.FixColumnAdd(MenuType.단말기자산관리_모뎀현황_재약정필요_단말관리
+                        ExcelConvertManager.FixColumnAdd(MenuType.관리필요단말기현황_재약정필요_단말관리
                             , dic, row);
 
                         if(ColumnSelectorVM is not null)
@@ -785,7 +785,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                                 foreach (var row in data)
                                 {
                                     var dic = new Dictionary<string, string>();
-                                    ExcelConvertManager.FixColumnAdd(MenuType.단말기자산관리_모뎀현황_재약정필요_단말관리
+                                    ExcelConvertManager.FixColumnAdd(MenuType.관리필요단말기현황_재약정필요_단말관리
                                         , dic, row);
 
                                     if (ColumnSelectorVM is not null)
@@ -864,7 +864,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             LogUtil.AddLog($"메모등록: obj={obj}");
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetList)
             {
-                await Overlay.RequestMenu(MenuType.관심수용가_수용가메모_등록편집, dataLoadParam: targetList
+                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, dataLoadParam: targetList
                     , callerName: nameof(OnRegisterMemo));
             }
             else
@@ -933,7 +933,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
 
             var vm = new InstallDoneManagementViewModel(this);
-            var requestResult = await MainVM.RequestMenu(MenuType.단말기자산관리_모뎀설치_설치완료관리_UPLINE모뎀설치_DownLine_모뎀교체_설치완료, vm
+            var requestResult = await MainVM.RequestMenu(MenuType.단말기설치정보, vm
                 , dataLoadParam: SelectedSuyongga
                 , callerName: nameof(OnInstallDoneManagement));
 
@@ -967,7 +967,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
 
             var vm = new InstallChangeManagementViewModel(this);
-            var requestResult = await MainVM.RequestMenu(MenuType.단말기자산관리_모뎀설치_설치완료관리_UPLINE모뎀설치_DownLine_모뎀교체_설치변경, vm
+            var requestResult = await MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, vm
                 , dataLoadParam: SelectedSuyongga
                 , callerName: nameof(OnInstallChangeManagement));
 
@@ -1004,7 +1004,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
                 // The confirm dialog gets the rows that were passed in, not the checked rows. Once
                 // it closes, only the outcome is logged.
-                await Overlay.RequestMenu(MenuType.폐기처리_불용, vm, true
+                await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, true
                 , dataLoadParam: targetList
                 , callerName: nameof(OnRemoteUnitDumpAsNotAvailable));
 
@@ -1057,7 +1057,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                 var vm = new RemoteUnitDumpAsLostTargetConfirmViewModel(this);
                 vm.OkContents = $"{Localization.Res.common_CancelRegistered}({Localization.Res.common_Delete})";
 
-                await Overlay.RequestMenu(MenuType.폐기처리_분실, vm, true
+                await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, true
                 , dataLoadParam: targetList
                 , callerName: nameof(OnRemoteUnitDumpAsLost));
 
@@ -1110,7 +1110,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                 var vm = new RemoteUnitInstallCancelTargetConfirmViewModel(this);
                 vm.OkContents = $"{Localization.Res.common_CancelInstall}({Localization.Res.common_Retrieve})";
 
-                await Overlay.RequestMenu(MenuType.설치취소_회수, vm, true
+                await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, true
                 , dataLoadParam: targetList
                 , callerName: nameof(OnRemoteUnitInstallCancelRetrieve));
 
@@ -1171,7 +1171,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                             EndDate = queryDate.EndDate,
                         };
 
-                        await Overlay.RequestMenu(MenuType.수용가별_시단위_검침이력
+                        await Overlay.RequestMenu(MenuType.수용가별종합정보
                             , dataLoadParam: qParams
                             , callerName: nameof(OnMeterHistoryByHourPerSuyongga));
                     }
@@ -1215,7 +1215,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                             SuyonggaTotalInfo = SelectedSuyongga,
                         };
 
-                        await Overlay.RequestMenu(MenuType.설치및_유지보수_이력, dataLoadParam: qParams
+                        await Overlay.RequestMenu(MenuType.원격단말기_변동이력, dataLoadParam: qParams
                             , callerName: nameof(OnRemoteUnitInfoChangeHistory));
                     }
                     else
@@ -1271,7 +1271,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
                     LogUtil.AddLog($" 단가관리: obj={obj}");
 
-                    await Overlay.RequestMenu(MenuType.단가관리, dataLoadParam: null
+                    await Overlay.RequestMenu(MenuType.통신비단가관리, dataLoadParam: null
                             , callerName: nameof(OnCommChargeManagement));
 
 
@@ -1294,7 +1294,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
     {
         base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.Help, dataLoadParam: ManualLinkUrl
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, dataLoadParam: ManualLinkUrl
                             , callerName: nameof(OnManualView));
 
         }
@@ -1357,7 +1357,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                 {
                     // The screen reloads only when a reload request names this menu. Requests
                     // aimed at other menus are ignored.
-                    if(message.TargetList.Contains(MenuType.단말기자산관리_모뎀현황_재약정필요_단말관리))
+                    if(message.TargetList.Contains(MenuType.관리필요단말기현황_재약정필요_단말관리))
                     {
                         await ReLoadAsync();
                     }

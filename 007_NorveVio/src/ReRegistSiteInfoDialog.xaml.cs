@@ -1,26 +1,11 @@
-using LanvoRix.Common;
-using LanvoRix.Models;
-using LanvoRix.ViewModels;
-using FensaTia.Common;
-using FensaTia.Infrastructure.Http;
-using FensaTia.Services;
 using EldaVio;
-using EldaVio.Requests;
-using EldaVio.Responses;
-using BelraRia.Controls;
-using JalbeNex.Common;
-using JalbeNex.Models.Entity;
 using DorleZo;
-using DorleZo.Converters;
-using DorleZo.Services;
 using System.ComponentModel;
 using System.IO.Compression;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using AlraVio;
-using AlraVio.Common;
-using EldaVio.Dtos.Responses;
 
 namespace NorveVio
 {

@@ -7,30 +7,16 @@ using SciChart.Charting.Model.DataSeries;
 using SciChart.Charting.Visuals.Annotations;
 using BelraRia;
 using FensaTia;
-using FensaTia.HttpCommunicationData;
-using FensaTia.Interfaces;
 using LanvoRix;
-using LanvoRix.DataForRequest;
-using LanvoRix.DataForResponse;
 using ObvoTo;
 using AlraVio;
 using DorleZo;
-using DorleZo.CustomControl;
 using FenteTro;
-using NorveVio.Grpc.Client;
 using Grpc.Core;
-using GrpcClient;
-using Quarelix.SmartMetering.Server.Common.Util;
 using NorveVio;
-using NorveVio.Model;
-using NorveVio.ViewModels.Dto;
-using Quarelix.SmartMetering.MConvert;
 using Google.Protobuf.WellKnownTypes;
 using EldaVio;
-using EldaVio.HttpProtocol;
 using MelvaNex;
-using PellaRen.HttpProtocol;
-using NorveVio.Util;
 
 namespace NorveVio
 {

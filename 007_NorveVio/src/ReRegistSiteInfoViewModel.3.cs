@@ -1,10 +1,7 @@
 using LanvoRix;
 using FensaTia.Localization;
 using FensaTia;
-using EldaVio.ReRegistSiteInfoMngDTO;
-using EldaVio.SuyonggaMngDTO;
 using EldaVio;
-using DorleZo.Localization;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using System.Windows.Input;
@@ -167,7 +164,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // The base handler runs first, and then the manual is opened from ManualLinkUrl.
-            Overlay.RequestMenu(MenuType.URL, null, false, null, MenuType.UNKNOWN, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
         #endregion
 
@@ -197,7 +194,7 @@ namespace NorveVio
                 // two assignments changes nothing.
                 suyonggaSearchVM.IsSearchResultViewEmbedded = true;
 
-                await Overlay.RequestMenu(MenuType.DIALOG_SEARCH_SUYONGGA, suyonggaSearchVM);
+                await Overlay.RequestMenu(MenuType.수용가검색, suyonggaSearchVM);
                 if (suyonggaSearchVM != null)
                 {
                     if (suyonggaSearchVM.IsOk)
@@ -543,7 +540,7 @@ namespace NorveVio
                 // The sample photo popup is opened for the site-info management type.
                 var mngType = MngTypeResult.SiteInfo;
 
-                await MainVM.RequestMenu(MenuType.DIALOG_CUSTOMERPHOTOPOPUP, null, false, null, MenuType.UNKNOWN, mngType);
+                await MainVM.RequestMenu(MenuType.유지관리_작업사진촬영예시, null, false, null, MenuType.NONE, mngType);
             }
             catch (Exception ex)
             {
@@ -597,7 +594,7 @@ namespace NorveVio
                 selectedItem = fileItemsDBVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
 
 
-                await Overlay.RequestMenu(MenuType.DIALOG_FILE_PHOTO_VIEW, fileItemsDBVM, false, null, MenuType.UNKNOWN, selectedItem);
+                await Overlay.RequestMenu(MenuType.IMAGE_VIEW, fileItemsDBVM, false, null, MenuType.NONE, selectedItem);
             }
             catch (Exception ex)
             {
@@ -637,7 +634,7 @@ namespace NorveVio
                 };
                 suyonggaSearchVM.IsSearchResultViewEmbedded = true;
 
-                await Overlay.RequestMenu(MenuType.DIALOG_SEARCH_SUYONGGA, suyonggaSearchVM, true);
+                await Overlay.RequestMenu(MenuType.수용가검색, suyonggaSearchVM, true);
                 if (suyonggaSearchVM != null)
                 {
                     if (suyonggaSearchVM.IsOk)

@@ -1,14 +1,9 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.Extensions;
 using FensaTia.Localization;
-using FensaTia.ViewModel;
 using EldaVio;
 using AlraVio;
 using DorleZo;
-using DorleZo.Messages;
-using DorleZo.Models;
-using DorleZo.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -313,10 +308,10 @@ namespace NorveVio
 
                             // The site re-registration and site history lists reload, with the
                             // re-registration history menu as the message target.
-                            List<MenuType> refreshMenuTypeList = new List<MenuType>() { MenuType.SITE_INFO_REREGIST, MenuType.SITE_INFO_HISTORY }.Distinct().ToList();
+                            List<MenuType> refreshMenuTypeList = new List<MenuType>() { MenuType.현장정보_재등록, MenuType.현장정보_재등록_이력 }.Distinct().ToList();
 
                             DataReloadRequestMessageWithTarget<MenuType> dataReloadRequestMsg = new DataReloadRequestMessageWithTarget<MenuType>(
-                                refreshMenuTypeList, MenuType.SITE_INFO_REREGIST_HISTORY);
+                                refreshMenuTypeList, MenuType.현장정보_재등록_이력);
                             this.MessagingService.SendMessage(dataReloadRequestMsg);
                         }
                         else

@@ -2,7 +2,6 @@ using LanvoRix;
 using FensaTia;
 using AlraVio;
 using DorleZo;
-using DevExpress.Data.Async.Helpers;
 using System.Collections;
 using System.ComponentModel.Design;
 using System.Data.SqlTypes;

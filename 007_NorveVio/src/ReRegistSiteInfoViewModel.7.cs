@@ -1,7 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using FensaTia.Services;
 using AlraVio;
 using DorleZo;
 using System;

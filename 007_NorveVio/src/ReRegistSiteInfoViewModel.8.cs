@@ -61,7 +61,7 @@ namespace NorveVio
 
                     // The dialog is requested through the main view model; this method does not
                     // wait for it to close.
-                    MainVM.RequestMenu(MenuType.Dialog, suyonggaListVM, false);
+                    MainVM.RequestMenu(MenuType.수용가검색결과, suyonggaListVM, false);
                 }
                 else
                 {

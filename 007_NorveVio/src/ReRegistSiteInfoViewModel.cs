@@ -1,12 +1,6 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.Extensions;
 using FensaTia.Localization;
-using FensaTia.Log;
-using FensaTia.Map;
-using PellaRen.DTOs;
-using ObvoTo.Helper;
-using JalbeNex.File.Helper;
 using AlraVio;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;

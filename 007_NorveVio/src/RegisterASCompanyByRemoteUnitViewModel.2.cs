@@ -88,7 +88,7 @@ namespace NorveVio
             base.OnManualView(obj);
             //메뉴얼페이지 열기
             var url = ManualLinkUrl;
-            this.Overlay.RequestMenu(MenuType.Manual, manualLinkUrl: url);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: url);
         }
 
         #endregion Common Command callback
@@ -296,9 +296,9 @@ namespace NorveVio
 
                             // 관련 데이터 다시 조회 및 갱신
                             var msg = new DataReloadRequestMessageWithTarget<MenuType>([
-                                    MenuType.ASCompanyManagementMaintenanceCompanyStatus,
-                                MenuType.ASCompanyManagementMaintenanceStatus,
-                                ], MenuType.ASCompanyManagementMaintenanceCompanyStatus);
+                                    MenuType.AS업체_대상관리_단말기,
+                                MenuType.AS업체_유지관리이력_단말기,
+                                ], MenuType.AS업체_대상관리_단말기);
                             // Asks the company-status and maintenance-status screens to reload,
                             // with company status named as the target. It is sent only after a
                             // successful query, so a failed save leaves those screens unchanged.
@@ -445,9 +445,9 @@ namespace NorveVio
 
                                 // 7. 관련 데이터 다시 조회 및 갱신
                                 var msg = new DataReloadRequestMessageWithTarget<MenuType>([
-                                        MenuType.ASCompanyManagementMaintenanceCompanyStatus,
-                                    MenuType.ASCompanyManagementMaintenanceStatus,
-                                    ], MenuType.ASCompanyManagementMaintenanceCompanyStatus);
+                                        MenuType.AS업체_대상관리_단말기,
+                                    MenuType.AS업체_유지관리이력_단말기,
+                                    ], MenuType.AS업체_대상관리_단말기);
                                 // Reloads the same two status screens as a successful
                                 // registration.
                                 MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(msg);
@@ -549,7 +549,7 @@ namespace NorveVio
                         ProgressStatus = ProgressStatus,
                     };
     
-                    await this.Overlay.RequestMenu(MenuType.CompanyStatisticsTableHistory, dataContext: queryParameters);
+                    await this.Overlay.RequestMenu(MenuType.AS업체_유지관리이력_단말기, dataContext: queryParameters);
                 }
                 else
                 {

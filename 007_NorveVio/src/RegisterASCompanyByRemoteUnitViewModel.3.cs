@@ -303,7 +303,7 @@ namespace NorveVio
                 // Reload requests are broadcast. This view reloads only when its own menu is among
                 // the targets.
                 if (message is not null
-                        && message.TargetList.Contains(MenuType.ASCompanyTargetManagement))
+                        && message.TargetList.Contains(MenuType.AS업체_대상관리_단말기_등록수정))
                 {
                     await ReLoadAsync();
                 }

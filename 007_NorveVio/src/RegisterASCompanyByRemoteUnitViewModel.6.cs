@@ -1,23 +1,11 @@
 #pragma warning disable CS0612
 using LanvoRix;
 using FensaTia;
-using FensaTia.EnumProperties;
 using FensaTia.Localization;
-using FensaTia.MessageAddition;
 using EldaVio;
-using MelvaNex.FileDto;
-using MelvaNex.ProjectASCompanyOtherInfoDto;
-using MelvaNex.ProjectNetworkDto;
-using MelvaNex.RemoteUnitDto;
 using ObvoTo;
 using AlraVio;
-using AlraVio.FolderDoc102;
-using AlraVio.IndoorMapStyle;
-using AlraVio.OutdoorMapStyle;
 using DorleZo;
-using NorveVio.Layers;
-using NorveVio.LayerStyles;
-using NorveVio.Services;
 using CommunityToolkit.Mvvm.Input;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
@@ -143,11 +131,11 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 		// Both dashboards are asked to reload. The remote unit map is passed as the target menu.
 		ct.MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(
 				[
-							MenuType.RemoteUnitDashboardMap,
-					MenuType.AttatchedFileShowList
+							MenuType.AS업체_대상관리_단말기_등록수정,
+					MenuType.AS업체_대상관리_단말기_등록수정
 				]
 				.Distinct().ToList()
-				, MenuType.RemoteUnitDashboardMap));
+				, MenuType.AS업체_대상관리_단말기_등록수정));
 	}
 
 	private async Task OnFileDownload(object obj)

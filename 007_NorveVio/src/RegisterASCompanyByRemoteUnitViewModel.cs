@@ -24,7 +24,6 @@ using ObvoTo;
 using BelraRia;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Web.WebView2.Wpf;
 
 namespace NorveVio;

@@ -5,7 +5,6 @@ using EldaVio;
 using AlraVio;
 using DorleZo;
 using CommunityToolkit.Mvvm.Messaging;
-using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -639,7 +638,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.ManualView, null, false, null, MenuType.None, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
 
 
@@ -833,10 +832,10 @@ namespace NorveVio
 
 
                 await Overlay.RequestMenu(
-                    MenuType.ImageThumbnailDetailView,
+                    MenuType.IMAGE_VIEW,
                     attatchedFilesVM,
                     false, null,
-                    MenuType.None,
+                    MenuType.NONE,
                     selectedItem);
 
 
@@ -1031,10 +1030,10 @@ namespace NorveVio
 
 
                 await Overlay.RequestMenu(
-                    MenuType.ImageThumbnailDetailView,
+                    MenuType.IMAGE_VIEW,
                     AttatchedFilesVM,
                     false, null,
-                    MenuType.None,
+                    MenuType.NONE,
                     selectedItem);
             }
             catch (Exception ex)
@@ -1364,8 +1363,8 @@ namespace NorveVio
                                 // parameter is the report-history menu.
                                 DataReloadRequestMessageWithTarget<MenuType> messageWithTarget =
                                     new DataReloadRequestMessageWithTarget<MenuType>(
-                                        new List<MenuType>() { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.None, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.None }.Distinct().ToList(),
-                                        targetParameter: MenuType.RegisterAfterServiceReportHistory);
+                                        new List<MenuType>() { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE }.Distinct().ToList(),
+                                        targetParameter: MenuType.AS요청게시판_이력등록);
                                 MessagingService.SendMessage(messageWithTarget);
 
                             }        // END: if (rResult.IsSuccess == true)
@@ -1582,7 +1581,7 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", sender);
 
-                    if (message != null && message.TargetList.Contains(MenuType.RegisterAfterServiceRequestHistory))
+                    if (message != null && message.TargetList.Contains(MenuType.AS요청게시판_이력등록))
                     {
                         await ReLoadAsync();
                     }
@@ -2219,7 +2218,7 @@ namespace NorveVio
                             MngType = workMngType
                         };
                     await Overlay.RequestMenu(
-                        MenuType.ManagementSuyonggaCollect,
+                        MenuType.단말기설치정보,
                         showResultData: queryParam);
 
 

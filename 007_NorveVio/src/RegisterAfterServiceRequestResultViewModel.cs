@@ -8,12 +8,7 @@ using CommunityToolkit.Mvvm.Input;
 using JalbeNex;
 
 using PellaRen;
-using PellaRen.DTO;
-using PellaRen.RemoteControl;
 
-using DevExpress.Mvvm;
-using DevExpress.Printing;
-using DevExpress.Xpf.LayoutControl;
 using Google.Protobuf;
 using Grpc.Core;
 using System.Collections;
@@ -25,7 +20,6 @@ using System.Windows;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
-using System.IO.Ports;
 using System.Linq;
 using System.Net.Http.Headers;
 using System.Net.Http;
@@ -677,7 +671,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            this.Overlay!.RequestMenu(MenuType.PopManualList, null, false, null, MenuType.None, this.ManualLinkUrl);
+            this.Overlay!.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, this.ManualLinkUrl);
         }
         #endregion
 
@@ -743,7 +737,7 @@ namespace NorveVio
 
 
                         // 새로고침은 팝업이 닫히며, 현재 화면에서 수행함.
-                        await this.Overlay.RequestMenu(MenuType.RegisterAfterServiceRequest, null, false, null, MenuType.None, (TargetSuyonggaInfoList, EditModeType.Edit));
+                        await this.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (TargetSuyonggaInfoList, EditModeType.Edit));
                     }
                     else
                     {
@@ -817,7 +811,7 @@ namespace NorveVio
 
 
                                 /* 데이터 변경 메시지 -> 수용가 데이터에서 AS 갱신 */
-                                DataReloadRequestMessageWithTarget<MenuType> message = new(new List<MenuType> { MenuType.AfterServiceRequestBoard }.Distinct().ToList(), MenuType.RegisterAfterServiceRequestResult); // 원본: Sender + Subscriber
+                                DataReloadRequestMessageWithTarget<MenuType> message = new(new List<MenuType> { MenuType.유지관리종합정보_AS요청게시판 }.Distinct().ToList(), MenuType.AS요청게시판_결과등록); // 원본: Sender + Subscriber
                                 this.MessagingService.SendMessage(message);
                             }
                             else
@@ -1024,7 +1018,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            await this.Overlay.RequestMenu(MenuType.ViewPhotos, attatchedFilesVM, false, null, MenuType.None, selectedItem);
+                            await this.Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, false, null, MenuType.NONE, selectedItem);
                         }
 
                         // The temporary viewer is disposed only after the viewer dialog has been
@@ -1199,7 +1193,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        await this.Overlay.RequestMenu(MenuType.ViewPhotos, AttatchedFilesVM, false, null, MenuType.None, selectedItem);
+                        await this.Overlay.RequestMenu(MenuType.IMAGE_VIEW, AttatchedFilesVM, false, null, MenuType.NONE, selectedItem);
                     }
                 }
                 catch (Exception exc)
@@ -1447,7 +1441,7 @@ namespace NorveVio
 
 
                             /* 데이터 변경 메시지 -> 수용가 데이터에서 AS 갱신 */
-                            DataReloadRequestMessageWithTarget<MenuType> message = new(new List<MenuType> { MenuType.AfterServiceRequestBoard, MenuType.SuyonggaManagement, }.Distinct().ToList(), MenuType.RegisterAfterServiceRequestResult); // 원본: Sender + Subscriber
+                            DataReloadRequestMessageWithTarget<MenuType> message = new(new List<MenuType> { MenuType.유지관리종합정보_AS요청게시판, MenuType.수용가별종합정보_AS요청현황, }.Distinct().ToList(), MenuType.AS요청게시판_결과등록); // 원본: Sender + Subscriber
                             this.MessagingService.SendMessage(message);
                         }
                         else
@@ -2326,7 +2320,7 @@ namespace NorveVio
                         SuyonggaTotalInfo = selectedSuyongga,
                         MngType = workMngType,
                     };
-                    await MainVM.RequestMenu(MenuType.RemoteUnitInstallInfomationManagement, null, false, null, MenuType.None, input);
+                    await MainVM.RequestMenu(MenuType.단말기설치정보, null, false, null, MenuType.NONE, input);
                     base.Ok(null);
                 }
                 else

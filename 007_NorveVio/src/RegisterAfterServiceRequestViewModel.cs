@@ -355,10 +355,10 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(menuType: MenuType.MenuHelpOpenSource
+            Overlay.RequestMenu(menuType: MenuType.MANUAL_WEB
                 , viewModelType: null
                 , isManual: false, manualViewModelType: null
-                , menuCallerByWork: MenuType.None
+                , menuCallerByWork: MenuType.NONE
                 , htmlFileName: ManualLinkUrl  // HTML File Name
                 , callerPath: $"{nameof(OnManualView)}"
                 );
@@ -410,7 +410,7 @@ namespace NorveVio
             };
             suyonggaListLookUpVM.SuyonggaTotalInfoListVM.LoadData(suyonggaTotalInfoList);
 
-            Overlay.RequestMenu(menuType: MenuType.MenuPopupSuyonggaSearchResult, suyonggaListLookUpVM, callerPath: $"{nameof(OnShowSuyonggaList)}");
+            Overlay.RequestMenu(menuType: MenuType.수용가검색결과, suyonggaListLookUpVM, callerPath: $"{nameof(OnShowSuyonggaList)}");
 
             IsBusy = false;
         }
@@ -600,11 +600,11 @@ namespace NorveVio
                         // 데이터 재조회 요청 메시지 전송
                         var mso = new DataReloadRequestMessageWithTarget<MenuType>(
                         new List<MenuType>{
-                            this.MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.None
-                            ,this.MainVM.LastAccessMenuItem?.MenuID ?? MenuType.None
-                            ,MenuType.MenuOnRetrieve
-                            ,MenuType.MenuRemoteUnitInstallCancelRetrieve
-                        }.Distinct().ToList(), MenuType.As);
+                            this.MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE
+                            ,this.MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE
+                            ,MenuType.유지관리종합정보_AS요청게시판
+                            ,MenuType.관리필요단말기현황_설치취소_회수_단말관리
+                        }.Distinct().ToList(), MenuType.AS요청게시판_접수);
                         MessagingService.SendMessage(mso);
                     }
                     else

@@ -1,7 +1,6 @@
 using LanvoRix;
 
 using FensaTia;
-using FensaTia.Odata;
 
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
@@ -64,7 +63,7 @@ public class RegisterCoverPhotoQueryParameterDtoViewModel
     /// <summary>
     /// Defaults to the cover-photo data set.
     /// </summary>
-    private MenuType _selectedMenuType = MenuType.U_CoverPhotoTotal;
+    private MenuType _selectedMenuType = MenuType.대표사진등록;
     #endregion
 
 

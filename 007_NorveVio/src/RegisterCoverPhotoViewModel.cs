@@ -182,7 +182,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            IOverlayExtension.RequestMenu(Overlay, MenuType.Manual, null, false, null, MenuType.None, ManualLinkUrl, nameof(OnManualView));
+            IOverlayExtension.RequestMenu(Overlay, MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl, nameof(OnManualView));
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace NorveVio
                     // action in it is disabled, so it is view-only.
                     kkk.SuyonggaTotalInfoListVM.LoadData(targetSuyonggaInfoList);
 
-                    IOverlayExtension.RequestMenu(MainVM, MenuType.RepSuyonggaListView, kkk, false, null, MenuType.None, null, nameof(OnShowSuyonggaList));
+                    IOverlayExtension.RequestMenu(MainVM, MenuType.수용가검색결과, kkk, false, null, MenuType.NONE, null, nameof(OnShowSuyonggaList));
                 }
                 else
                 {
@@ -283,7 +283,7 @@ namespace NorveVio
                 LogUtil.AddLog($"사진 예시: {ProjectSearchType}", LogType.Debug);
 
                 // 사진 예시 화면 출력
-                IOverlayExtension.RequestMenu(MainVM, MenuType.KolasPhotoGuide, null, false, null, MenuType.None, WorkMngTypeResult, nameof(OnShowSamplePhoto));
+                IOverlayExtension.RequestMenu(MainVM, MenuType.유지관리_작업사진촬영예시, null, false, null, MenuType.NONE, WorkMngTypeResult, nameof(OnShowSamplePhoto));
             }
             catch (Exception exc)
             {
@@ -343,7 +343,7 @@ namespace NorveVio
                 // the chosen FileKey. It is null if no item matches.
                 selectedItem = selectedItemsVM.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
 
-                await IOverlayExtension.RequestMenu(Overlay, MenuType.FileView, selectedItemsVM, false, null, MenuType.None, selectedItem, nameof(OnPhotoShow));
+                await IOverlayExtension.RequestMenu(Overlay, MenuType.IMAGE_VIEW, selectedItemsVM, false, null, MenuType.NONE, selectedItem, nameof(OnPhotoShow));
             }
             catch (Exception exc)
             {
@@ -456,18 +456,18 @@ namespace NorveVio
 
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Information);
 
-                                var currentMenu = MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.None;
-                                var lastMenu = MainVM.LastAccessMenuItem?.MenuID ?? MenuType.None;
+                                var currentMenu = MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE;
+                                var lastMenu = MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE;
                                 // The set is the current menu, the last accessed menu and
                                 // UploadFile, with duplicates removed. When there is no current or
-                                // last menu, MenuType.None takes that slot.
-                                var tempMenus = new List<MenuType> { currentMenu, lastMenu, MenuType.UploadFile }.Distinct();
+                                // last menu, MenuType.NONE takes that slot.
+                                var tempMenus = new List<MenuType> { currentMenu, lastMenu, MenuType.대표사진등록 }.Distinct();
                                 tempMenus = tempMenus.ToList();
 
                                 // The reload message names this screen as the sender. Receivers
                                 // can tell where the request came from and skip it if they need
                                 // to.
-                                var messageInfo = new DataReloadRequestMessageWithTarget<MenuType>(tempMenus, MenuType.RegisterCoverPhoto);
+                                var messageInfo = new DataReloadRequestMessageWithTarget<MenuType>(tempMenus, MenuType.대표사진등록);
                                 MessagingService.SendMessage(messageInfo);
                             }
                             else
@@ -583,12 +583,12 @@ namespace NorveVio
                         }
 
                         // 원격 단말기 일때
-                        if (registerCoverPhotoQueryParameter.SelectedMenuType == MenuType.OnSiteProduct)
+                        if (registerCoverPhotoQueryParameter.SelectedMenuType == MenuType.대표사진등록_원격단말기)
                         {
                             ProjectSearchType = ProjectSearchType.SearchByRemoteUnit;
                         }
                         // 계량기 일 때
-                        else if (registerCoverPhotoQueryParameter.SelectedMenuType == MenuType.OnSiteSetting)
+                        else if (registerCoverPhotoQueryParameter.SelectedMenuType == MenuType.대표사진등록_계량기)
                         {
                             ProjectSearchType = ProjectSearchType.SearchByMeterUnit;
                         }

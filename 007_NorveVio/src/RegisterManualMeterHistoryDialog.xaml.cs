@@ -1,5 +1,4 @@
 using DorleZo;
-using DorleZo.Controls;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;

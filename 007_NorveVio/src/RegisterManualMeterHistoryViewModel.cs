@@ -1,15 +1,8 @@
 using LanvoRix;
 using BelraRia;
 using FensaTia;
-using FensaTia.Base;
-using FensaTia.Resources;
-using FensaTia.Classes.Converter;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.Common;
-using QuarelixModCommunicationPortal.Suyongga.System;
-using QuarelixModCommunicationPortal.SuyonggaAssign;
-using QuarelixModCommunicationPortal.SuyongggaAssign;
 using JalbeNex;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
@@ -501,7 +494,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            IOverlayExtension.RequestMenu(Overlay, MenuType.DialogWindow_Manual_FrmPopupManual, null, false, null, MenuType.ViewModelSelf, this.ManualLinkUrl, caller: nameof(OnManualView));
+            IOverlayExtension.RequestMenu(Overlay, MenuType.MANUAL_WEB, null, false, null, MenuType.수기검침내역등록, this.ManualLinkUrl, caller: nameof(OnManualView));
         }
 
         /// <summary>
@@ -565,7 +558,7 @@ namespace NorveVio
                 selectedItem = suyonggaPhotoImageShow.FileRawDataList.FirstOrDefault(i => i.FileKey == selectedItem.FileKey);
 
                 //팝업창 띄우기
-                await IOverlayExtension.RequestMenu(Overlay, MenuType.DialogWindow_FrmPopupSuyonggaPhotoImage, suyonggaPhotoImageShow, false, null, MenuType.ViewModelSelf, selectedItem, caller: nameof(OnPhotoShow));
+                await IOverlayExtension.RequestMenu(Overlay, MenuType.IMAGE_VIEW, suyonggaPhotoImageShow, false, null, MenuType.수기검침내역등록, selectedItem, caller: nameof(OnPhotoShow));
             }
             catch (Exception ex)
             {
@@ -762,7 +755,7 @@ namespace NorveVio
                     ////////////////////
                     // 상위화면 RELOAD
                     DataReloadRequestMessageWithTarget<MenuType> reloadMessage
-                        = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.Menu_540_MYSR_040_SRMYLIST }.Distinct().ToList(), MenuType.Left_Menu_Sub_1_540);
+                        = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.수기검침내역관리 }.Distinct().ToList(), MenuType.수기검침내역등록);
                     MessagingService.SendMessage(reloadMessage);
 
                     // 종료

@@ -1363,7 +1363,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 	public override void OnManualView(object? obj)
 	{
 		base.OnManualView(obj);
-		base.Overlay.RequestMenu(MenuType.Manual, null, isBackNavigation: false, null, MenuType.None, base.ManualLinkUrl);
+		base.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, isBackNavigation: false, null, MenuType.NONE, base.ManualLinkUrl);
 	}
 
 	public bool CanShowSuyonggaList(object? obj)
@@ -1404,7 +1404,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 					IsOkButtonVisible = false
 				};
 				suyonggaSearchResultViewModel.SuyonggaTotalInfoListVM.LoadData(enumerable, isLoadAll: false, isClearBeforeLoad: true, isLoadResultData: false);
-				MainVM.RequestMenu(MenuType.SuyonggaList, suyonggaSearchResultViewModel);
+				MainVM.RequestMenu(MenuType.수용가검색결과, suyonggaSearchResultViewModel);
 			}
 			else
 			{
@@ -1556,7 +1556,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			}
 			LogUtil.AddLog("사진 예시:", LogType.INF, LogSrcType.WPF, isWriteLine: true, "OnShowSamplePhoto");
 			MngTypeResult photoType = MngTypeResult.OnFacilityWorkPhotoSample_A;
-			await MainVM.RequestMenu(MenuType.SuyonggaMaintenanceImg, null, isBackNavigation: false, null, MenuType.None, photoType);
+			await MainVM.RequestMenu(MenuType.유지관리_작업사진촬영예시, null, isBackNavigation: false, null, MenuType.NONE, photoType);
 		}
 		catch (Exception ex)
 		{
@@ -1613,7 +1613,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			// The viewer's starting photo is looked up by FileKey in the copied list. If no key
 			// matches, it opens with null.
 			fileInfoViewModel = attatchedInputSectionVM.FileRawDataList.FirstOrDefault((FileInfoViewModel i) => i.FileKey == fileInfoViewModel.FileKey);
-			await base.Overlay.RequestMenu(MenuType.PhotoView, attatchedInputSectionVM, isBackNavigation: false, null, MenuType.None, fileInfoViewModel);
+			await base.Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedInputSectionVM, isBackNavigation: false, null, MenuType.NONE, fileInfoViewModel);
 		}
 		catch (Exception ex)
 		{
@@ -1676,7 +1676,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				string? fileKey = fileInfoViewModel.FileKey;
 				string customKey = fileInfoViewModel.CustomKey;
 				fileInfoViewModel = attatchedInputSectionVM.FileRawDataList.FirstOrDefault((FileInfoViewModel i) => i.FileKey == fileInfoViewModel.FileKey);
-				await base.Overlay.RequestMenu(MenuType.PhotoView, attatchedInputSectionVM, isBackNavigation: false, null, MenuType.None, fileInfoViewModel);
+				await base.Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedInputSectionVM, isBackNavigation: false, null, MenuType.NONE, fileInfoViewModel);
 			}
 		}
 		catch (Exception ex)
@@ -1808,8 +1808,8 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 					// so that the new work shows up there.
 					DataReloadRequestMessageWithTarget<MenuType> message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
 					{
-						MenuType.SuyonggaHisListByMeterUnit
-					}.Distinct().ToList(), MenuType.SuyonggaSearch_MeterUnit);
+						MenuType.계량기_설비작업_이력
+					}.Distinct().ToList(), MenuType.계량기_설비작업_등록);
 					base.MessagingService.SendMessage(message);
 				}
 				else

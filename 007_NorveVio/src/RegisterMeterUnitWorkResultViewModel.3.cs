@@ -12,7 +12,6 @@ using DorleZo;
 using FenteTro;
 using CommunityToolkit.Mvvm.Input;
 using Grpc.Core;
-using Microsoft.Extensions.DependencyInjection;
 using SciChart.Charting.Model.DataSeries;
 using System;
 using System.Collections.Generic;
@@ -385,7 +384,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 		base.OnManualView(obj);
 		// The manual view opens with ManualLinkUrl as its argument, after the base handler has
 		// run.
-		Overlay.RequestMenu(MenuType.ManualView, null, false, null, MenuType.Inactive, ManualLinkUrl);
+		Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
 	}
 
 	// 취소
@@ -563,7 +562,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 			LogUtil.AddLog($"사진 예시:");
 
 			// 보여주기
-			await MainVM.RequestMenu(MenuType.UserBookletShow, null, false, null, MenuType.Inactive, MngTypeResult.MeterRegisterPhoto);
+			await MainVM.RequestMenu(MenuType.유지관리_작업사진촬영예시, null, false, null, MenuType.NONE, MngTypeResult.MeterRegisterPhoto);
 		}
 		catch (Exception ex)
 		{
@@ -611,7 +610,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 			selectedItem = presenterVM.FileRawDataList.FirstOrDefault(i => i.FileKey == fileKey);
 
 			// 프레젠터 재실행
-			await Overlay.RequestMenu(MenuType.SummaryFrontImageView, presenterVM, false, null, MenuType.Inactive, selectedItem);
+			await Overlay.RequestMenu(MenuType.IMAGE_VIEW, presenterVM, false, null, MenuType.NONE, selectedItem);
 		}
 		catch (Exception ex)
 		{

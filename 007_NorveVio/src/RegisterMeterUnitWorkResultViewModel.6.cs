@@ -53,11 +53,11 @@ namespace NorveVio
                         DialogManager.DisplayMessage(Overlay, "승인 성공", null);
 
                         //Reload
-                        var menuList = new List<MenuType> { MenuType.MeterUnitWorkResultRegister_Suyongga };
+                        var menuList = new List<MenuType> { MenuType.계량기작업결과이력_신설 };
                         var distinctMenuList = menuList.Distinct().ToList();
                         // Asks the listed screens to reload, with the sub screen passed as the
                         // target.
-                        var message = new DataReloadRequestMessageWithTarget<MenuType>(distinctMenuList, MenuType.MeterUnitWorkResultRegister_Suyongga_Sub);
+                        var message = new DataReloadRequestMessageWithTarget<MenuType>(distinctMenuList, MenuType.계량기작업결과이력_신설_등록);
                         MessagingService.SendMessage(message);
                     }
                     else
@@ -118,9 +118,9 @@ namespace NorveVio
                         LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
                         //Reload
-                        var menuList = new List<MenuType> { MenuType.MeterUnitWorkResultRegister_Suyongga, MenuType.MeterUnitWorkResultRegister_Suyongga_Sub };
+                        var menuList = new List<MenuType> { MenuType.계량기작업결과이력_신설, MenuType.계량기작업결과이력_신설_등록 };
                         var distinctMenuList = menuList.Distinct().ToList();
-                        var message = new DataReloadRequestMessageWithTarget<MenuType>(distinctMenuList, MenuType.MeterUnitWorkResultRegister_Suyongga_Sub);
+                        var message = new DataReloadRequestMessageWithTarget<MenuType>(distinctMenuList, MenuType.계량기작업결과이력_신설_등록);
                         MessagingService.SendMessage(message);
                     }
                     else

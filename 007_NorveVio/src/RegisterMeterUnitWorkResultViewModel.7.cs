@@ -13,10 +13,8 @@ using FensaTia.Localization;
 using AlraVio;
 using DorleZo;
 using FenteTro;
-using NorveVio.Windows;
 using CommunityToolkit.Mvvm.Input;
 
-using Microsoft.Extensions.DependencyInjection;
 
 namespace NorveVio;
 

@@ -88,7 +88,7 @@ namespace NorveVio {
                     dlgvm.SuyonggaTotalInfoListVM.LoadData(totalvms);
                     // The customer search opens as a main menu tab rather than a modal dialog, so
                     // this handler returns without waiting for a selection.
-                    MainVM.RequestMenu(MenuType.BaseCustomerTab, dlgvm, false);
+                    MainVM.RequestMenu(MenuType.수용가검색결과, dlgvm, false);
                 }
                 else {
                     LogStr = Res.common_NoSelectedSuyongga;

@@ -36,7 +36,7 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
                 // Both the install and register management screens are told to reload, with
                 // install management as the target; Distinct guards against the list naming a
                 // screen twice.
-                var reloadRequestMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.SuyonggaInstallManagement, MenuType.SuyunggaRegisterManagement }.Distinct().ToList(), MenuType.SuyonggaInstallManagement);
+                var reloadRequestMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.사업별수용가등록관리_신규등록, MenuType.사업별수용가등록관리_등록취소 }.Distinct().ToList(), MenuType.사업별수용가등록관리_신규등록);
                 MessagingService.SendMessage(reloadRequestMessage);
             }
             else

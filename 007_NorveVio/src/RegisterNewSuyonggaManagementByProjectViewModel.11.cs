@@ -105,7 +105,7 @@ namespace NorveVio
                     {
                         OkContents = Res.common_Register ?? "",
                     };
-                    WindowBase? childWindow = await Overlay.RequestMenu(MenuType.RegisterTargetConfirmView,
+                    WindowBase? childWindow = await Overlay.RequestMenu(MenuType.사업별수용가등록관리_등록대상재확인,
                         param1: frameVM,
                         isSingleDetail: true,
                         param2: SelectedTargetSuyonggaList);

@@ -731,7 +731,7 @@ namespace NorveVio
          base.OnManualView(obj);
          // This runs after the base handler. The manual menu is opened with ManualLinkUrl as the
          // final argument.
-         Overlay.RequestMenu(MenuType.Manual, null, false, null, MenuType.None, ManualLinkUrl);
+         Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
       }
 
       private bool CanSelectColumn(object? obj)

@@ -1,7 +1,6 @@
 using LanvoRix;
 using MelvaNex;
 using FensaTia.Localization;
-using PellaRen.protos;
 using DorleZo;
 using FensaTia;
 using ObvoTo;
@@ -77,7 +76,7 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
-                    MainVM.RequestMenu(MenuType.CreateNewFavoriteSuyongga, null, false, null, MenuType.RegisterNewSuyonggaManagementByProject, bookmarkTargetItems, callerMember: "OnApplyInterestSuyongga");
+                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.사업별수용가등록관리_신규등록, bookmarkTargetItems, callerMember: "OnApplyInterestSuyongga");
                 }
             }
             catch (Exception ex)
@@ -130,8 +129,8 @@ namespace NorveVio
                     // shown.
                     if (targetItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.SuyonggaInfoMemo, null, false, null
-                        , MenuType.HomePage, targetItem, callerMember: "OnShowMemo");
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null
+                        , MenuType.NONE, targetItem, callerMember: "OnShowMemo");
                     }
                     else
                     {
@@ -145,8 +144,8 @@ namespace NorveVio
                     // A single row passed directly skips the checked-row rules.
                     if (row.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.SuyonggaInfoMemo, null, false, null
-                        , MenuType.HomePage, row, callerMember: "OnShowMemo");
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null
+                        , MenuType.NONE, row, callerMember: "OnShowMemo");
                     }
                     else
                     {
@@ -228,7 +227,7 @@ namespace NorveVio
 
                                 // Fixed columns are added after the user-selected ones, so they
                                 // come out in the same way whatever columns are shown.
-                                ExcelConvertManager.FixColumnAdd(MenuType.RegisterNewSuyonggaManagementByProject, rowDict, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.사업별수용가등록관리_신규등록, rowDict, row);
 
                                 dics.Add(rowDict);
                             }
@@ -302,7 +301,7 @@ namespace NorveVio
                                                                                                                                                 .FirstOrDefault()));
                                              }
 
-                                             ExcelConvertManager.FixColumnAdd(MenuType.RegisterNewSuyonggaManagementByProject, rowDict, row);
+                                             ExcelConvertManager.FixColumnAdd(MenuType.사업별수용가등록관리_신규등록, rowDict, row);
 
                                              dics.Add(rowDict);
                                          }
@@ -367,7 +366,7 @@ namespace NorveVio
                 IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
 
                 if (targetItems is not null && !targetItems.IsNullOrEmpty())
-                   MainVM.RequestMemoMenu(MenuType.BookmarkAddAndRemoveManagement, targetItems);
+                   MainVM.RequestMemoMenu(MenuType.사업별수용가등록관리_신규등록, targetItems);
 
 
             }catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
@@ -395,7 +394,7 @@ namespace NorveVio
                 IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
 
                 if (targetItems is not null && !targetItems.IsNullOrEmpty())
-                    MainVM.RequestAS(MenuType.BookmarkAddAndRemoveManagement, targetItems);
+                    MainVM.RequestAS(MenuType.사업별수용가등록관리_신규등록, targetItems);
 
             }
             catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
@@ -412,7 +411,7 @@ namespace NorveVio
                 LogUtil.AddLog($"설치완료처리관리 팝업화면 요청", LogType.INFO);
                 // The checked rows are passed as they are, with no emptiness check, so the dialog
                 // may receive an empty selection.
-                MainVM.RequestMenu<MenuType, IEnumerable<SuyonggaTotalInfoDtoViewModel>>(MenuType.InstallOpWorkRegisterManagement, targetItems: SuyonggaTotalInfoListVM.CheckedRawItems, overlayType: OverlayType.Dialog);
+                MainVM.RequestMenu<MenuType, IEnumerable<SuyonggaTotalInfoDtoViewModel>>(MenuType.단말기설치정보, targetItems: SuyonggaTotalInfoListVM.CheckedRawItems, overlayType: OverlayType.Dialog);
 
             }catch(Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
@@ -428,7 +427,7 @@ namespace NorveVio
                 LogUtil.AddLog($"단말기 설치변경관리 팝업화면 요청", LogType.INFO);
                 // The same rule applies here: whatever rows are checked are passed to the dialog
                 // without a check.
-                MainVM.RequestMenu<MenuType, IEnumerable<SuyonggaTotalInfoDtoViewModel>>(MenuType.RemoteUnitInstallChangeRegisterManagementByDialog, targetItems: SuyonggaTotalInfoListVM.CheckedRawItems, overlayType: OverlayType.Dialog);
+                MainVM.RequestMenu<MenuType, IEnumerable<SuyonggaTotalInfoDtoViewModel>>(MenuType.설치관리_설치변경요청관리_설치이전, targetItems: SuyonggaTotalInfoListVM.CheckedRawItems, overlayType: OverlayType.Dialog);
 
             }
             catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }

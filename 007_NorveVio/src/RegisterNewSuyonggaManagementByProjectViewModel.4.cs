@@ -2,24 +2,14 @@ using AutoUpdaterDotNET;
 using LanvoRix;
 using BelraRia;
 using FensaTia;
-using FensaTia.DrawingScript.DebuggerWindow.InnerPages;
-using FensaTia.Helpers;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.Library;
-using EldaVio.Proxies;
 using MelvaNex;
-using MelvaNex.SmartMeteringSystem;
 using PellaRen;
-using PellaRen.Proxies;
 using ObvoTo;
 using JalbeNex;
-using AlraVio.EventArgs;
 using DorleZo;
-using NorveVio.Models;
-using NorveVio.Properties;
 using DevExpress.Map;
-using Microsoft.Extensions.DependencyInjection;
 using Microsoft.VisualBasic;
 using SciChart.Charting.Visuals;
 using SciChart.Charting.Visuals.Axes;
@@ -78,7 +68,7 @@ namespace NorveVio
                     // This call awaits until the confirmation overlay closes, and only then reads
                     // IsOk and the selection from vm. The selected rows are passed to it as the
                     // parameter.
-                    await Overlay.RequestMenu(MenuType.SuyonggaRemoteUnitDumpAsNotAvailableShow, vm, transition: true, parameter: selectedItems);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, transition: true, parameter: selectedItems);
                     if (vm != null)
                     {
                         // The outcome is only logged here, both for OK and for any other result.
@@ -148,7 +138,7 @@ namespace NorveVio
                     {
                         OkContents = $"{Res.common_CancelRegistered}({Res.common_Delete})",
                     };
-                    await Overlay.RequestMenu(MenuType.SuyonggaRemoteUnitDumpAsLostShow, vm, transition: true, parameter: selectedItems);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, transition: true, parameter: selectedItems);
                     if (vm != null)
                     {
                         if (vm.IsOk)
@@ -210,7 +200,7 @@ namespace NorveVio
                     {
                         OkContents = $"{Res.common_CancelInstall}({Res.common_Retrieve})",
                     };
-                    await Overlay.RequestMenu(MenuType.SuyonggaRemoteUnitInstallCancelRetrieveShow, vm, transition: true, parameter: selectedItems);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, transition: true, parameter: selectedItems);
                     if (vm != null)
                     {
                         if (vm.IsOk)

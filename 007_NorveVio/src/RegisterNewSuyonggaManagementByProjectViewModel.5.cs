@@ -3,7 +3,6 @@ using FensaTia;
 using FensaTia.Localization;
 using ObvoTo;
 using DorleZo;
-using DorleZo.Converters;
 using NorveVio.Localization;
 using CommunityToolkit.Mvvm.Input;
 using System;
@@ -77,7 +76,7 @@ namespace NorveVio
                                 }
                                 // Fixed columns for this menu are added after the checked ones,
                                 // for every row, whether or not a column selector exists.
-                                ExcelConvertManager.FixColumnAdd(MenuType.SuyonggaRegisterManagementByProject, g, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.사업별수용가등록관리_신규등록, g, row);
                                 dics.Add(g);
                             }
                         });
@@ -140,7 +139,7 @@ namespace NorveVio
                                                 g.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                             }
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.SuyonggaRegisterManagementByProject, g, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.사업별수용가등록관리_신규등록, g, row);
                                             dics.Add(g);
                                         }
                                     });
@@ -209,7 +208,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = selectedItem
                 };
 
-                await Overlay.RequestMenu(MenuType.OverallBySuyongga, param: param, caller: nameof(OnOverallBySuyongga));
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, param: param, caller: nameof(OnOverallBySuyongga));
             }
             catch (Exception ex)
             {

@@ -1,17 +1,9 @@
 using LanvoRix;
 using FensaTia;
-using FensaTiaSmartMetering;
-using FensaTiaSmartMetering.Request;
-using FensaTiaSmartMetering.Response;
 using DorleZo;
-using DorleZo.Control;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
-using NorveVio.Requester;
-using NorveVio.Properties;
-using FensaTiaPortal;
-using NorveVio.Converter;
 
 
 namespace NorveVio

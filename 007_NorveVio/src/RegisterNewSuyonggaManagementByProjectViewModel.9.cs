@@ -288,7 +288,7 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
             };
 
             // An async void handler: an exception thrown here is not returned to the caller.
-            await Overlay!.RequestMenu(MenuType.MENU_54_설치_사업별수용가전체현황, null, false, null, MenuType.UNDEFINED, remoteTableParams);
+            await Overlay!.RequestMenu(MenuType.수용가별종합정보, null, false, null, MenuType.NONE, remoteTableParams);
         }
 
     }

@@ -9,8 +9,6 @@ using ObvoTo;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using NorveVio.Localization;
-using NorveVio.Networks;
-using NorveVio.Styles;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -111,7 +109,7 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
                     // The menu request is started and not awaited, so this handler returns before
                     // the group selection finishes.
-                    _ = MainVM.RequestMenu(MenuType.BookmarkGroupSelect, targetType: MenuType.SuyonggaInfo, payload: bookmarkTargetItems, caller: nameof(OnApplyInterestSuyongga));
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, targetType: MenuType.계량기작업등록관리_신규등록, payload: bookmarkTargetItems, caller: nameof(OnApplyInterestSuyongga));
                     
                     
                 }
@@ -158,7 +156,7 @@ namespace NorveVio
                     // otherwise a warning toast is shown instead.
                     if (targetItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo) 
                     {
-                        await this.Overlay.RequestMenu(MenuType.SuyonggaMemoCreateOrModify, targetType: MenuType.None, payload: targetItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetType: MenuType.NONE, payload: targetItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
                         return;
                     }
                     (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Warning);
@@ -167,7 +165,7 @@ namespace NorveVio
                 {
                     if (singleItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await this.Overlay.RequestMenu(MenuType.SuyonggaMemoCreateOrModify, targetType: MenuType.None, payload: singleItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetType: MenuType.NONE, payload: singleItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
                         return;
                     }
                     (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Warning);

@@ -5,12 +5,7 @@ using FensaTia.Localization;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
-using JalbeNex.utils;
 using DorleZo;
-using DorleZo.Controls;
-using DorleZo.Models;
-using DorleZo.extensions;
-using QuarelixSmartComm;
 using NorveVio.ViewModels.화면구분._090._03._030._조유;
 using DevExpress.Xpf.Map;
 using Google.Protobuf.WellKnownTypes;
@@ -118,7 +113,7 @@ namespace NorveVio
                 // Waits for the confirm overlay to close. vm carries IsOk and the chosen target
                 // data back from it.
                 await this.Overlay.RequestMenu(
-                    MenuType.UMU1904,
+                    MenuType.계량기작업등록재확인,
                     vm,
                     useOverlay: true,
                     payloadType: InfoType.None,
@@ -505,7 +500,7 @@ namespace NorveVio
 
                     // 사업정보 상세 ViewModel 이동
                     await this.Overlay.RequestMenu(
-                        MenuType.UMU1901,
+                        MenuType.계량기사업등록관리_상세보기,
                         null,
                         useOverlay: false,
                         payloadType: InfoType.None,
@@ -531,7 +526,7 @@ namespace NorveVio
 
                 // 계량기계량기작업자간대상관리  보기 ViewModel 이동
                 await this.Overlay.RequestMenu(
-                    MenuType.UMU2003,
+                    MenuType.계량기작업자간대상관리,
                     null,
                     useOverlay: false,
                     payloadType: InfoType.None,
@@ -565,7 +560,7 @@ namespace NorveVio
 
                 // 계량기작업자별 작업현황 보기 ViewModel 이동
                 await this.Overlay.RequestMenu(
-                    MenuType.UMU2006,
+                    MenuType.계량기작업자별작업현황조회,
                     null,
                     useOverlay: false,
                     payloadType: InfoType.None,
@@ -628,7 +623,7 @@ namespace NorveVio
                 };
 
                 await base.Overlay.RequestMenu(
-                    MenuType.UMU1917,
+                    MenuType.수용가별종합정보,
                     null,
                     useOverlay: false,
                     payloadType: InfoType.None,

@@ -259,7 +259,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
         {
             LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
-            if (message != null && message.TargetList.Contains(MenuType.CompanyWorkManRegist))
+            if (message != null && message.TargetList.Contains(MenuType.계량기작업등록관리_신규등록))
             {
                 await ReLoadAsync();
             }

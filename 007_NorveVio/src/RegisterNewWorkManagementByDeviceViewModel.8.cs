@@ -92,7 +92,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
         // screen can move between the rows the user sees.
         List<SuyonggaTotalInfoDtoViewModel> selItemList = SuyonggaTotalInfoListVM.ItemCollectionView.OfType<SuyonggaTotalInfoDtoViewModel>().ToList();
         SuyonggaTotalInfoDtoViewModel selItem = rowItem;
-        Overlay.RequestMenu(MenuType.SuyonggaInfo, data: new OverallBySuyonggaQueryParameterDtoViewModel()
+        Overlay.RequestMenu(MenuType.수용가별종합정보, data: new OverallBySuyonggaQueryParameterDtoViewModel()
         {
             SuyonggaTotalInfoList = selItemList,
             SelectedSuyonggaInfo = selItem
@@ -200,8 +200,8 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                     new DataReloadRequestMessageWithTarget<MenuType>(
                         new List<MenuType>
                         {
-                        MenuType.RegisterNewWorkManagementByDevice,
-                        MenuType.SuyonggaDong
+                        MenuType.계량기작업등록관리_신규등록,
+                        MenuType.관심그룹
                         }));
             }
             else

@@ -8,7 +8,6 @@ using FensaTia.Localization;
 using PellaRen;
 using AlraVio;
 using DorleZo;
-using SciChart.Charting.Visuals.PointMarkers;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,5 +1,4 @@
 using FensaTia;
-using DorleZo.ViewModels;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System.ComponentModel;

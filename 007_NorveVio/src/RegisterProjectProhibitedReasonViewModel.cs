@@ -207,7 +207,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            this.Overlay.RequestMenu(MenuType.SUPPORT_MANUAL, null, false, null, MenuType.NONE, ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
 
 
@@ -261,7 +261,7 @@ namespace NorveVio
                         IsOkButtonVisible = false
                     };
                     vm.SuyonggaTotalInfoListVM.LoadData(data);
-                    MainVM.RequestMenu(MenuType.OVERLAYS, vm);
+                    MainVM.RequestMenu(MenuType.수용가검색결과, vm);
 
                 }
                 else
@@ -335,7 +335,7 @@ namespace NorveVio
                         SuyonggaTotalInfoList = TargetSuyonggaInfoList,
                         ProjectProhibitStatus = RmProhibitFlag.PROHIBIT,
                         Reason = ContentsInputSectionVM.Contents,
-                        SelectedMenuType = MenuType.INSTALL_MANAGEMENT_REGISTER_PROJECT_PROHIBIT_REASON,
+                        SelectedMenuType = MenuType.원격사업_지정금지_사유등록,
                         EditMode = EditModeType.AddNew,
                     };
 
@@ -370,10 +370,10 @@ namespace NorveVio
                                         {
                                             MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
                                             MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
-                                            MenuType.UNCHANGED,
-                                            MenuType.INSTALL_MANAGEMENT_REGISTER_PROJECT_PROHIBIT_REASON
+                                            MenuType.NONE,
+                                            MenuType.원격사업_지정금지_사유등록
                                         }.Distinct().ToList(),
-                                        MenuType.INSTALL_MANAGEMENT_PROJECT_PROHIBIT);
+                                        MenuType.원격사업_지정금지_목록관리);
                                 MessagingService.SendMessage(reloadMessage);
                             }
                         }

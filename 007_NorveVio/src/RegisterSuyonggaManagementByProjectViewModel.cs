@@ -40,7 +40,7 @@ namespace NorveVio
                     {
                         // The indexer throws if this menu type has no entry in the manual config
                         // dictionary.
-                        var config = MainVM.MenuTypeManualConfigDict[MenuType.RegisterNewSuyonggaManagementByProjectView];
+                        var config = MainVM.MenuTypeManualConfigDict[MenuType.사업별수용가등록관리_신규등록];
                         IsManualLinkEnabled = config.IsManualLinkEnabled;
                         ManualLinkUrl = config.ManualLinkUrl;
 
@@ -57,7 +57,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        var config = MainVM.MenuTypeManualConfigDict[MenuType.CancelRegisteredSuyonggaManagementByProjectView];
+                        var config = MainVM.MenuTypeManualConfigDict[MenuType.사업별수용가등록관리_등록취소];
                         IsManualLinkEnabled = config.IsManualLinkEnabled;
                         ManualLinkUrl = config.ManualLinkUrl;
 
@@ -112,7 +112,7 @@ namespace NorveVio
             base.OnManualView(obj);
             // Opens the manual page for the current tab. ManualLinkUrl is set each time the tab
             // changes.
-            Overlay.RequestMenu(MenuType.Browser,
+            Overlay.RequestMenu(MenuType.MANUAL_WEB,
                 isSingleDetail: false,
                 param2: ManualLinkUrl);
         }

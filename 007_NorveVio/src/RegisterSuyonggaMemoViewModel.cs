@@ -151,7 +151,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 
 		#region 웹뷰 컨트롤 사용
 
-		Overlay.RequestMenu(MenuType.POPUP_WEBVIEW, null, false, null, MenuType.NONE, this.ManualLinkUrl);
+		Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, this.ManualLinkUrl);
 
 		#endregion
 	}
@@ -200,7 +200,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 					vm.SuyonggaTotalInfoListVM.LoadData(suyonggaTotalInfoList: suyonggaTotalInfoList);
 
 
-					MainVM.RequestMenu(MenuType.POPUP_SUYONGGA_LIST,
+					MainVM.RequestMenu(MenuType.수용가검색결과,
 						SuyonggaSearchResultVM: vm);
 				}
 				else
@@ -414,9 +414,9 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 							{
 								MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, // ReportForm
 								MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, // MainPage
-								MenuType.CD_BOARD_SUYONGGA_MEMO_LOOKUP, // SuyonggaMemoViewer
+								MenuType.유지관리종합정보_수용가메모관리게시판, // SuyonggaMemoViewer
 							}.Distinct().ToList(),
-							senderMenu: MenuType.CD_BOARD_SUYONGGA_MEMO_WRITE); // ReportForm에 전송
+							senderMenu: MenuType.수용가메모게시판_등록); // ReportForm에 전송
 						MessagingService.SendMessage(reloadMsg);
 					}
 					else

@@ -1,8 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using FensaTia.Param;
-using FensaTia.ReData;
 using AlraVio;
 using DorleZo;
 using NorveVio.Views.화면구분;
@@ -69,7 +67,7 @@ namespace NorveVio
 			base.OnManualView(obj);
 
 			//매뉴얼 뷰어 실행
-			Overlay.RequestMenu(MenuType.매뉴얼, manualLinkUrl: ManualLinkUrl);
+			Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
 		}
 
 		/// <summary>

@@ -1,10 +1,7 @@
 using AutoUpdaterDotNET;
 using LanvoRix;
-using LanvoRix.Models;
 using FensaTia;
-using FensaTia.SWComm;
 using DorleZo;
-using DorleZo.Converters;
 using CommunityToolkit.Mvvm.Input;
 using SciChart.Charting;
 using SciChart.Data.Model;
@@ -300,7 +297,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
         base.OnManualView(obj);
 
         // Opens the manual page in the HTML viewer popup after the base handling has run.
-        Overlay.RequestMenu(MenuType.HTMLViewerPopup, selectedItemByTypeCast: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, selectedItemByTypeCast: ManualLinkUrl);
     }
 
     /// <summary>
@@ -362,7 +359,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
 
                     // The editing menu receives the whole target list together with Register as
                     // its mode.
-                    await Overlay.RequestMenu(MenuType.MaintenanceManagementAsEditing,
+                    await Overlay.RequestMenu(MenuType.업무관리게시판_문의_요청등록,
                         selectedItemByTypeCast: (TargetSuyonggaInfoList, EditModeType.Register));
                 }
                 else
@@ -475,9 +472,9 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                                 new DataReloadRequestMessageWithTarget<MenuType>(
                                 new List<MenuType>
                                 {
-                                    MenuType.MaintenanceManagementAsDetail,
+                                    MenuType.업무관리게시판_상세보기,
                                 }.Distinct().ToList(),
-                                MenuType.지도화면);
+                                MenuType.업무관리게시판_처리등록);
 
                             MessagingService.SendMessage(dataReloadReq);
                         }
@@ -662,7 +659,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                 return;
             }
 
-            await Overlay.RequestMenu(MenuType.FileItemsShow, loadParamByTypeCast: AttatchedFilesVM,
+            await Overlay.RequestMenu(MenuType.IMAGE_VIEW, loadParamByTypeCast: AttatchedFilesVM,
                 selectedItemByTypeCast: selectedItem, caller: "OnShowAttatchedFilesByRequest");
         }
         catch (Exception ex)
@@ -823,7 +820,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                 return;
             }
 
-            await Overlay.RequestMenu(MenuType.FileItemsShow, loadParamByTypeCast: AttatchedFilesVM,
+            await Overlay.RequestMenu(MenuType.IMAGE_VIEW, loadParamByTypeCast: AttatchedFilesVM,
                 selectedItemByTypeCast: selectedItem, caller: "OnShowAttatchedFilesByReply");
         }
         catch (Exception ex)
@@ -998,9 +995,9 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                         {
                             MainVM.CurrentTotalMenuItem?.MenuID ?? 0,
                             MainVM.LastAccessMenuItem?.MenuID ?? 0,
-                            MenuType.MaintenanceManagementWorkBoard,
+                            MenuType.유지관리종합정보_업무관리게시판,
                         }.Distinct().ToList(),
-                        MenuType.지도화면);
+                        MenuType.업무관리게시판_처리등록);
 
                     MessagingService.SendMessage(dataReloadReq);
 

@@ -1,5 +1,4 @@
 using LanvoRix;
-using BelraRia.Helpers;
 using FensaTia;
 using FensaTia.Localization;
 using DorleZo;
@@ -284,7 +283,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.Manual, null, false, null, MenuType.Undefined, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
         #endregion < Manual 불러오기 ✓ >
 
@@ -334,7 +333,7 @@ namespace NorveVio
 					// already filled.
 					suyonggaSearchResultVM.SuyonggaTotalInfoListVM.LoadData(selectedObj);
 
-					MainVM.RequestMenu(MenuType.Suyongga, suyonggaSearchResultVM);
+					MainVM.RequestMenu(MenuType.수용가검색결과, suyonggaSearchResultVM);
 
 				}
 				else
@@ -579,13 +578,13 @@ namespace NorveVio
 					// Distinct keeps only one of each before the reload message is built.
 					var requestList	= new List<MenuType>()
 					{
-						MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.Undefined,
-						MainVM.LastAccessMenuItem?.MenuID ?? MenuType.Undefined,
-						MenuType.WorkBoardItemMaintenance				
+						MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
+						MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
+						MenuType.업무관리게시판_문의_요청등록				
 
                     }.Distinct().ToList();
 
-                    var message = new DataReloadRequestMessageWithTarget<MenuType>(requestList, MenuType.WorkBoardItemMaintenance);
+                    var message = new DataReloadRequestMessageWithTarget<MenuType>(requestList, MenuType.업무관리게시판_문의_요청등록);
 
                     MessagingService.SendMessage(message);
 

@@ -152,7 +152,7 @@ public class RegisterWorkManagementByDeviceViewModel : DialogViewModel
                             break;
                         }
                     /* 계량기작업등록관리_삭제처리 */
-                    case MenuType.계량기작업등록관리_삭제처리:
+                    case MenuType.계량기작업등록관리_작업취소관리:
                         {
                             if (CancelRegisteredWorkVM is not null)
                             {
@@ -201,7 +201,7 @@ public class RegisterWorkManagementByDeviceViewModel : DialogViewModel
         base.OnManualView(obj);
         // The manual opens through the form archive menu, using the link taken from the config of
         // the selected menu type.
-        Overlay.RequestMenu(MenuType.개인정보보안관리_양식자료실, null, false, null, MenuType.Unknown, ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
     }
     #endregion
 

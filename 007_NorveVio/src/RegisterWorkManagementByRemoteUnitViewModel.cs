@@ -617,7 +617,7 @@ namespace NorveVio
                                 // Only this screen's menu types are targeted. Distinct keeps the
                                 // list free of duplicates if both enum names resolve to the same
                                 // value.
-                                var msgToList = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.원격단말기작업자별등록관리, MenuType.RemoteUnitWorkRegisterManagement }.Distinct().ToList(), MenuType.원격단말기작업자별등록관리);
+                                var msgToList = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.원격단말기작업자별등록관리, MenuType.원격단말기작업자별등록관리 }.Distinct().ToList(), MenuType.원격단말기작업자별등록관리);
                                 // Receivers whose target list contains this menu reload; this
                                 // instance does so through InitMessaging.
                                 MessagingService.SendMessage(msgToList);
@@ -645,7 +645,7 @@ namespace NorveVio
                             throw new System.Reflection.TargetParameterCountException($"bookmarkTargetItems count is 0");
                         }
                         LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Info);
-                        MainVM.RequestMenu(MenuType.원격단말기작업자관심수용가그룹설정, null, targetVM: MenuType.원격단말기작업자별등록관리, sourceSelectedItems: bookmarkTargetItems);
+                        MainVM.RequestMenu(MenuType.관심그룹, null, targetVM: MenuType.원격단말기작업자별등록관리, sourceSelectedItems: bookmarkTargetItems);
                     }
                 }
             }
@@ -699,7 +699,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.검침특이사항상세,
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기,
                         null,
                         isSubVM: false,
                         sourceVM: null,
@@ -715,7 +715,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.검침특이사항상세,
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기,
                        null,
                        isSubVM: false,
                        sourceVM: null,
@@ -1085,7 +1085,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"작업자별 작업현황 조회 ");
 
-                await this.Overlay.RequestMenu(MenuType.작업자별작업현황, null, false);
+                await this.Overlay.RequestMenu(MenuType.원격단말기작업자별작업현황조회, null, false);
             }
             catch (Exception ex)
             {

@@ -1,10 +1,6 @@
 using FensaTia;
-using EldaVio.Models;
-using EldaVio.Models.Parsing;
 using PellaRen;
-using PellaRen.Models;
 using DorleZo;
-using DorleZo.ViewModels;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System.Windows;

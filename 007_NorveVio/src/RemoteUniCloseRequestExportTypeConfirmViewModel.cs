@@ -336,7 +336,7 @@ namespace NorveVio
                         {
                             // Success asks the single-close menu to reload so it reflects the
                             // terminated units.
-                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.SuyongggaSingleClose }));
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.관리필요단말기현황_폐기처리_통신해지_단말관리 }));
                         }
                         else
                         {

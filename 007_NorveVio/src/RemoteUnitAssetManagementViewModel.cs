@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
 using NorveVio.Localization;
-using EldaVio.Portal;
 using ObvoTo;
 using LanvoRix;
 using FensaTia;
@@ -654,7 +653,7 @@ namespace NorveVio
                 if (!CanUnableCheckRmunitSendStatusCommand(obj))
                     return;                
                 LogUtil.AddLog($"확인불가 원격단말기 수신현황: obj={obj}");                                
-                await this.Overlay.RequestMenu(MenuType.확인불가원격단말기수신현황, null, true);               
+                await this.Overlay.RequestMenu(MenuType.관리필요단말기현황, null, true);               
             }
             catch (Exception ex)
             {
@@ -1016,7 +1015,7 @@ namespace NorveVio
                     // example, 10 selected with 7 valid gives "10건 중 7건" at warning level.
                     var msgType = (totalCount == validItemCount) ? NotiLevel.Information : NotiLevel.Warning;
                     Overlay.ToastAsync(tmpMsg, msgType);                    
-                    await this.Overlay.RequestMenu(MenuType.단말기하자일변경, null, false, null, MenuType.None, validitems.ToList());                    
+                    await this.Overlay.RequestMenu(MenuType.하자만료일변경_단말기, null, false, null, MenuType.NONE, validitems.ToList());                    
                 }
                 else
                 {
@@ -1098,7 +1097,7 @@ namespace NorveVio
                             StartDate = DateTime.Today.AddDays(-7),
                             EndDate = DateTime.Today.EndOfDay()
                         };
-                        await this.Overlay.RequestMenu(MenuType.일단위수용가검침이력, null, false, null, MenuType.None, vm);
+                        await this.Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, MenuType.NONE, vm);
                     }
                 }
             }
@@ -1221,7 +1220,7 @@ namespace NorveVio
                         ShowCommManagementPopUp = false;
                         return;
                     }
-                    await this.Overlay.RequestMenu(MenuType.통신원본분석, null, false, null, MenuType.None, suyonggaTotalInfo);
+                    await this.Overlay.RequestMenu(MenuType.통신원본분석, null, false, null, MenuType.NONE, suyonggaTotalInfo);
                     ShowCommManagementPopUp = false;
                 }
             }
@@ -1268,7 +1267,7 @@ namespace NorveVio
                         return;
                     }
                     var suyonggaTotalInfo = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();                    
-                    await this.Overlay.RequestMenu(MenuType.통신시험, null, false, null, MenuType.None, suyonggaTotalInfo);
+                    await this.Overlay.RequestMenu(MenuType.통신시험, null, false, null, MenuType.NONE, suyonggaTotalInfo);
                     ShowCommManagementPopUp = false;
                 }
             }
@@ -1320,7 +1319,7 @@ namespace NorveVio
                     else
                     {
                         var vm = new MaintenanceManagementChangeHistoryQueryParameterDtoViewModel() { SuyonggaTotalInfo = targetSuyongga! };
-                        await this.Overlay.RequestMenu(MenuType.유지보수관리변경이력, null, false, null, MenuType.None, vm);
+                        await this.Overlay.RequestMenu(MenuType.원격단말기_변동이력, null, false, null, MenuType.NONE, vm);
                     }
                 }
             }
@@ -1405,7 +1404,7 @@ namespace NorveVio
                     var vmDropReason = new RemoteUnitDumpAsNotAvailableTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };                    
                     // The confirm model is passed in and read back after the await, so its IsOk
                     // reflects the user's choice on that screen.
-                    await this.Overlay.RequestMenu(MenuType.폐기처리_등록취소, vmDropReason, true, null, MenuType.None, suyonggaList);                                       
+                    await this.Overlay.RequestMenu(MenuType.자산취소_등록취소_대상재확인, vmDropReason, true, null, MenuType.NONE, suyonggaList);                                       
                     if (vmDropReason != null)
                     {
                         if (vmDropReason.IsOk)
@@ -1458,7 +1457,7 @@ namespace NorveVio
                     // This uses the same confirm model type and button text as registration
                     // cancel. Only the menu type differs.
                     var vmDropReason = new RemoteUnitDumpAsNotAvailableTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };
-                    await this.Overlay.RequestMenu(MenuType.폐기처리_불용, vmDropReason, true, null, MenuType.None, suyonggaList);
+                    await this.Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vmDropReason, true, null, MenuType.NONE, suyonggaList);
                     if (vmDropReason != null)
                     {
                         if (vmDropReason.IsOk)
@@ -1509,7 +1508,7 @@ namespace NorveVio
                 {                    
                     ShowAssetManagementPopUp = false;
                     var vmDropReason = new RemoteUnitDumpAsLostTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };
-                    await this.Overlay.RequestMenu(MenuType.폐기처리_분실, vmDropReason, true, null, MenuType.None, suyonggaList);
+                    await this.Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vmDropReason, true, null, MenuType.NONE, suyonggaList);
                     if (vmDropReason != null)
                     {
                         if (vmDropReason.IsOk)
@@ -1562,7 +1561,7 @@ namespace NorveVio
                     // Install cancel uses its own confirm model, with button text for cancel plus
                     // retrieve.
                     var vmDropReason = new RemoteUnitInstallCancelTargetConfirmViewModel(this) { OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")" };
-                    await this.Overlay.RequestMenu(MenuType.설치취소_회수, vmDropReason, true, null, MenuType.None, suyonggaList);
+                    await this.Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vmDropReason, true, null, MenuType.NONE, suyonggaList);
                     if (vmDropReason != null)
                     {
                         if (vmDropReason.IsOk)
@@ -1602,7 +1601,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // This is not awaited, so a failure in the menu request is not observed here.
-            this.Overlay.RequestMenu(MenuType.단말기, null, false, null, MenuType.None, ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
         /// <summary>
         /// Runs a fresh query from page 1 with 100 rows per page. It records the page parameter
@@ -2060,7 +2059,7 @@ namespace NorveVio
                         StartDate = qf.StartDate,
                         EndDate = qf.EndDate
                     };
-                    await this.Overlay.RequestMenu(MenuType.일단위수용가검침이력, null, false, null, MenuType.None, vmParam, "CellDoubleClick");
+                    await this.Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, MenuType.NONE, vmParam, "CellDoubleClick");
                 }
             }
         }

@@ -1,7 +1,4 @@
-using QuarelixCommonVariable.MDI.ExclusiveManagement;
-using JalbeNex.GridSetting;
 using DorleZo;
-using FenteTro.Managements.Dlms;
 using Microsoft.Win32;
 using System.ComponentModel;
 using System.Windows;

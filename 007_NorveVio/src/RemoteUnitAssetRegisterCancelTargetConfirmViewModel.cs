@@ -262,7 +262,7 @@ namespace NorveVio
                     }
 
                     // 부모창 데이터 리로드 메세지 전송
-                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>([MenuType.자산취소_등록취소_대상_재확인]));
+                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>([MenuType.원격단말기자산관리]));
 
                     // 자신창 닫기
                     base.SimpleOk(obj);

@@ -2,7 +2,6 @@ using LanvoRix;
 using FensaTia;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using NorveVio.CommonVm;
 using System.ComponentModel.DataAnnotations;
 using System.Windows;
 

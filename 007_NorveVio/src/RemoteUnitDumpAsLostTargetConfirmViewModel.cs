@@ -462,8 +462,8 @@ namespace NorveVio
 
                     // Both asset menus are asked to reload so they show the units written off as
                     // lost. This happens before the window closes.
-                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.GasMeterRemoteUnitIdle, // 단말기자산관리 메뉴
-                                                                                                                          MenuType.RemoteUnitManageNeeded // 단말기자산관리 메뉴
+                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.원격단말기자산관리, // 단말기자산관리 메뉴
+                                                                                                                          MenuType.관리필요단말기현황 // 단말기자산관리 메뉴
                     }));
 
                     SimpleOk(obj); // 창 닫기

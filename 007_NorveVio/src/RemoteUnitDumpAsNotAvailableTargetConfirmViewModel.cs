@@ -1,7 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.MVVM;
-using FensaTia.MVVM.Advenced;
 using EldaVio;
 using PellaRen;
 using DorleZo;
@@ -399,7 +397,7 @@ namespace NorveVio
                     #region << Message 보내기: MeasurePointViewModel / RemoteUnitViewModel >>
                     // Both the measuring-point and the remote unit screens are told to reload,
                     // since scrapping changes unit state shown on each.
-                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.Measurepoint, MenuType.RemoteUnit }));
+                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.관리필요단말기현황, MenuType.원격단말기자산관리 }));
                     #endregion
 
                     // The dialog closes only after a successful request and after the reload

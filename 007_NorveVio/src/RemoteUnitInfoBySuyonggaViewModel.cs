@@ -547,7 +547,7 @@ namespace NorveVio
                         {
                             var dic = new Dictionary<string, string>();
                             
-                            ExcelConvertManager.FixColumnAdd(MenuType.MaintenanceManagementBySuyonggaRemoteUnit, dic, ni_dto);
+                            ExcelConvertManager.FixColumnAdd(MenuType.수용가별종합정보_단말기정보, dic, ni_dto);
                             dics.Add(dic);                            
                         }
                     });
@@ -688,7 +688,7 @@ namespace NorveVio
                             // After removal, this menu and the metering overview are asked to
                             // reload. This instance also receives the message through
                             // InitMessaging and reloads itself.
-                            var rMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.MaintenanceManagementBySuyonggaRemoteUnit, MenuType.MeteringComprehension }.Distinct().ToList(), MenuType.MaintenanceManagementBySuyonggaRemoteUnit);
+                            var rMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.수용가별종합정보_단말기정보, MenuType.검침관리종합정보 }.Distinct().ToList(), MenuType.수용가별종합정보_단말기정보);
                             MessagingService.SendMessage(rMessage);
                         }
                         else
@@ -720,7 +720,7 @@ namespace NorveVio
                     else
                     {
                         LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Information);
-                        MainVM.RequestMenu(MenuType.SuyonggaInterestGroupProcess, null, false, null, MenuType.MaintenanceManagementBySuyonggaRemoteUnit, bookmarkTargetItems);
+                        MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.수용가별종합정보_단말기정보, bookmarkTargetItems);
                     }
                 }
             }
@@ -793,7 +793,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
                 {
-                    await Overlay.RequestMenu(MenuType.BoardCreateOrUpdate, null, false, null, MenuType.Empty, items);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, items);
                 }
                 else
                 {
@@ -829,7 +829,7 @@ namespace NorveVio
                     // The service request always targets the one customer currently loaded, not
                     // the grid rows.
                     var items = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
-                    await Overlay.RequestMenu(MenuType.MaintenanceRegisterASService, null, false, null, MenuType.Empty, (items, EditModeType.Edit));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (items, EditModeType.Edit));
                 }
                 else
                 {
@@ -863,7 +863,7 @@ namespace NorveVio
                 if (QueryParameterVM!.SelectedSuyongga != null)
                 {
                     var items = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
-                    await Overlay.RequestMenu(MenuType.MaintenanceDetailViewHistoryManagementByAfterService, null, false, null, MenuType.Empty, (items, EditModeType.Edit));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (items, EditModeType.Edit));
                 }
                 else
                 {
@@ -1029,7 +1029,7 @@ namespace NorveVio
                         };
                         // Opens the install management view in new-install mode. The popup is
                         // closed only after the view returns.
-                        await Overlay.RequestMenu(MenuType.MaintenanceRemoteUnitInstallInfomationManagement, null, false, null, MenuType.Empty, q);
+                        await Overlay.RequestMenu(MenuType.단말기설치정보, null, false, null, MenuType.NONE, q);
                         ShowInstallInfoManagementPopUp = false;
                     }
                     else
@@ -1088,7 +1088,7 @@ namespace NorveVio
                             MngType = mngType,
                             EditMode = EditModeType.Normal
                         };
-                        await Overlay.RequestMenu(MenuType.MaintenanceRemoteUnitInstallInfomationManagement, null, false, null, MenuType.Empty, q);
+                        await Overlay.RequestMenu(MenuType.단말기설치정보, null, false, null, MenuType.NONE, q);
                         ShowInstallInfoManagementPopUp = false;
                     }
                     else
@@ -1154,7 +1154,7 @@ namespace NorveVio
                             SuyonggaTotalInfo = selectedSuyongga,
                             MngType = mngType
                         };
-                        await Overlay.RequestMenu(MenuType.MaintenanceRemoteUnitInstallInfomationManagement, null, false, null, MenuType.Empty, q);
+                        await Overlay.RequestMenu(MenuType.단말기설치정보, null, false, null, MenuType.NONE, q);
                         ShowInstallInfoManagementPopUp = false;
                     }
                     else
@@ -1222,7 +1222,7 @@ namespace NorveVio
                         };
                         // Opens through the main VM with this menu as the source, unlike the other
                         // install actions, which use the overlay.
-                        await MainVM.RequestMenu(MenuType.InstallChangeManagement, null, false, null, MenuType.MaintenanceManagementBySuyonggaRemoteUnit, q);
+                        await MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, null, false, null, MenuType.수용가별종합정보_단말기정보, q);
                         ShowInstallInfoManagementPopUp = false;
                     }
                     else
@@ -1281,7 +1281,7 @@ namespace NorveVio
                             SuyonggaTotalInfo = selectedSuyongga,
                             MngType = mngType
                         };
-                        await Overlay.RequestMenu(MenuType.MaintenanceRemoteUnitInstallInfomationManagement, null, false, null, MenuType.Empty, q);
+                        await Overlay.RequestMenu(MenuType.단말기설치정보, null, false, null, MenuType.NONE, q);
                         ShowInstallInfoManagementPopUp = false;
                     }
                     else
@@ -1333,7 +1333,7 @@ namespace NorveVio
 
                     var qf = new MaintenanceManagementChangeHistoryQueryParameterDtoViewModel { SuyonggaTotalInfo = suyonggaTotalInfoDtoVM };
 
-                    await Overlay.RequestMenu(MenuType.EmbededViewSuyonggaChangeHistory, null, false, null, MenuType.Empty, qf);
+                    await Overlay.RequestMenu(MenuType.수용가_변동이력, null, false, null, MenuType.NONE, qf);
                 }
                 else
                 {
@@ -1378,7 +1378,7 @@ namespace NorveVio
                     {
                         var qf = new MaintenanceManagementChangeHistoryQueryParameterDtoViewModel { SuyonggaTotalInfo = suyonggaTotalInfoDtoVM };
 
-                        await Overlay.RequestMenu(MenuType.EmbededViewRemoteUnitChangeHistory, null, false, null, MenuType.Empty, qf);
+                        await Overlay.RequestMenu(MenuType.원격단말기_변동이력, null, false, null, MenuType.NONE, qf);
                     }
                 }
                 else
@@ -1457,7 +1457,7 @@ namespace NorveVio
                                         MaintenanceKey = maintenanceKey
                                     };
 
-                                    await Overlay.RequestMenu(MenuType.EmbededViewAfterServiceItemDetailView, null, false, null, MenuType.Empty, q);
+                                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, null, false, null, MenuType.NONE, q);
 
                                     break;
                                 }
@@ -1471,7 +1471,7 @@ namespace NorveVio
                                         MngType = qp_mngType
                                     };
 
-                                    await Overlay.RequestMenu(MenuType.MaintenanceBoardDetailView, null, false, null, MenuType.Empty, q);
+                                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, null, false, null, MenuType.NONE, q);
 
                                     break;
                                 }
@@ -1646,7 +1646,7 @@ namespace NorveVio
 
                         // Awaits the viewer, so the dispose below runs only after the viewer
                         // closes.
-                        await Overlay.RequestMenu(MenuType.ImageViewer, attatchedFilesVM, false, null, MenuType.Empty, selectedFileItem);
+                        await Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, false, null, MenuType.NONE, selectedFileItem);
 
                         attatchedFilesVM?.Dispose();
                         attatchedFilesVM = null!;
@@ -1765,7 +1765,7 @@ namespace NorveVio
                 async (recipient, message) =>
                 {
                     // Reloads only when this menu is in the target list.
-                    if (message != null && message.TargetList.Contains(MenuType.MaintenanceManagementBySuyonggaRemoteUnit))
+                    if (message != null && message.TargetList.Contains(MenuType.수용가별종합정보_단말기정보))
                     {
                         LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
@@ -1785,7 +1785,7 @@ namespace NorveVio
                         var items = message.Items;
 
                         // Items sent to this menu are only logged.
-                        if (targetMenus.Contains(MenuType.MaintenanceManagementBySuyonggaRemoteUnit))
+                        if (targetMenus.Contains(MenuType.수용가별종합정보_단말기정보))
                         {
                             LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                         }
@@ -2125,7 +2125,7 @@ namespace NorveVio
                                         MaintenanceKey = maintenanceKey
                                     };
 
-                                    await Overlay.RequestMenu(MenuType.EmbededViewAfterServiceItemDetailView, null, false, null, MenuType.Empty, q);
+                                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, null, false, null, MenuType.NONE, q);
 
                                     break;
                                 }
@@ -2139,7 +2139,7 @@ namespace NorveVio
                                         MngType = qp_mngType
                                     };
 
-                                    await Overlay.RequestMenu(MenuType.MaintenanceBoardDetailView, null, false, null, MenuType.Empty, q);
+                                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, null, false, null, MenuType.NONE, q);
                                     break;
                                 }
                         }

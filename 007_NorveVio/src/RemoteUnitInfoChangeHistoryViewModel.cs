@@ -371,7 +371,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 		Overlay.RequestMenu
 		(
-			MenuType.WpfManualView
+			MenuType.MANUAL_WEB
 			, messageToMenu: ManualLinkUrl
 		);
 	}
@@ -562,7 +562,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							,
 							MaintenanceKey = maintenanceKey
 						};
-						await Overlay.RequestMenu(MenuType.유지관리_AfterService상세보기, messageToMenu: queryParam);
+						await Overlay.RequestMenu(MenuType.AS요청게시판_상세, messageToMenu: queryParam);
 					}
 					else
 					{
@@ -574,7 +574,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							,
 							MngType = MngType
 						};
-						await Overlay.RequestMenu(MenuType.유지관리_유지관리상세보기, messageToMenu: queryParam);
+						await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, messageToMenu: queryParam);
 					}
 				}
 				else
@@ -764,7 +764,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.첨부파일보기, attatchedFilesVM, messageToMenu: selectedFileItem);
+					await Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, messageToMenu: selectedFileItem);
 
 					//[260130_1] ★ DataGrid SelectionColumn 잔류 및 IsSelected Setter가 잔여 이벤트에 의해 계속 실행되면서 SelectionChange/PreviewDataGrid 가끔 문제 발생 → NULL 플래그 대입으로 처리
 					attatchedFilesVM?.Dispose();

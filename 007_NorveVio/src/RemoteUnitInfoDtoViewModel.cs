@@ -1,13 +1,9 @@
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using MelvaNex.Portal.Contract.Common;
 using PellaRen.Common.Const;
-using PellaRen.SmartMetering.Contract.Asset;
-using PellaRen.SmartMetering.Contract.RemoteUnitMan;
 using FenteTro;
 using CommunityToolkit.Mvvm.ComponentModel;
-using NorveVio.CommonVm;
 using System.Windows.Media;
 
 namespace NorveVio

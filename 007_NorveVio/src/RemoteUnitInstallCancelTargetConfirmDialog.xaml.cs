@@ -1,12 +1,4 @@
-using QuarelixCommonVariable.MDI.ExclusiveManagement;
-using QuarelixCommonVariable.MDI.Member;
-using QuarelixCommunicationCommon.MultiProgrammings;
-using QuarelixMainScreen.DetailManagementPanels;
-using JalbeNex.GridSetting;
 using DorleZo;
-using FenteTro.Managements.Dlms;
-using FenteTro.ManagementTool;
-using NorveVio.MiscHelper;
 using Microsoft.Win32;
 using System.ComponentModel;
 using System.Windows;

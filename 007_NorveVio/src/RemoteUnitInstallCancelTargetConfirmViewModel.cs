@@ -1771,9 +1771,9 @@ namespace NorveVio
                         // 설치취소(회수) 요청검토 화면과 설치취소(회수) 확인/승인 화면의 데이터를 갱신하라고 요청하기
                         MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
                         {
-                            MenuType.RemoteUnitControl,
-                            MenuType.RourndUpApprovalConfirm,
-                            MenuType.RemoteUnitInstallCancelApprovalConfirm
+                            MenuType.관리필요단말기현황_설치취소_회수_단말관리,
+                            MenuType.설치관리_설치변경요청관리_설치취소,
+                            MenuType.설치관리_설치변경요청관리_설치취소
                         }));
 
                         // SimpleOk closes the dialog only after the reload request has been sent

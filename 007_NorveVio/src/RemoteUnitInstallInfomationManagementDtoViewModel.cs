@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using LanvoRix;
-using NorveVio.Common;
 using static LanvoRix.ConstBasic;
 using static FensaTia.CommonMethod;
 using static LanvoRix.DtoBasic;
@@ -20,8 +19,6 @@ using static FenteTro.DtoServer;
 using System.Runtime.CompilerServices;
 using System;
 using System.Windows;
-using NorveVio.Model.Portal;
-using NorveVio.Model.Portal.Control;
 using System.Windows.Controls;
 using BelraRia;
 

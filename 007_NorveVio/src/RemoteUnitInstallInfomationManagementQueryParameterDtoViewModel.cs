@@ -1,19 +1,7 @@
 using LanvoRix;
 using FensaTia;
-using EldaVio.Services;
-using EldaVio.Services.CommonService.DTO;
-using EldaVio.Services.CommonService.Services;
-using MelvaNex.DTO;
-using MelvaNex.Services;
-using PellaRen.DTO;
-using PellaRen.Enums;
-using PellaRen.Services;
-using AlraVio.OpenStreetMap;
-using AlraVio.VWorld;
 using DorleZo;
-using DorleZo.Res;
 using FenteTro;
-using NorveVio.Helpers.Excel;
 
 using DevExpress.Xpf.Map;
 

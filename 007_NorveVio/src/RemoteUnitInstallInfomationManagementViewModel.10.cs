@@ -2,7 +2,6 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using DorleZo;
-using DorleZo.Map;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using PellaRen;
 using DorleZo;
 using NorveVio.Services.업무gRPC;
 using NorveVio.생성자;
-using NorveVio.Services;
 using NorveVio.Services.업무gRPC.Client;
 using NorveVio.설정;
 using System;

@@ -6,19 +6,11 @@ using System.Net.NetworkInformation;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using LanvoRix;
-using BelraRia.Modules.Charts;
-using BelraRia.Seg3.ViewModels.Charts;
 using FensaTia;
 using FensaTia.Localization;
-using FensaTia.TcpSession;
-using FensaTia.WebApi.Common.Base;
-using FensaTia.WebApi.DataPortal.Base;
-using FensaTia.WebApi.Smart;
-using FensaTia.WebApi.Smart.ZalrerioGasQ2;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
-using AlraVio.ViewModels.Items;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using static LanvoRix.DataUtil;
@@ -482,7 +474,7 @@ namespace NorveVio
 
             // The manual window is opened with ManualLinkUrl as its message. The request is not
             // awaited, so this returns at once.
-            _ = Overlay.RequestMenu(MenuType.MetroWindowManual, null, false, msg: ManualLinkUrl);
+            _ = Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, msg: ManualLinkUrl);
         }
         #endregion MANUAL
     
@@ -693,7 +685,7 @@ namespace NorveVio
                         {
                             // The viewer opens on the file the user picked, through fileToSearch,
                             // not on the first entry.
-                            await overlay.RequestMenu(MenuType.AttachedFilesViewsWindow, attatchedFilesVM, false, fileToSearch: selectedFileItem);
+                            await overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, false, fileToSearch: selectedFileItem);
                         }
                     }
                 }
@@ -880,7 +872,7 @@ namespace NorveVio
 
                         if (overlay is not null)
                         {
-                            await overlay.RequestMenu(MenuType.AttachedFilesViewsWindow, attatchedFilesVM, false, fileToSearch: selectedFileItem);
+                            await overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, false, fileToSearch: selectedFileItem);
                         }
                     }
                 }
@@ -934,13 +926,13 @@ namespace NorveVio
                 {
                     if (string.IsNullOrWhiteSpace(fileKey) == false)
                     {
-                        await Overlay.RequestMenu(MenuType.MetroWindowRemoteUnitInstallFileKeyDefaultSetting, msg: fileKey);
+                        await Overlay.RequestMenu(MenuType.결선_리셋_방법예시, msg: fileKey);
                     }
                     else
                     {
                         if (string.IsNullOrWhiteSpace(remoteUnitCOmpanyName) == false)
                         {
-                            await Overlay.RequestMenu(MenuType.MetroWindowRemoteUnitInstallFileKeyDefaultSetting, msg: remoteUnitCOmpanyName);
+                            await Overlay.RequestMenu(MenuType.결선_리셋_방법예시, msg: remoteUnitCOmpanyName);
                         }
                         else
                         {
@@ -952,7 +944,7 @@ namespace NorveVio
                 {
                     if (string.IsNullOrWhiteSpace(remoteUnitCOmpanyName) == false)
                     {
-                        await Overlay.RequestMenu(MenuType.MetroWindowRemoteUnitInstallFileKeyDefaultSetting, msg: remoteUnitCOmpanyName);
+                        await Overlay.RequestMenu(MenuType.결선_리셋_방법예시, msg: remoteUnitCOmpanyName);
                     }
                     else
                     {

@@ -713,7 +713,7 @@ namespace NorveVio
                 }
 
                 var param = SelectedSuyonggaByRemoteUnitSearch;
-                await Overlay.RequestMenu(MenuType.MENU_PROPERTY_SUYONGGA_ELECTRIRC_RAW_DATA_VIEW, param: param);
+                await Overlay.RequestMenu(MenuType.통신원본분석, param: param);
             }
             catch (Exception ex)
             {
@@ -733,7 +733,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"수신정보원본보기: 2단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
 
-                await Overlay.RequestMenu(MenuType.MENU_PROPERTY_SUYONGGA_ELECTRIRC_RAW_DATA_VIEW);
+                await Overlay.RequestMenu(MenuType.통신원본분석);
             }
             catch (Exception ex)
             {
@@ -805,7 +805,7 @@ namespace NorveVio
                 {
                     // A cancelled search can return null, which the null-conditional reads below
                     // allow for.
-                    var addrResult = await Overlay.RequestMenu<AddressSearchResultDtoViewModel>(MenuType.MENU_PROPERTY_ADDRESS_SEARCH);
+                    var addrResult = await Overlay.RequestMenu<AddressSearchResultDtoViewModel>(MenuType.위치지도);
                     Overlay.ToastAsync($"addrResult: AddressKey={addrResult?.AddressKey},Address={addrResult?.Address}", NotiLevel.Info);
                 }, "주소검색(재요청)", true);
             }
@@ -834,7 +834,7 @@ namespace NorveVio
                 LogUtil.AddLog($"예시사진보기: 4단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
 
                 var mngType = MngTypeResult.MngTypeAsElectricMeter;
-                await Overlay.RequestMenu(MenuType.MENU_PROPERTY_SUYONGGA_PHOTO_EXAMPLE, param: mngType);
+                await Overlay.RequestMenu(MenuType.유지관리_작업사진촬영예시, param: mngType);
             }
             catch (Exception ex)
             {
@@ -899,7 +899,7 @@ namespace NorveVio
                     };
 
                     attatchedFilesVM.FileRawDataList.AddRange(fileRawDataList2);
-                    await Overlay.RequestMenu(MenuType.MENU_PROPERTY_PHOTO_SHOW, attatchedFilesVM, param: currentSelectedFileItem);
+                    await Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, param: currentSelectedFileItem);
 
                     // The viewer model is disposed once the menu request finishes.
                     attatchedFilesVM?.Dispose();
@@ -1034,9 +1034,9 @@ namespace NorveVio
                     // The Excel export runs only when the main menu is the Excel-download utility
                     // and the load parameter is a SuyonggaTotalInfoDtoViewModel. The changed flag
                     // is cleared only on that path.
-                    if (MainVM?.SelectedMenu == MenuType.MENU_UTILITY_EXCEL_DOWNLOAD && MainVM.LoadParam is SuyonggaTotalInfoDtoViewModel saveTarget)
+                    if (MainVM?.SelectedMenu == MenuType.EXPORT_EXCEL && MainVM.LoadParam is SuyonggaTotalInfoDtoViewModel saveTarget)
                     {
-                        await Overlay.RequestMenu(MenuType.MENU_PROPERTY_EXPORT_EXCEL, param: (InstallCompleteInfomationManagementInfo.ManageShow, saveTarget));
+                        await Overlay.RequestMenu(MenuType.EXPORT_EXCEL, param: (InstallCompleteInfomationManagementInfo.ManageShow, saveTarget));
                         this.DataHasChanged = false;
                     }
 
@@ -1205,7 +1205,7 @@ namespace NorveVio
             this.MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async void (recipient, message) =>
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO, LogSrcType.DEBUG);
-                if (message != null && message.TargetList.Contains(MenuType.MENU_MANAGE_SUYONGGA))
+                if (message != null && message.TargetList.Contains(MenuType.단말기설치정보))
                 {
                     // The backing fields are cleared directly, so no property-change notifications
                     // or setters run before the reload.
@@ -1234,7 +1234,7 @@ namespace NorveVio
             // the management menu before the close goes ahead.
             if (this.SendUpdateNoti)
             {
-                MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.MENU_MANAGE_SUYONGGA, new List<CommonBaseDataType> { CommonBaseDataType.ALL }));
+                MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.단말기설치정보, new List<CommonBaseDataType> { CommonBaseDataType.ALL }));
             }
 
             base.OnCloseRequested();

@@ -6,7 +6,6 @@ using DorleZo;
 using NorveVio.ViewModels.화면구분._000.공통;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using ModBasic;
 using System;
 using System.Buffers;
 using System.Collections;

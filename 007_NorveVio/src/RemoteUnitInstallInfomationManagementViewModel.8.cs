@@ -1,22 +1,13 @@
 using AutoUpdaterDotNET;
 using LanvoRix;
 using BelraRia;
-using BelraRia.Charts;
 using FensaTia;
 using FensaTia.Localization;
-using FensaTia.Utils;
 using EldaVio;
 using MelvaNex;
 using ObvoTo;
-using ObvoTo.DocumentConverter;
-using ObvoTo.DocumentEditor;
-using ObvoTo.Pdf;
-using ObvoTo.Pdf.Interfaces;
 using AlraVio;
-using AlraVio.Map3DController;
 using DorleZo;
-using DorleZo.DataTemplates;
-using DorleZo.StyleControls;
 using FenteTro;
 using NorveVio.ViewModels.공통;
 using Microsoft.VisualBasic;
@@ -319,16 +310,16 @@ namespace NorveVio
                     // AS결과 - 저장 후 : 업무항목/처리결과별 집계 갱신
                     {
                         // Distinct drops duplicate targets, for example when the current and last
-                        // menus are the same, or when either one falls back to MenuType.Default.
+                        // menus are the same, or when either one falls back to MenuType.NONE.
                         DataReloadRequestMessageWithTarget<MenuType> message = new DataReloadRequestMessageWithTarget<MenuType>(
                                                                                       messageTargetTypes: new List<MenuType>()
                                                                                                           {
-                                                                                                                    MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.Default,
-                                                                                                                    MainVM.LastAccessMenuItem?.MenuID ?? MenuType.Default,
-                                                                                                                    MenuType.WorkLogMainDocViewCtl,
-                                                                                                                    MenuType.YmCircumstanceManagementCtl,
+                                                                                                                    MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE,
+                                                                                                                    MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE,
+                                                                                                                    MenuType.단말기설치정보,
+                                                                                                                    MenuType.설치현황상세내역,
                                                                                                           }.Distinct().ToList(),
-                                                                                                          dataReloadTargetType: MenuType.WorkLogMainDocViewCtl
+                                                                                                          dataReloadTargetType: MenuType.단말기설치정보
                         );
                         MessagingService.SendMessage(message);
                     }

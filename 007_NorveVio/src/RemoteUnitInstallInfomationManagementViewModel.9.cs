@@ -6,7 +6,6 @@ using FensaTia;
 using FensaTia.Localization;
 using AlraVio;
 using DorleZo;
-using NorveVio.ViewModels.UserControls;
 
 namespace NorveVio
 {

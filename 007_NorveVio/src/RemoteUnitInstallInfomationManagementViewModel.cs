@@ -1,13 +1,9 @@
 using LanvoRix;
 using BelraRia;
-using BelraRia.RenderablePointTypes.Common;
 using FensaTia;
-using FensaTia.DataTypeExtension;
 using ObvoTo;
 using AlraVio;
 using DorleZo;
-using DorleZo.View.Common.ViewModels.Common;
-using FenteTro.Models.SmartMeteringSystem;
 using CommunityToolkit.Mvvm.Input;
 using System.Collections;
 using System.Windows;

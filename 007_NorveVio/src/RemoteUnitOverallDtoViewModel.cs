@@ -1,8 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.Utilities.MdList;
-using EldaVio.GrpcWeb;
-using EldaVio.RpcWeb;
 using PellaRen;
 using DorleZo;
 using System.Collections.Generic;

@@ -1,14 +1,5 @@
 using AutoUpdaterDotNET;
-using LanvoRix.Common;
-using LanvoRix.Enums;
-using LanvoRix.Models;
-using LanvoRix.ViewModels;
-using FensaTia.Common;
-using EldaVio.Primitives;
-using EldaVio.MeterReading.Requests;
-using EldaVio.MeterReading.Responses;
 using DorleZo;
-using DorleZo.Converters;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -243,7 +243,7 @@ namespace NorveVio
                 {
                     FilterSidePanel = SidePanelVM
                 };
-                await Overlay.RequestMenu(MenuType.REMOTE_UNIT_MANAGEMENT_CONDITION, loadParam: loadParam);
+                await Overlay.RequestMenu(MenuType.원격단말기자산관리, loadParam: loadParam);
             }
             catch (Exception ex)
             {
@@ -279,7 +279,7 @@ namespace NorveVio
                     return;
                 }
                 LogUtil.AddLog($"OnRemoteUnitRegistManagement Click");
-                await Overlay.RequestMenu(MenuType.REMOTE_UNIT_REGIST_MGMT);
+                await Overlay.RequestMenu(MenuType.원격단말기등록관리);
             }
             catch (Exception ex)
             {
@@ -315,7 +315,7 @@ namespace NorveVio
                     return;
                 }
                 LogUtil.AddLog($"OnCloseRemoteUnit Click");
-                await Overlay.RequestMenu(MenuType.REMOTE_UNIT_CLOSE_DISCONT_MGMT, subMenuType: MenuType.CUSTOMER_TOTAL_OVERALL);
+                await Overlay.RequestMenu(MenuType.원격단말기통신해지대상관리, subMenuType: MenuType.원격단말기종합정보);
             }
             catch (Exception ex)
             {
@@ -353,7 +353,7 @@ namespace NorveVio
                 LogUtil.AddLog($"OnDisuseRemoteUnit Click");
                 // The disuse command opens the same menu as the condition expander, with the
                 // customer overall screen as the sub-menu.
-                await Overlay.RequestMenu(MenuType.REMOTE_UNIT_MANAGEMENT_CONDITION, subMenuType: MenuType.CUSTOMER_TOTAL_OVERALL);
+                await Overlay.RequestMenu(MenuType.원격단말기자산관리, subMenuType: MenuType.원격단말기종합정보);
             }
             catch (Exception ex)
             {
@@ -380,7 +380,7 @@ namespace NorveVio
             try
             {
                 LogUtil.AddLog($"OnCommChargeAnalyze Click");
-                await Overlay.RequestMenu(MenuType.COMM_CHARGE_AMOUNT_ANALYSIS_WEEK);
+                await Overlay.RequestMenu(MenuType.통신비트렌드분석);
             }
             catch (Exception ex)
             {
@@ -407,7 +407,7 @@ namespace NorveVio
             try
             {
                 LogUtil.AddLog($"CommChargeManagement Click");
-                await Overlay.RequestMenu(MenuType.COMM_CHARGE_MGMT);
+                await Overlay.RequestMenu(MenuType.통신비단가관리);
             }
             catch (Exception ex)
             {
@@ -440,7 +440,7 @@ namespace NorveVio
                     DialogManager.Confirm("[메뉴: 검침이력 종합정보]의 “경보/이상/알림 분석현황” 메뉴로 이동하시겠습니까?");
                 if(res == DialogReturnType.YES)
                 {
-                    await Overlay.RequestMenu(MenuType.DEVICE_ALARM_ANALYZE, subMenuType: MenuType.CUSTOMER_TOTAL_OVERALL);
+                    await Overlay.RequestMenu(MenuType.검침관리종합정보_경보이상알람분석현황, subMenuType: MenuType.원격단말기종합정보);
                 }
             }
             catch (Exception ex)
@@ -514,7 +514,7 @@ namespace NorveVio
                 // always gets the current filter mode.
                 loadParam.TargetFilter = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
 
-                await Overlay.RequestMenu(MenuType.COMMUNICATION_STATUS_DAILY, loadParam: loadParam);
+                await Overlay.RequestMenu(MenuType.통신현황분석, loadParam: loadParam);
             }
             catch (Exception ex)
             {
@@ -556,7 +556,7 @@ namespace NorveVio
                     // other parameter type does nothing.
                     if (model.SuyonggaTotalInfoDtoVM.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.COMMUNICATION_ALARM_DETAIL_MEMO_POPUP, loadParam: model.SuyonggaTotalInfoDtoVM);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: model.SuyonggaTotalInfoDtoVM);
                     }
                     else
                     {

@@ -197,7 +197,7 @@ public class RemoteUnitRecallRegisterViewModel : CommonTextContentsInputViewMode
 
 				// Only after a request without error text is the recall list menu asked to reload,
 				// and then the dialog closes with SimpleOk.
-				MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.Idx179_RemoteUnitRecallRegister }));
+				MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.관리필요단말기현황_설치취소_회수_단말관리 }));
 				base.SimpleOk(obj);
 			}
 		}

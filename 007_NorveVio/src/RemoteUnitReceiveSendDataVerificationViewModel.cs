@@ -5,7 +5,6 @@ using PellaRen;
 using ObvoTo;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
-using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -521,8 +520,8 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            (Overlay as IOverlay).RequestMenu(MenuType.Manual, null, false,
-                null, MenuType.None, ManualLinkUrl);
+            (Overlay as IOverlay).RequestMenu(MenuType.MANUAL_WEB, null, false,
+                null, MenuType.NONE, ManualLinkUrl);
         }
 
         public override void InitiaizeVM([CallerMemberName] string caller = "")

@@ -84,7 +84,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            this.Overlay.RequestMenu(MenuType.ManualView, null, false, null, default, ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, default, ManualLinkUrl);
         }
         public ViewModelMain MainVM { get; init; }
         public UserItemInfo UserInfo { get; set; }
@@ -207,7 +207,7 @@ namespace NorveVio
                                 foreach (var model in SuyonggaTotalInfoListVM.Items.Select(c => c.Payload))
                                 {
                                     var dic = new Dictionary<string, string>();
-                                    ExcelConvertManager.FixColumnAdd(MenuType.Device_RemoteUnitRegistManagement, dic, model);
+                                    ExcelConvertManager.FixColumnAdd(MenuType.원격단말기등록관리, dic, model);
                                     dics.Add(dic);
                                 }
                         });
@@ -259,7 +259,7 @@ namespace NorveVio
                                         foreach (var model in result)
                                         {
                                             var dic = new Dictionary<string, string>();
-                                            ExcelConvertManager.FixColumnAdd(MenuType.Device_RemoteUnitRegistManagement, dic, model);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.원격단말기등록관리, dic, model);
                                             dics.Add(dic);
                                         }
                                     });
@@ -343,7 +343,7 @@ namespace NorveVio
 
                 // Opens the upload and verification screen as a separate menu. When it saves, the
                 // screen refreshes through the reload message registered in InitMessaging.
-                await this.Overlay.RequestMenu(MenuType.Device_RemoteUnitRegistManagement_Upload, null, true, null, default, null);
+                await this.Overlay.RequestMenu(MenuType.신규원격단말기등록및검증, null, true, null, default, null);
 
             }
             catch (Exception ex)
@@ -452,7 +452,7 @@ namespace NorveVio
                 var selectedSuyongga = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                 // Passes the checked row to the terminal control screen. After a save there, the
                 // reload message brings this list up to date.
-                await this.Overlay.RequestMenu(MenuType.Device_Misc_RemoteUnitControl, null, false, null, default, selectedSuyongga);
+                await this.Overlay.RequestMenu(MenuType.단말기일괄설정변경, null, false, null, default, selectedSuyongga);
             }
             catch (Exception ex)
             {
@@ -501,7 +501,7 @@ namespace NorveVio
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
-                if (message != null && message.TargetList.Contains(MenuType.Device_RemoteUnitRegistManagement))
+                if (message != null && message.TargetList.Contains(MenuType.원격단말기등록관리))
                 {
                     // The toast says the data was saved, because the sender raises this message
                     // after a save.

@@ -1,7 +1,4 @@
-using QuarelixCommonVariable.MDI.ExclusiveManagement;
-using JalbeNex.GridSetting;
 using DorleZo;
-using FenteTro.Managements.Dlms;
 using System.Windows;
 using System.Windows.Controls;
 using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;

@@ -1,7 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using CommunityToolkit.Mvvm.ComponentModel;
-using NorveVio.CommonVm;
 
 namespace NorveVio
 {

@@ -877,12 +877,12 @@ namespace NorveVio
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Information, LogSrcType.APP);
 
                             List<LanvoRix.MenuType> targetTypeList = new List<LanvoRix.MenuType>() {
-                            LanvoRix.MenuType.관심그룹목록,
+                            LanvoRix.MenuType.원격단말기검색결과,
                         };
 
                             var messageWithTarget = new FensaTia.DataReloadRequestMessageWithTarget<LanvoRix.MenuType>(
                                             targetList: targetTypeList.Distinct().ToList<LanvoRix.MenuType>(),
-                                            sender: LanvoRix.MenuType.관심그룹목록
+                                            sender: LanvoRix.MenuType.원격단말기검색결과
                                             );
 
                             // On success, a reload request targeting the bookmark group list is
@@ -924,7 +924,7 @@ namespace NorveVio
 
                     // The combined add and remove rows are handed to the group SMS type menu,
                     // which takes over the save. The result is not awaited.
-                    _ = this.MainVM.RequestMenu(MenuType.관심그룹SMS타입선택, parentMenuType: MenuType.관심그룹목록, clickedArgument: bookmarkTargetItems);
+                    _ = this.MainVM.RequestMenu(MenuType.관심그룹, parentMenuType: MenuType.원격단말기검색결과, clickedArgument: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -994,7 +994,7 @@ namespace NorveVio
 
                         if (isValid)
                         {
-                            await this.Overlay.RequestMenu(menuType: MenuType.원격단말기메모확인,
+                            await this.Overlay.RequestMenu(menuType: MenuType.수용가메모게시판_상세보기,
                                                            clickedArgument: item1,
                                                            callerName: nameof(OnShowMemo));
                         }
@@ -1013,7 +1013,7 @@ namespace NorveVio
 
                     if (isValid)
                     {
-                        await this.Overlay.RequestMenu(menuType: MenuType.원격단말기메모확인,
+                        await this.Overlay.RequestMenu(menuType: MenuType.수용가메모게시판_상세보기,
                                                            clickedArgument: item2,
                                                            callerName: nameof(OnShowMemo));
                     }
@@ -1158,7 +1158,7 @@ namespace NorveVio
                         }
 
                         SuyonggaTotalInfoDtoViewModel? item1 = this.SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
-                        await this.Overlay.RequestMenu(menuType: MenuType.원격단말기메모등록,
+                        await this.Overlay.RequestMenu(menuType: MenuType.수용가메모게시판_등록,
                                                            clickedArgument: item1,
                                                            callerName: nameof(OnRegisterMemo));
 
@@ -1248,7 +1248,7 @@ namespace NorveVio
                 }
 
 
-                await this.Overlay.RequestMenu(menuType: MenuType.원격단말기설치완료관리,
+                await this.Overlay.RequestMenu(menuType: MenuType.단말기설치정보,
                                                                 clickedArgument: SelectedSuyongga,
                                                                 callerName: nameof(OnInstallDoneManagement));
             }
@@ -1328,7 +1328,7 @@ namespace NorveVio
                     };
                     // The confirm view model is passed so the popup can write its result back.
                     // IsOk is read after the awaited menu closes.
-                    await this.Overlay.RequestMenu(menuType: MenuType.원격단말기폐기처리_불용처리대상확인,
+                    await this.Overlay.RequestMenu(menuType: MenuType.폐기처리_불용_대상재확인,
                                                    clickedArgument: items,
                                                    callerName: nameof(OnRemoteUnitDumpAsNotAvailable),
                                                    popupAsDialog: true,
@@ -1400,7 +1400,7 @@ namespace NorveVio
                                      $"({FensaTia.Localization.Res.common_Delete})"
                     };
                     // Same flow as the unusable disposal above, using the lost-item confirm menu.
-                    await this.Overlay.RequestMenu(menuType: MenuType.원격단말기폐기처리_분실처리대상확인,
+                    await this.Overlay.RequestMenu(menuType: MenuType.폐기처리_분실_대상재확인,
                                                    clickedArgument: items,
                                                    callerName: nameof(OnRemoteUnitDumpAsLost),
                                                    popupAsDialog: true,
@@ -1472,7 +1472,7 @@ namespace NorveVio
                                      "(" + $"{FensaTia.Localization.Res.common_Retrieve})"
                     };
                     // Same confirmation flow, using the install-cancel retrieval confirm menu.
-                    await this.Overlay.RequestMenu(menuType: MenuType.원격단말기설치취소_설치취소회수대상확인,
+                    await this.Overlay.RequestMenu(menuType: MenuType.설치취소_회수_대상재확인,
                                                    clickedArgument: items,
                                                    callerName: nameof(OnRemoteUnitInstallCancelRetrieve),
                                                    popupAsDialog: true,
@@ -1777,7 +1777,7 @@ namespace NorveVio
                 {
                     LanvoRix.LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={base.ClassInstanceID}", LogType.Information, LogSrcType.APP);
                     //수신된 메시지의 대상 목록에 관심그룹목록 포함 여부 체크
-                    if (message != null && message.TargetList.Contains(LanvoRix.MenuType.관심그룹목록))
+                    if (message != null && message.TargetList.Contains(LanvoRix.MenuType.원격단말기검색결과))
                     {
                         ReLoadAsync();
                     }

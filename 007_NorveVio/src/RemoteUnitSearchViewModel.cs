@@ -622,7 +622,7 @@ namespace NorveVio
 
                             else
                             {
-                                MainVM.RequestMenu(MenuType.원격단말기검색목록, RemoteUnitSearchResultVM);
+                                MainVM.RequestMenu(MenuType.원격단말기검색결과, RemoteUnitSearchResultVM);
                             }
                         });
                     }

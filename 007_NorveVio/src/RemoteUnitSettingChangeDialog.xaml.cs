@@ -1,11 +1,4 @@
-using QuarelixCommonVariable.MDI.ExclusiveManagement;
-using QuarelixCommonVariable.MDI.Member;
-using QuarelixCommunicationCommon.MultiProgrammings;
-using QuarelixMainScreen.DetailManagementPanels;
-using JalbeNex.GridSetting;
 using DorleZo;
-using FenteTro.Managements.Dlms;
-using FenteTro.ManagementTool;
 using System.Windows;
 using System.Windows.Controls;
 using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;

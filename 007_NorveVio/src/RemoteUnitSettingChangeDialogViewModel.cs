@@ -307,7 +307,7 @@ namespace NorveVio
                         {
                             // The reload message targets only the terminal lookup menu, so it
                             // shows the new settings after the dialog closes.
-                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>((List<MenuType>)[MenuType.단말기조회]));
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>((List<MenuType>)[MenuType.원격단말기자산관리]));
                             base.Ok(null!);
                         }
                         else

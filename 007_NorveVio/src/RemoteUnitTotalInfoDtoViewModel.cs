@@ -1,6 +1,5 @@
 using FensaTia;
 using CommunityToolkit.Mvvm.ComponentModel;
-using NorveVio.CommonVm;
 
 namespace NorveVio
 {

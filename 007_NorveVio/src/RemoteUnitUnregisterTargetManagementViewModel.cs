@@ -670,7 +670,7 @@ namespace NorveVio
                 // message type is broadcast to other management screens, so dropping this check
                 // would let their side-panel filter changes switch this screen's overview. A null
                 // message or an empty target list is ignored.
-                if (message != null && !message.TargetList.IsNullOrEmpty() && message.TargetList.Contains(MenuType.Management_원격단말기통신해지대상관리))
+                if (message != null && !message.TargetList.IsNullOrEmpty() && message.TargetList.Contains(MenuType.원격단말기통신해지대상관리))
                 {
                     SelectedCategory = message.Payload;
                 }

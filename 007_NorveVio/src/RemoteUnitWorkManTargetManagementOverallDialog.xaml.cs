@@ -1,5 +1,3 @@
-using DorleZo.Models;
-using DorleZo.ViewModels;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System.Windows;

@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using LanvoRix;
 using FensaTia;
-using FensaTia.Logging;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
@@ -56,7 +55,7 @@ namespace NorveVio
             // already starts a background status load when a real project exists.
             SelectedTargetProject = TargetProjectList.FirstOrDefault();
 
-            SelectedMenuType = MenuType.유지보수_원격단말기작업자간대상관리;
+            SelectedMenuType = MenuType.원격단말기작업자간대상관리;
 
         }
 
@@ -136,12 +135,12 @@ namespace NorveVio
                 {
                     switch (_selectedMenuType)
                     {
-                        case MenuType.유지보수_원격단말기작업자간대상관리_작업자:
+                        case MenuType.원격단말기작업자간대상관리_작업자간대상관리:
                             // Only the getter is touched here; nothing is created or assigned, so
                             // a null child stays null.
                             _ = RemoteUnitWorkManTargetManagementVM;
                             break;
-                        case MenuType.유지보수_원격단말기작업자간대상관리_최신화:
+                        case MenuType.원격단말기작업자간대상관리_작업자대상초기화:
                             _ = RemoteUnitWorkManTargetRefreshVM;
                             break;
                         default:

@@ -1,14 +1,9 @@
-using DorleZo.Models;
-using DorleZo.ViewModels;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using FensaTia;
-using EldaVio.Models;
-using EldaVio.Models.Parsing;
-using PellaRen.Models;
 using PellaRen;
 
 namespace NorveVio

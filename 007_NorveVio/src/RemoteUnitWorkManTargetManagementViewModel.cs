@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using LanvoRix;
 using FensaTia;
-using FensaTia.Logging;
 using DorleZo;
 using System;
 using System.Runtime.CompilerServices;

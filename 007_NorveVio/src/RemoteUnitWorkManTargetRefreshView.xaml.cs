@@ -1,4 +1,3 @@
-using DorleZo.Models;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;

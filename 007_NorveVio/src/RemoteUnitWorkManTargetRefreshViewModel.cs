@@ -124,7 +124,7 @@ public class RemoteUnitWorkManTargetRefreshViewModel : DialogViewModel
 
                             // The reload message targets only the worker-target screen, so that
                             // list reloads with the cleared assignments.
-                            var dlrm = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.원격단말기_작업자간대상관리 }.Distinct().ToList(), MenuType.원격단말기_작업자간대상관리);
+                            var dlrm = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.원격단말기작업자간대상관리_작업자간대상관리 }.Distinct().ToList(), MenuType.원격단말기작업자간대상관리_작업자간대상관리);
 
                             MessagingService.SendMessage(dlrm);
 

@@ -5,7 +5,6 @@ using LanvoRix;
 using FensaTia;
 using EldaVio;
 using PellaRen;
-using PellaRen.DTO;
 using FensaTia.Localization;
 using JalbeNex;
 using static JalbeNex.GrpcExtensions;

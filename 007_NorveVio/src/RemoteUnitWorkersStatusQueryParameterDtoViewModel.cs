@@ -3,19 +3,14 @@ using System.Windows.Input;
 using LanvoRix;
 using FensaTia;
 using EldaVio;
-using PellaRen.DTO;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using AlraVio;
-using AlraVio.QuarelixCollection;
-using LanvoRix.Effect;
 using FensaTia.Localization;
 using BelraRia;
 using SciChart.Charting.Model.DataSeries;
-using LanvoRix.Parser;
-using PellaRen.DTO.Procedure;
 using DorleZo;
 using System.Threading.Tasks;
 using JalbeNex;
@@ -23,7 +18,6 @@ using Google.Protobuf;
 using static JalbeNex.GrpcExtensions;
 using Google.Protobuf.WellKnownTypes;
 using FensaTia.Localization;
-using FensaTia.Properties;
 
 namespace NorveVio
 {

@@ -1,15 +1,11 @@
 using LanvoRix;
 using BelraRia;
 using FensaTia;
-using FensaTia.model;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
 using AlraVio;
 using DorleZo;
-using DorleZo.BndConverter;
-using DorleZo.Dialog;
-using DorleZo.ViewModel;
 using FenteTro;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
@@ -346,7 +342,7 @@ namespace NorveVio
                             // This is a single-entry list, so Distinct has no effect. The same
                             // MenuType is also passed as the target.
                             var reloadMsg = new DataReloadRequestMessageWithTarget<MenuType>(
-                                new List<MenuType> { MenuType.원격단말기작업이력조회 }.Distinct().ToList(), MenuType.원격단말기작업이력조회);
+                                new List<MenuType> { MenuType.원격단말기작업자별작업현황조회 }.Distinct().ToList(), MenuType.원격단말기작업자별작업현황조회);
                             MessagingService.SendMessage(reloadMsg);
                         }
                         else
@@ -373,7 +369,7 @@ namespace NorveVio
                     {
                         LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
                     }
-                    MainVM.RequestMenu(MenuType.BookmarkGroupPopupOpen, null, false, null, MenuType.원격단말기작업이력조회, bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.원격단말기작업자별작업현황조회, bookmarkTargetItems);
                 }
             }
             catch (Exception e)

@@ -444,7 +444,7 @@ namespace NorveVio
                              EndDate = currentQueryTime.EndDate
                          };
 
-                         await Overlay.RequestMenu(MenuType.MU06201, queryParamVM: queryParamVM);
+                         await Overlay.RequestMenu(MenuType.수용가별종합정보, queryParamVM: queryParamVM);
                      }
                  });
 
@@ -942,8 +942,8 @@ namespace NorveVio
 
 
                             var paramReloadRequest = new DataReloadRequestMessageWithTarget<MenuType>(
-                            new List<MenuType>() { MenuType.MU06601, MenuType.MU01501 }.Distinct().ToList()
-                                , fromMenu: MenuType.MU06601);
+                            new List<MenuType>() { MenuType.구역사용량조회_일, MenuType.수용가검색결과 }.Distinct().ToList()
+                                , fromMenu: MenuType.구역사용량조회_일);
                             MessagingService.SendMessage(paramReloadRequest);
 
 
@@ -973,7 +973,7 @@ namespace NorveVio
                     if (bookmarkTargetItems.Count() <= 0)
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Info);
-                    MainVM.RequestMenu(MenuType.MU02701, caller: MenuType.MU06601, queryParamVM: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, caller: MenuType.구역사용량조회_일, queryParamVM: bookmarkTargetItems);
                 }
             }
             catch (Exception e)
@@ -1025,7 +1025,7 @@ namespace NorveVio
                     var result = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                     if (result.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.MU12901, queryParamVM: result);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, queryParamVM: result);
                     }
                     else MainVM.ToastAsync("등록된 메모가 없습니다!");
                 }
@@ -1034,7 +1034,7 @@ namespace NorveVio
                 {
                     if (suyonggaTotalDto.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.MU12901, queryParamVM: suyonggaTotalDto);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, queryParamVM: suyonggaTotalDto);
                     }
                     else MainVM.ToastAsync("등록된 메모가 없습니다!");
                 }
@@ -1103,7 +1103,7 @@ namespace NorveVio
                                 colDict.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i =>
                                               ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()).ToList());
 
-                            ExcelConvertManager.FixColumnAdd(MenuType.MU06601, colDict, row);
+                            ExcelConvertManager.FixColumnAdd(MenuType.구역사용량조회_일, colDict, row);
 
 
                             // dics is a plain List shared by every parallel iteration, so each Add
@@ -1182,7 +1182,7 @@ namespace NorveVio
                                             colDict.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i =>
                                                           ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()).ToList());
 
-                                        ExcelConvertManager.FixColumnAdd(MenuType.MU06601, colDict, row);
+                                        ExcelConvertManager.FixColumnAdd(MenuType.구역사용량조회_일, colDict, row);
 
                                         lock (dics)
                                         {
@@ -1351,7 +1351,7 @@ namespace NorveVio
                     EndDate = currentQueryTime.EndDate
                 };
 
-                await Overlay.RequestMenu(MenuType.MU06201, queryParamVM: queryParamVM);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, queryParamVM: queryParamVM);
 
             }
             catch (Exception e)
@@ -1376,7 +1376,7 @@ namespace NorveVio
                 LogUtil.AddLog($"메모등록: obj={obj}");
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> container)
                 {
-                    await Overlay.RequestMenu(MenuType.MU12801, queryParamVM: container);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, queryParamVM: container);
                 }
                 else Overlay.ToastAsync(Res.common_NoSelectedItems);
             }

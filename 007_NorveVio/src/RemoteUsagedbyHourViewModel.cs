@@ -630,7 +630,7 @@ namespace NorveVio
                             EndDate = currentQueryFilterItem.EndDate,
                         };
 
-                        await this.Overlay.RequestMenu(MenuType.수용가사용량, null, false, null, default, overallQueryParameter, ".ctor");
+                        await this.Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, default, overallQueryParameter, ".ctor");
                     }
                 };
 
@@ -798,7 +798,7 @@ namespace NorveVio
 
                             // The reload message targets both this menu and the favourite-customer
                             // menu, with this menu named as the sender.
-                            DataReloadRequestMessageWithTarget<MenuType> drstm = new(new List<MenuType> { MenuType.구역사용량조회, MenuType.관심수용가 }.Distinct().ToList(), MenuType.구역사용량조회);
+                            DataReloadRequestMessageWithTarget<MenuType> drstm = new(new List<MenuType> { MenuType.구역사용량조회_시, MenuType.관심그룹 }.Distinct().ToList(), MenuType.구역사용량조회_시);
                             this.MessagingService.SendMessage(drstm);
                         }
                         else
@@ -834,7 +834,7 @@ namespace NorveVio
                     }
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
-                    IOverlayExtension.RequestMenu(this.MainVM, MenuType.관심수용가그룹, null, false, null, MenuType.구역사용량조회, bookmarkTargetItems,
+                    IOverlayExtension.RequestMenu(this.MainVM, MenuType.관심그룹, null, false, null, MenuType.구역사용량조회_시, bookmarkTargetItems,
                         nameof(this.OnApplyInterestSuyongga));
                 }
             }
@@ -898,7 +898,7 @@ namespace NorveVio
                     // just gets a toast.
                     if (first1.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await this.Overlay.RequestMenu(MenuType.수용가메모, null, false, null, default, first1, nameof(OnShowMemo));
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, default, first1, nameof(OnShowMemo));
                     }
                     else
                     {
@@ -912,7 +912,7 @@ namespace NorveVio
                 {
                     if (single.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await this.Overlay.RequestMenu(MenuType.수용가메모, null, false, null, default, single, nameof(OnShowMemo));
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, default, single, nameof(OnShowMemo));
                         return;
                     }
                     this.MainVM.ToastAsync("등록된 메모가 없습니다!");
@@ -999,7 +999,7 @@ namespace NorveVio
                                 );
                             }
 
-                            ExcelConvertManager.FixColumnAdd(MenuType.구역사용량조회, dic, row);
+                            ExcelConvertManager.FixColumnAdd(MenuType.구역사용량조회_시, dic, row);
 
                             // dics is shared by all the parallel workers, and List is not
                             // thread-safe, so every Add has to go through this lock.
@@ -1080,7 +1080,7 @@ namespace NorveVio
                                                 );
                                             }
 
-                                            ExcelConvertManager.FixColumnAdd(MenuType.구역사용량조회, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.구역사용량조회_시, dic, row);
 
                                             lock (dics)
                                                 dics.Add(dic);
@@ -1197,7 +1197,7 @@ namespace NorveVio
                     EndDate = currentQueryFilterItem.EndDate,
                 };
 
-                await this.Overlay.RequestMenu(MenuType.수용가사용량, null, false, null, default, overallByHourQueryParameter, nameof(OnMeterHistoryByDayPerSuyongga));
+                await this.Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, default, overallByHourQueryParameter, nameof(OnMeterHistoryByDayPerSuyongga));
             }
             catch (Exception ex)
             {
@@ -1236,7 +1236,7 @@ namespace NorveVio
                 {
                     // 등록하기 팝업을 열면서 인자에 수용가 목록을 전달하여 
                     // 팝업된 메뉴의 AttachedData로 설정 >> 팝업 메뉴가 로드되면서 DataGrid.ItemsSource로 설정됨
-                    await this.Overlay.RequestMenu(MenuType.수용가메모등록, null, false, null, default, list, nameof(OnRegisterMemo));
+                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, default, list, nameof(OnRegisterMemo));
                 }
                 else
                 {

@@ -422,7 +422,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                         EndDate = queryDateFilter.EndDate,
                     };
 
-                    await Overlay.RequestMenu(MenuType.메뉴_수용가_전체항목조회_과금, null, false, null, default, parameter);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, default, parameter);
                 }
             };
 
@@ -873,7 +873,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                         var dirtyTypeList = new List<MenuType>
                         {
                             MenuType.구역사용량조회_과금,
-                            MenuType.waterWork,
+                            MenuType.관심그룹,
                         };
                         var menuList = dirtyTypeList;
                         // After a successful delete, this screen and the other listed menu are
@@ -912,7 +912,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                 }
 
                 LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.DEBUG);
-                MainVM.RequestMenu(MenuType.SelectSuyonggaGroupDialogViewModel, null, false, null, MenuType.구역사용량조회_과금, bookmarkTargetItems);
+                MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.구역사용량조회_과금, bookmarkTargetItems);
             }
         }
         catch (Exception ex)
@@ -975,7 +975,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                 var cItem = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                 if (cItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
-                    await Overlay.RequestMenu(MenuType.메뉴_수용가메모상세, data: cItem);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, data: cItem);
                 }
                 else
                 {
@@ -986,7 +986,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             {
                 if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
-                    await Overlay.RequestMenu(MenuType.메뉴_수용가메모상세, data: item);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, data: item);
                 }
                 else
                 {
@@ -1243,7 +1243,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                 EndDate = queryDateFilter.EndDate,
             };
 
-            await Overlay.RequestMenu(MenuType.메뉴_수용가_전체항목조회_과금, null, false, null, default, parameter);
+            await Overlay.RequestMenu(MenuType.수용가별종합정보, null, false, null, default, parameter);
 
         }
         catch (Exception ex)
@@ -1293,7 +1293,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             LogUtil.AddLog($"통신원본 분석: obj={obj}");
 
 
-            await Overlay.RequestMenu(MenuType.메뉴_통신원본분석, this, data: itm);
+            await Overlay.RequestMenu(MenuType.통신원본분석, this, data: itm);
 
 
         }
@@ -1332,7 +1332,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             // memo.
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> _selectedItems)
             {
-                await Overlay.RequestMenu(MenuType.메뉴_수용가메모등록, data: _selectedItems);
+                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, data: _selectedItems);
             }
             else Overlay.ToastAsync(Res.common_NoSelectedItems);
         }
@@ -1376,7 +1376,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                 var tupelData = (_selectedItems, EditModeType.Create);
                 if (_selectedItems.IsNullOrEmpty()) { Overlay.ToastAsync(Res.common_NoSelectedItems); return; }
 
-                await Overlay.RequestMenu(MenuType.메뉴_AS에피소드등록, data: tupelData);
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, data: tupelData);
             }
             else Overlay.ToastAsync(Res.common_NoSelectedItems);
         }
@@ -1424,7 +1424,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                     return;
                 }
 
-                await Overlay.RequestMenu(MenuType.메뉴_AS이력등록, data: tupelData);
+                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, data: tupelData);
             }
             else Overlay.ToastAsync(Res.common_NoSelectedItems);
         }

@@ -7,7 +7,6 @@ using FensaTia;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
-using NorveVio.SmartMetering.Web;
 
 namespace NorveVio;
 

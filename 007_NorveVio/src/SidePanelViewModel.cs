@@ -171,7 +171,7 @@ namespace NorveVio
                     // category change.
                     var targetViewModels = new List<MenuType>()
                     {
-                        MenuType.Dashboard,
+                        MenuType.사업관리종합정보,
                     };
                     // The "선택카테고리" key and the selected filter are sent together; receivers match
                     // on that key, so renaming it on one side only breaks delivery.
@@ -205,7 +205,7 @@ namespace NorveVio
                 var queryParameter = new OverallBySuyonggaQueryParameterDtoViewModel(null);
                 // A MenuType parameter is passed through as the calling menu; anything else,
                 // including null, becomes default(MenuType).
-                await MainVM.RequestMenu(MenuType.OverallBySuyongga, null, false, null, obj is MenuType ? (MenuType)obj : default(MenuType), queryParameter);
+                await MainVM.RequestMenu(MenuType.수용가별종합정보, null, false, null, obj is MenuType ? (MenuType)obj : default(MenuType), queryParameter);
             }
             catch (Exception ex)
             {

@@ -40,12 +40,12 @@ namespace NorveVio
         private PaginationQueryItemViewModel<SiteInfoReRegistHistoryQueryParameterDtoViewModel>? _lastPageQueryParam;
         private SuyonggaSearchViewModel? _suyonggaSearchVM;
         private ReRegistSiteInfoQueryParameterDtoViewModel? _reRegistSiteInfoQueryParameterDtoVM;
-        private MenuType _selectedMenuType = MenuType.계량기교체결과이력;
+        private MenuType _selectedMenuType = MenuType.계량기작업결과이력;
         public SiteInfoReRegistHistoryViewModel(ViewModelBase? parentViewModel = null) : base(parentViewModel)
         {
             this.WhoAmI = "현장정보 재등록이력 VM";
 
-            this.TitleText = MenuType.계량기현장정보재등록이력.GetDisplayAttributeInfo(DisplayAttrType.Description);
+            this.TitleText = MenuType.현장정보_재등록_이력.GetDisplayAttributeInfo(DisplayAttrType.Description);
 
             this.MainVM = ViewModelMain.Instance;
             this.UserInfo = this.MainVM.AppConfig.UserInfo;
@@ -341,9 +341,9 @@ namespace NorveVio
                                     // One dictionary entry is added per checked column, so the
                                     // Excel columns follow the column selector. The FixColumnAdd
                                     // call below then adds the columns that are always present.
-                                    dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row, MenuType.계량기현장정보재등록이력).FirstOrDefault()));
+                                    dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row, MenuType.현장정보_재등록_이력).FirstOrDefault()));
                                 }
-                                ExcelConvertManager.FixColumnAdd(MenuType.계량기현장정보재등록이력, dic, row);
+                                ExcelConvertManager.FixColumnAdd(MenuType.현장정보_재등록_이력, dic, row);
                                 dics.Add(dic);
                             }
                         });
@@ -409,7 +409,7 @@ namespace NorveVio
                                             {
                                                 dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()));
                                             }
-                                            ExcelConvertManager.FixColumnAdd(MenuType.계량기현장정보재등록이력, dic, row);
+                                            ExcelConvertManager.FixColumnAdd(MenuType.현장정보_재등록_이력, dic, row);
                                             dics.Add(dic);
                                         }
                                     });
@@ -518,7 +518,7 @@ namespace NorveVio
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
                             // 즐겨찾기 메뉴시트 새로고침
-                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.계량기현장정보재등록이력, MenuType.관심그룹정보 }));
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.현장정보_재등록_이력, MenuType.관심그룹 }));
 
                         }
                         else
@@ -547,8 +547,8 @@ namespace NorveVio
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", enLogType: LanvoRix.LogType.DEBUG);
 
-                    MenuType menuType = MenuType.관심그룹관리;
-                    MainVM.RequestMenu(menuType, null, false, null, MenuType.계량기교체결과이력, bookmarkTargetItems);
+                    MenuType menuType = MenuType.관심그룹;
+                    MainVM.RequestMenu(menuType, null, false, null, MenuType.계량기작업결과이력, bookmarkTargetItems);
                 }
 
             }
@@ -603,7 +603,7 @@ namespace NorveVio
                             TargetSuyonggaInfo = selected,
                             MaintenanceKey = maintenanceKey
                         };
-                        await Overlay.RequestMenu(MenuType.AS이력관리, parameter: queryParameter);
+                        await Overlay.RequestMenu(MenuType.AS요청게시판_상세, parameter: queryParameter);
                         return;
                     }
                     else
@@ -614,7 +614,7 @@ namespace NorveVio
                             MaintenanceKey = maintenanceKey,
                             MngType = kind
                         };
-                        await Overlay.RequestMenu(MenuType.유지관리이력상세보기, parameter: queryParameter);
+                        await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, parameter: queryParameter);
                         return;
                     }
                 }
@@ -677,7 +677,7 @@ namespace NorveVio
                         EndDate = queryFilterVm.EndDate
                     };                    
 
-                    await Overlay.RequestMenu(MenuType.수용가별이력조회팝업, parameter: queryParameter);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, parameter: queryParameter);
                 }
                 else
                 {
@@ -712,7 +712,7 @@ namespace NorveVio
                 };
                 SuyonggaSearchVM.IsSearchResultViewEmbedded = true;
 
-                await Overlay.RequestMenu(MenuType.수용가조회팝업, SuyonggaSearchVM, true);
+                await Overlay.RequestMenu(MenuType.수용가검색, SuyonggaSearchVM, true);
 
 
                 // IsOk is false when the user closes the search popup. In that case nothing
@@ -813,13 +813,13 @@ namespace NorveVio
                             if(r == DialogReturnType.Y)
                             {
                                 showParam.EditMode = EditModeType.Edit;
-                                await Overlay.RequestMenu(MenuType.계량기현장정보재등록POP, parameter: showParam);
+                                await Overlay.RequestMenu(MenuType.현장정보_재등록, parameter: showParam);
                             }
                            
                             return;
                         }
                         showParam.EditMode = EditModeType.Create;
-                        await Overlay.RequestMenu(MenuType.계량기현장정보재등록POP, parameter: showParam);
+                        await Overlay.RequestMenu(MenuType.현장정보_재등록, parameter: showParam);
                     }
                     else
                     {
@@ -921,7 +921,7 @@ namespace NorveVio
 
                                 DialogManager.DisplayMessage(Overlay, $"승인 성공");//성공확인
 
-                                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기현장정보재등록이력 }.Distinct().ToList(), MenuType.계량기현장정보재등록이력));
+                                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.현장정보_재등록_이력 }.Distinct().ToList(), MenuType.현장정보_재등록_이력));
                             }
                             else
                             {
@@ -1008,7 +1008,7 @@ namespace NorveVio
                         ReRegistKey = reRegistKey,
                         IsForRegist = false
                     };
-                    await Overlay.RequestMenu(MenuType.계량기현장정보재등록, parameter: param);
+                    await Overlay.RequestMenu(MenuType.현장정보_재등록_상세보기, parameter: param);
                 }
                 else
                 {
@@ -1032,7 +1032,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.매뉴얼, parameter: this.ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, parameter: this.ManualLinkUrl);
         }
         private bool CanWorkResultReflectRequstDataByTaxExport(object obj)
         {
@@ -1078,7 +1078,7 @@ namespace NorveVio
                 // the form export, and any other answer cancels.
                 if (moveResult.Value == DialogReturnType.Y) // 예: 메뉴이동 - > 계량기 교체결과 이력
                 {
-                    await Overlay.RequestMenu(MenuType.계량기교체결과이력);
+                    await Overlay.RequestMenu(MenuType.계량기작업결과이력);
                     return;
                 }
                 else if (moveResult.Value == DialogReturnType.N)
@@ -1330,7 +1330,7 @@ namespace NorveVio
                 if (message is not null)
                 {
                     // Reload messages that do not list this screen are ignored.
-                    if (message.TargetList.Contains(MenuType.계량기현장정보재등록이력))
+                    if (message.TargetList.Contains(MenuType.현장정보_재등록_이력))
                     {
 
                         await QueryAsync(QueryParameterVM);

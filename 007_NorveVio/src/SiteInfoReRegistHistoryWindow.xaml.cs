@@ -1,16 +1,6 @@
 using AutoUpdaterDotNET;
-using LanvoRix.Common;
-using LanvoRix.Common.ViewModels;
-using LanvoRix.Models;
-using LanvoRix.ViewModels;
-using FensaTia.Common;
-using FensaTia.Services;
 using EldaVio;
-using EldaVio.Primitives;
-using EldaVio.Requests;
-using EldaVio.Responses;
 using DorleZo;
-using DorleZo.Converters;
 using System.ComponentModel;
 using System.IO.Packaging;
 using static NorveVio.MainWindow;

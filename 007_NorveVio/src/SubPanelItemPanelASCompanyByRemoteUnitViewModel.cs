@@ -118,7 +118,7 @@ namespace NorveVio
 
 			// Opens the communication test popup with no argument, so the popup is not told which
 			// account is selected.
-			await SubPanelVM.MainVM.RequestMenu(MenuType.POPUP_COMMUNICATION_TEST, null, false, null, MenuType.NONE, null);
+			await SubPanelVM.MainVM.RequestMenu(MenuType.통신시험, null, false, null, MenuType.NONE, null);
 		}
 		#endregion
 

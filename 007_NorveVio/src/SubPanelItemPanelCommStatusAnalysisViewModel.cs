@@ -115,7 +115,7 @@ namespace NorveVio
 
 			// The account number is the last argument, so the analysis menu opens for the current
 			// account.
-			await SubPanelVM.MainVM.RequestMenu(MenuType.MENU_COMMUNICATIONSTATUSANALYSIS, null, false, null, MenuType.NONE, suyonggaNumber);
+			await SubPanelVM.MainVM.RequestMenu(MenuType.통신현황수용가별현황분석, null, false, null, MenuType.NONE, suyonggaNumber);
 		}
 		#endregion
 

@@ -49,7 +49,7 @@ namespace NorveVio
 			// this panel holds.
 			ObservableCollection<ImageSource> pictureList = PictureList;
 
-			await SubPanelVM.MainVM.RequestMenu(MenuType.POPUP_CAMERA_IMAGE, null, false, null, MenuType.NONE, pictureList);
+			await SubPanelVM.MainVM.RequestMenu(MenuType.IMAGE_VIEW, null, false, null, MenuType.NONE, pictureList);
 		}
 		#endregion
 

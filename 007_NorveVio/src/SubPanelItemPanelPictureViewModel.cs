@@ -79,7 +79,7 @@ namespace NorveVio
 
 			ObservableCollection<ImageSource> pictureList = PictureList;
 
-			await SubPanelVM.MainVM.RequestMenu(MenuType.POPUP_CAMERA_IMAGE, null, false, null, MenuType.NONE, pictureList);
+			await SubPanelVM.MainVM.RequestMenu(MenuType.IMAGE_VIEW, null, false, null, MenuType.NONE, pictureList);
 		}
 		#endregion
 

@@ -110,7 +110,7 @@ namespace NorveVio
 			base.OnExcuteFunctionLinkCommand(obj);
 
 			// No argument is passed, so the popup gets no account or unit from this panel.
-			await SubPanelVM.MainVM.RequestMenu(MenuType.POPUP_COMMUNICATION_TEST, null, false, null, MenuType.NONE, null);
+			await SubPanelVM.MainVM.RequestMenu(MenuType.통신시험, null, false, null, MenuType.NONE, null);
 		}
 		#endregion
 

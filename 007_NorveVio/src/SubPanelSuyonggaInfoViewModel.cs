@@ -685,7 +685,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = SuyonggaTotalInfo,
                 };
 
-                await this.Overlay.RequestMenu(MenuType.MENU_0103_OVERALL_BY_SUYONGGA_PANEL, parameter: parameter);
+                await this.Overlay.RequestMenu(MenuType.수용가별종합정보, parameter: parameter);
             }
             catch (Exception ex)
             {
@@ -727,7 +727,7 @@ namespace NorveVio
                     SuyonggaTotalInfo = SuyonggaTotalInfo,
                 };
 
-                await this.Overlay.RequestMenu(MenuType.MENU_0202_MAINTENANCE_MANAGEMENT_HISTORY_CHANGHE_PANEL, parameter: parameter);
+                await this.Overlay.RequestMenu(MenuType.수용가_변동이력, parameter: parameter);
             }
             catch (Exception ex)
             {
@@ -775,7 +775,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = SuyonggaTotalInfo,
                 };
 
-                await this.Overlay.RequestMenu(MenuType.OVERALL_BY_SUYONGGA_WITH_REMOTE_UNIT_PANEL, parameter: parameter);
+                await this.Overlay.RequestMenu(MenuType.수용가별종합정보, parameter: parameter);
             }
             catch (Exception ex)
             {
@@ -821,7 +821,7 @@ namespace NorveVio
                     SuyonggaTotalInfo = SuyonggaTotalInfo,
                 };
 
-                await this.Overlay.RequestMenu(MenuType.MENU_0203_MAINTENANCE_MANAGEMENT_HISTORY_CHANGHE_WITH_REMOTE_UNIT_PANEL, parameter: parameter);
+                await this.Overlay.RequestMenu(MenuType.원격단말기_변동이력, parameter: parameter);
             }
             catch (Exception ex)
             {
@@ -862,7 +862,7 @@ namespace NorveVio
 
                 // SuyonggaTotalInfo is passed as the parameter directly, not wrapped in a query
                 // DTO like the other menus.
-                await this.Overlay.RequestMenu(MenuType.COMM_TEST, parameter: SuyonggaTotalInfo);
+                await this.Overlay.RequestMenu(MenuType.통신시험, parameter: SuyonggaTotalInfo);
 
             }
             catch (Exception ex)
@@ -960,7 +960,7 @@ namespace NorveVio
                 string url = $"http://roadview.example:7021/RoadView.html?xPoint={meterUnitInfo.GisX}&yPoint={meterUnitInfo.GisY}";
 
                 // The URL is opened inside the WebView2 menu.
-                await this.Overlay.RequestMenu(MenuType.WEBVIEW2, parameter: url);
+                await this.Overlay.RequestMenu(MenuType.로드뷰, parameter: url);
 
             }
             catch (Exception ex)
@@ -1014,7 +1014,7 @@ namespace NorveVio
                 LocationMapQueryParameterDtoViewModel queryparams = new(null);
                 queryparams.SuyonggaTotalInfoList.Add(SuyonggaTotalInfo);
 
-                await this.Overlay.RequestMenu(MenuType.MENU_0402_LOCATION_MAP_PANEL_DETAIL, parameter: queryparams);
+                await this.Overlay.RequestMenu(MenuType.위치지도, parameter: queryparams);
 
             }
             catch (Exception ex)
@@ -1059,11 +1059,11 @@ namespace NorveVio
                 // the target panel whether it is the remote-unit or meter-unit variant.
                 RegisterCoverPhotoQueryParameterDtoViewModel parameter = new RegisterCoverPhotoQueryParameterDtoViewModel(null)
                 {
-                    SelectedMenuType = MenuType.MENU_0601_REGISTER_COVER_PHOTO_BY_REMOTE_UNIT_PANEL,
+                    SelectedMenuType = MenuType.대표사진등록_원격단말기,
                     SuyonggaTotalInfo = SuyonggaTotalInfo
                 };
 
-                await Overlay.RequestMenu(MenuType.MENU_0601_REGISTER_COVER_PHOTO_BY_REMOTE_UNIT_PANEL, parameter: parameter);
+                await Overlay.RequestMenu(MenuType.대표사진등록_원격단말기, parameter: parameter);
             }
             catch (Exception ex)
             {
@@ -1104,11 +1104,11 @@ namespace NorveVio
                 // type differs.
                 RegisterCoverPhotoQueryParameterDtoViewModel parameter = new RegisterCoverPhotoQueryParameterDtoViewModel(null)
                 {
-                    SelectedMenuType = MenuType.MENU_0602_REGISTER_COVER_PHOTO_BY_METER_UNIT_PANEL,
+                    SelectedMenuType = MenuType.대표사진등록_계량기,
                     SuyonggaTotalInfo = SuyonggaTotalInfo
                 };
 
-                await Overlay.RequestMenu(MenuType.MENU_0602_REGISTER_COVER_PHOTO_BY_METER_UNIT_PANEL, parameter: parameter);
+                await Overlay.RequestMenu(MenuType.대표사진등록_계량기, parameter: parameter);
             }
             catch (Exception ex)
             {

@@ -661,7 +661,7 @@ namespace NorveVio
 						foreach(var item in this.SuyonggaMaintenanceHistoryListVM.Items.Select(c => c.Payload)) {
 							Dictionary<string, string> newdic = new Dictionary<string, string>();
 
-							ExcelConvertManager.FixColumnAdd(MenuType.MAINTENANCE_SUYONGGA, newdic, item);
+							ExcelConvertManager.FixColumnAdd(MenuType.수용가별종합정보_수용가정보, newdic, item);
 							dics.Add(newdic);
 						}
 					});
@@ -788,7 +788,7 @@ namespace NorveVio
 
 							// [기본관리 > 마스터데이터 > 수용가정보] 메뉴타입(수용가 관심그룹 배경색 처리를 위하여)
 							DataReloadRequestMessageWithTarget<MenuType> messageWithTarget = new DataReloadRequestMessageWithTarget<MenuType>(
-								new List<MenuType> { MenuType.MAINTENANCE_SUYONGGA, MenuType.MASTER_DATA_SUYONGGA }.Distinct().ToList(), MenuType.MAINTENANCE_SUYONGGA);
+								new List<MenuType> { MenuType.수용가별종합정보_수용가정보, MenuType.관심그룹 }.Distinct().ToList(), MenuType.수용가별종합정보_수용가정보);
 							MessagingService.SendMessage(messageWithTarget);
 
 						} else {
@@ -816,8 +816,8 @@ namespace NorveVio
 
 					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
 
-					var uctrl = MainVM.RequestMenu(MenuType.MAINTENANCE_SUYONGGA_INTERESTGROUP_SET_FORM,
-						null, false, null, MenuType.MAINTENANCE_SUYONGGA, bookmarkTargetItems);
+					var uctrl = MainVM.RequestMenu(MenuType.관심그룹,
+						null, false, null, MenuType.수용가별종합정보_수용가정보, bookmarkTargetItems);
 				}
 			} catch(Exception ex) {
 				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
@@ -884,7 +884,7 @@ namespace NorveVio
 
 				// The memo screen gets the whole collection of checked customers, not just one.
 				if(obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems) {
-					var uctrl = await this.Overlay.RequestMenu(MenuType.MASTER_DATA_SUYONGGA_MEMO,
+					var uctrl = await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록,
 						null, false, null, MenuType.NONE, targetItems);
 				}
 				else {
@@ -926,7 +926,7 @@ namespace NorveVio
 
 					// The tuple carries the target list and the create-new mode that the AS
 					// registration screen expects.
-					var uctrl = await this.Overlay.RequestMenu(MenuType.MAINTENANCE_AS_REGIST, null, false, null,
+					var uctrl = await this.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null,
 						MenuType.NONE, (NeedCheck: selectedItems, NeedEditMode: EditModeType.CreateNew));
 
 				}
@@ -966,7 +966,7 @@ namespace NorveVio
 				if(this.QueryParameterVM.SelectedSuyongga is not null) {
 					var selectedItems = new List<SuyonggaTotalInfoDtoViewModel> { this.QueryParameterVM.SelectedSuyongga };
 
-					var uctrl = await this.Overlay.RequestMenu(MenuType.MAINTENANCE_AS_HISTORY, null, false, null,
+					var uctrl = await this.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null,
 						MenuType.NONE, (NeedCheck: selectedItems, NeedEditMode: EditModeType.CreateNew));
 				}
 				else {
@@ -1039,11 +1039,11 @@ namespace NorveVio
 						= new(null) {
 							SuyonggaTotalInfoList = selectedItems,
 							ProjectProhibitStatus = RmProhibitFlag.YES,
-							SelectedMenuType = MenuType.MAINTENANCE_SUYONGGA,
+							SelectedMenuType = MenuType.수용가별종합정보_수용가정보,
 							EditMode = EditModeType.CreateNew
 						};
 						
-						await this.Overlay.RequestMenu(MenuType.MAINTENANCE_PROHIBIT_REMOTE_PROJECT_TARGET_SUYONGGA, null, false, null,
+						await this.Overlay.RequestMenu(MenuType.원격사업_지정금지_사유등록, null, false, null,
 							MenuType.NONE, projectProhibitSuyonggaQueryParameterDtoViewModel);
 					}
 					else {
@@ -1091,7 +1091,7 @@ namespace NorveVio
 					MaintenanceManagementChangeHistoryQueryParameterDtoViewModel suyongParam = new(null) {
 						SuyonggaTotalInfo = suyonggaTotalInfo,
 					};										
-					await this.Overlay.RequestMenu(MenuType.MAINTENANCE_MANAGEMENT_SUYONGGA_CHANGE_HISTORY_QUERY, null, false, null,
+					await this.Overlay.RequestMenu(MenuType.수용가_변동이력, null, false, null,
 						MenuType.NONE, suyongParam);
 				}
 				else {
@@ -1136,7 +1136,7 @@ namespace NorveVio
 						MaintenanceManagementChangeHistoryQueryParameterDtoViewModel unitParam = new(null) {
 							SuyonggaTotalInfo = suyonggaTotalInfo,
 						};
-						await this.Overlay.RequestMenu(MenuType.MAINTENANCE_MANAGEMENT_REMOTEUNIT_CHANGE_HISTORY_QUERY, null, false, null,
+						await this.Overlay.RequestMenu(MenuType.원격단말기_변동이력, null, false, null,
 							MenuType.NONE, unitParam);
 					}
 				}
@@ -1213,7 +1213,7 @@ namespace NorveVio
 								TargetSuyonggaInfo = selectedSuyongga,
 								MaintenanceKey = key
 							};
-							await this.Overlay.RequestMenu(MenuType.MAINTENANCE_AS_DETAIL_VIEW, null, false, null,
+							await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, null, false, null,
 								MenuType.NONE, asParam);
 							return;
 						}
@@ -1260,7 +1260,7 @@ namespace NorveVio
 								Memo = tmpSuyonggaTotalInfoDtoViewModel.HistoryBySuyonggaMaintenance?.MngNote,
 								EditMode = EditModeType.EditMode
 							};
-							await this.Overlay.RequestMenu(MenuType.MAINTENANCE_METERUNIT_FACILITY_WORK, null, false, null,
+							await this.Overlay.RequestMenu(MenuType.계량기_설비작업_등록, null, false, null,
 								MenuType.NONE, muParam);
 
 						}
@@ -1280,7 +1280,7 @@ namespace NorveVio
 								IsForRegist = false
 							};
 
-							await this.Overlay.RequestMenu(MenuType.MAINTENANCE_INFO_REGIST_POPUP_VIEW, null, false, null,
+							await this.Overlay.RequestMenu(MenuType.현장정보_재등록_상세보기, null, false, null,
 								MenuType.NONE, reReigstSiteInfoQueryParameterDtoViewModel);
 						}
 						else {
@@ -1292,7 +1292,7 @@ namespace NorveVio
 								MngType = dataType
 							};
 
-							await this.Overlay.RequestMenu(MenuType.MAINTENANCE_RECEPTION_DATA_REGIST_EDIT, null, false, null,
+							await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, null, false, null,
 								MenuType.NONE, receptionParamResult);
 						}
 					}
@@ -1438,7 +1438,7 @@ namespace NorveVio
 							else {
 								// The viewer is awaited, then disposed and released. The view
 								// model lives only as long as the viewer is open.
-								await this.Overlay.RequestMenu(MenuType.FILE_VIEW,
+								await this.Overlay.RequestMenu(MenuType.IMAGE_VIEW,
 									attatchedFilesVM, false, null, MenuType.NONE, selectedFileItem);
 								attatchedFilesVM?.Dispose();
 								attatchedFilesVM = null;
@@ -1585,7 +1585,7 @@ namespace NorveVio
 								// The viewer is awaited and then disposed here, so this method
 								// owns attatchedFilesVM. It must not be kept or reused after the
 								// viewer closes.
-								await this.Overlay.RequestMenu(MenuType.FILE_VIEW,
+								await this.Overlay.RequestMenu(MenuType.IMAGE_VIEW,
 									attatchedFilesVM, false, null, MenuType.NONE, selectedFileItem);
 								attatchedFilesVM?.Dispose();
 								attatchedFilesVM = null;
@@ -1695,7 +1695,7 @@ namespace NorveVio
 					// A reload happens only when the message lists MAINTENANCE_SUYONGGA as a
 					// target. This view model is also sent such a message after it removes
 					// bookmarks.
-					if(message != null && message.TargetList.Contains(MenuType.MAINTENANCE_SUYONGGA)) {
+					if(message != null && message.TargetList.Contains(MenuType.수용가별종합정보_수용가정보)) {
 						LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}");
 						await this.ReLoadAsync();
 					}
@@ -1713,7 +1713,7 @@ namespace NorveVio
 						var targetMenus = message.TargetMenus;
 						var SuyonggaInfoList = message.Items;
 
-						if(targetMenus.Contains(MenuType.MAINTENANCE_SUYONGGA)) {
+						if(targetMenus.Contains(MenuType.수용가별종합정보_수용가정보)) {
 							LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}");
 						}
 					}

@@ -369,7 +369,7 @@ namespace NorveVio {
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.WebView, LinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, LinkUrl: ManualLinkUrl);
         }
         /// <summary>
         /// Always true, so OnQuery's guard never blocks.
@@ -577,7 +577,7 @@ namespace NorveVio {
                                         TargetSuyonggaInfo = suyonggaTotalInfo,
                                         MaintenanceKey = maintenanceKey,
                                     };
-                                    await Overlay.RequestMenu(MenuType.AfterServiceItemDetailView, Param: queryParam);
+                                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, Param: queryParam);
 
                                     break;
                                 }
@@ -591,7 +591,7 @@ namespace NorveVio {
                                         MaintenanceKey = maintenanceKey,
                                         MngType = mngType,
                                     };
-                                    await Overlay.RequestMenu(MenuType.MaintenanceBoardDetailView, Param: queryParam);
+                                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, Param: queryParam);
 
                                     break;
                                 }
@@ -705,7 +705,7 @@ namespace NorveVio {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}");
                 // Reloads only when the request lists this screen's menu type among its targets.
                 // Requests for other menus are ignored.
-                if (message is not null && message.TargetList.Contains(MenuType.수용가별_유지관리이력))
+                if (message is not null && message.TargetList.Contains(MenuType.수용가_변동이력))
                 {
                     await ReLoadAsync(null);
                 }

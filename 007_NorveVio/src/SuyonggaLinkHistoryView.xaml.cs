@@ -1,28 +1,11 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.DataVisualization.Charting;
-using MelvaNex.SuyonggaLink.Response;
 using DorleZo;
-using DevExpress.XtraSpellChecker.NLP;
 using AlraVio;
 using LanvoRix;
-using DevExpress.Xpo.DB;
-using MelvaNex.WithLog.Request;
-using MelvaNex.WithLog.Response;
 using EldaVio;
-using MelvaNex.CodeClfcMgmt.Response;
-using MelvaNex.CodeClfcMgmt.Request;
 using DorleZo;
-using PellaRen.MeterUnitWorkFrozenHistory.Response;
-using PellaRen.MeterUnitWorkFrozenHistory.Request;
-using DevExpress.Map.Native;
 using AutoUpdaterDotNET;
-using EldaVio.SMS.Request;
-using DevExpress.Data.Mask;
-using DevExpress.Mvvm.Native;
-using DevExpress.Drawing;
-using DevExpress.XtraEditors;
-using DevExpress.XtraSpellChecker.Native;
 
 namespace NorveVio
 {

@@ -7,14 +7,7 @@ using DorleZo;
 using EldaVio;
 using ObvoTo;
 using JalbeNex;
-using DorleZo.Custom.Icon;
 using FenteTro;
-using NorveVio.Models.Dto;
-using NorveVio.Models.Util;
-using NorveVio.Models.View.Detail;
-using NorveVio.Models.View.Layout;
-using NorveVio.Pages;
-using NorveVio.Windows;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -527,7 +520,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.WebManual, null, false, null, MenuType.None, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
         private bool CanQuery(object obj)
         {
@@ -613,7 +606,7 @@ namespace NorveVio
                                 }
                                 // The fixed columns for this menu are added after the user-chosen
                                 // columns, so they follow them in each row.
-                                ExcelConvertManager.FixColumnAdd(MenuType.SuyonggaLinkHistory, tempDict, suyonggaLinkDto);
+                                ExcelConvertManager.FixColumnAdd(MenuType.계량기수용가연결관리_수용가연결이력, tempDict, suyonggaLinkDto);
                                 dics.Add(tempDict);
                             }
 
@@ -680,7 +673,7 @@ namespace NorveVio
                                                         tempDict.Add(newCol.Key, newCol.Value);
                                                     }
                                                 }
-                                                ExcelConvertManager.FixColumnAdd(MenuType.SuyonggaLinkHistory, tempDict, suyonggaLinkDto);
+                                                ExcelConvertManager.FixColumnAdd(MenuType.계량기수용가연결관리_수용가연결이력, tempDict, suyonggaLinkDto);
                                                 dics.Add(tempDict);
                                             }
 
@@ -763,8 +756,8 @@ namespace NorveVio
                                 // last-accessed and history menus are the same. This screen's
                                 // InitMessaging handler reloads when SuyonggaLinkHistory is in the
                                 // target list.
-                                var reloadTargetMenuIds = new List<MenuType>() { MainVM.CurrentTotalMenuItem.MenuID, MainVM.LastAccessMenuItem.MenuID, MenuType.SuyonggaLinkHistory }.Distinct().ToList();
-                                var msgArg = new DataReloadRequestMessageWithTarget<MenuType>(reloadTargetMenuIds, MenuType.SuyonggaLinkHistory);
+                                var reloadTargetMenuIds = new List<MenuType>() { MainVM.CurrentTotalMenuItem.MenuID, MainVM.LastAccessMenuItem.MenuID, MenuType.계량기수용가연결관리_수용가연결이력 }.Distinct().ToList();
+                                var msgArg = new DataReloadRequestMessageWithTarget<MenuType>(reloadTargetMenuIds, MenuType.계량기수용가연결관리_수용가연결이력);
                                 MessagingService.SendMessage(msgArg);
                             }
                             else
@@ -825,7 +818,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO, LogSrcType.NOTI);
                 // Reloads only when the message's targets include this menu, which is the case for
                 // the message sent after an unlink.
-                if (message is not null && message.TargetList.Contains(MenuType.SuyonggaLinkHistory))
+                if (message is not null && message.TargetList.Contains(MenuType.계량기수용가연결관리_수용가연결이력))
                 {
                     await ReLoadAsync();
                 }

@@ -1,15 +1,3 @@
-using QuarelixCommon.Services.Messenger;
-using QuarelixMod.Common.Communication.Enums;
-using QuarelixMod.Common.Document.ViewModels;
-using QuarelixMod.Common.Enums;
-using QuarelixMod.Common.Localization;
-using QuarelixMod.Common.Server.Enums;
-using QuarelixMod.Common.Server.ViewModels;
-using QuarelixMod.Common.ViewModels;
-using QuarelixMod.Document.Dto;
-using QuarelixMod.Document.Entity;
-using NorveVio.LinkManagers;
-using NorveVio.Utils;
 using NorveVio.ViewModels.정보구분.계약정보;
 using NorveVio.ViewModels.화면구분.공통화면;
 using NorveVio.ViewModels.화면구분.메뉴공통;
@@ -18,8 +6,6 @@ using NorveVio.Views.모달팝업;
 using NorveVio.Views.화면구분.공통화면;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using ModelUtility.Utility.Logging;
-using ModelUtility.Utility.Process;
 using System.Buffers;
 using System.Drawing.Printing;
 using System.Windows;
@@ -66,7 +52,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 			{
 				if (_isSuyonggaLinkTabSelected) //수용가연결 Tab
 				{
-					var manualConfig = MainVM.MenuTypeManualConfigDict[QuarelixMod.Basic.MenuType.M_0258];
+					var manualConfig = MainVM.MenuTypeManualConfigDict[QuarelixMod.Basic.MenuType.계량기수용가연결관리_수용가연결];
 					IsManualLinkEnabled = manualConfig.IsManualLinkEnabled;
 					ManualLinkUrl = manualConfig.ManualLinkUrl;
 
@@ -82,7 +68,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 				}
 				else //수용가연결변경이력 Tab
 				{
-					var manualConfig = MainVM.MenuTypeManualConfigDict[QuarelixMod.Basic.MenuType.M_0259];
+					var manualConfig = MainVM.MenuTypeManualConfigDict[QuarelixMod.Basic.MenuType.계량기수용가연결관리_수용가연결이력];
 					IsManualLinkEnabled = manualConfig.IsManualLinkEnabled;
 					ManualLinkUrl = manualConfig.ManualLinkUrl;
 
@@ -154,7 +140,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 		base.OnManualView(obj);
 
 		// The manual is opened through a menu request carrying the URL picked for the open tab.
-		Overlay.RequestMenu(MenuType.M_0009, null, false, null, MenuType.None, ManualLinkUrl);
+		Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
 	}
 
 	public override void InitiaizeVM([System.Runtime.CompilerServices.CallerMemberName] string caller = "")
@@ -182,7 +168,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 			if (IsSuyonggaLinkTabSelected) //수용가연결 Tab
 			{
 				//수용가연결
-				ManualConfigInfo manualConfig = MainVM.MenuTypeManualConfigDict[MenuType.M_0258];
+				ManualConfigInfo manualConfig = MainVM.MenuTypeManualConfigDict[MenuType.계량기수용가연결관리_수용가연결];
 				IsManualLinkEnabled = manualConfig.IsManualLinkEnabled;
 				ManualLinkUrl = manualConfig.ManualLinkUrl;
 
@@ -194,7 +180,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 			else //수용가연결변경이력 Tab
 			{
 				//수용가연결변경이력
-				ManualConfigInfo manualConfig = MainVM.MenuTypeManualConfigDict[MenuType.M_0259];
+				ManualConfigInfo manualConfig = MainVM.MenuTypeManualConfigDict[MenuType.계량기수용가연결관리_수용가연결이력];
 				IsManualLinkEnabled = manualConfig.IsManualLinkEnabled;
 				ManualLinkUrl = manualConfig.ManualLinkUrl;
 

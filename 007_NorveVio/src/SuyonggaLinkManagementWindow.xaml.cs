@@ -2,11 +2,6 @@ using System.ComponentModel;
 using System.Windows;
 using LanvoRix;
 using EldaVio;
-using PellaRen.SuyonggaLink.Request;
-using PellaRen.SuyonggaLink.Response;
-using PellaRen.Common.Request;
-using PellaRen.Common.Response;
-using PellaRen.WithLog.Response;
 using DorleZo;
 
 namespace NorveVio

@@ -1,24 +1,11 @@
 using System.Windows.Controls;
-using System.Windows.Controls.DataVisualization.Charting;
-using MelvaNex.SuyonggaLink.Response;
 using DorleZo;
 using System.Windows;
 using System.ComponentModel;
 using LanvoRix;
 using DevExpress.Spreadsheet;
-using MelvaNex.SuyonggaLink.Request;
 using EldaVio;
 using System.Windows.Threading;
-using MelvaNex.CodeClfcMgmt.Response;
-using MelvaNex.CodeClfcMgmt.Request;
-using PellaRen.SuyonggaLink.Response;
-using PellaRen.SuyonggaLink.Request;
-using PellaRen.Common.Request;
-using DevExpress.Drawing;
-using PellaRen.Common.Response;
-using DevExpress.Spreadsheet.Functions.Logical;
-using DevExpress.Xtra.Core.Native;
-using PellaRen.WithLog.Response;
 
 namespace NorveVio
 {

@@ -847,7 +847,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // 웹 페이지 OPEN
-            Overlay.RequestMenu(MenuType.Manual, withoutAdd: false, manualUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, withoutAdd: false, manualUrl: ManualLinkUrl);
         }
 
         #endregion Button command Functions
@@ -957,7 +957,7 @@ namespace NorveVio
                             DialogManager.DisplayMessage(Overlay, "연결 완료 되었습니다");
 
                             // 데이터 리로드 메시지 전송: (Target에 명시된 화면들은 지정한 MainMenu를 클릭한 화면과 동일하게 리로드 수행)
-                            var rlMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MainVM.CurrentTotalMenuItem.MenuID, MainVM.LastAccessMenuItem.MenuID, MenuType.SuyonggaLink }.Distinct().ToList(), MenuType.SuyonggaLink);
+                            var rlMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MainVM.CurrentTotalMenuItem.MenuID, MainVM.LastAccessMenuItem.MenuID, MenuType.계량기수용가연결관리_수용가연결 }.Distinct().ToList(), MenuType.계량기수용가연결관리_수용가연결);
                             MessagingService.SendMessage(rlMsg);
                         }
                         else
@@ -1062,7 +1062,7 @@ namespace NorveVio
                                 DialogManager.DisplayMessage(Overlay, "해제가 완료 되었습니다");
 
                                 // 데이터 리로드 메시지 전송: (Target에 명시된 화면들은 지정한 MainMenu를 클릭한 화면과 동일하게 리로드 수행)
-                                var rlMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MainVM.CurrentTotalMenuItem.MenuID, MainVM.LastAccessMenuItem.MenuID, MenuType.SuyonggaLink }.Distinct().ToList(), MenuType.SuyonggaLink);
+                                var rlMsg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MainVM.CurrentTotalMenuItem.MenuID, MainVM.LastAccessMenuItem.MenuID, MenuType.계량기수용가연결관리_수용가연결 }.Distinct().ToList(), MenuType.계량기수용가연결관리_수용가연결);
                                 MessagingService.SendMessage(rlMsg);
                             }
                             else
@@ -1194,7 +1194,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}");
                 // Messages aimed at other screens are ignored.
-                if (message != null && message.TargetList.Contains(MenuType.SuyonggaLink))
+                if (message != null && message.TargetList.Contains(MenuType.계량기수용가연결관리_수용가연결))
                 {
                     await ReLoadAsync();
                 }

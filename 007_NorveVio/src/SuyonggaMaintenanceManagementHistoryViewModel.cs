@@ -86,7 +86,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // Opens the usage help dialog at ManualLinkUrl after the base handling.
-            Overlay.RequestMenu(MenuType.UsageHelpDialog, null, false, null, default, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, default, ManualLinkUrl);
         }
 
         private bool CanExcelExport(object obj) => true;
@@ -256,7 +256,7 @@ namespace NorveVio
                 // The null-conditional check compared with true skips both a null message and a
                 // list without this view's menu type. Only requests that target this screen
                 // trigger a reload.
-                if (message?.TargetList.Contains(MenuType.SuyonggaMaintenanceManagementHistoryView) == true)
+                if (message?.TargetList.Contains(MenuType.수용가별유지관리이력) == true)
                 {
                     // Passes null because ReLoadAsync ignores its argument and hands the LoadParam
                     // property to the base instead.

@@ -536,7 +536,7 @@ namespace NorveVio
 							// memo menu and the history menu. Missing menus fall back to NONE.
 							// Distinct drops the duplicate when current and last are the same
 							// menu. This screen reloads itself because the list includes MEMO.
-							DataReloadRequestMessageWithTarget<MenuType> message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.MEMO, MenuType.KEYPOINTCONTROLSTATS_HISTORY }.Distinct().ToList(), MenuType.MEMO);
+							DataReloadRequestMessageWithTarget<MenuType> message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.유지관리종합정보_수용가메모관리게시판, MenuType.관심그룹 }.Distinct().ToList(), MenuType.유지관리종합정보_수용가메모관리게시판);
 							MessagingService.SendMessage(message);
 						}
 						else
@@ -572,7 +572,7 @@ namespace NorveVio
 
 					AddLog($"BookMark Add/Remove Process...: Target Items = {items.Count()}", LogType.Debug);
 
-					_ = MainVM.RequestMenu(MenuType.INTERESTGROUPEDIT, isPopup: false, mainMenu: MenuType.MEMO, subMenu: items);
+					_ = MainVM.RequestMenu(MenuType.관심그룹, isPopup: false, mainMenu: MenuType.유지관리종합정보_수용가메모관리게시판, subMenu: items);
 				}
 			}
 			catch (Exception ex)
@@ -638,7 +638,7 @@ namespace NorveVio
 
 					if (paramItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.MEMO_SHOW, subMenu: paramItem);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, subMenu: paramItem);
 					}
 					else
 					{
@@ -649,7 +649,7 @@ namespace NorveVio
 				{
 					if (param1.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.MEMO_SHOW, subMenu: param1);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, subMenu: param1);
 					}
 					else
 					{
@@ -735,7 +735,7 @@ namespace NorveVio
 
 								}
 
-								ExcelConvertManager.FixColumnAdd(MenuType.MEMO, data, row);
+								ExcelConvertManager.FixColumnAdd(MenuType.유지관리종합정보_수용가메모관리게시판, data, row);
 								dics.Add(data);
 							}
 						});
@@ -815,7 +815,7 @@ namespace NorveVio
 												));
 
 											}
-											ExcelConvertManager.FixColumnAdd(MenuType.MEMO, data, row);
+											ExcelConvertManager.FixColumnAdd(MenuType.유지관리종합정보_수용가메모관리게시판, data, row);
 											dics.Add(data);
 										}
 									});
@@ -916,7 +916,7 @@ namespace NorveVio
 
 				if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> param)
 				{
-					await Overlay.RequestMenu(MenuType.MEMO_REGIST, subMenu: param);
+					await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, subMenu: param);
 				}
 				else
 				{
@@ -968,7 +968,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS_REGIST, subMenu: (param, EditModeType.Add));
+					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, subMenu: (param, EditModeType.Add));
 				}
 				else
 				{
@@ -1026,7 +1026,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS_HISTORY_REGIST, subMenu: (param, EditModeType.Add));
+					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, subMenu: (param, EditModeType.Add));
 				}
 				else
 				{
@@ -1097,7 +1097,7 @@ namespace NorveVio
 				param1!.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035)
 				{ StartDate = current.StartDate, EndDate = current.EndDate };
 
-				await Overlay.RequestMenu(MenuType.PPM_REPORT, subMenu: param1);
+				await Overlay.RequestMenu(MenuType.수용가별종합정보, subMenu: param1);
 			}
 			catch (Exception ex)
 			{
@@ -1184,7 +1184,7 @@ namespace NorveVio
 				{
 					// Only reload requests that target the memo menu refresh this screen. That
 					// includes the request this screen sends after removing bookmarks.
-					if (message.TargetList.Contains(MenuType.MEMO))
+					if (message.TargetList.Contains(MenuType.유지관리종합정보_수용가메모관리게시판))
 					{
 						await ReLoadAsync();
 					}
@@ -1534,7 +1534,7 @@ namespace NorveVio
 				// Otherwise a toast is shown.
 				if (item!.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 				{
-					await Overlay.RequestMenu(MenuType.MEMO_SHOW, subMenu: item);
+					await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, subMenu: item);
 				}
 				else
 				{

@@ -12,7 +12,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using AutoUpdaterDotNET;
 using LanvoRix;
-using LanvoRix.MapTE;
 using BelraRia;
 using FensaTia;
 using FensaTia.Localization;
@@ -20,7 +19,6 @@ using ObvoTo;
 using JalbeNex;
 using DorleZo;
 using FenteTro;
-using NorveVio.Interface;
 using CommunityToolkit.Mvvm.Input;
 using SciChart.Charting.Model.ChartSeries;
 using SciChart.Charting.Model.DataSeries;
@@ -420,7 +418,7 @@ namespace NorveVio
                         foreach (var item in SuyonggaMeteringResultItemListVM.Items.Select(c => c.Payload))
                         {
                             var dic = new Dictionary<string, string>();
-                            ExcelConvertManager.FixColumnAdd(MenuType.SuyonggaComprehensiveInfoMeterHistoryByDay, dic, item);
+                            ExcelConvertManager.FixColumnAdd(MenuType.수용가별종합정보_검침이력_일, dic, item);
                             dics.Add(dic);
                         }
                     });
@@ -510,7 +508,7 @@ namespace NorveVio
                         }
 
                         await this.Overlay.RequestMenu(
-                            MenuType.SuyonggaRegisterAlertException,
+                            MenuType.경보감지_제외등록,
                             menuParam: suyonggaAlarmValues
                             );
                     }
@@ -550,7 +548,7 @@ namespace NorveVio
                     ;
 
                     await this.Overlay.RequestMenu(
-                        MenuType.SuyonggaRegisterAbnormalUsageDetectException,
+                        MenuType.이상사용량감지예외등록,
                         menuParam: abnormalUsageMenu
                         );
                 }
@@ -583,7 +581,7 @@ namespace NorveVio
                     // 메모 등록 VM 호출 
                     // 실제 등록은 해당 ViewModel에서 진행됨
                     await this.Overlay.RequestMenu(
-                        MenuType.SuygongaRegisterMemo,
+                        MenuType.수용가메모게시판_등록,
                         menuParam: param
                         );
                 }
@@ -618,7 +616,7 @@ namespace NorveVio
                     if (param.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
                         await this.Overlay.RequestMenu(
-                            MenuType.SuyonggaRegisterMemoShow,
+                            MenuType.수용가메모게시판_상세보기,
                             menuParam: param
                             );
                     }
@@ -653,7 +651,7 @@ namespace NorveVio
                     // The AS registration menu receives the customer list together with Edit mode
                     // as a tuple.
                     await this.Overlay.RequestMenu(
-                        MenuType.SuyggongaASRegister,
+                        MenuType.AS요청게시판_접수,
                         menuParam: (param, EditModeType.Edit)
                         );
                 }
@@ -684,7 +682,7 @@ namespace NorveVio
                 {
                     var param = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
                     await this.Overlay.RequestMenu(
-                        MenuType.SuyggongaASHistoryRegister,
+                        MenuType.AS요청게시판_이력등록,
                         menuParam: (param, EditModeType.Edit)
                         );
                 }
@@ -715,7 +713,7 @@ namespace NorveVio
                 {
                     var param = QueryParameterVM.SelectedSuyongga;
                     await this.Overlay.RequestMenu(
-                        MenuType.OriginalCommunicationAnalysis,
+                        MenuType.통신원본분석,
                         parentViewModel: this,
                         menuParam: param
                         );
@@ -746,7 +744,7 @@ namespace NorveVio
                 {
                     var param = QueryParameterVM.SelectedSuyongga;
                     await this.Overlay.RequestMenu(
-                        MenuType.CommunicationTest,
+                        MenuType.통신시험,
                         parentViewModel: this,
                         menuParam: param
                         );
@@ -828,7 +826,7 @@ namespace NorveVio
                 // A reload runs only when this menu type is in the message's target list; messages
                 // meant for other screens are ignored.
                 if (message is DataReloadRequestMessageWithTarget<MenuType> reloadMessage &&
-                    reloadMessage.TargetList.Contains(MenuType.SuyonggaComprehensiveInfoMeterHistoryByDay))
+                    reloadMessage.TargetList.Contains(MenuType.수용가별종합정보_검침이력_일))
                 {
                     LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
@@ -841,7 +839,7 @@ namespace NorveVio
                 // When the target matches, this handler only writes a log entry; the selection in
                 // the message is not applied.
                 if (message is MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType> reloadMessage &&
-                    reloadMessage.TargetMenus.Contains(MenuType.SuyonggaComprehensiveInfoMeterHistoryByDay))
+                    reloadMessage.TargetMenus.Contains(MenuType.수용가별종합정보_검침이력_일))
                 {
                     LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                 }

@@ -20,7 +20,6 @@ using FensaTia;
 using FensaTia.Localization;
 using ObvoTo;
 using DorleZo;
-using DorleZo.DeviceManageOverlay;
 using CommunityToolkit.Mvvm.Input;
 using SciChart.Charting.Model.DataSeries;
 
@@ -546,7 +545,7 @@ namespace NorveVio
 									select c.Payload)
 									{
 										Dictionary<string, string> dictionary = new Dictionary<string, string>();
-										ExcelConvertManager.FixColumnAdd(MenuType.SuyonggaMeterHistoryByHour, dictionary, item);
+										ExcelConvertManager.FixColumnAdd(MenuType.수용가별종합정보_검침이력_시, dictionary, item);
 										dics.Add(dictionary);
 									}
 								});
@@ -649,7 +648,7 @@ namespace NorveVio
 									ValueTuple<SuyonggaTotalInfoDtoViewModel, DeviceAlarmStatus> item2 = new ValueTuple<SuyonggaTotalInfoDtoViewModel, DeviceAlarmStatus>(this.QueryParameterVM.SelectedSuyongga, item);
 									list.Add(item2);
 								}
-								await base.Overlay.RequestMenu(MenuType.AlertExceptionRegister, null, false, null, MenuType.Unknown, list, "OnRegisterAlertException");
+								await base.Overlay.RequestMenu(MenuType.경보감지_제외등록, null, false, null, MenuType.NONE, list, "OnRegisterAlertException");
 							}
 							else
 							{
@@ -699,7 +698,7 @@ namespace NorveVio
 						{
 							SuyonggaTotalInfoList = suyonggaTotalInfoList.ToList<SuyonggaTotalInfoDtoViewModel>()
 						};
-						await base.Overlay.RequestMenu(MenuType.AbnormalUsageDetectExceptionRegister, null, false, null, MenuType.Unknown, items, "OnRegisterAbnormalException");
+						await base.Overlay.RequestMenu(MenuType.이상사용량감지예외등록, null, false, null, MenuType.NONE, items, "OnRegisterAbnormalException");
 					}
 					else
 					{
@@ -743,7 +742,7 @@ namespace NorveVio
 						{
 							this.QueryParameterVM.SelectedSuyongga
 						};
-						await base.Overlay.RequestMenu(MenuType.SuyonggaMemoRegister, null, false, null, MenuType.Unknown, suyonggaTotalInfoDtoViewModelList, "OnRegisterMemo");
+						await base.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, suyonggaTotalInfoDtoViewModelList, "OnRegisterMemo");
 					}
 					else
 					{
@@ -788,7 +787,7 @@ namespace NorveVio
 						// a toast says no memo is registered.
 						if (selected.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 						{
-							await base.Overlay.RequestMenu(MenuType.SuyonggaMemoShow, null, false, null, MenuType.Unknown, selected, "OnShowMemo");
+							await base.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, selected, "OnShowMemo");
 						}
 						else
 						{
@@ -842,7 +841,7 @@ namespace NorveVio
 							this.QueryParameterVM.SelectedSuyongga
 						};
 						// The AS menu opens in NewCreate mode with a one-customer list.
-						await base.Overlay.RequestMenu(MenuType.ASReceiptRegister, null, false, null, MenuType.Unknown, new ValueTuple<List<SuyonggaTotalInfoDtoViewModel>, EditModeType>(suyonggaTotalInfoList, EditModeType.NewCreate), "OnRegisterAS");
+						await base.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, new ValueTuple<List<SuyonggaTotalInfoDtoViewModel>, EditModeType>(suyonggaTotalInfoList, EditModeType.NewCreate), "OnRegisterAS");
 					}
 					else
 					{
@@ -886,7 +885,7 @@ namespace NorveVio
 						{
 							this.QueryParameterVM.SelectedSuyongga
 						};
-						await base.Overlay.RequestMenu(MenuType.ASHistoryRegister, null, false, null, MenuType.Unknown, new ValueTuple<List<SuyonggaTotalInfoDtoViewModel>, EditModeType>(suyonggaTotalInfoList, EditModeType.NewCreate), "OnRegisterASHistory");
+						await base.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, new ValueTuple<List<SuyonggaTotalInfoDtoViewModel>, EditModeType>(suyonggaTotalInfoList, EditModeType.NewCreate), "OnRegisterASHistory");
 					}
 					else
 					{
@@ -929,7 +928,7 @@ namespace NorveVio
 						SuyonggaTotalInfoDtoViewModel suyonggaTotalInfoDtoViewModel = this.QueryParameterVM.SelectedSuyongga;
 						// This dialog is passed as the parent of the analysis menu, unlike the
 						// register menus, which pass null.
-						await base.Overlay.RequestMenu(MenuType.SuyonggaCommunicationModemOriginalAnalysisByMeteringId, this, false, null, MenuType.Unknown, suyonggaTotalInfoDtoViewModel, "OnOriginalCommunicationAnalysis");
+						await base.Overlay.RequestMenu(MenuType.통신원본분석, this, false, null, MenuType.NONE, suyonggaTotalInfoDtoViewModel, "OnOriginalCommunicationAnalysis");
 					}
 					else
 					{
@@ -970,7 +969,7 @@ namespace NorveVio
 					if (this.QueryParameterVM.SelectedSuyongga != null)
 					{
 						SuyonggaTotalInfoDtoViewModel suyonggaTotalInfoDtoViewModel = this.QueryParameterVM.SelectedSuyongga;
-						await base.Overlay.RequestMenu(MenuType.SuyonggaCommunicationTest, this, false, null, MenuType.Unknown, suyonggaTotalInfoDtoViewModel, "OnCommunicationTest");
+						await base.Overlay.RequestMenu(MenuType.통신시험, this, false, null, MenuType.NONE, suyonggaTotalInfoDtoViewModel, "OnCommunicationTest");
 					}
 					else
 					{
@@ -1047,7 +1046,7 @@ namespace NorveVio
 			{
 				// Reloads only when the message lists this menu type. Other screens' reload
 				// requests are ignored.
-				if (message != null && message.TargetList.Contains(MenuType.SuyonggaMeterHistoryByHour))
+				if (message != null && message.TargetList.Contains(MenuType.수용가별종합정보_검침이력_시))
 				{
 					LogUtil.AddLog(string.Format("recipient={0} / sender={1} / message={2} / ClassInstanceID={3}", new object[]
 					{
@@ -1067,7 +1066,7 @@ namespace NorveVio
 				{
 					IEnumerable<MenuType> targetMenus = message.TargetMenus;
 					Dictionary<SuyonggaTotalInfoDtoViewModel, EditModeType> items = message.Items;
-					if (targetMenus.Contains(MenuType.SuyonggaMeterHistoryByHour))
+					if (targetMenus.Contains(MenuType.수용가별종합정보_검침이력_시))
 					{
 						LogUtil.AddLog(string.Format("recipient={0} / sender={1} / message={2} / ClassInstanceID={3}", new object[]
 						{

@@ -646,7 +646,7 @@ namespace NorveVio
                     // toast is shown.
                     if (firstSelectedItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await Overlay.RequestMenu(MenuType.MeteringSnsNotiSuyonggaMemoShow, null, false, null, default, firstSelectedItem);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, default, firstSelectedItem);
                     }
                     else
                     {
@@ -659,7 +659,7 @@ namespace NorveVio
                 {
                     if (suyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await Overlay.RequestMenu(MenuType.MeteringSnsNotiSuyonggaMemoShow, null, false, null, default, suyonggaInfo);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, default, suyonggaInfo);
                     }
                     else
                     {
@@ -946,7 +946,7 @@ namespace NorveVio
             async (recipient, message) =>
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
-                if (message != null && message.TargetList.Contains(MenuType.MeteringManagement))
+                if (message != null && message.TargetList.Contains(MenuType.검침값SNS알림관리_대상관리))
                 {
                     ReLoadAsync();
                 }

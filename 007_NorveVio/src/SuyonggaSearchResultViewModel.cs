@@ -559,7 +559,7 @@ namespace NorveVio
                                     // asked to reload, and that includes this view through
                                     // InitMessaging. The reload re-runs the current page query and
                                     // clears IsDirty.
-                                    var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.SuyonggaInfo }.Distinct().ToList(), MenuType.SuyonggaInfo);
+                                    var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.수용가검색결과 }.Distinct().ToList(), MenuType.수용가검색결과);
                                     MessagingService.SendMessage(msg);
                                 }
                                 else
@@ -589,7 +589,7 @@ namespace NorveVio
                     }
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.DEBUG);
 
-                    MainVM.RequestMenu(MenuType.BookMarkGroup, popupTarget: MenuType.SuyonggaInfo, popupTargetValue: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, popupTarget: MenuType.수용가검색결과, popupTargetValue: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -637,14 +637,14 @@ namespace NorveVio
                     // nothing happens.
                     if (targetObj.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await this.Overlay.RequestMenu(MenuType.SuyonggaMemo, popupTargetValue: targetObj);
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, popupTargetValue: targetObj);
                     }
                 }
                 else if (obj is SuyonggaTotalInfoDtoViewModel suyonggaInfo)
                 {
                     if (suyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await this.Overlay.RequestMenu(MenuType.SuyonggaMemo, popupTargetValue: suyonggaInfo);
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, popupTargetValue: suyonggaInfo);
                     }
                 }
                 else
@@ -753,7 +753,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems && !targetItems.IsNullOrEmpty())
                 {
-                    await MainVM.RequestMenu(MenuType.SuyonggaMemoNew, popupTarget: MenuType.SuyonggaInfo, popupTargetValue: targetItems);
+                    await MainVM.RequestMenu(MenuType.수용가메모게시판_등록, popupTarget: MenuType.수용가검색결과, popupTargetValue: targetItems);
                 }
                 else
                 {
@@ -794,7 +794,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems && !targetItems.IsNullOrEmpty())
                 {
-                    await MainVM.RequestMenu(MenuType.ASManagementNew, popupTarget: MenuType.SuyonggaInfo, popupTargetValue: targetItems);
+                    await MainVM.RequestMenu(MenuType.AS요청게시판_접수, popupTarget: MenuType.수용가검색결과, popupTargetValue: targetItems);
                 }
                 else
                 {
@@ -910,7 +910,7 @@ namespace NorveVio
                     // confirmVM has just been created and is never null at this point, so the menu
                     // always opens as a dialog. The await returns after the dialog closes, and
                     // then IsOk can be read.
-                    await Overlay.RequestMenu(MenuType.RemoteUnitDumpAsNotAvailableTargetConfirm, confirmVM, isDialog: (confirmVM != null), popupTargetValue: targetItems);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, confirmVM, isDialog: (confirmVM != null), popupTargetValue: targetItems);
 
                     if (confirmVM != null)
                     {
@@ -966,7 +966,7 @@ namespace NorveVio
                     // This follows the same confirm flow as the not-available disposal, but with
                     // the lost-unit confirmation view.
                     RemoteUnitDumpAsLostTargetConfirmViewModel confirmVM = new RemoteUnitDumpAsLostTargetConfirmViewModel(this) { OkContents = $"{Res.common_CancelRegistered}({Res.common_Delete})" };
-                    await Overlay.RequestMenu(MenuType.RemoteUnitDumpAsLostTargetConfirm, confirmVM, isDialog: (confirmVM != null), popupTargetValue: targetItems);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, confirmVM, isDialog: (confirmVM != null), popupTargetValue: targetItems);
 
                     if (confirmVM != null)
                     {
@@ -1021,7 +1021,7 @@ namespace NorveVio
                     // The OK button of this dialog is labelled as an install cancellation with
                     // retrieval, not as a deletion.
                     RemoteUnitInstallCancelTargetConfirmViewModel confirmVM = new RemoteUnitInstallCancelTargetConfirmViewModel(this) { OkContents = $"{Res.common_CancelInstall}({Res.common_Retrieve})" };
-                    await Overlay.RequestMenu(MenuType.RemoteUnitInstallCancelTargetConfirm, confirmVM, isDialog: (confirmVM != null), popupTargetValue: targetItems);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, confirmVM, isDialog: (confirmVM != null), popupTargetValue: targetItems);
 
                     if (confirmVM != null)
                     {
@@ -1478,7 +1478,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                 // Only reload requests whose target list includes the customer info menu trigger a
                 // refresh.
-                if (message != null && message.TargetList.Contains(MenuType.SuyonggaInfo))
+                if (message != null && message.TargetList.Contains(MenuType.수용가검색결과))
                 {
                     ReLoadAsync();
                 }

@@ -359,8 +359,8 @@ namespace NorveVio
                         // After a successful removal, the daily and monthly per-customer indicator
                         // screens and the disclosure ledger screen are asked to reload. The
                         // monthly screen is named as the message's own target.
-                        var reloadMsg = new DataReloadRequestMessageWithTarget<MenuType>([MenuType.수용가별지표_일별, MenuType.정보공개대장4_9, MenuType.수용가별지표_월별],
-                                                                                          MenuType.수용가별지표_월별);
+                        var reloadMsg = new DataReloadRequestMessageWithTarget<MenuType>([MenuType.수용가별종합정보_월과금연계이력, MenuType.관심그룹, MenuType.수용가별종합정보_월과금연계이력],
+                                                                                          MenuType.수용가별종합정보_월과금연계이력);
                         MessagingService.SendMessage(reloadMsg);
                     }
 
@@ -426,7 +426,7 @@ namespace NorveVio
             // per-customer indicator menu. A message without that target is ignored.
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                if (message != null && message.TargetList.Contains(MenuType.수용가별지표_일별))
+                if (message != null && message.TargetList.Contains(MenuType.수용가별종합정보_월과금연계이력))
                 {
                     LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Info);
 
@@ -443,7 +443,7 @@ namespace NorveVio
                     var targets = message.TargetMenus;
                     var items = message.Items;
 
-                    if (targets.Contains(MenuType.수용가별월과금사용량연계이력))
+                    if (targets.Contains(MenuType.수용가별종합정보_월과금연계이력))
                     {
                         LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Info);
 

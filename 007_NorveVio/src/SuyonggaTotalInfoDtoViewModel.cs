@@ -4,7 +4,6 @@ using PellaRen;
 using ObvoTo;
 using JalbeNex;
 using AlraVio;
-using DorleZo.Resources;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,9 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using FensaTia;
 using DorleZo;
-using DorleZo.Attach;
-using DorleZo.Common;
-using NorveVio.ViewModels;
 
 namespace NorveVio
 {

@@ -644,7 +644,7 @@ namespace NorveVio
                     else
                     {
                         //갱신 요청
-                        MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>([MenuType.SystemConfigManagementAuthorityList, MenuType.SystemConfigManagementAuthorityRegister]));
+                        MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>([MenuType.환경설정_권한관리, MenuType.환경설정_권한관리_등록수정]));
                     }
 
                 }
@@ -1156,7 +1156,7 @@ namespace NorveVio
                                 var fileItem = result.ResultData.Data;
                                 LogUtil.AddLog($"isSuccess={isSuccess} / fileItem={fileItem}");
                                 //갱신 요청
-                                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>([MenuType.SystemConfigManagementAuthorityList]));
+                                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>([MenuType.환경설정_권한관리]));
                             }
                             else
                             {
@@ -1272,7 +1272,7 @@ namespace NorveVio
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
-                if (message != null && message.TargetList.Contains(MenuType.SystemConfigManagementAuthorityRegister))
+                if (message != null && message.TargetList.Contains(MenuType.환경설정_권한관리_등록수정))
                 {
                     await ReLoadAsync(null);
                 }
@@ -1403,7 +1403,7 @@ namespace NorveVio
             #region PC 메뉴 항목 추가
             foreach (var menuGroup in AllMenuGroupList)
             {
-                if (menuGroup.MenuGroupID == MenuType.SystemConfig)
+                if (menuGroup.MenuGroupID == MenuType.환경설정)
                 {
                     continue;
                 }
@@ -1425,7 +1425,7 @@ namespace NorveVio
                 tree1Item = new(new MenuTemplateItemInfo()
                 {
                     MenuId = (int)menuGroup.MenuGroupID,
-                    MenuType = Enum.IsDefined(typeof(MenuType), menuGroup.MenuGroupID) ? menuGroup.MenuGroupID : MenuType.NotDefined,
+                    MenuType = Enum.IsDefined(typeof(MenuType), menuGroup.MenuGroupID) ? menuGroup.MenuGroupID : MenuType.NONE,
                     MenuName = menuItemGroupName,
                     MenuGroupName = menuItemGroupName,
                     NodeType = NodeType.Menu
@@ -1442,7 +1442,7 @@ namespace NorveVio
                 {
                     foreach (var menuItem in menuList)
                     {
-                        if (menuItem.MenuID == MenuType.SystemConfigLog)
+                        if (menuItem.MenuID == MenuType.환경설정_기술지원)
                         {
                             continue;
                         }
@@ -1464,7 +1464,7 @@ namespace NorveVio
                         tree2Item = new(new MenuTemplateItemInfo()
                         {
                             MenuId = (int)menuItem.MenuID,
-                            MenuType = Enum.IsDefined(typeof(MenuType), menuItem.MenuID) ? menuItem.MenuID : MenuType.NotDefined,
+                            MenuType = Enum.IsDefined(typeof(MenuType), menuItem.MenuID) ? menuItem.MenuID : MenuType.NONE,
                             MenuName = menuItemGroupName,
                             MenuGroupName = tree1Item.DisplayName, // 그룹명은 상위 항목으로서 메뉴 그룹명으로 변경
                             NodeType = NodeType.Menu
@@ -1560,7 +1560,7 @@ namespace NorveVio
             }
             #endregion
 
-            var menuGroupRoot = AllMenuGroupList.FirstOrDefault(i => i.MenuGroupID == MenuType.SystemConfig);
+            var menuGroupRoot = AllMenuGroupList.FirstOrDefault(i => i.MenuGroupID == MenuType.환경설정);
             var selectedMenusList = SystemConfigAuthorityInfoResultItem?.MenuTemplateInfoList?.Select(i => i.MenuType).ToList();
             var selectedMenusListByMobile = SystemConfigAuthorityInfoResultItem?.MenuTemplateInfoByMobileList?.Select(i => i.MenuType).ToList();
 
@@ -1580,7 +1580,7 @@ namespace NorveVio
                     tree1Item = new(new MenuTemplateItemInfo()
                     {
                         MenuId = (int)menuGroupRoot.MenuGroupID,
-                        MenuType = Enum.IsDefined(typeof(MenuType), menuGroupRoot.MenuGroupID) ? menuGroupRoot.MenuGroupID : MenuType.NotDefined,
+                        MenuType = Enum.IsDefined(typeof(MenuType), menuGroupRoot.MenuGroupID) ? menuGroupRoot.MenuGroupID : MenuType.NONE,
                         MenuName = menuItemGroupName,
                         MenuGroupName = menuItemGroupName,
                         NodeType = NodeType.Menu
@@ -1603,7 +1603,7 @@ namespace NorveVio
                             tree2Item = new(new MenuTemplateItemInfo()
                             {
                                 MenuId = (int)menuItem.MenuID,
-                                MenuType = Enum.IsDefined(typeof(MenuType), menuItem.MenuID) ? menuItem.MenuID : MenuType.NotDefined,
+                                MenuType = Enum.IsDefined(typeof(MenuType), menuItem.MenuID) ? menuItem.MenuID : MenuType.NONE,
                                 MenuName = menuItemGroupName,
                                 MenuGroupName = tree1Item.DisplayName, // 그룹명은 상위 항목으로서 메뉴 그룹명으로 변경
                                 NodeType = NodeType.Menu
@@ -1697,7 +1697,7 @@ namespace NorveVio
                                     tree1Item = new(new MenuTemplateItemInfo()
                                     {
                                         MenuId = (int)menuGroupRoot.MenuGroupID,
-                                        MenuType = Enum.IsDefined(typeof(MenuType), menuGroupRoot.MenuGroupID) ? menuGroupRoot.MenuGroupID : MenuType.NotDefined,
+                                        MenuType = Enum.IsDefined(typeof(MenuType), menuGroupRoot.MenuGroupID) ? menuGroupRoot.MenuGroupID : MenuType.NONE,
                                         MenuName = menuItemGroupName,
                                         MenuGroupName = menuItemGroupName,
                                         NodeType = NodeType.Menu
@@ -1714,7 +1714,7 @@ namespace NorveVio
                                     {
                                         foreach (var menuItem in menuList)
                                         {
-                                            if (menuItem.MenuID == MenuType.SystemConfigLog)
+                                            if (menuItem.MenuID == MenuType.환경설정_기술지원)
                                             {
                                                 continue;
                                             }
@@ -1725,7 +1725,7 @@ namespace NorveVio
                                             tree2Item = new(new MenuTemplateItemInfo()
                                             {
                                                 MenuId = (int)menuItem.MenuID,
-                                                MenuType = Enum.IsDefined(typeof(MenuType), menuItem.MenuID) ? menuItem.MenuID : MenuType.NotDefined,
+                                                MenuType = Enum.IsDefined(typeof(MenuType), menuItem.MenuID) ? menuItem.MenuID : MenuType.NONE,
                                                 MenuName = menuItemGroupName2,
                                                 MenuGroupName = tree1Item.DisplayName, // 그룹명은 상위 항목으로서 메뉴 그룹명으로 변경
                                                 NodeType = NodeType.Menu

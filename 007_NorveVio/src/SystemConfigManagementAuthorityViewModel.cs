@@ -478,7 +478,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                         {
                             var newRow = new Dictionary<string, string>();
 
-                            ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.SYSTEM_AUTH, newRow, row);
+                            ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_권한관리, newRow, row);
 
                             // List<T>.Add is not thread-safe, so every parallel worker writes
                             // through this lock.
@@ -535,7 +535,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                                     {
                                         var newRow = new Dictionary<string, string>();
 
-                                        ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.SYSTEM_AUTH, newRow, row);
+                                        ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_권한관리, newRow, row);
 
                                         lock (dics)
                                         {
@@ -666,7 +666,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
             // Registration opens with an empty parameter object, so there is no AuthorityId.
             var vm = new SystemConfigQueryParameterDtoViewModel(this);
 
-            await Overlay.RequestMenu(MenuType.CONFIG_AUTH_REGIST_MODIFY, null, false, parentMenuType: MenuType.UNKNOWN, loadParam: (vm, EditModeType.Register), caller: nameof(OnRegisterConfig));
+            await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, parentMenuType: MenuType.NONE, loadParam: (vm, EditModeType.Register), caller: nameof(OnRegisterConfig));
         }
         catch (Exception ex)
         {
@@ -725,7 +725,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                 {
                     AuthorityId = authInfo.AuthorityId
                 };
-                await Overlay.RequestMenu(MenuType.CONFIG_AUTH_REGIST_MODIFY, null, false, parentMenuType: MenuType.UNKNOWN, loadParam: (vm, EditModeType.Modify), caller: nameof(OnModifyConfig));
+                await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, parentMenuType: MenuType.NONE, loadParam: (vm, EditModeType.Modify), caller: nameof(OnModifyConfig));
             }
         }
         catch (Exception ex)
@@ -767,7 +767,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                 {
                     AuthorityId = authInfo.AuthorityId,
                 };
-                await Overlay.RequestMenu(MenuType.CONFIG_AUTH_REGIST_MODIFY, null, false, parentMenuType: MenuType.UNKNOWN, loadParam: (vm, EditModeType.View), caller: nameof(OnShowConfig));
+                await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, parentMenuType: MenuType.NONE, loadParam: (vm, EditModeType.View), caller: nameof(OnShowConfig));
 
             }
         }
@@ -845,7 +845,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
 
                             // This screen also receives the reload message, through the handler in
                             // InitMessaging. That reload refreshes the list.
-                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.SYSTEM_AUTH}));
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_권한관리}));
                         }
                         else
                         {
@@ -963,7 +963,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
         {
             LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}");
 
-            if (message is not null && message.TargetList.Contains(MenuType.SYSTEM_AUTH))
+            if (message is not null && message.TargetList.Contains(MenuType.환경설정_권한관리))
                 await ReLoadAsync(loadParam: null);
         });
 

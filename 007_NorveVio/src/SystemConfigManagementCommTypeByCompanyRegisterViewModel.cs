@@ -394,7 +394,7 @@ namespace NorveVio
 
                             // The list screen is told to reload, so the entry just saved shows up
                             // and can be selected there.
-                            MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.System_SystemConfigManagementCommTypeByCompany_List }));      //등록된 객체를 리스트에서 선택되도록 하기 위함
+                            MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_업체별통신타입관리 }));      //등록된 객체를 리스트에서 선택되도록 하기 위함
 
                         }
                         else
@@ -582,7 +582,7 @@ namespace NorveVio
 
                 // Reload requests are broadcast to many screens; this dialog reacts only when its
                 // own register menu is among the targets.
-                if (message != null && message.TargetList.Contains(MenuType.System_SystemConfigManagementCommTypeByCompany_Register))
+                if (message != null && message.TargetList.Contains(MenuType.환경설정_업체별통신타입관리_등록수정))
                 {
                     await ReLoadAsync(null, $"InitMessaging");
                 }

@@ -4,7 +4,6 @@ using FensaTia.Localization;
 using EldaVio;
 using DorleZo;
 using FenteTro;
-using FenteTro.ModKube;
 using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Collections.Generic;
@@ -628,7 +627,7 @@ namespace NorveVio
 
                             // Only the common code management list is told to reload. This dialog
                             // listens for SystemConfigCommonCodeRegAdjust, not for that target.
-                            var targetList = new List<MenuType> { MenuType.SystemConfigCommonCodeMng };
+                            var targetList = new List<MenuType> { MenuType.환경설정_공통코드관리 };
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(targetList));
                         }
                         else
@@ -779,7 +778,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
-                if (message != null && message.TargetList.Contains(MenuType.SystemConfigCommonCodeRegAdjust))
+                if (message != null && message.TargetList.Contains(MenuType.환경설정_공통코드관리_등록수정))
                 {
                     await ReLoadAsync(caller: "InitMessaging");
                 }

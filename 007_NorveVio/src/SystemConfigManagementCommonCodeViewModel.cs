@@ -375,7 +375,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                            , row =>
                            {
                                Dictionary<string, string> dic = [];
-                               ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.SystemCommonCode, dic, row);
+                               ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_공통코드관리, dic, row);
 
                                // Parallel.ForEach runs the row conversion on several threads and
                                // List is not thread-safe, so every Add must hold this lock. Row
@@ -437,7 +437,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                                        , row =>
                                        {
                                            Dictionary<string, string> dic = [];
-                                           ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.SystemCommonCode, dic, row);
+                                           ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_공통코드관리, dic, row);
 
                                            lock (dics)
                                            {
@@ -540,7 +540,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 OkContents = FensaTia.Localization.Res.common_Save,
             };
 
-            _ = await Overlay.RequestMenu(MenuType.SystemCommonCodeRegister
+            _ = await Overlay.RequestMenu(MenuType.환경설정_공통코드관리_등록수정
                                         , vm: vm
                                         , isPopup: true
                                         , loadParam: (param, EditModeType.Insert));
@@ -629,7 +629,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                     OkContents = FensaTia.Localization.Res.common_Save,
                 };
 
-                _ = await Overlay.RequestMenu(MenuType.SystemCommonCodeRegister
+                _ = await Overlay.RequestMenu(MenuType.환경설정_공통코드관리_등록수정
                                             , vm: vm
                                             , isPopup: true
                                             , loadParam: (param, EditModeType.Update));
@@ -687,7 +687,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                     MstCode = item.MstCode,
                 };
 
-                _ = await Overlay.RequestMenu(MenuType.SystemCommonCodeRegister
+                _ = await Overlay.RequestMenu(MenuType.환경설정_공통코드관리_등록수정
                                             , isPopup: false
                                             , loadParam: (param, EditModeType.Single));
 
@@ -757,7 +757,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                             // On success this screen asks every listener for SystemCommonCode to
                             // reload, including itself through InitMessaging. Partial failures in
                             // FailList are only logged, not shown.
-                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>([MenuType.SystemCommonCode]));
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>([MenuType.환경설정_공통코드관리]));
 
 
                             if (ParentViewModel != null)
@@ -888,7 +888,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
             {
                 // Only reload messages whose target list contains SystemCommonCode trigger a
                 // reload.
-                if (message.TargetList.Contains(MenuType.SystemCommonCode))
+                if (message.TargetList.Contains(MenuType.환경설정_공통코드관리))
                 {
                     await ReLoadAsync();
                 }

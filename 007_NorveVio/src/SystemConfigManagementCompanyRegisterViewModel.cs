@@ -333,8 +333,8 @@ namespace NorveVio
                     }
 
                     // 업체목록/업체정보 다시 갱신요청 메시지 전송
-                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.SYSTEM_CONFIG_MANAGEMENT_COMAPNY_LIST,
-                                                                                                                      MenuType.SYSTEM_CONFIG_MANAGEMENT_COMAPNY_DETAIL}));
+                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.환경설정_업체관리,
+                                                                                                                      MenuType.환경설정_업체관리_등록수정}));
                 }
             }
             catch (Exception dt)
@@ -582,7 +582,7 @@ namespace NorveVio
                             LogUtil.AddLog($"isSuccess={isSuccess} / userItem={userItem}");
 
                             // 업체목록/업체정보 다시 갱신요청 메시지 전송
-                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.SYSTEM_CONFIG_MANAGEMENT_COMAPNY_LIST }));
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.환경설정_업체관리 }));
                         }
                         else
                         {
@@ -726,7 +726,7 @@ namespace NorveVio
 
                 if (message != null)
                 {
-                    if (message.TargetList.Contains(MenuType.SYSTEM_CONFIG_MANAGEMENT_COMAPNY_DETAIL))
+                    if (message.TargetList.Contains(MenuType.환경설정_업체관리_등록수정))
                     {
                         await ReLoadAsync(null /* loadParam */);
                     }

@@ -1,5 +1,4 @@
 using LanvoRix;
-using BelraRia.Common;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
@@ -341,7 +340,7 @@ namespace NorveVio
                         Parallel.ForEach(SystemConfigItemByCompanyListVM.Items.Select(c => c.Payload), row =>
                         {
                             var dic = new Dictionary<string, string>();
-                            ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.SystemConfigCompany, dic, row);
+                            ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_업체관리, dic, row);
                             // Locks on the list instance that is current during the loop.
                             // Reassigning dics while this export runs would split rows across two
                             // lists.
@@ -419,7 +418,7 @@ namespace NorveVio
                                     {
 
                                         var dic = new Dictionary<string, string>();
-                                        ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.SystemConfigCompany, dic, row);
+                                        ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_업체관리, dic, row);
                                         lock (dics)
                                         {
                                             dics.Add(dic);
@@ -491,7 +490,7 @@ namespace NorveVio
                             Parallel.ForEach(agentList, row =>
                             {
                                 var dic = new Dictionary<string, string>();
-                                ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.SystemConfigCompany, dic, row);
+                                ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_업체관리, dic, row);
                                 lock (dics)
                                 {
                                     dics.Add(dic);
@@ -602,7 +601,7 @@ namespace NorveVio
                 // The edit dialog opens in Edit mode with a new, empty parameter object, which
                 // makes it a registration. The parent is marked dirty only when the dialog is
                 // confirmed, and LoadAsync then refreshes the common data.
-                await Overlay.RequestMenu(MenuType.SystemConfigCompanyRegister, vm, true, parameters: (NewItem: newQueryParam, Mode: EditModeType.Edit));
+                await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, vm, true, parameters: (NewItem: newQueryParam, Mode: EditModeType.Edit));
 
                 if (vm != null)
                 {
@@ -678,7 +677,7 @@ namespace NorveVio
 
                     // The same register dialog opens in Modify mode and loads the company from
                     // CompanyId.
-                    await Overlay.RequestMenu(MenuType.SystemConfigCompanyRegister, vm, true, parameters: (NewItem: newQueryParam, Mode: EditModeType.Modify));
+                    await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, vm, true, parameters: (NewItem: newQueryParam, Mode: EditModeType.Modify));
 
                     if (vm != null)
                     {
@@ -726,7 +725,7 @@ namespace NorveVio
 
                     // View mode is read-only, so nothing is changed and no dirty flag is set
                     // afterwards.
-                    await Overlay.RequestMenu(MenuType.SystemConfigCompanyRegister, parameters: (NewItem: newQueryParam, Mode: EditModeType.View));
+                    await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, parameters: (NewItem: newQueryParam, Mode: EditModeType.View));
                 }
             }
             catch (Exception ex)
@@ -804,7 +803,7 @@ namespace NorveVio
                                 LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
                                 // 업체ID 화면 갱신
-                                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.SystemConfigCompany }));
+                                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_업체관리 }));
 
 
                                 if (ParentViewModel != null)
@@ -947,7 +946,7 @@ namespace NorveVio
 
                 // Reloads only when this screen's menu type is among the targets. Messages meant
                 // for other screens are ignored.
-                if (message != null && message.TargetList.Contains(MenuType.SystemConfigCompany))
+                if (message != null && message.TargetList.Contains(MenuType.환경설정_업체관리))
                 {
                     await ReLoadAsync();
                 }

@@ -914,8 +914,8 @@ namespace NorveVio
                                                       new
                                                           List<MenuType>
                                                           {
-                                                              MenuType.사업소관리,
-                                                              MenuType.사업소세부정보
+                                                              MenuType.환경설정_사업소관리,
+                                                              MenuType.환경설정_사업소관리_등록수정
                                                           }));
                 }
             }
@@ -1703,7 +1703,7 @@ namespace NorveVio
                                                                  FensaTia.DataReloadRequestMessageWithTarget<MenuType>(
                                                                   new List<MenuType>
                                                                   {
-                                                                      MenuType.사업소관리
+                                                                      MenuType.환경설정_사업소관리
                                                                   }));
                             }
                             else
@@ -1875,7 +1875,7 @@ namespace NorveVio
 
                         // Only reload requests that name the office detail target trigger a reload
                         // here.
-                        if (message is not null && message.TargetList.Contains(MenuType.사업소세부정보))
+                        if (message is not null && message.TargetList.Contains(MenuType.환경설정_사업소관리_등록수정))
                         {
                             // 리로딩 처리...
 

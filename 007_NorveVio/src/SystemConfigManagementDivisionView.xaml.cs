@@ -1,12 +1,6 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using QuarelixMod.Common;
-using QuarelixMod.Common.Extentions;
-using QuarelixMod.Device.Common;
-using QuarelixMod.Framework;
-using QuarelixMod.Server.Common;
-using QuarelixMod.Server.Common.SmartMetering.Portal.Controller;
 using DorleZo;
 using FenteTro;
 using CommunityToolkit.Mvvm.ComponentModel;

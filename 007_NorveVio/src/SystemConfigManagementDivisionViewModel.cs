@@ -1,7 +1,6 @@
 using LanvoRix;
 using BelraRia;
 using FensaTia;
-using FensaTia.IO;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
@@ -9,7 +8,6 @@ using ObvoTo;
 using AlraVio;
 using DorleZo;
 using NorveVio.Localization;
-using NorveVio.Models;
 using CommunityToolkit.Mvvm.Input;
 using Google.Protobuf;
 using System;
@@ -445,7 +443,7 @@ namespace NorveVio
                         Parallel.ForEach(SystemConfigItemByDivisionListVM.Items.Select(c => c.Payload), row =>
                         {
                             var dic = new Dictionary<string, string>();
-                            ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.Division_Management, dic, row);
+                            ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_사업소관리, dic, row);
                             // Several worker threads add to the shared List at once, and List is
                             // not thread-safe, so every Add must stay inside this lock.
                             lock (dics)
@@ -503,7 +501,7 @@ namespace NorveVio
                                     {
                                         var dic = new Dictionary<string, string>();
                                         //SystemConfig
-                                        ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.Division_Management, dic, row);
+                                        ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_사업소관리, dic, row);
                                         lock (dics)
                                         {
                                             dics.Add(dic);
@@ -731,7 +729,7 @@ namespace NorveVio
                 };
                 // The edit view is shown in add mode. The office id passed in is the user's own
                 // DivisionID, not the selected row.
-                await Overlay.RequestMenu(MenuType.Division_Management_Edit, vm, true, null, MenuType.None, (qparam, LanvoRix.EditModeType.Add), nameof(OnRegisterConfig));
+                await Overlay.RequestMenu(MenuType.환경설정_사업소관리_등록수정, vm, true, null, MenuType.NONE, (qparam, LanvoRix.EditModeType.Add), nameof(OnRegisterConfig));
                 if (vm is not null)
                 {
                     // The parent is marked dirty only after a save. On its next load it then
@@ -807,7 +805,7 @@ namespace NorveVio
                     {
                         OkContents = Res.common_Save,
                     };
-                    await Overlay.RequestMenu(MenuType.Division_Management_Edit, vm, true, null, MenuType.None, (qparam, LanvoRix.EditModeType.Modify), nameof(OnModifyConfig));
+                    await Overlay.RequestMenu(MenuType.환경설정_사업소관리_등록수정, vm, true, null, MenuType.NONE, (qparam, LanvoRix.EditModeType.Modify), nameof(OnModifyConfig));
                     if (vm is not null)
                     {
                         if (vm.IsOk)
@@ -863,7 +861,7 @@ namespace NorveVio
                         DivisionId = item.DivisionId
                     };
                     // Set an object Parameter.
-                    await Overlay.RequestMenu(MenuType.Division_Management_Edit, null, false, null, MenuType.None, (qparam, LanvoRix.EditModeType.ReadOnly), nameof(OnShowConfig));
+                    await Overlay.RequestMenu(MenuType.환경설정_사업소관리_등록수정, null, false, null, MenuType.NONE, (qparam, LanvoRix.EditModeType.ReadOnly), nameof(OnShowConfig));
                 }
             } catch (Exception e) { LogUtil.Error($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}"); }
         }
@@ -938,7 +936,7 @@ namespace NorveVio
                                 // are only counted in the log and not shown to the user.
                                 LogUtil.Info($"successList={successList.Count()} / failList={failList.Count()}");
                                 // Reload
-                                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.Division_Management }));
+                                MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_사업소관리 }));
                                 if (ParentViewModel is not null)
                                 {
                                     ParentViewModel.IsDirty = true;
@@ -1057,7 +1055,7 @@ namespace NorveVio
             {
                 LogUtil.Info($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                 // Only reload requests that name Division_Management trigger a reload here.
-                if (message is not null && message.TargetList.Contains(MenuType.Division_Management))
+                if (message is not null && message.TargetList.Contains(MenuType.환경설정_사업소관리))
                 {
                     await ReLoadAsync();
                 }

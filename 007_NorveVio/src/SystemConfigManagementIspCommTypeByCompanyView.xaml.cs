@@ -1,10 +1,8 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using QuarelixMod.Framework;
 using DorleZo;
 using FenteTro;
-using DevExpress.Xpf.Core;
 
 namespace NorveVio;
 

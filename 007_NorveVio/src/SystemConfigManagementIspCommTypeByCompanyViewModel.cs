@@ -290,7 +290,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                     {
                         Dictionary<string, string> dic = new Dictionary<string, string>();
 
-                        ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.MA08, dic, row);
+                        ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_업체별통신타입관리, dic, row);
 
                         lock(dics)
                         {
@@ -352,7 +352,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                                 {
                                     Dictionary<string, string> dic = new Dictionary<string, string>();
                                      
-                                    ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.MA08, dic, row);
+                                    ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_업체별통신타입관리, dic, row);
 
                                     lock(dics)
                                     {
@@ -447,7 +447,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
 
             // An empty parameter together with EditModeType.Add opens the same dialog in register
             // mode.
-            await Overlay.RequestMenu(MenuType.MA08B70100, vm, isModal: true, extraInfo: (emptyParam, EditModeType.Add), callerFilePath: nameof(OnRegisterConfig));
+            await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, vm, isModal: true, extraInfo: (emptyParam, EditModeType.Add), callerFilePath: nameof(OnRegisterConfig));
             // The modal dialog has closed here; IsOk tells whether it saved. On save the parent is
             // marked dirty so the next load refreshes shared base data first.
             if(vm is not null)
@@ -526,7 +526,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
 
                 var vm = new SystemConfigManagementCommTypeByCompanyRegisterViewModel(this) { OkContents = Res.common_Save };
 
-                await Overlay.RequestMenu(MenuType.MA08B70100, vm, isModal: true, extraInfo: (modifyParam, EditModeType.Edit), callerFilePath: "OnModifyConfig");
+                await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, vm, isModal: true, extraInfo: (modifyParam, EditModeType.Edit), callerFilePath: "OnModifyConfig");
                 if ( vm is not null )
                 {
                     if ( vm.IsOk )
@@ -575,7 +575,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
 
                 // View mode passes no view model and is not modal, so nothing is read back and no
                 // refresh is marked.
-                await Overlay.RequestMenu(MenuType.MA08B70100, null, isModal: false, extraInfo: (showParam, EditModeType.Show), callerFilePath: "OnShowConfig");
+                await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, null, isModal: false, extraInfo: (showParam, EditModeType.Show), callerFilePath: "OnShowConfig");
             }
         }
         catch (Exception e)
@@ -647,7 +647,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                             LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
                             //등록/수정/삭제 후 새로운 검색
-                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.MA08 }));
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_업체별통신타입관리 }));
 
                             if (ParentViewModel is not null)
                             {
@@ -807,7 +807,7 @@ partial class SystemConfigManagementIspCommTypeByCompanyViewModel
             LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
             // Only reload requests that list MA08 trigger a reload; others are ignored.
-            if (message is not null && message.TargetList.Contains(MenuType.MA08))
+            if (message is not null && message.TargetList.Contains(MenuType.환경설정_업체별통신타입관리))
             {
                 await ReLoadAsync();
             }

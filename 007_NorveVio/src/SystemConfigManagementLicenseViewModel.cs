@@ -450,7 +450,7 @@ namespace NorveVio
                         {
                             var d = new Dictionary<string, string>();
 
-                            ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.SystemConfigLicense, d, row);
+                            ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_라이선스관리, d, row);
 
                             lock (dics)
                             {
@@ -512,7 +512,7 @@ namespace NorveVio
                                     {
                                         var d = new Dictionary<string, string>();
 
-                                        ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.SystemConfigLicense, d, row);
+                                        ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_라이선스관리, d, row);
 
                                         lock (dics)
                                         {
@@ -583,7 +583,7 @@ namespace NorveVio
                                 {
                                     var d = new Dictionary<string, string>();
 
-                                    ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.SystemConfigCompanyInfo, d, row);
+                                    ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_업체관리, d, row);
 
                                     lock (dics)
                                     {
@@ -771,7 +771,7 @@ namespace NorveVio
                             LogUtil.AddLog($"isSuccess={uploadResult.ResultData.IsSuccess} / userItem={uploadResult.ResultData.SuccessCount}", LogType.Debug);
 
                             //다른 메뉴가 동시에 열려있는 경우 최신화된 상태를 유지하기 위해 메세지를 보냄
-                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.SystemConfigLicense }));
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_라이선스관리 }));
                         }
                         else
                         {
@@ -828,7 +828,7 @@ namespace NorveVio
                 var queryParam = new SystemConfigQueryParameterDtoViewModel(this);
 
                 var vm = new SystemConfigManagementCompanyRegisterViewModel(this) { OkContents = Res.common_Save };
-                await Overlay.RequestMenu(MenuType.SystemConfigLicenseRegister, vm, true, param: (queryParam, EditModeType.Add));
+                await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, vm, true, param: (queryParam, EditModeType.Add));
 
                 // RequestMenu is awaited, so vm.IsOk reflects how the register form was closed.
                 if (vm != null)
@@ -889,7 +889,7 @@ namespace NorveVio
                         SearchPeriodType = LicenseSearchType.Total
                     };
 
-                    await Overlay.RequestMenu(MenuType.SystemConfigLicenseRegister, param: (queryParam, EditModeType.Read));
+                    await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, param: (queryParam, EditModeType.Read));
 
                 }
             }
@@ -991,7 +991,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Info);
 
-                if (message != null && message.TargetList.Contains(MenuType.SystemConfigLicense))
+                if (message != null && message.TargetList.Contains(MenuType.환경설정_라이선스관리))
                 {
                     await ReLoadAsync();
                 }

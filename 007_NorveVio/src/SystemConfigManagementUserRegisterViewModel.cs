@@ -1153,7 +1153,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 // After reactivation both the user list and this dialog reload, so IsUse and the
                 // command state are refreshed.
                 MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(
-                    new List<MenuType> { MenuType.SystemConfigUserManagement_RetrieveList, MenuType.SystemConfigUserManagement_UserRegister }));
+                    new List<MenuType> { MenuType.환경설정_사용자관리, MenuType.환경설정_사용자관리_등록수정 }));
             }
         }
         catch (Exception e)
@@ -2086,7 +2086,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                         // Only the list screen is told to reload, since this dialog closes right
                         // after.
                         MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(
-                            new List<MenuType> { MenuType.SystemConfigUserManagement_RetrieveList }));
+                            new List<MenuType> { MenuType.환경설정_사용자관리 }));
 
                     }
                     else
@@ -2264,7 +2264,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
             if (message != null)
             {
-                if (message.TargetList.Contains(MenuType.SystemConfigUserManagement_UserRegister))
+                if (message.TargetList.Contains(MenuType.환경설정_사용자관리_등록수정))
                 {
                     await ReLoadAsync(caller: "InitMessaging"); //재귀호출 방지
                 }

@@ -1,15 +1,12 @@
 using LanvoRix;
 using BelraRia;
 using FensaTia;
-using FensaTia.Components;
-using FensaTia.Controls;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
 using ObvoTo;
 using JalbeNex;
 using AlraVio;
-using AlraVio.UI;
 using DorleZo;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
@@ -655,7 +652,7 @@ namespace NorveVio
                             {
                                 Dictionary<string, string> headerDic = new();
 
-                                ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.SystemConfigManagementUser, headerDic, row);
+                                ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_사용자관리, headerDic, row);
 
                                 // The lock guards the shared List against concurrent Add calls
                                 // from the parallel loop; removing it risks lost rows or an
@@ -726,7 +723,7 @@ namespace NorveVio
                                     {
                                         Dictionary<string, string> headerDic = new();
 
-                                        ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.SystemConfigManagementUser, headerDic, row);
+                                        ExcelConvertManager.FixSystemConfigColumnAdd(MenuType.환경설정_사용자관리, headerDic, row);
 
                                         // dics is a plain List shared by all parallel workers; the
                                         // lock is required because concurrent List.Add without it
@@ -969,7 +966,7 @@ namespace NorveVio
                             }
 
                             //사용자관리 목록 갱신 호출
-                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.SystemConfigManagementUser }));
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_사용자관리 }));
 
                             //유효기간 변경 팝업창 닫아주기
                             ShowChangeExpirationPopUp = false;
@@ -1037,7 +1034,7 @@ namespace NorveVio
                     OkContents = Text.common_Save,
                 };
 
-                await Overlay.RequestMenu(MenuType.SystemConfigManagementUserRegister, managementUserRegisterVM, true, param: (queryParam, EditModeType.Create));
+                await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, managementUserRegisterVM, true, param: (queryParam, EditModeType.Create));
                 if (managementUserRegisterVM is not null)
                 {
                     // The parent is marked dirty only when the form reports IsOk, so a cancelled
@@ -1120,7 +1117,7 @@ namespace NorveVio
                         };
                         // The edit form receives only the user's sequence id and loads that user's
                         // details itself in Edit mode.
-                        await Overlay.RequestMenu(MenuType.SystemConfigManagementUserRegister, managementUserRegisterVM, true, param: (queryParam, EditModeType.Edit));
+                        await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, managementUserRegisterVM, true, param: (queryParam, EditModeType.Edit));
                         if (managementUserRegisterVM is not null)
                         {
                             if (managementUserRegisterVM.IsOk)
@@ -1177,7 +1174,7 @@ namespace NorveVio
                     };
                     // View mode opens the same register form in Read mode, with no result handling
                     // afterwards.
-                    await Overlay.RequestMenu(MenuType.SystemConfigManagementUserRegister, param: (queryParam, EditModeType.Read));
+                    await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, param: (queryParam, EditModeType.Read));
 
                 }
 
@@ -1257,7 +1254,7 @@ namespace NorveVio
                                     LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
                                     //사용자관리 목록 갱신 호출
-                                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.SystemConfigManagementUser }));
+                                    MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_사용자관리 }));
 
                                     if (ParentViewModel is not null)
                                     {
@@ -1472,7 +1469,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
                 // Only reload requests aimed at this menu trigger a reload.
-                if (message != null && message.TargetList.Contains(MenuType.SystemConfigManagementUser))
+                if (message != null && message.TargetList.Contains(MenuType.환경설정_사용자관리))
                 {
                     await ReLoadAsync(caller: "InitMessaging");
                 }

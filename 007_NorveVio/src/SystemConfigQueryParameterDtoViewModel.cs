@@ -832,7 +832,7 @@ public class SystemConfigQueryParameterDtoViewModel: ServiceBaseViewModel
     /// <summary>
     /// The menu filter defaults to all menus.
     /// </summary>
-    private MenuType _selectedMenuType = MenuType.AllMenu;
+    private MenuType _selectedMenuType = MenuType.환경설정;
 
     private int _databaseSelectedIdx;
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using DorleZo;
-using DorleZo.Common;
 
 namespace NorveVio
 {

@@ -62,7 +62,7 @@ namespace NorveVio
                     var preIsDirty = IsDirty;
                     switch (_selectedMenuType)
                     {
-                        case MenuType.SYSTEM_CONFIG_USER_AUTHORITY:
+                        case MenuType.환경설정_권한관리:
                             // The page is skipped if its view model has not been assigned yet. The
                             // constructor assigns all of them, but only after QueryParameterVM.
                             if (AuthorityManagementVM == null) break;
@@ -72,43 +72,43 @@ namespace NorveVio
                             // the page that the load came from a menu switch.
                             AuthorityManagementVM?.LoadAsync(QueryParameterVM, nameof(SelectedMenuType));
                             break;
-                        case MenuType.SYSTEM_CONFIG_USER_INFO:
+                        case MenuType.환경설정_사용자관리:
                             if (UserManagementVM == null) break;
                             var userInfoQueryParameterVM = new SystemConfigQueryParameterDtoViewModel(this) { IsDirty = preIsDirty };
                             userInfoQueryParameterVM.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = QueryParameterVM.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem;
                             UserManagementVM?.LoadAsync(QueryParameterVM, nameof(SelectedMenuType));
                             break;
-                        case MenuType.SYSTEM_CONFIG_DIVISION:
+                        case MenuType.환경설정_사업소관리:
                             if (DivisionManagementVM == null) break;
                             var divisionQueryParameterVM = new SystemConfigQueryParameterDtoViewModel(this) { IsDirty = preIsDirty };
                             divisionQueryParameterVM.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = QueryParameterVM.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem;
                             DivisionManagementVM?.LoadAsync(QueryParameterVM, nameof(SelectedMenuType));
                             break;
-                        case MenuType.SYSTEM_CONFIG_COMPANY:
+                        case MenuType.환경설정_업체관리:
                             if (CompanyManagementVM == null) break;
                             var companyQueryParameterVM = new SystemConfigQueryParameterDtoViewModel(this) { IsDirty = preIsDirty };
                             companyQueryParameterVM.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = QueryParameterVM.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem;
                             CompanyManagementVM?.LoadAsync(QueryParameterVM, nameof(SelectedMenuType));
                             break;
-                        case MenuType.SYSTEM_CONFIG_ISP_COMM_BY_COMPANY:
+                        case MenuType.환경설정_업체별통신타입관리:
                             if (IspCommTypeByCompanyManagementVM == null) break;
                             var certifyingAuthorityQueryParameterVM = new SystemConfigQueryParameterDtoViewModel(this) { IsDirty = preIsDirty };
                             certifyingAuthorityQueryParameterVM.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = QueryParameterVM.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem;
                             IspCommTypeByCompanyManagementVM?.LoadAsync(QueryParameterVM, nameof(SelectedMenuType));
                             break;
-                        case MenuType.SYSTEM_CONFIG_COMMON_CODE:
+                        case MenuType.환경설정_공통코드관리:
                             if (CommonCodeManagementVM == null) break;
                             var responsibleOrg1ByVendorQueryParameterVM = new SystemConfigQueryParameterDtoViewModel(this) { IsDirty = preIsDirty };
                             responsibleOrg1ByVendorQueryParameterVM.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = QueryParameterVM.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem;
                             CommonCodeManagementVM?.LoadAsync(QueryParameterVM, nameof(SelectedMenuType));
                             break;
-                        case MenuType.SYSTEM_CONFIG_LICENSE_MANAGEMENT:
+                        case MenuType.환경설정_라이선스관리:
                             if (LicenseManagementVM == null) break;
                             var repaireCenterQueryParameterVM = new SystemConfigQueryParameterDtoViewModel(this) { IsDirty = preIsDirty };
                             repaireCenterQueryParameterVM.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = QueryParameterVM.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem;
                             LicenseManagementVM?.LoadAsync(QueryParameterVM, nameof(SelectedMenuType));
                             break;
-                        case MenuType.SYSTEM_CONFIG_TECHNICAL_SUPPORT:
+                        case MenuType.환경설정_기술지원:
                             // Technical support takes no query parameter, so it loads with null.
                             // It has no early guard, and the null-conditional call skips it when
                             // unset.
@@ -188,7 +188,7 @@ namespace NorveVio
             base.OnManualView(obj);
             // Opens the general help manual at this dialog's ManualLinkUrl after the base
             // handling.
-            Overlay.RequestMenu(MenuType.ManualHelpView_General, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
         }
 
         //when query command invoked
@@ -289,7 +289,7 @@ namespace NorveVio
             // requested, tagged with the Setting menu.
             if (SendUpdateNoti)
             {
-                MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.Setting, new List<CommonBaseDataType>() { CommonBaseDataType.ALL }));
+                MessagingService.SendMessage(new CommonBaseDataReloadRequestMessage<MenuType, CommonBaseDataType>(MenuType.환경설정, new List<CommonBaseDataType>() { CommonBaseDataType.ALL }));
             }
         }
 

@@ -342,7 +342,7 @@ namespace NorveVio
                                     Dictionary<string, string> dic = new();
 
                                     ExcelConvertManager.FixColumnAdd(
-                                        MenuType.TaxPeriodicMeteringDayHistoryVelsanix,
+                                        MenuType.월과금_정례일_지침출력,
                                         dic,
                                         item
                                     );
@@ -614,7 +614,7 @@ namespace NorveVio
                 LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
                 // The screen reloads only when the message lists this menu type among its targets.
-                if (message is not null && message.TargetList.Contains(MenuType.TaxPeriodicMeteringDayHistoryVelsanix))
+                if (message is not null && message.TargetList.Contains(MenuType.월과금_정례일_지침출력))
                 {
                     await ReLoadAsync(null);
                 }

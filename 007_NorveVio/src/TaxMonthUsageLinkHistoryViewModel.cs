@@ -13,10 +13,6 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.Const;
-using EldaVio.SmartMeteringData.Constants;
-using EldaVio.SmartMeteringData.Dtos;
-using EldaVio.SmartMeteringData.Dtos.ProtocolCommonDtos;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 
@@ -602,7 +598,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 	{
 		base.OnManualView(obj);
 		// Opens the manual page in the web viewer after the base handling.
-		Overlay.RequestMenu(MenuType.WebPageViewer, param: ManualLinkUrl);
+		Overlay.RequestMenu(MenuType.MANUAL_WEB, param: ManualLinkUrl);
 	}
 
 	#region (Root) 월과금 사용량 연계이력
@@ -811,7 +807,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 						// The reload message targets this screen and the map customer view. This
 						// screen reacts through its own InitMessaging registration, which reloads
 						// when its menu type is in the target list.
-						DataReloadRequestMessageWithTarget<MenuType> message = new(new List<MenuType>() { MenuType.TaxMonthUsageLinkHistoryView, MenuType.MapViewer_SuyonggaView }.Distinct().ToList(), MenuType.TaxMonthUsageLinkHistoryView);
+						DataReloadRequestMessageWithTarget<MenuType> message = new(new List<MenuType>() { MenuType.월과금사용량연계이력, MenuType.위치지도 }.Distinct().ToList(), MenuType.월과금사용량연계이력);
 						MessagingService.SendMessage(message);
 					}
 					else
@@ -846,7 +842,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 
 				LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
 
-				_ = MainVM.RequestMenu(MenuType.BookmarkMeterGroupPopup, null, false, null, MenuType.TaxMonthUsageLinkHistoryView, bookmarkTargetItems);
+				_ = MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.월과금사용량연계이력, bookmarkTargetItems);
 			}
 
 
@@ -913,7 +909,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 				// the user gets a toast.
 				if (firstItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 				{
-					await Overlay.RequestMenu(MenuType.SuyonggaMemoPopup, param: firstItem);
+					await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: firstItem);
 				}
 				else
 				{
@@ -924,7 +920,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				if (suyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 				{
-					await Overlay.RequestMenu(MenuType.SuyonggaMemoPopup, param: suyongga);
+					await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: suyongga);
 				}
 				else
 				{
@@ -1101,7 +1097,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 				}
 
 				// The popup receives the list together with the edit mode as one tuple.
-				await Overlay.RequestMenu(MenuType.오프라인검침AS처리, param: (suyonggaItems, EditModeType.ReadonlyAnyNewable));
+				await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param: (suyonggaItems, EditModeType.ReadonlyAnyNewable));
 			}
 			else
 			{
@@ -1177,7 +1173,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					EndDate = qrInfo.EndDate,
 				};
 
-				await Overlay.RequestMenu(MenuType.OverallBySuyonggaView, param: initData);
+				await Overlay.RequestMenu(MenuType.수용가별종합정보, param: initData);
 			}
 			else
 			{
@@ -1251,7 +1247,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					EndDate = qrInfo.EndDate,
 				};
 
-				await Overlay.RequestMenu(MenuType.OverallBySuyonggaView, param: initData);
+				await Overlay.RequestMenu(MenuType.수용가별종합정보, param: initData);
 			}
 			else
 			{
@@ -1320,7 +1316,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					EndDate = qrInfo.EndDate.ToLastDayOfMonth(),
 				};
 
-				await Overlay.RequestMenu(MenuType.ManualMeterHistoryView, param: initData);
+				await Overlay.RequestMenu(MenuType.수기검침내역관리, param: initData);
 			}
 			else
 			{
@@ -1411,7 +1407,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				// Reload only when this screen is among the targets, so messages meant for other
 				// screens are ignored.
-				if (message.TargetList.Contains(MenuType.TaxMonthUsageLinkHistoryView))
+				if (message.TargetList.Contains(MenuType.월과금사용량연계이력))
 				{
 					// Awaited inside the message callback, so each reload runs in the order its
 					// message is handled.

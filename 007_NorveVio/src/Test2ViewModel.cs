@@ -1,6 +1,5 @@
 using AutoUpdaterDotNET;
 using LanvoRix;
-using BelraRia.Models;
 using FensaTia;
 using DorleZo;
 using FenteTro;

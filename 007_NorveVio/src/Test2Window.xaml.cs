@@ -1,5 +1,4 @@
 using DorleZo;
-using DorleZo.Placeholder;
 using CommunityToolkit.Mvvm.Messaging;
 using System;
 using System.ComponentModel;

@@ -1,6 +1,5 @@
 using LanvoRix;
 using DorleZo;
-using DorleZo.Placeholder;
 using CommunityToolkit.Mvvm.Messaging;
 using System;
 using System.Collections.Generic;

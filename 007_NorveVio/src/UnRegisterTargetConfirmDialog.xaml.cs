@@ -1,14 +1,6 @@
 using EldaVio;
-using PellaRen.Service;
-using PellaRen.Session;
-using EldaVio.Service;
-using EldaVio.Session;
-using ObvoTo.Common;
 using JalbeNex;
 using DorleZo;
-using DorleZo.Zoom;
-using DorleZo.Dialog;
-using DorleZo.Util;
 using System.ComponentModel;
 using System.Windows;
 

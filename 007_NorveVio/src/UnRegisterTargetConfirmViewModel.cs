@@ -2,10 +2,7 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using DorleZo;
-using FenteTro.mdi;
 using FenteTro;
-using FenteTro.ivr;
-using FenteTro.ami;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -73,7 +70,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // Opens the manual in the web viewer menu using ManualLinkUrl.
-            Overlay.RequestMenu(MenuType.OpenManualViewerByWebMenuItemCommand, null, false, null, default, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, default, ManualLinkUrl);
         }
 
 

@@ -1,8 +1,3 @@
-using QuarelixCommonVariable.MDI.ExclusiveManagement;
-using QuarelixCommonVariable.MDI.MultiPrograming;
-using JalbeNex.GridSetting;
-using FenteTro.Managements.Dlms;
-using NorveVio.MiscHelper;
 using System.Windows;
 using System.Windows.Controls;
 using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;

@@ -6,7 +6,6 @@ using PellaRen;
 using ObvoTo;
 using DorleZo;
 using NorveVio.Localization;
-using NorveVio.Localization.KeyMessage;
 using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Collections.Generic;
@@ -307,7 +306,7 @@ namespace NorveVio
                                     Dictionary<string, string> data = new();
                                     // MENU_182 selects the column layout for both the current-page
                                     // and the full export, so both files share the same headers.
-                                    ExcelConvertManager.FixColumnAdd(MenuType.MENU_182, data, c, null);
+                                    ExcelConvertManager.FixColumnAdd(MenuType.관리필요단말기현황_확인불가_서버수신_단말관리, data, c, null);
                                     dics.Add(data);
                                 }
                             }); // for async
@@ -357,7 +356,7 @@ namespace NorveVio
                                             foreach (var c in result)
                                             {
                                                 Dictionary<string, string> data = new();
-                                                ExcelConvertManager.FixColumnAdd(MenuType.MENU_182, data, c, null);
+                                                ExcelConvertManager.FixColumnAdd(MenuType.관리필요단말기현황_확인불가_서버수신_단말관리, data, c, null);
                                                 dics.Add(data);
                                             }
                                         }); // for async
@@ -440,7 +439,7 @@ namespace NorveVio
 
                 // The communication test opens as MENU_148. The analysis export also uses MENU_148
                 // column rules for its parse items.
-                await Overlay.RequestMenu(MenuType.MENU_148, null, false, null, MenuType.MENU_NONE, SelectedRmUnit);
+                await Overlay.RequestMenu(MenuType.통신시험, null, false, null, MenuType.NONE, SelectedRmUnit);
             }
             catch (Exception ex)
             {
@@ -487,7 +486,7 @@ namespace NorveVio
                                 foreach (ParseItem c in UnidentifiedRmUnitRcvTotalDataDtoVM.ParseResult.ParseItemList.Select(c => c))
                                 {
                                     Dictionary<string, string> data = new();
-                                    ExcelConvertManager.FixColumnAdd(MenuType.MENU_148, data, c);
+                                    ExcelConvertManager.FixColumnAdd(MenuType.통신시험, data, c);
                                     dics.Add(data);
                                 }
                             }); // for async
@@ -512,7 +511,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // The manual opens through MENU_9 using ManualLinkUrl as the payload.
-            Overlay.RequestMenu(MenuType.MENU_9, null, false, null, MenuType.MENU_NONE, ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, ManualLinkUrl);
         }
 
         public override async void InitiaizeVM([CallerMemberName] string caller = "")

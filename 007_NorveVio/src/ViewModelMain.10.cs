@@ -9,7 +9,6 @@ using BelraRia;
 using FensaTia;
 using AlraVio;
 using DorleZo;
-using Microsoft.Extensions.DependencyInjection;
 
 namespace NorveVio
 {

@@ -1,7 +1,6 @@
 using AutoUpdaterDotNET;
 using LanvoRix;
 using FensaTia;
-using FensaTiaSmartMetering;
 using EldaVio;
 using MelvaNex;
 using JalbeNex;
@@ -13,9 +12,6 @@ using CommunityToolkit.Mvvm.Input;
 using DevExpress.Map;
 using Google.Protobuf.Collections;
 using Grpc.Core;
-using Microsoft.Extensions.DependencyInjection;
-using ModCommon;
-using SciChart.Core.Extensions;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

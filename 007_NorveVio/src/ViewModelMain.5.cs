@@ -10,7 +10,6 @@ using EldaVio;
 using MelvaNex;
 using PellaRen;
 using JalbeNex;
-using NorveVio.BurstHistory;
 using AlraVio;
 
 namespace NorveVio
@@ -430,12 +429,12 @@ namespace NorveVio
                     // notification still fires. It is just not saved as the last-used total menu.
                     if (AppConfig is null)
                         return;
-                    // A null selection is saved as MenuType._NULL_STRING_, not left at the
+                    // A null selection is saved as MenuType.NONE, not left at the
                     // previous menu. The next start then does not reopen a menu that was cleared.
                     if (_currentTotalMenuItem is not null)
                         AppConfig.LastAccessTotalMenuType = _currentTotalMenuItem.MenuID;
                     else
-                        AppConfig.LastAccessTotalMenuType = MenuType._NULL_STRING_;
+                        AppConfig.LastAccessTotalMenuType = MenuType.NONE;
                 }
             }
         }
@@ -460,7 +459,7 @@ namespace NorveVio
                     if (_lastAccessMenuItem is not null)
                         AppConfig.LastAccessMenuType = _lastAccessMenuItem.MenuID;
                     else
-                        AppConfig.LastAccessMenuType = MenuType._NULL_STRING_;
+                        AppConfig.LastAccessMenuType = MenuType.NONE;
                 }
             }
         }

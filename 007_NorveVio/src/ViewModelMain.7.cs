@@ -49,7 +49,7 @@ namespace NorveVio
                 {
                     if (span > spanPivot)
                     {
-                        await Overlay.RequestMenu(MenuType.DISPLAY_MAIN_TOTAL, null, false, null, MenuType.NONE, CurrentTotalMenuItem.MenuID);
+                        await Overlay.RequestMenu(MenuType.MAIN, null, false, null, MenuType.NONE, CurrentTotalMenuItem.MenuID);
                         // The timestamp is moved only after a load, so skipped requests do not
                         // push the next allowed refresh further away.
                         _dataRefreshRequestLastTimeStamp = timeStampCurrent;
@@ -407,7 +407,7 @@ namespace NorveVio
                     return;
                 }
 
-                Overlay.RequestMenu(MenuType.DISPLAY_MENU_DOC_VIEWER, null, false, null, MenuType.NONE, null);
+                Overlay.RequestMenu(MenuType.MANUAL, null, false, null, MenuType.NONE, null);
             }
             catch (Exception exc)
             {
@@ -463,7 +463,7 @@ namespace NorveVio
                     }
                 }
 
-                Overlay.RequestMenu(MenuType.DISPLAY_MENU_DOC_VIEWER_BY_WEB, null, false, null, MenuType.NONE, uriPath);
+                Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, null, MenuType.NONE, uriPath);
             }
             catch (Exception exc)
             {
@@ -520,7 +520,7 @@ namespace NorveVio
                 // screen the user was complaining about, not the form.
                 BitmapSource bitmapSource = UtilUI.ScreenCapture();
 
-                await Overlay.RequestMenu(MenuType.DISPLAY_PROBLEM_CONTACT, null, false, null, MenuType.NONE, bitmapSource);
+                await Overlay.RequestMenu(MenuType.화면캡쳐, null, false, null, MenuType.NONE, bitmapSource);
             }
             catch (Exception exc)
             {

@@ -24,7 +24,7 @@ namespace NorveVio
             //집합부하 제어
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.정책입력,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NmM0MTA1M2EwODdmNDgyOWE1Mzc4MTg2MTc5ODEwNDA",
@@ -38,7 +38,7 @@ namespace NorveVio
             //개별 부하 제어
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.검색하기,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZjVjMWI2ZTQ0NWQ2NGNlMThhZmU0ZWMzZjZjMjM0YTA",
@@ -49,7 +49,7 @@ namespace NorveVio
             //통신 제어
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.신청이력,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/Yzc5NmIzNDE1OTljNGZmYzhkMWFkY2NkODc2YWYzMzA",
@@ -59,7 +59,7 @@ namespace NorveVio
             //지역
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Tenant,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MDZiZDYwZWYzMmNjNDNlZGFiMDQ1YWRmNGJlMjI5NjY",
@@ -71,7 +71,7 @@ namespace NorveVio
             //법정동
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Region,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NTFkNWRlYTEzNjdkNGI3MWEwOWRjYTE5YmYwZDE3MTE",
@@ -80,7 +80,7 @@ namespace NorveVio
             //단지
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Apartment,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NDRlZDMxMGM5ODU4NGJhZmEwYWQzZjM3ZTM4MzlmZWI",
@@ -89,7 +89,7 @@ namespace NorveVio
             //동
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.ApartmentDong,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YjU2ZjMxZTNhMGIwNDQ4YWI2OTQ4YzYxZmYxNjk0ZWQ",
@@ -98,7 +98,7 @@ namespace NorveVio
             //건물
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Building,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/Y2QyZDdjODdhMTYxNDZlNmE1OTFkYmUyNzIxYjIxNGU",
@@ -107,7 +107,7 @@ namespace NorveVio
             //상가
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Shop,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MzUwZDNiMzlmMGM5NDA0MjhlNmQxNzYwNjA4NzU2YmI",
@@ -116,7 +116,7 @@ namespace NorveVio
             //세대
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Customer,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/OTVjYTFhM2ZlMTQxNDcxYTgwMjUzZjNlMTI1MWU3YmM",
@@ -125,7 +125,7 @@ namespace NorveVio
             //계량기
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Meter,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NTJlODg5M2QwN2U3NGEyMmEwODM2YzVhZTk0MjliMDA",
@@ -134,7 +134,7 @@ namespace NorveVio
             //검침 및 인프라 기기
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.검침및인프라기기,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ODk3YjRmYzk0OTViNGY4Zjg4MjJmYzRiZDI5ZTlmNmU",
@@ -143,7 +143,7 @@ namespace NorveVio
             //신청/결과
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.신청및결과,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MmVjOWM2NjgyYWRmNDViMmJkYjg2ZTdmMTk1NDU4MDY",
@@ -152,7 +152,7 @@ namespace NorveVio
             //관리자가 보기
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.관리자가보기,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZDBiN2YyZjQzMTIyNGM5MGE4MzNkZmY5ZDg4ZmUzOWE",
@@ -164,7 +164,7 @@ namespace NorveVio
             //개편중.AMI 데이터 현황
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.AMI데이터현황,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MjMwZTljM2E4NTM1NDgzY2IwZmI1YTU0OTE2Y2VjOGM",
@@ -175,7 +175,7 @@ namespace NorveVio
             //개편중.AMI 데이터 이력
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.AMI데이터이력,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/Mjg1MjI5OTA5OGY1NGU3MDkwYmM1MmQ3N2E3NDIzNTc",
@@ -185,7 +185,7 @@ namespace NorveVio
             //Entso-E 조회
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EntsoE조회,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YTAyMjYwMDNmMDQ4NDJhMWIwODkwYzNhZDk3MDQ4OTM",
@@ -194,7 +194,7 @@ namespace NorveVio
             //Entso-E 이력
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EntsoE이력,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NTNiNDEyYmRjZDViNGU3NjlhZTU2NzliYzg0MmU4NzY",
@@ -206,7 +206,7 @@ namespace NorveVio
             //개편중.GW
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.GW,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/N2Q2ZGY2NDRiYWM2NGM5ZmExZjk5NTI1MGQzNGE5Yjg",
@@ -215,7 +215,7 @@ namespace NorveVio
             //개편중.DCU
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.DCU,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NzEyNTFhZTE4OGNlNDM2OWIwZGQzOGVhZjgzYzAwMTA",
@@ -235,7 +235,7 @@ namespace NorveVio
             //공통코드
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.공통코드,
+                ManualTargetMenuType = MenuType.환경설정_공통코드관리,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MzhlMWYzZTQwYWRkNDE3Yzg0NDZkYTQ0YTZmNGFiYWU",
@@ -244,7 +244,7 @@ namespace NorveVio
             //RELAY
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Relay,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZDlkODllNjRmMTQwNDM0ZTg1NmRhOGIyNTBiZTE5YjY",
@@ -253,7 +253,7 @@ namespace NorveVio
             //시스템설정
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.시스템설정,
+                ManualTargetMenuType = MenuType.환경설정,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YjMzY2NiNGQyYWZkNGRjYTk3MmM4MTc5ODZhNWU4MmM",
@@ -262,7 +262,7 @@ namespace NorveVio
             //지역별 AMI 구성현황
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.지역별AMI구성현황,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/Njc2NDI2M2E5ZTNkNGFlMmJhOTI4NDNjMjUyN2ZkMGU",
@@ -271,7 +271,7 @@ namespace NorveVio
             //DCU 별 통신 현황
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.DCU별통신현황,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/N2M5MzI0MDBjMTYwNDZkMDg5MmExZGQyNzlmMTBlODQ",
@@ -280,7 +280,7 @@ namespace NorveVio
             //Meter 별 통신 현황
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Meter별통신현황,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/OTUzNGRmMGFjOWZiNDE0Y2IxYzBhMDA2MWI0M2MwOWQ",
@@ -289,7 +289,7 @@ namespace NorveVio
             //지역별 CT 이상 현황
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.지역별CT이상현황,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YTdiYjQ1MTA5NzZkNDRmMGFjMGFjZDljMTFiZWQ5MTI",
@@ -298,7 +298,7 @@ namespace NorveVio
             //집합 부하 제어 현황
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.집합부하제어현황,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ODRjZjk4MWJhMTA4NDRjM2FmMjRhNGI1ZTg1OWIyYjA",
@@ -307,7 +307,7 @@ namespace NorveVio
             //개별 부하 제어 현황
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.개별부하제어현황,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MDIzMGYwYmZkZDJmNDAzMmEyOTdlMzdlOGYyYmNmZDA",
@@ -316,7 +316,7 @@ namespace NorveVio
             //통신 제어 현황
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.통신제어현황,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NDQ3MDE5MWMxOTkzNDc1N2FiN2MzZGU5NDQxNjhmZGE",
@@ -327,7 +327,7 @@ namespace NorveVio
             //Overview
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Overview,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NWEyNWQ4NTdmY2M0NDY4MmJiZDE0NTcyMzE5YjYxYzU",
@@ -336,7 +336,7 @@ namespace NorveVio
             //Session
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Session,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YTQ1MDBhMWIwYTkyNDIxNzk1OTM3MzBjMDU1OGFjNDQ",
@@ -345,7 +345,7 @@ namespace NorveVio
             //Periodic
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Periodic,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YzUwNDk1ODRhYjVkNGI5ZDg2NWIyM2M5YjJjNmVkZmU",
@@ -354,7 +354,7 @@ namespace NorveVio
             //Daily Profile
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.DailyProfile,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YWY4MWE4YWYzNzk5NGQ4YmI4OTkwNjcyMzZhNGQ4MTA",
@@ -365,7 +365,7 @@ namespace NorveVio
             //DailyBillingProfile
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.DailyBillingProfile,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YWY4MWE4YWYzNzk5NGQ4YmI4OTkwNjcyMzZhNGQ4MTA",
@@ -374,7 +374,7 @@ namespace NorveVio
             //Maximum demand day
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.MaximumDemandDay,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NzJjYWM2ODZkNDUwNGM5ZGI1YWU5MGZlNTdhYWI5MzM",
@@ -383,7 +383,7 @@ namespace NorveVio
             //Energy Status Register
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EnergyStatusRegister,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YWFhMmQyM2UxNmQ1NGFmOWJlNzQzMmVlYThiZTIzMTM",
@@ -392,7 +392,7 @@ namespace NorveVio
             //Current Billing
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.CurrentBilling,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NDhhMmI5N2M1ZDdlNGRiMjg1ZWExMWRiNjEzNjg5NzA",
@@ -401,7 +401,7 @@ namespace NorveVio
             //Tou Billing
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.TouBilling,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/OTdmYTBjYTg3YWU0NDdiYzhiZjYzZDYyY2ViYzdkNzg",
@@ -410,7 +410,7 @@ namespace NorveVio
             //Instantaneous
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Instantaneous,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZmQ4MThlNTVjYjExNDgzMDg4MjYyZTBhYjg0MjZmNWY",
@@ -419,7 +419,7 @@ namespace NorveVio
             //MomentaryVoltageDip
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.MomentaryVoltageDip,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MTU5ZmJkZDg2OTI2NDFkOGEzYWYzM2IzODFkODI0MWM",
@@ -428,7 +428,7 @@ namespace NorveVio
             //Voltage Unbalance
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.VoltageUnbalance,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ODYzYjg0MDFmZDdjNGY4Yzg5MmNiNmJiYzNiN2M0NjU",
@@ -437,7 +437,7 @@ namespace NorveVio
             //Over Voltage
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.OverVoltage,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MDYzZmNlODdjNDAzNGUxNTkzOWQwMmE1YTMzYTJlZjA",
@@ -446,7 +446,7 @@ namespace NorveVio
             //Under Voltage
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.UnderVoltage,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZGZkZGE4Y2RjMTM1NDk0YTliYTE0NmVjZDAxZTUwNzE",
@@ -455,7 +455,7 @@ namespace NorveVio
             //Over Current
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.OverCurrent,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NWY2ZWI2YTgzZDE5NDVkMTkwYTc1YjYzNjgxOWQxNDQ",
@@ -464,7 +464,7 @@ namespace NorveVio
             //Power Line Communication
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.PowerLineCommunication,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZDFmOTczYTNlOTU1NGFlNWFkYWJiOGZmNmE5MzVlYjM",
@@ -473,7 +473,7 @@ namespace NorveVio
             //Lcd Display
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.LcdDisplay,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NzQ4Yjc4ZmQxMDMyNDZhMWI5ZGIxYmQ5OTQyMmE4ZDk",
@@ -482,7 +482,7 @@ namespace NorveVio
             //Channels
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.Channels,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NzY5OTFjMTVkMTI5NGRkNThiNDFlODliZDVjZDQ1NjY",
@@ -491,7 +491,7 @@ namespace NorveVio
             //Transformer Ct Ratio
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.TransformerCtRatio,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZDQ4OTZmNWQyNTFmNGQ2ZGE5YWM4Yzg3YzZkNWYxOTA",
@@ -500,7 +500,7 @@ namespace NorveVio
             //Bidirectional line
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.BidirectionalLine,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZmJmOWFhOWM4ZGIyNGE0YmEzNDg5ZTcwNWU2N2JkZDA",
@@ -509,7 +509,7 @@ namespace NorveVio
             //Bidirectional pulse
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.BidirectionalPulse,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NTQxODU5YzZiYTVlNDZkMTk4Zjg0Njc5MTE2ZWI1MTE",
@@ -519,7 +519,7 @@ namespace NorveVio
             //Meter Control Demand Limit
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.MeterControlDemandLimit,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MjA2Njk5NzNiOTIwNDZkZTlhNzc1Y2ZhYThmMzMwMjk",
@@ -528,7 +528,7 @@ namespace NorveVio
             //Meter Control Communication
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.MeterControlCommunication,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZmViMGY1YmZjZjViNDY3Y2E4NDBiYzM4ZmFkZDFjODA",
@@ -537,7 +537,7 @@ namespace NorveVio
             //Meter Control Installation
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.MeterControlInstallation,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/OWExZmViMjE4N2RkNDQ1Njg3MGYyMWMxZGMyMjgyNjg",
@@ -546,7 +546,7 @@ namespace NorveVio
             //Meter Control Key Change
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.MeterControlKeyChange,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NTkyYjc1ODlhZDhlNGE5ZmFjODNmNWM5M2U2YjYwNzQ",
@@ -556,7 +556,7 @@ namespace NorveVio
             //Modbus Device
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.ModbusDevice,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NGI3MGExNDg0MjBjNGMxNjk5OTMyZTM4NzYwY2RmNDY",
@@ -565,7 +565,7 @@ namespace NorveVio
             //Modbus Status Register
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.ModbusStatusRegister,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YTliOTAwY2E3MjA3NDE0ZmI2NjhhYTZjODZmYmFjNDg",
@@ -574,7 +574,7 @@ namespace NorveVio
             //Modbus Event Log
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.ModbusEventLog,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MWZhOGNkZGFjODIxNDMyZWFlNWYxZTRkMzQwNjlkM2U",
@@ -583,7 +583,7 @@ namespace NorveVio
             //System Manage User
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.SystemManageUser,
+                ManualTargetMenuType = MenuType.환경설정_사용자관리,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external",
@@ -594,7 +594,7 @@ namespace NorveVio
             //System Manage Group
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.SystemManageGroup,
+                ManualTargetMenuType = MenuType.환경설정_권한관리,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external",
@@ -603,7 +603,7 @@ namespace NorveVio
             //CHINUS장비이미지
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.CHINUS장비이미지,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MzZjNmIzMDYwOWZiNGVkYTg1Y2NhMjdmMTA2ZWFlNmE",
@@ -612,7 +612,7 @@ namespace NorveVio
             //사용자변경이력
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.사용자변경이력,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MGE0YWZjODI3NjgzNDExMTk2MGJjMzBmNTJlOTAxMjg",
@@ -621,7 +621,7 @@ namespace NorveVio
             //DCU 상태
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.DCU상태,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/OGZkZGI0MTQ3MTQ3NGZjNDg1ZmRmMTVhYjgyNmJiMjk",
@@ -630,7 +630,7 @@ namespace NorveVio
             //DCU Setting
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.DCUSetting,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NDM3ZGYzNjdmNDllNDBhZGFiNzY0ODRjYTdkNzQ5Y2U",
@@ -639,7 +639,7 @@ namespace NorveVio
             //AMR COLLECTOR PERIODIC WORK
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.AMR_COLLECTOR_PERIODIC_WORK,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZWM3ZGJmZDk4MzA4NDA1OGIyYmYzMTU5MTY0N2YyNWU",
@@ -648,7 +648,7 @@ namespace NorveVio
             //SubCommand
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.SubCommand,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZjYyM2Y3ZjY5MmYxNGFhOGFkNTZhNTY1OTdkODJkMTk",
@@ -657,7 +657,7 @@ namespace NorveVio
             //CMS - CMS_FIRMWARE_UPDATE
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.CMS_FIRMWARE_UPDATE,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/OGE0OTFlMGJiYzM4NDZhYjg2MGIwZjMxYjIwZTY4YzE",
@@ -666,7 +666,7 @@ namespace NorveVio
             //CMS - CMS_FIRMWARE_UPDATE_STATUS
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.CMS_FIRMWARE_UPDATE_STATUS,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZTJmYzRjM2NlZmI2NDAxZWI0NDU4ZDkyMDFiYjZhZDE",
@@ -675,7 +675,7 @@ namespace NorveVio
             //AP CONFIG
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.AP_CONFIG,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZGYxMGI4NWE5MGQ3NDhhYmExYzI2ODJmYzg5ZDgyM2U",
@@ -684,7 +684,7 @@ namespace NorveVio
             //EVENT SUBMIT BY DATE
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EVENT_SUBMIT_BY_DATE,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MTM0YWEyNjQ3ZmI1NDM0YWFmNjRhZmQ5MWE1NWFjODQ",
@@ -693,7 +693,7 @@ namespace NorveVio
             //MB COMMUNICATION
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.MB_COMMUNICATION,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NGRmYTUxOTdlY2VlNDM5NTkxOWM4ZTBhMmU1MWVkYmY",
@@ -702,7 +702,7 @@ namespace NorveVio
             //MB TASK
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.MB_TASK,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YWY3M2NmNDRhMzE2NDg5YmFmYzhjZmJkZGFlZWEzZWU",
@@ -711,7 +711,7 @@ namespace NorveVio
             //PERSONAL
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.PERSONAL,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YWY3M2NmNDRhMzE2NDg5YmFmYzhjZmJkZGFlZWEzZWU",
@@ -722,7 +722,7 @@ namespace NorveVio
             //SCHEDULE
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.SCHEDULE,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MzhhNGE2ZGVlY2Q5NGYxMGFmNmM0ZTU2ZjQ3YTRjMzI",
@@ -731,7 +731,7 @@ namespace NorveVio
             //USER_SETTING
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.USER_SETTING,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MmNlOGQzMWYwZmM4NDc1Zjg1ZDk2OTkyODkwN2E3MWI",
@@ -740,7 +740,7 @@ namespace NorveVio
             //DM 1/2/3 NO COMM
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.DM_1_2_3_NO_COMM,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ODhlZDU3MzU3NDczNDI5YTliN2JjZjFkYzE5ODdlNjI",
@@ -749,7 +749,7 @@ namespace NorveVio
             //SC RFSS DATA SUMMARY
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.SC_RFSS_DATA_SUMMARY,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NmVlMTkxZjA5NzEyNDM0YTkzMDg0ZGIxNDNhYjYyMGQ",
@@ -758,7 +758,7 @@ namespace NorveVio
             //DM NO COMM 사용자화면 (DISTRIBUTION MONITORING NO COMM)
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.DM_NO_COMM2,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/M2RiNmE0M2Q2NTAwNDMyMWE0OTU5ODdiY2M5ZjJjNjc",
@@ -768,7 +768,7 @@ namespace NorveVio
             //마이펄스 증감 비교 사용자화면 (EM DATA COLLECTION STATUS_B)
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EM_DATA_COLLECTION_STATUS_B,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/OGU5M2MxNGQ0NmE3NDU5YWEwNDdkZDM0MTcyMzg3NTM",
@@ -778,7 +778,7 @@ namespace NorveVio
             // Profile '측정값 수집 증감' 사용자화면 (EM AMI MNG STATUS B)
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EM_AMI_MNG_STATUS_B,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NzQ1NzU4OTY4NDRiNGIzZGIwOTQzNTg4YjI1NWZhYjc",
@@ -788,7 +788,7 @@ namespace NorveVio
             // 계량기 정보 증감비교 사용자화면
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EM_METER_MNG_STATUS_B,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZTQ3M2YzZDE1NzdhNGU3MGI3NzEwZWNjNGRmMjJkYWE",
@@ -798,7 +798,7 @@ namespace NorveVio
             //firmware 업데이트 최신화 도표 (FIRMWARE STATUS)
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.FIRMWARE_STATUS,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MzZhZmIwMmNjOTJhNDgyYWEzOWQ5YjM0YTU5NDU1YTc",
@@ -807,7 +807,7 @@ namespace NorveVio
             //MDMS VEE STATUS
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.MDMS_VEE_STATUS,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YjBhOWZlYjM5MWE1NDhiYzk2ZTJlMWNiNDY0MTVkM2I",
@@ -816,7 +816,7 @@ namespace NorveVio
             //SYSTEM SUBCOMMAND
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.SYSTEM_SUBCOMMAND,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YzNjZDNmYjI0ZWQ3NGY4ZDllNTkzMWU0ODY4ZWZmNGE",
@@ -825,7 +825,7 @@ namespace NorveVio
             //Event Data Count
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EVENT_DATA_COUNT,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YTMzZmY5MDg2MTA3NDkwMTliZGMyMzM1NmQ1MmNlMDk",
@@ -834,7 +834,7 @@ namespace NorveVio
             //EVENT COUNT STATUS B
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EVENT_COUNT_STATUS_B,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZTQxZTdiYmI1NTk2NDk1YWEwZjIwMTE0OTFkNGEzYWI",
@@ -843,7 +843,7 @@ namespace NorveVio
             //RESIDU STATUS
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.RESIDU_STATUS,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YTc4NDdmNjU1Yzc1NDZmZjhkYzA0YTBjYzExNTlmOWI",
@@ -852,7 +852,7 @@ namespace NorveVio
             //PAIR EUI STATUS
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.PAIR_EUI_STATUS,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NWVlMTUzZjMxMGQ2NGRmN2I1OTZjNWY0OWFjNWQ5MTI",
@@ -861,7 +861,7 @@ namespace NorveVio
             //AUTO CHANGE NETWORK STATUS B
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.AUTO_CHANGE_NETWORK_STATUS_B,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZGUyNTQ2M2FjNzdiNGVmNmI2NmNmODYwMzQzZDk0YTI",
@@ -870,7 +870,7 @@ namespace NorveVio
             //KEYING STATUS
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.KEYING_STATUS,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YjcxNjE5OGIxYzA2NDJjNGJiN2YzZjBmMmUyNzUzZjU",
@@ -879,7 +879,7 @@ namespace NorveVio
             //CROSS CMS INTERFACE
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.CROSS_CMS_INTERFACE,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NDFhODYwZWJhZGQxNDM4ZDgxNjA1MmFlNDBmNTM5Mzg",
@@ -888,7 +888,7 @@ namespace NorveVio
             //MIGRATE STATUS
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.MIGRATE_STATUS,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YmJkMTZmNjFkYWI1NDk3ZDg1MjVmNzUwMWRkMTQwZTM",
@@ -897,7 +897,7 @@ namespace NorveVio
             //ICC INFO
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.ICC_INFO,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NTZhNGQ1N2FiMWYxNGE2M2I5ZTM0ZjRlOTRhYmUwNjU",
@@ -906,7 +906,7 @@ namespace NorveVio
             //FAILED EVENTS SUMMARY
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.FAILED_EVENTS_SUMMARY,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YTM3YmIyMmVhMmI1NDdlNjkyMjBmMmY2MTRkZThhZDM",
@@ -915,7 +915,7 @@ namespace NorveVio
             //UPLOAD WORK COMMAND
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.UPLOAD_WORK_COMMAND,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NDMzNzA4NTM5MmUzNGE4OWJlOTRjZTVkN2M5ZmY4YjI",
@@ -924,7 +924,7 @@ namespace NorveVio
             //METERING DATA COUNT (04286-MMFF-00400)
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.METERING_DATA_COUNT_04286_MMFF_0040,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/ZGNhMjcwMzljMmFiNDQxMDg5NWUyNGU1OTM5ZGY5YmY",
@@ -935,7 +935,7 @@ namespace NorveVio
             //EVENT DAILY RECEIVE TOTAL (00445-VSSD-01500)
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EVENT_DAILY_RECEIVE_TOTAL_00445_VSSD_01500,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NDZlNzhiMWMzYzU4NDcyNjk3OWFiMzI4ZWVlZTQ4ZjY",
@@ -944,7 +944,7 @@ namespace NorveVio
             //SELECTED METER_CHECK
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.SELECTED_METER_CHECK,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MmM4MWI3MTk1YTRiNDc2YWJjYjkxZWIxNjY2YzFkMzY",
@@ -953,7 +953,7 @@ namespace NorveVio
             //TOP COMM ERROR EVENTS (04242-MMBF-35400)
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.TOP_COMM_ERROR_EVENTS_04242_MMBF_3540,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/MjM5NWIxZWI5ZGNlNGQxM2E2Y2Q0YTQxYzUwZjZlYzc",
@@ -962,7 +962,7 @@ namespace NorveVio
             //MDMS LAST COLLECTION TIMEDATE (01470-VSCL-19600)
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.MDMS_LAST_COLLECTION_TIMEDATE_01470_VSCL_1960,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YzM2NjkwOGNjOTBhNDhhZmI3NDViZDQ5MGYwMjNiOTk",
@@ -971,7 +971,7 @@ namespace NorveVio
             //EVENT HISTORY STATUS
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EVENT_HISTORY_STATUS,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/Mzk0NjM1OGFhOTUzNDNhNDk1NzFiYTc3NWM5OWYxODU",
@@ -980,7 +980,7 @@ namespace NorveVio
             //EVENT HISTORY SUMMARY
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EVENT_HISTORY_SUMMARY,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YjIxNDM4M2VkYjBjNDExZWI5ZjVkMTE4Y2U5YzVmYWM",
@@ -989,7 +989,7 @@ namespace NorveVio
             //ERROR EVENT (04240-MMFF-00400)
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.ERROR_EVENT_04240_MMFF_0040,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/YzFkZTExYTNhZDEyNGJiZmFjOGI3MjJkZWNkNWM2NjM",
@@ -998,7 +998,7 @@ namespace NorveVio
             //EVENT HISTORY PULSE (04244-MMFF-00400)
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EVENT_HISTORY_PULSE_04244_MMFF_0040,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/Yzk1ODdhNGYzM2RlNDE4ZTg3MzE0ODY4OWZmNThlMWU",
@@ -1007,7 +1007,7 @@ namespace NorveVio
             //EVENT HISTORY VOLTAGE (04244-MMFF-06600)
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.EVENT_HISTORY_VOLTAGE_04244_MMFF_0660,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/M2Q4MTIyOThmZDQyNDA3NTk5YTgzM2U3Nzk4ZjQzMTk",
@@ -1016,7 +1016,7 @@ namespace NorveVio
             // 당일계량현황 (04240-DASH-01350) [사용자] Meter별 검침 데이터 전체 수집 현황
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.METER_COLLECTION_STATUS_04240_DASH_01350,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/NGNlOGY0ZTU2ZDEzNGE4NWExYTgxNzViOWRkM2NjNTc",
@@ -1028,7 +1028,7 @@ namespace NorveVio
             //당일계량현황 상세(1) Meter별 검침 데이터 전체 수집 현황
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.METER_COLLECTION_STATUS_DETAIL_1,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/OWI2ODE3MzU3MDY0NDBhYjhlOTNjYjEyYTZlYTQyMzI",
@@ -1037,7 +1037,7 @@ namespace NorveVio
             //당일계량현황 상세(2) 수집 실패 Meter 정보
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.METER_COLLECTION_STATUS_DETAIL_2,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/OWI2ODE3MzU3MDY0NDBhYjhlOTNjYjEyYTZlYTQyMzI",
@@ -1047,7 +1047,7 @@ namespace NorveVio
             //당일계량현황 상세(3) Meter별 검침 데이터 수집 이력 전체
             manualConfigInfo = new ManualConfigInfo()
             {
-                ManualTargetMenuType = MenuType.METER_COLLECTION_STATUS_DETAIL_3,
+                ManualTargetMenuType = MenuType.NONE,
 
                 IsManualLinkEnabled = true,
                 ManualLinkUrl = "https://manuals.example/wiki/external/M2QzNTBkMjgzNzUzNGU4ZDg3Y2IyMmIyN2JkYjg1OGI",

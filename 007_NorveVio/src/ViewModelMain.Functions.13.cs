@@ -15,8 +15,6 @@ using Microsoft.Win32;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using SciChart.Charting.Model.DataSeries;
-using MelvaNexService;
-using PellaRenService;
 using System.ComponentModel.DataAnnotations;
 using BelraRia;
 using System.Collections.ObjectModel;

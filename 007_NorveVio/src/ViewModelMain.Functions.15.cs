@@ -1,7 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using DorleZo;
-using DorleZo.Helper;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -151,31 +150,31 @@ namespace NorveVio
 
             // The returned task is discarded, so the next request is issued without waiting for
             // this one to close.
-            _ = Overlay.RequestMenu(MenuType.WINDOW_ALERT, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, cmdParam: "TestACommand");
 
             await Task.Delay(1000);
 
-            _ = Overlay.RequestMenu(MenuType.WIDOW_COMPLEX_ANSWER, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, cmdParam: "TestACommand");
 
             await Task.Delay(1000);
 
-            _ = Overlay.RequestMenu(MenuType.WIDOW_CONFIRM, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, cmdParam: "TestACommand");
 
             await Task.Delay(1000);
 
-            _ = Overlay.RequestMenu(MenuType.DIALOG_CONFIRM_SAVE, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, cmdParam: "TestACommand");
 
             await Task.Delay(1000);
 
-            _ = Overlay.RequestMenu(MenuType.DIALOG_MESSAGE, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, cmdParam: "TestACommand");
 
             await Task.Delay(1000);
 
-            _ = Overlay.RequestMenu(MenuType.DEBUG_DIALOG, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.DEBUG, cmdParam: "TestACommand");
 
             await Task.Delay(1000);
 
-            _ = Overlay.RequestMenu(MenuType.CHAT_MESSAGES_VIEW, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.TEST2, cmdParam: "TestACommand");
 
             await Task.Delay(1000);
 
@@ -222,7 +221,7 @@ namespace NorveVio
 
             // This request is awaited, unlike those in TestA, so the following steps run only once
             // it completes.
-            var window = await Overlay.RequestMenu(MenuType.WINDOW_SAMPLE, typeof(DebugWindow), cmdParam: "TestCommand2");
+            var window = await Overlay.RequestMenu(MenuType.DEBUG, typeof(DebugWindow), cmdParam: "TestCommand2");
 
             await Task.Delay(1000);
 

@@ -766,18 +766,18 @@ namespace NorveVio
                     if (true)
                     {
                         // 프로젝트 진행현황 (프로젝트 개요)
-                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.OVERVIEW, false, false, false, this)
+                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.사업관리, false, false, false, this)
                         {
                             GroupedMenuItems = new ObservableCollection<BaseFunctionMenuItemViewModel<MenuType>>
                             {
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.OVERVIEWBYSTATUS,true,true)
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.사업추진종합정보,true,true)
                                 {
                                     // Each dev item carries its own query parameter object, which
                                     // the opened screen receives; the two OVERVIEW items use
                                     // different parameter types.
                                     QueryParameter = ProjectProgressOverviewQueryType.ByStatusOverview,
                                 },
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.OVERVIEWBYMOUNTING,true,true)
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.사업관리종합정보,true,true)
                                 {
                                     QueryParameter = ProjectStatusOverviewTarget.Suyongga,
                                 }
@@ -789,16 +789,16 @@ namespace NorveVio
                     if (true)
                     {
                         // 최신 정보
-                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.MOUNTING, false, false, false, this)
+                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.NONE, false, false, false, this)
                         {
                             GroupedMenuItems = new ObservableCollection<BaseFunctionMenuItemViewModel<MenuType>>
                             {
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.MOUNTINGOVERALL,true,true),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.MOUNTINGBYSUYONGGA,false,false),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.MOUNTINGBYSUYONGGADETAIL,false,false),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.MOUNTINGBYSUYONGGANEW,false,false),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.MOUNTINGBYMANUFACTURER,false,false),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.MOUNTINGBYMANUFACTURERNEW,false,false)
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,true,true),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,false,false),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,false,false),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,false,false),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,false,false),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,false,false)
                             }
                         };
                         FunctionMenuVM.MenuGroups.Add(group);
@@ -807,16 +807,16 @@ namespace NorveVio
                     if (true)
                     {
                         // 납품 현황
-                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.DELIVER)
+                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.NONE)
                         {
                             GroupedMenuItems = new ObservableCollection<BaseFunctionMenuItemViewModel<MenuType>>
                             {
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.DELIVERBYDELIVERCOMPLETEDDETAIL,true,true)
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,true,true)
                                 {
                                     // The DETAIL item is given the non-detail MenuType both as a
                                     // string key and as a value, so the screen it opens is tied to
                                     // the DELIVERBYDELIVERCOMPLETED entry.
-                                    QueryParameter=new DeliveredItem<object>(MenuType.DELIVERBYDELIVERCOMPLETED.ToString(),MenuType.DELIVERBYDELIVERCOMPLETED)
+                                    QueryParameter=new DeliveredItem<object>(MenuType.NONE.ToString(),MenuType.NONE)
                                 }
                             }
                         };
@@ -826,16 +826,16 @@ namespace NorveVio
                     if (true)
                     {
                         // 고객사 설치현황
-                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.FCCUSTOMERINSTALLSTATUS)
+                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.NONE)
                         {
                             GroupedMenuItems = new ObservableCollection<BaseFunctionMenuItemViewModel<MenuType>>
                             {
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.FCCUSTOMERINSTALLSTATUSBYMONTHLYDETAIL,true,true),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.FCCUSTOMERINSTALLSTATUSBYMONTHLY),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.FCCUSTOMERINSTALLSTATUSBYPERIOD),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.FCCUSTOMERINSTALLSTATUSBYMANUFACTURE),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.FCCUSTOMERINSTALLSTATUSBYSUYONGGA),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.FCCUSTOMERINSTALLSTATUSBYSEARCH)
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,true,true),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE)
                             }
                         };
                         FunctionMenuVM.MenuGroups.Add(group);
@@ -844,17 +844,17 @@ namespace NorveVio
                     if (true)
                     {
                         // 현장작업자 작업 현황
-                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.FCMANAGEMENT)
+                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.NONE)
                         {
                             GroupedMenuItems = new ObservableCollection<BaseFunctionMenuItemViewModel<MenuType>>
                             {
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.FCMANAGEMENTWORKDISCONNECTIONDETAIL,true,true)
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,true,true)
                                 {
-                                    QueryParameter=new DeliveredItem<object>(MenuType.FCMANAGEMENTWORKDISCONNECTION.ToString(),MenuType.FCMANAGEMENTWORKDISCONNECTION)
+                                    QueryParameter=new DeliveredItem<object>(MenuType.NONE.ToString(),MenuType.NONE)
                                 },
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.FCCOMMUNICATIONSTATUS,QueryParameter:new OverallBySuyonggaQueryParameterDtoViewModel(null)),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.FCINSPECTIONSTATUSBYGROUPLIST),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.FCTECOOMMUNICATIONSTATUS)
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,QueryParameter:new OverallBySuyonggaQueryParameterDtoViewModel(null)),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE)
                             }
                         };
                         FunctionMenuVM.MenuGroups.Add(group);
@@ -863,14 +863,14 @@ namespace NorveVio
                     if (true)
                     {
                         // 정산 현황
-                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.GENERALIZATION)
+                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.NONE)
                         {
                             GroupedMenuItems = new ObservableCollection<BaseFunctionMenuItemViewModel<MenuType>>
                             {
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.GENERALIZATIONMOUNTING,true,true),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.GENERALIZATIONCOMMUNICATION),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.GENERALIZATIONINSPECTION),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.GENERALIZATIONMAINTENANCE)
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,true,true),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE)
                             }
                         };
                         FunctionMenuVM.MenuGroups.Add(group);
@@ -879,17 +879,17 @@ namespace NorveVio
                     if (true)
                     {
                         // 고객사 소통방
-                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.ONLINEBOARDSKY)
+                        BaseFunctionMenuItemGroupViewModel<MenuType> group = new BaseFunctionMenuItemGroupViewModel<MenuType>(MenuType.NONE)
                         {
                             GroupedMenuItems = new ObservableCollection<BaseFunctionMenuItemViewModel<MenuType>>
                             {
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.ONLINEBOARDSKYWRITE,true,false),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.ONLINEBOARDSKYMEETINGNOTE,false,false),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.ONLINEBOARDSKYVOUCHER,false,false),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.ONLINEBOARDSKYMONTHLYWORK,false,false),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.ONLINEBOARDSKYMONTHLYCOST,false,false),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.ONLINEBOARDSKYGALLERY,false,false),
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.ONLINEBOARDSKYGALLERYGROUND,false,false)
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,true,false),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,false,false),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,false,false),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,false,false),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,false,false),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,false,false),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,false,false)
                             }
                         };
                         FunctionMenuVM.MenuGroups.Add(group);

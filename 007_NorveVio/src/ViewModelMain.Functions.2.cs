@@ -9,31 +9,18 @@ namespace NorveVio
   using BelraRia;
   using FensaTia;
   using FensaTia.Localization;
-  using FensaTia.UITemplateManager;
-  using EldaVio.Models;
-  using EldaVio.SmartMetering.Models;
-  using EldaVio.SmartMetering.ServerConfig;
   using EldaVio;
-  using BelraRia.Models;
-  using FensaTia.Controls.AutodraggingMenuPopup;
-  using BelraRia.ViewModels;
-  using FensaTia.FunctionalServices;
-  using FensaTia.FunctionalViewModels;
   using DorleZo;
   using SciChart.Data.Model;
   using System.Windows;
   using System.Windows.Controls;
-  using AssetManagement;
   using ObvoTo;
   using AlraVio;
   using System.Diagnostics;
-  using FensaTia.Controls.Document;
   using SciChart.Data;
   using System.Security.Policy;
   using System.Security.Authentication.ExtendedProtection;
   using System.Windows.Controls.Primitives;
-  using DevExpress.Xpf.Map.Native;
-  using NorveVio.ViewModels.Tree;
 
   public sealed partial class ViewModelMain
   {
@@ -47,7 +34,7 @@ namespace NorveVio
       // 인증오류시 디폴트
       ManualConfigInfo defaultInfo = new ManualConfigInfo()
       {
-        ManualTargetMenuType = MenuType.None,
+        ManualTargetMenuType = MenuType.NONE,
         IsManualLinkEnabled = false,
         ManualLinkUrl = null,
         ManualDesc = "인증키가 없어 매뉴얼 화면을 연결할 수 없습니다"
@@ -64,7 +51,7 @@ namespace NorveVio
         // PC용 사용자 매뉴얼 정보 생성
         ManualConfigInfo pcInstInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.UserWindow,
+          ManualTargetMenuType = MenuType.MAIN,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/OGRiZGM0NzE1NzFhNGJiOGFmZTVkYTIyOTlhNmQ1Y2E",
           ManualDesc = "PC Client 설치/재설치/오류관리 매뉴얼 보기 (단축키: F1)"
@@ -75,7 +62,7 @@ namespace NorveVio
 
         ManualConfigInfo pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -86,7 +73,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -98,7 +85,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -108,7 +95,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -117,7 +104,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -128,7 +115,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -140,7 +127,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -150,7 +137,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -159,7 +146,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -169,7 +156,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -180,7 +167,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -189,7 +176,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -198,7 +185,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -207,7 +194,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/YTcxNjEwM2Y0MjNhNGExNTgyMzQzOGE0MjllMzVjNWQ",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -216,7 +203,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/MjdiYzEzM2FiYTQzNDA4N2I1ZTljNmQyMGVlNmM3MTU",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -227,7 +214,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/MjdiYzEzM2FiYTQzNDA4N2I1ZTljNmQyMGVlNmM3MTU",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -236,7 +223,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/MjdiYzEzM2FiYTQzNDA4N2I1ZTljNmQyMGVlNmM3MTU",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -245,7 +232,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/MjdiYzEzM2FiYTQzNDA4N2I1ZTljNmQyMGVlNmM3MTU",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -254,7 +241,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/MjdiYzEzM2FiYTQzNDA4N2I1ZTljNmQyMGVlNmM3MTU",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -263,7 +250,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/MjdiYzEzM2FiYTQzNDA4N2I1ZTljNmQyMGVlNmM3MTU",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -272,7 +259,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/MjdiYzEzM2FiYTQzNDA4N2I1ZTljNmQyMGVlNmM3MTU",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -281,7 +268,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/MjdiYzEzM2FiYTQzNDA4N2I1ZTljNmQyMGVlNmM3MTU",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -290,7 +277,7 @@ namespace NorveVio
 
         pcUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/MjdiYzEzM2FiYTQzNDA4N2I1ZTljNmQyMGVlNmM3MTU",
           ManualDesc = "PC Client 사용자 매뉴얼 보기 (단축키: F1)"
@@ -301,7 +288,7 @@ namespace NorveVio
         // 모바일앱용 사용자 매뉴얼 및 설치/재설치/오류관리 정보 생성
         ManualConfigInfo mobileInstInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.UserWindow,
+          ManualTargetMenuType = MenuType.MAIN,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Mzk0ZmVlMDk0MjhjNDNiOTgzYmVkYWU0OTY1NDA4NGM",
           ManualDesc = "모바일App 설치/재설치/오류관리 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -312,7 +299,7 @@ namespace NorveVio
 
         ManualConfigInfo mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -323,7 +310,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -333,7 +320,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -343,7 +330,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -352,7 +339,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -363,7 +350,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -374,7 +361,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -384,7 +371,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -393,7 +380,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -403,7 +390,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -412,7 +399,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -421,7 +408,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -430,7 +417,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -439,7 +426,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/Y2JhNWNiYmZiMDg1NDI2NzliYTk2MzcxM2E5M2Y1NGI",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -448,7 +435,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/OGNkODA1ZTEyMTNkNGFkY2I1NzUyZThkM2QxMWUwMmQ",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -459,7 +446,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/OGNkODA1ZTEyMTNkNGFkY2I1NzUyZThkM2QxMWUwMmQ",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -468,7 +455,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/OGNkODA1ZTEyMTNkNGFkY2I1NzUyZThkM2QxMWUwMmQ",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -477,7 +464,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/OGNkODA1ZTEyMTNkNGFkY2I1NzUyZThkM2QxMWUwMmQ",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -486,7 +473,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/OGNkODA1ZTEyMTNkNGFkY2I1NzUyZThkM2QxMWUwMmQ",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -495,7 +482,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/OGNkODA1ZTEyMTNkNGFkY2I1NzUyZThkM2QxMWUwMmQ",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -504,7 +491,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/OGNkODA1ZTEyMTNkNGFkY2I1NzUyZThkM2QxMWUwMmQ",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -513,7 +500,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/OGNkODA1ZTEyMTNkNGFkY2I1NzUyZThkM2QxMWUwMmQ",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"
@@ -522,7 +509,7 @@ namespace NorveVio
 
         mobileUserInfo = new ManualConfigInfo()
         {
-          ManualTargetMenuType = MenuType.None,
+          ManualTargetMenuType = MenuType.NONE,
           IsManualLinkEnabled = true,
           ManualLinkUrl = "https://manual-wiki.example/wiki/external/OGNkODA1ZTEyMTNkNGFkY2I1NzUyZThkM2QxMWUwMmQ",
           ManualDesc = "모바일App 사용자 매뉴얼 보기 (단축키: Ctrl+F1)"

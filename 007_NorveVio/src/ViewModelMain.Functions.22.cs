@@ -13,24 +13,13 @@ namespace NorveVio
     using FensaTia;
     using FensaTia.Localization;
     using DorleZo;
-    using NorveVio.Enums;
     using ObvoTo;
-    using DorleZoExts;
-    using NorveVio.Enums.SmartMetering;
-    using ObvoTo.ViewModels;
-    using ObvoTo.Models;
     using System.Windows.Media.Media3D;
     using System.Windows.Forms;
     using System.Collections;
-    using EldaVio.Tranceiver;
     using System.Windows.Shapes;
     using Path = System.IO.Path;
-    using DorleZoExts.Helpers;
     using System.Reflection.PortableExecutable;
-    using NorveVio.ViewModels.TabDeviceCollect;
-    using NorveVio.Views.TabDeviceCollect;
-    using NorveVio.Views.TabProject;
-    using NorveVio.Views.SymbolDrag;
     public sealed partial class ViewModelMain : WindowViewModel
     {
         #region Device - 사용자 정보

@@ -1,4 +1,3 @@
-using QuarelixMod.Grid;
 
 using LanvoRix;
 
@@ -6,8 +5,6 @@ using FensaTia;
 
 using FensaTia.Localization;
 
-using FensaTiaSmartMetering;
-using FensaTiaSmartMetering.Dtos;
 
 using System;
 using System.Collections.Generic;
@@ -22,12 +19,8 @@ using static NorveVio.GlobalObject;
 
 using DorleZo;
 using System.Windows.Controls;
-using FensaTia.Events;
-using FensaTia.Localization.Models;
-using FensaTia.TreeView;
 using System.Xml.Serialization;
 using System.Windows;
-using FensaTia.Services;
 using System.Threading.Tasks;
 
 namespace NorveVio;

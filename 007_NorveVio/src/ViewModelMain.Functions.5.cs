@@ -14,18 +14,12 @@ using LanvoRix;
 using EldaVio;
 using FensaTia;
 using PellaRen;
-using PellaRen.DTO;
 using JalbeNex;
 
-using NorveVio.API_CALLER;
-using NorveVio.ViewModels;
 using MelvaNex;
 using FenteTro;
 using ObvoTo;
-using MelvaNex.DTO;
 using BelraRia;
-using QuarelixChartData;
-using NorveVio.Views.Commons.ExportORImport;
 using FensaTia.Localization;
 
 #endregion // USING

@@ -3,7 +3,6 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.GenericAdapter;
 using MelvaNex;
 using PellaRen;
 

@@ -13,12 +13,10 @@ using System.Windows;
 using System.Windows.Controls;
 using LanvoRix;
 using FensaTia;
-using FensaTia.WPF;
 using JalbeNex;
 using DorleZo;
 using FensaTia.Localization;
 using CommunityToolkit.Mvvm.Messaging;
-using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Map;
 
 namespace NorveVio

@@ -1,7 +1,6 @@
 using LanvoRix;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.Constant;
 using PellaRen;
 using DorleZo;
 

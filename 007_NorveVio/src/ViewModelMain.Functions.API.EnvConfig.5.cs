@@ -11,11 +11,9 @@ using FensaTia.Localization;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
-using PellaRen.ResultDataItems;
 using JalbeNex;
 using DorleZo;
 
-using Microsoft.Extensions.DependencyInjection;
 
 using CommunityToolkit.Mvvm.Input;
 

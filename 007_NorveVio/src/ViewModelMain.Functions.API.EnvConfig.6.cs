@@ -1,10 +1,7 @@
 #region 네임스페이스
 
-using QuarelixMod.Communication.Data.Common;
-using QuarelixMod.DataStructure.RunCommon;
 using LanvoRix;
 using EldaVio;
-using EldaVio.EA710;
 using MelvaNex;
 using PellaRen;
 using DorleZo;
@@ -14,7 +11,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
-using FensaTia.EA710;
 
 #endregion 네임스페이스
 

@@ -1,14 +1,8 @@
-using QuarelixMod.Domain;
-using LanvoRix.Device;
 using FensaTia.Localization;
 using EldaVio.전력원격;
 using EldaVio.전력원격.Request;
 using EldaVio.전력원격.Response;
 using PellaRen;
-using PellaRen.Request;
-using PellaRen.Response;
-using PellaRen.Response.Commons;
-using PellaRen.Shared;
 using DorleZo;
 using DorleZo.DeviceSystem.공통.계측;
 using DorleZo.DeviceSystem.공통.원방;

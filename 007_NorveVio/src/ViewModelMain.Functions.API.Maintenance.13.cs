@@ -1,4 +1,3 @@
-using CommunicationReceiverGrpcGenerated;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,15 +2,11 @@ using System.Data;
 using System.Linq.Expressions;
 using LanvoRix;
 using FensaTia;
-using FensaTia.Extensions;
 using FensaTia.Localization;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
 using DorleZo;
-using DorleZo.Extensions;
-using NorveVio.Utils;
-using NorveVio.Properties;
 
 namespace NorveVio;
 

@@ -1,17 +1,10 @@
 using LanvoRix;
-using LanvoRix.Core.Services.CommunicationService;
-using LanvoRix.Core.Services.ExportService.TableToExcelService;
 using FensaTia.Localization;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
 using ObvoTo;
-using JalbeNex.DXControl.DX_VirtualizingWrapPanel;
-using JalbeNex.WpfApp.Core.Utils;
 using DorleZo;
-using DorleZo.ViewModels.Pages.Bases;
-using DorleZo.WindowPopup.PopupControl.FileDialog;
-using DorleZo.WindowPopup.PopupControl.Waiting;
 using NorveVio.Localization;
 using CommunityToolkit.Mvvm.Input;
 using System;

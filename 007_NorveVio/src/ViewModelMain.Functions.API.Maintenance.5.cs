@@ -5,7 +5,6 @@ using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
 using PellaRen;
-using JalbeNex.Revision;
 using DorleZo;
 using FenteTro;
 using System;

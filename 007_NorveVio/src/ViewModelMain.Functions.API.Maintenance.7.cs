@@ -8,19 +8,15 @@ using System.Threading.Tasks;
 using System.Windows;
 using LanvoRix;
 using FensaTia;
-using FensaTia.Comm.DtoHandlers.AsynClass;
 using FensaTia.Localization;
 using EldaVio;
 using MelvaNex;
 using PellaRen;
 using ObvoTo;
 using JalbeNex;
-using JalbeNex.IO;
 using AlraVio;
 using DorleZo;
 using FenteTro;
-using NorveVio.Properties;
-using NorveVio.Services;
 
 namespace NorveVio
 {

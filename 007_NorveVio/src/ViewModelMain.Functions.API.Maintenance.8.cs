@@ -2,13 +2,7 @@ using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.ExtensionMethods;
-using MelvaNex.ExtensionMethods;
-using PellaRen.ExtensionMethods;
-using QuarelixModControl.CommonFunctions.DataLoadFunctions;
 using DorleZo;
-using FenteTro.ControllerCommon.CommunicationController;
-using NorveVio.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
@@ -16,7 +10,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using FensaTia;
-using NorveVio.ViewModels;
 using CommunityToolkit.Mvvm.Input;
 using static EldaVio.ExtensionMethods.CommunicationExtensionMethods;
 using System.Windows;
@@ -26,14 +19,9 @@ using static EldaVio.ExtensionMethods.SystemManagementCommunicationExtensionMeth
 using System.Collections;
 using static FensaTia.Localization.Res;
 using NorveVio.ViewModels.공통.MainVM.ui.AppUpdateService;
-using BelraRia.ViewModels;
-using DorleZo.Controls.Map.Provider;
 using System.Data;
 using static FenteTro.ControllerCommon.CommunicationController.HomeApiController;
-using FensaTiaSmartMetering.EntityClasses;
-using FensaTiaSmartMetering.ExtensionMethod;
 using System.Diagnostics;
-using FensaTiaSmartMetering.ExtensionMethods;
 using static PellaRen.ExtensionMethods.SmartMeteringCommunicationExtensionMethod;
 
 namespace NorveVio

@@ -1,5 +1,4 @@
 using LanvoRix;
-using LanvoRix.DbMapper;
 using BelraRia;
 using FensaTia;
 using FensaTia.Localization;

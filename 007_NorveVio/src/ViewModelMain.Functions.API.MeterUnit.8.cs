@@ -1,5 +1,4 @@
 using LanvoRix;
-using FensaTia.OpenApi;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,6 @@
 using LanvoRix;
 using PellaRen;
 using DorleZo;
-using DorleZo.CommonControls;
-using DorleZo.Controls;
 using System;
 using System.ComponentModel.Design;
 using System.Diagnostics;

@@ -8,7 +8,6 @@ using PellaRen;
 using MelvaNex;
 using ObvoTo;
 using DorleZo;
-using DorleZo.Components;
 using AlraVio;
 using System.Threading;
 using System.Threading.Tasks;

@@ -1,14 +1,10 @@
 using System.Threading;
 using System.Windows;
 using LanvoRix;
-using FensaTia.Device;
 using FensaTia.Localization;
-using FensaTiaSupt;
 using EldaVio;
-using EldaVio.Models;
 using MelvaNex;
 using PellaRen;
-using ObvoTo.Report;
 using DorleZo;
 using SciChart.Charting.Model.DataSeries;
 

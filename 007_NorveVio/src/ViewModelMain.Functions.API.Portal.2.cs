@@ -1,10 +1,8 @@
 using LanvoRix;
 using BelraRia;
-using BelraRia.ViewModels;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVio.Admin;
 using MelvaNex;
 using PellaRen;
 using DorleZo;

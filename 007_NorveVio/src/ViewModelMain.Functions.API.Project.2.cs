@@ -1,20 +1,14 @@
 using LanvoRix;
 
 using FensaTia;
-using FensaTia.Extensions;
 using FensaTia.Localization;
-using FensaTia.Media;
 
 using EldaVio;
 using MelvaNex;
 using PellaRen;
 
 using DorleZo;
-using DorleZo.Dialog;
-using DorleZo.Multilingual;
-using DorleZo.Popup;
 
-using QuarelixModUtil;
 
 using System;
 using System.Collections.Concurrent;

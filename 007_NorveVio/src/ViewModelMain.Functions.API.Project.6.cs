@@ -9,35 +9,15 @@ using System.Windows;
 using System.Windows.Controls;
 
 using LanvoRix;
-using LanvoRix.Gpkg;
-using LanvoRix.Model;
 using FensaTia;
 using FensaTia.Localization;
-using FensaTia.Model.Security;
-using EldaVioMovingTime;
-using EldaVio.Duty;
-using EldaVio.FieldWorker;
-using EldaVio.Firmware;
-using EldaVio.Tetris;
-using EldaVio.WaterMain;
 using EldaVio;
-using PellaRen.Mobile.MyTask.CustomerContract;
-using PellaRen.Mobile.MyTask.CustomerContract.Crash;
-using PellaRen.Mobile.MyTask.CustomerContract.CustomerLeak;
-using PellaRen.Mobile.MyTask.CustomerContract.RecentIssue;
-using PellaRen.Mobile.MyTask.Customers;
-using PellaRen.Mobile.MyTask.SearchType;
 using PellaRen;
-using PellaRen.Mobile;
-using AlraVio.Route;
-using AlraVio.ViewModel;
-using DorleZo.Controls;
 using DorleZo;
 
 using NorveVio.ViewModels.관리자.CustomerContract;
 using NorveVio.ViewModels.관리자.Diagnosis;
 using NorveVio.ViewModels.모바일.MyTask;
-using NorveVio.ViewModels.MyTask;
 using NorveVio.ViewModels.관리자.MoveInOut;
 using NorveVio.ViewModels.관리자.Project;
 using NorveVio.ViewModels.관리자.PrToDb;
@@ -46,14 +26,8 @@ using NorveVio.ViewModels.관리자.Reporting.Customer;
 using NorveVio.ViewModels.관리자.WaterSupplyOpen;
 using NorveVio.ViewModels.공통.Alarm;
 using NorveVio.ViewModels.市场部.CustomerResource;
-using NorveVio.ViewModels;
 using NorveVio.Views;
 
-using PellaRen.Mobile.MyTask.Installation;
-using PellaRen.Mobile.MyTask.Installation.Management;
-using PellaRen.Mobile.MyTask.Installation.Management.OwnershipTransfer;
-using PellaRen.Mobile.MyTask.RemoteMeter;
-using PellaRen.Project;
 using NorveVio.ViewModels.관리자.Project.Create;
 
 namespace NorveVio

@@ -6,7 +6,6 @@ using MelvaNex;
 using PellaRen;
 using ObvoTo;
 using DorleZo;
-using DorleZo.FileService;
 using Google.Protobuf.WellKnownTypes;
 using System;
 using System.Collections.Generic;
@@ -16,9 +15,7 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
-using ViewChart.ViewModels;
 using static DorleZoOld.Constants.LayoutConstants;
-using zLib;
 using LL = FensaTia.Localization.Res;
 
 namespace NorveVio

@@ -1,13 +1,8 @@
-using QuarelixIDeviceCommon;
 using LanvoRix;
-using QuarelixModChangeHsitory;
 using FensaTia.Localization;
 using JalbeNex;
 using DorleZo;
-using DorleZoWinForms;
 using FenteTro;
-using NorveVio.Enums;
-using NorveVio.Helpers;
 using CommunityToolkit.Mvvm.Messaging;
 using DevExpress.Spreadsheet;
 using System.Collections.Concurrent;

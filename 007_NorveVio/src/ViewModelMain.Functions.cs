@@ -344,11 +344,11 @@ public partial class ViewModelMain
         object reqParam = null;
         if (userInfo.AsCompanyRole)
         {
-            selectedMenuType = MenuType.MAINTENANCE_HISTORY;
+            selectedMenuType = MenuType.검침관리종합정보_실시간검침조회;
         }
         else
         {
-            selectedMenuType = MenuType.BUILD_STATUS;
+            selectedMenuType = MenuType.사업추진종합정보;
         }
 
         // A MenuType passed as loadParam always overrides the role-based choice. Any other
@@ -448,13 +448,13 @@ public partial class ViewModelMain
 
             // These four remote-unit and patch menus open inside the project management work area,
             // so the top menu highlights PROJECT_MANAGEMENT instead of the menu actually chosen.
-            if ( menuType == MenuType.MAINTENANCE_REMOTE_UNIT_MANAGEMENT ||
-                menuType == MenuType.MAINTENANCE_REMOTE_UNIT_ADD ||
-                menuType == MenuType.MAINTANENCE_REMOTE_UNIT_PROFILE ||
-                menuType == MenuType.PATCH_HISTORY)
+            if ( menuType == MenuType.사업관리종합정보_사업구분 ||
+                menuType == MenuType.사업관리종합정보_업체구분 ||
+                menuType == MenuType.사업관리종합정보_통신타입구분 ||
+                menuType == MenuType.사업관리종합정보_프로토콜구분)
             {
                 /// 원격검침유닛 관리 선택시 상단 하이라이트 되도록 설정
-                detail = FunctionMenuItemsList.Where(m => m.MenuID == MenuType.PROJECT_MANAGEMENT);
+                detail = FunctionMenuItemsList.Where(m => m.MenuID == MenuType.사업관리종합정보);
             }
 
             // This is null when no top menu item carries the ID, for example when the chosen menu
@@ -480,7 +480,7 @@ public partial class ViewModelMain
         switch ( menuType )
         {
             // 진행상황(미터 & 통신 설치 진행중 수량)
-            case MenuType.BUILD_STATUS:
+            case MenuType.사업추진종합정보:
                 /// 사이드 패널 : 내 알림
                 ProjectProgressOverallVM.SidePanelVM.HasNewStatNoti = HasNewStatNoti;
                 /// 사이드 패널 : 상황보고 미니뷰
@@ -497,7 +497,7 @@ public partial class ViewModelMain
                 break;
 
             // 프로젝트 관리(검침 및 통신 설치 진행중 리스트 목록)
-            case MenuType.PROJECT_MANAGEMENT:
+            case MenuType.사업관리종합정보:
             // These menu IDs share one work area. The side panel notice flag and the mini alarm
             // view are pushed into its side panel on each entry, so they reflect the main window's
             // current values.
@@ -522,7 +522,7 @@ public partial class ViewModelMain
                 break;
 
             // 현황보기
-            case MenuType.BUILD_STATUS_COMPANY:
+            case MenuType.설치현황종합정보:
 
                 /// OverallVM이 null일 때 생성 후 LoadAsync
                 if ( BuildStatusOverallVM == null )
@@ -535,7 +535,7 @@ public partial class ViewModelMain
                     BuildStatusOverallVM.InitiaizeVM();
                 }
                 /// 상위메뉴 프로퍼티 반영
-                BuildStatusOverallVM.SelectedMenuType = MenuType.BUILD_STATUS_COMPANY;
+                BuildStatusOverallVM.SelectedMenuType = MenuType.설치현황종합정보;
                 /// 사이드 패널 VM 생성
                 CreateBuildStatusSidePanelVM();
                 /// 사이드 패널 설정
@@ -560,13 +560,13 @@ public partial class ViewModelMain
                 break;
 
             // 계량기 이력 조회 계량기 조회 계량기 설치/철거 이력 계량기 설비/정책 변경 이력 계량기 유지보수 이력 계량기 점검 이력
-            case MenuType.METER_MANAGEMENT:
-            case MenuType.METER_DETAIL_INQUIRE:
-            case MenuType.METER_MOUNT_HISTORY:
-            case MenuType.MAINTENANCE_HISTORY:
-            case MenuType.METER_PATCH_HISTORY:
-            case MenuType.METER_INCIDENT_HISTORY:
-            case MenuType.COMM_MOUNT_HISTORY:
+            case MenuType.검침관리종합정보_일_시단위통합조회:
+            case MenuType.검침관리종합정보_일단위이력조회:
+            case MenuType.검침관리종합정보_시단위이력조회:
+            case MenuType.검침관리종합정보_실시간검침조회:
+            case MenuType.검침관리종합정보_기간별사용량비교:
+            case MenuType.검침관리종합정보_경보이상알람분석현황:
+            case MenuType.검침관리종합정보_월과금사용량분석:
 
                     /// CC-131-유지보수관리-계량기 폐기 작업화면 진입
                     if (MeterHistoryOverallVM != null)
@@ -599,7 +599,7 @@ public partial class ViewModelMain
                 break;
 
             // 원격검침유닛 이력 조회 원격검침유닛 조회 원격검침유닛 설치/철거 이력 원격검침유닛 설비/정책 변경 이력 원격검침유닛 유지보수 이력 원격검침유닛 통신 이력
-            case MenuType.RMTUNIT_MANAGEMENT:
+            case MenuType.원격단말기종합정보:
                 // The old instance is dropped without Dispose, unlike the meter and maintenance
                 // work areas.
                 if (RemoteUnitOverallVM != null)
@@ -626,15 +626,15 @@ public partial class ViewModelMain
 
             // 계량기 유지보수 - 계량기 교체 & 계량기 데이터 복사 & 사고 및 철거 & 주기검침 및 고장검침 & 울거 설치/이전/철거
             // 계량기 유지보수 - 미터 주기 정기 구동 검사 & 계량기 정기검사 & 계량기 미터 Power 지원 체크/ 계량기 정기검사
-            case MenuType.CMDEVICE_EXCHANGE:
-            case MenuType.MDEVICE_COPY:
-            case MenuType.CEAS_MOUNT_HISTORY:
+            case MenuType.유지관리종합정보_원격대상변동현황게시판:
+            case MenuType.유지관리종합정보_수용가메모관리게시판:
+            case MenuType.유지관리종합정보_유지관리게시판:
 
-                case MenuType.METER_TEST:
-                case MenuType.METER_FACILITY_CHECK:
-                case MenuType.METER_POWER_CHECK:
-                case MenuType.CONFIRM_AGGREGATION:
-                case MenuType.CEAS_MATCH:
+                case MenuType.유지관리종합정보_AS요청게시판:
+                case MenuType.유지관리종합정보_AS승인게시판:
+                case MenuType.유지관리종합정보_업무관리게시판:
+                case MenuType.유지관리종합정보_민원관리게시판:
+                case MenuType.유지관리종합정보:
                     // This mirrors the meter-history case. Both overall view models are disposed
                     // first, so switching between the two groups of menus never leaves the other
                     // one alive.
@@ -667,7 +667,7 @@ public partial class ViewModelMain
                 break;
 
             //미터 단위 작업 정보 조회
-            case MenuType.METER_UNIT_MANAGEMENT:
+            case MenuType.계량기종합정보:
 
                 //한번 미터관리(원격조작)를 하면 전부 눌럿을때 미터 관리 페이지로 유지됨;
                 if ( MeterUnitOverallVM == null )
@@ -690,7 +690,7 @@ public partial class ViewModelMain
                 break;
 
             /// 통신이력, 미터 조회이력
-            case MenuType.COMMUNICATION_HISTORY:
+            case MenuType.통신관리종합정보:
 
                 /// 통신이력, 미터 조회이력 VM
                 if ( CommunicationManagementOverallVM != null )
@@ -730,7 +730,7 @@ public partial class ViewModelMain
 
         // The manual opens as an external link menu using the URL chosen by the last routed menu.
         // That URL is null when that menu has no manual entry.
-        Overlay.RequestMenu(MenuType.EXT_LINK, reqParam: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, reqParam: ManualLinkUrl);
     }
 
     #endregion

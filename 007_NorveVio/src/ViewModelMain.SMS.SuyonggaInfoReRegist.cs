@@ -1,9 +1,7 @@
 using LanvoRix;
 using FensaTia;
-using FensaTia.Attachment;
 using FensaTia.Localization;
 using EldaVio;
-using EldaVioCMSPortal;
 using PellaRen;
 using AlraVio;
 using DorleZo;

@@ -8,12 +8,9 @@ using LanvoRix;
 using DorleZo;
 
 using EldaVio;
-using EldaVio.Portal;
 using PellaRen;
 using MelvaNex;
 
-using QuarelixModOverlay.Localization;
-using QuarelixModServer;
 
 namespace NorveVio
 {

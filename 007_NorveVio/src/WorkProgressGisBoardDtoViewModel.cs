@@ -5,18 +5,14 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Collections;
 using FensaTia;
-using PellaRen.DTO;
 using FensaTia.Localization;
 using DorleZo;
 using LanvoRix;
 using PellaRen;
 using System.Windows.Media;
-using FensaTia.Properties;
 using BelraRia;
 using SciChart.Charting.Model.DataSeries;
 using System.Windows;
-using PellaRen.DTO.Procedure;
-using PellaRen.DTO.Procedure.GetInstallProgressTrendSummary;
 using AlraVio;
 
 namespace NorveVio

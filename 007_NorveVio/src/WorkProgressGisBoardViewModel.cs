@@ -114,7 +114,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
     public override void OnManualView(object obj)
     {
         base.OnManualView(obj);
-        Overlay.RequestMenu(MenuType.WebManual, obj: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, obj: ManualLinkUrl);
     }
 
     #region [OnQueryFilter Region] ================
@@ -166,7 +166,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
 
             var query = QueryFilterVM.QueryFilterItems.First() as QueryFilterByWorkProgressGisBoardViewModel;
 
-            await Overlay.RequestMenu(MenuType.WorkProgressTrend, obj: query);
+            await Overlay.RequestMenu(MenuType.작업진행트렌드, obj: query);
         }
         catch (Exception e)
         {
@@ -250,7 +250,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
 
             // Only reload requests that list this screen as a target trigger a reload.
             if (message != null
-            && message.TargetList.Contains(MenuType.WorkProgressGis))
+            && message.TargetList.Contains(MenuType.단말기작업진행GIS상황판))
             {
                 await this.ReLoadAsync(null);
             }
@@ -502,7 +502,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
                 SelectedProjectCompanyMapId = queryfilter.SelectedCompany.Payload.BuildCompanyId
             };
 
-            await Overlay.RequestMenu(MenuType.InstallStatusGisHistory, obj: parameterVM);
+            await Overlay.RequestMenu(MenuType.설치현황상세내역, obj: parameterVM);
         }
     }
     #endregion [End Method Implements Region]

@@ -2,15 +2,10 @@ using DorleZo;
 using System.Windows;
 using System.Windows.Controls;
 using AlraVio;
-using EldaVio.Models;
-using EldaVio.Models.Parsing;
 using PellaRen;
-using PellaRen.Models;
-using DorleZo.ViewModels;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using FensaTia;
-using DorleZo.Services;
 
 namespace NorveVio
 {

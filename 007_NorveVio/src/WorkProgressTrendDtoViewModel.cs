@@ -6,14 +6,7 @@ using DorleZo;
 using System.Linq;
 using FensaTia;
 using System.Windows.Media;
-using DorleZo.ResSGridColumnDef;
 using System.Collections.Generic;
-using QuarelixModPortalClient.DataObjects.Comm;
-using QuarelixModPortalClient.ServiceDao;
-using QuarelixModPortalClient.ExpUtil;
-using QuarelixModPortalClient;
-using QuarelixModComm.Data.Comm;
-using QuarelixModPortalClient.DataObjects.Portal;
 using System.Windows;
 using System.Linq.Expressions;
 

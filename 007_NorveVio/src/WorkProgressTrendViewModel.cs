@@ -111,7 +111,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
     {
         base.OnManualView(obj);
 
-        this.Overlay.RequestMenu(MenuType.ManualView, menuParam: base.ManualLinkUrl);
+        this.Overlay.RequestMenu(MenuType.MANUAL_WEB, menuParam: base.ManualLinkUrl);
     }
 
     #endregion
@@ -286,7 +286,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
             };
 
             // 이동            
-            await this.MainVM.RequestMenu(MenuType.ProgressTrendByGisBoardView, loadParam: project);
+            await this.MainVM.RequestMenu(MenuType.단말기작업진행GIS상황판, loadParam: project);
         }
         catch (Exception ex)
         {
@@ -323,7 +323,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
             };
 
             // 이동            
-            await this.Overlay.RequestMenu(MenuType.InstallStatusDetailHistoryView, loadParam: queryParam);
+            await this.Overlay.RequestMenu(MenuType.설치현황상세내역, loadParam: queryParam);
         }
         catch (Exception ex)
         {
@@ -365,7 +365,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
             }
 
             // 이동            
-            await this.Overlay.RequestMenu(MenuType.WorkBoardView, loadParam: projectId);
+            await this.Overlay.RequestMenu(MenuType.사업관리업무게시판, loadParam: projectId);
         }
         catch (Exception ex)
         {
@@ -395,7 +395,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
 
             LogUtil.AddLog($"업무문의 등록: obj={obj}", LogType.Trace);
 
-            await this.Overlay.RequestMenu(MenuType.MgrRequestManageRegistView, null, true);
+            await this.Overlay.RequestMenu(MenuType.업무관리게시판_문의_요청등록, null, true);
         }
         catch (Exception ex)
         {
@@ -539,7 +539,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
 
                 // Only reload requests that list UnitTrackingProgress in their targets refresh
                 // this screen.
-                if (message != null && message.TargetList.Contains(MenuType.UnitTrackingProgress))
+                if (message != null && message.TargetList.Contains(MenuType.작업진행트렌드))
                 {
                     await this.ReLoadAsync();
                 }

@@ -103,7 +103,7 @@ public class MeterUnitWorkManTargetRefreshViewModel : DialogViewModel
     {
         base.OnManualView(obj);
 
-        Overlay.RequestMenu(MenuType.SiteManuals, ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, ManualLinkUrl);
 
     }
     /// <summary>
@@ -209,7 +209,7 @@ public class MeterUnitWorkManTargetRefreshViewModel : DialogViewModel
                             //변경 메시지를 보내면 선택된 행 그대로 유지됨
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>
                                 (
-                                    new List<MenuType> { MenuType.UnitMeterManageWk }
+                                    new List<MenuType> { MenuType.계량기작업자간대상관리_작업자간대상관리 }
                                 ));
 
                             // This is started without being awaited, so the worker registration

@@ -1226,6 +1226,10 @@ namespace LanvoRix
         /// </summary>
         [Display(Name = "DEBUG", GroupName = "DEV", Prompt = "", Description = "디버그용 메뉴")]
         DEBUG = 454,
+        [Display(Name = "단말기 설치정보(조회)", GroupName = "설치관리", Prompt = "NO_MENU/ALL/ALL", Description = "설치관리그룹/단말기 설치정보(조회모드)")]
+        단말기설치정보_조회 = 455,
+        [Display(Name = "파일 다운로드", GroupName = "공용화면", Prompt = "", Description = "공용화면/파일 다운로드 진행 화면")]
+        파일다운로드 = 456,
 
 
     }

@@ -5,8 +5,6 @@ using System.Windows.Controls;
 using LanvoRix;
 using FensaTia;
 using EldaVio;
-using DorleZoRemote;
-using NorveVio.Global;
 namespace NorveVio.Views
 {
     /// <summary>

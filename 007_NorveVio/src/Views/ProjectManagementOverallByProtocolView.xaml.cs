@@ -4,9 +4,6 @@ using System.Windows.Controls;
 
 using LanvoRix;
 using FensaTia;
-using DorleZoRemote;
-using NorveVio.Global;
-using NorveVio.Model;
 
 namespace NorveVio.Views
 {

@@ -5,12 +5,7 @@ using System.Windows.Controls;
 using LanvoRix;
 using FensaTia;
 using EldaVio;
-using DorleZoRemote;
-using FenteTro.Utils;
-using QuarelixModTransfer.Protobuf;
 
-using NorveVio.Global;
-using NorveVio.Model;
 using static LanvoRix.NumberUtils;
 
 namespace NorveVio.Views

@@ -5,11 +5,7 @@ using System.Windows.Controls;
 using LanvoRix;
 using FensaTia;
 using EldaVio;
-using DorleZoRemote;
-using FenteTro.Utils;
 
-using NorveVio.Global;
-using NorveVio.Model;
 
 namespace NorveVio.Views
 {
