@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using DorleZo;
-using NorveVio.viewModels.화면구분._060.유지관리.as업체대상관리.단말기업체;
 
 namespace NorveVio
 {

@@ -17,7 +17,6 @@ using AlraVio;
 using DorleZo;
 using FenteTro;
 using CommunityToolkit.Mvvm.Input;
-using MainMenu = FensaTia.MainMenu;
 using Res = FensaTia.Localization.Res;
 
 namespace NorveVio

@@ -1,8 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using DorleZo;
-using static FenteTro.ProtoData.DataReport.Types;
-using static FenteTro.ProtoData.DataType.Types;
 using LanvoRix;
 using FensaTia;
 using PellaRen;

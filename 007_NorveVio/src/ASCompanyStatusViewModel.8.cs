@@ -1,10 +1,8 @@
 using AutoUpdaterDotNET;
 using LanvoRix;
 using FensaTia.Localization;
-using FensaTia.ViewModels.화면구분._010.조회.공용.ASIS.ProjectCompanyMapList;
 using DorleZo;
 using FenteTro;
-using NorveVio.ViewModels.진행율;
 using System;
 using System.Collections;
 using System.Collections.Generic;

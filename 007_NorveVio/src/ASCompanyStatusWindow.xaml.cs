@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using FensaTia;
-using WindowStartingLocation = DorleZo.WindowStartingLocation;
 
 namespace NorveVio
 {

@@ -6,7 +6,6 @@ using MelvaNex;
 using PellaRen;
 using AlraVio;
 using DorleZo;
-using NorveVio.ViewModels.서비스.스마트미터링.KT.BLIDnt;
 using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Collections;
@@ -33,7 +32,6 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media.Animation;
 using Res = FensaTia.Localization.Res;
-using Viewport = AlraVio.Viewport;
 
 namespace NorveVio
 {

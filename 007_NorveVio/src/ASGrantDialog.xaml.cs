@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows;
 using DorleZo;
-using NorveVio.viewModels.화면구분._060.유지관리.as접수처리;
 
 namespace NorveVio
 {

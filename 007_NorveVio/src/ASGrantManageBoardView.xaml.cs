@@ -6,7 +6,6 @@ using FensaTia;
 using JalbeNex;
 using DorleZo;
 using Microsoft.Web.WebView2.Core;
-using WindowStartingLocation = DorleZo.WindowStartingLocation;
 
 namespace NorveVio
 {

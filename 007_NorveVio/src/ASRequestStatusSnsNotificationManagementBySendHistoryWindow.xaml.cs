@@ -5,7 +5,6 @@ using System.Windows.Media.Animation;
 using FensaTia;
 using AlraVio;
 using DorleZo;
-using WindowStartingLocation = DorleZo.WindowStartingLocation;
 
 namespace NorveVio
 {

@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using FensaTia;
 using DorleZo;
-using WindowStartingLocation = DorleZo.WindowStartingLocation;
 
 namespace NorveVio
 {

@@ -22,9 +22,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using static NorveVio.ViewModelMainUtil;
 using CMD = PellaRen;
-using FlatTabControl = DorleZo.FlatTabControl.FlatTabControl;
 using Res = NorveVio.Localization.Res;
 using Res2 = FensaTia.Localization.Res;
 

@@ -1,5 +1,4 @@
 using AutoUpdaterDotNET;
-using MelvaNex = EldaVio.Portal;
 using DorleZo;
 using System.ComponentModel;
 using static NorveVio.MainWindow;

@@ -8,7 +8,6 @@ using EldaVio;
 using MelvaNex;
 using PellaRen;
 using DorleZo;
-using NorveVio.ViewModels.화면구분._020.수용가관리;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.VisualBasic;
 using System;
@@ -23,8 +22,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.ComponentModel.DataAnnotations;
 using System.Windows.Input;
-using static FensaTia.CommonEvents;
-using static EldaVio.DisplayNames;
 
 namespace NorveVio;
 /// <summary>

@@ -1,8 +1,5 @@
 using FensaTia;
-using FensaTiaSmartMetering.Models.수용가;
-using FensaTiaSmartMetering.Models.수용가정보;
 using DorleZo;
-using NorveVio.Views.화면구분._060.유지관리._060.이상사용량감지기준설정관리;
 using System.ComponentModel;
 using System.IO;
 using System.Net.Http;

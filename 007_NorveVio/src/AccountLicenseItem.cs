@@ -6,7 +6,6 @@ using EldaVio;
 using MelvaNex;
 using PellaRen;
 using FenteTro;
-using static NorveVio.SettingControl;
 
 namespace NorveVio;
 

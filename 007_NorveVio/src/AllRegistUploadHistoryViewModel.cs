@@ -4,7 +4,6 @@ using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using System.Runtime.CompilerServices;
 using NumberSequencing = System.UInt32;
-using PaginationSourceType = BelraRia.PaginationSourceType;
 
 namespace NorveVio
 {

@@ -1,15 +1,8 @@
-using static ObvoTo.QuarelixModemCommunicationInBoundPacketResultAnalysis;
 using DorleZo;
 using ObvoTo;
 using FensaTia;
-using static FensaTia.CommonEnumTypes;
-using static NorveVio.Models.UserResItemsModels.UserResDetails.MenuKinds.IspMenuKind;
-using static FensaTia.CommonMethods;
-using static ObvoTo.GridApiDataModels;
 using System.Windows;
 using System.Windows.Controls;
-using DGControl = DevExpress.Xpf.Grid.GridControl;
-using DGControlCol = DevExpress.Xpf.Grid.GridColumn;
 using GridViewCellContentAlignment = System.Windows.HorizontalAlignment;
 using GridViewCellVerticalContentAlignment = System.Windows.VerticalAlignment;
 

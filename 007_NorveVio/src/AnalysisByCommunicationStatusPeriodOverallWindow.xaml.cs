@@ -3,7 +3,6 @@ using ObvoTo;
 using DorleZo;
 using System.Windows;
 using System.Windows.Controls;
-using static FensaTia.CommonEnumTypes;
 
 namespace NorveVio
 {

@@ -7,7 +7,6 @@ using ObvoTo;
 using JalbeNex;
 using AlraVio;
 using DorleZo;
-using NorveVio.ViewModels.화면구분;
 using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Collections;

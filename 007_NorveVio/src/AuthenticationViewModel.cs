@@ -1,7 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
-using EldaVio.모델.공통.설정;
 using DorleZo;
 using FenteTro;
 using CommunityToolkit.Mvvm.Input;

@@ -1,6 +1,4 @@
-using FensaTiaSmartMetering.Models.수용가;
 using DorleZo;
-using NorveVio.Views.화면구분._060.유지관리._060.이상사용량감지기준설정관리;
 using System.ComponentModel;
 using System.Net.Http;
 

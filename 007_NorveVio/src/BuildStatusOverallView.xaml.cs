@@ -1,5 +1,4 @@
 using AlraVio;
-using NorveVio.views.화면구분._030._설치관리;
 using Microsoft.Web.WebView2.Core;
 using System.Windows.Threading;
 

@@ -2,7 +2,6 @@ using FensaTia;
 using ObvoTo;
 using JalbeNex;
 using DorleZo;
-using NorveVio.ViewModels.화면구분._046.통계차트.사업별설치내역.사업별설치내역조회;
 using Grpc.Core;
 using System;
 using System.Collections.Concurrent;

@@ -11,10 +11,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using static LanvoRix.MustUtil;
 using static LanvoRix.UtilExtensions;
-using static JalbeNex.ExtLocalization;
-using static AlraVio.MapFunction;
 
 namespace NorveVio
 {

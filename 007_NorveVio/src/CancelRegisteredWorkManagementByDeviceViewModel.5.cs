@@ -25,7 +25,6 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Application = System.Windows.Application;
 using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace NorveVio

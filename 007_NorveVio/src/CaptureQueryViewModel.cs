@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using MModel = LanvoRix.Models;
 using MUtil = LanvoRix.Util;
 
 namespace NorveVio

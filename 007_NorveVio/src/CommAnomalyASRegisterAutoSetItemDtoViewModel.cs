@@ -1,6 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using NorveVio.공통;
 using System.ComponentModel;
 
 namespace NorveVio;

@@ -1,7 +1,3 @@
-using FensaTiaSmartMetering.Models.수용가;
-using FensaTiaSmartMetering.Models.수용가정보;
-using DorleZo.Common.Smart.AllUserControl.수용가별;
-using NorveVio.ViewModels.화면구분._060.유지관리._060.수용가별종합정보.통신현황;
 using System.ComponentModel;
 using System.IO;
 using System.Net.Http;

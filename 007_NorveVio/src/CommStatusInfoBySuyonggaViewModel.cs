@@ -30,8 +30,6 @@ using BelraRia;
 using SciChart.Charting.Model.DataSeries;
 using AlraVio;
 using CommunityToolkit.Mvvm.Messaging;
-using static NorveVio.HistoryCommStatusInfoSuyonggaListSearchConditionViewModel;
-using static NorveVio.HistoryTamperingInfoSuyonggaListSearchConditionViewModel;
 
 namespace NorveVio
 {

@@ -20,6 +20,38 @@ global using MelvaNex;
 
 global using System.Windows.Data;
 global using System.Windows.Forms;
+// WPF names that System.Windows.Forms also declares: this program means the WPF ones
+global using Application = System.Windows.Application;
+global using Binding = System.Windows.Data.Binding;
+global using Button = System.Windows.Controls.Button;
+global using CheckBox = System.Windows.Controls.CheckBox;
+global using Clipboard = System.Windows.Clipboard;
+global using ComboBox = System.Windows.Controls.ComboBox;
+global using ContextMenu = System.Windows.Controls.ContextMenu;
+global using Control = System.Windows.Controls.Control;
+global using DataGrid = System.Windows.Controls.DataGrid;
+global using DataGridCell = System.Windows.Controls.DataGridCell;
+global using DataObject = System.Windows.DataObject;
+global using HorizontalAlignment = System.Windows.HorizontalAlignment;
+global using Label = System.Windows.Controls.Label;
+global using ListBox = System.Windows.Controls.ListBox;
+global using ListView = System.Windows.Controls.ListView;
+global using Menu = System.Windows.Controls.Menu;
+global using MessageBox = System.Windows.MessageBox;
+global using MouseEventArgs = System.Windows.Input.MouseEventArgs;
+global using Orientation = System.Windows.Controls.Orientation;
+global using Panel = System.Windows.Controls.Panel;
+global using ProgressBar = System.Windows.Controls.ProgressBar;
+global using RadioButton = System.Windows.Controls.RadioButton;
+global using ScrollEventArgs = System.Windows.Controls.Primitives.ScrollEventArgs;
+global using SelectionMode = System.Windows.Controls.SelectionMode;
+global using TabControl = System.Windows.Controls.TabControl;
+global using TextBox = System.Windows.Controls.TextBox;
+global using TextBoxBase = System.Windows.Controls.Primitives.TextBoxBase;
+global using ToolBar = System.Windows.Controls.ToolBar;
+global using ToolTip = System.Windows.Controls.ToolTip;
+global using TreeView = System.Windows.Controls.TreeView;
+global using UserControl = System.Windows.Controls.UserControl;
 global using System.Windows.Input;
 global using System.Collections;
 global using System.Windows.Shapes;
@@ -45,21 +77,7 @@ global using System.ComponentModel.Design.Serialization;
 global using Microsoft.Web.WebView2.Core;
 
 
-global using GeoLargeRow = ModelSmartMetering.GeoLargeRow;
-global using GeoMidRow = ModelSmartMetering.GeoMidRow;
-global using GeoSmallRow = ModelSmartMetering.GeoSmallRow;
-global using GeoSubRow = ModelSmartMetering.GeoSubRow;
-global using TemporaryGeoRow = ModelSmartMetering.TemporaryGeoRow;
-global using EnviromentVariableRow = ModelSmartMetering.EnviromentVariableRow;
-global using EndEventRow = ModelSmartMetering.EndEventRow;
-global using CommunicationStatusRow = ModelSmartMetering.CommunicationStatusRow;
 
-global using GetAreaAmrInstallQrPanelListDtoDataTableRow = ModelSmartMetering.GetAreaAmrInstallQrPanelListDtoDataTableRow;
-global using GetRemoteSearchAmrInstallProgStatusListDtoDataTableRow = ModelSmartMetering.GetRemoteSearchAmrInstallProgStatusListDtoDataTableRow;
-global using GetRemoteStandardAmrInstallProgStatusListDtoDataTableRow = ModelSmartMetering.GetRemoteStandardAmrInstallProgStatusListDtoDataTableRow;
-global using GetAreaAmrInstallProgressStatisticsListDtoDataTableRow = ModelSmartMetering.GetAreaAmrInstallProgressStatisticsListDtoDataTableRow;
-global using GetAreaRmtDevlpSttusListDtoDataTableRow = ModelSmartMetering.GetAreaRmtDevlpSttusListDtoDataTableRow;
-global using GetMktAmiDetailStatusListByKeyValueListDtoDataTableRow = ModelSmartMetering.GetMktAmiDetailStatusListByKeyValueListDtoDataTableRow;
 #nullable disable
 
 namespace NorveVio

@@ -1,6 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using EldaVio.Data.Dtos.Entities.통신관리.통신사별_전체현황;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using System;

@@ -1,7 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using NorveVio.공통;
-using NorveVio.Views.UserControls.공통;
 using System.Collections;
 using System.Windows.Input;
 

@@ -3,20 +3,6 @@ using FensaTia;
 using FenteTro;
 using System.Windows;
 using System.Windows.Controls;
-using static FensaTia.CommonEnumTypes;
-using static FensaTia.CommonMethods;
-using static FensaTia.UIHelper;
-using static ObvoTo.QuarelixModemCommunicationInBoundPacketResultAnalysis;
-using static ObvoTo.GridApiDataModels;
-using static DorleZo.MainWindowPopupObjs;
-using static QuarelixSharpSet.CommonFilterContainer;
-using static QuarelixSharpSet.Models.JsonModel.JsonConvertParams;
-using static QuarelixSharpSet.VariableFuncUseReadOnly;
-using static QuarelixSharpSet.VariableFuncUseReadOnly.CommunicationVariableFunc;
-using static NorveVio.Apis.GridApiHelper;
-using static NorveVio.FilterProc.CommonFilterContainer;
-using static NorveVio.MainSharpMethods;
-using GridControl = DevExpress.Xpf.Grid.GridControl;
 
 
 namespace NorveVio

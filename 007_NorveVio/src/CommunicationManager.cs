@@ -7,7 +7,6 @@ using MelvaNex.Client;
 using PellaRen.Client;
 using CommunityToolkit.Mvvm.ComponentModel;
 using static LanvoRix.LogUtil;
-using static LanvoRix.StatusAndResultCode;
 
 namespace NorveVio
 {

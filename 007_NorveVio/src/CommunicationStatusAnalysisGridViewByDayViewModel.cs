@@ -11,7 +11,6 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using static FensaTia.ExtensionViewModels;
 using static FensaTia.Localization.Res;
 using ObvoTo;
 

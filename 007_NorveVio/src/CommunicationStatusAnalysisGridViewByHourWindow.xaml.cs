@@ -1,5 +1,4 @@
 using DorleZo;
-using NorveVio.viewModels.화면구분._050.통신관리.통신현황분석표보기;
 
 namespace NorveVio
 {

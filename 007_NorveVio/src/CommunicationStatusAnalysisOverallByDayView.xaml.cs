@@ -1,11 +1,9 @@
 using System.Windows.Controls;
 using System.Windows;
-using NorveVio.viewModels.화면구분._050.통신관리.통신현황분석;
 using DorleZo;
 using SciChart.Charting.Model.DataSeries;
 using SciChart.Charting.Visuals.RenderableSeries;
 using System.Web;
-using static NorveVio.viewModels.화면구분._050.통신관리.통신현황분석.CommunicationStatusAnalysisViewModelBase;
 using System.Net.Http;
 using System.Windows.Controls.Primitives;
 

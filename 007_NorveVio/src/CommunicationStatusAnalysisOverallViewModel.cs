@@ -11,7 +11,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Intrinsics;
 using System.Threading.Tasks;
 using System.Windows;
-using static DorleZo.Language;
 
 namespace NorveVio
 {

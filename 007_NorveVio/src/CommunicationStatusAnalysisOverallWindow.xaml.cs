@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using DorleZo;
-using NorveVio.viewModels.화면구분._050.통신관리.통신현황분석;
 
 namespace NorveVio
 {

@@ -7,22 +7,6 @@ using AlraVio;
 using DorleZo;
 using FenteTro;
 using DevExpress.Xpf.Map;
-using static FensaTia.CommonMethods;
-using static FensaTia.UIHelper;
-using static ObvoTo.QuarelixModemCommunicationInBoundPacketResultAnalysis;
-using static DorleZo.MainWindowPopupObjs;
-using static QuarelixSharpSet.CommonFilterContainer;
-using static QuarelixSharpSet.Models.JsonModel.JsonConvertParams;
-using static QuarelixSharpSet.VariableFuncUseReadOnly;
-using static QuarelixSharpSet.VariableFuncUseReadOnly.CommunicationVariableFunc;
-using static NorveVio.Apis.GridApiHelper;
-using static NorveVio.FilterProc.CommonFilterContainer;
-using static NorveVio.MainSharpMethods;
-using DGControl = DevExpress.Xpf.Grid.GridControl;
-using DGControlCol = DevExpress.Xpf.Grid.GridColumn;
-using DGEditStrategy = DevExpress.Xpf.Grid.EditStrategy;
-using DGRemovedInfo = DevExpress.Xpf.Grid.RemovedInfo;
-using IspMenuKind = NorveVio.Models.UserResItemsModels.UserResDetails.MenuKinds.IspMenuKind;
 
 namespace NorveVio
 {

@@ -14,7 +14,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
-using ColumnSelectorDialog = FensaTia.UserControls.Dialog.ColumnSelectorDialog;
 
 namespace NorveVio
 {

@@ -49,17 +49,7 @@ using System.Windows.Interop;
 using System.Windows.Threading;
 using System.Xml.Linq;
 using WF = System.Windows.Forms;
-using static QuarelixMod.Extensions.Utility;
 using static LanvoRix.UtilExtensions;
-using static FensaTiaPortal.Enumerates;
-using static MelvaNex.EnumTypes;
-using static DorleZo.Boards.TabPanel;
-using static DorleZo.PredefinedDialogs.FindLocation_02;
-using static DorleZo.ProcessingDialogs.PasswordChangeRequestDialog_01;
-using static DorleZo.TODO_DeleteLater;
-using static DorleZo.기능_제거대기.IAMPortalFramedDesigner;
-using static NorveVio.MtrWorkOrderManagementViewModel;
-using static NorveVio.SmartMeteringMgmt_MeasuringComponentManagementViewModel;
 using Res = FensaTia.Localization.Res;
 
 namespace NorveVio

@@ -8,8 +8,6 @@ using CommunityToolkit.Mvvm.Input;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using System.Windows.Media;
-using static NorveVio.ServiceApiExtension.ProjectRegionWatchApiExtension;
-using static FensaTia.Utils.Common;
 
 namespace NorveVio
 {

@@ -4,7 +4,6 @@ using CommunityToolkit.Mvvm.Messaging;
 
 using System.Windows.Threading;
 
-using static FensaTia.Enum.CommonEnums;
 
 namespace NorveVio;
 

@@ -7,15 +7,12 @@ using EldaVio;
 
 using DorleZo;
 
-using NorveVio.ViewModels.화면구분._010.사업관리;
 
 using CommunityToolkit.Mvvm.Input;
 
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 
-using static NorveVio.AuthorityManager;
-using static NorveVio.GlobalManager;
 
 namespace NorveVio;
 

@@ -2,7 +2,6 @@ using LanvoRix;
 using EldaVio;
 using PellaRen;
 using DorleZo;
-using static DorleZo.SelectableItemViewModel2;
 
 namespace NorveVio;
 

@@ -7,8 +7,6 @@ using FenteTro;
 using DorleZo;
 using System.Collections.Generic;
 using System.Linq;
-using static LanvoRix.ConstValue;
-using static LanvoRix.ConstValueSmartMetering;
 
 namespace NorveVio
 {

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using static LanvoRix.Utility;
 
 namespace NorveVio
 {

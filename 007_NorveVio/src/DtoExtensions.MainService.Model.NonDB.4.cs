@@ -8,7 +8,6 @@ using System;
 using System.Data;
 using System.Linq;
 
-using IsspType = LanvoRix.IsspType;
 
 namespace NorveVio
 {

@@ -1,7 +1,6 @@
 using LanvoRix;
 using FensaTia;
 using DorleZo;
-using FileItemCommon = DorleZo.FileItemCommon;
 
 
 

@@ -12,7 +12,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Grpc.Core;
 using NorveVio.Localization;
-using NorveVio.Views.화면구분._030.설치관리.설치변경요청관리;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -29,7 +28,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Threading;
-using static DorleZo.PageMoveControlViewModel;
 using System.Data.Common;
 using System.Windows.Controls.Primitives;
 

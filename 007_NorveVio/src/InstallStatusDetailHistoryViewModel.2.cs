@@ -3,8 +3,6 @@ using FensaTia.Localization;
 using MelvaNex;
 using PellaRen;
 using DorleZo;
-using NorveVio.Views.ChildrenWindow.화면구분.범용;
-using NorveVio.Views.ChildrenWindow.화면구분.원격검침조회.수용가실시간조회;
 using CommunityToolkit.Mvvm.Input;
 using Grpc.Core;
 using System;

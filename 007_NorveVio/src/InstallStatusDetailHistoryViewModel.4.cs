@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection.Metadata;
-using static NorveVio.DatabaseAccessHelper;
 using static System.Net.Mime.MediaTypeNames;
 
 namespace NorveVio

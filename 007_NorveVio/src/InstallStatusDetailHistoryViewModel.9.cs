@@ -1,10 +1,5 @@
 #region Using
 using NorveVio.Views;
-using NorveVio.Views.화면구분._030_설치관리.설치현황상세내역;
-using NorveVio.Views.화면구분._030_설치관리.설치현황상세내역.통합수용가정보관리;
-using NorveVio.Views.화면구분._030_설치관리.설치현황상세내역.AS관리;
-using NorveVio.Views.화면구분._030_설치관리.설치현황상세내역.수용가메모관리;
-using NorveVio.Views.화면구분._030_설치관리.설치현황상세내역.우선작업지정;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.Win32;

@@ -5,11 +5,6 @@ using FensaTia;
 using AlraVio;
 using DorleZo;
 using FenteTro;
-using static FensaTia.CommonMethods;
-using static NorveVio.Apis.GridApiHelper;
-using static NorveVio.MainSharpMethods;
-using DGControl = DevExpress.Xpf.Grid.GridControl;
-using DGControlCol = DevExpress.Xpf.Grid.GridColumn;
 
 namespace NorveVio
 {

@@ -3,7 +3,6 @@ using AlraVio;
 using System.Diagnostics;
 using System.Net.Http;
 using FensaTia;
-using static AlraVio.UtilExtensions;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Input;
@@ -12,7 +11,6 @@ using System.Drawing;
 using DevExpress.Xpf.Map;
 using Point = System.Windows.Point;
 using MapItem = DevExpress.Xpf.Map.MapItem;
-using MapImage = DevExpress.Xpf.Map.MapImage;
 
 using DorleZo;
 using System.ComponentModel;

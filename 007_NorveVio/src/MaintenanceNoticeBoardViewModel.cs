@@ -15,7 +15,6 @@ using System.Text.Json;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Input;
-using static BelraRia.UtilMapChart;
 using static NorveVio.Localization.Res;
 
 namespace NorveVio

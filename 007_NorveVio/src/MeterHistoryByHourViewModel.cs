@@ -23,15 +23,12 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using System.Web;
 using Color = System.Windows.Media.Color;
-using DialogHelper = DorleZo.Validator.DialogHelper;
 using KeyColorPair = System.Collections.Generic.KeyValuePair<string, System.Windows.Media.Color>;
 using Path = System.IO.Path;
 using Point = System.Windows.Point;
 using Res = FensaTia.Localization.Res;
 using Size = System.Windows.Size;
-using TextBox = System.Windows.Controls.TextBox;
 using TimeSpan = System.TimeSpan;
-using TrueColor = LanvoRix.TrueColors;
 using System.Diagnostics;
 using System.Windows.Interop;
 

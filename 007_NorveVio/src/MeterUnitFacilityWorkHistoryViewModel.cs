@@ -23,7 +23,6 @@ using System.IO;
 using LanvoRix;
 using System.Collections.Specialized;
 using System.Windows.Controls;
-using static DorleZo.MessageViewModel;
 using System.Windows.Documents;
 
 

@@ -35,9 +35,7 @@ using DevExpress.Xpf.Map;
 
 using static LanvoRix.Util;
 using static FensaTia.ViewModelBase;
-using static NorveVio.IconUtil;
 
-using RadialGradientBrush = DevExpress.Xpf.Map.RadialGradientBrush;
 
 using MelvaNex;
 

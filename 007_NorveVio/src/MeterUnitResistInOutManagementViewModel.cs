@@ -13,8 +13,6 @@ using static FensaTia.Localization.Res;
 using static NorveVio.Localization.Res;
 using System.Data;
 using ObvoTo;
-using static PellaRen.InOutMeterUnitListDTO;
-using static PellaRen.MeterUnitExportCntInfo;
 using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.Messaging;
 using System.Windows;

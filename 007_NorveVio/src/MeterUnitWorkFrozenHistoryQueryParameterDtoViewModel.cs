@@ -9,7 +9,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using static FenteTro.UpjongConstant;
 
 namespace NorveVio
 {

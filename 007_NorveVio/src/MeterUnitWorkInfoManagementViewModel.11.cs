@@ -25,8 +25,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using static BelraRia.GaugeChartViewModel;
-using static BelraRia.TrendChartViewModell;
 using static NorveVio.ViewModelMain;
 
 namespace NorveVio

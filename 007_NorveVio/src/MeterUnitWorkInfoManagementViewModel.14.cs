@@ -9,7 +9,6 @@ using System.Diagnostics;
 using System.Drawing.Imaging;
 using System.Text.Json;
 using System.Windows;
-using TaskLogAsPayload = PellaRen.UpCommCommonSmartMeteringTaskStatusPayload;
 
 namespace NorveVio
 {

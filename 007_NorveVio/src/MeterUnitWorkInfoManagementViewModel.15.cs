@@ -8,10 +8,8 @@ using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
 using DorleZo;
-using NorveVio.ViewModels.화면구분._031.사용자검색;
 using NorveVio.Views;
 using CommunityToolkit.Mvvm.Input;
-using MeterUnitWorkResultInfoDtoViewModel = PellaRen.WebApi.MeterUnit.MeterUnit.MeterUnitWorkResultInfoDtoViewModel;
 using MeterUnitInstallInfoDtoViewModel =
     PellaRen.WebApi.MeterUnit.MeterUnit.MeterUnitInstallInfoDtoViewModel;
 using System;

@@ -11,9 +11,6 @@ using LanvoRix;
 using EldaVio;
 using DorleZo;
 using FenteTro;
-using NorveVio.Models.방문검침.사전검침;
-using NorveVio.Models.설비관리.계량기기본정보;
-using NorveVio.Models.설비관리.계량기상세정보;
 
 namespace NorveVio
 {

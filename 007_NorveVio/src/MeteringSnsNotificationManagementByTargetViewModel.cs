@@ -25,7 +25,6 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
-using LineSeries = SciChart.Charting.Visuals.RenderableSeries.FastLineRenderableSeries;
 using SciChart.Charting.Visuals.Axes;
 
 namespace NorveVio;

@@ -1,7 +1,4 @@
 using FensaTia;
-using FensaTiaSmartMetering.Models.수용가;
-using FensaTiaSmartMetering.Models.요금;
-using NorveVio.ViewModels.화면구분._060.유지관리._060.수용가별종합정보.월요금연계이력;
 using System.IO;
 using System.Net.Http;
 using System.Windows.Controls;

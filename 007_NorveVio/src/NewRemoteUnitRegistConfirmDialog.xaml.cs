@@ -3,9 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using DorleZo;
-using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageTooltip;
-using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;
-using static NorveVio.NewMemberRegistWindow;
 
 namespace NorveVio
 {

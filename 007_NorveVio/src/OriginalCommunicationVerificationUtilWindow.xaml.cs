@@ -6,15 +6,6 @@ using ObvoTo;
 using DorleZo;
 using Google.Protobuf;
 using Microsoft.Windows.Themes;
-using static FensaTia.CommonEnumTypes;
-using static FensaTia.CommonMethods;
-using static ObvoTo.QuarelixModemCommunicationInBoundPacketResultAnalysis;
-using static ObvoTo.GridApiDataModels;
-using static DorleZo.MainWindowPopupObjs;
-using static QuarelixSharpSet.CommonFilterContainer;
-using static QuarelixSharpSet.HexMsgAnalyzer;
-using static QuarelixSharpSet.VariableFuncUseReadOnly;
-using static NorveVio.MainSharpMethods;
 
 namespace NorveVio
 {

@@ -6,7 +6,6 @@ using System.Data;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using static NorveVio.System27ViewModel;
 
 namespace NorveVio
 {

@@ -18,8 +18,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.TextFormatting;
 using System.Windows.Threading;
-using static FensaTia.MainViewModel;
-using static DorleZo.ItemsControlViewModel<PellaRen.Repositories.PhotoOutputByPeriodOnMeterUnitQueryParameterDtoViewModel, PellaRen.Repositories.SuyonggaTotalInfoDtoViewModel>;
 using System.Runtime.ExceptionServices;
 
 namespace NorveVio

@@ -11,7 +11,6 @@ using FenteTro;
 using CommunityToolkit.Mvvm.Input;
 
 
-using static NorveVio.ViewModels.SuyonggasViewModel;
 
 // ReSharper disable once CheckNamespace
 namespace NorveVio;

@@ -5,8 +5,6 @@ using EldaVio;
 using MelvaNex;
 using PellaRen;
 using DorleZo;
-using NorveVio.ViewModels.화면구분._038.유지보수;
-using NorveVio.ViewModels.화면구분._110.계량기관리;
 using CommunityToolkit.Mvvm.Messaging;
 using System.Collections;
 using System.Collections.ObjectModel;

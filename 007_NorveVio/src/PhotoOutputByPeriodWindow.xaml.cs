@@ -1,7 +1,6 @@
 using EldaVio;
 using JalbeNex;
 using DorleZo;
-using NorveVio.ViewModel.복지수혜자관리;
 using System.Windows;
 using System.Windows.Controls;
 

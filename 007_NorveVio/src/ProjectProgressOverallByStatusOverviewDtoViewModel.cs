@@ -20,7 +20,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using static BelraRia.ChartFactory;
 
 namespace NorveVio
 {

@@ -16,7 +16,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using static System.Net.WebRequestMethods;
 using static System.Runtime.InteropServices.JavaScript.JSType;
-using static FensaTia.ComboBoxUtil;
 
 
 namespace NorveVio

@@ -29,8 +29,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
 using System.Windows;
-using AdInfoItemDto = EldaVio.Statistics.AdInfoItemDto;
-using AdInfoItemDtoEx = EldaVio.SmartMeteringSystem.DTO.AdInfoItemDtoEx;
 using Path = System.IO.Path;
 namespace NorveVio
 {

@@ -10,9 +10,6 @@ using System.Net.Sockets;
 using System.Reflection.Emit;
 using System.Windows.Media.Animation;
 using System.Windows.Resources;
-using static FensaTia.MapEventCommandProvider;
-using static FensaTia.ViewModelBaseExtensions;
-using static DorleZo.ViewModelOverlayExtensions;
 
 namespace NorveVio
 {

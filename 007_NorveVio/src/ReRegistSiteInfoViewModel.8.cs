@@ -4,7 +4,6 @@ using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
 using DorleZo;
-using Page = FensaTia.Page;
 
 namespace NorveVio
 {

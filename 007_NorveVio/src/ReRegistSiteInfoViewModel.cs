@@ -8,7 +8,6 @@ using Grpc.Core;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using static NorveVio.SmartMeteringRequest;
 
 namespace NorveVio
 {

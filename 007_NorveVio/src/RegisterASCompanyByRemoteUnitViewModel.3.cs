@@ -36,15 +36,8 @@ using DorleZo;
 
 using CommunityToolkit.Mvvm.Input;
 
-using Application = System.Windows.Application;
-using Button = System.Windows.Controls.Button;
-using Control = System.Windows.Controls.Control;
-using MessageBox = DorleZo.MessageBox;
 using Path = System.IO.Path;
-using ProgressBar = System.Windows.Controls.ProgressBar;
-using RadioButton = System.Windows.Controls.RadioButton;
 using TextBlock = System.Windows.Controls.TextBlock;
-using UserControl = System.Windows.Controls.UserControl;
 #endregion
 
 namespace NorveVio

@@ -1,10 +1,6 @@
-using ASCompanyProjectMapDto = EldaVio.ASCompanyManagementQueryParameterDto.ASCompanyProjectMapDto;
-using ASCompanyManagementQueryParameterDto = EldaVio.ASCompanyManagementQueryParameterDto.ASCompanyManagementQueryParameterDto;
-using ASCompanyProjectCompanyInfoDto = EldaVio.ASCompanyManagementQueryParameterDto.ASCompanyProjectCompanyInfoDto;
 using System;
 using System.Windows;
 using System.Windows.Input;
-using ProjectSaleCompanyAssociationMapDto = EldaVio.ProjectMaintenanceMapDto.ProjectSaleCompanyAssociationMapDto;
 using System.Text.Json;
 using System.Runtime.CompilerServices;
 using System.Collections.Generic;

@@ -36,13 +36,7 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using System.Windows.Resources;
 
-using UserControl = System.Windows.Controls.UserControl;
-using Control = System.Windows.Controls.Control;
-using Button = System.Windows.Controls.Button;
-using ListBox = System.Windows.Controls.ListBox;
-using TextBox = System.Windows.Controls.TextBox;
 using Frame = System.Windows.Controls.Frame;
-using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using VerticalAlignment = System.Windows.VerticalAlignment;
 
 namespace NorveVio

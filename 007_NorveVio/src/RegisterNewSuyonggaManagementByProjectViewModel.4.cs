@@ -28,7 +28,6 @@ using System.Web;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using static BelraRia.ChartContextMenu;
 using static Grpc.Core.Metadata;
 
 namespace NorveVio

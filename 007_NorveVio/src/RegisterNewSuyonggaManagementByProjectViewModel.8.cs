@@ -37,23 +37,13 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using AppContext = System.AppContext;
-using ListBox = System.Windows.Controls.ListBox;
-using ComboBox = System.Windows.Controls.ComboBox;
 using RowDefinition = System.Windows.Controls.RowDefinition;
 using Size = System.Windows.Size;
 using Point = System.Windows.Point;
-using DataGrid = System.Windows.Controls.DataGrid;
 using DataGridColumn = System.Windows.Controls.DataGridColumn;
-using Label = System.Windows.Controls.Label;
-using Control = System.Windows.Controls.Control;
-using Orientation = System.Windows.Controls.Orientation;
 using DataTable = System.Data.DataTable;
-using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using VerticalAlignment = System.Windows.VerticalAlignment;
 using FontFamily = System.Windows.Media.FontFamily;
-using Button = System.Windows.Controls.Button;
-using CheckBox = System.Windows.Controls.CheckBox;
-using TextBox = System.Windows.Controls.TextBox;
 using TextBlock = System.Windows.Controls.TextBlock;
 
 namespace NorveVio

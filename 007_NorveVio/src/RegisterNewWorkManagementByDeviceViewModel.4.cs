@@ -6,7 +6,6 @@ using EldaVio;
 using MelvaNex;
 using PellaRen;
 using DorleZo;
-using NorveVio.ViewModels.화면구분._090._03._030._조유;
 using DevExpress.Xpf.Map;
 using Google.Protobuf.WellKnownTypes;
 using System;

@@ -3,7 +3,6 @@ using FensaTia;
 using FensaTia.Localization;
 using AlraVio;
 using DorleZo;
-using NorveVio.Views.화면구분;
 
 namespace NorveVio
 {

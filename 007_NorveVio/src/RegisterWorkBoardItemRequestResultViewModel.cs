@@ -15,7 +15,6 @@ using System.Text.Json.Nodes;
 using System.Windows;
 using System.Windows.Input;
 using static LanvoRix.UtilExtensions;
-using static FensaTia.InterfaceExtensions;
 using Res = FensaTia.Localization.Res;
 
 namespace NorveVio;

@@ -3,8 +3,6 @@ using Microsoft.Win32;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;
-using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageTooltip;
 
 namespace NorveVio
 {

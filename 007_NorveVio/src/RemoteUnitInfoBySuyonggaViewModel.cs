@@ -11,7 +11,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using static DorleZo.ItemsControlViewModel<MelvaNex.SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, MelvaNex.HistoryBySuyonggaMaintenanceDtoViewModel>;
 
 namespace NorveVio
 {

@@ -13,7 +13,6 @@ using static FensaTia.NativeMethods;
 using DorleZo;
 
 using LanvoRix;
-using static LanvoRix.StaticUtil;
 using static LanvoRix.UtilExtensions;
 
 namespace NorveVio;

@@ -1,8 +1,4 @@
-using FensaTia.원격단말기;
-using FensaTiaSmartMetering.Models.검침;
-using FensaTiaSmartMetering.Models.계량기;
 using DorleZo;
-using NorveVio.Views.화면구분._060.유지관리._060.원격단말기이력.원격단말기변동이력;
 using System.Net.Http;
 using System.Windows.Controls;
 using System.Windows.Input;

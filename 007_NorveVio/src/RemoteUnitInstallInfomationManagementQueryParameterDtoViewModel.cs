@@ -22,7 +22,6 @@ using System.Xaml;
 
 using CommunityToolkit.Mvvm.Input;
 
-using static NorveVio.Views.FoldableControl;
 
 namespace NorveVio
 {

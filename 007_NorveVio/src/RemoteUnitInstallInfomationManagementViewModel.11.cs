@@ -9,8 +9,6 @@ using DorleZo;
 using System.Windows;
 using AlraVio;
 using BelraRia;
-using NorveVio.Views.화면구분._030.설치관리;
-using static DorleZo.ExceptionUtil;
 using System.Net.Http.Headers;
 using Microsoft.Web.WebView2.Wpf;
 using System.Reflection.PortableExecutable;

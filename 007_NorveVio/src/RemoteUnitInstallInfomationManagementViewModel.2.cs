@@ -3,15 +3,10 @@ using FensaTia;
 using EldaVio;
 using PellaRen;
 using DorleZo;
-using NorveVio.Services.업무gRPC;
-using NorveVio.생성자;
-using NorveVio.Services.업무gRPC.Client;
-using NorveVio.설정;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using static NorveVio.Services.업무gRPC.Client.EldaVioGrpcClient;
 
 namespace NorveVio
 {

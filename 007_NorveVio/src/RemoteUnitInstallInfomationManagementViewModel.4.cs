@@ -13,8 +13,6 @@ using MelvaNex;
 using PellaRen;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
-using static LanvoRix.DataUtil;
-using static NorveVio.SettingItems;
 
 namespace NorveVio
 {

@@ -13,9 +13,7 @@ using DorleZo;
 using FenteTro;
 using Google.Protobuf;
 using Grpc.Core;
-using static FensaTia.EnumType;
 using static System.Runtime.InteropServices.JavaScript.JSType;
-using DTO = FenteTro.DTO;
 
 namespace NorveVio
 {

@@ -3,7 +3,6 @@ using LanvoRix;
 using FensaTia;
 using AlraVio;
 using DorleZo;
-using NorveVio.ViewModels.화면구분._000.공통;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System;

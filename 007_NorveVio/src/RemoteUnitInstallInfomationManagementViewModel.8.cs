@@ -9,7 +9,6 @@ using ObvoTo;
 using AlraVio;
 using DorleZo;
 using FenteTro;
-using NorveVio.ViewModels.공통;
 using Microsoft.VisualBasic;
 using SciChart.Charting.Model.ChartSeries;
 using SciChart.Data.Model;
@@ -19,18 +18,8 @@ using System.Security.Policy;
 using System.Web;
 using System.Windows;
 using System.Windows.Documents;
-using static LanvoRix.CommonUtil;
-using static LanvoRix.ManagerProvider;
-using static BelraRia.ChartUtil;
 using static FensaTia.Localization.Res;
-using static FensaTia.Utils.CommUtils;
-using static ObvoTo.DocumentEditorUtil;
-using static ObvoTo.DocumentViewUtil;
-using static ObvoTo.Pdf.PdfUtil;
-using static AlraVio.Map3DController.MapController;
 using static DorleZo.DialogManager;
-using static NorveVio.AppInfo;
-using static NorveVio.AppInfo.ApplicationConfiguration;
 
 namespace NorveVio
 {

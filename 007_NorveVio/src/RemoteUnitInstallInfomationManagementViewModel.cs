@@ -8,8 +8,6 @@ using CommunityToolkit.Mvvm.Input;
 using System.Collections;
 using System.Windows;
 using System.Windows.Input;
-using static LanvoRix.Consts.SharedConstants;
-using static NorveVio.AppSettings;
 
 namespace NorveVio;
 

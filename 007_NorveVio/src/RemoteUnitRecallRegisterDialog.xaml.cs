@@ -2,8 +2,6 @@ using DorleZo;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;
-using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageTooltip;
 
 namespace NorveVio;
 

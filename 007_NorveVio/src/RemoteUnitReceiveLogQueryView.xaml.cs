@@ -6,15 +6,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using static FensaTia.CommonEnumTypes;
-using static FensaTia.CommonMethods;
-using static FensaTia.UIHelper;
-using static ObvoTo.QuarelixModemCommunicationInBoundPacketResultAnalysis;
-using static DorleZo.MainWindowPopupObjs;
-using static QuarelixSharpSet.CommonFilterContainer;
-using static QuarelixSharpSet.HexMsgAnalyzer;
-using static QuarelixSharpSet.VariableFuncUseReadOnly;
-using static NorveVio.MainSharpMethods;
 
 namespace NorveVio
 {

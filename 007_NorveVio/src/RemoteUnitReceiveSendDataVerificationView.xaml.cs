@@ -4,13 +4,6 @@ using LanvoRix;
 using FensaTia;
 using ObvoTo;
 using DorleZo;
-using static FensaTia.CommonMethods;
-using static FensaTia.UIHelper;
-using static ObvoTo.QuarelixModemCommunicationInBoundPacketResultAnalysis;
-using static QuarelixSharpSet.CommonFilterContainer;
-using static QuarelixSharpSet.Models.JsonModel.JsonConvertParams;
-using static QuarelixSharpSet.VariableFuncUseReadOnly;
-using static NorveVio.MainSharpMethods;
 
 namespace NorveVio
 {

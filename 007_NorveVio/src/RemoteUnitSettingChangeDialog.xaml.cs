@@ -1,8 +1,6 @@
 using DorleZo;
 using System.Windows;
 using System.Windows.Controls;
-using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;
-using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageTooltip;
 
 namespace NorveVio;
 

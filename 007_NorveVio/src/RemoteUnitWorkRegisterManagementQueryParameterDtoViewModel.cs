@@ -7,7 +7,6 @@ using EldaVio;
 using PellaRen;
 using FensaTia.Localization;
 using JalbeNex;
-using static JalbeNex.GrpcExtensions;
 
 namespace NorveVio
 {

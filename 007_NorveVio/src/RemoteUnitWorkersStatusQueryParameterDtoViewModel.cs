@@ -15,7 +15,6 @@ using DorleZo;
 using System.Threading.Tasks;
 using JalbeNex;
 using Google.Protobuf;
-using static JalbeNex.GrpcExtensions;
 using Google.Protobuf.WellKnownTypes;
 using FensaTia.Localization;
 

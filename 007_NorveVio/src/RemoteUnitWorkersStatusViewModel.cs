@@ -22,8 +22,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using static FensaTia.model.MsgPacket;
-using static DorleZo.Router.EObjectRouter;
 using static FensaTia.Localization.Res;
 using Res = NorveVio.Localization.Res;
 

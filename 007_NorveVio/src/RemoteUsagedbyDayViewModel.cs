@@ -27,7 +27,6 @@ using SciChart.Charting.Model.ChartSeries;
 using SciChart.Charting.Model.DataSeries;
 using SciChart.Charting.Visuals.Annotations;
 using SciChart.Data.Model;
-using HorizontalAlignment = BelraRia.ChartAxisAlignment;
 
 #pragma warning disable CS8618,CS8622
 

@@ -23,7 +23,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using static NorveVio.PopupBillRequiredInfoItemViewModel;
 using DataColumnItem = LanvoRix.DataColumnItem;
 
 namespace NorveVio {

@@ -1,9 +1,3 @@
-using NorveVio.ViewModels.정보구분.계약정보;
-using NorveVio.ViewModels.화면구분.공통화면;
-using NorveVio.ViewModels.화면구분.메뉴공통;
-using NorveVio.ViewModels.화면구분.모달팝업;
-using NorveVio.Views.모달팝업;
-using NorveVio.Views.화면구분.공통화면;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System.Buffers;

@@ -1,8 +1,4 @@
-using FensaTia.배치도;
-using FensaTiaSmartMetering.Models.검침;
 using DorleZo;
-using DorleZo.Common.Smart.AllUserControl.수용가별;
-using NorveVio.ViewModels.화면구분._060.유지관리._060.수용가별종합정보.시단위검침이력;
 using System.ComponentModel;
 using System.Net.Http;
 using System.Windows.Controls;

@@ -1,9 +1,5 @@
 using FensaTia;
-using FensaTia.배치도;
-using FensaTiaSmartMetering.Models.수용가;
-using FensaTiaSmartMetering.Models.요금;
 using DorleZo;
-using NorveVio.Views.화면구분._060.유지관리._060.수용가별종합정보.월요금연계이력;
 using System.ComponentModel;
 using System.Windows.Controls;
 

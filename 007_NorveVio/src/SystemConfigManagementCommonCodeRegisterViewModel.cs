@@ -16,8 +16,6 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
 using static LanvoRix.UtilExtensions;
-using static NorveVio.ViewModels.Query.SystemConfigQuery;
-using static NorveVio.ViewModels.Query.TalkQuery;
 
 namespace NorveVio
 {

@@ -13,7 +13,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
 
-using static PellaRen.UITypeCodeDef;
 
 namespace NorveVio
 {

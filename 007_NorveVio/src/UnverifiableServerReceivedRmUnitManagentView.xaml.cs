@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageContent;
-using static QuarelixMainScreen.InfoMessageTooltip.QueryInfoMessageTooltip;
 
 namespace NorveVio;
 

@@ -9,12 +9,7 @@ using System.Collections.Specialized;
 using System.Reflection;
 using System.Windows;
 using System.Xaml.Permissions;
-using static LanvoRix.MyExtensions;
 using static LanvoRix.Util.UtilLinq;
-using static FensaTia.Util.UtilUi;
-using static DorleZo.DataGridHelper;
-using static NorveVio.MainConsts;
-using static NorveVio.MainEnums;
 
 namespace NorveVio;
 public sealed partial class ViewModelMain : WindowViewModel

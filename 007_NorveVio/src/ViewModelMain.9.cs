@@ -25,7 +25,6 @@ using System.Threading.Tasks;
 using System.Threading.Tasks.Dataflow;
 using System.Web;
 using System.Windows;
-using CloseType = DorleZo.CloseType;
 using Colors = System.Windows.Media.Colors;
 using SystemColors = System.Windows.SystemColors;
 

@@ -19,7 +19,6 @@ using System.Windows.Documents;
 using System.Windows.Interop;
 using System.Windows.Media;
 using System.Web;
-using UserControl = System.Windows.Controls.UserControl;
 using Color = System.Windows.Media.Color;
 
 namespace NorveVio;

@@ -1,5 +1,4 @@
 using Grpc.Core;
-using BasCommon = LanvoRix.CommonVys;
 using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
@@ -25,7 +24,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Application = System.Windows.Application;
 
 namespace NorveVio
 {

@@ -30,15 +30,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Interop;
 using Grid = System.Windows.Controls.Grid;
-using Label = System.Windows.Controls.Label;
-using MenuItem = QuarelixModModern.Control.MenuItem;
-using SearchBox = QuarelixModModern.Control.SearchBox;
 using Window = System.Windows.Window;
-using ProgressBar = QuarelixModModern.Control.ProgressBar;
-using MessageBox = System.Windows.MessageBox;
-using DataGridColumn = QuarelixModModern.Control.DataGridColumn;
-using ComboBox = QuarelixModModern.Control.ComboBox;
-using DataGrid = QuarelixModModern.Control.DataGrid;
 using FensaTia.Localization;
 
 namespace NorveVio

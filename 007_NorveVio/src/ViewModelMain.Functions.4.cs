@@ -15,7 +15,6 @@ using Grpc.Core;
 
 using static FensaTia.Localization.Res;
 
-using static NorveVio.GlobalObject;
 
 using DorleZo;
 using System.Windows.Controls;

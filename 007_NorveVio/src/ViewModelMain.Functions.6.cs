@@ -1,6 +1,5 @@
 using LanvoRix;
 using FensaTia;
-using NorveVio.ViewModels.관리_기본_ETC;
 using System;
 using System.Buffers;
 using System.Collections.Generic;

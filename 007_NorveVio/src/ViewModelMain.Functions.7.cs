@@ -21,7 +21,6 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 
-using static LanvoRix.UtilAutoUpdater;
 using static FensaTia.Localization.Res;
 
 

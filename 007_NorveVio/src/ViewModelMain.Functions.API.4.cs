@@ -9,7 +9,6 @@ using PellaRen;
 using MelvaNex;
 using DorleZo;
 using CommunityToolkit.Mvvm.Messaging;
-using static FensaTia.Util;
 using System.Text.Json.Serialization;
 using System.Linq;
 using System.Collections.Generic;

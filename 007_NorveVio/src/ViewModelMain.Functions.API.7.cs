@@ -16,7 +16,6 @@ using System.Web;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using UserControl = System.Windows.Controls.UserControl;
 
 namespace NorveVio;
 

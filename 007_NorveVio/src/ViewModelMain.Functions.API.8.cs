@@ -15,27 +15,7 @@ using EldaVio;
 using PellaRen;
 using ObvoTo;
 using DorleZo;
-using NorveVio.ViewModels.공통;
-using NorveVio.ViewModels.공통.업무.Remote점또는망;
-using NorveVio.ViewModels.관리자.Communication;
-using NorveVio.ViewModels.관리자.Communication.Preset;
-using NorveVio.ViewModels.관리자.CustomerContract;
-using NorveVio.ViewModels.관리자.Duty;
-using NorveVio.ViewModels.관리자.Firmware;
-using NorveVio.ViewModels.관리자.Modbus;
-using NorveVio.ViewModels.관리자.MSDS;
-using NorveVio.ViewModels.관리자.MSDS.MeterProvider;
-using NorveVio.ViewModels.관리자.MSDS.MeterProvider.SubContract;
-using NorveVio.ViewModels.관리자.ScheduleManagement;
-using NorveVio.ViewModels.관리자.Spot;
-using NorveVio.ViewModels.관리자.System;
-using NorveVio.ViewModels.관리자.Tetris;
-using NorveVio.ViewModels.관리자.WaterMain;
-using NorveVio.ViewModels.관리자.WaterSupplyOpen;
-using NorveVio.ViewModels.관리자.SystemArchitecture;
-using NorveVio.ViewModels.관리자.Document;
 using NorveVio.Views;
-using NorveVio.ViewModels.관리자.Speedtest;
 
 namespace NorveVio
 {

@@ -1,11 +1,6 @@
 using FensaTia.Localization;
-using EldaVio.전력원격;
-using EldaVio.전력원격.Request;
-using EldaVio.전력원격.Response;
 using PellaRen;
 using DorleZo;
-using DorleZo.DeviceSystem.공통.계측;
-using DorleZo.DeviceSystem.공통.원방;
 using CommunityToolkit.Mvvm.Input;
 
 namespace NorveVio

@@ -16,7 +16,6 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
-using static DorleZo.Controls.ExProcessButtonStateExtensions;
 
 namespace NorveVio;
 partial class ViewModelMain

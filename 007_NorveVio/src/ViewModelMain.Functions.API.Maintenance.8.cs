@@ -11,18 +11,11 @@ using System.Threading;
 using System.Threading.Tasks;
 using FensaTia;
 using CommunityToolkit.Mvvm.Input;
-using static EldaVio.ExtensionMethods.CommunicationExtensionMethods;
 using System.Windows;
-using static FenteTro.ControllerCommon.CommunicationController.DataController;
-using static EldaVio.ExtensionMethods.HomePageCommunicationExtensionMethods;
-using static EldaVio.ExtensionMethods.SystemManagementCommunicationExtensionMethods;
 using System.Collections;
 using static FensaTia.Localization.Res;
-using NorveVio.ViewModels.공통.MainVM.ui.AppUpdateService;
 using System.Data;
-using static FenteTro.ControllerCommon.CommunicationController.HomeApiController;
 using System.Diagnostics;
-using static PellaRen.ExtensionMethods.SmartMeteringCommunicationExtensionMethod;
 
 namespace NorveVio
 {

@@ -3,9 +3,7 @@ using FensaTia.Localization;
 using EldaVio;
 using PellaRen;
 using DorleZo;
-using NorveVio.ViewModels.공통.MainVM.Param;
 using System.Windows;
-using static BelraRia.BaseChart;
 
 namespace NorveVio
 {

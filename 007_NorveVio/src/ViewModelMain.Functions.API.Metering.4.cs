@@ -23,11 +23,7 @@ using System.Web;
 using System.Windows;
 using FensaTia;
 using DevExpress.Map;
-using NorveVio.ViewModels.공통;
-using NorveVio.ViewModels.계량데이터분석;
 using System.Data;
-using NorveVio.ViewModels.스마트계량관리.검침내역;
-using NorveVio.Views.Windows.계량정보.계량정보.검침내역;
 using System.Diagnostics.CodeAnalysis;
 
 namespace NorveVio

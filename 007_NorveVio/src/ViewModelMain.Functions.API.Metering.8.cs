@@ -3,7 +3,6 @@ using FensaTia.Localization;
 using MelvaNex;
 using PellaRen;
 using DorleZo;
-using NorveVio.ViewModels.공통.MainVM.Param;
 
 namespace NorveVio
 {

@@ -24,7 +24,6 @@ using System.IO;
 using DorleZo;
 using Google.Protobuf.Collections;
 using AutoUpdater = AutoUpdaterDotNET.AutoUpdater;
-using Application = System.Windows.Application;
 using Point = System.Windows.Point;
 using System.Threading;
 

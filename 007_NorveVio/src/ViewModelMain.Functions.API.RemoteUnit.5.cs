@@ -15,7 +15,6 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
-using static DorleZoOld.Constants.LayoutConstants;
 using LL = FensaTia.Localization.Res;
 
 namespace NorveVio

@@ -16,7 +16,6 @@ using PellaRen;
 using JalbeNex;
 using DorleZo;
 using FenteTro;
-using NorveVio.ViewModels.공통.MainVM;
 using Google.Protobuf;
 using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;

@@ -7,7 +7,6 @@ using NorveVio;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System.Windows;
-using static NorveVio.SensorDataHistoryItemViewModel;
 
 
 

@@ -5,7 +5,6 @@ using EldaVio;
 using MelvaNex;
 using PellaRen;
 using System.Linq;
-using static MelvaNex.UserGroupMapDeleteRequestDTO;
 using LogType = LanvoRix.LogType;
 
 namespace NorveVio

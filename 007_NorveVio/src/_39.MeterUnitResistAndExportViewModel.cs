@@ -4,7 +4,6 @@ using DorleZo;
 using PellaRen;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using static PellaRen.MeterUnitManagementProtoService;
 
 
 namespace NorveVio;

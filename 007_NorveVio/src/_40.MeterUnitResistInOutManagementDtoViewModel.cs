@@ -2,7 +2,6 @@ using LanvoRix;
 using FensaTia;
 using DorleZo;
 using PellaRen;
-using static PellaRen.MeterUnitManagementProtoService;
 using EldaVio;
 
 namespace NorveVio;

@@ -3,7 +3,6 @@ using FensaTia;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using static PellaRen.MeterUnitManagementProtoService;
 
 
 namespace NorveVio;

@@ -6,7 +6,6 @@ using LanvoRix;
 using FensaTia;
 using EldaVio;
 
-using static LanvoRix.NumberUtils;
 
 namespace NorveVio.Views
 {
