@@ -1723,244 +1723,108 @@ public partial class QueryFilterBaseDtoViewModel : FensaTia.ServiceBaseViewModel
     /// </summary>
     private int _selectedMeterUnitWorkerListCount;
 
-    /// <summary>
-    /// 계량기 작업자 목록 업데이트 여부
-    /// </summary>
-    private bool _isDirtyUpdateBySelectedMeterWorker;
+    // _isDirtyUpdateBySelectedMeterWorker: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 원격 표시기 작업자 변경 여부
-    /// </summary>
-    private bool _isDirtyBySelectedMeterUnitWorker;
+    // _isDirtyBySelectedMeterUnitWorker: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// 원격 표시기 작업자 표시명
-    private string _isDirtyBySelectedMeterUnitWorkerDisplayName;
+    // _isDirtyBySelectedMeterUnitWorkerDisplayName: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
 
     #region AMI AC AM 계량DataInfo 필터
-    /// <summary>
-    /// 계량불가 필터 문자열 목록 객체
-    /// </summary>
-    private IEnumerable<string> _calculationUnavailableList;
+    // _calculationUnavailableList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 계량불가 필터 문자열 목록 항목
-    /// </summary>
-    private string _calculationUnavailable;
+    // _calculationUnavailable: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 증감 필터 문자열 목록 객체
-    /// </summary>
-    private IEnumerable<string> _increaseDecreaseList;
+    // _increaseDecreaseList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 증감 필터 문자열 목록 항목
-    /// </summary>
-    private string _increaseDecrease;
+    // _increaseDecrease: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 증감률 필터 문자열 목록 객체
-    /// </summary>
-    private IEnumerable<string> _increaseDecreaseRatioList;
+    // _increaseDecreaseRatioList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 증감률 필터 문자열 목록 항목
-    /// </summary>
-    private string _increaseDecreaseRatio;
+    // _increaseDecreaseRatio: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 사용량 이상 유형 필터 목록
-    /// </summary>
-    private IEnumerable<string> _abnormalUseList;
+    // _abnormalUseList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 사용량 이상 유형 필터 항목
-    /// </summary>    
-    private string _abnormalUse;
+    // _abnormalUse: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 검색 비고 필터 텍스트 ( 사용량 상세 이상 유형 / 자정 사용량 / 저전압 알림 전송 일시 검색에 활용)
-    /// </summary>
-    private string _abnormalUseRemark;
+    // _abnormalUseRemark: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 의심 누수 사용 여부
-    /// </summary>
-    private bool _isSuspiciousLeak;
+    // _isSuspiciousLeak: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 의심 역류 사용 여부
-    /// </summary>
-    private bool _isSuspiciousReflux;
+    // _isSuspiciousReflux: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 의심 무사용 여부
-    /// </summary>
-    private bool _isSuspiciousNotUse;
+    // _isSuspiciousNotUse: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
 
     #region 업무 처리 정보
-    /// <summary>
-    /// 진행 상태
-    /// </summary>
-    private SelectableItemViewModel<LanvoRix.ReqTaskStatus> _selectedRequestResult;
+    // _selectedRequestResult: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 진행 상태 선택 목록에 대한 표시명
-    /// </summary>
-    private string _selectedRequestResultListDisplayName;
+    // _selectedRequestResultListDisplayName: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 업무 요청 유형
-    /// </summary>
-    private SelectableItemViewModel<LanvoRix.TaskType> _selectedRequestType;
+    // _selectedRequestType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 업무 요청 유형 선택 목록에 대한 표시명
-    /// </summary>
-    private string _selectedRequestTypeListDisplayName;
+    // _selectedRequestTypeListDisplayName: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 기간 필터
-    /// </summary>
-    private SelectableItemViewModel<LanvoRix.ReqDateType> _selectedRequestDateType;
+    // _selectedRequestDateType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 요청기간 필터에 대한 표시명
-    /// </summary>
-    private string _selectedRequestDateTypeListDisplayName;
+    // _selectedRequestDateTypeListDisplayName: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 요청자
-    /// </summary>
-    private string _requester;
+    // _requester: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 요청기관(업체)
-    /// </summary>
-    private string _requesterOrganization;
+    // _requesterOrganization: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 요청사유
-    /// </summary>
-    private string _requestReason;
+    // _requestReason: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 반려사유
-    /// </summary>
-    private string _rejectReason;
+    // _rejectReason: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 요청유형
-    /// </summary>
-    private string _requestType;
+    // _requestType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 진행상태
-    /// </summary>
-    private IEnumerable<string> _requestProgressStatusList;
+    // _requestProgressStatusList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 진행상태
-    /// </summary>
-    private string _requestProgressStatus;
+    // _requestProgressStatus: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
 
     #region 마스터 정보
 
-    /// <summary>
-    /// 프로그램 AdminCompanyInfo 제어 코드
-    /// </summary>
-    private LanvoRix.AuthorityType _authorityType;
+    // _authorityType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 프로그램 AdminCompanyInfo 제어코드의 작동 타입
-    /// </summary>
-    private LanvoRix.AuthorityTarget _authorityTarget;
+    // _authorityTarget: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
 
     #region 통합 원격 계량기 수신율
-    /// <summary>
-    /// 통합 원격 계량기 수신율
-    /// </summary>
-    private double _receiveRate;
+    // _receiveRate: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 원격 계량기 수신율
-    /// </summary>
-    private double _meterRate;
+    // _meterRate: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 통신 계량기 수신율
-    /// </summary>
-    private double _commRate;
+    // _commRate: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
 
     #region 스마트 원격검침 확장 기능
-    /// <summary>
-    /// 감지기능 설정 유형 필터
-    /// </summary>
-    private string _deviceStatusAlarm;
+    // _deviceStatusAlarm: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 감지기능 설정 유형 변경 여부
-    /// </summary>
-    private bool _isDirtyByDeviceStatusAlarm;
+    // _isDirtyByDeviceStatusAlarm: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 이상사용 유형법령 필터
-    /// </summary>
-    private string _abnormalUsaged;
+    // _abnormalUsaged: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 이상사용 유형법령 필터 변경 여부
-    /// </summary>
-    private bool _isDirtyByAbnormalUsaged;
+    // _isDirtyByAbnormalUsaged: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 통신상태 유형 필터
-    /// </summary>
-    private string _communicationStatus;
+    // _communicationStatus: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 통신상태 유형 필터 변경 여부
-    /// </summary>
-    private bool _isDirtyByCommunicationStatus;
+    // _isDirtyByCommunicationStatus: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 기준 시간별 GetSmartRemoteStatusList 기능 조회 /  GetSmartRemoteNotiList 기준 유형
-    /// </summary>
-    private LanvoRix.TimeBasedType _timeBasedType;
+    // _timeBasedType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 자동인식 유형 필터 (단수만)
-    /// </summary>
-    private LanvoRix.GumChimFaultConditionType _faucetByCommTestResultType;
+    // _faucetByCommTestResultType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 자동인식 유형 필터 - 이수/지속일수
-    /// </summary>
-    private bool _isFaucetByCommTestResultTypeDayCount;
+    // _isFaucetByCommTestResultTypeDayCount: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 자동인식 유형 필터 Assertion Unknow Type(6) 필터별 표시 ~ 개월
-    /// </summary>
-    private string _faucetByCommTestResultTypeDayCountDisplay;
+    // _faucetByCommTestResultTypeDayCountDisplay: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 자동인식 유형 필터 Assertion Unknow Type(6) 필터별 표시 ~ 개월
-    /// </summary>
-    private string _faucetByCommTestResultTypeDayCountTooltip;
+    // _faucetByCommTestResultTypeDayCountTooltip: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 원격 검침 알림톡 수신번호 (SNS Nofitication Receive Number)
-    /// </summary>
-    private string _snsNotiReceiveNumber;
+    // _snsNotiReceiveNumber: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    /// <summary>
-    /// 원격 검침 알림톡 수신번호 (SNS Nofitication Receive Number) 변경 여부
-    /// </summary>
-    private bool _isDirtyBySnsNotiReceiveNumber;
+    // _isDirtyBySnsNotiReceiveNumber: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
 
     #region 우편물 필터

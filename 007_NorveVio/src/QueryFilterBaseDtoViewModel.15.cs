@@ -214,14 +214,7 @@ namespace NorveVio
         /// </summary>
         public virtual bool CanSelectedFilterReset(object obj) => true;
 
-        public async virtual void OnSelectedFilterReset(object obj)
-        {
-            // Reset builds a new collection rather than editing the existing items, so views must
-            // follow the property change to see it. Only the ALL entry starts selected. Item order
-            // follows ComplaintItemTypeMapper.Instance.Items.
-            ComplaintManagementTypeList = new ObservableCollection<SelectableItemViewModel<ComplaintItemType>>(ComplaintItemTypeMapper.Instance.Items
-                .Select(i => new SelectableItemViewModel<ComplaintItemType>(i.Key, i.Key == ComplaintItemType.ALL)));
-        }
+        // OnSelectedFilterReset(object): the copy built is in QueryFilterBaseDtoViewModel.17.cs
 
         /// <summary>
         /// The caller name is passed on explicitly. Otherwise the base would record this override's

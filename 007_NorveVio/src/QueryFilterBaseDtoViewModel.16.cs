@@ -12,7 +12,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     /// deselects list items and selects the first entry of each list. Derived filter view models
     /// can override it to reset more.
     /// </summary>
-    public virtual void ResetFilter(QueryFilterGroupType targetQueryFilterGroup = QueryFilterGroupType.UNKNOWN,
+    public virtual void ResetFilter(QueryFilterGroupType targetQueryFilterGroup = QueryFilterGroupType.NONE,
         bool isDirtyUpdateImplicitly = false)
     {
         // Any exception is logged and swallowed. Filters reset before the failing step stay reset,

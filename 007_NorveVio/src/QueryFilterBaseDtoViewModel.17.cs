@@ -60,15 +60,15 @@ namespace NorveVio
 		/// async void handler: exceptions are caught and logged here because none would reach the
 		/// caller.
 		/// </summary>
-		private async void OnSelectedFilterReset(object? obj)
+		public virtual async void OnSelectedFilterReset(object obj)
         {
 			try
 			{
 				if (CanSelectedFilterReset(obj))
                 {
                     LogUtil.AddLog($"선택 필터 항목 정보 초기화: obj={obj}");
-                    // QueryFilterGroupType.None is passed as the group to reset.
-                    ResetFilter(QueryFilterGroupType.None);
+                    // QueryFilterGroupType.NONE is passed as the group to reset.
+                    ResetFilter(QueryFilterGroupType.NONE);
                 }
             }
 			catch(Exception ex) 

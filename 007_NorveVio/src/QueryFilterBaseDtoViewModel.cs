@@ -17,286 +17,286 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
 
     int _dayRangeMax = 93;
     #region DayRange
-    public int SelectableDayRangeMax { get => _selectableDayRangeMax; set => SetProperty(ref _selectableDayRangeMax, value); }
+    // SelectableDayRangeMax: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     int _selectableDayRangeMax = int.MaxValue;
 
-    public int SelectableDayRangeMaxOrg { get => _selectableDayRangeMaxOrg; set => SetProperty(ref _selectableDayRangeMaxOrg, value); }
+    // SelectableDayRangeMaxOrg: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     int _selectableDayRangeMaxOrg = int.MaxValue;
 
-    public int SelectableDayRangeMax2 { get => _selectableDayRangeMax2; set => SetProperty(ref _selectableDayRangeMax2, value); }
+    // SelectableDayRangeMax2: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     int _selectableDayRangeMax2 = int.MaxValue;
 
-    public int SelectableDayRangeMax2Org { get => _selectableDayRangeMax2Org; set => SetProperty(ref _selectableDayRangeMax2Org, value); }
+    // SelectableDayRangeMax2Org: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     int _selectableDayRangeMax2Org = int.MaxValue;
 
-    public int SelectableDayRangeMax3 { get => _selectableDayRangeMax3; set => SetProperty(ref _selectableDayRangeMax3, value); }
+    // SelectableDayRangeMax3: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     int _selectableDayRangeMax3 = int.MaxValue;
 
-    public int SelectableDayRangeMax3Org { get => _selectableDayRangeMax3Org; set => SetProperty(ref _selectableDayRangeMax3Org, value); }
+    // SelectableDayRangeMax3Org: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     int _selectableDayRangeMax3Org = int.MaxValue;
     #endregion
     int _yearRangeStart = 2010;
     int _yearRangeEnd = 2035;
     #region IntUsage
-    public int Number { get => _number; set => SetProperty(ref _number, value); }
+    // Number: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     int _number = -1;
     #endregion
     #region StringUsage
-    public string TextTitle { get => _textTitle; set => SetProperty(ref _textTitle, value); }
+    // TextTitle: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _textTitle = "검색 키워드";
 
     public int Id { get => _id; set => SetProperty(ref _id, value); }
     int _id = -1;
 
-    public int Cost { get => _cost; set => SetProperty(ref _cost, value); }
+    // Cost: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     int _cost = -1;
 
-    public string AuthorTitle { get => _authorTitle; set => SetProperty(ref _authorTitle, value); }
+    // AuthorTitle: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _authorTitle = Res.common_Author;
 
-    public string AddressTitle { get => _addressTitle; set => SetProperty(ref _addressTitle, value); }
+    // AddressTitle: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _addressTitle = Res.common_Address;
 
-    public string MemoTitle { get => _memoTitle; set => SetProperty(ref _memoTitle, value); }
+    // MemoTitle: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _memoTitle = Res.common_Memo;
 
-    public string ReasonTitle { get => _reasonTitle; set => SetProperty(ref _reasonTitle, value); }
+    // ReasonTitle: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _reasonTitle = Res.common_Reason;
 
-    public string RemarkTitle { get => _remarkTitle; set => SetProperty(ref _remarkTitle, value); }
+    // RemarkTitle: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _remarkTitle = Res.common_SignificantIssue;
 
-    public string RemarkContentTitle { get => _remarkContentTitle; set => SetProperty(ref _remarkContentTitle, value); }
+    // RemarkContentTitle: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _remarkContentTitle = Res.common_SignificantIssueContent;
 
-    public string FileNameTitle { get => _fileNameTitle; set => SetProperty(ref _fileNameTitle, value); }
+    // FileNameTitle: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _fileNameTitle = Res.common_FileName;
     #endregion
     #region CheckBox
-    public string CheckBoxTitle { get => _checkBoxTitle; set => SetProperty(ref _checkBoxTitle, value); }
+    // CheckBoxTitle: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _checkBoxTitle = Res.common_Select;
 
-    public string CheckBox2Title { get => _checkBox2Title; set => SetProperty(ref _checkBox2Title, value); }
+    // CheckBox2Title: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _checkBox2Title = Res.common_Select;
     #endregion
     #region UseDate
-    public string DateTitle { get => _dateTitle; set => SetProperty(ref _dateTitle, value); }
+    // DateTitle: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _dateTitle = Res.common_QueryPeriod;
 
-    public string Date2Title { get => _date2Title; set => SetProperty(ref _date2Title, value); }
+    // Date2Title: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _date2Title = Res.common_QueryPeriod;
 
-    public string Date3Title { get => _date3Title; set => SetProperty(ref _date3Title, value); }
+    // Date3Title: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     string _date3Title = Res.common_QueryPeriod;
 
     #region UseDateDefualt
-    public DateTime UseDateDefualtStartDate1 { get => _useDateDefualtStartDate1; set => SetProperty(ref _useDateDefualtStartDate1, value); }
+    // UseDateDefualtStartDate1: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     /// <summary>
     /// These initializers only hold until the constructor overwrites them with the seven-day
     /// defaults.
     /// </summary>
     DateTime _useDateDefualtStartDate1 = DateTime.Now.StartOfDay();
 
-    public DateTime UseDateDefualtEndDate1 { get => _useDateDefualtEndDate1; set => SetProperty(ref _useDateDefualtEndDate1, value); }
+    // UseDateDefualtEndDate1: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     DateTime _useDateDefualtEndDate1 = DateTime.Now.EndOfDay();
 
-    public DateTime UseDateDefualtStartDate2 { get => _useDateDefualtStartDate2; set => SetProperty(ref _useDateDefualtStartDate2, value); }
+    // UseDateDefualtStartDate2: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     DateTime _useDateDefualtStartDate2 = DateTime.Now.StartOfDay();
 
-    public DateTime UseDateDefualtEndDate2 { get => _useDateDefualtEndDate2; set => SetProperty(ref _useDateDefualtEndDate2, value); }
+    // UseDateDefualtEndDate2: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     DateTime _useDateDefualtEndDate2 = DateTime.Now.EndOfDay();
 
-    public DateTime UseDateDefualtStartDate3 { get => _useDateDefualtStartDate3; set => SetProperty(ref _useDateDefualtStartDate3, value); }
+    // UseDateDefualtStartDate3: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     DateTime _useDateDefualtStartDate3 = DateTime.Now.StartOfDay();
 
-    public DateTime UseDateDefualtEndDate3 { get => _useDateDefualtEndDate3; set => SetProperty(ref _useDateDefualtEndDate3, value); }
+    // UseDateDefualtEndDate3: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     DateTime _useDateDefualtEndDate3 = DateTime.Now.EndOfDay();
     #endregion
 
-    public bool UseDate { get => _useDate; set => SetProperty(ref _useDate, value); }
+    // UseDate: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     bool _useDate = true;
 
-    public bool UseDateVisible { get => _useDateVisible; set => SetProperty(ref _useDateVisible, value); }
+    // UseDateVisible: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     bool _useDateVisible = true;
 
-    public bool UseDate2 { get => _useDate2; set => SetProperty(ref _useDate2, value); }
+    // UseDate2: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     bool _useDate2 = true;
 
-    public bool UseDate3 { get => _useDate3; set => SetProperty(ref _useDate3, value); }
+    // UseDate3: the copy built is in QueryFilterBaseDtoViewModel.2.cs
     bool _useDate3 = true;
 
-    public int StartMonth { get => _startMonth; set => SetProperty(ref _startMonth, value); }
+    // StartMonth: the copy built is in QueryFilterBaseDtoViewModel.3.cs
     int _startMonth = 1;
 
-    public int EndMonth { get => _endMonth; set => SetProperty(ref _endMonth, value); }
+    // EndMonth: the copy built is in QueryFilterBaseDtoViewModel.3.cs
     int _endMonth = 1;
 
-    public int StartDay { get => _startDay; set => SetProperty(ref _startDay, value); }
+    // StartDay: the copy built is in QueryFilterBaseDtoViewModel.3.cs
     int _startDay = 1;
 
-    public int EndDay { get => _endDay; set => SetProperty(ref _endDay, value); }
+    // EndDay: the copy built is in QueryFilterBaseDtoViewModel.3.cs
     int _endDay = 1;
 
     #region 최근7일Toggle
-    public List<bool> RecentDaysList { get => _recentDaysList; set => SetProperty(ref _recentDaysList, value); }
+    // RecentDaysList: the copy built is in QueryFilterBaseDtoViewModel.3.cs
     List<bool> _recentDaysList = [];
 
-    public bool IsDateQueryTypeByDayChecked { get => _isDateQueryTypeByDayChecked; set => SetProperty(ref _isDateQueryTypeByDayChecked, value); }
+    // IsDateQueryTypeByDayChecked: the copy built is in QueryFilterBaseDtoViewModel.3.cs
     bool _isDateQueryTypeByDayChecked = true;
     #endregion
     #endregion
     #region 비정상Sign
-    public string AbnormalSignTitle { get => _abnormalSignTitle; set => SetProperty(ref _abnormalSignTitle, value); }
+    // AbnormalSignTitle: the copy built is in QueryFilterBaseDtoViewModel.4.cs
     string _abnormalSignTitle = Res.common_AbnormalSign;
 
-    public ObservableCollection<AbnormalUsedType> AbnormalSignList { get => _abnormalSignList; set => SetProperty(ref _abnormalSignList, value); }
+    // AbnormalSignList: the copy built is in QueryFilterBaseDtoViewModel.4.cs
     ObservableCollection<AbnormalUsedType> _abnormalSignList = [];
     #endregion
     #region 프로젝트타입
-    public ProjectType ProjectType { get => _projectType; set => SetProperty(ref _projectType, value); }
+    // ProjectType: the copy built is in QueryFilterBaseDtoViewModel.4.cs
     ProjectType _projectType = ProjectType.NULL;
     #endregion
     #region 작업자
-    public string WorkerTitle { get => _workerTitle; set => SetProperty(ref _workerTitle, value); }
+    // WorkerTitle: the copy built is in QueryFilterBaseDtoViewModel.4.cs
     string _workerTitle = "작업자";
     #endregion
     #region 구축사
-    public string CompanyTitle { get => _companyTitle; set => SetProperty(ref _companyTitle, value); }
+    // CompanyTitle: the copy built is in QueryFilterBaseDtoViewModel.4.cs
     string _companyTitle = "구축사";
 
-    public ObservableCollection<TreeViewItemByProjectCompanyInfoViewModel> CompanyList { get => _companyList; set => SetProperty(ref _companyList, value); }
+    // CompanyList: the copy built is in QueryFilterBaseDtoViewModel.4.cs
     ObservableCollection<TreeViewItemByProjectCompanyInfoViewModel> _companyList = [];
 
-    public List<string> SelectedCompanyListDisplayNameList { get => _selectedCompanyListDisplayNameList; set => SetProperty(ref _selectedCompanyListDisplayNameList, value); }
+    // SelectedCompanyListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.4.cs
     List<string> _selectedCompanyListDisplayNameList = [];
 
-    public IEnumerable<int> SelectedCompanyProjectCompanyMapIdList { get => _selectedCompanyProjectCompanyMapIdList; set => SetProperty(ref _selectedCompanyProjectCompanyMapIdList, value); }
+    // SelectedCompanyProjectCompanyMapIdList: the copy built is in QueryFilterBaseDtoViewModel.4.cs
     IEnumerable<int> _selectedCompanyProjectCompanyMapIdList = [];
     #endregion
     #region 통신구분
-    public string CommTypeTitle { get => _commTypeTitle; set => SetProperty(ref _commTypeTitle, value); }
+    // CommTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.4.cs
     string _commTypeTitle = Res.common_CommunicationType;
 
     public IEnumerable<TreeViewItemByIspCommTypeInfoViewModel> IspCommTypeListSource { get; set; } = [];
-    public ObservableCollection<TreeViewItemByIspCommTypeInfoViewModel> IspCommTypeList { get => _ispCommTypeList; set => SetProperty(ref _ispCommTypeList, value); }
+    // IspCommTypeList: the copy built is in QueryFilterBaseDtoViewModel.4.cs
     ObservableCollection<TreeViewItemByIspCommTypeInfoViewModel> _ispCommTypeList = [];
 
-    public List<string> SelectedIspCommTypeListDisplayNameList { get => _selectedIspCommTypeListDisplayNameList; set => SetProperty(ref _selectedIspCommTypeListDisplayNameList, value); }
+    // SelectedIspCommTypeListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.5.cs
     List<string> _selectedIspCommTypeListDisplayNameList = [];
     #endregion
     #region 프로토콜
-    public string ProtocolTypeTitle { get => _protocolTypeTitle; set => SetProperty(ref _protocolTypeTitle, value); }
+    // ProtocolTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.5.cs
     string _protocolTypeTitle = Res.common_Protocol;
 
     public IEnumerable<TreeViewItemByProtocolTypeInfoViewModel> ProtocolTypeListSource { get; set; } = [];
-    public ObservableCollection<TreeViewItemByProtocolTypeInfoViewModel> ProtocolTypeList { get => _protocolTypeList; set => SetProperty(ref _protocolTypeList, value); }
+    // ProtocolTypeList: the copy built is in QueryFilterBaseDtoViewModel.5.cs
     ObservableCollection<TreeViewItemByProtocolTypeInfoViewModel> _protocolTypeList = [];
 
-    public List<string> SelectedProtocolTypeListDisplayNameList { get => _selectedProtocolTypeListDisplayNameList; set => SetProperty(ref _selectedProtocolTypeListDisplayNameList, value); }
+    // SelectedProtocolTypeListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.5.cs
     List<string> _selectedProtocolTypeListDisplayNameList = [];
     #endregion
     #region 구축상태
-    public string BuildStatusTitle { get => _buildStatusTitle; set => SetProperty(ref _buildStatusTitle, value); }
+    // BuildStatusTitle: the copy built is in QueryFilterBaseDtoViewModel.5.cs
     string _buildStatusTitle = Res.common_BuildStatus;
 
-    public ObservableCollection<SelectableItemViewModel<BuildStatus>> BuildStatusList { get => _buildStatusList; set => SetProperty(ref _buildStatusList, value); }
+    // BuildStatusList: the copy built is in QueryFilterBaseDtoViewModel.5.cs
     ObservableCollection<SelectableItemViewModel<BuildStatus>> _buildStatusList = [];
 
-    public List<string> SelectedBuildStatusListDisplayNameList { get => _selectedBuildStatusListDisplayNameList; set => SetProperty(ref _selectedBuildStatusListDisplayNameList, value); }
+    // SelectedBuildStatusListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.5.cs
     List<string> _selectedBuildStatusListDisplayNameList = [];
     #endregion
     #region 관리인
-    public string MeterManTitle { get => _meterManTitle; set => SetProperty(ref _meterManTitle, value); }
+    // MeterManTitle: the copy built is in QueryFilterBaseDtoViewModel.5.cs
     string _meterManTitle = Res.common_MeterMan;
 
-    public ObservableCollection<MeterManInfoDtoViewModel> MeterManList { get => _meterManList; set => SetProperty(ref _meterManList, value); }
+    // MeterManList: the copy built is in QueryFilterBaseDtoViewModel.5.cs
     ObservableCollection<MeterManInfoDtoViewModel> _meterManList = [];
 
-    public List<string> SelectedMeterManListDisplayNameList { get => _selectedMeterManListDisplayNameList; set => SetProperty(ref _selectedMeterManListDisplayNameList, value); }
+    // SelectedMeterManListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.6.cs
     List<string> _selectedMeterManListDisplayNameList = [];
 
-    public ObservableCollection<TreeViewItemByMeterManInfoViewModel> MeterManByDivisionList { get => _meterManByDivisionList; set => SetProperty(ref _meterManByDivisionList, value); }
+    // MeterManByDivisionList: the copy built is in QueryFilterBaseDtoViewModel.6.cs
     ObservableCollection<TreeViewItemByMeterManInfoViewModel> _meterManByDivisionList = [];
 
-    public List<string> SelectedMeterManByDivisionListDisplayNameList { get => _selectedMeterManByDivisionListDisplayNameList; set => SetProperty(ref _selectedMeterManByDivisionListDisplayNameList, value); }
+    // SelectedMeterManByDivisionListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.6.cs
     List<string> _selectedMeterManByDivisionListDisplayNameList = [];
     #endregion
     #region 사업부
-    public string DivisionTitle { get => _divisionTitle; set => SetProperty(ref _divisionTitle, value); }
+    // DivisionTitle: the copy built is in QueryFilterBaseDtoViewModel.6.cs
     string _divisionTitle = Res.common_Division;
 
-    public ObservableCollection<TreeViewItemByDivisionInfoViewModel> DivisionList { get => _divisionList; set => SetProperty(ref _divisionList, value); }
+    // DivisionList: the copy built is in QueryFilterBaseDtoViewModel.6.cs
     ObservableCollection<TreeViewItemByDivisionInfoViewModel> _divisionList = [];
 
-    public List<string> SelectedDivisionListDisplayNameList { get => _selectedDivisionListDisplayNameList; set => SetProperty(ref _selectedDivisionListDisplayNameList, value); }
+    // SelectedDivisionListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.6.cs
     List<string> _selectedDivisionListDisplayNameList = [];
     #endregion
     #region 지역
-    public string DistrictTitle { get => _districtTitle; set => SetProperty(ref _districtTitle, value); }
+    // DistrictTitle: the copy built is in QueryFilterBaseDtoViewModel.6.cs
     string _districtTitle = Res.common_Area;
 
     public IEnumerable<TreeViewItemByDistrictInfoViewModel> DistrictUpperListByLegalSource { get; set; } = [];
     public IEnumerable<TreeViewItemByDistrictInfoViewModel> DistrictUpperListByAdminSource { get; set; } = [];
 
-    public ObservableCollection<TreeViewItemByDistrictInfoViewModel> DistrictUpperList { get => _districtUpperList; set => SetProperty(ref _districtUpperList, value); }
+    // DistrictUpperList: the copy built is in QueryFilterBaseDtoViewModel.6.cs
     ObservableCollection<TreeViewItemByDistrictInfoViewModel> _districtUpperList = [];
 
-    public List<string> SelectedDistrictUpperListDisplayNameList { get => _selectedDistrictUpperListDisplayNameList; set => SetProperty(ref _selectedDistrictUpperListDisplayNameList, value); }
+    // SelectedDistrictUpperListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.7.cs
     List<string> _selectedDistrictUpperListDisplayNameList = [];
 
-    public bool IsLegalDistrict { get => _isLegalDistrict; set => SetProperty(ref _isLegalDistrict, value); }
+    // IsLegalDistrict: the copy built is in QueryFilterBaseDtoViewModel.6.cs
     bool _isLegalDistrict = true;
 
-    public bool IsLegalDistrictEnabled { get => _isLegalDistrictEnabled; set => SetProperty(ref _isLegalDistrictEnabled, value); }
+    // IsLegalDistrictEnabled: the copy built is in QueryFilterBaseDtoViewModel.6.cs
     bool _isLegalDistrictEnabled = true;
 
     public IEnumerable<TreeViewItemByDistrictInfoViewModel> DistrictLowerListByLegalSource { get; set; } = [];
     public IEnumerable<TreeViewItemByDistrictInfoViewModel> DistrictLowerListByAdminSource { get; set; } = [];
 
-    public ObservableCollection<TreeViewItemByDistrictInfoViewModel> DistrictLowerList { get => _districtLowerList; set => SetProperty(ref _districtLowerList, value); }
+    // DistrictLowerList: the copy built is in QueryFilterBaseDtoViewModel.7.cs
     ObservableCollection<TreeViewItemByDistrictInfoViewModel> _districtLowerList = [];
 
-    public List<string> SelectedDistrictLowerListDisplayNameList { get => _selectedDistrictLowerListDisplayNameList; set => SetProperty(ref _selectedDistrictLowerListDisplayNameList, value); }
+    // SelectedDistrictLowerListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.7.cs
     List<string> _selectedDistrictLowerListDisplayNameList = [];
     #endregion
 
     #region 밸럭
-    public string BlockTitle { get => _blockTitle; set => SetProperty(ref _blockTitle, value); }
+    // BlockTitle: the copy built is in QueryFilterBaseDtoViewModel.7.cs
     string _blockTitle = Res.common_Block;
 
-    public ObservableCollection<TreeViewItemByBlockInfoViewModel> BlockList { get => _blockList; set => SetProperty(ref _blockList, value); }
+    // BlockList: the copy built is in QueryFilterBaseDtoViewModel.7.cs
     ObservableCollection<TreeViewItemByBlockInfoViewModel> _blockList = [];
 
-    public List<string> SelectedBlockListDisplayNameList { get => _selectedBlockListDisplayNameList; set => SetProperty(ref _selectedBlockListDisplayNameList, value); }
+    // SelectedBlockListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.7.cs
     List<string> _selectedBlockListDisplayNameList = [];
 
-    public string SmallBlockTitle { get => _smallBlockTitle; set => SetProperty(ref _smallBlockTitle, value); }
+    // SmallBlockTitle: the copy built is in QueryFilterBaseDtoViewModel.7.cs
     string _smallBlockTitle = Res.common_SmallBlock;
 
-    public ObservableCollection<TreeViewItemByBlockInfoViewModel> SmallBlockList { get => _smallBlockList; set => SetProperty(ref _smallBlockList, value); }
+    // SmallBlockList: the copy built is in QueryFilterBaseDtoViewModel.7.cs
     ObservableCollection<TreeViewItemByBlockInfoViewModel> _smallBlockList = [];
     #endregion
     #region 정기일
-    public string ChargeBaseDayTitle { get => _chargeBaseDayTitle; set => SetProperty(ref _chargeBaseDayTitle, value); }
+    // ChargeBaseDayTitle: the copy built is in QueryFilterBaseDtoViewModel.8.cs
     string _chargeBaseDayTitle = Res.common_RegularDay;
 
-    public IEnumerable<int> ChargeBaseDayRange { get => _chargeBaseDayRange; set => SetProperty(ref _chargeBaseDayRange, value); }
+    // ChargeBaseDayRange: the copy built is in QueryFilterBaseDtoViewModel.8.cs
     /// <summary>
     /// Enumerable.Range(1, 31) yields 1 to 31. The defaults, 1 to 5, lie inside it.
     /// </summary>
     IEnumerable<int> _chargeBaseDayRange = Enumerable.Range(1, 31);
 
-    public int ChargeBaseDayStart { get => _chargeBaseDayStart; set => SetProperty(ref _chargeBaseDayStart, value); }
+    // ChargeBaseDayStart: the copy built is in QueryFilterBaseDtoViewModel.8.cs
     int _chargeBaseDayStart = 1;
 
-    public int ChargeBaseDayEnd { get => _chargeBaseDayEnd; set => SetProperty(ref _chargeBaseDayEnd, value); }
+    // ChargeBaseDayEnd: the copy built is in QueryFilterBaseDtoViewModel.8.cs
     int _chargeBaseDayEnd = 5;
     #endregion
     #region 계량기구분
-    public string MeterPeriodTitle { get => _meterPeriodTitle; set => SetProperty(ref _meterPeriodTitle, value); }
+    // MeterPeriodTitle: the copy built is in QueryFilterBaseDtoViewModel.8.cs
     string _meterPeriodTitle = Res.common_MeterPeriod;
 
-    public GumchimPeriod MeterPeriod { get => _meterPeriod; set => SetProperty(ref _meterPeriod, value); }
+    // MeterPeriod: the copy built is in QueryFilterBaseDtoViewModel.8.cs
     GumchimPeriod _meterPeriod = GumchimPeriod.ArchitecturalArea;
     #endregion
 
@@ -307,39 +307,39 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     public ObservableCollection<BookMarkGroupViewModel> InterestGroupGroupList { get => _interestGroupGroupList; set => SetProperty(ref _interestGroupGroupList, value); }
     ObservableCollection<BookMarkGroupViewModel> _interestGroupGroupList = [];
 
-    public List<string> SelectedInterestGroupListDisplayNameList { get => _selectedInterestGroupListDisplayNameList; set => SetProperty(ref _selectedInterestGroupListDisplayNameList, value); }
+    // SelectedInterestGroupListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.8.cs
     List<string> _selectedInterestGroupListDisplayNameList = [];
     #endregion
 
     #region 단말기 주요이슈 원인자 
-    public string TargetProjectTitle { get => _targetProjectTitle; set => SetProperty(ref _targetProjectTitle, value); }
+    // TargetProjectTitle: the copy built is in QueryFilterBaseDtoViewModel.8.cs
     string _targetProjectTitle = Res.common_Project;
 
-    public ObservableCollection<TreeViewItemByProjectInfoViewModel> TargetProjectList { get => _targetProjectList; set => SetProperty(ref _targetProjectList, value); }
+    // TargetProjectList: the copy built is in QueryFilterBaseDtoViewModel.8.cs
     ObservableCollection<TreeViewItemByProjectInfoViewModel> _targetProjectList = [];
 
-    public IEnumerable<int> SelectedTargetProjectIdList { get => _selectedTargetProjectIdList; set => SetProperty(ref _selectedTargetProjectIdList, value); }
+    // SelectedTargetProjectIdList: the copy built is in QueryFilterBaseDtoViewModel.8.cs
     /// <summary>
     /// The default is empty, meaning no project ids are selected.
     /// </summary>
     IEnumerable<int> _selectedTargetProjectIdList = []; // 기본값 초기화
 
-    public List<string> SelectedTargetProjectListDisplayNameList { get => _selectedTargetProjectListDisplayNameList; set => SetProperty(ref _selectedTargetProjectListDisplayNameList, value); }
+    // SelectedTargetProjectListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.9.cs
     List<string> _selectedTargetProjectListDisplayNameList = [];
     #endregion
 
     #region 단말기종류
-    public string RemoteUnitTypeTitle { get => _remoteUnitTypeTitle; set => SetProperty(ref _remoteUnitTypeTitle, value); }
+    // RemoteUnitTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.9.cs
     string _remoteUnitTypeTitle = "단말기 종류";
 
-    public ObservableCollection<SelectableItemViewModel<DisplayType>> RemoteUnitTypeList { get => _remoteUnitTypeList; set => SetProperty(ref _remoteUnitTypeList, value); }
+    // RemoteUnitTypeList: the copy built is in QueryFilterBaseDtoViewModel.9.cs
     ObservableCollection<SelectableItemViewModel<DisplayType>> _remoteUnitTypeList = [];
 
-    public List<string> SelectedRemoteUnitTypeListDisplayNameList { get => _selectedRemoteUnitTypeListDisplayNameList; set => SetProperty(ref _selectedRemoteUnitTypeListDisplayNameList, value); }
+    // SelectedRemoteUnitTypeListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.9.cs
     List<string> _selectedRemoteUnitTypeListDisplayNameList = [];
     #endregion
     #region 단말기 Unique ID
-    public IEnumerable<RemoteUnitUniqueIdType> RemoteUnitUniqueIdTypeList { get => _remoteUnitUniqueIdTypeList; set => SetProperty(ref _remoteUnitUniqueIdTypeList, value); }
+    // RemoteUnitUniqueIdTypeList: the copy built is in QueryFilterBaseDtoViewModel.9.cs
     IEnumerable<RemoteUnitUniqueIdType> _remoteUnitUniqueIdTypeList = [];
 
     RemoteUnitUniqueIdType _selectedRemoteUnitUniqueIdType = RemoteUnitUniqueIdType.NULL;
@@ -347,160 +347,160 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     string FinalRemoteUnitUniqueIdItemName { get; set; } = string.Empty;
     #endregion
     #region 단말기 작업자
-    public string RemoteUnitWorkerTitle { get => _remoteUnitWorkerTitle; set => SetProperty(ref _remoteUnitWorkerTitle, value); }
+    // RemoteUnitWorkerTitle: the copy built is in QueryFilterBaseDtoViewModel.9.cs
     string _remoteUnitWorkerTitle = Res.common_Worker;
 
     public IEnumerable<TreeViewItemByUserInfoViewModel> RemoteUnitWorkerListSource { get; set; } = [];
 
-    public ObservableCollection<TreeViewItemByUserInfoViewModel> RemoteUnitWorkerList { get => _remoteUnitWorkerList; set => SetProperty(ref _remoteUnitWorkerList, value); }
+    // RemoteUnitWorkerList: the copy built is in QueryFilterBaseDtoViewModel.9.cs
     ObservableCollection<TreeViewItemByUserInfoViewModel> _remoteUnitWorkerList = [];
 
-    public List<string> SelectedRemoteUnitWorkerListDisplayNameList { get => _selectedRemoteUnitWorkerListDisplayNameList; set => SetProperty(ref _selectedRemoteUnitWorkerListDisplayNameList, value); }
+    // SelectedRemoteUnitWorkerListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.9.cs
     List<string> _selectedRemoteUnitWorkerListDisplayNameList = [];
     #endregion
     #region 단말기 장소구분
     public IEnumerable<CommonCodeInfoDtoViewModel> RemoteUnitRemarkTypeListSource { get; set; } = [];
 
-    public ObservableCollection<CommonCodeInfoDtoViewModel> RemoteUnitRemarkTypeList { get => _remoteUnitRemarkTypeList; set => SetProperty(ref _remoteUnitRemarkTypeList, value); }
+    // RemoteUnitRemarkTypeList: the copy built is in QueryFilterBaseDtoViewModel.9.cs
     ObservableCollection<CommonCodeInfoDtoViewModel> _remoteUnitRemarkTypeList = [];
 
-    public List<string> SelectedRemoteUnitRemarkTypeListDisplayNameList { get => _selectedRemoteUnitRemarkTypeListDisplayNameList; set => SetProperty(ref _selectedRemoteUnitRemarkTypeListDisplayNameList, value); }
+    // SelectedRemoteUnitRemarkTypeListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     List<string> _selectedRemoteUnitRemarkTypeListDisplayNameList = [];
     #endregion
     #region 단말기 수신실패기간
-    public IEnumerable<int> RemoteUnitReceiveFailDurationList { get => _remoteUnitReceiveFailDurationList; set => SetProperty(ref _remoteUnitReceiveFailDurationList, value); }
+    // RemoteUnitReceiveFailDurationList: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     /// <summary>
     /// The default of 3 must remain one of these entries for the selector to show it.
     /// </summary>
     IEnumerable<int> _remoteUnitReceiveFailDurationList = [1, 2, 3, 4, 5, 6];
 
-    public int SelectedRemoteUnitReceiveFailDuration { get => _selectedRemoteUnitReceiveFailDuration; set => SetProperty(ref _selectedRemoteUnitReceiveFailDuration, value); }
+    // SelectedRemoteUnitReceiveFailDuration: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     int _selectedRemoteUnitReceiveFailDuration = 3;
     #endregion
     #region 단말기 교과시점기간
-    public IEnumerable<int> RemoteUnitExpirationTypeList { get => _remoteUnitExpirationTypeList; set => SetProperty(ref _remoteUnitExpirationTypeList, value); }
+    // RemoteUnitExpirationTypeList: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     /// <summary>
     /// The list runs from high to low, with -1 as the last entry. The default of 12 must stay in
     /// the list.
     /// </summary>
     IEnumerable<int> _remoteUnitExpirationTypeList = [24, 18, 12, 6, 3, -1];
 
-    public int SelectedRemoteUnitExpirationType { get => _selectedRemoteUnitExpirationType; set => SetProperty(ref _selectedRemoteUnitExpirationType, value); }
+    // SelectedRemoteUnitExpirationType: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     int _selectedRemoteUnitExpirationType = 12;
     #endregion
     #region 통신요금제
     public IEnumerable<CommChargeInfoDtoViewModel> CommChargeInfoListSource { get; set; } = [];
 
-    public ObservableCollection<CommChargeInfoDtoViewModel> CommChargeInfoList { get => _commChargeInfoList; set => SetProperty(ref _commChargeInfoList, value); }
+    // CommChargeInfoList: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     ObservableCollection<CommChargeInfoDtoViewModel> _commChargeInfoList = [];
 
     #endregion
     #region 단말기 자산 
-    public IEnumerable<RmAssetDateType> RmAssetDateTypeList { get => _rmAssetDateTypeList; set => SetProperty(ref _rmAssetDateTypeList, value); }
+    // RmAssetDateTypeList: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     IEnumerable<RmAssetDateType> _rmAssetDateTypeList = [];
 
-    public IEnumerable<RmAssetItemType> RmAssetItemTypeList { get => _rmAssetItemTypeList; set => SetProperty(ref _rmAssetItemTypeList, value); }
+    // RmAssetItemTypeList: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     IEnumerable<RmAssetItemType> _rmAssetItemTypeList = [];
 
-    public IEnumerable<RmDefectExpirationFilterType> DefectExpirationDateTypeList { get => _defectExpirationDateTypeList; set => SetProperty(ref _defectExpirationDateTypeList, value); }
+    // DefectExpirationDateTypeList: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     IEnumerable<RmDefectExpirationFilterType> _defectExpirationDateTypeList = [];
     #endregion
 
     #region 수용가검색타입
-    public SuyonggaSearchType SuyonggaSearchType { get => _suyonggaSearchType; set => SetProperty(ref _suyonggaSearchType, value); }
+    // SuyonggaSearchType: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     SuyonggaSearchType _suyonggaSearchType = SuyonggaSearchType.CustomerNo;
 
-    public string SiGunGuTitle { get => _siGunGuTitle; set => SetProperty(ref _siGunGuTitle, value); }
+    // SiGunGuTitle: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     string _siGunGuTitle = Res.common_SiGunGu;
 
-    public ObservableCollection<CommonCodeInfoDtoViewModel> SiGunGuList { get => _siGunGuList; set => SetProperty(ref _siGunGuList, value); }
+    // SiGunGuList: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     ObservableCollection<CommonCodeInfoDtoViewModel> _siGunGuList = [];
 
-    public string SuyonggaCustomerNumberTitle { get => _suyonggaCustomerNumberTitle; set => SetProperty(ref _suyonggaCustomerNumberTitle, value); }
+    // SuyonggaCustomerNumberTitle: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     string _suyonggaCustomerNumberTitle = Res.common_CustomerNumber;
 
-    public string SuyonggaCustomerNumberFormat { get => _suyonggaCustomerNumberFormat; set => SetProperty(ref _suyonggaCustomerNumberFormat, value); }
+    // SuyonggaCustomerNumberFormat: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     string _suyonggaCustomerNumberFormat = "AAA-AAAAAA";
 
-    public string SuyonggaManagementNumberTitle { get => _suyonggaManagementNumberTitle; set => SetProperty(ref _suyonggaManagementNumberTitle, value); }
+    // SuyonggaManagementNumberTitle: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     string _suyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 
-    public string SuyonggaThingNumberTitle { get => _suyonggaThingNumberTitle; set => SetProperty(ref _suyonggaThingNumberTitle, value); }
+    // SuyonggaThingNumberTitle: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     string _suyonggaThingNumberTitle = Res.common_ThingNumber;
 
-    public string SuyonggaManagementNumberFormat { get => _suyonggaManagementNumberFormat; set => SetProperty(ref _suyonggaManagementNumberFormat, value); }
+    // SuyonggaManagementNumberFormat: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     string _suyonggaManagementNumberFormat = "AA-AAAAA-AAA-AAA-AAAA-AA-A";
 
-    public string SuyonggaNameTitle { get => _suyonggaNameTitle; set => SetProperty(ref _suyonggaNameTitle, value); }
+    // SuyonggaNameTitle: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     string _suyonggaNameTitle = Res.common_SuyonggaName;
 
-    public string BunGuTitle { get => _bunGuTitle; set => SetProperty(ref _bunGuTitle, value); }
+    // BunGuTitle: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     string _bunGuTitle = "분구";
 
-    public string MeterUnitNumberTitle { get => _meterUnitNumberTitle; set => SetProperty(ref _meterUnitNumberTitle, value); }
+    // MeterUnitNumberTitle: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     string _meterUnitNumberTitle = Res.common_MeterUnitNumber;
 
-    public string MeterUnitTypeTitle { get => _meterUnitTypeTitle; set => SetProperty(ref _meterUnitTypeTitle, value); }
+    // MeterUnitTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     string _meterUnitTypeTitle = Res.common_MeterUnitType;
 
-    public ObservableCollection<CommonCodeInfoDtoViewModel> MeterUnitTypeList { get => _meterUnitTypeList; set => SetProperty(ref _meterUnitTypeList, value); }
+    // MeterUnitTypeList: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     ObservableCollection<CommonCodeInfoDtoViewModel> _meterUnitTypeList = [];
 
-    public List<string> SelectedMeterUnitTypeListDisplayNameList { get => _selectedMeterUnitTypeListDisplayNameList; set => SetProperty(ref _selectedMeterUnitTypeListDisplayNameList, value); }
+    // SelectedMeterUnitTypeListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.11.cs
     List<string> _selectedMeterUnitTypeListDisplayNameList = [];
 
-    public string MeterCategoryTitle { get => _meterCategoryTitle; set => SetProperty(ref _meterCategoryTitle, value); }
+    // MeterCategoryTitle: the copy built is in QueryFilterBaseDtoViewModel.11.cs
     string _meterCategoryTitle = Res.common_MeterUnitCategory;
 
     public ObservableCollection<CommonCodeInfoDtoViewModel> MeterCategoryTypeList { get => _meterCategoryTypeList; set => SetProperty(ref _meterCategoryTypeList, value); }
     ObservableCollection<CommonCodeInfoDtoViewModel> _meterCategoryTypeList = [];
 
-    public List<string> SelectedMeterCategoryListDisplayNameList { get => _selectedMeterCategoryListDisplayNameList; set => SetProperty(ref _selectedMeterCategoryListDisplayNameList, value); }
+    // SelectedMeterCategoryListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.11.cs
     List<string> _selectedMeterCategoryListDisplayNameList = [];
 
-    public string CaliberTypeTitle { get => _caliberTypeTitle; set => SetProperty(ref _caliberTypeTitle, value); }
+    // CaliberTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.11.cs
     string _caliberTypeTitle = Res.common_Caliber;
 
-    public ObservableCollection<MeterCaliberInfoDtoViewModel> CaliberTypeList { get => _caliberTypeList; set => SetProperty(ref _caliberTypeList, value); }
+    // CaliberTypeList: the copy built is in QueryFilterBaseDtoViewModel.11.cs
     ObservableCollection<MeterCaliberInfoDtoViewModel> _caliberTypeList = [];
 
-    public List<string> SelectedCaliberTypeListDisplayNameList { get => _selectedCaliberTypeListDisplayNameList; set => SetProperty(ref _selectedCaliberTypeListDisplayNameList, value); }
+    // SelectedCaliberTypeListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.11.cs
     List<string> _selectedCaliberTypeListDisplayNameList = [];
 
-    public string FaucetStatusTitle { get => _faucetStatusTitle; set => SetProperty(ref _faucetStatusTitle, value); }
+    // FaucetStatusTitle: the copy built is in QueryFilterBaseDtoViewModel.11.cs
     string _faucetStatusTitle = Res.common_ControlCode;
 
-    public ObservableCollection<CommonCodeInfoDtoViewModel> FaucetStatusList { get => _faucetStatusList; set => SetProperty(ref _faucetStatusList, value); }
+    // FaucetStatusList: the copy built is in QueryFilterBaseDtoViewModel.11.cs
     ObservableCollection<CommonCodeInfoDtoViewModel> _faucetStatusList = [];
 
-    public List<string> SelectedFaucetStatusListDisplayNameList { get => _selectedFaucetStatusListDisplayNameList; set => SetProperty(ref _selectedFaucetStatusListDisplayNameList, value); }
+    // SelectedFaucetStatusListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.11.cs
     List<string> _selectedFaucetStatusListDisplayNameList = [];
 
-    public string BusinessSectorTitle { get => _businessSectorTitle; set => SetProperty(ref _businessSectorTitle, value); }
+    // BusinessSectorTitle: the copy built is in QueryFilterBaseDtoViewModel.12.cs
     string _businessSectorTitle = Res.common_BusinessSector;
 
-    public ObservableCollection<CommonCodeInfoDtoViewModel> BusinessSectorList { get => _businessSectorList; set => SetProperty(ref _businessSectorList, value); }
+    // BusinessSectorList: the copy built is in QueryFilterBaseDtoViewModel.12.cs
     ObservableCollection<CommonCodeInfoDtoViewModel> _businessSectorList = [];
 
-    public List<string> SelectedBusinessSectorListDisplayNameList { get => _selectedBusinessSectorListDisplayNameList; set => SetProperty(ref _selectedBusinessSectorListDisplayNameList, value); }
+    // SelectedBusinessSectorListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.12.cs
     List<string> _selectedBusinessSectorListDisplayNameList = [];
 
-    public string MeterUnitCompanyTitle { get => _meterUnitCompanyTitle; set => SetProperty(ref _meterUnitCompanyTitle, value); }
+    // MeterUnitCompanyTitle: the copy built is in QueryFilterBaseDtoViewModel.12.cs
     string _meterUnitCompanyTitle = Res.common_Manufacturer;
 
-    public ObservableCollection<MeterUnitModelInfoDtoViewModel> MeterUnitCompanyList { get => _meterUnitCompanyList; set => SetProperty(ref _meterUnitCompanyList, value); }
+    // MeterUnitCompanyList: the copy built is in QueryFilterBaseDtoViewModel.12.cs
     ObservableCollection<MeterUnitModelInfoDtoViewModel> _meterUnitCompanyList = [];
 
-    public List<string> SelectedMeterUnitCompanyListDisplayNameList { get => _selectedMeterUnitCompanyListDisplayNameList; set => SetProperty(ref _selectedMeterUnitCompanyListDisplayNameList, value); }
+    // SelectedMeterUnitCompanyListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.12.cs
     List<string> _selectedMeterUnitCompanyListDisplayNameList = [];
 
-    public IEnumerable<int> MeterUnitGumchimFailDurationList { get => _meterUnitGumchimFailDurationList; set => SetProperty(ref _meterUnitGumchimFailDurationList, value); }
+    // MeterUnitGumchimFailDurationList: the copy built is in QueryFilterBaseDtoViewModel.12.cs
     /// <summary>
     /// The default of 1 is the first entry.
     /// </summary>
     IEnumerable<int> _meterUnitGumchimFailDurationList = [1, 2, 3, 4, 5, 6, 9, 12];
 
-    public int SelectedMeterUnitGumchimFailDuration { get => _selectedMeterUnitGumchimFailDuration; set => SetProperty(ref _selectedMeterUnitGumchimFailDuration, value); }
+    // SelectedMeterUnitGumchimFailDuration: the copy built is in QueryFilterBaseDtoViewModel.12.cs
     int _selectedMeterUnitGumchimFailDuration = 1;
 
 
@@ -508,235 +508,232 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
 
     public IEnumerable<TreeViewItemByUserInfoViewModel> MeterUnitWorkerListSource { get; set; } = [];
 
-    public ObservableCollection<TreeViewItemByUserInfoViewModel> MeterUnitWorkerList { get => _meterUnitWorkerList; set => SetProperty(ref _meterUnitWorkerList, value); }
+    // MeterUnitWorkerList: the copy built is in QueryFilterBaseDtoViewModel.12.cs
     ObservableCollection<TreeViewItemByUserInfoViewModel> _meterUnitWorkerList = [];
 
-    public List<string> SelectedMeterUnitWorkerListDisplayNameList { get => _selectedMeterUnitWorkerListDisplayNameList; set => SetProperty(ref _selectedMeterUnitWorkerListDisplayNameList, value); }
+    // SelectedMeterUnitWorkerListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.12.cs
     List<string> _selectedMeterUnitWorkerListDisplayNameList = [];
     #endregion
     #endregion
     #region 공사요청
 
     #region 산출불가
-    public string CalculationUnavailableTitle { get => _calculationUnavailableTitle; set => SetProperty(ref _calculationUnavailableTitle, value); }
-    string _calculationUnavailableTitle = Res.common_CalculationUnavailable;
+    // CalculationUnavailableTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _calculationUnavailableTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
     #region 요청결과
-    public string RequestResultTitle { get => _requestResultTitle; set => SetProperty(ref _requestResultTitle, value); }
-    string _requestResultTitle = Res.common_RequestResult;
+    // RequestResultTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requestResultTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    public ObservableCollection<SelectableItemViewModel<ReqTaskStatus>> RequestResultList { get => _requestResultList; set => SetProperty(ref _requestResultList, value); }
-    ObservableCollection<SelectableItemViewModel<ReqTaskStatus>> _requestResultList = [];
+    // RequestResultList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requestResultList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
     #region 요청구분
-    public string RequestTypeTitle { get => _requestTypeTitle; set => SetProperty(ref _requestTypeTitle, value); }
-    string _requestTypeTitle = Res.common_RequestType;
+    // RequestTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requestTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    public ObservableCollection<SelectableItemViewModel<TaskType>> RequestTypeList { get => _requestTypeList; set => SetProperty(ref _requestTypeList, value); }
-    ObservableCollection<SelectableItemViewModel<TaskType>> _requestTypeList = [];
+    // RequestTypeList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requestTypeList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
     #region 분류
-    public string RequestDateTypeTitle { get => _requestDateTypeTitle; set => SetProperty(ref _requestDateTypeTitle, value); }
-    string _requestDateTypeTitle = Res.common_Classification;
+    // RequestDateTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requestDateTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    public ObservableCollection<SelectableItemViewModel<ReqDateType>> RequestDateTypeList { get => _requestDateTypeList; set => SetProperty(ref _requestDateTypeList, value); }
-    ObservableCollection<SelectableItemViewModel<ReqDateType>> _requestDateTypeList = [];
+    // RequestDateTypeList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requestDateTypeList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
     #region 요청인
-    public string RequesterTitle { get => _requesterTitle; set => SetProperty(ref _requesterTitle, value); }
-    string _requesterTitle = Res.common_Requester;
+    // RequesterTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requesterTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
     #region 요청기관
-    public string RequesterOrganizationTitle { get => _requesterOrganizationTitle; set => SetProperty(ref _requesterOrganizationTitle, value); }
-    string _requesterOrganizationTitle = Res.common_RequesterOrganization;
+    // RequesterOrganizationTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requesterOrganizationTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
     #region 요청사유
-    public string RequestReasonTitle { get => _requestReasonTitle; set => SetProperty(ref _requestReasonTitle, value); }
-    string _requestReasonTitle = Res.common_RequestReason;
+    // RequestReasonTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requestReasonTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
     #region 반려사유
-    public string RejectReasonTitle { get => _rejectReasonTitle; set => SetProperty(ref _rejectReasonTitle, value); }
-    string _rejectReasonTitle = Res.common_RejectReason;
+    // RejectReasonTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _rejectReasonTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
     #region 요청진행상태
-    public string RequestProgressStatusTitle { get => _requestProgressStatusTitle; set => SetProperty(ref _requestProgressStatusTitle, value); }
-    string _requestProgressStatusTitle = Res.common_RequestProgressStatus;
+    // RequestProgressStatusTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _requestProgressStatusTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
     #endregion
     #region 미통신
-    public List<LastDateTimeType> LastDateTimeTypeList { get => _lastDateTimeTypeList; set => SetProperty(ref _lastDateTimeTypeList, value); }
-    List<LastDateTimeType> _lastDateTimeTypeList = [];
+    // LastDateTimeTypeList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _lastDateTimeTypeList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    public LastDateTimeType LastDateTimeType { get => _lastDateTimeType; set => SetProperty(ref _lastDateTimeType, value); }
-    LastDateTimeType _lastDateTimeType = LastDateTimeType.BasedDay;
+    // LastDateTimeType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _lastDateTimeType: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    public List<TimeBasedType> TimeBasedTypeList { get => _timeBasedTypeList; set => SetProperty(ref _timeBasedTypeList, value); }
-    List<TimeBasedType> _timeBasedTypeList = [];
+    // TimeBasedTypeList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _timeBasedTypeList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    public List<GumChimFaultConditionType> FaucetByCommTestResultTypeList { get => _faucetByCommTestResultTypeList; set => SetProperty(ref _faucetByCommTestResultTypeList, value); }
-    List<GumChimFaultConditionType> _faucetByCommTestResultTypeList = [];
+    // FaucetByCommTestResultTypeList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _faucetByCommTestResultTypeList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    public int FaucetByCommTestResultTypeDayCount { get => _faucetByCommTestResultTypeDayCount; set => SetProperty(ref _faucetByCommTestResultTypeDayCount, value); }
-    /// <summary>
-    /// The count starts at the minimum, 1, and the allowed range is 1 to 30.
-    /// </summary>
-    int _faucetByCommTestResultTypeDayCount = 1;
+    // FaucetByCommTestResultTypeDayCount: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _faucetByCommTestResultTypeDayCount: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    public int FaucetByCommTestResultTypeDayMaxCount { get => _faucetByCommTestResultTypeDayMaxCount; set => SetProperty(ref _faucetByCommTestResultTypeDayMaxCount, value); }
-    int _faucetByCommTestResultTypeDayMaxCount = 30;
+    // FaucetByCommTestResultTypeDayMaxCount: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _faucetByCommTestResultTypeDayMaxCount: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    public int FaucetByCommTestResultTypeDayMinCount { get => _faucetByCommTestResultTypeDayMinCount; set => SetProperty(ref _faucetByCommTestResultTypeDayMinCount, value); }
-    int _faucetByCommTestResultTypeDayMinCount = 1;
+    // FaucetByCommTestResultTypeDayMinCount: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _faucetByCommTestResultTypeDayMinCount: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
     #endregion
     #region 망문자
     #region 발송결과
-    public string SnsNotiSendResultTitle { get => _snsNotiSendResultTitle; set => SetProperty(ref _snsNotiSendResultTitle, value); }
-    string _snsNotiSendResultTitle = Res.common_SendResult;
+    // SnsNotiSendResultTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _snsNotiSendResultTitle: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    public List<SnsSendResult> SnsNotiSendResultList { get => _snsNotiSendResultList; set => SetProperty(ref _snsNotiSendResultList, value); }
-    List<SnsSendResult> _snsNotiSendResultList = [];
+    // SnsNotiSendResultList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _snsNotiSendResultList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    public SnsSendResult SnsNotiSendResult { get => _snsNotiSendResult; set => SetProperty(ref _snsNotiSendResult, value); }
-    SnsSendResult _snsNotiSendResult = SnsSendResult.None;
+    // SnsNotiSendResult: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _snsNotiSendResult: the copy built is in QueryFilterBaseDtoViewModel.13.cs
 
-    public bool IsSnsNotiSendResultVisible { get => _isSnsNotiSendResultVisible; set => SetProperty(ref _isSnsNotiSendResultVisible, value); }
-    bool _isSnsNotiSendResultVisible = true;
+    // IsSnsNotiSendResultVisible: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _isSnsNotiSendResultVisible: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
     #endregion
     #region AMI데이터동기화
-    public List<CompanyInfoDtoViewModel> CommonCompanyList { get => _commonCompanyList; set => SetProperty(ref _commonCompanyList, value); }
-    List<CompanyInfoDtoViewModel> _commonCompanyList = [];
+    // CommonCompanyList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
+    // _commonCompanyList: the copy built is in QueryFilterBaseDtoViewModel.13.cs
     #endregion
     #region 처리내역
     #region 관리구분
-    public string ManagementTypeTitle { get => _managementTypeTitle; set => SetProperty(ref _managementTypeTitle, value); }
+    // ManagementTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     string _managementTypeTitle = "관리구분";
 
-    public ObservableCollection<SelectableItemViewModel<MngType>> ManagementTypeList { get => _managementTypeList; set => SetProperty(ref _managementTypeList, value); }
+    // ManagementTypeList: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     ObservableCollection<SelectableItemViewModel<MngType>> _managementTypeList = [];
 
-    public List<string> SelectedManagementTypeListDisplayNameList { get => _selectedManagementTypeListDisplayNameList; set => SetProperty(ref _selectedManagementTypeListDisplayNameList, value); }
+    // SelectedManagementTypeListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     List<string> _selectedManagementTypeListDisplayNameList = [];
     #endregion
     #region 처리결과
-    public string ProcessResultTitle { get => _processResultTitle; set => SetProperty(ref _processResultTitle, value); }
+    // ProcessResultTitle: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     string _processResultTitle = Res.common_ProcessResult;
 
-    public List<MngRst> ProcessResultList { get => _processResultList; set => SetProperty(ref _processResultList, value); }
+    // ProcessResultList: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     List<MngRst> _processResultList = [];
 
-    public MngRst ProcessResult { get => _processResult; set => SetProperty(ref _processResult, value); }
+    // ProcessResult: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     MngRst _processResult = MngRst.NULL;
     #endregion
     #endregion
     #region AS요청
     #region 분류
-    public ObservableCollection<SelectableItemViewModel<AsReqDateType>> ASRequestDateTypeList { get => _aSRequestDateTypeList; set => SetProperty(ref _aSRequestDateTypeList, value); }
+    // ASRequestDateTypeList: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     ObservableCollection<SelectableItemViewModel<AsReqDateType>> _aSRequestDateTypeList = [];
     #endregion
     #region 요청등록타입
-    public IEnumerable<BoardDmlType> RequestResponseRegisterTypeList { get => _requestResponseRegisterTypeList; set => SetProperty(ref _requestResponseRegisterTypeList, value); }
+    // RequestResponseRegisterTypeList: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     IEnumerable<BoardDmlType> _requestResponseRegisterTypeList = [];
     #endregion
     #region 요청타입
-    public string ASRequestTypeTitle { get => _aSRequestTypeTitle; set => SetProperty(ref _aSRequestTypeTitle, value); }
+    // ASRequestTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     string _aSRequestTypeTitle = "AS요청타입";
 
-    public ObservableCollection<SelectableItemViewModel<AsType>> ASRequestTypeList { get => _aSRequestTypeList; set => SetProperty(ref _aSRequestTypeList, value); }
+    // ASRequestTypeList: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     ObservableCollection<SelectableItemViewModel<AsType>> _aSRequestTypeList = [];
 
-    public List<string> SelectedASRequestTypeListDisplayNameList { get => _selectedASRequestTypeListDisplayNameList; set => SetProperty(ref _selectedASRequestTypeListDisplayNameList, value); }
+    // SelectedASRequestTypeListDisplayNameList: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     List<string> _selectedASRequestTypeListDisplayNameList = [];
     #endregion
     #region 처리결과
-    public List<AsStatus> ASProcessResultList { get => _aSProcessResultList; set => SetProperty(ref _aSProcessResultList, value); }
+    // ASProcessResultList: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     List<AsStatus> _aSProcessResultList = [];
 
-    public AsStatus ASProcessResult { get => _aSProcessResult; set => SetProperty(ref _aSProcessResult, value); }
+    // ASProcessResult: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     AsStatus _aSProcessResult = AsStatus.NULL;
     #endregion
     #endregion
     #region 작업
     #region 기간
-    public ObservableCollection<SelectableItemViewModel<WorkReqDateType>> WorkRequestDateTypeList { get => _workRequestDateTypeList; set => SetProperty(ref _workRequestDateTypeList, value); }
+    // WorkRequestDateTypeList: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     ObservableCollection<SelectableItemViewModel<WorkReqDateType>> _workRequestDateTypeList = [];
     #endregion
     #region 요청타입
-    public ObservableCollection<SelectableItemViewModel<WorkItemType>> WorkRequestTypeList { get => _workRequestTypeList; set => SetProperty(ref _workRequestTypeList, value); }
+    // WorkRequestTypeList: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     ObservableCollection<SelectableItemViewModel<WorkItemType>> _workRequestTypeList = [];
     #endregion
     #region 처리결과
-    public List<WorkStatus> WorkProcessResultList { get => _workProcessResultList; set => SetProperty(ref _workProcessResultList, value); }
+    // WorkProcessResultList: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     List<WorkStatus> _workProcessResultList = [];
 
-    public WorkStatus WorkProcessResult { get => _workProcessResult; set => SetProperty(ref _workProcessResult, value); }
+    // WorkProcessResult: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     WorkStatus _workProcessResult = WorkStatus.NULL;
     #endregion
     #endregion
     #region 민원
     #region 민원구분
-    public ObservableCollection<SelectableItemViewModel<ComplaintItemType>> ComplaintManagementTypeList { get => _complaintManagementTypeList; set => SetProperty(ref _complaintManagementTypeList, value); }
+    // ComplaintManagementTypeList: the copy built is in QueryFilterBaseDtoViewModel.14.cs
     ObservableCollection<SelectableItemViewModel<ComplaintItemType>> _complaintManagementTypeList = [];
     #endregion
     #region 처리결과
-    public List<ComplaintStatus> ComplaintProcessResultList { get => _complaintProcessResultList; set => SetProperty(ref _complaintProcessResultList, value); }
+    // ComplaintProcessResultList: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     List<ComplaintStatus> _complaintProcessResultList = [];
 
-    public ComplaintStatus ComplaintProcessResult { get => _complaintProcessResult; set => SetProperty(ref _complaintProcessResult, value); }
+    // ComplaintProcessResult: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     ComplaintStatus _complaintProcessResult = ComplaintStatus.NULL;
     #endregion
     #endregion
     #region 일괄사진 저장타입
-    public string SuyonggaPhotoSaveTypeTitle { get => _suyonggaPhotoSaveTypeTitle; set => SetProperty(ref _suyonggaPhotoSaveTypeTitle, value); }
+    // SuyonggaPhotoSaveTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     string _suyonggaPhotoSaveTypeTitle = "저장여부";
 
-    public ImgOutStatus SuyonggaPhotoSaveTypeSelected { get => _suyonggaPhotoSaveTypeSelected; set => SetProperty(ref _suyonggaPhotoSaveTypeSelected, value); }
+    // SuyonggaPhotoSaveTypeSelected: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     ImgOutStatus _suyonggaPhotoSaveTypeSelected = ImgOutStatus.NULL;
     #endregion
     #region 사진대지 검색타입
-    public string PhotoListExportTypeTitle { get => _photoListExportTypeTitle; set => SetProperty(ref _photoListExportTypeTitle, value); }
+    // PhotoListExportTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     string _photoListExportTypeTitle = "사진대지";
 
-    public ImgOutStatus PhotoListExportTypeSelected { get => _photoListExportTypeSelected; set => SetProperty(ref _photoListExportTypeSelected, value); }
+    // PhotoListExportTypeSelected: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     ImgOutStatus _photoListExportTypeSelected = ImgOutStatus.NULL;
     #endregion
 
     #region 단말인 경우
-    public IEnumerable<DeviceAlarmStatus> DeviceAlarmStatusList { get => _deviceAlarmStatusList; set => SetProperty(ref _deviceAlarmStatusList, value); }
+    // DeviceAlarmStatusList: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     IEnumerable<DeviceAlarmStatus> _deviceAlarmStatusList = [];
 
-    public DeviceAlarmStatus SelectedDeviceAlarmStatus { get => _selectedDeviceAlarmStatus; set => SetProperty(ref _selectedDeviceAlarmStatus, value); }
+    // SelectedDeviceAlarmStatus: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     DeviceAlarmStatus _selectedDeviceAlarmStatus = DeviceAlarmStatus.ALL;
 
-    public string WorkTypeTitle { get => _workTypeTitle; set => SetProperty(ref _workTypeTitle, value); }
+    // WorkTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     string _workTypeTitle = Res.common_WorkType;
     #endregion
     #region 계량기 작업유무
-    public IEnumerable<MeterStatus> MeterStatusList { get => _meterStatusList; set => SetProperty(ref _meterStatusList, value); }
+    // MeterStatusList: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     /// <summary>
     /// All MeterStatus values are listed, ALL included, in enum order.
     /// </summary>
     IEnumerable<MeterStatus> _meterStatusList = Enum.GetValues<MeterStatus>();
 
-    public MeterStatus SelectedMeterStatus { get => _selectedMeterStatus; set => SetProperty(ref _selectedMeterStatus, value); }
+    // SelectedMeterStatus: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     MeterStatus _selectedMeterStatus = MeterStatus.ALL;
 
-    public IEnumerable<DeliveryMethod> DeliveryTypes { get => _deliveryTypes; set => SetProperty(ref _deliveryTypes, value); }
+    // DeliveryTypes: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     /// <summary>
     /// The listing order is descending. The selected DEFAULT is set on its own line, not taken from
     /// the list.
     /// </summary>
     IEnumerable<DeliveryMethod> _deliveryTypes = Enum.GetValues<DeliveryMethod>().OrderDescending();
 
-    public DeliveryMethod SelectedDeliveryType { get => _selectedDeliveryType; set => SetProperty(ref _selectedDeliveryType, value); }
+    // SelectedDeliveryType: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     DeliveryMethod _selectedDeliveryType = DeliveryMethod.DEFAULT;
     #endregion
 
-    public ObservableCollection<CommonCodeInfoDtoViewModel> WorkReasonByRemoteUnitList { get => _workReasonByRemoteUnitList; set => SetProperty(ref _workReasonByRemoteUnitList, value); }
+    // WorkReasonByRemoteUnitList: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     ObservableCollection<CommonCodeInfoDtoViewModel> _workReasonByRemoteUnitList = [];
 
-    public ObservableCollection<CommonCodeInfoDtoViewModel> WorkReasonByMeterUnitList { get => _workReasonByMeterUnitList; set => SetProperty(ref _workReasonByMeterUnitList, value); }
+    // WorkReasonByMeterUnitList: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     ObservableCollection<CommonCodeInfoDtoViewModel> _workReasonByMeterUnitList = [];
 
     /// <summary>
