@@ -28,7 +28,7 @@ namespace NorveVio
 
 		#region Suyongga Basic Info
 
-		string _meterUnitNumber;
+		// _meterUnitNumber: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 번호
 		/// </summary>
@@ -51,7 +51,7 @@ namespace NorveVio
 			}
 		}
 
-		string _meterUnitNumberAsRawNumber;
+		// _meterUnitNumberAsRawNumber: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 번호(Row Number) - 대문자로 보여져야 함
 		/// </summary>
@@ -61,7 +61,7 @@ namespace NorveVio
 			set => SetProperty(ref _meterUnitNumberAsRawNumber, value);
 		}
 
-		string _meterUnitTypeTitle;
+		// _meterUnitTypeTitle: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 종류 타이틀
 		/// </summary>
@@ -71,7 +71,7 @@ namespace NorveVio
 			set => SetProperty(ref _meterUnitTypeTitle, value);
 		}
 
-		string _meterCategoryTitle;
+		// _meterCategoryTitle: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량 대상 카테고리 타이틀
 		/// </summary>
@@ -81,7 +81,7 @@ namespace NorveVio
 			set => SetProperty(ref _meterCategoryTitle, value);
 		}
 
-		string _faucetStatusTitle;
+		// _faucetStatusTitle: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 수전 상태 타이틀
 		/// 구분-수전정보에 따른 파싱 내용(전구계량은 고객정보 사용)
@@ -94,7 +94,7 @@ namespace NorveVio
 			set => SetProperty(ref _faucetStatusTitle, value);
 		}
 
-		int _selectedProjectId;
+		// _selectedProjectId: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 사업 식별자(설치 현장으로 선택한 아이템(수용가-사업소) 만)
 		/// </summary>
@@ -104,7 +104,7 @@ namespace NorveVio
 			set => SetProperty(ref _selectedProjectId, value);
 		}
 
-		int _selectedCompanyId;
+		// _selectedCompanyId: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 회사 식별자(설치 현장으로 선택한 아이템(수용가) 만)
 		/// </summary>
@@ -134,7 +134,7 @@ namespace NorveVio
 			}
 		}
 
-		int _selectedProjectCompanyMapId;
+		// _selectedProjectCompanyMapId: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 사업-회사 관계 식별자(참조)
 		/// </summary>
@@ -144,7 +144,7 @@ namespace NorveVio
 			set => SetProperty(ref _selectedProjectCompanyMapId, value);
 		}
 
-		ObservableCollection<TreeViewItemByProjectInfoViewModel> _targetProjectList;
+		// _targetProjectList: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 대상 사업 아이템 목록
 		/// </summary>
@@ -154,7 +154,7 @@ namespace NorveVio
 			set => SetProperty(ref _targetProjectList, value);
 		}
 
-		TreeViewItemByProjectInfoViewModel _selectedTargetProject;
+		// _selectedTargetProject: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 대상 프로젝트
 		/// </summary>
@@ -219,7 +219,7 @@ namespace NorveVio
 			}
 		}
 
-		IEnumerable<TreeViewItemByProjectCompanyInfoViewModel> _companyList;
+		// _companyList: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 회사 목록
 		/// 기준: 대상 사업 아이템 목록에서 선택된 사업(유지관리 경우 전체 사업 - 더미 아이템 가능)
@@ -230,7 +230,7 @@ namespace NorveVio
 			set => SetProperty(ref _companyList, value);
 		}
 
-		TreeViewItemByProjectCompanyInfoViewModel _selectedCompany;
+		// _selectedCompany: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 선택된 회사
 		/// </summary>
@@ -254,7 +254,7 @@ namespace NorveVio
 			}
 		}
 
-		MngType _mngType;
+		// _mngType: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 관리 유형
 		/// 이행 or 유지보수
@@ -265,7 +265,7 @@ namespace NorveVio
 			set => SetProperty(ref _mngType, value);
 		}
 
-		ApprovalStatus _grantStatus;
+		// _grantStatus: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 승인 상태
 		/// </summary>
@@ -275,7 +275,7 @@ namespace NorveVio
 			set => SetProperty(ref _grantStatus, value);
 		}
 
-		bool _isSuyonggaDupChecked = false;
+		// _isSuyonggaDupChecked: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 수용가 번호 중복 체크 여부
 		/// true: 중복 체크 완료, false: 중복 체크되지 않음
@@ -293,7 +293,7 @@ namespace NorveVio
 
 		#region properties
 
-		EditModeType _editMode;
+		// _editMode: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 편집 모드(생성/수정)를 제어
 		/// </summary>
@@ -321,7 +321,7 @@ namespace NorveVio
 			}
 		}
 
-		bool _isEditMode;
+		// _isEditMode: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 섹션 편집 모드 여부(상단 수정 여부 Setter)
 		/// </summary>
@@ -331,7 +331,7 @@ namespace NorveVio
 			set => SetProperty(ref _isEditMode, value);
 		}
 
-		bool _isEditModeOnSuyonggaInfo;
+		// _isEditModeOnSuyonggaInfo: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 수용가 정보에 대한 편집 모드 여부
 		/// </summary>
@@ -352,7 +352,7 @@ namespace NorveVio
 			}
 		}
 
-		bool _isEditOnSuyonggaInfoVisible;
+		// _isEditOnSuyonggaInfoVisible: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 수용가 상단 수정 버튼 표시 여부
 		/// (init->validated check)
@@ -370,7 +370,7 @@ namespace NorveVio
 			}
 		}
 
-		bool _isEditModeOnMeterUnitInfo;
+		// _isEditModeOnMeterUnitInfo: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 정보에 대한 편집 모드 여부
 		/// </summary>
@@ -390,7 +390,7 @@ namespace NorveVio
 			}
 		}
 
-		bool _isEditOnMeterUnitInfoVisible;
+		// _isEditOnMeterUnitInfoVisible: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 정보 상단 수정 버튼 표시 여부
 		/// (init->validated check)
@@ -408,7 +408,7 @@ namespace NorveVio
 			}
 		}
 
-		bool _isEditModeOnMeterUnitPhoto;
+		// _isEditModeOnMeterUnitPhoto: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 사진 정보에 대한 편집 모드 여부
 		/// </summary>
@@ -468,7 +468,7 @@ namespace NorveVio
 			}
 		}
 
-		bool _isEditOnMeterUnitPhotoVisible;
+		// _isEditOnMeterUnitPhotoVisible: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 사진 정보 상단 수정 버튼 표시 여부
 		/// (init->validated check)
@@ -495,7 +495,7 @@ namespace NorveVio
 			}
 		}
 
-		SuyonggaTotalInfoDtoViewModel _targetSuyonggaInfo;
+		// _targetSuyonggaInfo: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 수용가 정보(기존)
 		/// </summary>
@@ -505,7 +505,7 @@ namespace NorveVio
 			set => SetProperty(ref _targetSuyonggaInfo, value);
 		}
 
-		DetailViewReRegistSiteInfoDtoViewModel _detailViewReRegistSiteInfo;
+		// _detailViewReRegistSiteInfo: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 상세보기 > 2단 > 현장정보재등록이력 > 재등록이력 
 		/// </summary>
@@ -530,7 +530,7 @@ namespace NorveVio
 
 		#region 필드 데이터(전체 아이템 데이터에 대한)
 
-		string _phoneNumber;
+		// _phoneNumber: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 수용가 유선 전화번호
 		/// </summary>
@@ -540,7 +540,7 @@ namespace NorveVio
 			set => SetProperty(ref _phoneNumber, value);
 		}
 
-		string _cellPhoneNumber;
+		// _cellPhoneNumber: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 수용가 무선 전화번호
 		/// </summary>
@@ -550,7 +550,7 @@ namespace NorveVio
 			set => SetProperty(ref _cellPhoneNumber, value);
 		}
 
-		FileItemsViewModel _attatchedInputSectionVM;
+		// _attatchedInputSectionVM: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 첨부 파일 입력 섹션 뷰모델(공통)
 		/// </summary>
@@ -560,7 +560,7 @@ namespace NorveVio
 			set => SetProperty(ref _attatchedInputSectionVM, value);
 		}
 
-		string _fileGroupKey;
+		// _fileGroupKey: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 첨부 파일 그룹 키
 		/// </summary>
@@ -570,7 +570,7 @@ namespace NorveVio
 			set => SetProperty(ref _fileGroupKey, value);
 		}
 
-		int _defectExpirationYear;
+		// _defectExpirationYear: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 하자 만료 년도(디스플레이 년도임)
 		/// </summary>
@@ -582,7 +582,7 @@ namespace NorveVio
 		#endregion
 
 		#region 공통코드 데이터(건물용도/업종)
-		ObservableCollection<CommonCodeInfoDtoViewModel> _buildingUseList;
+		// _buildingUseList: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 건물 용도 목록
 		/// </summary>
@@ -592,7 +592,7 @@ namespace NorveVio
 			set => SetProperty(ref _buildingUseList, value);
 		}
 
-		CommonCodeInfoDtoViewModel _buildingUseSelected;
+		// _buildingUseSelected: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 선택된 건물 용도 아이템
 		/// </summary>
@@ -602,7 +602,7 @@ namespace NorveVio
 			set => SetProperty(ref _buildingUseSelected, value);
 		}
 
-		ObservableCollection<CommonCodeInfoDtoViewModel> _businessSectorList;
+		// _businessSectorList: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 업종 목록
 		/// </summary>
@@ -612,7 +612,7 @@ namespace NorveVio
 			set => SetProperty(ref _businessSectorList, value);
 		}
 
-		CommonCodeInfoDtoViewModel _businessSectorSelected;
+		// _businessSectorSelected: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 선택된 업종 아이템
 		/// </summary>
@@ -638,7 +638,7 @@ namespace NorveVio
 		#endregion
 
 		#region 계량기 정보 - 공급사/기사항목(건물용도/업종)
-		ObservableCollection<MeterManInfoDtoViewModel> _meterManList;
+		// _meterManList: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 관리자 목록(기사 항목)
 		/// </summary>
@@ -648,7 +648,7 @@ namespace NorveVio
 			set => SetProperty(ref _meterManList, value);
 		}
 
-		MeterManInfoDtoViewModel _meterManSelected;
+		// _meterManSelected: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 선택된 관리자(기사) 아이템
 		/// </summary>
@@ -658,7 +658,7 @@ namespace NorveVio
 			set => SetProperty(ref _meterManSelected, value);
 		}
 
-		ObservableCollection<MeterUnitModelInfoDtoViewModel> _productionCompanyList;
+		// _productionCompanyList: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 생성 회사 목록(production)
 		/// </summary>
@@ -668,7 +668,7 @@ namespace NorveVio
 			set => SetProperty(ref _productionCompanyList, value);
 		}
 
-		MeterUnitModelInfoDtoViewModel _productionCompanySelected;
+		// _productionCompanySelected: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 선택된 계량기 생성 회사 아이템(production)
 		/// </summary>
@@ -692,7 +692,7 @@ namespace NorveVio
 			}
 		}
 
-		ObservableCollection<CommonCodeInfoDtoViewModel> _meterUnitTypeList;
+		// _meterUnitTypeList: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 종류 목록
 		/// </summary>
@@ -702,7 +702,7 @@ namespace NorveVio
 			set => SetProperty(ref _meterUnitTypeList, value);
 		}
 
-		CommonCodeInfoDtoViewModel _meterUnitTypeSelected;
+		// _meterUnitTypeSelected: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 선택된 계량기 종류 아이템
 		/// </summary>
@@ -725,7 +725,7 @@ namespace NorveVio
 			}
 		}
 
-		ObservableCollection<MeterCaliberInfoDtoViewModel> _caliberTypeList;
+		// _caliberTypeList: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 구경(flowmeter) - view에서는 실제 단위를 붙여 보여줘야 함
 		/// </summary>
@@ -735,7 +735,7 @@ namespace NorveVio
 			set => SetProperty(ref _caliberTypeList, value);
 		}
 
-		MeterCaliberInfoDtoViewModel _selectedCaliberType;
+		// _selectedCaliberType: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 선택된 계량기 구경 아이템
 		/// </summary>
@@ -760,7 +760,7 @@ namespace NorveVio
 			}
 		}
 
-		ObservableCollection<MngRst> _meterUnitWorkResultList;
+		// _meterUnitWorkResultList: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 작업 결과 목록 - 작업 성격에 따른 결과를 획정함
 		/// </summary>
@@ -770,7 +770,7 @@ namespace NorveVio
 			set => SetProperty(ref _meterUnitWorkResultList, value);
 		}
 
-		MngRst _meterUnitWorkResultSelected;
+		// _meterUnitWorkResultSelected: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 선택된 계량기 작업 결과 아이템
 		/// </summary>
@@ -793,7 +793,7 @@ namespace NorveVio
 			}
 		}
 
-		ObservableCollection<UserItemInfo> _meterUnitWorkerList;
+		// _meterUnitWorkerList: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 설치 작업자 목록
 		/// # 유의사항(Network View)
@@ -806,7 +806,7 @@ namespace NorveVio
 			set => SetProperty(ref _meterUnitWorkerList, value);
 		}
 
-		UserItemInfo _meterUnitWorkerSelected;
+		// _meterUnitWorkerSelected: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 선택된 계량기 설치 작업자 아이템
 		/// </summary>
@@ -829,7 +829,7 @@ namespace NorveVio
 			}
 		}
 
-		Dictionary<int, IEnumerable<UserItemInfo>> _userInfoListDictByCompany = default;
+		// _userInfoListDictByCompany: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 회사 대비 사용자 목록의 키/값 쌍
 		/// Key: Company Id(회사 식별자), value: 사용자 목록
@@ -840,7 +840,7 @@ namespace NorveVio
 			set => SetProperty(ref _userInfoListDictByCompany, value);
 		}
 
-		ObservableCollection<CommonCodeInfoDtoViewModel> _meterUnitRemarkList;
+		// _meterUnitRemarkList: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 계량기 설치 비고 목록(generic)
 		/// 선택하지 않은 상태로 저장 가능(필수 X)
@@ -854,7 +854,7 @@ namespace NorveVio
 			get => _meterUnitRemarkList;
 			set => SetProperty(ref _meterUnitRemarkList, value);
 		}
-		CommonCodeInfoDtoViewModel _meterUnitRemarkSelected;
+		// _meterUnitRemarkSelected: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 선택된 계량기 설치 비고 아이템(generic)
 		/// </summary>
@@ -877,7 +877,7 @@ namespace NorveVio
 			}
 		}
 
-		DateTime _newMeterExpireDate = default;
+		// _newMeterExpireDate: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 신품계량기 만료일자(NULL 대상 값 Cast)
 		/// </summary>
@@ -900,7 +900,7 @@ namespace NorveVio
 			}
 		}
 
-		DateTime _defectExpirationDate = default;
+		// _defectExpirationDate: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 하자 만료일자(NULL 대상 값 Cast)
 		/// </summary>
@@ -918,14 +918,14 @@ namespace NorveVio
 
 		#endregion
 		#region properties - 계량기 정보 - 맵
-		QuarelixMapViewModel _mapVM = default;
+		// _mapVM: the copy built is in ReRegistSiteInfoViewModel.cs
 		public QuarelixMapViewModel MapVM
 		{
             get => _mapVM;
             set => SetProperty(ref _mapVM, value);
 		}
 
-		bool _isStep3Success = false;
+		// _isStep3Success: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// step3 완료 여부
 		/// 위경도 체크와 경계선 체크 결과를 논리곱 하여 조건 만족시키기
@@ -957,7 +957,7 @@ namespace NorveVio
 			}
 		}
 
-		IEnumerable<InstallCompletionInfoErrorType> _errorByStep3List;
+		// _errorByStep3List: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 설치완료 정보에 대한 단계 (묶음) 3에서 발생한 오류 목록
 		/// </summary>
@@ -983,7 +983,7 @@ namespace NorveVio
 			}
 		}
 
-		bool _hasErrorByLonLat = false;
+		// _hasErrorByLonLat: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 위경도 오류 여부
 		/// </summary>
@@ -999,7 +999,7 @@ namespace NorveVio
 			}
 		}
 
-		bool _hasErrorByBorderCross = false;
+		// _hasErrorByBorderCross: the copy built is in ReRegistSiteInfoViewModel.cs
 		/// <summary>
 		/// 건물 위 경도 정보를 표시하는 맵에서 건물 경계를 기준으로 찍은 마커의 경계 오류 여부
 		/// </summary>
@@ -1015,7 +1015,7 @@ namespace NorveVio
 			}
 		}
 
-		string _address = default;
+		// _address: the copy built is in ReRegistSiteInfoViewModel.cs
 		public string Address
 		{
 			get => _address;

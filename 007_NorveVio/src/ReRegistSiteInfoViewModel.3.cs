@@ -395,129 +395,19 @@ namespace NorveVio
         {
             return true;
         }
-        public async void OnEditModeBySuyonggaToggle(object obj)
-        {
-            try
-            {
-                if (!CanEditModeBySuyonggaToggle(obj))
-                {
-                    return;
-                }
-
-                LogUtil.AddLog($"현장 정보 수정(Toggle): obj={obj}");
-
-                // Confirmation is asked only when leaving edit mode. Entering it toggles at once.
-                if (IsEditModeBySuyongga)
-                {
-                    #region 일괄등록 취소여부 질의
-                    var title = Res.stateChange_QueryIfShouldCancel;
-                    var message = Res.stateChange_QueryIfShouldCancelMessage;
-                    LogUtil.AddLog($"{title}: {message}");
-                    var result = DialogManager.Alert(Overlay, message, [Res.common_Exit, Res.common_Cancel]);
-                    // Selection 0 is the first button, Res.common_Exit, which confirms leaving
-                    // edit mode. Any other choice keeps the mode unchanged.
-                    if (result.Selection != 0)
-                    {
-                        return;
-                    }
-                    #endregion
-                }
-
-                LogUtil.AddLog($"현장 정보 수정 모드 설정: 기존상태={IsEditModeBySuyongga} -> {!IsEditModeBySuyongga}");
-
-                IsEditModeBySuyongga = !IsEditModeBySuyongga;
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
-            }
-        }
+        // OnEditModeBySuyonggaToggle(object): the copy built is in ReRegistSiteInfoViewModel.7.cs
 
         public bool CanEditModeByMeterUnitToggle(object obj)
         {
             return true;
         }
-        public async void OnEditModeByMeterUnitToggle(object obj)
-        {
-            try
-            {
-                if (!CanEditModeByMeterUnitToggle(obj))
-                {
-                    return;
-                }
-
-                LogUtil.AddLog($"현장 정보 수정(Toggle): obj={obj}");
-
-                // Confirmation is asked only when leaving meter-unit edit mode.
-                if (IsEditModeByMeterUnit)
-                {
-                    #region 수정취소 질의
-                    var title = Res.common_EditCancelin;
-                    var message = Res.common_EditCancelinMesssage;
-                    LogUtil.AddLog($"{title}: {message}");
-                    var result = DialogManager.Alert(Overlay, message, [Res.common_Exit, Res.common_Cancel]);
-                    // Selection 0, Res.common_Exit, confirms leaving edit mode. Any other choice
-                    // keeps it unchanged.
-                    if (result.Selection != 0)
-                    {
-                        return;
-                    }
-                    #endregion
-                }
-
-                LogUtil.AddLog($"현장 정보 수정 모드 설정: 기존상태={IsEditModeByMeterUnit} -> {!IsEditModeByMeterUnit}");
-
-                IsEditModeByMeterUnit = !IsEditModeByMeterUnit;
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
-            }
-
-        }
+        // OnEditModeByMeterUnitToggle(object): the copy built is in ReRegistSiteInfoViewModel.7.cs
 
         public bool CanEditModeByPhotoToggle(object obj)
         {
             return true;
         }
-        public async void OnEditModeByPhotoToggle(object obj)
-        {
-            try
-            {
-                if (!CanEditModeByPhotoToggle(obj))
-                {
-                    return;
-                }
-
-                LogUtil.AddLog($"현장 정보 수정(Toggle): obj={obj}");
-
-                // Confirmation is asked only when leaving photo edit mode.
-                if (IsEditModeByPhoto)
-                {
-                    #region 수정취소 질의
-                    var title = Res.common_EditCancelin;
-                    var message = Res.common_EditCancelinMesssage;
-                    LogUtil.AddLog($"{title}: {message}");
-                    var result = DialogManager.Alert(Overlay, message, [Res.common_Exit, Res.common_Cancel]);
-                    // Selection 0, Res.common_Exit, confirms leaving edit mode. Any other choice
-                    // keeps it unchanged.
-                    if (result.Selection != 0)
-                    {
-                        return;
-                    }
-                    #endregion
-                }
-
-                LogUtil.AddLog($"현장 정보 수정 모드 설정: 기존상태={IsEditModeByPhoto} -> {!IsEditModeByPhoto}");
-
-                IsEditModeByPhoto = !IsEditModeByPhoto;
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
-            }
-
-        }
+        // OnEditModeByPhotoToggle(object): the copy built is in ReRegistSiteInfoViewModel.7.cs
 
         #endregion
 

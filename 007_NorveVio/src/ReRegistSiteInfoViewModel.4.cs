@@ -16,10 +16,7 @@ namespace NorveVio
 {
     public partial class ReRegistSiteInfoViewModel : DialogViewModel
     {
-        /// <summary>
-        /// 계량기종류 선택 항목
-        /// </summary>
-        public CommonCodeInfoDtoViewModel MeterUnitTypeSelected { get; set; }
+        // MeterUnitTypeSelected: the copy built is in ReRegistSiteInfoViewModel.2.cs
 
         /// <summary>
         /// 저장

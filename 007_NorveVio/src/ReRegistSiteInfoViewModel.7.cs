@@ -234,20 +234,7 @@ namespace NorveVio
             }
         }
 
-        public async void OnMeterUnitInfoFromHistory(object? obj)
-        {
-            try
-            {
-                if (!CanMeterUnitInfoFromHistory(obj))
-                    return;
-
-                LogUtil.AddLog($"과거이력 불러오기 (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.INFO);
-            }
-            catch (Exception e)
-            {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
-            }
-        }
+        // OnMeterUnitInfoFromHistory(object): the copy built is in ReRegistSiteInfoViewModel.4.cs
 
         #endregion
     }

@@ -14,75 +14,7 @@ namespace NorveVio
     {
         #region 멤버 함수 정의부
 
-        /// <summary>
-        /// 수용가 찾기(팝업)
-        /// </summary>
-        private async void OnShowSuyonggaList(object obj)
-        {
-            // Guard first so a call that bypasses the command's CanExecute check still does
-            // nothing when the popup cannot be shown.
-            if (!CanShowSuyonggaList(obj : obj))
-                return;
-            
-            LogUtil.AddLog($"수용가 목록 보기:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-            try
-            {
-                LogStr = null;
-                IsBusy = true;
-                
-                // The parameter must be a sequence of customer view models; any other type, or
-                // null, falls to the no-selection warning below.
-                var selectedSiteInfoViewModel = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
-                if (selectedSiteInfoViewModel != null)
-                {
-                    // Every extra action in the customer list is turned off, so this popup only
-                    // lists and selects the customers passed in.
-                    var suyonggaListVM = new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, false, this)
-                    {
-                        Title = Res.common_SuyonggaList,
-                        OkContents = Res.common_Select,
-                        CancelContents = Res.common_Exit,
-                        OkButtonWidth = 140d,
-                        CancelButtonWidth = 140d,
-                        IsShowMemoEnabled = false,
-                        IsRegisterMemoEnabled = false,
-                        IsRegisterASEnabled = false,
-                        IsInstallDoneManagementEnabled = false,
-                        IsInstallChangeManagementEnabled = false,
-                        IsRemoteUnitDumpAsNotAvailableEnabled = false,
-                        IsRemoteUnitDumpAsLostEnabled = false,
-                        IsRemoteUnitInstallCancelRetrieveEnabled = false,
-                        IsOkButtonVisible = false
-                    };
-                    // Load the selected customers before requesting the dialog so the popup opens
-                    // with its list already filled.
-                    suyonggaListVM.SuyonggaTotalInfoListVM.LoadData(selectedSiteInfoViewModel);
-
-                    // The dialog is requested through the main view model; this method does not
-                    // wait for it to close.
-                    MainVM.RequestMenu(MenuType.수용가검색결과, suyonggaListVM, false);
-                }
-                else
-                {
-                    // Keep the message in LogStr as well as the log so the screen can show why
-                    // nothing opened.
-                    LogStr = Res.common_NoSelectedSuyongga;
-                    LogUtil.AddLog(LogStr, LogType.Error);
-                    DialogManager.Alert(Overlay, LogStr);
-                }
-
-                // IsBusy is reset on both branches and in the catch, so the busy state never
-                // sticks after this method ends.
-                IsBusy = false;
-            }
-            catch (Exception ex)
-            {
-                // This is an async void handler, so an exception is logged here instead of being
-                // thrown to the caller.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
-                IsBusy = false;
-            }
-        }
+        // OnShowSuyonggaList(object): the copy built is in ReRegistSiteInfoViewModel.3.cs
 
         #endregion
     }
