@@ -722,7 +722,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
    }
    #endregion PhotoShowCommand
 
-   public async Task<IEnumerable<FileInfoViewModel>> QuerySuyonggaMaintenanceImage(string searchKey, SuyonggaMaintenanceImgSearchType searchType = SuyonggaMaintenanceImgSearchType.SUYONGGA_CUSTOMER_NUMBER)
+   public async Task<IEnumerable<FileInfoViewModel>> QuerySuyonggaMaintenanceImage(string searchKey, SuyonggaMaintenanceImgSearchType searchType = SuyonggaMaintenanceImgSearchType.MAINTENANCE_KEY)
    {
       string? errorLog = null;
       // A blank key returns null rather than an empty sequence, so callers must handle both.
@@ -1434,11 +1434,11 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
    }
    /// <summary>
    /// Builds the photo section. The slot count and caption lists depend on the kind of work: meter
-   /// work uses 5 slots for ADD and 6 otherwise; other work keeps 5 slots and uses hold captions
-   /// when the result is not NECC. With the defaults used here it is always ADD meter work with 5
-   /// slots.
+   /// work uses 5 slots for 계량기관리_신규설치 and 6 otherwise; other work keeps 5 slots and uses hold
+   /// captions when the result is not 완료. With the defaults used here it is always new-install
+   /// meter work with 5 slots.
    /// </summary>
-   private FileItemsViewModel InitAttatchedFileSectionVM(bool isRmUnit = false, MngType mngType = MngType.ADD, MngRst mngRst = MngRst.NECC)
+   private FileItemsViewModel InitAttatchedFileSectionVM(bool isRmUnit = false, MngType mngType = MngType.계량기관리_신규설치, MngRst mngRst = MngRst.완료)
    {
       var regDate = DateTime.Now;
       var title = "계량기 작업사진";
@@ -1450,7 +1450,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
       var maskedPlaceHolders = placeHoldersMarkedByRmUnit;
       if (isRmUnit)
       {
-         if (mngRst == MngRst.NECC)
+         if (mngRst == MngRst.완료)
          {
             placeHolders = placeHoldersByRmUnit;
             maskedPlaceHolders = placeHoldersMarkedByRmUnit;
@@ -1464,9 +1464,9 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
       }
       else
       {
-         // Meter work defaults to 6 slots; only ADD reduces this to 5.
+         // Meter work defaults to 6 slots; only 계량기관리_신규설치 reduces this to 5.
          emptyItemCount = 6;
-         if (mngType == MngType.ADD)
+         if (mngType == MngType.계량기관리_신규설치)
          {
             emptyItemCount = 5;
             placeHolders = placeHoldersByMeterUnitAsNew;

@@ -12,6 +12,7 @@ using System.Windows.Input;
 using static LanvoRix.LogUtil;
 using FensaTia;
 using JalbeNex;
+using PellaRen;
 
 namespace NorveVio
 {

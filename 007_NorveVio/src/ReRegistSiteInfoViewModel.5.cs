@@ -141,7 +141,7 @@ namespace NorveVio
         /// result. Non-RM units default to six slots, except meter change with five and hold with
         /// four. Unknown types use the hold placeholders with six slots.
         /// </summary>
-        private FileItemsViewModel InitAttatchedFileSectionVM(bool isRmUnit = false, MngType mngType = MngType.MeterUnitChange, MngRst mngRst = MngRst.Positive)
+        private FileItemsViewModel InitAttatchedFileSectionVM(bool isRmUnit = false, MngType mngType = MngType.계량기관리_신규설치, MngRst mngRst = MngRst.완료)
         {
             DateTime registerDateTime = DateTime.Now;
 
@@ -151,7 +151,7 @@ namespace NorveVio
             IEnumerable<bool> markList = placeHoldersMarkedByRmUnit;
             if (isRmUnit)
             {
-                if (mngRst is MngRst.Positive)
+                if (mngRst is MngRst.완료)
                 {
                     placeHolders = placeHoldersByRmUnit;
                     markList = placeHoldersMarkedByRmUnit;
@@ -166,7 +166,7 @@ namespace NorveVio
             else
             {
                 filledPhotosUpperLimit = 6;
-                if (mngType is MngType.MeterUnitChange)
+                if (mngType is MngType.계량기관리_신규설치)
                 {
                     filledPhotosUpperLimit = 5;
                     placeHolders = placeHoldersByMeterUnitAsNew;
