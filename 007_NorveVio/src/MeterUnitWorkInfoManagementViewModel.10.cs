@@ -25,7 +25,7 @@ namespace NorveVio
         /// 작업결과 타입 갱신 함수
         /// </summary>
         /// <param name="buildStatus">선택된 수용가의 건축물상태</param>
-        public RmInstallMngSaveType RefreshWorkResultType(BuildStatus buildStatus = BuildStatus.unknown, string? remoteUnitKeyOld = null, string? remoteUnitKeyNew = null, MngType mngTypeByLoad = MngType.none)
+        public RmInstallMngSaveType RefreshWorkResultType(BuildStatus buildStatus = BuildStatus.NONE, string? remoteUnitKeyOld = null, string? remoteUnitKeyNew = null, MngType mngTypeByLoad = MngType.NONE)
         {
             var returnResult = RmInstallMngSaveType.unknown;
 

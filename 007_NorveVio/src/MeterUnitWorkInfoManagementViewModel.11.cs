@@ -37,7 +37,7 @@ namespace NorveVio
         /// slots may be edited all depend on mngType. When AsWorkPhotoRegister is false, the "hold"
         /// mutability sets are used instead of the normal ones.
         /// </summary>
-        private void InitAttatchedFilesVM(bool asHold = false, MngType mngType = MngType.MU_NEW)
+        private void InitAttatchedFilesVM(bool asHold = false, MngType mngType = MngType.계량기관리_신규설치)
         {
             // The toast only appears after the detail query has loaded and the work reason or
             // close state has changed, because that is the case where photos the user already

@@ -14,7 +14,7 @@ namespace NorveVio
     {
         #region Step 2 - 자동통신테스트 관련
         //원격자동통신테스트 송신일시(지침일자)
-        private DateTime? _receiveDate;
+        // _receiveDate: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public DateTime? ReceiveDate
         {
             get { return _receiveDate; }
@@ -42,7 +42,7 @@ namespace NorveVio
         }
 
         //원격자동통신테스트 요청일시(최종지침일자)
-        private DateTime? _testDate;
+        // _testDate: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public DateTime? TestDate
         {
             get { return _testDate; }
@@ -67,7 +67,7 @@ namespace NorveVio
         }
 
         //원격자동통신테스트 최종지침값
-        private double? _meteringValue;
+        // _meteringValue: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public double? MeteringValue
         {
             get { return _meteringValue; }
@@ -84,7 +84,7 @@ namespace NorveVio
         }
 
         //원격자동통신테스트 계량기지수
-        private string _testMeterSerialNo;
+        // _testMeterSerialNo: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string TestMeterSerialNo
         {
             get { return _testMeterSerialNo; }
@@ -99,7 +99,7 @@ namespace NorveVio
         }
 
         //원격자동통신테스트 계량기지수 (Output Display 용)
-        private string _testMeterSerialNoInternal;
+        // _testMeterSerialNoInternal: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string TestMeterSerialNoInternal
         {
             get { return _testMeterSerialNoInternal; }
@@ -117,7 +117,7 @@ namespace NorveVio
         }
 
         //수용가검침정보 계량기지수
-        private string _suyMeterSerialNo;
+        // _suyMeterSerialNo: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string SuyMeterSerialNo
         {
             get { return _suyMeterSerialNo; }
@@ -132,7 +132,7 @@ namespace NorveVio
         }
 
         //수용가검침정보 계량기지수 (Output Display 용)
-        private string _suyMeterSerialNoInternal;
+        // _suyMeterSerialNoInternal: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string SuyMeterSerialNoInternal
         {
             get { return _suyMeterSerialNoInternal; }
@@ -143,7 +143,7 @@ namespace NorveVio
         }
 
         //수용가검침정보 계량기지수 동적 툴팁을 위한 프로퍼티
-        private string _suyMeterSerialNoToolTip;
+        // _suyMeterSerialNoToolTip: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string SuyMeterSerialNoToolTip
         {
             get { return _suyMeterSerialNoToolTip; }
@@ -151,7 +151,7 @@ namespace NorveVio
         }
 
         //원격자동통신테스트 및 원격 계량기검침정보 Dto
-        private RemoteUnitCommTestResultByParseResultInfoDtoViewModel _remoteUnitCommTestResultByParseResultInfo;
+        // _remoteUnitCommTestResultByParseResultInfo: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public RemoteUnitCommTestResultByParseResultInfoDtoViewModel RemoteUnitCommTestResultByParseResultInfo
         {
             get { return _remoteUnitCommTestResultByParseResultInfo; }
@@ -204,7 +204,7 @@ namespace NorveVio
         }
 
         //원격설치정보 리스트
-        private IEnumerable<RemoteUnitInstallCommTestResultInfoDtoViewModel> _remoteUnitInstallCommTestResultInfoList;
+        // _remoteUnitInstallCommTestResultInfoList: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public IEnumerable<RemoteUnitInstallCommTestResultInfoDtoViewModel> RemoteUnitInstallCommTestResultInfoList
         {
             get { return _remoteUnitInstallCommTestResultInfoList; }
@@ -231,7 +231,7 @@ namespace NorveVio
         }
 
         //원격설치결과정보 Display
-        private string _remoteUnitInstallCommTestResultInfoListDisplay;
+        // _remoteUnitInstallCommTestResultInfoListDisplay: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string RemoteUnitInstallCommTestResultInfoListDisplay
         {
             get { return _remoteUnitInstallCommTestResultInfoListDisplay; }
@@ -239,7 +239,7 @@ namespace NorveVio
         }
 
         //원격자동통신테스트 디테일 결과
-        private RemoteUnitTestResultDetailInfoDtoViewModel _rmUnitTestResultDetail;
+        // _rmUnitTestResultDetail: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public RemoteUnitTestResultDetailInfoDtoViewModel RmUnitTestResultDetail
         {
             get { return _rmUnitTestResultDetail; }
@@ -270,7 +270,7 @@ namespace NorveVio
         }
 
         //원격자동통신테스트 디테일 결과
-        private string _rmUnitTestResultDetailDisplay;
+        // _rmUnitTestResultDetailDisplay: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string RmUnitTestResultDetailDisplay
         {
             get { return _rmUnitTestResultDetailDisplay; }
@@ -281,7 +281,7 @@ namespace NorveVio
 
         #region Step 3 - 대검침환경 및 지급장비 관련
         //대검침환경 확인 Step 활성화 여부
-        private bool _isStep3Enabled;
+        // _isStep3Enabled: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool IsStep3Enabled
         {
             get { return _isStep3Enabled; }
@@ -293,7 +293,7 @@ namespace NorveVio
         }
 
         //계량기 대검침환경 확인 성공 여부
-        private bool _isStep3Success;
+        // _isStep3Success: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool IsStep3Success
         {
             get { return _isStep3Success; }
@@ -319,7 +319,7 @@ namespace NorveVio
         }
 
         //Step 3 - 검침환경 및 지급장비 관련 Error 종류
-        private IEnumerable<MeterUnitWorkInfoErrorType> _errorByStep3List;
+        // _errorByStep3List: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public IEnumerable<MeterUnitWorkInfoErrorType> ErrorByStep3List
         {
             get { return _errorByStep3List; }
@@ -330,7 +330,7 @@ namespace NorveVio
         /// 원본 Lat, Lon 지점정보 유효성 여부
         /// 시연/테스트 시 모의 Lat, Lon은 검사하지 않음
         /// </summary>
-        private bool _hasErrorByLonLatOri;
+        // _hasErrorByLonLatOri: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByLonLatOri
         {
             get
@@ -348,7 +348,7 @@ namespace NorveVio
         }
 
         //모의 및 원본 Lon, Lat 지점정보 유효성 여부
-        private bool _hasErrorByLonLat;
+        // _hasErrorByLonLat: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByLonLat
         {
             get { return _hasErrorByLonLat; }
@@ -362,7 +362,7 @@ namespace NorveVio
         }
 
         //Unit LonLat과 Suyongga LonLat 교차 여부
-        private bool _hasErrorByBorderCross;
+        // _hasErrorByBorderCross: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByBorderCross
         {
             get { return _hasErrorByBorderCross; }
@@ -374,7 +374,7 @@ namespace NorveVio
         }
 
         //원본 검침지점 주소
-        private string _address;
+        // _address: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string Address
         {
             get { return _address; }
@@ -382,7 +382,7 @@ namespace NorveVio
         }
 
         //원본 검침지점 구주소
-        private string _addressByOld;
+        // _addressByOld: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string AddressByOld
         {
             get { return _addressByOld; }
@@ -390,7 +390,7 @@ namespace NorveVio
         }
 
         //원본 위도지점
-        private double? _lat;
+        // _lat: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public double? Lat
         {
             get { return _lat; }
@@ -402,7 +402,7 @@ namespace NorveVio
         }
 
         //원본 경도지점
-        private double? _lon;
+        // _lon: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public double? Lon
         {
             get { return _lon; }
@@ -414,7 +414,7 @@ namespace NorveVio
         }
 
         //모의 검침지점 주소
-        private string _addressByMod;
+        // _addressByMod: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string AddressByMod
         {
             get { return _addressByMod; }
@@ -422,7 +422,7 @@ namespace NorveVio
         }
 
         //모의 검침지점 구주소
-        private string _addressByModOld;
+        // _addressByModOld: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string AddressByModOld
         {
             get { return _addressByModOld; }
@@ -430,7 +430,7 @@ namespace NorveVio
         }
 
         //모의 위도지점
-        private double? _latByMod;
+        // _latByMod: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public double? LatByMod
         {
             get { return _latByMod; }
@@ -450,7 +450,7 @@ namespace NorveVio
         }
 
         //모의 경도지점
-        private double? _lonByMod;
+        // _lonByMod: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public double? LonByMod
         {
             get { return _lonByMod; }
@@ -467,7 +467,7 @@ namespace NorveVio
         }
 
         //전자지도 VM
-        private QuarelixMapViewModel _mapVM;
+        // _mapVM: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public QuarelixMapViewModel MapVM
         {
             get { return _mapVM; }
@@ -477,7 +477,7 @@ namespace NorveVio
 
         #region Step 4 - 검침사진 촬영 관련
         //검침사진 촬영 성공 여부
-        private bool _isStep4Success;
+        // _isStep4Success: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool IsStep4Success
         {
             get { return _isStep4Success; }
@@ -521,7 +521,7 @@ namespace NorveVio
             }
         }
         //Step 4 - 검침 사진 촬영 관련 Error 종류
-        private IEnumerable<MeterUnitWorkInfoErrorType> _errorByStep4List;
+        // _errorByStep4List: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public IEnumerable<MeterUnitWorkInfoErrorType> ErrorByStep4List
         {
             get { return _errorByStep4List; }
@@ -535,7 +535,7 @@ namespace NorveVio
         }
 
         //Step 4 - Error Display
-        private string _errorByStep4ListDisplay;
+        // _errorByStep4ListDisplay: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string ErrorByStep4ListDisplay
         {
             get { return _errorByStep4ListDisplay; }
@@ -543,7 +543,7 @@ namespace NorveVio
         }
 
         //사진업로드 성공 or 실패
-        private bool _hasErrorByPhotoUpload;
+        // _hasErrorByPhotoUpload: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByPhotoUpload
         {
             get
@@ -554,7 +554,7 @@ namespace NorveVio
         }
 
         //사진업로드 PhotoItem1 성공 or 실패
-        private bool _hasErrorByPhoto1;
+        // _hasErrorByPhoto1: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByPhoto1
         {
             get { return _hasErrorByPhoto1; }
@@ -574,7 +574,7 @@ namespace NorveVio
         }
 
         //사진업로드 PhotoItem2 성공 or 실패
-        private bool _hasErrorByPhoto2;
+        // _hasErrorByPhoto2: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByPhoto2
         {
             get { return _hasErrorByPhoto2; }
@@ -594,7 +594,7 @@ namespace NorveVio
         }
 
         //사진업로드 PhotoItem3 성공 or 실패
-        private bool _hasErrorByPhoto3;
+        // _hasErrorByPhoto3: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByPhoto3
         {
             get { return _hasErrorByPhoto3; }
@@ -614,7 +614,7 @@ namespace NorveVio
         }
 
         //사진업로드 PhotoItem4 성공 or 실패
-        private bool _hasErrorByPhoto4;
+        // _hasErrorByPhoto4: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByPhoto4
         {
             get { return _hasErrorByPhoto4; }
@@ -634,7 +634,7 @@ namespace NorveVio
         }
 
         //사진업로드 PhotoItem5 성공 or 실패
-        private bool _hasErrorByPhoto5;
+        // _hasErrorByPhoto5: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByPhoto5
         {
             get { return _hasErrorByPhoto5; }
@@ -654,7 +654,7 @@ namespace NorveVio
         }
 
         //사진업로드 PhotoItem6 성공 or 실패
-        private bool _hasErrorByPhoto6;
+        // _hasErrorByPhoto6: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByPhoto6
         {
             get { return _hasErrorByPhoto6; }
@@ -674,14 +674,14 @@ namespace NorveVio
         }
 
         //검침사진 촬영(AsDone만 아니면 +여부에 따라) 타이틀 표기가 달라짐.
-        private string _photoRegisterTitle;
+        // _photoRegisterTitle: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public string PhotoRegisterTitle
         {
             get { return _photoRegisterTitle; }
             set { SetProperty(ref _photoRegisterTitle, value); }
         }
 
-        private bool _asWorkPhotoRegister;
+        // _asWorkPhotoRegister: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool AsWorkPhotoRegister
         {
             get { return _asWorkPhotoRegister; }
@@ -689,7 +689,7 @@ namespace NorveVio
         }
 
         //AS 증빙을 위한 사진촬영 및 첨부파일 ViewModel
-        private FileItemsViewModel _attatchedFilesVM;
+        // _attatchedFilesVM: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public FileItemsViewModel AttatchedFilesVM
         {
             get { return _attatchedFilesVM; }
@@ -700,7 +700,7 @@ namespace NorveVio
 
         #region Step 5 - AS완료품 회수 관련
         //AS완료품 회수 성공 여부
-        private bool _isStep5Success;
+        // _isStep5Success: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool IsStep5Success
         {
             get { return _isStep5Success; }
@@ -722,7 +722,7 @@ namespace NorveVio
         }
 
         //Step 5 - AS완료품 회수 관련 Error 종류
-        private IEnumerable<MeterUnitWorkInfoErrorType> _errorByStep5List;
+        // _errorByStep5List: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public IEnumerable<MeterUnitWorkInfoErrorType> ErrorByStep5List
         {
             get { return _errorByStep5List; }
@@ -730,7 +730,7 @@ namespace NorveVio
         }
 
         //AS결함원인 성공 or 실패
-        private bool _hasErrorByAsFaultReason;
+        // _hasErrorByAsFaultReason: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByAsFaultReason
         {
             get { return _hasErrorByAsFaultReason; }
@@ -744,7 +744,7 @@ namespace NorveVio
         }
 
         //AS결함처리 성공 or 실패
-        private bool _hasErrorByAsFaultHandle;
+        // _hasErrorByAsFaultHandle: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByAsFaultHandle
         {
             get { return _hasErrorByAsFaultHandle; }
@@ -756,7 +756,7 @@ namespace NorveVio
         }
 
         //이상항목 성공 or 실패
-        private bool _hasErrorByAbnormalItem;
+        // _hasErrorByAbnormalItem: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByAbnormalItem
         {
             get { return _hasErrorByAbnormalItem; }
@@ -768,7 +768,7 @@ namespace NorveVio
         }
 
         //이상내용 성공 or 실패
-        private bool _hasErrorByAbnormalContent;
+        // _hasErrorByAbnormalContent: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool HasErrorByAbnormalContent
         {
             get { return _hasErrorByAbnormalContent; }
@@ -780,7 +780,7 @@ namespace NorveVio
         }
 
         //AS결함원인 리스트
-        private IEnumerable<CommonCodeInfoDtoViewModel> _asFaultReasonList;
+        // _asFaultReasonList: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public IEnumerable<CommonCodeInfoDtoViewModel> AsFaultReasonList
         {
             get { return _asFaultReasonList; }
@@ -791,7 +791,7 @@ namespace NorveVio
         }
 
         //AS결함원인 Selected
-        private CommonCodeInfoDtoViewModel _asFaultReasonSelected;
+        // _asFaultReasonSelected: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public CommonCodeInfoDtoViewModel AsFaultReasonSelected
         {
             get { return _asFaultReasonSelected; }
@@ -821,7 +821,7 @@ namespace NorveVio
         }
 
         //AS결함원인 Enabled 여부
-        private bool _isAsFaultReasonEnabled;
+        // _isAsFaultReasonEnabled: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool IsAsFaultReasonEnabled
         {
             get { return _isAsFaultReasonEnabled; }
@@ -829,7 +829,7 @@ namespace NorveVio
         }
 
         //변경원인검색을 통해 AS재등록 여부
-        private bool _needAsReRegister;
+        // _needAsReRegister: the copy built is in MeterUnitWorkInfoManagementViewModel.cs
         public bool NeedAsReRegister
         {
             get { return _needAsReRegister; }

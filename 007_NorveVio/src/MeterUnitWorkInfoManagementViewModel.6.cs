@@ -539,15 +539,7 @@ namespace NorveVio
             return true;
         }
 
-        /// <summary>
-        /// async void command entry point; the core method receives true and continues with
-        /// ConfigureAwait(false), so code after the await in this handler may run off the UI
-        /// thread.
-        /// </summary>
-        private async void OnUseBeforeRemoteUnit(object? obj)
-        {
-            await OnUseBeforeRemoteUnitCoreAsync(true).ConfigureAwait(false);
-        }
+        // OnUseBeforeRemoteUnit(): the copy built is in MeterUnitWorkInfoManagementViewModel.16.cs
 
         /// <summary>
         /// UseInstallOnHoldRemoteUnitCommand
@@ -559,10 +551,7 @@ namespace NorveVio
             return true;
         }
 
-        private async void OnUseInstallOnHoldRemoteUnit(object? obj)
-        {
-            await OnUseInstallOnHoldRemoteUnitCoreAsync(true).ConfigureAwait(false);
-        }
+        // OnUseInstallOnHoldRemoteUnit(): the copy built is in MeterUnitWorkInfoManagementViewModel.16.cs
     
         /// <summary>
         /// IgnoreInstallOnHoldRemoteUnitCommand
@@ -574,10 +563,7 @@ namespace NorveVio
             return true;
         }
 
-        private async void OnIgnoreInstallOnHoldRemoteUnit(object? obj)
-        {
-            await OnIgnoreInstallOnHoldRemoteUnitCoreAsync(true).ConfigureAwait(false);
-        }
+        // OnIgnoreInstallOnHoldRemoteUnit(): the copy built is in MeterUnitWorkInfoManagementViewModel.13.cs
         
         /// <summary>
         /// ConfirmAndProceedStep1Command
@@ -589,10 +575,7 @@ namespace NorveVio
             return true;
         }
 
-        private async void OnConfirmAndProceedStep1(object? obj)
-        {
-            await OnConfirmAndProceedStep1CoreAsync(true).ConfigureAwait(false);
-        }
+        // OnConfirmAndProceedStep1(): the copy built is in MeterUnitWorkInfoManagementViewModel.13.cs
 
         /// <summary>
         /// InitStep1Command
@@ -604,10 +587,7 @@ namespace NorveVio
             return true;
         }
 
-        private async void OnInitStep1(object? obj)
-        {
-            await OnInitStep1CoreAsync(true).ConfigureAwait(false);
-        }
+        // OnInitStep1(): the copy built is in MeterUnitWorkInfoManagementViewModel.13.cs
 
         /// <summary>
         /// ErrorViewCopy1Command

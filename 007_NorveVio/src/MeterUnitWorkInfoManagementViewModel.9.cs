@@ -625,7 +625,7 @@ namespace NorveVio
         /// <param name="remoteUnitKeyNew"></param>
         /// <param name="mngTypeByLoad"></param>
         /// <returns></returns>
-        public RmInstallMngSaveType RefreshSaveType(BuildStatus buildStatus = BuildStatus.non_query, string remoteUnitKeyOld = null, string remoteUnitKeyNew = null, MngType mngTypeByLoad = MngType.non_query)
+        public RmInstallMngSaveType RefreshSaveType(BuildStatus buildStatus = BuildStatus.NONE, string remoteUnitKeyOld = null, string remoteUnitKeyNew = null, MngType mngTypeByLoad = MngType.NONE)
         {
             // The method always returns NotRegisterForAll. The parameters buildStatus and
             // remoteUnitKeyOld are overwritten from the view model state, and no branch yet uses

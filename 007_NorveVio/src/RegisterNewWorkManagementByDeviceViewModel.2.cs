@@ -15,93 +15,25 @@ namespace NorveVio
     {
         #region Properties + Fields
         #region Column Header
-        public string SiGunGuTitle 
-        { 
-            get { return _siGunGuTitle; }
-            set => this.SetProperty(ref _siGunGuTitle, value);
-        }
-        public string AddressTitle
-        {
-            get { return _addressTitle; }
-            set => this.SetProperty(ref _addressTitle, value);
-        }
-        public string ManufacturerCompanyTitle
-        {
-            get { return _manufacturerCompanyTitle; }
-            set => this.SetProperty(ref _manufacturerCompanyTitle, value);
-        }
-        public string MeterUnitNumberTitle
-        {
-            get { return _meterUnitNumberTitle; }
-            set => this.SetProperty(ref _meterUnitNumberTitle, value);
-        }
-        public string CaliberTypeTitle
-        {
-            get { return _caliberTypeTitle; }
-            set => this.SetProperty(ref _caliberTypeTitle, value);
-        }
-        public string MeterUnitTypeTitle
-        {
-            get { return _meterUnitTypeTitle; }
-            set => this.SetProperty(ref _meterUnitTypeTitle, value);
-        }
-        public string MeterCategoryTitle
-        {
-            get { return _meterCategoryTitle; }
-            set => this.SetProperty(ref _meterCategoryTitle, value);
-        }
-        public string MeterUnitReplaceDateTitle
-        {
-            get { return _meterUnitReplaceDateTitle; }
-            set => this.SetProperty(ref _meterUnitReplaceDateTitle, value);
-        }
-        public string FaucetStatusTitle
-        {
-            get { return _faucetStatusTitle; }
-            set => this.SetProperty(ref _faucetStatusTitle, value);
-        }
-        public string BusinessSectorTitle
-        {
-            get { return _businessSectorTitle; }
-            set => this.SetProperty(ref _businessSectorTitle, value);
-        }
-        public string RemoteUnitUniqueIdTitle
-        {
-            get { return _remoteUnitUniqueIdTitle; }
-            set => this.SetProperty(ref _remoteUnitUniqueIdTitle, value);
-        }
-        public string RemoteUnitTypeTitle
-        {
-            get { return _remoteUnitTypeTitle; }
-            set => this.SetProperty(ref _remoteUnitTypeTitle, value);
-        }
-        public string RemoteUnitInstallDateTitle
-        {
-            get { return _remoteUnitInstallDateTitle; }
-            set => this.SetProperty(ref _remoteUnitInstallDateTitle, value);
-        }
-        public string CommTypeTitle
-        {
-            get { return _commTypeTitle; }
-            set => this.SetProperty(ref _commTypeTitle, value);
-        }
-        public string BuildStatusTitle
-        {
-            get { return _buildStatusTitle; }
-            set => this.SetProperty(ref _buildStatusTitle, value);
-        }
-        public string BlockTitle
-        {
-            get { return _blockTitle; }
-            set => this.SetProperty(ref _blockTitle, value);
-        }
+        // SiGunGuTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // AddressTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // ManufacturerCompanyTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // MeterUnitNumberTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // CaliberTypeTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // MeterUnitTypeTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // MeterCategoryTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // MeterUnitReplaceDateTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // FaucetStatusTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // BusinessSectorTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // RemoteUnitUniqueIdTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // RemoteUnitTypeTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // RemoteUnitInstallDateTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // CommTypeTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // BuildStatusTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // BlockTitle: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
         #endregion
         #region ColumnSelector
-        public ColumnSelectorViewModel ColumnSelectorVM
-        {
-            get { return _columnSelectorVM; }
-            set => this.SetProperty(ref _columnSelectorVM, value);
-        }
+        // ColumnSelectorVM: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
         public bool ColumnSelectorVisible
         {
             get { return _columnSelectorVisible; }
@@ -231,11 +163,7 @@ namespace NorveVio
         }
         #endregion
         #region Query
-        public ItemsControlViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel> SuyonggaTotalInfoListVM
-        {
-            get { return _suyonggaTotalInfoListVM; }
-            set => this.SetProperty(ref _suyonggaTotalInfoListVM, value);
-        }
+        // SuyonggaTotalInfoListVM: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
         /// <summary>
         /// 조회된 SuyonggaInfoList에서 계량기교체대상자가 1건일 경우 선택된 수용가 정보
         /// </summary>
@@ -422,11 +350,7 @@ namespace NorveVio
                     _targetUploadResultCommand?.NotifyCanExecuteChanged();
             }
         }
-        public bool IsExcludeDisposedFaucet
-        {
-            get { return _isExcludeDisposedFaucet; }
-            set => this.SetProperty(ref _isExcludeDisposedFaucet, value);
-        }
+        // IsExcludeDisposedFaucet: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
         #endregion
         #region CountsText
         /// <summary>
@@ -510,31 +434,15 @@ namespace NorveVio
         }
         #endregion
         #region CommonItems(WorkReason, Project, Company, Date+Time)
-        public ObservableCollection<CommonCodeInfoDtoViewModel> WorkerTypeList
-        {
-            get { return _workerTypeList; }
-            set => this.SetProperty(ref _workerTypeList, value);
-        }
-        public CommonCodeInfoDtoViewModel SelectedWorkerType
-        {
-            get { return _selectedWorkerType; }
-            set => this.SetProperty(ref _selectedWorkerType, value);
-        }
+        // WorkerTypeList: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // SelectedWorkerType: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
         /// <summary>
         /// Computed without notification, so bindings will not refresh when WorkerTypeList changes.
         /// WorkerTypeList must be non-null when this is read, or this throws.
         /// </summary>
         public bool IsUseWorkerType => WorkerTypeList.Where(c => !c.IsDummy).Any();
-        public ObservableCollection<CommonCodeInfoDtoViewModel> WorkerReasonList
-        {
-            get { return _workerReasonList; }
-            set => this.SetProperty(ref _workerReasonList, value);
-        }
-        public CommonCodeInfoDtoViewModel SelectedWorkerReason
-        {
-            get { return _selectedWorkerReason; }
-            set => this.SetProperty(ref _selectedWorkerReason, value);
-        }
+        // WorkerReasonList: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // SelectedWorkerReason: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
         /// <summary>
         /// 선책된 고객사 Type
         /// </summary>
@@ -652,17 +560,17 @@ namespace NorveVio
         }
         #endregion
         #region Command
-        private ICommand _selectColumnCommand;
-        private ICommand _applyInterestSuyonggaCommand;
-        private ICommand _showMemoCommand;
-        private ICommand _excelExportCommand;
-        private ICommand _queryCommand;
-        private ICommand _projectSelectionChangedCommand;
-        private ICommand _companySelectionChangedCommand;
-        private IRelayCommand _saveCommand;
-        private ICommand _targetClearCommand;
-        private ICommand _registerCommand;
-        private ICommand _formDownloadCommand;
+        // _selectColumnCommand: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // _applyInterestSuyonggaCommand: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // _showMemoCommand: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // _excelExportCommand: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // _queryCommand: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // _projectSelectionChangedCommand: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // _companySelectionChangedCommand: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // _saveCommand: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // _targetClearCommand: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // _registerCommand: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
+        // _formDownloadCommand: the copy built is in RegisterNewWorkManagementByDeviceViewModel.cs
         /// <summary>
         /// 선택한 컬럼 표시
         /// </summary> 

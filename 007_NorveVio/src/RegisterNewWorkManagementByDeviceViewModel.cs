@@ -597,11 +597,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
     /// 수용가 개별 항목
     /// </summary>
     private SuyonggaTotalInfoDtoViewModel _selectedSuyongga;
-    public SuyonggaTotalInfoDtoViewModel SelectedSuyongga
-    {
-        get { return _selectedSuyongga; }
-        set { base.SetProperty(ref _selectedSuyongga, value); }
-    }
+    // SelectedSuyongga: the copy built is in RegisterNewWorkManagementByDeviceViewModel.2.cs
 
 
     private IEnumerable<SuyonggaTotalInfoDtoViewModel> _suyonggaInfoListToBookmarkAdd;
@@ -647,37 +643,19 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
     /// 수용가수(리스트)
     /// </summary>
     private int _selectedSuyonggaCountByList;
-    public int SelectedSuyonggaCountByList
-    {
-        get { return _selectedSuyonggaCountByList; }
-        set { SetProperty(ref _selectedSuyonggaCountByList, value); }
-    }
+    // SelectedSuyonggaCountByList: the copy built is in RegisterNewWorkManagementByDeviceViewModel.2.cs
     /// <summary>
     /// 출력수용가수
     /// </summary>
     private int _displaySuyonggaCount;
-    public int DisplaySuyonggaCount
-    {
-        get { return _displaySuyonggaCount; }
-        set { SetProperty(ref _displaySuyonggaCount, value); }
-    }
-    private DorleZo.LabelValueItemViewModel _displaySuyonggaCountLabel;
-    public DorleZo.LabelValueItemViewModel DisplaySuyonggaCountLabel
-    {
-        get { return _displaySuyonggaCountLabel; }
-        set { SetProperty(ref _displaySuyonggaCountLabel, value); }
-    }
+    // DisplaySuyonggaCount: the copy built is in RegisterNewWorkManagementByDeviceViewModel.2.cs
+    // DisplaySuyonggaCountLabel and its field: the copy built is in RegisterNewWorkManagementByDeviceViewModel.2.cs (computed label)
 
     /// <summary>
     ///  선택된 수용가수(지도)
     /// </summary>
     private int _selectedSuyonggaCountByMap;
-    private DorleZo.LabelValueItemViewModel _selectSuyonggaCountLabel;
-    public DorleZo.LabelValueItemViewModel SelectSuyonggaCountLabel
-    {
-        get { return _selectSuyonggaCountLabel; }
-        set { SetProperty(ref _selectSuyonggaCountLabel, value); }
-    }
+    // SelectSuyonggaCountLabel and its field: the copy built is in RegisterNewWorkManagementByDeviceViewModel.2.cs (computed label)
 
     /// <summary>
     /// 작업수[전체, 전기화재차단기 일체형 제외, 중수도 제외, Lora monitor 제외]

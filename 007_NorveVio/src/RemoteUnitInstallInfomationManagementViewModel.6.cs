@@ -325,7 +325,7 @@ namespace NorveVio
         /// A View load always gives DisableSave; otherwise the result depends on step 1, steps 2 to
         /// 5, the customer's build status and whether a unit is installed.
         /// </summary>
-        public RmInstallMngSaveType RefreshSaveType(BuildStatus buildStatus = BuildStatus.AcquisitionCompleted, string remoteUnitKeyOld = null, string remoteUnitKeyNew = null, MngType mngTypeByLoad = MngType.Unknown)
+        public RmInstallMngSaveType RefreshSaveType(BuildStatus buildStatus = BuildStatus.NONE, string remoteUnitKeyOld = null, string remoteUnitKeyNew = null, MngType mngTypeByLoad = MngType.NONE)
         {
             var newSaveType = RmInstallMngSaveType.New;
 

@@ -315,101 +315,59 @@ public partial class RemoteUnitInstallInfomationManagementViewModel : DialogView
 
 
     // [계량기 및 판넬류 점검] 계량기 및 판넬류 작업 정보
-    private CommonCodeInfoDtoViewModel _abnormalItemSelect;
-    private bool _isAbnormalItemNeeded;
-    private string _abnormalContent;
-    private bool _isAbnormalContentNeeded;
+    // _abnormalItemSelect: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _isAbnormalItemNeeded: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _abnormalContent: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _isAbnormalContentNeeded: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
 
     // [원격단말기 점검] 원격단말기 철거 유형
-    private bool _isRmUnitRecall;
-    private IEnumerable<IsRmUnitRecall> _isRmUnitRecallType;
-    private IsRmUnitRecall _selectedIsRmUnitRecall;
+    // _isRmUnitRecall: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _isRmUnitRecallType: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _selectedIsRmUnitRecall: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
     ////  [원격단말기 점검] 원격단말기 철거 위치 선택
-    private IEnumerable<CommonCodeInfoDtoViewModel> _commonCodeByRmUnitRecallLocationList;
-    private CommonCodeInfoDtoViewModel _selectedCommonCodeByRmUnitRecallLocation;
+    // _commonCodeByRmUnitRecallLocationList: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _selectedCommonCodeByRmUnitRecallLocation: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
     ////  [원격단말기 점검] 원격단말기 철거 위치 입력 
-    private bool _isRmUnitRecallLocationEnabled;
-    private string _rmUnitRecallLocation;
+    // _isRmUnitRecallLocationEnabled: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _rmUnitRecallLocation: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
 
 
     
     // [공통 - 증적사진 조회 처리]
-    private ICommand _showAttatchedFilesCommand;
-    private ICommand _showAttatchedFilesByMeterUnitCommand;
-    private RelayCommand<object> _showPhotoExampleByWiringAndResetCommand;
-    /// <summary>
-    /// 기존 원격단말기 설치 정보 사용하기 명령
-    /// </summary>
-    private RelayCommand<object> _useBeforeRemoteUnitCommand;
-    /// <summary>
-    /// [통합 검색] 원격단말기 정보 기반 수용가 정보 조회 처리 명령
-    /// </summary>
-    private RelayCommand<object> _useInstallOnHoldRemoteUnitCommand;
-    /// <summary>
-    /// [통합 검색] 원격단말기 정보 기반 수용가 정보 조회 처리 명령
-    /// </summary>
-    private RelayCommand<object> _ignoreInstallOnHoldRemoteUnitCommand;
+    // _showAttatchedFilesCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _showAttatchedFilesByMeterUnitCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _showPhotoExampleByWiringAndResetCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _useBeforeRemoteUnitCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _useInstallOnHoldRemoteUnitCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _ignoreInstallOnHoldRemoteUnitCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
     // [통합 검색] 단계별 실행 명령
-    private RelayCommand<object> _confirmAndProceedStep1Command;
+    // _confirmAndProceedStep1Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
-    /// <summary>
-    /// [통합 검색] 초기화 처리 명령
-    /// </summary>
-    private RelayCommand<object> _initStep1Command;
+    // _initStep1Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
-    /// <summary>
-    /// [통합 검색] [통합 검색] 라인 오류 유형 결과 복사 명령
-    /// </summary>
-    private RelayCommand<object> _errorViewCopyStep1Command;
+    // _errorViewCopyStep1Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
     // [통신테스트 관리] 단계별 실행 명령
-    private RelayCommand<object> _confirmAndProceedStep2Command;
-    /// <summary>
-    /// [통신테스트 관리] 초기화 처리 명령
-    /// </summary>
-    private RelayCommand<object> _initStep2Command;
-    /// <summary>
-    /// [통신테스트 관리] [통신테스트 데이터 수신 여부 및 수신 일시 유효성 오류 유형 및 점검항목 결과 유효성 오류 유형 ] 결과 복사 명령
-    /// </summary>
-    private RelayCommand<object> _errorViewCopyStep2Command;
+    // _confirmAndProceedStep2Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _initStep2Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _errorViewCopyStep2Command: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
-    /// <summary>
-    /// [통신테스트 관리] 통신 테스트 명령
-    /// </summary>
-    private RelayCommand<object> _commTestCommand;
-    /// <summary>
-    /// [통신테스트 관리] 통신 테스트 데이터 조회 명령
-    /// </summary>
-    private RelayCommand<object> _viewReceiveDataCommand;
-    /// <summary>
-    /// [통신테스트 관리] 통신 테스트 로우 데이터 조회 명령
-    /// </summary>
-    private RelayCommand<object> _viewReceiveDataAsRawCommand;
+    // _commTestCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _viewReceiveDataCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _viewReceiveDataAsRawCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
-    /// <summary>
-    /// [현장증적관리] 현위치 불러오기 명령
-    /// </summary>
-    private RelayCommand<object> _savePositionCommand;
-    /// <summary>
-    /// [현장증적관리] 현위치 주소찾기 명령
-    /// </summary>
-    private RelayCommand<object> _searchAddressCommand;
+    // _savePositionCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _searchAddressCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
-    /// <summary>
-    /// [현장설치확인서서류화] 점검항목 작업사진 안내 명령
-    /// </summary>
-    private RelayCommand<object> _showPhotoExampleCommand;
-    /// <summary>
-    /// [현장설치확인서서류화] 점검항목 작업사진 보기 명령
-    /// </summary>
-    private AsyncRelayCommand<object> _photoShowCommand;
+    // _showPhotoExampleCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
+    // _photoShowCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
-    private RelayCommand<object> _saveCommand;
+    // _saveCommand: the copy built is in RemoteUnitInstallInfomationManagementViewModel.4.cs
 
 
     /// <summary>
