@@ -1287,7 +1287,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 	/// <summary>
 	/// detailItemType selects the grouping of the rows. loadParam and caller are not used.
 	/// </summary>
-	public async Task QueryProgressDetailAsync(int projectId, int projectCompanyMapId, ProjectProgressDetailItem detailItemType = ProjectProgressDetailItem.Division, object loadParam = null, [CallerMemberName] string caller = "")
+	public async Task QueryProgressDetailAsync(int projectId, int projectCompanyMapId, ProjectProgressDetailItem detailItemType = ProjectProgressDetailItem.사업소, object loadParam = null, [CallerMemberName] string caller = "")
 	{
 		string errorLog;
 		bool hasError;

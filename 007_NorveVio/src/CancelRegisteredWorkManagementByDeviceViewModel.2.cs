@@ -433,16 +433,51 @@ namespace NorveVio
 
                 LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}");
 
-                List<ErrorLogInfoDtoViewModel> errorLog = null;
+                string errorLog = null;
                 // Remove-only and add/remove are exclusive, because HasOnlyRemoveItems is false
                 // whenever ShowBookMarkGroupPopup is true.
                 if (HasOnlyRemoveItems)
                 {
                     LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Info);
-                    // The progress runner is given an empty body, so in remove-only mode nothing
-                    // beyond the log line and the progress display happens here.
-                    await RunActionInProgressAsync(async _progress =>
+                    await RunActionInProgressAsync(async progress =>
                     {
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
+
+                        // Only rows pending removal are sent, as a deletion with revert allowed;
+                        // rows pending addition are not sent here.
+                        var queryResultWrapper = await MainVM.FundamentalDataSaveInterestGroupItem<SuyonggaTotalInfoDtoViewModel>(SuyonggaInfoListToBookmarkRemove, setType: SetType.Deletion, canRevert: true, showSuccessPopup: true);
+                        var queryResult = queryResultWrapper.QueryResult;
+                        if (queryResult.IsSuccess)
+                        {
+                            var successList = queryResultWrapper.ResultData.SuccessList;
+                            var failList = queryResultWrapper.ResultData.FailList;
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+
+                            // On success the customer list and bookmark screens are asked to
+                            // reload so they pick up the new interest group membership.
+                            MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(
+                                [MenuType.계량기작업등록관리_작업취소관리
+                                , MenuType.관심그룹
+                                ]));
+                        }
+                        else
+                        {
+                            // errorLog joins the wrapper's log, the result code with its display
+                            // error code, and the reason, each on its own line.
+                            errorLog = $"{queryResultWrapper.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
+                            LogUtil.AddLog(errorLog, LogType.Error);
+
+                            // The alert is posted through BeginInvoke because this delegate runs
+                            // inside the progress action, which may resume on a background thread.
+                            BeginInvoke(() =>
+                            {
+                                DialogManager.Alert(Overlay, errorLog);
+                            });
+                        }
+
+                        // The end message is reported on both the success and failure paths.
+                        progress?.Report($"{Res.common_Delete}: {Res.common_End}");
                     }, progressMessage: Res.common_BookmarkSuyongga, canReportProgress: true);
                 }
                 else

@@ -134,39 +134,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         return true;
     }
 
-    private async void OnCompanySelectionChanged(object obj)
-    {
-        try
-        {
-            if (!CanCompanySelectionChanged(obj))
-            {
-                return;
-            }
-
-            LogUtil.AddLog($"업체선택 변경: obj={obj}");
-
-            // Any other argument type, including null, is logged and no company status is loaded.
-            if (obj is TreeViewItemByProjectCompanyMapInfoViewModel selectedProjectCompany)
-            {
-                SelectedProjectCompanyMapId = selectedProjectCompany.Payload.ProjectId;
-                LogUtil.AddLog($"업체선택캆: {selectedProjectCompany.Payload.ProjectId}");
-                // Each selection adds to SelectedProjectCompanyMapID without clearing it, so
-                // earlier selections stay in the collection.
-                QueryParameterVM.SelectedProjectCompanyMapID.Add(selectedProjectCompany.Payload.ProjectId);
-
-                await CompanyWorkManRegistStatusAsync(null);
-                
-            }
-            else
-            {
-                LogUtil.AddLog($"Unexpected company selection type: {obj?.GetType().Name}");
-            }
-        }
-        catch (Exception ex)
-        {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
-        }
-    }
+    // OnCompanySelectionChanged(): the copy built is in CancelRegisteredWorkManagementByDeviceViewModel.7.cs (takes the MeterJobStatusInfoPerCompany row the status view selects)
 
     #endregion CompanySelectionChanged Command Execute Method  
 
@@ -208,25 +176,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         return true;
     }
 
-    private async void OnUnRegister(object obj)
-    {
-        try
-        {
-            if (!CanUnRegister(obj))
-            {
-                return;
-            }
-
-            LogUtil.AddLog($"해제: obj={obj}");
-
-            await UnRegisterAsync(null);
-            
-        }
-        catch (Exception ex)
-        {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
-        }
-    }
+    // OnUnRegister(): the copy built is in CancelRegisteredWorkManagementByDeviceViewModel.7.cs
 
 
     #endregion UnRegister Command Execute Method
@@ -283,25 +233,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         return true;
     }
 
-    private async void OnTargetClear(object obj)
-    {
-        try
-        {
-            if (!CanTargetClear(obj))
-            {
-                return;
-            }
-
-            LogUtil.AddLog($"초기화: obj={obj}");
-
-
-
-        }
-        catch (Exception ex)
-        {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
-        }
-    }
+    // OnTargetClear(): the copy built is in CancelRegisteredWorkManagementByDeviceViewModel.7.cs (this one only logged)
 
 
     #endregion TargetClear Command Execute Method

@@ -1888,7 +1888,7 @@ namespace NorveVio
         /// <summary>
         /// 관리타입/작업결과에 맞는 사진 항목 수와 안내 문구로 첨부 파일 섹션을 생성한다.
         /// </summary>
-        private FileItemsViewModel InitAttatchedFileSectionVM(bool isRmUnit, MngType mngType, MngRst mngRst = MngRst.SUCCESS)
+        private FileItemsViewModel InitAttatchedFileSectionVM(bool isRmUnit, MngType mngType, MngRst mngRst = MngRst.완료)
         {
             var now = DateTime.Now;
             string title = "현장설치 사진";

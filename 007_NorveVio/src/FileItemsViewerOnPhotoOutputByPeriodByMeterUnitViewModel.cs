@@ -499,7 +499,7 @@ namespace NorveVio
                 LogUtil.AddLog(" (ThreadId: " + Thread.CurrentThread.ManagedThreadId + " / IsBackground: " + Thread.CurrentThread.IsBackground + ")", LogType.Debug);
                 progress?.Report(Res.common_Begin ?? "");
 
-                var queryResultDto = await MainVM.DataQueryCompletionPhotoOutputByPeriodByAttatchedFilesByMeterUnit(maintenanceKeyList, ImgOutKind.FULL, null, true, true, false);
+                var queryResultDto = await MainVM.DataQueryCompletionPhotoOutputByPeriodByAttatchedFilesByMeterUnit(maintenanceKeyList, ImgOutKind.사진저장, null, true, true, false);
                 runResult = queryResultDto.QueryResult;
                 if (runResult.IsSuccess == true)
                 {

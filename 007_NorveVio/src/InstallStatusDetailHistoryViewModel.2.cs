@@ -317,7 +317,7 @@ namespace NorveVio
         #endregion  SuyonggaTotalInfoListVM Property
 
         #region SelectedSuyongga Property
-        SuyonggaTotalInfoDtoViewModel _selectedSuyongga;
+        // _selectedSuyongga: the copy built is in InstallStatusDetailHistoryViewModel.cs
         public SuyonggaTotalInfoDtoViewModel SelectedSuyongga
         {
             get
@@ -346,7 +346,7 @@ namespace NorveVio
         #endregion SelectedSuyongga Property
 
         #region HasSingleSuyongga Property
-        bool _hasSingleSuyongga;
+        // _hasSingleSuyongga: the copy built is in InstallStatusDetailHistoryViewModel.cs
         public bool HasSingleSuyongga
         {
             get
@@ -390,7 +390,7 @@ namespace NorveVio
         { get => _checkedDataGridColumnTypeList; set => SetProperty(ref _checkedDataGridColumnTypeList, value); }
         #endregion CheckedDataGridColumnTypeList Property
 
-        List<Dictionary<string, string>> _dics;
+        // _dics: the copy built is in InstallStatusDetailHistoryViewModel.cs (initialized to [])
         public List<Dictionary<string, string>> dics { get => _dics; set => SetProperty(ref _dics, value); }
 
         #region ShowInstallInfoManagementPopUp Property

@@ -93,21 +93,7 @@ namespace NorveVio
             return ret;
         }
 
-        private async void OnMemoManagement(object obj)
-        {
-            await RunActionInProgressAsync(async progress =>
-            {
-                // Memo types are loaded before the popup opens. If that load reports failure, the
-                // management popup is not shown.
-                var ret = MainVM.FundamentalDataQueryMemoTypes(progress);
-
-                if (ret)
-                {
-                    await MainVM.RequestMenu(MenuType.수용가메모게시판_등록,
-                                         viewModel: obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>);
-                }
-            });
-        }
+        // OnMemoManagement(): the copy built is in InstallStatusDetailHistoryViewModel.9.cs (toggles the memo popup; OnRegisterMemo opens the menu)
 
         private bool CanShowMemo(object obj)
         {
@@ -481,29 +467,7 @@ namespace NorveVio
             return ret;
         }
 
-        private async void OnRegisterASManagement(object obj)
-        {
-            await RunActionInProgressAsync(async progress =>
-            {
-                // Common codes are loaded only once, when none are cached yet, restricted to the
-                // code groups for AS registration.
-                if (MainVM.CommonCode == null)
-                {
-                    //AS그룹(코드그룹명) 데이터 가져오기
-                    MainVM.FundamentalDataQueryCommonCodes(progress, acceptCodeGroupIds: MenuType.AS요청게시판_접수);
-                }
-
-                // The "ForAs" argument asks for the memo types used by AS. The AS popup opens only
-                // when that load succeeds.
-                var ret = MainVM.FundamentalDataQueryMemoTypes(progress,"ForAs");
-
-                if (ret)
-                {
-                    await MainVM.RequestMenu(MenuType.AS요청게시판_접수,
-                                         viewModel: obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>);
-                }
-            });
-        }
+        // OnRegisterASManagement(): the copy built is in InstallStatusDetailHistoryViewModel.9.cs (toggles the AS popup; OnRegisterAS opens the menu)
 
         private bool CanRegisterAS(object obj)
         {

@@ -26,7 +26,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
     /// info 설치정보 관리 팝업 표시/숨김 토글 Command 명령
     /// </summary>
     /// <param name="obj"></param>
-    [RelayCommand]
+    // InstallInfoManagementViewCommand: the copy built is in InstallStatusDetailHistoryViewModel.2.cs (with CanInstallInfoManagementView)
     private async void OnInstallInfoManagementView(object obj)
     {
         try
@@ -149,7 +149,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
     /// info 설치정보 관리: 원격단말기 설치(신규설치) Command 명령
     /// </summary>
     /// <param name="obj"></param>
-    [RelayCommand]
+    // InstallInfoManagementByRemoteUnitInstallViewCommand: the copy built is in InstallStatusDetailHistoryViewModel.2.cs (with CanInstallInfoManagementByRemoteUnitInstallView)
     private async void OnInstallInfoManagementByRemoteUnitInstallView(object obj)
     {
         try
@@ -232,7 +232,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
     /// info 설치정보 관리: 설치정보 상세보기 Command 명령
     /// </summary>
     /// <param name="obj"></param>
-    [RelayCommand]
+    // InstallInfoManagementByInstallInfoDetailCommand: the copy built is in InstallStatusDetailHistoryViewModel.2.cs (with CanInstallInfoManagementByInstallInfoDetail)
     private async void OnInstallInfoManagementByInstallInfoDetail(object obj)
     {
         try
@@ -310,7 +310,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
     /// info 설치정보 관리: 설치변경 요청(이전/취소) Command 명령
     /// </summary>
     /// <param name="obj"></param>
-    [RelayCommand]
+    // InstallInfoManagementByInstallChangeRequestCommand: the copy built is in InstallStatusDetailHistoryViewModel.2.cs (with CanInstallInfoManagementByInstallChangeRequest)
     private async void OnInstallInfoManagementByInstallChangeRequest(object obj)
     {
         try
@@ -393,7 +393,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
     /// info 설치정보 관리: 설치정보 수정 Command 명령
     /// </summary>
     /// <param name="obj"></param>
-    [RelayCommand]
+    // InstallInfoManagementByInstallInfoChangeCommand: the copy built is in InstallStatusDetailHistoryViewModel.2.cs (with CanInstallInfoManagementByInstallInfoChange)
     private async void OnInstallInfoManagementByInstallInfoChange(object obj)
     {
         try

@@ -1616,7 +1616,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                                 // progress number only while no two batches are equal.
                                 var index = splitlist.IndexOf(tp) + 1;
                                 progress?.Report($"사진정보 조회 {FensaTia.Localization.Res.common_Begin} ({index}/{splitlistCount})");
-                                var result = await QueryAttatchedFileAsync(tp, ImgOutKind.Fixed);
+                                var result = await QueryAttatchedFileAsync(tp, ImgOutKind.사진대지);
                                 // A null result means the query itself failed. That aborts the
                                 // whole save and clears the collected photos. An empty result is
                                 // only reported, and processing continues with the next batch.
@@ -1653,7 +1653,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                             {
                                 var index = splitlist.IndexOf(tp) + 1;
                                 progress?.Report($"사진정보 조회 {FensaTia.Localization.Res.common_Begin} ({index}/{splitlistCount})");
-                                var result = await QueryAttatchedFileAsync(tp, ImgOutKind.Fixed);
+                                var result = await QueryAttatchedFileAsync(tp, ImgOutKind.사진대지);
                                 if (result == null)
                                 {
                                     errLog = $"사진 조회 실패 @ 현재:{index:N0}/전체:{splitlistCount:N0}!";
@@ -2460,7 +2460,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
     /// </summary>
     /// <param name="maintenanceKeyList"></param>
     /// <returns></returns>
-    public async Task<IEnumerable<FileInfoViewModel>?> QueryAttatchedFileAsync(IEnumerable<string> maintenanceKeyList, ImgOutKind imgOutKind = ImgOutKind.Fixed)
+    public async Task<IEnumerable<FileInfoViewModel>?> QueryAttatchedFileAsync(IEnumerable<string> maintenanceKeyList, ImgOutKind imgOutKind = ImgOutKind.사진대지)
     {
         // The error text is reset on every call, so a failure message always belongs to the most
         // recent batch.

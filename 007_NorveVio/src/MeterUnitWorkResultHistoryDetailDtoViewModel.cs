@@ -164,7 +164,7 @@ namespace NorveVio
         /// SuyonggaTotalInfo is null. The map key is carried only for Update, so any other save
         /// type registers without linking to an existing mapping.
         /// </summary>
-        public static RegisterMeterUnitWorkResultItemDtoViewModel ToRegisterMeterUnitWorkResultItemDtoViewModel(this MeterUnitWorkResultHistoryDetailDtoViewModel self, MeterInstallMngSaveType saveType = MeterInstallMngSaveType.Update)
+        public static RegisterMeterUnitWorkResultItemDtoViewModel ToRegisterMeterUnitWorkResultItemDtoViewModel(this MeterUnitWorkResultHistoryDetailDtoViewModel self, MeterInstallMngSaveType saveType = MeterInstallMngSaveType.정보변경저장)
         {
             if (self == null)
                 return null;

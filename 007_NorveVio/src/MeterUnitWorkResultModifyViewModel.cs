@@ -1779,7 +1779,7 @@ namespace NorveVio
 
 
         // 파일/사진 관리
-        private FileItemsViewModel InitAttatchedFileSectionVM(bool isRmUnit, MngType mngType = MngType.None)
+        private FileItemsViewModel InitAttatchedFileSectionVM(bool isRmUnit, MngType mngType = MngType.NONE)
         {
             var baseDateTime = DateTime.Now;
             var subject = "현장설치 사진";

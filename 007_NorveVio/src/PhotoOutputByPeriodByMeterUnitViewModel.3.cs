@@ -233,42 +233,14 @@ namespace NorveVio
         {
             return true;
         }
-        private async void OnProjectSelectionChanged(object obj = null)
-        {
-            try
-            {
-                // This checks the company-change predicate rather than CanProjectSelectionChanged;
-                // both currently return true.
-                if (!CanCompanySelectionChanged(obj))
-                { return; }
-
-                LogUtil.AddLog($"프로젝트 선택 변경: obj={obj}", LogType.Information, callerName : nameof(OnProjectSelectionChanged));
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, callerName : nameof(OnProjectSelectionChanged));
-            }
-        }
+        // OnProjectSelectionChanged(): the copy built is in PhotoOutputByPeriodByMeterUnitViewModel.9.cs
 
         // 사업자 변경
         private bool CanCompanySelectionChanged(object obj = null)
         {
             return true;
         }
-        private async void OnCompanySelectionChanged(object obj = null)
-        {
-            try
-            {
-                if (!CanCompanySelectionChanged(obj))
-                { return; }
-
-                LogUtil.AddLog($"사업자 선택 변경: obj={obj}", LogType.Information, callerName : nameof(OnCompanySelectionChanged));
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, callerName : nameof(OnCompanySelectionChanged));
-            }
-        }
+        // OnCompanySelectionChanged(): the copy built is in PhotoOutputByPeriodByMeterUnitViewModel.9.cs
         // 기간별사진저장 : 사진보기
         private bool CanPhotoView(object obj = null)
         {
@@ -313,7 +285,7 @@ namespace NorveVio
                         return;
                     }
 
-                    var fileQueryResult = await this.QueryAttatchedFile(targetMaintenanceKeyList, ImgOutKind.Maintenance);
+                    var fileQueryResult = await this.QueryAttatchedFile(targetMaintenanceKeyList, ImgOutKind.사진저장);
                     if (fileQueryResult.IsSuccess)
                     {
                         // Files returned by the attachment query are appended to the existing

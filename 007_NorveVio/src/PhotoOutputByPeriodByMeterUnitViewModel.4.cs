@@ -430,7 +430,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                 progress?.Report($"사진정보 조회 {Res.common_Begin} ({index}/{splitlistCount})");
 
                                 // 첨부 사진 조회
-                                var newAttatchedFileList = await QueryAttatchedFileAsync(smKeyitem, ImgOutKind.Input);
+                                var newAttatchedFileList = await QueryAttatchedFileAsync(smKeyitem, ImgOutKind.사진대지);
 
                                 // A null result aborts the whole export, and the photos gathered
                                 // so far are discarded. Folders already created stay on disk.
@@ -476,7 +476,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                 progress?.Report($"사진정보 조회 {Res.common_Begin} ({index}/{splitlistCount})");
 
                                 // 첨부 사진 조회
-                                var newAttatchedFileList = await QueryAttatchedFileAsync(smKeyitem, ImgOutKind.Input);
+                                var newAttatchedFileList = await QueryAttatchedFileAsync(smKeyitem, ImgOutKind.사진대지);
 
                                 // A null result aborts the whole export, and the photos gathered
                                 // so far are discarded.

@@ -245,7 +245,7 @@ namespace NorveVio
         /// <param name="maintenanceKeyList"></param>
         /// <param name="imgOutKind"></param>
         /// <returns></returns>
-        public async Task<RunResult> QueryAttatchedFile(IEnumerable<string> maintenanceKeyList, ImgOutKind imgOutKind = ImgOutKind.OnlyImage)
+        public async Task<RunResult> QueryAttatchedFile(IEnumerable<string> maintenanceKeyList, ImgOutKind imgOutKind = ImgOutKind.사진저장)
         {
             string errorLog = null;
             if (maintenanceKeyList.IsNullOrEmpty())
@@ -419,7 +419,7 @@ namespace NorveVio
         /// </summary>
         /// <param name="maintenanceKeyList"></param>
         /// <returns></returns>
-        public async Task<IEnumerable<FileInfoViewModel>> QueryAttatchedFileAsync(IEnumerable<string> maintenanceKeyList, ImgOutKind imgOutKind = ImgOutKind.Base64)
+        public async Task<IEnumerable<FileInfoViewModel>> QueryAttatchedFileAsync(IEnumerable<string> maintenanceKeyList, ImgOutKind imgOutKind = ImgOutKind.사진대지)
         {
             // The last error text is reset at the start so it only ever reflects this call.
             _imgOutErrLog = null;

@@ -73,7 +73,7 @@ namespace NorveVio
         }
 
         // CellDoubleClick 테스트
-        private async void CellDoubleClick(object sender, CellDoubleClickEventArgs e)
+        private async void CellDoubleClick(object sender, ItemsControlViewModel<PhotoOutputByPeriodOnMeterUnitQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellDoubleClickEventArgs e)
         {
             LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}");
 

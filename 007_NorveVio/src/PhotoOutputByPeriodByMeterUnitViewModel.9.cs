@@ -112,61 +112,7 @@ namespace NorveVio
             }
         }
 
-        void CreateDataGridColumnFilterListViewModel(DataGridColumnFilterTarget filterTarget)
-        {
-            ItemsControlViewModel<object, DataColumnItem> listVM;
-
-            // Local handler; reads listVM from the enclosing scope, so it only works after listVM
-            // has been assigned.
-            void InitItemsChangeEventHandler(object sender, ItemsControlViewModel<object, DataColumnItem>.ItemSelectionChangedEventArgs e)
-            {
-                var selItems = listVM?.CheckedItems.Select(i => i.Payload);
-
-                CheckedDataGridColumnTypeList = selItems.Select(i => i.ColumnType).ToList();
-
-                // Fixed columns stay selected whatever the user checks; every other column follows
-                // the checked list.
-                foreach (var i in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
-                {
-                    if (i.IsFixedSelected || CheckedDataGridColumnTypeList.Contains(i.ColumnType))
-                    {
-                        i.IsSelected = true;
-                    }
-                    else
-                    {
-                        i.IsSelected = false;
-                    }
-                }
-
-                var selItemsCount = listVM.Items.Where(i => i.IsSelected).Count();
-                var notSelItemsCount = listVM.Items.Where(i => i.IsSelected == false).Count();
-                LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}");
-                // PaginationInfo shows the checked column names joined together as a summary.
-                listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint();
-            }
-
-            // Search filter for the column list: a blank keyword shows every column, otherwise the
-            // column name is matched case-insensitively.
-            bool Predicate(DataColumnItem obj)
-            {
-                if (obj is DataColumnItem item)
-                {
-                    var keyword = listVM.SearchKeyword;
-
-                    if (string.IsNullOrWhiteSpace(keyword))
-                        return true;
-
-                    keyword = keyword.ToLower();
-
-                    string id = item.ColumnName.ToLower();
-                    string groupName = item.ColumnGroup.ToLower();
-
-                    return id.Contains(keyword);
-                }
-
-                return true;
-            }
-        }
+        // CreateDataGridColumnFilterListViewModel(): the copy built is in PhotoOutputByPeriodByMeterUnitViewModel.7.cs (returns the list its caller assigns)
 
 
 

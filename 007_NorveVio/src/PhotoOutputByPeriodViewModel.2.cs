@@ -19,17 +19,17 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
 {
     #region 명령
     // -------------------------------------------------------------------------------------------------
-    public ICommand CompanySelectionChangedCommand => _companySelectionChangedCommand ?? (_companySelectionChangedCommand = new RelayCommand<object>(OnCompanySelectionChanged, CanCompanySelectionChanged));
+    // CompanySelectionChangedCommand: the copy built is in PhotoOutputByPeriodViewModel.cs
 
-    public ICommand PhotoViewCommand => _photoViewCommand ?? (_photoViewCommand = new RelayCommand<object>(OnPhotoView, CanPhotoView));
+    // PhotoViewCommand: the copy built is in PhotoOutputByPeriodViewModel.cs
 
-    public ICommand PhotoSaveCommand => _photoSaveCommand ?? (_photoSaveCommand = new RelayCommand<object>(OnPhotoSave, CanPhotoSave));
+    // PhotoSaveCommand: the copy built is in PhotoOutputByPeriodViewModel.cs
 
-    public ICommand PhotoSaveAllCommand => _photoSaveAllCommand ?? (_photoSaveAllCommand = new RelayCommand<object>(OnPhotoSaveAll, CanPhotoSaveAll));
+    // PhotoSaveAllCommand: the copy built is in PhotoOutputByPeriodViewModel.cs
 
-    public ICommand OverallBySuyonggaCommand => _overallBySuyonggaCommand ?? (_overallBySuyonggaCommand = new RelayCommand<object>(OnOverallBySuyongga, CanOverallBySuyongga));
+    // OverallBySuyonggaCommand: the copy built is in PhotoOutputByPeriodViewModel.cs
 
-    public ICommand MaintenanceManagementDetailViewCommand => _maintenanceManagementDetailViewCommand ?? (_maintenanceManagementDetailViewCommand = new RelayCommand<object>(OnMaintenanceManagementDetailView, CanMaintenanceManagementDetailView));
+    // MaintenanceManagementDetailViewCommand: the copy built is in PhotoOutputByPeriodViewModel.cs
 
     #endregion
 
@@ -477,12 +477,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
         return true;
     }
 
-    // ReSharper disable once AsyncVoidMethod
-    private async void OnProjectSelectionChanged(object obj)
-    {
-        
-
-    }
+    // OnProjectSelectionChanged(): the copy built is in PhotoOutputByPeriodViewModel.7.cs (this one was empty)
     #endregion
 
     #region 기능사 변경
@@ -491,10 +486,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
         return true;
     }
 
-    // ReSharper disable once AsyncVoidMethod
-    private async void OnCompanySelectionChanged(object obj)
-    {
-    }
+    // OnCompanySelectionChanged(): the copy built is in PhotoOutputByPeriodViewModel.7.cs (this one was empty)
     #endregion
 
     #region 사진보기 버튼

@@ -2202,7 +2202,7 @@ namespace NorveVio
         /// save. If the user declines, the status goes back to Register.
         /// </summary>
         private async void OpenRemoteUnitInstallInfo(SuyonggaTotalInfoDtoViewModel selectedSuyongga,
-            MngType workMngType = MngType.RemoteUnitInstallInfomationManagement_RegisterByAS)
+            MngType workMngType = MngType.AS이력)
         {
             if (selectedSuyongga != null)
             {

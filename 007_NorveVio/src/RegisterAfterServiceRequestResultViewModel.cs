@@ -386,7 +386,7 @@ namespace NorveVio
                     {
                         BeginInvoke(new Action(() =>
                         {
-                            OpenRemoteUnitInstallInfo(TargetSuyonggaInfo, MngType.AfterServiceProcessing);
+                            OpenRemoteUnitInstallInfo(TargetSuyonggaInfo, MngType.AS처리);
                         }));
                     }
 
@@ -2297,7 +2297,7 @@ namespace NorveVio
         /// </summary>
         /// <param name="selectedSuyongga"></param>
         /// <param name="workMngType"></param>
-        private async void OpenRemoteUnitInstallInfo(SuyonggaTotalInfoDtoViewModel selectedSuyongga, MngType workMngType = MngType.AfterServiceProcessing)
+        private async void OpenRemoteUnitInstallInfo(SuyonggaTotalInfoDtoViewModel selectedSuyongga, MngType workMngType = MngType.AS처리)
         {
             if (selectedSuyongga != null)
             {

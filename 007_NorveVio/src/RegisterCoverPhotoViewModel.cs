@@ -697,7 +697,7 @@ namespace NorveVio
         /// </summary>
         /// <param name="isRmUnit">원격단말기 단위여부</param>
         /// <param name="mngType">선택 작업 유형</param>
-        private FileItemsViewModel InitAttatchedFileSectionVM(bool isRmUnit, MngType mngType = MngType.None)
+        private FileItemsViewModel InitAttatchedFileSectionVM(bool isRmUnit, MngType mngType = MngType.NONE)
         {
             var now = DateTime.Now;
             var title = "현장설치 사진";

@@ -2149,7 +2149,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 		return true;
 	}
 
-	public async Task QueryPhotoAsync(string? searchKey, SuyonggaMaintenanceImgSearchType searchType = SuyonggaMaintenanceImgSearchType.ByMaintenance)
+	public async Task QueryPhotoAsync(string? searchKey, SuyonggaMaintenanceImgSearchType searchType = SuyonggaMaintenanceImgSearchType.MAINTENANCE_KEY)
 	{
 		try
 		{

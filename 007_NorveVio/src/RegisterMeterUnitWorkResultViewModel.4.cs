@@ -262,7 +262,7 @@ namespace NorveVio {
             }
         }
 
-        private FileItemsViewModel InitAttatchedFileSectionVM(bool isRmUnit, MngType mngType = MngType.NotDefined )
+        private FileItemsViewModel InitAttatchedFileSectionVM(bool isRmUnit, MngType mngType = MngType.NONE)
         {
             DateTime now = DateTime.Now;
             string title = "현장설치 사진";

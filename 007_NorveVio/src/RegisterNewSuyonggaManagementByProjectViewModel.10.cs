@@ -12,46 +12,7 @@ using FensaTia.Localization;
 namespace NorveVio;
 public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogViewModel
 {
-    private void OnApplyInterestSuyongga(object obj)
-    {
-        // The delete runs only when SaveActionInProgressAsync is invoked later; this method just
-        // stores the action, so nothing is removed at call time.
-        SaveActionInProgressAsync = async progress =>
-        {
-            string errorLog;
-            LanvoRix.LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
-            progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
-
-            var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove,
-                                                                           SetType.Delete,
-                                                                           true,
-                                                                           true);
-            var queryResult = result.QueryResult;
-            if (queryResult.IsSuccess)
-            {
-                var successList = result.ResultData.SuccessList;
-                var failList = result.ResultData.FailList;
-                LanvoRix.LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
-
-                // Both the install and register management screens are told to reload, with
-                // install management as the target; Distinct guards against the list naming a
-                // screen twice.
-                var reloadRequestMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.사업별수용가등록관리_신규등록, MenuType.사업별수용가등록관리_등록취소 }.Distinct().ToList(), MenuType.사업별수용가등록관리_신규등록);
-                MessagingService.SendMessage(reloadRequestMessage);
-            }
-            else
-            {
-                // The error text joins the call's own log with the result code, display error code
-                // and reason, one per line, so the alert and the log show the same detail.
-                errorLog = $"{result.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
-                LanvoRix.LogUtil.AddLog(errorLog, LogType.Error);
-                // The alert is marshalled through BeginInvoke because this lambda may continue off
-                // the UI thread after the await.
-                BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
-            }
-            progress?.Report($"{Res.common_Delete}: {Res.common_End}");
-        };
-    }
+    // OnApplyInterestSuyongga(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.3.cs (its remove-only branch now holds the removal this copy stored)
 
     #region 주요 메서드
     private async void OnFormDownload(object obj)
@@ -105,45 +66,7 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
         }
     }
 
-    private async void OnInstallDoneManagement(object obj)
-    {
-        try
-        {
-            if (!CanInstallDoneManagement(obj))
-                return;
-
-            LanvoRix.LogUtil.AddLog($"설치완료관리: obj={obj}");
-            // Install completion needs a selected customer; without one only a toast is shown.
-            if (SelectedSuyongga == null)
-            {
-                Overlay.ToastAsync(Res.common_NoSelectedItems);
-                return;
-            }
-        }
-        catch (Exception ex)
-        {
-            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
-        }
-    }
-    private async void OnInstallChangeManagement(object obj)
-    {
-        try
-        {
-            if (!CanInstallChangeManagement(obj))
-                return;
-
-            LanvoRix.LogUtil.AddLog($"설치변경관리: obj={obj}");
-            // Install changes likewise need a selected customer.
-            if (SelectedSuyongga == null)
-            {
-                Overlay.ToastAsync(Res.common_NoSelectedItems);
-                return;
-            }
-        }
-        catch (Exception ex)
-        {
-            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
-        }
-    }
+    // OnInstallDoneManagement(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.3.cs
+    // OnInstallChangeManagement(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.3.cs
     #endregion
 }

@@ -314,47 +314,11 @@ namespace NorveVio
         #endregion
 
         #region [ Event: VM Instance - OnRegisterMemo ] --------
-        public async void OnRegisterMemo(object obj)
-        {
-            try
-            {
-                if (!CanRegisterMemo(obj)) return;
-                LogUtil.AddLog($"메모등록: obj={obj}", caller: "OnRegisterMemo");
-                // The command parameter must be a sequence of customers. Anything else, including
-                // null, shows a toast and stops.
-                if (obj is not IEnumerable<SuyonggaTotalInfoDtoViewModel> targetSuyonggaList)
-                {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
-                    return;
-                }
-
-            }
-            catch (Exception exc)
-            {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.Error, caller: "OnRegisterMemo");
-            }
-        }
+        // OnRegisterMemo(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.3.cs
         #endregion
 
         #region [ Event: VM Instance - OnRegisterAS ] --------
-        public async void OnRegisterAS(object obj)
-        {
-            try
-            {
-                if (!CanRegisterAS(obj)) return;
-                LogUtil.AddLog($"AS접수등록: obj={obj}", caller: "OnRegisterAS");
-                if (obj is not IEnumerable<SuyonggaTotalInfoDtoViewModel> targetSuyonggaList)
-                {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
-                    return;
-                }
-
-            }
-            catch (Exception exc)
-            {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.Error, caller: "OnRegisterAS");
-            }
-        }
+        // OnRegisterAS(): the copy built is in RegisterNewSuyonggaManagementByProjectViewModel.3.cs
         #endregion
 
         #region [ Event: VM Instance - OnTargetClear ] --------

@@ -51,7 +51,6 @@ namespace NorveVio
                     return;
 
                 LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}");
-                Exception? errorLog = default;
 
                 // When the pending change only removes bookmarks, no group popup is needed. The
                 // work runs inside the progress overlay and the method returns early.
@@ -60,7 +59,38 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.INFO);
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        errorLog = null;
+                        string errorLog;
+                        LanvoRix.LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
+
+                        var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove,
+                                                                                       SetType.Delete,
+                                                                                       true,
+                                                                                       true);
+                        var queryResult = result.QueryResult;
+                        if (queryResult.IsSuccess)
+                        {
+                            var successList = result.ResultData.SuccessList;
+                            var failList = result.ResultData.FailList;
+                            LanvoRix.LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
+
+                            // Both the install and register management screens are told to reload, with
+                            // install management as the target; Distinct guards against the list naming a
+                            // screen twice.
+                            var reloadRequestMessage = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.사업별수용가등록관리_신규등록, MenuType.사업별수용가등록관리_등록취소 }.Distinct().ToList(), MenuType.사업별수용가등록관리_신규등록);
+                            MessagingService.SendMessage(reloadRequestMessage);
+                        }
+                        else
+                        {
+                            // The error text joins the call's own log with the result code, display error code
+                            // and reason, one per line, so the alert and the log show the same detail.
+                            errorLog = $"{result.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
+                            LanvoRix.LogUtil.AddLog(errorLog, LogType.Error);
+                            // The alert is marshalled through BeginInvoke because this lambda may continue off
+                            // the UI thread after the await.
+                            BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
+                        }
+                        progress?.Report($"{Res.common_Delete}: {Res.common_End}");
 
                     }, Res.common_BookmarkSuyongga, true, false, false, true);
                     return;

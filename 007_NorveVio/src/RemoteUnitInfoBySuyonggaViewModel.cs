@@ -469,10 +469,10 @@ namespace NorveVio
                 WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, RunResultEventArgs>.AddHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.RunCompleted), RunCompleted);
                 WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, EventArgs>.AddHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.ItemsLoaded), ItemsLoaded);
                 WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, System.Collections.Specialized.NotifyCollectionChangedEventArgs>.AddHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.ItemCollectionChanged), ItemCollectionChanged);
-                WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, ItemSelectionChangedEventArgs>.AddHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.ItemSelectionChanged), ItemSelectionChanged);
-                WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, ItemSelectionChangedEventArgs>.AddHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.ItemCheckedChanged), ItemCheckedChanged);
-                WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, CellSelectionChangedEventArgs>.AddHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.SelectedCellCollectionChanged), SelectedCellCollectionChanged);
-                WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, CellDoubleClickEventArgs>.AddHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.CellDoubleClick), CellDoubleClick);
+                WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>.ItemSelectionChangedEventArgs>.AddHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.ItemSelectionChanged), ItemSelectionChanged);
+                WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>.ItemSelectionChangedEventArgs>.AddHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.ItemCheckedChanged), ItemCheckedChanged);
+                WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>.CellSelectionChangedEventArgs>.AddHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.SelectedCellCollectionChanged), SelectedCellCollectionChanged);
+                WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>.CellDoubleClickEventArgs>.AddHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.CellDoubleClick), CellDoubleClick);
 
                 // Takes the grid's initial selection, if any, so the selected row starts in step
                 // with the grid.
@@ -1815,10 +1815,10 @@ namespace NorveVio
                     WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, RunResultEventArgs>.RemoveHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.RunCompleted), RunCompleted);
                     WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, EventArgs>.RemoveHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.ItemsLoaded), ItemsLoaded);
                     WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, System.Collections.Specialized.NotifyCollectionChangedEventArgs>.RemoveHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.ItemCollectionChanged), ItemCollectionChanged);
-                    WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, ItemSelectionChangedEventArgs>.RemoveHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.ItemSelectionChanged), ItemSelectionChanged);
-                    WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, ItemSelectionChangedEventArgs>.RemoveHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.ItemCheckedChanged), ItemCheckedChanged);
-                    WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, CellSelectionChangedEventArgs>.RemoveHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.SelectedCellCollectionChanged), SelectedCellCollectionChanged);
-                    WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, CellDoubleClickEventArgs>.RemoveHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.CellDoubleClick), CellDoubleClick);
+                    WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>.ItemSelectionChangedEventArgs>.RemoveHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.ItemSelectionChanged), ItemSelectionChanged);
+                    WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>.ItemSelectionChangedEventArgs>.RemoveHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.ItemCheckedChanged), ItemCheckedChanged);
+                    WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>.CellSelectionChangedEventArgs>.RemoveHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.SelectedCellCollectionChanged), SelectedCellCollectionChanged);
+                    WeakEventManager<ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>, ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>.CellDoubleClickEventArgs>.RemoveHandler(SuyonggaMaintenanceHistoryListVM, nameof(SuyonggaMaintenanceHistoryListVM.CellDoubleClick), CellDoubleClick);
 
                     if (SubPanelVM != null)
                     {
@@ -2023,7 +2023,7 @@ namespace NorveVio
             }
         }
 
-        private void ItemSelectionChanged(object? sender, ItemSelectionChangedEventArgs e)
+        private void ItemSelectionChanged(object? sender, ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
             LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaMaintenanceHistoryListVM!.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
@@ -2038,7 +2038,7 @@ namespace NorveVio
             }
         }
 
-        private void ItemCheckedChanged(object? sender, ItemSelectionChangedEventArgs e)
+        private void ItemCheckedChanged(object? sender, ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
             LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}");
 
@@ -2048,7 +2048,7 @@ namespace NorveVio
             SuyonggaMaintenanceHistoryListVM!.PaginationInfo = SuyonggaMaintenanceHistoryListVM!.CheckedItems.Select(static i => i.Payload.MngType).AggregatedPrint(false, ",", 1, "항목");
         }
 
-        private void SelectedCellCollectionChanged(object? sender, CellSelectionChangedEventArgs e)
+        private void SelectedCellCollectionChanged(object? sender, ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>.CellSelectionChangedEventArgs e)
         {
             LogUtil.AddLog($"SelectedCellCollectionChanged / {SuyonggaMaintenanceHistoryListVM!.SelectionMode} / {SuyonggaMaintenanceHistoryListVM!.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
@@ -2077,7 +2077,7 @@ namespace NorveVio
             }
         }
 
-        private async void CellDoubleClick(object? sender, CellDoubleClickEventArgs e)
+        private async void CellDoubleClick(object? sender, ItemsControlViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel, HistoryBySuyonggaMaintenanceDtoViewModel>.CellDoubleClickEventArgs e)
         {
             LogUtil.AddLog($"CellDoubleClick / {SuyonggaMaintenanceHistoryListVM!.SelectionMode} / {SuyonggaMaintenanceHistoryListVM!.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 

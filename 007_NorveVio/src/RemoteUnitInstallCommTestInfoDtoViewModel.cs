@@ -2,6 +2,7 @@ using LanvoRix;
 using FensaTia;
 using System.Runtime.CompilerServices; // [CallerMemberName]
 using static LanvoRix.Util;
+using ResultCode = LanvoRix.ResultCode; // the app-level result (EldaVio.ResultCode is the wire form)
 
 namespace NorveVio;
 

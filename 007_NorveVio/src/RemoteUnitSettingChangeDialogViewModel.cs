@@ -2,6 +2,7 @@ using CommunityToolkit.Mvvm.Input;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
+using PellaRen;
 
 namespace NorveVio
 {

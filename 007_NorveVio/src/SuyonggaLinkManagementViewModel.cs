@@ -33,7 +33,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 
 	public ViewModelMain MainVM { get; init; }
 
-	public QuarelixMod.Basic.UserItemInfo UserInfo { get; set; }
+	public LanvoRix.UserItemInfo UserInfo { get; set; }
 
 	#region Tab management
 	private bool _isSuyonggaLinkTabSelected = true;
@@ -46,7 +46,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 			{
 				if (_isSuyonggaLinkTabSelected) //수용가연결 Tab
 				{
-					var manualConfig = MainVM.MenuTypeManualConfigDict[QuarelixMod.Basic.MenuType.계량기수용가연결관리_수용가연결];
+					var manualConfig = MainVM.MenuTypeManualConfigDict[LanvoRix.MenuType.계량기수용가연결관리_수용가연결];
 					IsManualLinkEnabled = manualConfig.IsManualLinkEnabled;
 					ManualLinkUrl = manualConfig.ManualLinkUrl;
 
@@ -62,7 +62,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 				}
 				else //수용가연결변경이력 Tab
 				{
-					var manualConfig = MainVM.MenuTypeManualConfigDict[QuarelixMod.Basic.MenuType.계량기수용가연결관리_수용가연결이력];
+					var manualConfig = MainVM.MenuTypeManualConfigDict[LanvoRix.MenuType.계량기수용가연결관리_수용가연결이력];
 					IsManualLinkEnabled = manualConfig.IsManualLinkEnabled;
 					ManualLinkUrl = manualConfig.ManualLinkUrl;
 
@@ -185,7 +185,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 
 		if (!string.IsNullOrWhiteSpace(LogStr))
 		{
-			LogUtil.AddLog(LogStr, QuarelixMod.Basic.LogType.Worker);
+			LogUtil.AddLog(LogStr, LanvoRix.LogType.Worker);
 		}
 
 		base.LoadAsync(loadParam, caller);

@@ -16,6 +16,7 @@ using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media;
+using Point = System.Windows.Point; // the map raises System.Windows.Point lists (TopographicalSectionChangedEventArgs.Points)
 
 namespace NorveVio
 {
