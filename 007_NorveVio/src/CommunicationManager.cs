@@ -4,13 +4,13 @@ using System.Threading.Tasks;
 using LanvoRix;
 using EldaVio;
 using MelvaNex.Client;
-using PellaRen.Client;
 using CommunityToolkit.Mvvm.ComponentModel;
 using static LanvoRix.LogUtil;
+using static EldaVio.MainService;
 
 namespace NorveVio
 {
-    public class CommunicationManager : ICommonDtoCommunicationService, ICommunicationService
+    public partial class CommunicationManager : ICommonDtoCommunicationService, ICommunicationService
     {
         private string _sendUserKey = "";
         private string _sendCommKey = "";
@@ -24,7 +24,7 @@ namespace NorveVio
         private DataMessage _requestDataMessage;
         private DataMessage _responseDataMessage;
         private VersionInfo _versionInfo;
-        private NodeType _nodeType;
+        private LanvoRix.NodeType _nodeType;
         private DateTime _createMessageTime;
         private DateTime _modifyMessageTime;
         /// <summary>
@@ -35,7 +35,7 @@ namespace NorveVio
         {
             HeaderDto = new CommonDtoHeader
             {
-                SendNodeKey = Util.CreateUniqueKeyOnUUID(), SendCommKey = Util.CreateUniqueKeyOnUUID(), NodeType = NodeType.pc,
+                SendNodeKey = Util.CreateUniqueKeyOnUUID(), SendCommKey = Util.CreateUniqueKeyOnUUID(), NodeType = LanvoRix.NodeType.PC,
                 CreateMessageTime = DateTime.Now, ModifyMessageTime = DateTime.Now
             };
             // Until a login supplies a user, the user key reuses the node key.
@@ -43,7 +43,7 @@ namespace NorveVio
 
             DataDto = new CommonDtoData
             {
-                MessageDataType = LanvoRix.DtoDataType.Binary
+                MessageDataType = LanvoRix.DtoDataType.RAW
             };
 
             CommonDtoMessage = new CommonDtoMessage()

@@ -12,7 +12,7 @@ namespace NorveVio
     /// 스마트원격 검색DtoType 신규 추가시 확장 메서드. 
     /// DtoType [From->To] 각각의 확장 메서드를 추가해 주어야 한다.
     /// </summary>
-    public static class DtoExtensions
+    public static partial class DtoExtensions
     {
 
         /// <summary>

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace NorveVio
 {
-    public static class DtoExtensions
+    public static partial class DtoExtensions
     {
         /// <summary>
         /// Copies the project overview record field by field into the dashboard view model.

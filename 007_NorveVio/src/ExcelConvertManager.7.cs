@@ -7,7 +7,7 @@ using System.Windows;
 
 namespace NorveVio
 {
-    public static class ExcelConvertManager
+    public static partial class ExcelConvertManager
     {
 
         /// <summary>

@@ -6,7 +6,7 @@ namespace NorveVio
     /// <summary>
     /// Static and non-generic, as C# requires for holding extension methods.
     /// </summary>
-    public static class IOverlayExtension
+    public static partial class IOverlayExtension
     {
     }
 }

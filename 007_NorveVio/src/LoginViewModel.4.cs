@@ -19,23 +19,9 @@ namespace NorveVio;
 /// server, sets its logo and product branding, rebuilds the customer tree roots and fills in
 /// support, VPN and notice state.
 /// </summary>
-public class LoginViewModel : DialogViewModel
+public partial class LoginViewModel : DialogViewModel
 {
-    #region Property
-
-    public ViewModelMain MainVM { get; set; }
-    public string LoginGuideMessage { get; set; }
-    public string LoginResultMessage { get; set; }
-    public bool IsVpnConnected { get; set; }
-    public ProductInfoViewModel ProductInfo { get; set; }
-    private CustomerInfoViewModel _customerInfo;
-    /// <summary>
-    /// 고객사 정보가 변경 중일 때 true로 설정. 프로퍼티 변경은 BackGround Task로 실행됨.
-    /// </summary>
-    public bool IsCustomerInfoChanging { get; set; }
-    public CustomerSupportViewModel CustomerSupportInfo { get; set; }
-
-    #endregion
+    // MainVM, LoginGuideMessage, LoginResultMessage, IsVpnConnected, ProductInfo, _customerInfo, IsCustomerInfoChanging, CustomerSupportInfo: the copies built are in LoginViewModel.cs
 
     /// <summary>
     /// async void, so callers cannot await it or see its errors. Everything runs inside Task.Run,

@@ -39,7 +39,7 @@ namespace NorveVio
 
         #region 명령수행_조건
 
-        private bool CanExcuteKakaoTalkQueryCommand(object obj) => true;
+        // CanExcuteKakaoTalkQueryCommand(): the copy built is in ViewModelMain.7.cs
 
         #endregion
 
@@ -75,7 +75,7 @@ namespace NorveVio
 
         #region 명령수행_조건
 
-        private bool CanOpenLink(object obj) => obj is not null;
+        // CanOpenLink(): the copy built is in ViewModelMain.7.cs
 
         #endregion
 

@@ -23,11 +23,7 @@ namespace NorveVio;
 public sealed partial class ViewModelMain : WindowViewModel
 {
     #region  싱글톤 패턴 관련 상수 및 변수 선언
-    /// <summary>
-    /// Lazy's default mode is thread-safe, so concurrent first access still builds a single
-    /// instance.
-    /// </summary>
-    private static readonly Lazy<ViewModelMain> _instance = new Lazy<ViewModelMain>(() => new ViewModelMain());
+    // _instance: the copy built is in ViewModelMain.2.cs (with Instance)
     #endregion
 
     #region 자료처리 관련 변수 선언

@@ -54,7 +54,7 @@ namespace NorveVio
 
 				// Order matters: CreateHierarchicalCustomerInfoViewModel must run before any side
 				// panel that reads HierarchicalCustomerInfoVM.
-				CreateSystemMessagesViewModel();
+				CreateSystemMessagesViewModel(null);
 				CreateNoticeMessagesViewModel();
 				CreateCaptureQueryViewModel();
 				MapVM = CreateMapViewModel();
@@ -62,7 +62,7 @@ namespace NorveVio
 				CreateProductInfoViewModel();
 				CreateCustomerInfoViewModel();
 				CreateHierarchicalCustomerInfoViewModel();
-				CreateAuthenticationViewModel();
+				CreateAuthenticationViewModel(null);
 				CreateDataGridColumnFilterListViewModel();
 			}
 			catch (Exception ex)

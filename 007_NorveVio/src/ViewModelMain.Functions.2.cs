@@ -543,38 +543,7 @@ namespace NorveVio
 
     #region 기능뷰모델 관련 속성 및 메서드(MainVM)
 
-    /// <summary>
-    /// 계약별/사용자별로 메뉴 트리 VM을 초기화한다.
-    /// </summary>
-    public async void CreateFunctionMenuViewModel(bool isDev = false)
-    {
-      // This folder name is the base label for the metering menu tree. The suffixes below change
-      // the label that is passed on.
-      var functionForder_Smartmetering = Res.Menu_SuyonggaManagement_SuyonggaMonitoringSystem;
-
-      // The test tag is appended before the building tag, so a test site in building mode gets
-      // both suffixes in that order.
-      if (FensaTiaHelper.IsForAutoTest
-        || ViewModelMain.Current.CustomerSite == ServerCode.Test)
-        functionForder_Smartmetering += "[테스트계약코퍼레이션]";
-
-      // The site value is compared as an exact Korean string, so any other spelling leaves the
-      // label without the suffix.
-      if (this.EditorServer.QuarelixSmartMeteringFunctionSite == "건물별")
-        functionForder_Smartmetering += "(건물별)";
-
-      // Because this method is async void, the caller cannot await it. Menu creation may still be
-      // running when the caller goes on.
-      var result = await this.CreateFunctionMenuViewModelForUser(ViewModelMain.Current.LogonUserDetail.UserModel, isDev, functionForder_Smartmetering, Res.Menu_SuyonggaManagement);
-
-      // If the menu cannot be built, the user sees an error and is then logged out. The main
-      // screen is not left running without a menu.
-      if (!result)
-      {
-        UIHelper.ShowMessageIconErrorOK("LOGON_FunctionSetError".GetLocalizedValue());
-        await this.LogoutAsync(true, SpecialLogoffReason.SuyonggaMonitoringMenuFailToCreate);
-      }
-    }
+    // CreateFunctionMenuViewModel(): the copy built is in ViewModelMain.Functions.19.cs (this one called another program's menu service)
 
     /// <summary>
     /// 수용가관리 지도 뷰모델을 생성한다.
@@ -613,97 +582,14 @@ namespace NorveVio
       }
     }
 
-    /// <summary>
-    /// Async void: the message list is assigned later, after the service call returns, and the
-    /// caller cannot await that.
-    /// </summary>
-    private async void CreateSystemMessagesViewModel(ItemsControlViewModel<QueryFilterByDateTimeBeginEndWithSystemNoticeDtoViewModel, SystemMessageItem> sysMessageVM = null)
-    {
-      // The message list is built only once. Later calls return at once while SystemMessageVM is
-      // set, and the argument is then ignored.
-      if (this.SystemMessageVM.IsNotNull())
-        return;
+    // CreateSystemMessagesViewModel(): the copy built is in ViewModelMain.Functions.21.cs (this one called another program's WCF service)
 
-      // 유저별 시스템메시지 표시 채널이 있으면, 해당 채널 리스트 받아오기
-      var selChannels = this.LogonUserDetail.UserModel.OwnerPersonUser?.SubscribedNoticeChannels.Split(',');
-      Dictionary<string, string> conditions = new Dictionary<string, string>();
-      if (selChannels.IsNotNull())
-      {
-        // Each channel is wrapped in single quotes and the results are joined with commas. For
-        // example, "A,B" becomes 'A','B'. Spaces around the names are kept.
-        conditions["SelectedChannels"] = selChannels.Select(s => $"'{s}'").Separate(',');
-      }
-
-      var querySelectedConfigs = new QueryFilterByDateTimeBeginEndWithSystemNoticeDtoViewModel()
-      {
-        SearchConditions = conditions
-      };
-
-      // 시스템메시지뷰모델 새로 생성해서 넘겨주는 기능
-      // 서비스를 생성해서 넘겨준다
-      var serviceName = this.IsAutoTestMode ? $"CHI_SMART_MET_일반_TEST_{Body.GetAgencyCode(this.LogonCorpID)}" : $"CHI_SMART_MET_일반_{Body.GetAgencyCode(this.LogonCorpID)}";
-      var service = new WcfCommonClientService<ISmartMeteringGeneralServices>(
-        serviceName,
-        this.ViewModelLogger,
-        this.ClientSessionManager);
-
-      // SystemMessageVM stays null until this await finishes, so a second call made before then
-      // gets past the guard and builds another list.
-      this.SystemMessageVM = await CreateSystemMessageNConfigNDynamicRewards.CreateSystemMessagesViewModel(CustomerSite, service, querySelectedConfigs, sysMessageVM);
-    }
-
-    private async void CreateNoticeMessagesViewModel(ItemsControlViewModel<QueryFilterByDateTimeBeginEndWithSystemNoticeDtoViewModel, SystemMessageItemViewModel> noticeMessageVM = null)
-    {
-      // This guard works like the one for system messages: the notice list is created once, and
-      // later calls leave it unchanged.
-      if (this.NoticeMessageVM.IsNotNull())
-        return;
-
-      // 유저별 시스템메시지 표시 채널이 있으면, 해당 채널 리스트 받아오기
-      var selChannels = this.LogonUserDetail.UserModel.OwnerPersonUser?.SubscribedNoticeChannels.Split(',');
-      Dictionary<string, string> conditions = new Dictionary<string, string>();
-      if (selChannels.IsNotNull())
-      {
-        // The channel names are quoted the same way as above. For example, "X" becomes 'X'.
-        conditions["SelectedChannels"] = selChannels.Select(s => $"'{s}'").Separate(',');
-      }
-
-      var querySelectedConfigs = new QueryFilterByDateTimeBeginEndWithSystemNoticeDtoViewModel()
-      {
-        SearchConditions = conditions
-      };
-
-      // 시스템메시지뷰모델 새로 생성해서 넘겨주는 기능
-      var serviceName = this.IsAutoTestMode ? $"CHI_SMART_MET_일반_TEST_{Body.GetAgencyCode(this.LogonCorpID)}" : $"CHI_SMART_MET_일반_{Body.GetAgencyCode(this.LogonCorpID)}";
-      var service = new WcfCommonClientService<ISmartMeteringGeneralServices>(
-        serviceName,
-        this.ViewModelLogger,
-        this.ClientSessionManager);
-
-      // NoticeMessageVM is assigned only after the await, so the null guard above does not cover
-      // calls that overlap.
-      this.NoticeMessageVM = await CreateSystemMessageNConfigNDynamicRewards.CreateNoticeMessagesViewModel(CustomerSite, service, querySelectedConfigs, noticeMessageVM);
-    }
+    // CreateNoticeMessagesViewModel(): the copy built is in ViewModelMain.Functions.20.cs (this one called another program's WCF service)
     #endregion
 
     #region 데이터그리드 필터 목록 뷰모델 생성(MainVM)
 
-    /// <summary>
-    /// 데이터그리드 필터 목록에 대한 뷰모델을 생성한다.
-    /// </summary>
-    public async void CreateDataGridColumnFilterListViewModel(ItemsControlViewModel<object, DataColumnItem> dataGridColumnFilterListVM = null)
-    {
-      // 서비스를 생성해서 넘겨준다
-      var serviceName = this.IsAutoTestMode ? $"CHI_SMART_MET_일반_TEST_{Body.GetAgencyCode(this.LogonCorpID)}" : $"CHI_SMART_MET_일반_{Body.GetAgencyCode(this.LogonCorpID)}";
-      var service = new WcfCommonClientService<ISmartMeteringGeneralServices>(
-        serviceName,
-        this.ViewModelLogger,
-        this.ClientSessionManager);
-
-      // There is no guard here, unlike the message lists. Each call builds a new filter list and
-      // replaces DataGridColumnFilterListVM.
-      this.DataGridColumnFilterListVM = await UITemplateManagerHelper.CreateDataGridColumnFilterListVM(ViewModelMain.Current, service, dataGridColumnFilterListVM);
-    }
+    // CreateDataGridColumnFilterListViewModel(): the copy built is in ViewModelMain.Functions.18.cs (this one called another program's WCF service)
     #endregion
   }
 }

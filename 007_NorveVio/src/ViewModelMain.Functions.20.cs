@@ -31,150 +31,19 @@ namespace NorveVio
     {
         #region Private Methods - OverallVM
 
-        /// <summary>
-        /// Each overall view model is created before its side panel. The side panel methods assign
-        /// the new panel into a property of the overall view model, so that object must already
-        /// exist.
-        /// </summary>
-        private async void CreateOverallVM(PanelViewModel sender)
-        {
-            try
-            {
-                ProjectProgressOverallVM = new ProjectProgressOverallViewModel(this);
-                CreateProjectProgressSidePanelVM(null);
-
-                ProjectManagementOverallVM = new ProjectManagementOverallViewModel(this);
-                CreateProjectManagementSidePanelVM(null);
-
-                // The vulnerable-class overview is the shared Instance rather than a new object,
-                // so every caller works on the same view model.
-                VulnerableClassOverallVM = VulnerableClassOverallViewModel.Instance;
-                CreateVulnerableClassManagementSidePanelVM(null);
-            }
-            catch (Exception ex)
-            {
-                // Exceptions are logged and swallowed here, so a failed setup leaves the remaining
-                // properties unset without telling the caller.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Repository);
-            }
-        }
+        // CreateOverallVM(PanelViewModel): the copy built is in ViewModelMain.Functions.cs (PanelViewModel stands nowhere)
         #endregion
 
         #region Private Methods - Sidepanels
 
-        public async void CreateMaintenanceManagementSidePanelVM(PanelViewModel sender)
-        {
-            try
-            {
-                var categoryInfo = new List<ManagementCategoryFilterViewModel>
-                {
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.Customer),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.Meter),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ControlModule),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.DataConcentrator),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.MBusModule),
-                };
+        // CreateMaintenanceManagementSidePanelVM(PanelViewModel): the copy built is in ViewModelMain.Functions.cs (PanelViewModel stands nowhere)
 
-                // ??= builds the panel only on the first call. Later calls reuse it, and the
-                // category list built above is then discarded. InitiaizeVM and the reassignment
-                // below still run on every call.
-                MaintenanceManagementSidePanelVM ??= new MaintenanceManagementSidePanelViewModel(categoryInfo, this) {
-                    TargetFilterVM = HierarchicalCustomerInfoVM,
-                };
-                MaintenanceManagementSidePanelVM.InitiaizeVM(nameof(CreateMaintenanceManagementSidePanelVM));
+        // CreateMeterManagementSidePanelVM(PanelViewModel): the copy built is in ViewModelMain.Functions.cs (PanelViewModel stands nowhere)
 
-                // If MaintenanceManagementOverallVM is null, this line throws. The exception is
-                // logged by the catch below, and the panel is left unattached.
-                MaintenanceManagementOverallVM.SidePanelVM = MaintenanceManagementSidePanelVM;
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Repository);
-            }
-        }
-
-        public async void CreateMeterManagementSidePanelVM(PanelViewModel sender)
-        {
-            try
-            {
-                // Same filters as the maintenance panel, plus DataStoragePeriod.
-                var categoryInfo = new List<ManagementCategoryFilterViewModel>
-                {
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.Customer),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.Meter),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ControlModule),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.DataConcentrator),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.MBusModule),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.DataStoragePeriod),
-                };
-
-                MeterManagementSidePanelVM ??= new MeterManagementSidePanelViewModel(categoryInfo, this) {
-                    TargetFilterVM = HierarchicalCustomerInfoVM,
-                };
-                MeterManagementSidePanelVM.InitiaizeVM(nameof(CreateMeterManagementSidePanelVM));
-
-                MeterHistoryOverallVM.SidePanelVM = MeterManagementSidePanelVM;
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Repository);
-            }
-        }
-
-        public async void CreateMeterUnitManagementSidePanelVM(PanelViewModel sender)
-        {
-            try
-            {
-                // The meter unit panel offers only the storage period filter and gets no customer
-                // hierarchy target.
-                var categoryInfo = new List<ManagementCategoryFilterViewModel>
-                {
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.DataStoragePeriod),
-                };
-
-                MeterUniitManagementSidePanelVM ??= new MeterUniitManagementOverallSidePanelViewModel(categoryInfo, this);
-                MeterUniitManagementSidePanelVM.InitiaizeVM(nameof(CreateMeterUnitManagementSidePanelVM));
-
-                // If MeterUnitOverallVM is null, this assignment throws and the catch below logs
-                // it.
-                MeterUnitOverallVM.SidePanelVM = MeterUniitManagementSidePanelVM;
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Repository);
-            }
-        }
+        // CreateMeterUnitManagementSidePanelVM(PanelViewModel): the copy built is in ViewModelMain.Functions.cs (PanelViewModel stands nowhere)
         #endregion
 
-        private async void CreateProjectManagementSidePanelVM(PanelViewModel sender)
-        {
-            try
-            {
-                var categoryInfo = new List<ManagementCategoryFilterViewModel>
-                {                    
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.Customer),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.Meter),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ControlModule),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.DataConcentrator),
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.MBusModule),                    
-                };
-
-                // As with the other panels, the customer hierarchy target is fixed at first
-                // creation. CreateHierarchicalCustomerInfoViewModel should run before this.
-                ProjectManagementSidePanelVM ??= new ProjectManagementSidePanelViewModel(categoryInfo, this) {
-                    TargetFilterVM = HierarchicalCustomerInfoVM
-                };
-                ProjectManagementSidePanelVM.InitiaizeVM(nameof(ProjectManagementSidePanelVM));
-
-                // This panel is stored in CustomerManagementSidePanelVM, not SidePanelVM as in the
-                // other overviews.
-                ProjectManagementOverallVM.CustomerManagementSidePanelVM = ProjectManagementSidePanelVM;                
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Repository);
-            }
-        }
+        // CreateProjectManagementSidePanelVM(PanelViewModel): the copy built is in ViewModelMain.Functions.21.cs (PanelViewModel stands nowhere)
 
         #region noti
         private async void CreateNoticeMessagesViewModel()

@@ -17,7 +17,7 @@ namespace NorveVio
         /// users is reported through the returned result's ErrorLog and the log, not by throwing;
         /// any exception becomes a failed RunResult.
         /// </summary>
-        private async Task<RunResult> RefreshUserListByDivision(int divisionId)
+        public async Task<RunResult> RefreshUserListByDivision(int divisionId)
         {
             string errorLog = null;
             try

@@ -425,62 +425,7 @@ namespace NorveVio
         }
 
 
-        /// <summary>
-        /// 부서(사용자) 정보 새로고침 (부서별)
-        /// </summary>
-        /// <param name="divisionId"></param>
-        /// <returns></returns>
-        public async Task<RunResult> RefreshUserListByDivision(int divisionId)
-        {
-            RunResult runResult = null;
-            string errorLog = null;
-            try
-            {
-                // 지자체(사업소) 사용자 리스트
-                var userListInfoResult = 
-                        await ConfigDataQueryUserList(Enumerable.Empty<DeviceType>(), divisionId);
-                runResult = userListInfoResult.QueryResult;
-                if (runResult.IsSuccess)
-                {
-                    var userInfoListByDivision = userListInfoResult.ResultData;
-                    // Only UserInfoByDivisionList is refreshed here; the division tree nodes are
-                    // left as they are, unlike in RefreshUserList.
-                    if (userInfoListByDivision.IsNullOrEmpty())
-                    {
-                        UserInfoByDivisionList = Enumerable.Empty<UserItemInfo>();
-                        if (!string.IsNullOrWhiteSpace(errorLog)) errorLog += "\r\n지자체(사업소) 사용자 정보 없음";
-                        else errorLog = "지자체(사업소) 사용자 정보 없음";
-                    }
-                    else
-                    {
-                        UserInfoByDivisionList = userInfoListByDivision.OrderBy(i=>i.UserName).ToList();
-                    }
-                       
-
-                    if (!string.IsNullOrWhiteSpace(errorLog))
-                    {
-                        runResult.ErrorLog = errorLog;
-                        errorLog.AddLog(LogType.Error);
-                    }
-                }
-                else
-                {
-                    errorLog = $"{userListInfoResult.ErrorLog}\r\n"
-                               + $"- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})"
-                               + $"\r\n- {runResult.Reason}";
-                    errorLog.AddLog(LogType.Error);
-                    runResult.ErrorLog = errorLog;
-                }
-                return runResult;
-            }
-            catch (Exception exception)
-            {
-                errorLog = exception.Message;
-                errorLog.AddLog(LogType.Error);
-                return new RunResult(false, $"{exception.GetType()}\r\n{exception.Message}")
-                        { ErrorLog = errorLog };
-            }
-        }
+        // RefreshUserListByDivision(): the copy built is in ViewModelMain.Functions.21.cs
            #endregion 데이터 조회
         
     }

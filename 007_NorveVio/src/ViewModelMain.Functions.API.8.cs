@@ -52,7 +52,7 @@ namespace NorveVio
             }
         }
 
-        private async void CreateBuildStatusSidePanelVM(ViewModels.관리자.Project.BuildStatus.BuildStatusSidePanelViewModel? buildStatusSidePanelVM)
+        private async void CreateBuildStatusSidePanelVM(BuildStatusSidePanelViewModel? buildStatusSidePanelVM)
         {
             try
             {
@@ -63,7 +63,7 @@ namespace NorveVio
                     new FensaTia.ManagementCategoryFilterViewModel(ManagementCategoryFillter.지역본부, true),
                 };
 
-                this.BuildStatusSidePanelVM = buildStatusSidePanelVM ?? new ViewModels.관리자.Project.BuildStatus.BuildStatusSidePanelViewModel(boundTargetFilter, this)
+                this.BuildStatusSidePanelVM = buildStatusSidePanelVM ?? new BuildStatusSidePanelViewModel(boundTargetFilter, this)
                 {
                     TargetFilterVM = this.HierarchicalCustomerInfoVM,
                 };
@@ -101,66 +101,7 @@ namespace NorveVio
         #endregion - API - Initiate
 
         #region --- API - System
-        /// <summary>
-        /// 알림 목록(건수) 조회
-        /// </summary>
-        /// <param name="showMessagePopup">true: 에러 팝업 OPEN / false: 에러팝업 미노출</param>
-        /// <returns></returns>
-        public async Task<DataQueryResult<Dictionary<string, DorleZo.LabelValueRatioItemViewModel>>> FundamentalDataQueryNotiAlarmStat(
-            bool showMessagePopup = true)
-        {
-            try
-            {
-				LogUtil.AddLog($"FundamentalDataQueryNotiAlarmStat: (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.VIEWMODEL_PROCESS_DETAIL);
-                //-- 데이터조회
-                string? errorLog = null;
-                // No request is sent; sendResult is always successful, so the failure branch below
-                // never runs with the code as shown.
-                RunResult sendResult = new(true);
-                var returnDictionary = new Dictionary<string, LabelValueRatioItemViewModel>();
-                var random = new Random();
-                // Every category is created with a count of 0, displayed as "0" through N0
-                // formatting, and its ratio hidden.
-                double percentValue = 0;
-                bool isPercentVisible = false;
-
-                // Dictionary.Add throws on a duplicate key, so each of the six category names must
-                // stay unique.
-                returnDictionary.Add("시스템알림", new LabelValueRatioItemViewModel("시스템알림", $"{percentValue:N0}", percentValue, isVisible: isPercentVisible));
-                returnDictionary.Add("업무요청", new LabelValueRatioItemViewModel("업무요청", $"{percentValue:N0}", percentValue, isVisible: isPercentVisible));
-                returnDictionary.Add("AS요청", new LabelValueRatioItemViewModel("AS요청", $"{percentValue:N0}", percentValue, isVisible: isPercentVisible));
-                returnDictionary.Add("통신급락", new LabelValueRatioItemViewModel("통신급락", $"{percentValue:N0}", percentValue, isVisible: isPercentVisible));
-                returnDictionary.Add("운영이상", new LabelValueRatioItemViewModel("운영이상", $"{percentValue:N0}", percentValue, isVisible: isPercentVisible));
-                returnDictionary.Add("누수추정", new LabelValueRatioItemViewModel("누수추정", $"{percentValue:N0}", percentValue, isVisible: isPercentVisible));
-
-                if (sendResult != null && sendResult.IsSuccess)
-                {
-                    if (returnDictionary == null)
-                        throw new ArgumentNullException("resultData is NULL");
-                }
-                else
-                {
-                    errorLog = $"[{Res.common_NotiAlarmStatQuery} {Res.common_Fail}]";
-                    LogUtil.AddLog(errorLog, LogType.ERROR);
-
-                    if (showMessagePopup)
-                    {
-                        this.BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
-                    }
-                }
-
-                var resultFinal = new DataQueryResult<Dictionary<string, LabelValueRatioItemViewModel>>(sendResult, returnDictionary, errorLog);
-                return resultFinal;
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
-
-                var resultFinal = new DataQueryResult<Dictionary<string, LabelValueRatioItemViewModel>>(
-                    new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
-                return resultFinal;
-            }
-        }
+        // FundamentalDataQueryNotiAlarmStat(): the copy built is in ViewModelMain.Functions.API.cs
 
         #endregion - API - System
     }

@@ -22,7 +22,7 @@ public sealed partial class ViewModelMain
 {
     #region 일반 System Method
 
-    public ServerCode CustomerSite { get; set; } = ServerCode.QuadevoCustomer;
+    // CustomerSite: the copy built is in ViewModelMain.3.cs
 
     #endregion
 

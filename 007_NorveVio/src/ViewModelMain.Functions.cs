@@ -27,37 +27,7 @@ public partial class ViewModelMain
 
     #region OverallVM 생성 및 MinimalVM 생성
 
-    /// <summary>
-    /// 공통 사용 ViewModel 생성
-    /// </summary>
-    private async void CreateCommonViewModels()
-    {
-        await Task.Run(async () =>
-        {
-            /// 구동 계기판 조회 VM
-            if (AppConfig.MeteringInfo is MeteringInfo meteringInfo &&
-                    meteringInfo.UsesBillingSimulation &&
-                    meteringInfo.OnlyDisplaySimulatedValue == true)
-            {
-                CaptureGaugeVM = new CaptureQueryViewModel(this);
-                LogUtil.AddLog("CaptureGaugeVM created");
-            }
-            else
-            {
-                LogUtil.AddLog("CaptureGaugeVM not created PersonalInfo=" + AppConfig.MeteringInfo);
-            }
-            // Available menu types are refreshed before the other view models are set up. Those
-            // view models are created after the menu set for the current configuration is known.
-            AppConfig.UpdateAvailableMenuTypes();
-            // Passing null leaves these view model slots empty until a real instance is supplied
-            // later through the same Create methods.
-            CreateAuthenticationViewModel(null);
-            CreateLoginViewModel(null);
-            CreateInterestGroupManagementViewModel(null);
-            CreateOverallVM();
-            LogUtil.AddLog($"CreateCommonViewModels: AppConfig={this.AppConfig} / CustomerSite={this.CustomerSite} / SiteMenu={this.SiteMenu}");
-        }).ConfigureAwait(false);
-    }
+    // CreateCommonViewModels(): the copy built is in ViewModelMain.Functions.18.cs
 
     /// <summary>
     /// 하위 패널 VM 생성
@@ -102,42 +72,9 @@ public partial class ViewModelMain
         }).ConfigureAwait(false);
     }
 
-    /// <summary>
-    /// 프로젝트 관리 페이지 사이드바 VM 생성 (상//v1.0.5 위메뉴 = 검침/통신)
-    /// 버전 v1.0.8 - 추가
-    /// </summary>
-    public async void CreateProjectManagementSidePanelVM(ProjectManagementSidePanelViewModel projectManagementSidePanelVM = null)
-    {
-        await Task.Run(() =>
-        {
-            // Calling without an argument sets the side panel to null.
-            switch (CustomerCode)
-            {
-                default:
-                    /// Side Panel VM 설정
-                    ProjectManagementOverallVM.SidePanelVM = projectManagementSidePanelVM;
-                    LogUtil.AddLog("CreateProjectManagementSidePanelVM: projectManagementSidePanelVM created");
-                    break;
-            }
-        }).ConfigureAwait(false);
-    }
+    // CreateProjectManagementSidePanelVM(): the copy built is in ViewModelMain.Functions.21.cs
 
-    /// <summary>
-    /// 현황보기 사이드바 VM 생성
-    /// </summary>
-    public async void CreateBuildStatusSidePanelVM(BuildStatusSidePanelViewModel buildStatusSidePanelVM = null)
-    {
-        await Task.Run(() =>
-        {
-            switch (CustomerCode)
-            {
-                default:
-                    /// Side Panel VM 설정
-                    BuildStatusOverallVM.SidePanelVM = buildStatusSidePanelVM;
-                    break;
-            }
-        }).ConfigureAwait(false);
-    }
+    // CreateBuildStatusSidePanelVM(): the copy built is in ViewModelMain.Functions.API.8.cs
 
     /// <summary>
     /// MeterManagement이력 사이드바 VM 생성
@@ -195,43 +132,9 @@ public partial class ViewModelMain
         }).ConfigureAwait(false);
     }
 
-    /// <summary>
-    /// 원격검침유닛 관리 사이드바 VM 생성
-    /// </summary>
-    /// <param name="remoteUniitManagementSidePanelVM"></param>
-    public async void CreateRemoteUniitManagementSidePanelVM(RemoteUniitManagementSidePanelViewModel remoteUniitManagementSidePanelVM = null)
-    {
-        await Task.Run(() =>
-        {
-            switch (CustomerCode)
-            {
-                default:
-                    /// Side Panel VM 설정
-                    RemoteUnitOverallVM.SidePanelVM = remoteUniitManagementSidePanelVM;
-                    LogUtil.AddLog($"CreateRemoteUniitManagementSidePanelVM");
-                    break;
-            }
-        }).ConfigureAwait(false);
-    }
+    // CreateRemoteUniitManagementSidePanelVM(): the copy built is in ViewModelMain.Functions.21.cs
 
-    /// <summary>
-    /// 취약계층 관리 사이드바 VM 생성
-    /// </summary>
-    /// <param name="vulnerableClassManagementSidePanelVM"></param>
-    public async void CreateVulnerableClassManagementSidePanelVM(VulnerableClassManagementSidePanelViewModel vulnerableClassManagementSidePanelVM = null)
-    {
-        await Task.Run(() =>
-        {
-            switch (CustomerCode)
-            {
-                default:
-                    /// Side Panel VM 설정
-                    VulnerableClassManagementOverallVM.SidePanelVM = vulnerableClassManagementSidePanelVM;
-                    LogUtil.AddLog($"vulnerableClassManagementSidePanelVM");
-                    break;
-            }
-        }).ConfigureAwait(false);
-    }
+    // CreateVulnerableClassManagementSidePanelVM(): the copy built is in ViewModelMain.Functions.21.cs
 
     /// <summary>
     /// 계량기 관리 기능 좌측 사이드바(MeterUnitOverallSidePanel) VM 생성
@@ -273,32 +176,9 @@ public partial class ViewModelMain
 
     #endregion
 
-    /// <summary>
-    /// 구동 계기판(CaptureGaugeView) VM 생성
-    /// </summary>
-    /// <param name="captureQueryVM"></param>
-    public async void CreateCaptureQueryViewModel(CaptureQueryViewModel captureQueryVM = null)
-    {
-        await Task.Run(() =>
-        {
-            // A null argument clears the gauge view model.
-            CaptureGaugeVM = captureQueryVM;
-            LogUtil.AddLog($"CaptureGaugeVM created by {captureQueryVM}");
-        });
-    }
+    // CreateCaptureQueryViewModel(): the copy built is in ViewModelMain.Functions.18.cs
 
-    /// <summary>
-    /// 로그인창(AuthenticationView) VM 생성
-    /// </summary>
-    public async void CreateAuthenticationViewModel(AuthenticationViewModel authVM = null)
-    {
-        await Task.Run(() =>
-        {
-            /// 로그인창
-            AuthenticationVM = authVM;
-            LogUtil.AddLog($"AuthenticationVM created by {authVM}");
-        });
-    }
+    // CreateAuthenticationViewModel(): the copy built is in ViewModelMain.Functions.API.8.cs
 
     /// <summary>
     /// 로그인창 변경 시 로그인창(LoginView) VM 생성
@@ -537,7 +417,7 @@ public partial class ViewModelMain
                 /// 상위메뉴 프로퍼티 반영
                 BuildStatusOverallVM.SelectedMenuType = MenuType.설치현황종합정보;
                 /// 사이드 패널 VM 생성
-                CreateBuildStatusSidePanelVM();
+                CreateBuildStatusSidePanelVM(null);
                 /// 사이드 패널 설정
                 MainWindowSidePanelVM = BuildStatusOverallVM.SidePanelVM;
                 /// 센터 패널 설정

@@ -52,10 +52,10 @@ namespace LanvoRix
         CommonDtoData DataDto { get; set; }
         CommonDtoMessage MakeMessage<T>(DtoActionType apiType, DtoDataType dataType, T dataContentObject);
         /// <summary>
-        /// isPortalAction and useServerDTO are both off by default. The cancel token is required so
-        /// that a long send can be aborted.
+        /// isPortalAction and useServerDTO are both off by default; so is the cancel token (most
+        /// callers pass none), which aborts a long send when given.
         /// </summary>
-        Task<DataQueryDtoResult> SendMessage<T>(DtoActionType apiType, DtoDataType dataType, T dataContentObject, CancellationToken cancelToken, bool isPortalAction = false, bool useServerDTO = false);
+        Task<DataQueryDtoResult> SendMessage<T>(DtoActionType apiType, DtoDataType dataType, T dataContentObject, CancellationToken cancelToken = default, bool isPortalAction = false, bool useServerDTO = false);
         Task<bool> HandleMessageReceiving(CommonDtoMessage commonDtoMessage);
     }
 
