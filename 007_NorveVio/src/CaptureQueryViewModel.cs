@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using MUtil = LanvoRix.Util;
+using Image = System.Windows.Controls.Image;
 
 namespace NorveVio
 {

@@ -9,7 +9,6 @@ using DorleZo;
 
 using FenteTro;
 
-using static FenteTro.Logger;
 using LanvoRix;
 using System.Net.Sockets;
 using System.Security.Cryptography;

@@ -1,11 +1,12 @@
-
+using LanvoRix;
+using PellaRen;
 namespace NorveVio;
 
 #region MainService.Model.NonDB
 
 public static partial class DtoExtensions
 {
-    public static MonthlyChargeLinkHistoryItemDtoViewModel? ToQuarelixBasicType(this CommSrv.TaxGumchimSend? self)
+    public static MonthlyChargeLinkHistoryItemDtoViewModel? ToQuarelixBasicType(this PellaRen.TaxGumchimSend? self)
     {
         ArgumentNullException.ThrowIfNull(self, nameof(TaxGumchimSend));
 
@@ -17,13 +18,13 @@ public static partial class DtoExtensions
         };
     }
 
-    public static SuyonggaTotalInfoDtoViewModel? ToQuarelixBasicType(this CommSrv.AbnormalGumchimData? self)
+    public static SuyonggaTotalInfoDtoViewModel? ToQuarelixBasicType(this PellaRen.AbnormalGumchimData? self)
     {
         ArgumentNullException.ThrowIfNull(self, nameof(AbnormalGumchimData));
 
         // The alarm record is converted through its TargetInfo form to get the customer summary,
         // and the alarm fields are then laid on top of that summary.
-        var suyonggaTotalInfoDtoVM = ((CommSrv.TargetInfo)(self ?? throw new InvalidCastException(nameof(AbnormalGumchimData)))).ToQuarelixBasicSuyonggaTotalInfoType();
+        var suyonggaTotalInfoDtoVM = ((PellaRen.TargetInfo)(self ?? throw new InvalidCastException(nameof(AbnormalGumchimData)))).ToQuarelixBasicSuyonggaTotalInfoType();
         // If the summary conversion gives null, the alarm fields are dropped and null is returned
         // after a log line, rather than throwing.
         if (suyonggaTotalInfoDtoVM is null)
@@ -49,13 +50,13 @@ public static partial class DtoExtensions
         return suyonggaTotalInfoDtoVM;
     }
 
-    public static MeteringResultItemDtoViewModel ToQuarelixBasicType(this CommSrv.DailyGumchimDataPerSuyongga? self)
+    public static MeteringResultItemDtoViewModel ToQuarelixBasicType(this PellaRen.DailyGumchimDataPerSuyongga? self)
     {
         ArgumentNullException.ThrowIfNull(self, nameof(DailyGumchimDataPerSuyongga));
 
         // The daily values come from the DailyData conversion; this method only adds the alarm,
         // communication and management fields on top of it.
-        var vm = ((CommSrv.DailyData)(self ?? throw new InvalidCastException(nameof(DailyGumchimDataPerSuyongga)))).ToQuarelixBasicType();
+        var vm = ((PellaRen.DailyData)(self ?? throw new InvalidCastException(nameof(DailyGumchimDataPerSuyongga)))).ToQuarelixBasicType();
         {
             vm.DeviceAlarmList = self.DeviceAlarmStatusList;
             vm.CommStatusList = self.CommStatusTypeList;
@@ -64,12 +65,12 @@ public static partial class DtoExtensions
         return vm;
     }
 
-    public static MeteringResultItemDtoViewModel ToQuarelixBasicType(this CommSrv.HourlyGumchimDataPerSuyongga? self)
+    public static MeteringResultItemDtoViewModel ToQuarelixBasicType(this PellaRen.HourlyGumchimDataPerSuyongga? self)
     {
         ArgumentNullException.ThrowIfNull(self, nameof(HourlyGumchimDataPerSuyongga));
 
         // Unlike the daily form, the hourly form also carries the abnormal-usage list.
-        var vm = ((CommSrv.HourlyData)(self ?? throw new InvalidCastException(nameof(HourlyGumchimDataPerSuyongga)))).ToQuarelixBasicType();
+        var vm = ((PellaRen.HourlyData)(self ?? throw new InvalidCastException(nameof(HourlyGumchimDataPerSuyongga)))).ToQuarelixBasicType();
         {
             vm.DeviceAlarmList = self.DeviceAlarmStatusList;
             vm.AbnormalUsageList = self.AbnormalUsedTypeList;
@@ -84,7 +85,7 @@ public static partial class DtoExtensions
     /// A null record gives a null model instead of throwing, unlike the reading conversions above,
     /// which reject null.
     /// </summary>
-    public static RemoteUnitInstallResultInfoDtoViewModel? ToQuarelixBasicType(this CommSrv.RmUnitInstallInfo? self)
+    public static RemoteUnitInstallResultInfoDtoViewModel? ToQuarelixBasicType(this PellaRen.RmUnitInstallInfo? self)
     {
         if (self is null)
         {
@@ -126,7 +127,7 @@ public static partial class DtoExtensions
         return remoteUnitInstallResultInfoDtoVM;
     }
 
-    public static CommSrv.RmUnitInstallInfo ToDtoType(this RemoteUnitInstallResultInfoDtoViewModel self)
+    public static PellaRen.RmUnitInstallInfo ToDtoType(this RemoteUnitInstallResultInfoDtoViewModel self)
     {
         ArgumentNullException.ThrowIfNull(self);
 
@@ -134,7 +135,7 @@ public static partial class DtoExtensions
         // makes happens before the message is built.
         _ = self.ToBaseDml();
 
-        CommSrv.RmUnitInstallInfo rmUnitInstallInfoDtoVM = new()
+        PellaRen.RmUnitInstallInfo rmUnitInstallInfoDtoVM = new()
         {
             RmUnitKey = self.RemoteUnitKey,
             BeforeRmUnitKey = self.BeforeRemoteUnitKey,
@@ -174,7 +175,7 @@ public static partial class DtoExtensions
     /// Each of the three issue parts is converted only when present, so a part that is missing on
     /// the server stays null on the screen.
     /// </summary>
-    public static RemoteUnitInstallSearchErrorDetailInfoDtoViewModel? ToQuarelixBasicType(this CommSrv.RmUnitInstallSearchErrorDetails? self)
+    public static RemoteUnitInstallSearchErrorDetailInfoDtoViewModel? ToQuarelixBasicType(this PellaRen.RmUnitInstallSearchErrorDetails? self)
     {
         if (self is null)
         {
@@ -195,14 +196,14 @@ public static partial class DtoExtensions
     /// The conversion back mirrors the read side part by part, so an issue part left null on the
     /// screen is left unset in the message.
     /// </summary>
-    public static CommSrv.RmUnitInstallSearchErrorDetails? ToDtoType(this RemoteUnitInstallSearchErrorDetailInfoDtoViewModel self)
+    public static PellaRen.RmUnitInstallSearchErrorDetails? ToDtoType(this RemoteUnitInstallSearchErrorDetailInfoDtoViewModel self)
     {
         if (self is null)
         {
             return null;
         }
 
-        CommSrv.RmUnitInstallSearchErrorDetails rmUnitInstallSearchErrorDetailsDtoV = new()
+        PellaRen.RmUnitInstallSearchErrorDetails rmUnitInstallSearchErrorDetailsDtoV = new()
         {
             UnregisteredRmUnitIssue = self.UnregisteredRmUnitIssue?.ToDtoType(),
             InstalledRmUnitIssue = self.InstalledRmUnitIssue?.ToDtoType(),
@@ -213,7 +214,7 @@ public static partial class DtoExtensions
 
     }
 
-    public static UnregisteredRemoteUnitIssueInfoDtoViewModel? ToQuarelixBasicType(this CommSrv.UnregisteredRmUnitIssue self)
+    public static UnregisteredRemoteUnitIssueInfoDtoViewModel? ToQuarelixBasicType(this PellaRen.UnregisteredRmUnitIssue self)
     {
         if (self is null)
         {
@@ -228,13 +229,13 @@ public static partial class DtoExtensions
         return unregisteredRemoteUnitIssueInfoDtoVM;
     }
 
-    public static CommSrv.UnregisteredRmUnitIssue? ToDtoType(this UnregisteredRemoteUnitIssueInfoDtoViewModel self)
+    public static PellaRen.UnregisteredRmUnitIssue? ToDtoType(this UnregisteredRemoteUnitIssueInfoDtoViewModel self)
     {
         if (self is null)
         {
             return null;
         }
-        CommSrv.UnregisteredRmUnitIssue unregisteredRemoteUnitIssueInfoDtoVM = new()
+        PellaRen.UnregisteredRmUnitIssue unregisteredRemoteUnitIssueInfoDtoVM = new()
         {
             HasIssue = self.HasIssue
         };
@@ -242,7 +243,7 @@ public static partial class DtoExtensions
         return unregisteredRemoteUnitIssueInfoDtoVM;
     }
 
-    public static InstalledRemoteUnitIssueInfoDtoViewModel? ToQuarelixBasicType(this CommSrv.InstalledRmUnitIssue self)
+    public static InstalledRemoteUnitIssueInfoDtoViewModel? ToQuarelixBasicType(this PellaRen.InstalledRmUnitIssue self)
     {
         if (self is null)
         {
@@ -257,13 +258,13 @@ public static partial class DtoExtensions
         return installedRemoteUnitIssueInfoDtoVM;
     }
 
-    public static CommSrv.InstalledRmUnitIssue? ToDtoType(this InstalledRemoteUnitIssueInfoDtoViewModel self)
+    public static PellaRen.InstalledRmUnitIssue? ToDtoType(this InstalledRemoteUnitIssueInfoDtoViewModel self)
     {
         if (self is null)
         {
             return null;
         }
-        CommSrv.InstalledRmUnitIssue installedRemoteUnitIssueInfoDtoVM = new()
+        PellaRen.InstalledRmUnitIssue installedRemoteUnitIssueInfoDtoVM = new()
         {
             HasIssue = self.HasIssue,
             InstalledSuyonggaInfo = self.InstalledSuyonggaInfo?.ToDtoType()
@@ -272,7 +273,7 @@ public static partial class DtoExtensions
         return installedRemoteUnitIssueInfoDtoVM;
     }
 
-    public static InstalledSuyonggaInfoDtoViewModel? ToQuarelixBasicType(this CommSrv.InstalledSuyonggaInfo self)
+    public static InstalledSuyonggaInfoDtoViewModel? ToQuarelixBasicType(this PellaRen.InstalledSuyonggaInfo self)
     {
         if (self is null)
         {
@@ -288,13 +289,13 @@ public static partial class DtoExtensions
         return installedSuyonggaInfoDtoViewModel;
     }
 
-    public static CommSrv.InstalledSuyonggaInfo? ToDtoType(this InstalledSuyonggaInfoDtoViewModel self)
+    public static PellaRen.InstalledSuyonggaInfo? ToDtoType(this InstalledSuyonggaInfoDtoViewModel self)
     {
         if (self is null)
         {
             return null;
         }
-        CommSrv.InstalledSuyonggaInfo installedSuyonggaInfoDtoVM = new()
+        PellaRen.InstalledSuyonggaInfo installedSuyonggaInfoDtoVM = new()
         {
             SuyonggaInfo = self.SuyonggaInfo?.ToDtoType(),
             RmUnitInstallDateTime = self.RmUnitInstallDateTime,
@@ -304,7 +305,7 @@ public static partial class DtoExtensions
         return installedSuyonggaInfoDtoVM;
     }
 
-    public static OtherErrorIssueInfoDtoViewModel? ToQuarelixBasicType(this CommSrv.OtherErrorIssue self)
+    public static OtherErrorIssueInfoDtoViewModel? ToQuarelixBasicType(this PellaRen.OtherErrorIssue self)
     {
         if (self is null)
         {
@@ -321,14 +322,14 @@ public static partial class DtoExtensions
         return otherErrorIssueInfo;
     }
 
-    public static CommSrv.OtherErrorIssue? ToDtoType(this OtherErrorIssueInfoDtoViewModel self)
+    public static PellaRen.OtherErrorIssue? ToDtoType(this OtherErrorIssueInfoDtoViewModel self)
     {
         if (self is null)
         {
             return null;
         }
 
-        CommSrv.OtherErrorIssue otherErrorIssue = new()
+        PellaRen.OtherErrorIssue otherErrorIssue = new()
         {
             HasIssue = self.HasIssue,
             SummaryMessage = self.SummaryMessage,
@@ -338,7 +339,7 @@ public static partial class DtoExtensions
         return otherErrorIssue;
     }
 
-    public static RemoteUnitTestResultDetailInfoDtoViewModel? ToQuarelixBasicType(this CommSrv.RmUnitTestResultDetail self)
+    public static RemoteUnitTestResultDetailInfoDtoViewModel? ToQuarelixBasicType(this PellaRen.RmUnitTestResultDetail self)
     {
         if (self is null)
         {
@@ -355,14 +356,14 @@ public static partial class DtoExtensions
         return remoteUnitTestResultDetailInfo;
     }
 
-    public static CommSrv.RmUnitTestResultDetail? ToDtoType(this RemoteUnitTestResultDetailInfoDtoViewModel self)
+    public static PellaRen.RmUnitTestResultDetail? ToDtoType(this RemoteUnitTestResultDetailInfoDtoViewModel self)
     {
         if (self is null)
         {
             return null;
         }
 
-        CommSrv.RmUnitTestResultDetail remoteUnitTestResultDetail = new()
+        PellaRen.RmUnitTestResultDetail remoteUnitTestResultDetail = new()
         {
             RmUnitTestResult = self.RmUnitTestResult,
             SummaryMessage = self.SummaryMessage,
@@ -373,7 +374,7 @@ public static partial class DtoExtensions
     }
     #endregion
 
-    public static MeteringResultItemDtoViewModel ToQuarelixBasicType(this CommSrv.OnsiteGumchim? self)
+    public static MeteringResultItemDtoViewModel ToQuarelixBasicType(this PellaRen.OnsiteGumchim? self)
     {
         ArgumentNullException.ThrowIfNull(self, nameof(DailyGumchimDataPerSuyongga));
 
@@ -382,13 +383,13 @@ public static partial class DtoExtensions
         // A missing or unparsable month falls back to DateTime.UnixEpoch, so the model never holds
         // a null date here. For example "202403" becomes 1 March 2024, while "" becomes 1 January
         // 1970.
-        var notificationMonth = ((CommSrv.OnsiteGumchim)(self ?? throw new InvalidCastException(nameof(OnsiteGumchim)))).NotificationMonth.TryParseExtractWithFormat("yyyyMM") ?? DateTime.UnixEpoch;
-        var meteringDateTime = ((CommSrv.OnsiteGumchim)(self ?? throw new InvalidCastException(nameof(OnsiteGumchim)))).GumchimDt.TryParseExtractWithFormat("yyyyMMdd") ?? DateTime.UnixEpoch;
+        var notificationMonth = ((PellaRen.OnsiteGumchim)(self ?? throw new InvalidCastException(nameof(OnsiteGumchim)))).NotificationMonth.TryParseExtractWithFormat("yyyyMM") ?? DateTime.UnixEpoch;
+        var meteringDateTime = ((PellaRen.OnsiteGumchim)(self ?? throw new InvalidCastException(nameof(OnsiteGumchim)))).GumchimDt.TryParseExtractWithFormat("yyyyMMdd") ?? DateTime.UnixEpoch;
 
         // The register time is read through the BaseDmlInsert view of the record and needs all
         // fourteen digits, e.g. "20240315093000" for 15 March 2024 09:30:00; anything shorter
         // falls back to the epoch.
-        var registerDateTime = ((CommSrv.BaseDmlInsert)self).RegisterDt.TryParseExtractWithFormat("yyyyMMddHHmmss") ?? DateTime.UnixEpoch;
+        var registerDateTime = ((PellaRen.BaseDmlInsert)self).RegisterDt.TryParseExtractWithFormat("yyyyMMddHHmmss") ?? DateTime.UnixEpoch;
 
         FensaTia.FileInfoViewModel? onsiteGumchimImg = null;
         // A record without a photo leaves EvidenceRegisterPhotoFileInfo null.
@@ -450,7 +451,7 @@ public static partial class DtoExtensions
         return dt;
     }
 
-    public static CommSrv.OnsiteGumchim ToDtoType(this MeteringResultItemDtoViewModel self)
+    public static PellaRen.OnsiteGumchim ToDtoType(this MeteringResultItemDtoViewModel self)
     {
         ArgumentNullException.ThrowIfNull(self);
         // A record without a target customer is refused before any field is converted.
@@ -467,7 +468,7 @@ public static partial class DtoExtensions
 
         var meterManInfo = self.MeterManInfo?.ToDtoType();
 
-        CommSrv.OnsiteGumchimImg? onsiteGumchimImg = null;
+        PellaRen.OnsiteGumchimImg? onsiteGumchimImg = null;
         if (self.EvidenceRegisterPhotoFileInfo is not null)
         {
             onsiteGumchimImg = self.EvidenceRegisterPhotoFileInfo.ToDtoOnsiteGumchimImgFileType();
@@ -479,7 +480,7 @@ public static partial class DtoExtensions
             }
         }
 
-        var dt = new CommSrv.OnsiteGumchim()
+        var dt = new PellaRen.OnsiteGumchim()
         {
             RegisterDt = registerDateTime,
             RegisterUser = _baseDml.Item2,

@@ -39,7 +39,7 @@ namespace NorveVio
 
         public static IList<LicenseInfoDtoViewModel> Create(
             int count = 100,
-            ServerCode customerSite = ServerCode.SWIN,
+            ServerCode customerSite = ServerCode.시연,
             int? seed = null)
         {
             // With a seed the sequence repeats run to run; without one the shared generator is
@@ -127,7 +127,7 @@ namespace NorveVio
 
         public static SystemConfigLicenseInfoResultDtoViewModel CreateStatusInfo(
             IEnumerable<LicenseInfoDtoViewModel> items,
-            ServerCode customerSite = ServerCode.SWIN,
+            ServerCode customerSite = ServerCode.시연,
             int? seed = null)
         {
             Random random = CreateRandom(seed);

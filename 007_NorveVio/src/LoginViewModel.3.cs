@@ -408,7 +408,7 @@ namespace NorveVio
 
 
         #region [.NotificationCenter.]
-        private void NoticeQuery(ServerCode serverCode = ServerCode._999_MakerSupporter)
+        private void NoticeQuery(ServerCode serverCode = ServerCode.ALL)
         {
         }
         #endregion

@@ -14,9 +14,9 @@ namespace NorveVio
         private int _menuId;
         private MenuType _menuType;
         /// <summary>
-        /// New entries default to a menu node rather than the enum's zero value.
+        /// New entries default to this program's node (the PC client) rather than the enum's zero value.
         /// </summary>
-        private NodeType _nodeType = NodeType.kMenu;
+        private LanvoRix.NodeType _nodeType = LanvoRix.NodeType.PC;
 
         /// <summary>
         ///  즐겨찾기 메뉴 DTO VM 생성자
@@ -65,7 +65,7 @@ namespace NorveVio
         /// <summary>
         /// 노드 타입
         /// </summary>
-		public NodeType NodeType
+		public LanvoRix.NodeType NodeType
         {
             get => _nodeType;
             set => SetProperty(ref _nodeType, value);

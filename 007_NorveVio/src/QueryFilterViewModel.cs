@@ -548,7 +548,7 @@ namespace NorveVio
         /// </summary>
         /// <param name="targetQueryFilterGroup"></param>
         /// <param name="isDirtyUpdateImplicitly"></param>
-        public void ResetFilter(QueryFilterGroupType targetQueryFilterGroup = QueryFilterGroupType.None, bool isDirtyUpdateImplicitly = false)
+        public void ResetFilter(QueryFilterGroupType targetQueryFilterGroup = QueryFilterGroupType.NONE, bool isDirtyUpdateImplicitly = false)
         {
             // Returns on a null or empty list, so this is harmless after disposal.
             if (QueryFilterItems.IsNullOrEmpty()) return;
@@ -570,7 +570,7 @@ namespace NorveVio
         /// <summary>
         /// 필터 항목 상태 갱신
         /// </summary>
-        public void RefreshFilterItemsStatus(QueryFilterGroupType targetQueryFilterGroup = QueryFilterGroupType.None)
+        public void RefreshFilterItemsStatus(QueryFilterGroupType targetQueryFilterGroup = QueryFilterGroupType.NONE)
         {
             // 리스트항목을 Filter하고 단일 현재 항목을 반환하도록 처리
 

@@ -22,5 +22,5 @@ public record SettingCardItem(string MainItemTitle
     , string? SubItemUnit = null
     , bool MainItemSignVisible = false
     , bool SubItemSignVisible = false
-    , CardValueColorType MainItemColorType = CardValueColorType.Default
-    , CardValueColorType SubItemColorType = CardValueColorType.Default);
+    , CardValueColorType MainItemColorType = CardValueColorType.Auto
+    , CardValueColorType SubItemColorType = CardValueColorType.Auto);

@@ -178,7 +178,7 @@ public class SystemConfigQueryParameterDtoViewModel: ServiceBaseViewModel
     /// <summary>
     /// 노드(단지/동/호/사용자/미터) 형식
     /// </summary>
-    public NodeType NodeType
+    public LanvoRix.NodeType NodeType
     {
         get => _nodeType;
         set
@@ -758,7 +758,7 @@ public class SystemConfigQueryParameterDtoViewModel: ServiceBaseViewModel
     private AuthoritySearchType _authoritySearchType;
     private string? _authorityName;
     private int _authorityId;
-    private NodeType _nodeType;
+    private LanvoRix.NodeType _nodeType;
     private UserItemInfo _userInfo;
     private string _userId;
     private int _userSeqId;

@@ -9,7 +9,6 @@ using System.Collections.Specialized;
 using System.Reflection;
 using System.Windows;
 using System.Xaml.Permissions;
-using static LanvoRix.Util.UtilLinq;
 
 namespace NorveVio;
 public sealed partial class ViewModelMain : WindowViewModel

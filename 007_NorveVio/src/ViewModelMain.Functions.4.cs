@@ -29,7 +29,7 @@ public sealed partial class ViewModelMain
     /// Reloads meter sizes from the server. On failure, or if it throws, the current list is kept
     /// as it is.
     /// </summary>
-    public async Task<RunResult> RefreshMeterCaliberInfo(MeterGuBigType meterCaliberType = MeterGuBigType.Empty)
+    public async Task<RunResult> RefreshMeterCaliberInfo(MeterGuBigType meterCaliberType = MeterGuBigType.전체)
     {
         RunResult runResult;
         string? result = null;

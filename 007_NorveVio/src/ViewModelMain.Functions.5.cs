@@ -37,7 +37,7 @@ namespace NorveVio
         /// office node in both the administrative and legal trees. A matching group whose office
         /// has no node is logged, and the method still reports the query's success.
         /// </summary>
-        public async Task<RunResult> RefreshLogGovCode(int divisionId, string upLocGovCode = "", LocGovType locGovType = LocGovType.E_ERROR)
+        public async Task<RunResult> RefreshLogGovCode(int divisionId, string upLocGovCode = "", LocGovType locGovType = LocGovType.전체)
         {
             RunResult? runResult = null;
             string? errorLog = null;

@@ -16,7 +16,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 	/// then hangs each project's companies under it. Failures in the query are returned in the
 	/// result rather than thrown; any other exception is caught and turned into a failed RunResult.
 	/// </summary>
-	public async Task<RunResult> RefreshProjectInfo(ProjectType projectType = ProjectType.Total)
+	public async Task<RunResult> RefreshProjectInfo(ProjectType projectType = ProjectType.전체)
 	{
 		RunResult rr = null;
 		string errorLog = null;

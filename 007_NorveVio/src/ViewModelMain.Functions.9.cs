@@ -76,9 +76,9 @@ namespace NorveVio
         /// CommonCodeList를 다시 읽는다
         /// </summary>
         public async Task<RunResult> RefreshCommonCode(
-            CommonIndex mstIndex = CommonIndex.Unknown,
+            CommonIndex mstIndex = CommonIndex.NONE,
             string mstCode = "",
-            CommonCodeInnerType mstInnerMngCode = CommonCodeInnerType.Unknown)
+            CommonCodeInnerType mstInnerMngCode = CommonCodeInnerType.NONE)
         {
             RunResult runResult = null;
             string errorLog = null;

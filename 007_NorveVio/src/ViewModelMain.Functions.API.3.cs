@@ -262,7 +262,7 @@ namespace NorveVio
         }
 
         // ▣ 계량기 대분류에 해당하는 구경정보 쿼리하기
-        public Task<DataQueryResult<IEnumerable<MeterCaliberInfoDtoViewModel>>> FundamentalDataQueryMeterCaliberInfo(MeterGuBigType meterCaliberType = MeterGuBigType.ENU, bool showMessagePopup = false)
+        public Task<DataQueryResult<IEnumerable<MeterCaliberInfoDtoViewModel>>> FundamentalDataQueryMeterCaliberInfo(MeterGuBigType meterCaliberType = MeterGuBigType.전체, bool showMessagePopup = false)
         {
             // The default meterCaliberType is ENU. Callers that omit it get the calibers for that
             // major classification only.

@@ -22,7 +22,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
     /// exceptions, comes back as a DataQueryResult. Callers check its result, not a try/catch. The
     /// defaults query all indexes with no code filter.
     /// </summary>
-    public Task<DataQueryResult<IEnumerable<CommonCodeInfoDtoViewModel>>> FundamentalDataQueryCommonCode(CommonIndex mstIndex = CommonIndex.통합, string mstCode = "", CommonCodeInnerType mstInnerMngCode = CommonCodeInnerType.통합코드, bool showMessagePopup = false) =>
+    public Task<DataQueryResult<IEnumerable<CommonCodeInfoDtoViewModel>>> FundamentalDataQueryCommonCode(CommonIndex mstIndex = CommonIndex.ALL, string mstCode = "", CommonCodeInnerType mstInnerMngCode = CommonCodeInnerType.ALL, bool showMessagePopup = false) =>
         Task.Run(async ()  =>
         {
             try
@@ -147,7 +147,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
     /// </summary>
     public Task<DataQueryResult<SetResponseBaseDTO<BookMarkGroupViewModel>>> FundamentalDataSaveInterestGroup(
         IEnumerable<BookMarkGroupViewModel> bookMarkGroupList,
-        SetType setType = SetType.ADD_MODIFY_REMOVE,
+        SetType setType = SetType.BULK_UPDATE,
         bool allSuccess = true,
         bool containsData = true,
         bool showMessagePopup = false) =>
@@ -280,7 +280,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
     /// </summary>
     public Task<DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>> FundamentalDataSaveInterestGroupItem(
         IEnumerable<SuyonggaTotalInfoDtoViewModel> bookmarkItemList,
-        SetType setType = SetType.ADD_MODIFY_REMOVE,
+        SetType setType = SetType.BULK_UPDATE,
         bool allSuccess = true,
         bool containsData = true,
         bool showMessagePopup = false) =>

@@ -22,7 +22,7 @@ namespace NorveVio
         /// <param name="showMessagePopup">실패시 메시지 팝업 표시 여부</param>
         /// <returns>일반 결과</returns>
         public Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetAuthorityActivation(
-            IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.Update,
+            IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.UPDATE,
             bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // The body runs on a pool thread so the caller's UI thread is never blocked by the
@@ -252,7 +252,7 @@ namespace NorveVio
         /// <param name="showMessagePopup">실패시 메시지 팝업 표시 여부</param>
         /// <returns>일반 결과</returns>
         public Task<DataQueryResult<SetResponseSingleBaseDto<AuthorityItemInfo?>>> DataQueryConfigSetAuthorityInfo(
-            SystemConfigAuthorityInfoResultDtoViewModel authorityItem, SetType setType = SetType.AddOrUpdate,
+            SystemConfigAuthorityInfoResultDtoViewModel authorityItem, SetType setType = SetType.UPDATE,
             bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             return Task.Run(async () =>

@@ -12,7 +12,7 @@ public sealed partial class ViewModelMain : WindowViewModel
     /// every failure, including invalid input, comes back as a DataQueryResult whose RunResult is
     /// unsuccessful.
     /// </summary>
-    public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetUserInfoActivation(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.List, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+    public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetUserInfoActivation(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.BULK_UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
     {
         // The request runs on a pool thread so the awaited send does not block the UI thread.
         // Anything that touches the UI inside must go through BeginInvoke.
@@ -90,7 +90,7 @@ public sealed partial class ViewModelMain : WindowViewModel
     /// Releases the password lock for the given users. Input checks, threading and error handling
     /// match the activation call above.
     /// </summary>
-    public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetUserPasswordLockRelease(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.List, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+    public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetUserPasswordLockRelease(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.BULK_UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
     {
         return await Task.Run(async Task<DataQueryResult<SetResponseBaseDTO<int>>> () =>
         {
@@ -278,7 +278,7 @@ public sealed partial class ViewModelMain : WindowViewModel
     /// is SetCrud, not List. allSuccess is logged but not placed in the request.
     /// </summary>
     public async Task<DataQueryResult<SetResponseSingleBaseDto<UserItemInfo>>> DataQueryConfigSetUserInfo(SystemConfigUserInfoResultDtoViewModel userItem,
-        SetType setType = SetType.SetCrud, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        SetType setType = SetType.UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
     {
         return await Task.Run(async Task<DataQueryResult<SetResponseSingleBaseDto<UserItemInfo>>> () =>
         {

@@ -15,7 +15,7 @@ public sealed partial class ViewModelMain
 	/// Extends the validity date of the given user ids. allSuccess, containsData and setType are
 	/// passed through to the server unchanged.
 	/// </summary>
-	public Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigChangeUserExpirationDaten(IEnumerable<int> targetItemList, DateTime targetExpirationDate, SetType setType = SetType.SetOnly, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+	public Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigChangeUserExpirationDaten(IEnumerable<int> targetItemList, DateTime targetExpirationDate, SetType setType = SetType.PART_UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
 	{
 		// Task.Run keeps the log call, validation and request setup off the calling thread, so UI
 		// callers can await this without blocking.
@@ -105,7 +105,7 @@ public sealed partial class ViewModelMain
 	/// Changes one user's password. The value sent is the encrypted form already held in
 	/// queryParam; no encryption happens here.
 	/// </summary>
-	public Task<DataQueryResult<SetResponseSingleBaseDto<int>>> DataQueryConfigChangeUserPassword(SystemConfigQueryParameterDtoViewModel queryParam, SetType setType = SetType.SetOnly, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+	public Task<DataQueryResult<SetResponseSingleBaseDto<int>>> DataQueryConfigChangeUserPassword(SystemConfigQueryParameterDtoViewModel queryParam, SetType setType = SetType.PART_UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
 	{
 		return Task.Run(async () =>
 		{
@@ -238,7 +238,7 @@ public sealed partial class ViewModelMain
 	/// Sets the activation state of the given branch offices. The same isActivate value applies to
 	/// every id in the list.
 	/// </summary>
-	public Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetDivisionInfoActivation(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.SetOnly, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+	public Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetDivisionInfoActivation(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.PART_UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
 	{
 		return Task.Run(async () =>
 		{

@@ -30,7 +30,7 @@ namespace NorveVio
         /// a missing argument, comes back as a failed result with the exception message as the
         /// error text.
         /// </summary>
-        public async Task<DataQueryResult<SetResponseSingleBaseDto<DivisionInfoDtoViewModel>>> DataQueryConfigSetDivisionInfo(DivisionInfoDtoViewModel divisionItem, SetType setType = SetType.Update, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public async Task<DataQueryResult<SetResponseSingleBaseDto<DivisionInfoDtoViewModel>>> DataQueryConfigSetDivisionInfo(DivisionInfoDtoViewModel divisionItem, SetType setType = SetType.UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // The work runs on a thread-pool thread, so the UI thread stays free while the request
             // is in flight. Anything that touches the UI from inside has to be marshalled back.
@@ -256,7 +256,7 @@ namespace NorveVio
         /// <summary>
         /// 업체 활성화 처리
         /// </summary>
-        public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetCompanyInfoActivation(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.Active, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetCompanyInfoActivation(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.PART_UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // Switches the given company ids active or inactive in one request. The direction
             // comes from isActivate, while setType is sent separately.

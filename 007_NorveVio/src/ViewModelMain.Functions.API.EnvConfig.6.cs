@@ -30,7 +30,7 @@ namespace NorveVio
         /// <param name="containsData"></param>
         /// <param name="showMessagePopup"></param>
         /// <returns></returns>
-        public async Task<DataQueryResult<SetResponseSingleBaseDto<CompanyInfoDtoViewModel>>> DataQueryConfigSetCompanyInfo(CompanyInfoDtoViewModel companyItem, SetType setType = SetType.Merge, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public async Task<DataQueryResult<SetResponseSingleBaseDto<CompanyInfoDtoViewModel>>> DataQueryConfigSetCompanyInfo(CompanyInfoDtoViewModel companyItem, SetType setType = SetType.UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // Runs on a pool thread so the request and logging stay off the UI thread. Every path,
             // including a thrown exception, returns a DataQueryResult, so callers check the result
@@ -216,7 +216,7 @@ namespace NorveVio
         /// <param name="containsData"></param>
         /// <param name="showMessagePopup"></param>
         /// <returns></returns>
-        public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigRemoveCompanyTypeInfo(IEnumerable<CompanyInfoDtoViewModel> targetItemList, SetType setType = SetType.Delete, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigRemoveCompanyTypeInfo(IEnumerable<CompanyInfoDtoViewModel> targetItemList, SetType setType = SetType.DELETE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // This call deletes company types in one request that covers every id passed in.
             return await Task.Run<DataQueryResult<SetResponseBaseDTO<int>>>(async () =>
@@ -384,7 +384,7 @@ namespace NorveVio
         /// <param name="containsData"></param>
         /// <param name="showMessagePopup"></param>
         /// <returns></returns>
-        public async Task<DataQueryResult<SetResponseSingleBaseDto<CompanyInfoDtoViewModel>>> DataQueryConfigSetCompanyTypeInfo(CompanyInfoDtoViewModel companyInfoItem, SetType setType = SetType.Merge, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public async Task<DataQueryResult<SetResponseSingleBaseDto<CompanyInfoDtoViewModel>>> DataQueryConfigSetCompanyTypeInfo(CompanyInfoDtoViewModel companyInfoItem, SetType setType = SetType.UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // Same flow as DataQueryConfigSetCompanyInfo, but it converts with
             // ToCompanyTypeDtoType and sends SetCompanyTypeRequest.

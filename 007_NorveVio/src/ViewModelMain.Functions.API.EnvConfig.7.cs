@@ -239,7 +239,7 @@ namespace NorveVio
         /// Saves one common code entry. SetType defaults to Insert. allSuccess is accepted and
         /// logged, but it is not put into the request.
         /// </summary>
-        public Task<DataQueryResult<SetResponseSingleBaseDto<CommonCodeInfoDtoViewModel>>> DataQueryConfigSetCommonCodeInfo(CommonCodeInfoDtoViewModel commonCodeItem, SetType setType = SetType.Insert, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public Task<DataQueryResult<SetResponseSingleBaseDto<CommonCodeInfoDtoViewModel>>> DataQueryConfigSetCommonCodeInfo(CommonCodeInfoDtoViewModel commonCodeItem, SetType setType = SetType.INSERT, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             return Task.Run(async () =>
             {

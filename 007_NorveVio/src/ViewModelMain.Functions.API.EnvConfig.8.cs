@@ -16,7 +16,7 @@ public sealed partial class ViewModelMain
     /// <summary>
     /// 라이선스 엑셀 업로드 (설정)
     /// </summary>
-    public Task<DataQueryResult<LicenseUploadSetResponseDTO>> DataQueryConfigUploadExcelData(List<LicenseInfoDtoViewModel> dtos, SetType setType = SetType.QUERY, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+    public Task<DataQueryResult<LicenseUploadSetResponseDTO>> DataQueryConfigUploadExcelData(List<LicenseInfoDtoViewModel> dtos, SetType setType = SetType.NONE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
     {
         // The work runs on a thread-pool thread, so the caller's thread is never blocked by the
         // upload. Any exception inside is caught and returned as a failed result, so the task

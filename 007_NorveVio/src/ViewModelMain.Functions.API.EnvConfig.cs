@@ -27,7 +27,7 @@ namespace NorveVio
         /// <summary>
         /// 메뉴설정 즐겨찾기 갱신
         /// </summary>
-        public Task<DataQueryResult<SetResponseBaseDTO<MenuUserFavoritesDtoViewModel>>> DataQueryConfigSetMenuFavorites(IEnumerable<MenuUserFavoritesDtoViewModel> targetItemList, bool isAdd = true, SetType setType = SetType.AddNoCount, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public Task<DataQueryResult<SetResponseBaseDTO<MenuUserFavoritesDtoViewModel>>> DataQueryConfigSetMenuFavorites(IEnumerable<MenuUserFavoritesDtoViewModel> targetItemList, bool isAdd = true, SetType setType = SetType.INSERT, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // Adds or removes favourite menus in one request. The setType argument is always
             // overwritten from isAdd, so only AddNoCount or DeleteNoCount is ever sent.

@@ -305,7 +305,7 @@ namespace NorveVio
         /// <summary>
         /// [설치/변경 요청관리] 요청 승인/거절 요청
         /// </summary>
-        public Task<DataQueryResult<EldaVio.SetResponseBaseDTO<HistoryByRmUnitMaintenanceDtoViewModel>>> DataQueryInstallChangeByApproveReject(IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> targetItemList, ReqTaskStatus reqTaskStatus = ReqTaskStatus.Approval, string reason = null, SetType setType = SetType.INSERT, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public Task<DataQueryResult<EldaVio.SetResponseBaseDTO<HistoryByRmUnitMaintenanceDtoViewModel>>> DataQueryInstallChangeByApproveReject(IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> targetItemList, ReqTaskStatus reqTaskStatus = ReqTaskStatus.승인, string reason = null, SetType setType = SetType.INSERT, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // Approves or rejects a batch of requests. Approval is the default status, and reason
             // is sent as the approval note in both cases.

@@ -26,7 +26,7 @@ namespace NorveVio
         /// </summary>
         public Task<DataQueryResult<InstallChangeManagementByBatchUploadResultDtoViewModel>> DataQueryInstallChangeByBatchUpload(
             InstallChangeManagementQueryParameterDtoViewModel queryParam,
-            EldaVio.SetType setType = EldaVio.SetType.Update,
+            EldaVio.SetType setType = EldaVio.SetType.UPDATE,
             bool allSuccess = true,
             bool containsData = true,
             bool showMessagePopup = false)

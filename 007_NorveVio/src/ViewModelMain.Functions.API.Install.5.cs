@@ -110,7 +110,7 @@ namespace NorveVio
             IEnumerable<DefectExpirationDateChangeItem> defectExpirationDateChangeItemList,
             UserItemInfo? userInfo = null,
             DateTime? saveTime = null,
-            SetType setType = SetType.AllTypes,
+            SetType setType = SetType.BULK_UPDATE,
             bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // This follows the same pattern as the ban request above: pool thread, catch-all, and

@@ -202,7 +202,7 @@ namespace NorveVio
         /// <param name="containsData">결과 포함 여부</param>
         /// <param name="showMessagePopup">메시지 박스 팝업 출력 여부</param>
         /// <returns>반환 결과</returns>
-        public Task<DataQueryResult<PaginationQueryResultItemViewModel<FileInfoViewModel>>> DataQueryASCompanyManagementMaintenanceGetAttatchedFiles(FileSearchType fileSearchType = FileSearchType.MAINTENANCE_ATTACHED_FILE_CUR_SERVER_FULL_PATH, string? searchText = null, int searchInt = 0, SetType setType = SetType.NONE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public Task<DataQueryResult<PaginationQueryResultItemViewModel<FileInfoViewModel>>> DataQueryASCompanyManagementMaintenanceGetAttatchedFiles(FileSearchType fileSearchType = FileSearchType.FILE_GROUP_KEY, string? searchText = null, int searchInt = 0, SetType setType = SetType.NONE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             return Task.Run(async () =>
             {

@@ -23,7 +23,7 @@ namespace NorveVio
         /// </summary>
         public Task<DataQueryResult<SetResponseBaseDTO<AsRequestStatusSnsNotificationHistoryInfoDtoViewModel>>> DataQueryAsRequestStatusSnsNotiTargetManagementRegisterUnregister(
             IEnumerable<int> companyIdList,
-            SetType setType = SetType.DataSet, bool allSuccess = true,
+            SetType setType = SetType.BULK_UPDATE, bool allSuccess = true,
             bool containsData = true, bool showMessagePopup = false)
         {
             // All the work runs on a thread-pool thread, so the method returns at once and never
@@ -317,7 +317,7 @@ namespace NorveVio
         /// 통신이상 AS접수 자동설정 - 설정
         /// </summary>
         public Task<DataQueryResult<SetResponseSingleBaseDto<CommAnomalyASRegisterAutoSetItemDtoViewModel>>> DataQuerySetCommAnomalyASRegisterAutoSet(CommAnomalyASRegisterAutoSetItemDtoViewModel autoSetItem,
-            SetType setType = SetType.Delete,
+            SetType setType = SetType.DELETE,
             bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             return Task.Run(async () =>

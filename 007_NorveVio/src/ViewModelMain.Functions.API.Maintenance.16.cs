@@ -109,7 +109,7 @@ namespace NorveVio
         /// DataQueryResult and never faults.
         /// </summary>
         public Task<DataQueryResult<SetResponseBaseDTO<ASGranAutoSetItemDtoViewModel>>> DataQuerySetAsAutoApprovalSetting(IEnumerable<ASGranAutoSetItemDtoViewModel> autoSetItemList
-                                                                                              , SetType setType = SetType.Batch
+                                                                                              , SetType setType = SetType.BULK_UPDATE
                                                                                               , bool allSuccess = true, bool containsData = true
                                                                                               , bool showMessagePopup = false)
         {

@@ -115,7 +115,7 @@ partial class ViewModelMain
 	public Task<DataQueryResult<SetResponseBaseDTO<string>>>
 		DataQueryMaintenanceManagementSetASCompany(int asCompanyId
 		, IEnumerable<string> projectSuyonggaMapKeyList
-		, SetType setType = SetType.Add
+		, SetType setType = SetType.INSERT
 		, bool isTargetAll = false
 		, PaginationQueryItemViewModel<ASCompanyStatusQueryParameterDtoViewModel> pageQueryParam = null
 		, bool allSuccess = true
@@ -284,7 +284,7 @@ partial class ViewModelMain
 	public Task<DataQueryResult<SetResponseBaseDTO<string>>>
 		DataQueryMaintenanceManagementSetASCompanyByMeterUnit(int asCompanyId
 		, IEnumerable<string> suyonggaSuyPkMainList
-		, SetType setType = SetType.Add
+		, SetType setType = SetType.INSERT
 		, bool isTargetAll = false
 		, PaginationQueryItemViewModel<ASCompanyStatusByMeterUnitQueryParameterDtoViewModel> pageQueryParam = null
 		, bool allSuccess = true

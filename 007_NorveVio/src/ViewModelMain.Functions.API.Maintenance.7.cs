@@ -187,7 +187,7 @@ namespace NorveVio
         /// request.
         /// </summary>
         public Task<DataQueryResult<SetResponseBaseDTO<SuyonggaMemoDtoViewModel>>> DataQueryMaintenanceManagementMemoRegister(IEnumerable<SuyonggaMemoDtoViewModel> memoItemList, 
-            SetType setType = SetType.ALWAYS_DATA, 
+            SetType setType = SetType.INSERT, 
             bool isMultiTarget = false, 
             IEnumerable<FileInfoViewModel> attatchedPhotoFileInfoList = null!,
             bool allSuccess = true, 

@@ -200,7 +200,7 @@ namespace NorveVio
 		}
 
 		//유지관리/AS 요청게시판 - 등록/수정/삭제
-		public Task<DataQueryResult<SetResponseBaseDTO<AfterServiceItemDtoViewModel>?>> DataQueryMaintenanceManagementAfterServiceRegister(IEnumerable<AfterServiceItemDtoViewModel> asItemList, bool isRequestMergeOrEdit = false, bool isMultiTarget = true, EldaVio.SetType setType = EldaVio.SetType.Insert, LanvoRix.BoardDmlDetailType setDetailType = BoardDmlDetailType.AfterService, IEnumerable<FileInfoViewModel?>? attatchedPhotoFileInfoList = null, bool isDeleteFiles = true, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+		public Task<DataQueryResult<SetResponseBaseDTO<AfterServiceItemDtoViewModel>?>> DataQueryMaintenanceManagementAfterServiceRegister(IEnumerable<AfterServiceItemDtoViewModel> asItemList, bool isRequestMergeOrEdit = false, bool isMultiTarget = true, EldaVio.SetType setType = EldaVio.SetType.INSERT, LanvoRix.BoardDmlDetailType setDetailType = BoardDmlDetailType.요청_추가, IEnumerable<FileInfoViewModel?>? attatchedPhotoFileInfoList = null, bool isDeleteFiles = true, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
 		{
 			// One request carries the whole list. setType decides between insert, update and
 			// delete, and the server applies allSuccess and containsData to the batch.

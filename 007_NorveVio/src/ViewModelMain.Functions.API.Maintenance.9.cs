@@ -110,7 +110,7 @@ namespace NorveVio
         /// <param name="containsData">데이터 포함여부</param>  
         /// <param name="showMessagePopup">오류 시 팝업출력 여부</param>
         /// <returns>조회정보</returns>
-        public Task<DataQueryResult<SetResponseBaseDTO<FileInfoViewModel>>> DataQueryMaintenanceManagementBoardDetailSetAttatchedFiles(IEnumerable<FileInfoViewModel> attatchedPhotoFileInfoList = null, SetType setType = SetType.UpdateCreate, BoardDmlDetailType setDetailType = BoardDmlDetailType.As, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public Task<DataQueryResult<SetResponseBaseDTO<FileInfoViewModel>>> DataQueryMaintenanceManagementBoardDetailSetAttatchedFiles(IEnumerable<FileInfoViewModel> attatchedPhotoFileInfoList = null, SetType setType = SetType.UPDATE, BoardDmlDetailType setDetailType = BoardDmlDetailType.요청_수정, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             return Task.Run(async () =>
             {

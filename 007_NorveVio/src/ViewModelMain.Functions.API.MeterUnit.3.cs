@@ -299,7 +299,7 @@ namespace NorveVio
         /// <summary>
         /// 계량기잔업관리/계량기작업등록승인 (결재자)
         /// </summary>
-        public Task<DataQueryResult<SetResponseBaseDTO<string>>> DataQueryMeterUnitWorkResultRegisterGrant(IEnumerable<string> meterSuyonggaMapKeyList, SetType setType = SetType.Approval_for_Aprrovaler, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public Task<DataQueryResult<SetResponseBaseDTO<string>>> DataQueryMeterUnitWorkResultRegisterGrant(IEnumerable<string> meterSuyonggaMapKeyList, SetType setType = SetType.UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
             => Task.Run(async () =>
             {
                 // Approval failures are returned as a failed result, never thrown. A rejected

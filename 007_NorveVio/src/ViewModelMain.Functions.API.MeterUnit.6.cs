@@ -357,7 +357,7 @@ namespace NorveVio
         /// others are only logged.
         /// </summary>
         public Task<DataQueryResult<GetResponseBaseDTO<FileInfoViewModel>>> DataQueryCompletionPhotoOutputByPeriodByAttatchedFilesByMeterUnit(IEnumerable<string> maintenanceKeyList,
-            ImgOutKind imgOutKind = ImgOutKind.Everything,
+            ImgOutKind imgOutKind = ImgOutKind.사진저장,
             string? fileKey = null,
             bool allSuccess = true,
             bool containsData = true,

@@ -183,7 +183,7 @@ public sealed partial class ViewModelMain
         IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> targetItemList,
         bool isAutoAuth,
         JobCancelRequestInfoDtoViewModel? installCancelRequest = null,
-        SetType setType = SetType.AllSuccess_SkipFail,
+        SetType setType = SetType.BULK_INSERT,
         bool allSuccess = true,
         bool containsData = true,
         bool showMessagePopup = false
@@ -294,9 +294,9 @@ public sealed partial class ViewModelMain
     /// <param name="reason">승인/거절 사유</param>
     public Task<DataQueryResult<SetResponseBaseDTO<HistoryByMeterUnitInstallMaintenanceDtoViewModel>>> DataQueryyMeterUnitInstallChangeByApproveReject(
         IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> targetItemList,
-        ReqTaskStatus reqTaskStatus = ReqTaskStatus.Approval,
+        ReqTaskStatus reqTaskStatus = ReqTaskStatus.승인,
         string? reason = null,
-        SetType setType = SetType.AllSuccess_SkipFail,
+        SetType setType = SetType.BULK_UPDATE,
         bool allSuccess = true,
         bool containsData = true,
         bool showMessagePopup = false
@@ -402,7 +402,7 @@ public sealed partial class ViewModelMain
 
     public Task<DataQueryResult<MeterInstallChangeManagementByBatchUploadResultDtoViewModel>> DataQueryMeterUnitInstallChangeByBatchUpload(
         MeterUnitInstallChangeManagementQueryParameterDtoViewModel queryParam, 
-        SetType setType = SetType.AllSuccess_SkipFail,
+        SetType setType = SetType.BULK_INSERT,
         bool allSuccess = true,
         bool containsData = true,
         bool showMessagePopup = false

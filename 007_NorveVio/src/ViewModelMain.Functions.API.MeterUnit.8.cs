@@ -400,7 +400,7 @@ namespace NorveVio
         /// setType defaults to Modify. The single item is converted to its DTO and sent with
         /// containsData unchanged.
         /// </summary>
-        public Task<DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>> DataQueryMeterAssetManagementSetSuyonggaLink(SuyonggaLinkDtoViewModel? suyonggaLinkItem, EldaVio.SetType setType = EldaVio.SetType.Modify, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public Task<DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>> DataQueryMeterAssetManagementSetSuyonggaLink(SuyonggaLinkDtoViewModel? suyonggaLinkItem, EldaVio.SetType setType = EldaVio.SetType.UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             return Task.Run<DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>>(async () =>
             {
@@ -456,7 +456,7 @@ namespace NorveVio
         /// <summary>
         /// setType defaults to DeleteLogical for unlinking.
         /// </summary>
-        public Task<DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>> DataQueryMeterAssetManagementSetSuyonggaUnLink(IEnumerable<SuyonggaLinkDtoViewModel>? suyonggaLinkItemList, EldaVio.SetType setType = EldaVio.SetType.DeleteLogical, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public Task<DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>> DataQueryMeterAssetManagementSetSuyonggaUnLink(IEnumerable<SuyonggaLinkDtoViewModel>? suyonggaLinkItemList, EldaVio.SetType setType = EldaVio.SetType.DELETE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             return Task.Run<DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>>(async () =>
             {

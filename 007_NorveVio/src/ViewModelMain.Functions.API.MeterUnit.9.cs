@@ -107,7 +107,7 @@ public sealed partial class ViewModelMain
     /// <param name="containsData"></param>
     /// <param name="showMessagePopup"></param>
     /// <returns></returns>
-    public Task<DataQueryResult<SetResponseSingleBaseDto<string>>> DataQueryMeterUnitFacilityWorkRegister(MeterUnitFacilityWorkQueryParameterDtoViewModel pageQueryParam, EditModeType editMode = EditModeType.Add, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+    public Task<DataQueryResult<SetResponseSingleBaseDto<string>>> DataQueryMeterUnitFacilityWorkRegister(MeterUnitFacilityWorkQueryParameterDtoViewModel pageQueryParam, EditModeType editMode = EditModeType.NEW, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
     {
         return Task.Run(async () =>
         {

@@ -165,7 +165,7 @@ namespace NorveVio
         [Obsolete]
         public Task<DataQueryResult<SetResponseSingleBaseDto<MeteringResultItemDtoViewModel>>> DataQueryMeterHistoryByManualMeterHistoryItemRemove(
             IEnumerable<MeteringResultItemDtoViewModel> meteringResultItemList,
-            SetType setType = SetType.Delete,
+            SetType setType = SetType.DELETE,
             bool allSuccess = true,
             bool containsData = true,
             bool showMessagePopup = false

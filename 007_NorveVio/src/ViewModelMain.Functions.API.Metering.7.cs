@@ -213,7 +213,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 	/// </summary>
 	/// <returns></returns>
 	/// <exception cref="Exception"></exception>
-	public Task<DataQueryResult<SetResponseBaseDTO<MeteringSnsNotificationHistoryInfoDtoViewModel>>> DataQueryMeteringSnsNotiTargetManagementRegisterUnregister(IEnumerable<string> suyPkMainList, SetType setType = SetType.Merge, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+	public Task<DataQueryResult<SetResponseBaseDTO<MeteringSnsNotificationHistoryInfoDtoViewModel>>> DataQueryMeteringSnsNotiTargetManagementRegisterUnregister(IEnumerable<string> suyPkMainList, SetType setType = SetType.UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
 	{
 		return Task.Run(async () =>
 		{

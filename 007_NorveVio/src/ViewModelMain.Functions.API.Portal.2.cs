@@ -314,7 +314,7 @@ namespace NorveVio
         /// <returns></returns>
         public Task<DataQueryResult<SetResponseBaseDTO<HealthAlarmNoticeInfoDtoViewModel>?>> DataQueryHealthAlarmNotice(
                                         IEnumerable<HealthAlarmNoticeInfoDtoViewModel> healthAlarmNoticeList,
-                                        EldaVio.SetType setType = EldaVio.SetType.Replace,
+                                        EldaVio.SetType setType = EldaVio.SetType.UPDATE,
                                         bool allSuccess = true,
                                         bool containsData = true,
                                         bool showMessagePopup = false)

@@ -148,7 +148,7 @@ namespace NorveVio
         /// <param name="containsData"></param>
         /// <param name="showMessagePopup"></param>
         /// <returns></returns>
-        public Task<DataQueryResult<SetResponseBaseDTO<string>>?> DataQueryMeterUnitReRegisterGrant(IEnumerable<string> reregistList, SetType setType = SetType.Update, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public Task<DataQueryResult<SetResponseBaseDTO<string>>?> DataQueryMeterUnitReRegisterGrant(IEnumerable<string> reregistList, SetType setType = SetType.UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             return Task.Run(async () =>
             {
@@ -259,7 +259,7 @@ namespace NorveVio
         /// <param name="containsData"></param>
         /// <param name="showMessagePopup"></param>
         /// <returns></returns>
-        public Task<DataQueryResult<SetResponseSingleBaseDto<ReRegistSiteInfoItemDtoViewModel>>?> DataQuerySiteInfoReRegistSet(ReRegistSiteInfoQueryParameterDtoViewModel pageQueryParam, EditModeType editMode = EditModeType.INSERT, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public Task<DataQueryResult<SetResponseSingleBaseDto<ReRegistSiteInfoItemDtoViewModel>>?> DataQuerySiteInfoReRegistSet(ReRegistSiteInfoQueryParameterDtoViewModel pageQueryParam, EditModeType editMode = EditModeType.NEW, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             return Task.Run(async () =>
             {

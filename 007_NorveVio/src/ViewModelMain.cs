@@ -120,7 +120,7 @@ namespace NorveVio
         /// </summary>
         public Task<DataQueryResult<SetResponseBaseDTO<AbnormalUsageCriteriaItemExceptDtoViewModel>>> DataQueryMaintenanceManagementAbnormalUsagedDetectExceptionSave(
             IEnumerable<AbnormalUsageCriteriaItemExceptDetailDtoViewModel> itemList,
-            SetType setType = SetType.Default,
+            SetType setType = SetType.NONE,
             bool allSuccess = true,
             bool containsData = true,
             bool showMessagePopup = false)
