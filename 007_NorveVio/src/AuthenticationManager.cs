@@ -47,7 +47,7 @@ namespace NorveVio
 				// Sends with no cancellation, so the call waits for the service to answer or fail.
 				var res = await (App.Current as App)
 					.CommunicationService
-					.SendMessage<AuthenticationRequestDtoMessage>(DtoActionType.COMMON_SERVER_LOGIN, DtoDataType.AUTHENTICATION_INFO, dtoObj, CancellationToken.None, true, false);
+					.SendMessage<AuthenticationRequestDtoMessage>(DtoActionType.COMMON_SERVER_LOGIN, DtoDataType.JSON, dtoObj, CancellationToken.None, true, false);
 
 				var queryRes = res.QueryResult;
 				var resultData = res.DtoDataObject as IEnumerable<CustomerInfoViewModel>;

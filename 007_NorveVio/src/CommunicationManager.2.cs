@@ -18,7 +18,7 @@ namespace NorveVio
         #region CommonDtoMessage Maker For ClientSide
         /// <summary>
         /// Builds the client-side envelope for one request. The header carries sender, session and
-        /// version data. The data part carries the action, the data type and, for JsonBytes, the
+        /// version data. The data part carries the action, the data type and, for JSON, the
         /// serialized request. Every failure inside is caught at the end and turned into a null
         /// return, including the argument checks this method throws itself. Callers must test the
         /// result for null; catching exceptions gets them nothing.
@@ -30,14 +30,14 @@ namespace NorveVio
             try
             {
                 // The null-conditional GetType keeps this log line from throwing when no content
-                // is passed, which is allowed only for DtoDataType.None.
+                // is passed, which is allowed only for DtoDataType.NONE.
                 LogUtil.AddLog($"Make Common Dto Message from Object {dataContentObject?.GetType()} with Action {apiType}");
 
-                // Null content is accepted only with DtoDataType.None; every other data type
+                // Null content is accepted only with DtoDataType.NONE; every other data type
                 // rejects it here. Because of this guard, dataContentObject is never null inside
-                // the JsonBytes branch. That is why the mismatch messages there can call GetType
+                // the JSON branch. That is why the mismatch messages there can call GetType
                 // on it without a null check.
-                if (dataType != DtoDataType.None && dataContentObject == null)
+                if (dataType != DtoDataType.NONE && dataContentObject == null)
                 {
                     // The same text goes to the warning log here and into the exception. The catch
                     // below logs that exception again, so one rejected call leaves two log
@@ -71,7 +71,7 @@ namespace NorveVio
                     LoginToken = string.IsNullOrWhiteSpace(this.LoginToken) ? "" : this.LoginToken,
                     UserId = string.IsNullOrWhiteSpace(this.UserID) ? "" : this.UserID,
                     VersionInfo = this.VersionInfo,
-                    NodeType = NodeType.Client,
+                    NodeType = LanvoRix.NodeType.CLIENT,
                     CreateMessageTime = now,
                     ModifyMessageTime = now,
                     NodeInfo = NodeInfo,
@@ -92,16 +92,16 @@ namespace NorveVio
                     Data = dataPart
                 };
 
-                // This stays null unless a JsonBytes case assigns it; no other data-type branch
+                // This stays null unless a JSON case assigns it; no other data-type branch
                 // writes to it.
                 byte[] dataArray = null;
-                // Only JsonBytes serializes the content object. The other data types leave
+                // Only JSON serializes the content object. The other data types leave
                 // dataArray untouched, so the content object passed with them is not used.
                 switch (dataType)
                 {
                     // The payload is chosen by action type, not by the runtime type of the
                     // content. The same object can pass for one action and fail for another.
-                    case DtoDataType.JsonBytes:
+                    case DtoDataType.JSON:
                         // This switches on the action just stored in the data part, which is
                         // always apiType. Each listed action accepts only its own request type,
                         // matched with 'is', so a subclass of that type also passes. Any other
@@ -118,7 +118,7 @@ namespace NorveVio
                                 }
                                 else
                                 {
-                                    // Null content was already rejected for JsonBytes at the top,
+                                    // Null content was already rejected for JSON at the top,
                                     // so GetType here cannot throw. The ArgumentException is
                                     // caught at the end of the method and the caller gets null.
                                     // Each mismatch branch below works the same way.
@@ -3440,20 +3440,17 @@ namespace NorveVio
                         // returns null instead of sending an envelope with no payload.
                         CheckArray(dataArray);
                         break;
-                    case DtoDataType.ProtoBufBytes:
+                    case DtoDataType.RAW:
                         CheckArray(dataArray);
                         break;
-                    case DtoDataType.Plain:
-                        break;
-                    case DtoDataType.Encrypted:
+                    case DtoDataType.PLAIN:
                         break;
                     default:
                         break;
                 }
 
-                // This is reached only after every check above has passed. For None, Plain,
-                // Encrypted or any unlisted data type it stores null, because only the JsonBytes
-                // branch fills dataArray.
+                // This is reached only after every check above has passed. For NONE, PLAIN or any
+                // unlisted data type it stores null, because only the JSON branch fills dataArray.
                 dataPart.DataContent = dataArray;
 
                 // This return is never null; a null result comes only from the catch.
@@ -3470,7 +3467,7 @@ namespace NorveVio
                 return null;
             }
 
-            // This is a local function, so the JsonBytes and ProtoBufBytes branches share one
+            // This is a local function, so the JSON and RAW branches share one
             // rule. Its parameter has the same name as the outer local and receives the same
             // reference. It is only ever called inside the try above, so its exception is handled
             // like the others.

@@ -55,7 +55,7 @@ namespace NorveVio
                         LoginPassword = encPassword, // 로그인 시 사용자 비밀번호는 항상 암호화 하여 보냅니다.
                     };
 
-                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.COMMON_USER_LOGIN, DtoDataType.Json, loginRequestDto, cancelToken, false);
+                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.COMMON_USER_LOGIN, DtoDataType.JSON, loginRequestDto, cancelToken, false);
                     var qrResult = result.QueryResult;
 
                     var resultData = result.DtoDataObject as LoginResponseDtoMessage;

@@ -56,7 +56,7 @@ namespace NorveVio
                         ProductCode = alarmInfo.ProductCode,
                     };
 
-                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.PORTAL_SERVICE_COMMON_GET_SYSTEM_ALARM_LIST, DtoDataType.Json, getDto, CancellationToken.None, true);
+                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.PORTAL_SERVICE_COMMON_GET_SYSTEM_ALARM_LIST, DtoDataType.JSON, getDto, CancellationToken.None, true);
                     var queryResult = result.QueryResult;
                     var resultData = result.DtoDataObject as PaginationQueryResultItemViewModel<SystemMessageItemViewModel>;
                     if (queryResult != null && queryResult.IsSuccess)

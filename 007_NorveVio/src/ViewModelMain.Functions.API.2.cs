@@ -34,7 +34,7 @@ namespace NorveVio
                     string? errorLog = null;
 
                     var request = new MenuGroupRequestDTO();
-                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMON_GET_MENU_GROUP_TYPE_LIST, LanvoRix.DtoDataType.Array, request);
+                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMON_GET_MENU_GROUP_TYPE_LIST, LanvoRix.DtoDataType.JSON, request);
                     var runResult = serviceResult.QueryResult;
                     // The 'as' cast yields null when the payload is missing or of another element
                     // type; a wrong DTO type therefore surfaces as a null payload, not as a cast
@@ -104,7 +104,7 @@ namespace NorveVio
                     string? errorLog = null;
 
                     var request = new CompanyTypeRequestDTO();
-                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMON_GET_COMPANY_TYPE_LIST, LanvoRix.DtoDataType.Array, request);
+                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMON_GET_COMPANY_TYPE_LIST, LanvoRix.DtoDataType.JSON, request);
                     var runResult = serviceResult.QueryResult;
                     // A payload of another element type becomes null here and is then reported as
                     // a failure through the catch.
@@ -161,7 +161,7 @@ namespace NorveVio
                     string? errorLog = null;
 
                     var request = new HisProjectCompanyMapRequestDTO();
-                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMON_GET_HIS_PROJECT_COMPANY_MAP_LIST, LanvoRix.DtoDataType.Array, request);
+                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMON_GET_HIS_PROJECT_COMPANY_MAP_LIST, LanvoRix.DtoDataType.JSON, request);
                     var runResult = serviceResult.QueryResult;
                     var resultData = serviceResult.DtoDataObject as IEnumerable<ProjectCompanyInfoDtoViewModel>;
                     if (runResult is not null && runResult.IsSuccess)
@@ -216,7 +216,7 @@ namespace NorveVio
                     // The project type is the only filter sent; an empty request returns whatever
                     // the server gives for that type.
                     var request = new HisProjectRequestDTO { ProjectType = projectType };
-                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMON_GET_HIS_PROJECT_LIST, LanvoRix.DtoDataType.Array, request);
+                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMON_GET_HIS_PROJECT_LIST, LanvoRix.DtoDataType.JSON, request);
                     var runResult = serviceResult.QueryResult;
                     var resultData = serviceResult.DtoDataObject as IEnumerable<ProjectInfoDtoViewModel>;
                     if (runResult is not null && runResult.IsSuccess)
@@ -272,7 +272,7 @@ namespace NorveVio
                     // A null deviceTypeList throws here and is returned as a failed result rather
                     // than thrown; an empty list is sent as an empty array.
                     var request = new CompanyRequestDTO { DeviceTypes = deviceTypeList.ToArray() };
-                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMON_GET_COMPANY_LIST, LanvoRix.DtoDataType.Array, request);
+                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMON_GET_COMPANY_LIST, LanvoRix.DtoDataType.JSON, request);
                     var runResult = serviceResult.QueryResult;
                     var resultData = serviceResult.DtoDataObject as IEnumerable<CompanyInfoDtoViewModel>;
 
@@ -325,7 +325,7 @@ namespace NorveVio
                     string? errorLog = null;
 
                     var request = new ProjectMaintenanceMapRequestDTO();
-                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_SETTINGS_GET_PROJECT_MAINTENANCE_MAP_LIST, LanvoRix.DtoDataType.Array, request);
+                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_SETTINGS_GET_PROJECT_MAINTENANCE_MAP_LIST, LanvoRix.DtoDataType.JSON, request);
                     var runResult = serviceResult.QueryResult;
                     var resultData = serviceResult.DtoDataObject as IEnumerable<ProjectCompanyInfoDtoViewModel>;
                     if (runResult is not null && runResult.IsSuccess)
@@ -383,7 +383,7 @@ namespace NorveVio
                     // The three filters travel together in one request; the server decides how an
                     // empty upLocGovCode or a given locGovType narrows the result.
                     var request = new LogGovCodeRequestDTO { DivisionId = divisionId, UpLocGovCode = upLocGovCode, LocGovType = locGovType };
-                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMON_GET_LOG_GOV_CODE_LIST, LanvoRix.DtoDataType.Array, request);
+                    var serviceResult = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMON_GET_LOG_GOV_CODE_LIST, LanvoRix.DtoDataType.JSON, request);
                     var runResult = serviceResult.QueryResult;
                     var resultData = serviceResult.DtoDataObject as IEnumerable<LocGovCodeInfoDtoViewModel>;
                     if (runResult is not null && runResult.IsSuccess)

@@ -27,7 +27,7 @@ namespace NorveVio
                     };
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<SiGunGuCodeRequestDTO>(
                         DtoActionType.SMARTMETERING_COMMON_GET_SI_GUN_GU_CODE_LIST,
-                        DtoDataType.List,
+                        DtoDataType.JSON,
                         requestDto
                         );
 
@@ -102,7 +102,7 @@ namespace NorveVio
                     };
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<BlockRequestDTO>(
                         DtoActionType.SMARTMETERING_COMMON_GET_BLOCK_LIST,
-                        DtoDataType.List,
+                        DtoDataType.JSON,
                         requestDto
                         );
 
@@ -160,7 +160,7 @@ namespace NorveVio
                     CommChargeRequestDTO requestDto = new();
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<CommChargeRequestDTO>(
                         DtoActionType.SMARTMETERING_COMMON_GET_COMM_CHARGE_LIST,
-                        DtoDataType.List,
+                        DtoDataType.JSON,
                         requestDto
                         );
 
@@ -220,7 +220,7 @@ namespace NorveVio
                     ModelRequestDTO requestDto = new();
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<ModelRequestDTO>(
                         DtoActionType.SMARTMETERING_COMMON_GET_MODEL_LIST,
-                        DtoDataType.List,
+                        DtoDataType.JSON,
                         requestDto
                         );
 
@@ -280,7 +280,7 @@ namespace NorveVio
                     };
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<MeterGuDefineRequestDTO>(
                         DtoActionType.SMARTMETERING_COMMON_GET_METER_GU_DEFINE_LIST,
-                        DtoDataType.List,
+                        DtoDataType.JSON,
                         requestDto
                         );
 
@@ -339,7 +339,7 @@ namespace NorveVio
                     };
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<MeterManRequestDTO>(
                         DtoActionType.SMARTMETERING_COMMON_GET_METER_MAN_LIST,
-                        DtoDataType.List,
+                        DtoDataType.JSON,
                         requestDto
                         );
 
@@ -397,7 +397,7 @@ namespace NorveVio
                     };
                     DataQueryDtoResult dtoResult = await App.Current.CommunicationService.SendMessage<DivisionRequestDTO>(
                         DtoActionType.SMARTMETERING_COMMON_GET_DIVISION_LIST,
-                        DtoDataType.List,
+                        DtoDataType.JSON,
                         requestDto
                         );
 

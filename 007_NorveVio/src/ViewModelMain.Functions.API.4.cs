@@ -40,7 +40,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<CommonCodeRequestDTO>(
-                        DtoActionType.SMARTMETERING_COMMON_GET_COMMON_CODE_LIST, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_COMMON_GET_COMMON_CODE_LIST, DtoDataType.JSON, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;
@@ -107,7 +107,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaUserFavoritesGroupListRequestDTO>(
-                        DtoActionType.SMARTMETERING_CONFIG_GET_SUYONGGA_USER_FAVORITES_GROUP_LIST, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_CONFIG_GET_SUYONGGA_USER_FAVORITES_GROUP_LIST, DtoDataType.JSON, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;
@@ -171,7 +171,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaUserFavoritesGroupSetRequestDTO>(
-                        DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_USER_FAVORITES_GROUP_LIST, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_USER_FAVORITES_GROUP_LIST, DtoDataType.JSON, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;
@@ -233,7 +233,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaUserFavoritesMapListRequestDTO>(
-                        DtoActionType.SMARTMETERING_CONFIG_GET_SUYONGGA_USER_FAVORITES_MAP_LIST, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_CONFIG_GET_SUYONGGA_USER_FAVORITES_MAP_LIST, DtoDataType.JSON, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;
@@ -302,7 +302,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaUserFavoritesMapSetRequestDTO>(
-                        DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_USER_FAVORITES_MAP_LIST, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_USER_FAVORITES_MAP_LIST, DtoDataType.JSON, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;

@@ -26,7 +26,7 @@ namespace NorveVio {
                     string? errorLog = null;
                     
                     RefDeviceListRequestDTO requestData = new RefDeviceListRequestDTO();
-                    var queryResult = await App.Current.CommunicationService.SendMessage<RefDeviceListRequestDTO>(DtoActionType.SMARTMETERING_COMMON_GET_DEVICE_LIST, DtoDataType.SmartMetering, requestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<RefDeviceListRequestDTO>(DtoActionType.SMARTMETERING_COMMON_GET_DEVICE_LIST, DtoDataType.JSON, requestData);
                     var runResult = queryResult.QueryResult;
                     // The `as` cast gives null when the payload has a different type. On a
                     // successful reply, that null is then handled like missing data.
@@ -84,7 +84,7 @@ namespace NorveVio {
                     string? errorLog = null;
                     
                     GisLayerListRequestDTO requestData = new GisLayerListRequestDTO();
-                    var queryResult = await App.Current.CommunicationService.SendMessage<GisLayerListRequestDTO>(DtoActionType.SMARTMETERING_COMMON_GET_LAYER_LIST, DtoDataType.SmartMetering, requestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<GisLayerListRequestDTO>(DtoActionType.SMARTMETERING_COMMON_GET_LAYER_LIST, DtoDataType.JSON, requestData);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as IEnumerable<GisLayerInfoDtoViewModel>;
                     
@@ -129,7 +129,7 @@ namespace NorveVio {
                     string? errorLog = null;
                     
                     GisLayerAttitudeListRequestDTO requestData = new GisLayerAttitudeListRequestDTO();
-                    var queryResult = await App.Current.CommunicationService.SendMessage<GisLayerAttitudeListRequestDTO>(DtoActionType.SMARTMETERING_COMMON_GET_LAYER_ATTITUDE_LIST, DtoDataType.SmartMetering, requestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<GisLayerAttitudeListRequestDTO>(DtoActionType.SMARTMETERING_COMMON_GET_LAYER_ATTITUDE_LIST, DtoDataType.JSON, requestData);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as IEnumerable<GisLayerAttMapInfoDtoViewModel>;
                     
@@ -175,7 +175,7 @@ namespace NorveVio {
                     string? errorLog = null;
                     
                     var requestData = new UserListRequestDTO() { DeviceTypeList = deviceTypeList, CompanyId = companyId, DivisionId = divisionId };
-                    var queryResult = await App.Current.CommunicationService.SendMessage<UserListRequestDTO>(DtoActionType.SMARTMETERING_CONFIG_GET_USER_LIST, DtoDataType.SmartMetering, requestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<UserListRequestDTO>(DtoActionType.SMARTMETERING_CONFIG_GET_USER_LIST, DtoDataType.JSON, requestData);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as IEnumerable<UserItemInfo>;
                     
@@ -240,7 +240,7 @@ namespace NorveVio {
                     // that single page of up to 50 rows.
                     requestData.PageRowCount = pageQueryParam.ItemsPerPageCount;
                     requestData.PageIndex = pageQueryParam.TargetPageIndex;
-                    var queryResult = await App.Current.CommunicationService.SendMessage<TargetListRequestDTO>(DtoActionType.SMARTMETERING_COMMON_GET_TARGET_LIST, DtoDataType.SmartMetering, requestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<TargetListRequestDTO>(DtoActionType.SMARTMETERING_COMMON_GET_TARGET_LIST, DtoDataType.JSON, requestData);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
                     
@@ -298,7 +298,7 @@ namespace NorveVio {
                     // Paging comes from the wrapper, as in the customer search.
                     requestData.PageRowCount = pageQueryParam.ItemsPerPageCount;
                     requestData.PageIndex = pageQueryParam.TargetPageIndex;
-                    var queryResult = await App.Current.CommunicationService.SendMessage<RmUnitSearchListRequestDTO>(DtoActionType.SMARTMETERING_COMMON_GET_RM_UNIT_SEARCH_LIST, DtoDataType.SmartMetering, requestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<RmUnitSearchListRequestDTO>(DtoActionType.SMARTMETERING_COMMON_GET_RM_UNIT_SEARCH_LIST, DtoDataType.JSON, requestData);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
                     

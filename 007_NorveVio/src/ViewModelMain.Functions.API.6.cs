@@ -52,7 +52,7 @@ namespace NorveVio
                     queryDtoParam.PageIndex = queryParam.TargetPageIndex;
 
                     // 수용가 중복체크 COMM util 연동
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_COMMON_GET_SUYONGGA_DUP_CHECK, DtoDataType.unknown, queryDtoParam);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_COMMON_GET_SUYONGGA_DUP_CHECK, DtoDataType.JSON, queryDtoParam);
 
                     RunResult requestResult = queryResult.QueryResult;
                     GetResponseBaseDTO<string> resultData = queryResult.DtoDataObject as GetResponseBaseDTO<string>;
@@ -124,7 +124,7 @@ namespace NorveVio
 
 
                     // SuyonggaMaintenanceImg COMM util 연동
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_COMMON_GET_SUYONGGA_MAINTENANCE_IMG, DtoDataType.unknown, queryDtoParam);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_COMMON_GET_SUYONGGA_MAINTENANCE_IMG, DtoDataType.JSON, queryDtoParam);
 
                     RunResult requestResult = queryResult.QueryResult;
                     SuyonggaMaintenanceImageResultDtoViewModel resultData = queryResult.DtoDataObject as SuyonggaMaintenanceImageResultDtoViewModel;
@@ -194,7 +194,7 @@ namespace NorveVio
                     };
 
                     // SuyonggaSubSuyonggaMaintenanceImgRequestDTO COMM util 연동
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_COMMON_GET_SUYONGGA_SUB_SUYONGGA_MAINTENANCE_IMG, DtoDataType.unknown, queryDtoParam);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_COMMON_GET_SUYONGGA_SUB_SUYONGGA_MAINTENANCE_IMG, DtoDataType.JSON, queryDtoParam);
 
                     RunResult requestResult = queryResult.QueryResult;
 

@@ -27,7 +27,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 {
                 };
 
-                var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_COMM_CHARGE_LIST, DtoDataType.Json, req);
+                var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_COMM_CHARGE_LIST, DtoDataType.JSON, req);
                 var result = queryResult.QueryResult;
                 var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<CommChargeInfoDtoViewModel>;
                 // A null status drops into the else branch, where result.Reason throws; the catch
@@ -99,7 +99,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     SetType = param.SetType
                 };
 
-                var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_COMM_CHARGE_LIST, DtoDataType.Json, req);
+                var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_COMM_CHARGE_LIST, DtoDataType.JSON, req);
                 var result = queryResult.QueryResult;
                 // The payload is expected to be the set-response wrapper; any other type is
                 // handled the same as a missing payload.

@@ -56,7 +56,7 @@ namespace NorveVio
                     };
 
                     var result = await App.Current.CommunicationService.SendMessage<AuthorityActivationSetRequestDTO>(
-                        DtoActionType.SMARTMETERING_SETTINGS_SET_AUTHORITY_ACTIVATION, DtoDataType.STATIC, dto);
+                        DtoActionType.SMARTMETERING_SETTINGS_SET_AUTHORITY_ACTIVATION, DtoDataType.JSON, dto);
 
                     var runResult = result.QueryResult;
                     // The `as` cast gives null when the payload is of another type. On a
@@ -138,7 +138,7 @@ namespace NorveVio
                     };
 
                     var result = await App.Current.CommunicationService.SendMessage<AuthorityDuplicateRequestDTO>(
-                        DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_DUPLICATE, DtoDataType.STATIC, dto);
+                        DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_DUPLICATE, DtoDataType.JSON, dto);
 
                     var runResult = result.QueryResult;
                     // The reply is expected to be a boxed bool. Any other payload type casts to
@@ -206,7 +206,7 @@ namespace NorveVio
                     };
 
                     var result = await App.Current.CommunicationService.SendMessage<AuthorityInfoRequestDTO>(
-                        DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_INFO, DtoDataType.STATIC, dto);
+                        DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_INFO, DtoDataType.JSON, dto);
 
                     var runResult = result.QueryResult;
                     // The payload must already be the view-model type. A DTO of any other type
@@ -291,7 +291,7 @@ namespace NorveVio
                     };
 
                     var result = await App.Current.CommunicationService.SendMessage<AuthorityInfoSetRequestDTO>(
-                            DtoActionType.SMARTMETERING_SETTINGS_SET_AUTHORITY_INFO, DtoDataType.STATIC, dto);
+                            DtoActionType.SMARTMETERING_SETTINGS_SET_AUTHORITY_INFO, DtoDataType.JSON, dto);
 
                     var runResult = result.QueryResult;
                     // The reply wraps the saved authority item, which may itself be null inside a
@@ -365,7 +365,7 @@ namespace NorveVio
                     };
 
                     var result = await App.Current.CommunicationService.SendMessage<UserInfoListRequestDTO>(
-                            DtoActionType.SMARTMETERING_SETTINGS_GET_USER_LIST, DtoDataType.STATIC, dto);
+                            DtoActionType.SMARTMETERING_SETTINGS_GET_USER_LIST, DtoDataType.JSON, dto);
 
                     var runResult = result.QueryResult;
                     // The reply must already be the paged view-model type. Any other payload type

@@ -42,7 +42,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     IsActivation = isActivate
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserActivationSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_ACTIVATION, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserActivationSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_ACTIVATION, DtoDataType.JSON, requestDto);
 
                 var queryResult = datqQueryResult.QueryResult;
                 var resultData = datqQueryResult.DtoDataObject as SetResponseBaseDTO<int>;
@@ -115,7 +115,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     IsActivation = isActivate
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserActivationSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_ACTIVATION, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserActivationSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_ACTIVATION, DtoDataType.JSON, requestDto);
 
                 var queryResult = datqQueryResult.QueryResult;
                 var resultData = datqQueryResult.DtoDataObject as SetResponseBaseDTO<int>;
@@ -177,7 +177,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     UserId = queryParam.UserId
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserDuplicateRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_USER_DUPLICATE, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserDuplicateRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_USER_DUPLICATE, DtoDataType.JSON, requestDto);
 
                 var queryResult = datqQueryResult.QueryResult;
                 // The as-cast gives null when the payload is missing or is not a boxed bool. Both
@@ -237,7 +237,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     UserSeqId = queryParam.UserSeqId
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserInfoRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_USER_INFO, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserInfoRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_USER_INFO, DtoDataType.JSON, requestDto);
 
                 var queryResult = datqQueryResult.QueryResult;
                 // The cast gives null when the payload has some other type. Together with the
@@ -311,7 +311,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     UserAlarmRcvItemList = userAlarmRcvInfoItemList
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserInfoSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_INFO, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserInfoSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_INFO, DtoDataType.JSON, requestDto);
                 var queryResult = datqQueryResult.QueryResult;
                 // The reply is expected to wrap the saved UserItemInfo. Callers can read values
                 // the server assigned from it.

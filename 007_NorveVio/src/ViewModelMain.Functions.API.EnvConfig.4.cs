@@ -50,7 +50,7 @@ public sealed partial class ViewModelMain
 				};
 				var queryResult = await App.Current.CommunicationService.SendMessage(
 																   DtoActionType.SMARTMETERING_SETTINGS_SET_USER_CHANGE_EFFECTIVE_LIFE,
-																   DtoDataType.OneData,
+																   DtoDataType.JSON,
 																   sendData);
 				// Success needs both a non-null run and IsSuccess true. Any other outcome takes
 				// the failure branch and builds errorLog from run.Reason.
@@ -129,7 +129,7 @@ public sealed partial class ViewModelMain
 				};
 				var queryResult = await App.Current.CommunicationService.SendMessage(
 																   DtoActionType.SMARTMETERING_SETTINGS_SET_USER_CHANGE_PASSWORD,
-																   DtoDataType.OneData,
+																   DtoDataType.JSON,
 																   sendData);
 				var run = queryResult.QueryResult;
 				var resultData = queryResult.DtoDataObject as SetResponseSingleBaseDto<int>;
@@ -196,7 +196,7 @@ public sealed partial class ViewModelMain
 					PageRowCount = pageQueryParam.ItemsPerPageCount,
 					PageIndex = pageQueryParam.TargetPageIndex
 				};
-				var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_LIST, DtoDataType.OneData, sendData);
+				var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_LIST, DtoDataType.JSON, sendData);
 				var run = queryResult.QueryResult;
 				var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<DivisionInfoDtoViewModel>;
 
@@ -266,7 +266,7 @@ public sealed partial class ViewModelMain
 				};
 				var queryResult = await App.Current.CommunicationService.SendMessage(
 																   DtoActionType.SMARTMETERING_SETTINGS_SET_DIVISION_ACTIVATION,
-																   DtoDataType.OneData,
+																   DtoDataType.JSON,
 																   sendData);
 				var run = queryResult.QueryResult;
 				var resultData = queryResult.DtoDataObject as SetResponseBaseDTO<int>;
@@ -326,7 +326,7 @@ public sealed partial class ViewModelMain
 				{
 					DivisionId = queryParam.DivisionId
 				};
-				var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_INFO, DtoDataType.OneData, sendData);
+				var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_INFO, DtoDataType.JSON, sendData);
 				var run = queryResult.QueryResult;
 				// The payload is expected to already be the view-model type. Any other type counts
 				// as missing data on success.

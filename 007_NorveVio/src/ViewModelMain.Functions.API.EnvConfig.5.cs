@@ -72,7 +72,7 @@ namespace NorveVio
                         BEmdList = _bemdInfoList,
                     };
 
-                    var _queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_DIVISION_INFO, DtoDataType.CENTER_SmartMeteringSystem, _requestData);
+                    var _queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_DIVISION_INFO, DtoDataType.JSON, _requestData);
 
                     var _runResult = _queryResult.QueryResult;
                     var _resultData = _queryResult.DtoDataObject as SetResponseSingleBaseDto<DivisionInfoDtoViewModel>;
@@ -140,7 +140,7 @@ namespace NorveVio
 
                     var _requestData = new DivisionInfoStatusRequestDTO();
 
-                    var _queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_INFO_STATUS, DtoDataType.CENTER_SmartMeteringSystem, _requestData);
+                    var _queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_INFO_STATUS, DtoDataType.JSON, _requestData);
 
                     var _runResult = _queryResult.QueryResult;
                     var _resultData = _queryResult.DtoDataObject as DivisionInfoDtoViewModel;
@@ -217,7 +217,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex,
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_LIST, DtoDataType.CENTER_SmartMeteringSystem, requestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_LIST, DtoDataType.JSON, requestData);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel>;
@@ -286,7 +286,7 @@ namespace NorveVio
                         ContainsData = containsData,
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_ACTIVATION, DtoDataType.CENTER_SmartMeteringSystem, setRequestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_ACTIVATION, DtoDataType.JSON, setRequestData);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as SetResponseBaseDTO<int>;
@@ -347,7 +347,7 @@ namespace NorveVio
                         CompanyId = queryParam.CompanyId,
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_INFO, DtoDataType.CENTER_SmartMeteringSystem, requestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_INFO, DtoDataType.JSON, requestData);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as CompanyInfoDtoViewModel;

@@ -56,7 +56,7 @@ namespace NorveVio
                         Data = companyInfo
                     };
                     // 질의
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyInfoSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_INFO, DtoDataType.PellaRen, sendDTO);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyInfoSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_INFO, DtoDataType.JSON, sendDTO);
                     var runResult = queryResult.QueryResult;
                     // The "as" cast yields null when the response object has a different type, so
                     // a type mismatch is indistinguishable from an empty response here.
@@ -157,7 +157,7 @@ namespace NorveVio
                     companyInfo.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 질의
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeListRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_TYPE_LIST, DtoDataType.PellaRen, companyInfo);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeListRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_TYPE_LIST, DtoDataType.JSON, companyInfo);
 
                     var runResult = queryResult.QueryResult;
                     PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel> resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel>;
@@ -246,7 +246,7 @@ namespace NorveVio
                     };
 
                     // 질의
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeDeleteSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_TYPE_DELETE, DtoDataType.PellaRen, sendDTO);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeDeleteSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_TYPE_DELETE, DtoDataType.JSON, sendDTO);
 
                     var runResult = queryResult.QueryResult;
                     // The response carries an int payload, unlike the other calls here.
@@ -323,7 +323,7 @@ namespace NorveVio
                     };
 
                     // 질의
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeDetailRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_TYPE, DtoDataType.PellaRen, sendDTO);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeDetailRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_TYPE, DtoDataType.JSON, sendDTO);
 
                     var runResult = queryResult.QueryResult;
                     // The detail reply is expected directly as a CompanyInfoDtoViewModel, not
@@ -409,7 +409,7 @@ namespace NorveVio
                         Data = companyDevice
                     };
                     // 질의
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_TYPE, DtoDataType.PellaRen, sendDTO);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_TYPE, DtoDataType.JSON, sendDTO);
                     var runResult = queryResult.QueryResult;
                     SetResponseSingleBaseDto<CompanyInfoDtoViewModel> resultData = queryResult.DtoDataObject as SetResponseSingleBaseDto<CompanyInfoDtoViewModel>;
                     // 질의 결과 처리

@@ -56,7 +56,7 @@ namespace NorveVio
                     var cmdSetPPsInfoListRequestDTO = requestData;
                     // No cancellation token is passed, so once sent the request cannot be
                     // cancelled from here.
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CommonCodeInfoListRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMMON_CODE_INFO_LIST, DtoDataType.DTO, cmdSetPPsInfoListRequestDTO, System.Threading.CancellationToken.None, false);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CommonCodeInfoListRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMMON_CODE_INFO_LIST, DtoDataType.JSON, cmdSetPPsInfoListRequestDTO, System.Threading.CancellationToken.None, false);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<CommonCodeInfoDtoViewModel>;
                     // A null QueryResult is treated the same as a reported failure.
@@ -139,7 +139,7 @@ namespace NorveVio
                     };
 
                     var cmdSetPPsInfoListRequestDTO = requestData;
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CommonCodeInfoDeleteSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMMON_CODE_INFO_DELETE, DtoDataType.DTO, cmdSetPPsInfoListRequestDTO, System.Threading.CancellationToken.None, false);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CommonCodeInfoDeleteSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMMON_CODE_INFO_DELETE, DtoDataType.JSON, cmdSetPPsInfoListRequestDTO, System.Threading.CancellationToken.None, false);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as SetResponseBaseDTO<CommonCodeInfoDtoViewModel>;
                     // Same success rule as the list query: a null QueryResult counts as failure,
@@ -199,7 +199,7 @@ namespace NorveVio
                         MstCode = queryParam.MstCode
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CommonCodeInfoDetailRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMMON_CODE_INFO, DtoDataType.DTO, requestData, System.Threading.CancellationToken.None, false);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CommonCodeInfoDetailRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMMON_CODE_INFO, DtoDataType.JSON, requestData, System.Threading.CancellationToken.None, false);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as CommonCodeInfoDtoViewModel;
                     // A successful call must return a CommonCodeInfoDtoViewModel. Any other type
@@ -263,7 +263,7 @@ namespace NorveVio
                         Data = dto
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CommonCodeInfoSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMMON_CODE_INFO, DtoDataType.DTO, requestData, System.Threading.CancellationToken.None, false);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CommonCodeInfoSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMMON_CODE_INFO, DtoDataType.JSON, requestData, System.Threading.CancellationToken.None, false);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as SetResponseSingleBaseDto<CommonCodeInfoDtoViewModel>;
                     // Success requires a SetResponseSingleBaseDto from the server. A null or other
@@ -329,7 +329,7 @@ namespace NorveVio
                     };
 
                     var cmdSetPPsInfoListRequestDTO = requestData;
-                    var queryResult = await App.Current.CommunicationService.SendMessage<LicenseStatusRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_LICENSE_STATUS, DtoDataType.DTO, cmdSetPPsInfoListRequestDTO, System.Threading.CancellationToken.None, false);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<LicenseStatusRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_LICENSE_STATUS, DtoDataType.JSON, cmdSetPPsInfoListRequestDTO, System.Threading.CancellationToken.None, false);
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<LicenseInfoDtoViewModel>;
                     // Even though the request carries no paging fields, the response is expected

@@ -75,7 +75,7 @@ namespace NorveVio
                     };
 
                     // MenuUserFavoritesSet COMM util 연동
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_MENU_USER_FAVORITES, DtoDataType.unknown, queryDtoParam);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_MENU_USER_FAVORITES, DtoDataType.JSON, queryDtoParam);
 
                     RunResult requestResult = queryResult.QueryResult;
 
@@ -145,7 +145,7 @@ namespace NorveVio
                     queryDtoParam.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // AuthorityList COMM util 연동
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_LIST, DtoDataType.unknown, queryDtoParam);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_LIST, DtoDataType.JSON, queryDtoParam);
 
                     RunResult requestResult = queryResult.QueryResult;
                     PaginationQueryResultItemViewModel<AuthorityItemInfo> resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<AuthorityItemInfo>;

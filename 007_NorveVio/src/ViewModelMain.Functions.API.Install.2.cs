@@ -51,7 +51,7 @@ namespace NorveVio
                     //실제작업 수행
                     var retData = await App.Current.CommunicationService.SendMessage<CompanyInstallProgressTrendRequestDTO>(
                         DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_INSTALL_PROGRESS_TREND,
-                        DtoDataType.Dto_SmartMeteringInstallMng_WorkProgress_000,
+                        DtoDataType.JSON,
                         companyIspCommTypeCount);
 
                     var queryResult = retData.QueryResult;
@@ -138,7 +138,7 @@ namespace NorveVio
                     //실제작업 수행 
                     var retData = await App.Current.CommunicationService.SendMessage<InstalledInfoMngRequestDTO>(
                         DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_INSTALLED_INFO_MANAGEMENT,
-                        DtoDataType.Dto_SmartMeteringInstallMng_InstalledInfo_100,
+                        DtoDataType.JSON,
                         installedInfoMngDTO);
 
                     var queryResult = retData.QueryResult;
@@ -235,7 +235,7 @@ namespace NorveVio
 
                     var retData = await App.Current.CommunicationService.SendMessage<InstalledInfoMngSetRequestDTO>(
                         DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_INSTALLED_INFO_MANAGEMENT,
-                        DtoDataType.Dto_SmartMeteringInstallMng_InstalledInfo_200,
+                        DtoDataType.JSON,
                         installedInfoMngSetRequestDTO);
 
                     var queryResult = retData.QueryResult;
@@ -308,7 +308,7 @@ namespace NorveVio
                     //실제작업 수행
                     var retData = await App.Current.CommunicationService.SendMessage<RmUnitCommTestRequestDTO>(
                         DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_REMOTE_UNIT_COMM_TEST_RESULT,
-                        DtoDataType.Dto_SmartMeteringInstallMng_ModemCommTest_200,
+                        DtoDataType.JSON,
                         remoteUnitCommTestExecRequestDTO);
 
                     var queryResult = retData.QueryResult;
@@ -399,7 +399,7 @@ namespace NorveVio
                     //실제작업 수행 
                     var retData = await App.Current.CommunicationService.SendMessage<CompletionMngGetHisCompletionImgListRequestDTO>(
                         DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_HIS_COMPLETION_IMAGE_LIST,
-                        DtoDataType.Dto_SmartMeteringInstallMng_CompletionMng_200,
+                        DtoDataType.JSON,
                         completionMngGetHisCompletionImgListRequestDTO);
 
                     var queryResult = retData.QueryResult;

@@ -64,7 +64,7 @@ namespace NorveVio
 
                     var resp = await App.Current.CommunicationService.SendMessage<RepaceListUploadListSetRequestDTO>(
                         LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_REPLACE_LIST_UPLOAD,
-                        LanvoRix.DtoDataType.SuyonggaTotalInfo,
+                        LanvoRix.DtoDataType.JSON,
                         req);
 
                     // The server reply is untyped. A QueryResult that is not a RunResult gives
@@ -159,7 +159,7 @@ namespace NorveVio
 
                     var resp = await App.Current.CommunicationService.SendMessage<RepaceListUploadHisListRequestDTO>(
                         LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_REPLACE_LIST_UPLOAD_HISTORY,
-                        LanvoRix.DtoDataType.SuyonggaTotalInfo,
+                        LanvoRix.DtoDataType.JSON,
                         req);
 
                     var runResult = resp.QueryResult as RunResult;
@@ -225,7 +225,7 @@ namespace NorveVio
 
                     var resp = await App.Current.CommunicationService.SendMessage<RmJobRegistMngListRequestDTO>(
                         LanvoRix.DtoActionType.SMARTMETERING_FOR_COMPANY_GET_RM_JOB_REGIST_MNG_LIST,
-                        LanvoRix.DtoDataType.SuyonggaTotalInfo,
+                        LanvoRix.DtoDataType.JSON,
                         req);
 
                     // The same success rule applies: a successful RunResult with a payload of a
@@ -312,7 +312,7 @@ namespace NorveVio
 
                     var resp = await App.Current.CommunicationService.SendMessage<SuyonggaRmProhibitListRequestDTO>(
                         LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_RM_PROHIBIT_LIST,
-                        LanvoRix.DtoDataType.SuyonggaTotalInfo,
+                        LanvoRix.DtoDataType.JSON,
                         req);
 
                     // The reply handling matches the other queries. The payload must be

@@ -55,7 +55,7 @@ namespace NorveVio
 
                     // Both setting and clearing go through this one message code; the flag in the
                     // DTO decides which happens.
-                    var result = await App.Current.CommunicationService.SendMessage((DtoActionType)MessageCode.SUYONGGA_PROJECT_PROHIBIT_SET_REQ_RES, DtoDataType.GET, requestDTO);
+                    var result = await App.Current.CommunicationService.SendMessage((DtoActionType)MessageCode.SUYONGGA_PROJECT_PROHIBIT_SET_REQ_RES, DtoDataType.JSON, requestDTO);
 
 
                     var queryResult = result.QueryResult;
@@ -136,7 +136,7 @@ namespace NorveVio
                         AllSuccess = allSuccess,
                         ContainsData = containsData
                     };
-                    var result = await App.Current.CommunicationService.SendMessage((DtoActionType)MessageCode.SET_RM_UNIT_DEFECT_EXPIRATION_DATE_REQ_RES, DtoDataType.GET, requestDTO);
+                    var result = await App.Current.CommunicationService.SendMessage((DtoActionType)MessageCode.SET_RM_UNIT_DEFECT_EXPIRATION_DATE_REQ_RES, DtoDataType.JSON, requestDTO);
 
 
                     var queryResult = result.QueryResult;

@@ -43,7 +43,7 @@ namespace NorveVio
                     //---------------------------------------------
                     var sendResult = await App.Current.CommunicationService.SendMessage<CompletionMngPerProjectRequestDTO>(
                         DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPLETION_MANAGEMENT_PER_PROJECT,
-                        DtoDataType.SmartMetering,
+                        DtoDataType.JSON,
                         param);
 
                     //---------------------------------------------
@@ -162,7 +162,7 @@ namespace NorveVio
                     //---------------------------------------------
                     var sendResult = await App.Current.CommunicationService.SendMessage<CompletionMngPerProjectSetRequestDTO>(
                         DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPLETION_MANAGEMENT_PER_PROJECT,
-                        DtoDataType.SmartMetering,
+                        DtoDataType.JSON,
                         param);
 
                     //---------------------------------------------
@@ -262,7 +262,7 @@ namespace NorveVio
                     //---------------------------------------------
                     var sendResult = await App.Current.CommunicationService.SendMessage<CompletionMngPerProjectSetRequestDTO>(
                         DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPLETION_MANAGEMENT_PER_PROJECT_RESERV,
-                        DtoDataType.SmartMetering,
+                        DtoDataType.JSON,
                         param);
 
                     //---------------------------------------------
@@ -366,7 +366,7 @@ namespace NorveVio
                     //---------------------------------------------
                     var sendResult = await App.Current.CommunicationService.SendMessage<DeCompletionMngPerProjectSetRequestDTO>(
                         DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DECOMPLETION_MANAGEMENT_PER_PROJECT,
-                        DtoDataType.SmartMetering,
+                        DtoDataType.JSON,
                         param);
 
                     //---------------------------------------------
@@ -449,7 +449,7 @@ namespace NorveVio
                     //---------------------------------------------
                     var sendResult = await App.Current.CommunicationService.SendMessage<DeCompletionMngPerProjectSetRequestDTO>(
                         DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DECOMPLETION_MANAGEMENT_PER_PROJECT_RESERV,
-                        DtoDataType.SmartMetering,
+                        DtoDataType.JSON,
                         param);
 
                     //---------------------------------------------
@@ -542,7 +542,7 @@ namespace NorveVio
                     //---------------------------------------------
                     var sendResult = await App.Current.CommunicationService.SendMessage<CompanyInstallProgressGisDashboardRequestDTO>(
                         DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_INSTALL_PROGRESS_GIS_DASHBOARD,
-                        DtoDataType.SmartMetering,
+                        DtoDataType.JSON,
                         dtoParam);
 
                     //---------------------------------------------

@@ -60,7 +60,7 @@ namespace NorveVio
 
                     // The daily action type is the only difference from the hourly request besides
                     // the request DTO class.
-                    DataQueryDtoResult response = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_PER_SUYONGGA, DtoDataType.List, requestData);
+                    DataQueryDtoResult response = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_PER_SUYONGGA, DtoDataType.JSON, requestData);
 
                     RunResult? queryResult = response.QueryResult;
                     // A result that is not of the expected page type becomes null here rather than
@@ -156,7 +156,7 @@ namespace NorveVio
 
                     // The hourly action type and HourlyGumchimPerSuyonggaRequestDTO are what set
                     // this query apart from the daily one.
-                    DataQueryDtoResult response = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_PER_SUYONGGA, DtoDataType.List, requestData);
+                    DataQueryDtoResult response = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_PER_SUYONGGA, DtoDataType.JSON, requestData);
 
                     RunResult? queryResult = response.QueryResult;
                     // A result of any other type becomes null and is rejected below when the query
@@ -264,7 +264,7 @@ namespace NorveVio
 
                     #endregion [ 조회 조건 설정 ]
 
-                    DataQueryDtoResult response = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_ALARM_DATA_PER_SUYONGGA, DtoDataType.List, requestData);
+                    DataQueryDtoResult response = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_ALARM_DATA_PER_SUYONGGA, DtoDataType.JSON, requestData);
 
                     RunResult? queryResult = response.QueryResult;
                     // A response of any other type becomes null and counts as a failure when the

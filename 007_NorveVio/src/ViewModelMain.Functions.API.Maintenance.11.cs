@@ -129,7 +129,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    var resultMessage = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_ASBOARD_PER_SUYONGGA, DtoDataType.DtoArray, dto);
+                    var resultMessage = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_ASBOARD_PER_SUYONGGA, DtoDataType.JSON, dto);
 
                     var runResult = resultMessage.QueryResult;
                     var resultData = resultMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -233,7 +233,7 @@ namespace NorveVio
                         SuyPkMain = suPKMain
                     };
 
-                    var resultMessage = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_GUMCHIM_USAGE_PER_SUYONGGA, DtoDataType.DtoArray, commDTO);
+                    var resultMessage = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_GUMCHIM_USAGE_PER_SUYONGGA, DtoDataType.JSON, commDTO);
 
                     var runResult = resultMessage.QueryResult;
                     var resultData = resultMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -326,7 +326,7 @@ namespace NorveVio
                         FilterCommOverUnderType = commonQueryFilter.SelectedCommRateCompareMode
                     };
 
-                    var resultMessage = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_SUYONGGA_DETAIL, DtoDataType.DtoArray, dto);
+                    var resultMessage = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_SUYONGGA_DETAIL, DtoDataType.JSON, dto);
 
                     var runResult = resultMessage.QueryResult;
                     var resultData = resultMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

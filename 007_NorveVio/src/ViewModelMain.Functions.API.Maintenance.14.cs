@@ -66,7 +66,7 @@ namespace NorveVio
                         InstallImgList = requestAttachedPhotoFileInfoList
                     };
 
-                    var data = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_INSTALLED_INFO_IMG, DtoDataType.Request, request);
+                    var data = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_INSTALLED_INFO_IMG, DtoDataType.JSON, request);
 
                     var runResult = data.QueryResult;
                     // The cast yields null when the payload has another type, which is treated the
@@ -185,7 +185,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    var data = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_STATUS_SNS_ALARM, DtoDataType.Request, request);
+                    var data = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_STATUS_SNS_ALARM, DtoDataType.JSON, request);
 
                     var runResult = data.QueryResult;
                     var responseResult = data.DtoDataObject as PaginationQueryResultItemViewModel<AsRequestStatusSnsNotificationHistoryInfoDtoViewModel>;
@@ -281,7 +281,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    var data = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_STATUS_SNS_ALARM_HISTORY, DtoDataType.Request, request);
+                    var data = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_STATUS_SNS_ALARM_HISTORY, DtoDataType.JSON, request);
 
                     var runResult = data.QueryResult;
                     // The response is read as a different item type than in the other two SNS
@@ -366,7 +366,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    var data = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_STATUS_SNS_ALARM_TARGET, DtoDataType.Request, request);
+                    var data = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_STATUS_SNS_ALARM_TARGET, DtoDataType.JSON, request);
 
                     var runResult = data.QueryResult;
                     // This query reuses the item type of DataQueryAsRequestStatusSnsNotiHistory,

@@ -58,7 +58,7 @@ namespace NorveVio
                     };
 
                     var asStatusSnsAlarmTargetSetResult = await App.Current.CommunicationService.SendMessage<AsStatusSnsAlarmTargetSetRequestDTO>
-                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_STATUS_SNS_ALARM_TARGET, LanvoRix.DtoDataType.Request, request);
+                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_STATUS_SNS_ALARM_TARGET, LanvoRix.DtoDataType.JSON, request);
 
                     var result = asStatusSnsAlarmTargetSetResult.QueryResult;
                     // The "as" cast yields null when the server sends a different data type, and
@@ -147,7 +147,7 @@ namespace NorveVio
                     };
 
                     var asStatusSnsAlarmTargetSetResult = await App.Current.CommunicationService.SendMessage<AsStatusSnsAlarmSetRequestDTO>
-                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_STATUS_SNS_ALARM, LanvoRix.DtoDataType.Request, request);
+                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_STATUS_SNS_ALARM, LanvoRix.DtoDataType.JSON, request);
 
                     var result = asStatusSnsAlarmTargetSetResult.QueryResult;
                     var resultData = asStatusSnsAlarmTargetSetResult.DtoDataObject as SetResponseBaseDTO<AsRequestStatusSnsNotificationHistoryInfoDtoViewModel>;
@@ -209,7 +209,7 @@ namespace NorveVio
                     };
 
                     var asStatusSnsAlarmTargetSetResult = await App.Current.CommunicationService.SendMessage<SendAsStatusSnsAlarmSetRequestDTO>
-                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_SEND_AS_STATUS_SNS_ALARM, LanvoRix.DtoDataType.Request, request);
+                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_SEND_AS_STATUS_SNS_ALARM, LanvoRix.DtoDataType.JSON, request);
 
                     var result = asStatusSnsAlarmTargetSetResult.QueryResult;
                     // The reply for a resend is a SetResponseBaseDTO of int, not of the
@@ -274,7 +274,7 @@ namespace NorveVio
                     };
 
                     var asBoardAutoReceptSettingResult = await App.Current.CommunicationService.SendMessage<AsBoardAutoReceptSettingRequestDTO>
-                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_AUTO_RECEPT_SETTING, LanvoRix.DtoDataType.Request, request);
+                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_AUTO_RECEPT_SETTING, LanvoRix.DtoDataType.JSON, request);
 
                     var result = asBoardAutoReceptSettingResult.QueryResult;
                     var resultData = asBoardAutoReceptSettingResult.DtoDataObject as CommAnomalyASRegisterAutoSetItemDtoViewModel;
@@ -349,7 +349,7 @@ namespace NorveVio
                     };
 
                     var asBoardAutoReceptSettingResult = await App.Current.CommunicationService.SendMessage<AsBoardAutoReceptSettingSetRequestDTO>
-                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_AUTO_RECEPT_SETTING, LanvoRix.DtoDataType.Request, request);
+                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_AUTO_RECEPT_SETTING, LanvoRix.DtoDataType.JSON, request);
 
                     var result = asBoardAutoReceptSettingResult.QueryResult;
                     var resultData = asBoardAutoReceptSettingResult.DtoDataObject as SetResponseSingleBaseDto<CommAnomalyASRegisterAutoSetItemDtoViewModel>;

@@ -64,7 +64,7 @@ namespace NorveVio
 
                     #region [항목 조회]
                     var dataQueryMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_AUTO_APPROVAL_SETTING
-                                                                                              , DtoDataType.REQUEST, dtoReq);
+                                                                                              , DtoDataType.JSON, dtoReq);
                     #endregion [데이터 조회]
 
                     #region [Data Parsing]
@@ -136,7 +136,7 @@ namespace NorveVio
                     #endregion [System.Text DTO 변환]
 
                     #region [항목 SET]
-                    var dataQueryMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_AUTO_APPROVAL_SETTING, DtoDataType.REQUEST, dtoReq);
+                    var dataQueryMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_AUTO_APPROVAL_SETTING, DtoDataType.JSON, dtoReq);
                     #endregion [데이터 조회]
 
                     #region [Data Parsing]

@@ -76,7 +76,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
                
 
-                var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_LIST, DtoDataType.SmartMeteringControlDomain, requestParams);
+                var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_LIST, DtoDataType.JSON, requestParams);
 				var queryRunResult = result.QueryResult;
 				var resultData = result.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
 				// A reported success with a missing or wrongly typed payload is treated as an
@@ -177,7 +177,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 					PageIndex = pageQueryParam.TargetPageIndex,
 				};
 
-                var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_MAINTENANCE_BOARD_LIST, DtoDataType.SmartMeteringControlDomain, requestParams);
+                var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_MAINTENANCE_BOARD_LIST, DtoDataType.JSON, requestParams);
 				
 				var queryRunResult = result.QueryResult;
 				var resultData = result.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

@@ -168,7 +168,7 @@ namespace NorveVio
 
 					// 조회 처리(DataQueryMaintenanceManagementNoticeBoardByASRequestManagement)
 					var resultComplete = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_LIST
-																						, DtoDataType.PaginationQueryResult
+																						, DtoDataType.JSON
 																						, targetDto
 																						, CancellationToken.None, false);
 
@@ -309,7 +309,7 @@ namespace NorveVio
 
 					// 조회 처리(DataQueryMaintenanceManagementNoticeBoardByASGrantManagement)
 					var resultComplete = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_APPROVAL_MNG_BOARD_LIST
-																						, DtoDataType.PaginationQueryResult
+																						, DtoDataType.JSON
 																						, targetDto
 																						, CancellationToken.None, false);
 

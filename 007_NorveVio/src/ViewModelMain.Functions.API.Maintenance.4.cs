@@ -60,7 +60,7 @@ partial class ViewModelMain
 				dtoType.PageIndex = pageQueryParam.TargetPageIndex;
 				var queryResultDto = await App.Current.CommunicationService.SendMessage(
 					DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_COMPANY_MNG_LIST,
-					DtoDataType.SmartMetering,
+					DtoDataType.JSON,
 					dtoType);
 
 				var resultQuery = queryResultDto.QueryResult;
@@ -163,7 +163,7 @@ partial class ViewModelMain
 
 				var queryResultDto = await App.Current.CommunicationService.SendMessage(
 					DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_COMPANY_MNG_LIST,
-					DtoDataType.SmartMetering,
+					DtoDataType.JSON,
 					requestDto);
 
 				var resultQuery = queryResultDto.QueryResult;
@@ -233,7 +233,7 @@ partial class ViewModelMain
 				dtoType.PageIndex = pageQueryParam.TargetPageIndex;
 				var queryResultDto = await App.Current.CommunicationService.SendMessage(
 					DtoActionType.SMARTMETERING_MAINTENANCE_GET_METER_AS_COMPANY_MNG_LIST,
-					DtoDataType.SmartMetering,
+					DtoDataType.JSON,
 					dtoType);
 
 				var resultQuery = queryResultDto.QueryResult;
@@ -328,7 +328,7 @@ partial class ViewModelMain
 
 				var queryResultDto = await App.Current.CommunicationService.SendMessage(
 					DtoActionType.SMARTMETERING_MAINTENANCE_SET_METER_AS_COMPANY_MNG_LIST,
-					DtoDataType.SmartMetering,
+					DtoDataType.JSON,
 					requestDto);
 
 				var resultQuery = queryResultDto.QueryResult;

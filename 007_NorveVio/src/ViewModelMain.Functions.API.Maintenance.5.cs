@@ -151,7 +151,7 @@ namespace NorveVio
 
                     var queryResultWrapper = await App.Current.CommunicationService.SendMessage(
                           DtoActionType.SMARTMETERING_MAINTENANCE_GET_WORK_BOARD_LIST
-                        , DtoDataType.HttpActionRequest
+                        , DtoDataType.JSON
                         , paramDto
                         );
 
@@ -249,7 +249,7 @@ namespace NorveVio
                     // board.
                     var queryResultWrapper = await App.Current.CommunicationService.SendMessage(
                           DtoActionType.SMARTMETERING_MAINTENANCE_GET_COMPLAINT_BOARD_LIST
-                        , DtoDataType.HttpActionRequest
+                        , DtoDataType.JSON
                         , paramDto
                         );
 
@@ -296,7 +296,7 @@ namespace NorveVio
                     var paramDto = new AbnormalThresSettingRequestDTO();
                     var queryResultWrapper = await App.Current.CommunicationService.SendMessage(
                           DtoActionType.SMARTMETERING_MAINTENANCE_GET_ABNORMAL_THRES_SETTING
-                        , DtoDataType.HttpActionRequest
+                        , DtoDataType.JSON
                         , paramDto
                         );
 

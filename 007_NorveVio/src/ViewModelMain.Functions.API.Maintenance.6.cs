@@ -57,7 +57,7 @@ public sealed partial class ViewModelMain
 
                 var apiResult = await App.Current.CommunicationService
                     .SendMessage(dtoAction: DtoActionType.SMARTMETERING_MAINTENANCE_SET_ABNORMAL_THRES_SETTING
-                                , dtoType: DtoDataType.AbnormalThres
+                                , dtoType: DtoDataType.JSON
                                 , dto: requestParam);
 
 
@@ -124,7 +124,7 @@ public sealed partial class ViewModelMain
 
                 var apiResult = await App.Current.CommunicationService
                     .SendMessage(dtoAction: DtoActionType.SMARTMETERING_MAINTENANCE_GET_RECORD_ABNORMAL_THRES_SETTING_LIST
-                                , dtoType: DtoDataType.AbnormalThres
+                                , dtoType: DtoDataType.JSON
                                 , dto: requestParam);
 
                 var r = apiResult.QueryResult;
@@ -177,7 +177,7 @@ public sealed partial class ViewModelMain
 
                 var apiResult = await App.Current.CommunicationService
                     .SendMessage(dtoAction: DtoActionType.SMARTMETERING_MAINTENANCE_GET_RECORD_ABNORMAL_THRES_SETTING_DETAIL
-                                , dtoType: DtoDataType.AbnormalThres
+                                , dtoType: DtoDataType.JSON
                                 , dto: requestParam);
 
                 var r = apiResult.QueryResult;
@@ -259,7 +259,7 @@ public sealed partial class ViewModelMain
 
                 var apiResult = await App.Current.CommunicationService
                     .SendMessage(dtoAction: DtoActionType.SMARTMETERING_MAINTENANCE_GET_ABNORMAL_THRES_SETTING_EXCEPT_LIST
-                                , dtoType: DtoDataType.AbnormalThres
+                                , dtoType: DtoDataType.JSON
                                 , dto: requestParam);
 
                 var r = apiResult.QueryResult;

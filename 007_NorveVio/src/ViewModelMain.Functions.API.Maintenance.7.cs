@@ -56,7 +56,7 @@ namespace NorveVio
                         DataList = reqDataList
                     };
 
-                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_ALARM_EXCEPTION_TARGET_INFO, DtoDataType.SMARTMETERING, request);
+                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_ALARM_EXCEPTION_TARGET_INFO, DtoDataType.JSON, request);
 
                     RunResult runResult = dt.QueryResult;
 
@@ -139,7 +139,7 @@ namespace NorveVio
                     {
                         DataList = reqDataList
                     };
-                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_ALARM_EXCEPTION_TARGET_INFO, DtoDataType.SMARTMETERING, request);
+                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_ALARM_EXCEPTION_TARGET_INFO, DtoDataType.JSON, request);
 
                     RunResult runResult = dt.QueryResult;
 
@@ -225,7 +225,7 @@ namespace NorveVio
                         SuyonggaNoteFileList = suyonggaNoteFileList
                     };
 
-                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_SUYONGGA_NOTE_LIST, DtoDataType.SMARTMETERING, request);
+                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_SUYONGGA_NOTE_LIST, DtoDataType.JSON, request);
 
                     RunResult runResult = dt.QueryResult;
 
@@ -305,7 +305,7 @@ namespace NorveVio
                         SuyPkMain = targetSuyongga.SuyonggaInfo.SuyPkMain,
                     };
 
-                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_DETAIL, DtoDataType.SMARTMETERING, request);
+                    var dt = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_DETAIL, DtoDataType.JSON, request);
 
                     RunResult runResult = dt.QueryResult;
 

@@ -51,7 +51,7 @@ namespace NorveVio
 						SuyonggaNoteKey = suyonggaNoteKey,
 						FileKey = fileKey,
 					};
-					var result = await App.Current.CommunicationService.SendMessage<PellaRen.SuyonggaNoteFileListRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_FILE_LIST, LanvoRix.DtoDataType.JsonData, sendMsgDto);
+					var result = await App.Current.CommunicationService.SendMessage<PellaRen.SuyonggaNoteFileListRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_FILE_LIST, LanvoRix.DtoDataType.JSON, sendMsgDto);
 					var queryResult = result.QueryResult;
 					var resultData = result.DtoDataObject as GetResponseBaseDTO<FensaTia.FileInfoViewModel>;
 					// A successful reply must carry a payload of the expected type. If the cast
@@ -113,7 +113,7 @@ namespace NorveVio
 						MaintenanceKey = maintenanceKey,
 						IsIncludeAttachFiles = isIncludeAttachFiles,
 					};
-					var result = await App.Current.CommunicationService.SendMessage<PellaRen.AsBoardDetailRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_DETAIL, LanvoRix.DtoDataType.JsonData, sendMsgDto);
+					var result = await App.Current.CommunicationService.SendMessage<PellaRen.AsBoardDetailRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_DETAIL, LanvoRix.DtoDataType.JSON, sendMsgDto);
 					var queryResult = result.QueryResult;
 					var resultData = result.DtoDataObject as AfterServiceItemDtoViewModel;
 					// Success with a payload that is not an AfterServiceItemDtoViewModel is
@@ -166,7 +166,7 @@ namespace NorveVio
 						AsReqReplyKey = asReqReplyKey,
 						FileKey = fileKey,
 					};
-					var result = await App.Current.CommunicationService.SendMessage<PellaRen.AsBoardFileListRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_FILE_LIST, LanvoRix.DtoDataType.JsonData, sendMsgDto);
+					var result = await App.Current.CommunicationService.SendMessage<PellaRen.AsBoardFileListRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_FILE_LIST, LanvoRix.DtoDataType.JSON, sendMsgDto);
 					var queryResult = result.QueryResult;
 					var resultData = result.DtoDataObject as GetResponseBaseDTO<FensaTia.FileInfoViewModel>;
 					if (queryResult != null && queryResult.IsSuccess)
@@ -238,7 +238,7 @@ namespace NorveVio
 						askDto.ReqAsBoardFileList = asFileDataList;
 
 
-					var result = await App.Current.CommunicationService.SendMessage<PellaRen.AsBoardSetRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_LIST, LanvoRix.DtoDataType.JsonData, askDto);
+					var result = await App.Current.CommunicationService.SendMessage<PellaRen.AsBoardSetRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_LIST, LanvoRix.DtoDataType.JSON, askDto);
 					var queryResult = result.QueryResult;
 					var resultData = result.DtoDataObject as EldaVio.SetResponseBaseDTO<AfterServiceItemDtoViewModel>;
 					if (queryResult != null && queryResult.IsSuccess)
@@ -291,7 +291,7 @@ namespace NorveVio
 					{
 						MaintenanceKey = queryParam.MaintenanceKey,
 					};
-					var result = await App.Current.CommunicationService.SendMessage<PellaRen.SuyonggaMaintenanceBoardDetailRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_MAINTENANCE_BOARD_DETAIL, LanvoRix.DtoDataType.JsonData, sendMsgDto);
+					var result = await App.Current.CommunicationService.SendMessage<PellaRen.SuyonggaMaintenanceBoardDetailRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_MAINTENANCE_BOARD_DETAIL, LanvoRix.DtoDataType.JSON, sendMsgDto);
 					var queryResult = result.QueryResult;
 					var resultData = result.DtoDataObject as MaintenanceBoardDetailItemDtoViewModel;
 					if (queryResult != null && queryResult.IsSuccess)

@@ -60,7 +60,7 @@ namespace NorveVio
 
                 var dataQueryDtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaLinkListRequestDTO>(
                     DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_LINK_LIST,
-                    DtoDataType.MeterMod,
+                    DtoDataType.JSON,
                     request);
 
                 RunResult? runResult = dataQueryDtoResult.QueryResult;

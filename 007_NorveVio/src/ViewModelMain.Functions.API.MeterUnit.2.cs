@@ -29,7 +29,7 @@ namespace NorveVio
                     var dto = ((MeterUnitResistAndExportViewModel)param).ToDtoType2();
 
                     //통신
-                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METERUNIT_EXPORT_POSSIBLE, DtoDataType.SmartMetering, dto);
+                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METERUNIT_EXPORT_POSSIBLE, DtoDataType.JSON, dto);
 
                     //결과 검증
                     var result = res.QueryResult;
@@ -96,7 +96,7 @@ namespace NorveVio
                     var dto = ((MeterUnitResistAndExportViewModel)param).ToDtoType1();
 
                     //통신
-                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METERUNIT_EXPORT_HALFYEAR_TYPE, DtoDataType.SmartMetering, dto);
+                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METERUNIT_EXPORT_HALFYEAR_TYPE, DtoDataType.JSON, dto);
 
                     //결과 검증
                     var result = res.QueryResult;
@@ -173,7 +173,7 @@ namespace NorveVio
                     var dto = new MeterJobOverviewRequestDTO();
 
                     //통신
-                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_OVERVIEW, DtoDataType.SmartMetering, dto);
+                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_OVERVIEW, DtoDataType.JSON, dto);
 
                     //결과 검증
                     var result = res.QueryResult;
@@ -256,7 +256,7 @@ namespace NorveVio
                     };
 
                     //통신
-                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_REMAINING_DURABILITY, DtoDataType.SmartMetering, dto);
+                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_REMAINING_DURABILITY, DtoDataType.JSON, dto);
 
                     //결과 검증
                     var result = res.QueryResult;
@@ -336,7 +336,7 @@ namespace NorveVio
                     };
 
                     //통신
-                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_ASSET_MANAGEMENT_GET_INSTALL_PROGRESS_GIS_DASHBOARD, DtoDataType.SmartMetering, dto);
+                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_ASSET_MANAGEMENT_GET_INSTALL_PROGRESS_GIS_DASHBOARD, DtoDataType.JSON, dto);
 
                     //결과 검증
                     var result = res.QueryResult;
@@ -413,7 +413,7 @@ namespace NorveVio
                     };
 
                     //통신
-                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_INSTALL_PROGRESS_TREND, DtoDataType.SmartMetering, dto);
+                    var res = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_INSTALL_PROGRESS_TREND, DtoDataType.JSON, dto);
 
                     //결과 검증
                     var result = res.QueryResult;

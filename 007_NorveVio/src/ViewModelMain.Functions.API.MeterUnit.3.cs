@@ -44,7 +44,7 @@ namespace NorveVio
                     dto.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 개별 설비 상태 조회기능
-                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_RESULT_HIS_LIST, DtoDataType.MeterUnit, dto);
+                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_RESULT_HIS_LIST, DtoDataType.JSON, dto);
 
                     // 결과 할당
                     var queryResult = queryDataObject.QueryResult;
@@ -114,7 +114,7 @@ namespace NorveVio
                     dto.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 개별 설비 상태 조회기능
-                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_RESULT_HIS_LIST_NEW, DtoDataType.MeterUnit, dto);
+                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_RESULT_HIS_LIST_NEW, DtoDataType.JSON, dto);
 
                     // 결과 할당
                     var queryResult = queryDataObject.QueryResult;
@@ -186,7 +186,7 @@ namespace NorveVio
                     dto.UserSequenceId = userSequenceId;
 
                     // 개별 설비 상태 조회기능
-                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_METER_MOD_NOTIDATE, DtoDataType.MeterUnit, dto);
+                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_METER_MOD_NOTIDATE, DtoDataType.JSON, dto);
 
                     // 결과 할당
                     var queryResult = queryDataObject.QueryResult;
@@ -255,7 +255,7 @@ namespace NorveVio
                     MeterJobInfoSetRequestDTO dto = queryParam.RegisterMeterUnitWorkResultItemForSave.ToDtoType();
 
                     // 개별 설비 상태 조회기능
-                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_INFO, DtoDataType.MeterUnit, dto);
+                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_INFO, DtoDataType.JSON, dto);
 
                     // 결과 할당
                     var queryResult = queryDataObject.QueryResult;
@@ -329,7 +329,7 @@ namespace NorveVio
                     };
 
                     // 개별 설비 상태 조회기능
-                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_APPROVAL, DtoDataType.MeterUnit, dto);
+                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_APPROVAL, DtoDataType.JSON, dto);
 
                     // 결과 할당
                     var queryResult = queryDataObject.QueryResult;
@@ -408,7 +408,7 @@ namespace NorveVio
                     };
 
                     // 개별 설비 상태 조회기능
-                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_INFO, DtoDataType.MeterUnit, dto);
+                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_INFO, DtoDataType.JSON, dto);
 
                     // 결과 할당
                     var queryResult = queryDataObject.QueryResult;

@@ -41,7 +41,7 @@ namespace NorveVio
                     request.PageIndex = pageQueryParam.TargetPageIndex;
 
                     var queryResult = await App.Current.CommunicationService.SendMessage<MeterJobFreezingHisListRequestDTO>(
-                        LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_FREEZING_HIS_LIST, LanvoRix.DtoDataType.SmartMeteringSystem, request);
+                        LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_FREEZING_HIS_LIST, LanvoRix.DtoDataType.JSON, request);
 
                     RunResult result = queryResult.QueryResult;
                     // The 'as' cast gives null when the reply holds no object or an object of
@@ -119,7 +119,7 @@ namespace NorveVio
 
 
                     var queryResult = await App.Current.CommunicationService.SendMessage<MeterJobFreezingHisReportRequestDTO>(
-                        LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_PREEZING_HIS_REPORT, LanvoRix.DtoDataType.SmartMeteringSystem, request);
+                        LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_PREEZING_HIS_REPORT, LanvoRix.DtoDataType.JSON, request);
 
                     RunResult result = queryResult.QueryResult;
                     // The report comes back as a single view model, not a page, and follows the
@@ -191,7 +191,7 @@ namespace NorveVio
                     request.PageIndex = pageQueryParam.TargetPageIndex;
 
                     var queryResult = await App.Current.CommunicationService.SendMessage<MeterJobStatusPerWorkersListRequestDTO>(
-                        LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_STATUS_PER_WORKERS, LanvoRix.DtoDataType.SmartMeteringSystem, request);
+                        LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_STATUS_PER_WORKERS, LanvoRix.DtoDataType.JSON, request);
 
                     RunResult result = queryResult.QueryResult;
                     PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel> resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -289,7 +289,7 @@ namespace NorveVio
                     request.PageIndex = pageQueryParam.TargetPageIndex;
 
                     var queryResult = await App.Current.CommunicationService.SendMessage<MeterJobListBySuyonggaRequestDTO>(
-                        LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_LIST_BY_SUYONGGA, LanvoRix.DtoDataType.SmartMeteringSystem, request);
+                        LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_LIST_BY_SUYONGGA, LanvoRix.DtoDataType.JSON, request);
 
                     RunResult result = queryResult.QueryResult;
                     PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel> resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -352,7 +352,7 @@ namespace NorveVio
                     // The result is cast to the same paged customer view model as the by-customer
                     // query, so both branches of the dispatcher return the same data shape.
                     var queryResult = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaMngPerProjectRequestDTO>(
-                        LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_LIST_BY_PROJECT, LanvoRix.DtoDataType.SmartMeteringSystem, request);
+                        LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_LIST_BY_PROJECT, LanvoRix.DtoDataType.JSON, request);
 
                     RunResult result = queryResult.QueryResult;
                     PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel> resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

@@ -36,7 +36,7 @@ namespace NorveVio
 
 
                     var response = await App.Current.CommunicationService
-                         .SendMessage<MeterJobRegistWorkersSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_REGIST_WORKERS, DtoDataType.JsonType, req);
+                         .SendMessage<MeterJobRegistWorkersSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_REGIST_WORKERS, DtoDataType.JSON, req);
 
                     var result = response.QueryResult;
                     var resultData = response.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;
@@ -112,7 +112,7 @@ namespace NorveVio
 
 
                     var response = await App.Current.CommunicationService
-                         .SendMessage<MeterJobRegistWorkersSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_REGIST_WORKERS_RESERV, DtoDataType.JsonType, req);
+                         .SendMessage<MeterJobRegistWorkersSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_REGIST_WORKERS_RESERV, DtoDataType.JSON, req);
 
                     var result = response.QueryResult;
                     var resultData = response.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;
@@ -188,7 +188,7 @@ namespace NorveVio
 
 
                     var response = await App.Current.CommunicationService
-                         .SendMessage<MeterJobListExcelUploadSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_LIST_BY_EXCEL_UPLOAD, DtoDataType.JsonType, send);
+                         .SendMessage<MeterJobListExcelUploadSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_LIST_BY_EXCEL_UPLOAD, DtoDataType.JSON, send);
 
                     var result = response.QueryResult;
                     var resultData = response.DtoDataObject as SuyonggaUploadResultInfoDtoViewModel;
@@ -252,7 +252,7 @@ namespace NorveVio
                     };
 
                     var response = await App.Current.CommunicationService
-                       .SendMessage<MeterJobRegistMngStatusRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_REGIST_MNG_STATUS, DtoDataType.JsonType, req);
+                       .SendMessage<MeterJobRegistMngStatusRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_REGIST_MNG_STATUS, DtoDataType.JSON, req);
 
                     var result = response.QueryResult;
                     var resultData = response.DtoDataObject as MeterUnitWorkerRegistMngStatusDtoViewModel;
@@ -315,7 +315,7 @@ namespace NorveVio
                     };
 
                     var response = await App.Current.CommunicationService
-                         .SendMessage<MeterJobWorkersRegistStatusRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_WORKERS_GEGIST_STATUS, DtoDataType.JsonType, req);
+                         .SendMessage<MeterJobWorkersRegistStatusRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_WORKERS_GEGIST_STATUS, DtoDataType.JSON, req);
 
                     var result = response.QueryResult;
                     var resultData = response.DtoDataObject as MeterUnitWorkerManRegistStatusDtoViewModel;
@@ -392,7 +392,7 @@ namespace NorveVio
 
                     // This action is MeterInfo_List_For_DeRegist, unlike the MeterJob actions used
                     // elsewhere in this file.
-                    var response = await App.Current.CommunicationService.SendMessage<MeterJobListForDeRegistRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_LIST_FOR_DE_REGIST, DtoDataType.JsonType, queryDataSource);
+                    var response = await App.Current.CommunicationService.SendMessage<MeterJobListForDeRegistRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METER_JOB_LIST_FOR_DE_REGIST, DtoDataType.JSON, queryDataSource);
 
                     var result = response.QueryResult;
                     var resultData = response.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

@@ -43,7 +43,7 @@ namespace NorveVio
                     var requestParams = param;
                     DataQueryDtoResult result = await App.Current.CommunicationService.SendMessage(
                         DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_DE_REGIST_WORKERS,//[미등록종료처리]
-                        DtoDataType.REQUEST_OBJ,
+                        DtoDataType.JSON,
                         requestParams,
                         CancellationToken.None);
 
@@ -113,7 +113,7 @@ namespace NorveVio
                     var requestParams = param;
                     DataQueryDtoResult result = await App.Current.CommunicationService.SendMessage(
                         DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_DE_REGIST_WORKERS_RESERV,//[예비장비미등록]
-                        DtoDataType.REQUEST_OBJ,
+                        DtoDataType.JSON,
                         requestParams,
                         CancellationToken.None);
 
@@ -183,7 +183,7 @@ namespace NorveVio
                     var requestParams = pageQueryParam.ToByMeterUnitWorkerDtoType();
                     DataQueryDtoResult result = await App.Current.CommunicationService.SendMessage(
                         DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_TARGET_MANAGEMENT_BETWEEN_WORKERS,//[일자별작업자간대상관리  복사초기화]
-                        DtoDataType.REQUEST_OBJ,
+                        DtoDataType.JSON,
                         requestParams,
                         CancellationToken.None);
 
@@ -292,7 +292,7 @@ namespace NorveVio
                         requestParams.PageIndex = pageQueryParam.TargetPageIndex;
                         DataQueryDtoResult result = await App.Current.CommunicationService.SendMessage(
                             DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_HIS_COMPLETION_IMAGE_LIST,
-                            DtoDataType.REQUEST_OBJ,
+                            DtoDataType.JSON,
                             requestParams,
                             CancellationToken.None);
 
@@ -386,7 +386,7 @@ namespace NorveVio
 
                     DataQueryDtoResult result = await App.Current.CommunicationService.SendMessage(
                         DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_COMPLETION_IMAGE,
-                        DtoDataType.REQUEST_OBJ,
+                        DtoDataType.JSON,
                         requestParams,
                         CancellationToken.None);
 

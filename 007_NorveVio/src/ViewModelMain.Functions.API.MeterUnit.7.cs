@@ -97,7 +97,7 @@ public sealed partial class ViewModelMain
                 };
 
 
-                var resultSend = await App.Current.CommunicationService.SendMessage<ChangeJobReqListRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_CHANGE_JOB_REQUEST_MANAGEMENT, DtoDataType.Smart, request);
+                var resultSend = await App.Current.CommunicationService.SendMessage<ChangeJobReqListRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_CHANGE_JOB_REQUEST_MANAGEMENT, DtoDataType.JSON, request);
 
 
 
@@ -225,7 +225,7 @@ public sealed partial class ViewModelMain
                 };
 
 
-                var resultSend = await App.Current.CommunicationService.SendMessage<ChangeJobReqListSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_JOB, DtoDataType.Smart, request);
+                var resultSend = await App.Current.CommunicationService.SendMessage<ChangeJobReqListSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_JOB, DtoDataType.JSON, request);
 
 
 
@@ -335,7 +335,7 @@ public sealed partial class ViewModelMain
                 };
 
 
-                var resultSend = await App.Current.CommunicationService.SendMessage<ChangeJobApprovalRejectListSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_JOB_APPROVAL_REJECT, DtoDataType.Smart, request);
+                var resultSend = await App.Current.CommunicationService.SendMessage<ChangeJobApprovalRejectListSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_JOB_APPROVAL_REJECT, DtoDataType.JSON, request);
 
 
 
@@ -445,7 +445,7 @@ public sealed partial class ViewModelMain
                 };
 
 
-                var resultSend = await App.Current.CommunicationService.SendMessage<MeterRepaceListUploadListSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_REPLACE_LIST_UPLOAD, DtoDataType.Smart, request);
+                var resultSend = await App.Current.CommunicationService.SendMessage<MeterRepaceListUploadListSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_REPLACE_LIST_UPLOAD, DtoDataType.JSON, request);
 
 
 

@@ -48,7 +48,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex,
                     };
 
-                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_REPLACE_LIST_UPLOAD_HISTORY, LanvoRix.DtoDataType.RequestParam, param);
+                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_REPLACE_LIST_UPLOAD_HISTORY, LanvoRix.DtoDataType.JSON, param);
 
                     LanvoRix.RunResult? queryResult = runResult;
                     DorleZo.PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>? resultData = dtoDataObject as DorleZo.PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>;
@@ -175,7 +175,7 @@ namespace NorveVio
                                 SuyonggaLinkSearchValue = filterBy2.SuyonggaLinkSearchValue,
                             };
 
-                            var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_LINK_LIST, LanvoRix.DtoDataType.RequestParam, param);
+                            var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_LINK_LIST, LanvoRix.DtoDataType.JSON, param);
 
                             LanvoRix.RunResult? queryResult = runResult;
                             var resultData2 = dtoDataObject as DorleZo.PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>;
@@ -365,7 +365,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex,
                     };
 
-                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_HIS_SUYONGGA_LINK_LIST, LanvoRix.DtoDataType.RequestParam, param);
+                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_HIS_SUYONGGA_LINK_LIST, LanvoRix.DtoDataType.JSON, param);
 
                     LanvoRix.RunResult? queryResult = runResult;
                     var resultData = dtoDataObject as DorleZo.PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>;
@@ -421,7 +421,7 @@ namespace NorveVio
                         Data = dtoData,
                     };
 
-                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_LINK, LanvoRix.DtoDataType.RequestParam, param);
+                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_LINK, LanvoRix.DtoDataType.JSON, param);
 
                     LanvoRix.RunResult? queryResult = runResult;
                     var resultData = dtoDataObject as EldaVio.SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>;
@@ -480,7 +480,7 @@ namespace NorveVio
                         Data = dtoData,
                     };
 
-                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_DE_LINK, LanvoRix.DtoDataType.RequestParam, param);
+                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_DE_LINK, LanvoRix.DtoDataType.JSON, param);
 
                     LanvoRix.RunResult? queryResult = runResult;
                     var resultData = dtoDataObject as EldaVio.SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>;

@@ -48,7 +48,7 @@ public sealed partial class ViewModelMain
                 requestDTO.PageIndex = pageQueryParam.TargetPageIndex;
                 #endregion
                 
-                var resultObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_EQUIP_JOB_HIS_LIST, DtoDataType.CS_DEFINE_DATA, requestDTO);
+                var resultObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_EQUIP_JOB_HIS_LIST, DtoDataType.JSON, requestDTO);
 
                 var runResult = resultObject.QueryResult;
                 // The cast uses "as", so a payload of another type yields null instead of
@@ -155,7 +155,7 @@ public sealed partial class ViewModelMain
 
                 // The request is sent once with no retry. A server failure is only logged and
                 // reported.
-                var resultObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_EQUIP_JOB, DtoDataType.CS_DEFINE_DATA, requestDTO);
+                var resultObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_EQUIP_JOB, DtoDataType.JSON, requestDTO);
 
                 var runResult = resultObject.QueryResult;
                 var resultData = resultObject.DtoDataObject as SetResponseSingleBaseDto<string>;
@@ -247,7 +247,7 @@ public sealed partial class ViewModelMain
                     Data = meterUnitWorkResultModifyItem,
                 };
 
-                var resultObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_METER_JOB, DtoDataType.CS_DEFINE_DATA, requestDTO);
+                var resultObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_METER_JOB, DtoDataType.JSON, requestDTO);
 
                 var runResult = resultObject.QueryResult;
                 // The server echoes the modified item type back. A mismatched payload becomes null

@@ -40,7 +40,7 @@ namespace NorveVio
 
                     DataQueryDtoResult dataQueryDtoResult = await App.Current.CommunicationService.SendMessage(
                                     DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_METERUNIT_ASSET_STATUS,
-                                    DtoDataType.PortalDTO,
+                                    DtoDataType.JSON,
                                     queryParamDto);
 
                     // QueryResult can be null, and a null result takes the failure branch.
@@ -111,7 +111,7 @@ namespace NorveVio
 
                     DataQueryDtoResult dataQueryDtoResult = await App.Current.CommunicationService.SendMessage(
                         DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METERUNIT_REGIST_AND_EXPORT_MANAGEMENT,
-                        DtoDataType.PortalDTO,
+                        DtoDataType.JSON,
                         requestMessage);
 
                     LanvoRix.RunResult? runResult = dataQueryDtoResult.QueryResult;

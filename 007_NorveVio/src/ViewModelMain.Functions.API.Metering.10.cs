@@ -69,7 +69,7 @@ namespace NorveVio
 
                 var dataQueryDtoResult = await App.Current.CommunicationService.SendMessage<MonthChargeGumchimSendRequest>(
                     DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_GUMCHIM_USAGE_DATA,
-                    DtoDataType.MeterMod,
+                    DtoDataType.JSON,
                     request);
 
                 RunResult? runResult = dataQueryDtoResult.QueryResult;
@@ -144,7 +144,7 @@ namespace NorveVio
 
                 var dataQueryDtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaMeterModNotiDateSetRequestDTO>(
                     DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_METER_MOD_NOTIDATE,
-                    DtoDataType.MeterMod,
+                    DtoDataType.JSON,
                     request);
 
                 RunResult? runResult = dataQueryDtoResult.QueryResult;

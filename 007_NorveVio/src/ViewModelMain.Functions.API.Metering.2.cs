@@ -72,7 +72,7 @@ namespace NorveVio
                     var resultOrg           =
                         await App.Current.CommunicationService
                                         .SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA,
-                                                     DtoDataType.InteractiveData,
+                                                     DtoDataType.JSON,
                                                      requestData);
                     var queryResult         = resultOrg.QueryResult;
                     // The "as" cast gives null when the payload is missing or has a different
@@ -173,7 +173,7 @@ namespace NorveVio
                     var resultOrg           =
                         await App.Current.CommunicationService
                                         .SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA,
-                                                     DtoDataType.InteractiveData,
+                                                     DtoDataType.JSON,
                                                      requestData);
                     var queryResult         = resultOrg.QueryResult;
                     var resultData          = resultOrg.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -262,7 +262,7 @@ namespace NorveVio
                     var resultOrg           =
                         await App.Current.CommunicationService
                                         .SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA,
-                                                     DtoDataType.InteractiveData,
+                                                     DtoDataType.JSON,
                                                      requestData);
                     var queryResult         = resultOrg.QueryResult;
                     var resultData          = resultOrg.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

@@ -72,7 +72,7 @@ namespace NorveVio
                     // The request goes out as the ArrayOfDto type. The reply payload is then
                     // expected to be a PaginationQueryResultItemViewModel of
                     // SuyonggaTotalInfoDtoViewModel.
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA, DtoDataType.ArrayOfDto, queryDto);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA, DtoDataType.JSON, queryDto);
                     var queryRunResult = queryResult.QueryResult;
 
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -134,7 +134,7 @@ namespace NorveVio
 
                     var queryDto = new DailyGumchimRequestDTO() { };
 
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA, DtoDataType.ArrayOfDto, queryDto);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DAILY_GUMCHIM_DATA, DtoDataType.JSON, queryDto);
                     var queryRunResult = queryResult.QueryResult;
 
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -207,7 +207,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_DATA, DtoDataType.ArrayOfDto, queryDto);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_DATA, DtoDataType.JSON, queryDto);
                     var queryRunResult = queryResult.QueryResult;
 
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -285,7 +285,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_DATA, DtoDataType.ArrayOfDto, queryDto);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_DATA, DtoDataType.JSON, queryDto);
                     var queryRunResult = queryResult.QueryResult;
 
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

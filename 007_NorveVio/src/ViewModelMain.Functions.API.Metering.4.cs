@@ -114,7 +114,7 @@ namespace NorveVio
                     request.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 결과 처리
-                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_REAL_TIME_GUMCHIM_DATA, DtoDataType._3, request);
+                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_REAL_TIME_GUMCHIM_DATA, DtoDataType.JSON, request);
 
                     var runResult = resultDataMessage.QueryResult;
                     var resultData = resultDataMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -213,7 +213,7 @@ namespace NorveVio
                     request.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 결과 처리
-                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_PER_CYCLE_DATA, DtoDataType._3, request);
+                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_PER_CYCLE_DATA, DtoDataType.JSON, request);
 
                     var runResult = resultDataMessage.QueryResult;
                     var resultData = resultDataMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -280,7 +280,7 @@ namespace NorveVio
                     request.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 결과 처리
-                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_ALARM_DATA, DtoDataType._3, request);
+                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_ALARM_DATA, DtoDataType.JSON, request);
 
                     var runResult = resultDataMessage.QueryResult;
                     var resultData = resultDataMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

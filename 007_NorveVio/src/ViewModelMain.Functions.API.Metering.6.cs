@@ -95,7 +95,7 @@ namespace NorveVio
 
                     var dataResult = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimDataSetRequestDTO>(
                         DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_DIRECT_METER_GUMCHIM_DATA,
-                        DtoDataType.HMS_GRPC_SmartMetering,
+                        DtoDataType.JSON,
                         requestObj);
 
                     RunResult queryResult = dataResult.QueryResult;
@@ -231,7 +231,7 @@ namespace NorveVio
                     var requestObjectList = dtoId.CreateRepeatedDtoList(setRequestInfo);
                     var dataResult = await App.Current.CommunicationService.SendMessages<MeteringResultItemRemoveSetRequest>(
                         DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_DIRECT_METER_GUMCHIM_DATA,
-                        DtoDataType.HMS_GRPC_SmartMetering,
+                        DtoDataType.JSON,
                         requestObjectList);
 
 
@@ -324,7 +324,7 @@ namespace NorveVio
 
                     var dataResult = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimRegistInfoRequestDTO>(
                         DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_REGIST_INFO,
-                        DtoDataType.HMS_GRPC_SmartMetering,
+                        DtoDataType.JSON,
                         requestObj);
 
                     RunResult queryResult = dataResult.QueryResult;
@@ -396,7 +396,7 @@ namespace NorveVio
 
                     var dataResult = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimFromToDateRequestDTO>(
                         DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_DIRECT_METER_GUMCHIM_FROM_TO_DATE_INFO,
-                        DtoDataType.HMS_GRPC_SmartMetering,
+                        DtoDataType.JSON,
                         requestObj);
 
                     RunResult queryResult = dataResult.QueryResult;
@@ -505,7 +505,7 @@ namespace NorveVio
 
                     var dataResult = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmRequestDTO>(
                         DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM,
-                        DtoDataType.HMS_GRPC_SmartMetering,
+                        DtoDataType.JSON,
                         requestObj);
 
                     RunResult queryResult = dataResult.QueryResult;

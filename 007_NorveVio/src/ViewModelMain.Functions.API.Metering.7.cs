@@ -76,7 +76,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 					PageRowCount = pageQueryParam.ItemsPerPageCount,
 					PageIndex = pageQueryParam.TargetPageIndex
 				};
-				var result = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmHistoryRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM_HISTORY, DtoDataType.Json, param1);
+				var result = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmHistoryRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM_HISTORY, DtoDataType.JSON, param1);
 				var runResult = result.QueryResult;
 				// If the payload is not the expected paged type, the "as" cast gives null. On a
 				// successful call, the check below turns that into a failure.
@@ -159,7 +159,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 							PageRowCount = pageQueryParam.ItemsPerPageCount,
 							PageIndex = pageQueryParam.TargetPageIndex
 						};
-						result = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmRegistrationTargetRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM_REGISTRATION_TARGET, DtoDataType.Json, param1);
+						result = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmRegistrationTargetRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM_REGISTRATION_TARGET, DtoDataType.JSON, param1);
 						break;
 					case SuyonggaSearchTargetActionType.X2_SearchSSAGM:
 						var param2 = new GumchimSnsAlarmTargetRequestDTO()
@@ -168,7 +168,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 							PageRowCount = pageQueryParam.ItemsPerPageCount,
 							PageIndex = pageQueryParam.TargetPageIndex
 						};
-						result = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmTargetRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM_TARGET, DtoDataType.Json, param2);
+						result = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmTargetRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM_TARGET, DtoDataType.JSON, param2);
 						break;
 					// Any other value fails before a request is sent, so result is always set once
 					// the switch ends.
@@ -236,7 +236,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 					ContainsData = containsData,
 					DataList = suyPkMainList
 				};
-				var result = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmTargetSetRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_GUMCHIM_SNS_ALARM_TARGET, DtoDataType.Json, param1);
+				var result = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmTargetSetRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_GUMCHIM_SNS_ALARM_TARGET, DtoDataType.JSON, param1);
 				var runResult = result.QueryResult;
 				// The response uses the set-response shape, not the paged shape used by the
 				// queries.
@@ -295,7 +295,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 					ContainsData = containsData,
 					ListNoticeMeterValue = item.ToDtoType()
 				};
-				var result = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmSetRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_GUMCHIM_SNS_ALARM, DtoDataType.Json, param1);
+				var result = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmSetRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_GUMCHIM_SNS_ALARM, DtoDataType.JSON, param1);
 				var runResult = result.QueryResult;
 				var resultData = result.DtoDataObject as SetResponseBaseDTO<object>;
 				if (runResult != null && runResult.IsSuccess)
@@ -346,7 +346,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 				{
 					DataList = suyPkMainList
 				};
-				var result = await App.Current.CommunicationService.SendMessage<SendGumchimSnsAlarmSetRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_SEND_GUMCHIM_SNS_ALARM, DtoDataType.Json, param1);
+				var result = await App.Current.CommunicationService.SendMessage<SendGumchimSnsAlarmSetRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_SEND_GUMCHIM_SNS_ALARM, DtoDataType.JSON, param1);
 
 				var runResult = result.QueryResult;
 				// The resend response carries strings, unlike the other set calls.
@@ -436,7 +436,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 					PageRowCount = pageQueryParam.ItemsPerPageCount,
 					PageIndex = pageQueryParam.TargetPageIndex
 				};
-				var result = await App.Current.CommunicationService.SendMessage<TaxMonthUsageLinkHistoryRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_GUMCHIM_USAGE_DATA, DtoDataType.Json, param1);
+				var result = await App.Current.CommunicationService.SendMessage<TaxMonthUsageLinkHistoryRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_GUMCHIM_USAGE_DATA, DtoDataType.JSON, param1);
 				var runResult = result.QueryResult;
 				var resultData = result.DtoDataObject as PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>;
 				if (runResult != null && runResult.IsSuccess)

@@ -52,7 +52,7 @@ namespace NorveVio
                     // The cast below must match the type the communication layer produces for this
                     // action.
                     DataQueryDtoResult dataQueryDtoResult = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_USAGE_GUMCHIM_DETAIL, DtoDataType.PortalDTO,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_USAGE_GUMCHIM_DETAIL, DtoDataType.JSON,
                         requestMessage);
 
                     var runResult = dataQueryDtoResult.QueryResult;
@@ -129,7 +129,7 @@ namespace NorveVio
                     var requestMessage = param.Payload.ToDtoType();
 
                     DataQueryDtoResult dataQueryDtoResult = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_TAX_REF_DATA_FOR_OUT, DtoDataType.PortalDTO,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_TAX_REF_DATA_FOR_OUT, DtoDataType.JSON,
                         requestMessage);
 
                     var runResult = dataQueryDtoResult.QueryResult;
@@ -195,7 +195,7 @@ namespace NorveVio
                     var requestMessage = param.Payload.ToDtoType();
 
                     DataQueryDtoResult dataQueryDtoResult = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_BLOCK_USAGE, DtoDataType.PortalDTO,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_BLOCK_USAGE, DtoDataType.JSON,
                         requestMessage);
 
                     var runResult = dataQueryDtoResult.QueryResult;
@@ -260,7 +260,7 @@ namespace NorveVio
                     var requestMessage = param.Payload.ToDtoType();
 
                     DataQueryDtoResult dataQueryDtoResult = await App.Current.CommunicationService.SendMessage(
-                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_BLOCK_USAGE_DETAIL, DtoDataType.PortalDTO,
+                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_BLOCK_USAGE_DETAIL, DtoDataType.JSON,
                         requestMessage);
 
                     var runResult = dataQueryDtoResult.QueryResult;

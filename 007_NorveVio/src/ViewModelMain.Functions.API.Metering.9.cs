@@ -106,7 +106,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 				PageIndex = pageQueryParam.TargetPageIndex,
 			};
 
-			DataQueryDtoResult requestResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_USAGE_GUMCHIM, DtoDataType.Json, requestParam);
+			DataQueryDtoResult requestResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_USAGE_GUMCHIM, DtoDataType.JSON, requestParam);
 
 			// The server's own result and the payload are checked separately. A reply can carry a
 			// payload that cannot be used even when it arrives.

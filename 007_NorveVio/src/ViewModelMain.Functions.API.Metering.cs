@@ -78,7 +78,7 @@ namespace NorveVio
                     #endregion [DTO 변환]
 
                     #region [항목 조회]
-                    var dataQueryMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_TOTAL_INFORMATION, DtoDataType.REQUEST, request);
+                    var dataQueryMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_TOTAL_INFORMATION, DtoDataType.JSON, request);
                     #endregion [데이터 조회]
 
                     #region [Data Parsing]
@@ -154,7 +154,7 @@ namespace NorveVio
                     #region [항목 조회]
                     // This uses the hourly action but expects the same paged result type as the
                     // daily query.
-                    var dataQueryMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_BY_SUYONGGALIST, DtoDataType.REQUEST, request);
+                    var dataQueryMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_HOURLY_GUMCHIM_BY_SUYONGGALIST, DtoDataType.JSON, request);
                     #endregion [데이터 조회]
 
                     #region [Data Parsing]

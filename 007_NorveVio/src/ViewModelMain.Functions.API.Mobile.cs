@@ -51,7 +51,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     GisY = latitud,
                 };
 
-                var resultObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MOBILE_COMMON_GET_IS_ADMINISTRATIVE_DISTRICT, DtoDataType.CS_DEFINE_DATA, requestDTO);
+                var resultObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MOBILE_COMMON_GET_IS_ADMINISTRATIVE_DISTRICT, DtoDataType.JSON, requestDTO);
 
                 var runResult = resultObject.QueryResult;
                 var resultData = resultObject.DtoDataObject as AdministrativeDistrictCheckResponseDtoViewModel;

@@ -256,7 +256,7 @@ namespace NorveVio
                     var queryResult =
                         await App.Current.CommunicationService.SendMessage(
                             DtoActionType.PORTAL_SERVICE_COMMON_GET_SYSTEM_ALARM_LIST,
-                            DtoDataType.Struct,
+                            DtoDataType.JSON,
                             dtoObjPayLoad,
                             System.Threading.CancellationToken.None,
                             true,
@@ -341,7 +341,7 @@ namespace NorveVio
                     var queryResult =
                         await App.Current.CommunicationService.SendMessage(
                             DtoActionType.PORTAL_SERVICE_HEALTH_SET_HEALTH_ALARM_NOTICE,
-                            DtoDataType.Struct,
+                            DtoDataType.JSON,
                             dtoObjPayLoad,
                             System.Threading.CancellationToken.None,
                             true,
@@ -420,7 +420,7 @@ namespace NorveVio
                     var queryResult =
                         await App.Current.CommunicationService.SendMessage(
                             DtoActionType.SMARTMETERING_COMMON_GET_ALARM_MINI_VIEW,
-                            DtoDataType.Struct,
+                            DtoDataType.JSON,
                             dtoObjPayLoad,
                             System.Threading.CancellationToken.None,
                             false,
@@ -489,7 +489,7 @@ namespace NorveVio
                     var queryResult =
                         await App.Current.CommunicationService.SendMessage(
                             DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_PROGRESS_STATUS_OVERVIEW,
-                            DtoDataType.Struct,
+                            DtoDataType.JSON,
                             dtoObjPayLoad,
                             System.Threading.CancellationToken.None,
                             false,

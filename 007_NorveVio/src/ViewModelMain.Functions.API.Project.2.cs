@@ -60,7 +60,7 @@ namespace NorveVio
 
 
                     var dtoResult = await App.Current.CommunicationService.SendMessage<ProjectCompanySetRequestDTO>
-                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_COMPANY_LIST, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
+                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_COMPANY_LIST, DtoDataType.JSON, requestDTO, CancellationToken.None, false);
 
                     var queryResult = dtoResult.QueryResult;
                     var resultData = dtoResult.DtoDataObject as SetResponseBaseDTO<ProjectCompanyInfoDtoViewModel>;
@@ -130,7 +130,7 @@ namespace NorveVio
                     // One request covers meters, repeaters and main devices together. A meter type
                     // left out of this list is not returned for the project.
                     var dtoResult = await App.Current.CommunicationService.SendMessage<ProjectInfoRequestDTO>
-                    (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_CONTENT, DtoDataType.StructuredDataObject, new ProjectInfoRequestDTO()
+                    (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_CONTENT, DtoDataType.JSON, new ProjectInfoRequestDTO()
                     {
                         ProjectId = projectId,
 
@@ -229,7 +229,7 @@ namespace NorveVio
                     };
 
                     var dtoResult = await App.Current.CommunicationService.SendMessage<ProjectWorkBoardListRequestDTO>
-                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_WORKBOARD_LIST, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
+                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_WORKBOARD_LIST, DtoDataType.JSON, requestDTO, CancellationToken.None, false);
 
                     var queryResult = dtoResult.QueryResult;
                     var resultData = dtoResult.DtoDataObject as PaginationQueryResultItemViewModel<ProjectWorkBoardItemDtoViewModel>;
@@ -290,7 +290,7 @@ namespace NorveVio
                     };
 
                     var dtoResult = await App.Current.CommunicationService.SendMessage<ProjectWorkBoardDetailRequestDTO>
-                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_WORKBOARD_DETAIL, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
+                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_WORKBOARD_DETAIL, DtoDataType.JSON, requestDTO, CancellationToken.None, false);
 
                     var queryResult = dtoResult.QueryResult;
                     var resultData = dtoResult.DtoDataObject as ProjectWorkBoardItemDtoViewModel;
@@ -352,7 +352,7 @@ namespace NorveVio
                     };
 
                     var dtoResult = await App.Current.CommunicationService.SendMessage<ProjectWorkBoardFileListRequestDTO>
-                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_WORKBOARD_FILE_LIST, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
+                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_WORKBOARD_FILE_LIST, DtoDataType.JSON, requestDTO, CancellationToken.None, false);
 
                     var queryResult = dtoResult.QueryResult;
                     var resultData = dtoResult.DtoDataObject as IEnumerable<FileInfoViewModel>;
@@ -425,7 +425,7 @@ namespace NorveVio
 
 
                     var dtoResult = await App.Current.CommunicationService.SendMessage<ProjectWorkBoardSetRequestDTO>
-                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_WORKBOARD_LIST, DtoDataType.StructuredDataObject, requestDTO, CancellationToken.None, false);
+                        (DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_WORKBOARD_LIST, DtoDataType.JSON, requestDTO, CancellationToken.None, false);
 
                     var queryResult = dtoResult.QueryResult;
                     var resultData = dtoResult.DtoDataObject as SetResponseBaseDTO<ProjectWorkBoardItemDtoViewModel>;

@@ -53,7 +53,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                    <ProjectWorkBoardFileSetRequestDTO>(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_WORKBOARD_FILE_LIST, DtoDataType.dtoData3, requestDtoData);
+                    <ProjectWorkBoardFileSetRequestDTO>(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_WORKBOARD_FILE_LIST, DtoDataType.JSON, requestDtoData);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as SetResponseBaseDTO<FileInfoViewModel>;
@@ -132,7 +132,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 queryParams.PageIndex = pageQueryParam.TargetPageIndex;
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                   <CompanyInstallStatusDetailRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPANY_INSTALL_STATUS_DETAIL, DtoDataType.dtoData3, queryParams);
+                   <CompanyInstallStatusDetailRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPANY_INSTALL_STATUS_DETAIL, DtoDataType.JSON, queryParams);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -196,7 +196,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                   <ProjectInstallSummaryRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PROJECT_INSTALL_SUMMARY, DtoDataType.dtoData3, requestDtoData);
+                   <ProjectInstallSummaryRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PROJECT_INSTALL_SUMMARY, DtoDataType.JSON, requestDtoData);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as InstallStatusSummaryByProjectDtoViewModel;
@@ -258,7 +258,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                   <ProjectCompanyInstallSummaryRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PROJECT_COMPANY_INSTALL_SUMMARY, DtoDataType.dtoData3, requestDtoData);
+                   <ProjectCompanyInstallSummaryRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PROJECT_COMPANY_INSTALL_SUMMARY, DtoDataType.JSON, requestDtoData);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as InstallStatusSummaryByProjectCompanyDtoViewModel;
@@ -349,7 +349,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 queryParams.PageIndex = pageQueryParam.TargetPageIndex;
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                   <ProjectSuyonggaMngPerSuyonggaRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PER_PROJECT_SUYONGGA_MANAGEMENT, DtoDataType.dtoData3, queryParams);
+                   <ProjectSuyonggaMngPerSuyonggaRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PER_PROJECT_SUYONGGA_MANAGEMENT, DtoDataType.JSON, queryParams);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

@@ -55,7 +55,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
                 DataQueryDtoResult response = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaMngPerProjectRequestDTO>(
                     LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PER_PROJECT_MANAGEMENT,
-                    LanvoRix.DtoDataType.FBX_DATA_CACHE,
+                    LanvoRix.DtoDataType.JSON,
                     queryParam,
                     CancellationToken.None,
                     displayLoadingProgress: false);
@@ -160,7 +160,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 // (below); only the action type differs.
                 var response = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaMngRegiestTargetSetRequestDTO>(
                     LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_REGISTER_TARGET,
-                    LanvoRix.DtoDataType.FBX_DATA_CACHE,
+                    LanvoRix.DtoDataType.JSON,
                     suyonggaMngReq,
                     CancellationToken.None,
                     displayLoadingProgress: false);
@@ -248,7 +248,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 // payload is built in exactly the same way.
                 var response = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaMngRegiestTargetSetRequestDTO>(
                     LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_REGIST_TARGET_RESERV,
-                    LanvoRix.DtoDataType.FBX_DATA_CACHE,
+                    LanvoRix.DtoDataType.JSON,
                     suyonggaMngReq,
                     CancellationToken.None,
                     displayLoadingProgress: false);
@@ -328,7 +328,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
                 var response = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaMngExcelUploadSetRequestDTO>(
                     LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_PROJECT_SUYONGGA_EXCEL_UPLOAD,
-                    LanvoRix.DtoDataType.FBX_DATA_CACHE,
+                    LanvoRix.DtoDataType.JSON,
                     query,
                     CancellationToken.None,
                     displayLoadingProgress: false);
@@ -400,7 +400,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
                 DataQueryDtoResult response = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaMngCancelMngRequestDTO>(
                     LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_CANCEL_MANAGEMENT,
-                    LanvoRix.DtoDataType.FBX_DATA_CACHE,
+                    LanvoRix.DtoDataType.JSON,
                     queryParam,
                     CancellationToken.None,
                     displayLoadingProgress: false);

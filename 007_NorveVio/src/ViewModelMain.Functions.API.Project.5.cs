@@ -46,7 +46,7 @@ namespace NorveVio
 						ContainsData = true,
 					};
 
-					var apiResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DEREGISTER_TARGET, DtoDataType.TARGET, queryData);
+					var apiResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DEREGISTER_TARGET, DtoDataType.JSON, queryData);
 					var queryResult = apiResult.QueryResult;
 					var resultData = apiResult.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;
 
@@ -126,7 +126,7 @@ namespace NorveVio
 						ContainsData = true,
 					};
 
-					var apiResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DE_REGIST_TARGET_RESERV, DtoDataType.TARGET, queryData);
+					var apiResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DE_REGIST_TARGET_RESERV, DtoDataType.JSON, queryData);
 					var queryResult = apiResult.QueryResult;
 					var resultData = apiResult.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;
 
@@ -196,7 +196,7 @@ namespace NorveVio
 						AllSuccess = true,
 					};
 
-					var apiResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DEREGISTER_PROJECT_COMPANY, DtoDataType.TARGET, queryData);
+					var apiResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DEREGISTER_PROJECT_COMPANY, DtoDataType.JSON, queryData);
 					var queryResult = apiResult.QueryResult;
 					var resultData = apiResult.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;
 

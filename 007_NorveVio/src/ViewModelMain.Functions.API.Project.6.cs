@@ -56,7 +56,7 @@ namespace NorveVio
                     ProjectId = projectId,
                     ProjectCompanyMapId = projectCompanyMapId,
                 };
-                var resultDto = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_CONTENT, DtoDataType.SmartMetering, requestDto);
+                var resultDto = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_CONTENT, DtoDataType.JSON, requestDto);
                 var queryResult = resultDto.QueryResult;
                 var resultData = resultDto.DtoDataObject as ProjectContentDtoViewModel;
 
@@ -158,7 +158,7 @@ namespace NorveVio
                     AllSuccess = true,
                     ContainsData = true,
                 };
-                var resultDto = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPANY_INSTALL_STATUS_PRIORITY_WORK, DtoDataType.SmartMetering, requestDto);
+                var resultDto = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPANY_INSTALL_STATUS_PRIORITY_WORK, DtoDataType.JSON, requestDto);
                 var queryResult = resultDto.QueryResult;
                 var resultData = resultDto.DtoDataObject as SetResponseBaseDTO<ProjectSuyonggaInfoDtoViewModel>;
 

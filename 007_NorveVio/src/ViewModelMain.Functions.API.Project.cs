@@ -42,7 +42,7 @@ namespace NorveVio
                         IsExceptSuyClosure = isExceptSuyClosure
                     };
 
-                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_PROGRESS_STATUS_DETAIL, DtoDataType.Request, dto);
+                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_PROGRESS_STATUS_DETAIL, DtoDataType.JSON, dto);
                     var queryResult = dtoResult.QueryResult;
 
                     // The `as` cast gives null both when the server sent nothing and when it sent
@@ -125,7 +125,7 @@ namespace NorveVio
                         ProjectStatusOverviewTarget = targetType
                     };
 
-                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_STATUS_OVERVIEW_LIST, DtoDataType.Request, dto);
+                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_STATUS_OVERVIEW_LIST, DtoDataType.JSON, dto);
                     var queryResult = dtoResult.QueryResult;
 
                     // Null when the reply payload is missing or is not a
@@ -187,7 +187,7 @@ namespace NorveVio
                         ProjectCompanyMapId = projectCompanyMapId
                     };
 
-                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPANY_INSTALL_STATUS, DtoDataType.Request, dto);
+                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPANY_INSTALL_STATUS, DtoDataType.JSON, dto);
                     var queryResult = dtoResult.QueryResult;
 
                     // Null on a missing or differently typed payload, which the success branch
@@ -244,7 +244,7 @@ namespace NorveVio
                         ProjectId = projectId
                     };
 
-                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_STATUS_DETAIL_PER_COMPANY, DtoDataType.Request, dto);
+                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_STATUS_DETAIL_PER_COMPANY, DtoDataType.JSON, dto);
                     var queryResult = dtoResult.QueryResult;
 
                     var resultData = dtoResult.DtoDataObject as ProjectInfoDetailByCompanyDtoViewModel;
@@ -300,7 +300,7 @@ namespace NorveVio
                         ProjectId = projectId
                     };
 
-                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_CONFIG_GET_HIS_PROJECT_DETAIL, DtoDataType.Request, dto);
+                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_CONFIG_GET_HIS_PROJECT_DETAIL, DtoDataType.JSON, dto);
                     var queryResult = dtoResult.QueryResult;
 
                     var resultData = dtoResult.DtoDataObject as ProjectInfoDtoViewModel;
@@ -354,7 +354,7 @@ namespace NorveVio
                         ProjectId = projectId
                     };
 
-                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_CONFIG_GET_HIS_PROJECT_COMPANY_MAP_LIST, DtoDataType.Request, dto);
+                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_CONFIG_GET_HIS_PROJECT_COMPANY_MAP_LIST, DtoDataType.JSON, dto);
                     var queryResult = dtoResult.QueryResult;
 
                     // A list payload that is empty but present still passes the null check, so an
@@ -416,7 +416,7 @@ namespace NorveVio
                         DeviceTypes = deviceTypeList.ToArray()
                     };
 
-                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_CONFIG_GET_COMPANY_LIST, DtoDataType.Request, dto);
+                    var dtoResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_CONFIG_GET_COMPANY_LIST, DtoDataType.JSON, dto);
                     var queryResult = dtoResult.QueryResult;
 
                     var resultData = dtoResult.DtoDataObject as IEnumerable<CompanyInfoDtoViewModel>;

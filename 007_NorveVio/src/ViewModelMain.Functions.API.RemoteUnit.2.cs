@@ -66,7 +66,7 @@ namespace NorveVio
                     var sendResult =
                         await App.Current.CommunicationService.SendMessage(
                             DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_CANCEL_RM_UNITINFO_INSTALL,
-                            DtoDataType.CodeGroup, sendMessage);
+                            DtoDataType.JSON, sendMessage);
 
                     RunResult result = sendResult.QueryResult;
                     // A reply whose payload is some other type becomes null through the as cast,
@@ -147,7 +147,7 @@ namespace NorveVio
                     var sendResult =
                         await App.Current.CommunicationService.SendMessage(
                             DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_ROLLBACK_INSTALL_CANCEL_RM_UNITINFO,
-                            DtoDataType.CodeGroup, sendMessage);
+                            DtoDataType.JSON, sendMessage);
 
                     RunResult result = sendResult.QueryResult;
                     var resultData = sendResult.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;
@@ -218,7 +218,7 @@ namespace NorveVio
 
                     var sendResult =
                         await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_CANCEL_RM_UNITINFO_REGISTRATION,
-                            DtoDataType.CodeGroup, sendMessage);
+                            DtoDataType.JSON, sendMessage);
 
                     RunResult result = sendResult.QueryResult;
                     var resultData = sendResult.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;
@@ -291,7 +291,7 @@ namespace NorveVio
 
                     var sendResult =
                         await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_DISPOSE_RM_UNITINFO_USELESS,
-                            DtoDataType.CodeGroup, sendMessage);
+                            DtoDataType.JSON, sendMessage);
 
                     RunResult result = sendResult.QueryResult;
                     var resultData = sendResult.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;

@@ -50,7 +50,7 @@ namespace NorveVio
                     // The request carries the raw TargetInfo of each row, not the view models. The
                     // Select is lazy, so the rows are read only when the request is serialized.
                     DisposeRmUnitInfoLostRequestDTO requestDto = new() { DataList = convertedTargetSuyonggaList, Reason = reason, AllSuccess = true };
-                    DataQueryDtoResult queryResultData = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_DISPOSE_RM_UNITINFO_LOST, DtoDataType.ResourceModification, requestDto);
+                    DataQueryDtoResult queryResultData = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_DISPOSE_RM_UNITINFO_LOST, DtoDataType.JSON, requestDto);
                     RunResult? queryResult = queryResultData.QueryResult;
                     SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>? resultData = queryResultData.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;
 
@@ -117,7 +117,7 @@ namespace NorveVio
                     requestDto.PageRowCount = pageQueryParam.ItemsPerPageCount;
                     requestDto.PageIndex = pageQueryParam.TargetPageIndex;
 
-                    DataQueryDtoResult queryResultData = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_CANCELED_RM_UNIT_LIST, DtoDataType.ResourceModification, requestDto);
+                    DataQueryDtoResult queryResultData = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_CANCELED_RM_UNIT_LIST, DtoDataType.JSON, requestDto);
                     RunResult? queryResult = queryResultData.QueryResult;
                     PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>? resultData = queryResultData.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
 
@@ -175,7 +175,7 @@ namespace NorveVio
                     requestDto.PageRowCount = pageQueryParam.ItemsPerPageCount;
                     requestDto.PageIndex = pageQueryParam.TargetPageIndex;
 
-                    DataQueryDtoResult queryResultData = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_TERMINATED_RM_UNIT_LIST, DtoDataType.ResourceModification, requestDto);
+                    DataQueryDtoResult queryResultData = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_TERMINATED_RM_UNIT_LIST, DtoDataType.JSON, requestDto);
                     RunResult? queryResult = queryResultData.QueryResult;
                     PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>? resultData = queryResultData.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
 
@@ -229,7 +229,7 @@ namespace NorveVio
                     // Only the original TargetInfo records are sent. No AllSuccess flag is set
                     // here, unlike the write-off request.
                     RollbackDisposeCancelRmUnitInfoSetRequestDTO requestDto = new() { DataList = convertedTargetSuyonggaList };
-                    DataQueryDtoResult queryResultData = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_ROLLBACK_DISPOSE_CANCEL_RM_UNITINFO, DtoDataType.ResourceModification, requestDto);
+                    DataQueryDtoResult queryResultData = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_ROLLBACK_DISPOSE_CANCEL_RM_UNITINFO, DtoDataType.JSON, requestDto);
                     RunResult? queryResult = queryResultData.QueryResult;
                     SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>? resultData = queryResultData.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;
 
@@ -283,7 +283,7 @@ namespace NorveVio
                     requestDto.PageRowCount = pageQueryParam.ItemsPerPageCount;
                     requestDto.PageIndex = pageQueryParam.TargetPageIndex;
 
-                    DataQueryDtoResult queryResultData = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_CONTRACT_REQUIRED_RM_UNIT_LIST, DtoDataType.ResourceModification, requestDto);
+                    DataQueryDtoResult queryResultData = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_CONTRACT_REQUIRED_RM_UNIT_LIST, DtoDataType.JSON, requestDto);
                     RunResult? queryResult = queryResultData.QueryResult;
                     PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>? resultData = queryResultData.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
 

@@ -36,7 +36,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
                 // SendMessage returns both a status and a payload; either may be missing or of
                 // another type than expected.
-                var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_UNIDENTIFIED_RM_UNIT_LIST, DtoDataType.Json, req);
+                var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_UNIDENTIFIED_RM_UNIT_LIST, DtoDataType.JSON, req);
                 var result = queryResult.QueryResult;
                 // The "as" cast yields null when the server payload has a different type, which is
                 // then treated like a missing payload.
@@ -110,7 +110,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
                 // When the status is null, reading result.Reason in the else branch throws, and
                 // the catch reports it without a popup.
-                var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_Overload_RM_UNIT_DETAIL_LIST, DtoDataType.Json, req);
+                var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_Overload_RM_UNIT_DETAIL_LIST, DtoDataType.JSON, req);
                 var result = queryResult.QueryResult;
                 var resultData = queryResult.DtoDataObject as UnverifiableServerReceivedDataDtoViewModel;
                 if (result != null && result.IsSuccess == true)
@@ -171,7 +171,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     ReceiveDateTime = dto.ReceiveDateTime.ToString("yyyyMMddHHmmss")
                 };
 
-                var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_UNIDENTIFIED_RM_UNITRcvTOTAL_DATA, DtoDataType.Json, req);
+                var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_UNIDENTIFIED_RM_UNITRcvTOTAL_DATA, DtoDataType.JSON, req);
                 var result = queryResult.QueryResult;
                 var resultData = queryResult.DtoDataObject as UnidentifiedRmUnitRcvTotalDataDtoViewModel;
                 if (result != null && result.IsSuccess == true)
@@ -236,7 +236,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 // The result is read as the same paginated SuyonggaTotalInfoDtoViewModel list type
                 // as the unverifiable-unit query, so both screens can share the same result
                 // handling.
-                var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_OVERLOAD_RM_UNITLIST, DtoDataType.Json, req);
+                var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_OVERLOAD_RM_UNITLIST, DtoDataType.JSON, req);
                 var result = queryResult.QueryResult;
                 var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
                 if (result != null && result.IsSuccess == true)

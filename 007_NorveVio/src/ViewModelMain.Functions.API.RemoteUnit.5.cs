@@ -73,7 +73,7 @@ namespace NorveVio
                      // not match.
                      var ret = await App.Current.CommunicationService.SendMessage(
                              DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_UPLOAD_INFO,
-                             DtoDataType.Json,
+                             DtoDataType.JSON,
                              dtoSetModel);
 
                      var qResult = ret.QueryResult;
@@ -142,7 +142,7 @@ namespace NorveVio
 
                      var ret = await App.Current.CommunicationService.SendMessage(
                              DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_INFO,
-                             DtoDataType.Json,
+                             DtoDataType.JSON,
                              dtoSetModel);
 
                      var qResult = ret.QueryResult;
@@ -207,7 +207,7 @@ namespace NorveVio
                  dtoSetModel.PageIndex = pageQueryParam.TargetPageIndex;
                  var ret = await App.Current.CommunicationService.SendMessage(
                          DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_UPLOAD_INFO_LIST,
-                         DtoDataType.Json,
+                         DtoDataType.JSON,
                          dtoSetModel);
 
                  var qResult = ret.QueryResult;
@@ -259,7 +259,7 @@ namespace NorveVio
 
                      var ret = await App.Current.CommunicationService.SendMessage(
                              DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_COMM_CHARGE_TREND,
-                             DtoDataType.Json,
+                             DtoDataType.JSON,
                              dtoSetModel);
 
                      var qResult = ret.QueryResult;
@@ -313,7 +313,7 @@ namespace NorveVio
 
                     var ret = await App.Current.CommunicationService.SendMessage(
                             DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_COMM_CHARGE_CHANGES,
-                            DtoDataType.Json,
+                            DtoDataType.JSON,
                             dtoSetModel);
 
                     var qResult = ret.QueryResult;
@@ -382,7 +382,7 @@ namespace NorveVio
 
                      var ret = await App.Current.CommunicationService.SendMessage(
                              DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_RECALL,
-                             DtoDataType.Json,
+                             DtoDataType.JSON,
                              dtoSetModel);
 
                      var qResult = ret.QueryResult;

@@ -26,7 +26,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 var request = new PellaRen.RmUnitUploadFileRequestDTO() { UploadKey = uploadkey, FileSeq = seq };
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.RmUnitUploadFileRequestDTO>(
                     PellaRen.DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_UPLOAD_FILE,
-                    LanvoRix.DtoDataType.GetList, request);
+                    LanvoRix.DtoDataType.JSON, request);
 
                 RunResult? result = resultRaw.QueryResult;
                 var resultData = resultRaw.DtoDataObject as RemoteUnitUploadInfoDtoViewModel;

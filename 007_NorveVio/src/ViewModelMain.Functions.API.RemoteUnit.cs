@@ -37,7 +37,7 @@ namespace NorveVio
 						TargetFilterType = typs,
 						TargetIdList = ids,
 					};
-					var apiResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_TOTAL_INFOMATION, DtoDataType.TARGET, queryData);
+					var apiResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_TOTAL_INFOMATION, DtoDataType.JSON, queryData);
 					var queryResult = apiResult.QueryResult;
 					var resultData = apiResult.DtoDataObject as RemoteUnitOverallDtoViewModel;
 
@@ -109,7 +109,7 @@ namespace NorveVio
 					queryData.PageRowCount = pageQueryParam.ItemsPerPageCount;
 					queryData.PageIndex = pageQueryParam.TargetPageIndex;
 
-					var apiResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_LIST, DtoDataType.TARGET, queryData);
+					var apiResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_LIST, DtoDataType.JSON, queryData);
 					var queryResult = apiResult.QueryResult;
 					var resultData = apiResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
 

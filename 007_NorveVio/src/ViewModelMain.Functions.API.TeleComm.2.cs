@@ -83,7 +83,7 @@ namespace NorveVio
                     var ret = await App.Current.CommunicationService
                         .SendMessage<CommunicationStatusAnalysisTrendByIspCommTypeRequestDTO>(
                             DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_ISP_COMM_TYPE,
-                            DtoDataType.OfficeStatisticsData,
+                            DtoDataType.JSON,
                             param2);
                     var queryResult = ret.QueryResult;
                     var resultData = ret.DtoDataObject as AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel;
@@ -192,7 +192,7 @@ namespace NorveVio
                     var ret = await App.Current.CommunicationService
                         .SendMessage<CommunicationStatusAnalysisTrendByCompanyRequestDTO>(
                             DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_COMPANY,
-                            DtoDataType.OfficeStatisticsData,
+                            DtoDataType.JSON,
                             param2);
                     var queryResult = ret.QueryResult;
                     var resultData = ret.DtoDataObject as AnalysisByCommunicationStatusPeriodByCompanyDtoViewModel;
@@ -258,7 +258,7 @@ namespace NorveVio
                     var ret = await App.Current.CommunicationService
                         .SendMessage<CommunicationStatusAnalysisTrendByProjectCompanyRequestDTO>(
                             DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_PROJECT_COMPANY,
-                            DtoDataType.OfficeStatisticsData,
+                            DtoDataType.JSON,
                             param2);
                     var queryResult = ret.QueryResult;
                     var resultData = ret.DtoDataObject as AnalysisByCommunicationStatusPeriodByProjectAndCompanyDtoViewModel;
@@ -334,7 +334,7 @@ namespace NorveVio
                     var ret = await App.Current.CommunicationService
                         .SendMessage<CommunicationStatusAnalysisTrendByProjectCompanyGraphRequestDTO>(
                             DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_PROJECT_COMPANY_GRAPH,
-                            DtoDataType.OfficeStatisticsData,
+                            DtoDataType.JSON,
                             param2);
                     var queryResult = ret.QueryResult;
                     var resultData = ret.DtoDataObject as AnalysisByCommunicationStatusPeriodGridDtoViewModel;
@@ -405,7 +405,7 @@ namespace NorveVio
                     var ret = await App.Current.CommunicationService
                         .SendMessage<CommunicationStatusAnalysisSuyonggaRequestDTO>(
                             DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_BY_SUYONGGA,
-                            DtoDataType.OfficeStatisticsData,
+                            DtoDataType.JSON,
                             requestParams);
 
                     var queryResult = ret.QueryResult;

@@ -32,7 +32,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusTotalInformationRequestDTO>(
                     PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_TOTAL_INFORMATION,
-                    LanvoRix.DtoDataType.GetList,
+                    LanvoRix.DtoDataType.JSON,
                     request);
                 
                 RunResult? result = resultRaw.QueryResult;
@@ -99,7 +99,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusAnalysisDailyRequestDTO>(
                     PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_DAILY,
-                    LanvoRix.DtoDataType.GetList, request);
+                    LanvoRix.DtoDataType.JSON, request);
 
                 RunResult? result = resultRaw.QueryResult;
                 var resultData = resultRaw.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -165,7 +165,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusAnalysisHourlyRequestDTO>(
                     PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_HOURLY,
-                    LanvoRix.DtoDataType.GetList, request);
+                    LanvoRix.DtoDataType.JSON, request);
 
                 RunResult? result = resultRaw.QueryResult;
                 var resultData = resultRaw.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -227,7 +227,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusAnalysisDailyGraphRequestDTO>(
                     PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_DAILY_GRAPH,
-                    LanvoRix.DtoDataType.GetList, 
+                    LanvoRix.DtoDataType.JSON, 
                     request);
                 
                 RunResult? result = resultRaw.QueryResult;
@@ -289,7 +289,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusAnalysisDailyGraphRequestDTO>(
                     PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_HOURLY_GRAPH,
-                    LanvoRix.DtoDataType.GetList,
+                    LanvoRix.DtoDataType.JSON,
                     request);
                
                 RunResult? result = resultRaw.QueryResult;

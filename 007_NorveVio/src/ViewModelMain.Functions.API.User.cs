@@ -35,7 +35,7 @@ namespace NorveVio
 
                 var dataQueryDtoResult = await App.Current.CommunicationService.SendMessage<ProjectContentGetRequestDTO>(
                     DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_GET_PROJECT_CONTENT,
-                    DtoDataType.PortalMgmt,
+                    DtoDataType.JSON,
                     request);
 
                 RunResult? runResult = dataQueryDtoResult.QueryResult;
@@ -93,7 +93,7 @@ namespace NorveVio
 
                 var dataQueryDtoResult = await App.Current.CommunicationService.SendMessage<MyProfileCenterInfoGetRequestDTO>(
                     DtoActionType.SMARTMETERING_CONFIG_GET_USER_DETAIL,
-                    DtoDataType.PortalMgmt,
+                    DtoDataType.JSON,
                     request);
 
                 RunResult? runResult = dataQueryDtoResult.QueryResult;
@@ -140,7 +140,7 @@ namespace NorveVio
             {
                 var dataQueryDtoResult = await App.Current.CommunicationService.SendMessage<MyProfileCenterInfoSetRequestDTO>(
                     DtoActionType.SMARTMETERING_CONFIG_SET_USER_LIST,
-                    DtoDataType.PortalMgmt,
+                    DtoDataType.JSON,
                     currentHasPoweroutageAgencyInfoInfo);
 
                 // Exceptions thrown inside the try, including the null-payload check, are logged

@@ -51,7 +51,7 @@ namespace NorveVio
                     requestDTO.PageRowCount = pageQueryParam.ItemsPerPageCount;
                     requestDTO.PageIndex = pageQueryParam.TargetPageIndex;
 
-                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_RE_REGIST_HIS_LIST, DtoDataType.METERUNIT, requestDTO);
+                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_RE_REGIST_HIS_LIST, DtoDataType.JSON, requestDTO);
 
                     RunResult? queryResult = result.QueryResult;
                     var resultData = result.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -112,7 +112,7 @@ namespace NorveVio
                     // notification type passed in.
                     var requestDTO = new SuyonggaReRegistModNotiDateSetRequestDTO() { DataList = meterModNotiWithWhyTypeCMSKeyList, SetType = SetType.Update };
 
-                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_RE_REGIST_MOD_NOTIDATE, DtoDataType.METERUNIT, requestDTO);
+                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_RE_REGIST_MOD_NOTIDATE, DtoDataType.JSON, requestDTO);
 
                     RunResult? queryResult = result.QueryResult;
                     var resultData = result.DtoDataObject as SetResponseBaseDTO<int>;
@@ -165,7 +165,7 @@ namespace NorveVio
                     var dataList = reregistList;
                     var requestDTO = new SuyonggaReRegistApprovalSetRequestDTO() { DataList = dataList, SetType = setType, AllSuccess = allSuccess, ContainsData = containsData };
 
-                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_RE_REGIST_APPROVAL, DtoDataType.METERUNIT, requestDTO);
+                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_RE_REGIST_APPROVAL, DtoDataType.JSON, requestDTO);
 
                     RunResult? queryResult = result.QueryResult;
                     var resultData = result.DtoDataObject as SetResponseBaseDTO<string>;
@@ -223,7 +223,7 @@ namespace NorveVio
                         IsForRegist = isForRegist
                     };
 
-                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_RE_REGIST, DtoDataType.METERUNIT, requestDTO);
+                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_RE_REGIST, DtoDataType.JSON, requestDTO);
 
                     RunResult? queryResult = result.QueryResult;
                     var resultData = result.DtoDataObject as DetailViewReRegistSiteInfoDtoViewModel;
@@ -288,7 +288,7 @@ namespace NorveVio
                     // ContainsData is forwarded, while allSuccess is only logged and is not part
                     // of this request.
                     var requestDTO = new SuyonggaReRegistSetRequestDTO() { SetType = type, ContainsData = containsData, Data = data, ImgList = imgList };
-                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_RE_REGIST, DtoDataType.METERUNIT, requestDTO);
+                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_RE_REGIST, DtoDataType.JSON, requestDTO);
 
                     RunResult? queryResult = result.QueryResult;
                     var resultData = result.DtoDataObject as SetResponseSingleBaseDto<ReRegistSiteInfoItemDtoViewModel>;

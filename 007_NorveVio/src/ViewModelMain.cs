@@ -66,7 +66,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_ABNORMAL_THRES_SETTING_EXCEPT_DETAIL, DtoDataType.INFOR, requestParam);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_ABNORMAL_THRES_SETTING_EXCEPT_DETAIL, DtoDataType.JSON, requestParam);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemExceptDetailDtoViewModel>;
@@ -199,7 +199,7 @@ namespace NorveVio
                         ContainsData = containsData
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_ABNORMAL_THRES_SETTING_EXCEPT, DtoDataType.INFOR, containerDTO);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_ABNORMAL_THRES_SETTING_EXCEPT, DtoDataType.JSON, containerDTO);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as SetResponseBaseDTO<AbnormalUsageCriteriaItemExceptDtoViewModel>;
@@ -299,7 +299,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_ALARM_EXCEPTION_TARGET_LIST, DtoDataType.INFOR, requestParam);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_ALARM_EXCEPTION_TARGET_LIST, DtoDataType.JSON, requestParam);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
