@@ -22,7 +22,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
     /// exceptions, comes back as a DataQueryResult. Callers check its result, not a try/catch. The
     /// defaults query all indexes with no code filter.
     /// </summary>
-    public Task<DataQueryResult<IEnumerable<CommonCodeInfoDtoViewModel>>> FundamentalDataQueryCommonCode(CommonIndex mstIndex = CommonIndex.통합, string mstCode = "", CommonCodeInnerType mstInnerMngCode = CommonCodeInnerType.통합코드, bool showMessagePopup = false) =>
+    public Task<DataQueryResult<IEnumerable<CommonCodeInfoDtoViewModel>>> FundamentalDataQueryCommonCode(CommonIndex mstIndex = CommonIndex.ALL, string mstCode = "", CommonCodeInnerType mstInnerMngCode = CommonCodeInnerType.ALL, bool showMessagePopup = false) =>
         Task.Run(async ()  =>
         {
             try
@@ -40,7 +40,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<CommonCodeRequestDTO>(
-                        DtoActionType.SMARTMETERING_COMMON_GET_COMMON_CODE_LIST, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_COMMON_GET_COMMON_CODE_LIST, DtoDataType.JSON, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;
@@ -107,7 +107,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaUserFavoritesGroupListRequestDTO>(
-                        DtoActionType.SMARTMETERING_CONFIG_GET_SUYONGGA_USER_FAVORITES_GROUP_LIST, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_CONFIG_GET_SUYONGGA_USER_FAVORITES_GROUP_LIST, DtoDataType.JSON, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;
@@ -147,7 +147,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
     /// </summary>
     public Task<DataQueryResult<SetResponseBaseDTO<BookMarkGroupViewModel>>> FundamentalDataSaveInterestGroup(
         IEnumerable<BookMarkGroupViewModel> bookMarkGroupList,
-        SetType setType = SetType.ADD_MODIFY_REMOVE,
+        SetType setType = SetType.BULK_UPDATE,
         bool allSuccess = true,
         bool containsData = true,
         bool showMessagePopup = false) =>
@@ -171,7 +171,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaUserFavoritesGroupSetRequestDTO>(
-                        DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_USER_FAVORITES_GROUP_LIST, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_USER_FAVORITES_GROUP_LIST, DtoDataType.JSON, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;
@@ -233,7 +233,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaUserFavoritesMapListRequestDTO>(
-                        DtoActionType.SMARTMETERING_CONFIG_GET_SUYONGGA_USER_FAVORITES_MAP_LIST, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_CONFIG_GET_SUYONGGA_USER_FAVORITES_MAP_LIST, DtoDataType.JSON, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;
@@ -280,7 +280,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
     /// </summary>
     public Task<DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>> FundamentalDataSaveInterestGroupItem(
         IEnumerable<SuyonggaTotalInfoDtoViewModel> bookmarkItemList,
-        SetType setType = SetType.ADD_MODIFY_REMOVE,
+        SetType setType = SetType.BULK_UPDATE,
         bool allSuccess = true,
         bool containsData = true,
         bool showMessagePopup = false) =>
@@ -302,7 +302,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 };
 
                 var dtoResult = await App.Current.CommunicationService.SendMessage<SuyonggaUserFavoritesMapSetRequestDTO>(
-                        DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_USER_FAVORITES_MAP_LIST, DtoDataType.Tree, requestDto
+                        DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_USER_FAVORITES_MAP_LIST, DtoDataType.JSON, requestDto
                     );
 
                 var queryResult = dtoResult.QueryResult;

@@ -22,7 +22,7 @@ namespace NorveVio
         /// <param name="showMessagePopup">실패시 메시지 팝업 표시 여부</param>
         /// <returns>일반 결과</returns>
         public Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetAuthorityActivation(
-            IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.Update,
+            IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.UPDATE,
             bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // The body runs on a pool thread so the caller's UI thread is never blocked by the
@@ -56,7 +56,7 @@ namespace NorveVio
                     };
 
                     var result = await App.Current.CommunicationService.SendMessage<AuthorityActivationSetRequestDTO>(
-                        DtoActionType.SMARTMETERING_SETTINGS_SET_AUTHORITY_ACTIVATION, DtoDataType.STATIC, dto);
+                        DtoActionType.SMARTMETERING_SETTINGS_SET_AUTHORITY_ACTIVATION, DtoDataType.JSON, dto);
 
                     var runResult = result.QueryResult;
                     // The `as` cast gives null when the payload is of another type. On a
@@ -138,7 +138,7 @@ namespace NorveVio
                     };
 
                     var result = await App.Current.CommunicationService.SendMessage<AuthorityDuplicateRequestDTO>(
-                        DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_DUPLICATE, DtoDataType.STATIC, dto);
+                        DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_DUPLICATE, DtoDataType.JSON, dto);
 
                     var runResult = result.QueryResult;
                     // The reply is expected to be a boxed bool. Any other payload type casts to
@@ -206,7 +206,7 @@ namespace NorveVio
                     };
 
                     var result = await App.Current.CommunicationService.SendMessage<AuthorityInfoRequestDTO>(
-                        DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_INFO, DtoDataType.STATIC, dto);
+                        DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_INFO, DtoDataType.JSON, dto);
 
                     var runResult = result.QueryResult;
                     // The payload must already be the view-model type. A DTO of any other type
@@ -252,7 +252,7 @@ namespace NorveVio
         /// <param name="showMessagePopup">실패시 메시지 팝업 표시 여부</param>
         /// <returns>일반 결과</returns>
         public Task<DataQueryResult<SetResponseSingleBaseDto<AuthorityItemInfo?>>> DataQueryConfigSetAuthorityInfo(
-            SystemConfigAuthorityInfoResultDtoViewModel authorityItem, SetType setType = SetType.AddOrUpdate,
+            SystemConfigAuthorityInfoResultDtoViewModel authorityItem, SetType setType = SetType.UPDATE,
             bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             return Task.Run(async () =>
@@ -291,7 +291,7 @@ namespace NorveVio
                     };
 
                     var result = await App.Current.CommunicationService.SendMessage<AuthorityInfoSetRequestDTO>(
-                            DtoActionType.SMARTMETERING_SETTINGS_SET_AUTHORITY_INFO, DtoDataType.STATIC, dto);
+                            DtoActionType.SMARTMETERING_SETTINGS_SET_AUTHORITY_INFO, DtoDataType.JSON, dto);
 
                     var runResult = result.QueryResult;
                     // The reply wraps the saved authority item, which may itself be null inside a
@@ -365,7 +365,7 @@ namespace NorveVio
                     };
 
                     var result = await App.Current.CommunicationService.SendMessage<UserInfoListRequestDTO>(
-                            DtoActionType.SMARTMETERING_SETTINGS_GET_USER_LIST, DtoDataType.STATIC, dto);
+                            DtoActionType.SMARTMETERING_SETTINGS_GET_USER_LIST, DtoDataType.JSON, dto);
 
                     var runResult = result.QueryResult;
                     // The reply must already be the paged view-model type. Any other payload type

@@ -12,7 +12,7 @@ public sealed partial class ViewModelMain : WindowViewModel
     /// every failure, including invalid input, comes back as a DataQueryResult whose RunResult is
     /// unsuccessful.
     /// </summary>
-    public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetUserInfoActivation(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.List, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+    public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetUserInfoActivation(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.BULK_UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
     {
         // The request runs on a pool thread so the awaited send does not block the UI thread.
         // Anything that touches the UI inside must go through BeginInvoke.
@@ -42,7 +42,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     IsActivation = isActivate
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserActivationSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_ACTIVATION, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserActivationSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_ACTIVATION, DtoDataType.JSON, requestDto);
 
                 var queryResult = datqQueryResult.QueryResult;
                 var resultData = datqQueryResult.DtoDataObject as SetResponseBaseDTO<int>;
@@ -90,7 +90,7 @@ public sealed partial class ViewModelMain : WindowViewModel
     /// Releases the password lock for the given users. Input checks, threading and error handling
     /// match the activation call above.
     /// </summary>
-    public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetUserPasswordLockRelease(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.List, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+    public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetUserPasswordLockRelease(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.BULK_UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
     {
         return await Task.Run(async Task<DataQueryResult<SetResponseBaseDTO<int>>> () =>
         {
@@ -115,7 +115,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     IsActivation = isActivate
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserActivationSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_ACTIVATION, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserActivationSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_ACTIVATION, DtoDataType.JSON, requestDto);
 
                 var queryResult = datqQueryResult.QueryResult;
                 var resultData = datqQueryResult.DtoDataObject as SetResponseBaseDTO<int>;
@@ -177,7 +177,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     UserId = queryParam.UserId
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserDuplicateRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_USER_DUPLICATE, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserDuplicateRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_USER_DUPLICATE, DtoDataType.JSON, requestDto);
 
                 var queryResult = datqQueryResult.QueryResult;
                 // The as-cast gives null when the payload is missing or is not a boxed bool. Both
@@ -237,7 +237,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     UserSeqId = queryParam.UserSeqId
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserInfoRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_USER_INFO, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserInfoRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_USER_INFO, DtoDataType.JSON, requestDto);
 
                 var queryResult = datqQueryResult.QueryResult;
                 // The cast gives null when the payload has some other type. Together with the
@@ -278,7 +278,7 @@ public sealed partial class ViewModelMain : WindowViewModel
     /// is SetCrud, not List. allSuccess is logged but not placed in the request.
     /// </summary>
     public async Task<DataQueryResult<SetResponseSingleBaseDto<UserItemInfo>>> DataQueryConfigSetUserInfo(SystemConfigUserInfoResultDtoViewModel userItem,
-        SetType setType = SetType.SetCrud, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        SetType setType = SetType.UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
     {
         return await Task.Run(async Task<DataQueryResult<SetResponseSingleBaseDto<UserItemInfo>>> () =>
         {
@@ -311,7 +311,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     UserAlarmRcvItemList = userAlarmRcvInfoItemList
                 };
 
-                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserInfoSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_INFO, DtoDataType.QUARELIX3xxTxt, requestDto);
+                var datqQueryResult = await App.Current.CommunicationService.SendMessage<UserInfoSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_USER_INFO, DtoDataType.JSON, requestDto);
                 var queryResult = datqQueryResult.QueryResult;
                 // The reply is expected to wrap the saved UserItemInfo. Callers can read values
                 // the server assigned from it.

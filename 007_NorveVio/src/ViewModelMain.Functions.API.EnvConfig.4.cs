@@ -15,7 +15,7 @@ public sealed partial class ViewModelMain
 	/// Extends the validity date of the given user ids. allSuccess, containsData and setType are
 	/// passed through to the server unchanged.
 	/// </summary>
-	public Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigChangeUserExpirationDaten(IEnumerable<int> targetItemList, DateTime targetExpirationDate, SetType setType = SetType.SetOnly, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+	public Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigChangeUserExpirationDaten(IEnumerable<int> targetItemList, DateTime targetExpirationDate, SetType setType = SetType.PART_UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
 	{
 		// Task.Run keeps the log call, validation and request setup off the calling thread, so UI
 		// callers can await this without blocking.
@@ -50,7 +50,7 @@ public sealed partial class ViewModelMain
 				};
 				var queryResult = await App.Current.CommunicationService.SendMessage(
 																   DtoActionType.SMARTMETERING_SETTINGS_SET_USER_CHANGE_EFFECTIVE_LIFE,
-																   DtoDataType.OneData,
+																   DtoDataType.JSON,
 																   sendData);
 				// Success needs both a non-null run and IsSuccess true. Any other outcome takes
 				// the failure branch and builds errorLog from run.Reason.
@@ -105,7 +105,7 @@ public sealed partial class ViewModelMain
 	/// Changes one user's password. The value sent is the encrypted form already held in
 	/// queryParam; no encryption happens here.
 	/// </summary>
-	public Task<DataQueryResult<SetResponseSingleBaseDto<int>>> DataQueryConfigChangeUserPassword(SystemConfigQueryParameterDtoViewModel queryParam, SetType setType = SetType.SetOnly, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+	public Task<DataQueryResult<SetResponseSingleBaseDto<int>>> DataQueryConfigChangeUserPassword(SystemConfigQueryParameterDtoViewModel queryParam, SetType setType = SetType.PART_UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
 	{
 		return Task.Run(async () =>
 		{
@@ -129,7 +129,7 @@ public sealed partial class ViewModelMain
 				};
 				var queryResult = await App.Current.CommunicationService.SendMessage(
 																   DtoActionType.SMARTMETERING_SETTINGS_SET_USER_CHANGE_PASSWORD,
-																   DtoDataType.OneData,
+																   DtoDataType.JSON,
 																   sendData);
 				var run = queryResult.QueryResult;
 				var resultData = queryResult.DtoDataObject as SetResponseSingleBaseDto<int>;
@@ -196,7 +196,7 @@ public sealed partial class ViewModelMain
 					PageRowCount = pageQueryParam.ItemsPerPageCount,
 					PageIndex = pageQueryParam.TargetPageIndex
 				};
-				var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_LIST, DtoDataType.OneData, sendData);
+				var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_LIST, DtoDataType.JSON, sendData);
 				var run = queryResult.QueryResult;
 				var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<DivisionInfoDtoViewModel>;
 
@@ -238,7 +238,7 @@ public sealed partial class ViewModelMain
 	/// Sets the activation state of the given branch offices. The same isActivate value applies to
 	/// every id in the list.
 	/// </summary>
-	public Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetDivisionInfoActivation(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.SetOnly, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+	public Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetDivisionInfoActivation(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.PART_UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
 	{
 		return Task.Run(async () =>
 		{
@@ -266,7 +266,7 @@ public sealed partial class ViewModelMain
 				};
 				var queryResult = await App.Current.CommunicationService.SendMessage(
 																   DtoActionType.SMARTMETERING_SETTINGS_SET_DIVISION_ACTIVATION,
-																   DtoDataType.OneData,
+																   DtoDataType.JSON,
 																   sendData);
 				var run = queryResult.QueryResult;
 				var resultData = queryResult.DtoDataObject as SetResponseBaseDTO<int>;
@@ -326,7 +326,7 @@ public sealed partial class ViewModelMain
 				{
 					DivisionId = queryParam.DivisionId
 				};
-				var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_INFO, DtoDataType.OneData, sendData);
+				var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_INFO, DtoDataType.JSON, sendData);
 				var run = queryResult.QueryResult;
 				// The payload is expected to already be the view-model type. Any other type counts
 				// as missing data on success.

@@ -30,7 +30,7 @@ namespace NorveVio
         /// a missing argument, comes back as a failed result with the exception message as the
         /// error text.
         /// </summary>
-        public async Task<DataQueryResult<SetResponseSingleBaseDto<DivisionInfoDtoViewModel>>> DataQueryConfigSetDivisionInfo(DivisionInfoDtoViewModel divisionItem, SetType setType = SetType.Update, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public async Task<DataQueryResult<SetResponseSingleBaseDto<DivisionInfoDtoViewModel>>> DataQueryConfigSetDivisionInfo(DivisionInfoDtoViewModel divisionItem, SetType setType = SetType.UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // The work runs on a thread-pool thread, so the UI thread stays free while the request
             // is in flight. Anything that touches the UI from inside has to be marshalled back.
@@ -72,7 +72,7 @@ namespace NorveVio
                         BEmdList = _bemdInfoList,
                     };
 
-                    var _queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_DIVISION_INFO, DtoDataType.CENTER_SmartMeteringSystem, _requestData);
+                    var _queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_DIVISION_INFO, DtoDataType.JSON, _requestData);
 
                     var _runResult = _queryResult.QueryResult;
                     var _resultData = _queryResult.DtoDataObject as SetResponseSingleBaseDto<DivisionInfoDtoViewModel>;
@@ -140,7 +140,7 @@ namespace NorveVio
 
                     var _requestData = new DivisionInfoStatusRequestDTO();
 
-                    var _queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_INFO_STATUS, DtoDataType.CENTER_SmartMeteringSystem, _requestData);
+                    var _queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_DIVISION_INFO_STATUS, DtoDataType.JSON, _requestData);
 
                     var _runResult = _queryResult.QueryResult;
                     var _resultData = _queryResult.DtoDataObject as DivisionInfoDtoViewModel;
@@ -217,7 +217,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex,
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_LIST, DtoDataType.CENTER_SmartMeteringSystem, requestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_LIST, DtoDataType.JSON, requestData);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel>;
@@ -256,7 +256,7 @@ namespace NorveVio
         /// <summary>
         /// 업체 활성화 처리
         /// </summary>
-        public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetCompanyInfoActivation(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.Active, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigSetCompanyInfoActivation(IEnumerable<int> targetItemList, bool isActivate, SetType setType = SetType.PART_UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // Switches the given company ids active or inactive in one request. The direction
             // comes from isActivate, while setType is sent separately.
@@ -286,7 +286,7 @@ namespace NorveVio
                         ContainsData = containsData,
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_ACTIVATION, DtoDataType.CENTER_SmartMeteringSystem, setRequestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_ACTIVATION, DtoDataType.JSON, setRequestData);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as SetResponseBaseDTO<int>;
@@ -347,7 +347,7 @@ namespace NorveVio
                         CompanyId = queryParam.CompanyId,
                     };
 
-                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_INFO, DtoDataType.CENTER_SmartMeteringSystem, requestData);
+                    var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_INFO, DtoDataType.JSON, requestData);
 
                     var runResult = queryResult.QueryResult;
                     var resultData = queryResult.DtoDataObject as CompanyInfoDtoViewModel;

@@ -30,7 +30,7 @@ namespace NorveVio
         /// <param name="containsData"></param>
         /// <param name="showMessagePopup"></param>
         /// <returns></returns>
-        public async Task<DataQueryResult<SetResponseSingleBaseDto<CompanyInfoDtoViewModel>>> DataQueryConfigSetCompanyInfo(CompanyInfoDtoViewModel companyItem, SetType setType = SetType.Merge, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public async Task<DataQueryResult<SetResponseSingleBaseDto<CompanyInfoDtoViewModel>>> DataQueryConfigSetCompanyInfo(CompanyInfoDtoViewModel companyItem, SetType setType = SetType.UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // Runs on a pool thread so the request and logging stay off the UI thread. Every path,
             // including a thrown exception, returns a DataQueryResult, so callers check the result
@@ -56,7 +56,7 @@ namespace NorveVio
                         Data = companyInfo
                     };
                     // 질의
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyInfoSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_INFO, DtoDataType.PellaRen, sendDTO);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyInfoSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_INFO, DtoDataType.JSON, sendDTO);
                     var runResult = queryResult.QueryResult;
                     // The "as" cast yields null when the response object has a different type, so
                     // a type mismatch is indistinguishable from an empty response here.
@@ -157,7 +157,7 @@ namespace NorveVio
                     companyInfo.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 질의
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeListRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_TYPE_LIST, DtoDataType.PellaRen, companyInfo);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeListRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_TYPE_LIST, DtoDataType.JSON, companyInfo);
 
                     var runResult = queryResult.QueryResult;
                     PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel> resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel>;
@@ -216,7 +216,7 @@ namespace NorveVio
         /// <param name="containsData"></param>
         /// <param name="showMessagePopup"></param>
         /// <returns></returns>
-        public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigRemoveCompanyTypeInfo(IEnumerable<CompanyInfoDtoViewModel> targetItemList, SetType setType = SetType.Delete, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryConfigRemoveCompanyTypeInfo(IEnumerable<CompanyInfoDtoViewModel> targetItemList, SetType setType = SetType.DELETE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // This call deletes company types in one request that covers every id passed in.
             return await Task.Run<DataQueryResult<SetResponseBaseDTO<int>>>(async () =>
@@ -246,7 +246,7 @@ namespace NorveVio
                     };
 
                     // 질의
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeDeleteSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_TYPE_DELETE, DtoDataType.PellaRen, sendDTO);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeDeleteSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_TYPE_DELETE, DtoDataType.JSON, sendDTO);
 
                     var runResult = queryResult.QueryResult;
                     // The response carries an int payload, unlike the other calls here.
@@ -323,7 +323,7 @@ namespace NorveVio
                     };
 
                     // 질의
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeDetailRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_TYPE, DtoDataType.PellaRen, sendDTO);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeDetailRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_GET_COMPANY_TYPE, DtoDataType.JSON, sendDTO);
 
                     var runResult = queryResult.QueryResult;
                     // The detail reply is expected directly as a CompanyInfoDtoViewModel, not
@@ -384,7 +384,7 @@ namespace NorveVio
         /// <param name="containsData"></param>
         /// <param name="showMessagePopup"></param>
         /// <returns></returns>
-        public async Task<DataQueryResult<SetResponseSingleBaseDto<CompanyInfoDtoViewModel>>> DataQueryConfigSetCompanyTypeInfo(CompanyInfoDtoViewModel companyInfoItem, SetType setType = SetType.Merge, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public async Task<DataQueryResult<SetResponseSingleBaseDto<CompanyInfoDtoViewModel>>> DataQueryConfigSetCompanyTypeInfo(CompanyInfoDtoViewModel companyInfoItem, SetType setType = SetType.UPDATE, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // Same flow as DataQueryConfigSetCompanyInfo, but it converts with
             // ToCompanyTypeDtoType and sends SetCompanyTypeRequest.
@@ -409,7 +409,7 @@ namespace NorveVio
                         Data = companyDevice
                     };
                     // 질의
-                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_TYPE, DtoDataType.PellaRen, sendDTO);
+                    var queryResult = await App.Current.CommunicationService.SendMessage<CompanyTypeSetRequestDTO>(DtoActionType.SMARTMETERING_SETTINGS_SET_COMPANY_TYPE, DtoDataType.JSON, sendDTO);
                     var runResult = queryResult.QueryResult;
                     SetResponseSingleBaseDto<CompanyInfoDtoViewModel> resultData = queryResult.DtoDataObject as SetResponseSingleBaseDto<CompanyInfoDtoViewModel>;
                     // 질의 결과 처리

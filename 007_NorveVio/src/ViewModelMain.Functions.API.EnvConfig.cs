@@ -27,7 +27,7 @@ namespace NorveVio
         /// <summary>
         /// 메뉴설정 즐겨찾기 갱신
         /// </summary>
-        public Task<DataQueryResult<SetResponseBaseDTO<MenuUserFavoritesDtoViewModel>>> DataQueryConfigSetMenuFavorites(IEnumerable<MenuUserFavoritesDtoViewModel> targetItemList, bool isAdd = true, SetType setType = SetType.AddNoCount, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+        public Task<DataQueryResult<SetResponseBaseDTO<MenuUserFavoritesDtoViewModel>>> DataQueryConfigSetMenuFavorites(IEnumerable<MenuUserFavoritesDtoViewModel> targetItemList, bool isAdd = true, SetType setType = SetType.INSERT, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             // Adds or removes favourite menus in one request. The setType argument is always
             // overwritten from isAdd, so only AddNoCount or DeleteNoCount is ever sent.
@@ -75,7 +75,7 @@ namespace NorveVio
                     };
 
                     // MenuUserFavoritesSet COMM util 연동
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_MENU_USER_FAVORITES, DtoDataType.unknown, queryDtoParam);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_SET_MENU_USER_FAVORITES, DtoDataType.JSON, queryDtoParam);
 
                     RunResult requestResult = queryResult.QueryResult;
 
@@ -145,7 +145,7 @@ namespace NorveVio
                     queryDtoParam.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // AuthorityList COMM util 연동
-                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_LIST, DtoDataType.unknown, queryDtoParam);
+                    DataQueryDtoResult queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_SETTINGS_GET_AUTHORITY_LIST, DtoDataType.JSON, queryDtoParam);
 
                     RunResult requestResult = queryResult.QueryResult;
                     PaginationQueryResultItemViewModel<AuthorityItemInfo> resultData = queryResult.DtoDataObject as PaginationQueryResultItemViewModel<AuthorityItemInfo>;

@@ -23,7 +23,7 @@ namespace NorveVio
         /// </summary>
         public Task<DataQueryResult<SetResponseBaseDTO<AsRequestStatusSnsNotificationHistoryInfoDtoViewModel>>> DataQueryAsRequestStatusSnsNotiTargetManagementRegisterUnregister(
             IEnumerable<int> companyIdList,
-            SetType setType = SetType.DataSet, bool allSuccess = true,
+            SetType setType = SetType.BULK_UPDATE, bool allSuccess = true,
             bool containsData = true, bool showMessagePopup = false)
         {
             // All the work runs on a thread-pool thread, so the method returns at once and never
@@ -58,7 +58,7 @@ namespace NorveVio
                     };
 
                     var asStatusSnsAlarmTargetSetResult = await App.Current.CommunicationService.SendMessage<AsStatusSnsAlarmTargetSetRequestDTO>
-                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_STATUS_SNS_ALARM_TARGET, LanvoRix.DtoDataType.Request, request);
+                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_STATUS_SNS_ALARM_TARGET, LanvoRix.DtoDataType.JSON, request);
 
                     var result = asStatusSnsAlarmTargetSetResult.QueryResult;
                     // The "as" cast yields null when the server sends a different data type, and
@@ -147,7 +147,7 @@ namespace NorveVio
                     };
 
                     var asStatusSnsAlarmTargetSetResult = await App.Current.CommunicationService.SendMessage<AsStatusSnsAlarmSetRequestDTO>
-                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_STATUS_SNS_ALARM, LanvoRix.DtoDataType.Request, request);
+                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_STATUS_SNS_ALARM, LanvoRix.DtoDataType.JSON, request);
 
                     var result = asStatusSnsAlarmTargetSetResult.QueryResult;
                     var resultData = asStatusSnsAlarmTargetSetResult.DtoDataObject as SetResponseBaseDTO<AsRequestStatusSnsNotificationHistoryInfoDtoViewModel>;
@@ -209,7 +209,7 @@ namespace NorveVio
                     };
 
                     var asStatusSnsAlarmTargetSetResult = await App.Current.CommunicationService.SendMessage<SendAsStatusSnsAlarmSetRequestDTO>
-                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_SEND_AS_STATUS_SNS_ALARM, LanvoRix.DtoDataType.Request, request);
+                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_SEND_AS_STATUS_SNS_ALARM, LanvoRix.DtoDataType.JSON, request);
 
                     var result = asStatusSnsAlarmTargetSetResult.QueryResult;
                     // The reply for a resend is a SetResponseBaseDTO of int, not of the
@@ -274,7 +274,7 @@ namespace NorveVio
                     };
 
                     var asBoardAutoReceptSettingResult = await App.Current.CommunicationService.SendMessage<AsBoardAutoReceptSettingRequestDTO>
-                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_AUTO_RECEPT_SETTING, LanvoRix.DtoDataType.Request, request);
+                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_AUTO_RECEPT_SETTING, LanvoRix.DtoDataType.JSON, request);
 
                     var result = asBoardAutoReceptSettingResult.QueryResult;
                     var resultData = asBoardAutoReceptSettingResult.DtoDataObject as CommAnomalyASRegisterAutoSetItemDtoViewModel;
@@ -317,7 +317,7 @@ namespace NorveVio
         /// 통신이상 AS접수 자동설정 - 설정
         /// </summary>
         public Task<DataQueryResult<SetResponseSingleBaseDto<CommAnomalyASRegisterAutoSetItemDtoViewModel>>> DataQuerySetCommAnomalyASRegisterAutoSet(CommAnomalyASRegisterAutoSetItemDtoViewModel autoSetItem,
-            SetType setType = SetType.Delete,
+            SetType setType = SetType.DELETE,
             bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             return Task.Run(async () =>
@@ -349,7 +349,7 @@ namespace NorveVio
                     };
 
                     var asBoardAutoReceptSettingResult = await App.Current.CommunicationService.SendMessage<AsBoardAutoReceptSettingSetRequestDTO>
-                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_AUTO_RECEPT_SETTING, LanvoRix.DtoDataType.Request, request);
+                        (LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_AUTO_RECEPT_SETTING, LanvoRix.DtoDataType.JSON, request);
 
                     var result = asBoardAutoReceptSettingResult.QueryResult;
                     var resultData = asBoardAutoReceptSettingResult.DtoDataObject as SetResponseSingleBaseDto<CommAnomalyASRegisterAutoSetItemDtoViewModel>;

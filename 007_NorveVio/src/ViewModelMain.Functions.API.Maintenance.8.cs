@@ -51,7 +51,7 @@ namespace NorveVio
 						SuyonggaNoteKey = suyonggaNoteKey,
 						FileKey = fileKey,
 					};
-					var result = await App.Current.CommunicationService.SendMessage<PellaRen.SuyonggaNoteFileListRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_FILE_LIST, LanvoRix.DtoDataType.JsonData, sendMsgDto);
+					var result = await App.Current.CommunicationService.SendMessage<PellaRen.SuyonggaNoteFileListRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_NOTE_FILE_LIST, LanvoRix.DtoDataType.JSON, sendMsgDto);
 					var queryResult = result.QueryResult;
 					var resultData = result.DtoDataObject as GetResponseBaseDTO<FensaTia.FileInfoViewModel>;
 					// A successful reply must carry a payload of the expected type. If the cast
@@ -113,7 +113,7 @@ namespace NorveVio
 						MaintenanceKey = maintenanceKey,
 						IsIncludeAttachFiles = isIncludeAttachFiles,
 					};
-					var result = await App.Current.CommunicationService.SendMessage<PellaRen.AsBoardDetailRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_DETAIL, LanvoRix.DtoDataType.JsonData, sendMsgDto);
+					var result = await App.Current.CommunicationService.SendMessage<PellaRen.AsBoardDetailRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_DETAIL, LanvoRix.DtoDataType.JSON, sendMsgDto);
 					var queryResult = result.QueryResult;
 					var resultData = result.DtoDataObject as AfterServiceItemDtoViewModel;
 					// Success with a payload that is not an AfterServiceItemDtoViewModel is
@@ -166,7 +166,7 @@ namespace NorveVio
 						AsReqReplyKey = asReqReplyKey,
 						FileKey = fileKey,
 					};
-					var result = await App.Current.CommunicationService.SendMessage<PellaRen.AsBoardFileListRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_FILE_LIST, LanvoRix.DtoDataType.JsonData, sendMsgDto);
+					var result = await App.Current.CommunicationService.SendMessage<PellaRen.AsBoardFileListRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_FILE_LIST, LanvoRix.DtoDataType.JSON, sendMsgDto);
 					var queryResult = result.QueryResult;
 					var resultData = result.DtoDataObject as GetResponseBaseDTO<FensaTia.FileInfoViewModel>;
 					if (queryResult != null && queryResult.IsSuccess)
@@ -200,7 +200,7 @@ namespace NorveVio
 		}
 
 		//유지관리/AS 요청게시판 - 등록/수정/삭제
-		public Task<DataQueryResult<SetResponseBaseDTO<AfterServiceItemDtoViewModel>?>> DataQueryMaintenanceManagementAfterServiceRegister(IEnumerable<AfterServiceItemDtoViewModel> asItemList, bool isRequestMergeOrEdit = false, bool isMultiTarget = true, EldaVio.SetType setType = EldaVio.SetType.Insert, LanvoRix.BoardDmlDetailType setDetailType = BoardDmlDetailType.AfterService, IEnumerable<FileInfoViewModel?>? attatchedPhotoFileInfoList = null, bool isDeleteFiles = true, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
+		public Task<DataQueryResult<SetResponseBaseDTO<AfterServiceItemDtoViewModel>?>> DataQueryMaintenanceManagementAfterServiceRegister(IEnumerable<AfterServiceItemDtoViewModel> asItemList, bool isRequestMergeOrEdit = false, bool isMultiTarget = true, EldaVio.SetType setType = EldaVio.SetType.INSERT, LanvoRix.BoardDmlDetailType setDetailType = BoardDmlDetailType.요청_추가, IEnumerable<FileInfoViewModel?>? attatchedPhotoFileInfoList = null, bool isDeleteFiles = true, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
 		{
 			// One request carries the whole list. setType decides between insert, update and
 			// delete, and the server applies allSuccess and containsData to the batch.
@@ -238,7 +238,7 @@ namespace NorveVio
 						askDto.ReqAsBoardFileList = asFileDataList;
 
 
-					var result = await App.Current.CommunicationService.SendMessage<PellaRen.AsBoardSetRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_LIST, LanvoRix.DtoDataType.JsonData, askDto);
+					var result = await App.Current.CommunicationService.SendMessage<PellaRen.AsBoardSetRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_SET_AS_BOARD_LIST, LanvoRix.DtoDataType.JSON, askDto);
 					var queryResult = result.QueryResult;
 					var resultData = result.DtoDataObject as EldaVio.SetResponseBaseDTO<AfterServiceItemDtoViewModel>;
 					if (queryResult != null && queryResult.IsSuccess)
@@ -291,7 +291,7 @@ namespace NorveVio
 					{
 						MaintenanceKey = queryParam.MaintenanceKey,
 					};
-					var result = await App.Current.CommunicationService.SendMessage<PellaRen.SuyonggaMaintenanceBoardDetailRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_MAINTENANCE_BOARD_DETAIL, LanvoRix.DtoDataType.JsonData, sendMsgDto);
+					var result = await App.Current.CommunicationService.SendMessage<PellaRen.SuyonggaMaintenanceBoardDetailRequestDTO>(LanvoRix.DtoActionType.SMARTMETERING_MAINTENANCE_GET_SUYONGGA_MAINTENANCE_BOARD_DETAIL, LanvoRix.DtoDataType.JSON, sendMsgDto);
 					var queryResult = result.QueryResult;
 					var resultData = result.DtoDataObject as MaintenanceBoardDetailItemDtoViewModel;
 					if (queryResult != null && queryResult.IsSuccess)

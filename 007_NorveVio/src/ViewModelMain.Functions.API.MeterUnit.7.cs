@@ -97,7 +97,7 @@ public sealed partial class ViewModelMain
                 };
 
 
-                var resultSend = await App.Current.CommunicationService.SendMessage<ChangeJobReqListRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_CHANGE_JOB_REQUEST_MANAGEMENT, DtoDataType.Smart, request);
+                var resultSend = await App.Current.CommunicationService.SendMessage<ChangeJobReqListRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_CHANGE_JOB_REQUEST_MANAGEMENT, DtoDataType.JSON, request);
 
 
 
@@ -183,7 +183,7 @@ public sealed partial class ViewModelMain
         IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> targetItemList,
         bool isAutoAuth,
         JobCancelRequestInfoDtoViewModel? installCancelRequest = null,
-        SetType setType = SetType.AllSuccess_SkipFail,
+        SetType setType = SetType.BULK_INSERT,
         bool allSuccess = true,
         bool containsData = true,
         bool showMessagePopup = false
@@ -225,7 +225,7 @@ public sealed partial class ViewModelMain
                 };
 
 
-                var resultSend = await App.Current.CommunicationService.SendMessage<ChangeJobReqListSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_JOB, DtoDataType.Smart, request);
+                var resultSend = await App.Current.CommunicationService.SendMessage<ChangeJobReqListSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_JOB, DtoDataType.JSON, request);
 
 
 
@@ -294,9 +294,9 @@ public sealed partial class ViewModelMain
     /// <param name="reason">승인/거절 사유</param>
     public Task<DataQueryResult<SetResponseBaseDTO<HistoryByMeterUnitInstallMaintenanceDtoViewModel>>> DataQueryyMeterUnitInstallChangeByApproveReject(
         IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> targetItemList,
-        ReqTaskStatus reqTaskStatus = ReqTaskStatus.Approval,
+        ReqTaskStatus reqTaskStatus = ReqTaskStatus.승인,
         string? reason = null,
-        SetType setType = SetType.AllSuccess_SkipFail,
+        SetType setType = SetType.BULK_UPDATE,
         bool allSuccess = true,
         bool containsData = true,
         bool showMessagePopup = false
@@ -335,7 +335,7 @@ public sealed partial class ViewModelMain
                 };
 
 
-                var resultSend = await App.Current.CommunicationService.SendMessage<ChangeJobApprovalRejectListSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_JOB_APPROVAL_REJECT, DtoDataType.Smart, request);
+                var resultSend = await App.Current.CommunicationService.SendMessage<ChangeJobApprovalRejectListSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_CHANGE_JOB_APPROVAL_REJECT, DtoDataType.JSON, request);
 
 
 
@@ -402,7 +402,7 @@ public sealed partial class ViewModelMain
 
     public Task<DataQueryResult<MeterInstallChangeManagementByBatchUploadResultDtoViewModel>> DataQueryMeterUnitInstallChangeByBatchUpload(
         MeterUnitInstallChangeManagementQueryParameterDtoViewModel queryParam, 
-        SetType setType = SetType.AllSuccess_SkipFail,
+        SetType setType = SetType.BULK_INSERT,
         bool allSuccess = true,
         bool containsData = true,
         bool showMessagePopup = false
@@ -445,7 +445,7 @@ public sealed partial class ViewModelMain
                 };
 
 
-                var resultSend = await App.Current.CommunicationService.SendMessage<MeterRepaceListUploadListSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_REPLACE_LIST_UPLOAD, DtoDataType.Smart, request);
+                var resultSend = await App.Current.CommunicationService.SendMessage<MeterRepaceListUploadListSetRequestDTO>(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_REPLACE_LIST_UPLOAD, DtoDataType.JSON, request);
 
 
 

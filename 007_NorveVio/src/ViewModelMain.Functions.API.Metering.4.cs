@@ -114,7 +114,7 @@ namespace NorveVio
                     request.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 결과 처리
-                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_REAL_TIME_GUMCHIM_DATA, DtoDataType._3, request);
+                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_REAL_TIME_GUMCHIM_DATA, DtoDataType.JSON, request);
 
                     var runResult = resultDataMessage.QueryResult;
                     var resultData = resultDataMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -213,7 +213,7 @@ namespace NorveVio
                     request.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 결과 처리
-                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_PER_CYCLE_DATA, DtoDataType._3, request);
+                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_PER_CYCLE_DATA, DtoDataType.JSON, request);
 
                     var runResult = resultDataMessage.QueryResult;
                     var resultData = resultDataMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -252,11 +252,7 @@ namespace NorveVio
         // 월간비용 사용량 비교분석   -> 기간 검색   MeterHistoryByUsageCompareMonth
 
 
-        public Task<DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>>
-            DataQueryMeterHistoryByMonthlyCostUsageAanlysis(PaginationQueryItemViewModel<MonthlyCostQueryParameterDtoViewModel> pageQueryParam, bool showMessagePopup = false)
-        {
-            return Task.Run(async () => await DataQueryMeterHistoryByMonthlyCostUsageAanlysisAsync(pageQueryParam, showMessagePopup));
-        }
+        // DataQueryMeterHistoryByMonthlyCostUsageAanlysis(): the copy built is in ViewModelMain.Functions.API.Metering.9.cs
 
         /// <summary>
         /// Fetches one page of alarm and abnormal-status records. Unlike the other queries, the
@@ -284,7 +280,7 @@ namespace NorveVio
                     request.PageIndex = pageQueryParam.TargetPageIndex;
 
                     // 결과 처리
-                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_ALARM_DATA, DtoDataType._3, request);
+                    var resultDataMessage = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_ALARM_DATA, DtoDataType.JSON, request);
 
                     var runResult = resultDataMessage.QueryResult;
                     var resultData = resultDataMessage.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;

@@ -53,7 +53,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                    <ProjectWorkBoardFileSetRequestDTO>(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_WORKBOARD_FILE_LIST, DtoDataType.dtoData3, requestDtoData);
+                    <ProjectWorkBoardFileSetRequestDTO>(DtoActionType.SMARTMETERING_PROJECT_MANAGEMENT_SET_PROJECT_WORKBOARD_FILE_LIST, DtoDataType.JSON, requestDtoData);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as SetResponseBaseDTO<FileInfoViewModel>;
@@ -132,7 +132,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 queryParams.PageIndex = pageQueryParam.TargetPageIndex;
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                   <CompanyInstallStatusDetailRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPANY_INSTALL_STATUS_DETAIL, DtoDataType.dtoData3, queryParams);
+                   <CompanyInstallStatusDetailRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_COMPANY_INSTALL_STATUS_DETAIL, DtoDataType.JSON, queryParams);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -170,79 +170,7 @@ public sealed partial class ViewModelMain : WindowViewModel
         });
     }
 
-    public Task<DataQueryResult<SetResponseBaseDTO<ProjectSuyonggaInfoDtoViewModel>>> FundamentalDataQueryInstallStatusDetailByPriorityWork(
-        IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList
-        , bool isImpose
-        , bool showMessagePopup = false)
-    {
-        // This log line sits outside the try. An exception thrown here, including one from a null
-        // list, faults the returned task instead of becoming a failed result.
-        return Task.Run<DataQueryResult<SetResponseBaseDTO<ProjectSuyonggaInfoDtoViewModel>>>(async () =>
-        {
-            LogUtil.AddLog($"FundamentalDataQueryInstallStatusDetailByPriorityWork: suyonggaList={suyonggaList.Count()} / isImpose={isImpose}  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-
-            var result = default(DataQueryResult<SetResponseBaseDTO<ProjectSuyonggaInfoDtoViewModel>>);
-            try
-            {
-                string errorLog = null;
-
-                // Only the identifying keys of each site are sent. The server needs no other
-                // fields to change priority.
-                var requestDtoDataList = suyonggaList.Select(i => new ProjectSuyonggaInfoDTO()
-                {
-                    ProjectSuyonggaId = i.ProjectSuyonggaId,
-                    ProjectId = i.ProjectId,
-                    CompanyId = i.CompanyId,
-                    ProjectCompanyMapId = i.ProjectCompanyMapId
-                });
-
-                // isImpose true raises the sites to high priority, and false returns them to
-                // normal.
-                var requestDtoData = new ProjectSuyonggaInfoSetRequestDTO()
-                {
-                    DataList = requestDtoDataList,
-                    SetType = isImpose ? DtoSetType.HighPriority : DtoSetType.NormalPriority,
-                    AllSuccess = false,
-                    ContainsData = false,
-                };
-
-                var resultDtoData = await App.Current.CommunicationService.SendMessage<ProjectSuyonggaInfoSetRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPANY_INSTALL_STATUS_PRIORITY_WORK, DtoDataType.dtoData3, requestDtoData);
-
-                var resultData = resultDtoData.QueryResult;
-                var resultDtoObject = resultDtoData.DtoDataObject as SetResponseBaseDTO<ProjectSuyonggaInfoDtoViewModel>;
-
-                if (resultData != null && resultData.IsSuccess)
-                {
-                    if (resultDtoObject == null)
-                    {
-                        throw new ArgumentNullException("resultData is NULL");
-                    }
-                }
-                else
-                {
-                    errorLog = $"{Res.common_PriorityWork} {Res.common_Fail}\r\n- {resultData.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
-
-                    if (showMessagePopup)
-                    {
-                        BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog));
-                    }
-                }
-
-
-                result = new DataQueryResult<SetResponseBaseDTO<ProjectSuyonggaInfoDtoViewModel>>(resultData, resultDtoObject, errorLog);
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
-
-                result = new DataQueryResult<SetResponseBaseDTO<ProjectSuyonggaInfoDtoViewModel>>(
-                    new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");
-            }
-
-            return result;
-        });
-    }
+    // FundamentalDataQueryInstallStatusDetailByPriorityWork(): the copy built is in ViewModelMain.Functions.API.Project.6.cs (its request DTO is the one MakeMessage takes for this action)
 
     /// <summary>
     /// Fetches the installation summary for one project. It follows the same pattern: run on a pool
@@ -268,7 +196,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                   <ProjectInstallSummaryRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PROJECT_INSTALL_SUMMARY, DtoDataType.dtoData3, requestDtoData);
+                   <ProjectInstallSummaryRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PROJECT_INSTALL_SUMMARY, DtoDataType.JSON, requestDtoData);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as InstallStatusSummaryByProjectDtoViewModel;
@@ -330,7 +258,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 };
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                   <ProjectCompanyInstallSummaryRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PROJECT_COMPANY_INSTALL_SUMMARY, DtoDataType.dtoData3, requestDtoData);
+                   <ProjectCompanyInstallSummaryRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PROJECT_COMPANY_INSTALL_SUMMARY, DtoDataType.JSON, requestDtoData);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as InstallStatusSummaryByProjectCompanyDtoViewModel;
@@ -421,7 +349,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 queryParams.PageIndex = pageQueryParam.TargetPageIndex;
 
                 var resultDtoData = await App.Current.CommunicationService.SendMessage
-                   <ProjectSuyonggaMngPerSuyonggaRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PER_PROJECT_SUYONGGA_MANAGEMENT, DtoDataType.dtoData3, queryParams);
+                   <ProjectSuyonggaMngPerSuyonggaRequestDTO>(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PER_PROJECT_SUYONGGA_MANAGEMENT, DtoDataType.JSON, queryParams);
 
                 var resultData = resultDtoData.QueryResult;
                 var resultDtoObject = resultDtoData.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
