@@ -43,7 +43,7 @@ namespace NorveVio
                     // below logs that exception again, so one rejected call leaves two log
                     // entries.
                     _logStr = $"dataType is not None, but dataContent is Null!!";
-                    LogUtil.AddLog(_logStr, LogType.Warning);
+                    LogUtil.AddLog(_logStr, LogType.WARN);
                     // This exception is caught by the handler at the end of the method, so the
                     // caller receives null, not the exception.
                     throw new ArgumentNullException(nameof(dataContentObject), _logStr);
@@ -3460,7 +3460,7 @@ namespace NorveVio
             {
                 // Type, message and stack trace go out as one exception entry, separated by CRLF.
                 // The exception is not rethrown; the method returns null right after.
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 // Null is the only failure signal. A null content object, a wrong request type, an
                 // empty serialized payload and an exception from the serializer all reach the
                 // caller the same way. Only the logged exception tells them apart.
@@ -3480,7 +3480,7 @@ namespace NorveVio
                     // _logStr is shared with the null-content guard at the top. Each rejection
                     // overwrites it with its own reason before logging and throwing.
                     _logStr = $"dataContent array is {Res.common_NullOrEmptyValue}";
-                    LogUtil.AddLog(_logStr, LogType.Warning);
+                    LogUtil.AddLog(_logStr, LogType.WARN);
                     // nameof resolves to the local function's parameter, which carries the same
                     // name as the outer local, so the logged parameter name reads as the outer
                     // variable.

@@ -37,7 +37,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return false;
             }
         }
@@ -50,7 +50,7 @@ namespace NorveVio
         /// <exception cref="ArgumentNullException"></exception>
         internal static DataMessage ClientTransferMessage<T>(CommonDtoMessage commonDtoMessage)
         {
-            LogUtil.AddLog($"Make ProtoBuf Message", LogType.Trouble);
+            LogUtil.AddLog($"Make ProtoBuf Message", LogType.DEBUG);
 
             // A null input fails fast before conversion is attempted.
             if (commonDtoMessage == null)

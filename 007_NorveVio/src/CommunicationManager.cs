@@ -77,7 +77,7 @@ namespace NorveVio
 
             VersionInfo = serverInfo.VersionInfo;
 
-            ProductType productType = ProductType.DvSm;
+            ProductCode productType = ProductCode.스마트_미터링_시스템;
 
             CommunicationClientManager portalServiceClientManager;
             // gRPC-Web, the default, needs the HTTP/1 variant of the client; plain gRPC uses the
@@ -101,7 +101,7 @@ namespace NorveVio
             // Both servers are tagged with the same node and product; NodeInfo should be set
             // before setup, because a later change does not reach these headers.
             portalServiceClientManager.HeaderDto.SendUserKey = NodeInfo;
-            portalServiceClientManager.HeaderDto.SendCommKey = productType.GetDescription();
+            portalServiceClientManager.HeaderDto.SendCommKey = productType.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
 
             PortalServiceManager = portalServiceClientManager;
             PortalServiceDelegate = portalServiceClientManager.GetMainServerClient();
@@ -125,7 +125,7 @@ namespace NorveVio
                 return false;
             }
             mainServiceClientManager.HeaderDto.SendUserKey = NodeInfo;
-            mainServiceClientManager.HeaderDto.SendCommKey = productType.GetDescription();
+            mainServiceClientManager.HeaderDto.SendCommKey = productType.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
 
             MainServiceManager = mainServiceClientManager;
             MainServiceDelegate = mainServiceClientManager.GetMainServerClient();
@@ -187,7 +187,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
 
             return false;

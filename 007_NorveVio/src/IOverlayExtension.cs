@@ -1568,7 +1568,7 @@ namespace NorveVio
                 {
                     // WindowStateEx is set, not the WPF WindowState, so the maximize goes through
                     // WindowBase's own state handling.
-                    window.WindowStateEx = WindowStateEx.MAXIMIZED;
+                    window.WindowStateEx = WindowStateEx.Maximized;
                 }
             }
 

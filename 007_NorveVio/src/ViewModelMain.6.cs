@@ -262,9 +262,9 @@ namespace NorveVio
 
                     // Returning from the mini view while the main window is minimized would leave
                     // it invisible, so a minimized window is maximized instead.
-                    if (MainWnd?.WindowStateEx == WindowStateEx.MINIMIZED) // [[[090164_2354]]]
+                    if (MainWnd?.WindowStateEx == WindowStateEx.Minimized) // [[[090164_2354]]]
                     {
-                        MainWnd.WindowStateEx = WindowStateEx.MAXIMIZED;
+                        MainWnd.WindowStateEx = WindowStateEx.Maximized;
                     }
                     // The window is activated again after the state change so that it ends up in
                     // front.
@@ -301,7 +301,7 @@ namespace NorveVio
                 var state = vmMain.MainWnd.WindowStateEx;
                 // The window is always set to the normal state before any move. This happens even
                 // when obj is not a bool and no move follows.
-                vmMain.MainWnd.WindowStateEx = WindowStateEx.NORMAL; // [[240605_#372]]
+                vmMain.MainWnd.WindowStateEx = WindowStateEx.Normal; // [[240605_#372]]
 
                 // Only a bool argument moves the window. Any other value, null included, leaves
                 // its position as it is.

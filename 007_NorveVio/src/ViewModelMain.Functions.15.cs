@@ -195,7 +195,7 @@ namespace NorveVio
         async void TestB()
         {
             // 자동 종료 테스트
-            DialogManager.PopupMessage(Overlay, "자동 종료 테스트");
+            DialogManager.DisplayMessage(Overlay, "자동 종료 테스트");
 
             await Task.Delay(1000);
 

@@ -25,7 +25,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             {
                 var request = new PellaRen.RmUnitUploadFileRequestDTO() { UploadKey = uploadkey, FileSeq = seq };
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.RmUnitUploadFileRequestDTO>(
-                    PellaRen.DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_UPLOAD_FILE,
+                    LanvoRix.DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_UPLOAD_FILE,
                     LanvoRix.DtoDataType.JSON, request);
 
                 RunResult? result = resultRaw.QueryResult;

@@ -31,7 +31,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     TargetIdList = ids
                 };
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusTotalInformationRequestDTO>(
-                    PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_TOTAL_INFORMATION,
+                    LanvoRix.DtoActionType.SMARTMETERING_COMMUNICATION_GET_TOTAL_INFORMATION,
                     LanvoRix.DtoDataType.JSON,
                     request);
                 
@@ -98,7 +98,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
 
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusAnalysisDailyRequestDTO>(
-                    PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_DAILY,
+                    LanvoRix.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_DAILY,
                     LanvoRix.DtoDataType.JSON, request);
 
                 RunResult? result = resultRaw.QueryResult;
@@ -164,7 +164,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
 
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusAnalysisHourlyRequestDTO>(
-                    PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_HOURLY,
+                    LanvoRix.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_HOURLY,
                     LanvoRix.DtoDataType.JSON, request);
 
                 RunResult? result = resultRaw.QueryResult;
@@ -226,7 +226,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     ToDateTime = enddt
                 };
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusAnalysisDailyGraphRequestDTO>(
-                    PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_DAILY_GRAPH,
+                    LanvoRix.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_DAILY_GRAPH,
                     LanvoRix.DtoDataType.JSON, 
                     request);
                 
@@ -288,7 +288,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     ToDateTime = enddt
                 };
                 var resultRaw = await App.Current.CommunicationService.SendMessage<PellaRen.CommunicationStatusAnalysisDailyGraphRequestDTO>(
-                    PellaRen.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_HOURLY_GRAPH,
+                    LanvoRix.DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_HOURLY_GRAPH,
                     LanvoRix.DtoDataType.JSON,
                     request);
                
