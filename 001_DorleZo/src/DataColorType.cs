@@ -51,4 +51,6 @@ public enum DataColorType
     AsStatus_처리불가, 
     MngRst_완료, //이력조회
     MngRst_작업불가,
+    SmallMeter = 101, // 소구경
+    LargeMeter = 100, // 대구경
 }

@@ -477,7 +477,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -511,17 +511,17 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
             // Only removals are pending, so they are saved directly without the group popup.
             if (this.HasOnlyRemoveItems)
             {
-                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
                 // Local Function to Bookmark Remove
                 async Task asyncSetBookmarkRemoveProgressAction(IProgress<string> progress)
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
                     // The deferred query is evaluated here, so it saves the rows still marked
                     // Remove at this moment.
-                    var listResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.InterestGroupDelete);
+                    var listResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
 
                     var execResult = listResult.QueryResult;
                     if (execResult.IsSuccess)
@@ -538,7 +538,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                     else
                     {
                         errorLog = $"{listResult.ErrorLog}\r\n- {execResult.ResultCode}({Res.common_ErrorCode}: {execResult.ResultErrorCodeDisplay})\r\n- {execResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         // The failure is shown through BeginInvoke because this runs inside the
                         // progress action, which may not be on the UI thread.
                         BeginInvoke(() =>
@@ -567,7 +567,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                     throw new TargetParameterCountException($"bookmarkTargetItems count is 0");
                 }
 
-                LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
+                LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
                 // 관심수용가 탭 추가
                 IOverlayExtension.RequestMenu(MainVM, MenuType.관심그룹, null, false, null, MenuType.AS업체_유지관리이력_단말기, bookmarkTargetItems);
@@ -575,7 +575,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -662,7 +662,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -692,7 +692,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
             var result = DialogManager.ConfirmAlt(Overlay, $@"{Localization.Res.app_ExcelExportTypeQuestion}", customButtonContents: ["현재", "전체", "취소"]);
             // This branch writes only the rows currently loaded in the grid, into a single file at
             // the chosen path.
-            if (result == DialogReturnType.YesButton1)
+            if (result == DialogReturnType.OK)
             {
                 string filepath = UtilExcel.OpenExcelSaveDialog("유지관리게시판", false);
                 if (string.IsNullOrEmpty(filepath))
@@ -703,7 +703,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                 await RunActionInProgressAsync(
                     async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
                         var dt = new DataTable();
@@ -746,7 +746,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                     );
                 return;
             }
-            else if (result == DialogReturnType.YesButton3)
+            else if (result == DialogReturnType.APPLY)
             {
                 string filepath = UtilExcel.OpenExcelSaveDialog("유지관리게시판", false);
                 if (string.IsNullOrEmpty(filepath))
@@ -757,7 +757,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                 await RunActionInProgressAsync(
                     async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Begin ?? ""}");
                         // The page count is rounded up over 10,000-row pages. For example, 25,000
                         // rows gives ceil(2.5) = 3 pages, numbered 1 to 3. Zero rows gives 0
@@ -768,7 +768,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                         {
                             // The page size here must stay 10,000 to match the divisor above.
                             // Otherwise pages would be skipped or requested empty.
-                            var queryParam = new PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>(PageMoveType.None, 0, page, 10000, QueryParameterVM)
+                            var queryParam = new PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, page, 10000, QueryParameterVM)
                             {
                                 AsAsync = true,
                             };
@@ -785,7 +785,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception c)
         {
-            LogUtil.AddLog($"{c.GetType()}\r\n{c.Message}\r\n{c.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{c.GetType()}\r\n{c.Message}\r\n{c.StackTrace}", LogType.ERROR);
         }
     }
     /// <summary>
@@ -801,10 +801,10 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
 
                 await MainVM.RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Error);
+                    LogUtil.AddLog($"RunActionInProgressAsync: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.ERROR);
                     progress?.Report($"{Res.common_Begin ?? ""}");
                     progress?.Report($"엑셀 {param.TargetPageIndex}페이지 출력");
-                    LogUtil.AddLog("Start Excel Export 서버조회시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                    LogUtil.AddLog("Start Excel Export 서버조회시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                     // Passing false here differs from the grid's paging call. The result only
                     // feeds the file and is not loaded into the grid.
                     var listResult = await MainVM.DataQueryASCompanyManagementMaintenanceHistory(param, false);
@@ -812,7 +812,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                     if (listResult.QueryResult.IsSuccess)
                     {
                         var result = listResult.ResultData.Items;
-                        LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                        LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                         // An empty page writes no file and is only logged.
                         if (!result.IsNullOrEmpty())
                         {
@@ -838,17 +838,17 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                             // example, "report.xlsx" becomes "report", and page 2 is written to
                             // "report_2.xlsx".
                             string name = path.Substring(0, path.Length - 5);
-                            LogUtil.AddLog("End Excel Export 가공종료/엑셀출력시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                            LogUtil.AddLog("End Excel Export 가공종료/엑셀출력시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                             var supDic = new Dictionary<string, string>();
                             supDic.Add("조회기간", $"{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd")}-{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd")}");
                             // Each page file carries the same period header as the single-file
                             // export.
                             UtilExcel.PagingExcelExport($@"{name}_{param.TargetPageIndex}.xlsx", "유지관리게시판", supDic, dt, false);
-                            LogUtil.AddLog("End Excel Export 엑셀출력종료: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                            LogUtil.AddLog("End Excel Export 엑셀출력종료: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                         }
                         else
                         {
-                            LogUtil.AddLog("Excel Export 서버조회종료 RowCount = 0 ; " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                            LogUtil.AddLog("Excel Export 서버조회종료 RowCount = 0 ; " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                         }
                     }
                 }, "");
@@ -856,7 +856,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             // IsBusy is cleared here and again in finally, so the busy overlay ends whether the
             // export succeeds or fails.
             IsBusy = false;
@@ -891,7 +891,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -933,7 +933,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -968,7 +968,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                     return;
                 }
                 // AS접수 팝업
-                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, currentParameter: (itemList, EditModeType.Create));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, currentParameter: (itemList, EditModeType.NEW));
                 return;
             }
 
@@ -977,7 +977,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -1017,7 +1017,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                     return;
                 }
                 // AS이력 입력 팝업
-                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, currentParameter: (itemList, EditModeType.Create));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, currentParameter: (itemList, EditModeType.NEW));
                 return;
             }
 
@@ -1026,7 +1026,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -1080,7 +1080,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -1130,7 +1130,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -1178,7 +1178,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                 var mngType = suyonggaInfo.HistoryBySuyonggaMaintenance.MngType;
 
                 // "중계기 AS 이력" 팝업
-                if (mngType == MngType.중계기_회수 || mngType == MngType.중계기_설치 || mngType == MngType.중계기_교체 || mngType == MngType.중계기_이설 || mngType == MngType.중계기_점검)
+                if (mngType == MngType.AS요청 || mngType == MngType.AS승인 || mngType == MngType.AS거절 || mngType == MngType.AS처리 || mngType == MngType.AS이력)
                 {
                     // The relay popup expects a list, so the single row is wrapped in one.
                     var currentParameter = new List<SuyonggaTotalInfoDtoViewModel>() { suyonggaInfo };
@@ -1208,7 +1208,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -1256,13 +1256,13 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
         finally
@@ -1368,12 +1368,12 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                 await RunActionInProgressAsync(
                     async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Begin ?? ""}");
 
                         // Always starts from the first page with 100 rows per page, whatever page
                         // the grid was on before.
-                        var pageQueryParam = new PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>(PageMoveType.None, 0, 1, 100, QueryParameterVM);
+                        var pageQueryParam = new PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM);
                         // This initial query runs synchronously inside the background task, unlike
                         // the export pages, which set this to true.
                         pageQueryParam.AsAsync = false;
@@ -1406,13 +1406,13 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
         finally
@@ -1516,14 +1516,14 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
             }
             else
             {
-                LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
             }
 
             return listVM;
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
         return new(null);
     }
@@ -1671,18 +1671,18 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
 
         // Bookmark changes are staged on the rows and saved later. The screen counts as dirty
         // while any row is marked Add or Remove.
-        IsDirty = this.SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+        IsDirty = this.SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
         if (IsDirty)
         {
-            var dirtyItemsCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            var dirtyItemsCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             // Additions must be assigned before removals, because the removal setter reads the
             // popup flag that this assignment sets.
-            SuyonggaInfoListToBookmarkAdd = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+            SuyonggaInfoListToBookmarkAdd = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             int bookmarkAddCount = SuyonggaInfoListToBookmarkAdd.Count();
 
-            SuyonggaInfoListToBookmarkRemove = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            SuyonggaInfoListToBookmarkRemove = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             int bookmarkRemoveCount = SuyonggaInfoListToBookmarkRemove.Count();
 
             List<string> list = [];

@@ -83,7 +83,7 @@ namespace NorveVio {
             ProgressStatus = ProgressStatusList.FirstOrDefault();
 
             //진행상태 예정,진행중
-            IEnumerable<ProjectType> listProjectType = new List<ProjectType> { ProjectType.Remote, ProjectType.Smart };
+            IEnumerable<ProjectType> listProjectType = new List<ProjectType> { ProjectType.원격단말_신규, ProjectType.원격단말_유지보수 };
 
             // 
             // -----------------------------------------------------------------------------
@@ -489,7 +489,7 @@ namespace NorveVio {
                     // RunActionInProgressAsync는 실제 실행할 비동기함수를 Delegate로 넘겨주면 화면에 "잠시만 기다려주세요." 애니메이션 추가를 담당 함수임
                     await RunActionInProgressAsync(async (progress) => {
 
-                         LogUtil.AddLog($"RunActionInProgressAsync: {$" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})"}", LogType.Info);
+                         LogUtil.AddLog($"RunActionInProgressAsync: {$" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})"}", LogType.INFO);
                          progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     }, $"{Res.common_Excel}");
@@ -498,7 +498,7 @@ namespace NorveVio {
 
 
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -527,7 +527,7 @@ namespace NorveVio {
                 await QueryAsync(QueryParameterVM);
 
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanQueryByMaintenance(object obj) {
@@ -547,7 +547,7 @@ namespace NorveVio {
                 await QueryByMaintenanceAsync(QueryParameterByMaintenanceVM);
 
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -613,7 +613,7 @@ namespace NorveVio {
                 }
 
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -669,7 +669,7 @@ namespace NorveVio {
                 }
 
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -748,14 +748,14 @@ namespace NorveVio {
                                 }
 
                                 await RunActionInProgressAsync(async (progress) => {
-                                    LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Info);
+                                    LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.INFO);
                                     progress?.Report($"{Res.common_Begin}");
 
-                                    var setType = SetType.Insert;
+                                    var setType = SetType.INSERT;
                                     var queryResult = await MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList, setType, true, true, false);
                                     var runResult = queryResult.QueryResult;
                                     if (runResult.IsSuccess) {
-                                        LogUtil.AddLog($"isSuccess={queryResult.ResultData.IsSuccess} / fileItem={queryResult.ResultData.Data}", LogType.Info);
+                                        LogUtil.AddLog($"isSuccess={queryResult.ResultData.IsSuccess} / fileItem={queryResult.ResultData.Data}", LogType.INFO);
                                     } else {
                                         errorLog = BuildErrorLog(queryResult.ErrorLog, runResult);
                                         logStr = $"{logStr}\r\n{errorLog}";
@@ -770,7 +770,7 @@ namespace NorveVio {
                                     logStr = $"파일 추가 전처리 실패! obj={fileObj}";
                                     LogUtil.AddLog(logStr);
                                     Overlay.ToastAsync(logStr);
-                                    LogUtil.AddLog(errorLog, LogType.Error);
+                                    LogUtil.AddLog(errorLog, LogType.ERROR);
                                     DialogManager.Alert(Overlay, errorLog);
                                 } else {
                                     projectCompanyInfo.AttatchedFileItemsVM.IsFileAddPreActionDone = true;
@@ -825,14 +825,14 @@ namespace NorveVio {
                                 }
 
                                 await RunActionInProgressAsync(async (progress) => {
-                                    LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Info);
+                                    LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.INFO);
                                     progress?.Report($"{Res.common_Begin}");
 
-                                    var setType = SetType.Delete;
+                                    var setType = SetType.DELETE;
                                     var queryResult = await MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList, setType, true, true, false);
                                     var runResult = queryResult.QueryResult;
                                     if (runResult.IsSuccess) {
-                                        LogUtil.AddLog($"isSuccess={queryResult.ResultData.IsSuccess} / fileItem={queryResult.ResultData.Data}", LogType.Info);
+                                        LogUtil.AddLog($"isSuccess={queryResult.ResultData.IsSuccess} / fileItem={queryResult.ResultData.Data}", LogType.INFO);
                                     } else {
                                         errorLog = BuildErrorLog(queryResult.ErrorLog, runResult);
                                         logStr = $"{logStr}\r\n{errorLog}";
@@ -845,7 +845,7 @@ namespace NorveVio {
                                     logStr = $"파일 삭제 전처리 실패! obj={fileObj}";
                                     LogUtil.AddLog(logStr);
                                     Overlay.ToastAsync(logStr);
-                                    LogUtil.AddLog(errorLog, LogType.Error);
+                                    LogUtil.AddLog(errorLog, LogType.ERROR);
                                     DialogManager.Alert(Overlay, errorLog);
                                 } else {
                                     projectCompanyInfo.AttatchedFileItemsVM.IsFileDeletePreActionDone = true;
@@ -918,19 +918,19 @@ namespace NorveVio {
                                 string errorLog = null;
 
                                 await RunActionInProgressAsync(async (progress) => {
-                                    LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Info);
+                                    LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.INFO);
                                     progress?.Report($"{Res.common_Begin}");
 
                                     // On success the query fills only ResultData. A missing Items
                                     // list gives a count of 0, and a missing TotalItemsCount also
                                     // gives 0.
-                                    var queryResult = await MainVM.DataQueryASCompanyManagementMaintenanceGetAttatchedFiles(FileSearchType.FileKey, fileKey, 0, SetType.Insert, true, true, false);
+                                    var queryResult = await MainVM.DataQueryASCompanyManagementMaintenanceGetAttatchedFiles(FileSearchType.FILE_KEY, fileKey, 0, SetType.INSERT, true, true, false);
                                     var runResult = queryResult.QueryResult;
                                     if (runResult.IsSuccess) {
                                         resultFileList = queryResult.ResultData?.Items?.ToList();
                                         resultFileCount = resultFileList?.Count() ?? 0;
                                         resultTotalFileCount = queryResult.ResultData?.TotalItemsCount ?? 0;
-                                        LogUtil.AddLog($"resultTotalFileCount={resultTotalFileCount} / resultFileCount={resultFileCount}", LogType.Info);
+                                        LogUtil.AddLog($"resultTotalFileCount={resultTotalFileCount} / resultFileCount={resultFileCount}", LogType.INFO);
 
                                         if (!resultFileList.IsNullOrEmpty()) {
                                             foreach (var item in resultFileList) {
@@ -967,7 +967,7 @@ namespace NorveVio {
                                     logStr = $"파일 다운로드 전처리 실패! obj={fileObj}";
                                     LogUtil.AddLog(logStr);
                                     Overlay.ToastAsync(logStr);
-                                    LogUtil.AddLog(errorLog, LogType.Error);
+                                    LogUtil.AddLog(errorLog, LogType.ERROR);
                                     DialogManager.Alert(Overlay, errorLog);
                                 } else {
                                     projectCompanyInfo.AttatchedFileItemsVM.IsFileDownloadPreActionDone = true;
@@ -997,7 +997,7 @@ namespace NorveVio {
                 }
 
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
 
         }
@@ -1115,7 +1115,7 @@ namespace NorveVio {
             // LogStr is cleared in QueryAsync's finally block, so this only reports text written
             // to LogStr after that query returns.
             if (!string.IsNullOrWhiteSpace(LogStr)) {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -1248,13 +1248,13 @@ namespace NorveVio {
                 if (loadParam is ASCompanyManagementQueryParameterDtoViewModel queryParameterDtoVM) {
                     // RunActionInProgressAsync는 실제 실행할 비동기함수를 Delegate로 넘겨주면 화면에 "잠시만 기다려주세요." 애니메이션 추가를 담당 함수임
                     await RunActionInProgressAsync(async (progress) => {
-                        LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Begin}");
 
                         // Every query rebuilds the page parameter from QueryParameterVM as a
                         // Refresh, not from the argument passed in. That argument only has to have
                         // the right type for the query to run.
-                        LastPageQueryParam = new(PageMoveType.Refresh, 0, 1, 100, QueryParameterVM) {
+                        LastPageQueryParam = new(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM) {
                             AsAsync = false,
                         };
  
@@ -1283,12 +1283,12 @@ namespace NorveVio {
                 if (!string.IsNullOrWhiteSpace(LogStr)) {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
                 return;
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             } finally {
                 // LogStr and IsBusy are always reset here, even after an exception, so a failed
@@ -1307,13 +1307,13 @@ namespace NorveVio {
                 if (loadParam is ASCompanyManagementQueryParameterDtoViewModel queryParameterDtoVM) {
                     // RunActionInProgressAsync는 실제 실행할 비동기함수를 Delegate로 넘겨주면 화면에 "잠시만 기다려주세요." 애니메이션 추가를 담당 함수임
                     await RunActionInProgressAsync(async (progress) => {
-                        LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Begin}");
 
                         // Same flow as QueryAsync, but the page parameter is built from
                         // QueryParameterByMaintenanceVM, whose selected project decides which
                         // maintenance records are loaded.
-                        LastPageQueryParamByMaintenance = new(PageMoveType.Refresh, 0, 1, 100, QueryParameterByMaintenanceVM) {
+                        LastPageQueryParamByMaintenance = new(PageMoveType.InitPage, 0, 1, 100, QueryParameterByMaintenanceVM) {
                             AsAsync = false,
                         };
 
@@ -1335,12 +1335,12 @@ namespace NorveVio {
                 if (!string.IsNullOrWhiteSpace(LogStr)) {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
                 return;
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             } finally {
                 LogStr = "";
@@ -1356,7 +1356,7 @@ namespace NorveVio {
         private void RunCompleted(object sender, RunResultEventArgs e) {
             LogUtil.AddLog($"RunCompleted / " +
                 $" ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}" +
-                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             var result = e.RunResult;
             if (!result.IsSuccess) {
@@ -1375,7 +1375,7 @@ namespace NorveVio {
         private void ItemsLoaded(object sender, EventArgs e) {
             LogUtil.AddLog($"ItemsLoaded / {ProjectCompanyInfoListVM.SelectionMode} / " +
                 $" ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}" +
-                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             if (ProjectCompanyInfoListVM != null) {
                 int cntItem = ProjectCompanyInfoListVM.Items.Count();
@@ -1409,7 +1409,7 @@ namespace NorveVio {
                     $"OldItems: {e.OldItems?.Count} / " +
                     $"NewItems: {e.NewItems?.Count} / " +
                     $"ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}" +
-                    $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+                    $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
             }
         }
 
@@ -1423,7 +1423,7 @@ namespace NorveVio {
             LogUtil.AddLog($"ItemSelectionChanged / {ProjectCompanyInfoListVM.SelectionMode} / " +
               $"{e.Items.Count()} / " +
               $"ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}" +
-              $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+              $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             var item = e.Items.FirstOrDefault();
             if (item is SelectableItemViewModel<ASCompanyProjectCompanyInfoDtoViewModel> clItem) {
@@ -1448,7 +1448,7 @@ namespace NorveVio {
         private void ItemCheckedChanged(object sender, ItemsControlViewModel<ASCompanyManagementQueryParameterDtoViewModel, ASCompanyProjectCompanyInfoDtoViewModel>.ItemSelectionChangedEventArgs e) {
             LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / " +
                 $"ManagedThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId} " +
-                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             // The footer text lists the checked project names separated by commas.
             ProjectCompanyInfoListVM.PaginationInfo = ProjectCompanyInfoListVM.CheckedItems.Select(i => i.Payload.ProjectCompanyInfo.ProjectName).AggregatedPrint(false, ",", 1, "항목");
@@ -1464,7 +1464,7 @@ namespace NorveVio {
             LogUtil.AddLog($"SelectedCellCollectionChanged / {ProjectCompanyInfoListVM.SelectionMode} / {ProjectCompanyInfoListVM.SelectionUnit} / " +
                 $"{e.Cells.Count()} / " +
                 $"ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}" +
-                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             int displayIndex = -1;
             bool isFrozen = false;
@@ -1478,7 +1478,7 @@ namespace NorveVio {
                 displayIndex = col.DisplayIndex;
                 displayName = col.Header?.ToString() ?? "TemplateCol";
 
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.Debug);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.DEBUG);
             }
 
             // The current cell drives the selection only in cell selection mode. An invalid cell
@@ -1497,7 +1497,7 @@ namespace NorveVio {
             LogUtil.AddLog($"CellDoubleClick / {ProjectCompanyInfoListVM.SelectionMode} / {ProjectCompanyInfoListVM.SelectionUnit} / " +
                 $"{e.Cells.Count()} / " +
                 $"ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}" +
-                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             var rowItem = e.RowItem;
 
@@ -1508,10 +1508,10 @@ namespace NorveVio {
             var isFrozen = col.IsFrozen;
             var displayIndex = col.DisplayIndex;
             var displayName = col.Header ?? "TemplateCol";
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.Debug);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.DEBUG);
 
             if (rowItem != null) {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName=" + rowItem.ProjectCompanyInfo.ProjectName, LogType.Debug);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName=" + rowItem.ProjectCompanyInfo.ProjectName, LogType.DEBUG);
             }
         }
 
@@ -1528,7 +1528,7 @@ namespace NorveVio {
         private void RunCompletedByMaintenance(object sender, RunResultEventArgs e) {
             LogUtil.AddLog($"RunCompleted / " +
                 $" ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}" +
-                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             var result = e.RunResult;
             if (!result.IsSuccess) {
@@ -1545,7 +1545,7 @@ namespace NorveVio {
         private void ItemsLoadedByMaintenance(object sender, EventArgs e) {
             LogUtil.AddLog($"ItemsLoaded / {ProjectCompanyInfoListByMaintenanceVM.SelectionMode} / " +
                 $" ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}" +
-                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             if (ProjectCompanyInfoListByMaintenanceVM != null) {
                 int cntItem = ProjectCompanyInfoListByMaintenanceVM.Items.Count();
@@ -1578,7 +1578,7 @@ namespace NorveVio {
                     $"OldItems: {e.OldItems?.Count} / " +
                     $"NewItems: {e.NewItems?.Count} / " +
                     $"ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}" +
-                    $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+                    $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
             }
         }
 
@@ -1592,7 +1592,7 @@ namespace NorveVio {
             LogUtil.AddLog($"ItemSelectionChanged / {ProjectCompanyInfoListByMaintenanceVM.SelectionMode} / " +
               $"{e.Items.Count()} / " +
               $"ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}" +
-              $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+              $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
             var item = e.Items.FirstOrDefault();
             if (item is SelectableItemViewModel<ASCompanyProjectCompanyInfoDtoViewModel> clItem) {
                 ProjectCompanyInfoListByMaintenanceVM.PaginationInfo = $"{clItem.Payload.ProjectCompanyInfo.ProjectName}/{clItem.Payload.ProjectCompanyInfo.ProjectCompanyMapId}";
@@ -1611,7 +1611,7 @@ namespace NorveVio {
         private void ItemCheckedChangedByMaintenance(object sender, ItemsControlViewModel<ASCompanyManagementQueryParameterDtoViewModel, ASCompanyProjectCompanyInfoDtoViewModel>.ItemSelectionChangedEventArgs e) {
             LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / " +
                 $"ManagedThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId} " +
-                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             ProjectCompanyInfoListByMaintenanceVM.PaginationInfo = ProjectCompanyInfoListByMaintenanceVM.CheckedItems.Select(i => i.Payload.ProjectCompanyInfo.ProjectName).AggregatedPrint(false, ",", 1, "항목");
         }
@@ -1626,7 +1626,7 @@ namespace NorveVio {
             LogUtil.AddLog($"SelectedCellCollectionChanged / {ProjectCompanyInfoListByMaintenanceVM.SelectionMode} / {ProjectCompanyInfoListByMaintenanceVM.SelectionUnit} / " +
                 $"{e.Cells.Count()} / " +
                 $"ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}" +
-                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             int displayIndex = -1;
             bool isFrozen = false;
@@ -1640,7 +1640,7 @@ namespace NorveVio {
                 displayIndex = col.DisplayIndex;
                 displayName = col.Header?.ToString() ?? "TemplateCol";
 
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.Debug);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.DEBUG);
             }
 
             // Same cell-mode rule as the top list, applied to the maintenance selection.
@@ -1658,7 +1658,7 @@ namespace NorveVio {
             LogUtil.AddLog($"CellDoubleClick / {ProjectCompanyInfoListByMaintenanceVM.SelectionMode} / {ProjectCompanyInfoListByMaintenanceVM.SelectionUnit} / " +
                 $"{e.Cells.Count()} / " +
                 $"ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}" +
-                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.Debug);
+                $" / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             var rowItem = e.RowItem;
 
@@ -1667,10 +1667,10 @@ namespace NorveVio {
             var isFrozen = col.IsFrozen;
             var displayIndex = col.DisplayIndex;
             var displayName = col.Header ?? "TemplateCol";
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.Debug);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.DEBUG);
 
             if (rowItem != null) {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName=" + rowItem?.ProjectCompanyInfo.ProjectName, LogType.Debug);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName=" + rowItem?.ProjectCompanyInfo.ProjectName, LogType.DEBUG);
             }
         }
 

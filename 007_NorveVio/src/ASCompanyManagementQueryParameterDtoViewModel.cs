@@ -64,7 +64,7 @@ public class ASCompanyManagementQueryParameterDtoViewModel : ServiceBaseViewMode
     #endregion
 
     #region 속성 - TargetFilter
-    private TargetFilterType _targetFilter = TargetFilterType.None;
+    private TargetFilterType _targetFilter = TargetFilterType.미지정;
     public TargetFilterType TargetFilter
     {
         get => _targetFilter;

@@ -538,7 +538,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(message: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logLevel: LogType.Error);
+                LogUtil.AddLog(message: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logLevel: LogType.ERROR);
                 return;
             }
         }
@@ -590,7 +590,7 @@ namespace NorveVio
                 // command does nothing at all.
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog(message: $"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logLevel: LogType.Info);
+                    LogUtil.AddLog(message: $"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logLevel: LogType.INFO);
                     // 즐겨찾기에 해제 대상만 있는 경우
                     await RunActionInProgressAsync(
                         async (x) =>
@@ -636,7 +636,7 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
 
-                    LogUtil.AddLog(message: $"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logLevel: LogType.Info);
+                    LogUtil.AddLog(message: $"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logLevel: LogType.INFO);
                     // 팝업을 통한 그룹 즐겨찾기 추가
                     MainVM.RequestMenu(
                         targetMenuType: MenuType.관심그룹,
@@ -649,7 +649,7 @@ namespace NorveVio
             {
                 // Every failure in this handler, the empty-target case included, ends in an error
                 // log entry and nothing more.
-                LogUtil.AddLog(message: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logLevel: LogType.Error);
+                LogUtil.AddLog(message: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logLevel: LogType.ERROR);
                 return;
             }
 

@@ -76,7 +76,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -115,7 +115,7 @@ namespace NorveVio
                     IsBusy = true;
                     var alertResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
 
-                    if (alertResult.Value == DialogReturnType.First)
+                    if (alertResult.Value == DialogReturnType.OK)
                     {
                         string filepath = UtilExcel.OpenExcelSaveDialog("설치현황상세내역_현재");
                         if (string.IsNullOrEmpty(filepath))
@@ -123,7 +123,7 @@ namespace NorveVio
 
                         await Overlay.RunActionInProgressAsync(async progress =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                             progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
                             await Task.Run(() =>
                             {
@@ -152,7 +152,7 @@ namespace NorveVio
                             return;
                         }, "", true, false, false, true);
                     }
-                    else if (alertResult.Value == DialogReturnType.Third)
+                    else if (alertResult.Value == DialogReturnType.APPLY)
                     {
                         // 파일명 및 경로 설정
                         string filepath = UtilExcel.OpenExcelSaveDialog("설치현황상세내역_전체");
@@ -161,7 +161,7 @@ namespace NorveVio
 
                         async Task Delegate(IProgress<string> progress)
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                             progress?.Report(Res.common_Begin ?? "");
 
                             // Divides by the same page size of 500 used in the query below. For
@@ -175,7 +175,7 @@ namespace NorveVio
                                 // server with a size of 500. This page size has to stay in step
                                 // with the divisor used for totalpage, or rows will be skipped or
                                 // fetched twice.
-                                var pqparam = new PaginationQueryItemViewModel<ASCompanyStatusByMeterUnitQueryParameterDtoViewModel>(PageMoveType.None, 0, i, 500, QueryParameterVM) { AsAsync = true };
+                                var pqparam = new PaginationQueryItemViewModel<ASCompanyStatusByMeterUnitQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, i, 500, QueryParameterVM) { AsAsync = true };
                                 progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                                 var data = await this.MainVM.DataQueryMaintenanceManagementASCompanyStatusByMeterUnit(pqparam, false);
                                 // If a page fails, it is silently left out and the loop moves on
@@ -184,7 +184,7 @@ namespace NorveVio
                                 if (data.QueryResult.IsSuccess)
                                 {
                                     var datalist = data.ResultData.Items;
-                                    LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                    LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                                     if (datalist.IsNullOrEmpty() == false)
                                     {
@@ -223,7 +223,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -281,7 +281,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -323,7 +323,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -373,7 +373,7 @@ namespace NorveVio
                 // 전체 조건 - 계량기 목록 조회
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report(Res.common_Begin ?? "");
                     {
                         // 전체 검색 플래그 설정
@@ -382,7 +382,7 @@ namespace NorveVio
                         // Requests page 1 with a size of 100 and IsAllSearch set to true. Whether
                         // the server returns every match or only 100 rows depends on how it
                         // handles IsAllSearch.
-                        PaginationQueryItemViewModel<ASCompanyStatusByMeterUnitQueryParameterDtoViewModel> pqparam = new PaginationQueryItemViewModel<ASCompanyStatusByMeterUnitQueryParameterDtoViewModel>(PageMoveType.None, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+                        PaginationQueryItemViewModel<ASCompanyStatusByMeterUnitQueryParameterDtoViewModel> pqparam = new PaginationQueryItemViewModel<ASCompanyStatusByMeterUnitQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
 
                         // AS업체(계량기) 조회
                         DateTime timeCount = DateTime.Now;
@@ -417,7 +417,7 @@ namespace NorveVio
                             else
                             {
                                 errorLog = $"{asCompanyQueryResult.ErrorLog}\r\n- {resultAS.ResultCode}({Res.common_ErrorCode}: {resultAS.ResultErrorCodeDisplay})\r\n- {resultAS.Reason}";
-                                LogUtil.AddLog(errorLog, LogType.Error);
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
                                 // The error dialog is posted through BeginInvoke because this
                                 // delegate may be running off the UI thread.
                                 BeginInvoke(() =>
@@ -455,7 +455,7 @@ namespace NorveVio
             catch (Exception exc)
             {
                 // 에러 로그 저장
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
             finally
             {

@@ -60,10 +60,10 @@ namespace NorveVio
                         message = $"[AS업체 설정]\r\n조회결과 전체 수용가({itemCount:N0}전)의 계량기업체를 \r\n‘{selectedCompanyInfoDtoViewModel.CompanyName}’로 설정하시겠습니까?";
                     }
 
-                    var res = DialogManager.Confirm(Overlay, message, iconType: MessageBoxIconType.Question);
+                    var res = DialogManager.Confirm(Overlay, message, iconType: MessageBoxIconType.INFO);
                     // Both plain OK and OK-by-Enter count as confirmation. Any other answer leaves
                     // the data untouched.
-                    if (res == DialogReturnType.Ok || res == DialogReturnType.OkAndEnter)
+                    if (res == DialogReturnType.OK || res == DialogReturnType.YES)
                     {
                         // This stays false unless the server call succeeds. If the action returns
                         // early, for example with no selected company or no keys, no reload
@@ -215,7 +215,7 @@ namespace NorveVio
 
                     // The whole checked selection is passed with AddNew, so the popup can create
                     // one receipt for all checked rows.
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, editModels: (cc, EditModeType.AddNew));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, editModels: (cc, EditModeType.NEW));
                 }
 
                 else
@@ -267,7 +267,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, editModels: (sl, EditModeType.AddNew));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, editModels: (sl, EditModeType.NEW));
                 }
 
                 else

@@ -35,7 +35,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"설치취소(회수): obj={obj}", logSrcType: LogSrcType.ViewModel);
+                LogUtil.AddLog($"설치취소(회수): obj={obj}", logSrcType: LogSrcType.PC);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selSuyonggaList)
                 {
@@ -62,11 +62,11 @@ namespace NorveVio
                         if (confirmVM.IsOk)
                         {
                             // On confirmation only the number of export targets is logged.
-                            LogUtil.AddLog($"ExportTargetSuyonggaList={confirmVM.ExportTargetSuyonggaList.Count()}", logSrcType: LogSrcType.ViewModel);
+                            LogUtil.AddLog($"ExportTargetSuyonggaList={confirmVM.ExportTargetSuyonggaList.Count()}", logSrcType: LogSrcType.PC);
                         }
                         else
                         {
-                            LogUtil.AddLog($"SelectedRestult={confirmVM.SelectedRestult}", logSrcType: LogSrcType.ViewModel);
+                            LogUtil.AddLog($"SelectedRestult={confirmVM.SelectedRestult}", logSrcType: LogSrcType.PC);
                         }
                     }
                 }
@@ -79,7 +79,7 @@ namespace NorveVio
             {
                 // Exceptions are logged as warnings and not rethrown. Because this is async void,
                 // an exception thrown here would otherwise reach the dispatcher.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Warning, LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.WARN, LogSrcType.PC);
             }
         }
 
@@ -113,7 +113,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"원격사업 지정금지(선택 수용가에 대하여, 원격사업 제외 처리): obj={obj}", logSrcType: LogSrcType.ViewModel);
+                LogUtil.AddLog($"원격사업 지정금지(선택 수용가에 대하여, 원격사업 제외 처리): obj={obj}", logSrcType: LogSrcType.PC);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selSuyonggaList)
                 {
@@ -135,8 +135,8 @@ namespace NorveVio
                     // status can be excluded. AsEnumerable keeps the query lazy, so every Count()
                     // and every later enumeration reads CheckedRawItems again.
                     var _selSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where(i => i.SuyonggaInfo != null &&
-                                                                                               (i.SuyonggaInfo.BuildStatus != BuildStatus.Retrieve &&
-                                                                                                 i.SuyonggaInfo.BuildStatus != BuildStatus.CancelRetrieve))
+                                                                                               (i.SuyonggaInfo.BuildStatus != BuildStatus.설치완료 &&
+                                                                                                 i.SuyonggaInfo.BuildStatus != BuildStatus.AS점검))
                                                                                             .AsEnumerable();
                     // If nothing is eligible, the alert explains the install-cancel route and
                     // every check is cleared, so no dialog or request follows.
@@ -193,10 +193,10 @@ namespace NorveVio
                                                </StackPanel>";
                     // The confirmation is rendered from the XAML string above rather than plain
                     // text.
-                    var dialogResult = DialogManager.Confirm(Overlay, messageBoxStr, isToast: true, icon: MessageBoxIconType.Information);// 원격사업 지정금지 작업 대상 수용가를 원격사업에서 제외하시겠습니까?
+                    var dialogResult = DialogManager.Confirm(Overlay, messageBoxStr, isToast: true, icon: MessageBoxIconType.INFO);// 원격사업 지정금지 작업 대상 수용가를 원격사업에서 제외하시겠습니까?
                     // Any of the three affirmative results counts as consent. Every other result
                     // ends the command without a request.
-                    if (dialogResult == DialogReturnType.Yes || dialogResult == DialogReturnType.Ok || dialogResult == DialogReturnType.OkYes)
+                    if (dialogResult == DialogReturnType.YES || dialogResult == DialogReturnType.OK || dialogResult == DialogReturnType.YES)
                     {
                         #region 데이터 요청
                         // Only the eligible rows are sent. ProjectProhibitStatus T marks them as
@@ -205,9 +205,9 @@ namespace NorveVio
                         var suyonggaSearchQueryParam = new ProjectProhibitSuyonggaQueryParameterDtoViewModel(null)
                         {
                             SuyonggaTotalInfoList = _selSuyonggaList,
-                            ProjectProhibitStatus = RmProhibitFlag.T,
+                            ProjectProhibitStatus = RmProhibitFlag.원격사업지정금지,
                             SelectedMenuType = MenuType.AS업체설정현황_계량기,
-                            EditMode = EditModeType.Query
+                            EditMode = EditModeType.VIEW
                         };
 
                         // The exclusion list screen is opened with the parameter object. No view
@@ -225,7 +225,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Warning, LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.WARN, LogSrcType.PC);
             }
         }
 
@@ -252,7 +252,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"조회: obj={obj}", logSrcType: LogSrcType.ViewModel);
+                LogUtil.AddLog($"조회: obj={obj}", logSrcType: LogSrcType.PC);
 
                 // The query always uses the current parameter object, with whatever project the
                 // tree last set on it.
@@ -260,7 +260,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Warning, LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.WARN, LogSrcType.PC);
             }
         }
 
@@ -287,7 +287,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"사업선택 변경: obj={obj} ", logSrcType: LogSrcType.ViewModel);
+                LogUtil.AddLog($"사업선택 변경: obj={obj} ", logSrcType: LogSrcType.PC);
 
                 // A null selection, for example while the tree is being rebuilt, does nothing.
                 if (obj == null)
@@ -300,7 +300,7 @@ namespace NorveVio
                     // Reselecting the same project is only logged, and the query still runs again.
                     if (SelectedTargetProject == selProject)
                     {
-                        LogUtil.AddLog("SelectedTargetProject == selProject", logSrcType: LogSrcType.ViewModel);
+                        LogUtil.AddLog("SelectedTargetProject == selProject", logSrcType: LogSrcType.PC);
                     }
 
                     // The dummy entry and the select-all entry both mean "all projects": the id is
@@ -323,7 +323,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Warning, LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.WARN, LogSrcType.PC);
             }
         }
 
@@ -351,7 +351,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"기간별사진출력 링크: obj={obj}", logSrcType: LogSrcType.ViewModel);
+                LogUtil.AddLog($"기간별사진출력 링크: obj={obj}", logSrcType: LogSrcType.PC);
 
                 // The photo export receives a tuple of the current project id and project-company
                 // map id, read when the link is clicked.
@@ -360,7 +360,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Warning, LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.WARN, LogSrcType.PC);
             }
         }
 
@@ -415,11 +415,11 @@ namespace NorveVio
                 SelectedTargetProject = findItem;
                 QueryParameterVM.SelectedProjectId = selectedProjectId;
 
-                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.ViewModel);
+                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
             }
             else
             {
-                LogUtil.AddLog("사업을 지정하세요-> loadParam is Null -> 목록 기본값 지정", LogType.Warning, LogSrcType.ViewModel);
+                LogUtil.AddLog("사업을 지정하세요-> loadParam is Null -> 목록 기본값 지정", LogType.WARN, LogSrcType.PC);
 
                 // Without a typed load parameter the same defaulting applies: the first project,
                 // or all projects when it is a dummy.
@@ -447,7 +447,7 @@ namespace NorveVio
                 // Busy is cleared before the alert is shown.
                 IsBusy = false;
 
-                LogUtil.AddLog(LogStr, LogType.Warning, LogSrcType.ViewModel);
+                LogUtil.AddLog(LogStr, LogType.WARN, LogSrcType.PC);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -476,7 +476,7 @@ namespace NorveVio
             MessagingService = MessagingManager.Instance;
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", logSrcType: LogSrcType.ViewModel);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", logSrcType: LogSrcType.PC);
 
                 // Only reload requests that name RemoteProjectAsCompanyMap among their targets
                 // trigger a new query. Other reload broadcasts are ignored.

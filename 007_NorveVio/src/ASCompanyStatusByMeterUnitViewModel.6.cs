@@ -33,7 +33,7 @@ namespace NorveVio
                         }
 
                         // 페이지 1 데이터로 조회 (현재 저장된 이전 페이지 값은 무시함)
-                        PaginationQueryItemViewModel<ASCompanyStatusByMeterUnitQueryParameterDtoViewModel> newQueryParam = new(PageMoveType.First, 0, 1, 100, QueryParameterVM)
+                        PaginationQueryItemViewModel<ASCompanyStatusByMeterUnitQueryParameterDtoViewModel> newQueryParam = new(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };
@@ -324,16 +324,16 @@ namespace NorveVio
             LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={dataItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={dataItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={dataItem2} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // The screen counts as dirty while any row has a pending bookmark add or remove.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Removed);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty == true)
             {
-                var dirtyCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Removed);
+                var dirtyCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 // Where is lazy, so these properties hold queries rather than copies. They are
                 // re-evaluated against the current BookMarkStat each time they are enumerated.
-                this.SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added);
+                this.SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 int addCount = SuyonggaInfoListToBookmarkAdd.Count();
-                this.SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Removed);
+                this.SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 int removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 var s = new List<string>();

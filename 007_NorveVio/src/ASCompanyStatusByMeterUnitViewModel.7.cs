@@ -137,7 +137,7 @@ namespace NorveVio
                         var menuParam = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
                         {
                             SuyonggaTotalInfo = suyongga,
-                            MngType = MngType.AS_PROCESS
+                            MngType = MngType.AS처리
                         };
 
                         // The popup is closed only after the menu request completes. If the
@@ -262,7 +262,7 @@ namespace NorveVio
                 // 삭제 데이터 전송 결과 처리
                 var response = await MainVM.FundamentalDataSaveInterestGroupItem(
                     SuyonggaInfoListToBookmarkRemove,
-                    SetType.Remove,
+                    SetType.DELETE,
                     keepPreviousSetting: true,
                     showResultPopup: true,
                     showResultPopupOnSuccessOnly: false);

@@ -18,7 +18,7 @@ namespace NorveVio
                 if (!this.CanInstallInfoManagementView(obj))
                     return;
 
-                LogUtil.AddLog($"설치정보 관리 - 팝업: obj={obj}", LogType.DEVELOP, LogSrcType.CLIENT);
+                LogUtil.AddLog($"설치정보 관리 - 팝업: obj={obj}", LogType.DEBUG, LogSrcType.CLIENT);
 
                 // A parent that implements IOverlay takes precedence for these toasts. The
                 // selection checks below always toast through this.Overlay.
@@ -32,7 +32,7 @@ namespace NorveVio
                         // Forcing the popup closed on every rejected call keeps it from staying
                         // open for a selection that is no longer valid.
                         this.ShowInstallInfoManagementPopUp = false;
-                        this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.ERROR);
+                        this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                         return;
                     }
 
@@ -41,7 +41,7 @@ namespace NorveVio
                     if (this.SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
                         this.ShowInstallInfoManagementPopUp = false;
-                        this.Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.ERROR);
+                        this.Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.URGENT);
                         return;
                     }
 
@@ -63,16 +63,16 @@ namespace NorveVio
                         // (계획수립, 조정계획수립), or when it is at 인프라매핑완료 or 네트워크확인완료 but has no remote
                         // unit recorded. A missing ProjectSuyonggaInfo gives rmSeqId -1, so it
                         // also counts as "no remote unit" here.
-                        if (bldSt == BuildStatus.계획수립
-                            || bldSt == BuildStatus.조정계획수립
-                            || ((bldSt == BuildStatus.인프라매핑완료 || bldSt == BuildStatus.네트워크확인완료)
+                        if (bldSt == BuildStatus.교체대기
+                            || bldSt == BuildStatus.설치가능
+                            || ((bldSt == BuildStatus.설치완료 || bldSt == BuildStatus.설치보류)
                                     && rmSeqId <= 0)
                             )
                         {
                             //  신규설치 - 원격단말기 (설비 또는 사용자) 정보가 없는 상태
                             this.InstallInfoManagementPopUpStatusAsNew = true;
                         }
-                        else if ((bldSt == BuildStatus.인프라매핑완료 || bldSt == BuildStatus.네트워크확인완료)
+                        else if ((bldSt == BuildStatus.설치완료 || bldSt == BuildStatus.설치보류)
                             && rmSeqId > 0
                             )
                         {
@@ -85,12 +85,12 @@ namespace NorveVio
                             // ShowInstallInfoManagementPopUp or the new-install flag, so an
                             // already open popup stays open.
                             if (ovl != null)
-                                ovl.ToastAsync($"설치정보 관리 대상 조건을 만족하지 못합니다: {bldSt} / {rmSeqId}", NotiLevel.ERROR);
+                                ovl.ToastAsync($"설치정보 관리 대상 조건을 만족하지 못합니다: {bldSt} / {rmSeqId}", NotiLevel.URGENT);
                             return;
                         }
 
                         //  이벤트
-                        var eventTargetType = MngType.EVENT_SUYONGGA_DETAIL_VIEW_DIALOG;
+                        var eventTargetType = MngType.조회;
 
                         RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel queryVm = new(null);
                         queryVm.SuyonggaTotalInfo = suyTotInfo;
@@ -107,7 +107,7 @@ namespace NorveVio
                         // toast.
                         this.ShowInstallInfoManagementPopUp = false;
                         if (ovl != null)
-                            ovl.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!", NotiLevel.ERROR);
+                            ovl.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!", NotiLevel.URGENT);
                         return;
                     }
 
@@ -118,7 +118,7 @@ namespace NorveVio
                     // empty selection.
                     this.ShowInstallInfoManagementPopUp = false;
                     if (ovl != null)
-                        ovl.ToastAsync(Res.common_NoSelectedItems, NotiLevel.ERROR);
+                        ovl.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                     return;
                 }
             }
@@ -139,20 +139,20 @@ namespace NorveVio
                 if (!this.CanInstallInfoManagementByRemoteUnitInstallView(obj))
                     return;
 
-                LogUtil.AddLog($"설치정보 관리 - 원격단말기 설치(신규설치): obj={obj}", LogType.DEVELOP, LogSrcType.CLIENT);
+                LogUtil.AddLog($"설치정보 관리 - 원격단말기 설치(신규설치): obj={obj}", LogType.DEBUG, LogSrcType.CLIENT);
 
                 var ovl = this.ParentViewModel as IOverlay ?? this.Overlay;
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> dtoVms)
                 {
                     if (this.SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty() == true)
                     {
-                        this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.ERROR);
+                        this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                         return;
                     }
 
                     if (this.SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
-                        this.Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.ERROR);
+                        this.Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.URGENT);
                         return;
                     }
 
@@ -167,7 +167,7 @@ namespace NorveVio
                         var rmUser = suyTotInfo.ProjectSuyonggaInfo?.RmUnitUserInfo;
 
                         //  이벤트
-                        var eventTargetType = MngType.YUJI_INSTALL_IF_MODBUSMETER;
+                        var eventTargetType = MngType.원격단말기_신규설치;
 
                         RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel queryVm = new(null);
                         queryVm.SuyonggaTotalInfo = suyTotInfo;
@@ -183,14 +183,14 @@ namespace NorveVio
                     }
                     else
                     {
-                        this.Overlay?.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!", NotiLevel.ERROR);
+                        this.Overlay?.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!", NotiLevel.URGENT);
                         return;
                     }
 
                 }
                 else
                 {
-                    this.Overlay?.ToastAsync(Res.common_NoSelectedItems, NotiLevel.ERROR);
+                    this.Overlay?.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                     return;
                 }
             }
@@ -208,20 +208,20 @@ namespace NorveVio
                 if (!this.CanInstallInfoManagementByInstallInfoDetail(obj))
                     return;
 
-                LogUtil.AddLog($"설치정보 관리 - 설치정보 상세보기: obj={obj}", LogType.DEVELOP, LogSrcType.CLIENT);
+                LogUtil.AddLog($"설치정보 관리 - 설치정보 상세보기: obj={obj}", LogType.DEBUG, LogSrcType.CLIENT);
 
                 var ovl = this.ParentViewModel as IOverlay ?? this.Overlay;
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> dtoVms)
                 {
                     if (this.SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty() == true)
                     {
-                        this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.ERROR);
+                        this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                         return;
                     }
 
                     if (this.SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
-                        this.Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.ERROR);
+                        this.Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.URGENT);
                         return;
                     }
 
@@ -236,7 +236,7 @@ namespace NorveVio
                         var rmUser = suyTotInfo.ProjectSuyonggaInfo?.RmUnitUserInfo;
 
                         //  이벤트
-                        var eventTargetType = MngType.EVENT_SUYONGGA_DETAIL_VIEW_DIALOG;
+                        var eventTargetType = MngType.조회;
 
                         RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel queryVm = new(null);
                         queryVm.SuyonggaTotalInfo = suyTotInfo;
@@ -244,7 +244,7 @@ namespace NorveVio
                         // This is the only handler that sets READ_ONLY. It uses the same menu and
                         // MngType as the popup event, so EditMode is what separates viewing from
                         // editing.
-                        queryVm.EditMode = EditModeType.READ_ONLY;
+                        queryVm.EditMode = EditModeType.VIEW;
 
                         await this.Overlay.RequestMenu(
                             MenuType.단말기설치정보, null, false, null, MenuType.NONE, queryVm);
@@ -253,14 +253,14 @@ namespace NorveVio
                     }
                     else
                     {
-                        this.Overlay?.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!", NotiLevel.ERROR);
+                        this.Overlay?.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!", NotiLevel.URGENT);
                         return;
                     }
 
                 }
                 else
                 {
-                    this.Overlay?.ToastAsync(Res.common_NoSelectedItems, NotiLevel.ERROR);
+                    this.Overlay?.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                     return;
                 }
             }
@@ -282,20 +282,20 @@ namespace NorveVio
                 if (!this.CanInstallInfoManagementByInstallInfoChange(obj))
                     return;
 
-                LogUtil.AddLog($"설치정보 관리 - 설치정보 수정: obj={obj}", LogType.DEVELOP, LogSrcType.CLIENT);
+                LogUtil.AddLog($"설치정보 관리 - 설치정보 수정: obj={obj}", LogType.DEBUG, LogSrcType.CLIENT);
 
                 var ovl = this.ParentViewModel as IOverlay ?? this.Overlay;
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> dtoVms)
                 {
                     if (this.SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty() == true)
                     {
-                        this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.ERROR);
+                        this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                         return;
                     }
 
                     if (this.SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
-                        this.Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.ERROR);
+                        this.Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.URGENT);
                         return;
                     }
 
@@ -310,7 +310,7 @@ namespace NorveVio
                         var rmUser = suyTotInfo.ProjectSuyonggaInfo?.RmUnitUserInfo;
 
                         //  이벤트
-                        var eventTargetType = MngType.YUJI_INSTALL_IF_INSTLATIONINFO;
+                        var eventTargetType = MngType.원격단말기_정보변경;
 
                         RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel queryVm = new(null);
                         queryVm.SuyonggaTotalInfo = suyTotInfo;
@@ -325,14 +325,14 @@ namespace NorveVio
                     }
                     else
                     {
-                        this.Overlay?.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!", NotiLevel.ERROR);
+                        this.Overlay?.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!", NotiLevel.URGENT);
                         return;
                     }
 
                 }
                 else
                 {
-                    this.Overlay?.ToastAsync(Res.common_NoSelectedItems, NotiLevel.ERROR);
+                    this.Overlay?.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                     return;
                 }
             }

@@ -82,7 +82,7 @@ namespace NorveVio
             // Resets the filter to the Renewal group before the project tree is read, so
             // TargetProjectList reflects that group. The `false` argument is passed through
             // unchanged.
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.Renewal, false);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, false);
             // This is bound to the same instance the filter item holds, not a copy. Setting it
             // does not select anything; the query project is set in SelectedTargetProject.
             TargetProjectList = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.TargetProjectList;
@@ -186,9 +186,9 @@ namespace NorveVio
                 // Each site group sets the filter group, the column header texts and the frozen
                 // column count together, so a new site needs a case here that sets all three. Only
                 // the 제지용 sites set CustomerNumberTitle; the other cases keep its field default.
-                case ServerCode.제지용_본사TESTDB:
-                case ServerCode.제지용:
-                    QueryFilterGroup = QueryFilterGroupType.제지용;
+                case ServerCode.인천_외부:
+                case ServerCode.인천:
+                    QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_계량기;
                     CustomerNumberTitle = Res.common_CustomerNumber;
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -201,10 +201,10 @@ namespace NorveVio
                     // site, otherwise the freeze boundary falls in the middle of a column group.
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 6;
                     break;
-                case ServerCode.수용가화_본사TESTDB:
-                case ServerCode.수용가화_통합본사TESTDB:
-                case ServerCode.수용가화:
-                    QueryFilterGroup = QueryFilterGroupType.수용가화;
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
+                case ServerCode.부천:
+                    QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_계량기;
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = Res.common_Type2;
@@ -213,11 +213,11 @@ namespace NorveVio
 
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.renmeno_본사TESTDB:
-                case ServerCode.renmeno_본사:
+                case ServerCode.시흥_외부:
+                case ServerCode.시흥:
                     // These sites use the garleren filter group even though the ServerCode name
                     // differs.
-                    QueryFilterGroup = QueryFilterGroupType.garleren;
+                    QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_계량기;
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = Res.common_Type2;
@@ -226,10 +226,10 @@ namespace NorveVio
 
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.lannemex_본사_TESTDB:
-                case ServerCode.lannemex_서울_TESTDB:
-                case ServerCode.lannemex_대전_TESTDB:
-                    QueryFilterGroup = QueryFilterGroupType.lannemex;
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
+                    QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_계량기;
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
                     MeterUnitTypeTitle = Res.common_Type;
@@ -238,10 +238,10 @@ namespace NorveVio
 
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.mibenor_본사_TESTDB:
-                case ServerCode.mibenor_남부해외영업팀_TESTDB:
-                case ServerCode.mibenor_업체용_TESTDB:
-                    QueryFilterGroup = QueryFilterGroupType.mibenor;
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
+                    QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_계량기;
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
                     MeterUnitTypeTitle = Res.common_Type;
@@ -250,9 +250,9 @@ namespace NorveVio
 
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.calvavio_본사:
-                case ServerCode.calvavio_본사TESTDB:
-                    QueryFilterGroup = QueryFilterGroupType.calvavio;
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
+                    QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_계량기;
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
                     MeterUnitTypeTitle = Res.common_Type;
@@ -261,9 +261,9 @@ namespace NorveVio
 
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.rallaria_본사_TESTDB:
-                case ServerCode.rallaria_본사:
-                    QueryFilterGroup = QueryFilterGroupType.rallaria;
+                case ServerCode.담양_외부:
+                case ServerCode.담양:
+                    QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_계량기;
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = Res.common_Type;
@@ -272,9 +272,9 @@ namespace NorveVio
 
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.solletro_본사:
-                case ServerCode.solletro_본사TESTDB:
-                    QueryFilterGroup = QueryFilterGroupType.solletro;
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
+                    QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_계량기;
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
                     MeterUnitTypeTitle = Res.common_Type;
@@ -283,9 +283,9 @@ namespace NorveVio
 
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.norvivio_본사:
+                case ServerCode.시연:
                     // This site shares the 수용가화 filter group and labels but is listed separately.
-                    QueryFilterGroup = QueryFilterGroupType.수용가화;
+                    QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_계량기;
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = Res.common_Type2;
@@ -296,9 +296,9 @@ namespace NorveVio
                     break;
                 // The non-TESTDB lannemex sites repeat the settings of the lannemex TESTDB case.
                 // Both cases have to change together.
-                case ServerCode.lannemex_본사:
-                case ServerCode.lannemex_서울:
-                    QueryFilterGroup = QueryFilterGroupType.lannemex;
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
+                    QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_계량기;
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
                     MeterUnitTypeTitle = Res.common_Type;
@@ -310,7 +310,7 @@ namespace NorveVio
                 // Unknown sites fall back to the 수용가화 filter group but use the CustomerNumber and
                 // FaucetStatus headers and six frozen columns.
                 default:
-                    QueryFilterGroup = QueryFilterGroupType.수용가화;
+                    QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_계량기;
                     SuyonggaManagementNumberTitle = Res.common_CustomerNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = Res.common_Type2;

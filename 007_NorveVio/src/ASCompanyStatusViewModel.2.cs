@@ -692,7 +692,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type : LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type : LogType.ERROR);
             }
         }
 
@@ -731,7 +731,7 @@ namespace NorveVio
                 /// BOOKMARK 제거처리
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
                     await RunActionInProgressAsync(async progress =>
                     {
@@ -741,7 +741,7 @@ namespace NorveVio
                         /// BOOKMARK 제거 실행
                         switch (CheckedDataGridColumnTypeList.First())
                         {
-                            case DataColumnType.InformationSourceSystemConsumerSerialNumber:
+                            case DataColumnType.수용가번호:
                                 {
                                     // Any consumer lacking a source-system serial number stops the
                                     // whole batch before anything is posted.
@@ -758,7 +758,7 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case DataColumnType.SuyonggaKindCodeViewModelColumn:
+                            case DataColumnType.업종:
                                 {
                                     // Any non-empty remove list throws here, so removal by
                                     // consumer kind is never posted.
@@ -804,7 +804,7 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
 
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
                     /// 팝업 선택사항에 따른 BOOKMARK 저장 처리
                     MainVM.RequestMenu(MenuType.관심그룹,
@@ -817,7 +817,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type : LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type : LogType.ERROR);
             }
         }
 

@@ -28,7 +28,7 @@ namespace NorveVio
             {
                 if (!CanShowMemo(obj)) { return; }
 
-                LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}", LogType.Info, LogSrcType.Ui);
+                LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items && !items.IsNullOrEmpty())
                 {
@@ -89,7 +89,7 @@ namespace NorveVio
             {
                 // Exceptions are only logged. The handler is async void, so an exception let
                 // through here would not be returned to any caller.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Ui);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -112,7 +112,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Info, LogSrcType.Ui);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 // The row buffer is a field and is replaced on every export, so rows from an
                 // earlier export never leak into this one; both branches below append to it.
@@ -123,7 +123,7 @@ namespace NorveVio
 
                 // Button order maps to the return value: "현재" is One and "전체" is Three; "취소"
                 // matches neither branch and ends the export with nothing written.
-                if (select.Value == DialogReturnType.One) // 현재 
+                if (select.Value == DialogReturnType.OK) // 현재 
                 {
 
                     string filepath = "";
@@ -134,7 +134,7 @@ namespace NorveVio
 
                     await Overlay.RunActionInProgressAsync((async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.Ui);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
                         progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
                         // Row conversion runs off the UI thread so the progress overlay keeps
@@ -162,7 +162,7 @@ namespace NorveVio
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
                     }));
                 }
-                else if (select.Value == DialogReturnType.Three) //전체
+                else if (select.Value == DialogReturnType.APPLY) //전체
                 {
                     string filepath = "";
 
@@ -171,7 +171,7 @@ namespace NorveVio
 
                     await Overlay.RunActionInProgressAsync((async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.Ui);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
                         progress?.Report(Res.common_Begin);
 
                         // Page count rounds up so a partial last page is still fetched: 1234 rows
@@ -185,7 +185,7 @@ namespace NorveVio
                             // Pages are requested by index starting at 1, with the same filter the
                             // screen uses, so the export covers every row matching the current
                             // query rather than only the rows loaded on screen.
-                            var param = new PaginationQueryItemViewModel<ASCompanyStatusQueryParameterDtoViewModel>(PageMoveType.Index, 0, i, 500, QueryParameterVM);
+                            var param = new PaginationQueryItemViewModel<ASCompanyStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, i, 500, QueryParameterVM);
                             param.AsAsync = true;
 
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
@@ -198,7 +198,7 @@ namespace NorveVio
                             {
                                 var querys = result.ResultData.Items;
 
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error, LogSrcType.Ui);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR, LogSrcType.PC);
 
                                 if (!querys.IsNullOrEmpty())
                                 {
@@ -232,7 +232,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Ui);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -254,7 +254,7 @@ namespace NorveVio
             {
                 if (!CanOverallBySuyonggaWithRemoteUnit(obj)) { return; }
 
-                LogUtil.AddLog("단말기정보 - 수용가별  종합정보 링크", LogType.Info, LogSrcType.Ui);
+                LogUtil.AddLog("단말기정보 - 수용가별  종합정보 링크", LogType.INFO, LogSrcType.PC);
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
@@ -281,7 +281,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Ui);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -303,7 +303,7 @@ namespace NorveVio
             {
                 if (!CanRegisterMemo(obj)) { return; }
 
-                LogUtil.AddLog($"메모등록: obj={obj}", LogType.Info, LogSrcType.Ui);
+                LogUtil.AddLog($"메모등록: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> rows)
                 {
@@ -318,7 +318,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Ui);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -346,7 +346,7 @@ namespace NorveVio
             {
                 if (!CanASCompanySetAll(obj)) { return; }
 
-                LogUtil.AddLog($"AS업체 설정(전체): obj={obj}", LogType.Info, LogSrcType.Ui);
+                LogUtil.AddLog($"AS업체 설정(전체): obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 bool isSearchAllResultValid = false;
 
@@ -355,7 +355,7 @@ namespace NorveVio
 
                 await base.RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.Ui);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
                     progress?.Report($"{Res.common_Begin}");
 
                     // 전체 조회 임시 코드 입니다!!!
@@ -366,7 +366,7 @@ namespace NorveVio
                     // IsAllSearch is set just before this query and cleared in finally, so the
                     // flag never stays on for later normal searches, even if the query throws.
                     // Only page 1 with 100 rows is requested here.
-                    var param = new PaginationQueryItemViewModel<ASCompanyStatusQueryParameterDtoViewModel>(PageMoveType.Index, 0, 1, 100, QueryParameterVM);
+                    var param = new PaginationQueryItemViewModel<ASCompanyStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM);
                     param.AsAsync = false;
 
                     var timeCount = DateTime.Now;
@@ -405,7 +405,7 @@ namespace NorveVio
                     {
                         errorLog = $"{results.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.Ui);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
                         // The error dialog is posted with BeginInvoke because this code can run
                         // inside the progress action, away from the UI thread.
                         BeginInvoke(() =>
@@ -445,7 +445,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Ui);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
             finally
             {

@@ -38,14 +38,14 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"AS업체 선택 항목 저장: obj={obj}", LogType.Information);
+                LogUtil.AddLog($"AS업체 선택 항목 저장: obj={obj}", LogType.INFO);
 
                 if (obj is CompanyInfoDtoViewModel selectedAsCompany)
                 {
                     var asCompany = selectedAsCompany;
                     if (asCompany == null)
                     {
-                        Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Information);
+                        Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                         return;
                     }
 
@@ -56,7 +56,7 @@ namespace NorveVio
                     // 설정 대상 수용가 리스트
                     if (AsCompanyTargetSuyonggaList.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"설정 대상 수용가 정보가 없습니다!", NotiLevel.Information);
+                        Overlay.ToastAsync($"설정 대상 수용가 정보가 없습니다!", NotiLevel.NORMAL);
                         return;
                     }
 
@@ -82,7 +82,7 @@ namespace NorveVio
 
                     // Both Yes and Ok count as consent, so the confirmation may be shown with
                     // either button set. Any other answer ends the method with nothing sent.
-                    if (DialogManager.Confirm(Overlay, contents) is DialogReturnType.Yes or DialogReturnType.Ok)
+                    if (DialogManager.Confirm(Overlay, contents) is DialogReturnType.YES or DialogReturnType.OK)
                     {
                         // Set only inside the progress action. It stays false when that action
                         // returns early or the server reports failure, so the reload message below
@@ -102,7 +102,7 @@ namespace NorveVio
                             // name.
                             if (SelectedASCompany == null)
                             {
-                                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Information);
+                                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                                 return;
                             }
 
@@ -119,14 +119,14 @@ namespace NorveVio
                             // runs.
                             if ((mapKeyList ?? Enumerable.Empty<string>()).IsNullOrEmpty())
                             {
-                                Overlay.ToastAsync($"HisProjectSuyonggaMap의 MapKey 목록이 없습니다", NotiLevel.Information);
+                                Overlay.ToastAsync($"HisProjectSuyonggaMap의 MapKey 목록이 없습니다", NotiLevel.NORMAL);
                                 return;
                             }
 
                             // Sends every collected MapKey with the chosen company id as one
                             // update request; success or failure is reported for the batch as a
                             // whole, not per customer.
-                            var r = await MainVM.DataQueryMaintenanceManagementSetASCompany(asCompanyId, mapKeyList, SetType.Update);
+                            var r = await MainVM.DataQueryMaintenanceManagementSetASCompany(asCompanyId, mapKeyList, SetType.UPDATE);
                             var res = r.QueryResult;
 
                             if (res.IsSuccess)
@@ -137,7 +137,7 @@ namespace NorveVio
                                 // Only the counts of succeeded and failed keys are logged. Items
                                 // in FailList still count as success overall, and the same success
                                 // message is shown.
-                                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Information);
+                                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
 
                                 // Invoke waits for the success message to be dispatched to the UI
                                 // thread before allOk is set.
@@ -155,7 +155,7 @@ namespace NorveVio
                                 // for both the log and the alert.
                                 errorLog = $"{r.ErrorLog}\r\n- {res.ResultCode}({Res.common_ErrorCode}: {res.ResultErrorCodeDisplay})\r\n- {res.Reason}";
 
-                                LogUtil.AddLog($"{errorLog}", LogType.Error);
+                                LogUtil.AddLog($"{errorLog}", LogType.ERROR);
 
                                 // Popup Dialog
                                 BeginInvoke(() =>
@@ -182,14 +182,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Information);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
                 // Any exception ends the operation silently for the user; it is only logged. This
                 // matters because async void would otherwise crash on an unhandled exception.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -225,26 +225,26 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"AS접수등록: obj={obj}", LogType.Information);
+                LogUtil.AddLog($"AS접수등록: obj={obj}", LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> list)
                 {
                     if (list.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Information);
+                        Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, p: (suyonggaList: list, dialogEditMode: EditModeType.Insert));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, p: (suyonggaList: list, dialogEditMode: EditModeType.NEW));
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Information);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -277,13 +277,13 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"AS이력등록: obj={obj}", LogType.Information);
+                LogUtil.AddLog($"AS이력등록: obj={obj}", LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> list)
                 {
                     if (list.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Information);
+                        Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                         return;
                     }
 
@@ -291,22 +291,22 @@ namespace NorveVio
                     // refused with a toast rather than opening the dialog for the first item.
                     if (list.Count() > 1)
                     {
-                        MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Information);
+                        MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
                         return;
                     }
 
                     // The single-item list is still passed as a list, in the same tuple shape used
                     // by the registration dialog.
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, p: (suyonggaList: list, dialogEditMode: EditModeType.Insert));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, p: (suyonggaList: list, dialogEditMode: EditModeType.NEW));
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Information);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -442,7 +442,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"폐기처리(불용): obj={obj}", LogType.Information);
+                LogUtil.AddLog($"폐기처리(불용): obj={obj}", LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> list)
                 {
@@ -458,22 +458,22 @@ namespace NorveVio
                         {
                             // When confirmed, only the number of exported target customers is
                             // logged. Otherwise the selected result is logged.
-                            LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.Information);
+                            LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.INFO);
                         }
                         else
                         {
-                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.Information);
+                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO);
                         }
                     }
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Information);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -506,7 +506,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"폐기처리(분실): obj={obj}", LogType.Information);
+                LogUtil.AddLog($"폐기처리(분실): obj={obj}", LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> list)
                 {
@@ -520,22 +520,22 @@ namespace NorveVio
                     {
                         if (vm.IsOk)
                         {
-                            LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.Information);
+                            LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.INFO);
                         }
                         else
                         {
-                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.Information);
+                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO);
                         }
                     }
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Information);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 

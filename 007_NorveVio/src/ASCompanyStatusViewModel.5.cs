@@ -108,7 +108,7 @@ namespace NorveVio
                     // Eligible sites have a non-null SuyonggaInfo whose BuildStatus is neither
                     // SUYONGGA_DISCONNECT nor SUYONGGA_DISCARD. Rows with a null SuyonggaInfo
                     // always count as not allowed.
-                    var enableditems = selectedItems.Where(i => i.SuyonggaInfo != null && i.SuyonggaInfo.BuildStatus != BuildStatus.SUYONGGA_DISCONNECT && i.SuyonggaInfo.BuildStatus != BuildStatus.SUYONGGA_DISCARD);
+                    var enableditems = selectedItems.Where(i => i.SuyonggaInfo != null && i.SuyonggaInfo.BuildStatus != BuildStatus.설치완료 && i.SuyonggaInfo.BuildStatus != BuildStatus.AS점검);
                     if (enableditems.IsNullOrEmpty())
                     {
                         Overlay.Alert(alertMsg);
@@ -169,20 +169,20 @@ namespace NorveVio
 
                     // A null result from Confirm is treated as CANCEL, so dismissing the dialog
                     // without an answer never goes on to the exclusion step.
-                    var validData = Overlay.Confirm(xamlContents, null, true, false, false, type: MessageBoxIconType.Information)
+                    var validData = Overlay.Confirm(xamlContents, null, true, false, false, type: MessageBoxIconType.INFO)
                         ?? DialogReturnType.CANCEL;
                     // CLOSE is accepted along with OK and PRIMARY as agreement, so closing the
                     // confirm dialog still opens the exclusion confirm view.
-                    if (validData == DialogReturnType.OK || validData == DialogReturnType.CLOSE || validData == DialogReturnType.PRIMARY)
+                    if (validData == DialogReturnType.OK || validData == DialogReturnType.CLOSE || validData == DialogReturnType.YES)
                     {
                         // Only the eligible rows are passed on, with the Release flag and Update
                         // mode. Rows that were not allowed never reach the next view.
                         var vm = new ProjectProhibitSuyonggaQueryParameterDtoViewModel(null)
                         {
                             SuyonggaTotalInfoList = enableditems,
-                            ProjectProhibitStatus = RmProhibitFlag.Release,
+                            ProjectProhibitStatus = RmProhibitFlag.원격사업지정금지,
                             SelectedMenuType = MenuType.원격사업_지정금지_사유등록,
-                            EditMode = EditModeType.Update
+                            EditMode = EditModeType.MODIFY
                         };
                         await Overlay.RequestMenu(MenuType.원격사업_지정금지_사유등록, null, queryParameter: vm);
                     }

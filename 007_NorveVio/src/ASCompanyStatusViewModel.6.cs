@@ -65,7 +65,7 @@ namespace NorveVio
                             };
 
                             // ----------------- 수용가 토글 필터 적용 시작 -----------------
-                            LogUtil.AddLog($"QueryParameterVM.ToggleFilterVM: {QueryParameterVM.ToggleFilterVM}", LogType.Info); ;
+                            LogUtil.AddLog($"QueryParameterVM.ToggleFilterVM: {QueryParameterVM.ToggleFilterVM}", LogType.INFO); ;
                             LogUtil.AddLog($"QueryParameterVM.ToggleFilterVM: {QueryParameterVM.ToggleFilterVM.IsCheckedChanged}"); ;
 
 
@@ -150,10 +150,10 @@ namespace NorveVio
                             // Any failure in the request is only logged here. suyonggaInfoList
                             // then keeps its empty or partly set value, and the steps below still
                             // run on it.
-                            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Fatal);
+                            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.FATAL);
                         }
 
-                        LogUtil.AddLog($"", LogType.Debug);
+                        LogUtil.AddLog($"", LogType.DEBUG);
                         // 데이터로드
                         SuyonggaTotalInfoListVM.LoadData(suyonggaInfoList, false, true, false);
 
@@ -297,14 +297,14 @@ namespace NorveVio
                     // overlay.
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Fatal);
+                    LogUtil.AddLog(LogStr, LogType.FATAL);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Fatal);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.FATAL);
 
                 IsBusy = false;
             }
@@ -396,14 +396,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.Fatal);
+                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.FATAL);
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Fatal);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.FATAL);
                 // On failure the caller still gets a usable, empty list instead of null.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
             }
@@ -411,7 +411,7 @@ namespace NorveVio
 
         private void ItemsLoaded(object? sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+            LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             if (SuyonggaTotalInfoListVM != null)
             {
@@ -443,7 +443,7 @@ namespace NorveVio
 
             if (view != null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {view.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {view.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
             }
         }
 
@@ -607,24 +607,24 @@ namespace NorveVio
             // A row counts as dirty only while a bookmark is pending, either a new add or a
             // removal of an existing one.
             IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i =>
-                i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NewBookMarkAdd ||
-                i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ExistingBookMarkRemove);
+                i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) ||
+                i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty)
             {
                 var dirtyCount = SuyonggaTotalInfoListVM.RawItems.Count(i =>
-                    i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NewBookMarkAdd ||
-                    i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ExistingBookMarkRemove);
+                    i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) ||
+                    i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 // Both lists are deferred queries over RawItems. They are evaluated again each
                 // time they are enumerated, so they follow later bookmark changes.
                 SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i =>
-                i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NewBookMarkAdd);
+                i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
 
                 int itemToAdd = SuyonggaInfoListToBookmarkAdd.Count();
 
                 SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i =>
-                i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ExistingBookMarkRemove);
+                i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 int itemToRemove = SuyonggaInfoListToBookmarkRemove.Count();
 

@@ -26,7 +26,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
                 return;
             }
 
-            LogUtil.AddLog($"AS업체 설정: obj={obj}", LogType.MESSAGE);
+            LogUtil.AddLog($"AS업체 설정: obj={obj}", LogType.INFO);
 
             // Reading Overlay when the parent is not an IOverlay still gives a usable overlay
             // object, so the toasts below can run without one from the parent.
@@ -37,7 +37,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> multipleSelectedList) {
                 if (multipleSelectedList.IsNullOrEmpty()) {
                     ShowASCompanySelectPopUp = false;
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems, NotiLevel.Warning);
+                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -54,12 +54,12 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
                     ShowASCompanySelectPopUp = !ShowASCompanySelectPopUp;
                 } else {
                     ShowASCompanySelectPopUp = false;
-                    Overlay?.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!", NotiLevel.Warning);
+                    Overlay?.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!", NotiLevel.IMPORTANT);
                     return;
                 }
             } else {
                 ShowASCompanySelectPopUp = false;
-                Overlay?.ToastAsync(Localization.Res.common_NoSelectedItems, NotiLevel.Warning);
+                Overlay?.ToastAsync(Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 return;
             }
             
@@ -74,7 +74,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
                 return;
             }
 
-            LogUtil.AddLog($"설치정보 관리 - AS처리(교체설치/재설치): obj={obj}", LogType.MESSAGE);
+            LogUtil.AddLog($"설치정보 관리 - AS처리(교체설치/재설치): obj={obj}", LogType.INFO);
 
             if (ParentViewModel is IOverlay == false) { // 오버레이 객체가 없더라도 기본 처리를 수행할 수 있도록 조처
                 _ = Overlay;
@@ -84,12 +84,12 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
                 // The count comes from the list's checked rows, not from obj. Exactly one checked
                 // row is needed, but the row that is used is the first element of obj.
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty()) {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems, NotiLevel.Warning);
+                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                     return;
                 }
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1) {
-                    Overlay.ToastAsync(Localization.Res.common_SelectSingleItemOnly, NotiLevel.Warning);
+                    Overlay.ToastAsync(Localization.Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -104,7 +104,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
                     var remoteUnitUserInfo = projectSuyonggaInfo?.RmUnitUserInfo;
 
                     // AS처리
-                    MngType mngType = MngType.AS_PROCESS;
+                    MngType mngType = MngType.AS처리;
                     RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel obj2 = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel() {
                         SuyonggaTotalInfo = selectedSuyongga,
                         MngType = mngType,
@@ -116,11 +116,11 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
                     
                     ShowInstallInfoManagementPopUp = false;
                 } else {
-                    Overlay?.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!", NotiLevel.Warning);
+                    Overlay?.ToastAsync($"수용가 정보가 없습니다! selectedSuyongga is NULL!", NotiLevel.IMPORTANT);
                     return;
                 }
             } else {
-                Overlay?.ToastAsync(Localization.Res.common_NoSelectedItems, NotiLevel.Warning);
+                Overlay?.ToastAsync(Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 return;
             }
             
@@ -151,7 +151,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
 
         // 모든 기존 데이터 무효화 수행, 전체 카운트 새로 가져옴
         PaginationQueryItemViewModel<ASCompanyStatusQueryParameterDtoViewModel> newPageQueryParam =
-            new(PageMoveType.First, 0, 1, 100, QueryParameterVM);
+            new(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM);
         // AsAsync is false and the page command runs inside Task.Run, so the await below should
         // finish only after the page query has run, off the UI thread.
         newPageQueryParam.AsAsync = false;

@@ -111,7 +111,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.NG);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -160,7 +160,7 @@ namespace NorveVio
 
                                 // InstallInfoChange_AS opens the shared remote unit install
                                 // management screen in the after-service edit mode.
-                                var mngType = MngType.InstallInfoChange_AS;
+                                var mngType = MngType.원격단말기_정보변경;
                                 var dt = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(parent: null)
                                 {
                                     SuyonggaTotalInfo = selectedSuyongga,
@@ -188,7 +188,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.NG);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -237,12 +237,12 @@ namespace NorveVio
 
                                 // AsEditQuery together with the EditMode below selects the detail
                                 // view of the same management screen.
-                                var mngType = MngType.AsEditQuery;
+                                var mngType = MngType.조회;
                                 var dt = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(parent: null)
                                 {
                                     SuyonggaTotalInfo = selectedSuyongga,
                                     MngType = mngType,
-                                    EditMode = EditModeType.N_공사완료서현장접수요청_1,
+                                    EditMode = EditModeType.VIEW,
                                 };
                                 // The detail view reuses the management screen, so it also closes
                                 // the popup afterwards.
@@ -265,7 +265,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.NG);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -314,7 +314,7 @@ namespace NorveVio
 
                                 // InstallInfoNew starts a new remote unit install for the selected
                                 // customer.
-                                var mngType = MngType.InstallInfoNew;
+                                var mngType = MngType.원격단말기_신규설치;
                                 var dt = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(parent: null)
                                 {
                                     SuyonggaTotalInfo = selectedSuyongga,
@@ -346,7 +346,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.NG);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -405,8 +405,8 @@ namespace NorveVio
                                 var rmUnitUserInfo = selectedSuyongga.ProjectSuyonggaInfo?.RmUnitUserInfo;
 
                                 // 설치예정, 설치철회, 설치사유입력, 공사완료서미접수: 설치변경 작업
-                                if (buildStatus == BuildStatus.SetPlan || buildStatus == BuildStatus.SetCancel
-                                    || ((buildStatus == BuildStatus.SetReason || buildStatus == BuildStatus.ConstructCompleteNoReceipt) && rmUnitUesrSeqId <= 0))
+                                if (buildStatus == BuildStatus.교체대기 || buildStatus == BuildStatus.설치가능
+                                    || ((buildStatus == BuildStatus.설치완료 || buildStatus == BuildStatus.설치보류) && rmUnitUesrSeqId <= 0))
                                 {
                                     // New-install mode is used for SetPlan and SetCancel, and for
                                     // SetReason or ConstructCompleteNoReceipt when no user id
@@ -415,7 +415,7 @@ namespace NorveVio
                                     InstallInfoManagementPopUpStatusAsNew = true;
                                 }
                                 // 설치사유입력, 공사완료서미접수: 설치 정보 수정
-                                else if (buildStatus == BuildStatus.SetReason || buildStatus == BuildStatus.ConstructCompleteNoReceipt)
+                                else if (buildStatus == BuildStatus.설치완료 || buildStatus == BuildStatus.설치보류)
                                 {
                                     // A positive user id means a remote unit user is already
                                     // registered, so the popup offers editing instead of a new
@@ -439,7 +439,7 @@ namespace NorveVio
                                     return;
                                 }
 
-                                var mngType = MngType.AsEditQuery;
+                                var mngType = MngType.조회;
 
                                 var dt = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(parent: null)
                                 {
@@ -482,7 +482,7 @@ namespace NorveVio
             {
                 // The exception is logged with its type and stack trace; the popup state is
                 // whatever was set before the failure.
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.NG);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.ERROR);
             }
         }
     }

@@ -332,7 +332,7 @@ namespace NorveVio
             }
 
             //둘 다 QueryFilterGroup 기본 설정
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.ProjectSearch, false);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, false);
             // TargetProjectList is taken from the current filter item after the reset, so it
             // reflects the project search group rather than a filter from a previous state.
             TargetProjectList = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.TargetProjectList;
@@ -423,12 +423,12 @@ namespace NorveVio
             // initialisers. Sites listed in the same case share identical settings.
             switch (CustomerSite)
             {
-                case ServerCode.ZENRALIN:
-                case ServerCode.CALDETEC:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     {
                         // Only this group of sites and the default branch set CustomerNumberTitle,
                         // and they freeze 6 leading columns instead of 8.
-                        QueryFilterGroup = QueryFilterGroupType.SelectableAllTypeCustomerNo;
+                        QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_단말기;
 
                         CustomerNumberTitle = Res.common_CustomerNumber;
                         SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
@@ -443,11 +443,11 @@ namespace NorveVio
 
                         break;
                     }
-                case ServerCode.친수MLinkIO_RMS:
-                case ServerCode.친수MLinkIO_RMS_SJB:
-                case ServerCode.친수MLinkIO_RMS_AWS:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     {
-                        QueryFilterGroup = QueryFilterGroupType.SelectableAllTypeSuyonggaManagementNo;
+                        QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_단말기;
 
                         SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                         MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -459,10 +459,10 @@ namespace NorveVio
 
                         break;
                     }
-                case ServerCode.정서CC:
-                case ServerCode.정서CC_JMS:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     {
-                        QueryFilterGroup = QueryFilterGroupType.SelectableAllTypeNo;
+                        QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_단말기;
 
                         SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                         MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -474,11 +474,11 @@ namespace NorveVio
 
                         break;
                     }
-                case ServerCode.진광CNS:
-                case ServerCode.진광CNS_JHS:
-                case ServerCode.진광CNS_LOWSTANDARD:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
                     {
-                        QueryFilterGroup = QueryFilterGroupType.SelectableAllTypeNo진광CNS;
+                        QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_단말기;
 
                         // Sites in this group show a management number and a unique number in
                         // place of the customer-number and meter-number wording.
@@ -492,11 +492,11 @@ namespace NorveVio
 
                         break;
                     }
-                case ServerCode.현토_CNS:
-                case ServerCode.현토_CNS_JBT:
-                case ServerCode.현토_CNS_SDS:
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
                     {
-                        QueryFilterGroup = QueryFilterGroupType.SelectableAllTypeNo현토_CNS;
+                        QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_단말기;
 
                         SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                         MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -508,10 +508,10 @@ namespace NorveVio
                         break;
                     }
 
-                case ServerCode.CNS3_DORMELIX:
-                case ServerCode.CNS3_PUS:
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
                     {
-                        QueryFilterGroup = QueryFilterGroupType.SelectableAllTypeNoCNS3;
+                        QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_단말기;
 
                         SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                         MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -522,13 +522,13 @@ namespace NorveVio
                         SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                         break;
                     }
-                case ServerCode.BELREVIO:
-                case ServerCode.BELREVIO_CYS:
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
                     {
                         // BELREVIO sites use the plain type title together with the meter-unit
                         // category title. The other 8-column groups pair Type2 with
                         // Classification, or Type with MeterUnitType2.
-                        QueryFilterGroup = QueryFilterGroupType.SelectableAllTypeNoBELREVIO;
+                        QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_단말기;
 
                         SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                         MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -539,10 +539,10 @@ namespace NorveVio
                         SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                         break;
                     }
-                case ServerCode.진광CNS_SDS:
-                case ServerCode.진광CNS_SDS_DEMO:
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
                     {
-                        QueryFilterGroup = QueryFilterGroupType.SelectableAllTypeNo진광CNS_SDS;
+                        QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_단말기;
 
                         SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                         MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -554,9 +554,9 @@ namespace NorveVio
                         break;
                     }
                 // LORRENO_TEST uses the same settings as the MLinkIO_RMS sites.
-                case ServerCode.LORRENO_TEST:
+                case ServerCode.시연:
                     { 
-                        QueryFilterGroup = QueryFilterGroupType.SelectableAllTypeSuyonggaManagementNo;
+                        QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_단말기;
 
                         SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                         MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -568,10 +568,10 @@ namespace NorveVio
                         break;
                     }
                 // The 진광CNS test sites reuse the 진광CNS filter group and titles.
-                case ServerCode.진광CNS_TEST:
-                case ServerCode.진광CNS_TEST_DEMO:
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
                     {
-                        QueryFilterGroup = QueryFilterGroupType.SelectableAllTypeNo진광CNS;
+                        QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_단말기;
 
                         SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                         MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -586,7 +586,7 @@ namespace NorveVio
                 // management-number column with the customer-number title and freezes 6 columns.
                 default:
                     {
-                        QueryFilterGroup = QueryFilterGroupType.Default;
+                        QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_단말기;
 
                         SuyonggaManagementNumberTitle = Res.common_CustomerNumber;
                         MeterUnitNumberTitle = Res.common_MeterUnitNumber;

@@ -158,7 +158,7 @@ namespace NorveVio
                 // NOT_APPROVED. NONE is kept only when IsApproved was already false.
                 if (SetProperty(ref _approvalStatus, value) is true)
                 {
-                    if (_approvalStatus == ApprovalStatus.APPROVED)
+                    if (_approvalStatus == ApprovalStatus.승인)
                     {
                         IsApproved = true;
                     }
@@ -193,7 +193,7 @@ namespace NorveVio
                     {
                         // Only APPROVED and NOT_APPROVED are ever produced from this side. A false
                         // flag never maps back to NONE.
-                        ApprovalStatus = ApprovalStatus.APPROVED;
+                        ApprovalStatus = ApprovalStatus.승인;
                     }
                     else
                     {
@@ -295,7 +295,7 @@ namespace NorveVio
                 || this.AsCompanyId <= 0
                 || string.IsNullOrWhiteSpace(this.ProjectName)
                 || string.IsNullOrWhiteSpace(this.AsCompanyName)
-                || (this.ApprovalStatus != ApprovalStatus.APPROVED && this.ApprovalStatus != ApprovalStatus.NOT_APPROVED);
+                || (this.ApprovalStatus != ApprovalStatus.승인 && this.ApprovalStatus != ApprovalStatus.NOT_APPROVED);
                 return _isItemInvalid;
             }
         }

@@ -28,7 +28,7 @@ namespace NorveVio
         /// <summary>
         /// 질의 - 대상 필터 속성
         /// </summary>
-        private TargetFilterType _targetFilter = TargetFilterType.None;
+        private TargetFilterType _targetFilter = TargetFilterType.미지정;
 
         /// <summary>
         /// 대상 목록(원격단말기 아이디 목록|프로젝트 아이디 목록|모델분류 아이디 목록|법정동 코드 목록 등)
@@ -54,7 +54,7 @@ namespace NorveVio
         /// <summary>
         /// 질의 - 승인 여부
         /// </summary>
-        private ApprovalStatus _grantSelected = ApprovalStatus.All;
+        private ApprovalStatus _grantSelected = ApprovalStatus.ALL;
 
         /// <summary>
         /// 생성자

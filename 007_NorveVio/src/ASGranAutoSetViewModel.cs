@@ -76,9 +76,9 @@ namespace NorveVio
             ProjectSelected = ProjectList.FirstOrDefault();
 
             ProjectSearchTypeList = [
-                ProjectSearchType.All,
-                ProjectSearchType.RemoteUnit,
-                ProjectSearchType.MeterUnit,
+                ProjectSearchType.전체,
+                ProjectSearchType.원격단말기사업,
+                ProjectSearchType.계량기사업,
             ];
             ProjectSearchTypeSelected = ProjectSearchTypeList.FirstOrDefault();
 
@@ -88,7 +88,7 @@ namespace NorveVio
             GrantList = [
                 (ApprovalStatus)999,
                 0,
-                ApprovalStatus.NotApproved,
+                ApprovalStatus.미승인,
             ];
             GrantSelected = GrantList.FirstOrDefault();
         }
@@ -148,13 +148,13 @@ namespace NorveVio
                 {
                     switch (_projectSearchTypeSelected)
                     {
-                        case ProjectSearchType.RemoteUnit:
+                        case ProjectSearchType.원격단말기사업:
                             ProjectList = ProjectListByRemoteUnit;
                             break;
-                        case ProjectSearchType.MeterUnit:
+                        case ProjectSearchType.계량기사업:
                             ProjectList = ProjectListByMeterUnit;
                             break;
-                        case ProjectSearchType.All:
+                        case ProjectSearchType.전체:
                         default:
                             ProjectList = ProjectListAll;
                             break;
@@ -298,14 +298,14 @@ namespace NorveVio
                     // The argument is only checked to be an item, and the approved count is then
                     // recomputed over the whole list.
                     ApprovedItemCount = ASGranAutoSetItemList.IsNullOrEmpty() ? 0
-                        : ASGranAutoSetItemList.Count(i => i.ApprovalStatus == ApprovalStatus.Approved);
+                        : ASGranAutoSetItemList.Count(i => i.ApprovalStatus == ApprovalStatus.승인);
                 }
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n" +
                     $"{ex.Message}\r\n" +
-                    $"{ex.StackTrace}", LogType.Error);
+                    $"{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -337,7 +337,7 @@ namespace NorveVio
                 if (ASGranAutoSetItemListView.Count() == 0)
                 {
                     Overlay.ToastAsync("현재 필터링된 대상 항목이 없습니다" +
-                        "\r\n장비타입, 사업선택, 승인여부 콤보 박스를 이용해 대상을 선택하세요", NotiLevel.Information);
+                        "\r\n장비타입, 사업선택, 승인여부 콤보 박스를 이용해 대상을 선택하세요", NotiLevel.NORMAL);
                     return;
                 }
 
@@ -357,13 +357,13 @@ namespace NorveVio
                 // The approved count is taken from the full list, not the filtered view, so items
                 // hidden by the filter still count.
                 ApprovedItemCount = ASGranAutoSetItemList.IsNullOrEmpty() ? 0
-                    : ASGranAutoSetItemList.Count(i => i.ApprovalStatus == ApprovalStatus.Approved);
+                    : ASGranAutoSetItemList.Count(i => i.ApprovalStatus == ApprovalStatus.승인);
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n" +
                     $"{ex.Message}\r\n" +
-                    $"{ex.StackTrace}", LogType.Error);
+                    $"{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -393,7 +393,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n" +
                     $"{ex.Message}\r\n" +
-                    $"{ex.StackTrace}", LogType.Error);
+                    $"{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -422,7 +422,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n" +
                     $"{ex.Message}\r\n" +
-                    $"{ex.StackTrace}", LogType.Error);
+                    $"{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -470,7 +470,7 @@ namespace NorveVio
                         $"\r\n- 대상 항목: {revisedContent}" +
                         "\r\n\r\n- (단말기/계량기) AS업체 설정 화면에서 AS업체를 지정하세요" +
                         "\r\n- 또는, 재설정을 선택해 AS업체를 일괄 재 지정하세요";
-                    Overlay.ToastAsync(messageContent, NotiLevel.Error);
+                    Overlay.ToastAsync(messageContent, NotiLevel.URGENT);
                     return;
                 }
 
@@ -481,7 +481,7 @@ namespace NorveVio
 
                 var result = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
                 Console.WriteLine($"확인메시지 결과={result}");
-                if (result == DialogReturnType.Yes)
+                if (result == DialogReturnType.YES)
                 {
                     string errorLog = null;
 
@@ -490,7 +490,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async progress =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync: " +
-                            $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin);
 
@@ -507,13 +507,13 @@ namespace NorveVio
                             // send reads it. Unapproved items are not sent and keep their stored
                             // server values.
                             approvedTargets =
-                                ASGranAutoSetItemList.Where(i => i.ApprovalStatus == ApprovalStatus.Approved);
+                                ASGranAutoSetItemList.Where(i => i.ApprovalStatus == ApprovalStatus.승인);
                         }
                         // 승인되지 않는 것은 별도로 업데이트 하지 않아 기존 값을 유지함
 
                         progress?.Report("저장");
 
-                        var sendResult = await MainVM.DataQuerySetAsAutoApprovalSetting(approvedTargets, SetType.Preset, isAsync: true);
+                        var sendResult = await MainVM.DataQuerySetAsAutoApprovalSetting(approvedTargets, SetType.BULK_UPDATE, isAsync: true);
 
                         RunResult qr = sendResult.QueryResult;
                         if (qr.IsSuccess)
@@ -545,7 +545,7 @@ namespace NorveVio
                     // dialog closes through base.Ok only when no error was recorded.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                         return;
                     }
@@ -563,7 +563,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n" +
                     $"{ex.Message}\r\n" +
-                    $"{ex.StackTrace}", LogType.Error);
+                    $"{ex.StackTrace}", LogType.ERROR);
 
                 LogStr = "";
                 IsBusy = false;
@@ -588,8 +588,8 @@ namespace NorveVio
         {
             // Closing needs a Yes answer, because unsaved approval changes are dropped.
             var result = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2,
-                iconType: MessageBoxIconType.Information);
-            if (result == DialogReturnType.Yes)
+                iconType: MessageBoxIconType.INFO);
+            if (result == DialogReturnType.YES)
                 base.Cancel(obj);
         }
 
@@ -629,7 +629,7 @@ namespace NorveVio
                 if (obj is ASGranAutoSetItemDtoViewModel i)
                 {
                     var ok0 = ProjectSelected is null || ProjectSelected.IsDummy || i.ProjectId == ProjectSelected.ProjectId;
-                    var ok1 = ProjectSearchTypeSelected == ProjectSearchType.All || i.ProjectSearchType == ProjectSearchTypeSelected;
+                    var ok1 = ProjectSearchTypeSelected == ProjectSearchType.전체 || i.ProjectSearchType == ProjectSearchTypeSelected;
                     // The status is cast to int? so the comparison with the 999 "all" value reads
                     // as a number.
                     var ok2 = (int?)GrantSelected == 999 || i.ApprovalStatus == GrantSelected;
@@ -737,7 +737,7 @@ namespace NorveVio
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin);
 
@@ -748,13 +748,13 @@ namespace NorveVio
                     var dto = new ASGranAutoSetQueryParameterDtoViewModel(null)
                     {
                         ProjectSelectedId = 0, // 전체
-                        ProjectSearchTypeSelected = ProjectSearchType.All, // 전체
+                        ProjectSearchTypeSelected = ProjectSearchType.전체, // 전체
                         GrantSelected = (ApprovalStatus)999, // 전체
                     };
 
 
                     // 2-1. 설정 조회: AS자동승인설정 조회
-                    var pivot = new PaginationQueryItemViewModel<ASGranAutoSetQueryParameterDtoViewModel>(PageMoveType.Init, 0, 1, int.MaxValue, dto);
+                    var pivot = new PaginationQueryItemViewModel<ASGranAutoSetQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, int.MaxValue, dto);
                     // AsAsync is set to false on the pagination item, while isAsync on the call is
                     // true.
                     pivot.AsAsync = false;
@@ -781,7 +781,7 @@ namespace NorveVio
                             SettingItemTotalCount = 0;
                             FilteredSettingItemCount = 0;
                             ApprovedItemCount = 0;
-                            Overlay.ToastAsync("응답 설정 객체가 NULL입니다", NotiLevel.Error);
+                            Overlay.ToastAsync("응답 설정 객체가 NULL입니다", NotiLevel.URGENT);
                         }
                         else
                         {
@@ -791,7 +791,7 @@ namespace NorveVio
                                 SettingItemTotalCount = 0;
                                 FilteredSettingItemCount = 0;
                                 ApprovedItemCount = 0;
-                                Overlay.ToastAsync("응답 설정 항목이 없습니다", NotiLevel.Warning);
+                                Overlay.ToastAsync("응답 설정 항목이 없습니다", NotiLevel.IMPORTANT);
                             }
                             else
                             {
@@ -802,7 +802,7 @@ namespace NorveVio
                                 // without applying the filter. If a combo is already off "all",
                                 // this number stays stale until the next filter change.
                                 FilteredSettingItemCount = SettingItemTotalCount;
-                                ApprovedItemCount = receivedItems.Count(i => i.ApprovalStatus == ApprovalStatus.Approved);
+                                ApprovedItemCount = receivedItems.Count(i => i.ApprovalStatus == ApprovalStatus.승인);
                             }
                         }
                     }
@@ -831,7 +831,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -840,7 +840,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n" +
                     $"{ex.Message}\r\n" +
-                    $"{ex.StackTrace}", LogType.Error);
+                    $"{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
             }

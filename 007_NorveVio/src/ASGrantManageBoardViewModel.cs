@@ -366,7 +366,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
         // links.
         if (!UserInfo.AsCompanyRole)
         {
-            if (UserInfo.AsHighCouncil || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.LEVEL2)
+            if (UserInfo.AsHighCouncil || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.관리자)
             {
                 IsGrantRejectFunctionEnabled = true;
             }
@@ -598,13 +598,13 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             // 즐겨찾기 삭제만 있는 경우
             if (HasOnlyRemoveItems)
             {
-                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LogType.INFORMATION);
+                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LogType.INFO);
 
                 // Runs under the progress overlay and can be cancelled. A failure is shown through
                 // BeginInvoke because the alert has to open on the UI thread.
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFORMATION);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFO);
                     progress?.Report(Res.common_Delete + ": " + Res.common_Begin);
 
                     // Sends only the removal list. The result is split into success and fail
@@ -654,7 +654,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     // An empty target set stops the save here. The outer catch only logs it.
                     throw new System.Reflection.TargetParameterCountException("bookmarkTargetItems count is 0");
                 }
-                LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {removeItems.Count()}", type: LogType.INFORMATION);
+                LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {removeItems.Count()}", type: LogType.INFO);
 
                 // 즐겨찾기화면으로 이동
                 _ = MainVM.RequestMenu(
@@ -795,7 +795,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             // Cancel falls through both branches and does nothing.
             var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, isShowCloseButton: false, panelBorderColorAccent: false, buttonList: new List<string>() { "현재", "전체", "취소" });
 
-            if (result.Value == DialogReturnType.Yes) //현재
+            if (result.Value == DialogReturnType.OK) //현재
             {
                 // Returns quietly when the save dialog is cancelled or gives an empty path.
                 var filepath = UtilExcel.OpenExcelSaveDialog("유지관리종합정보_AS승인게시판_현재");
@@ -806,7 +806,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
                 await MainVM.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFORMATION);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFO);
                     progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
                     // 데이터 가공 
@@ -838,7 +838,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     progress?.Report(Res.common_Excel + ": " + Res.common_End);
                 }, isCancellable: true);
             }
-            else if (result.Value == DialogReturnType.No) //전체
+            else if (result.Value == DialogReturnType.APPLY) //전체
             {
                 //file path 선택
                 var filepath = UtilExcel.OpenExcelSaveDialog("유지관리종합정보_AS승인게시판_전체");
@@ -849,7 +849,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
                 await MainVM.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFORMATION);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFO);
                     progress?.Report(Res.common_Begin ?? "");
 
                     // 파일에 500 건어치 씩 한 페이지 기반으로 DataTable을 만들어서 추가 출력
@@ -859,7 +859,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     {
                         // Each page is requested with the current QueryParameterVM, so filter
                         // changes made during the export affect later pages.
-                        PaginationQueryItemViewModel<NoticeBoardByAsGrantManagementQueryParameterDtoViewModel> paginationQueryParam = new(PageMoveType.Navigate, totalItemCount: 0, currentPage: i, itemsPerPage: 500, queryParameterVM: QueryParameterVM)
+                        PaginationQueryItemViewModel<NoticeBoardByAsGrantManagementQueryParameterDtoViewModel> paginationQueryParam = new(PageMoveType.DesignatedPage, totalItemCount: 0, currentPage: i, itemsPerPage: 500, queryParameterVM: QueryParameterVM)
                         {
                             AsAsync = true,
                         };
@@ -1032,7 +1032,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     MainVM.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
-                var suyonggaResult = suyonggaTotalInfoList.Where(i => i.SuyonggaInfo != null && i.TargetAlarmStatus == TargetAlarmStatus.경보2단계);
+                var suyonggaResult = suyonggaTotalInfoList.Where(i => i.SuyonggaInfo != null && i.TargetAlarmStatus == TargetAlarmStatus.AS_UNPROCESSABLE);
                 if (suyonggaResult.IsNullOrEmpty())
                 {
                     MainVM.ToastAsync($"AS 처리 불가 수용가가 없습니다!");
@@ -1046,7 +1046,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                 int afterCount = suyonggaResult.Count();
 
                 var btn1 = DialogManager.Confirm(Overlay, $"선택 수용가 {beforeCount:N0}전 중, \r\nAS 처리 불가 수용가 {afterCount:N0}전(중복 제거) 대상\r\n사업 재등록 진행 {Res.common_ProceedAsk}");
-                if (btn1 != DialogReturnType.Ok)
+                if (btn1 != DialogReturnType.YES)
                 {
                     return;
                 }
@@ -1152,7 +1152,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                         // popup opens in result-register mode.
                         await Overlay.RequestMenu(
                             MenuType.AS요청게시판_결과등록,
-                            attachedData: (item, EditModeType.AsResultRegister)
+                            attachedData: (item, EditModeType.NEW)
                         );
                     }
                 }
@@ -1280,12 +1280,12 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                 var result1 = DialogManager.Confirm(Overlay, $"삭제된 AS요청 건은, 복구 불가능 합니다.삭제하시겠습니까?\r\nAS요청 삭제");
                 Console.WriteLine($"확인메시지 결과={result1}");
                 // Both Ok and Yes count as consent, since the confirm dialog can return either.
-                if (result1 != null && (result1 == DialogReturnType.Ok || result1 == DialogReturnType.Yes))
+                if (result1 != null && (result1 == DialogReturnType.YES || result1 == DialogReturnType.OK))
                 {
                     string? errorLog = null;
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFORMATION);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFO);
                         progress?.Report(Res.common_Begin ?? "");
 
                         progress?.Report("AS요청 삭제");
@@ -1514,8 +1514,8 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                 SetType setType;
                 BoardDmlDetailType setDetailType;
 
-                setType = SetType._M_USR_906;    // AS요청/처리 현황 요청에 대한 거절
-                setDetailType = BoardDmlDetailType.REJECT;
+                setType = SetType.UPDATE;    // AS요청/처리 현황 요청에 대한 거절
+                setDetailType = BoardDmlDetailType.승인_거절;
 
                 // 승인 메뉴로 이동
                 if (b == true)
@@ -1553,7 +1553,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
                             await RunActionInProgressAsync(async progress =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFORMATION);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFO);
                                 progress?.Report(Res.common_Begin ?? "");
 
                                 // The detail type sent with the rejection is FAIL. The REJECT set
@@ -1563,7 +1563,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                                 foreach (var i in asItemList)
                                 {
                                     // 거절처리
-                                    i.AsStatus = AsStatus.신청취소;
+                                    i.AsStatus = AsStatus.승인거절;
                                     if (hasReason)
                                     {
                                         // A blank request content gets the reason alone. Existing
@@ -1657,7 +1657,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
         // or LEVEL2. All four settings links are shown or hidden together.
         if (!UserInfo.AsCompanyRole)
         {
-            if (UserInfo.AsHighCouncil || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.LEVEL2)
+            if (UserInfo.AsHighCouncil || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.관리자)
             {
                 IsASCompanyStatusLinkEnabled = true;
                 IsASCompanyStatusByMeterUnitLinkEnabled = true;
@@ -1805,12 +1805,12 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             {
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFORMATION);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFO);
                     progress?.Report(Res.common_Begin ?? "");
 
                     // A fresh query always starts at page 1, and the total count of 0 is filled in
                     // by the result. The parameter is stored before execution so reloads reuse it.
-                    PaginationQueryItemViewModel<NoticeBoardByAsGrantManagementQueryParameterDtoViewModel> paginationQueryParam = new(PageMoveType.Navigate, totalItemCount: 0, currentPage: 1, itemsPerPage: 100, queryParameterVM: QueryParameterVM)
+                    PaginationQueryItemViewModel<NoticeBoardByAsGrantManagementQueryParameterDtoViewModel> paginationQueryParam = new(PageMoveType.DesignatedPage, totalItemCount: 0, currentPage: 1, itemsPerPage: 100, queryParameterVM: QueryParameterVM)
                     {
                         AsAsync = false,
                     };
@@ -2123,14 +2123,14 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
         LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaTotalInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaTotalInfo.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={bookMarkGroupCheck} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
         // Any row marked Add or Remove makes the screen dirty and enables saving favourites.
-        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
         if (IsDirty)
         {
-            var changedItems = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            var changedItems = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
-            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             var asbtolen = SuyonggaInfoListToBookmarkAdd.Count();
-            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             var rstolen = SuyonggaInfoListToBookmarkRemove.Count();
 
             var dirtyMsgs = new List<string>();

@@ -157,8 +157,8 @@ namespace NorveVio
                         if (IsDebugMode == true)
                         {
                             String strToastMessage = $"재설정 업체 미지정: {CompanyIdForReset}{"\r\n"}";
-                            LogUtil.AddLog(strToastMessage, LogType.Warning);
-                            (ParentViewModel as IOverlay)?.ToastAsync(strToastMessage, NotiLevel.Warn);
+                            LogUtil.AddLog(strToastMessage, LogType.WARN);
+                            (ParentViewModel as IOverlay)?.ToastAsync(strToastMessage, NotiLevel.IMPORTANT);
                         }
                     }
                     else
@@ -203,8 +203,8 @@ namespace NorveVio
                                     String strToastMessage = $"무효항목: {invalidItemCount:N0}{"\r\n"}";
                                     strToastMessage += invalidItem.AggregatedPrint(aggregateWithNewLine: true, delimiter: ",",
                                                                                    minusStep: 1, headerMsg: "항목");
-                                    LogUtil.AddLog(strToastMessage, LogType.Warning);
-                                    (ParentViewModel as IOverlay)?.ToastAsync(strToastMessage, NotiLevel.Warn);
+                                    LogUtil.AddLog(strToastMessage, LogType.WARN);
+                                    (ParentViewModel as IOverlay)?.ToastAsync(strToastMessage, NotiLevel.IMPORTANT);
                                 }
                             }
                             else

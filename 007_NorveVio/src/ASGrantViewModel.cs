@@ -278,8 +278,8 @@ namespace NorveVio
 
                 var now = DateTime.Now;
 
-                var seType = SetType.MD;
-                var seDetailType = BoardDmlDetailType.MY_SET;
+                var seType = SetType.UPDATE;
+                var seDetailType = BoardDmlDetailType.요청_승인;
 
                 //Group AS 전부 미지정인 경우 차단
                 if (this.ASGrantRejectGroupItemList.IsNullOrEmpty())
@@ -332,7 +332,7 @@ namespace NorveVio
                     var invalidMsg = $"[유지보수 업체 정보가 없습니다]";
                     invalidMsg += $"\r\n- 대상 항목: {invalidTaskItem}\r\n\r\n- (단말기/계량기) AS업체 설정 화면에서 AS업체를 지정하세요\r\n- 또는, 재설정을 선택해 AS업체를 일괄 재 지정하세요";
 
-                    this.Overlay.ToastAsync(invalidMsg, Enums.NotiLevel.Error);
+                    this.Overlay.ToastAsync(invalidMsg, Enums.NotiLevel.URGENT);
                     return;
                 }
 
@@ -367,7 +367,7 @@ namespace NorveVio
                                 // unchanged.
                                 if (vmi is AfterServiceItemDtoViewModel asItem)
                                 {
-                                    asItem.AsStatus = AsStatus.ASGRANT;
+                                    asItem.AsStatus = AsStatus.대기;
                                     // The note prefix is always written, so the request content
                                     // holds the prefix alone when no approval note was entered.
                                     asItem.ReqContent = $"승인첨언:";
@@ -499,7 +499,7 @@ namespace NorveVio
                 var aSItemList = param?.Select(i => AfterServiceItemDtoViewModel.From(i.AfterServiceItem)).ToList();
                 if (aSItemList.IsNullOrEmpty())
                 {
-                    this.Overlay.ToastAsync("원본 AS 객체가 없습니다!", Enums.NotiLevel.Info);
+                    this.Overlay.ToastAsync("원본 AS 객체가 없습니다!", Enums.NotiLevel.NORMAL);
                     return;
                 }
 
@@ -517,7 +517,7 @@ namespace NorveVio
                    
                     if(this.IsDebugMode)
                     {
-                        this.Overlay.ToastAsync("단말기 대상 AS 항목이 없습니다!", Enums.NotiLevel.Info);
+                        this.Overlay.ToastAsync("단말기 대상 AS 항목이 없습니다!", Enums.NotiLevel.NORMAL);
                     }
                 }
                 else
@@ -544,7 +544,7 @@ namespace NorveVio
                 {
                     if (this.IsDebugMode)
                     {
-                        this.Overlay.ToastAsync("계량기 대상 AS 항목이 없습니다!", Enums.NotiLevel.Info);
+                        this.Overlay.ToastAsync("계량기 대상 AS 항목이 없습니다!", Enums.NotiLevel.NORMAL);
                     }
                 }
                 else
@@ -569,7 +569,7 @@ namespace NorveVio
                 {
                     if (this.IsDebugMode)
                     {
-                        this.Overlay.ToastAsync("미지정(기타) 대상 AS 항목이 없습니다!", Enums.NotiLevel.Info);
+                        this.Overlay.ToastAsync("미지정(기타) 대상 AS 항목이 없습니다!", Enums.NotiLevel.NORMAL);
                     }
                 }
                 else

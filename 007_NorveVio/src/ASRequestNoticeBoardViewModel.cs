@@ -40,7 +40,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         // The filter panel height and reset are applied before the list is created, so the first
         // query uses the default conditions.
         QueryParameterVM.QueryFilterVM.MoreFilterHeight = 515;
-        QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.조회조건, false);
+        QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, false);
         IsRegisterMemoEnabled = true;
         IsShowMemoEnabled = true;
         IsRegisterASEnabled = true;
@@ -390,7 +390,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -427,12 +427,12 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             // interest group screen instead, because adding needs a group to be chosen.
             if (HasOnlyRemoveItems == true)
             {
-                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
                 await this.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
-                    DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> dqr = await this.MainVM.FundamentalDataSaveInterestGroupItem(this.SuyonggaInfoListToBookmarkRemove, SetType.Remove, true, true);
+                    DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> dqr = await this.MainVM.FundamentalDataSaveInterestGroupItem(this.SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true);
                     RunResult runResult = dqr.QueryResult;
                     if (runResult.IsSuccess)
                     {
@@ -449,7 +449,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                     else
                     {
                         errorLog = $"{dqr.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         // The alert is marshalled with BeginInvoke because this code runs inside
                         // the progress action, not on the UI thread.
                         BeginInvoke(() =>
@@ -475,7 +475,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                     // no screen is opened.
                     throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                 }
-                LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
+                LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
                 var param = bookmarkTargetItems;
                 MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.유지관리종합정보_AS요청게시판, param);
@@ -484,7 +484,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -566,7 +566,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -613,7 +613,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             // nothing.
             var answer = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
                                                                       buttonNameList: new List<string> { "현재", "전체", "취소" },
-                                                                      uiHiddenType: MessageBoxIconType.Question);
+                                                                      uiHiddenType: MessageBoxIconType.INFO);
 
             if (answer == DialogReturnType.OK)
             {
@@ -624,7 +624,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 await this.MainVM.RunActionInProgressAsync(async (progress) =>
                 {
 
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
                     //Data Body 추가
@@ -655,7 +655,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 });
             }
             //전체 선택
-            else if (answer == DialogReturnType.Cancel)
+            else if (answer == DialogReturnType.APPLY)
             {
                 String filepath = UtilExcel.OpenExcelSaveDialog("유지관리종합정보_AS요청게시판_전체");
                 if (string.IsNullOrEmpty(filepath))
@@ -664,7 +664,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 await this.MainVM.RunActionInProgressAsync(async (progress) =>
                 {
 
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report($"{Res.common_Begin}");
                     // The full export pages the server 500 rows at a time. For example, 1,234
@@ -676,7 +676,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                     {
                         // Page numbers start at 1 and use the same query parameters as the screen,
                         // so the file matches the current filters.
-                        PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel> queryParam = new PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel>(PageMoveType.PageIndexChange, 0, i, 500, QueryParameterVM) { AsAsync = true };
+                        PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel> queryParam = new PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, i, 500, QueryParameterVM) { AsAsync = true };
                         progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
 
                         DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> dqr = await this.MainVM.DataQueryMaintenanceManagementNoticeBoardByASRequestManagement(queryParam);
@@ -685,7 +685,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                         if (dqr.QueryResult.IsSuccess)
                         {
                             IEnumerable<SuyonggaTotalInfoDtoViewModel> result = dqr.ResultData.Items;
-                            LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                            LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                             if (!result.IsNullOrEmpty())
                             {
                                 await Task.Run(() =>
@@ -723,7 +723,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -756,7 +756,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -800,7 +800,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 }
                 // Only rows whose alarm status asks for project re-registration qualify. Rows
                 // without customer info are dropped before DistinctBy reads SuyonggaNumber.
-                var canRegisterItems = items.Where(i => i.SuyonggaInfo != null && i.TargetAlarmStatus == TargetAlarmStatus.AS처리불가_사업재등록요청);
+                var canRegisterItems = items.Where(i => i.SuyonggaInfo != null && i.TargetAlarmStatus == TargetAlarmStatus.AS_UNPROCESSABLE);
                 if (canRegisterItems.IsNullOrEmpty())
                 {
                     this.MainVM.ToastAsync($"AS 처리 불가 수용가가 없습니다!");
@@ -812,8 +812,8 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 canRegisterItems = canRegisterItems.DistinctBy(i => i.SuyonggaInfo.SuyonggaNumber);
                 int itemCnt = items.Count();
                 int cannotRegisterItemCnt = canRegisterItems.Count();
-                DialogReturnType? answer = DialogManager.Confirm(this.Overlay, $"선택 수용가 {itemCnt:N0}전 중, \r\nAS 처리 불가 수용가 {cannotRegisterItemCnt:N0}전(중복 제거) 대상\r\n사업 재등록 진행 {Res.common_ProceedAsk}", uiHiddenType: MessageBoxIconType.Question);
-                if (answer != DialogReturnType.Yes)
+                DialogReturnType? answer = DialogManager.Confirm(this.Overlay, $"선택 수용가 {itemCnt:N0}전 중, \r\nAS 처리 불가 수용가 {cannotRegisterItemCnt:N0}전(중복 제거) 대상\r\n사업 재등록 진행 {Res.common_ProceedAsk}", uiHiddenType: MessageBoxIconType.INFO);
+                if (answer != DialogReturnType.YES)
                     return;
 
                 SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel regManagementVM = new SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel(this)
@@ -835,7 +835,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -904,8 +904,8 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
 
 
 
-                DialogReturnType? answer = DialogManager.Confirm(this.Overlay, $"계량기 AS요청 항목 {itemCnt:N0}건 중, \r\n대기, 처리중, 처리불가 수용가 {cannotRegisterItemCnt:N0}전(중복 제거) 대상\r\n작업 등록 진행 {Res.common_ProceedAsk}", uiHiddenType: MessageBoxIconType.Question);
-                if (answer != DialogReturnType.Yes)
+                DialogReturnType? answer = DialogManager.Confirm(this.Overlay, $"계량기 AS요청 항목 {itemCnt:N0}건 중, \r\n대기, 처리중, 처리불가 수용가 {cannotRegisterItemCnt:N0}전(중복 제거) 대상\r\n작업 등록 진행 {Res.common_ProceedAsk}", uiHiddenType: MessageBoxIconType.INFO);
+                if (answer != DialogReturnType.YES)
                     return;
 
                 MeterUnitWorkRegisterManagementQueryParameterDtoViewModel regManagementVM = new MeterUnitWorkRegisterManagementQueryParameterDtoViewModel(this)
@@ -922,7 +922,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -995,7 +995,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1061,7 +1061,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 }
                 else
                 {
-                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_결과등록, param: (items, EditModeType.Add)); //21-05-21 -메뉴명 변경 없이 메뉴ID만 변경으로 AS결과등록서버 최적화. 종전AS결과등록 기능테스트용
+                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_결과등록, param: (items, EditModeType.NEW)); //21-05-21 -메뉴명 변경 없이 메뉴ID만 변경으로 AS결과등록서버 최적화. 종전AS결과등록 기능테스트용
                 }
                 return;
 
@@ -1070,7 +1070,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1126,7 +1126,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1165,28 +1165,28 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 }
 
                 // Each request is converted to its own AS object and marked for deletion before it
-                // is sent with SetType.Remove.
+                // is sent with SetType.DELETE.
                 List<AfterServiceItemDtoViewModel> asItemList = items.Select(i =>AfterServiceItemDtoViewModel.From(i.AfterServiceItem)).ToList();
                 if (asItemList.IsNullOrEmpty())
                 {
                     this.MainVM.ToastAsync($"원본 AS 객체가 없습니다!");
                     return;
                 }
-                asItemList.ForEach(i => i.EditMode = EditModeType.Delete);
-                DialogReturnType? answer = DialogManager.Confirm(this.Overlay, $"삭제된 AS요청 건은, 복구 불가능 합니다.삭제하시겠습니까?\r\nAS요청 삭제", null, false, false, false, MessageBoxIconType.Question);
+                asItemList.ForEach(i => i.EditMode = EditModeType.DELETE);
+                DialogReturnType? answer = DialogManager.Confirm(this.Overlay, $"삭제된 AS요청 건은, 복구 불가능 합니다.삭제하시겠습니까?\r\nAS요청 삭제", null, false, false, false, MessageBoxIconType.INFO);
                 Console.WriteLine($"확인메시지 결과={answer}");
                 // Both Yes and OK count as consent, so deletion proceeds with either button.
-                if (answer == DialogReturnType.Yes || answer == DialogReturnType.OK)
+                if (answer == DialogReturnType.YES || answer == DialogReturnType.OK)
                 {
                     string errorLog = null;
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Begin}");
                         progress?.Report($"AS요청 삭제");
                         //AS항목 서버전송 (비동시)
-                        var dqr = await this.MainVM.DataQueryMaintenanceManagementAfterServiceRegister(asItemList, silentMsgMode: false, withEvent: true, setType: SetType.Remove);
+                        var dqr = await this.MainVM.DataQueryMaintenanceManagementAfterServiceRegister(asItemList, silentMsgMode: false, withEvent: true, setType: SetType.DELETE);
                         RunResult runResult = dqr.QueryResult;
                         if (runResult.IsSuccess)
                         {
@@ -1212,7 +1212,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                     // context. No reload is sent after a failure.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(this.Overlay, errorLog);
                         return;
                     }
@@ -1229,7 +1229,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion << 커맨드 >>;
@@ -1277,7 +1277,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
 
         if (!string.IsNullOrWhiteSpace(LogStr))
         {
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
             DialogManager.Alert(this.Overlay, LogStr);
         }
 
@@ -1384,13 +1384,13 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             {
                 await this.RunActionInProgressAsync(async (progress) =>
             {
-                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 
                 progress?.Report($"{Res.common_Begin}");
 
                 //PaginationQueryItemViewModel Default
-                var queryParam = new PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel>(PageMoveType.PageIndexChange, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+                var queryParam = new PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
                 // The parameter is kept so that a sort or page change can re-run the same query.
                 this.LastPageQueryParam = queryParam; //Sort 이벤트 발생시 이전 쿼리조건으로 재조회 할수 있게 쿼리조건 보관
                 await Task.Run(() =>
@@ -1414,13 +1414,13 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 this.IsBusy = false;
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
             }
             return;
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
         finally
         {
@@ -1503,7 +1503,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             }
             else
             {
-                LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
             }
 
             return listVM;
@@ -1511,7 +1511,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             // On failure an empty list view model is returned, so the constructor still gets a
             // non-null selector source.
             return new ItemsControlViewModel<object, DataColumnItem>(null);
@@ -1661,17 +1661,17 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
 
         // The screen is dirty while any row is marked or unmarked but not yet saved. The apply
         // command is enabled only in that state.
-        this.IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Marked || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.UnMarked);
+        this.IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
         if (this.IsDirty == true)
         {
-            var allItemsInDirty = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Marked || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.UnMarked);
+            var allItemsInDirty = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             // The add list must be assigned before the remove list, because HasOnlyRemoveItems
             // reads the popup flag set by this assignment.
-            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Marked);
+            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             int markedItemsCount = SuyonggaInfoListToBookmarkAdd.Count();
-            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.UnMarked);
+            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             int unMarkedItemsCount = SuyonggaInfoListToBookmarkRemove.Count();
             List<string> messages = new List<string>();
             //IsDirtyMessageList 항목갱신
@@ -1743,7 +1743,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 }

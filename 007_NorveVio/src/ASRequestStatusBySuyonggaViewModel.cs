@@ -456,7 +456,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -559,7 +559,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -603,7 +603,7 @@ namespace NorveVio
                     {
                         if (this.ParentViewModel as IOverlay is not null)
                         {
-                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.INFO); ;
+                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL); ;
                         }
                         return;
                     }
@@ -611,7 +611,7 @@ namespace NorveVio
                     {
                         if (this.ParentViewModel as IOverlay is not null)
                         {
-                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.INFO); ;
+                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.NORMAL); ;
                         }
                         return;
                     }
@@ -625,7 +625,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.INFO);
+                        (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.NORMAL);
                         return;
                     }
                 }
@@ -637,18 +637,18 @@ namespace NorveVio
                     }
                     else
                     {
-                        (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.INFO);
+                        (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.NORMAL);
                         return;
                     }
                 }
                 else
                 {
-                    (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.INFO); ;
+                    (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL); ;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -665,14 +665,14 @@ namespace NorveVio
                 // An empty list stops the export before the dialog is shown.
                 if (SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
-                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.INFO); return;
+                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.NORMAL); return;
                 }
                 LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
                 dics = new List<Dictionary<string, string>>();
                 // The three buttons map to YES for "current", OK for "all" and the rest for
                 // cancel. Any other result exports nothing.
                 var dialogSelect = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });
-                if (dialogSelect.Value == DialogReturnType.RESULT_YES)
+                if (dialogSelect.Value == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("수용가별종합정보_AS요청현황_현재");
                     // An empty path means the save dialog was cancelled, and nothing is written.
@@ -720,7 +720,7 @@ namespace NorveVio
                         progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
                     });
                 }
-                else if (dialogSelect.Value == DialogReturnType.RESULT_OK)
+                else if (dialogSelect.Value == DialogReturnType.APPLY)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("수용가별종합정보_AS요청현황_전체");
                     if (string.IsNullOrEmpty(filepath)) return;
@@ -738,13 +738,13 @@ namespace NorveVio
                         {
                             // Each page is requested with the current query parameters and a fixed
                             // size of 500, so the page count above must use the same size.
-                            var param = new PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel>(PageMoveType.FIRST, 0, item, 500, this.QueryParameterVM) { AsAsync = true };
+                            var param = new PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, item, 500, this.QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {item}/{totalpage}");
                             var result = await MainVM.DataQueryMaintenanceManagementBySuyonggaASRequestStatus(param);
                             if (result.QueryResult.IsSuccess)
                             {
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel> resultSet = result.ResultData.Items;
-                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.BOLD);
+                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                                 if (!resultSet.IsNullOrEmpty())
                                 {
                                     await Task.Run(() =>
@@ -782,7 +782,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -801,7 +801,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
 
         }
@@ -833,7 +833,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -874,7 +874,7 @@ namespace NorveVio
                 {
                     if (this.ParentViewModel as IOverlay is not null)
                     {
-                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.INFO); ;
+                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL); ;
                     }
                     return;
                 }
@@ -882,7 +882,7 @@ namespace NorveVio
                 {
                     if (this.ParentViewModel as IOverlay is not null)
                     {
-                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.INFO); ;
+                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.NORMAL); ;
                     }
                     return;
                 }
@@ -914,7 +914,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -936,14 +936,14 @@ namespace NorveVio
                 if (QueryParameterVM.SelectedSuyongga != null)
                 {
                     List<SuyonggaTotalInfoDtoViewModel> selectedTargtItems = new List<SuyonggaTotalInfoDtoViewModel>() { QueryParameterVM.SelectedSuyongga };
-                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (selectedTargtItems, EditModeType.ADD));
+                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (selectedTargtItems, EditModeType.NEW));
 
                 }
                 else
                 {
                     if (this.ParentViewModel as IOverlay is not null)
                     {
-                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.INFO); ;
+                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL); ;
                     }
                     return;
                 }
@@ -951,7 +951,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanRegisterASHistory(object obj)
@@ -972,14 +972,14 @@ namespace NorveVio
                 if (QueryParameterVM.SelectedSuyongga != null)
                 {
                     List<SuyonggaTotalInfoDtoViewModel> selectedTargtItems = new List<SuyonggaTotalInfoDtoViewModel>() { QueryParameterVM.SelectedSuyongga };
-                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (selectedTargtItems, EditModeType.ADD));
+                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (selectedTargtItems, EditModeType.NEW));
 
                 }
                 else
                 {
                     if (this.ParentViewModel as IOverlay is not null)
                     {
-                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.INFO); ;
+                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL); ;
                     }
                     return;
                 }
@@ -987,7 +987,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1019,7 +1019,7 @@ namespace NorveVio
                     {
                         if (this.ParentViewModel as IOverlay is not null)
                         {
-                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.INFO); ;
+                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL); ;
                         }
                         return;
                     }
@@ -1027,7 +1027,7 @@ namespace NorveVio
                     {
                         if (this.ParentViewModel as IOverlay is not null)
                         {
-                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.INFO); ;
+                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.NORMAL); ;
                         }
                         return;
                     }
@@ -1053,7 +1053,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            await base.Overlay.RequestMenu(MenuType.AS요청게시판_결과등록, null, false, null, MenuType.NONE, (checkedItems, EditModeType.ADD));
+                            await base.Overlay.RequestMenu(MenuType.AS요청게시판_결과등록, null, false, null, MenuType.NONE, (checkedItems, EditModeType.NEW));
                         }
                     }
                 }
@@ -1061,14 +1061,14 @@ namespace NorveVio
                 {
                     if (this.ParentViewModel as IOverlay is not null)
                     {
-                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.INFO); ;
+                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL); ;
                     }
                     return;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1101,7 +1101,7 @@ namespace NorveVio
                     {
                         if (this.ParentViewModel as IOverlay is not null)
                         {
-                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.INFO); ;
+                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL); ;
                         }
                         return;
                     }
@@ -1109,7 +1109,7 @@ namespace NorveVio
                     {
                         if (this.ParentViewModel as IOverlay is not null)
                         {
-                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.INFO); ;
+                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.NORMAL); ;
                         }
                         return;
                     }
@@ -1126,7 +1126,7 @@ namespace NorveVio
                 {
                     if (this.ParentViewModel as IOverlay is not null)
                     {
-                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.INFO); ;
+                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL); ;
                     }
                     return;
                 }
@@ -1134,7 +1134,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanAsRemove(object obj)
@@ -1165,7 +1165,7 @@ namespace NorveVio
                     {
                         if (this.ParentViewModel as IOverlay is not null)
                         {
-                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.INFO); ;
+                            (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL); ;
                         }
                         return;
                     }
@@ -1179,13 +1179,13 @@ namespace NorveVio
                     {
                         if (this.ParentViewModel as IOverlay is not null)
                         {
-                            (this.ParentViewModel as IOverlay).ToastAsync($"원본 AS 객체가 없습니다!", NotiLevel.INFO);
+                            (this.ParentViewModel as IOverlay).ToastAsync($"원본 AS 객체가 없습니다!", NotiLevel.NORMAL);
                         }
                         return;
                     }
                     else
                     {
-                        asItemList.ForEach(i => i.EditMode = EditModeType.REMOVE);
+                        asItemList.ForEach(i => i.EditMode = EditModeType.DELETE);
                     }
 
                     var dialogSelect = DialogManager.Confirm(base.Overlay,
@@ -1193,13 +1193,13 @@ namespace NorveVio
                             $"삭제하시겠습니까?" +
                             $"\r\n" +
                             $"AS요청 삭제",
-                        iconType: MessageBoxIconType.QUESTION);
+                        iconType: MessageBoxIconType.INFO);
                     Console.WriteLine($"확인메시지 결과={dialogSelect}");
 
                     switch (dialogSelect)
                     {
-                        case DialogReturnType.RESULT_NO:
-                        case DialogReturnType.RESULT_YES:
+                        case DialogReturnType.YES:
+                        case DialogReturnType.OK:
                             string? errorLog = null;
                             await base.RunActionInProgressAsync(async (progress) =>
                             {
@@ -1213,7 +1213,7 @@ namespace NorveVio
                                 , isDone: false
                                 , hasOnlyUserInputTitleLayerLocation: true
                                 , setType: SetType.DELETE
-                                , dmlDetailType: BoardDmlDetailType.GENERAL
+                                , dmlDetailType: BoardDmlDetailType.요청_삭제
                                 , memoCode: null
                                 , hasStatusChecked: true
                                 , isLoggingSkip: true
@@ -1259,7 +1259,7 @@ namespace NorveVio
                             }
 
                             break;
-                        case DialogReturnType.RESULT_CANCEL: break;
+                        case DialogReturnType.NO: break;
                         default: break;
                     }
                 }
@@ -1267,7 +1267,7 @@ namespace NorveVio
                 {
                     if (this.ParentViewModel as IOverlay is not null)
                     {
-                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.INFO); ;
+                        (this.ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL); ;
                     }
                     return;
                 }
@@ -1275,7 +1275,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1461,7 +1461,7 @@ namespace NorveVio
                         progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
                         // 페이지네이션 기반 조회
-                        this.LastPageQueryParam = new PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel>(PageMoveType.FIRST, 0, 1, 100, this.QueryParameterVM) { AsAsync = false };
+                        this.LastPageQueryParam = new PaginationQueryItemViewModel<NoticeBoardByAsRequestManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, this.QueryParameterVM) { AsAsync = false };
                         // The page query command is executed off the UI thread inside the progress
                         // action.
                         await Task.Run(() =>
@@ -1495,7 +1495,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BOLD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 base.IsBusy = false;
             }
             finally
@@ -1643,20 +1643,20 @@ namespace NorveVio
             // Dirty means at least one loaded row carries a pending bookmark add or removal. The
             // apply command's CanExecute reads this flag, so the NotifyCanExecuteChanged call at
             // the end of this handler must stay after it.
-            this.IsDirty = this.SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_REMOVED);
+            this.IsDirty = this.SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (this.IsDirty)
             {
-                var bookmarkDirtyCount = this.SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_REMOVED);
+                var bookmarkDirtyCount = this.SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 // The add list must be assigned before the remove list. The remove setter computes
                 // HasOnlyRemoveItems from ShowBookMarkGroupPopup, and the add setter is what
                 // updates that flag.
-                this.SuyonggaInfoListToBookmarkAdd = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK);
+                this.SuyonggaInfoListToBookmarkAdd = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 int bookmarkAddCount = this.SuyonggaInfoListToBookmarkAdd.Count();
                 // These Where queries are deferred. Each Count() or later enumeration re-reads
                 // BookMarkStat from the rows, so the lists follow later status changes until they
                 // are reassigned.
-                this.SuyonggaInfoListToBookmarkRemove = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_REMOVED);
+                this.SuyonggaInfoListToBookmarkRemove = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 int bookmarkRemoveCount = this.SuyonggaInfoListToBookmarkRemove.Count();
 
                 string groupDisplay = $"- {FensaTia.Localization.Res.common_InterestGroup}";

@@ -53,9 +53,9 @@ namespace NorveVio
                     // the "[Group] " prefix when the group is blank, e.g. group "A" and name "B"
                     // give "[A] B", while an empty group gives "B".
                     this.Group = this._abnormalUsedType.GetDisplayAttributeInfo();
-                    this.Name  = this._abnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                    this.Name  = this._abnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                     this.Title = string.IsNullOrWhiteSpace(this.Group) ? this.Name : $"[{this.Group}] {this.Name}";
-                    this.Desc  = this._abnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.Desc);
+                    this.Desc  = this._abnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
                     // Every branch runs only when the type actually changes, because SetProperty
                     // returns false for an equal value. ItemVlu1, ItemVlu2 and ItemVlu3 must
                     // therefore be assigned before the type, or each branch falls back to its

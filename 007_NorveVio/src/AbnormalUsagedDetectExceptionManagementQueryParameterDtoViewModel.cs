@@ -64,7 +64,7 @@ public class AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel
 
 
 
-  private TargetFilterType _targetFilter = TargetFilterType.NormalExcept;
+  private TargetFilterType _targetFilter = TargetFilterType.미지정;
   public TargetFilterType TargetFilter
   {
     get => _targetFilter;

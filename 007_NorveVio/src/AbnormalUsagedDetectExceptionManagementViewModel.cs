@@ -337,12 +337,12 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"조회: obj={obj}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"조회: obj={obj}", src: LogSrcType.PC);
                 await QueryAsync(QueryParameterVM);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
             }
         }
 
@@ -379,7 +379,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}", src: LogSrcType.PC);
                 // dics is replaced at the start of every export, so rows from an earlier export
                 // never carry into a new file.
                 dics = new List<Dictionary<string, string>>();
@@ -390,7 +390,7 @@ namespace NorveVio
                 // Button1 and the all-pages export on Button3. Any other result falls through and
                 // nothing is exported.
                 var res = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, confirmMainButtonTextOverride: new List<string> { "현재", "전체", "취소" });
-                if (res == DialogReturnType.Button1)
+                if (res == DialogReturnType.OK)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("이상사용량감지예외관리_현재");
                     // An empty path means the save dialog was cancelled, and nothing is written.
@@ -401,7 +401,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug, src: LogSrcType.ViewModel);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG, src: LogSrcType.PC);
                         progress?.Report(Res2.common_Excel + ": " + Res2.common_Begin);
 
                         // 현재 항목
@@ -428,7 +428,7 @@ namespace NorveVio
 
                     }, confirmDisplayName: "", isSaveAppLog: true);
                 }
-                else if (res == DialogReturnType.Button3)
+                else if (res == DialogReturnType.APPLY)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("이상사용량감지예외관리_전체");
                     if (string.IsNullOrEmpty(filepath))
@@ -438,7 +438,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug, src: LogSrcType.ViewModel);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG, src: LogSrcType.PC);
                         progress?.Report(Res2.common_Begin ?? "");
 
 
@@ -460,7 +460,7 @@ namespace NorveVio
                             // Page numbers start at 1 because they come from Enumerable.Range(1,
                             // totalpage). Each request reuses the current QueryParameterVM, so
                             // every page is fetched with the filter currently on screen.
-                            var pagingQueryParameter = new PaginationQueryItemViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, i, pagesize, QueryParameterVM)
+                            var pagingQueryParameter = new PaginationQueryItemViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, i, pagesize, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -471,7 +471,7 @@ namespace NorveVio
                             if (res.QueryResult.IsSuccess)
                             {
                                 var result = res.ResultData.Items;
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", type: LogType.Error, src: LogSrcType.ViewModel);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", type: LogType.ERROR, src: LogSrcType.PC);
                                 if (result.IsNullOrEmpty() == false)
                                 {
                                     await Task.Run(() =>
@@ -506,7 +506,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
             }
         }
 
@@ -539,7 +539,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Res2.common_MemoShow}: obj={obj}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"{Res2.common_MemoShow}: obj={obj}", src: LogSrcType.PC);
 
                 #region 대상 아이템 가져오기
 
@@ -571,7 +571,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
             }
         }
 
@@ -614,15 +614,15 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"예외 해제: obj={obj}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"예외 해제: obj={obj}", src: LogSrcType.PC);
 
 
                 // 예외 해제
                 var alertret = DialogManager.Confirm(Overlay, $"변경사항은 즉시 반영됩니다. 진행하시겠습니까? \r\n-예외 해제 확인");
-                LogUtil.AddLog($"확인메시지 결과={alertret}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"확인메시지 결과={alertret}", src: LogSrcType.PC);
                 // Both Button4 and Button1 count as confirmation. Every other dialog result
                 // cancels the release before any server call.
-                if (alertret != DialogReturnType.Button4 && alertret != DialogReturnType.Button1)
+                if (alertret != DialogReturnType.YES && alertret != DialogReturnType.OK)
                 {
                     return;
                 }
@@ -632,7 +632,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug, src: LogSrcType.ViewModel);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG, src: LogSrcType.PC);
                         progress?.Report(Res2.common_Begin ?? "");
                         string? errorLog = null;
 
@@ -643,9 +643,9 @@ namespace NorveVio
                             SelectedAbnormalUsageCriteriaItemExceptDetail
                         };
 
-                        // Deletion is requested with SetType.Delete. The change takes effect at
+                        // Deletion is requested with SetType.DELETE. The change takes effect at
                         // once, which is why the confirmation text above says so.
-                        var res = await MainVM.DataQueryMaintenanceManagementAbnormalUsagedDetectExceptionSave(checkitems, SetType.Delete, true, true, false);
+                        var res = await MainVM.DataQueryMaintenanceManagementAbnormalUsagedDetectExceptionSave(checkitems, SetType.DELETE, true, true, false);
                         var rslt = res.QueryResult;
 
                         if (rslt.IsSuccess)
@@ -653,7 +653,7 @@ namespace NorveVio
                             var successList = res.ResultData.SuccessList;
                             var failList = res.ResultData.FailList;
 
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", src: LogSrcType.ViewModel);
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", src: LogSrcType.PC);
 
                             // After a successful release, a reload message is sent that targets
                             // this menu. The handler in InitMessaging picks it up and reloads this
@@ -667,7 +667,7 @@ namespace NorveVio
                             // joined into a single alert. The alert is shown through BeginInvoke
                             // because this code runs inside the progress action.
                             errorLog = $"{res.ErrorLog}\r\n- {rslt.ResultCode}({Res2.common_ErrorCode}: {rslt.ResultErrorCodeDisplay})\r\n- {rslt.Reason}";
-                            LogUtil.AddLog(errorLog, type: LogType.Error, src: LogSrcType.ViewModel);
+                            LogUtil.AddLog(errorLog, type: LogType.ERROR, src: LogSrcType.PC);
                             BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
                         }
 
@@ -694,7 +694,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug, src: LogSrcType.ViewModel);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG, src: LogSrcType.PC);
                         progress?.Report(Res2.common_Begin ?? "");
                         string? errorLog = null;
 
@@ -703,7 +703,7 @@ namespace NorveVio
                             SelectedAbnormalUsageCriteriaItemExceptDetail
                         };
 
-                        var res = await MainVM.DataQueryMaintenanceManagementAbnormalUsagedDetectExceptionSave(checkitems, SetType.Delete, true, true, false);
+                        var res = await MainVM.DataQueryMaintenanceManagementAbnormalUsagedDetectExceptionSave(checkitems, SetType.DELETE, true, true, false);
                         var rslt = res.QueryResult;
 
                         if (rslt.IsSuccess)
@@ -711,7 +711,7 @@ namespace NorveVio
                             var successList = res.ResultData.SuccessList;
                             var failList = res.ResultData.FailList;
 
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", src: LogSrcType.ViewModel);
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", src: LogSrcType.PC);
 
                             var reload = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.이상사용량감지예외관리 }.Distinct().ToList(), MenuType.이상사용량감지예외관리);
                             MessagingService.SendMessage(reload);
@@ -719,7 +719,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{res.ErrorLog}\r\n- {rslt.ResultCode}({Res2.common_ErrorCode}: {rslt.ResultErrorCodeDisplay})\r\n- {rslt.Reason}";
-                            LogUtil.AddLog(errorLog, type: LogType.Error, src: LogSrcType.ViewModel);
+                            LogUtil.AddLog(errorLog, type: LogType.ERROR, src: LogSrcType.PC);
                             BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
                         }
 
@@ -738,7 +738,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
             }
         }
 
@@ -773,7 +773,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"예외 수정: obj={obj}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"예외 수정: obj={obj}", src: LogSrcType.PC);
 
                 if (obj is AbnormalUsageCriteriaItemExceptDetailDtoViewModel item)
                 {
@@ -823,7 +823,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
             }
         }
 
@@ -896,14 +896,14 @@ namespace NorveVio
                 else
                 {
                     LogStr = $"targetViewModel is Null or Type Mismatch! targetViewModel={loadParam}";
-                    LogUtil.AddLog(LogStr, type: LogType.Error, src: LogSrcType.ViewModel);
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR, src: LogSrcType.PC);
                 }
 
                 LogStr = "";
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
                 IsBusy = false;
             }
         }
@@ -924,7 +924,7 @@ namespace NorveVio
 
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", src: LogSrcType.PC);
                 // Only reload messages whose target list includes this menu trigger a reload.
                 // Messages for other menus are ignored.
                 if (message != null && message.TargetList.Contains(MenuType.이상사용량감지예외관리))
@@ -1014,7 +1014,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug, src: LogSrcType.ViewModel);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG, src: LogSrcType.PC);
                         progress?.Report(Res2.common_Begin ?? "");
 
 
@@ -1034,7 +1034,7 @@ namespace NorveVio
                         #region 미리 보기인 경우 ( Lower List )
 
                         // Dummy pagination
-                        var paginationQuery = new PaginationQueryItemViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, QueryParameterVM)
+                        var paginationQuery = new PaginationQueryItemViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false,
                         };
@@ -1074,13 +1074,13 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, type: LogType.Error, src: LogSrcType.ViewModel);
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR, src: LogSrcType.PC);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
                 IsBusy = false;
             }
             finally
@@ -1105,14 +1105,14 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug, src: LogSrcType.ViewModel);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG, src: LogSrcType.PC);
                         progress?.Report(Res2.common_Begin ?? "");
                         string? errorLog = null;
 
 
                         // 상세 목록 조회
 
-                        PaginationQueryItemViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel>? pagingQueryDetailParameter = new PaginationQueryItemViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 10000, queryParam)
+                        PaginationQueryItemViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel>? pagingQueryDetailParameter = new PaginationQueryItemViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 10000, queryParam)
                         {
                             AsAsync = true
                         };
@@ -1161,7 +1161,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{res.ErrorLog}\r\n- {rslt.ResultCode}({Res2.common_ErrorCode}: {rslt.ResultErrorCodeDisplay})\r\n- {rslt.Reason}";
-                            LogUtil.AddLog(errorLog, type: LogType.Error, src: LogSrcType.ViewModel);
+                            LogUtil.AddLog(errorLog, type: LogType.ERROR, src: LogSrcType.PC);
                             BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
                         }
 
@@ -1180,13 +1180,13 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, type: LogType.Error, src: LogSrcType.ViewModel);
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR, src: LogSrcType.PC);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
                 IsBusy = false;
             }
             finally
@@ -1205,7 +1205,7 @@ namespace NorveVio
 
         private void RunCompleted(object? sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
             var rslt = e.RunResult;
             if (rslt.IsSuccess == false)
             {
@@ -1222,7 +1222,7 @@ namespace NorveVio
 
         private void ItemsLoaded(object? sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"ItemsLoaded / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
             if (AbnormalUsageCriteriaItemExceptListVM is null)
             {
                 return;
@@ -1254,7 +1254,7 @@ namespace NorveVio
             var vw = AbnormalUsageCriteriaItemExceptListVM.ItemCollectionView;
             if (vw is not null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {vw.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {vw.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
 
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
@@ -1270,7 +1270,7 @@ namespace NorveVio
         /// </summary>
         private async void ItemSelectionChanged(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"ItemSelectionChanged / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
             var firstSelectedRawItem = e.Items.FirstOrDefault();
             if (firstSelectedRawItem is not null)
             {
@@ -1287,7 +1287,7 @@ namespace NorveVio
 
         private void ItemCheckedChanged(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
 
             var firstSelectedRawItem = e.Items.FirstOrDefault();
 
@@ -1298,7 +1298,7 @@ namespace NorveVio
 
         private void SelectedCellCollectionChanged(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
             var displayIndex = -1;
             bool isFrozen = false;
             string? displanyName = null;
@@ -1313,7 +1313,7 @@ namespace NorveVio
                 isFrozen = col.IsFrozen;
                 displanyName = col.Header?.ToString() ?? "TemplateCol";
                 displayIndex = col.DisplayIndex;
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanyName} / isFrozen={isFrozen}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanyName} / isFrozen={isFrozen}", src: LogSrcType.PC);
             }
 
 
@@ -1330,7 +1330,7 @@ namespace NorveVio
 
         private async void CellDoubleClick(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
 
             var rowItem = e.RowItem as AbnormalUsageCriteriaItemExceptDtoViewModel;
 
@@ -1341,11 +1341,11 @@ namespace NorveVio
             var isFrozen = col.IsFrozen;
             var displayIndex = col.DisplayIndex;
             var grdName = col.Header ?? "TemplateCol";
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={grdName} / isFrozen={isFrozen}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={grdName} / isFrozen={isFrozen}", src: LogSrcType.PC);
 
             if (rowItem is not null)
             {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.AbnormalThresSettingExceptId}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.AbnormalThresSettingExceptId}", src: LogSrcType.PC);
             }
 
 
@@ -1364,7 +1364,7 @@ namespace NorveVio
 
         private void RunCompletedByDetail(object? sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
             var rslt = e.RunResult;
             if (rslt.IsSuccess == false)
             {
@@ -1379,7 +1379,7 @@ namespace NorveVio
 
         private void ItemsLoadedByDetail(object? sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"ItemsLoaded / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
             if (AbnormalUsageCriteriaItemExceptDetailListVM is null)
             {
                 return;
@@ -1402,7 +1402,7 @@ namespace NorveVio
             var vw = AbnormalUsageCriteriaItemExceptDetailListVM.ItemCollectionView;
             if (vw is not null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {vw.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {vw.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
 
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
@@ -1413,7 +1413,7 @@ namespace NorveVio
 
         private void ItemSelectionChangedByDetail(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDetailDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"ItemSelectionChanged / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
             var firstSelectedRawItem = e.Items.FirstOrDefault();
             if (firstSelectedRawItem is not null)
             {
@@ -1424,7 +1424,7 @@ namespace NorveVio
 
         private void ItemCheckedChangedByDetail(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDetailDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
 
             var firstSelectedRawItem = e.Items.FirstOrDefault();
 
@@ -1433,7 +1433,7 @@ namespace NorveVio
 
         private void SelectedCellCollectionChangedByDetail(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDetailDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
             var displayIndex = -1;
             bool isFrozen = false;
             string? displanyName = null;
@@ -1448,7 +1448,7 @@ namespace NorveVio
                 isFrozen = col.IsFrozen;
                 displanyName = col.Header?.ToString() ?? "TemplateCol";
                 displayIndex = col.DisplayIndex;
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanyName} / isFrozen={isFrozen}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanyName} / isFrozen={isFrozen}", src: LogSrcType.PC);
             }
 
 
@@ -1460,7 +1460,7 @@ namespace NorveVio
 
         private async void CellDoubleClickByDetail(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDetailDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
 
             var rowItem = e.RowItem as AbnormalUsageCriteriaItemExceptDetailDtoViewModel;
 
@@ -1471,11 +1471,11 @@ namespace NorveVio
             var isFrozen = col.IsFrozen;
             var displayIndex = col.DisplayIndex;
             var grdName = col.Header ?? "TemplateCol";
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={grdName} / isFrozen={isFrozen}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={grdName} / isFrozen={isFrozen}", src: LogSrcType.PC);
 
             if (rowItem is not null)
             {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.AbnormalUsageCriteriaItemExcept.AbnormalThresSettingExceptId}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.AbnormalUsageCriteriaItemExcept.AbnormalThresSettingExceptId}", src: LogSrcType.PC);
             }
 
 
@@ -1497,7 +1497,7 @@ namespace NorveVio
 
         private void RunCompletedBySuyongga(object? sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
             var rslt = e.RunResult;
             if (rslt.IsSuccess == false)
             {
@@ -1512,7 +1512,7 @@ namespace NorveVio
 
         private void ItemsLoadedBySuyongga(object? sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"ItemsLoaded / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
             if (AbnormalUsageCriteriaItemBySuyonggaListVM is null)
             {
                 return;
@@ -1537,7 +1537,7 @@ namespace NorveVio
             var vw = AbnormalUsageCriteriaItemBySuyonggaListVM.ItemCollectionView;
             if (vw is not null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {vw.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {vw.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
 
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
@@ -1548,7 +1548,7 @@ namespace NorveVio
 
         private void ItemSelectionChangedBySuyongga(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemBySuyonggaDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"ItemSelectionChanged / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
             var firstSelectedRawItem = e.Items.FirstOrDefault();
             if (firstSelectedRawItem is not null)
             {
@@ -1559,7 +1559,7 @@ namespace NorveVio
 
         private void ItemCheckedChangedBySuyongga(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemBySuyonggaDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
 
             var firstSelectedRawItem = e.Items.FirstOrDefault();
             if (firstSelectedRawItem is not null)
@@ -1574,7 +1574,7 @@ namespace NorveVio
 
         private void SelectedCellCollectionChangedBySuyongga(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemBySuyonggaDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
             var displayIndex = -1;
             bool isFrozen = false;
             string? displanyName = null;
@@ -1589,7 +1589,7 @@ namespace NorveVio
                 isFrozen = col.IsFrozen;
                 displanyName = col.Header?.ToString() ?? "TemplateCol";
                 displayIndex = col.DisplayIndex;
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanyName} / isFrozen={isFrozen}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanyName} / isFrozen={isFrozen}", src: LogSrcType.PC);
             }
 
 
@@ -1601,7 +1601,7 @@ namespace NorveVio
 
         private async void CellDoubleClickBySuyongga(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemBySuyonggaDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
 
             var rowItem = e.RowItem as AbnormalUsageCriteriaItemBySuyonggaDtoViewModel;
 
@@ -1612,11 +1612,11 @@ namespace NorveVio
             var isFrozen = col.IsFrozen;
             var displayIndex = col.DisplayIndex;
             var grdName = col.Header ?? "TemplateCol";
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={grdName} / isFrozen={isFrozen}", src: LogSrcType.ViewModel);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={grdName} / isFrozen={isFrozen}", src: LogSrcType.PC);
 
             if (rowItem is not null)
             {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.SuyonggaTotalInfo.SuyonggaInfo.SuyName}", src: LogSrcType.ViewModel);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.SuyonggaTotalInfo.SuyonggaInfo.SuyName}", src: LogSrcType.PC);
             }
 
 

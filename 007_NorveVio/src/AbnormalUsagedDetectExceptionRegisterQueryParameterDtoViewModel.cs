@@ -33,7 +33,7 @@ public class AbnormalUsagedDetectExceptionRegisterQueryParameterDtoViewModel
   
   #region TargetFilter/TargetIdList :: 조회 필터 대상
 
-  private TargetFilterType _targetFilter = TargetFilterType.NormalExcept;
+  private TargetFilterType _targetFilter = TargetFilterType.미지정;
   public TargetFilterType TargetFilter
   {
     get => _targetFilter;
@@ -110,7 +110,7 @@ public class AbnormalUsagedDetectExceptionRegisterQueryParameterDtoViewModel
           {
             // Sector codes become common-code entries with code, name and display name all set to
             // the code, because only the code is carried.
-            BusinessSectorList = _abnormalUsageCriteriaItemExceptDetail.AbnormalUsageCriteriaItemByBusinessSectorList.Select(i => new CommonCodeInfoDtoViewModel(default) { MstType = MstType.None, MstIndex = CommonIndex.UpJongType, MstCode = i.UpJongCode, MstName = i.UpJongCode, MstDisplayName = i.UpJongCode });
+            BusinessSectorList = _abnormalUsageCriteriaItemExceptDetail.AbnormalUsageCriteriaItemByBusinessSectorList.Select(i => new CommonCodeInfoDtoViewModel(default) { MstType = MstType.직접입력, MstIndex = CommonIndex.UpJong, MstCode = i.UpJongCode, MstName = i.UpJongCode, MstDisplayName = i.UpJongCode });
           }
 
 

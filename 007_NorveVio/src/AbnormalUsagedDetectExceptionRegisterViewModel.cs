@@ -315,7 +315,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             #endregion
         }
         catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
         }
     }
 
@@ -384,7 +384,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             MainVM.RequestMenu(MenuType.수용가검색결과, svm);
         }
         catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", caller: "OnShowSuyonggaList", type: LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", caller: "OnShowSuyonggaList", type: LogType.ERROR);
         }
     }
 
@@ -437,7 +437,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             }
         }
         catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
         }
     }
 
@@ -476,7 +476,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
         }
         catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
         }
     }
 
@@ -513,7 +513,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             await QueryAsync(QueryParameterVM);
         }
         catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
         }
     }
 
@@ -522,7 +522,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
         var result = Overlay.ConfirmSave("변경사항은 즉시 반영됩니다. 진행하시겠습니까? \r\n-이상 사용량 감지기준 설정확인");
         LogUtil.AddLog($"확인메시지 결과={result}");
         if (result != null) {
-            if (result == DialogReturnType.True || result == DialogReturnType.Yes) {
+            if (result == DialogReturnType.OK || result == DialogReturnType.YES) {
                 // Without a loaded detail, a new empty one is saved. Its except key is whatever
                 // the new DTO holds by default.
                 var save = QueryParameterVM.AbnormalUsageCriteriaItemExceptDetail ?? new AbnormalUsageCriteriaItemExceptDetailDtoViewModel() {
@@ -579,7 +579,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                         // number in ItemVlu2. The annual-average types store Item1 only.
                         switch (item.AbnormalUsedType) {
                             //누수추정
-                            case AbnormalUsedType.LeakSuspected:
+                            case AbnormalUsedType.CONTINUE:
                                 item.ItemVlu1 = item.Item1;
                                 item.ItemVlu2 = item2;
 
@@ -597,56 +597,56 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                                 }
                                 break;
                             //문자보정감지
-                            case AbnormalUsedType.TextError:
+                            case AbnormalUsedType.ZERO_USE:
                                 item.ItemVlu1 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 break;
                             //사용량없음
-                            case AbnormalUsedType.NoUsage:
+                            case AbnormalUsedType.ZERO_GUMCHIM:
                                 item.ItemVlu3 = item.Item1;
                                 break;
                             //사용량음수
-                            case AbnormalUsedType.NegativeUsage:
+                            case AbnormalUsedType.REFLUX:
                                 item.ItemVlu3 = item.Item1;
                                 break;
                             //사용량이전달동일
-                            case AbnormalUsedType.RepeatedLastMonthUsage:
+                            case AbnormalUsedType.FIX_GUMCHIM:
                                 item.ItemVlu3 = item.Item1;
                                 break;
                             //현재지침<이전지침
-                            case AbnormalUsedType.CurrentLessThanPreviousReading:
+                            case AbnormalUsedType.FIX_USE:
                                 item.ItemVlu3 = item.Item1;
                                 break;
                             //사용계수
-                            case AbnormalUsedType.UsageCoefficient:
+                            case AbnormalUsedType.RECENT_MONTH_OVER:
                                 item.ItemVlu1 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 break;
                             //계량기가동중지
-                            case AbnormalUsedType.MeterStoppage:
+                            case AbnormalUsedType.SAME_MONTH_OVER:
                                 item.ItemVlu1 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 break;
                             //2개월 연속사용량0
-                            case AbnormalUsedType.Zero2MonthUsage:
+                            case AbnormalUsedType.DA_PATTERN_OVER:
                                 item.ItemVlu3 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 break;
                             //3개월 연속사용량0
-                            case AbnormalUsedType.Zero3MonthUsage:
+                            case AbnormalUsedType.HO_PATTERN_OVER:
                                 item.ItemVlu3 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 break;
                             //1개월 사용량>0 AND 1개월 전 사용량<=0
-                            case AbnormalUsedType.UsageGreaterThanZeroWithPreviousZero:
+                            case AbnormalUsedType.DISCORD_MAIN_PRIV:
                                 item.ItemVlu1 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 break;
                             //연평균 이상(TEXT)
-                            case AbnormalUsedType.AnnualAverageAnomalyText:
+                            case AbnormalUsedType.OVER_USE_DAY:
                                 item.ItemVlu1 = item.Item1;
                                 break;
-                            case AbnormalUsedType.AnnualAverageAnomaly:
+                            case AbnormalUsedType.OVER_USE_HOUR:
                                 item.ItemVlu1 = item.Item1;
                                 break;
                             // Types not listed here are saved with whatever ItemVlu values they
@@ -663,7 +663,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                 // The menu type decides the setting type and which target lists are sent. Any
                 // other menu type aborts the save with an exception.
                 if (SelectedMenuType == MenuType.이상사용량감지예외등록_수용가별) {
-                    save.AbnormalUsageCriteriaItemExcept.SettingType = SettingType.ExceptionBySuyongga;
+                    save.AbnormalUsageCriteriaItemExcept.SettingType = SettingType.PerSuyongga;
 
                     // A customer-based exception needs at least one selected customer row.
                     // Otherwise the save stops before anything is sent.
@@ -680,7 +680,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                     save.AbnormalUsageCriteriaItemBySuyonggaList = save.AbnormalUsageCriteriaItemBySuyonggaSelectedList.ToList();
                 }
                 else if (SelectedMenuType == MenuType.이상사용량감지예외등록_업종_구경별) {
-                    save.AbnormalUsageCriteriaItemExcept.SettingType = SettingType.ExceptionByBusinessSectorOrCaliber;
+                    save.AbnormalUsageCriteriaItemExcept.SettingType = SettingType.PerUpjongMetergu;
 
 
                     bool emptyBusinessSector = false;
@@ -738,7 +738,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                 }
 
                 await RunActionInProgressAsync(progress: async (progress) => {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Verbose);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin);
 
@@ -748,7 +748,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
 
                     // AsNew decides between Add and Modify. A single detail is always sent,
                     // wrapped in a one-element list.
-                    var dataQueryResult = await MainVM.DataQueryMaintenanceManagementAbnormalUsagedDetectExceptionSave(list, AsNew ? SetType.Add : SetType.Modify, true, true);
+                    var dataQueryResult = await MainVM.DataQueryMaintenanceManagementAbnormalUsagedDetectExceptionSave(list, AsNew ? SetType.INSERT : SetType.Modify, true, true);
                     var result = dataQueryResult.QueryResult;
                     if (result.IsSuccess) {
                         // After a successful save, later saves from this dialog go out as Modify
@@ -771,7 +771,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                     }
                     else {
                         errorLog = $"{dataQueryResult.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
-                        LogUtil.AddLog(errorLog, type: LogType.Error);
+                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
                         // The alert is posted through BeginInvoke because this callback runs
                         // inside the progress action.
                         BeginInvoke(() => {
@@ -797,7 +797,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             LogUtil.AddLog($"확인메시지 결과={result}");
             // A null result or a No answer keeps the dialog open.
             if (result != null) {
-                if (result == DialogReturnType.True || result == DialogReturnType.Yes) {
+                if (result == DialogReturnType.OK || result == DialogReturnType.YES) {
                     base.Cancel(obj);
                 }
             }
@@ -862,7 +862,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
         var dtSaveDateTime = DateTime.Now;
         var tuningParameteritemList = new List<AbnormalUsageCriteriaItemExceptTypeDtoViewModel>();
 
-        foreach (var i in Enum.GetValues<AbnormalUsedType>().Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.AbnormalDetect) == "누수추정 이상").OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.Sequence))) {
+        foreach (var i in Enum.GetValues<AbnormalUsedType>().Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "누수추정 이상").OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION))) {
             // Each row is tied to the header's except key as it stands now. Later key changes
             // re-stamp the rows.
             var item = new AbnormalUsageCriteriaItemExceptTypeDtoViewModel() { AbnormalThresSettingExceptKey = anomalyDetectedCriteriaSettingKey };
@@ -871,7 +871,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             tuningParameteritemList.Add(item);
         }
 
-        foreach (var i in Enum.GetValues<AbnormalUsedType>().Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.AbnormalDetect) == "사용량/지침 이상").OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.Sequence))) {
+        foreach (var i in Enum.GetValues<AbnormalUsedType>().Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "사용량/지침 이상").OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION))) {
             var item = new AbnormalUsageCriteriaItemExceptTypeDtoViewModel() { AbnormalThresSettingExceptKey = anomalyDetectedCriteriaSettingKey };
             item.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, dtSaveDateTime, UserInfo, true);
             item.AbnormalUsedType = i;
@@ -920,7 +920,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
         LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}");
 
         await RunActionInProgressAsync(progress: async (progress) => {
-            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Verbose);
+            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
             progress?.Report(Res.common_Begin);
 
@@ -942,20 +942,20 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
 
                 // Same grouping and ordering as the constructor: leak rows first, then
                 // usage/reading rows, each sorted by Sequence.
-                var exceptionSmartCommReceiptAlarm = resultData.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.AbnormalDetect) == "누수추정 이상");
+                var exceptionSmartCommReceiptAlarm = resultData.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "누수추정 이상");
 
                 if (!exceptionSmartCommReceiptAlarm.IsNullOrEmpty()) {
-                    abnormalUsageCriteriaItemList.AddRange(exceptionSmartCommReceiptAlarm.OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.Sequence)));
+                    abnormalUsageCriteriaItemList.AddRange(exceptionSmartCommReceiptAlarm.OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)));
                 }
 
-                var exceptionSmartCommStopAlarm = resultData.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.AbnormalDetect) == "사용량/지침 이상");
+                var exceptionSmartCommStopAlarm = resultData.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "사용량/지침 이상");
                 if (!exceptionSmartCommStopAlarm.IsNullOrEmpty()) {
-                    abnormalUsageCriteriaItemList.AddRange(exceptionSmartCommStopAlarm.OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.Sequence)));
+                    abnormalUsageCriteriaItemList.AddRange(exceptionSmartCommStopAlarm.OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)));
                 }
             }
             else {
                 errorLog = $"{queryResult.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
-                LogUtil.AddLog(errorLog, type: LogType.Error);
+                LogUtil.AddLog(errorLog, type: LogType.ERROR);
                 BeginInvoke(() => {
                     DialogManager.Alert(Overlay, errorLog);
                 });
@@ -1066,15 +1066,15 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                 if (!tuningParameterItemDtoList.IsNullOrEmpty()) {
                     List<AbnormalUsageCriteriaItemExceptTypeDtoViewModel> tuningParameteritemList = new List<AbnormalUsageCriteriaItemExceptTypeDtoViewModel>();
 
-                    var exceptionSmartCommReceiptAlarm = tuningParameterItemDtoList.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.AbnormalDetect) == "누수추정 이상");
+                    var exceptionSmartCommReceiptAlarm = tuningParameterItemDtoList.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "누수추정 이상");
 
                     if (!exceptionSmartCommReceiptAlarm.IsNullOrEmpty()) {
-                        tuningParameteritemList.AddRange(exceptionSmartCommReceiptAlarm.OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.Sequence)));
+                        tuningParameteritemList.AddRange(exceptionSmartCommReceiptAlarm.OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)));
                     }
 
-                    var exceptionSmartCommStopAlarm = tuningParameterItemDtoList.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.AbnormalDetect) == "사용량/지침 이상");
+                    var exceptionSmartCommStopAlarm = tuningParameterItemDtoList.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "사용량/지침 이상");
                     if (!exceptionSmartCommStopAlarm.IsNullOrEmpty()) {
-                        tuningParameteritemList.AddRange(exceptionSmartCommStopAlarm.OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.Sequence)));
+                        tuningParameteritemList.AddRange(exceptionSmartCommStopAlarm.OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)));
                     }
 
                     AbnormalUsageCriteriaItemList = tuningParameteritemList;
@@ -1107,7 +1107,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
 
 
         if (!string.IsNullOrWhiteSpace(LogStr)) {
-            LogUtil.AddLog(LogStr, type: LogType.Error);
+            LogUtil.AddLog(LogStr, type: LogType.ERROR);
             DialogManager.Alert(Overlay, LogStr);
         }
     }
@@ -1245,7 +1245,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                 }
                 else {
                     await RunActionInProgressAsync(progress: async (progress) => {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Verbose);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin);
 
@@ -1269,12 +1269,12 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                 // IsBusy is cleared before the alert, so the dialog is usable while the message
                 // shows.
                 IsBusy = false; //로딩 실패로 인해 바로 IsBusy를 false로 설정.
-                LogUtil.AddLog(LogStr, type: LogType.Error);
+                LogUtil.AddLog(LogStr, type: LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             IsBusy = false; //예외 발생으로 인해 바로 IsBusy를 false로 설정.
         }
         finally {

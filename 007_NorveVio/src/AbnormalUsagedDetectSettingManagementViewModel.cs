@@ -48,8 +48,8 @@ namespace NorveVio
             // type whose group text differs by even one character never gets a row here or in the
             // queried lists.
             var normalDetect = Enum.GetValues<AbnormalUsedType>()
-                       .Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.GroupName) == "누수추정 이상")
-                       .OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.Description));
+                       .Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "누수추정 이상")
+                       .OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
 
             if (normalDetect.IsNullOrEmpty() == false)
             {
@@ -65,8 +65,8 @@ namespace NorveVio
             // The second group is appended after the first; reversing the two blocks would change
             // the row order the view shows.
             var checkDetect = Enum.GetValues<AbnormalUsedType>()
-                       .Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.GroupName) == "사용량/지침 이상")
-                       .OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.Description));
+                       .Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "사용량/지침 이상")
+                       .OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
 
             if (checkDetect.IsNullOrEmpty() == false)
             {
@@ -339,7 +339,7 @@ namespace NorveVio
             {
                 if (CanEditMode(obj))
                 {
-                    LogUtil.AddLog($"설정수정:obj={obj}  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"설정수정:obj={obj}  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     // With no history at all there is nothing to copy from, so editing starts
                     // right away without a prompt, using the blank rows built in the constructor.
                     if (AbnormalUsageCriteriaItemRecordDefaultListVM.Items.IsNullOrEmpty())
@@ -362,9 +362,9 @@ namespace NorveVio
                             else
                                 alerMsg = $"'설정변경 일시: {lastData:yyyy-MM-dd HH:mm}'건에서 수정 후 설정하시겠습니까? \r\n-최종설정이 아닙니다";
 
-                            var confirm = DialogManager.Confirm(Overlay, alerMsg, iconType: MessageBoxIconType.Warning);
+                            var confirm = DialogManager.Confirm(Overlay, alerMsg, iconType: MessageBoxIconType.WARN);
                             LogUtil.AddLog($"확인메시지 결과={confirm}");
-                            if (confirm is DialogReturnType.Ok or DialogReturnType.Yes)
+                            if (confirm is DialogReturnType.OK or DialogReturnType.YES)
                             {
                                 // Setting IsEditMode first makes the check below always true, so
                                 // the caption shows the current time while editing.
@@ -386,7 +386,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -399,7 +399,7 @@ namespace NorveVio
         {
             var confirm = DialogManager.ConfirmSave(Overlay, "변경사항은 즉시 반영됩니다. 진행하시겠습니까? \r\n-이상 사용량 감지기준 설정확인");
             LogUtil.AddLog($"확인메시지 결과={confirm}");
-            if (confirm is DialogReturnType.Ok or DialogReturnType.Yes)
+            if (confirm is DialogReturnType.OK or DialogReturnType.YES)
             {
                 // Every item gets the same timestamp so the saved rows belong to one setting time.
                 var nowTimeString = DateTime.Now;
@@ -424,7 +424,7 @@ namespace NorveVio
                         // keep their stored values unchanged.
                         switch (item.AbnormalUsedType)
                         {
-                            case AbnormalUsedType.NrwNormalCheck:
+                            case AbnormalUsedType.CONTINUE:
                                 item.ItemVlu1 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 // When the action area is off, both of its values are cleared to
@@ -441,57 +441,57 @@ namespace NorveVio
                                 }
                                 break;
 
-                            case AbnormalUsedType.LowUsedSafety:
+                            case AbnormalUsedType.ZERO_USE:
                                 item.ItemVlu1 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 break;
 
-                            case AbnormalUsedType.HighUsedState1:
+                            case AbnormalUsedType.ZERO_GUMCHIM:
                                 item.ItemVlu3 = item.Item1;
                                 break;
 
-                            case AbnormalUsedType.HighUsedState2:
+                            case AbnormalUsedType.REFLUX:
                                 item.ItemVlu3 = item.Item1;
                                 break;
 
-                            case AbnormalUsedType.HighUsedState3:
+                            case AbnormalUsedType.FIX_GUMCHIM:
                                 item.ItemVlu3 = item.Item1;
                                 break;
 
-                            case AbnormalUsedType.HighUsedState4:
+                            case AbnormalUsedType.FIX_USE:
                                 item.ItemVlu3 = item.Item1;
                                 break;
 
-                            case AbnormalUsedType.BurstPipeDetection:
+                            case AbnormalUsedType.RECENT_MONTH_OVER:
                                 item.ItemVlu1 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 break;
 
-                            case AbnormalUsedType.HighUsageDetectionAfterBurstPipe:
+                            case AbnormalUsedType.SAME_MONTH_OVER:
                                 item.ItemVlu1 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 break;
 
-                            case AbnormalUsedType.DailyAvgCheckLeakage:
+                            case AbnormalUsedType.DA_PATTERN_OVER:
                                 item.ItemVlu3 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 break;
 
-                            case AbnormalUsedType.DailyDiffCheckBurstPipe:
+                            case AbnormalUsedType.HO_PATTERN_OVER:
                                 item.ItemVlu3 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 break;
 
-                            case AbnormalUsedType.ZeroUsageSafety:
+                            case AbnormalUsedType.DISCORD_MAIN_PRIV:
                                 item.ItemVlu1 = item.Item1;
                                 item.ItemVlu2 = item2;
                                 break;
 
-                            case AbnormalUsedType.NegativeDifferenceCheck:
+                            case AbnormalUsedType.OVER_USE_DAY:
                                 item.ItemVlu1 = item.Item1;
                                 break;
 
-                            case AbnormalUsedType.LeakageSuspicionExpected1:
+                            case AbnormalUsedType.OVER_USE_HOUR:
                                 item.ItemVlu1 = item.Item1;
                                 break;
 
@@ -502,7 +502,7 @@ namespace NorveVio
                 }
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report(Localization.Res.common_Begin ?? "");
                     string errorLog = null;
 
@@ -532,7 +532,7 @@ namespace NorveVio
                     {
                         errorLog = $"{result.ErrorLog}\r\n- {queryResult.ResultCode}({Localization.Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // The alert is posted through BeginInvoke because this block may run off
                         // the UI thread.
@@ -553,9 +553,9 @@ namespace NorveVio
         {
             if (IsEditMode)
             {
-                var confirm = DialogManager.Confirm(Overlay, "변경사항은 저장되지 않습니다. 진행하시겠습니까? \r\n-이상 사용량 감지기준 설정 창닫기 확인", iconType: MessageBoxIconType.Warning);
+                var confirm = DialogManager.Confirm(Overlay, "변경사항은 저장되지 않습니다. 진행하시겠습니까? \r\n-이상 사용량 감지기준 설정 창닫기 확인", iconType: MessageBoxIconType.WARN);
                 LogUtil.AddLog($"확인메시지 결과={confirm}");
-                if (confirm is DialogReturnType.Ok or DialogReturnType.Yes)
+                if (confirm is DialogReturnType.OK or DialogReturnType.YES)
                 {
                     IsEditMode = false;
 
@@ -738,7 +738,7 @@ namespace NorveVio
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report(Localization.Res.common_Begin ?? "");
                     string errorLog = null;
 
@@ -749,14 +749,14 @@ namespace NorveVio
                     {
                         // Rows of types that belong to neither group are dropped here.
                         var datas = originResult.ResultData.Items.Select(i => i.ToAbnormalUsageCriteriaItemRecordDtoViewModel());
-                        var itemSpecificalListLeakageSuspect = datas.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.GroupName) == "누수추정 이상")
-                                                  .OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.Description));
+                        var itemSpecificalListLeakageSuspect = datas.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "누수추정 이상")
+                                                  .OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
                         if (itemSpecificalListLeakageSuspect.IsNullOrEmpty() == false)
                             abnormalUsageCriteriaItemList.AddRange(itemSpecificalListLeakageSuspect);
 
 
-                        var itemSpecificalListUsageFeeling = datas.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.GroupName) == "사용량/지침 이상")
-                                                                  .OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.Description));
+                        var itemSpecificalListUsageFeeling = datas.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "사용량/지침 이상")
+                                                                  .OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
 
                         if (itemSpecificalListUsageFeeling.IsNullOrEmpty() == false)
                             abnormalUsageCriteriaItemList.AddRange(itemSpecificalListUsageFeeling);
@@ -765,7 +765,7 @@ namespace NorveVio
                     {
                         errorLog = $"{originResult.ErrorLog}\r\n- {result.ResultCode}({Localization.Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         BeginInvoke(new Action(() => { DialogManager.Alert(Overlay, errorLog); }));
                     }
@@ -778,7 +778,7 @@ namespace NorveVio
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report(Localization.Res.common_Begin ?? "");
 
                     _ = AbnormalUsageCriteriaItemRecordDefaultListVM?.CurrentPageIndex;
@@ -786,7 +786,7 @@ namespace NorveVio
                     _ = AbnormalUsageCriteriaItemRecordDefaultListVM?.PageQueryDelegateParameter;
 
                     LastPageQueryParam = new PaginationQueryItemViewModel<MaintenanceManagementAbnormalUsageCriteriaHistoryQueryParameterDtoViewModel>(
-                        PageMoveType.NonSpecific, 0, 1, 100,
+                        PageMoveType.InitPage, 0, 1, 100,
                         QueryParameterVM
                     ) { AsAsync = false };
                     // Runs on a worker thread and is synchronous because AsAsync is false; the
@@ -802,13 +802,13 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -837,7 +837,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report(Localization.Res.common_Begin ?? "");
                         string errorLog = null;
 
@@ -848,15 +848,15 @@ namespace NorveVio
                         {
 
                             var datas = originResult.ResultData.Items;
-                            var itemSpecificalListLeakageSuspect = datas.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.GroupName) == "누수추정 이상")
-                                                      .OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.Description));
+                            var itemSpecificalListLeakageSuspect = datas.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "누수추정 이상")
+                                                      .OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
 
                             if (itemSpecificalListLeakageSuspect.IsNullOrEmpty() == false)
                                 abnormalUsageCriteriaItemList.AddRange(itemSpecificalListLeakageSuspect);
 
 
-                            var itemSpecificalListUsageFeeling = datas.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.GroupName) == "사용량/지침 이상")
-                                                                      .OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.Description));
+                            var itemSpecificalListUsageFeeling = datas.Where(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "사용량/지침 이상")
+                                                                      .OrderBy(i => i.AbnormalUsedType.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
 
                             if (itemSpecificalListUsageFeeling.IsNullOrEmpty() == false)
                                 abnormalUsageCriteriaItemList.AddRange(itemSpecificalListUsageFeeling);
@@ -865,7 +865,7 @@ namespace NorveVio
                         {
                             errorLog = $"{originResult.ErrorLog}\r\n- {result.ResultCode}({Localization.Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
 
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
 
                             BeginInvoke(new Action(() => { DialogManager.Alert(Overlay, errorLog); }));
                         }
@@ -886,13 +886,13 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally

@@ -39,7 +39,7 @@ public class AfterServiceItemDetailViewQueryParameterDtoViewModel : ServiceBaseV
     #endregion
 
     #region 속성 - TargetFilter
-    private TargetFilterType _targetFilter = TargetFilterType.None;
+    private TargetFilterType _targetFilter = TargetFilterType.미지정;
     public TargetFilterType TargetFilter
     {
         get => _targetFilter;

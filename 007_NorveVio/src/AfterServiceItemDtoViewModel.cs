@@ -36,7 +36,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
     /// A new item starts as Request, which leaves IsDone false without going through the AsStatus
     /// setter.
     /// </summary>
-    private AsStatus _asStatus = AsStatus.Request;
+    private AsStatus _asStatus = AsStatus.대기;
     private WorkType _workType;
     private int _companyId;
     private CompanyInfoDtoViewModel _companyInfo;
@@ -79,7 +79,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
     /// Starts as NONE_UNKNOWN rather than the enum's default member, so an item with no recorded
     /// job reads as unknown.
     /// </summary>
-    private MngType _lastJobMngType = MngType.NONE_UNKNOWN;
+    private MngType _lastJobMngType = MngType.NONE;
     private string _lastJobInfo;
     #endregion
 
@@ -206,7 +206,7 @@ public class AfterServiceItemDtoViewModel : ServiceBaseViewModel
             if (SetProperty(ref _asStatus, value))
             {
                 // AS 완료 혹은 취소 처리일 경우
-                if (_asStatus == AsStatus.Complete || _asStatus == AsStatus.Cancel)
+                if (_asStatus == AsStatus.완료 || _asStatus == AsStatus.처리불가)
                 {
                     // 처리됨
                     IsDone = true;

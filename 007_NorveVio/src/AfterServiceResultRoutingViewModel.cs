@@ -353,7 +353,7 @@ namespace NorveVio
 
                 // For DONE the fault reasons are narrowed to the request's own unit type; a
                 // request with no unit type gets the full list.
-                if (this._asStatusSelected == AsStatus.DONE)
+                if (this._asStatusSelected == AsStatus.완료)
                 {
                     //장애사유
                     if(MainVM.CommonCodeByAsFaultReasonList.IsNullOrEmpty() == false)
@@ -381,7 +381,7 @@ namespace NorveVio
                         AsFaultReasonSelected = AsFaultReasonList.FirstOrDefault();
                     }
                 }
-                else if (this._asStatusSelected == AsStatus.REJECT)
+                else if (this._asStatusSelected == AsStatus.처리불가)
                 {
 
                     // For REJECT every unit type stays available, so a reason of the other type
@@ -457,7 +457,7 @@ namespace NorveVio
 
 
                 //재등록인 경우에 대한 조치항목 처리
-                if (this.AsStatusSelected == AsStatus.REJECT && this._asFaultReasonSelected != null && !this._asFaultReasonSelected.IsDummy)
+                if (this.AsStatusSelected == AsStatus.처리불가 && this._asFaultReasonSelected != null && !this._asFaultReasonSelected.IsDummy)
                 {
                     if(this._asFaultReasonSelected.IsAsReqTypeRemoteUnit == true) //단말기AS
                     {
@@ -539,7 +539,7 @@ namespace NorveVio
                 // type and that type differs from the request's. Example: a remote-unit request
                 // (true) rejected with a meter reason (false) gives true; the same type on both
                 // sides gives false.
-                if(this.AsStatusSelected == AsStatus.REJECT
+                if(this.AsStatusSelected == AsStatus.처리불가
                     && AsFaultReasonSelected.IsAsReqTypeRemoteUnit != null)
                 {
                     _needRegisterAS = AfterServiceItem.AsTypeCodeInfo.IsAsReqTypeRemoteUnit != AsFaultReasonSelected.IsAsReqTypeRemoteUnit;
@@ -904,7 +904,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"링크: AS결과 등록: obj={obj}", LogType.USER);
+                LogUtil.AddLog($"링크: AS결과 등록: obj={obj}", LogType.INFO);
                 // Only the first target customer is used by every link command, even when several
                 // were passed in.
                 if (TargetSuyonggaInfoList.IsNullOrEmpty() == false)
@@ -968,14 +968,14 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"링크: 단말기 설치정보: obj={obj}", LogType.USER);
+                LogUtil.AddLog($"링크: 단말기 설치정보: obj={obj}", LogType.INFO);
                 if (TargetSuyonggaInfoList.IsNullOrEmpty() == false)
                 {
                     var suyongga = TargetSuyonggaInfoList.FirstOrDefault();
                     if (suyongga != null)
                     {
                         // MNG_111 selects the remote-unit install-info management view.
-                        var remoteUnitBasicMngType = MngType.MNG_111;   //단말기설치정보관리
+                        var remoteUnitBasicMngType = MngType.AS처리;   //단말기설치정보관리
 
                         var remoteUnitInstallInfomationManagementQueryParameter
                             = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
@@ -1029,7 +1029,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"링크: 계량기 작업정보: obj={obj}", LogType.USER);
+                LogUtil.AddLog($"링크: 계량기 작업정보: obj={obj}", LogType.INFO);
                 if (TargetSuyonggaInfoList.IsNullOrEmpty() == false)
                 {
                     var suyongga = TargetSuyonggaInfoList.FirstOrDefault();
@@ -1087,7 +1087,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"링크: 계량기설비작업등록: obj={obj}", LogType.USER);
+                LogUtil.AddLog($"링크: 계량기설비작업등록: obj={obj}", LogType.INFO);
                 if (TargetSuyonggaInfoList.IsNullOrEmpty() == false)
                 {
                     var targetSuyonggaInfo = TargetSuyonggaInfoList.FirstOrDefault();
@@ -1120,7 +1120,7 @@ namespace NorveVio
 
                         // The data-out flag is true only when the second photo is marked for
                         // update.
-                        var isDataOut = suyonggaQp.SuyonggaPhotoOutputItem2?.SaveStatus == ImgOutStatus.SET_TO_UPDATE;
+                        var isDataOut = suyonggaQp.SuyonggaPhotoOutputItem2?.SaveStatus == ImgOutStatus.완료;
 
                         var meterUnitFacilityWorkQp
                             = new MeterUnitFacilityWorkQueryParameterDtoViewModel()
@@ -1177,7 +1177,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"링크: 통신시험: obj={obj}", LogType.USER);
+                LogUtil.AddLog($"링크: 통신시험: obj={obj}", LogType.INFO);
                 if (TargetSuyonggaInfoList.IsNullOrEmpty() == false)
                 {
                     var targetSuyonggaInfo = TargetSuyonggaInfoList.FirstOrDefault();
@@ -1233,7 +1233,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"AS요청 삭제: obj={obj}", LogType.USER);
+                LogUtil.AddLog($"AS요청 삭제: obj={obj}", LogType.INFO);
                 if (TargetSuyonggaInfoList.IsNullOrEmpty() == false)
                 {
                     SuyonggaTotalInfoDtoViewModel targetSuyonggaInfo = TargetSuyonggaInfoList.FirstOrDefault();
@@ -1242,11 +1242,11 @@ namespace NorveVio
                     var msgState = DialogManager.ConfirmSave(Overlay, Res.common_DeleteAsk);
                     Console.WriteLine($"확인메시지 결과={msgState}");
 
-                    if (msgState == DialogReturnType.SAVE)
+                    if (msgState == DialogReturnType.YES)
                     {
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.THREAD);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin ?? "");
 
@@ -1275,7 +1275,7 @@ namespace NorveVio
                             {
                                 var successList = queryByAfterServiceResultResult.ResultData.SuccessList;
                                 var failList = queryByAfterServiceResultResult.ResultData.FailList;
-                                LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LogType.USER);
+                                LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LogType.INFO);
 
                                 //ViewModel 다시 불러오기
                                 var reloadData = new DataReloadRequestMessageWithTarget<MenuType>(targetViewList: new List<MenuType>
@@ -1341,7 +1341,7 @@ namespace NorveVio
             string errorLog = null;
             try
             {
-                LogUtil.AddLog($" {base.OkContents}", LogType.USER);
+                LogUtil.AddLog($" {base.OkContents}", LogType.INFO);
                 var mode = base.EditMode;
 
                 var user = this.UserInfo;
@@ -1374,8 +1374,8 @@ namespace NorveVio
                 // Only DONE and REJECT require a fault reason and an action. Other results save
                 // without them, and the item keeps whatever reason and action fields it already
                 // had.
-                if (this.AsStatusSelected == AsStatus.DONE
-                    || this.AsStatusSelected == AsStatus.REJECT
+                if (this.AsStatusSelected == AsStatus.완료
+                    || this.AsStatusSelected == AsStatus.처리불가
                     )
                 {
                     //장애사유
@@ -1495,11 +1495,11 @@ namespace NorveVio
                 //확인메시지
                 var msgState = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
                 Console.WriteLine($"확인메시지 결과={msgState}");
-                if (msgState == DialogReturnType.SAVE)
+                if (msgState == DialogReturnType.YES)
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.THREAD);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
                         var setType = SetType.UPDATE;
@@ -1542,7 +1542,7 @@ namespace NorveVio
                         {
                             var successList = queryByAfterServiceResultResult.ResultData.SuccessList;
                             var failList = queryByAfterServiceResultResult.ResultData.FailList;
-                            LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LogType.USER);
+                            LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LogType.INFO);
 
                             //ViewModel 다시 불러오기
                             var reloadData = new DataReloadRequestMessageWithTarget<MenuType>(targetViewList: new List<MenuType>
@@ -1605,7 +1605,7 @@ namespace NorveVio
                                 afterServiceItemForRegister.AsBoardKey = Util.CreateUniqueKeyOnUUID();
 
                                 //AS처리구분 미처리상태
-                                afterServiceItemForRegister.AsStatus = AsStatus.UNPROCESSED;
+                                afterServiceItemForRegister.AsStatus = AsStatus.대기;
 
                                 //요청구분
                                 afterServiceItemForRegister.AsTypeCode = this.AsTypeByCommonCodeSelected.MstCode;
@@ -1669,14 +1669,14 @@ namespace NorveVio
 
                                 await RunActionInProgressAsync(async (progress) =>
                                 {
-                                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.THREAD);
+                                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                                     progress?.Report(Res.common_Begin ?? "");
 
                                     var setType = SetType.INSERT;
 
                                     //AS요청 시에는 모든 항목이 '완료'항목이므로 그외에 필터 미적용
-                                    var getAfterServiceRegisterDmlDetailBy = BoardDmlDetailType.NONE;
+                                    var getAfterServiceRegisterDmlDetailBy = BoardDmlDetailType.요청_추가;
                                     var getAfterServiceRegisterDmlDetailByHint = "AS요청 등록";
 
                                     progress?.Report(getAfterServiceRegisterDmlDetailByHint);
@@ -1701,7 +1701,7 @@ namespace NorveVio
                                     {
                                         var successList = getQueryByAfterServiceRegisterResult.ResultData.SuccessList;
                                         var failList = getQueryByAfterServiceRegisterResult.ResultData.FailList;
-                                        LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LogType.USER);
+                                        LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LogType.INFO);
 
                                         // The message states that identical requests are left out
                                         // of registration.
@@ -1815,7 +1815,7 @@ namespace NorveVio
                     {
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.THREAD);
+                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin ?? "");
 
@@ -1921,7 +1921,7 @@ namespace NorveVio
             //ViewModel 다시 불러오기 메시지수신 메서드 등록
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.USER);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.INFO);
             });
 
         }
@@ -2054,7 +2054,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.THREAD);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 

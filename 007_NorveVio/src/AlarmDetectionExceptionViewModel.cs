@@ -68,7 +68,7 @@ namespace NorveVio
                     // Each entry renders as number(status display name), joined by commas; the
                     // arguments passed suggest the output is cut short after three entries with a
                     // "항목" count suffix.
-                    DeviceAlarmExceptTargetItemListDisplayName = _deviceAlarmExceptTargetItemList.Select(i => $"{i.Item1.SuyonggaInfo.SuyonggaNumber}({i.Item2.GetDisplayAttributeInfo(DisplayAttrType.Name)})").AggregatedPrint(false, ",", 3, "항목");
+                    DeviceAlarmExceptTargetItemListDisplayName = _deviceAlarmExceptTargetItemList.Select(i => $"{i.Item1.SuyonggaInfo.SuyonggaNumber}({i.Item2.GetDisplayAttributeInfo(DisplayAttrType.NAME)})").AggregatedPrint(false, ",", 3, "항목");
                 }
             }
         }
@@ -176,7 +176,7 @@ namespace NorveVio
 
                 // Both Yes and Ok count as consent, since the confirmation may return either; any
                 // other answer leaves the dialog open with nothing sent.
-                if (msgBoxResult is DialogReturnType.Yes || msgBoxResult is DialogReturnType.Ok)
+                if (msgBoxResult is DialogReturnType.YES || msgBoxResult is DialogReturnType.OK)
                 {
                     // Collected inside the progress action and read after it finishes, so the
                     // error alert is shown only once the progress display has ended.
@@ -184,7 +184,7 @@ namespace NorveVio
                     IsBusy = true;
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -194,7 +194,7 @@ namespace NorveVio
                         var receiveRunResult = receiveResult.QueryResult;
                         if (receiveRunResult.IsSuccess)
                         {
-                            Overlay.ToastAsync("작업을 완료하였습니다", NotiLevel.Info);
+                            Overlay.ToastAsync("작업을 완료하였습니다", NotiLevel.NORMAL);
 
                             var successList = receiveResult.ResultData;
                             LogUtil.AddLog($"successList={successList.Count()}");
@@ -228,7 +228,7 @@ namespace NorveVio
                     // The dialog closes through base.Ok only when no error text was collected.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                         return;
                     }
@@ -240,7 +240,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 // Exceptions are only logged; the user sees no alert, and the dialog stays open.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -251,11 +251,11 @@ namespace NorveVio
 
         public override void Cancel(object obj)
         {
-            var confirmMsgResult = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, iconType: MessageBoxIconType.Question);
+            var confirmMsgResult = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, iconType: MessageBoxIconType.INFO);
             Console.WriteLine($"확인메시지 결과={confirmMsgResult}");
 
             // Only an explicit Yes discards the input and closes the dialog.
-            if (confirmMsgResult is DialogReturnType.Yes)
+            if (confirmMsgResult is DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }
@@ -301,7 +301,7 @@ namespace NorveVio
             // alert.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }

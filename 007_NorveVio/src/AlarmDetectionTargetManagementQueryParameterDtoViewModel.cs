@@ -37,12 +37,12 @@ public class AlarmDetectionTargetManagementQueryParameterDtoViewModel : ServiceB
         // SelectedSiGunGu keeps whatever the filter set up itself.
         if (!this.MainVM.CommonCodeBySuyonggaSiGunGuCodeList.IsNullOrEmpty())
         {
-            // A dummy first entry shown as "-----" with CommonIndex.None, selected by default so
+            // A dummy first entry shown as "-----" with CommonIndex.NONE, selected by default so
             // no district narrows the search until the user picks one.
             var generateddVM = new CommonCodeInfoDtoViewModel()
             {
-                MstType = MstType.CommonCode,
-                MstIndex = CommonIndex.None,
+                MstType = MstType.직접입력,
+                MstIndex = CommonIndex.NONE,
                 MstName = "-----",
                 MstDisplayName = "-----",
                 IsDummy = true,
@@ -73,7 +73,7 @@ public class AlarmDetectionTargetManagementQueryParameterDtoViewModel : ServiceB
     #endregion
 
     #region 속성 - TargetFilter
-    private TargetFilterType _targetFilter = TargetFilterType.None;
+    private TargetFilterType _targetFilter = TargetFilterType.미지정;
     public TargetFilterType TargetFilter
     {
         get => _targetFilter;

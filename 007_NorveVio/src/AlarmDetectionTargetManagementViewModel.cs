@@ -382,7 +382,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
                     progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
-                    var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.EditBookmarkGroup).ConfigureAwait(true);
+                    var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE).ConfigureAwait(true);
                     var queryResult = result.QueryResult;
                     if (queryResult.IsSuccess)
                     {
@@ -525,7 +525,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
             // Cancel or closing the dialog falls through with nothing done.
             var result = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, YesNoCancelList: ["현재", "전체", "취소"]);
             #region checkBit 사용한 버전
-            if (result.Value == DialogReturnType.Yes)
+            if (result.Value == DialogReturnType.OK)
             {
                 var filepath = UtilExcel.OpenExcelSaveDialog("경보감지_대상관리_현재");
                 if (string.IsNullOrEmpty(filepath))
@@ -563,7 +563,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                 }
                  , IsSilent: true, CanCancel: true);
             }
-            else if (result.Value == DialogReturnType.No)
+            else if (result.Value == DialogReturnType.APPLY)
             {
                 var filepath = UtilExcel.OpenExcelSaveDialog("경보감지_대상관리_전체");
                 if (string.IsNullOrEmpty(filepath))
@@ -585,7 +585,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                     {
                         // Pages are fetched with AsAsync = true and IsParsing: false so the grid's
                         // own page state is left alone; only the returned Items are used.
-                        var pageParam = new PaginationQueryItemViewModel<AlarmDetectionTargetManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage_Last_Page_Prev_Next_Move, 0, page, 500, QueryParameterVM) { AsAsync = true };
+                        var pageParam = new PaginationQueryItemViewModel<AlarmDetectionTargetManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, page, 500, QueryParameterVM) { AsAsync = true };
 
                         progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
 
@@ -700,7 +700,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
 
                 // The tuple of items and edit mode is what the AS request screen receives as
                 // tableData.
-                var asType = EditModeType.Edit;
+                var asType = EditModeType.MODIFY;
                 await Overlay.RequestMenu(MenuType.AS요청게시판_접수, tableData: (s, asType), callerName: nameof(OnProcessAS));
             }
             else
@@ -908,7 +908,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                     progress?.Report(Res.common_Begin ?? "");
 
                     // Every query restarts at page 1 with 100 rows per page.
-                    LastPageQueryParam = new PaginationQueryItemViewModel<AlarmDetectionTargetManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage_Last_Page_Prev_Next_Move, 0, 1, 100, QueryParameterVM)
+                    LastPageQueryParam = new PaginationQueryItemViewModel<AlarmDetectionTargetManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                     { AsAsync = false };
 
                     // PageQueryCommand is executed off the UI thread. The list's ItemsLoaded and
@@ -1166,18 +1166,18 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
         var isBookmarkGrouping = e.AssignBookmarkGroup;
         LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={editedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={editedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={isBookmarkGrouping} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
-        this.IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Delete);
+        this.IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
         if (IsDirty)
         {
-            int allCnt = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Delete);
+            int allCnt = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             // Add and Remove are re-evaluated on every enumeration of RawItems, so the counts and
             // any later consumer see current BookMarkStat values rather than a snapshot. Assign
             // Add before Remove: the Remove setter reads ShowBookMarkGroupPopup, which the Add
             // setter sets.
-            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             int addCnt = SuyonggaInfoListToBookmarkAdd.Count();
-            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Delete);
+            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             int removeCnt = SuyonggaInfoListToBookmarkRemove.Count();
 
             List<string> tempAry = [];

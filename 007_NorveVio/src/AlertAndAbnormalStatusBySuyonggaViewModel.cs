@@ -1132,7 +1132,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1170,15 +1170,15 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
             // handed to the group popup below, because an addition needs a target group.
             if (HasOnlyRemoveItems == true)
             {
-                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
                 // 관심그룹 삭제 시작!
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
-                    var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Remove);
+                    var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
                     if (result.QueryResult.IsSuccess)
                     {
                         var successList = result.ResultData.SuccessList;
@@ -1195,7 +1195,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                     {
                         errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Err);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // This runs inside the progress action, possibly off the UI thread, so the
                         // alert is marshalled with BeginInvoke.
@@ -1213,7 +1213,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                     var bookmarkTargetItems = SuyonggaInfoListToBookmarkAdd.Union(SuyonggaInfoListToBookmarkRemove);
                     if (bookmarkTargetItems.Count() <= 0) throw new TargetParameterCountException("bookmarkTargetItems count is 0");
 
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
                     // 관심그룹 등록/삭제 진행하도록 팝업 메뉴 요청
                     MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.수용가별종합정보_경보_이상_알람, bookmarkTargetItems);
@@ -1223,7 +1223,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1279,7 +1279,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1317,7 +1317,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
 
             await RunActionInProgressAsync(async progress =>
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                 progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -1353,7 +1353,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1389,7 +1389,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1486,7 +1486,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1548,7 +1548,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1596,7 +1596,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         catch (Exception e)
         {
 
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1640,7 +1640,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1671,7 +1671,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
             {
                 List<SuyonggaTotalInfoDtoViewModel> suyonggaInfos = [QueryParameterVM.SelectedSuyongga];
 
-                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, targetItems: (TargetItems: suyonggaInfos, AsMode: EditModeType.Create));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, targetItems: (TargetItems: suyonggaInfos, AsMode: EditModeType.NEW));
             }
             else
             {
@@ -1683,7 +1683,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1714,7 +1714,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
             {
                 List<SuyonggaTotalInfoDtoViewModel> suyonggaInfos = [QueryParameterVM.SelectedSuyongga];
 
-                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, targetItems: (TargetItems: suyonggaInfos, AsMode: EditModeType.Create));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, targetItems: (TargetItems: suyonggaInfos, AsMode: EditModeType.NEW));
             }
             else
             {
@@ -1726,7 +1726,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1757,7 +1757,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1822,7 +1822,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1879,7 +1879,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1936,7 +1936,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -2016,7 +2016,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -2042,7 +2042,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -2067,7 +2067,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -2092,7 +2092,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -2178,38 +2178,38 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 // Menu060_NA022 as 업종_구경, each with its own business sector and caliber selection.
                 switch (selectedSuyongga.AlertAbnormalAlarmStatusSettingTypeDetail)
                 {
-                    case SettingTypeDetail.사용량:
+                    case SettingTypeDetail.Default:
                         menuType = MenuType.이상사용량감지기준설정관리;
                         break;
-                    case SettingTypeDetail.지침:
+                    case SettingTypeDetail.PerSuyongga:
                         menuType = MenuType.이상사용량감지예외관리;
                         // This dereferences queryFilter, so every case except 사용량 and default
                         // relies on CurrentQueryFilterItem being a
                         // QueryFilterByAbnormalUsageExceptionManagementDtoViewModel. Any other
                         // type makes the cast result null and the throw lands in the catch below.
-                        queryFilter.SettingType = SettingType.사용량;
+                        queryFilter.SettingType = SettingType.PerSuyongga;
                         vm.QueryFilterVM.CurrentQueryFilterItem.SelectedSiGunGu = city;
                         vm.QueryFilterVM.CurrentQueryFilterItem.SuyonggaCustomerNumber = customerNumber;
                         vm.QueryFilterVM.CurrentQueryFilterItem.SuyonggaManagementNumber = suyonggaNumber;
                         break;
-                    case SettingTypeDetail.업종_구경:
+                    case SettingTypeDetail.PerMeterGu:
                         menuType = MenuType.이상사용량감지예외관리;
-                        queryFilter.SettingType = SettingType.업종_구경;
+                        queryFilter.SettingType = SettingType.PerUpjongMetergu;
                         // For 업종_구경 only the caliber is preset and the sector is cleared, so the
                         // popup lists every sector for that caliber.
                         vm.QueryFilterVM.CurrentQueryFilterItem.SelectedBusinessSector = null;
                         vm.QueryFilterVM.CurrentQueryFilterItem.SelectedCaliberType = caliber;
                         break;
-                    case SettingTypeDetail.업종:
+                    case SettingTypeDetail.PerUpjong:
                         menuType = MenuType.이상사용량감지예외관리;
-                        queryFilter.SettingType = SettingType.업종_구경;
+                        queryFilter.SettingType = SettingType.PerUpjongMetergu;
                         vm.QueryFilterVM.CurrentQueryFilterItem.SelectedBusinessSector = businessSector;
                         // For 업종 only the sector is preset and the caliber is cleared.
                         vm.QueryFilterVM.CurrentQueryFilterItem.SelectedCaliberType = null;
                         break;
-                    case SettingTypeDetail.업종_구경_수용가:
+                    case SettingTypeDetail.PerUpjongMetergu:
                         menuType = MenuType.이상사용량감지예외관리;
-                        queryFilter.SettingType = SettingType.업종_구경;
+                        queryFilter.SettingType = SettingType.PerUpjongMetergu;
                         vm.QueryFilterVM.CurrentQueryFilterItem.SelectedBusinessSector = businessSector;
                         vm.QueryFilterVM.CurrentQueryFilterItem.SelectedCaliberType = caliber;
                         break;
@@ -2234,7 +2234,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -2294,7 +2294,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
 
         if (!string.IsNullOrWhiteSpace(LogStr))
         {
-            LogUtil.AddLog(LogStr, LogType.Err);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
             DialogManager.Alert(Overlay, LogStr);
         }
     }
@@ -2357,7 +2357,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
             {
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin ?? "");
 
@@ -2400,13 +2400,13 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, LogType.Err);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
         finally
@@ -2606,18 +2606,18 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
 
         // Dirty state is recomputed over every raw item, not just the changed one. An item toggled
         // back to no pending change can therefore clear the flag.
-        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any( i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any( i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
         if (IsDirty)
         {
             // Example: 3 items marked Add and 2 marked Remove give an all-count of 5, and the
             // message reads "(All: 5 / Add: 3 / Delete: 2)". A zero count leaves its part out.
-            int allItemCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            int allItemCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             // 먼저 등록대상 수용가 리스트를 구한다.
-            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             var addCnt = SuyonggaInfoListToBookmarkAdd.Count();
             // 다음으로 삭제대상 수용가 리스트를 구한다.
-            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             var removeCnt = SuyonggaInfoListToBookmarkRemove.Count();
 
             var msgList = new List<string>();

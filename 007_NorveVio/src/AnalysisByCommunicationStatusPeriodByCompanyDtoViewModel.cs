@@ -211,13 +211,13 @@ namespace NorveVio
             if(chartVM != null)
             {
                 if (TrendType == TrendType.DAY)
-                    chartVM = new SeriesChartViewModel(this, SeriseChartDataType.MeteringOneDay, SeriseChartToolTipType.MeteringOneDay) { ChartTitle = "" };
+                    chartVM = new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS, SeriseChartToolTipType.BASE_KEYVALUE) { ChartTitle = "" };
                 else if (TrendType == TrendType.MONTH)
-                    chartVM = new SeriesChartViewModel(this, SeriseChartDataType.MeteringMonthOfYear, SeriseChartToolTipType.MeteringMonthOfYear) { ChartTitle = "" };
+                    chartVM = new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS_MONTH, SeriseChartToolTipType.COMM_STATUS_WEEK) { ChartTitle = "" };
                 else if (TrendType == TrendType.YEAR)
-                    chartVM = new SeriesChartViewModel(this, SeriseChartDataType.MeteringYear, SeriseChartToolTipType.MeteringYear) { ChartTitle = "" };
+                    chartVM = new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS_MONTH, SeriseChartToolTipType.COMM_STATUS_MONTH) { ChartTitle = "" };
                 else
-                    chartVM = new SeriesChartViewModel(this, SeriseChartDataType.MeteringOneDay, SeriseChartToolTipType.MeteringOneDay) { ChartTitle = "" };
+                    chartVM = new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS, SeriseChartToolTipType.BASE_KEYVALUE) { ChartTitle = "" };
             }
 
             // Axes are cleared before being added so a reused chart never keeps axes from an
@@ -243,8 +243,8 @@ namespace NorveVio
                 xLabelTimeFormatString = "MM월";
             }
 
-            chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.Category, ChartAxisAlignment.Right, Visibility.Visible, nameof(CommunicationRateXYData.XDataDateTime), "", xLabelTimeFormatString, "HH시mm분");
-            chartVM.AddYAxis(ChartAxisDataType.Number, ChartAxisType.Numeric, ChartAxisAlignment.Left, nameof(CommunicationRateXYData.YDataRxMeterRate), "", "###0'%'", "HH시mm분ss초");
+            chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Right, Visibility.Visible, nameof(CommunicationRateXYData.XDataDateTime), "", xLabelTimeFormatString, "HH시mm분");
+            chartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, nameof(CommunicationRateXYData.YDataRxMeterRate), "", "###0'%'", "HH시mm분ss초");
 
             chartVM.ClearRenderableSeriesVM();
 
@@ -276,9 +276,9 @@ namespace NorveVio
 
             // Series are inserted receive, metering, communication; receive and metering are solid
             // lines, communication is drawn as a box-plot area line.
-            chartVM.InsertXyDataSeries(SeriesChartDataType.Temp, dtItems, xyItems2, toolTipItems, ChartGraphType.SolidLine, dtBrush, dtBrush.Color, Res.common_ReceiveRate, "");
-            chartVM.InsertXyDataSeries(SeriesChartDataType.Temp, dtItems, xyItems1, toolTipItems, ChartGraphType.SolidLine, dt2Brush, dt2Brush.Color, Res.common_MeterRate, "");
-            chartVM.InsertXyDataSeries(SeriesChartDataType.Temp, dtItems, xyItems3, toolTipItems, ChartGraphType.BoxPlotAreaLine, dt3Brush, dt3Brush.Color, Res.common_CommunicationRate, "");
+            chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, dtItems, xyItems2, toolTipItems, ChartGraphType.Line, dtBrush, dtBrush.Color, Res.common_ReceiveRate, "");
+            chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, dtItems, xyItems1, toolTipItems, ChartGraphType.Line, dt2Brush, dt2Brush.Color, Res.common_MeterRate, "");
+            chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, dtItems, xyItems3, toolTipItems, ChartGraphType.Line, dt3Brush, dt3Brush.Color, Res.common_CommunicationRate, "");
 
             return chartVM;
         }
@@ -309,7 +309,7 @@ namespace NorveVio
             // empty history would throw here.
             if (source.IsNullOrEmpty())
             {
-                LogUtil.AddLog("source is NULL", LogType.DATABASE_ERROR, caller: $@"{nameof(MakeDataItemDateTimeHeader)}");
+                LogUtil.AddLog("source is NULL", LogType.ERROR, caller: $@"{nameof(MakeDataItemDateTimeHeader)}");
                 throw new ArgumentNullException(nameof(source));
             }
 

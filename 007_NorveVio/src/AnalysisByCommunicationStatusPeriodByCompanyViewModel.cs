@@ -109,7 +109,7 @@ public class AnalysisByCommunicationStatusPeriodByCompanyViewModel : DialogViewM
             // export goes on.
             if (AnalysisByCommStatusPeriodByCompanyDtoVM?.CommunicationStatusPeriodRowData.Count() == 0) { (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다."); return; }
 
-            LogUtil.AddLog($"엑셀 내보내기: obj={obj}", LogType.Info);
+            LogUtil.AddLog($"엑셀 내보내기: obj={obj}", LogType.INFO);
 
             string filepath = UtilExcel.OpenExcelSaveDialog("통신현황기간별분석_단말기업체제조사별");
             // An empty path means the save dialog was cancelled, so nothing is written.
@@ -117,7 +117,7 @@ public class AnalysisByCommunicationStatusPeriodByCompanyViewModel : DialogViewM
 
             await RunActionInProgressAsync(async (IProgress<string> progress) =>
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
                 // These entries are passed to the workbook as the description of the query
                 // conditions: the trend type and the period as yyyy-MM-dd.
@@ -163,7 +163,7 @@ public class AnalysisByCommunicationStatusPeriodByCompanyViewModel : DialogViewM
         }
         catch (Exception exp)
         {
-            LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR);
         }
     }
     // 조회
@@ -177,10 +177,10 @@ public class AnalysisByCommunicationStatusPeriodByCompanyViewModel : DialogViewM
     private async void OnSelectionChanged(object obj) {
         try
         {
-            LogUtil.AddLog($"Row 선택: obj={obj}", LogType.Info);
+            LogUtil.AddLog($"Row 선택: obj={obj}", LogType.INFO);
             if (obj is not CommunicationStatusPeriodRowData seleted) return;
         }
-        catch (Exception exp)	{ LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error);}
+        catch (Exception exp)	{ LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR);}
     }
 
     #endregion
@@ -237,7 +237,7 @@ public class AnalysisByCommunicationStatusPeriodByCompanyViewModel : DialogViewM
             {
                 await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (IProgress<string> progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report($"통신현황 기간별분석");
 
                     // DataROW 데이터 조회
@@ -293,11 +293,11 @@ public class AnalysisByCommunicationStatusPeriodByCompanyViewModel : DialogViewM
                 // IsBusy is cleared before the alert so the busy state does not stay on behind the
                 // dialog.
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
-        catch (Exception exp) { LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error); IsBusy = false; }
+        catch (Exception exp) { LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR); IsBusy = false; }
         finally { LogStr = ""; IsBusy = false; }
     }
     #endregion

@@ -302,8 +302,8 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
             {
                 chartVM = new SeriesChartViewModel(
                     parentViewModel: this,
-                    seriseChartDataType: SeriseChartDataType.Hourly,
-                    seriseChartToolTipType: SeriseChartToolTipType.Hourly,
+                    seriseChartDataType: SeriseChartDataType.COMM_STATUS_HOUR,
+                    seriseChartToolTipType: SeriseChartToolTipType.BASE_KEYVALUE,
                     isEpochTime: false)
                 {
                     ChartTitle = ""
@@ -314,8 +314,8 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
             {
                 chartVM = new SeriesChartViewModel(
                     parentViewModel: this,
-                    seriseChartDataType: SeriseChartDataType.Daily,
-                    seriseChartToolTipType: SeriseChartToolTipType.Daily,
+                    seriseChartDataType: SeriseChartDataType.COMM_STATUS,
+                    seriseChartToolTipType: SeriseChartToolTipType.COMM_STATUS_WEEK,
                     isEpochTime: false)
                 {
                     ChartTitle = ""
@@ -325,8 +325,8 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
             {
                 chartVM = new SeriesChartViewModel(
                     parentViewModel: this,
-                    seriseChartDataType: SeriseChartDataType.Monthly,
-                    seriseChartToolTipType: SeriseChartToolTipType.Monthly,
+                    seriseChartDataType: SeriseChartDataType.COMM_STATUS_MONTH,
+                    seriseChartToolTipType: SeriseChartToolTipType.COMM_STATUS_MONTH,
                     isEpochTime: false)
                 {
                     ChartTitle = ""
@@ -336,8 +336,8 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
             {
                 chartVM = new SeriesChartViewModel(
                     parentViewModel: this,
-                    seriseChartDataType: SeriseChartDataType.Hourly,
-                    seriseChartToolTipType: SeriseChartToolTipType.Hourly,
+                    seriseChartDataType: SeriseChartDataType.COMM_STATUS_HOUR,
+                    seriseChartToolTipType: SeriseChartToolTipType.BASE_KEYVALUE,
                     isEpochTime: false)
                 {
                     ChartTitle = ""
@@ -367,7 +367,7 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
 
         _ = chartVM.AddXAxis(
             chartAxisDataType: ChartAxisDataType.DateTime,
-            chartAxisType: ChartAxisType.Category,
+            chartAxisType: ChartAxisType.X,
             chartAxisAlignment: ChartAxisAlignment.Bottom,
             visibility: Visibility.Visible,
             axisTitle: @"XDataDateTime",
@@ -376,8 +376,8 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
             toolTipMaskXDataDateFormat: "HH시mm분");
 
         _ = chartVM.AddYAxis(
-            chartAxisDataType: ChartAxisDataType.Number,
-            chartAxisType:     ChartAxisType.Numeric,
+            chartAxisDataType: ChartAxisDataType.NumericDouble,
+            chartAxisType:     ChartAxisType.Y,
             chartAxisAlignment: ChartAxisAlignment.Left,
             axisTitle:          @"YDataRxMeterRate",
             axisTitleResKey:    "",
@@ -418,11 +418,11 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
 
         // 수신율
         chartVM.InsertXyDataSeries(
-            SeriesChartDataType: SeriesChartDataType.RcvRateMeter,
+            SeriesChartDataType: SeriesChartDataType.DateTimePercent,
             xDataSeries: xDatas,
             yDataSeries: yDataRcvRate,
             pointMetadata: toolTipMetadata,
-            seriesGraphType: ChartGraphType.XyLinePoint,
+            seriesGraphType: ChartGraphType.Line,
             brush: rcvRateitemBackgroundBrush,
             appendColor: rcvRateitemBackgroundBrush.Color,
             resChartTitle: Res.common_ReceiveRate,
@@ -432,11 +432,11 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
         
         // 검침성공율
         chartVM.InsertXyDataSeries(
-            SeriesChartDataType: SeriesChartDataType.RcvRateMeter,
+            SeriesChartDataType: SeriesChartDataType.DateTimePercent,
             xDataSeries: xDatas,
             yDataSeries: yDataGumchimRate,
             pointMetadata: toolTipMetadata,
-            seriesGraphType: ChartGraphType.XyLinePoint,
+            seriesGraphType: ChartGraphType.Line,
             brush: gumchimRateitemBackgroundBrush,
             appendColor: gumchimRateitemBackgroundBrush.Color,
             resChartTitle: Res.common_MeterRate,
@@ -446,11 +446,11 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
         
         // 통신율
         chartVM.InsertXyDataSeries(
-            SeriesChartDataType: SeriesChartDataType.RcvRateMeter,
+            SeriesChartDataType: SeriesChartDataType.DateTimePercent,
             xDataSeries: xDatas,
             yDataSeries: yDataCommRate,
             pointMetadata: toolTipMetadata,
-            seriesGraphType: ChartGraphType.XyLine,
+            seriesGraphType: ChartGraphType.Line,
             brush: commRateitemBackgroundBrush,
             appendColor: commRateitemBackgroundBrush.Color,
             resChartTitle: Res.common_CommunicationRate,

@@ -439,12 +439,12 @@ namespace NorveVio
             // reading. The chart object is created once and reused.
             get
             {
-                _commStatusAnalysisByDayChartVM ??= new(this, SeriseChartDataType.DateTimeDouble, SeriseChartToolTipType.Column) { ChartTitle = string.Empty };
+                _commStatusAnalysisByDayChartVM ??= new(this, SeriseChartDataType.COMM_STATUS, SeriseChartToolTipType.BASE_KEYVALUE) { ChartTitle = string.Empty };
                 _commStatusAnalysisByDayChartVM.ClearAxesX(string.Empty);
                 _commStatusAnalysisByDayChartVM.ClearAxesY(string.Empty);
 
-                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.Category, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", string.Empty, "yyyy-MM-dd", $"HH시mm분");
-                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.Double, ChartAxisType.Numeric, ChartAxisAlignment.Left, "YDataRxMeterRate", string.Empty, "###0'%'", $"HH시mm분ss초");
+                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", string.Empty, "yyyy-MM-dd", $"HH시mm분");
+                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", string.Empty, "###0'%'", $"HH시mm분ss초");
                 _commStatusAnalysisByDayChartVM.ClearRenderableSeriesVM();
 
                 List<CommunicationTrendData> tgTrendData = new List<CommunicationTrendData>();
@@ -491,10 +491,10 @@ namespace NorveVio
 
                 // Receive and meter-reading rates are drawn as columns and the communication rate
                 // as a line over them, all sharing the same dates.
-                _commStatusAnalysisByDayChartVM.InsertXyDataSeries<DateTime, double>(SeriesChartDataType.XyMetaData, dateTimes, receiveRates, toolTipMetadata, ChartGraphType.Column, receiveItemBrush, receiveItemBrush.Color, Res.common_ReceiveRate, string.Empty, string.Empty, false);
-                _commStatusAnalysisByDayChartVM.InsertXyDataSeries<DateTime, double>(SeriesChartDataType.XyMetaData, dateTimes, gumchimRates, toolTipMetadata, ChartGraphType.Column, meterItemBrush, meterItemBrush.Color, Res.common_MeterRate, string.Empty, string.Empty, false);
+                _commStatusAnalysisByDayChartVM.InsertXyDataSeries<DateTime, double>(SeriesChartDataType.DateTimePercent, dateTimes, receiveRates, toolTipMetadata, ChartGraphType.Bar, receiveItemBrush, receiveItemBrush.Color, Res.common_ReceiveRate, string.Empty, string.Empty, false);
+                _commStatusAnalysisByDayChartVM.InsertXyDataSeries<DateTime, double>(SeriesChartDataType.DateTimePercent, dateTimes, gumchimRates, toolTipMetadata, ChartGraphType.Bar, meterItemBrush, meterItemBrush.Color, Res.common_MeterRate, string.Empty, string.Empty, false);
 
-                _commStatusAnalysisByDayChartVM.InsertXyDataSeries<DateTime, double>(SeriesChartDataType.XyMetaData, dateTimes, communicationRates, toolTipMetadata, ChartGraphType.Line, communicationItemBrush, communicationItemBrush.Color, Res.common_CommunicationRate, string.Empty, string.Empty, false);
+                _commStatusAnalysisByDayChartVM.InsertXyDataSeries<DateTime, double>(SeriesChartDataType.DateTimePercent, dateTimes, communicationRates, toolTipMetadata, ChartGraphType.Line, communicationItemBrush, communicationItemBrush.Color, Res.common_CommunicationRate, string.Empty, string.Empty, false);
                 
                 return _commStatusAnalysisByDayChartVM;
             }

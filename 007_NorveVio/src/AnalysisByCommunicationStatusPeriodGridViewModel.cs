@@ -41,7 +41,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
     public AnalysisByCommunicationStatusPeriodGridViewModel(ViewModelBase? parentViewModel = null) : base(parentViewModel)
     {
         WhoAmI = "통신현황 기간별분석 - 표보기 VM";
-        TitleText = MenuType.통신현황기간별분석_표보기.GetDisplayAttributeInfo(DisplayAttrType.MenuText);
+        TitleText = MenuType.통신현황기간별분석_표보기.GetDisplayAttributeInfo(DisplayAttrType.NAME);
         MainVM = ViewModelMain.Instance;
         UserInfo = MainVM.AppConfig.UserInfo;
 
@@ -128,7 +128,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModel);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             IsBusy = false;
         }
     }
@@ -157,7 +157,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
 
             await RunActionInProgressAsync(async (progress) =>
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Track);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                 progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -191,7 +191,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModel);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
         }
     }
 
@@ -212,7 +212,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModel);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
         }
     }
 
@@ -228,7 +228,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModel);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
         }
     }
 
@@ -299,7 +299,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
             {
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Track);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     // 사전 체크
                     if (queryParam.SelectedTargetProject == null || queryParam.SelectedCompany == null)
@@ -363,7 +363,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModel);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             IsBusy = false;
         }
         finally

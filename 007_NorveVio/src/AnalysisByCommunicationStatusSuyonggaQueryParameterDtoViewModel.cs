@@ -26,7 +26,7 @@ public class AnalysisByCommunicationStatusSuyonggaQueryParameterDtoViewModel : S
     /// <summary>
     /// Defaults to the Suyongga target, so a query built without setting it filters by that kind.
     /// </summary>
-    private TargetFilterType        _targetFilter = TargetFilterType.Suyongga;  // 타겟 종류
+    private TargetFilterType        _targetFilter = TargetFilterType.미지정;  // 타겟 종류
     /// <summary>
     /// Starts as an empty list rather than null, so readers can enumerate it before any target is
     /// chosen.
@@ -186,7 +186,7 @@ public class AnalysisByCommunicationStatusSuyonggaQueryParameterDtoViewModel : S
         this.QueryFilterVM.QueryFilterItems.Add(this.MainVM.QueryFilterByMeterUnitVM);
         this.QueryFilterVM.QueryFilterItems.Add(this.MainVM.QueryFilterByRemoteUnitVM);
         // Called after all items are added, so the reset reaches every filter in the list.
-        this.QueryFilterVM.ResetFilter(QueryFilterGroupType.None);
+        this.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE);
         #endregion
     }
 

@@ -97,7 +97,7 @@ namespace NorveVio
         {
             WhoAmI = "통신현황수용가별현황분석  VM";
 
-            TitleText = MenuType.통신현황수용가별현황분석.GetDisplayAttributeInfo(DisplayAttrType.타이틀명);
+            TitleText = MenuType.통신현황수용가별현황분석.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
             MainVM = ViewModelMain.Instance;
 
@@ -244,7 +244,7 @@ namespace NorveVio
 
                 switch (this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType)
                 {
-                    case TargetFilterType.통신사업자:
+                    case TargetFilterType.사업_단말기업체:
                         var checked携带通信事業者s = this.SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                         if (!checked携带通信事業者s.IsNullOrEmpty())
                         {
@@ -252,7 +252,7 @@ namespace NorveVio
                         }
                         break;
 
-                    case TargetFilterType.검침원:
+                    case TargetFilterType.사업소_검침원:
                         var checkedMeterMans = this.SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByMeterManInfoViewModel>();
                         if (!checkedMeterMans.IsNullOrEmpty())
                         {
@@ -260,7 +260,7 @@ namespace NorveVio
                         }
                         break;
 
-                    case TargetFilterType.동:
+                    case TargetFilterType.사업소_블록:
                         var checkedDongs = this.SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByBlockInfoViewModel>();
                         if (!checkedDongs.IsNullOrEmpty())
                         {
@@ -268,7 +268,7 @@ namespace NorveVio
                         }
                         break;
 
-                    case TargetFilterType.통신사업자별:
+                    case TargetFilterType.업체_통신타입:
                         var checkedISPs = this.SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
                         if (!checkedISPs.IsNullOrEmpty())
                         {
@@ -606,7 +606,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
             }
         }
 
@@ -631,7 +631,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
             }
         }
 
@@ -663,15 +663,15 @@ namespace NorveVio
                 // here. Any addition goes through the group registration menu below instead.
                 if (this.HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {this.SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug, CallerInfo: new LogCallerInfo());
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {this.SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG, CallerInfo: new LogCallerInfo());
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, CallerInfo: new LogCallerInfo());
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, CallerInfo: new LogCallerInfo());
 
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
-                        var waiting = await MainVM.FundamentalDataSaveInterestGroupItem(this.SuyonggaInfoListToBookmarkRemove, SetType.Delete);
+                        var waiting = await MainVM.FundamentalDataSaveInterestGroupItem(this.SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
                         var result = waiting.QueryResult;
 
                         if (result.IsSuccess)
@@ -693,7 +693,7 @@ namespace NorveVio
                         {
                             errorLog = $"{waiting.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
 
-                            LogUtil.AddLog(errorLog, LogType.Error, CallerInfo: new LogCallerInfo());
+                            LogUtil.AddLog(errorLog, LogType.ERROR, CallerInfo: new LogCallerInfo());
 
                             // The alert is marshalled with BeginInvoke because this lambda runs
                             // inside the progress action, which may not be on the UI thread.
@@ -718,14 +718,14 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
 
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug, CallerInfo: new LogCallerInfo());
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG, CallerInfo: new LogCallerInfo());
 
                     MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.관심그룹, bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
             }
         }
 
@@ -803,7 +803,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
             }
         }
 
@@ -836,7 +836,7 @@ namespace NorveVio
                         );
                 // This branch exports only the rows currently loaded in the list, not the full
                 // server result.
-                if (dialogResult.Value == DialogReturnType.Confirmed1)
+                if (dialogResult.Value == DialogReturnType.OK)
                 {
                     // 엑셀 저장경로 SELECT
                     var filepath = UtilExcel.OpenExcelSaveDialog("수용가별현황분석");
@@ -847,7 +847,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, CallerInfo: new LogCallerInfo());
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, CallerInfo: new LogCallerInfo());
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -887,7 +887,7 @@ namespace NorveVio
 
                     });
                 }
-                else if (dialogResult.Value == DialogReturnType.Confirmed3)
+                else if (dialogResult.Value == DialogReturnType.APPLY)
                 {
                     // 엑셀 저장경로 SELECT
                     var filepath = UtilExcel.OpenExcelSaveDialog("수용가별현황분석");
@@ -898,7 +898,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, CallerInfo: new LogCallerInfo());
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, CallerInfo: new LogCallerInfo());
 
                         progress?.Report($"{Res.common_Begin}");
 
@@ -915,7 +915,7 @@ namespace NorveVio
                         {
                             // Page numbers start at 1 with 500 rows per page. This must match
                             // pageSize above, or rows will be skipped or repeated.
-                            var param = new PaginationQueryItemViewModel<AnalysisByCommunicationStatusSuyonggaQueryParameterDtoViewModel>(PageMoveType.First, 0, i, 500, this.QueryParameterVM);
+                            var param = new PaginationQueryItemViewModel<AnalysisByCommunicationStatusSuyonggaQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, i, 500, this.QueryParameterVM);
                             param.AsAsync = true;
 
                             var lastPageQueryParam = param;
@@ -927,7 +927,7 @@ namespace NorveVio
                             {
                                 var listalldata = result.ResultData.Items;
 
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: { DateTime.Now.ToString("HH:mm:ss")})", LogType.Error, CallerInfo: new LogCallerInfo());
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: { DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR, CallerInfo: new LogCallerInfo());
 
                                 if (!listalldata.IsNullOrEmpty())
                                 {
@@ -968,7 +968,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
             }
         }
 
@@ -1005,7 +1005,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
             }
         }
 
@@ -1041,7 +1041,7 @@ namespace NorveVio
                     }
 
                     // suyonggaTotalInfos.First() <- 현재값이 선택되서 넘어오는 값.
-                    var payLoad = (suyonggaTotalInfos, EditModeType.Add);
+                    var payLoad = (suyonggaTotalInfos, EditModeType.NEW);
 
                     await Overlay.RequestMenu(MenuType.AS요청게시판_접수, payload: payLoad);
                 }
@@ -1052,7 +1052,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
             }
         }
 
@@ -1099,7 +1099,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
             }
         }
 
@@ -1147,7 +1147,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
             }
         }
 
@@ -1216,7 +1216,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
             }
         }
 
@@ -1248,17 +1248,17 @@ namespace NorveVio
             List<ManagementCategoryFilterViewModel> managementCategoryFilterViewModels =
                 new List<ManagementCategoryFilterViewModel>
                 {
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.소재지)
+                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByAdminArea)
                     {
 
                     },
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.통신사업자통신방식별)
+                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByCommunicationType)
                     {
                     },
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.관리번호별)
+                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByBlock)
                     {
                     },
-                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.검침원별)
+                    new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByMeterMan)
                     {
 
                     }
@@ -1290,17 +1290,17 @@ namespace NorveVio
                 if (this.UserInfo.AsCompanyRole == true)
                 {
                     tagetfilerList = new List<TargetFilterType> {
-                TargetFilterType.통신사업자,
-                TargetFilterType.통신사업자별,
+                TargetFilterType.사업_단말기업체,
+                TargetFilterType.업체_통신타입,
                 };
                 }
                 else
                 {
                     tagetfilerList = new List<TargetFilterType> {
-                TargetFilterType.검침원,
-                TargetFilterType.동,
-                TargetFilterType.통신사업자,
-                TargetFilterType.통신사업자별,
+                TargetFilterType.사업소_검침원,
+                TargetFilterType.사업소_블록,
+                TargetFilterType.사업_단말기업체,
+                TargetFilterType.업체_통신타입,
                 };
                 }
                 this.SidePanelVM.TargetFilterVM.TargetFilterTypeList = tagetfilerList;
@@ -1364,7 +1364,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, CallerInfo: new LogCallerInfo());
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, CallerInfo: new LogCallerInfo());
 
                         progress?.Report($"{Res.common_Begin}");
 
@@ -1377,7 +1377,7 @@ namespace NorveVio
 
                         // Each query restarts at page 1 with 100 rows per page. The parameter is
                         // kept so later page moves can reuse the same conditions.
-                        this.LastPageQueryParam = new PaginationQueryItemViewModel<AnalysisByCommunicationStatusSuyonggaQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, this.QueryParameterVM);
+                        this.LastPageQueryParam = new PaginationQueryItemViewModel<AnalysisByCommunicationStatusSuyonggaQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, this.QueryParameterVM);
 
                         // Because of AsAsync = false, the page query runs synchronously inside
                         // Task.Run below, so the progress overlay stays up until it finishes.
@@ -1411,13 +1411,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(this.LogStr))
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(this.LogStr, LogType.Error, CallerInfo: new LogCallerInfo());
+                    LogUtil.AddLog(this.LogStr, LogType.ERROR, CallerInfo: new LogCallerInfo());
                     DialogManager.Alert(this.Overlay, this.LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
 
                 IsBusy = false;
             }
@@ -1433,7 +1433,7 @@ namespace NorveVio
         {
             if (source.IsNullOrEmpty())
             {
-                LogUtil.AddLog("source is NULL", LogType.Error);
+                LogUtil.AddLog("source is NULL", LogType.ERROR);
 
                 // An empty source also throws, not just null, so callers must check that history
                 // exists first. ItemsLoaded does this with commList.Any().
@@ -1461,7 +1461,7 @@ namespace NorveVio
         /// </summary>
         public SeriesChartViewModel SeriseChartInit(object param)
         {
-            var result = new SeriesChartViewModel(this, SeriseChartDataType.Normal, SeriseChartToolTipType.Custom)
+            var result = new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS, SeriseChartToolTipType.BASE_KEYVALUE)
             {
                 ChartTitle = "",
             };
@@ -1472,10 +1472,10 @@ namespace NorveVio
                 result.ClearAxesY();
 
                 //2358303 0xxt일경우 시:분으로 표시
-                result.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.Date, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일", "HH시mm분");
+                result.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일", "HH시mm분");
                 // The Y axis is logarithmic and the values are shown as percentages. A success
                 // rate of 0 cannot be placed on a log scale.
-                result.AddYAxis(ChartAxisDataType.Double, ChartAxisType.LogarithmNumeric, ChartAxisAlignment.Right, "YDataRxMeterRate", "", "###0'%'", "HH시mm분ss초", Visibility.Visible);
+                result.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRxMeterRate", "", "###0'%'", "HH시mm분ss초", Visibility.Visible);
                 result.ClearRenderableSeriesVM();
 
                 // An item with no history gets back a chart with axes but no series.
@@ -1503,27 +1503,27 @@ namespace NorveVio
                 var communicationItemBackgroundBrush = (SolidColorBrush)App.Current.FindResource("CommunicationRateItemNormalBackgroundBrush");
 
                 result.InsertXyDataSeries(
-                    SeriesChartDataType.DateTimeAndDouble,
+                    SeriesChartDataType.DateTimeDouble,
                     xAxisItemBaseDateTimes,
                     reveiveSuccessRates,
                     metadata,
-                    ChartGraphType.Spline,
+                    ChartGraphType.Line,
                     reveiveItemBackgroundBrush,
                     reveiveItemBackgroundBrush.Color,
                     Res.common_ReceiveRate);
 
                 result.InsertXyDataSeries(
-                   SeriesChartDataType.DateTimeAndDouble,
+                   SeriesChartDataType.DateTimeDouble,
                    xAxisItemBaseDateTimes,
                    gumchimSuccessRates,
                    metadata,
-                   ChartGraphType.Spline,
+                   ChartGraphType.Line,
                    meteringItemBackgroundBrush,
                    meteringItemBackgroundBrush.Color,
                    Res.common_MeterRate);
 
                 result.InsertXyDataSeries(
-                       SeriesChartDataType.DateTimeAndDouble,
+                       SeriesChartDataType.DateTimeDouble,
                        xAxisItemBaseDateTimes,
                        commicationSuccessRates,
                        metadata,
@@ -1622,14 +1622,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error, CallerInfo: new LogCallerInfo());
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR, CallerInfo: new LogCallerInfo());
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
 
                 // On failure an empty list view model is returned, so the column selector opens
                 // with no columns instead of failing.
@@ -1786,18 +1786,18 @@ namespace NorveVio
 
             // The dirty state is derived again from every row each time, so toggling a bookmark
             // back to its original state clears it.
-            this.IsDirty = this.SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.추가 || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.삭제);
+            this.IsDirty = this.SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (this.IsDirty)
             {
-                int totalCount = this.SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.추가 || i.SuyonggaInfo.BookMarkStat ==  BookMarkStatus.삭제);
+                int totalCount = this.SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat ==  (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 // The additions must be assigned before the removals, because the removal setter
                 // reads the popup flag that this assignment sets.
-                this.SuyonggaInfoListToBookmarkAdd = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.추가);
+                this.SuyonggaInfoListToBookmarkAdd = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 int countToAdd = this.SuyonggaInfoListToBookmarkAdd.Count();
 
-                this.SuyonggaInfoListToBookmarkRemove = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.삭제);
+                this.SuyonggaInfoListToBookmarkRemove = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 int countToRemove = this.SuyonggaInfoListToBookmarkRemove.Count();
 
                 List<string> messages = new List<string>();

@@ -45,11 +45,11 @@ public class AppConfigInfo : ConfigInfo
             // Keys are the display strings of ServerCode members, not the enum values. Two members
             // with the same display string share one entry, and the later assignment wins because
             // the indexer overwrites instead of throwing.
-            var key = ServerCode.CUSTOMER_CONTRACT_LIST.GetDisplayAttributeInfo();
+            var key = ServerCode.ALL.GetDisplayAttributeInfo();
             // The same list instance is stored under all three keys below, so a change made
             // through one key shows under the others.
             ColumnFilterDictIntact[key] = items;
-            key = ServerCode.UFH_CNSMR_1_METER_CHECK_COUNT_LIST.GetDisplayAttributeInfo();
+            key = ServerCode.테스트서버.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = items;
             key = ServerCode.NONE.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = items;
@@ -59,69 +59,69 @@ public class AppConfigInfo : ConfigInfo
             // that shares this list.
             var filters = new List<DataColumnItem>
             {
-                new DataColumnItem(DataColumnType.DISP_YN, false, true),
-                new DataColumnItem(DataColumnType.CONTRACT_NO, false, true),
-                new DataColumnItem(DataColumnType.CONTRACT_STATUS, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, true),
+                new DataColumnItem(DataColumnType.수용가번호, false, true),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.CUSTOMER_NO, true, false),
-                new DataColumnItem(DataColumnType.CUSTOMER_NAME, true, false),
+                new DataColumnItem(DataColumnType.고객번호, true, false),
+                new DataColumnItem(DataColumnType.수용가명, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.FIELD_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.ASSET_NO, false, false),
+                new DataColumnItem(DataColumnType.계량기번호, false, false),
+                new DataColumnItem(DataColumnType.일련번호, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_NAME, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.INSTALLATION_SAVLE_TYPE, false, false),
-                new DataColumnItem(DataColumnType.INSTALLATION_LOCATION, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.계량기위치, false, false),
 
-                new DataColumnItem(DataColumnType.CITY_CODE, false, false),
-                new DataColumnItem(DataColumnType.CITY_NAME, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
 
-                new DataColumnItem(DataColumnType.FIRST_DATE, false, false),
-                new DataColumnItem(DataColumnType.IN_BASE_DATE, false, false),
-                new DataColumnItem(DataColumnType.LAST_DATE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.TOTAL_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.IN_BASE_TOTAL_CUMUL, false, false),
-                new DataColumnItem(DataColumnType.LAST_TOTAL_CUMUL, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.USAGE_AMOUNT, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_STATUS, false, false),
-                new DataColumnItem(DataColumnType.EVENT_CODE, false, false),
-                new DataColumnItem(DataColumnType.BATRY_VOLT, false, false),
-                new DataColumnItem(DataColumnType.ROOM_TEMP, false, false),
-                new DataColumnItem(DataColumnType.ROOM_HUMD, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL1, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT, true, false),
-                new DataColumnItem(DataColumnType.MO_TRY_CNT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_1, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_2, true, false),
-                new DataColumnItem(DataColumnType.MO_DATE, false, false),
-                new DataColumnItem(DataColumnType.MO_PLACE, false, false),
-                new DataColumnItem(DataColumnType.MO_RESLT, false, false),
-                new DataColumnItem(DataColumnType.IF_REQU_TIME_GMT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_3, true, false),
-                new DataColumnItem(DataColumnType.IF_REQU_PLACE, false, false),
-                new DataColumnItem(DataColumnType.PENDING_YN, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_4, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_5, true, false),
-                new DataColumnItem(DataColumnType.GMT_APPLY_CHRTR, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_6, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_7, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.REGR, false, false),
-                new DataColumnItem(DataColumnType.RGST_DATE, false, false),
-                new DataColumnItem(DataColumnType.MODIFY_DATE, false, false)
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false)
             };
-            key = ServerCode.UFS_METER_MASTER_LIST.GetDisplayAttributeInfo();
+            key = ServerCode.인천.GetDisplayAttributeInfo();
             // The list screen and its Excel export share this one list instance. A column shown or
             // hidden for one is shown or hidden for the other.
             ColumnFilterDictIntact[key] = filters;
-            key = ServerCode.UFS_METER_MASTER_LIST_EXCEL.GetDisplayAttributeInfo();
+            key = ServerCode.인천_외부.GetDisplayAttributeInfo();
             // The grid-target loop at the end reads this key back, so this entry must stay
             // registered before that loop.
             ColumnFilterDictIntact[key] = filters;
@@ -130,610 +130,610 @@ public class AppConfigInfo : ConfigInfo
             // instance, so each block below stands on its own.
             filters = new List<DataColumnItem>
             {
-                new DataColumnItem(DataColumnType.CONTRACT_NO, false, true),
+                new DataColumnItem(DataColumnType.수용가번호, false, true),
 
-                new DataColumnItem(DataColumnType.CUSTOMER_NO, true, false),
-                new DataColumnItem(DataColumnType.CUSTOMER_NAME, true, false),
+                new DataColumnItem(DataColumnType.고객번호, true, false),
+                new DataColumnItem(DataColumnType.수용가명, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.FIELD_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.ASSET_NO, false, false),
+                new DataColumnItem(DataColumnType.계량기번호, false, false),
+                new DataColumnItem(DataColumnType.일련번호, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_NAME, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.INSTALLATION_SAVLE_TYPE, false, false),
-                new DataColumnItem(DataColumnType.INSTALLATION_LOCATION, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.계량기위치, false, false),
 
-                new DataColumnItem(DataColumnType.CITY_CODE, false, false),
-                new DataColumnItem(DataColumnType.CITY_NAME, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
 
-                new DataColumnItem(DataColumnType.IN_BASE_DATE, false, false),
-                new DataColumnItem(DataColumnType.LAST_DATE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.TOTAL_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.IN_BASE_TOTAL_CUMUL, false, false),
-                new DataColumnItem(DataColumnType.LAST_TOTAL_CUMUL, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.ACTUAL_USAGE_AMOUNT, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_STATUS, false, false),
-                new DataColumnItem(DataColumnType.EVENT_CODE, false, false),
-                new DataColumnItem(DataColumnType.BATRY_VOLT, false, false),
-                new DataColumnItem(DataColumnType.ROOM_TEMP, false, false),
-                new DataColumnItem(DataColumnType.ROOM_HUMD, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL1, false, false),
-                new DataColumnItem(DataColumnType.MODEM_COMM_CNT, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT, true, false),
-                new DataColumnItem(DataColumnType.INDEX_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.MO_TRY_CNT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_1, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_2, true, false),
-                new DataColumnItem(DataColumnType.MO_DATE, false, false),
-                new DataColumnItem(DataColumnType.MO_PLACE, false, false),
-                new DataColumnItem(DataColumnType.MO_RESLT, false, false),
-                new DataColumnItem(DataColumnType.IF_REQU_TIME_GMT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_3, true, false),
-                new DataColumnItem(DataColumnType.IF_REQU_PLACE, false, false),
-                new DataColumnItem(DataColumnType.PENDING_YN, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_4, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_5, true, false),
-                new DataColumnItem(DataColumnType.GMT_APPLY_CHRTR, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_6, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_7, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.REGR, false, false),
-                new DataColumnItem(DataColumnType.RGST_DATE, false, false),
-                new DataColumnItem(DataColumnType.MODIFY_DATE, false, false)
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false)
             };
-            key = ServerCode.UFS_METER_MASTER_ACTUAL_USAGE_LIST.GetDisplayAttributeInfo();
+            key = ServerCode.부천.GetDisplayAttributeInfo();
             // The list, its Excel export and its paging Excel export all share this one instance.
             ColumnFilterDictIntact[key] = filters;
-            key = ServerCode.UFS_METER_MASTER_ACTUAL_USAGE_LIST_EXCEL.GetDisplayAttributeInfo();
+            key = ServerCode.부천_외부.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
-            key = ServerCode.UFS_METER_MASTER_ACTUAL_USAGE_PAGING_LIST_EXCEL.GetDisplayAttributeInfo();
+            key = ServerCode.부천_운영.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
 
             // Starts with TM_SEQ instead of CONTRACT_NO, unlike the usage lists above.
             filters = new List<DataColumnItem>
             {
-                new DataColumnItem(DataColumnType.TM_SEQ, false, true),
-                new DataColumnItem(DataColumnType.CONTRACT_NO, false, true),
+                new DataColumnItem(DataColumnType.NONE, false, true),
+                new DataColumnItem(DataColumnType.수용가번호, false, true),
 
-                new DataColumnItem(DataColumnType.CUSTOMER_NO, true, false),
-                new DataColumnItem(DataColumnType.CUSTOMER_NAME, true, false),
+                new DataColumnItem(DataColumnType.고객번호, true, false),
+                new DataColumnItem(DataColumnType.수용가명, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.FIELD_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.ASSET_NO, false, false),
+                new DataColumnItem(DataColumnType.계량기번호, false, false),
+                new DataColumnItem(DataColumnType.일련번호, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_NAME, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.INSTALLATION_SAVLE_TYPE, false, false),
-                new DataColumnItem(DataColumnType.INSTALLATION_LOCATION, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.계량기위치, false, false),
 
-                new DataColumnItem(DataColumnType.CITY_CODE, false, false),
-                new DataColumnItem(DataColumnType.CITY_NAME, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
 
-                new DataColumnItem(DataColumnType.IN_BASE_DATE, false, false),
-                new DataColumnItem(DataColumnType.LAST_DATE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.TOTAL_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.IN_BASE_TOTAL_CUMUL, false, false),
-                new DataColumnItem(DataColumnType.LAST_TOTAL_CUMUL, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.ACTUAL_USAGE_AMOUNT, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_STATUS, false, false),
-                new DataColumnItem(DataColumnType.EVENT_CODE, false, false),
-                new DataColumnItem(DataColumnType.BATRY_VOLT, false, false),
-                new DataColumnItem(DataColumnType.ROOM_TEMP, false, false),
-                new DataColumnItem(DataColumnType.ROOM_HUMD, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL1, false, false),
-                new DataColumnItem(DataColumnType.MODEM_COMM_CNT, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT, true, false),
-                new DataColumnItem(DataColumnType.INDEX_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.MO_TRY_CNT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_1, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_2, true, false),
-                new DataColumnItem(DataColumnType.MO_DATE, false, false),
-                new DataColumnItem(DataColumnType.MO_PLACE, false, false),
-                new DataColumnItem(DataColumnType.MO_RESLT, false, false),
-                new DataColumnItem(DataColumnType.IF_REQU_TIME_GMT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_3, true, false),
-                new DataColumnItem(DataColumnType.IF_REQU_PLACE, false, false),
-                new DataColumnItem(DataColumnType.PENDING_YN, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_4, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_5, true, false),
-                new DataColumnItem(DataColumnType.GMT_APPLY_CHRTR, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_6, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_7, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.REGR, false, false),
-                new DataColumnItem(DataColumnType.RGST_DATE, false, false),
-                new DataColumnItem(DataColumnType.MODIFY_DATE, false, false)
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false)
             };
             // Both keys share one instance, so column choices carry over between the screen and
             // its export.
-            key = ServerCode.UFS_METER_MASTER_COMM_HISTORY_LIST.GetDisplayAttributeInfo();
+            key = ServerCode.시흥.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
-            key = ServerCode.UFS_METER_MASTER_COMM_HISTORY_LIST_EXCEL.GetDisplayAttributeInfo();
+            key = ServerCode.시흥_외부.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
 
             // Pulse lists start with TM_SEQ and PULSE_ADDRESS, and use the PULSE_ date and
             // cumulative columns where the meter lists use the plain ones.
             filters = new List<DataColumnItem>
             {
-                new DataColumnItem(DataColumnType.TM_SEQ, false, true),
-                new DataColumnItem(DataColumnType.PULSE_ADDRESS, false, true),
+                new DataColumnItem(DataColumnType.NONE, false, true),
+                new DataColumnItem(DataColumnType.NONE, false, true),
 
-                new DataColumnItem(DataColumnType.CUSTOMER_NO, true, false),
-                new DataColumnItem(DataColumnType.CUSTOMER_NAME, true, false),
+                new DataColumnItem(DataColumnType.고객번호, true, false),
+                new DataColumnItem(DataColumnType.수용가명, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.FIELD_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.ASSET_NO, false, false),
+                new DataColumnItem(DataColumnType.계량기번호, false, false),
+                new DataColumnItem(DataColumnType.일련번호, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_NAME, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.INSTALLATION_SAVLE_TYPE, false, false),
-                new DataColumnItem(DataColumnType.INSTALLATION_LOCATION, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.계량기위치, false, false),
 
-                new DataColumnItem(DataColumnType.CITY_CODE, false, false),
-                new DataColumnItem(DataColumnType.CITY_NAME, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
 
-                new DataColumnItem(DataColumnType.PULSE_IN_BASE_DATE, false, false),
-                new DataColumnItem(DataColumnType.LAST_DATE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.PULSE_TOTAL_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.PULSE_IN_BASE_TOTAL_CUMUL, false, false),
-                new DataColumnItem(DataColumnType.LAST_TOTAL_CUMUL, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.ACTUAL_USAGE_AMOUNT, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_STATUS, false, false),
-                new DataColumnItem(DataColumnType.EVENT_CODE, false, false),
-                new DataColumnItem(DataColumnType.BATRY_VOLT, false, false),
-                new DataColumnItem(DataColumnType.ROOM_TEMP, false, false),
-                new DataColumnItem(DataColumnType.ROOM_HUMD, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL1, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT, true, false),
-                new DataColumnItem(DataColumnType.MO_TRY_CNT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_1, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_2, true, false),
-                new DataColumnItem(DataColumnType.MO_DATE, false, false),
-                new DataColumnItem(DataColumnType.MO_PLACE, false, false),
-                new DataColumnItem(DataColumnType.MO_RESLT, false, false),
-                new DataColumnItem(DataColumnType.IF_REQU_TIME_GMT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_3, true, false),
-                new DataColumnItem(DataColumnType.IF_REQU_PLACE, false, false),
-                new DataColumnItem(DataColumnType.PENDING_YN, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_4, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_5, true, false),
-                new DataColumnItem(DataColumnType.GMT_APPLY_CHRTR, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_6, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_7, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.REGR, false, false),
-                new DataColumnItem(DataColumnType.RGST_DATE, false, false),
-                new DataColumnItem(DataColumnType.MODIFY_DATE, false, false)
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false)
             };
             // The three keys below share one instance, as with the other list, Excel and paging
             // Excel groups.
-            key = ServerCode.UFS_PULSE_COMM_HISTORY_LIST.GetDisplayAttributeInfo();
+            key = ServerCode.고양.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
-            key = ServerCode.UFS_PULSE_COMM_HISTORY_LIST_EXCEL.GetDisplayAttributeInfo();
+            key = ServerCode.고양_외부.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
-            key = ServerCode.UFS_PULSE_COMM_HISTORY_PAGING_LIST_EXCEL.GetDisplayAttributeInfo();
+            key = ServerCode.고양_DMZ.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
 
             // Same columns as the previous block but a separate instance, so these screens can
             // change independently of the comm-history screens.
             filters = new List<DataColumnItem>
             {
-                new DataColumnItem(DataColumnType.TM_SEQ, false, true),
-                new DataColumnItem(DataColumnType.PULSE_ADDRESS, false, true),
+                new DataColumnItem(DataColumnType.NONE, false, true),
+                new DataColumnItem(DataColumnType.NONE, false, true),
 
-                new DataColumnItem(DataColumnType.CUSTOMER_NO, true, false),
-                new DataColumnItem(DataColumnType.CUSTOMER_NAME, true, false),
+                new DataColumnItem(DataColumnType.고객번호, true, false),
+                new DataColumnItem(DataColumnType.수용가명, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.FIELD_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.ASSET_NO, false, false),
+                new DataColumnItem(DataColumnType.계량기번호, false, false),
+                new DataColumnItem(DataColumnType.일련번호, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_NAME, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.INSTALLATION_SAVLE_TYPE, false, false),
-                new DataColumnItem(DataColumnType.INSTALLATION_LOCATION, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.계량기위치, false, false),
 
-                new DataColumnItem(DataColumnType.CITY_CODE, false, false),
-                new DataColumnItem(DataColumnType.CITY_NAME, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
 
-                new DataColumnItem(DataColumnType.PULSE_IN_BASE_DATE, false, false),
-                new DataColumnItem(DataColumnType.LAST_DATE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.PULSE_TOTAL_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.PULSE_IN_BASE_TOTAL_CUMUL, false, false),
-                new DataColumnItem(DataColumnType.LAST_TOTAL_CUMUL, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.ACTUAL_USAGE_AMOUNT, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_STATUS, false, false),
-                new DataColumnItem(DataColumnType.EVENT_CODE, false, false),
-                new DataColumnItem(DataColumnType.BATRY_VOLT, false, false),
-                new DataColumnItem(DataColumnType.ROOM_TEMP, false, false),
-                new DataColumnItem(DataColumnType.ROOM_HUMD, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL1, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT, true, false),
-                new DataColumnItem(DataColumnType.MO_TRY_CNT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_1, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_2, true, false),
-                new DataColumnItem(DataColumnType.MO_DATE, false, false),
-                new DataColumnItem(DataColumnType.MO_PLACE, false, false),
-                new DataColumnItem(DataColumnType.MO_RESLT, false, false),
-                new DataColumnItem(DataColumnType.IF_REQU_TIME_GMT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_3, true, false),
-                new DataColumnItem(DataColumnType.IF_REQU_PLACE, false, false),
-                new DataColumnItem(DataColumnType.PENDING_YN, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_4, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_5, true, false),
-                new DataColumnItem(DataColumnType.GMT_APPLY_CHRTR, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_6, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_7, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.REGR, false, false),
-                new DataColumnItem(DataColumnType.RGST_DATE, false, false),
-                new DataColumnItem(DataColumnType.MODIFY_DATE, false, false)
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false)
             };
             // The list, Excel and paging Excel keys share this instance.
-            key = ServerCode.UFS_PULSE_ACTUAL_USAGE_LIST.GetDisplayAttributeInfo();
+            key = ServerCode.구리.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
-            key = ServerCode.UFS_PULSE_ACTUAL_USAGE_LIST_EXCEL.GetDisplayAttributeInfo();
+            key = ServerCode.구리_외부.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
-            key = ServerCode.UFS_PULSE_ACTUAL_USAGE_PAGING_LIST_EXCEL.GetDisplayAttributeInfo();
+            key = ServerCode.구리_DMZ.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
 
             // Same columns as the two blocks before it, again as a separate instance.
             filters = new List<DataColumnItem>
             {
-                new DataColumnItem(DataColumnType.TM_SEQ, false, true),
-                new DataColumnItem(DataColumnType.PULSE_ADDRESS, false, true),
+                new DataColumnItem(DataColumnType.NONE, false, true),
+                new DataColumnItem(DataColumnType.NONE, false, true),
 
-                new DataColumnItem(DataColumnType.CUSTOMER_NO, true, false),
-                new DataColumnItem(DataColumnType.CUSTOMER_NAME, true, false),
+                new DataColumnItem(DataColumnType.고객번호, true, false),
+                new DataColumnItem(DataColumnType.수용가명, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.FIELD_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.ASSET_NO, false, false),
+                new DataColumnItem(DataColumnType.계량기번호, false, false),
+                new DataColumnItem(DataColumnType.일련번호, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_NAME, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.INSTALLATION_SAVLE_TYPE, false, false),
-                new DataColumnItem(DataColumnType.INSTALLATION_LOCATION, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.계량기위치, false, false),
 
-                new DataColumnItem(DataColumnType.CITY_CODE, false, false),
-                new DataColumnItem(DataColumnType.CITY_NAME, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
 
-                new DataColumnItem(DataColumnType.PULSE_IN_BASE_DATE, false, false),
-                new DataColumnItem(DataColumnType.LAST_DATE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.PULSE_TOTAL_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.PULSE_IN_BASE_TOTAL_CUMUL, false, false),
-                new DataColumnItem(DataColumnType.LAST_TOTAL_CUMUL, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.ACTUAL_USAGE_AMOUNT, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_STATUS, false, false),
-                new DataColumnItem(DataColumnType.EVENT_CODE, false, false),
-                new DataColumnItem(DataColumnType.BATRY_VOLT, false, false),
-                new DataColumnItem(DataColumnType.ROOM_TEMP, false, false),
-                new DataColumnItem(DataColumnType.ROOM_HUMD, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL1, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT, true, false),
-                new DataColumnItem(DataColumnType.MO_TRY_CNT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_1, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_2, true, false),
-                new DataColumnItem(DataColumnType.MO_DATE, false, false),
-                new DataColumnItem(DataColumnType.MO_PLACE, false, false),
-                new DataColumnItem(DataColumnType.MO_RESLT, false, false),
-                new DataColumnItem(DataColumnType.IF_REQU_TIME_GMT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_3, true, false),
-                new DataColumnItem(DataColumnType.IF_REQU_PLACE, false, false),
-                new DataColumnItem(DataColumnType.PENDING_YN, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_4, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_5, true, false),
-                new DataColumnItem(DataColumnType.GMT_APPLY_CHRTR, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_6, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_7, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.REGR, false, false),
-                new DataColumnItem(DataColumnType.RGST_DATE, false, false),
-                new DataColumnItem(DataColumnType.MODIFY_DATE, false, false)
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false)
             };
             // The check list and its Excel export share this instance.
-            key = ServerCode.UFS_PULSE_METER_CHECK_LIST.GetDisplayAttributeInfo();
+            key = ServerCode.충주.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
-            key = ServerCode.UFS_PULSE_METER_CHECK_LIST_EXCEL.GetDisplayAttributeInfo();
+            key = ServerCode.충주_외부.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
 
             // Uses PULSE_TOTAL_CUMUL with the non-pulse base date and cumulative columns, and adds
             // FIRST_DATE.
             filters = new List<DataColumnItem>
             {
-                new DataColumnItem(DataColumnType.CONTRACT_NO, false, true),
+                new DataColumnItem(DataColumnType.수용가번호, false, true),
 
-                new DataColumnItem(DataColumnType.CUSTOMER_NO, true, false),
-                new DataColumnItem(DataColumnType.CUSTOMER_NAME, true, false),
+                new DataColumnItem(DataColumnType.고객번호, true, false),
+                new DataColumnItem(DataColumnType.수용가명, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.FIELD_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.ASSET_NO, false, false),
+                new DataColumnItem(DataColumnType.계량기번호, false, false),
+                new DataColumnItem(DataColumnType.일련번호, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_NAME, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.INSTALLATION_SAVLE_TYPE, false, false),
-                new DataColumnItem(DataColumnType.INSTALLATION_LOCATION, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.계량기위치, false, false),
 
-                new DataColumnItem(DataColumnType.CITY_CODE, false, false),
-                new DataColumnItem(DataColumnType.CITY_NAME, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
 
-                new DataColumnItem(DataColumnType.FIRST_DATE, false, false),
-                new DataColumnItem(DataColumnType.IN_BASE_DATE, false, false),
-                new DataColumnItem(DataColumnType.LAST_DATE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.PULSE_TOTAL_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.IN_BASE_TOTAL_CUMUL, false, false),
-                new DataColumnItem(DataColumnType.LAST_TOTAL_CUMUL, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.ACTUAL_USAGE_AMOUNT, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_STATUS, false, false),
-                new DataColumnItem(DataColumnType.EVENT_CODE, false, false),
-                new DataColumnItem(DataColumnType.BATRY_VOLT, false, false),
-                new DataColumnItem(DataColumnType.ROOM_TEMP, false, false),
-                new DataColumnItem(DataColumnType.ROOM_HUMD, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL1, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT, true, false),
-                new DataColumnItem(DataColumnType.MO_TRY_CNT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_1, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_2, true, false),
-                new DataColumnItem(DataColumnType.MO_DATE, false, false),
-                new DataColumnItem(DataColumnType.MO_PLACE, false, false),
-                new DataColumnItem(DataColumnType.MO_RESLT, false, false),
-                new DataColumnItem(DataColumnType.IF_REQU_TIME_GMT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_3, true, false),
-                new DataColumnItem(DataColumnType.IF_REQU_PLACE, false, false),
-                new DataColumnItem(DataColumnType.PENDING_YN, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_4, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_5, true, false),
-                new DataColumnItem(DataColumnType.GMT_APPLY_CHRTR, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_6, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_7, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.REGR, false, false),
-                new DataColumnItem(DataColumnType.RGST_DATE, false, false),
-                new DataColumnItem(DataColumnType.MODIFY_DATE, false, false)
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false)
             };
             // The usage list and its Excel export share this instance.
-            key = ServerCode.UFS_METER_MASTER_USAGE_LIST.GetDisplayAttributeInfo();
+            key = ServerCode.담양.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
-            key = ServerCode.UFS_METER_MASTER_USAGE_LIST_EXCEL.GetDisplayAttributeInfo();
+            key = ServerCode.담양_외부.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
 
             // A separate instance with the same columns as the other pulse blocks.
             filters = new List<DataColumnItem>
             {
-                new DataColumnItem(DataColumnType.TM_SEQ, false, true),
-                new DataColumnItem(DataColumnType.PULSE_ADDRESS, false, true),
+                new DataColumnItem(DataColumnType.NONE, false, true),
+                new DataColumnItem(DataColumnType.NONE, false, true),
 
-                new DataColumnItem(DataColumnType.CUSTOMER_NO, true, false),
-                new DataColumnItem(DataColumnType.CUSTOMER_NAME, true, false),
+                new DataColumnItem(DataColumnType.고객번호, true, false),
+                new DataColumnItem(DataColumnType.수용가명, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.FIELD_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.ASSET_NO, false, false),
+                new DataColumnItem(DataColumnType.계량기번호, false, false),
+                new DataColumnItem(DataColumnType.일련번호, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_NAME, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.INSTALLATION_SAVLE_TYPE, false, false),
-                new DataColumnItem(DataColumnType.INSTALLATION_LOCATION, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.계량기위치, false, false),
 
-                new DataColumnItem(DataColumnType.CITY_CODE, false, false),
-                new DataColumnItem(DataColumnType.CITY_NAME, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
 
-                new DataColumnItem(DataColumnType.PULSE_IN_BASE_DATE, false, false),
-                new DataColumnItem(DataColumnType.LAST_DATE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.PULSE_TOTAL_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.PULSE_IN_BASE_TOTAL_CUMUL, false, false),
-                new DataColumnItem(DataColumnType.LAST_TOTAL_CUMUL, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.ACTUAL_USAGE_AMOUNT, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_STATUS, false, false),
-                new DataColumnItem(DataColumnType.EVENT_CODE, false, false),
-                new DataColumnItem(DataColumnType.BATRY_VOLT, false, false),
-                new DataColumnItem(DataColumnType.ROOM_TEMP, false, false),
-                new DataColumnItem(DataColumnType.ROOM_HUMD, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL1, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT, true, false),
-                new DataColumnItem(DataColumnType.MO_TRY_CNT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_1, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_2, true, false),
-                new DataColumnItem(DataColumnType.MO_DATE, false, false),
-                new DataColumnItem(DataColumnType.MO_PLACE, false, false),
-                new DataColumnItem(DataColumnType.MO_RESLT, false, false),
-                new DataColumnItem(DataColumnType.IF_REQU_TIME_GMT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_3, true, false),
-                new DataColumnItem(DataColumnType.IF_REQU_PLACE, false, false),
-                new DataColumnItem(DataColumnType.PENDING_YN, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_4, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_5, true, false),
-                new DataColumnItem(DataColumnType.GMT_APPLY_CHRTR, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_6, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_7, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.REGR, false, false),
-                new DataColumnItem(DataColumnType.RGST_DATE, false, false),
-                new DataColumnItem(DataColumnType.MODIFY_DATE, false, false)
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false)
             };
             // The pulse usage list and its Excel export share this instance.
-            key = ServerCode.UFS_PULSE_USAGE_LIST.GetDisplayAttributeInfo();
+            key = ServerCode.안성.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
-            key = ServerCode.UFS_PULSE_USAGE_LIST_EXCEL.GetDisplayAttributeInfo();
+            key = ServerCode.안성_외부.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
 
             // Adds COMM_TYPE and METERING_DUE_DATE on top of the actual-usage meter columns.
             filters = new List<DataColumnItem>
             {
-                new DataColumnItem(DataColumnType.CONTRACT_NO, false, true),
+                new DataColumnItem(DataColumnType.수용가번호, false, true),
 
-                new DataColumnItem(DataColumnType.CUSTOMER_NO, true, false),
-                new DataColumnItem(DataColumnType.CUSTOMER_NAME, true, false),
+                new DataColumnItem(DataColumnType.고객번호, true, false),
+                new DataColumnItem(DataColumnType.수용가명, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.FIELD_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.ASSET_NO, false, false),
+                new DataColumnItem(DataColumnType.계량기번호, false, false),
+                new DataColumnItem(DataColumnType.일련번호, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_NAME, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.INSTALLATION_SAVLE_TYPE, false, false),
-                new DataColumnItem(DataColumnType.INSTALLATION_LOCATION, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.계량기위치, false, false),
 
-                new DataColumnItem(DataColumnType.CITY_CODE, false, false),
-                new DataColumnItem(DataColumnType.CITY_NAME, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
 
-                new DataColumnItem(DataColumnType.COMM_TYPE, false, false),
-                new DataColumnItem(DataColumnType.IN_BASE_DATE, false, false),
-                new DataColumnItem(DataColumnType.LAST_DATE, false, false),
+                new DataColumnItem(DataColumnType.통신타입, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.TOTAL_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.IN_BASE_TOTAL_CUMUL, false, false),
-                new DataColumnItem(DataColumnType.LAST_TOTAL_CUMUL, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.ACTUAL_USAGE_AMOUNT, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_STATUS, false, false),
-                new DataColumnItem(DataColumnType.EVENT_CODE, false, false),
-                new DataColumnItem(DataColumnType.BATRY_VOLT, false, false),
-                new DataColumnItem(DataColumnType.ROOM_TEMP, false, false),
-                new DataColumnItem(DataColumnType.ROOM_HUMD, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL1, false, false),
-                new DataColumnItem(DataColumnType.MODEM_COMM_CNT, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT, true, false),
-                new DataColumnItem(DataColumnType.INDEX_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.MO_TRY_CNT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_1, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_2, true, false),
-                new DataColumnItem(DataColumnType.MO_DATE, false, false),
-                new DataColumnItem(DataColumnType.MO_PLACE, false, false),
-                new DataColumnItem(DataColumnType.MO_RESLT, false, false),
-                new DataColumnItem(DataColumnType.IF_REQU_TIME_GMT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_3, true, false),
-                new DataColumnItem(DataColumnType.IF_REQU_PLACE, false, false),
-                new DataColumnItem(DataColumnType.PENDING_YN, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_4, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_5, true, false),
-                new DataColumnItem(DataColumnType.GMT_APPLY_CHRTR, false, false),
-                new DataColumnItem(DataColumnType.METERING_DUE_DATE, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_6, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_7, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.정례일, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.REGR, false, false),
-                new DataColumnItem(DataColumnType.RGST_DATE, false, false),
-                new DataColumnItem(DataColumnType.MODIFY_DATE, false, false)
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false)
             };
             // Only this one key uses this list; no Excel key is registered for it here.
-            key = ServerCode.UFH_CNSMR_1_METER_MASTER_LIST.GetDisplayAttributeInfo();
+            key = ServerCode.시연.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
 
             // Pulse variant of the previous block, with COMM_TYPE, MODEM_COMM_CNT and
             // METERING_DUE_DATE.
             filters = new List<DataColumnItem>
             {
-                new DataColumnItem(DataColumnType.TM_SEQ, false, true),
-                new DataColumnItem(DataColumnType.PULSE_ADDRESS, false, true),
+                new DataColumnItem(DataColumnType.NONE, false, true),
+                new DataColumnItem(DataColumnType.NONE, false, true),
 
-                new DataColumnItem(DataColumnType.CUSTOMER_NO, true, false),
-                new DataColumnItem(DataColumnType.CUSTOMER_NAME, true, false),
+                new DataColumnItem(DataColumnType.고객번호, true, false),
+                new DataColumnItem(DataColumnType.수용가명, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.FIELD_DEVICE_ID, false, false),
-                new DataColumnItem(DataColumnType.ASSET_NO, false, false),
+                new DataColumnItem(DataColumnType.계량기번호, false, false),
+                new DataColumnItem(DataColumnType.일련번호, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_NAME, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.INSTALLATION_SAVLE_TYPE, false, false),
-                new DataColumnItem(DataColumnType.INSTALLATION_LOCATION, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.계량기위치, false, false),
 
-                new DataColumnItem(DataColumnType.CITY_CODE, false, false),
-                new DataColumnItem(DataColumnType.CITY_NAME, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
+                new DataColumnItem(DataColumnType.시군구, false, false),
 
-                new DataColumnItem(DataColumnType.COMM_TYPE, false, false),
-                new DataColumnItem(DataColumnType.PULSE_IN_BASE_DATE, false, false),
-                new DataColumnItem(DataColumnType.LAST_DATE, false, false),
+                new DataColumnItem(DataColumnType.통신타입, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.PULSE_TOTAL_CUMUL, true, false),
-                new DataColumnItem(DataColumnType.PULSE_IN_BASE_TOTAL_CUMUL, false, false),
-                new DataColumnItem(DataColumnType.LAST_TOTAL_CUMUL, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.ACTUAL_USAGE_AMOUNT, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.METERING_DEVICE_STATUS, false, false),
-                new DataColumnItem(DataColumnType.EVENT_CODE, false, false),
-                new DataColumnItem(DataColumnType.BATRY_VOLT, false, false),
-                new DataColumnItem(DataColumnType.ROOM_TEMP, false, false),
-                new DataColumnItem(DataColumnType.ROOM_HUMD, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL, false, false),
-                new DataColumnItem(DataColumnType.METER_SIGNAL_LEVEL1, false, false),
-                new DataColumnItem(DataColumnType.MODEM_COMM_CNT, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
 
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT, true, false),
-                new DataColumnItem(DataColumnType.MO_TRY_CNT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_1, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_2, true, false),
-                new DataColumnItem(DataColumnType.MO_DATE, false, false),
-                new DataColumnItem(DataColumnType.MO_PLACE, false, false),
-                new DataColumnItem(DataColumnType.MO_RESLT, false, false),
-                new DataColumnItem(DataColumnType.IF_REQU_TIME_GMT, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_3, true, false),
-                new DataColumnItem(DataColumnType.IF_REQU_PLACE, false, false),
-                new DataColumnItem(DataColumnType.PENDING_YN, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_4, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_5, true, false),
-                new DataColumnItem(DataColumnType.GMT_APPLY_CHRTR, false, false),
-                new DataColumnItem(DataColumnType.METERING_DUE_DATE, false, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_6, true, false),
-                new DataColumnItem(DataColumnType.MO_FAIL_CNT_7, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.정례일, false, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
+                new DataColumnItem(DataColumnType.NONE, true, false),
 
-                new DataColumnItem(DataColumnType.REGR, false, false),
-                new DataColumnItem(DataColumnType.RGST_DATE, false, false),
-                new DataColumnItem(DataColumnType.MODIFY_DATE, false, false)
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false),
+                new DataColumnItem(DataColumnType.NONE, false, false)
             };
             // The history list and its Excel export share this instance.
-            key = ServerCode.UFH_CNSMR_1_PULSE_HISTORY_LIST.GetDisplayAttributeInfo();
+            key = ServerCode.개발서버.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
-            key = ServerCode.UFH_CNSMR_1_PULSE_HISTORY_LIST_EXCEL.GetDisplayAttributeInfo();
+            key = ServerCode.포팅서버.GetDisplayAttributeInfo();
             ColumnFilterDictIntact[key] = filters;
 
             // Every grid target starts from the UFS_METER_MASTER_LIST columns. The indexer read
             // below throws KeyNotFoundException if that key was never assigned above.
-            key = ServerCode.UFS_METER_MASTER_LIST.GetDisplayAttributeInfo();
+            key = ServerCode.인천.GetDisplayAttributeInfo();
             foreach (var item in Enum.GetValues<DataGridColumnFilterTarget>())
             {
                 // Assigns the same list instance to every target, not a copy. Until one target is

@@ -271,7 +271,7 @@ namespace NorveVio
                         // error and then dropped instead of being rejected.
                         if (receiveUserListCount > 5) //무조건 5개까지만 허용
                         {
-                            LogUtil.AddLog($"ReceiveTargetUserList Count is Exceed 5! -> Excess Items Removing..: {receiveUserListCount}", LogType.Error, LogSrcType.Log4Net);
+                            LogUtil.AddLog($"ReceiveTargetUserList Count is Exceed 5! -> Excess Items Removing..: {receiveUserListCount}", LogType.ERROR, LogSrcType.PC);
 
                             // Take(5) is lazy and keeps the first five in order. The stored
                             // sequence stays deferred over the original source, so it reflects any
@@ -328,7 +328,7 @@ namespace NorveVio
 
                         if (receiveNumberListCount > 5) //무조건 5개까지만 허용
                         {
-                            LogUtil.AddLog($"ReceiveTargetNumberList Count is Exceed 5! -> Excess Items Removing..: {receiveNumberListCount}", LogType.Error, LogSrcType.Log4Net);
+                            LogUtil.AddLog($"ReceiveTargetNumberList Count is Exceed 5! -> Excess Items Removing..: {receiveNumberListCount}", LogType.ERROR, LogSrcType.PC);
 
                             var excessRemovedList = _receiveTargetNumberList.Take(5);
                             SetProperty(ref _receiveTargetNumberList, excessRemovedList);

@@ -243,11 +243,11 @@ namespace NorveVio
                 // even a full export is refused, whatever the server total is.
                 if (AsRequestStatusSnsNotiSendHistoryListVM.Items.Count == 0)
                 {
-                    ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Info);
+                    ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.NORMAL);
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Method, logCaller: false);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, logCaller: false);
                 IsBusy = true;//작업표시자 보임
 
                 // The row buffer is replaced at the start of every export, so rows from an earlier
@@ -259,7 +259,7 @@ namespace NorveVio
                 var exportChoose = DialogManager.ConfirmAlt(this.Overlay!, NorveVio.Localization.Res.app_ExcelExportTypeQuestion/*"현재 페이지만 출력 하시겠습니까?"*/,
     buttons: new List<string> { "현재", "전체", "취소" });
 
-                if (exportChoose == DialogReturnType.Left)
+                if (exportChoose == DialogReturnType.OK)
                 {
                     string? filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("유지관리종합정보_AS접수현황SNS알림관리_전송이력_현재");
                     // Cancelling the save dialog returns here. IsBusy has already been set to true
@@ -267,7 +267,7 @@ namespace NorveVio
                     if (string.IsNullOrEmpty(filepath)) { return; }
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Operation);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin ?? string.Empty}");
 
                         // The rows are built off the UI thread. They are taken straight from
@@ -292,7 +292,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Excel}: {Res.common_End ?? string.Empty}");
                     }, waitDesc: string.Empty, isCancellable: true, isCanceled: false, isCompleted: true);
                 }
-                else if (exportChoose == DialogReturnType.Right3)
+                else if (exportChoose == DialogReturnType.APPLY)
                 {
                     string? filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("유지관리종합정보_AS접수현황SNS알림관리_전송이력_전체");
 
@@ -300,7 +300,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Operation);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Begin ?? string.Empty}");
 
@@ -320,7 +320,7 @@ namespace NorveVio
                             // follows the filters currently on screen, which may differ from the
                             // ones that produced the page being displayed.
                             var parameter = new PaginationQueryItemViewModel<AsRequestStatusSnsNotificationManagementQueryParameterDtoViewModel>(
-                                PageMoveType.First,        // gubun
+                                PageMoveType.FirstPage,        // gubun
                                 0,                         // selectedRowIndex
                                 page,                   // pageNo
                                 500,                       // onePageRecord
@@ -338,7 +338,7 @@ namespace NorveVio
                             if (remoteResult.QueryResult.IsSuccess)
                             {
                                 var result = remoteResult.ResultData.Items;
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")}{")"}", LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")}{")"}", LogType.ERROR);
 
                                 if (!result.IsNullOrEmpty())
                                 {
@@ -367,7 +367,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, logCaller: false);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, logCaller: false);
             }
         }
 
@@ -392,14 +392,14 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"조회: obj={obj}", LogType.Method, logCaller: false);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, logCaller: false);
 
                 await QueryAsync(QueryParameterVM);
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, logCaller: false);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, logCaller: false);
             }
         }
 
@@ -459,7 +459,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog($"FilterItem is NULL", LogType.Error);
+                    LogUtil.AddLog($"FilterItem is NULL", LogType.ERROR);
                 }
 
                 // QueryAsync reports its own errors and clears LogStr when it finishes. As a
@@ -476,7 +476,7 @@ namespace NorveVio
             // case the problem is both logged and shown in an alert.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error, logCaller: false);
+                LogUtil.AddLog(LogStr, LogType.ERROR, logCaller: false);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -581,14 +581,14 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Operation);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Begin ?? string.Empty}");
 
                         // A new query always starts at page 1, with 100 records per page and the
                         // current QueryParameterVM. The loadParam only has to pass the type check;
                         // its own values are not used for the request.
                         var param = new PaginationQueryItemViewModel<AsRequestStatusSnsNotificationManagementQueryParameterDtoViewModel>(
-                            PageMoveType.First,         // gubun
+                            PageMoveType.FirstPage,         // gubun
                             0,                         // selectedRowIndex
                             1,                         // pageNo
                             100,                       // onePageRecord
@@ -627,7 +627,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;//작업표시자 중지
-                    LogUtil.AddLog(LogStr, LogType.Error, logCaller: false);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, logCaller: false);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -635,7 +635,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, logCaller: false);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, logCaller: false);
                 IsBusy = false;
                 return;
             }

@@ -35,7 +35,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (SetProperty(ref _deviceTypeSelected, value, nameof(DeviceTypeSelected)))
                 {
                     if (AsRequestStatusSnsNotiHistoryListVM != null) // 값을 set하는 시점에 AsRequestStatusSnsNotiHistoryListVM이 생성되지 않은 상태일 수도 있음
-                        AsRequestStatusSnsNotiHistoryListVM.SearchKeyword = DeviceTypeSelected.GetDisplayAttributeInfo(DisplayAttrType.Text);
+                        AsRequestStatusSnsNotiHistoryListVM.SearchKeyword = DeviceTypeSelected.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                 }
             }
         }
@@ -144,13 +144,13 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!this.CanQuery(obj))
                     return;
 
-                LogUtil.AddLog($"조회: obj={obj}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 await QueryAsync(QueryParameterVM);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
         }
         #endregion
@@ -193,18 +193,18 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!this.CanRegister(obj))
                     return;
 
-                LogUtil.AddLog($"등록: obj={obj}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"등록: obj={obj}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 string errorLog = null;
                 await base.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, AppBase.UILogSrcType);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, AppBase.UILogSrcType);
 
                     progress?.Report(Res.common_Register + ": " + Res.common_Begin);
 
                     List<int> targetAsRequestStatusSnsNotiHistoryIDs = new List<int>() { SelectedAsRequestStatusSnsNotiHistoryItem.CompanyId };
 
-                    var queryResult = await MainVM.DataQueryAsRequestStatusSnsNotiTargetManagementRegisterUnregister(targetAsRequestStatusSnsNotiHistoryIDs, SetType.Insert, true, true).ConfigureAwait(false);
+                    var queryResult = await MainVM.DataQueryAsRequestStatusSnsNotiTargetManagementRegisterUnregister(targetAsRequestStatusSnsNotiHistoryIDs, SetType.INSERT, true, true).ConfigureAwait(false);
 
                     var localQueryResult = queryResult.QueryResult;
                     if (localQueryResult.IsSuccess)
@@ -213,7 +213,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         var successList = queryResult.ResultData.SuccessList;
                         var failList = queryResult.ResultData.FailList;
 
-                        LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Debug, AppBase.UILogSrcType);
+                        LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.DEBUG, AppBase.UILogSrcType);
 
                         // After registering, the list is re-queried with the id filter cleared, so
                         // every target company is shown.
@@ -226,7 +226,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     else
                     {
                         errorLog = $"{queryResult.ErrorLog}\r\n- {localQueryResult.ResultCode}({Res.common_ErrorCode}: {localQueryResult.ResultErrorCodeDisplay})\r\n- {localQueryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, AppBase.UILogSrcType);
                         // The work above ran after ConfigureAwait(false), so it may not be on the
                         // UI thread. The alert is therefore posted through BeginInvoke.
                         this.BeginInvoke(new Action(() =>
@@ -243,7 +243,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
         }
         #endregion
@@ -275,18 +275,18 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!this.CanUnRegister(obj))
                     return;
 
-                LogUtil.AddLog($"등록 해지: obj={obj}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"등록 해지: obj={obj}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 string errorLog = null;
                 await base.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, AppBase.UILogSrcType);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, AppBase.UILogSrcType);
 
                     progress?.Report(Res.common_UnRegister + ": " + Res.common_Begin);
 
                     List<int> targetAsRequestStatusSnsNotiHistoryIDs = new List<int>() { SelectedAsRequestStatusSnsNotiHistoryItem.CompanyId };
 
-                    var queryResult = await MainVM.DataQueryAsRequestStatusSnsNotiTargetManagementRegisterUnregister(targetAsRequestStatusSnsNotiHistoryIDs, SetType.Delete, true, true).ConfigureAwait(false);
+                    var queryResult = await MainVM.DataQueryAsRequestStatusSnsNotiTargetManagementRegisterUnregister(targetAsRequestStatusSnsNotiHistoryIDs, SetType.DELETE, true, true).ConfigureAwait(false);
 
                     if (queryResult.QueryResult.IsSuccess)
                     {
@@ -301,7 +301,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     else
                     {
                         errorLog = $"{queryResult.ErrorLog}\r\n- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n- {queryResult.QueryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, AppBase.UILogSrcType);
                         // The alert is posted through BeginInvoke for the same UI-thread reason as
                         // in the register command.
                         this.BeginInvoke(new Action(() =>
@@ -315,7 +315,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
         }
 
@@ -345,7 +345,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!(CanRegisterUnregisterToggle(obj)))
                     return;
 
-                LogUtil.AddLog($"등록/해제 토글: obj={obj}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"등록/해제 토글: obj={obj}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 var org = IsUseYN;
 
@@ -376,7 +376,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
         }
         #endregion
@@ -413,14 +413,14 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!(CanSave(obj)))
                     return;
 
-                LogUtil.AddLog($"저장: obj={obj}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"저장: obj={obj}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 string log = null;
 
                 if (NotiTargetConfigItem == null)
                 {
                     log = "설정 객체가 없습니다.설정 작업을 수행할 수 없습니다.\r\n알림대상 업체 목록에서 항목을 선택하세요";
-                    LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                    LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
                     this.Overlay.ToastAsync(log);
                     return;
                 }
@@ -439,7 +439,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         )
                     {
                         log = "알람 설정 시간을 지정하세요.";
-                        LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
                         this.Overlay.ToastAsync(log);
                         return;
                     }
@@ -449,7 +449,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         if (NotiTargetConfigItem.SendConfigTime.Count() > 2)
                         {
                             log = "알람 설정 시간은 최대 2까지만 지정할 수 있습니다.";
-                            LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                            LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
                             this.Overlay.ToastAsync(log);
                             return;
                         }
@@ -467,7 +467,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         && NotiTargetConfigItem.ReceiveTargetUserList.IsNullOrEmpty())
                     {
                         log = "수신자/전화번호를 지정하세요\r\n최소 1항목 ~ 최대 5항목";
-                        LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                         this.Overlay.ToastAsync(log);
                         return;
@@ -480,7 +480,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                             if (receiveNumberCountUserInput != receiveNameCountUserInput)
                             {
                                 log = $"수신인 목록({receiveNameCountUserInput}개) & 수신전화 목록({receiveNumberCountUserInput}개) 불일치\r\n데이터를 확인하세요";
-                                LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                                LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                                 this.Overlay.ToastAsync(log);
                                 return;
@@ -490,7 +490,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                                 || receiveNumberCountUserInput > 5)
                             {
                                 log = $"입력가능한 최대 수신자/전화번호 항목을 초과합니다: 수신인 목록({receiveNameCountUserInput}개) / 수신전화 목록({receiveNumberCountUserInput}개)\r\n데이터를 확인하세요";
-                                LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                                LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                                 this.Overlay.ToastAsync(log);
                                 return;
@@ -499,7 +499,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         else
                         {
                             log = $"수신인 목록({receiveNameCountUserInput}개) & 수신전화 목록({receiveNumberCountUserInput}개) 불일치\r\n데이터를 확인하세요";
-                            LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                            LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                             this.Overlay.ToastAsync(log);
                             return;
@@ -540,17 +540,17 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 var dlgRslt = DialogManager.Confirm(
                     Overlay,
                     popupLog,
-                    null, false, false, false, MessageBoxIconType.Question
+                    null, false, false, false, MessageBoxIconType.INFO
                 );
 
                 // The save runs only when the confirm dialog returns Ternary. Any other answer
                 // leaves the edits unsaved.
-                if (dlgRslt == DialogReturnType.Ternary)
+                if (dlgRslt == DialogReturnType.YES)
                 {
                     string errorLog = null;
                     await base.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, AppBase.UILogSrcType);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, AppBase.UILogSrcType);
 
                         progress?.Report(Res.common_Save + ": " + Res.common_Begin);
 
@@ -563,7 +563,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                             var successList = queryResult.ResultData.SuccessList;
                             var failList = queryResult.ResultData.FailList;
 
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Debug, AppBase.UILogSrcType);
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.DEBUG, AppBase.UILogSrcType);
 
                             // 입력창 초기화 버튼 강제 클릭
                             TargetClearCommand?.Execute(null);
@@ -575,7 +575,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         else
                         {
                             errorLog = $"{queryResult.ErrorLog}\r\n- {localQueryResult.ResultCode}({Res.common_ErrorCode}: {localQueryResult.ResultErrorCodeDisplay})\r\n- {localQueryResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error, AppBase.UILogSrcType);
+                            LogUtil.AddLog(errorLog, LogType.ERROR, AppBase.UILogSrcType);
                             // The alert is posted through BeginInvoke for the same UI-thread
                             // reason as in the register command.
                             this.BeginInvoke(new Action(() =>
@@ -592,7 +592,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
         }
         #endregion
@@ -629,7 +629,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!(CanTargetClear(obj)))
                     return;
 
-                LogUtil.AddLog($"저장 대상 초기화: obj={obj}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"저장 대상 초기화: obj={obj}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 if (SelectedAsRequestStatusSnsNotiHistoryItem != null)
                 {
@@ -637,12 +637,12 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 }
                 else
                 {
-                    LogUtil.AddLog($"선택 항목 없음: obj={obj}", LogType.Error, AppBase.UILogSrcType);
+                    LogUtil.AddLog($"선택 항목 없음: obj={obj}", LogType.ERROR, AppBase.UILogSrcType);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
         }
         #endregion
@@ -674,11 +674,11 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!(CanSuyonggaSearchByNotiTarget(obj)))
                     return;
 
-                LogUtil.AddLog($"알림대상 업체 전체 검색: obj={obj}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"알림대상 업체 전체 검색: obj={obj}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 // 검색조건필터: AsRequestStatusSnsNotiHistory ID
                 var queryFilterAsRequestStatusSnsNotiHistoryIDs = QueryParameterVM.QueryFilterVM.QueryFilterItems
-                   .Where(i => i.QueryFilterGroup == QueryFilterGroupType.Management_AsRequestStatusSnsNotiHistoryIDs);
+                   .Where(i => i.QueryFilterGroup == QueryFilterGroupType.KEYWORD);
 
                 if (!queryFilterAsRequestStatusSnsNotiHistoryIDs.IsNullOrEmpty())
                 {
@@ -690,7 +690,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
         }
         #endregion
@@ -718,7 +718,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!(CanAddReceiveNumber(obj)))
                     return;
 
-                LogUtil.AddLog($"수신 전화번호 추가: obj={obj}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"수신 전화번호 추가: obj={obj}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 string log = null;
                 if (obj is AsRequestStatusSnsNotificationHistoryInfoDtoViewModel)
@@ -727,7 +727,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     if (NotiTargetConfigItem != obj)
                     {
                         log = "파라미터 객체 불일치: NotiTargetConfigItem != notiTargetConfigItem";
-                        LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
                         this.Overlay.ToastAsync(log);
                         return;
                     }
@@ -745,7 +745,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                             )
                         {
                             log = "더 이상 추가할 수 없습니다.최대 추가 가능한 갯수는 5개 입니다";
-                            LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                            LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                             base.Overlay.ToastAsync(log);
 
@@ -756,7 +756,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         if (string.IsNullOrWhiteSpace(receiveName))
                         {
                             log = $"수신자를 입력하세요";
-                            LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                            LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                             base.Overlay.ToastAsync(log);
 
@@ -776,7 +776,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                                 || receiveNameLen > receiveNameMaximumLen)
                             {
                                 log = $"수신자 길이를 확인하세요: 최소({receiveNameMinimumLen}) ~ 최대({receiveNameMaximumLen})";
-                                LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                                LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                                 base.Overlay.ToastAsync(log);
                                 return;
@@ -787,7 +787,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         if (string.IsNullOrWhiteSpace(receiveNumber))
                         {
                             log = $"전화번호를 입력하세요";
-                            LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                            LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                             base.Overlay.ToastAsync(log);
                             return;
@@ -803,7 +803,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                             if (!receiveNumber.IsValidCellPhoneNumber())
                             {
                                 log = $"유효한 휴대전화번호가 아닙니다";
-                                LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                                LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                                 base.Overlay.ToastAsync(log);
                                 return;
@@ -831,7 +831,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                                 if (receiveNameCountUserInput != receiveNumberCountUserInput)
                                 {
                                     log = $"수신인 목록({receiveNameCountUserInput}개) & 수신전화 목록({receiveNumberCountUserInput}개) 불일치\r\n기존 데이터를 확인하세요";
-                                    LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                                    LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                                     this.Overlay.ToastAsync(log);
                                     return;
@@ -845,7 +845,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                             else
                             {
                                 log = $"수신인 목록({receiveNameCountUserInput}개) & 수신전화 목록({receiveNumberCountUserInput}개) 불일치\r\n기존 데이터를 확인하세요";
-                                LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                                LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                                 this.Overlay.ToastAsync(log);
                                 return;
@@ -859,7 +859,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         if (NotiTargetReceiveTargetNumberList.Contains(receiveNumber))
                         {
                             log = $"이미 존재하는 번호입니다.";
-                            LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                            LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                             base.Overlay.ToastAsync(log);
                             return;
@@ -893,7 +893,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     else
                     {
                         log = "설정 객체가 없습니다.설정 작업을 수행할 수 없습니다.\r\n알림대상 업체 목록에서 항목을 선택하세요";
-                        LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                         base.Overlay.ToastAsync(log);
                     }
@@ -901,14 +901,14 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 else
                 {
                     log = "설정 객체가 없습니다.설정 작업을 수행할 수 없습니다.\r\n알림대상 업체 목록에서 항목을 선택하세요";
-                    LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                    LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                     base.Overlay.ToastAsync(log);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
         }
         #endregion
@@ -942,7 +942,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!(CanRemoveReceiveNumber(obj)))
                     return;
 
-                LogUtil.AddLog($"수신 전화번호 삭제: obj={obj}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"수신 전화번호 삭제: obj={obj}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 string log = null;
 
@@ -951,7 +951,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     if (NotiTargetConfigItem.ReceiveTargetNumberList.IsNullOrEmpty())
                     {
                         log = "수신 전화번호 목록이 비어있습니다";
-                        LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                         base.Overlay.ToastAsync(log);
                         return;
@@ -963,7 +963,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         if (NotiTargetConfigItem.ReceiveTargetNumberList.Count() <= 1)
                         {
                             log = "더 이상 삭제할 수 없습니다.최소 1개 항목은 존재해야합니다";
-                            LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                            LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                             base.Overlay.ToastAsync(log);
                             return;
@@ -979,7 +979,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     if (String.IsNullOrWhiteSpace(delItemSingle))
                     {
                         log = "항목 내용이 없습니다";
-                        LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
                         base.Overlay.ToastAsync(log);
                         return;
                     }
@@ -1004,7 +1004,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     else
                     {
                         log = "유효한 목록이 없습니다";
-                        LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
                         base.Overlay.ToastAsync(log);
                         return;
                     }
@@ -1019,7 +1019,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     if (parse.Length < 2)
                     {
                         log = $"수신자/수신번호 항목이 유효하지 않습니다";
-                        LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
                         base.Overlay.ToastAsync(log);
                         return;
                     }
@@ -1031,7 +1031,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     if (String.IsNullOrWhiteSpace(receiveNumber))
                     {
                         log = $"유효한 전화번호가 없습니다";
-                        LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
                         base.Overlay.ToastAsync(log);
                         return;
                     }
@@ -1075,13 +1075,13 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 else
                 {
                     log = "설정 객체가 없습니다.설정 작업을 수행할 수 없습니다.\r\n알림대상 업체 목록에서 항목을 선택하세요";
-                    LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                    LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
                     base.Overlay.ToastAsync(log);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
         }
         #endregion
@@ -1109,7 +1109,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!(CanNotiTimeToggle(obj)))
                     return;
 
-                LogUtil.AddLog($"알림 시간 토글: obj={obj}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"알림 시간 토글: obj={obj}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 string log = null;
                 if (NotiTargetConfigItem != null)
@@ -1117,7 +1117,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     if (NotiTargetConfigItem.SendConfigTimeToggleList.IsNullOrEmpty())
                     {
                         log = "알림 설정 시간 목록이 비어있습니다";
-                        LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                         this.Overlay.ToastAsync(log);
                     }
@@ -1127,14 +1127,14 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         if (NotiTargetConfigItem.SendConfigTimeToggleList.Count() > 24) // 00 ~ 23 까지
                         {
                             log = "알림 설정 시간 목록 항목 수량이 잘못되었습니다. 00~23 까지 24개를 초과할 수 없습니다.";
-                            LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                            LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                             this.Overlay.ToastAsync(log);
                         }
                         else if (NotiTargetConfigItem.SendConfigTimeToggleList.Where(i => i == true).Count() >= 2)
                         {
                             log = "더 이상 추가할 수 없습니다.최대 2개 까지 설정가능합니다.";
-                            LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                            LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                             this.Overlay.ToastAsync(log);
 
@@ -1162,14 +1162,14 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 else
                 {
                     log = $"설정 객체가 없습니다.설정 작업을 수행할 수 없습니다.\r\n알림대상 수용가 목록에서 항목을 선택하세요";
-                    LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                    LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                     this.Overlay.ToastAsync(log);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
         }
         #endregion
@@ -1201,7 +1201,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!(CanNotiTimeToggleOn(obj)))
                     return;
 
-                LogUtil.AddLog($"알림 시간 토글 ON: obj={obj}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"알림 시간 토글 ON: obj={obj}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 string log = null;
                 if (NotiTargetConfigItem != null)
@@ -1209,7 +1209,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     if (NotiTargetConfigItem.SendConfigTimeToggleList.IsNullOrEmpty())
                     {
                         log = "알림 설정 시간 목록이 비어있습니다";
-                        LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                         this.Overlay.ToastAsync(log);
                     }
@@ -1218,7 +1218,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         if (NotiTargetConfigItem.SendConfigTimeToggleList.Count() > 24) // 00 ~ 23 까지
                         {
                             log = "알림 설정 시간 목록 항목 수량이 잘못되었습니다. 00~23 까지 24개를 초과할 수 없습니다.";
-                            LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                            LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                             this.Overlay.ToastAsync(log);
                         }
@@ -1234,7 +1234,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                             if (NotiTargetConfigItem.SendConfigTimeToggleList.Where(i => i == true).Count() >= 2)
                             {
                                 log = "더 이상 추가할 수 없습니다.최대 2개 까지 설정가능합니다.";
-                                LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                                LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                                 this.Overlay.ToastAsync(log);
 
@@ -1269,14 +1269,14 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 else
                 {
                     log = $"설정 객체가 없습니다.설정 작업을 수행할 수 없습니다.\r\n알림대상 수용가 목록에서 항목을 선택하세요";
-                    LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                    LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                     this.Overlay.ToastAsync(log);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
         }
         #endregion
@@ -1305,7 +1305,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!(CanNotiTimeToggleOff(obj)))
                     return;
 
-                LogUtil.AddLog($"알림 시간 토글 OFF: obj={obj}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"알림 시간 토글 OFF: obj={obj}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 string log = null;
                 if (NotiTargetConfigItem != null)
@@ -1313,7 +1313,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     if (NotiTargetConfigItem.SendConfigTimeToggleList.IsNullOrEmpty())
                     {
                         log = "알림 설정 시간 목록이 비어있습니다";
-                        LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                        LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                         this.Overlay.ToastAsync(log);
                     }
@@ -1322,7 +1322,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         if (NotiTargetConfigItem.SendConfigTimeToggleList.Count() > 24) // 00 ~ 23 까지
                         {
                             log = "알림 설정 시간 목록 항목 수량이 잘못되었습니다. 00~23 까지 24개를 초과할 수 없습니다.";
-                            LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                            LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                             this.Overlay.ToastAsync(log);
                         }
@@ -1337,7 +1337,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                             if (NotiTargetConfigItem.SendConfigTimeToggleList.Where(i => i == true).Count() <= 1)
                             {
                                 log = "더 이상 삭제할 수 없습니다.적어도 1개 항목은 존재해야 합니다.";
-                                LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                                LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                                 this.Overlay.ToastAsync(log);
 
@@ -1369,14 +1369,14 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 else
                 {
                     log = $"설정 객체가 없습니다.설정 작업을 수행할 수 없습니다.\r\n알림대상 수용가 목록에서 항목을 선택하세요";
-                    LogUtil.AddLog(log, LogType.Error, AppBase.UILogSrcType);
+                    LogUtil.AddLog(log, LogType.ERROR, AppBase.UILogSrcType);
 
                     this.Overlay.ToastAsync(log);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
         }
         #endregion
@@ -1394,7 +1394,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
 
             if (!String.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog($"{LogStr}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{LogStr}", LogType.ERROR, AppBase.UILogSrcType);
                 DialogManager.Alert(this.Overlay, LogStr);
             }
         }
@@ -1415,7 +1415,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
 
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.DEBUG, AppBase.UILogSrcType);
 
                 // Only messages naming this menu in their target list trigger a reload.
                 if (message != null && message.TargetList.Contains(MenuType.AS접수현황SNS알림관리_대상관리))
@@ -1432,7 +1432,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
 
             MessagingService.RegisterMessage<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType>>(this, (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.DEBUG, AppBase.UILogSrcType);
             });
 
             #endregion
@@ -1525,15 +1525,15 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 {
                     await base.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, AppBase.UILogSrcType);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, AppBase.UILogSrcType);
 
                         progress?.Report(Res.common_Begin ?? "");
 
                         // 수동 리로딩 정보는 초기화
-                        var pageQueryParam = new PaginationQueryItemViewModel<AsRequestStatusSnsNotificationManagementByTargetQueryParameterDtoViewModel>(PageMoveType.None, 0, 1, 100, QueryParameterVM)
+                        var pageQueryParam = new PaginationQueryItemViewModel<AsRequestStatusSnsNotificationManagementByTargetQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                         { AsAsync = false };
                         if (isSearchAll)
-                            pageQueryParam = new PaginationQueryItemViewModel<AsRequestStatusSnsNotificationManagementByTargetQueryParameterDtoViewModel>(PageMoveType.None, 0, 1, 100, new AsRequestStatusSnsNotificationManagementByTargetQueryParameterDtoViewModel(this) { QueryCommand = this.QueryCommand, })
+                            pageQueryParam = new PaginationQueryItemViewModel<AsRequestStatusSnsNotificationManagementByTargetQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, new AsRequestStatusSnsNotificationManagementByTargetQueryParameterDtoViewModel(this) { QueryCommand = this.QueryCommand, })
                             { AsAsync = false };
                         LastPageQueryParam = pageQueryParam;
 
@@ -1555,13 +1555,13 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error, AppBase.UILogSrcType);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, AppBase.UILogSrcType);
                     DialogManager.Alert(this.Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
                 IsBusy = false;
             }
             finally
@@ -1636,7 +1636,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, AppBase.UILogSrcType);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, AppBase.UILogSrcType);
             }
 
             return false;
@@ -1644,7 +1644,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
 
         private void RunCompleted(Object sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug, AppBase.UILogSrcType);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG, AppBase.UILogSrcType);
 
             var rslt = e.RunResult;
             if (!rslt.IsSuccess)
@@ -1659,7 +1659,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
 
         private void ItemsLoaded(Object sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {AsRequestStatusSnsNotiHistoryListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug, AppBase.UILogSrcType);
+            LogUtil.AddLog($"ItemsLoaded / {AsRequestStatusSnsNotiHistoryListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG, AppBase.UILogSrcType);
 
             if (AsRequestStatusSnsNotiHistoryListVM != null)
             {
@@ -1680,13 +1680,13 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
 
             if (lstView != null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {lstView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {lstView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG, AppBase.UILogSrcType);
             }
         }
 
         private void ItemSelectionChanged(Object sender, ItemsControlViewModel<AsRequestStatusSnsNotificationManagementByTargetQueryParameterDtoViewModel, AsRequestStatusSnsNotificationHistoryInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {AsRequestStatusSnsNotiHistoryListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug, AppBase.UILogSrcType);
+            LogUtil.AddLog($"ItemSelectionChanged / {AsRequestStatusSnsNotiHistoryListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG, AppBase.UILogSrcType);
 
             var selItem = e.Items.FirstOrDefault();
             if (selItem != null)
@@ -1709,10 +1709,10 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     // before the can-execute states are refreshed below.
                     base.UiDispatcher.Invoke(new Action(() =>
                     {
-                        var confirm = DialogManager.Confirm(this.Overlay, msg, null, false, false, false, MessageBoxIconType.Question);
+                        var confirm = DialogManager.Confirm(this.Overlay, msg, null, false, false, false, MessageBoxIconType.INFO);
                         // Positive and Ternary both discard the unsaved edits and accept the new
                         // selection.
-                        if (confirm == DialogReturnType.Positive || confirm == DialogReturnType.Ternary)
+                        if (confirm == DialogReturnType.YES || confirm == DialogReturnType.YES)
                         {
                             SelectedAsRequestStatusSnsNotiHistoryItem = newSelItem;
                             InitNotiTargetConfigItem(SelectedAsRequestStatusSnsNotiHistoryItem);
@@ -1744,7 +1744,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
         {
             LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()}" +
                 $" / ManagedThreadId={Thread.CurrentThread.ManagedThreadId} " +
-                $" / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug, AppBase.UILogSrcType);
+                $" / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG, AppBase.UILogSrcType);
 
             // PaginationInfo에 체크된 항목 표시
             AsRequestStatusSnsNotiHistoryListVM.PaginationInfo =
@@ -1754,7 +1754,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
 
         private void SelectedCellCollectionChanged(Object sender, ItemsControlViewModel<AsRequestStatusSnsNotificationManagementByTargetQueryParameterDtoViewModel, AsRequestStatusSnsNotificationHistoryInfoDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {AsRequestStatusSnsNotiHistoryListVM.SelectionMode} / {AsRequestStatusSnsNotiHistoryListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug, AppBase.UILogSrcType);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {AsRequestStatusSnsNotiHistoryListVM.SelectionMode} / {AsRequestStatusSnsNotiHistoryListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG, AppBase.UILogSrcType);
 
             // SelectedCell: Grid가 포커스를 잃어버리면 SelectedCell 초기화 됨
             int selCellIdx = -1;
@@ -1769,7 +1769,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                 selCellIsFrozen = col.IsFrozen;
                 selCellIdx = col.DisplayIndex;
                 selCellheaderName = col.Header?.ToString() ?? "TemplateCol";
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={selCellIdx} / displanName={selCellheaderName} / isFrozen={selCellIsFrozen}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={selCellIdx} / displanName={selCellheaderName} / isFrozen={selCellIsFrozen}", LogType.DEBUG, AppBase.UILogSrcType);
             }
 
             // Cell Mode인 경우: Single만 가능
@@ -1782,7 +1782,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
 
         private async void CellDoubleClick(Object sender, ItemsControlViewModel<AsRequestStatusSnsNotificationManagementByTargetQueryParameterDtoViewModel, AsRequestStatusSnsNotificationHistoryInfoDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {AsRequestStatusSnsNotiHistoryListVM.SelectionMode} / {AsRequestStatusSnsNotiHistoryListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug, AppBase.UILogSrcType);
+            LogUtil.AddLog($"CellDoubleClick / {AsRequestStatusSnsNotiHistoryListVM.SelectionMode} / {AsRequestStatusSnsNotiHistoryListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG, AppBase.UILogSrcType);
 
             var rowItem = e.RowItem;
             var cell = e.Cells.FirstOrDefault();
@@ -1790,9 +1790,9 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
             bool selCellIsFrozen = col.IsFrozen;
             int selCellIdx = col.DisplayIndex;
             string? selCellheaderName = col.Header?.ToString() ?? "TemplateCol";
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={selCellIdx} / displanName={selCellheaderName} / isFrozen={selCellIsFrozen}", LogType.Debug, AppBase.UILogSrcType);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={selCellIdx} / displanName={selCellheaderName} / isFrozen={selCellIsFrozen}", LogType.DEBUG, AppBase.UILogSrcType);
             if (rowItem != null)
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.CompanyNameDisplay}", LogType.Debug, AppBase.UILogSrcType);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.CompanyNameDisplay}", LogType.DEBUG, AppBase.UILogSrcType);
         }
 
         private void BookMarkStatusChanged(Object sender, BookMarkStatusChangedEventArgs e)
@@ -1805,7 +1805,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
             if (obj is AsRequestStatusSnsNotificationHistoryInfoDtoViewModel dtoViewModel)
             {
                 // 문자열 필터 시작
-                string? filterStr = DeviceTypeSelected.GetDisplayAttributeInfo(DisplayAttrType.Text);
+                string? filterStr = DeviceTypeSelected.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
                 // An empty filter text, or DeviceType None or DUMMY, lets every row through.
                 // Otherwise the match is a case-insensitive substring test on DeviceTypeDisplay.
@@ -1813,8 +1813,8 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                     return true;
                
 
-                if (DeviceTypeSelected == DeviceType.None
-                    || DeviceTypeSelected == DeviceType.DUMMY)
+                if (DeviceTypeSelected == DeviceType.NONE
+                    || DeviceTypeSelected == DeviceType.ALL)
                     return true;
 
                 filterStr = filterStr.ToLower();

@@ -87,7 +87,7 @@ namespace NorveVio
                     // also the default selection, even when MainVM supplies no codes.
                     var siunggu = new CommonCodeInfoDtoViewModel()
                     {
-                        MstType = MstType.NONE,
+                        MstType = MstType.직접입력,
                         MstIndex = CommonIndex.NONE,
                         MstName = "-----",
                         MstDisplayName = "-----",

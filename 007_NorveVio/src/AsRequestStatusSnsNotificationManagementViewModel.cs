@@ -219,7 +219,7 @@ namespace NorveVio
 
 			// Only the first filter item is configured below. With HasMoreFilters off, no other
 			// filter rows are offered.
-			QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.None);
+			QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE);
 			QueryParameterVM.QueryFilterVM.HasMoreFilters = false;
 
 			var filter = QueryParameterVM.QueryFilterVM.QueryFilterItems.FirstOrDefault();
@@ -396,7 +396,7 @@ namespace NorveVio
 						//  - QueryParameterVM는 MenuVM 안에서 최초 한번만 생성한후 필요한 분양에서 공유해서 사용해야 한다.
 						var pageQueryParam = new PaginationQueryItemViewModel<
 							AsRequestStatusSnsNotificationManagementQueryParameterDtoViewModel
-						>(PageMoveType.None, 0, 1, 100, QueryParameterVM)
+						>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
 						{
 							AsAsync = false
 						};
@@ -695,10 +695,10 @@ namespace NorveVio
 
 				// The buttons read current, all and cancel. Ok selects the current-page export
 				// below, and the Cancel branch further down runs the all-pages export.
-				var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, buttons: new List<string> { "현재", "전체", "취소" }, icon: MessageBoxIconType.Question);
+				var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, buttons: new List<string> { "현재", "전체", "취소" }, icon: MessageBoxIconType.INFO);
 
 				//-- 현재 페이지
-				if (result == DialogReturnType.Ok)
+				if (result == DialogReturnType.OK)
 				{
 					var filepath = UtilExcel.OpenExcelSaveDialog("AS접수현황SNS알림관리_현재");
 					// An empty path means the save dialog was dismissed, so nothing is exported.
@@ -732,7 +732,7 @@ namespace NorveVio
 					}, infoMessage: "");
 				}
 				//-- 전체
-				else if (result == DialogReturnType.Cancel)
+				else if (result == DialogReturnType.APPLY)
 				{
 					var filepath = UtilExcel.OpenExcelSaveDialog("AS접수현황SNS알림관리_전체");
 					if (string.IsNullOrEmpty(filepath))
@@ -756,7 +756,7 @@ namespace NorveVio
 						{
 							var pageQueryParam = new PaginationQueryItemViewModel<
 								AsRequestStatusSnsNotificationManagementQueryParameterDtoViewModel
-							>(PageMoveType.None, 0, pageNumber, 500, QueryParameterVM)
+							>(PageMoveType.InitPage, 0, pageNumber, 500, QueryParameterVM)
 							{
 								// Each page request uses AsAsync true and is awaited in turn, so
 								// the rows are appended in page order.
@@ -942,7 +942,7 @@ namespace NorveVio
 				//-------
 				string confirmMsg = "조회결과 전체 AS업체 대상으로, \r\n일괄 재전송 하시겠습니까?";
 
-				if (DialogManager.Confirm(Overlay, confirmMsg, icon: MessageBoxIconType.Question) == DialogReturnType.Yes)
+				if (DialogManager.Confirm(Overlay, confirmMsg, icon: MessageBoxIconType.INFO) == DialogReturnType.YES)
 				{
 					await ReSendSnsNoti(itemPkList);
 				}
@@ -998,7 +998,7 @@ namespace NorveVio
 						//-------
 						string confirmMsg = $"총 {cnt:N0} AS업체 대상으로, \r\nAS접수현황 SNS 알림을 재전송 하시겠습니까?";
 
-						if (DialogManager.Confirm(Overlay, confirmMsg, icon: MessageBoxIconType.Question) == DialogReturnType.Yes)
+						if (DialogManager.Confirm(Overlay, confirmMsg, icon: MessageBoxIconType.INFO) == DialogReturnType.YES)
 						{
 							await ReSendSnsNoti(itemPkList);
 						}

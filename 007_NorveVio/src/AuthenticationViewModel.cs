@@ -354,7 +354,7 @@ namespace NorveVio
                     // The action is expected to run on the UI (non-background) thread. The bound
                     // properties and progress reports assume this.
                     Debug.Assert(!Thread.CurrentThread.IsBackground);
-                    LogUtil.AddLog(" (" + $"ThreadId: { Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground}" + ")", logType: LogType.Info);
+                    LogUtil.AddLog(" (" + $"ThreadId: { Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground}" + ")", logType: LogType.INFO);
 
                     progress?.Report(Res.common_Begin ?? "");
                     // The short delay lets the "begin" progress text render before the
@@ -438,7 +438,7 @@ namespace NorveVio
                         LogStr += "\r\n- " + runResult.ErrorLog;
                     }
 
-                    LogUtil.AddLog(LogStr, logType: LogType.Error);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR);
 
                     AuthenticationResultMessage = LogStr;
                     // The config is saved on failure as well, so the raised fail count and the
@@ -458,7 +458,7 @@ namespace NorveVio
                 // stuck in the busy state.
                 IsBusy = false;
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, logType: LogType.Error);
+                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                 DialogManager.DisplayMessage(Overlay, LogStr);
             }
 
@@ -481,18 +481,18 @@ namespace NorveVio
                 LogUtil.AddLog("Shutdown Try...");
                 // Shutdown happens only on an explicit OK. Any other dialog result leaves the
                 // application running.
-                var msgResult = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, null, false, false, false, MessageBoxIconType.Information);
+                var msgResult = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, null, false, false, false, MessageBoxIconType.INFO);
 
                 Console.WriteLine($"확인메시지 결과={msgResult}");
                 if (msgResult is DialogReturnType.OK)
                 {
-                    LogUtil.AddLog("AppShutdown", logType: LogType.Info);
+                    LogUtil.AddLog("AppShutdown", logType: LogType.INFO);
                     Application.Current.Shutdown();
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -617,7 +617,7 @@ namespace NorveVio
                     LogStr = Res.common_CanNotUseAuthentication + "\r\n" + "- " + Res.common_ExceedsRetryChanceCount + "(" + Res.common_LockOnUI + ")" +
                          "\r\n" + "- " + Res.common_ReleaseLockOnUI + " at " + this.MainVM.AppConfig.AuthenticationLockReleaseTime.ToString("yyyy년MM월dd일HH시mm분")
                          + " \r\n" + "- " + $"{AuthenticationLockReleaseTimeSpan.Hours} {Res.common_Hours} {AuthenticationLockReleaseTimeSpan.Minutes} {Res.common_Minute} {Res.common_After}{Res.common_CanRetry}";
-                    LogUtil.AddLog(LogStr, logType: LogType.Error);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                     AuthenticationResultMessage = LogStr;
                     return true;
                 }

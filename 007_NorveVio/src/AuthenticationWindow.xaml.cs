@@ -41,10 +41,10 @@ namespace NorveVio
         {
             try
             {
-                LogUtil.AddLog( $"[Window ContentRendered] {DataContext?.GetType()?.Name}", LogType.DEBUG, LogSrcType.UI );
+                LogUtil.AddLog( $"[Window ContentRendered] {DataContext?.GetType()?.Name}", LogType.DEBUG, LogSrcType.PC );
                 if( App.Current.SplashMainWindow != null && App.Current.MainWindow != null )
                 {
-                    LogUtil.AddLog( $"SplashMainWindow is Alive. Disposing  SplashMainWindow...", LogType.WARNING, LogSrcType.UI );
+                    LogUtil.AddLog( $"SplashMainWindow is Alive. Disposing  SplashMainWindow...", LogType.WARN, LogSrcType.PC );
                     // The field is cleared after Close so a second ContentRendered, or the other
                     // window's handler, does not close the splash again.
                     App.Current.SplashMainWindow?.Close();
@@ -53,7 +53,7 @@ namespace NorveVio
             }
             catch( Exception ex )
             {
-                LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI );
+                LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC );
             }
         }
         #endregion

@@ -31,7 +31,7 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
     /// </summary>
     private DorleZo.LabelValueRatioItemViewModel _registeredCountForModLabelVM = new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_RegisterCount, "-----", 0)
     {
-        DataColorType = DorleZo.DataColorType.GreenY,
+        DataColorType = DorleZo.DataColorType.RegisterCount,
         LabelWidth = 64
     };
 
@@ -46,7 +46,7 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
 
     private DorleZo.LabelValueRatioItemViewModel _reservedRemoteUnitForModLabelVM = new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_RemoteUnitAssetReserved, "-----", 0)
     {
-        DataColorType = DorleZo.DataColorType.GreenY,
+        DataColorType = DorleZo.DataColorType.RegisterCount,
         LabelWidth = 64
     };
 
@@ -59,69 +59,69 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
     /// </summary>
     private BuildStatusItemInfoDtoViewModel _replaceReady = new BuildStatusItemInfoDtoViewModel
     {
-        BuildStatus = LanvoRix.BuildStatus.ReplaceReady
+        BuildStatus = LanvoRix.BuildStatus.교체대기
     };
 
     private DorleZo.LabelValueRatioItemViewModel _replaceReadyLabelVM;
 
     private DorleZo.LabelValueRatioItemViewModel _replaceReadyForModLabelVM = new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_ReplacementWaiting, "-----", 0)
     {
-        DataColorType = DorleZo.DataColorType.WarningRY,
+        DataColorType = DorleZo.DataColorType.InstallWaitingReplacement,
         LabelWidth = 64
     };
 
     private BuildStatusItemInfoDtoViewModel _installPossible = new BuildStatusItemInfoDtoViewModel
     {
-        BuildStatus = LanvoRix.BuildStatus.InstallPossible
+        BuildStatus = LanvoRix.BuildStatus.설치가능
     };
 
     private DorleZo.LabelValueRatioItemViewModel _installPossibleLabelVM;
 
     private DorleZo.LabelValueRatioItemViewModel _installPossibleForModLabelVM = new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_InstallAvailable, "-----", 0)
     {
-        DataColorType = DorleZo.DataColorType.WarningYG,
+        DataColorType = DorleZo.DataColorType.InstallAvailable,
         LabelWidth = 64
     };
 
     private BuildStatusItemInfoDtoViewModel _installHold = new BuildStatusItemInfoDtoViewModel
     {
-        BuildStatus = LanvoRix.BuildStatus.InstallHold
+        BuildStatus = LanvoRix.BuildStatus.설치보류
     };
 
     private DorleZo.LabelValueRatioItemViewModel _installHoldLabelVM;
     private DorleZo.LabelValueRatioItemViewModel _installHoldForModLabelVM = new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_InstallHold, "-----", 0)
     {
-        DataColorType = DorleZo.DataColorType.WarningRY3,
+        DataColorType = DorleZo.DataColorType.InstallHold,
         LabelWidth = 64
     };
 
     private BuildStatusItemInfoDtoViewModel _installed = new BuildStatusItemInfoDtoViewModel
     {
-        BuildStatus = LanvoRix.BuildStatus.Installed
+        BuildStatus = LanvoRix.BuildStatus.설치완료
     };
 
     private DorleZo.LabelValueRatioItemViewModel _installedLabelVM;
     private DorleZo.LabelValueRatioItemViewModel _installedForModLabelVM = new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_InstallDone, "-----", 0)
     {
-        DataColorType = DorleZo.DataColorType.GreenB,
+        DataColorType = DorleZo.DataColorType.InstallDone,
         LabelWidth = 64
     };
 
     private BuildStatusItemInfoDtoViewModel _checking = new BuildStatusItemInfoDtoViewModel
     {
-        BuildStatus = LanvoRix.BuildStatus.Checking
+        BuildStatus = LanvoRix.BuildStatus.AS점검
     };
 
     private DorleZo.LabelValueRatioItemViewModel _checkingLabelVM;
     private DorleZo.LabelValueRatioItemViewModel _checkingForModLabelVM = new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_InstallDoneAndCheck, "-----", 0)
     {
-        DataColorType = DorleZo.DataColorType.WarningDG,
+        DataColorType = DorleZo.DataColorType.InstallDoneAndCheck,
         LabelWidth = 64
     };
 
     private BuildStatusItemInfoDtoViewModel _excluded = new BuildStatusItemInfoDtoViewModel
     {
-        BuildStatus = LanvoRix.BuildStatus.Excluded
+        BuildStatus = LanvoRix.BuildStatus.사업제외
     };
 
     private DorleZo.LabelValueRatioItemViewModel _excludedLabelVM;
@@ -131,7 +131,7 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
     /// </summary>
     private DorleZo.LabelValueRatioItemViewModel _excludedForModLabelVM = new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_ProjectExcluded, "-----", 0)
     {
-        DataColorType = DorleZo.DataColorType.GreenY,
+        DataColorType = DorleZo.DataColorType.RegisterCount,
         LabelWidth = 64
     };
 
@@ -162,7 +162,7 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
             // stages.
             return new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_RegisterCount, $"{RegisteredCount}", 0, RegisteredCount, null, "전", "%")
             {
-                DataColorType = DorleZo.DataColorType.GreenY,
+                DataColorType = DorleZo.DataColorType.RegisterCount,
                 LabelWidth = 64
             };
         }
@@ -227,7 +227,7 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
             // It is rebuilt on every read, so the ratio is current only when the view re-reads it.
             return new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_RemoteUnitAssetReserved, $"{ReservedRemoteUnitCount}", ReservedRemoteUnitRatio, ReservedRemoteUnitCount, null, "EA", "%")
             {
-                DataColorType = DorleZo.DataColorType.GreenY,
+                DataColorType = DorleZo.DataColorType.RegisterCount,
                 LabelToolTip = Res.app_ToolTip_ReservedRemoteUnitLabel,
                 ValueToolTip = "XXX",
                 RatioToolTip = Res.app_ToolTip_ReservedRemoteUnitRatio
@@ -271,7 +271,7 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
             // Later changes to ReplaceReady.Count do not notify through this property.
             return new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_ReplacementWaiting, $"{ReplaceReady.Count}", ReplaceReady.Ratio, ReplaceReady.Count, null, "전", "%")
             {
-                DataColorType = DorleZo.DataColorType.WarningRY,
+                DataColorType = DorleZo.DataColorType.InstallWaitingReplacement,
                 LabelWidth = 64
             };
         }
@@ -304,7 +304,7 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
         {
             return new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_InstallAvailable, $"{InstallPossible.Count}", InstallPossible.Ratio, InstallPossible.Count, null, "전", "%")
             {
-                DataColorType = DorleZo.DataColorType.WarningYG,
+                DataColorType = DorleZo.DataColorType.InstallAvailable,
                 LabelWidth = 64
             };
         }
@@ -337,7 +337,7 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
         {
             return new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_InstallHold, $"{InstallHold.Count}", InstallHold.Ratio, InstallHold.Count, null, "전", "%")
             {
-                DataColorType = DorleZo.DataColorType.WarningRY3,
+                DataColorType = DorleZo.DataColorType.InstallHold,
                 LabelWidth = 64
             };
         }
@@ -370,7 +370,7 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
         {
             return new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_InstallDone, $"{Installed.Count}", Installed.Ratio, Installed.Count, null, "전", "%")
             {
-                DataColorType = DorleZo.DataColorType.GreenB,
+                DataColorType = DorleZo.DataColorType.InstallDone,
                 LabelWidth = 64
             };
         }
@@ -403,7 +403,7 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
         {
             return new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_InstallDoneAndCheck, $"{Checking.Count}", Checking.Ratio, Checking.Count, null, "전", "%")
             {
-                DataColorType = DorleZo.DataColorType.WarningDG,
+                DataColorType = DorleZo.DataColorType.InstallDoneAndCheck,
                 LabelWidth = 64
             };
         }
@@ -437,7 +437,7 @@ public class BuildStatusInfoDtoViewModel : FensaTia.ServiceBaseViewModel
             // The desktop excluded item uses Yellow, while its mobile counterpart uses GreenY.
             return new DorleZo.LabelValueRatioItemViewModel(FensaTia.Localization.Res.common_ProjectExcluded, $"{Excluded.Count}", Excluded.Ratio, Excluded.Count, null, "전", "%")
             {
-                DataColorType = DorleZo.DataColorType.Yellow,
+                DataColorType = DorleZo.DataColorType.ProjectNonTarget,
                 LabelWidth = 64
             };
         }

@@ -185,7 +185,7 @@ namespace NorveVio
             {
                 if (_workStatusOverviewByDayChartVM == null)
                 {
-                    _workStatusOverviewByDayChartVM = new SeriesChartViewModel(this, SeriseChartDataType.Default, SeriseChartToolTipType.TimeTrend) { ChartTitle = FensaTia.Localization.Res.common_WorkStatus_DailyWorkDelivery };
+                    _workStatusOverviewByDayChartVM = new SeriesChartViewModel(this, SeriseChartDataType.INSTALL_PROGRESS, SeriseChartToolTipType.BASE_KEYVALUE) { ChartTitle = FensaTia.Localization.Res.common_WorkStatus_DailyWorkDelivery };
                 }
 
                 // The chart getter rebuilds its axes and series on every read, so each binding
@@ -194,8 +194,8 @@ namespace NorveVio
                 _workStatusOverviewByDayChartVM.ClearAxesX();
                 _workStatusOverviewByDayChartVM.ClearAxesY();
 
-                _workStatusOverviewByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.Category, axisAlignment: ChartAxisAlignment.Bottom, visibility: Visibility.Collapsed, nameBinding: "XDataDateTime", unit: "", srcFormatDate: "dd일", srcFormatTime: "HH시mm분");
-                _workStatusOverviewByDayChartVM.AddYAxis(ChartAxisDataType.Double, ChartAxisType.Numeric, axisAlignment: ChartAxisAlignment.Left, nameBinding: "YDataRxMeterRate", unit: "", axisLabelFmt: "###0'%'", srcFormatTime: "HH시mm분ss초");
+                _workStatusOverviewByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, axisAlignment: ChartAxisAlignment.Bottom, visibility: Visibility.Collapsed, nameBinding: "XDataDateTime", unit: "", srcFormatDate: "dd일", srcFormatTime: "HH시mm분");
+                _workStatusOverviewByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, axisAlignment: ChartAxisAlignment.Left, nameBinding: "YDataRxMeterRate", unit: "", axisLabelFmt: "###0'%'", srcFormatTime: "HH시mm분ss초");
                 // Series are cleared before the null check, so a null overview leaves an empty
                 // chart with axes rather than the previous day's series.
                 _workStatusOverviewByDayChartVM.ClearRenderableSeriesVM();
@@ -225,7 +225,7 @@ namespace NorveVio
                 // The worker-count line and the installed-count bar share the same x values and
                 // the same percent-formatted y axis declared above.
                 _workStatusOverviewByDayChartVM.InsertXyDataSeries(
-                        SeriesChartDataType.CountTrend,
+                        SeriesChartDataType.DateTimeInt,
                         xDataSeries: xDataSeries,
                         yDataSeries: yDataWorkerCount,
                         toolTipMetadata: toolTipMetadataWokerCount,
@@ -237,7 +237,7 @@ namespace NorveVio
 
 
                 _workStatusOverviewByDayChartVM.InsertXyDataSeries(
-                    SeriesChartDataType.CountTrend,
+                    SeriesChartDataType.DateTimeInt,
                     xDataSeries: xDataSeries,
                     yDataSeries: yDataInstallCount,
                     toolTipMetadata: toolTipMetadataInceptCount,
@@ -348,7 +348,7 @@ namespace NorveVio
             {
                 if (_commStatusAnalysisByDayChartVM == null)
                 {
-                    _commStatusAnalysisByDayChartVM = new SeriesChartViewModel(this, SeriseChartDataType.TimeTrend, SeriseChartToolTipType.TimeTrend) { ChartTitle = FensaTia.Localization.Res.common_WorkAnalysis_CommRateTrend };
+                    _commStatusAnalysisByDayChartVM = new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS, SeriseChartToolTipType.BASE_KEYVALUE) { ChartTitle = FensaTia.Localization.Res.common_WorkAnalysis_CommRateTrend };
                 }
 
                 // Same rebuild-on-read rule as the daily work chart: axes and series are reset on
@@ -356,8 +356,8 @@ namespace NorveVio
                 _commStatusAnalysisByDayChartVM.ClearAxesX();
                 _commStatusAnalysisByDayChartVM.ClearAxesY();
 
-                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.Category, axisAlignment: ChartAxisAlignment.Bottom, visibility: Visibility.Collapsed, nameBinding: "XDataDateTime", unit: "", srcFormatDate: "dd일", srcFormatTime: "HH시mm분");
-                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.Double, ChartAxisType.Numeric, axisAlignment: ChartAxisAlignment.Left, nameBinding: "YDataRxMeterRate", unit: "", axisLabelFmt: "###0'%'", srcFormatTime: "HH시mm분ss초");
+                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, axisAlignment: ChartAxisAlignment.Bottom, visibility: Visibility.Collapsed, nameBinding: "XDataDateTime", unit: "", srcFormatDate: "dd일", srcFormatTime: "HH시mm분");
+                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, axisAlignment: ChartAxisAlignment.Left, nameBinding: "YDataRxMeterRate", unit: "", axisLabelFmt: "###0'%'", srcFormatTime: "HH시mm분ss초");
                 _commStatusAnalysisByDayChartVM.ClearRenderableSeriesVM();
 
                 // A null communication overview yields a chart with axes but no series.
@@ -380,7 +380,7 @@ namespace NorveVio
                 SolidColorBrush brushCommItemNormalBackground = (SolidColorBrush)App.Current.FindResource("CommunicationRateItemNormalBackgroundBrush"); 
 
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
-                        SeriesChartDataType.TimeTrend,
+                        SeriesChartDataType.DateTimePercent,
                         xDataSeries: xDataSeries,
                         yDataSeries: yDataMeterRate,
                         toolTipMetadata: toolTipMetadataNormal,
@@ -391,7 +391,7 @@ namespace NorveVio
                         srcFormatTime: "");
 
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
-                        SeriesChartDataType.TimeTrend,
+                        SeriesChartDataType.DateTimePercent,
                         xDataSeries: xDataSeries,
                         yDataSeries: yDataReceiveRate,
                         toolTipMetadata: toolTipMetadataNormal,
@@ -404,7 +404,7 @@ namespace NorveVio
                 // The communication rate is drawn as bars under the meter-rate and receive-rate
                 // lines; insertion order sets the series order in the chart.
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
-                        SeriesChartDataType.TimeTrend,
+                        SeriesChartDataType.DateTimePercent,
                         xDataSeries: xDataSeries,
                         yDataSeries: yDataCommunicationRate,
                         toolTipMetadata: toolTipMetadataNormal,
@@ -434,7 +434,7 @@ namespace NorveVio
 
                         InstallManagementRequestStatusListLabel =
                         _installManagementRequestStatusList.Select(i => new LabelValueItemViewModel(
-                            ((TaskType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Description),
+                            ((TaskType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION),
                             null,
 
                             (double)i.Cnt2, // 건수
@@ -497,7 +497,7 @@ namespace NorveVio
 
                         CivilComplaintStatusListLabel =
                         _civilComplaintStatusList.Select(i => new LabelValueItemViewModel(
-                            ((ComplaintType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Description),
+                            ((ComplaintType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION),
                             null,
                        
                             (double)i.Cnt2, // 건수
@@ -553,14 +553,14 @@ namespace NorveVio
                         // Items are grouped by the GroupName display attribute of the
                         // DeviceAlarmStatus the id maps to; ids sharing a group name land in one
                         // key-value pair.
-                        var groups =  _deviceAlarmStatusList.GroupBy(i => ((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.GroupName));
+                        var groups =  _deviceAlarmStatusList.GroupBy(i => ((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME));
 
                         foreach (IGrouping<string, ItemStatusInfo> g in groups)
                         {
                             // Each group's items stay a lazy Select, so the label view models are
                             // created anew whenever the view enumerates the group.
                             var dsiaplayVM = g.Select(i => new LabelValueItemViewModel(
-                            ((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Description),// 설비장애 요약항목 명칭
+                            ((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION),// 설비장애 요약항목 명칭
                             null,
                             (double)i.Cnt1, // 건수
                             null,
@@ -698,7 +698,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -725,7 +725,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -757,7 +757,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         private bool CanCivilComplaintStatusLink(object obj)
@@ -781,7 +781,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -807,14 +807,14 @@ namespace NorveVio
                 var confirmVal = MainVM?.Confirm($"'[메뉴: 검침관리 종합정보] 의 '경보/이상/알림 분석현황' 메뉴로 이동하시겠습니까?");
                 // Navigation happens only when the user answers Yes or OK; any other answer
                 // cancels quietly.
-                if (confirmVal == DialogReturnType.Yes || confirmVal == DialogReturnType.OK)
+                if (confirmVal == DialogReturnType.YES || confirmVal == DialogReturnType.OK)
                 {
                     await MainVM.RequestMenu(MenuType.검침관리종합정보_경보이상알람분석현황, param: MenuType.설치현황종합정보);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 

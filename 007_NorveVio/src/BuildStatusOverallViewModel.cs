@@ -370,7 +370,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 		}
 		catch (Exception e)
 		{
-			LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Exception);
+			LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
 		}
 	}
 	
@@ -405,7 +405,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 				// are not narrowed further.
 				var loadParam = new SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel(this);
 				loadParam.BySuyongga = true;
-				loadParam.SearchTargetSuyonggaRange = SuyonggaProjectSearchOption.All;
+				loadParam.SearchTargetSuyonggaRange = SuyonggaProjectSearchOption.전체;
 				loadParam.SelectedProjectId = SelectedProjectId;
 				loadParam.SelectedProjectCompanyMapId = SelectedProjectCompanyMapId;
 				loadParam.IsSmartMeterUnitTypeOnlyBySuyongga = true;
@@ -420,16 +420,16 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 					// Rows are split by ItemType because each filter list matches on a different
 					// key. Id rows match numeric ids, Code rows match master codes, and Durability
 					// rows carry a MeterDurability value in ItemId.
-					var targetIdItemList		= loadItems.Where(i => i.ItemType == ItemType.Id);
+					var targetIdItemList		= loadItems.Where(i => i.ItemType == ItemType.ID);
 					var targetCodeItemList		= loadItems.Where(i => i.ItemType == ItemType.Code);
-					var targetExpirationList	= loadItems.Where(i => i.ItemType == ItemType.Durability);
+					var targetExpirationList	= loadItems.Where(i => i.ItemType == ItemType.Enum);
 
 					// 선택항목 초기화
 					this.ResetFiltersExcpet(this.OverallByStatusDetail.StatusDetailFilter, loadParam);
 					
 					switch (this.OverallByStatusDetail.StatusDetailFilter)
 					{
-						case ProjectProgressDetailItem.Division:
+						case ProjectProgressDetailItem.사업소:
 						{
 							if (loadParam.QueryFilterBySuyonggaVM.DivisionList.IsNullOrEmpty())
 							{
@@ -463,7 +463,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 						}
 						break;
 						
-						case ProjectProgressDetailItem.Block:
+						case ProjectProgressDetailItem.블록:
 						{
 							if (loadParam.QueryFilterBySuyonggaVM.BlockList.IsNullOrEmpty())
 							{
@@ -493,7 +493,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 						}
 						break;
 						
-						case ProjectProgressDetailItem.MeterMan:
+						case ProjectProgressDetailItem.검침원:
 						{
 							if (loadParam.QueryFilterBySuyonggaVM.MeterManList.IsNullOrEmpty())
 							{
@@ -527,7 +527,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 						break;
 						
 						
-						case ProjectProgressDetailItem.DistrictUpper:
+						case ProjectProgressDetailItem.행정동:
 						{
 							if (loadParam.QueryFilterBySuyonggaVM.DistrictUpperList.IsNullOrEmpty())
 							{
@@ -602,7 +602,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 						}
 						break;
 						
-						case ProjectProgressDetailItem.DistrictLower:
+						case ProjectProgressDetailItem.법정동:
 						{
 							if (loadParam.QueryFilterBySuyonggaVM.DistrictUpperList.IsNullOrEmpty())
 							{
@@ -664,7 +664,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 						}
 						break;
 						
-						case ProjectProgressDetailItem.Caliber:
+						case ProjectProgressDetailItem.구경:
 						{
 							if (loadParam.QueryFilterBySuyonggaVM.CaliberTypeList.IsNullOrEmpty())
 							{
@@ -694,7 +694,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 						}
 						break;
 						
-						case ProjectProgressDetailItem.BusinessSector:
+						case ProjectProgressDetailItem.업종:
 						{
 							if (loadParam.QueryFilterBySuyonggaVM.BusinessSectorList.IsNullOrEmpty())
 							{
@@ -724,7 +724,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 						}
 						break;
 						
-						case ProjectProgressDetailItem.Expiration:
+						case ProjectProgressDetailItem.계량기잔여내구연한:
 						{
 							// 여러 값이 있을 경우 >= 최솟값, <= 최댓값으로 적용
 							var targetExpirations = targetExpirationList.Select(i => (MeterDurability) i.ItemId).Order();
@@ -752,7 +752,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 								DateTime startDurabilityRange = default;
 								DateTime endDurabilityRange = default;
 
-								if (targetExpirations.Contains(MeterDurability.Outdated))
+								if (targetExpirations.Contains(MeterDurability.EXCEED))
 								{
 									// Outdated covers everything from UnixEpoch up to the end of
 									// yesterday. Because UnixEpoch is not less than itself, no
@@ -765,49 +765,49 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 								// InFourYears selected, the range runs from today plus 1 year to
 								// the end of today plus 4 years, minus one day. The unselected
 								// InThreeYears span inside it is included.
-								if (targetExpirations.Contains(MeterDurability.InOneYear))
+								if (targetExpirations.Contains(MeterDurability.UNDER_1YEAR))
 								{
 									if (startDurabilityRange < DateTime.UnixEpoch)
 										startDurabilityRange = theBeginningOfTheYear;
 									endDurabilityRange = theEningOfTheYear.AddYears(1).AddDays(-1);
 								}
-								if (targetExpirations.Contains(MeterDurability.InTwoYears))
+								if (targetExpirations.Contains(MeterDurability.BETWEEN_1TO2))
 								{
 									if (startDurabilityRange < DateTime.UnixEpoch)
 										startDurabilityRange = theBeginningOfTheYear.AddYears(1);
 									endDurabilityRange = theEningOfTheYear.AddYears(2).AddDays(-1);
 								}
-								if (targetExpirations.Contains(MeterDurability.InThreeYears))
+								if (targetExpirations.Contains(MeterDurability.BETWEEN_2TO3))
 								{
 									if (startDurabilityRange < DateTime.UnixEpoch)
 										startDurabilityRange = theBeginningOfTheYear.AddYears(2);
 									endDurabilityRange = theEningOfTheYear.AddYears(3).AddDays(-1);
 								}
-								if (targetExpirations.Contains(MeterDurability.InFourYears))
+								if (targetExpirations.Contains(MeterDurability.BETWEEN_3TO4))
 								{
 									if (startDurabilityRange < DateTime.UnixEpoch)
 										startDurabilityRange = theBeginningOfTheYear.AddYears(3);
 									endDurabilityRange = theEningOfTheYear.AddYears(4).AddDays(-1);
 								}
-								if (targetExpirations.Contains(MeterDurability.InFiveYears))
+								if (targetExpirations.Contains(MeterDurability.BETWEEN_4TO5))
 								{
 									if (startDurabilityRange < DateTime.UnixEpoch)
 										startDurabilityRange = theBeginningOfTheYear.AddYears(4);
 									endDurabilityRange = theEningOfTheYear.AddYears(5).AddDays(-1);
 								}
-								if (targetExpirations.Contains(MeterDurability.InSixYears))
+								if (targetExpirations.Contains(MeterDurability.BETWEEN_5TO6))
 								{
 									if (startDurabilityRange < DateTime.UnixEpoch)
 										startDurabilityRange = theBeginningOfTheYear.AddYears(5);
 									endDurabilityRange = theEningOfTheYear.AddYears(6).AddDays(-1);
 								}
-								if (targetExpirations.Contains(MeterDurability.InSevenYears))
+								if (targetExpirations.Contains(MeterDurability.BETWEEN_6TO7))
 								{
 									if (startDurabilityRange < DateTime.UnixEpoch)
 										startDurabilityRange = theBeginningOfTheYear.AddYears(6);
 									endDurabilityRange = theEningOfTheYear.AddYears(7).AddDays(-1);
 								}
-								if (targetExpirations.Contains(MeterDurability.InEightYears))
+								if (targetExpirations.Contains(MeterDurability.BETWEEN_7TO8))
 								{
 									if (startDurabilityRange < DateTime.UnixEpoch)
 										startDurabilityRange = theBeginningOfTheYear.AddYears(7);
@@ -838,7 +838,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 						}
 						break;
 						
-						case ProjectProgressDetailItem.MeterUnitType:
+						case ProjectProgressDetailItem.계량기형식:
 						{
 							if (loadParam.QueryFilterBySuyonggaVM.MeterUnitTypeList.IsNullOrEmpty())
 							{
@@ -891,7 +891,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 		}
 		catch (Exception e)
 		{
-			LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Exception);
+			LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -920,7 +920,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 
 			await this.RunActionInProgressAsync(async progress =>
 			{
-				LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+				LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 				progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 				
@@ -953,7 +953,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 		}
 		catch (Exception e)
 		{
-			LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Exception);
+			LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
 		}
 	}
 	#endregion
@@ -985,10 +985,10 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 			this.SidePanelVM.TargetFilterVM.ExpandAllTreeItems(null, true);
 
 			this.SidePanelVM.TargetFilterVM.TargetFilterTypeList.Clear();
-			List<TargetFilterType> token1 = new List<TargetFilterType>() { TargetFilterType.TargetFilterByCompany };
+			List<TargetFilterType> token1 = new List<TargetFilterType>() { TargetFilterType.사업_단말기업체 };
 			this.SidePanelVM.TargetFilterVM.TargetFilterTypeList = token1;
-			this.SidePanelVM.TargetFilterVM.AvailableFilterType = TargetFilterType.TargetFilterByCompany;
-			this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.TargetFilterByCompany;
+			this.SidePanelVM.TargetFilterVM.AvailableFilterType = TargetFilterType.사업_단말기업체;
+			this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.사업_단말기업체;
 			// The side tree is restricted to the company filter with single-check mode. This keeps
 			// CheckedItems at no more than one project-company, which the change handler relies
 			// on.
@@ -1124,7 +1124,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 			
 			await this.MainVM.RunActionInProgressAsync(async progress =>
 			{
-				LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+				LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 				progress?.Report($"{Res.common_Begin}");
 				
@@ -1256,7 +1256,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 				else
 				{
 					this.LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
-					LogUtil.AddLog(this.LogStr, LogType.Exception);
+					LogUtil.AddLog(this.LogStr, LogType.ERROR);
 					// The alert is sent to the UI thread because this branch may run off it.
 					this.BeginInvoke(() =>
 					{
@@ -1269,7 +1269,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 		}
 		catch (Exception e)
 		{
-			LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Exception);
+			LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
 			
 			IsBusy = false;
 		}
@@ -1319,7 +1319,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 					if (this.OverallByStatusDetail == null)
 					{
 						errorLog = $"Query Success But, OverallByStatusDetail.ProgressStatusDetailInfoList is NULL or EMPTY";
-						LogUtil.AddLog(errorLog, LogType.Exception);
+						LogUtil.AddLog(errorLog, LogType.ERROR);
 						hasError = true;
 					}
 					else
@@ -1358,7 +1358,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 		}
 		catch (Exception e)
 		{
-			LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Exception);
+			LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
 			
 			IsBusy = false;
 		}
@@ -1377,7 +1377,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 	{
 		switch (remainFilter)
 		{
-			case ProjectProgressDetailItem.Division:
+			case ProjectProgressDetailItem.사업소:
 			{
 				// 본부는 본부만 '계량기형식, 계량기잔여내구연한, 행정동, 법정동, 구경, 업종, 검침원' OFF 함
 				if (!targetParam.QueryFilterBySuyonggaVM.BlockList.IsNullOrEmpty())
@@ -1417,7 +1417,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 			} 
 			break;
 				
-			case ProjectProgressDetailItem.Block:
+			case ProjectProgressDetailItem.블록:
 			{
 				// 블록 목록의 선택 항목초기화는 검침원,  '계량기형식, 계량기잔여내구연한, 행정동, 법정동, 구경, 업종' OFF 함
 				if (!targetParam.QueryFilterBySuyonggaVM.MeterManList.IsNullOrEmpty())
@@ -1452,7 +1452,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 			} 
 			break;
 			
-			case ProjectProgressDetailItem.MeterMan:
+			case ProjectProgressDetailItem.검침원:
 			{
 				// 검침원은 '계량기형식, 계량기잔여내구연한, 행정동, 법정동, 구경, 업종' OFF 함
 				if (!targetParam.QueryFilterBySuyonggaVM.BlockList.IsNullOrEmpty())
@@ -1488,7 +1488,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 			break;
 			
 			
-			case ProjectProgressDetailItem.DistrictUpper:
+			case ProjectProgressDetailItem.행정동:
 			{
 				// 행정동은 '계량기형식, 계량기잔여내구연한, 업종' OFF 함
 				if (!targetParam.QueryFilterBySuyonggaVM.BlockList.IsNullOrEmpty())
@@ -1518,7 +1518,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 			} 
 			break;
 				
-			case ProjectProgressDetailItem.DistrictLower:
+			case ProjectProgressDetailItem.법정동:
 			{
 				// 법정동은 '계량기형식, 계량기잔여내구연한, 행정동, 업종' OFF 함
 				if (!targetParam.QueryFilterBySuyonggaVM.BlockList.IsNullOrEmpty())
@@ -1548,7 +1548,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 			} 
 			break;
 			
-			case ProjectProgressDetailItem.Caliber:
+			case ProjectProgressDetailItem.구경:
 			{
 				// 구경은 '계량기형식, 계량기잔여내구연한, 행정동, 법정동, 업종' OFF 함
 				if (!targetParam.QueryFilterBySuyonggaVM.BlockList.IsNullOrEmpty())
@@ -1583,7 +1583,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 			} 
 			break;
 			
-			case ProjectProgressDetailItem.BusinessSector:
+			case ProjectProgressDetailItem.업종:
 			{
 				// 업종은 '계량기형식, 계량기잔여내구연한, 행정동, 법정동, 구경' OFF 함
 				if (!targetParam.QueryFilterBySuyonggaVM.BlockList.IsNullOrEmpty())
@@ -1618,7 +1618,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 			} 
 			break;
 			
-			case ProjectProgressDetailItem.Expiration:
+			case ProjectProgressDetailItem.계량기잔여내구연한:
 			{
 				// 계량기잔여내구연한은 '계량기형식, 행정동, 법정동, 구경, 업종' OFF 함
 				if (!targetParam.QueryFilterBySuyonggaVM.BlockList.IsNullOrEmpty())
@@ -1658,7 +1658,7 @@ public class BuildStatusOverallViewModel : BaseOverallViewModel
 			} 
 			break;
 				
-			case ProjectProgressDetailItem.MeterUnitType:
+			case ProjectProgressDetailItem.계량기형식:
 			{
 				// 계량기형식은 '계량기잔여내구연한, 행정동, 법정동, 구경, 업종' OFF 함
 				if (!targetParam.QueryFilterBySuyonggaVM.BlockList.IsNullOrEmpty())

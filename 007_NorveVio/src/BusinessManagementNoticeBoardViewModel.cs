@@ -311,7 +311,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
             }
         }
@@ -341,14 +341,14 @@ namespace NorveVio
                 // interest group screen is opened with both lists so the user can choose a group.
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Warning);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.WARN);
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Warning);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.WARN);
                         progress?.Report(Res.common_Delete + ": " + Res.common_Begin);
 
                         var dbResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove,
-                        SetType.Delete, false, true, false);
+                        SetType.DELETE, false, true, false);
 
                         if (dbResult.QueryResult.IsSuccess)
                         {
@@ -378,7 +378,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{dbResult.ErrorLog}\r\n- {dbResult.ResultCode}({Res.common_ErrorCode}: {dbResult.ResultErrorCodeDisplay})\r\n- {dbResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             // This runs inside the progress action, so the alert is marshalled
                             // back with BeginInvoke before it is shown.
                             BeginInvoke(() =>
@@ -405,7 +405,7 @@ namespace NorveVio
                             throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                         }
 
-                        LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Warning);
+                        LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.WARN);
 
                         IOverlayExtension.RequestMenu(MainVM, MenuType.관심그룹,
                             closingAction: null,
@@ -417,7 +417,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         /// <summary>
@@ -497,7 +497,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanExcelExport(object obj)
@@ -523,7 +523,7 @@ namespace NorveVio
                     // An empty board only shows a warning toast, so no export starts.
                     if (SuyonggaTotalInfoListVM.Items.Count == 0)
                     {
-                        overlay.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Warning);
+                        overlay.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.IMPORTANT);
                         return;
                     }
 
@@ -532,7 +532,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         /// <summary>
@@ -548,17 +548,17 @@ namespace NorveVio
                 {
                     await MainVM.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.BugDetect);
+                        LogUtil.AddLog($"RunActionInProgressAsync: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.ERROR);
 
                         progress?.Report(Res.common_Begin);
                         progress?.Report($"엑셀 {param.TargetPageIndex}페이지 출력");
 
-                        LogUtil.AddLog($"Start Excel Export 서버조회시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.BugDetect);
+                        LogUtil.AddLog($"Start Excel Export 서버조회시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                         var dbResult = await MainVM.DataQueryMaintenanceManagementNoticeBoardByWorkManagement(param, false);
                         if (dbResult.QueryResult.IsSuccess)
                         {
                             var result = dbResult.ResultData.Items;
-                            LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.BugDetect);
+                            LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                             if (!result.IsNullOrEmpty())
                             {
@@ -591,7 +591,7 @@ namespace NorveVio
                                 // logs it.
                                 var path2 = path.Substring(0, path.Length - 5);
 
-                                LogUtil.AddLog($"End Excel Export 가공종료/엑셀출력시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.BugDetect);
+                                LogUtil.AddLog($"End Excel Export 가공종료/엑셀출력시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                                 Dictionary<string, string> param2 = new Dictionary<string, string>();
                                 // The header records the query period as "yyyy-MM-dd-yyyy-MM-dd",
@@ -601,11 +601,11 @@ namespace NorveVio
 
                                 UtilExcel.PagingExcelExport($"{path2}_{param.TargetPageIndex}.xlsx", "업무관리게시판", param2, dt);
 
-                                LogUtil.AddLog($"End Excel Export 엑셀출력종료: {DateTime.Now.ToString("HH:mm:ss")})", LogType.BugDetect);
+                                LogUtil.AddLog($"End Excel Export 엑셀출력종료: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                             }
                             else
                             {
-                                LogUtil.AddLog($"Excel Export 서버조회종료 RowCount = 0 ; {DateTime.Now.ToString("HH:mm:ss")})", LogType.BugDetect);
+                                LogUtil.AddLog($"Excel Export 서버조회종료 RowCount = 0 ; {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                             }
                         }
 
@@ -614,7 +614,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -641,7 +641,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanRegisterMemo(object obj)
@@ -670,7 +670,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanRegisterAS(object obj)
@@ -702,7 +702,7 @@ namespace NorveVio
                     await Overlay.RequestMenu(MenuType.AS요청게시판_접수,
                              closingAction: null,
                              useKeepAlive: false,
-                             parameter: (items, EditModeType.Add));
+                             parameter: (items, EditModeType.NEW));
 
                 }
                 else
@@ -713,7 +713,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -762,7 +762,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanRegisterNewTask(object obj)
@@ -787,7 +787,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanTaskProcess(object obj)
@@ -835,7 +835,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanTaskRemove(object obj)
@@ -864,7 +864,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -899,7 +899,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -936,7 +936,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -955,7 +955,7 @@ namespace NorveVio
                 ExcelExportCommand = ExcelExportCommand
             };
             // The query filter starts from the MaintenanceHistory group's defaults.
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.MaintenanceHistory);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.DATETIME_BEGIN_END_WITH_MAINTENANCE);
 
             IsRegisterMemoEnabled = true;
             IsShowMemoEnabled = true;
@@ -1121,14 +1121,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
                 return listVM;
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             return new ItemsControlViewModel<object, DataColumnItem>(null);
         }
@@ -1168,13 +1168,13 @@ namespace NorveVio
             // 공통 실행 완료 후
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -1264,11 +1264,11 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Warning);
+                        LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.WARN);
 
                         progress?.Report(Res.common_Begin);
                         // 페이지 이동 인컨트롤 형태와 무관하게 항상 1페이지 고정
-                        var queryParameter = new PaginationQueryItemViewModel<NoticeBoardByBusinessManagementQueryParameterDtoViewModel>(PageMoveType.ByButton, 0, 1, 100, QueryParameterVM)
+                        var queryParameter = new PaginationQueryItemViewModel<NoticeBoardByBusinessManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };
@@ -1307,13 +1307,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.BugDetect);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1377,14 +1377,14 @@ namespace NorveVio
                                     // matches the user's company ID, or the division ID for
                                     // division authority. Any other authority target compares
                                     // against the company ID.
-                                    if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.Company)
+                                    if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.업체)
                                     {
                                         if (UserInfo.CompanyID == item.ItemKey)
                                         {
                                             item.DisplayName = item.DisplayName + $"(내업무)";
                                         }
                                     }
-                                    else if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.Division)
+                                    else if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.고객사)
                                     {
                                         if (UserInfo.DivisionID == item.ItemKey)
                                         {
@@ -1404,14 +1404,14 @@ namespace NorveVio
                             {
                                 foreach (var item in toggleParam.ProcessingByRequestTargetStatusList)
                                 {
-                                    if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.Company)
+                                    if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.업체)
                                     {
                                         if (UserInfo.CompanyID == item.ItemKey)
                                         {
                                             item.DisplayName = item.DisplayName + $"(내업무)";
                                         }
                                     }
-                                    else if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.Division)
+                                    else if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.고객사)
                                     {
                                         if (UserInfo.DivisionID == item.ItemKey)
                                         {
@@ -1527,10 +1527,10 @@ namespace NorveVio
             // Both All and IsDirty count Add and ShouldBeRemove rows. For example, 3 to add and 2
             // to remove give All 5, logged as "All: 5 / Add: 3 / Delete: 2". A part is left out
             // when its count is zero.
-            var srcCount = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add
-                                                                    || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ShouldBeRemove).Count();
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add
-                                                        || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ShouldBeRemove);
+            var srcCount = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
+                                                                    || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)).Count();
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
+                                                        || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty)
             {
@@ -1538,7 +1538,7 @@ namespace NorveVio
                 // reflects BookMarkStat at that moment, not at assignment. Every call builds a new
                 // query object, so SetProperty sees a new reference and the setter logic runs each
                 // time.
-                var addList = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+                var addList = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var addCount = addList.Count();
                 // The add list must be assigned before the remove list. The remove setter reads
                 // ShowBookMarkGroupPopup, which the add setter has just updated. In the other
@@ -1547,7 +1547,7 @@ namespace NorveVio
                 SuyonggaInfoListToBookmarkAdd = addList;
 
 
-                var removeList = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ShouldBeRemove);
+                var removeList = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var removeCount = removeList.Count();
                 SuyonggaInfoListToBookmarkRemove = removeList;
 

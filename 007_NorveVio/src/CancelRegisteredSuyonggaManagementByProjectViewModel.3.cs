@@ -40,13 +40,13 @@ namespace NorveVio
                 if (SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
                     // 값이 없는 경우
-                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Info);
+                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.NORMAL);
                     return;
                 }
 
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: " +
                                $"obj={obj}",
-                                LogType.Info, LogSrcType.ViewModel, true);
+                                LogType.INFO, LogSrcType.PC, true);
 
                 // The list is a field rebuilt on every export, so rows from an earlier export are
                 // never carried over. Both the current-page and all-pages branches append to it
@@ -57,13 +57,13 @@ namespace NorveVio
                 IsBusy = true;
 
                 // 확인 메시지 출력
-                DialogReturnType? dialogReturnType = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" }, null, MessageBoxIconType.Information);
+                DialogReturnType? dialogReturnType = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
 
                 // A null result here throws InvalidOperationException, which the catch below only
                 // logs. Any answer other than Second or Third, including the "취소" button, falls
                 // through and does nothing. Second maps to "현재" and Third to "전체" in the button
                 // list above.
-                if (dialogReturnType.Value == DialogReturnType.Second) // Original, 현재 페이지의 데이터만 Excel 저장 요청한 경우
+                if (dialogReturnType.Value == DialogReturnType.OK) // Original, 현재 페이지의 데이터만 Excel 저장 요청한 경우
                 {
                     // 저장 경로 읽기
                     string? filepath = UtilExcel.OpenExcelSaveDialog("사업별수용가등록관리_등록취소관리_현재", false);
@@ -78,7 +78,7 @@ namespace NorveVio
                     // null task, and awaiting it throws. The catch below only logs that exception.
                     await (ParentViewModel as IOverlay)?.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.ViewModel);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
@@ -119,7 +119,7 @@ namespace NorveVio
 
                     });
                 }
-                else if (dialogReturnType.Value == DialogReturnType.Third) // 모두의 데이터를 Excel 저장 요청한 경우
+                else if (dialogReturnType.Value == DialogReturnType.APPLY) // 모두의 데이터를 Excel 저장 요청한 경우
                 {
                     // 저장 경로 읽기
                     string? filepath = UtilExcel.OpenExcelSaveDialog("사업별수용가등록관리_등록취소관리_전체", false);
@@ -132,7 +132,7 @@ namespace NorveVio
 
                     await base.Overlay.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.ViewModel);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
                         progress?.Report(Res.common_Begin);
 
                         //페이지 수 = ceil (총건수 / 500건);
@@ -142,7 +142,7 @@ namespace NorveVio
 
                         foreach (int i in pagerange)
                         {
-                            PaginationQueryItemViewModel<SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel> paginationQueryItemViewModel = new PaginationQueryItemViewModel<SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel>(PageMoveType.None, 0, i, 500, QueryParameterVM)
+                            PaginationQueryItemViewModel<SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel> paginationQueryItemViewModel = new PaginationQueryItemViewModel<SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, i, 500, QueryParameterVM)
                             { AsAsync = true };
 
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
@@ -157,7 +157,7 @@ namespace NorveVio
                             {
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel> result = itemsVm.ResultData.Items;
 
-                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error, LogSrcType.ViewModel);
+                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR, LogSrcType.PC);
 
                                 #region MyRegion 기본가공
                                 // An empty page adds no rows, but the loop still goes on to the
@@ -207,7 +207,7 @@ namespace NorveVio
             {
                 // Every failure ends here and is only logged, with no message shown to the user,
                 // because an async void handler cannot pass an exception back to its caller.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion // OnExcelExport
@@ -289,7 +289,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"폐기처리(불용): obj={obj}", LogType.Info, LogSrcType.ViewModel, true);
+                LogUtil.AddLog($"폐기처리(불용): obj={obj}", LogType.INFO, LogSrcType.PC, true);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedSuyongga)
                 {
@@ -309,25 +309,25 @@ namespace NorveVio
                         if (vm.IsOk)
                         {
                             // 확인 버튼
-                            LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.Info, LogSrcType.ViewModel, true);
+                            LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.INFO, LogSrcType.PC, true);
 
                         }
                         else
                         {
                             // 닫기 버튼
-                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.Info, LogSrcType.ViewModel, true);
+                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO, LogSrcType.PC, true);
                         }
                         return;
                     }
                 }
                 else
                 {
-                    base.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+                    base.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion // RemoteUnitDumpAsNotAvailable
@@ -358,7 +358,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"폐기처리(분실): obj={obj}", LogType.Info, LogSrcType.ViewModel, true);
+                LogUtil.AddLog($"폐기처리(분실): obj={obj}", LogType.INFO, LogSrcType.PC, true);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedSuyongga)
                 {
@@ -375,25 +375,25 @@ namespace NorveVio
                         if (vm.IsOk)
                         {
                             // 확인 버튼
-                            LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.Info, LogSrcType.ViewModel, true);
+                            LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.INFO, LogSrcType.PC, true);
 
                         }
                         else
                         {
                             // 닫기 버튼
-                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.Info, LogSrcType.ViewModel, true);
+                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO, LogSrcType.PC, true);
                         }
                         return;
                     }
                 }
                 else
                 {
-                    base.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+                    base.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion // RemoteUnitDumpAsLost
@@ -424,7 +424,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"설치취소(회수): obj={obj}", LogType.Info, LogSrcType.ViewModel, true);
+                LogUtil.AddLog($"설치취소(회수): obj={obj}", LogType.INFO, LogSrcType.PC, true);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedSuyongga)
                 {
@@ -441,25 +441,25 @@ namespace NorveVio
                         if (vm.IsOk)
                         {
                             // 확인 버튼
-                            LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.Info, LogSrcType.ViewModel, true);
+                            LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.INFO, LogSrcType.PC, true);
 
                         }
                         else
                         {
                             // 닫기 버튼
-                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.Info, LogSrcType.ViewModel, true);
+                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO, LogSrcType.PC, true);
                         }
                         return;
                     }
                 }
                 else
                 {
-                    base.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+                    base.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion // RemoteUnitInstallCancelRetrieve
@@ -483,7 +483,7 @@ namespace NorveVio
                     return;
                 } 
 
-                LogUtil.AddLog($"사업선택 변경: obj={obj} ", LogType.Info, LogSrcType.ViewModel, true);
+                LogUtil.AddLog($"사업선택 변경: obj={obj} ", LogType.INFO, LogSrcType.PC, true);
 
                 if (obj is null)
                 {
@@ -504,7 +504,7 @@ namespace NorveVio
                     if (selcItemCopmany is null) // 선택된 업체가 없으면
                     {
                         SelectedProjectCompanyMapId = 0;
-                        LogUtil.AddLog($"대상 업체가 없습니다", LogType.Info, LogSrcType.ViewModel, true);
+                        LogUtil.AddLog($"대상 업체가 없습니다", LogType.INFO, LogSrcType.PC, true);
                         DialogManager.Alert(Overlay, "대상 업체가 없습니다");
                     }
                     else
@@ -516,7 +516,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion

@@ -88,7 +88,7 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
         }
         catch (Exception err)
        {
-            LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -113,7 +113,7 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
         }
         catch (Exception err)
         {
-            LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
         }
     }
     bool CanUnRegister(object obj)
@@ -200,22 +200,22 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
                                 // including the total, unchanged.
                                 switch (buildStatus)
                                 {
-                                    case BuildStatus.SettingReady:    projPossibleCount--;    projTotCount--; break;
-                                    case BuildStatus.InstallReady:    projReplaceCount--;     projTotCount--; break;
-                                    case BuildStatus.Installed:       projInstalledCount--;   projTotCount--; break;
-                                    case BuildStatus.InstallFail:     projFailedCount--;      projTotCount--; break;
-                                    case BuildStatus.FieldInstallFail:projFieldFailedCount--; projTotCount--; break;
+                                    case BuildStatus.설치가능:    projPossibleCount--;    projTotCount--; break;
+                                    case BuildStatus.교체대기:    projReplaceCount--;     projTotCount--; break;
+                                    case BuildStatus.설치완료:       projInstalledCount--;   projTotCount--; break;
+                                    case BuildStatus.설치보류:     projFailedCount--;      projTotCount--; break;
+                                    case BuildStatus.AS점검:projFieldFailedCount--; projTotCount--; break;
                                 }
 
                                 if (SelectedProjectCompanyMapId == target.ProjectCompanyInfo.ProjectCompanyMapId)
                                 {
                                     switch (buildStatus)
                                     {
-                                        case BuildStatus.SettingReady: compPossibleCount--;    compTotCount--; break;
-                                        case BuildStatus.InstallReady: compReplaceCount--;     compTotCount--; break;
-                                        case BuildStatus.Installed:    compInstalledCount--;   compTotCount--; break;
-                                        case BuildStatus.InstallFail:  compFailedCount--;      compTotCount--; break;
-                                        case BuildStatus.FieldInstallFail: compFieldFailedCount--; compTotCount--; break;
+                                        case BuildStatus.설치가능: compPossibleCount--;    compTotCount--; break;
+                                        case BuildStatus.교체대기: compReplaceCount--;     compTotCount--; break;
+                                        case BuildStatus.설치완료:    compInstalledCount--;   compTotCount--; break;
+                                        case BuildStatus.설치보류:  compFailedCount--;      compTotCount--; break;
+                                        case BuildStatus.AS점검: compFieldFailedCount--; compTotCount--; break;
                                     }
                                 }
                             }
@@ -237,7 +237,7 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
         }
         catch (Exception err)
         {
-            LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -268,7 +268,7 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
         }
         catch (Exception err)
         {
-            LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -322,7 +322,7 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
         }
         catch (Exception err)
         {
-            LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -363,7 +363,7 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
                 SelectedTargetProject = TargetProjectList
                                         .Where(i => i.Payload is not null)
                                         .FirstOrDefault();
-                LogUtil.AddLog($"Invalid SelectedProjectId: {selProjectId}", LogType.Warning);
+                LogUtil.AddLog($"Invalid SelectedProjectId: {selProjectId}", LogType.WARN);
                 selProjectId = SelectedTargetProject?.Payload?.ProjectId ?? 0;
             }
             else
@@ -386,7 +386,7 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
             if (selProjectCompanyMapId <= 0)
             {
                 SelectedCompany = CompanyList.FirstOrDefault();
-                LogUtil.AddLog($"\tInvalid SelectedProjectCompanyMapId: {selProjectCompanyMapId}", LogType.Warning);
+                LogUtil.AddLog($"\tInvalid SelectedProjectCompanyMapId: {selProjectCompanyMapId}", LogType.WARN);
                 selProjectCompanyMapId = SelectedCompany?.Payload?.ProjectCompanyMapId ?? 0;
             }
             else
@@ -413,7 +413,7 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
         // loading ends.
         if (!string.IsNullOrWhiteSpace(LogStr))
         {
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
             DorleZo.DialogManager.Alert(Overlay, LogStr);
         }
     }

@@ -191,12 +191,12 @@ namespace NorveVio
                                     // Placeholder labels use ratio 0 and non-integer formatting;
                                     // InstallStatusByCompanyRefresh later sets integer formatting
                                     // on whatever labels are bound.
-                                    this.InstallStatusByProjectCompany.BuildStatusInfo.RegisteredCountForModLabelVM = new LabelValueRatioItemViewModel(label: common_RegisterCount, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.Registed, LabelWidth = 64 };
-                                    this.InstallStatusByProjectCompany.BuildStatusInfo.ReplaceReadyForModLabelVM = new LabelValueRatioItemViewModel(label: common_ReplacementWaiting, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.ReplaceReady, LabelWidth = 64 };
-                                    this.InstallStatusByProjectCompany.BuildStatusInfo.InstallPossibleForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallAvailable, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallPossible, LabelWidth = 64 };
+                                    this.InstallStatusByProjectCompany.BuildStatusInfo.RegisteredCountForModLabelVM = new LabelValueRatioItemViewModel(label: common_RegisterCount, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.RegisterCount, LabelWidth = 64 };
+                                    this.InstallStatusByProjectCompany.BuildStatusInfo.ReplaceReadyForModLabelVM = new LabelValueRatioItemViewModel(label: common_ReplacementWaiting, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallWaitingReplacement, LabelWidth = 64 };
+                                    this.InstallStatusByProjectCompany.BuildStatusInfo.InstallPossibleForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallAvailable, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallAvailable, LabelWidth = 64 };
                                     this.InstallStatusByProjectCompany.BuildStatusInfo.InstallHoldForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallHold, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallHold, LabelWidth = 64 };
-                                    this.InstallStatusByProjectCompany.BuildStatusInfo.InstalledForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDone, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.Installed, LabelWidth = 64 };
-                                    this.InstallStatusByProjectCompany.BuildStatusInfo.CheckingForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDoneAndCheck, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.Checking, LabelWidth = 64 };
+                                    this.InstallStatusByProjectCompany.BuildStatusInfo.InstalledForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDone, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallDone, LabelWidth = 64 };
+                                    this.InstallStatusByProjectCompany.BuildStatusInfo.CheckingForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDoneAndCheck, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallDoneAndCheck, LabelWidth = 64 };
                                 }
                             }
                             else
@@ -221,7 +221,7 @@ namespace NorveVio
                                         // Completion is recomputed on every query, so choosing a
                                         // contractor that is not completed clears a flag left by
                                         // an earlier one.
-                                        if (progressStatus == ProgressStatus.Completed)
+                                        if (progressStatus == ProgressStatus.완료)
                                         {
                                             IsSelectedCompanyCompleted = true;
                                         }
@@ -285,12 +285,12 @@ namespace NorveVio
                             /// init
                             if (this.InstallStatusByProject.BuildStatusInfo != null)
                             {
-                                this.InstallStatusByProject.BuildStatusInfo.RegisteredCountForModLabelVM = new LabelValueRatioItemViewModel(label: common_RegisterCount, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.Registed, LabelWidth = 64 };
-                                this.InstallStatusByProject.BuildStatusInfo.ReplaceReadyForModLabelVM = new LabelValueRatioItemViewModel(label: common_ReplacementWaiting, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.ReplaceReady, LabelWidth = 64 };
-                                this.InstallStatusByProject.BuildStatusInfo.InstallPossibleForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallAvailable, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallPossible, LabelWidth = 64 };
+                                this.InstallStatusByProject.BuildStatusInfo.RegisteredCountForModLabelVM = new LabelValueRatioItemViewModel(label: common_RegisterCount, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.RegisterCount, LabelWidth = 64 };
+                                this.InstallStatusByProject.BuildStatusInfo.ReplaceReadyForModLabelVM = new LabelValueRatioItemViewModel(label: common_ReplacementWaiting, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallWaitingReplacement, LabelWidth = 64 };
+                                this.InstallStatusByProject.BuildStatusInfo.InstallPossibleForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallAvailable, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallAvailable, LabelWidth = 64 };
                                 this.InstallStatusByProject.BuildStatusInfo.InstallHoldForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallHold, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallHold, LabelWidth = 64 };
-                                this.InstallStatusByProject.BuildStatusInfo.InstalledForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDone, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.Installed, LabelWidth = 64 };
-                                this.InstallStatusByProject.BuildStatusInfo.CheckingForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDoneAndCheck, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.Checking, LabelWidth = 64 };
+                                this.InstallStatusByProject.BuildStatusInfo.InstalledForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDone, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallDone, LabelWidth = 64 };
+                                this.InstallStatusByProject.BuildStatusInfo.CheckingForModLabelVM = new LabelValueRatioItemViewModel(label: common_InstallDoneAndCheck, value: "-----", ratio: 0, ratioUnit: "전", ratioUnitAtFirst: "전", isRatioNumericInteger: false) { DataColorType = DataColorType.InstallDoneAndCheck, LabelWidth = 64 };
                             }
 
                             // errorLog, the result code, its display error code and the reason are
@@ -333,7 +333,7 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(this.LogStr) == false)
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(this.LogStr, LogType.Error);
+                    LogUtil.AddLog(this.LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
                 #endregion
@@ -342,7 +342,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 // Exceptions are logged only, with no alert; the finally block still resets state.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -417,7 +417,7 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(this.LogStr) == false)
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(this.LogStr, LogType.Error);
+                    LogUtil.AddLog(this.LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
                 #endregion
@@ -425,7 +425,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 // IsBusy is also cleared in finally; clearing it here as well does not change the
                 // result.
                 this.IsBusy = false;

@@ -135,7 +135,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
@@ -143,7 +143,7 @@ namespace NorveVio
             {
                 // Exceptions are only logged, not shown to the user. The finally block still
                 // resets LogStr and IsBusy.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -207,7 +207,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
 
                     // 반환을 null로 처리하면 목록이 초기화 안되어 로딩창 제거지점 찾기 어려워짐
                 }
@@ -218,7 +218,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
             }
         }
@@ -457,16 +457,16 @@ namespace NorveVio
             LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={targetItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={targetItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // 변경분 추출
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added) || (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Deleted));
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)) || (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)));
             if (IsDirty)
             {
-                int AllChangesCount = SuyonggaTotalInfoListVM.RawItems.Count(i => (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added) || (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Deleted));
+                int AllChangesCount = SuyonggaTotalInfoListVM.RawItems.Count(i => (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)) || (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)));
 
                 // These are deferred Where queries and are re-evaluated whenever they are
                 // enumerated later.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 int addCount = SuyonggaInfoListToBookmarkAdd.Count();
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Deleted);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 int deleteCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 var dirtyMessageList = new List<string>();

@@ -32,7 +32,7 @@ namespace NorveVio
             await Workspace.RunActionInProgressAsync(progress: Progress,
                                                      actionFuncAsync: async (progress) =>
                                                      {
-                                                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                                                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                                                          progress?.Report(FensaTia.Localization.Res.common_Delete + ": " + FensaTia.Localization.Res.common_Begin);
 
@@ -40,7 +40,7 @@ namespace NorveVio
                                                          // SuyonggaInfoListToBookmarkRemove from the interest
                                                          // group in one request; the per-item outcome comes
                                                          // back as success and fail lists.
-                                                         var query = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Delete);
+                                                         var query = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
 
                                                          // Only the query status decides the branch. A
                                                          // successful query that lists failed items still
@@ -63,7 +63,7 @@ namespace NorveVio
                                                          {
                                                              errorLog = $"{query.ErrorLog}\r\n- {query.QueryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {query.QueryResult.ResultErrorCodeDisplay})\r\n- {query.QueryResult.Reason}";
 
-                                                             LogUtil.AddLog(errorLog, LogType.Error);
+                                                             LogUtil.AddLog(errorLog, LogType.ERROR);
                                                              // The action may run off the UI thread (see the
                                                              // thread log above), so the alert is marshalled back
                                                              // through BeginInvoke before touching the overlay.
@@ -103,7 +103,7 @@ namespace NorveVio
             {
                 // async void handler: an exception that escaped here would reach the dispatcher,
                 // so it is caught and logged with its type and stack instead.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
 
         }
@@ -127,7 +127,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
 
         }
@@ -154,7 +154,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
 
         }

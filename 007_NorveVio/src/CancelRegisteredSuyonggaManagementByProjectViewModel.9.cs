@@ -41,7 +41,7 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
             // Exceptions are logged rather than rethrown: this is an async void handler, so an
             // escaping exception would reach the dispatcher.
             LogUtil.AddLog($"{exception.GetType()}\r\n{exception.Message}\r\n{exception.StackTrace}",
-                LogType.Error);
+                LogType.ERROR);
         }
     }
 
@@ -79,7 +79,7 @@ public partial class CancelRegisteredSuyonggaManagementByProjectViewModel : Dial
         catch (Exception exception)
         {
             LogUtil.AddLog($"{exception.GetType()}\r\n{exception.Message}\r\n{exception.StackTrace}",
-                LogType.Error);
+                LogType.ERROR);
         }
     }
 }

@@ -136,10 +136,10 @@ namespace NorveVio
             // apart from the plain registration screen.
             QueryParameterVM.AsCancelRegistered = true;
             // 내필터, 사업, 원격계량기, 미설치 여부 초기값 False 표시
-            QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.Unknown, false);
-            QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.Unknown, false);
-            QueryParameterVM.QueryFilterByRemoteUnitVM.ResetFilter(QueryFilterGroupType.Unknown, false);
-            QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.Unknown, false);
+            QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.NONE, false);
+            QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.NONE, false);
+            QueryParameterVM.QueryFilterByRemoteUnitVM.ResetFilter(QueryFilterGroupType.NONE, false);
+            QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.NONE, false);
 
             // 사업 목록 표시
             TargetProjectList = QueryParameterVM.QueryFilterByRemoteUnitVM.TargetProjectList.Where(i => !i.IsDummy && !i.IsSelectAllDummy);

@@ -333,7 +333,7 @@ namespace NorveVio
                 // The view flags below update on every assignment, even when the value did not
                 // change. Anything other than DEVICE_WORK shows the worker view.
                 SetProperty(ref _selectedMeterWorkerType, value);
-                if (_selectedMeterWorkerType == MeterWorkerType.DEVICE_WORK)
+                if (_selectedMeterWorkerType == MeterWorkerType.공동작업자)
                 {
                     IsAllWorkViewVisible = true;
                     IsWorkManViewVisible = false;
@@ -400,7 +400,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
         }
         public ICommand ApplyInterestSuyonggaCommand
@@ -438,10 +438,10 @@ namespace NorveVio
                 // whenever ShowBookMarkGroupPopup is true.
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Info);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.INFO);
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
                         // Only rows pending removal are sent, as a deletion with revert allowed;
@@ -466,7 +466,7 @@ namespace NorveVio
                             // errorLog joins the wrapper's log, the result code with its display
                             // error code, and the reason, each on its own line.
                             errorLog = $"{queryResultWrapper.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
 
                             // The alert is posted through BeginInvoke because this delegate runs
                             // inside the progress action, which may resume on a background thread.
@@ -493,7 +493,7 @@ namespace NorveVio
                             throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                         }
 
-                        LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Info);
+                        LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
 
                         MainVM.RequestMenu(MenuType.관심그룹, parameter1: bookmarkTargetItems);
                     }
@@ -501,7 +501,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
         }
 

@@ -42,14 +42,14 @@ namespace NorveVio
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                     {
                         if (ParentViewModel is IOverlay tempOverlay)
-                            tempOverlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warning);
+                            tempOverlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
 
                         return;
                     }
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
                         if (ParentViewModel is IOverlay tempOverlay)
-                            tempOverlay.ToastAsync(Res.common_SelectSingleItemOnly , NotiLevel.Warning);
+                            tempOverlay.ToastAsync(Res.common_SelectSingleItemOnly , NotiLevel.IMPORTANT);
 
                         return;
                     }
@@ -64,7 +64,7 @@ namespace NorveVio
                     else
                     {
                         if (ParentViewModel is IOverlay tempOverlay)
-                            tempOverlay.ToastAsync($"등록된 메모가 없습니다!", NotiLevel.Warning);
+                            tempOverlay.ToastAsync($"등록된 메모가 없습니다!", NotiLevel.IMPORTANT);
                     }
                 }
                 else if (obj is SuyonggaTotalInfoDtoViewModel suyonggaInfo)
@@ -76,19 +76,19 @@ namespace NorveVio
                     else
                     {
                         if (ParentViewModel is IOverlay tempOverlay)
-                            tempOverlay.ToastAsync($"등록된 메모가 없습니다!", NotiLevel.Warning);
+                            tempOverlay.ToastAsync($"등록된 메모가 없습니다!", NotiLevel.IMPORTANT);
                     }
                 }
                 else 
                 {
                     if (ParentViewModel is IOverlay tempOverlay)
-                        tempOverlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warning);
+                        tempOverlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 }
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
 
         }
@@ -115,7 +115,7 @@ namespace NorveVio
                 // even if TotalItemsCount is nonzero.
                 if (SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
-                    (ParentViewModel as IOverlay).ToastAsync($"조회된 이력정보가 없습니다.",NotiLevel.Warning);
+                    (ParentViewModel as IOverlay).ToastAsync($"조회된 이력정보가 없습니다.",NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -130,7 +130,7 @@ namespace NorveVio
                 // The buttons map by order to the results: "현재" gives Ok, "전체" gives Other1, and
                 // "취소" gives anything else, which ends the method without exporting.
                 var result = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
-                if (result == DialogReturnType.Ok) //현재
+                if (result == DialogReturnType.OK) //현재
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("계량기작업등록관리_작업취소_현재" , false);
                     if (string.IsNullOrEmpty(filepath))
@@ -138,7 +138,7 @@ namespace NorveVio
 
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
                         await Task.Run(() =>
                         {
@@ -175,7 +175,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     });
                 }
-                else if (result == DialogReturnType.Other1) // 전체
+                else if (result == DialogReturnType.APPLY) // 전체
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("계량기작업등록관리_작업취소_전체", false);//topmost=> false
                     if (string.IsNullOrEmpty(filepath))
@@ -183,7 +183,7 @@ namespace NorveVio
 
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report(Res.common_Begin);
                         
                         // Page count for the full export, using the same page size of 500 as each
@@ -198,7 +198,7 @@ namespace NorveVio
                             // Pages are requested one by one, starting at 1, with the current
                             // QueryParameterVM. So the "all" export follows the active search
                             // conditions, not what the grid happens to show.
-                            var queryitem = new PaginationQueryItemViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel>(PageMoveType.None, 0, page, 500, QueryParameterVM)
+                            var queryitem = new PaginationQueryItemViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, page, 500, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -211,7 +211,7 @@ namespace NorveVio
                             {
                                 var result = queryResult.ResultData.Items;
 
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                             
                                 if (result.IsNullOrEmpty() == false)
                                 {
@@ -251,7 +251,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
 
         }
@@ -342,12 +342,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warning);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -394,12 +394,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warning);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion

@@ -68,14 +68,14 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
             }
             else
             {
-                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.INFO);
+                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
             }
 
 
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -120,7 +120,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -160,7 +160,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -220,7 +220,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -258,7 +258,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion 사업정보 상세 Command Execute Method
@@ -276,7 +276,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion 계량기작업자간대상관리 상세 Command Execute Method
@@ -305,7 +305,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion 작업자별 작업현황 조회 Command Execute Method
@@ -334,7 +334,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         {
             if (SuyonggaTotalInfoListVM.CheckedItems.IsNullOrEmpty())
             {
-                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.INFO);
+                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
 
                 return;
             }
@@ -343,7 +343,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
             // opens nothing.
             if (SuyonggaTotalInfoListVM.CheckedItems.Count() > 1)
             {
-                Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.INFO);
+                Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
 
                 return;
 
@@ -361,7 +361,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         }
         else
         {
-            Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.INFO);
+            Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
         }
     }
     #endregion OverallBySuyongga Command Execute Method
@@ -414,7 +414,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         // Any error collected while loading is logged and shown once, as a single alert.
         if (!string.IsNullOrWhiteSpace(LogStr))
         {
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
             DialogManager.Alert(base.Overlay, LogStr);
         }
     }
@@ -503,7 +503,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
             {
                 await this.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin ?? "");
 
@@ -523,7 +523,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
 
                     // Every query starts again from page 1 with 100 rows per page, using the
                     // current QueryParameterVM. The loadParam argument is only type-checked.
-                    PaginationQueryItemViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel> param = new(PageMoveType.None, 0
+                    PaginationQueryItemViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel> param = new(PageMoveType.InitPage, 0
                         , SelectedPageIndex: 1, PageSize: 100, QueryParam: QueryParameterVM) { AsAsync = false };
                     // The request is kept in LastPageQueryParam so later page moves can reuse the
                     // same criteria.
@@ -558,7 +558,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
                 // IsBusy is cleared before the alert, so the progress state is already off while
                 // the dialog is up.
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(base.Overlay, LogStr);
             }
 
@@ -567,7 +567,7 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
         finally

@@ -109,7 +109,7 @@ namespace NorveVio
                     var f = DialogManager.Confirm("선택한 수용가를 작업취소 하시겠습니까?");
 
 
-                    if (f == DialogReturnType.No) return;
+                    if (f == DialogReturnType.NO) return;
 
 
 
@@ -122,7 +122,7 @@ namespace NorveVio
                     await (this.ParentViewModel as IOverlay ?? this.Overlay).RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog(title: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                        LogUtil.AddLog(title: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -203,7 +203,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Error, logToFile: true);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, logToFile: true);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -215,7 +215,7 @@ namespace NorveVio
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
 
                 IsBusy = false;
 
@@ -267,7 +267,7 @@ namespace NorveVio
                     await (this.ParentViewModel as IOverlay).RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog(title: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                        LogUtil.AddLog(title: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -290,9 +290,9 @@ namespace NorveVio
                                 // Every other case, and a company with no match, falls back to the
                                 // first entry. First cannot throw here because the list was
                                 // checked non-empty just above.
-                                if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.Self || UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.Company)
+                                if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.Self || UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.업체)
                                 {
-                                    if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.Write || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.Execute)
+                                    if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.운영자 || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.현장작업자)
                                     {
 
                                         var com = MeterUnitWorkerRegistMngStatusDtoVM.MeterJobStatusInfoPerCompanies.Where(c => c.HisProjectCompanyMap.ConsCompanyId == UserInfo.CompanyID).FirstOrDefault();
@@ -369,7 +369,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Error, logToFile: true);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, logToFile: true);
                 }
 
                 return;
@@ -377,7 +377,7 @@ namespace NorveVio
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
 
                 IsBusy = false;
 
@@ -419,7 +419,7 @@ namespace NorveVio
                 await RunActionInProgressAsync(async progress =>
                 {
 
-                    LogUtil.AddLog(title: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                    LogUtil.AddLog(title: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin ?? "");
 
@@ -465,14 +465,14 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Error, logToFile: true);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, logToFile: true);
                 }
                 return;
             }
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
 
             }
             finally
@@ -533,7 +533,7 @@ namespace NorveVio
                     }
                     catch (Exception ex)
                     {
-                        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
                     }
 
 
@@ -566,7 +566,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", type: LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", type: LogType.ERROR);
                 }
 
 
@@ -574,7 +574,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
 
                 // On failure the caller gets an empty list view model instead of null.
                 return new ItemsControlViewModel<object, DataColumnItem>();

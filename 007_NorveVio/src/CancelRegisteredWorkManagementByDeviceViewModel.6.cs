@@ -90,18 +90,18 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={meterUnitWorkRegisterManagementQueryParameterInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={meterUnitWorkRegisterManagementQueryParameterInfo.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
         // Only rows marked Add or Remove count as pending, so toggling a row back to its unchanged
         // status can clear IsDirty again.
-        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add
-            || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
+            || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
         if (IsDirty)
         {
-            int totalCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add
-                || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            int totalCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
+                || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             // These queries are deferred LINQ over RawItems, so the saved removal set is
             // re-evaluated when the command later enumerates it and reflects the statuses at that
             // moment.
-            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             int addCount = SuyonggaInfoListToBookmarkAdd.Count();
-            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             int removeCount = SuyonggaInfoListToBookmarkRemove.Count();
             var list = new List<string>();
             string isDirtyMessage = $"- {Res.common_InterestGroup}";

@@ -57,7 +57,7 @@ namespace NorveVio
             {
                 // This is an async void handler, so the exception is logged here instead of
                 // escaping to the dispatcher.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -83,7 +83,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -109,7 +109,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -135,7 +135,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -161,7 +161,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -198,7 +198,7 @@ namespace NorveVio
                 // Only items whose HistoryByMeterUnitMaintenance.MeterStatus is WorkWaiting can be
                 // cancelled. An item with a null HistoryByMeterUnitMaintenance throws here, and
                 // the outer catch only logs it.
-                var availableWorkingItems = SelectedTargetSuyonggaList.Where(i => i.HistoryByMeterUnitMaintenance.MeterStatus == MeterStatus.WorkWaiting); // 조건에 해당하는
+                var availableWorkingItems = SelectedTargetSuyonggaList.Where(i => i.HistoryByMeterUnitMaintenance.MeterStatus == MeterStatus.할당); // 조건에 해당하는
                 int availableWorkingCnt = 0;
                 if (!availableWorkingItems.IsNullOrEmpty())
                 {
@@ -223,7 +223,7 @@ namespace NorveVio
                 // With neither ParentViewModel as IOverlay nor Overlay available, result stays
                 // null and nothing is registered.
                 result = insertViewInterface == null ? null : DialogManager.Confirm(insertViewInterface, content);
-                if (result == DialogReturnType.Yes || result == DialogReturnType.Ok)
+                if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                 {
                     // Narrows the list to the waiting items only after confirmation. The tallies
                     // and the request list below then count just the items that will actually be
@@ -231,7 +231,7 @@ namespace NorveVio
                     if (cnt != availableWorkingCnt)
                     {
                         // 범위 갱신
-                        SelectedTargetSuyonggaList = SelectedTargetSuyonggaList.Where(i => i.HistoryByMeterUnitMaintenance.MeterStatus == MeterStatus.WorkWaiting).ToList();
+                        SelectedTargetSuyonggaList = SelectedTargetSuyonggaList.Where(i => i.HistoryByMeterUnitMaintenance.MeterStatus == MeterStatus.할당).ToList();
                     }
 
                     // TargetDataVM is replaced on every confirmation rather than extended. Items
@@ -257,7 +257,7 @@ namespace NorveVio
                         var historyByMeter = item.HistoryByMeterUnitMaintenance;
                         if (historyByMeter != null)
                         {
-                            if (type == MngType.WorkCloseMeterUnit) // 계량기 교체 철거
+                            if (type == MngType.계량기관리_폐전작업) // 계량기 교체 철거
                             {
                                 // Each item lowers both the job-type total and the per-company
                                 // count for that type. The per-worker counter is chosen by
@@ -267,7 +267,7 @@ namespace NorveVio
                                 MeterUnitWorkerRegistMngStatusDtoVM.CloseMeterUnitCompanyCountLabel.ChangeCount -= 1;
 
                                 // 검침원별 분류 표출 현황
-                                if (historyByMeter.MeterWorkerType == MeterWorkerType.Individual)
+                                if (historyByMeter.MeterWorkerType == MeterWorkerType.현장작업자)
                                 {
                                     MeterUnitWorkerManRegistStatusDtoVM.IndividualWorkCloseMeterUnitCountLabel.ChangeCount -= 1;
                                 }
@@ -276,13 +276,13 @@ namespace NorveVio
                                     MeterUnitWorkerManRegistStatusDtoVM.CommonWorkCloseMeterUnitCountLabel.ChangeCount -= 1;
                                 }
                             }
-                            else if (type == MngType.WorkChangeMeterUnit) // 계량기 교체 설치
+                            else if (type == MngType.계량기관리_교체설치) // 계량기 교체 설치
                             {
                                 MeterUnitWorkerRegistMngStatusDtoVM.ChangeMeterUnitCountLabel.ChangeCount -= 1;
                                 MeterUnitWorkerRegistMngStatusDtoVM.ChangeMeterUnitCompanyCountLabel.ChangeCount -= 1;
 
                                 // 검침원별 분류 표출 현황
-                                if (historyByMeter.MeterWorkerType == MeterWorkerType.Individual)
+                                if (historyByMeter.MeterWorkerType == MeterWorkerType.현장작업자)
                                 {
                                     MeterUnitWorkerManRegistStatusDtoVM.IndividualWorkChangeMeterUnitCountLabel.ChangeCount -= 1;
                                 }
@@ -291,13 +291,13 @@ namespace NorveVio
                                     MeterUnitWorkerManRegistStatusDtoVM.CommonWorkChangeMeterUnitCountLabel.ChangeCount -= 1;
                                 }
                             }
-                            else if (type == MngType.WorkNewMeterUnitInstall) // 계량기 신규 설치
+                            else if (type == MngType.계량기관리_신규설치) // 계량기 신규 설치
                             {
                                 MeterUnitWorkerRegistMngStatusDtoVM.NewMeterUnitCountLabel.ChangeCount -= 1;
                                 MeterUnitWorkerRegistMngStatusDtoVM.NewMeterUnitCompanyCountLabel.ChangeCount -= 1;
 
                                 // 검침원별 분류 표출 현황
-                                if (historyByMeter.MeterWorkerType == MeterWorkerType.Individual)
+                                if (historyByMeter.MeterWorkerType == MeterWorkerType.현장작업자)
                                 {
                                     MeterUnitWorkerManRegistStatusDtoVM.IndividualWorkNewMeterUnitCountLabel.ChangeCount -= 1;
                                 }
@@ -353,7 +353,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -395,7 +395,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion

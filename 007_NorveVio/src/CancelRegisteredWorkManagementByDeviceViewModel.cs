@@ -231,8 +231,8 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
     /// The external worker type is never offered on this screen. The simple meter registrant is the
     /// default choice.
     /// </summary>
-    private IEnumerable<MeterWorkerType> _meterWorkerTypes = Enum.GetValues<MeterWorkerType>().Where(c => c != MeterWorkerType.외부작업자);
-    private MeterWorkerType _selectedMeterWorkerType = MeterWorkerType.계량기단순등록자;
+    private IEnumerable<MeterWorkerType> _meterWorkerTypes = Enum.GetValues<MeterWorkerType>().Where(c => c != MeterWorkerType.전체);
+    private MeterWorkerType _selectedMeterWorkerType = MeterWorkerType.공동작업자;
     private MeterUnitWorkerRegistMngStatusDtoViewModel _meterUnitWorkerRegistMngStatusDtoVM;
 
     private MeterUnitWorkerManRegistStatusDtoViewModel _meterUnitWorkerManRegistStatusDtoVM;
@@ -288,9 +288,9 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
 
         // The suyongga, project and cancel filter groups all start from the None group. The second
         // argument is passed as false.
-        QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.None, false);
-        QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.None, false);
-        QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.None, false);
+        QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.NONE, false);
+        QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.NONE, false);
+        QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.NONE, false);
 
         // Excel export stays off until results are loaded, even though the field starts as true.
         IsExcelExportEnabled = false;
@@ -379,11 +379,11 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
 
         // The list is narrowed only for contractor users of the site whose key property is "인천".
         // Everyone else sees every real project.
-        if (MainVM.CustomerInfoVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.KeyProperty) == "인천")
+        if (MainVM.CustomerInfoVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "인천")
         {
-            if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.UtilityCompanyDepartment || UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.UtilityCompany)
+            if (UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.고객사 || UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.고객사)
             {
-                if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.BuildCompany || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.ContractedCompany)
+                if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.운영자 || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.현장작업자)
                 {
                     // A company may map to the same project more than once. Distinct on the
                     // mapping objects does not remove repeated project ids, but Contains below is
@@ -424,13 +424,13 @@ public partial class CancelRegisteredWorkManagementByDeviceViewModel : DialogVie
         // Division-based preselection applies only to utility-company users who have a nonzero
         // DivisionID. At those two sites the first project whose name contains the user's division
         // name is picked, with the first listed project as the fallback.
-        if (UserInfo.DivisionID != 0 && UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.UtilityCompany)
+        if (UserInfo.DivisionID != 0 && UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.고객사)
         {
             // At any other site, a utility-company user with a division reaches neither assignment
             // here, so SelectedTargetProject keeps its default. SelectedProjectId then becomes 0.
             if (
-                MainVM.CustomerInfoVM.CustomerSite == ServerCode.수원 ||
-                MainVM.CustomerInfoVM.CustomerSite == ServerCode.고성양양
+                MainVM.CustomerInfoVM.CustomerSite == ServerCode.인천 ||
+                MainVM.CustomerInfoVM.CustomerSite == ServerCode.인천_외부
                 )
             {
                 var userProject = TargetProjectList.Where(c => c.Payload.ProjectName.Contains(UserInfo.DivisionName))

@@ -66,7 +66,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
         SummaryVM = new NoticeBoardByChangeStatusOfRemoteTargetQueryParameterDtoViewModel(this)
         {
-            TargetFilter = TargetFilterType.고객站
+            TargetFilter = TargetFilterType.미지정
         };
         QueryParameterVM = new NoticeBoardByChangeStatusOfRemoteTargetQueryParameterDtoViewModel(this)
         {
@@ -76,7 +76,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
         // The list of columns on offer for this screen is keyed by this filter group. The panel
         // height is set first and the filter is then reset for this board.
         QueryParameterVM.QueryFilterVM.MoreFilterHeight = 515;
-        QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.수용가정보_원격대상변동현황게시판);
+        QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.수용가);
 
         IsRegisterMemoEnabled = true;
         IsShowMemoEnabled = true;
@@ -563,11 +563,11 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                 // More than one checked row is refused.
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.정보);
+                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
                 else if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.정보);
+                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
                 }
                 else
                 {
@@ -580,7 +580,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     }
                     else
                     {
-                        MainVM.ToastAsync("등록된 메모가 없습니다!", NotiLevel.정보);
+                        MainVM.ToastAsync("등록된 메모가 없습니다!", NotiLevel.NORMAL);
                     }
                 }
             }
@@ -592,12 +592,12 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                 }
                 else
                 {
-                    MainVM.ToastAsync("등록된 메모가 없습니다!", NotiLevel.정보);
+                    MainVM.ToastAsync("등록된 메모가 없습니다!", NotiLevel.NORMAL);
                 }
             }
             else
             {
-                MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.정보);
+                MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
             }
         }
         catch (Exception ex)
@@ -631,7 +631,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
             if (SuyonggaTotalInfoListVM.Items.Count == 0)
             {
-                MainVM.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.정보);
+                MainVM.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.NORMAL);
                 return;
             }
 
@@ -646,7 +646,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
             // The ConfirmAlt buttons map in order to Yes for the current page, SpecialA for
             // everything and the remaining result for cancel. The cancel case falls through and
             // nothing is exported.
-            if (result.Value == DialogReturnType.Yes)
+            if (result.Value == DialogReturnType.OK)
             {
                 string filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("유지관리종합정보_원격대상변동현황게시판_현재");
                 if (string.IsNullOrEmpty(filepath))
@@ -697,7 +697,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                 }, customLogMsg: "");
             }
-            else if (result.Value == DialogReturnType.SpecialA)
+            else if (result.Value == DialogReturnType.APPLY)
             {
                 string filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("유지관리종합정보_원격대상변동현황게시판_전체");
                 if (string.IsNullOrEmpty(filepath))
@@ -718,7 +718,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     {
                         // The page number i is the third constructor argument, and the page size
                         // is fixed at 500 to match the page count computed above.
-                        PaginationQueryItemViewModel<NoticeBoardByChangeStatusOfRemoteTargetQueryParameterDtoViewModel> queryparam = new PaginationQueryItemViewModel<NoticeBoardByChangeStatusOfRemoteTargetQueryParameterDtoViewModel>(PageMoveType.First, 0, i, 500, QueryParameterVM)
+                        PaginationQueryItemViewModel<NoticeBoardByChangeStatusOfRemoteTargetQueryParameterDtoViewModel> queryparam = new PaginationQueryItemViewModel<NoticeBoardByChangeStatusOfRemoteTargetQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, i, 500, QueryParameterVM)
                         {
                             AsAsync = true,
                         };
@@ -843,11 +843,11 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
             if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
             {
-                MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.정보);
+                MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
             }
             else if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
             {
-                MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.정보);
+                MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
             }
             else
             {
@@ -916,7 +916,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
             }
             else
             {
-                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.정보);
+                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
             }
         }
         catch (Exception ex)
@@ -959,17 +959,17 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
             {
                 if (collection.IsNullOrEmpty())
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.정보);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                     return;
                 }
 
                 // The menu receives a tuple of the rows and the input edit mode, not the
                 // collection alone.
-                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, (collection, EditModeType.입력));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, (collection, EditModeType.NEW));
             }
             else
             {
-                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.정보);
+                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
             }
         }
         catch (Exception ex)
@@ -1012,7 +1012,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
             {
                 if (collection.IsNullOrEmpty())
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.정보);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                     return;
                 }
 
@@ -1020,15 +1020,15 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                 // non-empty set.
                 if (collection.Count() > 1)
                 {
-                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.정보);
+                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
                     return;
                 }
 
-                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, (collection, EditModeType.입력));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, (collection, EditModeType.NEW));
             }
             else
             {
-                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.정보);
+                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
             }
         }
         catch (Exception ex)
@@ -1388,23 +1388,23 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
         // The dirty flag is recomputed from every raw row, not from the changed item alone.
         // Reverting the last pending change therefore clears it again.
         base.IsDirty = SuyonggaTotalInfoListVM.RawItems
-            .Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.관심수용가추가 ||
-                i.SuyonggaInfo.BookMarkStat == BookMarkStatus.관심수용가제거);
+            .Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) ||
+                i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
         if (base.IsDirty)
         {
             int count = SuyonggaTotalInfoListVM.RawItems
-            .Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.관심수용가추가 ||
-                i.SuyonggaInfo.BookMarkStat == BookMarkStatus.관심수용가제거);
+            .Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) ||
+                i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             // 관심수용가 추가
             SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems
-                .Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.관심수용가추가);
+                .Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             int addCount = SuyonggaInfoListToBookmarkAdd.Count();
 
             // 관심수용가 제거
             SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems
-                .Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.관심수용가제거);
+                .Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             int removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
             List<string> linfo = new List<string>();
@@ -1480,7 +1480,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                     // 1) PaginationQueryParam 객체 생성
                     PaginationQueryItemViewModel<NoticeBoardByChangeStatusOfRemoteTargetQueryParameterDtoViewModel> param
-                        = new PaginationQueryItemViewModel<NoticeBoardByChangeStatusOfRemoteTargetQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, QueryParameterVM)
+                        = new PaginationQueryItemViewModel<NoticeBoardByChangeStatusOfRemoteTargetQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false,
                         };
@@ -1548,7 +1548,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                     // 1) PaginationQueryParam 객체 생성
                     PaginationQueryItemViewModel<NoticeBoardByChangeStatusOfRemoteTargetQueryParameterDtoViewModel> param
-                        = new PaginationQueryItemViewModel<NoticeBoardByChangeStatusOfRemoteTargetQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, queryParam)
+                        = new PaginationQueryItemViewModel<NoticeBoardByChangeStatusOfRemoteTargetQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, queryParam)
                         {
                             AsAsync = false,
                         };

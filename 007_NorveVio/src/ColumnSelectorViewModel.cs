@@ -194,7 +194,7 @@ namespace NorveVio
             // change.
             Task.Run(() =>
             {
-                LogUtil.AddLog($"ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+                LogUtil.AddLog($"ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
                 var value = obj;
                 // Goes through the filtered view, so only rows that match the current keyword get
                 // the new value; hidden rows keep theirs. The view is read from a worker thread.
@@ -231,7 +231,7 @@ namespace NorveVio
                 if (!CanQuery(obj))
                     return;
 
-                LogUtil.AddLog($"조회: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO);
                 // Only a QueryFilterBaseDtoViewModel passes; any other value ends the call after
                 // it is logged.
                 if (!(obj is QueryFilterBaseDtoViewModel vm))

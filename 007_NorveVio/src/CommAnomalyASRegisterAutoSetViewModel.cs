@@ -321,7 +321,7 @@ namespace NorveVio
 
             TitleText = "통신이상 AS접수 자동설정";
 
-            CommonCodeInfoDtoViewModel dummyCommonCodeInfoDto = new(null) { MstType = MstType.Dummy, MstIndex = default, MstName = "-----", MstDisplayName = "-----", IsDummy = true, };
+            CommonCodeInfoDtoViewModel dummyCommonCodeInfoDto = new(null) { MstType = MstType.직접입력, MstIndex = default, MstName = "-----", MstDisplayName = "-----", IsDummy = true, };
 
             if (!MainVM.CommonCodeByAsTypeOnRemoteUnitList.IsNullOrEmpty())
             {
@@ -411,7 +411,7 @@ namespace NorveVio
         {
             try
             {
-                LogUtil.AddLog($"수용가 목록 보기:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"수용가 목록 보기:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                 if (CanShowSuyonggaList(obj))
                 {
@@ -452,7 +452,7 @@ namespace NorveVio
                     else
                     {
                         LogStr = Localization.Res.common_NoSelectedSuyongga;
-                        LogUtil.AddLog(LogStr, LogType.Error);
+                        LogUtil.AddLog(LogStr, LogType.ERROR);
                         DialogManager.Alert(Overlay, LogStr);
                     }
 
@@ -463,7 +463,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
         }
@@ -675,8 +675,8 @@ namespace NorveVio
                 saveData += $"[검침실패-검침시간이상 항목] \r\n- {(CommAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail?.IsOn ?? false ? "사용" : "미사용")} / {CommAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail?.ContinuousSensingDays:N0}일 / {AsTypeByCommonCodeOnMeterByMeterTimeFailSelected?.MstDisplayName} \r\n- {CommAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail?.InputText}\r\n";
 
 
-                LogUtil.AddLog(saveData, LogType.Debug);
-                Overlay.ToastAsync(saveData, NotiLevel.Info);
+                LogUtil.AddLog(saveData, LogType.DEBUG);
+                Overlay.ToastAsync(saveData, NotiLevel.NORMAL);
 
                 string dial = $"{Localization.Res.common_SaveAsk}";
                 dial += "\r\n- 자동설정 시, 누적된 통신이상이 일시에 대량으로 AS접수될 수 있습니다\r\n- AS접수 자동설정 조건 변경 저장 시, 익일 새벽부터 적용 됩니다";
@@ -705,12 +705,12 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Localization.Res.common_Begin ?? "");
                         progress?.Report("통신이상 AS접수 자동설정 저장");
 
-                        DataQueryResult<SetResponseSingleBaseDto<CommAnomalyASRegisterAutoSetItemDtoViewModel>> tryResult = await MainVM.DataQuerySetCommAnomalyASRegisterAutoSet(CommAnomalyASRegisterAutoSetItem, SetType.SET, true, true, false);
+                        DataQueryResult<SetResponseSingleBaseDto<CommAnomalyASRegisterAutoSetItemDtoViewModel>> tryResult = await MainVM.DataQuerySetCommAnomalyASRegisterAutoSet(CommAnomalyASRegisterAutoSetItem, SetType.UPDATE, true, true, false);
                         RunResult tryCommResult = tryResult.QueryResult;
                         if (tryCommResult.IsSuccess)
                         {
@@ -749,7 +749,7 @@ namespace NorveVio
                     // completes the dialog, runs only after a successful save.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog($"{errorLog}", LogType.Error);
+                        LogUtil.AddLog($"{errorLog}", LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                         return;
                     }
@@ -759,7 +759,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 LogStr = "";
                 IsBusy = false;
             }
@@ -860,13 +860,13 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -938,7 +938,7 @@ namespace NorveVio
 
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report(Localization.Res.common_Begin ?? "");
 
@@ -954,7 +954,7 @@ namespace NorveVio
                         // fill and send, and the first save creates the settings.
                         if (CommAnomalyASRegisterAutoSetItem == null)
                         {
-                            Overlay.ToastAsync("응답 설정 객체가 NULL입니다. 신규 설정 객체를 생성합니다.", NotiLevel.Warning);
+                            Overlay.ToastAsync("응답 설정 객체가 NULL입니다. 신규 설정 객체를 생성합니다.", NotiLevel.IMPORTANT);
                             // This new object has no sections, so the items built in the
                             // constructor remain in use.
                             CommAnomalyASRegisterAutoSetItem = new CommAnomalyASRegisterAutoSetItemDtoViewModel(this);
@@ -968,7 +968,7 @@ namespace NorveVio
                             if (ConfigUserInfo == null)
                             {
                                 if (string.IsNullOrWhiteSpace(CommAnomalyASRegisterAutoSetItem.ModifyUserID))
-                                    Overlay.ToastAsync("응답 설정객체 수정자 정보 없음!", NotiLevel.Info);
+                                    Overlay.ToastAsync("응답 설정객체 수정자 정보 없음!", NotiLevel.NORMAL);
                                 else
                                     ConfigUserInfo = new UserItemInfo()
                                     {
@@ -987,17 +987,17 @@ namespace NorveVio
                             // item stays bound to that section.
                             if (CommAnomalyASRegisterAutoSetItem.CommAnomalyASRegisterAutoSetItemOnReceiveFail == null)
                             {
-                                Overlay.ToastAsync("응답 수신실패 설정 객체가 NULL입니다.", NotiLevel.Warning);
+                                Overlay.ToastAsync("응답 수신실패 설정 객체가 NULL입니다.", NotiLevel.IMPORTANT);
                             }
 
                             if (CommAnomalyASRegisterAutoSetItem.CommAnomalyASRegisterAutoSetItemOnMeterFail == null)
                             {
-                                Overlay.ToastAsync("응답 검침실패 설정 객체가 NULL입니다.", NotiLevel.Warning);
+                                Overlay.ToastAsync("응답 검침실패 설정 객체가 NULL입니다.", NotiLevel.IMPORTANT);
                             }
 
                             if (CommAnomalyASRegisterAutoSetItem.CommAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail == null)
                             {
-                                Overlay.ToastAsync("응답 검침실패-검침시간이상 설정 객체가 NULL입니다.", NotiLevel.Warning);
+                                Overlay.ToastAsync("응답 검침실패-검침시간이상 설정 객체가 NULL입니다.", NotiLevel.IMPORTANT);
                             }
                         }
                     }
@@ -1017,13 +1017,13 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally

@@ -420,13 +420,13 @@ namespace NorveVio
             {
                 if (!CanQuery(obj)) { return; }
 
-                LogUtil.AddLog($"조회: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO);
 
                 await QueryAsync(QueryParameterVM);
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -450,7 +450,7 @@ namespace NorveVio
             {
                 if (!CanExcelExport(obj)) { return; }
 
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO);
 
                 // A cancelled save dialog returns an empty path and the export stops before any
                 // progress overlay appears.
@@ -461,7 +461,7 @@ namespace NorveVio
                 }
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
                     DataTable ds;
                     {
@@ -497,7 +497,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -528,7 +528,7 @@ namespace NorveVio
             {
                 if (!CanRegisterAlertException(obj)) { return; }
 
-                LogUtil.AddLog($"{Res.common_RegisterAlertException}: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"{Res.common_RegisterAlertException}: obj={obj}", LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> rows && !rows.IsNullOrEmpty())
                 {
@@ -583,7 +583,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -603,7 +603,7 @@ namespace NorveVio
             {
                 if (!CanRegisterAbnormalException(obj)) { return; }
 
-                LogUtil.AddLog($"{Res.common_RegisterAbnormalException}: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"{Res.common_RegisterAbnormalException}: obj={obj}", LogType.INFO);
 
                 if (QueryParameterVM.SelectedSuyongga != null)
                 {
@@ -629,7 +629,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -648,7 +648,7 @@ namespace NorveVio
             {
                 if (!CanRegisterMemo(obj)) { return; }
 
-                LogUtil.AddLog($"메모등록: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"메모등록: obj={obj}", LogType.INFO);
 
                 if (QueryParameterVM.SelectedSuyongga != null)
                 {
@@ -668,7 +668,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -687,7 +687,7 @@ namespace NorveVio
             {
                 if (!CanShowMemo(obj)) { return; }
 
-                LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}", LogType.INFO);
 
                 // The memo screen opens only when a customer is selected and its memo is valid;
                 // otherwise a toast explains why.
@@ -718,7 +718,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -737,7 +737,7 @@ namespace NorveVio
             {
                 if (!CanRegisterAS(obj)) { return; }
 
-                LogUtil.AddLog($"AS접수: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"AS접수: obj={obj}", LogType.INFO);
 
                 if (QueryParameterVM.SelectedSuyongga != null)
                 {
@@ -745,7 +745,7 @@ namespace NorveVio
                     selectedItems.Add(QueryParameterVM.SelectedSuyongga);
                     // The AS screen opens in update mode with a one-element list of the queried
                     // customer.
-                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, default, (selectedItems, EditModeType.Update));
+                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, default, (selectedItems, EditModeType.MODIFY));
                 }
                 else
                 {
@@ -758,7 +758,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -778,7 +778,7 @@ namespace NorveVio
             {
                 if (!CanRegisterASHistory(obj)) { return; }
 
-                LogUtil.AddLog($"AS이력등록: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"AS이력등록: obj={obj}", LogType.INFO);
 
                 if (QueryParameterVM.SelectedSuyongga != null)
                 {
@@ -786,7 +786,7 @@ namespace NorveVio
                     selectedItems.Add(QueryParameterVM.SelectedSuyongga);
                     // Opens the communication check request screen in update mode for the queried
                     // customer.
-                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, default, (selectedItems, EditModeType.Update));
+                    await base.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, default, (selectedItems, EditModeType.MODIFY));
                 }
                 else
                 {
@@ -799,7 +799,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -818,7 +818,7 @@ namespace NorveVio
             {
                 if (!CanOriginalCommunicationAnalysis(obj)) { return; }
 
-                LogUtil.AddLog($"통신 원본 분석: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"통신 원본 분석: obj={obj}", LogType.INFO);
 
                 if (QueryParameterVM.SelectedSuyongga is SuyonggaTotalInfoDtoViewModel selectedSuy)
                 {
@@ -837,7 +837,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -856,7 +856,7 @@ namespace NorveVio
             {
                 if (!CanCommunicationTest(obj)) { return; }
 
-                LogUtil.AddLog($"통신시험: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"통신시험: obj={obj}", LogType.INFO);
 
                 if (QueryParameterVM.SelectedSuyongga is SuyonggaTotalInfoDtoViewModel selectedSuy)
                 {
@@ -875,7 +875,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -944,7 +944,7 @@ namespace NorveVio
             // block, so in practice only the type-mismatch message reaches here.
             if (!String.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog($"{LogStr}", LogType.Critical);
+                LogUtil.AddLog($"{LogStr}", LogType.FATAL);
                 DialogManager.Alert(Overlay, $"{LogStr}");
             }
             #endregion //화면 로드
@@ -1073,7 +1073,7 @@ namespace NorveVio
                         var parentVM = (this.ParentViewModel as IOverlay);
                         await parentVM.RunActionInProgressAsync(async progress =>
                         {
-                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                             progress?.Report($"{Res.common_Begin}");
 
                             // 조회
@@ -1084,7 +1084,7 @@ namespace NorveVio
                                 // ItemsLoaded work from the same condition.
                                 PaginationQueryItemViewModel<QueryFilterByCommStatusInfoBySuyonggaDtoViewModel>
                                     queryParameter = new PaginationQueryItemViewModel<QueryFilterByCommStatusInfoBySuyonggaDtoViewModel>(
-                                        PageMoveType.Refresh, 0, 1, 100, QueryParameterVM)
+                                        PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                                     {
                                         AsAsync = false,
                                     };
@@ -1120,13 +1120,13 @@ namespace NorveVio
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog($"{LogStr}", LogType.Critical);
+                    LogUtil.AddLog($"{LogStr}", LogType.FATAL);
                     DialogManager.Alert(Overlay, $"{LogStr}");
                 }
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.FATAL);
                 IsBusy = false;
                 return;
             }
@@ -1151,7 +1151,7 @@ namespace NorveVio
         {
             // Builds a new chart each call rather than updating the existing one; the caller
             // replaces CommStatusTrendChartVM with the result.
-            var chart = new SeriesChartViewModel(this, SeriseChartDataType.StringRampSeries, SeriseChartToolTipType.SingleModifierSurface, true)
+            var chart = new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS_HOUR, SeriseChartToolTipType.COMM_STATUS_HOUR, true)
             {
                 ChartTitle = "",
                 ShowLegend = true,
@@ -1165,11 +1165,11 @@ namespace NorveVio
             string[] xAxisStringFormats = { "dd일", "dd일/HH시" };
             // The bottom axis labels by day and the top by day and hour, both bound to
             // XDataDateTime.
-            chart.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.DateTimeAxis, ChartAxisAlignment.Bottom, Visibility.Visible, xTop: "XDataDateTime", xBottom: "", xLabelFormatBottom: xAxisStringFormats[0], xLabelFormatTop: xAxisStringFormats[1]);
+            chart.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, xTop: "XDataDateTime", xBottom: "", xLabelFormatBottom: xAxisStringFormats[0], xLabelFormatTop: xAxisStringFormats[1]);
 
             string[] yAxisStringFormats = { "###0", "HH시mm분ss초" };
             // The left axis shows whole-number rates from YDataRxMeterRate.
-            chart.AddYAxis(ChartAxisDataType.Number, ChartAxisType.NumericAxis, ChartAxisAlignment.Left, yLeft: "YDataRxMeterRate", yRight: "", yLabelFormatLeft: yAxisStringFormats[0], yLabelFormatRight: yAxisStringFormats[1]);
+            chart.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, yLeft: "YDataRxMeterRate", yRight: "", yLabelFormatLeft: yAxisStringFormats[0], yLabelFormatRight: yAxisStringFormats[1]);
 
             // 확장 영역(데이터 시리즈) 초기화
             try
@@ -1197,20 +1197,20 @@ namespace NorveVio
                         // communication rate as a line; the brush resources must exist and be
                         // SolidColorBrush, or the .Color access throws and the catch returns a
                         // chart with only the axes.
-                        chart.InsertXyDataSeries(SeriesChartDataType.Original, data1, data3, xMetaData,
-                        ChartGraphType.Scatter, successRateBackgroundColor, successRateBackgroundColor.Color, Res.common_ReceiveRate);
+                        chart.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, data1, data3, xMetaData,
+                        ChartGraphType.Line, successRateBackgroundColor, successRateBackgroundColor.Color, Res.common_ReceiveRate);
 
-                        chart.InsertXyDataSeries(SeriesChartDataType.Original, data1, data2, xMetaData,
-                        ChartGraphType.Scatter, failRateBackgroundColor, failRateBackgroundColor.Color, Res.common_MeterRate);
+                        chart.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, data1, data2, xMetaData,
+                        ChartGraphType.Line, failRateBackgroundColor, failRateBackgroundColor.Color, Res.common_MeterRate);
 
-                        chart.InsertXyDataSeries(SeriesChartDataType.Original, data1, data4, xMetaData,
+                        chart.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, data1, data4, xMetaData,
                         ChartGraphType.Line, rateBackgroundColor, rateBackgroundColor.Color, Res.common_CommunicationRate);
                     }
                 }
             }
             catch(Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.FATAL);
             }
             return chart;
         }

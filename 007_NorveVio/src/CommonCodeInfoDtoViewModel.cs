@@ -192,83 +192,83 @@ namespace NorveVio
         /// </summary>
         private string defaultNoteIdxType
         {
-            get { return CommonCodeInnerType.CustomerType.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.DefaultNoteIdx.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string smartType
         {
-            get { return CommonCodeInnerType.UseMeterType.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.GaugeMeterTypeAmr.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string faucetType
         {
-            get { return CommonCodeInnerType.FaucetType.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.GaugeSuyClosure.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string needNoteType
         {
-            get { return CommonCodeInnerType.SugiHistType.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.NeedNote.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string asReqRemoteUnitType
         {
-            get { return CommonCodeInnerType.AsReqRemoteUnitType.GetDisplayAttributeInfo(DisplayAttrType.CustomShort); }
+            get { return CommonCodeInnerType.Amr.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string asReqMeterUnitType
         {
-            get { return CommonCodeInnerType.AsReqMeterUnitType.GetDisplayAttributeInfo(DisplayAttrType.CustomShort); }
+            get { return CommonCodeInnerType.Meter.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string asReqRemoteUnitTypeBySiteAs
         {
-            get { return CommonCodeInnerType.AsReqRemoteUnitTypeBySiteAs.GetDisplayAttributeInfo(DisplayAttrType.CustomShort); }
+            get { return CommonCodeInnerType.AmrSiteAs.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string asReqMeterUnitTypeBySiteAs
         {
-            get { return CommonCodeInnerType.AsReqMeterUnitTypeBySiteAs.GetDisplayAttributeInfo(DisplayAttrType.CustomShort); }
+            get { return CommonCodeInnerType.MeterSiteAs.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string asReqMeterUnitEquipValveType
         {
-            get { return CommonCodeInnerType.AsReq_MeterUnit_EquipValveType.GetDisplayAttributeInfo(DisplayAttrType.CustomShort); }
+            get { return CommonCodeInnerType.EquipValve.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string asReqMeterUnitEquipBoxType
         {
-            get { return CommonCodeInnerType.AsReq_MeterUnit_EquipBoxType.GetDisplayAttributeInfo(DisplayAttrType.CustomShort); }
+            get { return CommonCodeInnerType.EquipBox.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string asReqMeterTimeType
         {
-            get { return CommonCodeInnerType.AsReqTimeSyncType.GetDisplayAttributeInfo(DisplayAttrType.CustomShort); }
+            get { return CommonCodeInnerType.MeterTime.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string asFaultReasonHandleByReRegisterOnRemoteUnit
         {
-            get { return CommonCodeInnerType.AsFaultReasonHandle_BySensor_ReRegisterOnRemoteUnit.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.AmrReApply.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string asFaultReasonHandleByReRegisterOnMeterUnit
         {
-            get { return CommonCodeInnerType.AsFaultReasonHandle_ByApplication_ReRegisterOnMeterUnit.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.MeterReApply.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string asFaultReasonHandleByUnresolvable
         {
-            get { return CommonCodeInnerType.AsFaultReasonHandle_ByUnresolvable.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.Unresolvable.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string newType
         {
-            get { return CommonCodeInnerType.AsSiteAsType_Remote_New.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.New.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string closeType
         {
-            get { return CommonCodeInnerType.AsSiteAsType_Remote_Close.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.Close.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string effectiveReplaceType
         {
-            get { return CommonCodeInnerType.AsSiteAsType_Remote_ReplaceEffective.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.EffRpl.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string meterNewType
         {
-            get { return CommonCodeInnerType.AsSiteAsType_Meter_New.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.MeterNew.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string meterCloseType
         {
-            get { return CommonCodeInnerType.AsSiteAsType_Meter_Close.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.MeterClose.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string meterReplaceType
         {
-            get { return CommonCodeInnerType.AsSiteAsType_Meter_Replace.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.MeterRpl.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         /// <summary>
         /// This reads the same enum members as asReqRemoteUnitTypeBySiteAs and
@@ -278,11 +278,11 @@ namespace NorveVio
         /// </summary>
         private string remoteSiteAsType
         {
-            get { return CommonCodeInnerType.AsReqRemoteUnitTypeBySiteAs.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.AmrSiteAs.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         private string meterSiteAsType
         {
-            get { return CommonCodeInnerType.AsReqMeterUnitTypeBySiteAs.GetDisplayAttributeInfo(DisplayAttrType.DTransText); }
+            get { return CommonCodeInnerType.MeterSiteAs.GetDisplayAttributeInfo(DisplayAttrType.NAME); }
         }
         public string MstInnerMngCode
         {
@@ -309,11 +309,11 @@ namespace NorveVio
                         // sets only its own flag. The other flag keeps whatever value it already
                         // had, so moving from the smart-meter code straight to the faucet code
                         // leaves IsSmartMeterUnitType true.
-                        if (_mstInnerMngCode == this.smartType && MstIndex != CommonIndex.Default)
+                        if (_mstInnerMngCode == this.smartType && MstIndex != CommonIndex.NONE)
                         {
                             IsSmartMeterUnitType = true;
                         }
-                        else if (_mstInnerMngCode == this.faucetType && MstIndex != CommonIndex.Default)
+                        else if (_mstInnerMngCode == this.faucetType && MstIndex != CommonIndex.NONE)
                         {
                             IsGaugeSuyClosure = true;
                         }

@@ -45,7 +45,7 @@ namespace NorveVio
                         // to AlarmCategory. The throw happens after SetProperty has already stored
                         // the list and after earlier entries have been applied, so a bad entry
                         // leaves the panel partly updated.
-                        if (itemStatusInfo.ItemType != ItemType.LookupType) throw new ArgumentException("ItemType is not Enum!");
+                        if (itemStatusInfo.ItemType != ItemType.Enum) throw new ArgumentException("ItemType is not Enum!");
 
                         int cnt = 0;
                         // ItemId is read as an AlarmCategory value. An id with no matching case
@@ -59,7 +59,7 @@ namespace NorveVio
                             // moment. Those collections must be assigned before
                             // AlarmStatusInfoList. Setting them afterwards changes neither the
                             // tooltip nor the item lists until the status list is assigned again.
-                            case AlarmCategory.시스템: //시스템 
+                            case AlarmCategory.SYSTEM_ALARM: //시스템 
                                 cnt = itemStatusInfo.Cnt1;
                                 SystemStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, cnt: cnt, label: lookupType.GetDisplayAttributeInfo(), new_: itemStatusInfo.IsNew); //"시스템" >> 시스템 알람
 
@@ -97,7 +97,7 @@ namespace NorveVio
                                     // the same source items.
                                     var items = ExpireMaintenances.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanyInfoDtoViewModel>($"{i.ProjectName}/{i.CompanyName} - AS기간 만료 알림({i.EndDate:yyyy-MM-dd})", payload: i, controlView: null)
                                     {
-                                        AlarmLevel = NotiLevel.정보,
+                                        AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.AS기간만료,
                                     });
 
@@ -118,7 +118,7 @@ namespace NorveVio
                                     systemAlarmTooltip += "<1주 내 만료>" + Environment.NewLine;
                                     var items = OneWeekMaintenances.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanyInfoDtoViewModel>($"{i.ProjectName}/{i.CompanyName} - AS기간 만료 알림({i.EndDate:yyyy-MM-dd})", payload: i, controlView: null)
                                     {
-                                        AlarmLevel = NotiLevel.정보,
+                                        AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.AS기간만료,
                                     });
 
@@ -133,7 +133,7 @@ namespace NorveVio
                                     systemAlarmTooltip += "<1개월 내 만료>" + Environment.NewLine;
                                     var items = OneMonthMaintenances.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanyInfoDtoViewModel>($"{i.ProjectName}/{i.CompanyName} - AS기간 만료 알림({i.EndDate:yyyy-MM-dd})", payload: i, controlView: null)
                                     {
-                                        AlarmLevel = NotiLevel.정보,
+                                        AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.AS기간만료,
                                     });
 
@@ -148,7 +148,7 @@ namespace NorveVio
                                     systemAlarmTooltip += "<3개월 내 만료>" + Environment.NewLine;
                                     var items = ThreeMonthMaintenances.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanyInfoDtoViewModel>($"{i.ProjectName}/{i.CompanyName} - AS기간 만료 알림({i.EndDate:yyyy-MM-dd})", payload: i, controlView: null)
                                     {
-                                        AlarmLevel = NotiLevel.정보,
+                                        AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.AS기간만료,
                                     });
 
@@ -174,7 +174,7 @@ namespace NorveVio
                                     // "1,200EA".
                                     var items = ExpireRmExpireInfos.Select(i => new CommonMiniViewAlarmItemViewModel<RemoteUnitContractExpirationInfoDtoViewModel>($"{i.CommCharge?.ContractName}({i.RmCount:N0}EA) - 약정 만료 알림({i.ContractEndDt:yyyy-MM-dd})", payload: i, controlView: null)
                                     {
-                                        AlarmLevel = NotiLevel.정보,
+                                        AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.단말기약정만료,
                                     });
 
@@ -189,7 +189,7 @@ namespace NorveVio
                                     systemAlarmTooltip += "<1주 내 만료>" + Environment.NewLine;
                                     var items = OneWeekRmExpireInfos.Select(i => new CommonMiniViewAlarmItemViewModel<RemoteUnitContractExpirationInfoDtoViewModel>($"{i.CommCharge?.ContractName}({i.RmCount:N0}EA) - 약정 만료 알림({i.ContractEndDt:yyyy-MM-dd})", payload: i, controlView: null)
                                     {
-                                        AlarmLevel = NotiLevel.정보,
+                                        AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.단말기약정만료,
                                     });
 
@@ -204,7 +204,7 @@ namespace NorveVio
                                     systemAlarmTooltip += "<1개월 내 만료>" + Environment.NewLine;
                                     var items = OneMonthRmExpireInfos.Select(i => new CommonMiniViewAlarmItemViewModel<RemoteUnitContractExpirationInfoDtoViewModel>($"{i.CommCharge?.ContractName}({i.RmCount:N0}EA) - 약정 만료 알림({i.ContractEndDt:yyyy-MM-dd})", payload: i, controlView: null)
                                     {
-                                        AlarmLevel = NotiLevel.정보,
+                                        AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.단말기약정만료,
                                     });
 
@@ -219,7 +219,7 @@ namespace NorveVio
                                     systemAlarmTooltip += "<3개월 내 만료>" + Environment.NewLine;
                                     var items = ThreeMonthRmExpireInfos.Select(i => new CommonMiniViewAlarmItemViewModel<RemoteUnitContractExpirationInfoDtoViewModel>($"{i.CommCharge?.ContractName}({i.RmCount:N0}EA) - 약정 만료 알림({i.ContractEndDt:yyyy-MM-dd})", payload: i, controlView: null)
                                     {
-                                        AlarmLevel = NotiLevel.정보,
+                                        AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.단말기약정만료,
                                     });
 
@@ -246,17 +246,17 @@ namespace NorveVio
                                 // last keeps the text just built.
                                 SystemStatNotiTooltip = systemAlarmTooltip;
                                 break;
-                            case AlarmCategory.업무요청: //업무요청
+                            case AlarmCategory.WORK_BOARD: //업무요청
                                 cnt = itemStatusInfo.Cnt1;
                                 JobRequestStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, cnt: cnt, label: lookupType.GetDisplayAttributeInfo(), new_: itemStatusInfo.IsNew);
                                 break;
-                            case AlarmCategory.AS요청: //AS요청
+                            case AlarmCategory.AS_BOARD: //AS요청
                                 cnt = itemStatusInfo.Cnt1;
                                 AfterServiceRequestStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, cnt: cnt, label: lookupType.GetDisplayAttributeInfo(), new_: itemStatusInfo.IsNew);
                                 break;
                             // Cnt1 is the daily count and Cnt2 the hourly count. The badge shows
                             // their sum; for example, 4 daily plus 2 hourly shows 6.
-                            case AlarmCategory.통신을급등락: //통신급등락 Cnt1 : 일별 건수, Cnt2 : 시별 건수
+                            case AlarmCategory.COMM_SUDDEN_DROP: //통신급등락 Cnt1 : 일별 건수, Cnt2 : 시별 건수
                                 cnt = itemStatusInfo.Cnt1 + itemStatusInfo.Cnt2;
                                 CommDownStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, cnt: cnt, label: lookupType.GetDisplayAttributeInfo(), new_: itemStatusInfo.IsNew);
 
@@ -287,7 +287,7 @@ namespace NorveVio
                                     // click can route it to communication management.
                                     var items = DailyProjectCompanySuddendDrops.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanySuddenDropAlarmDtoViewModel>($"{i.AlarmMessage}", payload: i, controlView: null)
                                     {
-                                        AlarmLevel = NotiLevel.정보,
+                                        AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.통신관리_통신급등락_일별,
                                     });
 
@@ -309,7 +309,7 @@ namespace NorveVio
                                 {
                                     var items = HourlyProjectCompanySuddendDrops.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanySuddenDropAlarmDtoViewModel>($"{i.AlarmMessage}", payload: i, controlView: null)
                                     {
-                                        AlarmLevel = NotiLevel.정보,
+                                        AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.통신관리_통신급등락_시별,
                                     });
 
@@ -332,13 +332,13 @@ namespace NorveVio
                                 CommDownStatNotiTooltip = commDownAlarmTooltip;
                                 #endregion //통신급등락 알림 Tooltip 문구생성
                                 break;
-                            case AlarmCategory.운영이상: //운영이상
+                            case AlarmCategory.OPERATION_ABNORMAL: //운영이상
                                 // The operation fault badge shows the sum of the two sub-counts
                                 // that the tooltip lists separately; for example, 3 and 5 show 8.
                                 cnt = itemStatusInfo.Cnt1 + itemStatusInfo.Cnt2;
                                 OperationAbnormalStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, cnt: cnt, label: lookupType.GetDisplayAttributeInfo(), new_: itemStatusInfo.IsNew);
                                 break;
-                            case AlarmCategory.이상사용: //이상사용
+                            case AlarmCategory.ABNORMAL_DATA: //이상사용
                                 cnt = itemStatusInfo.Cnt1;
                                 AbnormalUsageStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, cnt: cnt, label: lookupType.GetDisplayAttributeInfo(), new_: itemStatusInfo.IsNew);
                                 break;
@@ -815,7 +815,7 @@ namespace NorveVio
             {
                 if (!CanSystemAlarm(obj)) return;
 
-                LogUtil.AddLog($"시스템 알람: obj={obj}", type: LogType.MOUSE_CLICK_EVENT);
+                LogUtil.AddLog($"시스템 알람: obj={obj}", type: LogType.INFO);
 
                 // Only users with AsHighCouncil authority navigate. For everyone else the click is
                 // logged and does nothing else.
@@ -881,12 +881,12 @@ namespace NorveVio
                                             }
                                             else
                                             {
-                                                LogUtil.AddLog($"filterItem is NULL(QueryFilterByRemoteUnitRegistManagementDtoViewModel)", type: LogType.FAILURE);
+                                                LogUtil.AddLog($"filterItem is NULL(QueryFilterByRemoteUnitRegistManagementDtoViewModel)", type: LogType.ERROR);
                                             }
                                         }
                                         else
                                         {
-                                            LogUtil.AddLog($"payload is NULL(RemoteUnitContractExpirationInfoDtoViewModel or CommChargeInfoDtoViewModel)", type: LogType.WARNING);
+                                            LogUtil.AddLog($"payload is NULL(RemoteUnitContractExpirationInfoDtoViewModel or CommChargeInfoDtoViewModel)", type: LogType.WARN);
                                         }
                                     }
                                     break;
@@ -917,7 +917,7 @@ namespace NorveVio
             {
                 if (!CanWorkBoard(obj)) return;
 
-                LogUtil.AddLog($"업무요청 알람: obj={obj}", type: LogType.MOUSE_CLICK_EVENT);
+                LogUtil.AddLog($"업무요청 알람: obj={obj}", type: LogType.INFO);
 
                 // Company-role users get the company request menu no matter what their authority
                 // is. The AsHighCouncil check applies only to everyone else.
@@ -955,7 +955,7 @@ namespace NorveVio
             {
                 if (!CanAS(obj)) return;
 
-                LogUtil.AddLog($"AS요청 알람: obj={obj}", type: LogType.MOUSE_CLICK_EVENT);
+                LogUtil.AddLog($"AS요청 알람: obj={obj}", type: LogType.INFO);
 
                 if (UserInfo.AuthorityItemInfo.AsHighCouncil)
                 {
@@ -984,7 +984,7 @@ namespace NorveVio
             {
                 if (!CanCommDrop(obj)) return;
 
-                LogUtil.AddLog($"통신급등락 알람: obj={obj}", type: LogType.MOUSE_CLICK_EVENT);
+                LogUtil.AddLog($"통신급등락 알람: obj={obj}", type: LogType.INFO);
 
                 if (UserInfo.AuthorityItemInfo.AsHighCouncil)
                 {
@@ -1033,7 +1033,7 @@ namespace NorveVio
 
                                             var queryParamVM = new CommunicationManagementOverallQueryParameterDtoViewModel()
                                             {
-                                                TargetFilter = TargetFilterType.TargetIdAndProjectCompanyInfo,
+                                                TargetFilter = TargetFilterType.사업_단말기업체,
                                                 TargetIdList = companyIdList,
                                                 ProjectCompanyInfoList = projectCompanyInfoList,
                                             };
@@ -1041,7 +1041,7 @@ namespace NorveVio
                                         }
                                         else
                                         {
-                                            LogUtil.AddLog($"payload is NULL(ProjectCompanySuddenDropAlarmDtoViewModel)", type: LogType.WARNING);
+                                            LogUtil.AddLog($"payload is NULL(ProjectCompanySuddenDropAlarmDtoViewModel)", type: LogType.WARN);
                                         }
                                     }
                                     break;
@@ -1062,7 +1062,7 @@ namespace NorveVio
 
                                             var queryParamVM = new CommunicationManagementOverallQueryParameterDtoViewModel()
                                             {
-                                                TargetFilter = TargetFilterType.TargetIdAndProjectCompanyInfo,
+                                                TargetFilter = TargetFilterType.사업_단말기업체,
                                                 TargetIdList = companyIdList,
                                                 ProjectCompanyInfoList = projectCompanyInfoList,
                                             };
@@ -1070,7 +1070,7 @@ namespace NorveVio
                                         }
                                         else
                                         {
-                                            LogUtil.AddLog($"payload is NULL(ProjectCompanySuddenDropAlarmDtoViewModel)", type: LogType.WARNING);
+                                            LogUtil.AddLog($"payload is NULL(ProjectCompanySuddenDropAlarmDtoViewModel)", type: LogType.WARN);
                                         }
                                     }
                                     break;
@@ -1101,7 +1101,7 @@ namespace NorveVio
             {
                 if (!CanCommDropTooltip(obj)) return;
 
-                LogUtil.AddLog($"통신급등락 알람 툴팁: obj={obj}", type: LogType.MOUSE_CLICK_EVENT);
+                LogUtil.AddLog($"통신급등락 알람 툴팁: obj={obj}", type: LogType.INFO);
                 MainVM.ToastAsync($"통신급등락 알람 툴팁: obj={obj}");
 
                 // Closes the hover popup before navigating, so it does not stay open over the new
@@ -1112,7 +1112,7 @@ namespace NorveVio
                 {
                     var queryParamVM = new CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel()
                     {
-                        TargetFilter = TargetFilterType.TargetIdAndProjectCompanyInfo,
+                        TargetFilter = TargetFilterType.사업_단말기업체,
                     };
                     await MainVM.RequestMenu(menuType: MenuType.통신현황분석, payload: queryParamVM);
                 }
@@ -1121,7 +1121,7 @@ namespace NorveVio
                     var projectCompanyInfoList = new List<ProjectCompanyInfoDtoViewModel>();
                     var queryParamVM = new CommunicationManagementOverallQueryParameterDtoViewModel()
                     {
-                        TargetFilter = TargetFilterType.TargetIdAndProjectCompanyInfo,
+                        TargetFilter = TargetFilterType.사업_단말기업체,
                         TargetIdList = new List<int> { 7, 3 }, //공사, 지역
                         ProjectCompanyInfoList = projectCompanyInfoList,
                     };
@@ -1222,7 +1222,7 @@ namespace NorveVio
             // closes only when both flags are false. For example, leaving the badge (false) while
             // inside the popup (true) keeps it open.
             IsCommDownTooltipPopupOpen = IsMouseOverCommDown || IsMouseOverCommDownTooltipPopup;
-            LogUtil.AddLog($"IsCommDownTooltipPopupOpen={IsCommDownTooltipPopupOpen} / IsMouseOverCommDown={IsMouseOverCommDown} / IsMouseOverCommDownTooltipPopup={IsMouseOverCommDownTooltipPopup}", type: LogType.ACTION_QUERY_INFORMATION);
+            LogUtil.AddLog($"IsCommDownTooltipPopupOpen={IsCommDownTooltipPopupOpen} / IsMouseOverCommDown={IsMouseOverCommDown} / IsMouseOverCommDownTooltipPopup={IsMouseOverCommDownTooltipPopup}", type: LogType.DEBUG);
         }
         #endregion //커멘드 '통신급등락 Tooltip'
 
@@ -1241,7 +1241,7 @@ namespace NorveVio
             {
                 if (!CanOperationAbnormal(obj)) return;
 
-                LogUtil.AddLog($"운영불가 알람: obj={obj}", type: LogType.MOUSE_CLICK_EVENT);
+                LogUtil.AddLog($"운영불가 알람: obj={obj}", type: LogType.INFO);
 
                 if (UserInfo.AuthorityItemInfo.AsHighCouncil)
                 {
@@ -1270,7 +1270,7 @@ namespace NorveVio
             {
                 if (!CanAbnormalUsage(obj)) return;
 
-                LogUtil.AddLog($"이상사용량 알람: obj={obj}", type: LogType.MOUSE_CLICK_EVENT);
+                LogUtil.AddLog($"이상사용량 알람: obj={obj}", type: LogType.INFO);
 
                 if (UserInfo.AuthorityItemInfo.AsHighCouncil)
                 {

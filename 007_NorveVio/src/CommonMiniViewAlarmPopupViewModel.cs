@@ -171,7 +171,7 @@ namespace NorveVio
             // alert on the popup's overlay.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Exception);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -271,7 +271,7 @@ namespace NorveVio
                 var selItem0 = targetItems.FirstOrDefault();
                 var alarmCate = selItem0.AlarmCategory;
 
-                LogUtil.AddLog($"AlarmCategory: {alarmCate}", LogType.Debug);
+                LogUtil.AddLog($"AlarmCategory: {alarmCate}", LogType.DEBUG);
 
                 // Only the first target item picks the destination screen, so a mixed
                 // multi-selection goes wherever its first item's category points.
@@ -308,12 +308,12 @@ namespace NorveVio
                             }
                             else
                             {
-                                LogUtil.AddLog("filterItem is NULL(QueryFilterByRemoteUnitRegistManagementDtoViewModel)", LogType.Error);
+                                LogUtil.AddLog("filterItem is NULL(QueryFilterByRemoteUnitRegistManagementDtoViewModel)", LogType.ERROR);
                             }
                         }
                         else
                         {
-                            LogUtil.AddLog("payload is NULL(RemoteUnitContractExpirationInfoDtoViewModel or CommChargeInfoDtoViewModel)", LogType.Debug);
+                            LogUtil.AddLog("payload is NULL(RemoteUnitContractExpirationInfoDtoViewModel or CommChargeInfoDtoViewModel)", LogType.DEBUG);
                         }
                     }
                 }
@@ -335,7 +335,7 @@ namespace NorveVio
                             // TargetIdList = [ppcMapId] with one element.
                             var vm = new CommunicationManagementOverallQueryParameterDtoViewModel()
                             {
-                                TargetFilter = TargetFilterType.DevicePPCMapId,
+                                TargetFilter = TargetFilterType.사업_단말기업체,
                                 TargetIdList = ppcMapIdList,
                                 ProjectCompanyInfoList = projCompList
                             };
@@ -343,7 +343,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            LogUtil.AddLog("payload is NULL(ProjectCompanySuddenDropAlarmDtoViewModel)", LogType.Debug);
+                            LogUtil.AddLog("payload is NULL(ProjectCompanySuddenDropAlarmDtoViewModel)", LogType.DEBUG);
                         }
                     }
                 }
@@ -361,7 +361,7 @@ namespace NorveVio
 
                             var vm = new CommunicationManagementOverallQueryParameterDtoViewModel()
                             {
-                                TargetFilter = TargetFilterType.DevicePPCMapId,
+                                TargetFilter = TargetFilterType.사업_단말기업체,
                                 TargetIdList = ppcMapIdList,
                                 ProjectCompanyInfoList = projCompList
                             };
@@ -369,7 +369,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            LogUtil.AddLog("payload is NULL(ProjectCompanySuddenDropAlarmDtoViewModel)", LogType.Debug);
+                            LogUtil.AddLog("payload is NULL(ProjectCompanySuddenDropAlarmDtoViewModel)", LogType.DEBUG);
                         }
                     }
                 }
@@ -379,7 +379,7 @@ namespace NorveVio
             {
                 // Any exception is logged with its type, message and stack trace instead of being
                 // rethrown from the async void method.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 

@@ -265,7 +265,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
                         // Page numbers in this loop start at 1, and each page is queried and
                         // written on its own before the next one starts, so only one page of rows
                         // is held in memory at a time.
-                        var pageQueryParam = new PaginationQueryItemViewModel<CommunicationCloseListExportHistoryQueryParameterDtoViewModel>(PageMoveType.StaticRowCount, 0, i, 10000, QueryParameterVM)
+                        var pageQueryParam = new PaginationQueryItemViewModel<CommunicationCloseListExportHistoryQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, i, 10000, QueryParameterVM)
                         {
                             AsAsync = true
                         };
@@ -414,13 +414,13 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
             // than one row are rejected with separate warnings.
             if (DetailHistoryVM.CheckedRawItems.IsNullOrEmpty() == true)
             {
-                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warning);
+                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 return;
             }
 
             if (DetailHistoryVM.CheckedRawItems.Count() > 1)
             {
-                Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Warning);
+                Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
                 return;
             }
 
@@ -460,7 +460,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
 
             if (SelectedSuyongga == null)
             {
-                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warning);
+                Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 return;
             }
 
@@ -497,7 +497,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
                     request.FileData = byteArrayFileData;
                     request.FileName = fileName;
                     // Every uploaded file is tagged with the attachment type Host.
-                    request.FileType = AttatchedFileType.Host;
+                    request.FileType = AttatchedFileType.FILE;
 
                     await CloseReqestFileUploadQueryAsync(request);
                 }
@@ -526,7 +526,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
         {
             LogUtil.AddLog($" 출력파일 다운: obj={obj}");
 
-            Overlay.ToastAsync("준비중입니다.", NotiLevel.Warning);
+            Overlay.ToastAsync("준비중입니다.", NotiLevel.IMPORTANT);
         }
         catch (Exception ex)
         {
@@ -572,7 +572,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
 
             // This toast runs after every path that does not return early, including a successful
             // save.
-            Overlay.ToastAsync("준비중입니다.", NotiLevel.Warning);
+            Overlay.ToastAsync("준비중입니다.", NotiLevel.IMPORTANT);
         }
         catch (Exception ex)
         {
@@ -607,7 +607,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
 
                 // A search always restarts at page 1 with 100 rows per page. The pagination
                 // parameter is stored in LastPageQueryParam for later use.
-                LastPageQueryParam = new PaginationQueryItemViewModel<CommunicationCloseListExportHistoryQueryParameterDtoViewModel>(PageMoveType.StaticRowCount, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+                LastPageQueryParam = new PaginationQueryItemViewModel<CommunicationCloseListExportHistoryQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
 
                 // The page query is started on a worker thread so the progress overlay can keep
                 // updating while it runs.
@@ -836,7 +836,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
             };
 
 
-            var pageQueryParam = new PaginationQueryItemViewModel<RmUnitCancelUploadInfoSetRequestDTO>(PageMoveType.StaticRowCount, 0, 1, 100, req) { AsAsync = false };
+            var pageQueryParam = new PaginationQueryItemViewModel<RmUnitCancelUploadInfoSetRequestDTO>(PageMoveType.DesignatedPage, 0, 1, 100, req) { AsAsync = false };
 
             // The detail page query runs on a worker thread. The handler does not wait for the
             // detail rows to load before it returns.

@@ -140,7 +140,7 @@ namespace NorveVio
                     foreach (CommChargeTrendDataByAssetStatus item in CommunicationCostTrendAnalysisDtoVM.AssetStatusData)
                     {
                         Dictionary<string, string> dic = new Dictionary<string, string>();
-                        dic.Add("기기상태별", item.AssetStatus.GetDisplayAttributeInfo(DisplayAttrType.Display));
+                        dic.Add("기기상태별", item.AssetStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
                         foreach (var data in item.MonthlyData)
                         {
@@ -184,7 +184,7 @@ namespace NorveVio
                         // A fixed 24-hour pattern is used so the exported text does not vary with
                         // the culture's time format.
                         dic.Add("일시", item.ChangeDateTime.ToString("yyyy-MM-dd HH:mm:ss"));
-                        dic.Add("타입", item.MngType.GetDisplayAttributeInfo(DisplayAttrType.Display));
+                        dic.Add("타입", item.MngType.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                         dic.Add("내용", item.Note);
 
                         exportItems.Add(dic);
@@ -243,7 +243,7 @@ namespace NorveVio
                 {
                     // The year comes from the first monthly entry. With no monthly data, the year
                     // part renders empty and the label starts with "년".
-                    DisplaySelectedRowTargetName = $"{rowItem?.MonthlyData?.FirstOrDefault()?.TargetDateTime.Year}년 - {rowItem.AssetStatus.GetDisplayAttributeInfo(DisplayAttrType.Display)}";
+                    DisplaySelectedRowTargetName = $"{rowItem?.MonthlyData?.FirstOrDefault()?.TargetDateTime.Year}년 - {rowItem.AssetStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME)}";
 
                     // A new chart view model is built for every selection instead of reusing the
                     // old one. The Y range is then reset so both axes fit the new row's values.
@@ -468,7 +468,7 @@ namespace NorveVio
 
         public SeriesChartViewModel SeriesChartInit(CommChargeTrendDataByAssetStatus rowItem)
         {
-            SeriesChartViewModel seriesChartVM = new(this, SeriseChartDataType.CommChargeTrend, SeriseChartToolTipType.CommChargeTrend);
+            SeriesChartViewModel seriesChartVM = new(this, SeriseChartDataType.COMM_CHARGE_TREND, SeriseChartToolTipType.COMM_CHARGE_TREND);
 
             seriesChartVM.ChartTitle = "";
             seriesChartVM.ShowLegend = false;
@@ -480,7 +480,7 @@ namespace NorveVio
             // The X axis is categorical, so each month is one evenly spaced slot whatever its date
             // gap. The cursor shows the month, and the tick format is the one passed here.
             seriesChartVM.AddXAxis(yValueType: ChartAxisDataType.DateTime,
-                                   yAxisType: ChartAxisType.Categorical,
+                                   yAxisType: ChartAxisType.X,
                                    sciChartAxisAlignment: ChartAxisAlignment.Bottom,
                                    visibility: Visibility.Visible,
                                    axisTitle: "",
@@ -489,8 +489,8 @@ namespace NorveVio
             // Cost and count get separate axes with ids "cost" and "count". Each series below
             // binds to one of them by that id, so renaming an id here means changing the matching
             // series too.
-            seriesChartVM.AddYAxis(yValueType: ChartAxisDataType.Int,
-                                   yAxisType: ChartAxisType.Numeric,
+            seriesChartVM.AddYAxis(yValueType: ChartAxisDataType.NumericInt,
+                                   yAxisType: ChartAxisType.Y,
                                    sciChartAxisAlignment: ChartAxisAlignment.Left,
                                    axisId: "cost",
                                    axisTitle: "",
@@ -498,8 +498,8 @@ namespace NorveVio
                                    tickLabelFormat: "HH시mm분ss초",
                                    visibility: Visibility.Visible,
                                    visibleRangeWeight: 0);
-            seriesChartVM.AddYAxis(yValueType: ChartAxisDataType.Int,
-                                   yAxisType: ChartAxisType.Numeric,
+            seriesChartVM.AddYAxis(yValueType: ChartAxisDataType.NumericInt,
+                                   yAxisType: ChartAxisType.Y,
                                    sciChartAxisAlignment: ChartAxisAlignment.Right,
                                    axisId: "count",
                                    axisTitle: "",
@@ -534,11 +534,11 @@ namespace NorveVio
 
                 // Current-year cost is added first, on the left "cost" axis, with the "current"
                 // tag.
-                seriesChartVM.InsertXyDataSeries(SeriesChartDataType.Xdata_Ydata_OnlyYAxis,
+                seriesChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt,
                                                      x,
                                                      y2,
                                                      pointMetadata2,
-                                                     ChartGraphType.LineHasMarker,
+                                                     ChartGraphType.Line,
                                                      linecolor1,
                                                      linecolor1.Color,
                                                      $"금년 통신비",
@@ -546,11 +546,11 @@ namespace NorveVio
                                                      "cost");
 
 
-                seriesChartVM.InsertXyDataSeries(SeriesChartDataType.Xdata_Ydata_OnlyYAxis,
+                seriesChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt,
                                                      x,
                                                      y4,
                                                      pointMetadata2,
-                                                     ChartGraphType.LineHasMarker,
+                                                     ChartGraphType.Line,
                                                      linecolor3,
                                                      linecolor3.Color,
                                                      $"작년 통신비",
@@ -558,11 +558,11 @@ namespace NorveVio
                                                      "cost",
                                                      isHidden: false);
 
-                seriesChartVM.InsertXyDataSeries(SeriesChartDataType.Xdata_Ydata_OnlyYAxis,
+                seriesChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt,
                                                      x,
                                                      y1,
                                                      pointMetadata1,
-                                                     ChartGraphType.BarChart,
+                                                     ChartGraphType.Bar,
                                                      linecolor2,
                                                      linecolor2.Color,
                                                      $"금년 단말기 수량",
@@ -570,11 +570,11 @@ namespace NorveVio
                                                      "count");
                 // Last year's count bars start hidden. The custom legend below passes true for the
                 // same series to match.
-                seriesChartVM.InsertXyDataSeries(SeriesChartDataType.Xdata_Ydata_OnlyYAxis,
+                seriesChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt,
                                                      x,
                                                      y3,
                                                      pointMetadata1,
-                                                     ChartGraphType.BarChart,
+                                                     ChartGraphType.Bar,
                                                      linecolor4,
                                                      linecolor4.Color,
                                                      $"작년 단말기 수량",
@@ -588,8 +588,8 @@ namespace NorveVio
                 seriesChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, $"금년 통신비", linecolor1));
                 seriesChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, $"작년 통신비", linecolor3));
 
-                seriesChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.BarChart, $"금년 단말기 수량", linecolor2));
-                seriesChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.BarChart, $"작년 단말기 수량", linecolor4, true));
+                seriesChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, $"금년 단말기 수량", linecolor2));
+                seriesChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, $"작년 단말기 수량", linecolor4, true));
 
                 return seriesChartVM;
             }

@@ -141,7 +141,7 @@ namespace NorveVio
 				(this.ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.");
 				return;
 			}
-			LogUtil.AddLog($"엑셀 내보내기: obj={obj}", Basic.LogType.REALTIME, LogSrcType.CLIENT);
+			LogUtil.AddLog($"엑셀 내보내기: obj={obj}", LogType.REALTIME, LogSrcType.CLIENT);
 
 			var filepath = UtilExcel.OpenExcelSaveDialog("통신비트랜드분석_통신타입별");
 			// Cancelling the save dialog returns an empty path, and nothing is exported.
@@ -151,7 +151,7 @@ namespace NorveVio
 				await RunActionInProgressAsync(async (progress) => {
 					// The thread id and background flag are logged to show which thread the export
 					// body runs on.
-					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", Basic.LogType.DIAGNOSTIC, LogSrcType.CLIENT);
+					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.CLIENT);
 					progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_Begin}");
 
 					var restExportedTables = new Dictionary<string, DataTable>();
@@ -165,7 +165,7 @@ namespace NorveVio
 						// first column, and an empty string stands in when it has no name.
 						row = new()
 						{
-							{ "통신타입", item.IspCommType.GetDisplayAttributeInfo<IspCommType>(DisplayAttrType.Name) ?? "" },
+							{ "통신타입", item.IspCommType.GetDisplayAttributeInfo<IspCommType>(DisplayAttrType.NAME) ?? "" },
 						};
 						foreach (var i in item.MonthlyData)
 						{
@@ -200,7 +200,7 @@ namespace NorveVio
 					{
 						row = [];
 						row["일시"] = item.ChangeDateTime.ToString("yyyy-MM-dd HH:mm:ss") ?? "";
-						row["타입"] = item.MngType.GetDisplayAttributeInfo<MngType>(DisplayAttrType.Name) ?? "";
+						row["타입"] = item.MngType.GetDisplayAttributeInfo<MngType>(DisplayAttrType.NAME) ?? "";
 						row["내용"] = item.Note ?? "";
 						rows.Add(row);
 					}
@@ -220,7 +220,7 @@ namespace NorveVio
 			}
 			catch (Exception e)
 			{
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", Basic.LogType.EXCEPTION, LogSrcType.CLIENT);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.CLIENT);
 			}
 		}
 
@@ -239,7 +239,7 @@ namespace NorveVio
 		{
 			try {
 				if (!CanQuery(obj)) return;
-				LogUtil.AddLog($"조회: obj={obj}", Basic.LogType.REALTIME, LogSrcType.CLIENT);
+				LogUtil.AddLog($"조회: obj={obj}", LogType.REALTIME, LogSrcType.CLIENT);
 
 				// Trend and history are queried one after the other with the same year filter, so
 				// the history only starts after the trend overlay has finished.
@@ -248,7 +248,7 @@ namespace NorveVio
 			}
 			catch (Exception e)
 			{
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", Basic.LogType.EXCEPTION, LogSrcType.CLIENT);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.CLIENT);
 			}
 		}
 
@@ -259,7 +259,7 @@ namespace NorveVio
 				if(obj is CommChargeTrendDataByIspCommType item) {
 					// First() throws when MonthlyData is empty, which leaves the title and chart
 					// unchanged. The catch below logs the exception.
-					DisplaySelectedRowTargetName = $"{item.MonthlyData.First()?.TargetDateTime.Year}년" + " - " + item.IspCommType.GetDisplayAttributeInfo<IspCommType>(DisplayAttrType.Name);
+					DisplaySelectedRowTargetName = $"{item.MonthlyData.First()?.TargetDateTime.Year}년" + " - " + item.IspCommType.GetDisplayAttributeInfo<IspCommType>(DisplayAttrType.NAME);
 					// A new chart VM is built for every selection rather than updating the old
 					// series.
 					SeriseChartVM = SeriesChartInit(item);
@@ -270,7 +270,7 @@ namespace NorveVio
 			}
 			catch (Exception e)
 			{
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", Basic.LogType.EXCEPTION, LogSrcType.CLIENT);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.CLIENT);
 			}
 		}
 
@@ -354,7 +354,7 @@ namespace NorveVio
 					// runs under this VM's own overlay.
 					await ((ParentViewModel as IOverlay)!).RunActionInProgressAsync(async (progress) =>
 					{
-						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", Basic.LogType.DIAGNOSTIC, LogSrcType.CLIENT);
+						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.CLIENT);
 						progress?.Report("통신비 트랜드 조회");
 
 						// The base year is combined with today's month and day. On 29 February
@@ -410,13 +410,13 @@ namespace NorveVio
 				{
 					IsBusy = false;
 
-					LogUtil.AddLog(LogStr, Basic.LogType.EXCEPTION, LogSrcType.CLIENT);
+					LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.CLIENT);
 					DialogManager.Alert(Overlay, LogStr);
 				}
 			}
 			catch (Exception e)
 			{
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", Basic.LogType.EXCEPTION, LogSrcType.CLIENT);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.CLIENT);
 				IsBusy = false;
 			}
 			finally
@@ -437,7 +437,7 @@ namespace NorveVio
 					string? errorLog = null;
 					await base.RunActionInProgressAsync(async (progress) =>
 					{
-						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", Basic.LogType.DIAGNOSTIC, LogSrcType.CLIENT);
+						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.CLIENT);
 						progress?.Report("원격단말기 자산현황 조회");
 
 						var dt = new DateTime(queryParam.StartYear, DateTime.Today.Month, DateTime.Today.Day);
@@ -479,7 +479,7 @@ namespace NorveVio
 			}
 			catch (Exception e)
 			{
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", Basic.LogType.EXCEPTION, LogSrcType.CLIENT);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.CLIENT);
 				IsBusy = false;
 			}
 			finally
@@ -493,7 +493,7 @@ namespace NorveVio
 		{
 			// Builds a chart for one communication type. Costs are stacked columns on the left
 			// axis, and device counts are lines on the right axis.
-			var chartVM = new SeriesChartViewModel(this, SeriseChartDataType.CommChargeTrend, SeriseChartToolTipType.Basic);
+			var chartVM = new SeriesChartViewModel(this, SeriseChartDataType.COMM_CHARGE_TREND, SeriseChartToolTipType.COMM_CHARGE_TREND);
 			// ChartTitle
 			chartVM.ChartTitle = "";
 			chartVM.ShowLegend = false;
@@ -503,12 +503,12 @@ namespace NorveVio
 			chartVM.ClearAxesX();
 			chartVM.ClearAxesY();
 			// The time axis shows months only, matching the monthly points.
-			chartVM.AddXAxis(ChartAxisDataType.Time, ChartAxisType.Default, ChartAxisAlignment.Bottom, visibility: System.Windows.Visibility.Visible, axisTitle: "", caption: "", labelStringFormat: "MM월", cursorLabelFormat: "HH시mm분");
+			chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, visibility: System.Windows.Visibility.Visible, axisTitle: "", caption: "", labelStringFormat: "MM월", cursorLabelFormat: "HH시mm분");
 			// The left axis ("cost") holds the charges in thousands of won. Series pick their axis
 			// by this title.
 			chartVM.AddYAxis(
-				ChartAxisDataType.Int32,
-				ChartAxisType.Numeric,
+				ChartAxisDataType.NumericInt,
+				ChartAxisType.Y,
 				axisTitle: "cost",
 				caption: "",
 				labelStringFormat: "#,##0 천원",
@@ -518,8 +518,8 @@ namespace NorveVio
 			);
 			// The right axis ("count") holds device counts, so counts and costs keep separate
 			// scales.
-			chartVM.AddYAxis(ChartAxisDataType.Int32,
-				ChartAxisType.Numeric,
+			chartVM.AddYAxis(ChartAxisDataType.NumericInt,
+				ChartAxisType.Y,
 				alignment: ChartAxisAlignment.Right,
 				axisTitle: "count",
 				caption: "",
@@ -550,17 +550,17 @@ namespace NorveVio
 				var cuurentPeakMetaData = dt.Select(c => new ToolTipMetadata($"천원"));
 
 				// cost
-				chartVM.InsertXyDataSeries(SeriesChartDataType.DateTime, dateSource, curCostSource, cuurentPeakMetaData, ChartGraphType.StackedColumn, curCostColor, curCostColor.Color, "금년 통신비", "current", "cost", false);
-				chartVM.InsertXyDataSeries(SeriesChartDataType.DateTime, dateSource, lastCostSource, cuurentPeakMetaData, ChartGraphType.StackedColumn, lastCostColor, lastCostColor.Color, "작년 통신비", "last", "cost", false);
+				chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, dateSource, curCostSource, cuurentPeakMetaData, ChartGraphType.StackBar, curCostColor, curCostColor.Color, "금년 통신비", "current", "cost", false);
+				chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, dateSource, lastCostSource, cuurentPeakMetaData, ChartGraphType.StackBar, lastCostColor, lastCostColor.Color, "작년 통신비", "last", "cost", false);
 
 				// count
-				chartVM.InsertXyDataSeries(SeriesChartDataType.DateTime, dateSource, curCntSource, peakMetaData, ChartGraphType.Line, curCntColor, curCntColor.Color, "금년 단말기 수량", "", "count", false);
-				chartVM.InsertXyDataSeries(SeriesChartDataType.DateTime, dateSource, lastCntSource, peakMetaData, ChartGraphType.Line, lastCntColor, lastCntColor.Color, "작년 단말기 수량", "", "count", true);
+				chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, dateSource, curCntSource, peakMetaData, ChartGraphType.Line, curCntColor, curCntColor.Color, "금년 단말기 수량", "", "count", false);
+				chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, dateSource, lastCntSource, peakMetaData, ChartGraphType.Line, lastCntColor, lastCntColor.Color, "작년 단말기 수량", "", "count", true);
 
 				// The built-in legend is turned off above, so these entries are the only legend
 				// shown and must match the series names and colours.
-				chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Column, "금년 통신비", curCostColor));
-				chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Column, "작년 통신비", lastCostColor));
+				chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, "금년 통신비", curCostColor));
+				chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, "작년 통신비", lastCostColor));
 				chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "금년 단말기 수량", curCntColor));
 				chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "작년 단말기 수량", lastCntColor, true));
 
@@ -568,7 +568,7 @@ namespace NorveVio
 			}
 			catch (Exception e)
 			{
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", Basic.LogType.EXCEPTION, LogSrcType.CLIENT);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.CLIENT);
 			}
 
 			// Reached only after an exception. The returned chart may have axes but only some or

@@ -167,7 +167,7 @@ namespace NorveVio
                 var invalidItem = this.CommunicationCostTrendAnalysisDtoVM?.CommChargeData.Count() == 0;
                 if (invalidItem)
                 {
-                    (this.ParentViewModel as IOverlay).ToastAsync($"조회된 이력정보가 없습니다.", NotiLevel.Warning);
+                    (this.ParentViewModel as IOverlay).ToastAsync($"조회된 이력정보가 없습니다.", NotiLevel.IMPORTANT);
                     return;
                 }
                 #endregion
@@ -180,7 +180,7 @@ namespace NorveVio
 
 				await this.RunActionInProgressAsync(progress: async (IProgress<string> progress) =>
 				{
-					LogUtil.AddLog(msg: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+					LogUtil.AddLog(msg: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 					#region [.비즈니스.]
 					progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_Begin}");
 
@@ -238,7 +238,7 @@ namespace NorveVio
 						// culture's default date format.
 						lisData.Add("일시", item.ChangeDateTime.ToString("yyyy-MM-dd HH:mm:ss") ?? "");
 						// Writes the type's display name rather than the raw enum value.
-						lisData.Add("타입", item.MngType.GetDisplayAttributeInfo(displayAttr: DisplayAttrType.Name) ?? "");
+						lisData.Add("타입", item.MngType.GetDisplayAttributeInfo(displayAttr: DisplayAttrType.NAME) ?? "");
 						lisData.Add("내용", item.Note ?? "");
 						rowIspLastChanges.Add(lisData);
 					}
@@ -260,7 +260,7 @@ namespace NorveVio
 			}
             catch (Exception ex)
             {
-                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -292,7 +292,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -320,7 +320,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
         #endregion
@@ -382,7 +382,7 @@ namespace NorveVio
                     // object the parent screen binds to.
                     await (this.ParentViewModel as IOverlay).RunActionInProgressAsync(progress: async (IProgress<string> progress) =>
 					{
-						LogUtil.AddLog(msg: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+						LogUtil.AddLog(msg: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
 						progress?.Report($"통신비 트랜드 조회");
 
@@ -436,13 +436,13 @@ namespace NorveVio
                 {
                     this.IsBusy = false;
 
-                    LogUtil.AddLog(msg: this.LogStr, type: LogType.Error);
+                    LogUtil.AddLog(msg: this.LogStr, type: LogType.ERROR);
                     DialogManager.Alert(overlay: base.Overlay, message: this.LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
                 this.IsBusy = false;
             }
             finally
@@ -464,7 +464,7 @@ namespace NorveVio
 
                     await this.RunActionInProgressAsync(progress: async (IProgress<string> progress) =>
                     {
-                        LogUtil.AddLog(msg: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                        LogUtil.AddLog(msg: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                         progress?.Report($"원격단말기 자산현황 조회");
 
@@ -501,7 +501,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
                 this.IsBusy = false;
             }
             finally
@@ -536,7 +536,7 @@ namespace NorveVio
 
             // Month labels lie along a date-time X axis shared by all four series.
             chartVM.AddXAxis(axisDataType: ChartAxisDataType.DateTime,
-                             axisType: ChartAxisType.Top,
+                             axisType: ChartAxisType.X,
                              alignment: ChartAxisAlignment.Bottom,
                              isVisible: Visibility.Visible,
                              title: "",
@@ -546,16 +546,16 @@ namespace NorveVio
 
             // Two Y axes, cost on the left and device count on the right, keep values of very
             // different size readable on one chart.
-            chartVM.AddYAxis(axisDataType: ChartAxisDataType.Auto,
-                             axisType: ChartAxisType.Left,
+            chartVM.AddYAxis(axisDataType: ChartAxisDataType.NumericInt,
+                             axisType: ChartAxisType.Y,
                              alignment: ChartAxisAlignment.Left,
                              title: "cost",
                              axisId: "",
                              stringLabelSuffix: "#,##0 천원",
                              toolTipLabelDateTimeFormat: $"HH시mm분ss초");
 
-            chartVM.AddYAxis(axisDataType: ChartAxisDataType.Auto,
-                            axisType: ChartAxisType.Left,
+            chartVM.AddYAxis(axisDataType: ChartAxisDataType.NumericInt,
+                            axisType: ChartAxisType.Y,
                             alignment: ChartAxisAlignment.Right,
                             title: "count",
                             axisId: "",
@@ -596,33 +596,33 @@ namespace NorveVio
 
                 // Cost series are drawn as lines on the "cost" axis. Count series below are drawn
                 // as bars on the "count" axis.
-                chartVM.InsertXyDataSeries(dataSeriesType: SeriesChartDataType.XyyDefault,
+                chartVM.InsertXyDataSeries(dataSeriesType: SeriesChartDataType.DateTimeInt,
                                             xList: xDatas,
                                             yList: yChargeDatas2,
                                             customDataList: xcosttooltipDatas,
-                                            graphType: ChartGraphType.Lines,
+                                            graphType: ChartGraphType.Line,
                                             dataSeriesBrush: thisColorCost,
                                             dataSeriesColor: thisColorCost.Color,
                                             legendName: "금년 통신비",
                                             axisId: "current",
                                             yAxisId: "cost");
 
-                chartVM.InsertXyDataSeries(dataSeriesType: SeriesChartDataType.XyyDefault,
+                chartVM.InsertXyDataSeries(dataSeriesType: SeriesChartDataType.DateTimeInt,
                                             xList: xDatas,
                                             yList: yChargeDatas4,
                                             customDataList: xcosttooltipDatas,
-                                            graphType: ChartGraphType.Lines,
+                                            graphType: ChartGraphType.Line,
                                             dataSeriesBrush: lastColorCost,
                                             dataSeriesColor: lastColorCost.Color,
                                             legendName: "작년 통신비",
                                             axisId: "last",
                                             yAxisId: "cost");
 
-                chartVM.InsertXyDataSeries(dataSeriesType: SeriesChartDataType.XyyDefault,
+                chartVM.InsertXyDataSeries(dataSeriesType: SeriesChartDataType.DateTimeInt,
                                             xList: xDatas,
                                             yList: yChargeDatas1,
                                             customDataList: xcounttooltipDatas,
-                                            graphType: ChartGraphType.Bars,
+                                            graphType: ChartGraphType.Bar,
                                             dataSeriesBrush: thisColorCount,
                                             dataSeriesColor: thisColorCount.Color,
                                             legendName: "금년 단말기 수량",
@@ -631,11 +631,11 @@ namespace NorveVio
 
                 // isEnd is set only on the last series inserted. Any new series should be added
                 // before this one so it stays last.
-                chartVM.InsertXyDataSeries(dataSeriesType: SeriesChartDataType.XyyDefault,
+                chartVM.InsertXyDataSeries(dataSeriesType: SeriesChartDataType.DateTimeInt,
                                             xList: xDatas,
                                             yList: yChargeDatas3,
                                             customDataList: xcounttooltipDatas,
-                                            graphType: ChartGraphType.Bars,
+                                            graphType: ChartGraphType.Bar,
                                             dataSeriesBrush: lastColorCount,
                                             dataSeriesColor: lastColorCount.Color,
                                             legendName: "작년 단말기 수량",
@@ -653,19 +653,19 @@ namespace NorveVio
                                                                legendName: "작년 통신비",
                                                                dataSeriesBrush: lastColorCost));
 
-                chartVM.CustomLegends.Add(new CommonLegendInfo(graphType: ChartGraphType.Bars,
+                chartVM.CustomLegends.Add(new CommonLegendInfo(graphType: ChartGraphType.Bar,
                                                                legendName: "금년 단말기 수량",
                                                                dataSeriesBrush: thisColorCount));
 
                 // As with the series, isEnd marks only the final legend entry.
-                chartVM.CustomLegends.Add(new CommonLegendInfo(graphType: ChartGraphType.Bars,
+                chartVM.CustomLegends.Add(new CommonLegendInfo(graphType: ChartGraphType.Bar,
                                                                legendName: "작년 단말기 수량",
                                                                dataSeriesBrush: lastColorCount,
                                                                isEnd: true));
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
 
             return chartVM;

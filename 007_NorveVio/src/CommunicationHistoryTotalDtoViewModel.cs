@@ -88,7 +88,7 @@ public class CommunicationHistoryTotalDtoViewModel : ServiceBaseViewModel
 	{
 		get
 		{
-			if (DataType != MeteringResultDataType.Yearly) return false;
+			if (DataType != MeteringResultDataType.HOUR) return false;
 
 			return BaseDateTime.Hour >= 0 && BaseDateTime.Hour <= 5;
 		}
@@ -154,12 +154,12 @@ public class CommunicationHistoryTotalDtoViewModel : ServiceBaseViewModel
 	{
 		get
 		{
-			if (DataType == MeteringResultDataType.Monthly)
+			if (DataType == MeteringResultDataType.DAY)
 			{
 				if(ReceiveSuccessRate == 0 || GumchimSuccessRate == 0 || CommunicationSuccessRate == 0) return true;
 				else return false;
 			}
-			if (DataType == MeteringResultDataType.Yearly)
+			if (DataType == MeteringResultDataType.HOUR)
 			{
 				if (ReceiveSuccessRate == 0 || GumchimSuccessRate == 0)	return true; //통신성공율은 월평균 의미없음
 				else return false;

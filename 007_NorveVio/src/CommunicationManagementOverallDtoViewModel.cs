@@ -271,13 +271,13 @@ namespace NorveVio
                     // Each status takes the first matching entry. When a status is absent from the
                     // new sequence, its summary property keeps the value from the previous
                     // assignment rather than being cleared.
-                    var rcv = _communicationStatisticsSummary.FirstOrDefault(c => c.CommStatus == CommStatus.수신);
+                    var rcv = _communicationStatisticsSummary.FirstOrDefault(c => c.CommStatus == CommStatus.수신율);
                     if (rcv is not null) CommunicationStatisticsRcvSummary = rcv;
 
-                    var gumchim = _communicationStatisticsSummary.FirstOrDefault(c => c.CommStatus == CommStatus.검침);
+                    var gumchim = _communicationStatisticsSummary.FirstOrDefault(c => c.CommStatus == CommStatus.검침율);
                     if (gumchim is not null) CommunicationStatisticsGumchimSummary = gumchim;
 
-                    var comm = _communicationStatisticsSummary.FirstOrDefault(c => c.CommStatus == CommStatus.통신);
+                    var comm = _communicationStatisticsSummary.FirstOrDefault(c => c.CommStatus == CommStatus.통신율);
                     if (comm is not null) CommunicationStatisticsCommSummary = comm;
                 }
             }
@@ -384,7 +384,7 @@ namespace NorveVio
                 // The chart view model is created once and reused. Every read of this property
                 // then clears and re-adds axes and series, so the view should bind to it once per
                 // data change rather than polling it.
-                _commStatusAnalysisByDayChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.Xy, SeriseChartToolTipType.Default, false)
+                _commStatusAnalysisByDayChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS, SeriseChartToolTipType.BASE_KEYVALUE, false)
                 { ChartTitle = "", };
 
                 // Axes are cleared before being added again, which keeps repeated reads from
@@ -393,10 +393,10 @@ namespace NorveVio
                 _commStatusAnalysisByDayChartVM.ClearAxesY();
 
                 //X축 추가
-                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.DateTime, ChartAxisAlignment.Bottom, Visibility.Visible, nameof(CommunicationHourlyTrendReceive.XDataDateTime), "", "dd일", "HH시mm분");
+                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, nameof(CommunicationHourlyTrendReceive.XDataDateTime), "", "dd일", "HH시mm분");
 
                 //Y축 추가 
-                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.Default, ChartAxisType.Numeric, ChartAxisAlignment.Left, nameof(CommunicationTrendReceive.YDataRxMeterRate), "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0);
+                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, nameof(CommunicationTrendReceive.YDataRxMeterRate), "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0);
 
                 // Old series are removed before the early return, so a trend with no graph data
                 // produces an empty chart with axes only.
@@ -422,9 +422,9 @@ namespace NorveVio
 
                 // Insertion order sets series order: the receive and meter lines come first, and
                 // communication is drawn as columns last.
-                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.Numeric, xData, yDataReceive, toolTips, ChartGraphType.Line, receiveSeriesColor, receiveSeriesColor.Color, Res.common_ReceiveRate);
-                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.Numeric, xData, yDataGumchim, toolTips, ChartGraphType.Line, readSeriesColor, readSeriesColor.Color, Res.common_MeterRate);
-                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.Numeric, xData, yDataComm, toolTips, ChartGraphType.Column, commSeriesColor, commSeriesColor.Color, Res.common_CommunicationRate);
+                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yDataReceive, toolTips, ChartGraphType.Line, receiveSeriesColor, receiveSeriesColor.Color, Res.common_ReceiveRate);
+                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yDataGumchim, toolTips, ChartGraphType.Line, readSeriesColor, readSeriesColor.Color, Res.common_MeterRate);
+                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yDataComm, toolTips, ChartGraphType.Bar, commSeriesColor, commSeriesColor.Color, Res.common_CommunicationRate);
 
                 return _commStatusAnalysisByDayChartVM;
             }
@@ -520,19 +520,19 @@ namespace NorveVio
                 // the daily chart's Xy/default tooltip. Reads rebuild it in the same way as the
                 // daily chart.
                 _commStatusAnalysisByHourChartVM ??= new SeriesChartViewModel(this
-                    , SeriseChartDataType.FastLine, SeriseChartToolTipType.VerticalLineToolTip, false)
+                    , SeriseChartDataType.COMM_STATUS_HOUR, SeriseChartToolTipType.COMM_STATUS_HOUR, false)
                 { ChartTitle = "", };
 
                 _commStatusAnalysisByHourChartVM.ClearAxesX();
                 _commStatusAnalysisByHourChartVM.ClearAxesY();
 
                 //X축 추가
-                _commStatusAnalysisByHourChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.DateTime
+                _commStatusAnalysisByHourChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X
                     , ChartAxisAlignment.Bottom, Visibility.Visible
                     , nameof(CommunicationHourlyTrendReceive.XDataDateTime), "", "HH시", "HH시mm분");
 
                 //Y축 추가 
-                _commStatusAnalysisByHourChartVM.AddYAxis(ChartAxisDataType.Default, ChartAxisType.Numeric
+                _commStatusAnalysisByHourChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y
                     , ChartAxisAlignment.Left, nameof(CommunicationHourlyTrendReceive.YDataRxMeterRate)
                     , "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0.0);
 
@@ -560,8 +560,8 @@ namespace NorveVio
                 var receiveSeriesColor = (SolidColorBrush)App.Current.FindResource("ReceiveRateItemNormalBackgroundBrush");
                 var readSeriesColor = (SolidColorBrush)App.Current.FindResource("MeterRateItemNormalBackgroundBrush");
 
-                _commStatusAnalysisByHourChartVM.InsertXyDataSeries(SeriesChartDataType.Numeric, xData, yDataReceive, toolTips, ChartGraphType.Line, receiveSeriesColor, receiveSeriesColor.Color, Res.common_ReceiveRate);
-                _commStatusAnalysisByHourChartVM.InsertXyDataSeries(SeriesChartDataType.Numeric, xData, yDataGumchim, toolTips, ChartGraphType.Line, readSeriesColor, readSeriesColor.Color, Res.common_MeterRate);
+                _commStatusAnalysisByHourChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yDataReceive, toolTips, ChartGraphType.Line, receiveSeriesColor, receiveSeriesColor.Color, Res.common_ReceiveRate);
+                _commStatusAnalysisByHourChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yDataGumchim, toolTips, ChartGraphType.Line, readSeriesColor, readSeriesColor.Color, Res.common_MeterRate);
 
                 // Annotations are added after the series so the base-hour markers sit on the
                 // freshly built series set.
@@ -638,17 +638,17 @@ namespace NorveVio
                     // The company chart is created on the first selection change and reused
                     // afterwards. Until then the property is null, so a view bound to it has no
                     // chart.
-                    CommunicationAbnormalDropByCompanyChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.Xy, SeriseChartToolTipType.Default, false)
+                    CommunicationAbnormalDropByCompanyChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS, SeriseChartToolTipType.BASE_KEYVALUE, false)
                     { ChartTitle = "", };
 
                     CommunicationAbnormalDropByCompanyChartVM.ClearAxesX();
                     CommunicationAbnormalDropByCompanyChartVM.ClearAxesY();
 
                     //X축 추가
-                    CommunicationAbnormalDropByCompanyChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.DateTime, ChartAxisAlignment.Bottom, Visibility.Visible, nameof(CommunicationHourlyTrendReceive.XDataDateTime), "", "dd일", "HH시mm분");
+                    CommunicationAbnormalDropByCompanyChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, nameof(CommunicationHourlyTrendReceive.XDataDateTime), "", "dd일", "HH시mm분");
 
                     //Y축 추가 
-                    CommunicationAbnormalDropByCompanyChartVM.AddYAxis(ChartAxisDataType.Default, ChartAxisType.Numeric, ChartAxisAlignment.Left, nameof(CommunicationHistoryTotalDtoViewModel.YDataRxMeterRate), "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0.0);
+                    CommunicationAbnormalDropByCompanyChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, nameof(CommunicationHistoryTotalDtoViewModel.YDataRxMeterRate), "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0.0);
 
                     // Series are cleared before the data check, so selecting null or a company
                     // with an empty DataList leaves an empty chart with its axes.
@@ -671,9 +671,9 @@ namespace NorveVio
                         var readSeriesColor = (SolidColorBrush)App.Current.FindResource("MeterRateItemNormalBackgroundBrush");
                         var commSeriesColor = (SolidColorBrush)App.Current.FindResource("CommunicationRateItemNormalBackgroundBrush");
 
-                        CommunicationAbnormalDropByCompanyChartVM.InsertXyDataSeries(SeriesChartDataType.Numeric, xData, yDataReceive, toolTips, ChartGraphType.Line, receiveSeriesColor, receiveSeriesColor.Color, Res.common_ReceiveRate);
-                        CommunicationAbnormalDropByCompanyChartVM.InsertXyDataSeries(SeriesChartDataType.Numeric, xData, yDataGumchim, toolTips, ChartGraphType.Line, readSeriesColor, readSeriesColor.Color, Res.common_MeterRate);
-                        CommunicationAbnormalDropByCompanyChartVM.InsertXyDataSeries(SeriesChartDataType.Numeric, xData, yDataComm, toolTips, ChartGraphType.Column, commSeriesColor, commSeriesColor.Color, Res.common_CommunicationRate);
+                        CommunicationAbnormalDropByCompanyChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yDataReceive, toolTips, ChartGraphType.Line, receiveSeriesColor, receiveSeriesColor.Color, Res.common_ReceiveRate);
+                        CommunicationAbnormalDropByCompanyChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yDataGumchim, toolTips, ChartGraphType.Line, readSeriesColor, readSeriesColor.Color, Res.common_MeterRate);
+                        CommunicationAbnormalDropByCompanyChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yDataComm, toolTips, ChartGraphType.Bar, commSeriesColor, commSeriesColor.Color, Res.common_CommunicationRate);
                     }
                 }
             }
@@ -707,17 +707,17 @@ namespace NorveVio
                 {
                     // This follows the same rule as the company chart: it is created lazily on the
                     // first selection change, then its axes and series are rebuilt on each change.
-                    CommunicationAbnormalDropByIspCommtypeChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.Xy, SeriseChartToolTipType.Default, false)
+                    CommunicationAbnormalDropByIspCommtypeChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS, SeriseChartToolTipType.BASE_KEYVALUE, false)
                     { ChartTitle = "", };
 
                     CommunicationAbnormalDropByIspCommtypeChartVM.ClearAxesX();
                     CommunicationAbnormalDropByIspCommtypeChartVM.ClearAxesY();
 
                     //X축 추가
-                    CommunicationAbnormalDropByIspCommtypeChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.DateTime, ChartAxisAlignment.Bottom, Visibility.Visible, nameof(CommunicationHourlyTrendReceive.XDataDateTime), "", "dd일", "HH시mm분");
+                    CommunicationAbnormalDropByIspCommtypeChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, nameof(CommunicationHourlyTrendReceive.XDataDateTime), "", "dd일", "HH시mm분");
 
                     //Y축 추가 
-                    CommunicationAbnormalDropByIspCommtypeChartVM.AddYAxis(ChartAxisDataType.Default, ChartAxisType.Numeric, ChartAxisAlignment.Left, nameof(CommunicationHistoryTotalDtoViewModel.YDataRxMeterRate), "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0.0);
+                    CommunicationAbnormalDropByIspCommtypeChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, nameof(CommunicationHistoryTotalDtoViewModel.YDataRxMeterRate), "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0.0);
 
                     // Clearing happens before the data check, so a null or empty selection shows
                     // an empty chart rather than the previous network type's series.
@@ -738,9 +738,9 @@ namespace NorveVio
                         var readSeriesColor = (SolidColorBrush)App.Current.FindResource("MeterRateItemNormalBackgroundBrush");
                         var commSeriesColor = (SolidColorBrush)App.Current.FindResource("CommunicationRateItemNormalBackgroundBrush");
 
-                        CommunicationAbnormalDropByIspCommtypeChartVM.InsertXyDataSeries(SeriesChartDataType.Numeric, xData, yDataReceive, toolTips, ChartGraphType.Line, receiveSeriesColor, receiveSeriesColor.Color, Res.common_ReceiveRate);
-                        CommunicationAbnormalDropByIspCommtypeChartVM.InsertXyDataSeries(SeriesChartDataType.Numeric, xData, yDataGumchim, toolTips, ChartGraphType.Line, readSeriesColor, readSeriesColor.Color, Res.common_MeterRate);
-                        CommunicationAbnormalDropByIspCommtypeChartVM.InsertXyDataSeries(SeriesChartDataType.Numeric, xData, yDataComm, toolTips, ChartGraphType.Column, commSeriesColor, commSeriesColor.Color, Res.common_CommunicationRate);
+                        CommunicationAbnormalDropByIspCommtypeChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yDataReceive, toolTips, ChartGraphType.Line, receiveSeriesColor, receiveSeriesColor.Color, Res.common_ReceiveRate);
+                        CommunicationAbnormalDropByIspCommtypeChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yDataGumchim, toolTips, ChartGraphType.Line, readSeriesColor, readSeriesColor.Color, Res.common_MeterRate);
+                        CommunicationAbnormalDropByIspCommtypeChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yDataComm, toolTips, ChartGraphType.Bar, commSeriesColor, commSeriesColor.Color, Res.common_CommunicationRate);
                     }
                 }
             }

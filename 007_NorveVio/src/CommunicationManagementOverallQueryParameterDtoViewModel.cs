@@ -30,7 +30,7 @@ public class CommunicationManagementOverallQueryParameterDtoViewModel : ServiceB
         get => _targetFilter;
         set => SetProperty(ref _targetFilter, value);
     }
-    private TargetFilterType _targetFilter = TargetFilterType.전체;
+    private TargetFilterType _targetFilter = TargetFilterType.ALL;
 
     public IEnumerable<int> TargetIdList
     {

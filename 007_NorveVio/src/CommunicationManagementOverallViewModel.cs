@@ -80,7 +80,7 @@ namespace NorveVio
                 TargetFilter = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
 
                 // [성공 : 검증완료] 고객/사업소별 필터
-                if (TargetFilter == TargetFilterType.CustomerByCompany)
+                if (TargetFilter == TargetFilterType.사업_단말기업체)
                 {
                     var targetItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                     if (!targetItems.IsNullOrEmpty())
@@ -98,7 +98,7 @@ namespace NorveVio
                     }
                 }
                 // [성공 : 검증완료] 검침원별 필터
-                else if (TargetFilter == TargetFilterType.CustomerByMeterMan)
+                else if (TargetFilter == TargetFilterType.사업소_검침원)
                 {
                     var targetItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByMeterManInfoViewModel>();
                     if (!targetItems.IsNullOrEmpty())
@@ -110,7 +110,7 @@ namespace NorveVio
                     }
                 }
                 // [성공 : 검증완료] 블록별 필터
-                else if (TargetFilter == TargetFilterType.CustomerByBlock)
+                else if (TargetFilter == TargetFilterType.사업소_블록)
                 {
                     var targetItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByBlockInfoViewModel>();
                     if (!targetItems.IsNullOrEmpty())
@@ -122,7 +122,7 @@ namespace NorveVio
                     }
                 }
                 // [성공 : 검증완료] 통신망별 필터
-                else if (TargetFilter == TargetFilterType.NetworkByIspCommType)
+                else if (TargetFilter == TargetFilterType.업체_통신타입)
                 {
                     var targetItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
                     if (!targetItems.IsNullOrEmpty())
@@ -159,7 +159,7 @@ namespace NorveVio
         /// <summary>
         /// Starts as CustomerByMeterMan, but LoadAsync switches the panel to CustomerByCompany.
         /// </summary>
-        private TargetFilterType _targetFilter = TargetFilterType.CustomerByMeterMan;
+        private TargetFilterType _targetFilter = TargetFilterType.사업소_검침원;
         /// <summary>
         /// Side panel 에서 적용중인 TargetFilter 타입 (IspCommType, CompanyCoop, MeterMan, Building...등등)
         /// </summary>
@@ -479,7 +479,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -506,7 +506,7 @@ namespace NorveVio
 
                     switch (selTargetFilter)
                     {
-                        case TargetFilterType.CustomerByCompany:
+                        case TargetFilterType.사업_단말기업체:
 
                             var companyFilteredItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                             if (!companyFilteredItems.IsNullOrEmpty())
@@ -525,7 +525,7 @@ namespace NorveVio
 
                             break;
 
-                        case TargetFilterType.CustomerByMeterMan:
+                        case TargetFilterType.사업소_검침원:
 
                             var meterManFilteredItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByMeterManInfoViewModel>();
                             if (!meterManFilteredItems.IsNullOrEmpty())
@@ -541,7 +541,7 @@ namespace NorveVio
 
                             break;
 
-                        case TargetFilterType.CustomerByBlock:
+                        case TargetFilterType.사업소_블록:
 
                             var blockFilteredItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByBlockInfoViewModel>();
                             if (!blockFilteredItems.IsNullOrEmpty())
@@ -557,7 +557,7 @@ namespace NorveVio
 
                             break;
 
-                        case TargetFilterType.NetworkByIspCommType:
+                        case TargetFilterType.업체_통신타입:
 
                             var ispCommTypeFilteredItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
                             if (!ispCommTypeFilteredItems.IsNullOrEmpty())
@@ -584,7 +584,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -609,7 +609,7 @@ namespace NorveVio
                     var currTargetFilter = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
                     switch (currTargetFilter)
                     {
-                        case TargetFilterType.CustomerByCompany:
+                        case TargetFilterType.사업_단말기업체:
                             var companyFilteredItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                             if (!companyFilteredItems.IsNullOrEmpty())
                             {
@@ -625,7 +625,7 @@ namespace NorveVio
                             }
                             break;
 
-                        case TargetFilterType.CustomerByMeterMan:
+                        case TargetFilterType.사업소_검침원:
                             var meterManFilteredItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByMeterManInfoViewModel>();
                             if (!meterManFilteredItems.IsNullOrEmpty() && !meterManFilteredItems.IsNullOrEmpty())
                             {
@@ -641,7 +641,7 @@ namespace NorveVio
                             }
                             break;
 
-                        case TargetFilterType.CustomerByBlock:
+                        case TargetFilterType.사업소_블록:
                             var blockFilteredItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByBlockInfoViewModel>();
                             if (!blockFilteredItems.IsNullOrEmpty() && !blockFilteredItems.IsNullOrEmpty())
                             {
@@ -657,7 +657,7 @@ namespace NorveVio
                             }
                             break;
 
-                        case TargetFilterType.NetworkByIspCommType:
+                        case TargetFilterType.업체_통신타입:
                             var ispCommTypeFilteredItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
                             if (!ispCommTypeFilteredItems.IsNullOrEmpty() && !ispCommTypeFilteredItems.IsNullOrEmpty())
                             {
@@ -684,7 +684,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }        
 
@@ -708,7 +708,7 @@ namespace NorveVio
                     var currTargetFilter = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
                     switch (currTargetFilter)
                     {
-                        case TargetFilterType.CustomerByCompany:
+                        case TargetFilterType.사업_단말기업체:
                             var companyFilteredItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                             if (!companyFilteredItems.IsNullOrEmpty())
                             {
@@ -724,7 +724,7 @@ namespace NorveVio
                             }
                             break;
 
-                        case TargetFilterType.CustomerByMeterMan:
+                        case TargetFilterType.사업소_검침원:
                             var meterManFilteredItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByMeterManInfoViewModel>();
                             if (!meterManFilteredItems.IsNullOrEmpty() && !meterManFilteredItems.IsNullOrEmpty())
                             {
@@ -740,7 +740,7 @@ namespace NorveVio
                             }
                             break;
 
-                        case TargetFilterType.CustomerByBlock:
+                        case TargetFilterType.사업소_블록:
                             var blockFilteredItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByBlockInfoViewModel>();
                             if (!blockFilteredItems.IsNullOrEmpty() && !blockFilteredItems.IsNullOrEmpty())
                             {
@@ -756,7 +756,7 @@ namespace NorveVio
                             }
                             break;
 
-                        case TargetFilterType.NetworkByIspCommType:
+                        case TargetFilterType.업체_통신타입:
                             var ispCommTypeFilteredItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
                             if (!ispCommTypeFilteredItems.IsNullOrEmpty() && !ispCommTypeFilteredItems.IsNullOrEmpty())
                             {
@@ -782,7 +782,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -805,12 +805,12 @@ namespace NorveVio
                 // Receive failure wins over meter-reading failure when both are checked.
                 // IsOperationFailChecked is not read here, so with only that checked the type
                 // stays None.
-                CommunicationAbnormalType commAbnormalType = CommunicationAbnormalType.None;
+                CommunicationAbnormalType commAbnormalType = CommunicationAbnormalType.ALL;
 
                 // 선택한 통신장애 타입저장
-                if (IsRcvFailChecked) { commAbnormalType = CommunicationAbnormalType.CommunicationReceiveFailTypeMask; }
-                else if (IsGumchimFailChecked) { commAbnormalType = CommunicationAbnormalType.CommunicationGumchimFailTypeMask; }
-                else { commAbnormalType = CommunicationAbnormalType.None; /* 미선택상태 */}
+                if (IsRcvFailChecked) { commAbnormalType = CommunicationAbnormalType.수신실패; }
+                else if (IsGumchimFailChecked) { commAbnormalType = CommunicationAbnormalType.검침실패; }
+                else { commAbnormalType = CommunicationAbnormalType.ALL; /* 미선택상태 */}
 
                 // IsUseAbnormalType is always set, so the dialog filters by SelectedAbnormalType
                 // even when that is None.
@@ -823,7 +823,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -844,7 +844,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -865,7 +865,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -939,7 +939,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1009,7 +1009,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1053,16 +1053,16 @@ namespace NorveVio
                 // 초기화 작업 후 다시 셋팅
                 List<TargetFilterType> targetFilterTypeList = new List<TargetFilterType>()
                 {
-                    TargetFilterType.CustomerByMeterMan,
-                    TargetFilterType.CustomerByBlock,
-                    TargetFilterType.CustomerByCompany,
-                    TargetFilterType.NetworkByIspCommType,
+                    TargetFilterType.사업소_검침원,
+                    TargetFilterType.사업소_블록,
+                    TargetFilterType.사업_단말기업체,
+                    TargetFilterType.업체_통신타입,
                 };
 
                 SidePanelVM.TargetFilterVM.TargetFilterTypeList = targetFilterTypeList;
                 // The panel starts on the company filter, and several companies can be checked at
                 // once.
-                SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.CustomerByCompany;
+                SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.사업_단말기업체;
                 SidePanelVM.TargetFilterVM.CustomerByCompanyNode.CanOnlySingleItemCheck = false;
             }
 
@@ -1071,11 +1071,11 @@ namespace NorveVio
 
             // Meter readers and business managers start filtered to their own meter reader node.
             // This applies only when the meter reader filter is offered.
-            if(UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.MeterMan 
-                || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.BusinessManager)
+            if(UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.현장작업자 
+                || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.운영자)
             {
                 // 검침원별 트리아이템 선택시 MeterManId가 포함된 targetIdList 바인딩으로 인한 체크이벤트 발생
-                if (SidePanelVM.TargetFilterVM.TargetFilterTypeList.Contains(TargetFilterType.CustomerByMeterMan))
+                if (SidePanelVM.TargetFilterVM.TargetFilterTypeList.Contains(TargetFilterType.사업소_검침원))
                 {
                     var inputName = UserInfo.UserName;
                     // Meter reader nodes sit two levels below the root, so only grandchildren are
@@ -1255,7 +1255,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1286,7 +1286,7 @@ namespace NorveVio
                 TargetFilter = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
 
                 // [성공 : 검증완료] 고객/사업소별 필터
-                if (TargetFilter == TargetFilterType.CustomerByCompany)
+                if (TargetFilter == TargetFilterType.사업_단말기업체)
                 {
                     // ToList fixes the checked items now, so both the saved state and the IDs stay
                     // the same if CheckedItems changes later.
@@ -1301,7 +1301,7 @@ namespace NorveVio
                     }
                 }
                 // [성공 : 검증완료] 검침원별 필터
-                else if (TargetFilter == TargetFilterType.CustomerByMeterMan)
+                else if (TargetFilter == TargetFilterType.사업소_검침원)
                 {
                     var targetItems = checkedItems.OfType<TreeViewItemByMeterManInfoViewModel>().ToList();
 
@@ -1314,7 +1314,7 @@ namespace NorveVio
                     }
                 }
                 // 블록별 필터링 상태 저장
-                else if (TargetFilter == TargetFilterType.CustomerByBlock)
+                else if (TargetFilter == TargetFilterType.사업소_블록)
                 {
                     var targetItems = checkedItems.OfType<TreeViewItemByBlockInfoViewModel>().ToList();
 
@@ -1327,7 +1327,7 @@ namespace NorveVio
                     }
                 }
                 // [성공 : 검증완료] 통신망별 필터
-                else if (TargetFilter == TargetFilterType.NetworkByIspCommType)
+                else if (TargetFilter == TargetFilterType.업체_통신타입)
                 {
                     var targetItems = checkedItems.OfType<TreeViewItemByIspCommTypeInfoViewModel>().ToList();
                     if (targetItems.Any())

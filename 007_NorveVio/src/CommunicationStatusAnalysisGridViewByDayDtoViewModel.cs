@@ -55,8 +55,8 @@ namespace NorveVio
             {
                 // The chart view model is created once and reused, so the view keeps a stable
                 // instance while its contents are replaced.
-                _commStatusAnalysisByDayChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.Y
-                    , SeriseChartToolTipType.Y
+                _commStatusAnalysisByDayChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS
+                    , SeriseChartToolTipType.BASE_KEYVALUE
                     , false)
                 {
                     ChartTitle = ""
@@ -69,16 +69,16 @@ namespace NorveVio
                 _commStatusAnalysisByDayChartVM.ClearAxesY();
 
                 _commStatusAnalysisByDayChartVM.AddXAxis(
-                    ChartAxisDataType.DateTimeAxis,
-                    ChartAxisType.Default,
+                    ChartAxisDataType.DateTime,
+                    ChartAxisType.X,
                     ChartAxisAlignment.Bottom,
                     Visibility.Visible,
                     "XDataDateTime", "",
                     "dd일",
                     "HH시mm분");
                 _commStatusAnalysisByDayChartVM.AddYAxis(
-                    ChartAxisDataType.DoubleAxis,
-                    ChartAxisType.DoubleRange,
+                    ChartAxisDataType.NumericDouble,
+                    ChartAxisType.Y,
                     ChartAxisAlignment.Left,
                     "YDataRxMeterRate", "",
                     "###0'%'",
@@ -112,7 +112,7 @@ namespace NorveVio
                 var commBrush = (SolidColorBrush)App.Current.FindResource("CommunicationRateItemNormalBackgroundBrush");
 
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
-                    SeriesChartDataType.MultiSeries,
+                    SeriesChartDataType.DateTimePercent,
                     xDtVal,
                     yDec1Val,
                     toolTipMepaData,
@@ -123,7 +123,7 @@ namespace NorveVio
                     );
 
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
-                    SeriesChartDataType.MultiSeries,
+                    SeriesChartDataType.DateTimePercent,
                     xDtVal,
                     yDecVal , 
                     toolTipMepaData,
@@ -136,11 +136,11 @@ namespace NorveVio
                 // The communication rate is drawn as a scatter series while the receive and
                 // reading rates are drawn as lines.
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
-                    SeriesChartDataType.MultiSeries,
+                    SeriesChartDataType.DateTimePercent,
                     xDtVal,
                     yDec2Val,
                     toolTipMepaData,
-                    ChartGraphType.Scatter,
+                    ChartGraphType.Line,
                     commBrush,
                     commBrush.Color,
                     Res.common_CommunicationRate

@@ -90,7 +90,7 @@ namespace NorveVio {
         #endregion // QueryFilterVM (QueryFilterViewModel)
 
         #region TargetFilter(TargetFilterType) - 대상 타입(계통, 변전소, 전주...)
-        private TargetFilterType _targetFilter = TargetFilterType.Equipment;
+        private TargetFilterType _targetFilter = TargetFilterType.미지정;
         public TargetFilterType TargetFilter {
             get { return _targetFilter; }
             set { SetProperty(ref _targetFilter, value); }
@@ -196,7 +196,7 @@ namespace NorveVio {
             try {
                 await QueryAsync(caller: "OnQuery");
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
         }
@@ -215,7 +215,7 @@ namespace NorveVio {
                     return;
                 }
 
-                LogUtil.AddLog($"{common_Excel} 내보내기: obj={obj}", LogType.Information);
+                LogUtil.AddLog($"{common_Excel} 내보내기: obj={obj}", LogType.INFO);
 
                 var filepath = UtilExcel.OpenExcelSaveDialog("통신현황 트랜드(일)", false);
 
@@ -263,7 +263,7 @@ namespace NorveVio {
                     return;
                 });
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -279,7 +279,7 @@ namespace NorveVio {
             try {
                 await FilterQueryAsync(CommViewFilterDtoVM, caller: "OnGridFilterQuery");
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
         }
@@ -408,7 +408,7 @@ namespace NorveVio {
 
                 return;
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             } finally {
                 // LogStr is cleared on every exit, so the next query never shows leftover text.
@@ -470,7 +470,7 @@ namespace NorveVio {
                                    }
                                } else {
                                    LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
-                                   LogUtil.AddLog(LogStr, LogType.Error);
+                                   LogUtil.AddLog(LogStr, LogType.ERROR);
 
                                    // The alert is posted through BeginInvoke rather than shown
                                    // inline. The finally block clears LogStr once this method
@@ -491,7 +491,7 @@ namespace NorveVio {
 
                 return;
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             } finally {
                 LogStr = "";

@@ -54,8 +54,8 @@ namespace NorveVio
                 // The chart is created with the XY data type and with XY plus Y-metadata tooltips,
                 // unlike the Y-only daily chart.
                 _commStatusAnalysisByDayChartVM ??= new SeriesChartViewModel(this
-                    ,SeriseChartDataType.XY
-                    , SeriseChartToolTipType.XY | SeriseChartToolTipType.YMetaData
+                    ,SeriseChartDataType.COMM_STATUS_HOUR
+                    , SeriseChartToolTipType.COMM_STATUS_HOUR | SeriseChartToolTipType.COMM_STATUS_HOUR
                     , false)
                 {
                     ChartTitle = ""
@@ -68,16 +68,16 @@ namespace NorveVio
                 _commStatusAnalysisByDayChartVM.ClearAxesY();
 
                 _commStatusAnalysisByDayChartVM.AddXAxis(
-                    ChartAxisDataType.DateTimeAxis,
-                    ChartAxisType.Default,
+                    ChartAxisDataType.DateTime,
+                    ChartAxisType.X,
                     ChartAxisAlignment.Bottom,
                     Visibility.Visible,
                     "XDataDateTime", "",
                     "dd일/HH시",
                     "HH시mm분");
                 _commStatusAnalysisByDayChartVM.AddYAxis(
-                    ChartAxisDataType.DoubleAxis,
-                    ChartAxisType.DoubleRange,
+                    ChartAxisDataType.NumericDouble,
+                    ChartAxisType.Y,
                     ChartAxisAlignment.Left,
                     "YDataRxMeterRate", "",
                     "###0'%'",
@@ -106,7 +106,7 @@ namespace NorveVio
                 var gumchimBrush = (SolidColorBrush)App.Current.FindResource("MeterRateItemNormalBackgroundBrush");
 
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
-                    SeriesChartDataType.MultiSeries,
+                    SeriesChartDataType.DateTimePercent,
                     xDtVal,
                     yDec1Val,
                     toolTipMepaData,
@@ -117,7 +117,7 @@ namespace NorveVio
                     );
 
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(
-                    SeriesChartDataType.MultiSeries,
+                    SeriesChartDataType.DateTimePercent,
                     xDtVal,
                     yDecVal, 
                     toolTipMepaData,

@@ -23,7 +23,7 @@ namespace NorveVio
         public UserItemInfo UserInfo { set; get; }
         public QueryFilterViewModel QueryFilterVM { get => _queryFilterVM; set => SetProperty(ref _queryFilterVM, value); }
         public TargetFilterType TargetFilter { get => _targetFilter; set => SetProperty(ref _targetFilter, value); }
-        private TargetFilterType _targetFilter = TargetFilterType.ELIS;
+        private TargetFilterType _targetFilter = TargetFilterType.미지정;
         public IEnumerable<int> TargetIdList { get => _targetIdList; set => SetProperty(ref _targetIdList, value); }
         private IEnumerable<int> _targetIdList = Enumerable.Empty<int>();
         private string _targetDisplayText;
@@ -105,7 +105,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Viewmodel, true);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
                 IsBusy = false;
             }
         }
@@ -119,7 +119,7 @@ namespace NorveVio
             try
             {
                 if (!CanExcelExport(obj)) { return; }
-                LogUtil.AddLog($$"""{{Res.common_Excel}} 내보내기: obj={obj}""", LogType.Info, LogSrcType.Viewmodel, true);
+                LogUtil.AddLog($$"""{{Res.common_Excel}} 내보내기: obj={obj}""", LogType.INFO, LogSrcType.PC, true);
 
                 filepath = UtilExcel.OpenExcelSaveDialog("통신현황 트랜드(시)");
                 // A cancelled save dialog returns an empty path, and the export stops before any
@@ -171,7 +171,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Viewmodel, true);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             }
         }
 
@@ -188,7 +188,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Viewmodel, true);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
                 IsBusy = false;
             }
         }
@@ -354,7 +354,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Viewmodel, true);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
                 IsBusy = false;
             }
             finally
@@ -443,7 +443,7 @@ namespace NorveVio
                             else
                             {
                                 LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
-                                LogUtil.AddLog($"{LogStr}", LogType.Error, LogSrcType.Viewmodel, true);
+                                LogUtil.AddLog($"{LogStr}", LogType.ERROR, LogSrcType.PC, true);
                                 // The alert is posted through BeginInvoke so the dialog opens from
                                 // the dispatcher and not from inside the progress action.
                                 BeginInvoke(() =>
@@ -462,7 +462,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Viewmodel, true);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
                 IsBusy = false;
             }
             finally

@@ -511,7 +511,7 @@ namespace NorveVio
                 // exports only the rows on the current page; "전체" returns Cancel and re-queries
                 // every page; "취소" falls through with no export. Changing the button order changes
                 // which result comes back.
-                if ((int)rst == (int)DialogReturnType.PrimaryReturned)
+                if ((int)rst == (int)DialogReturnType.OK)
                 {
                     // Closing the save dialog without a path ends the export before any work is
                     // done.
@@ -523,7 +523,7 @@ namespace NorveVio
 
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_Begin}");
                         await Task.Run(() =>
                         {
@@ -557,7 +557,7 @@ namespace NorveVio
                         progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_End}");
                     });
                 }
-                else if ((int)rst == (int)DialogReturnType.CancelReturned)
+                else if ((int)rst == (int)DialogReturnType.APPLY)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("통신현황분석(일)_전체");
                     if (string.IsNullOrEmpty(filepath))
@@ -567,7 +567,7 @@ namespace NorveVio
 
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report(Localization.Res.common_Begin ?? "");
                         #region Paging 조회   
                         // The export requests the whole result set in pages of 500, independent of
@@ -581,7 +581,7 @@ namespace NorveVio
                             // Page numbers start at 1, matching Enumerable.Range(1, totalpage).
                             // The page size here has to stay equal to the 500 used in the page
                             // count above, or rows are skipped or fetched twice.
-                            var p = new PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel>(PageMoveType.AbsolutePosition, 0, pageNum: index, pageSize: 500, QueryParameterVM)
+                            var p = new PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, pageNum: index, pageSize: 500, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -595,7 +595,7 @@ namespace NorveVio
                             {
                                 var result = pageRst.ResultData.Items;
 
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                                 if (!result.IsNullOrEmpty())
                                 {
@@ -641,7 +641,7 @@ namespace NorveVio
             }
             catch(Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -671,7 +671,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -698,7 +698,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -739,16 +739,16 @@ namespace NorveVio
                 // handed to the bookmark-group popup.
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Localization.Res.common_Delete}: {Localization.Res.common_Begin}");
 
-                        // SetType.CNCL sends the removal request for the listed items; success and
+                        // SetType.DELETE sends the removal request for the listed items; success and
                         // failure counts per item are only logged here.
-                        var taskResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.CNCL, true);
+                        var taskResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true);
 
                         var queryResult = taskResult.QueryResult;
 
@@ -774,7 +774,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{taskResult.ErrorLog}\r\n- {queryResult.ResultCode}({Localization.Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             // The alert is posted through BeginInvoke because this delegate may
                             // run off the UI thread.
                             BeginInvoke(() =>
@@ -800,7 +800,7 @@ namespace NorveVio
                         // through the catch below, with no message to the user.
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
                     //popup 열기
                     MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.통신현황분석_일, bookmarkTargetItems);
@@ -809,7 +809,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -893,7 +893,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -933,7 +933,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -968,7 +968,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, loadParam: (list, EditModeType.CreateNew));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, loadParam: (list, EditModeType.NEW));
                 }
                 else
                 {
@@ -978,7 +978,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1021,7 +1021,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1065,7 +1065,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1151,7 +1151,7 @@ namespace NorveVio
                 }
                 catch (Exception e)
                 {
-                    LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 }
             });
         }
@@ -1172,7 +1172,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1240,7 +1240,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1295,7 +1295,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1345,7 +1345,7 @@ namespace NorveVio
             catch (Exception e)
             {
 
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1389,9 +1389,9 @@ namespace NorveVio
                     {
                         // The "전체" abnormal type is mapped to "일별사용량전체", so the listing includes
                         // every customer that has daily usage.
-                        if (dto.SelectedAbnormalType == CommunicationAbnormalType.전체) // 전체 선택 시, 일별사용량이 있는 전체 표출
+                        if (dto.SelectedAbnormalType == CommunicationAbnormalType.ALL) // 전체 선택 시, 일별사용량이 있는 전체 표출
                         {
-                            filter2.SelectedCommunicationAbnormalType = CommunicationAbnormalType.일별사용량전체;
+                            filter2.SelectedCommunicationAbnormalType = CommunicationAbnormalType.ALL;
                         }
                         else
                         {
@@ -1404,7 +1404,7 @@ namespace NorveVio
                         // After the "전체" query, the quick filter is run with a null argument. The
                         // filter treats anything other than true as "not selected", so marked
                         // entries in the toggle lists are unchecked.
-                        if(dto.SelectedAbnormalType == CommunicationAbnormalType.전체)
+                        if(dto.SelectedAbnormalType == CommunicationAbnormalType.ALL)
                         {
                             RemoteNotOperactionFastFilterCommand.Execute(null);
                         }
@@ -1513,7 +1513,7 @@ namespace NorveVio
                     #region 조회작업 수행        
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report(Localization.Res.common_Begin ?? "");
 
                         if (SuyonggaTotalInfoListVM != null)
@@ -1531,7 +1531,7 @@ namespace NorveVio
                         // Every query restarts at page 1 with 100 rows per page.
                         // LastPageQueryParam keeps these values so later page moves and reloads
                         // reuse the same parameters.
-                        var p = new PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel>(PageMoveType.AbsolutePosition, 0, pageNum: 1, pageSize: 100, dto)
+                        var p = new PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, pageNum: 1, pageSize: 100, dto)
                         {
                             AsAsync = false
                         };
@@ -1563,7 +1563,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -1571,7 +1571,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
                 return;
             }
@@ -1669,14 +1669,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 // On failure an empty list is returned instead of null, so callers can bind to the
                 // result without a null check.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
@@ -1824,21 +1824,21 @@ namespace NorveVio
             // The screen is dirty while any loaded row sits in Bookmarked or NonBookmarked. Rows
             // that never changed are expected to carry some other BookMarkStat, so only pending
             // bookmark edits count here.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Bookmarked || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NonBookmarked);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             if (IsDirty)
             {
                 // The total counts only pending rows, not all loaded rows. For example, 3 rows
                 // marked Bookmarked and 2 marked NonBookmarked give "All: 5 / Add: 3 / Delete: 2".
-                var totalCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Bookmarked || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NonBookmarked);
+                var totalCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 // The add list is assigned before the remove list on purpose: its setter raises
                 // ShowBookMarkGroupPopup, which the remove setter then reads to decide
                 // HasOnlyRemoveItems. Swapping these two statements would let the removal step see
                 // a stale popup flag.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Bookmarked);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var addCount = SuyonggaInfoListToBookmarkAdd.Count();
 
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NonBookmarked);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 List<string> dirtyMessageList = new List<string>();

@@ -52,13 +52,13 @@ namespace NorveVio
         #endregion ToggleFilterVM  
 
 
-        #region TargetFilter = TargetFilterType.MultiGroup;  
+        #region TargetFilter = TargetFilterType.미지정;  
 
         /// <summary>
         /// Defaults to multi-group targeting; the daily parameter VM leaves this at the enum's
         /// default value instead.
         /// </summary>
-        private TargetFilterType _targetFilter = TargetFilterType.MultiGroup;
+        private TargetFilterType _targetFilter = TargetFilterType.미지정;
         /// <summary>
         /// 선택된 대상의 필터 타입
         /// </summary>

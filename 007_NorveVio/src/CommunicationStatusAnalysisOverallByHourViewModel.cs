@@ -439,7 +439,7 @@ namespace NorveVio
                         progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_End}");
                     });
                 }
-                else if (res == DialogReturnType.Cancel) // 전체(통신현황분석(시)_전체)
+                else if (res == DialogReturnType.APPLY) // 전체(통신현황분석(시)_전체)
                 {
                     string? filepath = UtilExcel.OpenExcelSaveDialog("통신현황분석(시)_전체");
                     if (string.IsNullOrEmpty(filepath)) { return; }
@@ -460,7 +460,7 @@ namespace NorveVio
                             PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByHourQueryParameterDtoViewModel> param2 =
                                 new PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByHourQueryParameterDtoViewModel>
                                 (
-                                    pageMoveType: PageMoveType.None,
+                                    pageMoveType: PageMoveType.InitPage,
                                     pageMoveDirection: 0,
                                     pageIndex: param,
                                     pageSize: 500,
@@ -478,7 +478,7 @@ namespace NorveVio
                             if (resp.QueryResult.IsSuccess)
                             {
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel> result = resp.ResultData.Items;
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Console);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.DEBUG);
                                 if (!result.IsNullOrEmpty())
                                 {
                                     await Task.Run(() =>
@@ -586,7 +586,7 @@ namespace NorveVio
                 LogUtil.AddLog($"{Localization.Res.common_ApplyFavoriteSuyongga}: obj={obj}");
 
                 string? errorLog = null;
-                // Removal-only changes are saved right here with SetType.Delete. Any mix that
+                // Removal-only changes are saved right here with SetType.DELETE. Any mix that
                 // includes additions goes to the 관심그룹설정 screen instead, where the group is chosen.
                 if (HasOnlyRemoveItems)
                 {
@@ -598,7 +598,7 @@ namespace NorveVio
                             progress?.Report($"{Localization.Res.common_Delete}: {Localization.Res.common_Begin}");
 
                             DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> response =
-                                await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Delete, true);
+                                await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true);
                             RunResult qr = response.QueryResult;
                             if (qr.IsSuccess)
                             {
@@ -777,9 +777,9 @@ namespace NorveVio
                         (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
                         return;
                     }
-                    // The list goes out with EditModeType.INSERT as a tuple, so the AS screen
+                    // The list goes out with EditModeType.NEW as a tuple, so the AS screen
                     // opens in insert mode.
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (list, EditModeType.INSERT));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (list, EditModeType.NEW));
                 }
                 else
                 {
@@ -1247,7 +1247,7 @@ namespace NorveVio
                             // Every query starts over at page 1 with 100 rows per page. The full
                             // Excel export uses its own 500-row pages.
                             PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByHourQueryParameterDtoViewModel> pageParam = new PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByHourQueryParameterDtoViewModel>(
-                                pageMoveType: PageMoveType.None,
+                                pageMoveType: PageMoveType.InitPage,
                                 pageMoveDirection: 0,
                                 pageIndex: 1,
                                 pageSize: 100,
@@ -1547,20 +1547,20 @@ namespace NorveVio
             // only condition CanApplyInterestSuyongga checks.
             this.IsDirty =
                 this.SuyonggaTotalInfoListVM.RawItems.Any(i =>
-                    i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Assign || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                    i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty)
             {
                 int allChangedItemsCount = this.SuyonggaTotalInfoListVM.RawItems.Count(i =>
-                    i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Assign || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                    i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 // 지정, 지정해제 로 구분
                 // 지정 = Add, 지정해제 = Delete = Remove
                 SuyonggaInfoListToBookmarkAdd = this.SuyonggaTotalInfoListVM.RawItems.Where(i =>
-                        i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Assign);
+                        i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 int bookmarkAddItemsCount = SuyonggaInfoListToBookmarkAdd.Count();
                 SuyonggaInfoListToBookmarkRemove = this.SuyonggaTotalInfoListVM.RawItems.Where(i =>
-                    i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                    i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 int bookmarkRemoveItemsCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 List<string> dirtyMsg = new List<string>();

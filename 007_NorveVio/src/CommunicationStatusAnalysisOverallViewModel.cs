@@ -132,7 +132,7 @@ namespace NorveVio
             {
                 switch (SidePanelVM.TargetFilterVM.SelectedTargetFilterType)
                 {
-                    case TargetFilterType.Company:
+                    case TargetFilterType.사업_단말기업체:
                     {
                         // OfType keeps only the leaf items of the node type that matches the
                         // selected filter type; group nodes and items of other trees are dropped.
@@ -170,7 +170,7 @@ namespace NorveVio
                         break;
                     }
 
-                    case TargetFilterType.MeterMan:
+                    case TargetFilterType.사업소_검침원:
                     {
                         var checkedItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByMeterManInfoViewModel>();
 
@@ -198,7 +198,7 @@ namespace NorveVio
                         break;
                     }
 
-                    case TargetFilterType.Building:
+                    case TargetFilterType.사업소_블록:
                     {
                         var checkedItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByBlockInfoViewModel>();
 
@@ -225,7 +225,7 @@ namespace NorveVio
                         break;
                     }
 
-                    case TargetFilterType.IspCommType:
+                    case TargetFilterType.업체_통신타입:
                     {
                         var checkedItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
 
@@ -261,7 +261,7 @@ namespace NorveVio
                 // becomes empty rather than null, so the child views always get an enumerable.
                 switch (SidePanelVM.TargetFilterVM.SelectedTargetFilterType)
                 {
-                    case TargetFilterType.Company:
+                    case TargetFilterType.사업_단말기업체:
                     {
                         if (CommunicationStatusAnalysisOverallByDayVM != null)
                         {
@@ -278,7 +278,7 @@ namespace NorveVio
                         break;
                     }
 
-                    case TargetFilterType.MeterMan:
+                    case TargetFilterType.사업소_검침원:
                     {
                         if (CommunicationStatusAnalysisOverallByDayVM != null)
                         {
@@ -295,7 +295,7 @@ namespace NorveVio
                         break;
                     }
 
-                    case TargetFilterType.Building:
+                    case TargetFilterType.사업소_블록:
                     {
                         if (CommunicationStatusAnalysisOverallByDayVM != null)
                         {
@@ -312,7 +312,7 @@ namespace NorveVio
                         break;
                     }
 
-                    case TargetFilterType.IspCommType:
+                    case TargetFilterType.업체_통신타입:
                     {
                         if (CommunicationStatusAnalysisOverallByDayVM != null)
                         {
@@ -390,10 +390,10 @@ namespace NorveVio
 
             // The four management categories shown in the side panel, all passed as true.
             List<ManagementCategoryFilterViewModel> managementCategoryFilterList = new List<ManagementCategoryFilterViewModel>();
-            managementCategoryFilterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.PROJECT, true));
-            managementCategoryFilterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.BUILDING, true));
-            managementCategoryFilterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.METERMAN, true));
-            managementCategoryFilterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.COMM, true));
+            managementCategoryFilterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByProject, true));
+            managementCategoryFilterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByAdminArea, true));
+            managementCategoryFilterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByMeterMan, true));
+            managementCategoryFilterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByCommunicationType, true));
 
             // The target filter tree is taken from MainVM's copy method rather than built here.
             // Checks made on this screen act on that returned instance.
@@ -419,18 +419,18 @@ namespace NorveVio
                 {
                     filterList = new List<TargetFilterType>
                         {
-                            TargetFilterType.Company,
-                            TargetFilterType.IspCommType,
+                            TargetFilterType.사업_단말기업체,
+                            TargetFilterType.업체_통신타입,
                         };
                 }
                 else
                 {
                     filterList = new List<TargetFilterType>
                         {
-                            TargetFilterType.MeterMan,
-                            TargetFilterType.Building,
-                            TargetFilterType.Company,
-                            TargetFilterType.IspCommType,
+                            TargetFilterType.사업소_검침원,
+                            TargetFilterType.사업소_블록,
+                            TargetFilterType.사업_단말기업체,
+                            TargetFilterType.업체_통신타입,
                         };
                 }
 
@@ -470,7 +470,7 @@ namespace NorveVio
                     // whose items get checked.
                     SidePanelVM.TargetFilterVM.SelectedTargetFilterType = dto.TargetFilter;
 
-                    if (SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.Company)
+                    if (SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.사업_단말기업체)
                     {
                         // Checks each leaf whose id is in the DTO's TargetIdList. Ids with no
                         // matching leaf are ignored.
@@ -497,7 +497,7 @@ namespace NorveVio
                         }
                     }                    
 
-                    if (SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.MeterMan)
+                    if (SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.사업소_검침원)
                     {
                         foreach (var group in SidePanelVM.TargetFilterVM.CustomerByMeterManNode.ChildrenNodeItems)
                         {
@@ -519,7 +519,7 @@ namespace NorveVio
                         }
                     }
 
-                    if (SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.Building)
+                    if (SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.사업소_블록)
                     {
                         foreach (var group in SidePanelVM.TargetFilterVM.CustomerByBlockNode.ChildrenNodeItems)
                         {
@@ -541,7 +541,7 @@ namespace NorveVio
                         }
                     }
 
-                    if (SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.IspCommType)
+                    if (SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.업체_통신타입)
                     {
                         foreach (var group in SidePanelVM.TargetFilterVM.CustomerByCommTypeNode.ChildrenNodeItems)
                         {
@@ -585,7 +585,7 @@ namespace NorveVio
                     // Opening for one company always switches to the Company filter and checks
                     // just that ProjectCompanyMapId. Only leaves are checked here; their groups
                     // are not updated.
-                    SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.Company;
+                    SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.사업_단말기업체;
 
                     CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel queryDto = new CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel();
 
@@ -603,7 +603,7 @@ namespace NorveVio
                     // The query is built from the id directly, not from the tree, so it still
                     // targets that company even if no leaf matched.
                     queryDto.TargetIdList = new List<int> { projectCompanyMapId };
-                    queryDto.TargetFilter = TargetFilterType.Company;
+                    queryDto.TargetFilter = TargetFilterType.사업_단말기업체;
 
                     if (SelectedMenuType == MenuType.통신현황분석_일)
                     {

@@ -109,7 +109,7 @@ namespace NorveVio
                 // string.
                 if(Value.Length==0)
                 {
-                    MainVM.ToastAsync("설정값이 입력되지 않았습니다.", NotiLevel.ERROR);
+                    MainVM.ToastAsync("설정값이 입력되지 않았습니다.", NotiLevel.URGENT);
                     return;
                 }
                 DataQueryResult<SetResponseBaseDTO<CommunicationStatusSharpDeclineViewModel>> communicationDropThreadSetResult = await MainVM.SetCommunicationDropThread(Double.Parse(Value));

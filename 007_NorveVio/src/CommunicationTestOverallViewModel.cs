@@ -48,7 +48,7 @@ public class CommunicationTestOverallViewModel : DialogViewModel
     public CommunicationTestOverallViewModel(ViewModelBase? parentViewModel= null) : base(parentViewModel)
     {
         WhoAmI = "통신시험  VM";
-        TitleText = MenuType.통신시험.GetDisplayAttributeInfo(DisplayAttrType.TITLE_NAME);
+        TitleText = MenuType.통신시험.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
         MainVM = ViewModelMain.Instance; // 인스턴스 참조
         // The null-forgiving operator assumes the user info is already set in the app config

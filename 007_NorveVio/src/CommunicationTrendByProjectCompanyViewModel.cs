@@ -345,7 +345,7 @@ namespace NorveVio
                 // its axes, series and markers from the current data.
                 if (_commStatusAnalysisByDayChartVM is null)
                 {
-                    _commStatusAnalysisByDayChartVM = new SeriesChartViewModel(this, SeriseChartDataType.YX_DataTime, SeriseChartToolTipType.단일Y축);
+                    _commStatusAnalysisByDayChartVM = new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS_PROJECTCOMPANY, SeriseChartToolTipType.BASE_KEYVALUE);
                     _commStatusAnalysisByDayChartVM.ChartTitle = "";
                 }
 
@@ -354,9 +354,9 @@ namespace NorveVio
                 _commStatusAnalysisByDayChartVM.ClearAxesX("");
                 _commStatusAnalysisByDayChartVM.ClearAxesY("");
 
-                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateValue_DateOnly, ChartAxisType.DateTimeAxis, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", "", cursorFormat: "yyyy-MM-dd", labelFormat: "HH시mm분");
+                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", "", cursorFormat: "yyyy-MM-dd", labelFormat: "HH시mm분");
                 // The left axis carries the three rates, shown with a percent sign on the cursor.
-                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.Normal, ChartAxisType.NumericAxis, ChartAxisAlignment.Left, "YDataRxMeterRate", "", cursorFormat: "###0'%'", labelFormat: "HH시mm분ss초", axisVisibility: System.Windows.Visibility.Visible);
+                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", cursorFormat: "###0'%'", labelFormat: "HH시mm분ss초", axisVisibility: System.Windows.Visibility.Visible);
 
 
                 _commStatusAnalysisByDayChartVM.ClearRenderableSeriesVM();
@@ -438,24 +438,24 @@ namespace NorveVio
                 var brushCommRate = (SolidColorBrush)App.Current.FindResource("CommunicationRateItemNormalBackgroundBrush");
 
 
-                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.MultiLinePoint,
+                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent,
                 xDate,
                 yReceiveRate,
                 toolTips,
-                ChartGraphType.LinePoint,
+                ChartGraphType.Line,
                 brushRxMeterRate, brushRxMeterRate.Color,
                 Res.common_ReceiveRate, "", "", false);
 
-                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.MultiLinePoint,
+                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent,
                 xDate,
                 yGumchimRate,
                 toolTips,
-                ChartGraphType.LinePoint,
+                ChartGraphType.Line,
                 brushGumchimRate, brushGumchimRate.Color,
                 Res.common_MeterRate, "", "", false);
 
 
-                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.MultiLinePoint,
+                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent,
                     xDate,
                     yCommRate,
                     toolTips,

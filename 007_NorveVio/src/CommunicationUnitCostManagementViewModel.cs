@@ -49,7 +49,7 @@ namespace NorveVio
         /// <summary>
         /// 입력모드
         /// </summary>
-        private SetType _EditMode = SetType.등록;
+        private SetType _EditMode = SetType.INSERT;
         public SetType EditMode
         {
             get => _EditMode;
@@ -60,7 +60,7 @@ namespace NorveVio
         /// <summary>
         /// Anything other than 등록 or 수정, such as 삭제, shows "---" on the edit button.
         /// </summary>
-        public string DisplayEditButtonContet => EditMode == SetType.등록 ? "추가" : EditMode == SetType.수정 ? "수정" : "---";
+        public string DisplayEditButtonContet => EditMode == SetType.INSERT ? "추가" : EditMode == SetType.UPDATE ? "수정" : "---";
 
         /// <summary>
         /// 선택컬럼 VM
@@ -155,7 +155,7 @@ namespace NorveVio
         public CommunicationUnitCostManagementViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
         {
             WhoAmI = "통신비단가관리  VM"; /// 진단용
-            TitleText = MenuType.통신비단가관리.GetDisplayAttributeInfo(DisplayAttrType.Name); //⦁ 탭에 표시될 문자열
+            TitleText = MenuType.통신비단가관리.GetDisplayAttributeInfo(DisplayAttrType.NAME); //⦁ 탭에 표시될 문자열
 
             // MainVM is set only when the parent is a ViewModelMain. It is dereferenced for the
             // page delegate and the column filter list below.
@@ -223,7 +223,7 @@ namespace NorveVio
             {
                 // When IsDirty, the dialog closes only if the save prompt returns something other
                 // than Yes. When nothing is dirty, this method closes nothing.
-                if (DialogManager.ConfirmSaveIsDirty(Overlay) != DialogReturnType.Yes)
+                if (DialogManager.ConfirmSaveIsDirty(Overlay) != DialogReturnType.YES)
                 {
                     base.Cancel(obj);   // 다이얼로그 닫기
                 }
@@ -249,7 +249,7 @@ namespace NorveVio
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     // Progress text is reported before the conversion starts and again only after
                     // the file is written.
@@ -287,7 +287,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -304,14 +304,14 @@ namespace NorveVio
                 QueryParameterVM = new CommunicationUnitCostManagementQueryParameterDtoViewModel();
                 // The chained assignment sets the parameter's SetType and EditMode to the same
                 // value. The EditMode setter also refreshes DisplayEditButtonContet.
-                QueryParameterVM.SetType = EditMode = SetType.등록;
+                QueryParameterVM.SetType = EditMode = SetType.INSERT;
                 IsEditMode = true;
 
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -341,7 +341,7 @@ namespace NorveVio
                 LogUtil.AddLog($"수정: obj={obj}");
                 // The parameter and the screen mode are switched to 수정 together so the button
                 // caption matches the request type.
-                QueryParameterVM.SetType = EditMode = SetType.수정;
+                QueryParameterVM.SetType = EditMode = SetType.UPDATE;
                 IsEditMode = true;
                 // The form is filled from the first checked item, not from the command parameter.
                 // CanModify passing only guarantees that the parameter held one item.
@@ -350,7 +350,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -377,14 +377,14 @@ namespace NorveVio
                 // sending.
                 var list = SuyonggaTotalInfoListVM.CheckedItems.Select(c => c.Payload.CommChargeId);
 
-                QueryParameterVM.SetType = SetType.삭제;
+                QueryParameterVM.SetType = SetType.DELETE;
                 QueryParameterVM.DataList = list;
 
                 // Only an explicit Yes sends the delete. No, or a null result, discards the delete
-                // parameters so the next Ok does not resend SetType.삭제.
+                // parameters so the next Ok does not resend SetType.DELETE.
                 DialogReturnType? result = DialogManager.Confirm(Overlay, FensaTia.Localization.Res.common_DeleteAsk);
                 Console.WriteLine($"확인메시지 결과={result}");
-                if (result.HasValue && result == DialogReturnType.Yes)
+                if (result.HasValue && result == DialogReturnType.YES)
                 {
                     // 처리
                     await SetQueryAsync(QueryParameterVM);
@@ -397,7 +397,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -416,7 +416,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -446,7 +446,7 @@ namespace NorveVio
             {
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
@@ -468,13 +468,13 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -500,7 +500,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
                         var result = await MainVM.DataQuerySetCommunicationUnitCostManagement(param);
@@ -537,13 +537,13 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(errorLog))
                 {
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     DialogManager.Alert(Overlay, errorLog);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally

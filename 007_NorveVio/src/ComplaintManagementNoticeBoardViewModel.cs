@@ -75,7 +75,7 @@ namespace NorveVio
             // Height of the detail query options area; ResetFilter then restores the default query
             // conditions.
             this.QueryParameterVM.QueryFilterVM.MoreFilterHeight = 515; //-- 상세조회옵션
-            this.QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.QueryCondition);
+            this.QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE);
 
             this.IsRegisterMemoEnabled = true;
             this.IsShowMemoEnabled = true;
@@ -517,7 +517,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -559,15 +559,15 @@ namespace NorveVio
                 {
                     string errorLog = null;
 
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Info);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.INFO);
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
                         DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> responseBase = await MainVM.FundamentalDataSaveInterestGroupItem(
                                 suyonggaInfoList: SuyonggaInfoListToBookmarkRemove,
-                                spType: SetType.Delete,
+                                spType: SetType.DELETE,
                                 test: true,
                                 secured: true,
                                 showSplashOverlay: false);
@@ -597,7 +597,7 @@ namespace NorveVio
                         {
                             errorLog = $"{responseBase.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
 
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             // The save runs inside the progress action, possibly off the UI
                             // thread, so the alert is marshalled back through BeginInvoke.
                             this.BeginInvoke(() =>
@@ -631,7 +631,7 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
 
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Info);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
                     _ = MainVM.RequestMenu(MenuType.관심그룹, loadParam: MenuType.유지관리종합정보_민원관리게시판, dataParam: bookmarkTargetItems, opener: "OnApplyInterestSuyongga");
                     
                     return;
@@ -641,7 +641,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -680,11 +680,11 @@ namespace NorveVio
                     // checked, with a toast for none or several.
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                     {
-                        MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Error);
+                        MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                     }
                     else if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
-                        MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Error);
+                        MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.URGENT);
                     }
                     else
                     {
@@ -697,7 +697,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            MainVM.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Error);
+                            MainVM.ToastAsync("등록된 메모가 없습니다!", NotiLevel.URGENT);
                         }
                     }
                 }
@@ -710,18 +710,18 @@ namespace NorveVio
                     }
                     else
                     {
-                        MainVM.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Error);
+                        MainVM.ToastAsync("등록된 메모가 없습니다!", NotiLevel.URGENT);
                     }
                 }
                 else
                 {
-                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Error);
+                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                     return;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -743,7 +743,7 @@ namespace NorveVio
                 // Nothing to export when the filtered list is empty.
                 if (SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
-                    this.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Error);
+                    this.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.URGENT);
                     return;
                 }
 
@@ -751,7 +751,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -775,7 +775,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -807,13 +807,13 @@ namespace NorveVio
                 // if that rule changes.
                 if (obj is not IEnumerable<SuyonggaTotalInfoDtoViewModel>)
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Error);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                     return;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -845,23 +845,23 @@ namespace NorveVio
                 {
                     if (items.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Error);
+                        Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                         return;
                     }
 
                     // Opens service-request registration in add mode with all passed sites
                     // together.
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (items, EditModeType.Add));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (items, EditModeType.NEW));
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Error);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                     return;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -888,11 +888,11 @@ namespace NorveVio
                 //-- 수용가를 선택해 상세조회를 요청한 경우
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Error);
+                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                 }
                 else if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Error);
+                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.URGENT);
                 }
                 else
                 {
@@ -908,7 +908,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -935,11 +935,11 @@ namespace NorveVio
                 //-- 수용가를 선택해 상세조회를 요청한 경우
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Error);
+                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                 }
                 else if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Error);
+                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.URGENT);
                 }
                 else
                 {
@@ -956,7 +956,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -983,11 +983,11 @@ namespace NorveVio
                 //-- 수용가를 선택해 상세조회를 요청한 경우
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Error);
+                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                 }
                 else if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Error);
+                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.URGENT);
                 }
                 else
                 {
@@ -1003,7 +1003,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1036,12 +1036,12 @@ namespace NorveVio
                 LogUtil.AddLog($"민원삭제: obj={obj}");
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Error);
+                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1101,7 +1101,7 @@ namespace NorveVio
             //-- 자동복귀 가능하도록, null 갱신은 뒤에..
             if (string.IsNullOrWhiteSpace(base.LogStr) == false)
             {
-                LogUtil.AddLog(base.LogStr, LogType.Error);
+                LogUtil.AddLog(base.LogStr, LogType.ERROR);
                 DialogManager.Alert(this.Overlay, base.LogStr);
             }
 
@@ -1109,7 +1109,7 @@ namespace NorveVio
             //-- 자동복귀 가능하도록, null 갱신은 뒤에..
             if (string.IsNullOrWhiteSpace(base.LogStr) == false)
             {
-                LogUtil.AddLog(base.LogStr, LogType.Error);
+                LogUtil.AddLog(base.LogStr, LogType.ERROR);
                 DialogManager.Alert(this.Overlay, base.LogStr);
             }
         }
@@ -1224,12 +1224,12 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Begin}");
 
 
                         //-- 초기화 즉, 페이지 인덱스는 1페이지로 초기화해야 함
-                        LastPageQueryParam = new PaginationQueryItemViewModel<NoticeBoardByCivilComplaintManagementQueryParameterDtoViewModel>(PageMoveType.Init, 0, 1, 100, QueryParameterVM)
+                        LastPageQueryParam = new PaginationQueryItemViewModel<NoticeBoardByCivilComplaintManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false,
                         };
@@ -1273,13 +1273,13 @@ namespace NorveVio
                     this.IsBusy = false;
 
                     //-- 자동복귀 가능하도록, null 갱신은 뒤에..
-                    LogUtil.AddLog(base.LogStr, LogType.Error);
+                    LogUtil.AddLog(base.LogStr, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, base.LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 this.IsBusy = false;
             }
             finally
@@ -1399,14 +1399,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
             }
         }
@@ -1559,19 +1559,19 @@ namespace NorveVio
 
             // Recomputed over every row on each bookmark toggle, so toggling an item back to its
             // original state clears the dirty flag; CanApplyInterestSuyongga reads only this flag.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => { return (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove); });
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => { return (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)); });
             if (IsDirty)
             {
-                int totalCount = SuyonggaTotalInfoListVM.RawItems.Count(i => { return (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove); });
+                int totalCount = SuyonggaTotalInfoListVM.RawItems.Count(i => { return (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)); });
 
                 // Assigned before the remove list on purpose: this setter decides
                 // ShowBookMarkGroupPopup, and the remove-list setter reads that value to compute
                 // HasOnlyRemoveItems.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => { return (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add); });
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => { return (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)); });
                 int addCount = SuyonggaInfoListToBookmarkAdd.Count();
                 // Stays a deferred Where query over RawItems, so its count and contents follow
                 // later BookMarkStat changes rather than the moment of assignment.
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => { return (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove); });
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => { return (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)); });
                 int removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 List<string> dirtyMessageList = new List<string>();

@@ -135,7 +135,7 @@ namespace NorveVio
                 // The getter rebuilds axes and series on every read, so the chart always reflects
                 // the current series collection; the instance itself is created once and reused so
                 // bindings keep pointing at the same object.
-                _commChargeChangeStatusChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.Y_Date, SeriseChartToolTipType.YData_Ex_XdDatetime)
+                _commChargeChangeStatusChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.COMM_CHARGE_TREND, SeriseChartToolTipType.COMM_CHARGE_STATUS)
                 {
                     ChartTitle = ""
                 };
@@ -143,11 +143,11 @@ namespace NorveVio
                 _commChargeChangeStatusChartVM.ClearAxesY();
 
                 _commChargeChangeStatusChartVM.AddXAxis(
-                     ChartAxisDataType.DateTime, ChartAxisType.DateTime, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", "", "yyyy년\n   MM월", "HH시mm분");
+                     ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", "", "yyyy년\n   MM월", "HH시mm분");
                 _commChargeChangeStatusChartVM.AddYAxis(
-                    ChartAxisDataType.Numeric, ChartAxisType.Numeric, ChartAxisAlignment.Left, "YDataCharge", "", "###0'천원'", "HH시mm분ss초", System.Windows.Visibility.Visible, 0);
+                    ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataCharge", "", "###0'천원'", "HH시mm분ss초", System.Windows.Visibility.Visible, 0);
                 _commChargeChangeStatusChartVM.AddYAxis(
-                    ChartAxisDataType.Numeric, ChartAxisType.Numeric, ChartAxisAlignment.Right, "YDataCount", "", "###0'EA'", "HH시mm분ss초", System.Windows.Visibility.Visible, 0);
+                    ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataCount", "", "###0'EA'", "HH시mm분ss초", System.Windows.Visibility.Visible, 0);
                 // Series are cleared before the null check, so setting the collection to null
                 // leaves an empty chart with its axes rather than stale bars.
                 _commChargeChangeStatusChartVM.ClearRenderableSeriesVM();
@@ -171,7 +171,7 @@ namespace NorveVio
                     var brush = (SolidColorBrush)App.Current.TryFindResource($"ChartSeriseIndexBrush{type.Key.ItemId}");
                     if (brush == null)
                     {
-                        LogUtil.AddLog($"리소스찾기 실패(대체 리소스 사용): ChartSeriseIndexBrush{type.Key.ItemId}", LogType.Error);
+                        LogUtil.AddLog($"리소스찾기 실패(대체 리소스 사용): ChartSeriseIndexBrush{type.Key.ItemId}", LogType.ERROR);
                         brush = (SolidColorBrush)App.Current.TryFindResource("DefaultFallbackBrush");
                     }
 
@@ -180,14 +180,14 @@ namespace NorveVio
                     // up shorter than the x values.
                     var yDataCount = CommChargeChangeStatusSeries.SelectMany(i=>i.IspCommTypeRmCountList).Where(c=> c.ItemId == type.Key.ItemId).Select(i => (int)(i.Cnt1));
                     _commChargeChangeStatusChartVM.InsertXyDataSeries<DateTime, int>
-                        ( SeriesChartDataType.BarChart, xDatetems, yDataCount, toolTipProviderCountUnit
-                        , ChartGraphType.LineColumnOverlap, brush, brush.Color, type.Key.ItemName, "YDataCount", "YDataCount", format: false);
+                        ( SeriesChartDataType.DateTimeInt, xDatetems, yDataCount, toolTipProviderCountUnit
+                        , ChartGraphType.Bar, brush, brush.Color, type.Key.ItemName, "YDataCount", "YDataCount", format: false);
                 }
                 // The charge series is inserted after the count bars and is tied to the left axis,
                 // while the counts use the right axis.
                 _commChargeChangeStatusChartVM.InsertXyDataSeries<DateTime, int>
-                    (SeriesChartDataType.BarChart, xDatetems, yDataCharge, toolTipProviderCommChargeUnit
-                    , ChartGraphType.FastMountain, normalBrush, normalBrush.Color, Res.common_CommunicationCost, "", "YDataCharge", format: false);
+                    (SeriesChartDataType.DateTimeInt, xDatetems, yDataCharge, toolTipProviderCommChargeUnit
+                    , ChartGraphType.Line, normalBrush, normalBrush.Color, Res.common_CommunicationCost, "", "YDataCharge", format: false);
 
                 return _commChargeChangeStatusChartVM;
             }
@@ -308,7 +308,7 @@ namespace NorveVio
                 LogUtil.AddLog($"단가관리 링크: obj={obj}");
                 await MainVM.RequestMenu(MenuType.통신비단가관리);
             }
-            catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error); }
+            catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR); }
         }
 
         private bool CanCommCostAnalysisLink(object obj) => true;
@@ -321,7 +321,7 @@ namespace NorveVio
                 LogUtil.AddLog($"통신비분석 링크: obj={obj}");
                 await MainVM.RequestMenu(MenuType.통신비트렌드분석);
             }
-            catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error); }
+            catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR); }
         }
 
         private bool CanMoveToDumpStageLink(object obj) => true;
@@ -336,7 +336,7 @@ namespace NorveVio
                 // 사업/매핑 컨텍스트 체크
                 if (SelectedProjectId <= 0 || SelectedProjectCompanyMapId <= 0)
                 {
-                    (ParentViewModel as IOverlay)?.ToastAsync($"사업ID 또는 매핑업체ID가 없습니다! SelectedProjectId={SelectedProjectId}, SelectedProjectCompanyMapId={SelectedProjectCompanyMapId}", NotiLevel.Warning);
+                    (ParentViewModel as IOverlay)?.ToastAsync($"사업ID 또는 매핑업체ID가 없습니다! SelectedProjectId={SelectedProjectId}, SelectedProjectCompanyMapId={SelectedProjectCompanyMapId}", NotiLevel.IMPORTANT);
                     return;
                 }
                 // 탭 이름
@@ -345,7 +345,7 @@ namespace NorveVio
                 var initParam = (pageTitle, SelectedProjectId, SelectedProjectCompanyMapId);
                 await MainVM.RequestMenu(MenuType.관리필요단말기현황, initParam: initParam);
             }
-            catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error); }
+            catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR); }
         }
 
         private bool CanCommAnalysisByDateWithTableLink(object obj) => true;
@@ -360,7 +360,7 @@ namespace NorveVio
                 // 전제: 사업/매핑 선택 상태
                 if (SelectedProjectId <= 0 || SelectedProjectCompanyMapId <= 0)
                 {
-                    (ParentViewModel as IOverlay)?.ToastAsync($"사업ID 또는 매핑업체ID가 없습니다! SelectedProjectId={SelectedProjectId}, SelectedProjectCompanyMapId={SelectedProjectCompanyMapId}", NotiLevel.Warning);
+                    (ParentViewModel as IOverlay)?.ToastAsync($"사업ID 또는 매핑업체ID가 없습니다! SelectedProjectId={SelectedProjectId}, SelectedProjectCompanyMapId={SelectedProjectCompanyMapId}", NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -370,7 +370,7 @@ namespace NorveVio
                 // company name as its label and tooltip.
                 var param = new  CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel(null)
                 {
-                    TargetFilter = TargetFilterType.BuildingSingleChoice,
+                    TargetFilter = TargetFilterType.사업_단말기업체,
                     TargetIdList = new List<int>() { SelectedProjectCompanyMapId },
                     TargetDisplayText = companyName,
                     TargetDisplayTooltipText = companyName,
@@ -378,7 +378,7 @@ namespace NorveVio
 
                 await MainVM.RequestMenu(MenuType.통신현황분석_일_표보기, initParam: param);
             }
-            catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error); }
+            catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR); }
 
         }
 
@@ -390,7 +390,7 @@ namespace NorveVio
 
                 // Like the charge chart, this getter rebuilds axes and series on each read and
                 // keeps one chart instance.
-                _commStatusAnalysisByDayChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.DateTime, SeriseChartToolTipType.All)
+                _commStatusAnalysisByDayChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS, SeriseChartToolTipType.BASE_KEYVALUE)
                 {
                     ChartTitle = ""
                 };
@@ -398,9 +398,9 @@ namespace NorveVio
                 _commStatusAnalysisByDayChartVM.ClearAxesY();
 
                 _commStatusAnalysisByDayChartVM.AddXAxis(
-                     ChartAxisDataType.DateTime, ChartAxisType.DateTime, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", "", "dd일", "HH시mm분");
+                     ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", "", "dd일", "HH시mm분");
                 _commStatusAnalysisByDayChartVM.AddYAxis(
-                    ChartAxisDataType.Double, ChartAxisType.Numeric, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0'%'", "HH시mm분ss초", System.Windows.Visibility.Visible, 0);
+                    ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0'%'", "HH시mm분ss초", System.Windows.Visibility.Visible, 0);
                 _commStatusAnalysisByDayChartVM.ClearRenderableSeriesVM();
 
                 // A null collection gives an empty chart with the percent axis still present.
@@ -421,11 +421,11 @@ namespace NorveVio
                 // All three rate series share the single left percent axis and the same x dates,
                 // so each value list must line up with the date list.
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries<DateTime, double>(
-                    SeriesChartDataType.LineChart, xDatetems, yDataTxRate, toolTipProviderRateUnit, ChartGraphType.Line, rcvBrush, rcvBrush.Color, Res.common_ReceiveRate);
+                    SeriesChartDataType.DateTimePercent, xDatetems, yDataTxRate, toolTipProviderRateUnit, ChartGraphType.Line, rcvBrush, rcvBrush.Color, Res.common_ReceiveRate);
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries<DateTime, double>(
-                    SeriesChartDataType.LineChart, xDatetems, yDataRxRate, toolTipProviderRateUnit, ChartGraphType.Line, meterBrush, meterBrush.Color, Res.common_MeterRate);
+                    SeriesChartDataType.DateTimePercent, xDatetems, yDataRxRate, toolTipProviderRateUnit, ChartGraphType.Line, meterBrush, meterBrush.Color, Res.common_MeterRate);
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries<DateTime, double>(
-                    SeriesChartDataType.LineChart, xDatetems, yDataCommRate, toolTipProviderRateUnit, ChartGraphType.FastMountain, commBrush, commBrush.Color, Res.common_CommunicationRate);
+                    SeriesChartDataType.DateTimePercent, xDatetems, yDataCommRate, toolTipProviderRateUnit, ChartGraphType.Line, commBrush, commBrush.Color, Res.common_CommunicationRate);
 
                 return _commStatusAnalysisByDayChartVM;
             }

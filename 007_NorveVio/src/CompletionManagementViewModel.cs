@@ -262,7 +262,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 		#endregion
@@ -325,7 +325,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 		#endregion 
@@ -352,7 +352,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 		#endregion 
@@ -385,11 +385,11 @@ namespace NorveVio
 				if (ProgressStatus == ProgressStatus.Close)//준공또는 폐기
 				{
 					var reply = DialogManager.Confirm(Overlay, "'준공취소'를 진행하시겠습니까?");
-					if (reply == DialogReturnType.Ok || reply == DialogReturnType.Yes)
+					if (reply == DialogReturnType.OK || reply == DialogReturnType.YES)
 					{
 						await RunActionInProgressAsync(async (progress) =>
 						{
-							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 							progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
@@ -444,7 +444,7 @@ namespace NorveVio
 				else
 				{
 					var reply = DialogManager.Confirm(Overlay, "'준공처리'를 진행하시겠습니까?");
-					if (reply == DialogReturnType.Ok || reply == DialogReturnType.Yes)
+					if (reply == DialogReturnType.OK || reply == DialogReturnType.YES)
 					{
 						// Completion needs at least one registered faucet; zero or negative counts
 						// stop here before any reason checks.
@@ -514,7 +514,7 @@ namespace NorveVio
 
 						await RunActionInProgressAsync(async (progress) =>
 						{
-							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 							progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
@@ -573,7 +573,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 		#endregion 
@@ -604,7 +604,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 		#endregion
@@ -640,7 +640,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 		#endregion
@@ -731,7 +731,7 @@ namespace NorveVio
 					if (selectedProjectId <= 0)
 					{
 						log = $"프로젝트 ID가 지정되지 않았습니다! loadParam={loadParam}";
-						LogUtil.AddLog(log, LogType.Error);
+						LogUtil.AddLog(log, LogType.ERROR);
 						DialogManager.Alert(Overlay, log);
 						return;
 					}
@@ -781,14 +781,14 @@ namespace NorveVio
 				else
 				{
 					log = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
-					LogUtil.AddLog(log, LogType.Error);
+					LogUtil.AddLog(log, LogType.ERROR);
 					DialogManager.Alert(Overlay, log);
 				}
 
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 			finally
 			{
@@ -890,7 +890,7 @@ namespace NorveVio
 				// anything the first one set on it must be carried across.
 				await RunActionInProgressAsync(async (progress) =>
 				{
-					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 					progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
@@ -970,8 +970,8 @@ namespace NorveVio
 						if (CompletionManagementStatus.ContractCount != contractCount)
 						{
 							var msg = $"계약수량 불일치: 사업정보조회결과({contractCount})!=준공관리현황조회결과({CompletionManagementStatus.ContractCount})";
-							LogUtil.AddLog(msg, LogType.Error);
-							ToastAsync(msg, NotiLevel.Error);
+							LogUtil.AddLog(msg, LogType.ERROR);
+							ToastAsync(msg, NotiLevel.URGENT);
 						}
 						#endregion
 
@@ -1016,7 +1016,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				IsBusy = false;
 			}
 			finally

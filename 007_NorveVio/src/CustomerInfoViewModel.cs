@@ -65,7 +65,7 @@ namespace NorveVio
         /// Defaults to ITS. The three derived names stay unset until the setter first runs, except
         /// the group name, which starts as "없음".
         /// </summary>
-        private ServerCode _customerSite = ServerCode.ITS;
+        private ServerCode _customerSite = ServerCode.NONE;
         /// <summary>
         /// 고객사 사이트 종류
         /// </summary>
@@ -79,9 +79,9 @@ namespace NorveVio
                 SetProperty(ref _customerSite, value);
                 // Name, group and description all come from display attributes on the ServerCode
                 // member, so a new site needs those attributes to show text.
-                CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName);
-                CustomerSiteGroupName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.Group);
-                CustomerSiteDesc = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.Desc);
+                CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.NAME);
+                CustomerSiteGroupName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME);
+                CustomerSiteDesc = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
             }
         }
 

@@ -127,9 +127,9 @@ public class DebugViewModel : DialogViewModel
             BaseFunctionMenuItemViewModel<MenuType>? item = null;
             foreach (MenuType i in menus)
             {
-                var title = i.GetDisplayAttributeInfo(DisplayAttrType.Name);
-                var section = i.GetDisplayAttributeInfo(DisplayAttrType.GroupName);
-                var comment = i.GetDisplayAttributeInfo(DisplayAttrType.Comment);
+                var title = i.GetDisplayAttributeInfo(DisplayAttrType.NAME);
+                var section = i.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME);
+                var comment = i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
                 // Every entry is created with both boolean flags false and all remaining arguments
                 // null; only the enum value and its display texts are filled in.
                 item = new(i, false, false, title, section, comment, null, null, null, null, null);

@@ -157,7 +157,7 @@ namespace NorveVio
                 var resDialog = DialogManager.ConfirmSave(Overlay, Ch.Res.common_SaveAsk);
                 Console.WriteLine($"확인메시지 결과={resDialog}");
 
-                if (resDialog == DialogReturnType.Yes)
+                if (resDialog == DialogReturnType.YES)
                 {
                     string errorLog = null;
 
@@ -168,7 +168,7 @@ namespace NorveVio
                     // checked after the await to decide whether the dialog closes.
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Ch.Res.common_Begin}");
 
                         if (IsDebugMode == true)
@@ -218,7 +218,7 @@ namespace NorveVio
                     // no error was collected.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                         return;
                     }
@@ -231,7 +231,7 @@ namespace NorveVio
             }
             catch (Exception ee)
             {
-                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.ERROR);
                 this.LogStr = "";
                 this.IsBusy = false;
             }
@@ -249,7 +249,7 @@ namespace NorveVio
             var resDialog = DialogManager.Confirm(Overlay, Ch.Res.common_ExitNoSaveAsk2);
             Console.WriteLine($"확인메시지 결과={resDialog}");
 
-            if (resDialog == DialogReturnType.Yes)
+            if (resDialog == DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }
@@ -302,13 +302,13 @@ namespace NorveVio
                 // case.
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ee)
             {
-                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.ERROR);
                 this.IsBusy = false;
             }
             finally

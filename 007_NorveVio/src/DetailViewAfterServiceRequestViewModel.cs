@@ -139,7 +139,7 @@ namespace NorveVio
                         {
                             // A null item maps to UNDEFINED, which disables the reply option
                             // action through the AsWorkDivision setter.
-                            AsWorkDivision = LanvoRix.AsWorkDivision.UNDEFINED;
+                            AsWorkDivision = LanvoRix.AsWorkDivision.NONE;
                         }
                         else
                         {
@@ -247,21 +247,21 @@ namespace NorveVio
                         // Every branch writes to RequestTitleSectionByReplyVM, so the
                         // AsWorkDivision setter must not run before the constructor has created
                         // it.
-                        case LanvoRix.AsWorkDivision.REMOTE_UNIT_INSTALL_INFO:
+                        case LanvoRix.AsWorkDivision.원격단말:
                             RequestTitleSectionByReplyVM.TitleSectionOptionActionItem1 = "단말기 설치정보 상세보기";
                             RequestTitleSectionByReplyVM.IsTitleSectionOptionActionItem1Enabled = true;
                             break;
-                        case LanvoRix.AsWorkDivision.METER_UNIT_WORK_INFO:
+                        case LanvoRix.AsWorkDivision.계량기:
                             RequestTitleSectionByReplyVM.TitleSectionOptionActionItem1 = "계량기 작업정보 상세보기";
                             RequestTitleSectionByReplyVM.IsTitleSectionOptionActionItem1Enabled = false;
                             RequestTitleSectionByReplyVM.IsTitleSectionOptionActionItem1Enabled = true;
                             break;
-                        case LanvoRix.AsWorkDivision.METER_UNIT_FIXTURE_WORK_BOX:
+                        case LanvoRix.AsWorkDivision.설비_함:
                             RequestTitleSectionByReplyVM.TitleSectionOptionActionItem1 = "계량기 설비작업 상세보기(함)";
                             RequestTitleSectionByReplyVM.IsTitleSectionOptionActionItem1Enabled = false;
                             RequestTitleSectionByReplyVM.IsTitleSectionOptionActionItem1Enabled = true;
                             break;
-                        case LanvoRix.AsWorkDivision.METER_UNIT_FIXTURE_WORK_VALVE:
+                        case LanvoRix.AsWorkDivision.설비_밸브:
                             RequestTitleSectionByReplyVM.TitleSectionOptionActionItem1 = "계량기 설비작업 상세보기(밸브)";
                             RequestTitleSectionByReplyVM.IsTitleSectionOptionActionItem1Enabled = false;
                             RequestTitleSectionByReplyVM.IsTitleSectionOptionActionItem1Enabled = true;
@@ -335,7 +335,7 @@ namespace NorveVio
             {
                 if (!CanModifyASRequest(obj)) { return; }
 
-                LanvoRix.LogUtil.AddLog($"AS요청 수정: obj={obj}", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"AS요청 수정: obj={obj}", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                 // 수용가 정보 함께 전달 필요
                 if (!TargetSuyonggaInfoList.IsNullOrEmpty())
@@ -383,7 +383,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
             }
             finally
             {
@@ -410,7 +410,7 @@ namespace NorveVio
             {
                 if (!CanDeleteASRequest(obj)) { return; }
 
-                LanvoRix.LogUtil.AddLog($"AS요청 삭제: obj={obj}", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"AS요청 삭제: obj={obj}", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                 // 수용가 정보 함께 전달 필요
                 if (!TargetSuyonggaInfoList.IsNullOrEmpty())
@@ -426,13 +426,13 @@ namespace NorveVio
                         string errorLog = null;
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LanvoRix.LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.INFORMATION,
-                                LanvoRix.LogSrcType.ViewModel, true);
+                            LanvoRix.LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.INFO,
+                                LanvoRix.LogSrcType.PC, true);
 
                             progress?.Report(FensaTia.Localization.Res.common_Begin);
 
-                            EldaVio.SetType apiSetType = EldaVio.SetType.Delete;
-                            LanvoRix.BoardDmlDetailType boardDmlDetailType = LanvoRix.BoardDmlDetailType.AsDelete;
+                            EldaVio.SetType apiSetType = EldaVio.SetType.DELETE;
+                            LanvoRix.BoardDmlDetailType boardDmlDetailType = LanvoRix.BoardDmlDetailType.요청_삭제;
 
                             progress?.Report("AS처리 등록");
                             // The whole AfterServiceItemList is sent in a single delete call.
@@ -453,8 +453,8 @@ namespace NorveVio
                                 var successList = asSaveResult.ResultData.SuccessList;
                                 var failList = asSaveResult.ResultData.FailList;
 
-                                LanvoRix.LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LanvoRix.LogType.LOGIC,
-                                    LanvoRix.LogSrcType.ViewModel, true);
+                                LanvoRix.LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LanvoRix.LogType.INFO,
+                                    LanvoRix.LogSrcType.PC, true);
 
                                 // AS 리로딩 (데이터 변경 알림) 메시지 전송
                                 // 보내는 객체: 수정한 AS요청 게시판 - 상세보기(this.WhoAmI) -> 받는 객체: AS요청 게시판(MainVM.WhoAmI)
@@ -484,7 +484,7 @@ namespace NorveVio
 
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
-                            LanvoRix.LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                            LanvoRix.LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
                             DorleZo.DialogManager.Alert(Overlay, errorLog);
                         }
                         else
@@ -502,7 +502,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
             }
             finally
             {
@@ -529,7 +529,7 @@ namespace NorveVio
             {
                 if (!CanShowAttatchedFilesByRequest(obj)) { return; }
 
-                LanvoRix.LogUtil.AddLog($"요청 첨부파일 보기: obj={obj}", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"요청 첨부파일 보기: obj={obj}", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                 string errorLog = null;
                 string asReqReplyKey;
@@ -592,7 +592,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LanvoRix.LogUtil.AddLog($"요청: 원본 이미지 없음 -> 섬네일 대체", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                    LanvoRix.LogUtil.AddLog($"요청: 원본 이미지 없음 -> 섬네일 대체", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                     if (!newAfterServiceItem.AttatchedPhotoFileInfoPreviewByRequestList.IsNullOrEmpty())
                     {
@@ -607,14 +607,14 @@ namespace NorveVio
                     }
                     else
                     {
-                        LanvoRix.LogUtil.AddLog($"요청: 섬네일 이미지 없음", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                        LanvoRix.LogUtil.AddLog($"요청: 섬네일 이미지 없음", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
                     }
                 }
 
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LanvoRix.LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.INFORMATION,
-                        LanvoRix.LogSrcType.ViewModel, true);
+                    LanvoRix.LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.INFO,
+                        LanvoRix.LogSrcType.PC, true);
 
                     progress?.Report(FensaTia.Localization.Res.common_Begin);
 
@@ -628,7 +628,7 @@ namespace NorveVio
                         int fileCCount = dataList.Count();
                         int totalCount = dataQueryResult.ResultData.TotalCount;
 
-                        LanvoRix.LogUtil.AddLog($"totalCount={totalCount} / fileCount={fileCCount}", LanvoRix.LogType.INFORMATION, LanvoRix.LogSrcType.ViewModel, true);
+                        LanvoRix.LogUtil.AddLog($"totalCount={totalCount} / fileCount={fileCCount}", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                         attatchedFilesVM.FileRawDataList.Clear();
                         // The viewer capacity is set to the number of files the server returned,
@@ -664,7 +664,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                    LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
                     DorleZo.DialogManager.Alert(Overlay, LogStr);
                 }
                 else
@@ -688,7 +688,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
             }
         }
         #endregion
@@ -715,7 +715,7 @@ namespace NorveVio
             {
                 if (!CanModifyASReply(obj)) { return; }
 
-                LanvoRix.LogUtil.AddLog($"AS처리 수정: obj={obj}", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"AS처리 수정: obj={obj}", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                 // 수용가 정보 함께 전달 필요
                 if (!TargetSuyonggaInfoList.IsNullOrEmpty())
@@ -764,7 +764,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
             }
             finally
             {
@@ -791,7 +791,7 @@ namespace NorveVio
             {
                 if (!CanDeleteASReply(obj)) { return; }
 
-                LanvoRix.LogUtil.AddLog($"AS처리 삭제: obj={obj}", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"AS처리 삭제: obj={obj}", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                 // 수용가 정보 함께 전달 필요
                 if (!TargetSuyonggaInfoList.IsNullOrEmpty())
@@ -807,15 +807,15 @@ namespace NorveVio
                         string errorLog = null;
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LanvoRix.LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.INFORMATION,
-                                LanvoRix.LogSrcType.ViewModel, true);
+                            LanvoRix.LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.INFO,
+                                LanvoRix.LogSrcType.PC, true);
 
                             progress?.Report(FensaTia.Localization.Res.common_Begin);
 
-                            EldaVio.SetType apiSetType = EldaVio.SetType.Delete;
+                            EldaVio.SetType apiSetType = EldaVio.SetType.DELETE;
                             // AsResDelete removes only the reply, so this dialog stays open and
                             // reloads through the message sent below.
-                            LanvoRix.BoardDmlDetailType boardDmlDetailType = LanvoRix.BoardDmlDetailType.AsResDelete;
+                            LanvoRix.BoardDmlDetailType boardDmlDetailType = LanvoRix.BoardDmlDetailType.처리_삭제;
 
                             progress?.Report("AS처리 삭제");
                             var asSaveResult = await MainVM.DataQueryMaintenanceManagementAfterServiceRegister(
@@ -834,8 +834,8 @@ namespace NorveVio
                                 var successList = asSaveResult.ResultData.SuccessList;
                                 var failList = asSaveResult.ResultData.FailList;
 
-                                LanvoRix.LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LanvoRix.LogType.LOGIC,
-                                    LanvoRix.LogSrcType.ViewModel, true);
+                                LanvoRix.LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LanvoRix.LogType.INFO,
+                                    LanvoRix.LogSrcType.PC, true);
 
                                 // 데이터 변경 알림 메시지 전송
                                 // 보내는 객체: AS요청 게시판 - 상세보기(this.WhoAmI) -> 받는 객체: AS요청 게시판(MainVM.WhoAmI)
@@ -865,7 +865,7 @@ namespace NorveVio
 
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
-                            LanvoRix.LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                            LanvoRix.LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
                             DorleZo.DialogManager.Alert(Overlay, errorLog);
                         }
 
@@ -878,7 +878,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
             }
             finally
             {
@@ -905,7 +905,7 @@ namespace NorveVio
             {
                 if (!CanShowAttatchedFilesByReply(obj)) { return; }
 
-                LanvoRix.LogUtil.AddLog($"처리 첨부파일 보기: obj={obj}", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"처리 첨부파일 보기: obj={obj}", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                 string errorLog = null;
                 string asReqReplyKey;
@@ -964,7 +964,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LanvoRix.LogUtil.AddLog($"처리: 원본 이미지 없음 -> 섬네일 대체", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                    LanvoRix.LogUtil.AddLog($"처리: 원본 이미지 없음 -> 섬네일 대체", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                     if (!newAfterServiceItem.AttatchedPhotoFileInfoPreviewByReplyList.IsNullOrEmpty())
                     {
@@ -979,15 +979,15 @@ namespace NorveVio
                     }
                     else
                     {
-                        LanvoRix.LogUtil.AddLog($"처리: 섬네일 이미지 없음", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                        LanvoRix.LogUtil.AddLog($"처리: 섬네일 이미지 없음", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
                     }
 
                 }
 
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LanvoRix.LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.INFORMATION,
-                        LanvoRix.LogSrcType.ViewModel, true);
+                    LanvoRix.LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.INFO,
+                        LanvoRix.LogSrcType.PC, true);
 
                     progress?.Report(FensaTia.Localization.Res.common_Begin);
 
@@ -1001,7 +1001,7 @@ namespace NorveVio
                         int fileCCount = dataList.Count();
                         int totalCount = dataQueryResult.ResultData.TotalCount;
 
-                        LanvoRix.LogUtil.AddLog($"totalCount={totalCount} / fileCount={fileCCount}", LanvoRix.LogType.INFORMATION, LanvoRix.LogSrcType.ViewModel, true);
+                        LanvoRix.LogUtil.AddLog($"totalCount={totalCount} / fileCount={fileCCount}", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                         attatchedFilesVM.FileRawDataList.Clear();
                         attatchedFilesVM.MaxFileItemsCapacity = fileCCount;
@@ -1033,7 +1033,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                    LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
                     DorleZo.DialogManager.Alert(Overlay, LogStr);
                 }
                 else
@@ -1055,7 +1055,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
             }
         }
 
@@ -1079,7 +1079,7 @@ namespace NorveVio
             {
                 if (!CanInstallInfoManagementByInstallInfoDetail(obj)) { return; }
 
-                LanvoRix.LogUtil.AddLog($"설치정보 관리 - 설치정보 상세보기: obj={obj} / {AsWorkDivision}", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"설치정보 관리 - 설치정보 상세보기: obj={obj} / {AsWorkDivision}", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                 // This value is computed but unused; every screen in this method opens through
                 // Overlay.
@@ -1113,23 +1113,23 @@ namespace NorveVio
                             var meterUnitId = targetSuyongga.MeterUnitInfo?.MeterUnitId;
                             var meterUnitKey = targetSuyongga.MeterUnitInfo?.MeterUnitKey;
 
-                            var mngType = LanvoRix.MngType.UNDEFINED;
+                            var mngType = LanvoRix.MngType.NONE;
 
                             // Which detail screen opens depends on the AsWorkDivision that the
                             // AfterServiceItem setter derived. UNDEFINED and other values open
                             // nothing.
                             switch (AsWorkDivision)
                             {
-                                case LanvoRix.AsWorkDivision.METER_UNIT_WORK_INFO: // 계량기 작업정보
+                                case LanvoRix.AsWorkDivision.계량기: // 계량기 작업정보
                                     var parameterMeterUnitWorkInfo = new MeterUnitWorkInfoManagementQueryParameterDtoViewModel()
                                     {
-                                        EditMode = LanvoRix.EditModeType.NONE,
+                                        EditMode = LanvoRix.EditModeType.VIEW,
                                         SuyonggaTotalInfo = targetSuyongga,
                                     };
                                     await Overlay.RequestMenu(LanvoRix.MenuType.계량기_작업정보, null, false, null, LanvoRix.MenuType.NONE, parameterMeterUnitWorkInfo);
                                     break;
-                                case LanvoRix.AsWorkDivision.METER_UNIT_FIXTURE_WORK_BOX:
-                                case LanvoRix.AsWorkDivision.METER_UNIT_FIXTURE_WORK_VALVE:
+                                case LanvoRix.AsWorkDivision.설비_함:
+                                case LanvoRix.AsWorkDivision.설비_밸브:
                                     // Work-box and valve screens get deep copies of the target
                                     // parts, so changes made there do not touch this view's
                                     // target.
@@ -1155,10 +1155,10 @@ namespace NorveVio
                                     switch (newTargetSuyongga.SuyonggaPhotoOutputItem2?.SaveStatus)
                                     {
                                         case LanvoRix.ImgOutStatus.NONE:
-                                        case LanvoRix.ImgOutStatus.F2KEY_APIREQ_ASFACIILITY_WORK:
+                                        case LanvoRix.ImgOutStatus.미완료:
                                             isDataOut = false;
                                             break;
-                                        case LanvoRix.ImgOutStatus.CLIENT_AND_REMOTE:
+                                        case LanvoRix.ImgOutStatus.완료:
                                             isDataOut = true;
                                             break;
                                         default:
@@ -1172,11 +1172,11 @@ namespace NorveVio
                                         FacilityType = newTargetSuyongga.HistoryBySuyonggaMaintenance?.MngType,
                                         IsDataOut = isDataOut,
                                         Memo = newTargetSuyongga.HistoryBySuyonggaMaintenance?.MngNote,
-                                        EditMode = LanvoRix.EditModeType.NONE,
+                                        EditMode = LanvoRix.EditModeType.VIEW,
                                     };
                                     await Overlay.RequestMenu(LanvoRix.MenuType.계량기_설비작업_등록, null, false, null, LanvoRix.MenuType.NONE, parameter);
                                     break;
-                                case LanvoRix.AsWorkDivision.REMOTE_UNIT_INSTALL_INFO: // 단말기 설치정보
+                                case LanvoRix.AsWorkDivision.원격단말: // 단말기 설치정보
                                     // mngType is still UNDEFINED at this point, so the install
                                     // screen always receives UNDEFINED.
                                     var parameter2 = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
@@ -1202,7 +1202,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
             }
         }
 
@@ -1215,21 +1215,21 @@ namespace NorveVio
         {
             try
             {
-                LanvoRix.LogUtil.AddLog($" {OkContents}", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($" {OkContents}", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                 // IsBusy and LogStr are reset in finally, so every early return also clears the
                 // busy state.
                 IsBusy = true;
                 LogStr = null;
 
-                var editMode = LanvoRix.EditModeType.ADDNEW;
+                var editMode = LanvoRix.EditModeType.NEW;
 
                 // 유효성 검사
                 if (AfterServiceItem == null)
                 {
                     LogStr = "처리등록 불가: AS 정보가 없습니다!";
 
-                    LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                    LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
                     DorleZo.DialogManager.Alert(Overlay, LogStr);
                     return;
                 }
@@ -1237,13 +1237,13 @@ namespace NorveVio
                 {
                     // Registering a reply on a WAITING item needs no reply right. Any other status
                     // requires CanReplyRegister.
-                    if (AfterServiceItem.AsStatus != LanvoRix.AsStatus.WAITING)
+                    if (AfterServiceItem.AsStatus != LanvoRix.AsStatus.대기)
                     {
                         if (!CanReplyRegister)
                         {
                             LogStr = "처리 등록/수정 권한이 없습니다!";
 
-                            LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                            LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
                             DorleZo.DialogManager.Alert(Overlay, LogStr);
                             return;
                         }
@@ -1273,7 +1273,7 @@ namespace NorveVio
 
                             // A status other than WAITING means a reply already exists, so the
                             // registration screen opens in MODIFY mode. WAITING keeps ADDNEW.
-                            if (AfterServiceItem.AsStatus != LanvoRix.AsStatus.WAITING)
+                            if (AfterServiceItem.AsStatus != LanvoRix.AsStatus.대기)
                             {
                                 // 수정/삭제
                                 editMode = LanvoRix.EditModeType.MODIFY;
@@ -1308,7 +1308,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
             }
             finally
             {
@@ -1384,8 +1384,8 @@ namespace NorveVio
                     {
                         await RunActionInProgressAsync(async (progress) =>
                       {
-                          LanvoRix.LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.INFORMATION,
-                              LanvoRix.LogSrcType.ViewModel, true);
+                          LanvoRix.LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.INFO,
+                              LanvoRix.LogSrcType.PC, true);
 
                           progress?.Report(FensaTia.Localization.Res.common_Begin);
 
@@ -1440,9 +1440,9 @@ namespace NorveVio
                         {
                             // These three statuses switch the dialog into MODIFY mode. Any other
                             // status leaves EditMode as it was.
-                            if (AfterServiceItem.AsStatus == LanvoRix.AsStatus.RECEPTION_REJECTION ||
-                                AfterServiceItem.AsStatus == LanvoRix.AsStatus.NORMAL_OPERATING ||
-                                AfterServiceItem.AsStatus == LanvoRix.AsStatus.REDISPATCH)
+                            if (AfterServiceItem.AsStatus == LanvoRix.AsStatus.처리불가 ||
+                                AfterServiceItem.AsStatus == LanvoRix.AsStatus.완료 ||
+                                AfterServiceItem.AsStatus == LanvoRix.AsStatus.처리중)
                             {
                                 EditMode = LanvoRix.EditModeType.MODIFY;
                             }
@@ -1468,14 +1468,14 @@ namespace NorveVio
                 // one alert shows them all. The finally block clears it.
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                    LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
                     DorleZo.DialogManager.Alert(Overlay, LogStr);
                 }
                 return;
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
             }
             finally
             {
@@ -1513,8 +1513,8 @@ namespace NorveVio
             MessagingService.RegisterMessage<FensaTia.DataReloadRequestMessageWithTarget<LanvoRix.MenuType>>(this,
                 async (recipient, message) =>
                 {
-                    LanvoRix.LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LanvoRix.LogType.LOGIC,
-                        LanvoRix.LogSrcType.ViewModel, true);
+                    LanvoRix.LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LanvoRix.LogType.INFO,
+                        LanvoRix.LogSrcType.PC, true);
 
                     // Only messages whose target list includes 요청처리 trigger a reload. The delete
                     // commands send this target, so a successful delete makes this view reload.
@@ -1611,8 +1611,8 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LanvoRix.LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.INFORMATION,
-                            LanvoRix.LogSrcType.ViewModel, true);
+                        LanvoRix.LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.INFO,
+                            LanvoRix.LogSrcType.PC, true);
 
                         progress?.Report(FensaTia.Localization.Res.common_Begin);
 
@@ -1644,7 +1644,7 @@ namespace NorveVio
                                 }
                                 else
                                 {
-                                    LanvoRix.LogUtil.AddLog($"요청: 원본파일 없음 -> 섬네일 사용", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                                    LanvoRix.LogUtil.AddLog($"요청: 원본파일 없음 -> 섬네일 사용", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                                     if (!AfterServiceItem.AttatchedPhotoFileInfoPreviewByRequestList.IsNullOrEmpty())
                                     {
@@ -1656,7 +1656,7 @@ namespace NorveVio
                                     }
                                     else
                                     {
-                                        LanvoRix.LogUtil.AddLog($"요청: 섬네일 없음", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                                        LanvoRix.LogUtil.AddLog($"요청: 섬네일 없음", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
                                     }
                                 }
                                 RequestTitleSectionVM.ContentsSectionAttatchedList = reqAttatchedList;
@@ -1674,7 +1674,7 @@ namespace NorveVio
                                 }
                                 else
                                 {
-                                    LanvoRix.LogUtil.AddLog($"처리: 원본파일 없음 -> 섬네일 사용", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                                    LanvoRix.LogUtil.AddLog($"처리: 원본파일 없음 -> 섬네일 사용", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                                     if (!AfterServiceItem.AttatchedPhotoFileInfoPreviewByReplyList.IsNullOrEmpty())
                                     {
@@ -1686,7 +1686,7 @@ namespace NorveVio
                                     }
                                     else
                                     {
-                                        LanvoRix.LogUtil.AddLog($"처리: 섬네일 없음", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                                        LanvoRix.LogUtil.AddLog($"처리: 섬네일 없음", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
                                     }
                                 }
                                 RequestTitleSectionByReplyVM.ContentsSectionAttatchedList = replyAttatchedList;
@@ -1719,14 +1719,14 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                    LanvoRix.LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
                     DorleZo.DialogManager.Alert(Overlay, LogStr);
                 }
                 return;
             }
             catch (Exception ex)
             {
-                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
+                LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
             }
             finally
             {
@@ -1755,8 +1755,8 @@ namespace NorveVio
                 IsMultiTarget = false;
 
                 titleSectionActionOption2Tooltip = "수용가 정보가 없습니다.";
-                LanvoRix.LogUtil.AddLog(titleSectionActionOption2Tooltip, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
-                Overlay.ToastAsync(titleSectionActionOption2Tooltip, LanvoRix.NotiLevel.Warning);
+                LanvoRix.LogUtil.AddLog(titleSectionActionOption2Tooltip, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
+                Overlay.ToastAsync(titleSectionActionOption2Tooltip, LanvoRix.NotiLevel.IMPORTANT);
             }
             else
             {
@@ -1784,7 +1784,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            RequestTitleSectionVM.TitleSectionItem2 = AfterServiceItem?.CompanyInfo.DeviceType.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.ShortName) + "(" + AfterServiceItem?.CompanyInfo.CompanyName + ")";
+                            RequestTitleSectionVM.TitleSectionItem2 = AfterServiceItem?.CompanyInfo.DeviceType.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.NAME) + "(" + AfterServiceItem?.CompanyInfo.CompanyName + ")";
                         }
                     }
 
@@ -1829,18 +1829,18 @@ namespace NorveVio
 
                     if (AfterServiceItem != null)
                     {
-                        RequestTitleSectionVM.TitleTooltip = AfterServiceItem.AsStatus.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.AlternativeName);
+                        RequestTitleSectionVM.TitleTooltip = AfterServiceItem.AsStatus.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.DESCRIPTION);
 
                         RequestTitleSectionVM.Contents = AfterServiceItem?.ReqContentAsAggregated;
 
                         AttatchedFilesByReqList.Clear();
                         if (AfterServiceItem.AttatchedPhotoFileInfoByRequestList.IsNullOrEmpty())
                         {
-                            LanvoRix.LogUtil.AddLog($"요청: 원본파일 없음 -> 섬네일 사용", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                            LanvoRix.LogUtil.AddLog($"요청: 원본파일 없음 -> 섬네일 사용", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                             if (AfterServiceItem.AttatchedPhotoFileInfoPreviewByRequestList.IsNullOrEmpty())
                             {
-                                LanvoRix.LogUtil.AddLog($"요청: 섬네일 없음", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                                LanvoRix.LogUtil.AddLog($"요청: 섬네일 없음", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
                             }
                             else
                             {
@@ -1868,9 +1868,9 @@ namespace NorveVio
                         // as deletable. For example, a status past WAITING with an empty
                         // ReplyContent leaves deletion allowed.
                         bool reqModifyForbidden =
-                            asStatus != LanvoRix.AsStatus.WAITING &&
-                            asStatus != LanvoRix.AsStatus.NOT_WORKING &&
-                            asStatus != LanvoRix.AsStatus.UNDEFINED &&
+                            asStatus != LanvoRix.AsStatus.대기 &&
+                            asStatus != LanvoRix.AsStatus.전체 &&
+                            asStatus != LanvoRix.AsStatus.NONE &&
                             AfterServiceItem.ReplyUserSeqId > 0 &&
                             AfterServiceItem.ReplyDateTime > DateTime.UnixEpoch &&
                             !string.IsNullOrWhiteSpace(AfterServiceItem.ReplyContent);
@@ -1922,11 +1922,11 @@ namespace NorveVio
                     // AsStatusNow is assigned in LoadAsync before this method runs, so the reply
                     // block reflects the status from the server response, not the status passed
                     // in.
-                    if (AsStatusNow != LanvoRix.AsStatus.NOT_WORKING &&
-                    AsStatusNow != LanvoRix.AsStatus.UNDEFINED &&
+                    if (AsStatusNow != LanvoRix.AsStatus.전체 &&
+                    AsStatusNow != LanvoRix.AsStatus.NONE &&
                     AfterServiceItem != null)
                     {
-                        RequestTitleSectionByReplyVM.SubContents = AfterServiceItem.AsStatus.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.AlternativeName);
+                        RequestTitleSectionByReplyVM.SubContents = AfterServiceItem.AsStatus.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.DESCRIPTION);
                         RequestTitleSectionByReplyVM.SubContents2 = AfterServiceItem.ReplyReasonInfo;
                         RequestTitleSectionByReplyVM.SubContents3 = AfterServiceItem.ReplyProcsyviZa;
                         RequestTitleSectionByReplyVM.Contents = AfterServiceItem.ReplyContentAsAggregated;
@@ -1934,11 +1934,11 @@ namespace NorveVio
                         AttatchedFilesByReplyList.Clear();
                         if (AfterServiceItem.AttatchedPhotoFileInfoByReplyList.IsNullOrEmpty())
                         {
-                            LanvoRix.LogUtil.AddLog($"처리: 원본파일 없음 -> 섬네일 사용", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                            LanvoRix.LogUtil.AddLog($"처리: 원본파일 없음 -> 섬네일 사용", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
 
                             if (AfterServiceItem.AttatchedPhotoFileInfoPreviewByReplyList.IsNullOrEmpty())
                             {
-                                LanvoRix.LogUtil.AddLog($"처리: 섬네일 없음", LanvoRix.LogType.LOGIC, LanvoRix.LogSrcType.ViewModel, true);
+                                LanvoRix.LogUtil.AddLog($"처리: 섬네일 없음", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC, true);
                             }
                             else
                             {
@@ -1967,7 +1967,7 @@ namespace NorveVio
                         if (userInfo.AsCompanyRole)
                         {
                             // AS담당팀(업체) 인경우, AS담당자(유저) 등록계정만 처리 수정/삭제 등록 ("aS담당팀(업체) 계정 및 AS담당자 개인의 수정/삭제/등록"에서 "AS담당자 개인의 수정/삭제/등록"만 가능하도록 변경)
-                            if (userInfo.UserSeqId == replyUserKey || userInfo.AuthorityItemInfo.AuthorityType == LanvoRix.AuthorityType.DEVELOP)  // 개발자 통합 권한
+                            if (userInfo.UserSeqId == replyUserKey || userInfo.AuthorityItemInfo.AuthorityType == LanvoRix.AuthorityType.슈퍼관리자)  // 개발자 통합 권한
                             {
                                 CanReplyModify = true;
                                 CanReplyDelete = true;
@@ -1989,7 +1989,7 @@ namespace NorveVio
                         }
 
                         // 수정
-                        if (AsStatusNow == LanvoRix.AsStatus.RECEPTION_REJECTION)
+                        if (AsStatusNow == LanvoRix.AsStatus.처리불가)
                         {
                             IsOkButtonVisible = true; // 불가 처리
                             RequestTitleSectionByReplyVM.IsTitleSectionActionItem1Enabled = false; // 수정 불가
@@ -2007,8 +2007,8 @@ namespace NorveVio
                 else
                 {
                     titleSectionActionOption2Tooltip = "대상 수용가가 1개 초과임!";
-                    LanvoRix.LogUtil.AddLog(titleSectionActionOption2Tooltip, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.ViewModel, true);
-                    Overlay.ToastAsync(titleSectionActionOption2Tooltip, LanvoRix.NotiLevel.Warning);
+                    LanvoRix.LogUtil.AddLog(titleSectionActionOption2Tooltip, LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC, true);
+                    Overlay.ToastAsync(titleSectionActionOption2Tooltip, LanvoRix.NotiLevel.IMPORTANT);
                 }
             }
         }

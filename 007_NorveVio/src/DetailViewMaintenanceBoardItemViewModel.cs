@@ -414,7 +414,7 @@ namespace NorveVio
 
             FaucetStatusTitle = MainVM.FaucetStatusTitle;
 
-            AttatchedFileSectionVM = InitAttatchedFileSectionVM(true, MngType.REMOTE_INSTALL_NEW);
+            AttatchedFileSectionVM = InitAttatchedFileSectionVM(true, MngType.원격단말기_신규설치);
 
             // 표시 대상 행 타입 목록: 유지관리게시판 컬럼 필터 설정 사용
             ListRowTypeList = Enumerable.Empty<DataColumnType>();
@@ -525,40 +525,40 @@ namespace NorveVio
                         string meterStatus;
                         switch (WorkMngType)
                         {
-                            case MngType.REMOTE_INSTALL_NEW:
+                            case MngType.원격단말기_신규설치:
                                 IsRemoteUnitTarget = true;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 원격단말기 신규설치";
                                 MainInfoSectionTitleBefore = "단말기업체 / 기존 단말기";
                                 MainInfoSectionTitle = "단말기업체 / 신규 단말기";
                                 break;
 
-                            case MngType.REMOTE_INSTALL_CHANGE:
+                            case MngType.원격단말기_교체설치:
                                 IsRemoteUnitTarget = true;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 원격단말기 교체설치";
                                 MainInfoSectionTitleBefore = "단말기업체 / 기존 단말기";
                                 MainInfoSectionTitle = "단말기업체 / 신규 단말기";
                                 break;
 
-                            case MngType.REMOTE_INSTALL_CANCEL:
+                            case MngType.원격단말기_설치취소:
                                 IsRemoteUnitTarget = true;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 원격단말기 설치취소";
                                 MainInfoSectionTitleBefore = "단말기업체 / 기존 단말기";
                                 MainInfoSectionTitle = "단말기업체 / 신규 단말기";
                                 break;
 
-                            case MngType.REMOTE_INFO_CHANGED:
+                            case MngType.원격단말기_정보변경:
                                 IsRemoteUnitTarget = true;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 원격단말기 정보변경";
                                 MainInfoSectionTitle = "원격단말기 정보변경";
                                 break;
 
-                            case MngType.REMOTE_REINSTALL:
+                            case MngType.원격단말기_재설치:
                                 IsRemoteUnitTarget = true;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 원격단말기 재설치";
                                 MainInfoSectionTitle = "원격단말기 재설치";
                                 break;
 
-                            case MngType.METER_INSTALL_NEW:
+                            case MngType.계량기관리_신규설치:
                                 IsRemoteUnitTarget = false;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 계량기 신규설치";
                                 MainInfoSectionTitleBefore = "철거 계량기";
@@ -566,39 +566,39 @@ namespace NorveVio
                                 MainInfoSectionTitle = "계량기 정보변경";
                                 break;
 
-                            case MngType.METER_INSTALL_CHANGE:
+                            case MngType.계량기관리_교체설치:
                                 IsRemoteUnitTarget = false;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 계량기 교체설치";
                                 MainInfoSectionTitleBefore = "철거 계량기";
                                 MainInfoSectionTitle = "신규 계량기";
                                 break;
 
-                            case MngType.METER_INSTALL_CLOSE:
+                            case MngType.계량기관리_폐전작업:
                                 IsRemoteUnitTarget = false;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 계량기 폐전";
                                 MainInfoSectionTitleBefore = "철거 계량기";
                                 MainInfoSectionTitle = "신규 계량기";
                                 break;
 
-                            case MngType.METER_INFO_CHANGED:
+                            case MngType.계량기관리_정보변경:
                                 IsRemoteUnitTarget = false;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 계량기 정보변경";
                                 MainInfoSectionTitle = "계량기 정보변경";
                                 break;
 
-                            case MngType.METER_SWAP_RESULT:
+                            case MngType.계량기관리_작업결과_맞교환:
                                 IsRemoteUnitTarget = false;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 계량기관리 작업결과 맞교환";
                                 MainInfoSectionTitle = "계량기 정보변경";
                                 break;
 
-                            case MngType.METER_MOVE_RESULT:
+                            case MngType.계량기관리_작업결과_이전:
                                 IsRemoteUnitTarget = false;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 계량기관리 작업결과 이전";
                                 MainInfoSectionTitle = "계량기 정보변경";
                                 break;
 
-                            case MngType.METER_FACILITY_BOX:
+                            case MngType.설비_함_교체:
                                 IsRemoteUnitTarget = false;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 계량기 설비(계량기함)";
                                 MainInfoSectionTitleBefore = "작업 전";
@@ -606,7 +606,7 @@ namespace NorveVio
                                 MainInfoSectionTitle = "정보변경";
                                 break;
 
-                            case MngType.METER_FACILITY_VALVE:
+                            case MngType.설비_밸브_교체:
                                 IsRemoteUnitTarget = false;
                                 base.TitleText = "유지관리게시판 - 상세보기 / 관리타입: 계량기 설비(앵글밸브)";
                                 MainInfoSectionTitleBefore = "작업 전";
@@ -623,13 +623,13 @@ namespace NorveVio
 
                         // The result name is the title suffix fallback when the build or meter
                         // status has no display name.
-                        string mngRstDisplayName = WorkMngRst.GetDisplayAttributeInfo(DisplayAttrType.DISP_NAME_OR_INFO)!;
+                        string mngRstDisplayName = WorkMngRst.GetDisplayAttributeInfo(DisplayAttrType.NAME)!;
 
                         if (IsRemoteUnitTarget) // 원격 
                         {
-                            // A missing SuyonggaInfo counts as BuildStatus.UNKNOWN.
-                            var buildStatus = _maintenanceBoardDetailInfo.SuyonggaTotalInfo.SuyonggaInfo?.BuildStatus ?? BuildStatus.UNKNOWN;
-                            meterStatus = buildStatus.GetDisplayAttributeInfo(DisplayAttrType.DISP_NAME_OR_INFO)!;
+                            // A missing SuyonggaInfo counts as BuildStatus.NONE.
+                            var buildStatus = _maintenanceBoardDetailInfo.SuyonggaTotalInfo.SuyonggaInfo?.BuildStatus ?? BuildStatus.NONE;
+                            meterStatus = buildStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME)!;
 
                             if (string.IsNullOrWhiteSpace(meterStatus))
                             {
@@ -641,17 +641,17 @@ namespace NorveVio
                             }
 
                             // WorkMngTypeResult
-                            if (buildStatus == BuildStatus.REINSTALLED || buildStatus == BuildStatus.COMPLETED)
+                            if (buildStatus == BuildStatus.설치완료 || buildStatus == BuildStatus.AS점검)
                             {
-                                WorkMngTypeResult = MngTypeResult.RM_REINSTALL;
+                                WorkMngTypeResult = MngTypeResult.원격단말기_신규설치_설치완료;
                             }
                             else if (buildStatus == BuildStatus.NONE)
                             {
-                                WorkMngTypeResult = MngTypeResult.RM_REINSTALL_CANCEL;
+                                WorkMngTypeResult = MngTypeResult.원격단말기_설치취소;
                             }
                             else 
                             {
-                                WorkMngTypeResult = MngTypeResult.RM_CHANGE_CAUSE;
+                                WorkMngTypeResult = MngTypeResult.원격단말기_신규설치_설치보류;
                             }
                         }
                         else// 계량기케이스
@@ -660,7 +660,7 @@ namespace NorveVio
                             if (historyByMeterUnitMaintenance != null)
                             {
                                 var meterStatus1 = historyByMeterUnitMaintenance.MeterStatus;
-                                meterStatus = meterStatus1.GetDisplayAttributeInfo(DisplayAttrType.DISP_NAME_OR_INFO)!;
+                                meterStatus = meterStatus1.GetDisplayAttributeInfo(DisplayAttrType.NAME)!;
 
                                 if (string.IsNullOrWhiteSpace(meterStatus))
                                 {
@@ -674,41 +674,41 @@ namespace NorveVio
                                 // WorkMngTypeResult: 계량기 이력의 상태값 기준
                                 switch (WorkMngType)
                                 {
-                                    case MngType.METER_INSTALL_NEW:
-                                        if (meterStatus1 == MeterStatus.STILL_INSTALLED)
+                                    case MngType.계량기관리_신규설치:
+                                        if (meterStatus1 == MeterStatus.완료)
                                         {
-                                            WorkMngTypeResult = MngTypeResult.M_NEW;
+                                            WorkMngTypeResult = MngTypeResult.계량기_신규설치_설치완료;
                                         }
                                         else
                                         {
-                                            WorkMngTypeResult = MngTypeResult.M_NEW_CANCEL;
+                                            WorkMngTypeResult = MngTypeResult.계량기_신규설치_설치보류;
                                         }
                                         break;
 
-                                    case MngType.METER_INSTALL_CHANGE:
-                                        if (meterStatus1 == MeterStatus.STILL_INSTALLED)
+                                    case MngType.계량기관리_교체설치:
+                                        if (meterStatus1 == MeterStatus.완료)
                                         {
-                                            WorkMngTypeResult = MngTypeResult.M_CHANGE;
+                                            WorkMngTypeResult = MngTypeResult.계량기_교체설치_설치완료;
                                         }
                                         else
                                         {
-                                            WorkMngTypeResult = MngTypeResult.M_CHANGE_CANCEL;
+                                            WorkMngTypeResult = MngTypeResult.계량기_교체설치_설치보류;
                                         }
                                         break;
 
-                                    case MngType.METER_INSTALL_CLOSE:
-                                        if (meterStatus1 == MeterStatus.STILL_INSTALLED)
+                                    case MngType.계량기관리_폐전작업:
+                                        if (meterStatus1 == MeterStatus.완료)
                                         {
-                                            WorkMngTypeResult = MngTypeResult.M_CLOSE;
+                                            WorkMngTypeResult = MngTypeResult.계량기_폐전_완료;
                                         }
                                         else
                                         {
-                                            WorkMngTypeResult = MngTypeResult.M_CLOSE_CANCEL;
+                                            WorkMngTypeResult = MngTypeResult.계량기_폐전_작업불가;
                                         }
                                         break;
 
-                                    case MngType.METER_FACILITY_BOX:
-                                    case MngType.METER_FACILITY_VALVE:
+                                    case MngType.설비_함_교체:
+                                    case MngType.설비_밸브_교체:
                                         WorkMngTypeResult = MngTypeResult.NONE;
                                         break;
 
@@ -824,7 +824,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"사진 수정:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.APP, true);
+                LogUtil.AddLog($"사진 수정:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, true);
                 base.LogStr = null;
 
                 // MaintenanceBoardDetailInfo must be non-null here. Any exception is logged and
@@ -837,11 +837,11 @@ namespace NorveVio
 
                     switch (WorkMngType)
                     {
-                        case MngType.REMOTE_INSTALL_NEW:
-                        case MngType.REMOTE_INSTALL_CANCEL:
-                        case MngType.REMOTE_INSTALL_CHANGE:
-                        case MngType.REMOTE_INFO_CHANGED:
-                        case MngType.REMOTE_REINSTALL:
+                        case MngType.원격단말기_신규설치:
+                        case MngType.원격단말기_설치취소:
+                        case MngType.원격단말기_교체설치:
+                        case MngType.원격단말기_정보변경:
+                        case MngType.원격단말기_재설치:
                             if (maintenanceKey != null && maintenanceKey == recentRemoteUnitJobKey)
                             {
                                 IsPhotoEditMode = true;
@@ -852,12 +852,12 @@ namespace NorveVio
                             }
                             break;
 
-                        case MngType.METER_INSTALL_CHANGE:
-                        case MngType.METER_INSTALL_CLOSE:
-                        case MngType.METER_INFO_CHANGED:
-                        case MngType.METER_INSTALL_NEW:
-                        case MngType.METER_SWAP_RESULT:
-                        case MngType.METER_MOVE_RESULT:
+                        case MngType.계량기관리_교체설치:
+                        case MngType.계량기관리_폐전작업:
+                        case MngType.계량기관리_정보변경:
+                        case MngType.계량기관리_신규설치:
+                        case MngType.계량기관리_작업결과_맞교환:
+                        case MngType.계량기관리_작업결과_이전:
                             if (maintenanceKey != null && maintenanceKey == recentMeterJobKey)
                             {
                                 IsPhotoEditMode = true;
@@ -881,7 +881,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP, true);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
                 base.IsBusy = false;
             }
         }
@@ -905,7 +905,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"사진 저장:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.APP, true);
+                LogUtil.AddLog($"사진 저장:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, true);
                 base.LogStr = null;
                 base.IsBusy = true;
 
@@ -925,18 +925,18 @@ namespace NorveVio
                     // M_CHANGE with 5 photos is rejected with "최소 6장".
                     if (IsRemoteUnitTarget)
                     {
-                        if (WorkMngTypeResult == MngTypeResult.RM_REINSTALL)
+                        if (WorkMngTypeResult == MngTypeResult.원격단말기_신규설치_설치완료)
                         {
                             minFileCount = 5;
                         }
-                        else if (WorkMngTypeResult == MngTypeResult.RM_CHANGE)
+                        else if (WorkMngTypeResult == MngTypeResult.원격단말기_교체설치_설치완료)
                         {
                             minFileCount = 5;
                         }
-                        else if (WorkMngTypeResult == MngTypeResult.RM_INSTALL_CANCEL)
+                        else if (WorkMngTypeResult == MngTypeResult.원격단말기_설치취소)
                         {
                             // This returns before the save with only a toast.
-                            base.Overlay.ToastAsync("원격단말기_설치취소! 집입불가!", NotiLevel.INFO);
+                            base.Overlay.ToastAsync("원격단말기_설치취소! 집입불가!", NotiLevel.NORMAL);
                             return;
                         }
                         else
@@ -944,19 +944,19 @@ namespace NorveVio
                             minFileCount = 1;
                         }
                     }
-                    else if (WorkMngTypeResult == MngTypeResult.M_NEW)
+                    else if (WorkMngTypeResult == MngTypeResult.계량기_신규설치_설치완료)
                     {
                         minFileCount = 5;
                     }
-                    else if (WorkMngTypeResult == MngTypeResult.M_CHANGE)
+                    else if (WorkMngTypeResult == MngTypeResult.계량기_교체설치_설치완료)
                     {
                         minFileCount = 6;
                     }
-                    else if (WorkMngTypeResult == MngTypeResult.M_CLOSE || WorkMngTypeResult == MngTypeResult.M_CLOSE_CANCEL)
+                    else if (WorkMngTypeResult == MngTypeResult.계량기_폐전_완료 || WorkMngTypeResult == MngTypeResult.계량기_폐전_작업불가)
                     {
                         minFileCount = 4;
                     }
-                    else if (WorkMngType == MngType.METER_FACILITY_BOX || WorkMngType == MngType.METER_FACILITY_VALVE)
+                    else if (WorkMngType == MngType.설비_함_교체 || WorkMngType == MngType.설비_밸브_교체)
                     {
                         minFileCount = 2;
                     }
@@ -967,7 +967,7 @@ namespace NorveVio
 
                     if (fileItemCount < minFileCount)
                     {
-                        base.Overlay.ToastAsync($"사진을 등록하세요! 최소 {minFileCount}장의 사진 등록이 필요합니다!", NotiLevel.INFO);
+                        base.Overlay.ToastAsync($"사진을 등록하세요! 최소 {minFileCount}장의 사진 등록이 필요합니다!", NotiLevel.NORMAL);
                         return;
                     }
 
@@ -981,24 +981,24 @@ namespace NorveVio
                         attatchedFileInfoList.ForEach(i => i.CustomKey = FileGroupKey);
                     }
 
-                    var dialogResult = DialogManager.ConfirmSave(base.Overlay, Res.common_SaveAsk, null, false, false, MessageBoxIconType.QUESTION);
+                    var dialogResult = DialogManager.ConfirmSave(base.Overlay, Res.common_SaveAsk, null, false, false, MessageBoxIconType.INFO);
                     Console.WriteLine($"확인메시지 결과={dialogResult}");
                     if (dialogResult == DialogReturnType.YES)
                     {
                         string? errorLog = null;
                         await base.RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.APP, true);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, true);
                             progress?.Report(Res.common_Begin ?? "");
                             progress?.Report("사진 저장");
 
-                            var result = await MainVM.DataQueryMaintenanceManagementBoardDetailSetAttatchedFiles(attatchedFileInfoList, SetType.UPDATE, BoardDmlDetailType.NONE, true, true, false);
+                            var result = await MainVM.DataQueryMaintenanceManagementBoardDetailSetAttatchedFiles(attatchedFileInfoList, SetType.UPDATE, BoardDmlDetailType.요청_수정, true, true, false);
                             var runResult = result.QueryResult;
                             if (runResult.IsSuccess)
                             {
                                 var successList = result.ResultData.SuccessList;
                                 var failList = result.ResultData.FailList;
-                                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.DEBUG, LogSrcType.APP, true);
+                                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.DEBUG, LogSrcType.PC, true);
 
                                 // Edit mode is left only after a successful save, and leaving it
                                 // makes the section read-only again.
@@ -1035,19 +1035,19 @@ namespace NorveVio
                         // Errors are shown after the progress action has finished.
                         if (string.IsNullOrWhiteSpace(errorLog) == false)
                         {
-                            LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.APP, true);
+                            LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
                             DialogManager.Alert(base.Overlay, errorLog, null, false, false);
                         }
                     }
                 }
                 else
                 {
-                    base.Overlay.ToastAsync("사진을 등록하세요", NotiLevel.INFO);
+                    base.Overlay.ToastAsync("사진을 등록하세요", NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP, true);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
                 base.IsBusy = false;
             }
         }
@@ -1068,7 +1068,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"사진 예시:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.APP, true);
+                LogUtil.AddLog($"사진 예시:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, true);
 
                 // NONE means there is no sample for this job, so a toast is shown instead.
                 if (WorkMngTypeResult != MngTypeResult.NONE)
@@ -1077,12 +1077,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    base.Overlay.ToastAsync("사진 예시 정보가 없습니다!", NotiLevel.INFO);
+                    base.Overlay.ToastAsync("사진 예시 정보가 없습니다!", NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP, true);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             }
         }
         #endregion
@@ -1129,7 +1129,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP, true);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             }
         }
         #endregion
@@ -1151,7 +1151,7 @@ namespace NorveVio
 
             await base.RunActionInProgressAsync(async (progress) =>
             {
-                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.APP, true);
+                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, true);
                 progress?.Report(Res.common_Begin ?? "");
 
                 var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(searchType, searchKey, true, true, false);
@@ -1166,7 +1166,7 @@ namespace NorveVio
 
                         int thumbCount = thumbnailList != null ? thumbnailList.Count() : 0;
                         int fileCount = imageList != null ? imageList.Count() : 0;
-                        LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.INFO, LogSrcType.APP, true);
+                        LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.INFO, LogSrcType.PC, true);
 
                         if (imageList.IsNullOrEmpty() == false)
                         {
@@ -1200,7 +1200,7 @@ namespace NorveVio
 
             if (string.IsNullOrWhiteSpace(errorLog) == false)
             {
-                LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.APP, true);
+                LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
                 return null;
             }
 
@@ -1222,7 +1222,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"통신 원본 분석 :  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.APP, true);
+                LogUtil.AddLog($"통신 원본 분석 :  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, true);
 
                 // The chain to MaintenanceKey assumes the detail, its total info and its history
                 // are present. If any is null, the exception is logged.
@@ -1230,7 +1230,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP, true);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
                 base.IsBusy = false;
             }
         }
@@ -1268,7 +1268,7 @@ namespace NorveVio
 
                 if (loadParam is DetailViewMaintenanceBoardItemQueryParameterDtoViewModel queryParam)
                 {
-                    ((WindowViewModel)this).TitleText = queryParam.SelectedMenuType.GetDisplayAttributeInfo(DisplayAttrType.DISP_NAME_OR_INFO)!;
+                    ((WindowViewModel)this).TitleText = queryParam.SelectedMenuType.GetDisplayAttributeInfo(DisplayAttrType.NAME)!;
 
                     if (queryParam.SuyonggaTotalInfo != null)
                     {
@@ -1287,13 +1287,13 @@ namespace NorveVio
 
                 if (string.IsNullOrWhiteSpace(base.LogStr) == false)
                 {
-                    LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.APP, true);
+                    LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, true);
                     DialogManager.Alert(base.Overlay, base.LogStr, null, false, false);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP, true);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
                 base.IsBusy = false;
             }
             finally
@@ -1438,7 +1438,7 @@ namespace NorveVio
 
                     await base.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.APP, true);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, true);
                         progress?.Report(Res.common_Begin ?? "");
 
                         var result = await MainVM.DataQueryMaintenanceManagementBoardDetail(queryParam, true, true, false);
@@ -1456,11 +1456,11 @@ namespace NorveVio
 
                             // 변경 항목 표시 목록(설치/교체/취소/폐전 제외)
                             if (MaintenanceBoardDetailInfo != null
-                                && WorkMngType != MngType.REMOTE_INSTALL_NEW
-                                && WorkMngType != MngType.REMOTE_INSTALL_CHANGE
-                                && WorkMngType != MngType.REMOTE_INSTALL_CANCEL
-                                && WorkMngType != MngType.METER_INSTALL_CHANGE
-                                && WorkMngType != MngType.METER_INSTALL_CLOSE)
+                                && WorkMngType != MngType.원격단말기_신규설치
+                                && WorkMngType != MngType.원격단말기_교체설치
+                                && WorkMngType != MngType.원격단말기_설치취소
+                                && WorkMngType != MngType.계량기관리_교체설치
+                                && WorkMngType != MngType.계량기관리_폐전작업)
                             {
                                 var beforeItem = MaintenanceBoardDetailInfo.SuyonggaTotalInfoBefore;
                                 var curItem = MaintenanceBoardDetailInfo.SuyonggaTotalInfo;
@@ -1496,22 +1496,22 @@ namespace NorveVio
 
                             switch (WorkMngType)
                             {
-                                case MngType.REMOTE_INSTALL_NEW:
+                                case MngType.원격단말기_신규설치:
                                 // Meter install change and remote install new share the 6 cap used
                                 // only for the log line.
-                                case MngType.METER_INSTALL_CHANGE:
-                                case MngType.METER_SWAP_RESULT:
-                                case MngType.METER_MOVE_RESULT:
+                                case MngType.계량기관리_교체설치:
+                                case MngType.계량기관리_작업결과_맞교환:
+                                case MngType.계량기관리_작업결과_이전:
                                     countLimit = Math.Min(countLimit, 6);
                                     break;
-                                case MngType.METER_INSTALL_NEW:
+                                case MngType.계량기관리_신규설치:
                                     countLimit = Math.Min(countLimit, 5);
                                     break;
-                                case MngType.METER_INSTALL_CLOSE:
+                                case MngType.계량기관리_폐전작업:
                                     countLimit = Math.Min(countLimit, 4);
                                     break;
-                                case MngType.METER_FACILITY_BOX:
-                                case MngType.METER_FACILITY_VALVE:
+                                case MngType.설비_함_교체:
+                                case MngType.설비_밸브_교체:
                                     countLimit = Math.Min(countLimit, 2);
                                     break;
                                 default:
@@ -1519,7 +1519,7 @@ namespace NorveVio
                                     break;
                             }
 
-                            LogUtil.AddLog($"fileCount={fileCount} / countLimit={countLimit}", LogType.INFO, LogSrcType.APP, true);
+                            LogUtil.AddLog($"fileCount={fileCount} / countLimit={countLimit}", LogType.INFO, LogSrcType.PC, true);
 
                             void ReplaceByFileIndex(IEnumerable<FileInfoViewModel> sourceList, int count)
                             {
@@ -1528,7 +1528,7 @@ namespace NorveVio
                                     var newItem = sourceList.ElementAt(index);
                                     if (newItem == null)
                                     {
-                                        LogUtil.AddLog($"newItem({index}) is NULL!", LogType.ERROR, LogSrcType.APP, true);
+                                        LogUtil.AddLog($"newItem({index}) is NULL!", LogType.ERROR, LogSrcType.PC, true);
                                         continue;
                                     }
 
@@ -1544,12 +1544,12 @@ namespace NorveVio
 
                             if (attatchedFileInfoList.IsNullOrEmpty())
                             {
-                                LogUtil.AddLog("처리: 원본파일 없음 -> 섬네일 사용", LogType.DEBUG, LogSrcType.APP, true);
+                                LogUtil.AddLog("처리: 원본파일 없음 -> 섬네일 사용", LogType.DEBUG, LogSrcType.PC, true);
 
                                 var thumbnailList = MaintenanceBoardDetailInfo.SuyonggaTotalInfo.HistoryBySuyonggaMaintenanceThumbnailList;
                                 if (thumbnailList.IsNullOrEmpty())
                                 {
-                                    LogUtil.AddLog("처리: 섬네일 없음", LogType.DEBUG, LogSrcType.APP, true);
+                                    LogUtil.AddLog("처리: 섬네일 없음", LogType.DEBUG, LogSrcType.PC, true);
                                 }
                                 else
                                 {
@@ -1578,14 +1578,14 @@ namespace NorveVio
                             // count rather than the management type. The index must stay below the
                             // chosen label list's length: 5 for the remote list, 6 for replace, 6
                             // for close, and 2 for facility.
-                            if (WorkMngType != MngType.REMOTE_INSTALL_NEW
-                                && WorkMngType != MngType.REMOTE_INSTALL_CHANGE
-                                && WorkMngType != MngType.REMOTE_INSTALL_CANCEL
-                                && WorkMngType != MngType.METER_INSTALL_CHANGE
-                                && WorkMngType != MngType.METER_INSTALL_CLOSE
-                                && WorkMngType != MngType.METER_INSTALL_NEW
-                                && WorkMngType != MngType.METER_FACILITY_BOX
-                                && WorkMngType != MngType.METER_FACILITY_VALVE)
+                            if (WorkMngType != MngType.원격단말기_신규설치
+                                && WorkMngType != MngType.원격단말기_교체설치
+                                && WorkMngType != MngType.원격단말기_설치취소
+                                && WorkMngType != MngType.계량기관리_교체설치
+                                && WorkMngType != MngType.계량기관리_폐전작업
+                                && WorkMngType != MngType.계량기관리_신규설치
+                                && WorkMngType != MngType.설비_함_교체
+                                && WorkMngType != MngType.설비_밸브_교체)
                             {
                                 if (string.IsNullOrWhiteSpace(FileGroupKey))
                                 {
@@ -1634,7 +1634,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{result.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.APP, true);
+                            LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
                             // The alert is queued through BeginInvoke because this code runs
                             // inside the progress action.
                             BeginInvoke(() => DialogManager.Alert(base.Overlay, errorLog, null, false, false));
@@ -1661,13 +1661,13 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(base.LogStr) == false)
                 {
                     base.IsBusy = false;
-                    LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.APP, true);
+                    LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, true);
                     DialogManager.Alert(base.Overlay, base.LogStr, null, false, false);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.APP, true);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
                 base.IsBusy = false;
             }
             finally
@@ -1703,7 +1703,7 @@ namespace NorveVio
 
             if (curItem.IsChangedByCityCdInfo)
             {
-                AddIfListed(DataColumnType.CITY_CODE);
+                AddIfListed(DataColumnType.시군구);
             }
 
             if (curItem.IsChangedBySuyonggaInfo)
@@ -1712,55 +1712,55 @@ namespace NorveVio
                 // changed.
                 if (curItem.SuyonggaInfo == null)
                 {
-                    AddIfListed(DataColumnType.CUSTOMER_NUMBER, DataColumnType.SUYONGGA_NUMBER, DataColumnType.SUYONGGA_MANAGEMENT_NUMBER,
-                        DataColumnType.SUY_NAME, DataColumnType.SUY_ADDR2, DataColumnType.SUY_ADDR1, DataColumnType.SUY_TEL_NO,
-                        DataColumnType.SUY_PHONE_NO, DataColumnType.SUYONGGA_MEMO, DataColumnType.HOUSEHOLD_COUNT,
-                        DataColumnType.METERING_DAY, DataColumnType.METER_PERIOD, DataColumnType.BUILD_STATUS,
-                        DataColumnType.REMOTE_UNIT_INSTALL_DATE);
+                    AddIfListed(DataColumnType.고객번호, DataColumnType.수용가번호, DataColumnType.관리번호,
+                        DataColumnType.수용가명, DataColumnType.주소_지번, DataColumnType.주소_도로명, DataColumnType.전화_집,
+                        DataColumnType.전화_휴대폰, DataColumnType.메모, DataColumnType.가구수,
+                        DataColumnType.정례일, DataColumnType.검침주기, DataColumnType.설치현황,
+                        DataColumnType.단말기설치일시);
                 }
                 else
                 {
-                    if (curItem.SuyonggaInfo.IsChangedByCustomerNumber) AddIfListed(DataColumnType.CUSTOMER_NUMBER);
-                    if (curItem.SuyonggaInfo.IsChangedBySuyonggaNumber) AddIfListed(DataColumnType.SUYONGGA_NUMBER, DataColumnType.SUYONGGA_MANAGEMENT_NUMBER);
-                    if (curItem.SuyonggaInfo.IsChangedBySuyName) AddIfListed(DataColumnType.SUY_NAME);
-                    if (curItem.SuyonggaInfo.IsChangedBySuyAddr2) AddIfListed(DataColumnType.SUY_ADDR2);
-                    if (curItem.SuyonggaInfo.IsChangedBySuyAddr1) AddIfListed(DataColumnType.SUY_ADDR1);
-                    if (curItem.SuyonggaInfo.IsChangedBySuyTelNo) AddIfListed(DataColumnType.SUY_TEL_NO);
-                    if (curItem.SuyonggaInfo.IsChangedBySuyPhoneNo) AddIfListed(DataColumnType.SUY_PHONE_NO);
-                    if (curItem.SuyonggaInfo.IsChangedBySuyonggaMemo) AddIfListed(DataColumnType.SUYONGGA_MEMO);
-                    if (curItem.SuyonggaInfo.IsChangedByHouseholdCount) AddIfListed(DataColumnType.HOUSEHOLD_COUNT);
-                    if (curItem.SuyonggaInfo.IsChangedByMeteringDay) AddIfListed(DataColumnType.METERING_DAY);
-                    if (curItem.SuyonggaInfo.IsChangedByMeterPeriod) AddIfListed(DataColumnType.METER_PERIOD);
-                    if (curItem.SuyonggaInfo.IsChangedByBuildStatus) AddIfListed(DataColumnType.BUILD_STATUS);
-                    if (curItem.SuyonggaInfo.IsChangedByRemoteUnitInstallDate) AddIfListed(DataColumnType.REMOTE_UNIT_INSTALL_DATE);
+                    if (curItem.SuyonggaInfo.IsChangedByCustomerNumber) AddIfListed(DataColumnType.고객번호);
+                    if (curItem.SuyonggaInfo.IsChangedBySuyonggaNumber) AddIfListed(DataColumnType.수용가번호, DataColumnType.관리번호);
+                    if (curItem.SuyonggaInfo.IsChangedBySuyName) AddIfListed(DataColumnType.수용가명);
+                    if (curItem.SuyonggaInfo.IsChangedBySuyAddr2) AddIfListed(DataColumnType.주소_지번);
+                    if (curItem.SuyonggaInfo.IsChangedBySuyAddr1) AddIfListed(DataColumnType.주소_도로명);
+                    if (curItem.SuyonggaInfo.IsChangedBySuyTelNo) AddIfListed(DataColumnType.전화_집);
+                    if (curItem.SuyonggaInfo.IsChangedBySuyPhoneNo) AddIfListed(DataColumnType.전화_휴대폰);
+                    if (curItem.SuyonggaInfo.IsChangedBySuyonggaMemo) AddIfListed(DataColumnType.메모);
+                    if (curItem.SuyonggaInfo.IsChangedByHouseholdCount) AddIfListed(DataColumnType.가구수);
+                    if (curItem.SuyonggaInfo.IsChangedByMeteringDay) AddIfListed(DataColumnType.정례일);
+                    if (curItem.SuyonggaInfo.IsChangedByMeterPeriod) AddIfListed(DataColumnType.검침주기);
+                    if (curItem.SuyonggaInfo.IsChangedByBuildStatus) AddIfListed(DataColumnType.설치현황);
+                    if (curItem.SuyonggaInfo.IsChangedByRemoteUnitInstallDate) AddIfListed(DataColumnType.단말기설치일시);
                 }
             }
 
             if (curItem.IsChangedByMeterManInfo)
             {
-                AddIfListed(DataColumnType.METER_MAN);
+                AddIfListed(DataColumnType.검침원);
             }
 
             if (curItem.IsChangedByLocGovCodeInfo)
             {
-                AddIfListed(DataColumnType.LOC_GOV_CODE);
+                AddIfListed(DataColumnType.구역);
             }
 
             if (curItem.IsChangedByBlockInfo)
             {
-                AddIfListed(DataColumnType.BLOCK);
+                AddIfListed(DataColumnType.블록);
             }
 
             if (curItem.IsChangedBySmallBlockInfo)
             {
-                AddIfListed(DataColumnType.SMALL_BLOCK);
+                AddIfListed(DataColumnType.소규모구역);
             }
 
             if (curItem.IsChangedByProjectCompanyInfoByMeterUnit)
             {
                 if (curItem.ProjectCompanyInfoByMeterUnit == null || curItem.ProjectCompanyInfoByMeterUnit.IsChangedByProjectName)
                 {
-                    AddIfListed(DataColumnType.METER_UNIT_PROJECT_NAME);
+                    AddIfListed(DataColumnType.사업_계량기);
                 }
             }
 
@@ -1768,51 +1768,51 @@ namespace NorveVio
             {
                 if (curItem.MeterUnitInfo == null)
                 {
-                    AddIfListed(DataColumnType.METER_SERIAL_NUMBER, DataColumnType.METER_SERIAL_NUMBER_QRCODE, DataColumnType.FAUCET_NUMBER,
-                        DataColumnType.METER_TYPE, DataColumnType.METER_CATEGORY, DataColumnType.METER_KIND, DataColumnType.METER_KIND_CODE,
-                        DataColumnType.CALIBER, DataColumnType.CALIBRATION_CODE, DataColumnType.CONTROL_CODE, DataColumnType.BUSINESS_SECTOR_CODE,
-                        DataColumnType.METER_EXPIRE_DATE, DataColumnType.METER_INSTALL_DATE, DataColumnType.DEFECT_EXPIRATION_DATE,
-                        DataColumnType.NOTE, DataColumnType.ITEM_NUMBER);
+                    AddIfListed(DataColumnType.계량기번호, DataColumnType.고유번호, DataColumnType.수전번호,
+                        DataColumnType.형식, DataColumnType.종류, DataColumnType.계량기구분, DataColumnType.계량기타입,
+                        DataColumnType.구경, DataColumnType.급수전상태, DataColumnType.조정코드, DataColumnType.업종,
+                        DataColumnType.유효년월, DataColumnType.계량기교체일_죄종_최초, DataColumnType.하자만료일시_계량기,
+                        DataColumnType.계량기위치, DataColumnType.물건번호);
                 }
                 else
                 {
-                    if (curItem.MeterUnitInfo.IsChangedByMeterSerialNumber) AddIfListed(DataColumnType.METER_SERIAL_NUMBER, DataColumnType.METER_SERIAL_NUMBER_QRCODE);
-                    if (curItem.MeterUnitInfo.IsChangedByFaucetNumber) AddIfListed(DataColumnType.FAUCET_NUMBER);
-                    if (curItem.MeterUnitInfo.IsChangedByMeterType) AddIfListed(DataColumnType.METER_TYPE, DataColumnType.METER_CATEGORY);
-                    if (curItem.MeterUnitInfo.IsChangedByMeterKind) AddIfListed(DataColumnType.METER_KIND, DataColumnType.METER_KIND_CODE);
-                    if (curItem.MeterUnitInfo.IsChangedByCaliber) AddIfListed(DataColumnType.CALIBER);
-                    if (curItem.MeterUnitInfo.IsChangedByCalibrationCode) AddIfListed(DataColumnType.CALIBRATION_CODE, DataColumnType.CONTROL_CODE);
-                    if (curItem.MeterUnitInfo.IsChangedByBusinessSectorCode) AddIfListed(DataColumnType.BUSINESS_SECTOR_CODE);
-                    if (curItem.MeterUnitInfo.IsChangedByMeterExpireDate) AddIfListed(DataColumnType.METER_EXPIRE_DATE);
+                    if (curItem.MeterUnitInfo.IsChangedByMeterSerialNumber) AddIfListed(DataColumnType.계량기번호, DataColumnType.고유번호);
+                    if (curItem.MeterUnitInfo.IsChangedByFaucetNumber) AddIfListed(DataColumnType.수전번호);
+                    if (curItem.MeterUnitInfo.IsChangedByMeterType) AddIfListed(DataColumnType.형식, DataColumnType.종류);
+                    if (curItem.MeterUnitInfo.IsChangedByMeterKind) AddIfListed(DataColumnType.계량기구분, DataColumnType.계량기타입);
+                    if (curItem.MeterUnitInfo.IsChangedByCaliber) AddIfListed(DataColumnType.구경);
+                    if (curItem.MeterUnitInfo.IsChangedByCalibrationCode) AddIfListed(DataColumnType.급수전상태, DataColumnType.조정코드);
+                    if (curItem.MeterUnitInfo.IsChangedByBusinessSectorCode) AddIfListed(DataColumnType.업종);
+                    if (curItem.MeterUnitInfo.IsChangedByMeterExpireDate) AddIfListed(DataColumnType.유효년월);
                     // Both a transfer-date change and an install-date change show the install-date
                     // column.
-                    if (curItem.MeterUnitInfo.IsChangedByMeterTransferDate || curItem.MeterUnitInfo.IsChangedByMeterInstallDate) AddIfListed(DataColumnType.METER_INSTALL_DATE);
-                    if (curItem.MeterUnitInfo.IsChangedByDefectExpirationDate) AddIfListed(DataColumnType.DEFECT_EXPIRATION_DATE);
-                    if (curItem.MeterUnitInfo.IsChangedByNote) AddIfListed(DataColumnType.NOTE);
-                    if (curItem.MeterUnitInfo.IsChangedByItemNumber) AddIfListed(DataColumnType.ITEM_NUMBER);
+                    if (curItem.MeterUnitInfo.IsChangedByMeterTransferDate || curItem.MeterUnitInfo.IsChangedByMeterInstallDate) AddIfListed(DataColumnType.계량기교체일_죄종_최초);
+                    if (curItem.MeterUnitInfo.IsChangedByDefectExpirationDate) AddIfListed(DataColumnType.하자만료일시_계량기);
+                    if (curItem.MeterUnitInfo.IsChangedByNote) AddIfListed(DataColumnType.계량기위치);
+                    if (curItem.MeterUnitInfo.IsChangedByItemNumber) AddIfListed(DataColumnType.물건번호);
                 }
             }
 
             if (curItem.IsChangedByMeterModelInfo)
             {
-                AddIfListed(DataColumnType.METER_MODEL);
+                AddIfListed(DataColumnType.제조사);
             }
 
             if (curItem.IsChangedByMeterUnitAsCompanyInfo)
             {
-                AddIfListed(DataColumnType.METER_UNIT_AS_COMPANY);
+                AddIfListed(DataColumnType.계량기업체_AS);
             }
 
             if (curItem.IsChangedByProjectCompanyInfo)
             {
                 if (curItem.ProjectCompanyInfo == null)
                 {
-                    AddIfListed(DataColumnType.PROJECT_NAME, DataColumnType.BUILD_COMPANY_NAME);
+                    AddIfListed(DataColumnType.사업, DataColumnType.단말기업체_구축사);
                 }
                 else
                 {
-                    if (curItem.ProjectCompanyInfo.IsChangedByProjectName) AddIfListed(DataColumnType.PROJECT_NAME);
-                    if (curItem.ProjectCompanyInfo.IsChangedByBuildCompanyName) AddIfListed(DataColumnType.BUILD_COMPANY_NAME);
+                    if (curItem.ProjectCompanyInfo.IsChangedByProjectName) AddIfListed(DataColumnType.사업);
+                    if (curItem.ProjectCompanyInfo.IsChangedByBuildCompanyName) AddIfListed(DataColumnType.단말기업체_구축사);
                 }
             }
 
@@ -1820,7 +1820,7 @@ namespace NorveVio
             {
                 if (curItem.CompanyTypeDtoInfo == null || curItem.CompanyTypeDtoInfo.IsChangedByCompanyName)
                 {
-                    AddIfListed(DataColumnType.COMPANY_NAME);
+                    AddIfListed(DataColumnType.단말기업체_제조사);
                 }
             }
 
@@ -1828,19 +1828,19 @@ namespace NorveVio
             {
                 if (curItem.RemoteUnitInfo == null)
                 {
-                    AddIfListed(DataColumnType.DISPLAY_TYPE, DataColumnType.REMOTE_UNIT_SERIAL_NUMBER, DataColumnType.IMEI_UUID,
-                        DataColumnType.CONTROL_CODE, DataColumnType.REMOTE_UNIT_DISPLAY_TYPE, DataColumnType.CTN,
-                        DataColumnType.REMOTE_UNIT_DEFECT_EXPIRATION_DATE, DataColumnType.REMOTE_UNIT_DEFECT_EXPIRATION_DATE_BY_APPLY);
+                    AddIfListed(DataColumnType.단말기타입, DataColumnType.일련번호, DataColumnType.IMEI_UUID,
+                        DataColumnType.조정코드, DataColumnType.DEVICE_LOGGER_KEY, DataColumnType.CTN,
+                        DataColumnType.하자만료일시_단말기, DataColumnType.하자만료일시_단말기_적용);
                 }
                 else
                 {
-                    if (curItem.RemoteUnitInfo.IsChangedByDisplayType) AddIfListed(DataColumnType.DISPLAY_TYPE);
-                    if (curItem.RemoteUnitInfo.IsChangedBySerialNumber) AddIfListed(DataColumnType.REMOTE_UNIT_SERIAL_NUMBER);
-                    if (curItem.RemoteUnitInfo.IsChangedByImeiUuid) AddIfListed(DataColumnType.IMEI_UUID, DataColumnType.CONTROL_CODE);
-                    if (curItem.RemoteUnitInfo.IsChangedByDisplayType) AddIfListed(DataColumnType.REMOTE_UNIT_DISPLAY_TYPE);
+                    if (curItem.RemoteUnitInfo.IsChangedByDisplayType) AddIfListed(DataColumnType.단말기타입);
+                    if (curItem.RemoteUnitInfo.IsChangedBySerialNumber) AddIfListed(DataColumnType.일련번호);
+                    if (curItem.RemoteUnitInfo.IsChangedByImeiUuid) AddIfListed(DataColumnType.IMEI_UUID, DataColumnType.조정코드);
+                    if (curItem.RemoteUnitInfo.IsChangedByDisplayType) AddIfListed(DataColumnType.DEVICE_LOGGER_KEY);
                     if (curItem.RemoteUnitInfo.IsChangedByCtn) AddIfListed(DataColumnType.CTN);
-                    if (curItem.RemoteUnitInfo.IsChangedByDefectExpirationDate) AddIfListed(DataColumnType.REMOTE_UNIT_DEFECT_EXPIRATION_DATE);
-                    if (curItem.RemoteUnitInfo.IsChangedByDefectExpirationDateByApply) AddIfListed(DataColumnType.REMOTE_UNIT_DEFECT_EXPIRATION_DATE_BY_APPLY);
+                    if (curItem.RemoteUnitInfo.IsChangedByDefectExpirationDate) AddIfListed(DataColumnType.하자만료일시_단말기);
+                    if (curItem.RemoteUnitInfo.IsChangedByDefectExpirationDateByApply) AddIfListed(DataColumnType.하자만료일시_단말기_적용);
                 }
             }
 
@@ -1848,12 +1848,12 @@ namespace NorveVio
             {
                 if (curItem.CompanyInfoDtoInfo == null)
                 {
-                    AddIfListed(DataColumnType.ISP_COMM_TYPE, DataColumnType.PROTOCOL_TYPE);
+                    AddIfListed(DataColumnType.통신타입, DataColumnType.프로토콜);
                 }
                 else
                 {
-                    if (curItem.CompanyInfoDtoInfo.IsChangedByIspCommType) AddIfListed(DataColumnType.ISP_COMM_TYPE);
-                    if (curItem.CompanyInfoDtoInfo.IsChangedByProtocolType) AddIfListed(DataColumnType.PROTOCOL_TYPE);
+                    if (curItem.CompanyInfoDtoInfo.IsChangedByIspCommType) AddIfListed(DataColumnType.통신타입);
+                    if (curItem.CompanyInfoDtoInfo.IsChangedByProtocolType) AddIfListed(DataColumnType.프로토콜);
                 }
             }
 
@@ -1861,12 +1861,12 @@ namespace NorveVio
             {
                 if (curItem.HistoryBySuyonggaMaintenance == null)
                 {
-                    AddIfListed(DataColumnType.MNG_NOTE_INDEX, DataColumnType.MNG_NOTE);
+                    AddIfListed(DataColumnType.특이사항, DataColumnType.특이내용);
                 }
                 else
                 {
-                    if (curItem.HistoryBySuyonggaMaintenance.IsChangedByMngNoteIndexDisplayName) AddIfListed(DataColumnType.MNG_NOTE_INDEX);
-                    if (curItem.HistoryBySuyonggaMaintenance.IsChangedByMngNote) AddIfListed(DataColumnType.MNG_NOTE);
+                    if (curItem.HistoryBySuyonggaMaintenance.IsChangedByMngNoteIndexDisplayName) AddIfListed(DataColumnType.특이사항);
+                    if (curItem.HistoryBySuyonggaMaintenance.IsChangedByMngNote) AddIfListed(DataColumnType.특이내용);
                 }
             }
 
@@ -1874,12 +1874,12 @@ namespace NorveVio
             {
                 if (curItem.ProjectSuyonggaInfo == null)
                 {
-                    AddIfListed(DataColumnType.AS_COMPANY_NAME, DataColumnType.RM_UNIT_USER);
+                    AddIfListed(DataColumnType.단말기업체_AS, DataColumnType.단말기작업자);
                 }
                 else
                 {
-                    if (curItem.ProjectSuyonggaInfo.IsChangedByAsCompanyName) AddIfListed(DataColumnType.AS_COMPANY_NAME);
-                    if (curItem.ProjectSuyonggaInfo.IsChangedByRmUnitUserInfo) AddIfListed(DataColumnType.RM_UNIT_USER);
+                    if (curItem.ProjectSuyonggaInfo.IsChangedByAsCompanyName) AddIfListed(DataColumnType.단말기업체_AS);
+                    if (curItem.ProjectSuyonggaInfo.IsChangedByRmUnitUserInfo) AddIfListed(DataColumnType.단말기작업자);
                 }
             }
         }
@@ -1898,7 +1898,7 @@ namespace NorveVio
 
             if (isRmUnit)
             {
-                if (mngRst == MngRst.SUCCESS)
+                if (mngRst == MngRst.완료)
                 {
                     placeHolders = placeHoldersByRmUnit;
                     placeHoldersMarked = placeHoldersMarkedByRmUnit;
@@ -1913,35 +1913,35 @@ namespace NorveVio
             else
             {
                 fileCount = 6;
-                if (mngType == MngType.METER_INSTALL_CHANGE)
+                if (mngType == MngType.계량기관리_교체설치)
                 {
                     placeHolders = placeHoldersByMeterUnitAsReplace;
                     placeHoldersMarked = placeHoldersMarkedByMeterUnitAsReplace;
                 }
-                else if (mngType == MngType.METER_INSTALL_CLOSE)
+                else if (mngType == MngType.계량기관리_폐전작업)
                 {
                     placeHolders = placeHoldersMarkedByMeterUnitAsClose;
                     placeHoldersMarked = placeHoldersMarkedByMeterUnitAsHoldByClose;
                 }
-                else if (mngType == MngType.METER_INSTALL_NEW)
+                else if (mngType == MngType.계량기관리_신규설치)
                 {
                     fileCount = 5;
                     placeHolders = placeHoldersByMeterUnitAsNew;
                     placeHoldersMarked = placeHoldersMarkedByMeterUnitAsNew;
                 }
-                else if (mngType == MngType.METER_SWAP_RESULT || mngType == MngType.METER_MOVE_RESULT)
+                else if (mngType == MngType.계량기관리_작업결과_맞교환 || mngType == MngType.계량기관리_작업결과_이전)
                 {
                     fileCount = 6;
                     placeHolders = placeHoldersByMeterUnitAsReplace;
                     placeHoldersMarked = placeHoldersMarkedByMeterUnitAsReplace;
                 }
-                else if (mngType == MngType.METER_FACILITY_BOX)
+                else if (mngType == MngType.설비_함_교체)
                 {
                     fileCount = 2;
                     placeHolders = placeHoldersByMeterUnitFacilityBoxAsReplace;
                     placeHoldersMarked = placeHoldersMarkedByMeterUnitFacilityBoxAsReplace;
                 }
-                else if (mngType == MngType.METER_FACILITY_VALVE)
+                else if (mngType == MngType.설비_밸브_교체)
                 {
                     fileCount = 2;
                     placeHolders = placeHoldersByMeterUnitFacilityValveAsReplace;

@@ -82,11 +82,11 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
          // previous title.
          if (SetProperty(ref _editMode, value))
          {
-            if (_editMode == EditModeType.NORMAL_VIEW)
+            if (_editMode == EditModeType.VIEW)
             {
                TitleText = "현장정보 재등록 - 상세보기";
             }
-            else if (_editMode == EditModeType.ADD)
+            else if (_editMode == EditModeType.NEW)
             {
                TitleText = "현장정보 재등록 - 등록";
             }
@@ -513,7 +513,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
             }
             else if (reRegistKeyList.Any(i => i == null))
             {
-               Overlay.ToastAsync("재등록 키 정보가 없는 항목이  있습니다!", NotiLevel.WARNING);
+               Overlay.ToastAsync("재등록 키 정보가 없는 항목이  있습니다!", NotiLevel.IMPORTANT);
             }
 
             var successItems = reRegistKeyList.Count();
@@ -533,7 +533,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
                   // A failed query fills errorLog here, and the alert is shown only after the
                   // progress action has finished.
-                  var queryResult = await MainVM.DataQueryMeterUnitReRegisterGrant(reRegistKeyList, SetType.APPROVED, true, true);
+                  var queryResult = await MainVM.DataQueryMeterUnitReRegisterGrant(reRegistKeyList, SetType.UPDATE, true, true);
 
                   var runResult = queryResult.QueryResult;
                   if (runResult.IsSuccess)
@@ -847,7 +847,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
          Overlay.ToastAsync("재등록 키가 없습니다!");
          return;
       }
-      else if (GrantStatus == ApprovalStatus.APPROVED)
+      else if (GrantStatus == ApprovalStatus.승인)
       {
          Overlay.ToastAsync("기 승인된 항목입니다! 쟁승인 요청을 진행합니다.");
       }
@@ -869,7 +869,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
             progress?.Report(Res.common_Begin ?? "");
 
 
-            var queryResult = await MainVM.DataQueryMeterUnitReRegisterGrant(reRegistKeyList, SetType.APPROVED, true, true);
+            var queryResult = await MainVM.DataQueryMeterUnitReRegisterGrant(reRegistKeyList, SetType.UPDATE, true, true);
 
             var runResult = queryResult.QueryResult;
             if (runResult.IsSuccess)
@@ -1068,7 +1068,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                progress?.Report(Res.common_Begin ?? "");
 
                // 계량기 유지관리 정보 
-               WorkMngType = MngType.METER_MGTINFO_QUERY;
+               WorkMngType = MngType.계량기관리_유지관리;
                var queryResult = await MainVM.DataQuerySiteInfoReRegistDetail(queryParam);
 
                var runResult = queryResult.QueryResult;
@@ -1115,7 +1115,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                            {
                               if (reRegistSiteInfoItem.IsChangedByCustomerNumber)
                               {
-                                 targetDataColumnType = DataColumnType.CUSTOMER_NUMBER;
+                                 targetDataColumnType = DataColumnType.고객번호;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1125,12 +1125,12 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                               // management number.
                               if (reRegistSiteInfoItem.IsChangedBySuyonggaNumber)
                               {
-                                 targetDataColumnType = DataColumnType.SUYONGGA_NUMBER;
+                                 targetDataColumnType = DataColumnType.수용가번호;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
                                  }
-                                 targetDataColumnType = DataColumnType.SUYONGGA_MANAGEMENT_NUMBER;
+                                 targetDataColumnType = DataColumnType.관리번호;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1138,7 +1138,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                               }
                               if (reRegistSiteInfoItem.IsChangedBySuyName)
                               {
-                                 targetDataColumnType = DataColumnType.SUYONGGA_NAME;
+                                 targetDataColumnType = DataColumnType.수용가명;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1146,7 +1146,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                               }
                               if (reRegistSiteInfoItem.IsChangedBySuyAddr2)
                               {
-                                 targetDataColumnType = DataColumnType.SUYONGGA_ADDR_2;
+                                 targetDataColumnType = DataColumnType.주소_지번;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1154,7 +1154,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                               }
                               if (reRegistSiteInfoItem.IsChangedBySuyAddr1)
                               {
-                                 targetDataColumnType = DataColumnType.SUYONGGA_ADDR_1;
+                                 targetDataColumnType = DataColumnType.주소_도로명;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1162,7 +1162,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                               }
                               if (reRegistSiteInfoItem.IsChangedBySuyTelNo)
                               {
-                                 targetDataColumnType = DataColumnType.SUYONGGA_TEL;
+                                 targetDataColumnType = DataColumnType.전화_집;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1171,7 +1171,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
                               if (reRegistSiteInfoItem.IsChangedBySuyPhoneNo)
                               {
-                                 targetDataColumnType = DataColumnType.SUYONGGA_PHONE;
+                                 targetDataColumnType = DataColumnType.전화_휴대폰;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1179,7 +1179,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                               }
                               if (reRegistSiteInfoItem.IsChangedByMeterManId)
                               {
-                                 targetDataColumnType = DataColumnType.SUYONGGA_METER_MAN;
+                                 targetDataColumnType = DataColumnType.검침원;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1187,7 +1187,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                               }
                               if (reRegistSiteInfoItem.IsChangedByBuildUse)
                               {
-                                 targetDataColumnType = DataColumnType.SUYONGGA_METER_CATEGORY;
+                                 targetDataColumnType = DataColumnType.건물용도;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1197,12 +1197,12 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                               // A serial-number change also shows the meter year row.
                               if (reRegistSiteInfoItem.IsChangedByMeterSerialNumber)
                               {
-                                 targetDataColumnType = DataColumnType.METER_SERIAL;
+                                 targetDataColumnType = DataColumnType.계량기번호;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
                                  }
-                                 targetDataColumnType = DataColumnType.METER_YEAR;
+                                 targetDataColumnType = DataColumnType.고유번호;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1212,12 +1212,12 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                               // A meter-type change also shows the model row.
                               if (reRegistSiteInfoItem.IsChangedByMeterType)
                               {
-                                 targetDataColumnType = DataColumnType.METER_TYPE;
+                                 targetDataColumnType = DataColumnType.형식;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
                                  }
-                                 targetDataColumnType = DataColumnType.METER_MODEL;
+                                 targetDataColumnType = DataColumnType.종류;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1225,7 +1225,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
                               }
                               if (reRegistSiteInfoItem.IsChangedByCaliber)
                               {
-                                 targetDataColumnType = DataColumnType.CALIBER;
+                                 targetDataColumnType = DataColumnType.구경;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1234,7 +1234,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
                               if (reRegistSiteInfoItem.IsChangedByBusinessSectorCode)
                               {
-                                 targetDataColumnType = DataColumnType.BUSINESS_SECTOR;
+                                 targetDataColumnType = DataColumnType.업종;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1244,7 +1244,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
                               if (reRegistSiteInfoItem.IsChangedByMeterExpireDate)
                               {
-                                 targetDataColumnType = DataColumnType.METER_EXPIRE_DATE;
+                                 targetDataColumnType = DataColumnType.유효년월;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1253,7 +1253,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
                               if (reRegistSiteInfoItem.IsChangedByDefectExpireDate)
                               {
-                                 targetDataColumnType = DataColumnType.REPLACE_DUE_DATE;
+                                 targetDataColumnType = DataColumnType.하자만료일시_계량기;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1262,7 +1262,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
                               if (reRegistSiteInfoItem.IsChangedByBuildCompanyName)
                               {
-                                 targetDataColumnType = DataColumnType.METER_FACTORY;
+                                 targetDataColumnType = DataColumnType.계량기업체_구축사;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1271,7 +1271,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
                               if (reRegistSiteInfoItem.IsChangedByModelId)
                               {
-                                 targetDataColumnType = DataColumnType.METER_MODEL_ID;
+                                 targetDataColumnType = DataColumnType.제조사;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1280,7 +1280,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
                               if (reRegistSiteInfoItem.IsChangedByInstallMeterValue)
                               {
-                                 targetDataColumnType = DataColumnType.METER_LAST_VALUE;
+                                 targetDataColumnType = DataColumnType.현장지침;
                                  if (this.ListRowTypeList.Contains(targetDataColumnType))
                                  {
                                     listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1472,12 +1472,12 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
             placeHolders = placeHoldersByMeterUnitAsNew;
             maskedPlaceHolders = placeHoldersMarkedByMeterUnitAsNew;
          }
-         else if (mngType == MngType.NECC)
+         else if (mngType == MngType.계량기관리_교체설치)
          {
             placeHolders = placeHoldersByMeterUnit;
             maskedPlaceHolders = placeHoldersMarkedByMeterUnit;
          }
-         else if (mngType == MngType.WRONG_REPORT)
+         else if (mngType == MngType.계량기관리_작업취소)
          {
             placeHolders = placeHoldersByMeterUnitAsHold;
             maskedPlaceHolders = placeHoldersMarkedByMeterUnitAsHold;
@@ -1533,7 +1533,7 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
 
       // Once a request is approved, only high-council users keep the approve button, so they can
       // approve it again; everyone else loses the button and editing.
-      if (grantStatus == ApprovalStatus.APPROVED)
+      if (grantStatus == ApprovalStatus.승인)
       {
          // These branches only ever set IsModifiable to true, so a false value carried over from
          // an earlier call or from the null check above is left as it is.
@@ -1566,18 +1566,18 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
             IsOkButtonVisible = false;
             IsModifiable = false;
 
-            if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.ADMIN)
+            if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.관리자)
             {
                if (reRegistSiteInfoItem?.IsApplied == false)
                {
                   IsModifiable = true;
                }
             }
-            else if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.MANAGER)
+            else if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.운영자)
             {
 
                IsModifiable = false;
-               if (editMode == EditModeType.NORMAL_VIEW && reRegistSiteInfoItem != null)
+               if (editMode == EditModeType.VIEW && reRegistSiteInfoItem != null)
                {
                   if (reRegistSiteInfoItem.SaveUserInfo?.UserSeqId == UserInfo.UserSeqId
                      && reRegistSiteInfoItem?.IsApplied == false)
@@ -1596,17 +1596,17 @@ public class DetailViewReRegistSiteInfoViewModel : DialogViewModel
             IsOkButtonVisible = false;
             IsModifiable = false;
 
-            if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.ADMIN)
+            if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.관리자)
             {
                if (reRegistSiteInfoItem?.IsApplied == false)
                {
                   IsModifiable = true;
                }
             }
-            else if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.MANAGER)
+            else if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.운영자)
             {
                IsModifiable = false;
-               if (editMode == EditModeType.NORMAL_VIEW && reRegistSiteInfoItem != null)
+               if (editMode == EditModeType.VIEW && reRegistSiteInfoItem != null)
                {
                   if (reRegistSiteInfoItem.SaveUserInfo?.UserSeqId == UserInfo.UserSeqId
                      && reRegistSiteInfoItem?.IsApplied == false)

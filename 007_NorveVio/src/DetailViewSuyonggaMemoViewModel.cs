@@ -286,7 +286,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 		#endregion
@@ -341,8 +341,8 @@ namespace NorveVio
 							// this customer entry. Registration passes the list alone, with no
 							// edit mode.
 							suyongInfo.SuyonggaMemoEdit = SuyonggaMemoDtoViewModel.From(editInfo);
-							suyongInfo.SuyonggaMemoEdit.EditMode = EditModeType.Modify;
-							await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, (TargetSuyonggaInfoList, EditModeType.Modify));
+							suyongInfo.SuyonggaMemoEdit.EditMode = EditModeType.MODIFY;
+							await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, (TargetSuyonggaInfoList, EditModeType.MODIFY));
 						}
 						else
 						{
@@ -361,7 +361,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 		#endregion
@@ -403,7 +403,7 @@ namespace NorveVio
 
 							// Any answer other than Yes aborts here, before the edit slot or the
 							// server is touched.
-							if (selectedBtn is not DialogReturnType.Yes)
+							if (selectedBtn is not DialogReturnType.YES)
 							{
 								return;
 							}
@@ -420,20 +420,20 @@ namespace NorveVio
 							// The delete request uses the value returned by From on the list item,
 							// marked Delete. The item bound to the history row is not changed.
 							editInfo = SuyonggaMemoDtoViewModel.From(editInfo);
-							editInfo.EditMode = EditModeType.Delete;
+							editInfo.EditMode = EditModeType.DELETE;
 							// The register call takes a list and a SetType, so a single delete is
-							// sent as a one-element list with SetType.Delete.
+							// sent as a one-element list with SetType.DELETE.
 							var selectedMemoList = new List<SuyonggaMemoDtoViewModel>() { editInfo };
 
 							string? errorLog = null;
 							await RunActionInProgressAsync(async (progress) =>
 							{
-								LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+								LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 								progress?.Report(Res.common_Begin);
 
 								progress?.Report("수용가메모 삭제");
-								var result = await MainVM.DataQueryMaintenanceManagementMemoRegister(selectedMemoList, SetType.Delete);
+								var result = await MainVM.DataQueryMaintenanceManagementMemoRegister(selectedMemoList, SetType.DELETE);
 
 
 								var rs = result.QueryResult;
@@ -472,7 +472,7 @@ namespace NorveVio
 							//에러로그 존재시 보여줌
 							if (!string.IsNullOrWhiteSpace(errorLog))
 							{
-								LogUtil.AddLog(errorLog, LogType.Error);
+								LogUtil.AddLog(errorLog, LogType.ERROR);
 								DialogManager.Alert(Overlay, errorLog);
 							}
 							else
@@ -499,7 +499,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 		#endregion
@@ -611,7 +611,7 @@ namespace NorveVio
 							#region 서버통신 - 수용가 메모에 대한 첨부파일 조회하기
 							await RunActionInProgressAsync(async (progress) =>
 							{
-								LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+								LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 								progress?.Report(Res.common_Begin);
 
@@ -624,7 +624,7 @@ namespace NorveVio
 									var fileList = fileResult.ResultData.DataList;
 									var fileCount = fileList.Count();
 									var totalCount = fileResult.ResultData.TotalCount;
-									LogUtil.AddLog($"totalCount={totalCount} / fileCount={fileCount}", LogType.Debug);
+									LogUtil.AddLog($"totalCount={totalCount} / fileCount={fileCount}", LogType.DEBUG);
 
 									attatchedFilesVM.FileRawDataList.Clear();
 									// The viewer was built with a limit of 5 items. The limit is
@@ -668,7 +668,7 @@ namespace NorveVio
 							if (!string.IsNullOrWhiteSpace(this.LogStr))
 							{
 								IsBusy = false;
-								LogUtil.AddLog(this.LogStr, LogType.Error);
+								LogUtil.AddLog(this.LogStr, LogType.ERROR);
 								DialogManager.Alert(Overlay, this.LogStr);
 							}
 							else if (attatchedFilesVM.FileRawDataList.IsNullOrEmpty())
@@ -705,7 +705,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 		#endregion
@@ -755,13 +755,13 @@ namespace NorveVio
 				//에러로그 존재시 보여줌
 				if (!string.IsNullOrWhiteSpace(this.LogStr))
 				{
-					LogUtil.AddLog(this.LogStr, LogType.Error);
+					LogUtil.AddLog(this.LogStr, LogType.ERROR);
 					DialogManager.Alert(Overlay, this.LogStr);
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				IsBusy = false;
 			}
 			finally
@@ -805,7 +805,7 @@ namespace NorveVio
 				if (message is not null &&
 						message.TargetList.Contains(MenuType.수용가메모게시판_상세보기))
 				{
-					LogUtil.AddLog($"msgCnt={msgCnt++}", LogType.Warning);
+					LogUtil.AddLog($"msgCnt={msgCnt++}", LogType.WARN);
 					// ReLoadAsync forwards the LoadParam property instead of the null passed here.
 					await ReLoadAsync(null, caller: nameof(InitMessaging));
 				}
@@ -913,7 +913,7 @@ namespace NorveVio
 					//동작 실행 - progress UI 보여지는 형태
 					await RunActionInProgressAsync(async (progress) =>
 					{
-						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 						progress?.Report(Res.common_Begin);
 
@@ -929,7 +929,7 @@ namespace NorveVio
 							//수용가 메모 리스트 저장
 							var memoList = result.ResultData.DataList.ToList();
 							var totalCount = result.ResultData.TotalCount;
-							LogUtil.AddLog($"totalCount={totalCount} / memoList={memoList.Count()}", LogType.Debug);
+							LogUtil.AddLog($"totalCount={totalCount} / memoList={memoList.Count()}", LogType.DEBUG);
 
 							// The list is filled in place rather than replaced. Since this List
 							// raises no change events, bindings to SuyonggaMemoList are not
@@ -1046,13 +1046,13 @@ namespace NorveVio
 				if (!string.IsNullOrWhiteSpace(this.LogStr))
 				{
 					IsBusy = false;
-					LogUtil.AddLog(this.LogStr, LogType.Error);
+					LogUtil.AddLog(this.LogStr, LogType.ERROR);
 					DialogManager.Alert(Overlay, this.LogStr);
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				IsBusy = false;
 			}
 			finally

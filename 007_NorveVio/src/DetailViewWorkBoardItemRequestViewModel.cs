@@ -383,7 +383,7 @@ namespace NorveVio
                         // while WorkBoardItemLoadaram keeps the loaded item. The opened screen
                         // receives the whole target list and reads the edit object from it.
                         firstItem.WorkBoardItemEdit = WorkBoardItemDtoViewModel.From(originWorkItem);
-                        firstItem.WorkBoardItemEdit.EditMode = EditModeType.Edit;
+                        firstItem.WorkBoardItemEdit.EditMode = EditModeType.MODIFY;
 
                         await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_문의_요청등록, null, false, null, MenuType.NONE, TargetSuyonggaInfoList, caller: $"OnModifyASRequest");
                     }
@@ -399,7 +399,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, callerName: $"OnModifyASRequest");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"OnModifyASRequest");
             }
         }
 
@@ -454,7 +454,7 @@ namespace NorveVio
                             }
 
                             firstItem.WorkBoardItemEdit = WorkBoardItemDtoViewModel.From(originWorkItem);
-                            firstItem.WorkBoardItemEdit.EditMode = EditModeType.Delete;   // 삭제
+                            firstItem.WorkBoardItemEdit.EditMode = EditModeType.DELETE;   // 삭제
 
                             List<WorkBoardItemDtoViewModel> workboardItemList = [];
                             workboardItemList.Add(originWorkItem);
@@ -462,7 +462,7 @@ namespace NorveVio
                             string errorLog = null;
                             await RunActionInProgressAsync(async (progress) =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                                 progress?.Report(Localization.Res.common_Begin ?? "");
 
@@ -473,7 +473,7 @@ namespace NorveVio
 
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog, type: LogType.Error, callerName: $"OnDeleteASRequest");
+                                LogUtil.AddLog(errorLog, type: LogType.ERROR, callerName: $"OnDeleteASRequest");
                                 DialogManager.Alert(overlay: Overlay, status: errorLog);
 
                                 return;
@@ -511,7 +511,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, callerName: $"OnDeleteASRequest");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"OnDeleteASRequest");
             }
         }
 
@@ -564,10 +564,10 @@ namespace NorveVio
                         }
 
                         firstItem.WorkBoardItemEdit = WorkBoardItemDtoViewModel.From(originWorkItem);
-                        firstItem.WorkBoardItemEdit.EditMode = EditModeType.Edit;
+                        firstItem.WorkBoardItemEdit.EditMode = EditModeType.MODIFY;
 
                         // In debug mode the update screen gets the bare target list. Otherwise the
-                        // reply registration screen gets a tuple of the list and EditModeType.New,
+                        // reply registration screen gets a tuple of the list and EditModeType.NEW,
                         // so that screen must accept that tuple shape.
                         if (IsDebugMode)
                         {
@@ -575,7 +575,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_처리등록, null, false, null, MenuType.NONE, (TargetSuyonggaInfoList, EditModeType.New), caller: $"OnModifyASReply");
+                            await IOverlayExtension.RequestMenu(Overlay, MenuType.업무관리게시판_처리등록, null, false, null, MenuType.NONE, (TargetSuyonggaInfoList, EditModeType.NEW), caller: $"OnModifyASReply");
                         }
                     }
                     else
@@ -590,7 +590,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, callerName: $"OnModifyASReply");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"OnModifyASReply");
             }
         }
 
@@ -644,7 +644,7 @@ namespace NorveVio
                             }
 
                             firstItem.WorkBoardItemEdit = WorkBoardItemDtoViewModel.From(originWorkItem);
-                            firstItem.WorkBoardItemEdit.EditMode = EditModeType.Delete;   // 삭제
+                            firstItem.WorkBoardItemEdit.EditMode = EditModeType.DELETE;   // 삭제
 
                             List<WorkBoardItemDtoViewModel> workboardItemList = [];
                             workboardItemList.Add(originWorkItem);
@@ -652,7 +652,7 @@ namespace NorveVio
                             string errorLog = null;
                             await RunActionInProgressAsync(async (progress) =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                                 progress?.Report(Localization.Res.common_Begin ?? "");
 
@@ -663,7 +663,7 @@ namespace NorveVio
 
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog, type: LogType.Error, callerName: $"OnDeleteASReply");
+                                LogUtil.AddLog(errorLog, type: LogType.ERROR, callerName: $"OnDeleteASReply");
                                 DialogManager.Alert(overlay: Overlay, status: errorLog);
 
                                 return;
@@ -702,7 +702,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, callerName: $"OnDeleteASReply");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"OnDeleteASReply");
             }
         }
 
@@ -877,7 +877,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, type: LogType.Error, callerName: $"OnShowAttatchedFilesByRequest");
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR, callerName: $"OnShowAttatchedFilesByRequest");
                     DialogManager.Alert(overlay: Overlay, status: LogStr);
                 }
 
@@ -894,7 +894,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, callerName: $"OnShowAttatchedFilesByRequest");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"OnShowAttatchedFilesByRequest");
             }
         }
 
@@ -1057,7 +1057,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, type: LogType.Error, callerName: $"OnShowAttatchedFilesByReply");
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR, callerName: $"OnShowAttatchedFilesByReply");
                     DialogManager.Alert(overlay: Overlay, status: LogStr);
                 }
 
@@ -1073,7 +1073,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, callerName: $"OnShowAttatchedFilesByReply");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"OnShowAttatchedFilesByReply");
             }
         }
 
@@ -1127,7 +1127,7 @@ namespace NorveVio
                         if (!isWorkDone)
                         {
                             firstItem.WorkBoardItemEdit = WorkBoardItemDtoViewModel.From(originWorkItem);
-                            firstItem.WorkBoardItemEdit.EditMode = EditModeType.Edit;
+                            firstItem.WorkBoardItemEdit.EditMode = EditModeType.MODIFY;
 
                             // Unlike the other commands, this menu request is made on MainVM
                             // rather than on this dialog's Overlay.
@@ -1153,7 +1153,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, callerName: $"Ok");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"Ok");
 
                 LogStr = $"";
 
@@ -1224,7 +1224,7 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, type: LogType.Error, callerName: $"LoadAsync");
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR, callerName: $"LoadAsync");
                     DialogManager.Alert(overlay: Overlay, status: LogStr);
                 }
 
@@ -1232,7 +1232,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, callerName: $"LoadAsync");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"LoadAsync");
 
                 IsBusy = false;
             }
@@ -1367,7 +1367,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                         progress?.Report(Localization.Res.common_Begin ?? "");
 
@@ -1383,7 +1383,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, type: LogType.Error, callerName: $"QueryAsync");
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR, callerName: $"QueryAsync");
                     DialogManager.Alert(overlay: Overlay, status: LogStr);
                 }
 
@@ -1391,7 +1391,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error, callerName: $"QueryAsync");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"QueryAsync");
 
                 IsBusy = false;
             }

@@ -526,7 +526,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -572,7 +572,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
                         // 일괄 관심 수용가 설정/해지
-                        var queryResult = await MainVM.FundamentalDataSaveInterestGroupItem(removeList, SetType.관심수용가설정해지, setBookmark: true);
+                        var queryResult = await MainVM.FundamentalDataSaveInterestGroupItem(removeList, SetType.DELETE, setBookmark: true);
                         // The result is read after the await inside the progress action, so the
                         // alert below is dispatched through BeginInvoke instead of being shown
                         // directly.
@@ -593,7 +593,7 @@ namespace NorveVio
                             // 실패인 경우
                             errorLog = $"{queryResult.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
 
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
 
                             BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
                         }
@@ -623,7 +623,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -700,7 +700,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -783,7 +783,7 @@ namespace NorveVio
                     });
                     #endregion
                 }
-                else if (result == DialogReturnType.Cancel)
+                else if (result == DialogReturnType.APPLY)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("관리필요단말기현황_폐기처리통신해지단말관리_전체", false);
 
@@ -811,7 +811,7 @@ namespace NorveVio
                         foreach (var pageIndex in pageIndexList)
                         {
                             // 서버에 요청할 실제 정보
-                            var queryParam = new PaginationQueryItemViewModel<DisposeAndCommCloseRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.None, 0, pageIndex, 500, QueryParameterVM)
+                            var queryParam = new PaginationQueryItemViewModel<DisposeAndCommCloseRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, pageIndex, 500, QueryParameterVM)
                             {
                                 AsAsync = true,
                             };
@@ -828,7 +828,7 @@ namespace NorveVio
                             {
                                 var result = queryResultOrg.ResultData.Items;
 
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                                 if (!result.IsNullOrEmpty())
                                 {
@@ -867,7 +867,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -893,7 +893,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -930,7 +930,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -969,7 +969,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1000,7 +1000,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1031,7 +1031,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1088,7 +1088,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             #endregion
         }
@@ -1145,7 +1145,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             #endregion
         }
@@ -1202,7 +1202,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             #endregion
         }
@@ -1259,7 +1259,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1314,7 +1314,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1353,7 +1353,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1381,7 +1381,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1409,7 +1409,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1448,7 +1448,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1476,7 +1476,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1540,10 +1540,10 @@ namespace NorveVio
             {
                 // The communication-type filter group is found by comparing display names, not
                 // enum values. The same applies to the comm type on the next lookup.
-                var qfvm = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name) == QueryFilterGroupType.통신타입.GetDisplayAttributeInfo(DisplayAttrType.Name)).FirstOrDefault();
+                var qfvm = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.원격단말기.GetDisplayAttributeInfo(DisplayAttrType.NAME)).FirstOrDefault();
                 if (qfvm != null)
                 {
-                    var selCommType = qfvm.IspCommTypeList.Where(c => c.DisplayName == tp.Item2.GetDisplayAttributeInfo(DisplayAttrType.Name)).FirstOrDefault();
+                    var selCommType = qfvm.IspCommTypeList.Where(c => c.DisplayName == tp.Item2.GetDisplayAttributeInfo(DisplayAttrType.NAME)).FirstOrDefault();
 
                     if (selCommType != null)
                     {
@@ -1571,7 +1571,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 // 기초데이타 오류 처리 - 조회조건은 활성으로 두고 서버조회 버튼 클릭할 수 있도록 사용자 Modal
                 DialogManager.Alert(Overlay, LogStr);
             }
@@ -1705,7 +1705,7 @@ namespace NorveVio
                         // The first query always starts at page 1 with 100 rows per page, using
                         // the current QueryParameterVM. It is kept as LastPageQueryParam for later
                         // paging.
-                        LastPageQueryParam = new PaginationQueryItemViewModel<DisposeAndCommCloseRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.None, 0, 1, 100, QueryParameterVM)
+                        LastPageQueryParam = new PaginationQueryItemViewModel<DisposeAndCommCloseRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false,
                         };
@@ -1736,7 +1736,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     // 기초데이타 오류 처리 - 조회조건은 활성으로 두고 서버조회 버튼 클릭할 수 있도록 사용자 Modal
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -1744,7 +1744,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1772,7 +1772,7 @@ namespace NorveVio
                     var pResult = DialogManager.Confirm(Overlay, message);
                     Console.WriteLine($"확인메시지 결과={pResult}");
 
-                    if (pResult == DialogReturnType.Yes)
+                    if (pResult == DialogReturnType.YES)
                     #endregion
                     {
                         string errorLog = null;
@@ -1821,7 +1821,7 @@ namespace NorveVio
                         // only refreshed after a successful cancel.
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             // 기초데이타 오류 처리 - 조회조건은 활성으로 두고 서버조회 버튼 클릭할 수 있도록 사용자 Modal
                             DialogManager.Alert(Overlay, errorLog);
                             return;
@@ -1839,7 +1839,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1946,7 +1946,7 @@ namespace NorveVio
                 {
                     // With no stored columns, the selector is returned empty and only an error is
                     // logged.
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
                 #endregion
 
@@ -1954,7 +1954,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 // On any failure an empty, unparented list is returned, so the constructor always
                 // gets a non-null selector.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
@@ -2078,21 +2078,21 @@ namespace NorveVio
 
             // IsDirty is recomputed over all raw rows on each status change, not only the row that
             // changed.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == LanvoRix.BookMarkStatus.관심수용가복사
-                                                                    || i.SuyonggaInfo.BookMarkStat == LanvoRix.BookMarkStatus.관심수용가해제);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
+                                                                    || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty)
             {
                 #region [변경정보가 있는 경우]
-                int updateCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == LanvoRix.BookMarkStatus.관심수용가복사
-                                                                                    || i.SuyonggaInfo.BookMarkStat == LanvoRix.BookMarkStatus.관심수용가해제);
+                int updateCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
+                                                                                    || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 // 관심수용가 값 추가할 대상
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == LanvoRix.BookMarkStatus.관심수용가복사);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var addedCount = SuyonggaInfoListToBookmarkAdd.Count();
 
                 // 관심수용가 값 삭제할 대상
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == LanvoRix.BookMarkStatus.관심수용가해제);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var removedCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 var messageList = new List<string>();

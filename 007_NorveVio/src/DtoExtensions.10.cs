@@ -52,7 +52,7 @@ namespace NorveVio
 			// The Select calls are deferred, so these items are built again each time a list is
 			// enumerated, and a checked state set on one pass is not seen on the next.
 			var AssetStatusList = self.AssetStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(
-			 dataItem: ((AssetStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.ShortName),
+			 dataItem: ((AssetStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
 			 isChecked: i.IsChecked,
 			 payload: i,
 			 isValid: true,
@@ -71,15 +71,15 @@ namespace NorveVio
 				DataColorType = ((AssetStatus)i.ItemId) switch
 				{
 
-					AssetStatus.Ready => DataColorType.LightSkyBlue,
-					AssetStatus.HasBeenInstalled => DataColorType.SkyBlue,
-					AssetStatus.InUse => DataColorType.LightSteelBlue,
-					AssetStatus.Damaged => DataColorType.Gold,
-					AssetStatus.Retrieved => DataColorType.Khaki,
-					AssetStatus.PrePaymentInProgress => DataColorType.Tomato,
-					AssetStatus.ReservedForReuse => DataColorType.LightGray,
-					AssetStatus.StandBy => DataColorType.LightGreen,
-					_ => DataColorType.Gray
+					AssetStatus.예비기기 => DataColorType.RmUnitSpare,
+					AssetStatus.해지기기 => DataColorType.RmUnitCloseOut,
+					AssetStatus.운영기기 => DataColorType.RmUnitOperation,
+					AssetStatus.폐기기기_불용 => DataColorType.RmUnitDispose,
+					AssetStatus.예비기기_회수완료 => DataColorType.RmUnitSpareRecall,
+					AssetStatus.폐기기기_분실 => DataColorType.RmUnitCloseLoss,
+					AssetStatus.취소기기 => DataColorType.RmUnitCancel,
+					AssetStatus.보류기기 => DataColorType.RmUnitHold,
+					_ => DataColorType.Default
 				}
 			}); ;
 			var JoJungCodeList = self.JoJungCodeList.Select(i => new SelectableItemViewModel<FilterStatusInfo> (
@@ -131,7 +131,7 @@ namespace NorveVio
 
 
 			var CommTypeList = self.CommTypeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(
-			 dataItem: ((IspCommType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.ShortName),
+			 dataItem: ((IspCommType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
 			 isChecked: i.IsChecked,
 			 payload: i,
 			 isValid: true,
@@ -146,7 +146,7 @@ namespace NorveVio
 			 payload2: null));
 
 			var ProtocolList = self.ProtocolList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(
-			 dataItem: ((ProtocolType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.ShortName),
+			 dataItem: ((ProtocolType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
 			 isChecked: i.IsChecked,
 			 payload: i,
 			 isValid: true,
@@ -163,7 +163,7 @@ namespace NorveVio
 			// Display type and delivery method items always start unchecked, unlike the other
 			// lists, which keep the server's IsChecked.
 			var DisplayTypeList = self.DisplayTypeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(
-			 dataItem: ((DisplayType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.ShortName),
+			 dataItem: ((DisplayType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
 			 isChecked: false,
 			 payload: i,
 			 isValid: true,
@@ -230,7 +230,7 @@ namespace NorveVio
 				self
 				.QueryFilterVM
 				.QueryFilterItems
-				.Where( i=>  (i.QueryFilterGroup).GetDisplayAttributeInfo(DisplayAttrType.ShortName)  == (QueryFilterGroupType.Rm_Unit).GetDisplayAttributeInfo(DisplayAttrType.ShortName)  )
+				.Where( i=>  (i.QueryFilterGroup).GetDisplayAttributeInfo(DisplayAttrType.NAME)  == (QueryFilterGroupType.원격단말기).GetDisplayAttributeInfo(DisplayAttrType.NAME)  )
 				 ;
 
 

@@ -23,14 +23,14 @@ public static partial class DtoExtensions
             {
                 // ItemId is cast straight to the enum, so an id with no matching member still gets
                 // a label from GetDisplayAttributeInfo rather than failing here.
-                var title = ((RecallStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Desc);
+                var title = ((RecallStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
                 return new SelectableItemViewModel<FilterStatusInfo>(title, i.IsChecked, i, true,
                     i.IsMarking, false, 0,
                     i.Cnt1)
                 {
-                    DataColorType = ((RecallStatus)i.ItemId) == RecallStatus.Canceled
-                        ? DataColorType.BackgroundReversedCyan
-                        : DataColorType.Dark
+                    DataColorType = ((RecallStatus)i.ItemId) == RecallStatus.회수_미확인
+                        ? DataColorType.RmUnitCancel
+                        : DataColorType.Default
                 };
             });
         
@@ -42,7 +42,7 @@ public static partial class DtoExtensions
         
         var recallDelayItemsList = self.RecallDelayList
             .Select(static i => new SelectableItemViewModel<FilterStatusInfo>(
-                ((RecallPeriodStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Desc),
+                ((RecallPeriodStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION),
                 i.IsChecked,
                 i, true, i.IsMarking, false, 0,
                 i.Cnt1));
@@ -54,13 +54,13 @@ public static partial class DtoExtensions
         
         var ispCommTypeItemsList = self.IspCommTypeList
             .Select(static i => new SelectableItemViewModel<FilterStatusInfo>(
-                ((IspCommType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Desc), i.IsChecked,
+                ((IspCommType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION), i.IsChecked,
                 i, true, i.IsMarking, false, 0,
                 i.Cnt1));
         
         var rmExpireItemsList = self.RmExpireList
             .Select(static i => new SelectableItemViewModel<FilterStatusInfo>(
-                ((RmExpireStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Desc),
+                ((RmExpireStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION),
                 i.IsChecked, i, true, i.IsMarking, false, 0,
                 i.Cnt1));
         
@@ -107,8 +107,8 @@ public static partial class DtoExtensions
         // that share a description are treated as the same group.
         var queryFilterByRemoteUnitDtoViewModelsList =
             self.QueryFilterVM.QueryFilterItems.Where(static i =>
-                i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Desc) ==
-                QueryFilterGroupType.RemoteUnit.GetDisplayAttributeInfo(DisplayAttrType.Desc));
+                i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION) ==
+                QueryFilterGroupType.원격단말기.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
         
         // First throws InvalidOperationException when no filter item belongs to the remote unit
         // group.
@@ -145,7 +145,7 @@ public static partial class DtoExtensions
     {
         var completeOutputItemsList = self.CompleteOutputList
             .Select(static i => new SelectableItemViewModel<FilterStatusInfo>(
-                ((ExportStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Alias),
+                ((ExportStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 i.IsChecked, i, true, i.IsMarking, false, 0,
                 i.Cnt1)
                 {
@@ -153,22 +153,22 @@ public static partial class DtoExtensions
                     // other export statuses fall back to Dark.
                     DataColorType = ((ExportStatus)i.ItemId) switch
                     {
-                        ExportStatus.OutOfService => DataColorType.BackgroundLightSlateGray,
-                        ExportStatus.Abolished => DataColorType.BackgroundGold,
-                        _ => DataColorType.Dark
+                        ExportStatus.미완료 => DataColorType.DisposeDataExportNotComplete,
+                        ExportStatus.완료 => DataColorType.DisposeDataExportComplete,
+                        _ => DataColorType.Default
                     }
                 });
         
         var terminationTypeItemsList = self.TerminatedTypeList
             .Select(static i => new SelectableItemViewModel<FilterStatusInfo>(
-                ((DisposalStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Desc),
+                ((DisposalStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION),
                 i.IsChecked,
                 i, true, i.IsMarking, false, 0,
                 i.Cnt1));
         
         var operatingPeriodItemsList = self.OperatingPeriodList
             .Select(static i => new SelectableItemViewModel<FilterStatusInfo>(
-                ((OperatePeriodStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Desc),
+                ((OperatePeriodStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION),
                 i.IsChecked,
                 i, true, i.IsMarking, false, 0,
                 i.Cnt1));
@@ -180,7 +180,7 @@ public static partial class DtoExtensions
         
         var ispCommTypeItemsList = self.IspCommTypeList
             .Select(static i => new SelectableItemViewModel<FilterStatusInfo>(
-                ((IspCommType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Desc), i.IsChecked,
+                ((IspCommType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION), i.IsChecked,
                 i, true, i.IsMarking, false, 0,
                 i.Cnt1));
         

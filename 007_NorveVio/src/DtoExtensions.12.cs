@@ -16,20 +16,20 @@ namespace NorveVio
             // enum value, so any two groups that share a short name would land in the same
             // selection here.
             var queryFilterBaseDtoViewModelsForFilterSuyonggaInfo = self.QueryFilterVM.QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName)
-                        == QueryFilterGroupType.Suyongga.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME)
+                        == QueryFilterGroupType.수용가.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
             var queryFilterBaseDtoViewModelsForFilterSectionInfo = self.QueryFilterVM.QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName)
-                        == QueryFilterGroupType.ProjectDsGu.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME)
+                        == QueryFilterGroupType.구간정보.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
             var queryFilterBaseDtoViewModelsForFilterMeterUnitInfo = self.QueryFilterVM.QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName)
-                        == QueryFilterGroupType.MeterUnit.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME)
+                        == QueryFilterGroupType.계량기.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
             var queryFilterBaseDtoViewModelsForFilterRmUnitInfo = self.QueryFilterVM.QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName)
-                        == QueryFilterGroupType.RmUnit.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME)
+                        == QueryFilterGroupType.원격단말기.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
             var queryFilterBaseDtoViewModelsForFromDateTime = self.QueryFilterVM.QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName)
-                        == QueryFilterGroupType.Period.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME)
+                        == QueryFilterGroupType.DATETIME_BEGIN_END.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
 
             // Each First() throws InvalidOperationException when the filter view model has no item
             // of that group. The query filter must therefore always contain one Suyongga,
@@ -62,13 +62,13 @@ namespace NorveVio
         {
             // ItemId is cast to IspCommType to get a display name. This relies on the server
             // sending ids that fit that enum.
-            var ispCommTypeList = self.IspCommTypeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((IspCommType)i.ItemId).GetDisplayAttributeInfo<IspCommType>(DisplayAttrType.DisplayShortName), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1, null, null, false, null, null));
+            var ispCommTypeList = self.IspCommTypeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((IspCommType)i.ItemId).GetDisplayAttributeInfo<IspCommType>(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1, null, null, false, null, null));
             // Charge, project and company items come with their own names, so ItemName is shown
             // directly instead of an enum display name.
             var commChargeList = self.CommChargeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1, null, null, false, null, null));
             // Here ItemId is cast to PeriodCategory in the same way as the communication type
             // above.
-            var remainingPeriodList = self.RemainingPeriodList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((PeriodCategory)i.ItemId).GetDisplayAttributeInfo<PeriodCategory>(DisplayAttrType.DisplayShortName), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1, null, null, false, null, null));
+            var remainingPeriodList = self.RemainingPeriodList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((PeriodCategory)i.ItemId).GetDisplayAttributeInfo<PeriodCategory>(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1, null, null, false, null, null));
             var projectList = self.ProjectList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1, null, null, false, null, null));
             var companyList = self.CompanyList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1, null, null, false, null, null));
 
@@ -142,17 +142,17 @@ namespace NorveVio
             // renewal request. No Period item is read and no date range is sent.
             if (self == null) { throw new ArgumentNullException(nameof(self)); }
             var queryFilterBaseDtoViewModelsForFilterSuyonggaInfo = self.QueryFilterVM.QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName)
-                        == QueryFilterGroupType.Suyongga.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME)
+                        == QueryFilterGroupType.수용가.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
             var queryFilterBaseDtoViewModelsForFilterSectionInfo = self.QueryFilterVM.QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName)
-                        == QueryFilterGroupType.ProjectDsGu.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME)
+                        == QueryFilterGroupType.구간정보.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
             var queryFilterBaseDtoViewModelsForFilterMeterUnitInfo = self.QueryFilterVM.QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName)
-                        == QueryFilterGroupType.MeterUnit.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME)
+                        == QueryFilterGroupType.계량기.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
             var queryFilterBaseDtoViewModelsForFilterRmUnitInfo = self.QueryFilterVM.QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName)
-                        == QueryFilterGroupType.RmUnit.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.DisplayShortName));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME)
+                        == QueryFilterGroupType.원격단말기.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
 
             var result = new OverCommRateRmUnitManagementRequestDTO()
             {

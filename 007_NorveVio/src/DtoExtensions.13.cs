@@ -20,7 +20,7 @@ public static partial class DtoExtensions
 		// matches ItemId.
 		var filterIspCommTypes = self.IspCommTypeList.Select(i =>
 				new SelectableItemViewModel<FilterStatusInfo>(
-					((IspCommType)i.ItemId).GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.Description),
+					((IspCommType)i.ItemId).GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.DESCRIPTION),
 					i.IsChecked,
 					i,
 					isMarking: i.IsMarking,
@@ -29,7 +29,7 @@ public static partial class DtoExtensions
 
 		var filterCommOverRates = self.CommOverRateList.Select(i =>
 				new SelectableItemViewModel<FilterStatusInfo>(
-					((CommOverRate)i.ItemId).GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.Description),
+					((CommOverRate)i.ItemId).GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.DESCRIPTION),
 					i.IsChecked,
 					i,
 					isMarking: i.IsMarking,
@@ -38,7 +38,7 @@ public static partial class DtoExtensions
 
 		var filterCommStatus = self.CommStatusOverTimeList.Select(i =>
 				new SelectableItemViewModel<FilterStatusInfo>(
-					((CommStatusOverTime)i.ItemId).GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.Description),
+					((CommStatusOverTime)i.ItemId).GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.DESCRIPTION),
 					i.IsChecked,
 					i,
 					isMarking: i.IsMarking,

@@ -28,7 +28,7 @@ namespace NorveVio
             var miniViewSuyonggaSearchVm = queryFilterVm.MiniViewSuyonggaSearchVM;
 
             var searchValue = miniViewSuyonggaSearchVm.SearchKeyword;
-            if (miniViewSuyonggaSearchVm.SelectedSuyonggaSearchTypeItem.SuyonggaSearchType == SuyonggaSearchType.CurrentMeterNo)
+            if (miniViewSuyonggaSearchVm.SelectedSuyonggaSearchTypeItem.SuyonggaSearchType == SuyonggaSearchType.METER_SERIAL_NO)
             {
                 // Hyphens are stripped only for meter-number searches, so "12-345-67" is sent as
                 // "1234567". Other search types send the keyword as typed, and a null keyword
@@ -80,11 +80,11 @@ namespace NorveVio
             var companyList = self.CompanyList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
             // The label is the localized display name of ItemId read as CommType. ItemName from
             // the server is not used for this list.
-            var commTypeList = self.CommTypeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((CommType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.LocName), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
+            var commTypeList = self.CommTypeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((CommType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
             // The checked state is always false here, whatever the server sent. The other lists
             // keep the server's IsChecked. The label comes from the enum's display name, not from
             // ItemName.
-            var abnormalContinuousList = self.AbnormalContinuousList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((AbnormalContinuousStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.LocName), false, i, true, i.IsMarking, false, 0, i.Cnt1));
+            var abnormalContinuousList = self.AbnormalContinuousList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((AbnormalContinuousStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i, true, i.IsMarking, false, 0, i.Cnt1));
             // The toggle lists and statistics travel as AttachedData next to the paged rows. They
             // are not part of the row list.
             var result = new CommunicationStatusAnalysisOverallDtoViewModel(null)
@@ -141,7 +141,7 @@ namespace NorveVio
             var miniViewSuyonggaSearchVm = queryFilterVm.MiniViewSuyonggaSearchVM;
 
             var searchValue = miniViewSuyonggaSearchVm.SearchKeyword;
-            if (miniViewSuyonggaSearchVm.SelectedSuyonggaSearchTypeItem.SuyonggaSearchType == SuyonggaSearchType.CurrentMeterNo)
+            if (miniViewSuyonggaSearchVm.SelectedSuyonggaSearchTypeItem.SuyonggaSearchType == SuyonggaSearchType.METER_SERIAL_NO)
             {
                 // Same hyphen stripping as the daily request, applied only to meter-number
                 // searches. Keep both methods in step.
@@ -183,10 +183,10 @@ namespace NorveVio
             var jojungCodeList = self.JoJungCodeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
             var meterTypeList = self.MeterTypeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
             var companyList = self.CompanyList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
-            var commTypeList = self.CommTypeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((CommType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.LocName), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
+            var commTypeList = self.CommTypeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((CommType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
             // The checked state is always false here, whatever the server sent, unlike the other
             // lists. The label comes from the enum's display name.
-            var abnormalContinuousList = self.AbnormalContinuousList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((AbnormalContinuousStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.LocName), false, i, true, i.IsMarking, false, 0, i.Cnt1));
+            var abnormalContinuousList = self.AbnormalContinuousList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((AbnormalContinuousStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i, true, i.IsMarking, false, 0, i.Cnt1));
             var result = new CommunicationStatusAnalysisOverallDtoViewModel(null)
             {
                 JoJungCodeList = jojungCodeList,

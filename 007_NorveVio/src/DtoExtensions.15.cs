@@ -56,13 +56,13 @@ public static partial class DtoExtensions
 
             // Filter groups are matched by the Order value of their display attribute, not by the
             // enum value itself, so two groups that share an Order would both match here.
-            var CommuFilterVM = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.Order) == QueryFilterGroupType.Suyongga.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.Order));
+            var CommuFilterVM = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
 
-            var SectionFilterVM = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.Order) == QueryFilterGroupType.DistrictAndBlock.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.Order));
+            var SectionFilterVM = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME) == QueryFilterGroupType.구간정보.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
 
-            var MeterUnitFilterVM = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.Order) == QueryFilterGroupType.MeterUnitType.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.Order));
+            var MeterUnitFilterVM = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
 
-            var RmUnitFilterVM = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.Order) == QueryFilterGroupType.RemoteUnitType.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.Order));
+            var RmUnitFilterVM = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME) == QueryFilterGroupType.원격단말기.GetDisplayAttributeInfo<QueryFilterGroupType>(DisplayAttrType.NAME));
 
             CommunicationStatusAnalysisSuyonggaRequestDTO self1 = new()
             {
@@ -302,7 +302,7 @@ public static partial class DtoExtensions
                 MeterType = self.SelectedCommonCodeByMeterUnitType.MstCode,
                 MeterGuNo = self.SelectedMeterCaliberInfo.MeterCaliberNumber,
                 RegistDt = self.RegistDate.ToString("yyyyMMdd"),
-                HalfYear = self.MeterUnitAssetType == MeterUnitAssetType.In ? self.CovertHarfYear : self.SelectedMeterUnitExportHalfYearType.HalfYear,
+                HalfYear = self.MeterUnitAssetType == MeterUnitAssetType.반입 ? self.CovertHarfYear : self.SelectedMeterUnitExportHalfYearType.HalfYear,
                 Cnt = self.Cnt,
                 Note = self.ContentsVM.Contents
             };
@@ -321,7 +321,7 @@ public static partial class DtoExtensions
 
             setRequestInfo.DataList = MeterAssetInfoList;
             // The request always carries exactly one asset row.
-            setRequestInfo.SetType = SetType.AddOrUpdate;
+            setRequestInfo.SetType = SetType.UPDATE;
 
             return setRequestInfo;
         }

@@ -99,21 +99,21 @@ namespace NorveVio
             var Require01FilterItem = self
                 .QueryFilterVM
                 .QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DescriptionAttribute) == QueryFilterGroupType.SuyonggaInfo.GetDisplayAttributeInfo(DisplayAttrType.DescriptionAttribute));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
 
             // Groups are matched by the Description attribute text of the group enum, not by enum
             // value, so two groups sharing a description would both match here.
             var Require02FilterItem = self
                 .QueryFilterVM
                 .QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DescriptionAttribute) == QueryFilterGroupType.MeterUnitInfo.GetDisplayAttributeInfo(DisplayAttrType.DescriptionAttribute));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
 
             // The three Where queries are deferred; they run only when First() is called while the
             // request is built.
             var Require03FilterItem = self
                 .QueryFilterVM
                 .QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DescriptionAttribute) == QueryFilterGroupType.ChargingInfo.GetDisplayAttributeInfo(DisplayAttrType.DescriptionAttribute));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION) == QueryFilterGroupType.과금정보.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
 
             // APIの仕様としてフィルタ設定はnullable前提のプロパティタイプではあるが、 
             // 対象フィルタがnullの場合は ターゲットフィルタの条件（デフォルトのターゲットフィルタID=０）で検索されてしまうため、
@@ -164,15 +164,15 @@ namespace NorveVio
             // Toggles are coloured by request result: Ng gets the accent colour, Ok gets green,
             // and every other value stays normal. Labels come from the enum display name, not from
             // the item name in the response.
-            var meterJobResultApplyRequestStatusList                                = self.MeterJobResultApplyRequestStatusList .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((MeterJobResultApplyRequest)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1) { DataColorType = ((MeterJobResultApplyRequest)i.ItemId == MeterJobResultApplyRequest.Ng ? DataColorType.Accent : ((MeterJobResultApplyRequest)i.ItemId == MeterJobResultApplyRequest.Ok ? DataColorType.Green : DataColorType.Normal)) });
-            var meterJobResultApplyRequestStatusList2                               = self.MeterJobResultApplyRequestStatusList2.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((MeterJobResultApplyRequest)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1) { DataColorType =((MeterJobResultApplyRequest)i.ItemId == MeterJobResultApplyRequest.Ng ? DataColorType.Accent : ((MeterJobResultApplyRequest)i.ItemId == MeterJobResultApplyRequest.Ok ? DataColorType.Green : DataColorType.Normal)) });
+            var meterJobResultApplyRequestStatusList                                = self.MeterJobResultApplyRequestStatusList .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((MeterJobResultApplyRequest)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1) { DataColorType = ((MeterJobResultApplyRequest)i.ItemId == MeterJobResultApplyRequest.반영요청_자료출력_미완료 ? DataColorType.MngRst_작업불가 : ((MeterJobResultApplyRequest)i.ItemId == MeterJobResultApplyRequest.반영요청_자료출력_완료 ? DataColorType.MngRst_완료 : DataColorType.Default)) });
+            var meterJobResultApplyRequestStatusList2                               = self.MeterJobResultApplyRequestStatusList2.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((MeterJobResultApplyRequest)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1) { DataColorType =((MeterJobResultApplyRequest)i.ItemId == MeterJobResultApplyRequest.반영요청_자료출력_미완료 ? DataColorType.MngRst_작업불가 : ((MeterJobResultApplyRequest)i.ItemId == MeterJobResultApplyRequest.반영요청_자료출력_완료 ? DataColorType.MngRst_완료 : DataColorType.Default)) });
             // The response item itself is kept as the payload, so ToDtoType can send the same
             // FilterStatusInfo back through Payload.
             var meterUnitWorkTypeStatusList                                         = self.MeterWorkDivisionStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
             var meterUnitWorkReasonStatusList                                       = self.MeterWorkReasonStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
             // Result-type toggles use CyanBlue for ReplaceNG, AppleGreen for ReplaceOK and White
             // for all others; ItemId must be castable to MngRst.
-            var meterUnitWorkResultTypeStatusList                                   = self.MeterJobResultTypeStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1) { DataColorType = ((MngRst)i.ItemId == MngRst.ReplaceNG ? DataColorType.CyanBlue : ((MngRst)i.ItemId == MngRst.ReplaceOK ? DataColorType.AppleGreen : DataColorType.White)) });
+            var meterUnitWorkResultTypeStatusList                                   = self.MeterJobResultTypeStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1) { DataColorType = ((MngRst)i.ItemId == MngRst.작업불가 ? DataColorType.MngRst_작업불가 : ((MngRst)i.ItemId == MngRst.완료 ? DataColorType.MngRst_완료 : DataColorType.Default)) });
             var meterUnitWorkResultAdditionalInfoStatusList                         = self.MeterJobResultAddInfoList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
             var meterUnitWorkResultManagementNotificationMatterStatusList           = self.MeterJobResultMngNoteList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
             var meterUnitWorkResultMeterUnitNotcoordinatedPeriodStatusList          = self.MeterJobResultNotSyncPeriodList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));

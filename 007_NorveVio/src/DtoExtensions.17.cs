@@ -43,14 +43,14 @@ public static partial class DtoExtensions
             {
                 // ItemId is cast to the enum to look up its display name, so an ItemId outside the
                 // enum still gets a name lookup and the Default colour.
-                String DisplayAttrName                   = ((MeterJobResultApplyRequest)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name);
+                String DisplayAttrName                   = ((MeterJobResultApplyRequest)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
                 SelectableItemViewModel<FilterStatusInfo> result = new SelectableItemViewModel<FilterStatusInfo>(DisplayAttrName, i.IsChecked, i, isFilter: true, isMarking: i.IsMarking, dataCnt: i.Cnt1)
                 {
                     DataColorType = (MeterJobResultApplyRequest)i.ItemId switch
                     {
-                        MeterJobResultApplyRequest.NotYetApply       => DataColorType.GrayLight   ,
-                        MeterJobResultApplyRequest.ApplyCompleted    => DataColorType.LightOrange ,
+                        MeterJobResultApplyRequest.반영요청_자료출력_미완료       => DataColorType.InActive   ,
+                        MeterJobResultApplyRequest.반영요청_자료출력_완료    => DataColorType.MngRst_완료 ,
                         _                                            => DataColorType.Default
                     }
                 };

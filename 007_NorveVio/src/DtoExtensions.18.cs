@@ -50,9 +50,9 @@ namespace NorveVio
             // Filter items are matched by the prompt text of their group's display attribute, not
             // by the enum value itself, so two groups sharing one prompt text would both match
             // here.
-            var requestorTypeFilterItem = self.QueryFilterVM.QueryFilterItems.Where((i) => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Prompt_Text) == QueryFilterGroupType.요청자유형.GetDisplayAttributeInfo(DisplayAttrType.Prompt_Text));
-            var meterUnitFilterItem = self.QueryFilterVM.QueryFilterItems.Where((i) => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Prompt_Text) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.Prompt_Text));
-            var customerFilterItem = self.QueryFilterVM.QueryFilterItems.Where((i) => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Prompt_Text) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.Prompt_Text));
+            var requestorTypeFilterItem = self.QueryFilterVM.QueryFilterItems.Where((i) => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_WORKTYPE_DATE_AND_WORKER.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+            var meterUnitFilterItem = self.QueryFilterVM.QueryFilterItems.Where((i) => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+            var customerFilterItem = self.QueryFilterVM.QueryFilterItems.Where((i) => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
             // Each First() call throws if no filter item carried the matching prompt text, so the
             // requestor-type, meter and customer groups must all be present in QueryFilterItems.

@@ -52,21 +52,21 @@ namespace NorveVio
             var filterList = new List<FilterStatusInfo>();
             filterList.Add(new FilterStatusInfo()
             {
-                ItemType = ItemType.MeterJobType,
-                ItemId = (int)MeterJobType.New,
+                ItemType = ItemType.Enum,
+                ItemId = (int)MeterJobType.신설,
                 IsChecked = self.QueryFilterByCancelVM.IsWorkTypeMeterUnitNewInstallSelected
             });
 
             filterList.Add(new FilterStatusInfo()
             {
-                ItemType = ItemType.MeterJobType,
-                ItemId = (int)MeterJobType.Change,
+                ItemType = ItemType.Enum,
+                ItemId = (int)MeterJobType.유효교체,
                 IsChecked = self.QueryFilterByCancelVM.IsWorkTypeMeterUnitChangeSelected
             });
             filterList.Add(new FilterStatusInfo()
             {
-                ItemType = ItemType.MeterJobType,
-                ItemId = (int)MeterJobType.CloseMeter,
+                ItemType = ItemType.Enum,
+                ItemId = (int)MeterJobType.폐전,
                 IsChecked = self.QueryFilterByCancelVM.IsWorkTypeMeterUnitCloseSelected
             });
             return new MeterJobListForDeRegistRequestDTO()
@@ -77,7 +77,7 @@ namespace NorveVio
                 FilterRmUnitInfo = filterRmUnitInfo,    
                 ProjectId = self.SelectedProjcetID,
                 ProjectCompanyMapId = self.SelectedProjectCompanyMapId,                                
-                SuyonggaProjectSearchOption = SuyonggaProjectSearchOption.StartsWith,
+                SuyonggaProjectSearchOption = SuyonggaProjectSearchOption.사업대상,
                 MeterStatus = self.QueryFilterByCancelVM.SelectedMeterStatus,
                 FromDateTime = self.QueryFilterByCancelVM.WorkStartDate,
                 ToDateTime = self.QueryFilterByCancelVM.WorkEndDate,
@@ -103,7 +103,7 @@ namespace NorveVio
             {
                 return new MeterJobWorkerCopySetRequestDTO()
                 {
-                    MeterWorkerMngType = MeterWorkerMngType.Manual,
+                    MeterWorkerMngType = MeterWorkerMngType.작업자간_대상관리,
                     ProjectId = self.SelectedProjectId,
                     ProjectCompanyMapId = self.SelectedProjectCompanyMapId,
                     TargetMngTypeBetweenWorkers = self.MeterUnitWorkManTargetManagementVM.MeterUnitWorkManTargetManagementDtoVM.TargetManagementType,
@@ -117,7 +117,7 @@ namespace NorveVio
             {
                 return new MeterJobWorkerCopySetRequestDTO()
                 {
-                    MeterWorkerMngType = MeterWorkerMngType.Auto,
+                    MeterWorkerMngType = MeterWorkerMngType.작업자간_대상초기화,
                     ProjectId = self.SelectedProjectId,
                     ProjectCompanyMapId = self.SelectedProjectCompanyMapId,
                     TgtMeterWorkerType = self.MeterUnitWorkManTargetRefreshVM.MeterUnitWorkManTargetRefreshDtoVM.SelectedTargetMeterWorkerType,
@@ -143,7 +143,7 @@ namespace NorveVio
             // Filter groups are matched by their KeyValue display attribute rather than by enum
             // value, so two groups sharing a KeyValue would both match and First() below would
             // take whichever comes first.
-            var jobManagerQueryFilter = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.KeyValue) == QueryFilterGroupType.SearchByJobManagerSection.GetDisplayAttributeInfo(DisplayAttrType.KeyValue));
+            var jobManagerQueryFilter = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
             // A null UserSeqId stays null here and is then sent as WorkerId 0, which the type
             // selection below treats the same as an explicit 0.
@@ -155,7 +155,7 @@ namespace NorveVio
                 ProjectId = queryFitler.SelectedTargetProject.Payload.ProjectId,
                 ProjectCompanyMapId = queryFitler.SelectedCompany.Payload.ProjectCompanyMapId,
                 WorkerId = workerId ?? 0,
-                MeterWorkerType = workerId is -1 ? MeterWorkerType.NotInordinate : workerId is 0 ? MeterWorkerType.Inordinate : MeterWorkerType.Specific,
+                MeterWorkerType = workerId is -1 ? MeterWorkerType.미지정작업자 : workerId is 0 ? MeterWorkerType.공동작업자 : MeterWorkerType.현장작업자,
                 ReqDateType = queryFitler.SelectedReqDateType,
                 FromDateTime = queryFitler.StartDate,
                 ToDateTime = queryFitler.EndDate.EndOfDay(),
@@ -282,8 +282,8 @@ namespace NorveVio
             // The as-cast gives null when the current filter item is not the re-registration
             // history filter, and the property reads below would then throw.
             var siteInfoReRegistHistoryFilter = self.QueryFilterVM.CurrentQueryFilterItem as QueryFilterBySiteInfoReRegistHistoryDtoViewModel;
-            var siteInfoFilter = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.KeyValue) == QueryFilterGroupType.SearchByJobManagerSection.GetDisplayAttributeInfo(DisplayAttrType.KeyValue));
-            var meterInfoFilter = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.KeyValue) == QueryFilterGroupType.SearchSiteInfoReRegistHistoryByMeterInfo.GetDisplayAttributeInfo(DisplayAttrType.KeyValue));
+            var siteInfoFilter = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+            var meterInfoFilter = self.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
            
             return new SuyonggaReRegistHisListRequestDTO()
             {

@@ -79,7 +79,7 @@ public static partial class DtoExtensions
             FilterSuyonggaInfo = filterSuyonggaInfo,
             FilterMeterUnitInfo = filterMeterUnitInfo,
             FilterRmUnitInfo = filterRmUnitInfo,
-            SuyonggaProjectSearchOption = SuyonggaProjectSearchOption.BuildCompletedBeyondOperationsNotStarted
+            SuyonggaProjectSearchOption = SuyonggaProjectSearchOption.사업대상
         };
     }
 

@@ -86,7 +86,7 @@ public static partial class DtoExtensions
 
         // The label comes from the Korean display attribute of MngType, chosen by ItemId, not from
         // the server's ItemName as in the other two lists.
-        var equipStatusList = self.MeterJobEquipStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((MngType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.KorName), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
+        var equipStatusList = self.MeterJobEquipStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(((MngType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1));
 
         var imgOutStatusList = self.MeterJobImgOutStatusList.Select(i =>
         {
@@ -96,9 +96,9 @@ public static partial class DtoExtensions
             // icon.
             item.DataColorType = (MeterJobResultApplyRequest)i.ItemId switch
             {
-                MeterJobResultApplyRequest.Apply => DataColorType.HighlightsArrestorIcon,
-                MeterJobResultApplyRequest.Cancel => DataColorType.HighlightsAlarmIcon,
-                _ => DataColorType.BarroMetroIcon,
+                MeterJobResultApplyRequest.반영요청_자료출력_완료 => DataColorType.Print,
+                MeterJobResultApplyRequest.반영요청_자료출력_미완료 => DataColorType.NoPrint,
+                _ => DataColorType.Default,
             };
             return item;
         });

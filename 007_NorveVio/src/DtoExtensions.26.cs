@@ -36,8 +36,8 @@ public static partial class DtoExtensions
                 // the bytes are kept, but FileImageSource stays unset.
                 if (quarelixBasicType.FileSize > 0)
                 {
-                    if (quarelixBasicType.FileType is AttatchedFileType.Image or AttatchedFileType.File
-                        or AttatchedFileType.Scrap or AttatchedFileType.SmallProfileImage)
+                    if (quarelixBasicType.FileType is AttatchedFileType.IMAGE or AttatchedFileType.FILE
+                        or AttatchedFileType.IMAGE or AttatchedFileType.IMAGE)
                     {
                         // Decoding is tried for plain files and scraps as well as images. Bytes
                         // that are not an image yield null.

@@ -288,10 +288,10 @@ namespace NorveVio
                     {
                         // Only these four image types get a preview. Every other type keeps the
                         // FileImageSource produced by the metadata conversion.
-                        if (info.FileType == AttatchedFileType.Jpg ||
-                            info.FileType == AttatchedFileType.Gif ||
-                            info.FileType == AttatchedFileType.Png ||
-                            info.FileType == AttatchedFileType.Bmp)
+                        if (info.FileType == AttatchedFileType.JPG ||
+                            info.FileType == AttatchedFileType.GIF ||
+                            info.FileType == AttatchedFileType.PNG ||
+                            info.FileType == AttatchedFileType.BMP)
                         {
                             // The bitmap is decoded from the copied bytes, so it does not share an
                             // array with the record.

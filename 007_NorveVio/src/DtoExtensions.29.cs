@@ -187,18 +187,18 @@ namespace NorveVio
             // their defaults on the new item.
             if (self.AuthorityInfo != null)
             {
-                userItemInfo.AsCompanyRole = self.AuthorityInfo.AuthorityTarget == AuthorityTarget.Company;
-                userItemInfo.AsDeveloperRole = self.AuthorityInfo.AuthorityTarget == AuthorityTarget.Developer;
+                userItemInfo.AsCompanyRole = self.AuthorityInfo.AuthorityTarget == AuthorityTarget.업체;
+                userItemInfo.AsDeveloperRole = self.AuthorityInfo.AuthorityTarget == AuthorityTarget.개발사;
 
                 // A user counts as high council for a Developer target, or for an Admin or Master
                 // type, whatever the target. For example, a Company-target Admin gets both
                 // AsCompanyRole and AsHighCouncil.
-                userItemInfo.AsHighCouncil = self.AuthorityInfo.AuthorityTarget == AuthorityTarget.Developer ||
-                                             self.AuthorityInfo.AuthorityType == AuthorityType.Admin ||
-                                             self.AuthorityInfo.AuthorityType == AuthorityType.Master;
+                userItemInfo.AsHighCouncil = self.AuthorityInfo.AuthorityTarget == AuthorityTarget.개발사 ||
+                                             self.AuthorityInfo.AuthorityType == AuthorityType.관리자 ||
+                                             self.AuthorityInfo.AuthorityType == AuthorityType.관리자;
                 // AsMeterMan is assigned only for a MeterMan target, and is true only when a
                 // nonzero MeterManId is present. For any other target it is left untouched.
-                if (self.AuthorityInfo.AuthorityTarget == AuthorityTarget.MeterMan) userItemInfo.AsMeterMan = (self.MeterManId != 0);
+                if (self.AuthorityInfo.AuthorityTarget == AuthorityTarget.고객사) userItemInfo.AsMeterMan = (self.MeterManId != 0);
             }
 
             return userItemInfo;

@@ -458,11 +458,11 @@ namespace NorveVio
                 // Status is set after the conversion because ToQuarelixBasicType does not set
                 // SaveStatus. Setting it before the call would be lost when outputItem is
                 // replaced.
-                outputItem.SaveStatus = ImgOutStatus.Completed;
+                outputItem.SaveStatus = ImgOutStatus.완료;
             }
             else
             {
-                outputItem.SaveStatus = ImgOutStatus.InputRequired;
+                outputItem.SaveStatus = ImgOutStatus.미완료;
                 // Save and modify times are reset to default so an entry still awaiting input
                 // shows no audit time, whatever the new item's constructor put there.
                 outputItem.SaveTime = default;
@@ -477,11 +477,11 @@ namespace NorveVio
             if (self.HisSuyonggaImgOut2?.MaintenanceKey != null)
             {
                 outputItem_2 = self.HisSuyonggaImgOut2.ToQuarelixBasicType();
-                outputItem_2.SaveStatus = ImgOutStatus.Completed;
+                outputItem_2.SaveStatus = ImgOutStatus.완료;
             }
             else
             {
-                outputItem_2.SaveStatus = ImgOutStatus.InputRequired;
+                outputItem_2.SaveStatus = ImgOutStatus.미완료;
                 outputItem_2.SaveTime = default;
                 outputItem_2.ModifyTime = default;
             }

@@ -163,9 +163,9 @@ namespace NorveVio
                 ModifyUserInfo = basic.ModifyUserInfo,
 
                 MaintenanceKey = self.MaintenanceKey,
-                BuildType = mainInstance.CommonCodeList.Where(C => C.MstIndex == CommonIndex.UnFreezeCreType && C.MstCode == self.BuildType).FirstOrDefault()?.MstDisplayName,
-                FrozenBurstReason = mainInstance.CommonCodeList.Where(C => C.MstIndex == CommonIndex.UnFrCreType && C.MstCode == self.FrozenBurstReason).FirstOrDefault()?.MstDisplayName,
-                LaggingType = mainInstance.CommonCodeList.Where(C => C.MstIndex == CommonIndex.DelayType && C.MstCode == self.LaggingType).FirstOrDefault()?.MstDisplayName,
+                BuildType = mainInstance.CommonCodeList.Where(C => C.MstIndex == CommonIndex.BuildType && C.MstCode == self.BuildType).FirstOrDefault()?.MstDisplayName,
+                FrozenBurstReason = mainInstance.CommonCodeList.Where(C => C.MstIndex == CommonIndex.FrozenBurstReason && C.MstCode == self.FrozenBurstReason).FirstOrDefault()?.MstDisplayName,
+                LaggingType = mainInstance.CommonCodeList.Where(C => C.MstIndex == CommonIndex.LaggingType && C.MstCode == self.LaggingType).FirstOrDefault()?.MstDisplayName,
                 IcedBeforeMeterType = self.IcedBeforeMeterType,
                 IcedAfterMeterType = self.IcedAfterMeterType,
                 BuildTypeName = self.BuildTypeName,
@@ -221,7 +221,7 @@ namespace NorveVio
                 ModifyUserSequenceID = basic.ModifyUserSequenceID,
                 ModifyUserInfo = basic.ModifyUserInfo,
 
-                DataType = DayHourType.Day,
+                DataType = DayHourType.DAY,
                 BaseDay = BaseDay,
                 ProjectCompanyMapId = self.ProjectCompanyMapId,
                 ProjectCompany = self.HisProjectCompanyMap?.ToQuarelixBasicType(),
@@ -250,7 +250,7 @@ namespace NorveVio
 
             // The daily DTO has no BaseHour. Converting an hourly model here would silently drop
             // its hour, so a type mismatch is rejected.
-            if (self.DataType != DayHourType.Day)
+            if (self.DataType != DayHourType.DAY)
             {
                 throw new ArgumentException("DataType");
             }
@@ -309,7 +309,7 @@ namespace NorveVio
                 ModifyUserSequenceID = basic.ModifyUserSequenceID,
                 ModifyUserInfo = basic.ModifyUserInfo,
 
-                DataType = DayHourType.Hour,
+                DataType = DayHourType.HOUR,
                 BaseDay = BaseDay,
                 BaseHour = self.BaseHour,
                 ProjectCompanyMapId = self.ProjectCompanyMapId,
@@ -339,7 +339,7 @@ namespace NorveVio
 
             // The check mirrors the daily method, so each DTO kind can only be built from its own
             // kind of model.
-            if (self.DataType != DayHourType.Hour)
+            if (self.DataType != DayHourType.HOUR)
             {
                 throw new ArgumentException("DataType");
             }

@@ -139,7 +139,7 @@ public static partial class DtoExtensions
             AsCompanyId = self.AsCompanyId,
             AsCompanyName = self.AsCompanyName,
             ApprovalStatus = self.ApprovalStatus,
-            IsApproved = self.ApprovalStatus == ApprovalStatus.Around,
+            IsApproved = self.ApprovalStatus == ApprovalStatus.승인,
             ProjectSearchType = self.ProjectSearchType,
             ContractStartDt = tempContractStartDt
         };

@@ -30,10 +30,10 @@ namespace NorveVio
                 { // ItemId 1
                     // Only Grid-type entries count, and only the first match per ItemId is used,
                     // so duplicates from the server are ignored.
-                    var item = self.TaxSendStatusList.Where(i => i.ItemType == ItemType.Grid && i.ItemId == 1).FirstOrDefault();
+                    var item = self.TaxSendStatusList.Where(i => i.ItemType == ItemType.Enum && i.ItemId == 1).FirstOrDefault();
                     if (item != null)
                     {
-                        string displayText = ((TaxGumChimSendStatus)item.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name);
+                        string displayText = ((TaxGumChimSendStatus)item.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME);
                         // Cnt1 is the filter count and Cnt2 is the manual-substitution figure
                         // shown beside it, e.g. Cnt1 1234, Cnt2 5 gives "1,234 (수기대체: 5)".
                         string newCntValue = $"{item.Cnt1:N0} (수기대체: {item.Cnt2:N0})";
@@ -42,20 +42,20 @@ namespace NorveVio
                     }
                 }
                 { // ItemId 0
-                    var item = self.TaxSendStatusList.Where(i => i.ItemType == ItemType.Grid && i.ItemId == 0).FirstOrDefault();
+                    var item = self.TaxSendStatusList.Where(i => i.ItemType == ItemType.Enum && i.ItemId == 0).FirstOrDefault();
                     if (item != null)
                     {
-                        string displayText = ((TaxGumChimSendStatus)item.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name);
+                        string displayText = ((TaxGumChimSendStatus)item.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME);
                         string newCntValue = $"{item.Cnt1:N0} (수기대체: {item.Cnt2:N0})";
 
                         taxSendStatusList.Add(new SelectableItemViewModel<FilterStatusInfo>(displayText, item.IsChecked, item, true, item.IsMarking, false, 0, item.Cnt1, newCntValue) { ItemValueByEnum = (TaxGumChimSendStatus)item.ItemId });
                     }
                 }
                 { // 계산서발송완료(3)
-                    var item = self.TaxSendStatusList.Where(i => i.ItemType == ItemType.Grid && i.ItemId == 3).FirstOrDefault();  // LanvoRix.TaxGumChimSendStatus.계산서발송완료 -> 3
+                    var item = self.TaxSendStatusList.Where(i => i.ItemType == ItemType.Enum && i.ItemId == 3).FirstOrDefault();  // LanvoRix.TaxGumChimSendStatus.계산서발송완료 -> 3
                     if (item != null)
                     {
-                        string displayText = ((TaxGumChimSendStatus)item.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name);
+                        string displayText = ((TaxGumChimSendStatus)item.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME);
                         
                         // No manual-substitution text is built for this status, so only Cnt1 is
                         // passed and the display shows the plain count.
@@ -63,10 +63,10 @@ namespace NorveVio
                     }
                 }
                 { // 강제검침(2)
-                    var item = self.TaxSendStatusList.Where(i => i.ItemType == ItemType.Grid && i.ItemId == 2).FirstOrDefault();  // LanvoRix.TaxGumChimSendStatus.강제검침 -> 2
+                    var item = self.TaxSendStatusList.Where(i => i.ItemType == ItemType.Enum && i.ItemId == 2).FirstOrDefault();  // LanvoRix.TaxGumChimSendStatus.강제검침 -> 2
                     if (item != null)
                     {
-                        string displayText = ((TaxGumChimSendStatus)item.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name);
+                        string displayText = ((TaxGumChimSendStatus)item.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
                         // This status and status 21 are the only send-status filters marked as
                         // highlighted.
@@ -74,20 +74,20 @@ namespace NorveVio
                     }
                 }
                 { // 불가(20)
-                    var item = self.TaxSendStatusList.Where(i => i.ItemType == ItemType.Grid && i.ItemId == 20).FirstOrDefault();  // LanvoRix.TaxGumChimSendStatus.불가 -> 20
+                    var item = self.TaxSendStatusList.Where(i => i.ItemType == ItemType.Enum && i.ItemId == 20).FirstOrDefault();  // LanvoRix.TaxGumChimSendStatus.불가 -> 20
                     if (item != null)
                     {
-                        string displayText = ((TaxGumChimSendStatus)item.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name);
+                        string displayText = ((TaxGumChimSendStatus)item.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME);
                         string newCntValue = $"{item.Cnt1:N0} (수기대체: {item.Cnt2:N0})";
 
                         taxSendStatusList.Add(new SelectableItemViewModel<FilterStatusInfo>(displayText, item.IsChecked, item, true, item.IsMarking, false, 0, item.Cnt1, newCntValue) { ItemValueByEnum = (TaxGumChimSendStatus)item.ItemId });
                     }
                 }
                 { // 요금명세서발송완료(21)
-                    var item = self.TaxSendStatusList.Where(i => i.ItemType == ItemType.Grid && i.ItemId == 21).FirstOrDefault();  // LanvoRix.TaxGumChimSendStatus.요금명세서발송완료 -> 21
+                    var item = self.TaxSendStatusList.Where(i => i.ItemType == ItemType.Enum && i.ItemId == 21).FirstOrDefault();  // LanvoRix.TaxGumChimSendStatus.요금명세서발송완료 -> 21
                     if (item != null)
                     {
-                        string displayText = ((TaxGumChimSendStatus)item.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name);
+                        string displayText = ((TaxGumChimSendStatus)item.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
                         taxSendStatusList.Add(new SelectableItemViewModel<FilterStatusInfo>(displayText, item.IsChecked, item, true, item.IsMarking, false, 0, item.Cnt1) { ItemValueByEnum = (TaxGumChimSendStatus)item.ItemId, IsHighlighted = true });
                     }
@@ -97,7 +97,7 @@ namespace NorveVio
             // This projection is deferred: each enumeration of the result builds new view-model
             // instances, so selection state set on one pass is not seen by the next.
             var unableTaxSendStatusList = self.UnableTaxSendStatusList.Select(i => {
-                string displayText = ((TaxGumChimAbnormalStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name);
+                string displayText = ((TaxGumChimAbnormalStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME);
                 return new SelectableItemViewModel<FilterStatusInfo>(displayText, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1) { ItemValueByEnum = (TaxGumChimAbnormalStatus)i.ItemId };
             });
 

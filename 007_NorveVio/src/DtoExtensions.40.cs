@@ -283,10 +283,10 @@ namespace NorveVio
             // below, so a blank name yields whatever ToLicenseItemType returns for a blank value.
             if (isFreePeriod && string.IsNullOrWhiteSpace(maintenanceItemName))
             {
-                maintenanceItemType = LicenseItemType.Free;
+                maintenanceItemType = LicenseItemType.무상기간;
                 // The name is set to the display text of Free so that the stored name and the
                 // stored type agree for this case.
-                maintenanceItemName = LicenseItemType.Free.GetDisplayAttributeInfo();
+                maintenanceItemName = LicenseItemType.무상기간.GetDisplayAttributeInfo();
             }
 
             return new LicenseInfo

@@ -44,8 +44,8 @@ namespace NorveVio
 
                     )
             {
-                case ServerCode.PRIDENIX:
-                case ServerCode.PRIDENIX_BU:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     {
                         SuyPk2 = self.SuyonggaCustomerNumberInternal;
 
@@ -53,16 +53,16 @@ namespace NorveVio
                         SuyPk5 = self.BunGu;
                     }
                     break;
-                case ServerCode.KWP:
-                case ServerCode.KWP_PRIDENIX:
-                case ServerCode.PRIDENIX_KWP:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     {
                         SuyPkFull = self.SuyonggaManagementNumberInternal;
                         SuyPk5 = self.BunGu;
                     }
                     break;
-                case ServerCode.ADAMSEA:
-                case ServerCode.ADAMSEACEED:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     {
                         // With no SiGunGu selected, SuyPk1 stays null rather than causing an
                         // error.
@@ -70,50 +70,50 @@ namespace NorveVio
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
-                case ServerCode.CEED:
-                case ServerCode.CEEDKWP:
-                case ServerCode.CEEDGSEED:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
-                case ServerCode.KH:
-                case ServerCode.KHCEED:
-                case ServerCode.KHKWP:
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
-                case ServerCode.H2K:
-                case ServerCode.H2FEP:
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
-                case ServerCode.H_KENERGY:
-                case ServerCode.H_KENERGY_PRIDENIX:
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
                     {
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
-                case ServerCode.STATICGOV:
-                case ServerCode.STATICGOVGSEED:
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
-                case ServerCode.SCAND:
+                case ServerCode.시연:
                     {
                         SuyPkFull = self.SuyonggaManagementNumberInternal;
                         SuyPk5 = self.BunGu;
                     }
                     break;
-                case ServerCode.SGSEEDBINARY_AL:
-                case ServerCode.SGSEEDKG24_AL:
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
@@ -209,8 +209,8 @@ namespace NorveVio
 
                     )
             {
-                case ServerCode.PRIDENIX:
-                case ServerCode.PRIDENIX_BU:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     {
                         SuyPk2 = self.SuyonggaCustomerNumberInternal;
 
@@ -219,72 +219,72 @@ namespace NorveVio
                     }
                     break;
 
-                case ServerCode.KWP:
-                case ServerCode.KWP_PRIDENIX:
-                case ServerCode.PRIDENIX_KWP:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     {
                         SuyPkFull = self.SuyonggaManagementNumberInternal;
                         SuyPk5 = self.BunGu;
                     }
                     break;
 
-                case ServerCode.ADAMSEA:
-                case ServerCode.ADAMSEACEED:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.CEED:
-                case ServerCode.CEEDKWP:
-                case ServerCode.CEEDGSEED:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.KH:
-                case ServerCode.KHCEED:
-                case ServerCode.KHKWP:
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.H2K:
-                case ServerCode.H2FEP:
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.H_KENERGY:
-                case ServerCode.H_KENERGY_PRIDENIX:
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
                     {
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.STATICGOV:
-                case ServerCode.STATICGOVGSEED:
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.SCAND:
+                case ServerCode.시연:
                     {
                         SuyPkFull = self.SuyonggaManagementNumberInternal;
                         SuyPk5 = self.BunGu;
                     }
                     break;
-                case ServerCode.SGSEEDBINARY_AL:
-                case ServerCode.SGSEEDKG24_AL:
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
@@ -303,15 +303,15 @@ namespace NorveVio
             // 통합 상태
             List<BuildStatus> buildStatusList = new List<BuildStatus>();
             if (self.IsBuildStatusReplaceReadySelected)
-                buildStatusList.Add(BuildStatus.TargetWaiting);
+                buildStatusList.Add(BuildStatus.교체대기);
             if (self.IsBuildStatusInstallPossibleSelected)
-                buildStatusList.Add(BuildStatus.InstallWaiting);
+                buildStatusList.Add(BuildStatus.설치가능);
             if (self.IsBuildStatusInstallHoldSelected)
-                buildStatusList.Add(BuildStatus.InstallHold);
+                buildStatusList.Add(BuildStatus.설치보류);
             if (self.IsBuildStatusInstallDoneSelected)
-                buildStatusList.Add(BuildStatus.Replaced);
+                buildStatusList.Add(BuildStatus.설치완료);
             if (self.IsBuildStatusInstalledAndCheckSelected)
-                buildStatusList.Add(BuildStatus.Installed);
+                buildStatusList.Add(BuildStatus.AS점검);
 
             // FavoritesGroupIdList and MeterManIdList are deferred LINQ queries over the view
             // model's selection lists. They read those lists whenever the filter is enumerated,
@@ -389,8 +389,8 @@ namespace NorveVio
 
                     )
             {
-                case ServerCode.PRIDENIX:
-                case ServerCode.PRIDENIX_BU:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     {
                         SuyPk2 = self.SuyonggaCustomerNumberInternal;
 
@@ -399,72 +399,72 @@ namespace NorveVio
                     }
                     break;
 
-                case ServerCode.KWP:
-                case ServerCode.KWP_PRIDENIX:
-                case ServerCode.PRIDENIX_KWP:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     {
                         SuyPkFull = self.SuyonggaManagementNumberInternal;
                         SuyPk5 = self.BunGu;
                     }
                     break;
 
-                case ServerCode.ADAMSEA:
-                case ServerCode.ADAMSEACEED:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.CEED:
-                case ServerCode.CEEDKWP:
-                case ServerCode.CEEDGSEED:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.KH:
-                case ServerCode.KHCEED:
-                case ServerCode.KHKWP:
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.H2K:
-                case ServerCode.H2FEP:
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.H_KENERGY:
-                case ServerCode.H_KENERGY_PRIDENIX:
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
                     {
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.STATICGOV:
-                case ServerCode.STATICGOVGSEED:
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.SCAND:
+                case ServerCode.시연:
                     {
                         SuyPkFull = self.SuyonggaManagementNumberInternal;
                         SuyPk5 = self.BunGu;
                     }
                     break;
-                case ServerCode.SGSEEDBINARY_AL:
-                case ServerCode.SGSEEDKG24_AL:
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
@@ -543,8 +543,8 @@ namespace NorveVio
 
                     )
             {
-                case ServerCode.PRIDENIX:
-                case ServerCode.PRIDENIX_BU:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     {
                         SuyPk2 = self.SuyonggaCustomerNumberInternal;
 
@@ -553,72 +553,72 @@ namespace NorveVio
                     }
                     break;
 
-                case ServerCode.KWP:
-                case ServerCode.KWP_PRIDENIX:
-                case ServerCode.PRIDENIX_KWP:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     {
                         SuyPkFull = self.SuyonggaManagementNumberInternal;
                         SuyPk5 = self.BunGu;
                     }
                     break;
 
-                case ServerCode.ADAMSEA:
-                case ServerCode.ADAMSEACEED:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.CEED:
-                case ServerCode.CEEDKWP:
-                case ServerCode.CEEDGSEED:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.KH:
-                case ServerCode.KHCEED:
-                case ServerCode.KHKWP:
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.H2K:
-                case ServerCode.H2FEP:
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.H_KENERGY:
-                case ServerCode.H_KENERGY_PRIDENIX:
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
                     {
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.STATICGOV:
-                case ServerCode.STATICGOVGSEED:
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.SCAND:
+                case ServerCode.시연:
                     {
                         SuyPkFull = self.SuyonggaManagementNumberInternal;
                         SuyPk5 = self.BunGu;
                     }
                     break;
-                case ServerCode.SGSEEDBINARY_AL:
-                case ServerCode.SGSEEDKG24_AL:
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
@@ -689,8 +689,8 @@ namespace NorveVio
 
                     )
             {
-                case ServerCode.PRIDENIX:
-                case ServerCode.PRIDENIX_BU:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     {
                         SuyPk2 = self.SuyonggaCustomerNumberInternal;
 
@@ -699,72 +699,72 @@ namespace NorveVio
                     }
                     break;
 
-                case ServerCode.KWP:
-                case ServerCode.KWP_PRIDENIX:
-                case ServerCode.PRIDENIX_KWP:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     {
                         SuyPkFull = self.SuyonggaManagementNumberInternal;
                         SuyPk5 = self.BunGu;
                     }
                     break;
 
-                case ServerCode.ADAMSEA:
-                case ServerCode.ADAMSEACEED:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.CEED:
-                case ServerCode.CEEDKWP:
-                case ServerCode.CEEDGSEED:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.KH:
-                case ServerCode.KHCEED:
-                case ServerCode.KHKWP:
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.H2K:
-                case ServerCode.H2FEP:
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.H_KENERGY:
-                case ServerCode.H_KENERGY_PRIDENIX:
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
                     {
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.STATICGOV:
-                case ServerCode.STATICGOVGSEED:
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
                     }
                     break;
 
-                case ServerCode.SCAND:
+                case ServerCode.시연:
                     {
                         SuyPkFull = self.SuyonggaManagementNumberInternal;
                         SuyPk5 = self.BunGu;
                     }
                     break;
-                case ServerCode.SGSEEDBINARY_AL:
-                case ServerCode.SGSEEDKG24_AL:
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
                     {
                         SuyPk1 = self.SelectedSiGunGu?.MstCode;
                         SuyPk2 = self.SuyonggaManagementNumberInternal;
@@ -852,9 +852,9 @@ namespace NorveVio
             }
             // 법정 행정 구분 값 
             if (self.IsLegalDistrict == true)
-                sectionLocGovType = SectionLocGovType.IsLegal;
+                sectionLocGovType = SectionLocGovType.법정동;
             else
-                sectionLocGovType = SectionLocGovType.IsAdmin;
+                sectionLocGovType = SectionLocGovType.행정동;
 
             // The upper district is checked only after the division is processed; null throws
             // ArgumentNullException.
@@ -916,9 +916,9 @@ namespace NorveVio
 
             // 법정 행정 구분 값 
             if (self.IsLegalDistrict == true)
-                sectionLocGovType = SectionLocGovType.IsLegal;
+                sectionLocGovType = SectionLocGovType.법정동;
             else
-                sectionLocGovType = SectionLocGovType.IsAdmin;
+                sectionLocGovType = SectionLocGovType.행정동;
 
             // A null upper district throws ArgumentNullException before the lower one is checked.
             if (null == self.SelectedDistrictUpper)

@@ -166,7 +166,7 @@ public static partial class DtoExtensions {
         var itemId = i.ItemId;
         // ItemId is cast directly to the alarm enum. The display name and the DetailType group
         // used below both come from that enum member's display attributes.
-        var title = ((LanvoRix.DeviceAlarmStatus)itemId).GetDisplayAttributeInfo(DisplayAttrType.Name);
+        var title = ((LanvoRix.DeviceAlarmStatus)itemId).GetDisplayAttributeInfo(DisplayAttrType.NAME);
         var isChecked = false;
         var isNew = i.IsNew;
         var value = i.Cnt1;
@@ -178,13 +178,13 @@ public static partial class DtoExtensions {
       // DetailType matches none of the four texts appears in no group, but it is still passed on
       // in DeviceAlarmStatusList.
       meterUnitAlertList =
-        tempList.Where(i => ((Enum)i.ItemValueByEnum)?.GetDisplayAttributeInfo(DisplayAttrType.DetailType) == "계량기 경보");
+        tempList.Where(i => ((Enum)i.ItemValueByEnum)?.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "계량기 경보");
       meterUnitInfoErrorList =
-        tempList.Where(i => ((Enum)i.ItemValueByEnum)?.GetDisplayAttributeInfo(DisplayAttrType.DetailType) == "계량기 정보오류 경보");
+        tempList.Where(i => ((Enum)i.ItemValueByEnum)?.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "계량기 정보오류 경보");
       remoteUnitAlertList =
-        tempList.Where(i => ((Enum)i.ItemValueByEnum)?.GetDisplayAttributeInfo(DisplayAttrType.DetailType) == "단말기 경보");
+        tempList.Where(i => ((Enum)i.ItemValueByEnum)?.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "단말기 경보");
       remoteUnitInfoErrorList =
-        tempList.Where(i => ((Enum)i.ItemValueByEnum)?.GetDisplayAttributeInfo(DisplayAttrType.DetailType) == "단말기 정보오류 경보");
+        tempList.Where(i => ((Enum)i.ItemValueByEnum)?.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "단말기 정보오류 경보");
     }
     return new BuildStatusOverallByOverviewDtoViewModel(null) {
       InstallStatusInfoSummary = buildStatusInfoSummary,

@@ -30,31 +30,31 @@ public static partial class DtoExtensions
     /// server's item name is ignored for this filter.
     /// </summary>
     public static ObservableCollection<DorleZo.SelectableItemViewModel<FilterStatusInfo>> ToQuarelixBasicCommTypeStatuses(this IEnumerable<FilterStatusInfo> source)
-        => new(source.Select(i => new DorleZo.SelectableItemViewModel<FilterStatusInfo>(((IspCommType)i.ItemId).GetDisplayAttributeInfo (DisplayAttrType.DisplayName), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1)));
+        => new(source.Select(i => new DorleZo.SelectableItemViewModel<FilterStatusInfo>(((IspCommType)i.ItemId).GetDisplayAttributeInfo (DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1)));
     
     /// <summary>
     /// Same as the comm-type filter, but ItemId is read as a DisplayType, so the label is that enum
     /// value's display name.
     /// </summary>
     public static ObservableCollection<DorleZo.SelectableItemViewModel<FilterStatusInfo>> ToQuarelixBasicAssetStatuses(this IEnumerable<FilterStatusInfo> source)
-        => new(source.Select(i => new DorleZo.SelectableItemViewModel<FilterStatusInfo>(((DisplayType)i.ItemId).GetDisplayAttributeInfo (DisplayAttrType.DisplayName), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1)));
+        => new(source.Select(i => new DorleZo.SelectableItemViewModel<FilterStatusInfo>(((DisplayType)i.ItemId).GetDisplayAttributeInfo (DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1)));
     
     public static ObservableCollection<DorleZo.SelectableItemViewModel<FilterStatusInfo>> ToQuarelixBasicValveTypeStatuses(this IEnumerable<FilterStatusInfo> source)
         => new(source.Select(i =>
         {
-            var r = new DorleZo.SelectableItemViewModel<FilterStatusInfo>(((BuildStatus)i.ItemId).GetDisplayAttributeInfo (DisplayAttrType.DisplayName), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1);
+            var r = new DorleZo.SelectableItemViewModel<FilterStatusInfo>(((BuildStatus)i.ItemId).GetDisplayAttributeInfo (DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1);
 
             // The colour depends only on ItemId cast to BuildStatus, so an ID with no case here
             // falls back to Pink, the same as AllUsing.
             r.DataColorType = (BuildStatus) i.ItemId switch
                               {
-                                  BuildStatus.AllUsing      => DorleZo.DataColorType.Pink,
-                                  BuildStatus.Using         => DorleZo.DataColorType.Red,
-                                  BuildStatus.Discard       => DorleZo.DataColorType.Gold,
-                                  BuildStatus.ForceComplete => DorleZo.DataColorType.Navy,
-                                  BuildStatus.LargeMeter    => DorleZo.DataColorType.Goldenrod,
-                                  BuildStatus.SmallMeter    => DorleZo.DataColorType.DarkGoldenrod,
-                                  _                         => DorleZo.DataColorType.Pink
+                                  BuildStatus.NONE      => DorleZo.DataColorType.Default,
+                                  BuildStatus.설치완료         => DorleZo.DataColorType.RmUnitOperation,
+                                  BuildStatus.사업제외       => DorleZo.DataColorType.RmUnitDispose,
+                                  BuildStatus.AS점검 => DorleZo.DataColorType.InstallDone,
+                                  BuildStatus.교체대기    => DorleZo.DataColorType.LargeMeter,
+                                  BuildStatus.설치가능    => DorleZo.DataColorType.SmallMeter,
+                                  _                         => DorleZo.DataColorType.Default
                               };
 
             return r;

@@ -235,7 +235,7 @@ namespace NorveVio
             // carries Cnt1 as its count. The source item itself is kept as the payload.
             IEnumerable<SelectableItemViewModel<ItemStatusInfo>> targetInfoList = self.RmTargetChangeStatusList.Select(i =>
             {
-                string str = UtilExtensions.GetDisplayAttributeInfo((RmTargetChangeStatus)i.ItemId, DisplayAttrType.Name);
+                string str = UtilExtensions.GetDisplayAttributeInfo((RmTargetChangeStatus)i.ItemId, DisplayAttrType.NAME);
 
                 bool isSelected = false;
                 bool isNew = i.IsNew;

@@ -35,7 +35,7 @@ namespace NorveVio
                                                  // display name. An id with no matching enum member
                                                  // still casts, because C# enum casts do not check
                                                  // the value.
-                                                 string statusName = ((WorkItemType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name);
+                                                 string statusName = ((WorkItemType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME);
                                                  bool isChecked = i.IsChecked;
                                                  bool isMarking = i.IsMarking;
                                                  int statusId = i.ItemId;
@@ -96,7 +96,7 @@ namespace NorveVio
             var processingByTypeStatusList = self.IngWorkItemStatusList
                                                 .Select(i =>
                                                 {
-                                                    string statusName = ((WorkItemType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name);
+                                                    string statusName = ((WorkItemType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME);
                                                     bool isChecked = i.IsChecked;
                                                     bool isMarking = i.IsMarking;
                                                     int statusId = i.ItemId;

@@ -97,10 +97,10 @@ namespace NorveVio
                     // order. Only the two completion states get a colour.
                     List<SelectableItemViewModel<FilterStatusInfo>> pasStatusList =
                     [
-                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.StandBy.GetDisplayAttributeInfo(DisplayAttrType.Name), isChecked: pstatusInfo.IsChecked, anyData: pstatusInfo, isMarking: pstatusInfo.IsMarking, itemId: pstatusInfo.ItemId, cnt1: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.StandBy },
-                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.RequestComplete.GetDisplayAttributeInfo(DisplayAttrType.Name), isChecked: pstatusInfo.IsChecked, anyData: pstatusInfo, isMarking: pstatusInfo.IsMarking, itemId: pstatusInfo.ItemId, cnt1: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.RequestComplete, DataColorType = DataColorType.RequestComplete },
-                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.AsTermination.GetDisplayAttributeInfo(DisplayAttrType.Name), isChecked: pstatusInfo.IsChecked, anyData: pstatusInfo, isMarking: pstatusInfo.IsMarking, itemId: pstatusInfo.ItemId, cnt1: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.AsTermination },
-                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.AsComplete.GetDisplayAttributeInfo(DisplayAttrType.Name), isChecked: pstatusInfo.IsChecked, anyData: pstatusInfo, isMarking: pstatusInfo.IsMarking, itemId: pstatusInfo.ItemId, cnt1: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.AsComplete, DataColorType = DataColorType.AsComplete },
+                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.대기.GetDisplayAttributeInfo(DisplayAttrType.NAME), isChecked: pstatusInfo.IsChecked, anyData: pstatusInfo, isMarking: pstatusInfo.IsMarking, itemId: pstatusInfo.ItemId, cnt1: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.대기 },
+                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.처리중.GetDisplayAttributeInfo(DisplayAttrType.NAME), isChecked: pstatusInfo.IsChecked, anyData: pstatusInfo, isMarking: pstatusInfo.IsMarking, itemId: pstatusInfo.ItemId, cnt1: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.처리중, DataColorType = DataColorType.AsStatus_처리중 },
+                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.완료.GetDisplayAttributeInfo(DisplayAttrType.NAME), isChecked: pstatusInfo.IsChecked, anyData: pstatusInfo, isMarking: pstatusInfo.IsMarking, itemId: pstatusInfo.ItemId, cnt1: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.완료 },
+                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.처리불가.GetDisplayAttributeInfo(DisplayAttrType.NAME), isChecked: pstatusInfo.IsChecked, anyData: pstatusInfo, isMarking: pstatusInfo.IsMarking, itemId: pstatusInfo.ItemId, cnt1: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.처리불가, DataColorType = DataColorType.MngRst_완료 },
                     ];
 
                     var actualasStatusList = pasStatusList;
@@ -110,19 +110,19 @@ namespace NorveVio
                         // Each ItemId is cast straight to AsStatus to get both the display name
                         // and ItemValueByEnum. The response's own ItemName is ignored, so the
                         // label always comes from the enum's display attribute.
-                        actualasStatusList = item.AsStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(displayName: ((AsStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.Name), isChecked: i.IsChecked, anyData: i, isMarking: i.IsMarking, isNew: false, itemId: i.ItemId, cnt1: i.Cnt1) { ItemValueByEnum = (AsStatus)i.ItemId }).ToList();
+                        actualasStatusList = item.AsStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(displayName: ((AsStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), isChecked: i.IsChecked, anyData: i, isMarking: i.IsMarking, isNew: false, itemId: i.ItemId, cnt1: i.Cnt1) { ItemValueByEnum = (AsStatus)i.ItemId }).ToList();
 
                         // This applies the same colours as the fallback set, so server-supplied
                         // lists show completion states the same way.
                         foreach (var selectableItem in actualasStatusList)
                         {
-                            if ((AsStatus)selectableItem.ItemValueByEnum == AsStatus.RequestComplete)
+                            if ((AsStatus)selectableItem.ItemValueByEnum == AsStatus.처리중)
                             {
-                                selectableItem.DataColorType = DataColorType.RequestComplete;
+                                selectableItem.DataColorType = DataColorType.AsStatus_처리중;
                             }
-                            else if ((AsStatus)selectableItem.ItemValueByEnum == AsStatus.AsComplete)
+                            else if ((AsStatus)selectableItem.ItemValueByEnum == AsStatus.처리불가)
                             {
-                                selectableItem.DataColorType = DataColorType.AsComplete;
+                                selectableItem.DataColorType = DataColorType.MngRst_완료;
                             } 
                         }
                     }

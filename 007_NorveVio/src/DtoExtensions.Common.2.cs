@@ -75,7 +75,7 @@ public static partial class DtoExtensions
 				// even when data is present.
 				if (fileInfo0.FileType == AttatchedFileType.PNG ||
 					fileInfo0.FileType == AttatchedFileType.JPG ||
-					fileInfo0.FileType == AttatchedFileType.JPEG ||
+					fileInfo0.FileType == AttatchedFileType.JPG ||
 					fileInfo0.FileType == AttatchedFileType.BMP)
 				{
 					var bitMap = UtilUI.MakeBitmapImageFromByteArray(fileInfo0.FileData, false);
@@ -138,7 +138,7 @@ public static partial class DtoExtensions
 				// Same preview rule as slot 0: only PNG, JPG, JPEG and BMP are decoded.
 				if (fileInfo1.FileType == AttatchedFileType.PNG ||
 					fileInfo1.FileType == AttatchedFileType.JPG ||
-					fileInfo1.FileType == AttatchedFileType.JPEG ||
+					fileInfo1.FileType == AttatchedFileType.JPG ||
 					fileInfo1.FileType == AttatchedFileType.BMP)
 				{
 					var bitMap = UtilUI.MakeBitmapImageFromByteArray(fileInfo1.FileData, false);
@@ -195,7 +195,7 @@ public static partial class DtoExtensions
 			{
 				if (fileInfo2.FileType == AttatchedFileType.PNG ||
 					fileInfo2.FileType == AttatchedFileType.JPG ||
-					fileInfo2.FileType == AttatchedFileType.JPEG ||
+					fileInfo2.FileType == AttatchedFileType.JPG ||
 					fileInfo2.FileType == AttatchedFileType.BMP)
 				{
 					var bitMap = UtilUI.MakeBitmapImageFromByteArray(fileInfo2.FileData, false);
@@ -251,7 +251,7 @@ public static partial class DtoExtensions
 			{
 				if (fileInfo3.FileType == AttatchedFileType.PNG ||
 					fileInfo3.FileType == AttatchedFileType.JPG ||
-					fileInfo3.FileType == AttatchedFileType.JPEG ||
+					fileInfo3.FileType == AttatchedFileType.JPG ||
 					fileInfo3.FileType == AttatchedFileType.BMP)
 				{
 					var bitMap = UtilUI.MakeBitmapImageFromByteArray(fileInfo3.FileData, false);
@@ -307,7 +307,7 @@ public static partial class DtoExtensions
 			{
 				if (fileInfo4.FileType == AttatchedFileType.PNG ||
 					fileInfo4.FileType == AttatchedFileType.JPG ||
-					fileInfo4.FileType == AttatchedFileType.JPEG ||
+					fileInfo4.FileType == AttatchedFileType.JPG ||
 					fileInfo4.FileType == AttatchedFileType.BMP)
 				{
 					var bitMap = UtilUI.MakeBitmapImageFromByteArray(fileInfo4.FileData, false);
@@ -408,41 +408,41 @@ public static partial class DtoExtensions
 			//FileKey0
 			FileKey0 = fileInfo0?.FileKey ?? absThumb.FileKey0, // fallback to absThumb's FileKey0
 			DisplayName0 = fileInfo0?.FileName,
-			FileType0 = fileInfo0?.FileType ?? AttatchedFileType.None,
+			FileType0 = fileInfo0?.FileType ?? AttatchedFileType.NONE,
 			FileSize0 = fileInfo0?.FileSize ?? 0,
-			SetType0 = fileInfo0?.SetType.ToDtoType() ?? EldaVio.SetType.Unknown,
+			SetType0 = fileInfo0?.SetType.ToDtoType() ?? EldaVio.SetType.NONE,
 			FileData0 = fileInfo0?.FileData,
 
 			//FileKey1
 			FileKey1 = fileInfo1?.FileKey ?? absThumb.FileKey1,
 			DisplayName1 = fileInfo1?.FileName,
-			FileType1 = fileInfo1?.FileType ?? AttatchedFileType.None,
+			FileType1 = fileInfo1?.FileType ?? AttatchedFileType.NONE,
 			FileSize1 = fileInfo1?.FileSize ?? 0,
-			SetType1 = fileInfo1?.SetType.ToDtoType() ?? EldaVio.SetType.Unknown,
+			SetType1 = fileInfo1?.SetType.ToDtoType() ?? EldaVio.SetType.NONE,
 			FileData1 = fileInfo1?.FileData,
 
 			//FileKey2
 			FileKey2 = fileInfo2?.FileKey ?? absThumb.FileKey2,
 			DisplayName2 = fileInfo2?.FileName,
-			FileType2 = fileInfo2?.FileType ?? AttatchedFileType.None,
+			FileType2 = fileInfo2?.FileType ?? AttatchedFileType.NONE,
 			FileSize2 = fileInfo2?.FileSize ?? 0,
-			SetType2 = fileInfo2?.SetType.ToDtoType() ?? EldaVio.SetType.Unknown,
+			SetType2 = fileInfo2?.SetType.ToDtoType() ?? EldaVio.SetType.NONE,
 			FileData2 = fileInfo2?.FileData,
 
 			//FileKey3
 			FileKey3 = fileInfo3?.FileKey ?? absThumb.FileKey3,
 			DisplayName3 = fileInfo3?.FileName,
-			FileType3 = fileInfo3?.FileType ?? AttatchedFileType.None,
+			FileType3 = fileInfo3?.FileType ?? AttatchedFileType.NONE,
 			FileSize3 = fileInfo3?.FileSize ?? 0,
-			SetType3 = fileInfo3?.SetType.ToDtoType() ?? EldaVio.SetType.Unknown,
+			SetType3 = fileInfo3?.SetType.ToDtoType() ?? EldaVio.SetType.NONE,
 			FileData3 = fileInfo3?.FileData,
 
 			//FileKey4
 			FileKey4 = fileInfo4?.FileKey ?? absThumb.FileKey4,
 			DisplayName4 = fileInfo4?.FileName,
-			FileType4 = fileInfo4?.FileType ?? AttatchedFileType.None,
+			FileType4 = fileInfo4?.FileType ?? AttatchedFileType.NONE,
 			FileSize4 = fileInfo4?.FileSize ?? 0,
-			SetType4 = fileInfo4?.SetType.ToDtoType() ?? EldaVio.SetType.Unknown,
+			SetType4 = fileInfo4?.SetType.ToDtoType() ?? EldaVio.SetType.NONE,
 			FileData4 = fileInfo4?.FileData
 		};
 

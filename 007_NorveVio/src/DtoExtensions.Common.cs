@@ -151,12 +151,12 @@ namespace NorveVio
         {
             if (self == null)
             {
-                LogUtil.AddLog("GetResponseBaseDTO is NULL!", LogType.Error);
+                LogUtil.AddLog("GetResponseBaseDTO is NULL!", LogType.ERROR);
                 return false;
             }
             if (self.DataList == null)
             {
-                LogUtil.AddLog("DataList is NULL!", LogType.Error);
+                LogUtil.AddLog("DataList is NULL!", LogType.ERROR);
                 return false;
             }
 
@@ -168,7 +168,7 @@ namespace NorveVio
             // this logs an error on every filtered query and does not block it.
             if (self.FilteredResultCount != self.TotalCount)
             {
-                LogUtil.AddLog($"Items Count Mismatch(FilteredResultCount !=TotalCount): FilteredResultCount={self.FilteredResultCount} / TotalCount={self.TotalCount}", LogType.Error);
+                LogUtil.AddLog($"Items Count Mismatch(FilteredResultCount !=TotalCount): FilteredResultCount={self.FilteredResultCount} / TotalCount={self.TotalCount}", LogType.ERROR);
             }
 
             return true;
@@ -182,12 +182,12 @@ namespace NorveVio
         {
             if (self == null)
             {
-                LogUtil.AddLog("SetResponseBaseDTO is NULL!", LogType.Error);
+                LogUtil.AddLog("SetResponseBaseDTO is NULL!", LogType.ERROR);
                 return false;
             }
             if (self.SuccessList.IsNullOrEmpty() && self.FailList.IsNullOrEmpty())
             {
-                LogUtil.AddLog("SuccessList and FailList is NULL or Empty at the same time!", LogType.Error);
+                LogUtil.AddLog("SuccessList and FailList is NULL or Empty at the same time!", LogType.ERROR);
                 return false;
             }
 
@@ -199,11 +199,11 @@ namespace NorveVio
             // the result stays true.
             if (self.SuccessCount != self.SuccessList.Count())
             {
-                LogUtil.AddLog($"Items Count Mismatch(SuccessCount != SuccessList.Count): SuccessCount={self.SuccessCount} / SuccessList.Count={self.SuccessList.Count()}", LogType.Error);
+                LogUtil.AddLog($"Items Count Mismatch(SuccessCount != SuccessList.Count): SuccessCount={self.SuccessCount} / SuccessList.Count={self.SuccessList.Count()}", LogType.ERROR);
             }
             if (self.FailCount != self.FailList.Count())
             {
-                LogUtil.AddLog($"Items Count Mismatch(FailCount != FailList.Count): FailCount={self.FailCount} / FailList.Count={self.FailList.Count()}", LogType.Error);
+                LogUtil.AddLog($"Items Count Mismatch(FailCount != FailList.Count): FailCount={self.FailCount} / FailList.Count={self.FailList.Count()}", LogType.ERROR);
             }
 
             return true;

@@ -288,7 +288,7 @@ namespace NorveVio
             MeteringResultItemDtoViewModel ret
                 = new MeteringResultItemDtoViewModel(null)
                 {
-                    DataType = MeteringResultDataType.DataByHour,
+                    DataType = MeteringResultDataType.HOUR,
 
                     MeteringStatusByHour = self.HourlyGumchimStatus,
                     MeteringDateTime = self.BaseDateTime,
@@ -323,7 +323,7 @@ namespace NorveVio
             MeteringResultItemDtoViewModel ret
                 = new MeteringResultItemDtoViewModel(null)
                 {
-                    DataType = MeteringResultDataType.DataByDay,
+                    DataType = MeteringResultDataType.DAY,
 
                     MeteringStatusByDay = self.DailyGumchimStatus,
                     MeteringDateTime = self.BaseDateTime,
@@ -361,12 +361,12 @@ namespace NorveVio
                 = ((self as PellaRen.TargetInfo) ?? throw new InvalidCastException(nameof(TotalGumchimData))).ToQuarelixBasicSuyonggaTotalInfoType();
             if (ret == null)
             {
-                LogUtil.AddLog("suyonggaTotalInfoDtoVM is NULL", LogType.ERR);
+                LogUtil.AddLog("suyonggaTotalInfoDtoVM is NULL", LogType.ERROR);
             }
             else
             {
                 // AbnormalSigns is kept as a single string. It is not split into a list here.
-                ret.MeteringResultInfo.DataType = MeteringResultDataType.DayChargeData;
+                ret.MeteringResultInfo.DataType = MeteringResultDataType.DAY;
                 ret.MeteringResultInfo.AbnormalSignListAsString = self.AbnormalSigns;
                 // PatternValidRange is set on the container first and then copied onto every item,
                 // so each item can be shown with its range outside the container.
@@ -391,14 +391,14 @@ namespace NorveVio
                     // least one hourly reading. Otherwise MeteringResultSubInfo keeps whatever the
                     // base conversion left in it.
                     if (dataByDay != null
-                        && dataByDay.DataType == MeteringResultDataType.DataByDay
+                        && dataByDay.DataType == MeteringResultDataType.DAY
                         && !dataByDay.DataByHour.IsNullOrEmpty())
                     {
                         // DataByHour was checked for null or empty just above, so the
                         // null-forgiving operator cannot hide a null here.
                         IEnumerable<MeteringResultItemDtoViewModel> dataByHour
                             = dataByDay.DataByHour!;
-                        ret.MeteringResultSubInfo.DataType = MeteringResultDataType.DayChargeDataByHour;
+                        ret.MeteringResultSubInfo.DataType = MeteringResultDataType.HOUR;
                         ret.MeteringResultSubInfo.PatternValidRange = self.PatternEffectiveRange;
                         // ToList copies the hourly sequence into a new list. Setting
                         // PatternValidRange below changes the same item objects that the first
@@ -424,13 +424,13 @@ namespace NorveVio
                 = ((self as PellaRen.TargetInfo) ?? throw new InvalidCastException(nameof(DailyGumchimData))).ToQuarelixBasicSuyonggaTotalInfoType();
             if (ret == null)
             {
-                LogUtil.AddLog("suyonggaTotalInfoDtoVM is NULL", LogType.ERR);
+                LogUtil.AddLog("suyonggaTotalInfoDtoVM is NULL", LogType.ERROR);
             }
             else
             {
                 // Daily and total data share the DayChargeData type, so views cannot tell the two
                 // sources apart by DataType alone.
-                ret.MeteringResultInfo.DataType = MeteringResultDataType.DayChargeData;
+                ret.MeteringResultInfo.DataType = MeteringResultDataType.DAY;
                 ret.MeteringResultInfo.AbnormalSignListAsString = self.AbnormalSigns;
                 ret.MeteringResultInfo.PatternValidRange = self.PatternEffectiveRange;
 
@@ -445,12 +445,12 @@ namespace NorveVio
                     MeteringResultItemDtoViewModel? dataByDay
                         = ret.MeteringResultInfo.MeteringResultItemList.First();
                     if (dataByDay != null
-                        && dataByDay.DataType == MeteringResultDataType.DataByDay
+                        && dataByDay.DataType == MeteringResultDataType.DAY
                         && !dataByDay.DataByHour.IsNullOrEmpty())
                     {
                         IEnumerable<MeteringResultItemDtoViewModel> dataByHour
                             = dataByDay.DataByHour!;
-                        ret.MeteringResultSubInfo.DataType = MeteringResultDataType.DayChargeDataByHour;
+                        ret.MeteringResultSubInfo.DataType = MeteringResultDataType.HOUR;
                         ret.MeteringResultSubInfo.PatternValidRange = self.PatternEffectiveRange;
                         ret.MeteringResultSubInfo.MeteringResultItemList
                             = dataByHour.ToList();
@@ -473,13 +473,13 @@ namespace NorveVio
                 = ((self as PellaRen.TargetInfo) ?? throw new InvalidCastException(nameof(HourlyGumchimData))).ToQuarelixBasicSuyonggaTotalInfoType();
             if (ret == null)
             {
-                LogUtil.AddLog("suyonggaTotalInfoDtoVM is NULL", LogType.ERR);
+                LogUtil.AddLog("suyonggaTotalInfoDtoVM is NULL", LogType.ERROR);
             }
             else
             {
                 // Hourly data has no nested level, so only MeteringResultInfo is filled here and
                 // the sub info is left as the base conversion made it.
-                ret.MeteringResultInfo.DataType = MeteringResultDataType.HourChargeData;
+                ret.MeteringResultInfo.DataType = MeteringResultDataType.HOUR;
                 ret.MeteringResultInfo.AbnormalSignListAsString = self.AbnormalSigns;
                 ret.MeteringResultInfo.PatternValidRange = self.PatternEffectiveRange;
 
@@ -503,14 +503,14 @@ namespace NorveVio
 
             if (ret == null)
             {
-                LogUtil.AddLog("suyonggaTotalInfoDtoVM is NULL", LogType.ERR);
+                LogUtil.AddLog("suyonggaTotalInfoDtoVM is NULL", LogType.ERROR);
             }
             else
             {
                 // Real-time data fills MeteringResultItemInfoByRealTime instead of
                 // MeteringResultInfo. It carries status lists and the management type, but no
                 // reading list.
-                ret.MeteringResultItemInfoByRealTime.DataType = MeteringResultDataType.RealTimeData;
+                ret.MeteringResultItemInfoByRealTime.DataType = MeteringResultDataType.REALTIME;
 
                 ret.MeteringResultItemInfoByRealTime.DeviceAlarmList = self.DeviceAlarmStatusList;
                 ret.MeteringResultItemInfoByRealTime.AbnormalUsageList = self.AbnormalUsedTypeList;
@@ -532,12 +532,12 @@ namespace NorveVio
                 = ((self as PellaRen.TargetInfo) ?? throw new InvalidCastException(nameof(GumchimDataPerCycle))).ToQuarelixBasicSuyonggaTotalInfoType();
             if (ret == null)
             {
-                LogUtil.AddLog("suyonggaTotalInfoDtoVM is NULL", LogType.ERR);
+                LogUtil.AddLog("suyonggaTotalInfoDtoVM is NULL", LogType.ERROR);
             }
             else
             {
                 //== 패턴 약식검침 
-                ret.MeteringResultInfo.DataType = MeteringResultDataType.ByAnalysisPeriodCycle;
+                ret.MeteringResultInfo.DataType = MeteringResultDataType.PEROID;
                 ret.MeteringResultInfo.AbnormalSignListAsString = self.AbnormalSigns;
                 ret.MeteringResultInfo.PatternValidRange = self.PatternEffectiveRange;
                 // The base period and both cycles are copied as sent. No difference or rate is

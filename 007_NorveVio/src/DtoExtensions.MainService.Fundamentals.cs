@@ -238,12 +238,12 @@ namespace NorveVio
             if (string.IsNullOrWhiteSpace(self.MstCode)) return null;
 
             // An index string the enum cannot parse is logged with the whole record and becomes
-            // CommonIndex.Unknown instead of failing the conversion. The raw text is still kept in
+            // CommonIndex.NONE instead of failing the conversion. The raw text is still kept in
             // MstIndexOriginValue.
             if (!Enum.TryParse(self.MstIndex, out CommonIndex mstIndex))
             {
-                LogUtil.AddLog($"MstIndex Parsing Failed! Unknown Type:   MstIndex={self.MstIndex} / MstCode={self.MstCode} / MstName={self.MstName} /  MstDisplayName={self.MstDisplayName} /  MstInnerMngCode={self.MstInnerMngCode}  /  MstType={self.MstType}", LogType.Error);
-                mstIndex = CommonIndex.Unknown;
+                LogUtil.AddLog($"MstIndex Parsing Failed! Unknown Type:   MstIndex={self.MstIndex} / MstCode={self.MstCode} / MstName={self.MstName} /  MstDisplayName={self.MstDisplayName} /  MstInnerMngCode={self.MstInnerMngCode}  /  MstType={self.MstType}", LogType.ERROR);
+                mstIndex = CommonIndex.NONE;
             }
 
             // Every converted code is logged, so a long code list writes one log line per record.
@@ -280,7 +280,7 @@ namespace NorveVio
             // are copied straight from the view model below.
             var baseDmlTuple = ToBaseDml(self);
 
-            // A code that did not parse on the way in was stored as CommonIndex.Unknown, and its
+            // A code that did not parse on the way in was stored as CommonIndex.NONE, and its
             // raw text was kept in MstIndexOriginValue. That text is sent back instead, so saving
             // the record writes the server's own index string rather than "Unknown".
             var mstIndex = self.MstIndex.ToString();

@@ -502,7 +502,7 @@ namespace NorveVio
                 cmmNmngNoteVm.MstIndexOriginValue = self.MngNoteIndex;
                 // The master index is fixed to the customer electric maintenance note category,
                 // and the note index serves as both the original value and the code.
-                cmmNmngNoteVm.MstIndex = LanvoRix.CommonIndex.CodeElectricMngNoteSuyongga;
+                cmmNmngNoteVm.MstIndex = LanvoRix.CommonIndex.RmUnitMngNote;
                 cmmNmngNoteVm.MstCode = self.MngNoteIndex;
             }
 

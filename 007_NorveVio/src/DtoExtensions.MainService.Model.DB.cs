@@ -81,7 +81,7 @@ public static partial class DtoExtensions {
 						// decoded.
 						if (fileInfo5.FileType == AttatchedFileType.PNG ||
 							fileInfo5.FileType == AttatchedFileType.JPG ||
-							fileInfo5.FileType == AttatchedFileType.JPEG ||
+							fileInfo5.FileType == AttatchedFileType.JPG ||
 							fileInfo5.FileType == AttatchedFileType.BMP)
 						{
 							var bitMap = UtilUI.MakeBitmapImageFromByteArray(fileInfo5.FileData, false);

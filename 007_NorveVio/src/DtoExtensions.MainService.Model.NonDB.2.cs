@@ -418,7 +418,7 @@ public static partial class DtoExtensions
             ModifyUserSequenceID = _baseDml.ModifyUserSequenceID,
             ModifyUserInfo = _baseDml.ModifyUserInfo,
 
-            DataType = LanvoRix.MeteringResultDataType.OnSite,
+            DataType = LanvoRix.MeteringResultDataType.NONE,
 
             OnsiteGumchimId = self.OnsiteGumchimId,
             OnsiteGumchimKey = self.OnsiteGumchimKey,

@@ -154,9 +154,9 @@ namespace NorveVio
             }
             // NoticeSuccessYn is three-state. Null means no result yet (Default), true means
             // Success, and false means Fail.
-            SnsSendResult sendResultEnum = self.NoticeSuccessYn == null ? SnsSendResult.Default :
-                                                                          ((bool)self.NoticeSuccessYn) ? SnsSendResult.Success :
-                                                                                                         SnsSendResult.Fail;
+            SnsSendResult sendResultEnum = self.NoticeSuccessYn == null ? SnsSendResult.NONE :
+                                                                          ((bool)self.NoticeSuccessYn) ? SnsSendResult.SendSuccess :
+                                                                                                         SnsSendResult.SendFail;
 
             MeteringSnsNotificationInfoDtoViewModel result = new MeteringSnsNotificationInfoDtoViewModel
             {
@@ -525,9 +525,9 @@ namespace NorveVio
 
             DateTime tempSendDateTime = self.NoticeDt.TryParseExtractWithFormat("yyyyMMddHHmmss") ?? DateTime.UnixEpoch;
             // The send result is mapped the same three-state way as in the meter-value history.
-            SnsSendResult sendResultEnum = self.NoticeSuccessYn == null ? SnsSendResult.Default :
-                                                                          ((bool)self.NoticeSuccessYn) ? SnsSendResult.Success :
-                                                                                                         SnsSendResult.Fail;
+            SnsSendResult sendResultEnum = self.NoticeSuccessYn == null ? SnsSendResult.NONE :
+                                                                          ((bool)self.NoticeSuccessYn) ? SnsSendResult.SendSuccess :
+                                                                                                         SnsSendResult.SendFail;
 
             return new AsRequestStatusSnsNotificationInfoDtoViewModel
             {

@@ -120,7 +120,7 @@ namespace NorveVio
 #endregion
             return new CommunicationHistoryTotalDtoViewModel
             {
-                DataType = MeteringResultDataType.Daily,
+                DataType = MeteringResultDataType.DAY,
                 BaseDateTime = self.BaseDateTime,
                 DayOfWeek = self.DayOfWeek,
                 TotalOperatingCount = self.TotalOperatingCount,
@@ -141,7 +141,7 @@ namespace NorveVio
 #endregion
             return new CommunicationHistoryTotalDtoViewModel
             {
-                DataType = MeteringResultDataType.Hourly,
+                DataType = MeteringResultDataType.HOUR,
                 BaseDateTime = self.BaseDateTime,
                 TotalOperatingCount = self.TotalOperatingCount,
                 ReceiveSuccessCount = self.ReceiveSuccessCount,

@@ -269,7 +269,7 @@ namespace NorveVio
 			var columnCount = self.Table?.Columns?.Count ?? 0;
 			if (columnCount <= 0)
 			{
-				LogUtil.AddLog("유효한 컬럼이 없습니다", LogType.Error);
+				LogUtil.AddLog("유효한 컬럼이 없습니다", LogType.ERROR);
 				return null!;
 			}
 
@@ -278,8 +278,8 @@ namespace NorveVio
 			// numeric cell, becomes null through "as string" and is then treated as blank.
 			switch (server)
 			{
-				case ServerCode.LocX_YongIn:
-				case ServerCode.YongIn:
+				case ServerCode.인천:
+				case ServerCode.인천_외부:
 					siGunGuCode = self[0] as string;
 					suyonggaManagementNumber = self[1] as string;
 					thingNumber = self[2] as string;
@@ -318,9 +318,9 @@ namespace NorveVio
 					ret.FaucetNumber = faucetNumber;
 					return ret;
 
-				case ServerCode.LocX_IC:
-				case ServerCode.IC:
-				case ServerCode.IC_Backup:
+				case ServerCode.부천:
+				case ServerCode.부천_외부:
+				case ServerCode.부천_운영:
 					// Only the management number in the first column is read. The region code
 					// stays unset, and ThingNumber is assigned its initial null.
 					suyonggaManagementNumber = self[0] as string;
@@ -335,8 +335,8 @@ namespace NorveVio
 					ret.ThingNumber = thingNumber;
 					return ret;
 
-				case ServerCode.LocX_HC:
-				case ServerCode.HC:
+				case ServerCode.시흥:
+				case ServerCode.시흥_외부:
 					suyonggaManagementNumber = self[0] as string;
 					if (String.IsNullOrWhiteSpace(suyonggaManagementNumber))
 					{
@@ -349,9 +349,9 @@ namespace NorveVio
 					ret.ThingNumber = thingNumber;
 					return ret;
 
-				case ServerCode.LocX_HB:
-				case ServerCode.HB:
-				case ServerCode.HB_Backup:
+				case ServerCode.고양:
+				case ServerCode.고양_외부:
+				case ServerCode.고양_DMZ:
 					// The region code is required but is stored as typed, without trimming or
 					// hyphen removal. Only the management number is normalised.
 					siGunGuCode = self[0] as string;
@@ -367,9 +367,9 @@ namespace NorveVio
 					ret.SuyonggaManagementNumber = suyonggaManagementNumber;
 					ret.ThingNumber = thingNumber;
 					return ret;
-				case ServerCode.LocX_DG:
-				case ServerCode.DG_KT:
-				case ServerCode.LocX_DG_LGU:
+				case ServerCode.구리:
+				case ServerCode.구리_외부:
+				case ServerCode.구리_DMZ:
 					suyonggaManagementNumber = self[0] as string;
 					if (String.IsNullOrWhiteSpace(suyonggaManagementNumber))
 					{
@@ -381,8 +381,8 @@ namespace NorveVio
 					ret.SuyonggaManagementNumber = suyonggaManagementNumber;
 					ret.ThingNumber = thingNumber;
 					return ret;
-				case ServerCode.LocX_SJ:
-				case ServerCode.SJ:
+				case ServerCode.충주:
+				case ServerCode.충주_외부:
 					siGunGuCode = self[0] as string;
 					suyonggaManagementNumber = self[1] as string;
 					if (String.IsNullOrWhiteSpace(siGunGuCode) || String.IsNullOrWhiteSpace(suyonggaManagementNumber))
@@ -396,8 +396,8 @@ namespace NorveVio
 					ret.SuyonggaManagementNumber = suyonggaManagementNumber;
 					ret.ThingNumber = thingNumber;
 					return ret;
-				case ServerCode.LocX_JG:
-				case ServerCode.JG:
+				case ServerCode.담양:
+				case ServerCode.담양_외부:
 					siGunGuCode = self[0] as string;
 					suyonggaManagementNumber = self[1] as string;
 					if (String.IsNullOrWhiteSpace(siGunGuCode) || String.IsNullOrWhiteSpace(suyonggaManagementNumber))
@@ -411,8 +411,8 @@ namespace NorveVio
 					ret.SuyonggaManagementNumber = suyonggaManagementNumber;
 					ret.ThingNumber = thingNumber;
 					return ret;
-				case ServerCode.LocX_NT:
-				case ServerCode.NT:
+				case ServerCode.안성:
+				case ServerCode.안성_외부:
 					siGunGuCode = self[0] as string;
 					suyonggaManagementNumber = self[1] as string;
 					if (String.IsNullOrWhiteSpace(siGunGuCode) || String.IsNullOrWhiteSpace(suyonggaManagementNumber))
@@ -426,7 +426,7 @@ namespace NorveVio
 					ret.SuyonggaManagementNumber = suyonggaManagementNumber;
 					ret.ThingNumber = thingNumber;
 					return ret;
-				case ServerCode.DG_LGU:
+				case ServerCode.시연:
 					suyonggaManagementNumber = self[0] as string;
 					if (String.IsNullOrWhiteSpace(suyonggaManagementNumber))
 					{
@@ -438,8 +438,8 @@ namespace NorveVio
 					ret.SuyonggaManagementNumber = suyonggaManagementNumber;
 					ret.ThingNumber = thingNumber;
 					return ret;
-				case ServerCode.LocX_SM:
-				case ServerCode.SM:
+				case ServerCode.개발서버:
+				case ServerCode.포팅서버:
 					siGunGuCode = self[0] as string;
 					suyonggaManagementNumber = self[1] as string;
 					if (String.IsNullOrWhiteSpace(siGunGuCode) || String.IsNullOrWhiteSpace(suyonggaManagementNumber))
@@ -501,8 +501,8 @@ namespace NorveVio
 
 			switch (server)
 			{
-				case ServerCode.LocX_YongIn:
-				case ServerCode.YongIn:
+				case ServerCode.인천:
+				case ServerCode.인천_외부:
 					// For this server the region code comes from SuyPk2 and the management number
 					// from SuyPkFull. The thing and faucet numbers are the meter unit's ItemNumber
 					// and BundleNumber. This matches the four-column spreadsheet layout above.
@@ -536,9 +536,9 @@ namespace NorveVio
 					ret.FaucetNumber = faucetNumber;
 
 					return ret;
-				case ServerCode.LocX_IC:
-				case ServerCode.IC:
-				case ServerCode.IC_Backup:
+				case ServerCode.부천:
+				case ServerCode.부천_외부:
+				case ServerCode.부천_운영:
 					// For this group the management number is SuyonggaNumber. Nothing else is
 					// read, so SiGunGuCode and ThingNumber stay null.
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
@@ -553,8 +553,8 @@ namespace NorveVio
 					ret.ThingNumber = thingNumber;
 					return ret;
 
-				case ServerCode.LocX_HC:
-				case ServerCode.HC:
+				case ServerCode.시흥:
+				case ServerCode.시흥_외부:
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
 					if (String.IsNullOrWhiteSpace(suyonggaManagementNumber))
 					{
@@ -566,9 +566,9 @@ namespace NorveVio
 					ret.SuyonggaManagementNumber = suyonggaManagementNumber;
 					ret.ThingNumber = thingNumber;
 					return ret;
-				case ServerCode.LocX_HB:
-				case ServerCode.HB:
-				case ServerCode.HB_Backup:
+				case ServerCode.고양:
+				case ServerCode.고양_외부:
+				case ServerCode.고양_DMZ:
 					// Here the region code comes from SuyPk1, whereas the first server group reads
 					// SuyPk2.
 					siGunGuCode = self.SuyonggaInfo?.SuyPk1;
@@ -583,9 +583,9 @@ namespace NorveVio
 					ret.SuyonggaManagementNumber = suyonggaManagementNumber;
 					ret.ThingNumber = thingNumber;
 					return ret;
-				case ServerCode.LocX_DG:
-				case ServerCode.DG_KT:
-				case ServerCode.LocX_DG_LGU:
+				case ServerCode.구리:
+				case ServerCode.구리_외부:
+				case ServerCode.구리_DMZ:
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
 					if (String.IsNullOrWhiteSpace(suyonggaManagementNumber))
 					{
@@ -597,8 +597,8 @@ namespace NorveVio
 					ret.SuyonggaManagementNumber = suyonggaManagementNumber;
 					ret.ThingNumber = thingNumber;
 					return ret;
-				case ServerCode.LocX_SJ:
-				case ServerCode.SJ:
+				case ServerCode.충주:
+				case ServerCode.충주_외부:
 					siGunGuCode = self.SuyonggaInfo?.SuyPk1;
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
 
@@ -614,8 +614,8 @@ namespace NorveVio
 					ret.ThingNumber = thingNumber;
 					return ret;
 
-				case ServerCode.LocX_JG:
-				case ServerCode.JG:
+				case ServerCode.담양:
+				case ServerCode.담양_외부:
 					siGunGuCode = self.SuyonggaInfo?.SuyPk1;
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
 					// This server is the only one that fills ThingNumber from the record's SuyPk3.
@@ -634,8 +634,8 @@ namespace NorveVio
 					ret.ThingNumber = thingNumber;
 					return ret;
 
-				case ServerCode.LocX_NT:
-				case ServerCode.NT:
+				case ServerCode.안성:
+				case ServerCode.안성_외부:
 					siGunGuCode = self.SuyonggaInfo?.SuyPk1;
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
 
@@ -650,7 +650,7 @@ namespace NorveVio
 					ret.SuyonggaManagementNumber = suyonggaManagementNumber;
 					ret.ThingNumber = thingNumber;
 					return ret;
-				case ServerCode.DG_LGU:
+				case ServerCode.시연:
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
 					if (String.IsNullOrWhiteSpace(suyonggaManagementNumber))
 					{
@@ -662,8 +662,8 @@ namespace NorveVio
 					ret.SuyonggaManagementNumber = suyonggaManagementNumber;
 					ret.ThingNumber = thingNumber;
 					return ret;
-				case ServerCode.LocX_SM:
-				case ServerCode.SM:
+				case ServerCode.개발서버:
+				case ServerCode.포팅서버:
 					siGunGuCode = self.SuyonggaInfo?.SuyPk1;
 					suyonggaManagementNumber = self.SuyonggaInfo?.SuyonggaNumber;
 

@@ -38,7 +38,7 @@ public static partial class DtoExtensions
 
     if(ColumnsCount <= 0)
     {
-      LogUtil.AddLog("유효한 컬럼이 없습니다", LogType.ERROR, LogSrcType.SERVICE);
+      LogUtil.AddLog("유효한 컬럼이 없습니다", LogType.ERROR, LogSrcType.PC);
 
       return null;
     }
@@ -49,8 +49,8 @@ public static partial class DtoExtensions
     // row's table must have at least as many columns as the chosen layout reads.
     switch (server)
     {
-      case ServerCode.HaeCHONG_EP:
-      case ServerCode.HaeCHONG_M2_EP:
+      case ServerCode.인천:
+      case ServerCode.인천_외부:
         // The as-string cast turns any non-string cell, such as DBNull or a number the sheet
         // stored numerically, into null. Such a cell then counts as blank and rejects the row.
         oldSiGunGuCode = self[0] as string;
@@ -61,14 +61,14 @@ public static partial class DtoExtensions
         // rejects the row.
         if(string.IsNullOrWhiteSpace(oldThingNo))
         {
-          LogUtil.AddLog("oldThingNo is NULL", LogType.DEBUG, LogSrcType.SERVICE);
+          LogUtil.AddLog("oldThingNo is NULL", LogType.DEBUG, LogSrcType.PC);
         }
 
         oldSuJungNo = self[3] as string;
 
         if (string.IsNullOrWhiteSpace(oldSuJungNo))
         {
-          LogUtil.AddLog("oldSuJungNo is NULL", LogType.DEBUG, LogSrcType.SERVICE);
+          LogUtil.AddLog("oldSuJungNo is NULL", LogType.DEBUG, LogSrcType.PC);
         }
 
         newSiGunGuCode = self[4] as string;
@@ -77,14 +77,14 @@ public static partial class DtoExtensions
 
         if(string.IsNullOrWhiteSpace(newThingNo))
         {
-          LogUtil.AddLog("newThingNo is NULL", LogType.DEBUG, LogSrcType.SERVICE);
+          LogUtil.AddLog("newThingNo is NULL", LogType.DEBUG, LogSrcType.PC);
         }
 
         newSuJungNo = self[7] as string;
 
         if (string.IsNullOrWhiteSpace(newSuJungNo))
         {
-          LogUtil.AddLog("newSuJungNo is NULL", LogType.DEBUG, LogSrcType.SERVICE);
+          LogUtil.AddLog("newSuJungNo is NULL", LogType.DEBUG, LogSrcType.PC);
         }
 
         // All eight values are required. One blank value drops the whole row.
@@ -108,14 +108,14 @@ public static partial class DtoExtensions
         newSuJungNo = newSuJungNo.Trim();
 
         break;
-      case ServerCode.HV_EP:
-      case ServerCode.HV_M2_EP:
-      case ServerCode.BC_EP:
-      case ServerCode.BC_M2_EP:
-      case ServerCode.GW_EP:
-      case ServerCode.GW_M2_EP:
-      case ServerCode.CJ_EP:
-      case ServerCode.CJ_M2_EP:
+      case ServerCode.부천:
+      case ServerCode.부천_외부:
+      case ServerCode.시흥:
+      case ServerCode.시흥_외부:
+      case ServerCode.구리:
+      case ServerCode.구리_외부:
+      case ServerCode.부천_운영:
+      case ServerCode.구리_DMZ:
         oldSuyMngNo = self[0] as string;
         newSuyMngNo = self[1] as string;
 
@@ -129,17 +129,17 @@ public static partial class DtoExtensions
 
         break;
 
-      case ServerCode.PC_EP:
-      case ServerCode.PC_M2_EP:
-      case ServerCode.KJ_EP:
-      case ServerCode.KJ_M2_EP:
-      case ServerCode.GI_EP:
-      case ServerCode.GI_M2_EP:
-      case ServerCode.SJ_EP:
-      case ServerCode.SJ_M2_EP:
-      case ServerCode.GI_M2_EP_5:
-      case ServerCode.ILSAN_EP:
-      case ServerCode.ILSAN_M2_EP:
+      case ServerCode.고양:
+      case ServerCode.고양_외부:
+      case ServerCode.충주:
+      case ServerCode.충주_외부:
+      case ServerCode.담양:
+      case ServerCode.담양_외부:
+      case ServerCode.안성:
+      case ServerCode.안성_외부:
+      case ServerCode.고양_DMZ:
+      case ServerCode.개발서버:
+      case ServerCode.포팅서버:
         oldSiGunGuCode = self[0] as string;
         oldSuyMngNo = self[1] as string;
         newSiGunGuCode = self[2] as string;
@@ -158,7 +158,7 @@ public static partial class DtoExtensions
 
         break;
       // This uses the same two-column layout as the group above, but is listed on its own.
-      case ServerCode.PS_EP:
+      case ServerCode.시연:
         oldSuyMngNo = self[0] as string;
         newSuyMngNo = self[1] as string;
 
@@ -178,14 +178,14 @@ public static partial class DtoExtensions
 
         if (string.IsNullOrWhiteSpace(oldThingNo))
         {
-          LogUtil.AddLog("oldThingNo is NULL", LogType.DEBUG, LogSrcType.SERVICE);
+          LogUtil.AddLog("oldThingNo is NULL", LogType.DEBUG, LogSrcType.PC);
         }
 
         oldSuJungNo = self[3] as string;
 
         if (string.IsNullOrWhiteSpace(oldSuJungNo))
         {
-          LogUtil.AddLog("oldSuJungNo is NULL", LogType.DEBUG, LogSrcType.SERVICE);
+          LogUtil.AddLog("oldSuJungNo is NULL", LogType.DEBUG, LogSrcType.PC);
         }
 
         newSiGunGuCode = self[4] as string;
@@ -194,14 +194,14 @@ public static partial class DtoExtensions
 
         if (string.IsNullOrWhiteSpace(newThingNo))
         {
-          LogUtil.AddLog("newThingNo is NULL", LogType.DEBUG, LogSrcType.SERVICE);
+          LogUtil.AddLog("newThingNo is NULL", LogType.DEBUG, LogSrcType.PC);
         }
 
         newSuJungNo = self[7] as string;
 
         if (string.IsNullOrWhiteSpace(newSuJungNo))
         {
-          LogUtil.AddLog("newSuJungNo is NULL", LogType.DEBUG, LogSrcType.SERVICE);
+          LogUtil.AddLog("newSuJungNo is NULL", LogType.DEBUG, LogSrcType.PC);
         }
 
         if (string.IsNullOrWhiteSpace(oldSiGunGuCode) || string.IsNullOrWhiteSpace(oldSuyMngNo) || string.IsNullOrWhiteSpace(oldThingNo) ||
@@ -271,12 +271,12 @@ public static partial class DtoExtensions
 
     if (ColumnsCount <= 0)
     {
-      LogUtil.AddLog("유효한 컬럼이 없습니다", LogType.ERROR, LogSrcType.SERVICE);
+      LogUtil.AddLog("유효한 컬럼이 없습니다", LogType.ERROR, LogSrcType.PC);
 
       return null;
     }
 
-    if (server is ServerCode.PC_EP or ServerCode.PC_M2_EP)
+    if (server is ServerCode.고양 or ServerCode.고양_외부)
     {
       NotificationMonth = self[0] as string;
       RegularDay = self[1] as string;
@@ -401,7 +401,7 @@ public static partial class DtoExtensions
 
     if (ColumnsCount <= 0)
     {
-      LogUtil.AddLog("유효한 컬럼이 없습니다", LogType.ERROR, LogSrcType.SERVICE);
+      LogUtil.AddLog("유효한 컬럼이 없습니다", LogType.ERROR, LogSrcType.PC);
 
       return null;
     }

@@ -197,7 +197,7 @@ public static partial class DtoExtensions
                 // of the two lists is ever set. IsRemoteUnitThumbnail is only set when thumbnails
                 // exist, so with no thumbnails it keeps its default. If there is no maintenance
                 // record, neither list is filled, even when thumbnails were received.
-                if (hisSuyonggaMaintenance.MngType == MngType.METER_MAINTENANCE || hisSuyonggaMaintenance.MngType == MngType.METER_MODEL_CHANGE)
+                if (hisSuyonggaMaintenance.MngType == MngType.계량기관리_유지관리 || hisSuyonggaMaintenance.MngType == MngType.계량기관리_교체설치)
                 {
                     total.HistoryBySuyonggaMaintenanceThumbnailByMeterUnitList = hisSuyonggaMaintenanceThumbnail;
                     if (hisSuyonggaMaintenanceThumbnail != null) total.IsRemoteUnitThumbnail = false; // 계량기
@@ -217,7 +217,7 @@ public static partial class DtoExtensions
         {
             // Exception type, message and stack trace go into one debug log entry, one per line,
             // before the null result is returned.
-            LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", theEx.GetType(), theEx.Message, theEx.StackTrace), LogType.DEBUG, LogSrcType.WPF_REPO, true);
+            LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", theEx.GetType(), theEx.Message, theEx.StackTrace), LogType.DEBUG, LogSrcType.PC, true);
 
             return null;
         }
@@ -318,7 +318,7 @@ public static partial class DtoExtensions
                 // Same split as the full mapping: meter maintenance and meter model change go to
                 // the meter list, and all other types go to the remote-device list. The flag is
                 // left untouched when there are no thumbnails.
-                if (hisSuyonggaMaintenance.MngType == MngType.METER_MAINTENANCE || hisSuyonggaMaintenance.MngType == MngType.METER_MODEL_CHANGE)
+                if (hisSuyonggaMaintenance.MngType == MngType.계량기관리_유지관리 || hisSuyonggaMaintenance.MngType == MngType.계량기관리_교체설치)
                 {
                     total.HistoryBySuyonggaMaintenanceThumbnailByMeterUnitList = hisSuyonggaMaintenanceThumbnail;
                     if (hisSuyonggaMaintenanceThumbnail != null) total.IsRemoteUnitThumbnail = false; // 계량기
@@ -337,7 +337,7 @@ public static partial class DtoExtensions
         catch (Exception theEx)
         {
             // Logged the same way as the full mapping before null is returned.
-            LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", theEx.GetType(), theEx.Message, theEx.StackTrace), LogType.DEBUG, LogSrcType.WPF_REPO, true);
+            LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", theEx.GetType(), theEx.Message, theEx.StackTrace), LogType.DEBUG, LogSrcType.PC, true);
 
             return null;
         }

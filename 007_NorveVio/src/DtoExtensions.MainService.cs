@@ -98,28 +98,28 @@ namespace NorveVio
             // ItemValueByEnum, so the server's ids must match that enum's values.
             backResult.MeterUnitAlertList = self.CommAlarmStatus.MeterTypeStatusList.Select(
                 i => new SelectableItemViewModel<ItemStatusInfo>(
-                    UtilExtensions.GetDisplayAttributeInfo<DeviceAlarmStatus>((DeviceAlarmStatus)i.ItemId, DisplayAttrType.Name),
+                    UtilExtensions.GetDisplayAttributeInfo<DeviceAlarmStatus>((DeviceAlarmStatus)i.ItemId, DisplayAttrType.NAME),
                     false,
                     i, true, false, i.IsNew, 0, i.Cnt1, null, "전") { ItemValueByEnum = (DeviceAlarmStatus)i.ItemId });
             // Built the same way as the meter alert list, but from the meter information error
             // list.
             backResult.MeterUnitInfoErrorList = self.CommAlarmStatus.MeterInformationErrorStatusList.Select(
                 i => new SelectableItemViewModel<ItemStatusInfo>(
-                    UtilExtensions.GetDisplayAttributeInfo<DeviceAlarmStatus>((DeviceAlarmStatus)i.ItemId, DisplayAttrType.Name),
+                    UtilExtensions.GetDisplayAttributeInfo<DeviceAlarmStatus>((DeviceAlarmStatus)i.ItemId, DisplayAttrType.NAME),
                     false,
                     i, true, false, i.IsNew, 0, i.Cnt1, null, "전") { ItemValueByEnum = (DeviceAlarmStatus)i.ItemId });
             // Built the same way as the meter alert list, but from the remote-unit abnormal status
             // list.
             backResult.RemoteUnitAlertList = self.CommAlarmStatus.RmUnitAbnormalStatusList.Select(
                 i => new SelectableItemViewModel<ItemStatusInfo>(
-                    UtilExtensions.GetDisplayAttributeInfo<DeviceAlarmStatus>((DeviceAlarmStatus)i.ItemId, DisplayAttrType.Name),
+                    UtilExtensions.GetDisplayAttributeInfo<DeviceAlarmStatus>((DeviceAlarmStatus)i.ItemId, DisplayAttrType.NAME),
                     false,
                     i, true, false, i.IsNew, 0, i.Cnt1, null, "전") { ItemValueByEnum = (DeviceAlarmStatus)i.ItemId });
             // Built the same way as the meter alert list, but from the remote-unit information
             // error list.
             backResult.RemoteUnitInfoErrorList = self.CommAlarmStatus.RmUnitInformationErrorStatusList.Select(
                 i => new SelectableItemViewModel<ItemStatusInfo>(
-                    UtilExtensions.GetDisplayAttributeInfo<DeviceAlarmStatus>((DeviceAlarmStatus)i.ItemId, DisplayAttrType.Name),
+                    UtilExtensions.GetDisplayAttributeInfo<DeviceAlarmStatus>((DeviceAlarmStatus)i.ItemId, DisplayAttrType.NAME),
                     false,
                     i, true, false, i.IsNew, 0, i.Cnt1, null, "전") { ItemValueByEnum = (DeviceAlarmStatus)i.ItemId });
 

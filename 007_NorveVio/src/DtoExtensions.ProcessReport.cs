@@ -41,7 +41,7 @@ namespace NorveVio
                 BaseDt = referenceDate,
                 TargetFilterType = self.TargetFilter,
                 TargetIdList = self.TargetIdList,
-                GumChimPeriodCondition = GumChimPeriodCondition.ALL,
+                GumChimPeriodCondition = GumChimPeriodCondition.전체,
                 RegularDay = "01",
                 TaxStatusCondition = queryFilterParameterV1.SelectedTaxStatusCondition,
                 OverExponents = (double)queryFilterParameterV1.FilterErrorMaxValue,
@@ -86,12 +86,12 @@ namespace NorveVio
             DateTime fromDt = DateTime.UnixEpoch;
             DateTime toDt = DateTime.UnixEpoch;
 
-            if (periodType == PeriodType.DAILY)
+            if (periodType == PeriodType.일별)
             {
                 fromDt = queryFilterParameterV1.StartDate;
                 toDt = queryFilterParameterV1.EndDate;
             }
-            else if (periodType == PeriodType.MONTHLY)
+            else if (periodType == PeriodType.월별)
             {
                 fromDt = new DateTime(queryFilterParameterV1.StartYear, queryFilterParameterV1.StartMonth, 1);
                 // Runs to the last day of the end month, so leap years count, e.g. February 2024
@@ -99,7 +99,7 @@ namespace NorveVio
                 toDt = new DateTime(queryFilterParameterV1.EndYear, queryFilterParameterV1.EndMonth,
                     DateTime.DaysInMonth(queryFilterParameterV1.EndYear, queryFilterParameterV1.EndMonth));
             }
-            else if (periodType == PeriodType.YEARLY)
+            else if (periodType == PeriodType.연별)
             {
                 fromDt = new DateTime(queryFilterParameterV1.StartYear, 1, 1);
                 // Yearly ranges cover whole calendar years, from 1 January to 31 December.
@@ -129,7 +129,7 @@ namespace NorveVio
             // selected hours.
             int detailToHour = 23;
 
-            if (queryFilterParameterV1.SelectedDayFileter == PeriodType.DAILY)
+            if (queryFilterParameterV1.SelectedDayFileter == PeriodType.일별)
             {
                 detailFromDt = queryFilterParameterV1.StartDate;
                 // EndOfDay extends the end date so that readings from its final hours are
@@ -139,12 +139,12 @@ namespace NorveVio
                 detailFromHour = queryFilterParameterV1.StartHour;
                 detailToHour = queryFilterParameterV1.EndHour;
             }
-            else if (queryFilterParameterV1.SelectedDayFileter == PeriodType.MONTHLY)
+            else if (queryFilterParameterV1.SelectedDayFileter == PeriodType.월별)
             {
                 detailFromDt = queryFilterParameterV1.StartDate;
                 detailToDt = queryFilterParameterV1.EndDate.EndOfDay();
             }
-            else if (queryFilterParameterV1.SelectedDayFileter == PeriodType.YEARLY)
+            else if (queryFilterParameterV1.SelectedDayFileter == PeriodType.연별)
             {
                 // For yearly detail queries, the start and end months set the range, running from
                 // the first day of the start month to the last day of the end month.

@@ -123,19 +123,19 @@ namespace NorveVio
         /// </summary>
         public static LanvoRix.ManipulationType ToQuarelixBasicType(this EldaVio.SetType self) => self switch
         {
-            EldaVio.SetType.SetNone   => LanvoRix.ManipulationType.None,
-            EldaVio.SetType.SetInsert => LanvoRix.ManipulationType.Insert,
-            EldaVio.SetType.SetUpdate => LanvoRix.ManipulationType.Update,
-            EldaVio.SetType.SetDelete => LanvoRix.ManipulationType.Delete,
+            EldaVio.SetType.NONE   => LanvoRix.ManipulationType.NONE,
+            EldaVio.SetType.INSERT => LanvoRix.ManipulationType.INSERT,
+            EldaVio.SetType.UPDATE => LanvoRix.ManipulationType.UPDATE,
+            EldaVio.SetType.DELETE => LanvoRix.ManipulationType.DELETE,
             _                                              => throw new NotImplementedException(),
         };
 
         public static EldaVio.SetType ToDtoType(this LanvoRix.ManipulationType self) => self switch
         {
-            LanvoRix.ManipulationType.None    => EldaVio.SetType.SetNone,
-            LanvoRix.ManipulationType.Insert  => EldaVio.SetType.SetInsert,
-            LanvoRix.ManipulationType.Update  => EldaVio.SetType.SetUpdate,
-            LanvoRix.ManipulationType.Delete  => EldaVio.SetType.SetDelete,
+            LanvoRix.ManipulationType.NONE    => EldaVio.SetType.NONE,
+            LanvoRix.ManipulationType.INSERT  => EldaVio.SetType.INSERT,
+            LanvoRix.ManipulationType.UPDATE  => EldaVio.SetType.UPDATE,
+            LanvoRix.ManipulationType.DELETE  => EldaVio.SetType.DELETE,
             _                                       => throw new NotImplementedException()
         };
 

@@ -22,25 +22,25 @@ namespace NorveVio {
             // payload for the outgoing request, and Cnt1 is carried as the item's count.
             IEnumerable<SelectableItemViewModel<FilterStatusInfo>> meterUnitAlertList = self
                 .MeterTypeStatusList
-                .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DisplayString), i.IsChecked, i, true, i.IsMarking, i.IsNew, 0, i.Cnt1) {
+                .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, i.IsNew, 0, i.Cnt1) {
                     ItemValueByEnum = (DeviceAlarmStatus)(i.ItemId)
                 });
 
             IEnumerable<SelectableItemViewModel<FilterStatusInfo>> meterUnitInfoErrorList = self
                 .MeterInformationErrorStatusList
-                .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DisplayString), i.IsChecked, i, true, i.IsMarking, i.IsNew, 0, i.Cnt1) {
+                .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, i.IsNew, 0, i.Cnt1) {
                     ItemValueByEnum = (DeviceAlarmStatus)(i.ItemId)
                 });
 
             IEnumerable<SelectableItemViewModel<FilterStatusInfo>> remoteUnitAlertList = self
                 .RmUnitAbnormalStatusList
-                .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DisplayString), i.IsChecked, i, true, i.IsMarking, i.IsNew, 0, i.Cnt1) {
+                .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, i.IsNew, 0, i.Cnt1) {
                     ItemValueByEnum = (DeviceAlarmStatus)(i.ItemId)
                 });
 
             IEnumerable<SelectableItemViewModel<FilterStatusInfo>> remoteUnitInfoErrorList = self
                 .RmUnitInformationErrorStatusList
-                .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DisplayString), i.IsChecked, i, true, i.IsMarking, i.IsNew, 0, i.Cnt1) {
+                .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((DeviceAlarmStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, i.IsNew, 0, i.Cnt1) {
                     ItemValueByEnum = (DeviceAlarmStatus)(i.ItemId)
                 });
 
@@ -48,13 +48,13 @@ namespace NorveVio {
             // their ItemIds must map onto that enum.
             IEnumerable<SelectableItemViewModel<FilterStatusInfo>> abnormalByLeakageList = self
                 .AbnormalStatusListByWaterLeak
-                .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((AbnormalUsedType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DisplayString), i.IsChecked, i, true, i.IsMarking, i.IsNew, 0, i.Cnt1) {
+                .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((AbnormalUsedType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, i.IsNew, 0, i.Cnt1) {
                     ItemValueByEnum = (AbnormalUsedType)(i.ItemId)
                 });
 
             IEnumerable<SelectableItemViewModel<FilterStatusInfo>> abnormalByUsageList = self
                 .AbnormalStatusListByAmountUsed
-                .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((AbnormalUsedType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.DisplayString), i.IsChecked, i, true, i.IsMarking, i.IsNew, 0, i.Cnt1) {
+                .Select(i => new SelectableItemViewModel<FilterStatusInfo>(((AbnormalUsedType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, i.IsNew, 0, i.Cnt1) {
                     ItemValueByEnum = (AbnormalUsedType)(i.ItemId)
                 });
 
@@ -93,17 +93,17 @@ namespace NorveVio {
             IEnumerable<QueryFilterBaseDtoViewModel> filterSuyonggaItem = self
                 .QueryFilterVM
                 .QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DisplayString) == QueryFilterGroupType.SUYONGGA_PERIOD.GetDisplayAttributeInfo(DisplayAttrType.DisplayString));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
             IEnumerable<QueryFilterBaseDtoViewModel> filterMeterUnitItem = self
                 .QueryFilterVM
                 .QueryFilterItems
-                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DisplayString) == QueryFilterGroupType.METERUNIT_PERIOD.GetDisplayAttributeInfo(DisplayAttrType.DisplayString));
+                .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
             IEnumerable<QueryFilterBaseDtoViewModel> filterCurrentOccurItem = self
                 .QueryFilterVM
                 .QueryFilterItems
-                .Where(i => i.QueryFilterGroup == QueryFilterGroupType.CURRENT_OCCURRING);
+                .Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_ON_GOING_SYMPTOMS);
 
             // All three filter groups must hold at least one item; only the first of each is sent,
             // and any further items in a group are ignored.
@@ -159,7 +159,7 @@ namespace NorveVio {
             foreach(var i in self.DataList) {
                 if(i == null) {
                     LogUtil.AddLog($"{nameof(DailyGumchimPerSuyonggaResponseDTO)}.{nameof(self.DataList)} " +
-                        $"has NULL Item", LogType.WRN, LogSrcType.CLI, true);
+                        $"has NULL Item", LogType.WARN, LogSrcType.PC, true);
                     continue;
                 }
 
@@ -186,7 +186,7 @@ namespace NorveVio {
             foreach(var i in self.DataList) {
                 if(i == null) {
                     LogUtil.AddLog($"{nameof(HourlyGumchimPerSuyonggaResponseDTO)}.{nameof(self.DataList)} " +
-                        $"has NULL Item", LogType.WRN, LogSrcType.CLI, true);
+                        $"has NULL Item", LogType.WARN, LogSrcType.PC, true);
                     continue;
                 }
 

@@ -22,70 +22,70 @@ public static partial class ExcelConvertManager {
         // and its value. Callers merge these into an export row.
         var dic = new Dictionary<string, string>();
 
-        if (column == DataColumnType.Column_고객번호_Temp) {
+        if (column == DataColumnType.임시_고객번호) {
             // The value is null when the Temp info or its SuyonggaInfo is absent. Dictionary
             // accepts null values, so the cell is simply blank.
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.TempSuyonggaTotalInfo?.SuyonggaInfo?.CustomerNumber);
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.TempSuyonggaTotalInfo?.SuyonggaInfo?.CustomerNumber);
         }
-        else if (column == DataColumnType.Column_고객번호) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.SuyonggaInfo?.CustomerNumber);
+        else if (column == DataColumnType.고객번호) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.SuyonggaInfo?.CustomerNumber);
         }
 
-        else if (column == DataColumnType.Column_수용가번호_Temp) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.TempSuyonggaTotalInfo?.SuyonggaInfo?.SuyonggaNumber);
+        else if (column == DataColumnType.임시_수용가번호) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.TempSuyonggaTotalInfo?.SuyonggaInfo?.SuyonggaNumber);
         }
-        else if (column == DataColumnType.Column_수용가번호) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.SuyonggaInfo?.SuyonggaNumber);
+        else if (column == DataColumnType.수용가번호) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.SuyonggaInfo?.SuyonggaNumber);
         }
-        else if (column == DataColumnType.Column_계량기번호_Temp) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.TempSuyonggaTotalInfo?.SuyonggaInfo?.SuyonggaNumber);
+        else if (column == DataColumnType.임시_관리번호) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.TempSuyonggaTotalInfo?.SuyonggaInfo?.SuyonggaNumber);
         }
-        else if (column == DataColumnType.Column_계량기번호) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.SuyonggaInfo?.SuyonggaNumber);
+        else if (column == DataColumnType.관리번호) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.SuyonggaInfo?.SuyonggaNumber);
         }
-        else if (column == DataColumnType.Column_상호명) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.SuyonggaInfo?.SuyName);
+        else if (column == DataColumnType.수용가명) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.SuyonggaInfo?.SuyName);
         }
-        else if (column == DataColumnType.Column_설치주소) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.SuyonggaInfo?.SuyAddr2);
+        else if (column == DataColumnType.주소_지번) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.SuyonggaInfo?.SuyAddr2);
         }
-        else if (column == DataColumnType.Column_상세주소) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.SuyonggaInfo?.SuyAddr1);
+        else if (column == DataColumnType.주소_도로명) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.SuyonggaInfo?.SuyAddr1);
         }
-        else if (column == DataColumnType.Column_제조번호) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.MeterUnitInfo?.MeterSerialNumber);
+        else if (column == DataColumnType.계량기번호) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.MeterUnitInfo?.MeterSerialNumber);
         }
-        else if (column == DataColumnType.Column_장치번호) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo.MeterUnitInfo.MeterSerialNumber);
+        else if (column == DataColumnType.고유번호) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo.MeterUnitInfo.MeterSerialNumber);
         }
-        else if (column == DataColumnType.Column_계량기형식) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.MeterUnitInfo?.MeterType);
+        else if (column == DataColumnType.형식) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.MeterUnitInfo?.MeterType);
         }
-        else if (column == DataColumnType.Column_계량기타입) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.MeterUnitInfo?.MeterType);
+        else if (column == DataColumnType.종류) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.MeterUnitInfo?.MeterType);
         }
-        else if (column == DataColumnType.Column_계량기종류) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.MeterUnitInfo?.MeterKind);
+        else if (column == DataColumnType.계량기구분) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.MeterUnitInfo?.MeterKind);
         }
-        else if (column == DataColumnType.Column_계량기류) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.MeterUnitInfo?.MeterKind);
+        else if (column == DataColumnType.계량기타입) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.MeterUnitInfo?.MeterKind);
         }
-        else if (column == DataColumnType.Column_유경) {
+        else if (column == DataColumnType.구경) {
             // If Caliber is null, the interpolation still yields "mm" alone. A value of 20 gives
             // "20mm".
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), $"{item.RealSuyonggaTotalInfo?.MeterUnitInfo?.Caliber}mm");
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), $"{item.RealSuyonggaTotalInfo?.MeterUnitInfo?.Caliber}mm");
         }
-        else if (column == DataColumnType.Column_업종코드) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.MeterUnitInfo?.BusinessSectorCode);
+        else if (column == DataColumnType.업종) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.MeterUnitInfo?.BusinessSectorCode);
         }
-        else if (column == DataColumnType.Column_AMI_모델) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.MeterModelInfo?.ModelName);
+        else if (column == DataColumnType.제조사) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.MeterModelInfo?.ModelName);
         }
-        else if (column == DataColumnType.Column_AMR_모뎀_모델) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.MeterModelInfo?.ModelName);
+        else if (column == DataColumnType.제작회사) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.MeterModelInfo?.ModelName);
         }
-        else if (column == DataColumnType.Column_구축사) {
-            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.Name), item.RealSuyonggaTotalInfo?.MeterUnitAsCompanyInfo?.CompanyName);
+        else if (column == DataColumnType.계량기업체_AS) {
+            dic.Add(column.GetDisplayAttributeInfo(DisplayAttrType.NAME), item.RealSuyonggaTotalInfo?.MeterUnitAsCompanyInfo?.CompanyName);
         }
         else {
             // Unmapped columns still produce a cell, keyed by the enum name with a placeholder
@@ -123,16 +123,16 @@ public static partial class ExcelConvertManager {
             // The format leaves out the year. Rows from different years with the same month and
             // day look identical.
             dic.Add("등록일시", item.BaseDateTime.ToString("MM-dd HH:mm"));
-            dic.Add("구분", item.MngType.GetDisplayAttributeInfo(DisplayAttrType.Name));
+            dic.Add("구분", item.MngType.GetDisplayAttributeInfo(DisplayAttrType.NAME));
             dic.Add("내용", item.MngReason);
-            dic.Add("작업 결과", item.MngRst.GetDisplayAttributeInfo(DisplayAttrType.Name));
+            dic.Add("작업 결과", item.MngRst.GetDisplayAttributeInfo(DisplayAttrType.NAME));
         }
 
         else if (menu == MenuType.수용가별종합정보_단말기정보) {
             dic.Add("등록일시", item.BaseDateTime.ToString("MM-dd HH:mm"));
-            dic.Add("구분", item.MngType.GetDisplayAttributeInfo(DisplayAttrType.Name));
+            dic.Add("구분", item.MngType.GetDisplayAttributeInfo(DisplayAttrType.NAME));
             dic.Add("내용", item.MngReason);
-            dic.Add("작업 결과", item.MngRst.GetDisplayAttributeInfo(DisplayAttrType.Name));
+            dic.Add("작업 결과", item.MngRst.GetDisplayAttributeInfo(DisplayAttrType.NAME));
         }
     }
 
@@ -158,7 +158,7 @@ public static partial class ExcelConvertManager {
             dic.Add("사용량/지침 이상", item.AbnormalUsageListString);
             dic.Add("통신현황 알람", item.CommStatusListString);
 
-            dic.Add("관리이력", item.ManagementHistoryType?.GetDisplayAttributeInfo(DisplayAttrType.Name));
+            dic.Add("관리이력", item.ManagementHistoryType?.GetDisplayAttributeInfo(DisplayAttrType.NAME));
         }
         else if (menu == MenuType.수용가별종합정보_검침이력_시) {
             // The analysis view keeps hour and minute, unlike the status view above.
@@ -171,15 +171,15 @@ public static partial class ExcelConvertManager {
             dic.Add("사용량/지침 이상", item.AbnormalUsageListString);
             dic.Add("통신현황 알람", item.CommStatusListString);
 
-            dic.Add("관리이력", item.ManagementHistoryType?.GetDisplayAttributeInfo(DisplayAttrType.Name));
+            dic.Add("관리이력", item.ManagementHistoryType?.GetDisplayAttributeInfo(DisplayAttrType.NAME));
         }
         else if (menu == MenuType.수기검침내역관리) {
             // This reuses the UI's DateTimeToStringConverter, so the export matches the screen.
             // The converter parameter selects the format.
-            dic.Add("고지년월", $"{new DateTimeToStringConverter().Convert(item.MeteringDateTime, null, DateTimeType.YearMonth, null)}");
-            dic.Add("검침일시", $"{new DateTimeToStringConverter().Convert(item.MeteringDateTime, null, DateTimeType.YearMonthDayHourMinuteSecond, null)}");
-            dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.RegisterDateTime, null, DateTimeType.DetailTime, null)}");
-            dic.Add("등록타입", item.RegisterType.GetDisplayAttributeInfo(DisplayAttrType.Name));
+            dic.Add("고지년월", $"{new DateTimeToStringConverter().Convert(item.MeteringDateTime, null, DateTimeType.DATE_YM, null)}");
+            dic.Add("검침일시", $"{new DateTimeToStringConverter().Convert(item.MeteringDateTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
+            dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.RegisterDateTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
+            dic.Add("등록타입", item.RegisterType.GetDisplayAttributeInfo(DisplayAttrType.NAME));
             dic.Add("검침코드", $"{item.GumchimCodeInfo?.MstDisplayName ?? ""}");
             // No format string is given, so the number appears in the current culture's default
             // form without fixed decimals.
@@ -237,7 +237,7 @@ public static partial class ExcelConvertManager {
     /// <param name="sheettype">시트 타입</param>
     public static void FixColumnAdd(MenuType menu, TrendType daytype, Dictionary<string, string> dic, CommunicationStatusPeriodRowData item, string sheettype) {
         if (menu == MenuType.통신현황기간별분석_통신타입별) {
-            dic.Add("항목", item.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.Name));
+            dic.Add("항목", item.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
             // 기간별 데이터 처리
             foreach (var subitem in item.CommunicationHistoryTotalDtoVM) {
@@ -246,17 +246,17 @@ public static partial class ExcelConvertManager {
                 // check.
                 var keyname = string.Empty;
 
-                if (daytype == TrendType.day) {
+                if (daytype == TrendType.일별) {
                     keyname = subitem.BaseDateTime.ToString("MM/dd") ?? "";
                 }
-                else if (daytype == TrendType.week) {
+                else if (daytype == TrendType.주별) {
                     // The week label pairs the month with how many Sundays have occurred so far in
                     // it. A second-week subitem gives "<yyyy-MM> 2주". Several dates can map to the
                     // same label.
                     var occurrence = subitem.BaseDateTime.GetWeekdayOccurrence(DayOfWeek.Sunday);
                     keyname = $"{subitem.BaseDateTime.ToString("yyyy-MM")} {occurrence}{"주"}";
                 }
-                else if (daytype == TrendType.month) {
+                else if (daytype == TrendType.월별) {
                     keyname = subitem.BaseDateTime.ToString("yyyy-MM") + "월" ?? "";
                 }
 
@@ -286,7 +286,7 @@ public static partial class ExcelConvertManager {
             dic.Add("업체명", item.CompanyNm);
             // This sheet adds a company column ahead of the communication type. The period columns
             // follow in the same way as the per-period sheet.
-            dic.Add("통신타입", item.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.Name));
+            dic.Add("통신타입", item.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
             // 기간별 데이터 처리
             foreach (var subitem in item.CommunicationHistoryTotalDtoVM) {
@@ -294,14 +294,14 @@ public static partial class ExcelConvertManager {
                 // daytype matches none of the branches.
                 var keyname = string.Empty;
 
-                if (daytype == TrendType.day) {
+                if (daytype == TrendType.일별) {
                     keyname = subitem.BaseDateTime.ToString("MM/dd") ?? "";
                 }
-                else if (daytype == TrendType.week) {
+                else if (daytype == TrendType.주별) {
                     var occurrence = subitem.BaseDateTime.GetWeekdayOccurrence(DayOfWeek.Sunday);
                     keyname = $"{subitem.BaseDateTime.ToString("yyyy-MM")} {occurrence}{"주"}";
                 }
-                else if (daytype == TrendType.month) {
+                else if (daytype == TrendType.월별) {
                     keyname = subitem.BaseDateTime.ToString("yyyy-MM") + "월" ?? "";
                 }
 
@@ -349,7 +349,7 @@ public static partial class ExcelConvertManager {
     public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, CommChargeInfoDtoViewModel item) {
         if (menu == MenuType.통신비단가관리) {
             dic.Add("단가품목명", item.ContractName);
-            dic.Add("통신타입", item.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.Name));
+            dic.Add("통신타입", item.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.NAME));
             // The unit price is shown in won with no decimals and with group separators.
             dic.Add("통신단가(원)", item.CommCharge.ToString("n0") ?? "");
             dic.Add("원격단말기 수량(ea)", item.RemoteUnitCount.ToString("n0") ?? "");
@@ -371,7 +371,7 @@ public static partial class ExcelConvertManager {
     /// <param name="item">이상사용 기준 예외 항목</param>
     public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, AbnormalUsageCriteriaItemExceptDtoViewModel item) {
         if (menu == MenuType.이상사용량감지예외관리) {
-            dic.Add("구분", item.SettingType.GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "");
+            dic.Add("구분", item.SettingType.GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "");
             // The timestamp is formatted without seconds.
             dic.Add("등록일시", $"{item.SaveTime:yyyy-MM-dd HH:mm}" ?? "");
             // Organization, name and rank are joined by "/". Missing user info leaves just the
@@ -391,11 +391,11 @@ public static partial class ExcelConvertManager {
     public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, ProjectInfoByMeterUnitDtoViewModel item) {
         if (menu == MenuType.계량기종합정보) {
             dic.Add("사업명", item?.ProjectName);
-            dic.Add("진행현황", item?.ProgressStatus.GetDisplayAttributeInfo(DisplayAttrType.Name));
+            dic.Add("진행현황", item?.ProgressStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME));
             dic.Add("계약일", item?.ContractDate.ToString("yyyy-MM-dd"));
             // Finished projects (준공완료) show the actual completion date, while others show the due
             // date, both under the same header.
-            dic.Add("준공예정일", item?.ProgressStatus == ProgressStatus.준공완료 ? item?.CompleteDate.ToString("yyyy-MM-dd")
+            dic.Add("준공예정일", item?.ProgressStatus == ProgressStatus.완료 ? item?.CompleteDate.ToString("yyyy-MM-dd")
                                                                                    : item?.CompleteDueDate.ToString("yyyy-MM-dd"));
             // Only the first budget item is used, and the figure is read as millions. An empty
             // list gives "백만" alone.

@@ -120,7 +120,7 @@ namespace NorveVio
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, RemoteUnitChangeUploadInfoDtoViewModel item)
         {
             // 단말기 일괄변경 현황
-            dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.SaveTime, null, DateTimeType.SecondsDisplay, null)}");
+            dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.SaveTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
             dic.Add("요청자 소속", item.SaveUserInfo?.Organization ?? "");
             dic.Add("요청자", item.SaveUserInfo?.UserName ?? "");
             dic.Add("요청단계", item.UploadStep.GetDisplayAttributeInfo() ?? "");
@@ -136,7 +136,7 @@ namespace NorveVio
         public static void FixColumnAdd(MenuType menu, Dictionary<string, string> dic, MeterUnitChangeUploadInfoDtoViewModel item)
         {
             // 계량기 일괄변경 현황
-            dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.SaveTime, null, DateTimeType.SecondsDisplay, null)}");
+            dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.SaveTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
             dic.Add("요청자 소속", item.SaveUserInfo?.Organization ?? "");
             dic.Add("요청자", item.SaveUserInfo?.UserName ?? "");
             dic.Add("요청단계", item.UploadStep.GetDisplayAttributeInfo() ?? "");
@@ -153,7 +153,7 @@ namespace NorveVio
         {
             // 프로젝트 설비 WorkBoard2 :  적정성검토(54)
             dic.Add("분류", item.WorkBoardItemType.GetDisplayAttributeInfo() ?? "");
-            dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.SaveTime, null, DateTimeType.SecondsDisplay, null)}");
+            dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.SaveTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
             dic.Add("제목", item.Title ?? "");
             // A missing SaveUserInfo yields "()" because null concatenates as empty.
             dic.Add("작성자", item.SaveUserInfo?.UserName + "(" + item.SaveUserInfo?.Department + ")");
@@ -170,8 +170,8 @@ namespace NorveVio
             {
                 // Send start and end use DateDisplay (date only), while the registration time
                 // below uses SecondsDisplay.
-                dic.Add("전송시작일", $"{new DateTimeToStringConverter().Convert(item.SendStartDate, null, DateTimeType.DateDisplay, null)}");
-                dic.Add("전송종료일", $"{new DateTimeToStringConverter().Convert(item.SendEndDate, null, DateTimeType.DateDisplay, null)}");
+                dic.Add("전송시작일", $"{new DateTimeToStringConverter().Convert(item.SendStartDate, null, DateTimeType.DATE_YMD, null)}");
+                dic.Add("전송종료일", $"{new DateTimeToStringConverter().Convert(item.SendEndDate, null, DateTimeType.DATE_YMD, null)}");
                 dic.Add("고객번호", item.CustomerNumberDisplay ?? "");
                 dic.Add("수용가번호", item.SuyonggaNumberDisplay ?? "");
                 dic.Add("수용가명", item.SuyonggaName ?? "");
@@ -182,15 +182,15 @@ namespace NorveVio
                 dic.Add("설정 시간", item.SendConfigTimeAsString ?? "");
                 // Comparing to true means a null IsHoliday is exported as 'X', the same as false.
                 dic.Add("공휴일", $"{(item.IsHoliday == true ? 'O' : 'X')}");
-                dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.RegisterDateTime, null, DateTimeType.SecondsDisplay, null)}");
+                dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.RegisterDateTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                 dic.Add("등록자", item.RegisterUser?.UserName + "(" + item.RegisterUser?.UserID + ")");
             }
             else if (menu == MenuType.AS접수현황SNS알림관리)
             {
                 // Sms252 repeats the Sms88 columns exactly, so header changes must be made in both
                 // branches.
-                dic.Add("전송시작일", $"{new DateTimeToStringConverter().Convert(item.SendStartDate, null, DateTimeType.DateDisplay, null)}");
-                dic.Add("전송종료일", $"{new DateTimeToStringConverter().Convert(item.SendEndDate, null, DateTimeType.DateDisplay, null)}");
+                dic.Add("전송시작일", $"{new DateTimeToStringConverter().Convert(item.SendStartDate, null, DateTimeType.DATE_YMD, null)}");
+                dic.Add("전송종료일", $"{new DateTimeToStringConverter().Convert(item.SendEndDate, null, DateTimeType.DATE_YMD, null)}");
                 dic.Add("고객번호", item.CustomerNumberDisplay ?? "");
                 dic.Add("수용가번호", item.SuyonggaNumberDisplay ?? "");
                 dic.Add("수용가명", item.SuyonggaName ?? "");
@@ -200,7 +200,7 @@ namespace NorveVio
                 dic.Add("알림 수신번호", item.ReceiveTargetNumber ?? "");
                 dic.Add("설정 시간", item.SendConfigTimeAsString ?? "");
                 dic.Add("공휴일", $"{(item.IsHoliday == true ? 'O' : 'X')}");
-                dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.RegisterDateTime, null, DateTimeType.SecondsDisplay, null)}");
+                dic.Add("등록일시", $"{new DateTimeToStringConverter().Convert(item.RegisterDateTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                 dic.Add("등록자", item.RegisterUser?.UserName + "(" + item.RegisterUser?.UserID + ")");
             }
         }
@@ -220,7 +220,7 @@ namespace NorveVio
                 dic.Add("알림 수신번호", item.ReceiveTargetNumberListDisplay ?? "");
                 dic.Add("설정 시간", item.SendConfigTimeAsString ?? "");
                 dic.Add("공휴일", $"{(item.IsHoliday == true ? 'O' : 'X')}");
-                dic.Add("설정일시", $"{new DateTimeToStringConverter().Convert(item.RegisterDateTime, null, DateTimeType.SecondsDisplay, null)}");
+                dic.Add("설정일시", $"{new DateTimeToStringConverter().Convert(item.RegisterDateTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                 dic.Add("설정자", item.RegisterUser?.UserName + "(" + item.RegisterUser?.UserID + ")");
             }
         }
@@ -233,7 +233,7 @@ namespace NorveVio
             // SMS알림내역 > 보낸내역(Sms89)
             if (menu == MenuType.검침값SNS알림관리_전송이력)
             {
-                dic.Add("전송시작일", $"{new DateTimeToStringConverter().Convert(item.SendDateTime, null, DateTimeType.SecondsDisplay, null)}");
+                dic.Add("전송시작일", $"{new DateTimeToStringConverter().Convert(item.SendDateTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                 dic.Add("관리번호", item.SuyonggaNumberDisplay ?? "");
                 dic.Add("수용가명", item.SuyonggaName ?? "");
                 dic.Add("주소(지번)", item.Address ?? "");
@@ -260,7 +260,7 @@ namespace NorveVio
             // 단말기 점검요청 알림확인
             if (menu == MenuType.AS접수현황SNS알림관리_전송이력)
             {
-                dic.Add("전송시작일", $"{new DateTimeToStringConverter().Convert(item.SendDateTime, null, DateTimeType.SecondsDisplay, null)}");
+                dic.Add("전송시작일", $"{new DateTimeToStringConverter().Convert(item.SendDateTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                 dic.Add("장비타입", item.DeviceTypeDisplay ?? "");
                 dic.Add("업체", item.CompanyNameDisplay ?? "");
                 dic.Add("알림 수신번호", item.ReceiveTargetNumberDisplay ?? "");
@@ -332,7 +332,7 @@ namespace NorveVio
                 // The release time and user columns are added only when the link state is Off.
                 // Rows exported in one batch can therefore carry different key sets, and the
                 // exporter must tolerate a missing "해제일시" or "해제 등록자".
-                if (item.HisSuyonggaLink?.LinkType == LinkType.Off)
+                if (item.HisSuyonggaLink?.LinkType == LinkType.해제)
                 {
                     dic.Add("해제일시", item.HisSuyonggaLink?.ModifyTime.ToString("yyyy-MM-dd HH:mm:ss") ?? "-----");
                     dic.Add("해제 등록자", item.HisSuyonggaLink?.ModifyUserInfo?.UserID);

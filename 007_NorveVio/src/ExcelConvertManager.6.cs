@@ -17,7 +17,7 @@ namespace NorveVio
         {
             string? oldMeterValue, noMeterStatus;
             
-            if (code.GetDisplayAttributeInfo(DisplayAttrType.InstitionCode) == "인천")
+            if (code.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "인천")
             {
                 dic.Add("사업소명", item?.BlockInfo?.DivisionName);
                 dic.Add("고객번호", item.SuyonggaInfo?.SuyPk2);
@@ -61,7 +61,7 @@ namespace NorveVio
                 noMeterStatus = item.HistoryByMeterUnitMaintenance?.MeterUserInfo == null ? "" : $"{item.HistoryByMeterUnitMaintenance?.MeterUserInfo.UserName}" + "(" + $"{item.HistoryByMeterUnitMaintenance?.MeterUserInfo.UserID}" + ")";
                 dic.Add("기타사항", noMeterStatus ?? "");
             }
-            else if (code.GetDisplayAttributeInfo(DisplayAttrType.InstitionCode) == "부천")
+            else if (code.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "부천")
             {
                 dic.Add("구코드", item.SuyonggaInfo?.SuyPk1);
                 dic.Add("수용가번호(12자리)", item.SuyonggaInfo?.SuyPk3);
@@ -78,12 +78,12 @@ namespace NorveVio
                 // unchanged, not cut.
                 dic.Add("제작회사코드(4자리)", item.MeterModelInfo?.ModelCode.PadLeft(4, '0') ?? "");
             }
-            else if (code.GetDisplayAttributeInfo(DisplayAttrType.InstitionCode) == "안성")
+            else if (code.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "안성")
             {
                 // True when the work reason is the cut reason. In that case every install-side
                 // column is left empty, while the removal reading, meter type and maker code are
                 // still written.
-                bool meterGubun = item.HistoryByMeterUnitMaintenance?.WorkReasonCodeInfo?.MstInnerMngCode == CommonCodeInnerType.WorkReason_Cut.GetDisplayAttributeInfo(DisplayAttrType.InnerMngCode);
+                bool meterGubun = item.HistoryByMeterUnitMaintenance?.WorkReasonCodeInfo?.MstInnerMngCode == CommonCodeInnerType.MeterClose.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
                 dic.Add("시군구코드", item.SuyonggaInfo?.SuyPk1);
                 dic.Add("수용가번호(13자리)", item.SuyonggaInfo?.SuyPk2);
@@ -99,7 +99,7 @@ namespace NorveVio
                 dic.Add("교체사유코드(2자리)", meterGubun ? string.Empty : item.HistoryByMeterUnitMaintenance?.WorkReasonCodeInfo?.MstCode);
                 dic.Add("교체일자(8자리)", meterGubun ? string.Empty : item.MeterUnitInfo?.MeterTransferDate.ToString("yyyyMMdd") ?? "");
             }
-            else if ((code == ServerCode.devdev || code == ServerCode.devin))
+            else if ((code == ServerCode.로컬 || code == ServerCode.테스트서버))
             {
                 dic.Add("구코드", item.SuyonggaInfo?.SuyPk1);
                 dic.Add("수용가번호(12자리)", item.SuyonggaInfo?.SuyPk3);
@@ -155,7 +155,7 @@ namespace NorveVio
             dic.Add("수용가번호", item.SuyonggaInfo?.SuyPk2);
             dic.Add("수용가명", item.SuyonggaInfo?.SuyName);
             dic.Add("수용가주소(도로명)", item.SuyonggaInfo?.SuyAddr1);
-            dic.Add("검침주기", item.SuyonggaInfo?.MeterPeriod.GetDisplayAttributeInfo(DisplayAttrType.ListName) ?? "");
+            dic.Add("검침주기", item.SuyonggaInfo?.MeterPeriod.GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "");
             dic.Add("구경(윔즈)", item.MeterModelInstallRstInfo?.OldMeterGuNo);
             dic.Add("구경(설치 계량기)", item.MeterModelInstallRstInfo?.NewMeterGuNo);
             dic.Add("철거 기물번호", item.MeterModelInstallRstInfo?.OldMeterSn ?? "");
@@ -175,7 +175,7 @@ namespace NorveVio
 
             // A new-install row is produced only for 안성 or the dev server. For any other
             // institution, dic is left untouched.
-            if (code.GetDisplayAttributeInfo(DisplayAttrType.InstitionCode) == "안성" || code.GetDisplayAttributeInfo(DisplayAttrType.InstitionCode) == "개발서버")
+            if (code.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "안성" || code.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "개발서버")
             {
                 dic.Add("시군구코드", item.SuyonggaInfo?.SuyPk1);
                 dic.Add("수용가번호(13자리)", item.SuyonggaInfo?.SuyPk2);
@@ -207,7 +207,7 @@ namespace NorveVio
 
             // A re-registration row is produced only for 안성 or the dev server; otherwise nothing
             // is added.
-            if (code.GetDisplayAttributeInfo(DisplayAttrType.InstitionCode) == "안성" || code.GetDisplayAttributeInfo(DisplayAttrType.InstitionCode) == "개발서버")
+            if (code.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "안성" || code.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "개발서버")
             {
                 // Both sector codes are converted once up front so that the comparison below uses
                 // the same converted form that gets exported.
@@ -284,7 +284,7 @@ namespace NorveVio
             if (list.IsNullOrEmpty()) return "";
             // Only the first element is checked. If it is NOT_ABNORMAL, the whole cell is empty,
             // whatever follows it.
-            if (list.FirstOrDefault() == AbnormalReason.NOT_ABNORMAL) return "";
+            if (list.FirstOrDefault() == AbnormalReason.NONE) return "";
 
             return string.Join(", ", list);
         }

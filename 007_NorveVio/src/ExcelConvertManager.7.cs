@@ -19,7 +19,7 @@ namespace NorveVio
         {            
             // For these servers the processing type is always written as "교체", whatever work
             // reason is recorded. Other servers take it from the work reason code below.
-            if(code.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.DB) == "부천" || code == ServerCode.Torvetor || code == ServerCode.Samcheok)
+            if(code.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.GROUPNAME) == "부천" || code == ServerCode.시연 || code == ServerCode.부천_운영)
             {
                 dic.Add("수용가번호", item.SuyonggaInfo?.SuyonggaNumber);
                 // When MeterUnitInfo is null, the conditional chain yields null and the cell
@@ -70,9 +70,9 @@ namespace NorveVio
             {
                 if (vm == null) return str;
 
-                if (vm.MstInnerMngCode == CommonCodeInnerType.ReplaceNew.GetDisplayAttributeInfo(DisplayAttrType.Info))
+                if (vm.MstInnerMngCode == CommonCodeInnerType.MeterNew.GetDisplayAttributeInfo(DisplayAttrType.NAME))
                     str = "신규";
-                else if (vm.MstInnerMngCode == CommonCodeInnerType.ReplaceNew.GetDisplayAttributeInfo(DisplayAttrType.Info))
+                else if (vm.MstInnerMngCode == CommonCodeInnerType.MeterNew.GetDisplayAttributeInfo(DisplayAttrType.NAME))
                     str = "폐전";
                 else
                     str = "교체";
@@ -125,7 +125,7 @@ namespace NorveVio
             {
                 if (type == null) return "";
                 string retStr = string.Empty;
-                if (server.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.DB) == "시흥")
+                if (server.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.GROUPNAME) == "시흥")
                 {
                     // For that server only "1" to "4" are mapped, to "0001", "0003", "0006" and
                     // "0008". Any other value leaves retStr empty.
@@ -168,7 +168,7 @@ namespace NorveVio
                 dic.Add("이미지", item?.StrImgData);//10
                 dic.Add("검침원명", item?.MeterManName);//11
                 // The validation status is written as its display Info text, not its enum name.
-                dic.Add("검증결과", item?.ValidStatus.GetDisplayAttributeInfo<ValidStatus>(DisplayAttrType.Info));//12
+                dic.Add("검증결과", item?.ValidStatus.GetDisplayAttributeInfo<ValidStatus>(DisplayAttrType.NAME));//12
                 dic.Add("사유", item?.ValidStatusMemo);//13
             }
         }
@@ -183,15 +183,15 @@ namespace NorveVio
                 #region 권한 설정
                 if (vm is AuthorityItemInfo authority)
                 {
-                    dic.Add("권한대상", authority?.AuthorityTarget.GetDisplayAttributeInfo<AuthorityTarget>(DisplayAttrType.Info) ?? "");
-                    dic.Add("권한타입", authority?.AuthorityType.GetDisplayAttributeInfo<AuthorityType>(DisplayAttrType.Info) ?? "");
+                    dic.Add("권한대상", authority?.AuthorityTarget.GetDisplayAttributeInfo<AuthorityTarget>(DisplayAttrType.NAME) ?? "");
+                    dic.Add("권한타입", authority?.AuthorityType.GetDisplayAttributeInfo<AuthorityType>(DisplayAttrType.NAME) ?? "");
                     dic.Add("권한명", authority?.AuthorityName ?? "");
                     dic.Add("권한설명", authority?.Note ?? "");
                     // The count is suffixed with "명", for example 5 gives "5명".
                     dic.Add("등록 사용자 현황", $"{authority?.UserCount}명");
-                    dic.Add("최초 등록일", $"{new DateTimeToStringConverter().Convert(authority?.SaveTime, null, DateTimeType.y_m_d__h_m_s, null)}");
+                    dic.Add("최초 등록일", $"{new DateTimeToStringConverter().Convert(authority?.SaveTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                     dic.Add("최초 등록자", authority?.SaveUserInfo?.UserName ?? "");
-                    dic.Add("최종 수정일", $"{new DateTimeToStringConverter().Convert(authority?.ModifyTime, null, DateTimeType.y_m_d__h_m_s, null)}");
+                    dic.Add("최종 수정일", $"{new DateTimeToStringConverter().Convert(authority?.ModifyTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                     dic.Add("최종 등록자", authority?.ModifyUserInfo?.UserName ?? "");
                     // The converter's parameter lists the true and false labels separated by "|",
                     // so true gives "활성" and false gives "비활성".
@@ -205,14 +205,14 @@ namespace NorveVio
                 #region 사용자 계정 설정
                 if (vm is UserItemInfoExtensionDtoViewModel user)
                 {
-                    dic.Add("권한대상", user?.UserItem?.AuthorityItemInfo?.AuthorityTarget.GetDisplayAttributeInfo<AuthorityTarget>(DisplayAttrType.Info) ?? "");
-                    dic.Add("권한타입", user?.UserItem?.AuthorityItemInfo?.AuthorityType.GetDisplayAttributeInfo<AuthorityType>(DisplayAttrType.Info) ?? "");
+                    dic.Add("권한대상", user?.UserItem?.AuthorityItemInfo?.AuthorityTarget.GetDisplayAttributeInfo<AuthorityTarget>(DisplayAttrType.NAME) ?? "");
+                    dic.Add("권한타입", user?.UserItem?.AuthorityItemInfo?.AuthorityType.GetDisplayAttributeInfo<AuthorityType>(DisplayAttrType.NAME) ?? "");
                     dic.Add("권한명", user?.UserItem?.AuthorityItemInfo?.AuthorityName ?? "");
-                    dic.Add("유효기간", $"{new DateTimeToStringConverter().Convert(user?.UserItem?.ExpirationDate, null, DateTimeType.Day, null)}");
+                    dic.Add("유효기간", $"{new DateTimeToStringConverter().Convert(user?.UserItem?.ExpirationDate, null, DateTimeType.DATE_YMD, null)}");
                     dic.Add("사업소", user?.UserItem?.DivisionName ?? "");
                     // Written as "company(device type)", for example a company name with its
                     // device type's Info text in parentheses.
-                    dic.Add("업체", $"{user?.UserItem?.CompanyName}({user?.DeviceType.GetDisplayAttributeInfo<DeviceType>(DisplayAttrType.Info)})");
+                    dic.Add("업체", $"{user?.UserItem?.CompanyName}({user?.DeviceType.GetDisplayAttributeInfo<DeviceType>(DisplayAttrType.NAME)})");
                     dic.Add("소속", $"{user?.UserItem?.Organization}-{user?.UserItem?.OrganizationSub})");
                     dic.Add("사용자ID", user?.UserItem?.UserID ?? "");
                     dic.Add("사용자명", user?.UserItem?.UserName ?? "");
@@ -232,10 +232,10 @@ namespace NorveVio
                         $"/ 일괄수신 {new BoolToStringConverter().Convert(user?.UserAlarmReceiveInfo?.IsBulkRcv, null, "O|X", null)})":"");
 
                     dic.Add("비고", user?.UserItem?.Note ?? "");
-                    dic.Add("최종 접속일시", $"{new DateTimeToStringConverter().Convert(user?.LastLoginDateTime, null, DateTimeType.y_m_d__h_m_s, null)}");
-                    dic.Add("최종 등록일", $"{new DateTimeToStringConverter().Convert(user?.UserItem?.SaveTime, null, DateTimeType.y_m_d__h_m_s, null)}");
+                    dic.Add("최종 접속일시", $"{new DateTimeToStringConverter().Convert(user?.LastLoginDateTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
+                    dic.Add("최종 등록일", $"{new DateTimeToStringConverter().Convert(user?.UserItem?.SaveTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                     dic.Add("최초 등록자", user?.UserItem?.SaveUserID ?? "");
-                    dic.Add("최종 수정일", $"{new DateTimeToStringConverter().Convert(user?.UserItem?.ModifyTime, null, DateTimeType.y_m_d__h_m_s, null)}");
+                    dic.Add("최종 수정일", $"{new DateTimeToStringConverter().Convert(user?.UserItem?.ModifyTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                     dic.Add("최종 등록자", user?.UserItem?.ModifyUserID ?? "");
                     dic.Add("상태", $"{new BoolToStringConverter().Convert(user?.UserItem?.IsUse, null, "활성|비활성", null)}");
                 }
@@ -255,9 +255,9 @@ namespace NorveVio
                     dic.Add("관리 법정동 현황", $"{div?.DistrictByLegalCount}/{div?.DistrictByLegalTotalCount}EA");
                     dic.Add("관리 행정동 현황", $"{div?.DistrictByAdminCount}/{div?.DistrictByAdminTotalCount}EA");
 
-                    dic.Add("최초 등록일", $"{new DateTimeToStringConverter().Convert(div?.SaveTime, null, DateTimeType.y_m_d__h_m_s, null)}");
+                    dic.Add("최초 등록일", $"{new DateTimeToStringConverter().Convert(div?.SaveTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                     dic.Add("최초 등록자", div?.SaveUserID ?? "");
-                    dic.Add("최종 수정일", $"{new DateTimeToStringConverter().Convert(div?.ModifyTime, null, DateTimeType.y_m_d__h_m_s, null)}");
+                    dic.Add("최종 수정일", $"{new DateTimeToStringConverter().Convert(div?.ModifyTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                     dic.Add("최초 수정자", div?.ModifyUserID ?? "");
                     dic.Add("상태", $"{new BoolToStringConverter().Convert(div.IsUse, null, "활성|비활성", null)}");
                 }
@@ -268,7 +268,7 @@ namespace NorveVio
                 #region 업체 설정
                 if (vm is CompanyInfoDtoViewModel com)
                 {
-                    dic.Add("장비타입", com?.DeviceType.GetDisplayAttributeInfo<DeviceType>(DisplayAttrType.Info) ?? "");
+                    dic.Add("장비타입", com?.DeviceType.GetDisplayAttributeInfo<DeviceType>(DisplayAttrType.NAME) ?? "");
                     dic.Add("업체명", com?.CompanyName ?? "");
                     dic.Add("업체 설명", com?.CompanyDesc ?? "");
                     dic.Add("대행업체코드", com?.AgencyCode ?? "");
@@ -278,9 +278,9 @@ namespace NorveVio
                     dic.Add("담당자명", com?.ManagerName ?? "");
                     dic.Add("담당자 연락처", com?.ManagerPhoneNumber ?? "");
                     dic.Add("담당자 휴대폰번호", com?.ManagerCellPhoneNumber ?? "");
-                    dic.Add("최초 등록일", $"{new DateTimeToStringConverter().Convert(com?.SaveTime, null, DateTimeType.y_m_d__h_m_s, null)}");
+                    dic.Add("최초 등록일", $"{new DateTimeToStringConverter().Convert(com?.SaveTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                     dic.Add("최초 등록자", com?.SaveUserID ?? "");
-                    dic.Add("최종 수정일", $"{new DateTimeToStringConverter().Convert(com?.ModifyTime, null, DateTimeType.y_m_d__h_m_s, null)}");
+                    dic.Add("최종 수정일", $"{new DateTimeToStringConverter().Convert(com?.ModifyTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                     dic.Add("최초 수정자", com?.ModifyUserID ?? "");
                     dic.Add("상태", $"{new BoolToStringConverter().Convert(com.IsUse, null, "활성|비활성", null)}");
                 }
@@ -294,12 +294,12 @@ namespace NorveVio
                 if (vm is CompanyInfoDtoViewModel com)
                 {
                     dic.Add("업체명", com?.CompanyName ?? "");
-                    dic.Add("통신사", com?.IspType.GetDisplayAttributeInfo<IspType>(DisplayAttrType.Info) ?? "");
-                    dic.Add("통신타입", com?.CommType.GetDisplayAttributeInfo<CommType>(DisplayAttrType.Info) ?? "");
-                    dic.Add("프로토콜", com?.ProtocolType.GetDisplayAttributeInfo<ProtocolType>(DisplayAttrType.Info) ?? "");
-                    dic.Add("최초 등록일", $"{new DateTimeToStringConverter().Convert(com?.SaveTime, null, DateTimeType.y_m_d__h_m_s, null)}");
+                    dic.Add("통신사", com?.IspType.GetDisplayAttributeInfo<IspType>(DisplayAttrType.NAME) ?? "");
+                    dic.Add("통신타입", com?.CommType.GetDisplayAttributeInfo<CommType>(DisplayAttrType.NAME) ?? "");
+                    dic.Add("프로토콜", com?.ProtocolType.GetDisplayAttributeInfo<ProtocolType>(DisplayAttrType.NAME) ?? "");
+                    dic.Add("최초 등록일", $"{new DateTimeToStringConverter().Convert(com?.SaveTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                     dic.Add("최초 등록자", com?.SaveUserID ?? "");
-                    dic.Add("최종 수정일", $"{new DateTimeToStringConverter().Convert(com?.ModifyTime, null, DateTimeType.y_m_d__h_m_s, null)}");
+                    dic.Add("최종 수정일", $"{new DateTimeToStringConverter().Convert(com?.ModifyTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                     dic.Add("최초 수정자", com?.ModifyUserID ?? "");
                 }
                 #endregion 중계 서버 설정
@@ -310,19 +310,19 @@ namespace NorveVio
                 if (vm is CommonCodeInfoDtoViewModel code)
                 {
                     // Combines the index's Name and Info display attributes as "Name(Info)".
-                    dic.Add("인덱스", $"{code?.MstIndex.GetDisplayAttributeInfo<CommonIndex>(DisplayAttrType.Name)}({code?.MstIndex.GetDisplayAttributeInfo<CommonIndex>(DisplayAttrType.Info)})");
+                    dic.Add("인덱스", $"{code?.MstIndex.GetDisplayAttributeInfo<CommonIndex>(DisplayAttrType.NAME)}({code?.MstIndex.GetDisplayAttributeInfo<CommonIndex>(DisplayAttrType.NAME)})");
                     dic.Add("항목코드", code?.MstCode ?? "");
                     // Written as "name(display name)". When both are null, the cell is "()" rather
                     // than empty.
                     dic.Add("항목명(표시명)", $"{code?.MstName}({code?.MstDisplayName})");
                     dic.Add("항목설명", code?.MstNote ?? "");
-                    dic.Add("등록타입", code?.MstType.GetDisplayAttributeInfo<MstType>(DisplayAttrType.Info) ?? "");
+                    dic.Add("등록타입", code?.MstType.GetDisplayAttributeInfo<MstType>(DisplayAttrType.NAME) ?? "");
                     dic.Add("내부관리코드", code?.MstInnerMngCode ?? "");
                     // True exports as "Y" and false as "N".
                     dic.Add("읽기전용 여부", $"{new BoolToStringConverter().Convert(code.IsReadOnly, null, "Y|N", null)}");
-                    dic.Add("최초 등록일", $"{new DateTimeToStringConverter().Convert(code?.SaveTime, null, DateTimeType.y_m_d__h_m_s, null)}");
+                    dic.Add("최초 등록일", $"{new DateTimeToStringConverter().Convert(code?.SaveTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                     dic.Add("최초 등록자", code?.SaveUserID ?? "");
-                    dic.Add("최종 수정일", $"{new DateTimeToStringConverter().Convert(code?.ModifyTime, null, DateTimeType.y_m_d__h_m_s, null)}");
+                    dic.Add("최종 수정일", $"{new DateTimeToStringConverter().Convert(code?.ModifyTime, null, DateTimeType.DATE_TIME_YMDHMS, null)}");
                     dic.Add("최초 수정자", code?.ModifyUserID ?? "");
                 }
                 #endregion 공통코드 설정

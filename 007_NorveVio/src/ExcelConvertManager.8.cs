@@ -13,51 +13,51 @@ namespace NorveVio
             
             switch (item.CompanyTypeDtoInfo.CommType)
             {
-                case CommType.BASE: // 유선
-                    dic.Add(RmUnitExcelUploadHeader.Index.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.SerialNo);
-                    dic.Add(RmUnitExcelUploadHeader.BaseCommResId1.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResId1);
-                    dic.Add(RmUnitExcelUploadHeader.ImeiOrDeviceUuid.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.ImeiUuid);
-                    dic.Add(RmUnitExcelUploadHeader.BaseCommResKey1.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResKey1);
+                case CommType.LoRa: // 유선
+                    dic.Add(RmUnitExcelUploadHeader.단말기일련번호.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.SerialNo);
+                    dic.Add(RmUnitExcelUploadHeader.AppID.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResId1);
+                    dic.Add(RmUnitExcelUploadHeader.단말기IMEI.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.ImeiUuid);
+                    dic.Add(RmUnitExcelUploadHeader.Ukey.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResKey1);
                     dic.Add("검증결과", row.ValidStatusMemo);
                     break;
-                case CommType.NETWORK: // 네트워크
-                    if (item.CompanyTypeDtoInfo.IspType == IspType.SKT_NB)
+                case CommType.NB_IoT: // 네트워크
+                    if (item.CompanyTypeDtoInfo.IspType == IspType.SKT)
                     {
-                        dic.Add(RmUnitExcelUploadHeader.Index.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.SerialNo);
-                        dic.Add(RmUnitExcelUploadHeader.SktApiUrl.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResId1);
-                        dic.Add(RmUnitExcelUploadHeader.SktApiPassword.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResPw1);
-                        dic.Add(RmUnitExcelUploadHeader.SktDeviceCompanyCode.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.DeviceCompanyCode);
-                        dic.Add(RmUnitExcelUploadHeader.DeviceApiKey.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResKey1);
-                        dic.Add(RmUnitExcelUploadHeader.ConnectionInfo.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", "");
-                        dic.Add(RmUnitExcelUploadHeader.SktConnectionInfo3.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.DeviceLoggerKey);
-                        dic.Add(RmUnitExcelUploadHeader.SktConnectionInfo1.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.ImeiUuid);
-                        dic.Add(RmUnitExcelUploadHeader.ConnectionInfo2.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.Ctn);
+                        dic.Add(RmUnitExcelUploadHeader.단말기일련번호.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.SerialNo);
+                        dic.Add(RmUnitExcelUploadHeader.AppID.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResId1);
+                        dic.Add(RmUnitExcelUploadHeader.TokenIoTMakerPW.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResPw1);
+                        dic.Add(RmUnitExcelUploadHeader.서비스CODE.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.DeviceCompanyCode);
+                        dic.Add(RmUnitExcelUploadHeader.Ukey.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResKey1);
+                        dic.Add(RmUnitExcelUploadHeader.UUID.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", "");
+                        dic.Add(RmUnitExcelUploadHeader.DeviceLoggerKey.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.DeviceLoggerKey);
+                        dic.Add(RmUnitExcelUploadHeader.IMEI.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.ImeiUuid);
+                        dic.Add(RmUnitExcelUploadHeader.CTN.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.Ctn);
                         dic.Add("검증결과", row.ValidStatusMemo);
                     }
                     else
                     {
-                        dic.Add(RmUnitExcelUploadHeader.Index.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.SerialNo);
-                        dic.Add(RmUnitExcelUploadHeader.ConnectionInfo1.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.ImeiUuid);
-                        dic.Add(RmUnitExcelUploadHeader.ConnectionInfo3.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.DeviceLoggerKey);
-                        dic.Add(RmUnitExcelUploadHeader.DeviceCompanyCode.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.DeviceCompanyCode);
-                        dic.Add(RmUnitExcelUploadHeader.CommResId1.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResId1);
-                        dic.Add(RmUnitExcelUploadHeader.CommResKey2.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResKey2);
-                        dic.Add(RmUnitExcelUploadHeader.CommResKey1.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResKey1);
-                        dic.Add(RmUnitExcelUploadHeader.CommResId2.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResId2);
-                        dic.Add(RmUnitExcelUploadHeader.ConnectionInfo2.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.Ctn);
+                        dic.Add(RmUnitExcelUploadHeader.단말기일련번호.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.SerialNo);
+                        dic.Add(RmUnitExcelUploadHeader.IMEI.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.ImeiUuid);
+                        dic.Add(RmUnitExcelUploadHeader.DeviceLoggerKey.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.DeviceLoggerKey);
+                        dic.Add(RmUnitExcelUploadHeader.서비스CODE.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.DeviceCompanyCode);
+                        dic.Add(RmUnitExcelUploadHeader.AppID.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResId1);
+                        dic.Add(RmUnitExcelUploadHeader.Token.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResKey2);
+                        dic.Add(RmUnitExcelUploadHeader.Ukey.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResKey1);
+                        dic.Add(RmUnitExcelUploadHeader.EkId.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResId2);
+                        dic.Add(RmUnitExcelUploadHeader.CTN.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.Ctn);
                         dic.Add("검증결과", row.ValidStatusMemo);
                     }
                     break;
-                case CommType.MOBILE: // 무선
-                    dic.Add(RmUnitExcelUploadHeader.Index.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.SerialNo);
-                    dic.Add(RmUnitExcelUploadHeader.ConnectionInfo1.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.ImeiUuid);
-                    dic.Add(RmUnitExcelUploadHeader.ConnectionInfo3.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.DeviceLoggerKey);
-                    dic.Add(RmUnitExcelUploadHeader.DeviceCompanyCode.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.DeviceCompanyCode);
-                    dic.Add(RmUnitExcelUploadHeader.CommResId1.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResId1);
-                    dic.Add(RmUnitExcelUploadHeader.CommResKey2.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResKey2);
-                    dic.Add(RmUnitExcelUploadHeader.CommResKey1.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResKey1);
-                    dic.Add(RmUnitExcelUploadHeader.CommResId2.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.CommResId2);
-                    dic.Add(RmUnitExcelUploadHeader.ConnectionInfo2.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.Name) ?? "", row.Ctn);
+                case CommType.LTE_CAT_M1: // 무선
+                    dic.Add(RmUnitExcelUploadHeader.단말기일련번호.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.SerialNo);
+                    dic.Add(RmUnitExcelUploadHeader.IMEI.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.ImeiUuid);
+                    dic.Add(RmUnitExcelUploadHeader.DeviceLoggerKey.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.DeviceLoggerKey);
+                    dic.Add(RmUnitExcelUploadHeader.서비스CODE.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.DeviceCompanyCode);
+                    dic.Add(RmUnitExcelUploadHeader.AppID.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResId1);
+                    dic.Add(RmUnitExcelUploadHeader.Token.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResKey2);
+                    dic.Add(RmUnitExcelUploadHeader.Ukey.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResKey1);
+                    dic.Add(RmUnitExcelUploadHeader.EkId.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.CommResId2);
+                    dic.Add(RmUnitExcelUploadHeader.CTN.GetDisplayAttributeInfo<RmUnitExcelUploadHeader>(DisplayAttrType.NAME) ?? "", row.Ctn);
                     dic.Add("검증결과", row.ValidStatusMemo);
                     break;
             }

@@ -19,368 +19,368 @@ public static partial class ExcelConvertManager
         // the first match wins. If two enum members ever share a display name, only the earlier
         // branch is reachable for that name.
         if (column.ColumnName ==
-            DataColumnType.SuyonggaNo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+            DataColumnType.고객번호.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // Values may be null when the related info object or the property is missing, because
             // every access uses ?. and the null is stored as is. Callers writing cells must accept
             // null values.
-            data.Add(DataColumnType.SuyonggaNo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.고객번호.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.CustomerNumber);
         }
         else if (column.ColumnName ==
-                 DataColumnType.ZiTaeBunHo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.시군구.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.ZiTaeBunHo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.시군구.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.CityCdInfo?.MstDisplayName);
         }
         else if (column.ColumnName ==
-                 DataColumnType.DongHos.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.수용가번호.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // This branch and JiBunNo both export SuyonggaNumber, so both columns show the same
             // value.
-            data.Add(DataColumnType.DongHos.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.수용가번호.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.SuyonggaNumber);
         }
         else if (column.ColumnName ==
-                 DataColumnType.JiBunMokName.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.물건번호.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.JiBunMokName.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.물건번호.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitInfo?.ItemNumber);
         }
         else if (column.ColumnName ==
-                 DataColumnType.JiBunNo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.관리번호.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.JiBunNo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.관리번호.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.SuyonggaNumber);
         }
         else if (column.ColumnName ==
-                 DataColumnType.SuyonggaName.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.수용가명.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.SuyonggaName.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.수용가명.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.SuyName);
         }
         else if (column.ColumnName ==
-                 DataColumnType.Nanbeonji.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.주소_지번.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.Nanbeonji.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.주소_지번.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.SuyAddr2);
         }
         else if (column.ColumnName ==
-                 DataColumnType.SuyonggaAddr.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.주소_도로명.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.SuyonggaAddr.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.주소_도로명.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.SuyAddr1);
         }
         else if (column.ColumnName ==
-                 DataColumnType.PhoneNo1.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.전화_집.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.PhoneNo1.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.전화_집.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.SuyTelNoDisplay);
         }
         else if (column.ColumnName ==
-                 DataColumnType.MobileNo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.전화_휴대폰.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.MobileNo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.전화_휴대폰.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.SuyPhoneNoDisplay);
         }
         else if (column.ColumnName ==
-                 DataColumnType.Memo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.메모.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.Memo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.메모.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.SuyonggaMemo?.Note);
         }
         else if (column.ColumnName ==
-                 DataColumnType.Gumchaen.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.검침원.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.Gumchaen.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.검침원.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterManInfo?.MeterManDisplayName);
         }
         else if (column.ColumnName ==
-                 DataColumnType.SiguGunHoengJung.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.구역.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.SiguGunHoengJung.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.구역.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.LocGovCodeInfo?.LocGovName);
         }
         else if (column.ColumnName ==
-                 DataColumnType.BlockBunHo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.블록.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.BlockBunHo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.블록.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.BlockInfo?.BlockDisplayName);
         }
         else if (column.ColumnName ==
-                 DataColumnType.SmallBlockBunHo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.소규모구역.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.SmallBlockBunHo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.소규모구역.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SmallBlockInfo?.BlockDisplayName);
         }
         else if (column.ColumnName ==
-                 DataColumnType.MeterSaupMyoung.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.사업_계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.MeterSaupMyoung.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.사업_계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.ProjectCompanyInfoByMeterUnit?.ProjectName);
         }
         else if (column.ColumnName ==
-                 DataColumnType.JungBunHo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.계량기번호.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // JungBunHo and SeireNo both map to MeterSerialNumber.
-            data.Add(DataColumnType.JungBunHo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.계량기번호.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitInfo?.MeterSerialNumber);
         }
         else if (column.ColumnName ==
-                 DataColumnType.SeireNo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.고유번호.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.SeireNo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.고유번호.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitInfo?.MeterSerialNumber);
         }
         else if (column.ColumnName ==
-                 DataColumnType.MyeonBun.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.수전번호.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.MyeonBun.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.수전번호.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitInfo?.FaucetNumberDisplay);
         }
         else if (column.ColumnName ==
-                 DataColumnType.MaeuJongRyeo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.형식.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // MaeuJongRyeo and QuJongRyu both export MeterType, and GyehyangJongRyo and JongRyu
             // below both export MeterKind.
-            data.Add(DataColumnType.MaeuJongRyeo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.형식.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitInfo?.MeterType);
         }
         else if (column.ColumnName ==
-                 DataColumnType.QuJongRyu.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.종류.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.QuJongRyu.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.종류.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitInfo?.MeterType);
         }
         else if (column.ColumnName ==
-                 DataColumnType.GyehyangJongRyo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.계량기구분.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.GyehyangJongRyo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.계량기구분.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitInfo?.MeterKind);
         }
         else if (column.ColumnName ==
-                 DataColumnType.JongRyu.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.계량기타입.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.JongRyu.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.계량기타입.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitInfo?.MeterKind);
         }
         else if (column.ColumnName ==
-                 DataColumnType.GuGyeKo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.구경.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.GuGyeKo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.구경.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterCaliberInfo?.MeterCaliberName);
         }
         else if (column.ColumnName ==
-                 DataColumnType.GyeYongCode.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.급수전상태.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // GyeYongCode and NanHyangJeJouWan both export CalibrationCode.
-            data.Add(DataColumnType.GyeYongCode.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.급수전상태.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitInfo?.CalibrationCode);
         }
         else if (column.ColumnName ==
-                 DataColumnType.NanHyangJeJouWan.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.조정코드.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.NanHyangJeJouWan.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.조정코드.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitInfo?.CalibrationCode);
         }
         else if (column.ColumnName ==
-                 DataColumnType.CodeB.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.업종.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.CodeB.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.업종.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitInfo?.BusinessSectorCode);
         }
         else if (column.ColumnName ==
-                 DataColumnType.MeterUintModel.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.제조사.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // MeterUintModel and MeterUintModelName both export ModelName.
-            data.Add(DataColumnType.MeterUintModel.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.제조사.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterModelInfo?.ModelName);
         }
         else if (column.ColumnName ==
-                 DataColumnType.MeterUintModelName.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.제작회사.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.MeterUintModelName.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.제작회사.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterModelInfo?.ModelName);
         }
         else if (column.ColumnName ==
-                 DataColumnType.MeterUnitInstaller.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.계량기업체_AS.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.MeterUnitInstaller.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.계량기업체_AS.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitAsCompanyInfo?.CompanyName);
         }
         else if (column.ColumnName ==
-                 DataColumnType.YakBohumGigan.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.유효년월.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // MeterExpireDate is passed straight through, without the date-only formatting that
             // the other date columns use.
-            data.Add(DataColumnType.YakBohumGigan.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.유효년월.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.MeterUnitInfo?.MeterExpireDate);
         }
-        else if (column.ColumnName == DataColumnType.JoejongKyosaekijoomoonilja.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.계량기교체일_죄종_최초.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // The interpolated string turns a null converter result into an empty string, so a
             // missing date becomes "" and not null.
             string TransferDate =
-                $"{new DateTimeToStringConverter().Convert(item.MeterUnitInfo?.MeterTransferDate, null, DateTimeType.DateOnly, null)}";
+                $"{new DateTimeToStringConverter().Convert(item.MeterUnitInfo?.MeterTransferDate, null, DateTimeType.DATE_YMD, null)}";
             string InstallDate =
-                $"{new DateTimeToStringConverter().Convert(item.MeterUnitInfo?.MeterInstallDate, null, DateTimeType.DateOnly, null)}";
+                $"{new DateTimeToStringConverter().Convert(item.MeterUnitInfo?.MeterInstallDate, null, DateTimeType.DATE_YMD, null)}";
             // The cell holds two lines, the latest transfer date and then the first install date
             // in parentheses, for example "2024-03-01 \n (최초:2019-05-10)". If both dates are
             // missing, the cell is " \n (최초:)".
             data.Add(
-                DataColumnType.JoejongKyosaekijoomoonilja.GetDisplayAttributeInfo(DisplayAttrType.Name),
+                DataColumnType.계량기교체일_죄종_최초.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 TransferDate + " \n (최초:" + InstallDate + ")");
         }
-        else if (column.ColumnName == DataColumnType.SuyonggaYoakseol.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.계량기위치.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // RemovePUA is applied only to the customer note column. Other free-text fields, such
             // as Memo and ManageContents, are exported unfiltered.
             data.Add(
-                DataColumnType.SuyonggaYoakseol.GetDisplayAttributeInfo(DisplayAttrType.Name),
+                DataColumnType.계량기위치.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 RemovePUA(item.SuyonggaInfo?.Note));
         }
-        else if (column.ColumnName == DataColumnType.IngeonmurilgeomilIl.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.정례일.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.IngeonmurilgeomilIl.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.정례일.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.MeteringDay);
         }
-        else if (column.ColumnName == DataColumnType.GyemyangCycle.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.검침주기.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // The enum's display name is read through ?. on SuyonggaInfo, so a missing
             // SuyonggaInfo gives null for the cell.
-            data.Add(DataColumnType.GyemyangCycle.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.검침주기.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.MeterPeriod
-                    .GetDisplayAttributeInfo(DisplayAttrType.Name));
+                    .GetDisplayAttributeInfo(DisplayAttrType.NAME));
         }
-        else if (column.ColumnName == DataColumnType.SaupMyoung.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.사업.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // SaupMyoung uses ProjectCompanyInfo, while MeterSaupMyoung above uses
             // ProjectCompanyInfoByMeterUnit. These are two separate project sources.
-            data.Add(DataColumnType.SaupMyoung.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.사업.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.ProjectCompanyInfo?.ProjectName);
         }
-        else if (column.ColumnName == DataColumnType.SuyonggaJungnagBuldong.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.설치현황.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.SuyonggaJungnagBuldong.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.설치현황.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.BuildStatus
-                    .GetDisplayAttributeInfo(DisplayAttrType.Name));
+                    .GetDisplayAttributeInfo(DisplayAttrType.NAME));
         }
-        else if (column.ColumnName == DataColumnType.SiGongSa.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.단말기업체_구축사.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.SiGongSa.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.단말기업체_구축사.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.ProjectCompanyInfo?.BuildCompanyName);
         }
-        else if (column.ColumnName == DataColumnType.GonggeupBubPL.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.단말기업체_제조사.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.GonggeupBubPL.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.단말기업체_제조사.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.CompanyTypeDtoInfo?.CompanyName);
         }
         else if (column.ColumnName ==
-                 DataColumnType.SaeobserJIB.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                 DataColumnType.단말기업체_AS.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.SaeobserJIB.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.단말기업체_AS.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.ProjectSuyonggaInfo?.AsCompanyName);
         }
-        else if (column.ColumnName == DataColumnType.Womssmth.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.단말기타입.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.Womssmth.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.단말기타입.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.RemoteUnitInfo?.DisplayType
-                    .GetDisplayAttributeInfo(DisplayAttrType.Name));
+                    .GetDisplayAttributeInfo(DisplayAttrType.NAME));
         }
-        else if (column.ColumnName == DataColumnType.TongsinBub.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.통신타입.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // The communication method and protocol come from CompanyInfoDtoInfo, not from
             // RemoteUnitInfo.
-            data.Add(DataColumnType.TongsinBub.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.통신타입.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.CompanyInfoDtoInfo?.IspCommType
-                    .GetDisplayAttributeInfo(DisplayAttrType.Name));
+                    .GetDisplayAttributeInfo(DisplayAttrType.NAME));
         }
-        else if (column.ColumnName == DataColumnType.B2BSerial.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.일련번호.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.B2BSerial.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.일련번호.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.RemoteUnitInfo?.SerialNumber);
         }
-        else if (column.ColumnName == DataColumnType.TongsinJeongjo.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.프로토콜.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.TongsinJeongjo.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.프로토콜.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.CompanyInfoDtoInfo?.ProtocolType
-                    .GetDisplayAttributeInfo(DisplayAttrType.Name));
+                    .GetDisplayAttributeInfo(DisplayAttrType.NAME));
         }
-        else if (column.ColumnName == DataColumnType.B2BIMEI.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.IMEI_UUID.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.B2BIMEI.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.IMEI_UUID.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.RemoteUnitInfo?.ImeiUuid);
         }
-        else if (column.ColumnName == DataColumnType.TongsinGyochee.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.단말기설치일시.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // This date comes from the customer record (SuyonggaInfo), not from the remote unit
             // itself. A missing date gives an empty string.
-            data.Add(DataColumnType.TongsinGyochee.GetDisplayAttributeInfo(DisplayAttrType.Name),
-                $"{new DateTimeToStringConverter().Convert(item.SuyonggaInfo?.RemoteUnitTransferDate, null, DateTimeType.DateOnly, null)}");
+            data.Add(DataColumnType.단말기설치일시.GetDisplayAttributeInfo(DisplayAttrType.NAME),
+                $"{new DateTimeToStringConverter().Convert(item.SuyonggaInfo?.RemoteUnitTransferDate, null, DateTimeType.DATE_YMD, null)}");
         }
-        else if (column.ColumnName == DataColumnType.SongGilseoGyejil.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.특이사항.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.SongGilseoGyejil.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.특이사항.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.HistoryBySuyonggaMaintenance?.MngNoteIndexDisplayName);
         }
-        else if (column.ColumnName == DataColumnType.ManageContents.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.특이내용.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.ManageContents.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.특이내용.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.HistoryBySuyonggaMaintenance?.MngNote);
         }
-        else if (column.ColumnName == DataColumnType.SILL.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.DEVICE_LOGGER_KEY.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.SILL.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.DEVICE_LOGGER_KEY.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.RemoteUnitInfo?.DeviceLoggerKey);
         }
-        else if (column.ColumnName == DataColumnType.SIM.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.CTN.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.SIM.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.CTN.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.RemoteUnitInfo?.Ctn);
         }
-        else if (column.ColumnName == DataColumnType.SAEOB.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.단말기작업자.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.SAEOB.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.단말기작업자.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.ProjectSuyonggaInfo?.RmUnitUserInfo?.UserName);
         }
-        else if (column.ColumnName == DataColumnType.Gazoongaeosuyakang.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.가구수.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // The "n0" format adds group separators and no decimals, so 1234 becomes "1,234" in
             // the current culture. If SuyonggaInfo is null, the whole expression is null.
-            data.Add(DataColumnType.Gazoongaeosuyakang.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.가구수.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.SuyonggaInfo?.HouseholdCount
                     .ToString("n0"));
         }
-        else if (column.ColumnName == DataColumnType.MeoteoyakexpireDate.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.하자만료일시_계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.MeoteoyakexpireDate.GetDisplayAttributeInfo(DisplayAttrType.Name),
-                $"{new DateTimeToStringConverter().Convert(item.MeterUnitInfo?.DefectExpirationDate, null, DateTimeType.DateOnly, null)}");
+            data.Add(DataColumnType.하자만료일시_계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME),
+                $"{new DateTimeToStringConverter().Convert(item.MeterUnitInfo?.DefectExpirationDate, null, DateTimeType.DATE_YMD, null)}");
         }
-        else if (column.ColumnName == DataColumnType.TongsinmoduleyakexpireDate.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.하자만료일시_단말기.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.TongsinmoduleyakexpireDate.GetDisplayAttributeInfo(DisplayAttrType.Name),
-                $"{new DateTimeToStringConverter().Convert(item.RemoteUnitInfo?.DefectExpirationDate, null, DateTimeType.DateOnly, null)}");
+            data.Add(DataColumnType.하자만료일시_단말기.GetDisplayAttributeInfo(DisplayAttrType.NAME),
+                $"{new DateTimeToStringConverter().Convert(item.RemoteUnitInfo?.DefectExpirationDate, null, DateTimeType.DATE_YMD, null)}");
         }
-        else if (column.ColumnName == DataColumnType.B2BYakbosinchungil.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.하자만료일시_단말기_적용.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // The parentheses are always appended, so a missing date and type still produce "()".
             // A present pair renders like "2025-01-31(TypeName)".
-            data.Add(DataColumnType.B2BYakbosinchungil.GetDisplayAttributeInfo(DisplayAttrType.Name),
-                $"{new DateTimeToStringConverter().Convert(item.RemoteUnitInfo?.DefectExpirationDateByApply, null, DateTimeType.DateOnly, null)}({item.RemoteUnitInfo?.DefectExpirationDateByApplyType})");
+            data.Add(DataColumnType.하자만료일시_단말기_적용.GetDisplayAttributeInfo(DisplayAttrType.NAME),
+                $"{new DateTimeToStringConverter().Convert(item.RemoteUnitInfo?.DefectExpirationDateByApply, null, DateTimeType.DATE_YMD, null)}({item.RemoteUnitInfo?.DefectExpirationDateByApplyType})");
         }
-        else if (column.ColumnName == DataColumnType.Gukopjaegojejouhoe.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.기기상태.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
             // Unlike most enum columns, this one and the next coalesce to "", so a missing remote
             // unit or maintenance history writes an empty cell instead of null.
-            data.Add(DataColumnType.Gukopjaegojejouhoe.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.기기상태.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.RemoteUnitInfo?.AssetStatus
-                    .GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "");
+                    .GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "");
         }
-        else if (column.ColumnName == DataColumnType.MalsomalyeoKeukjeongKeukjungKeu.GetDisplayAttributeInfo(DisplayAttrType.Name))
+        else if (column.ColumnName == DataColumnType.계량기작업상태.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         {
-            data.Add(DataColumnType.MalsomalyeoKeukjeongKeukjungKeu.GetDisplayAttributeInfo(DisplayAttrType.Name),
+            data.Add(DataColumnType.계량기작업상태.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 item.HistoryByMeterUnitMaintenance?.MeterStatus
-                    .GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "");
+                    .GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "");
         }
         else
         {

@@ -468,7 +468,7 @@ namespace NorveVio
             QueryParameterVM.QueryCommand = QueryCommand;
             QueryParameterVM.ExcelExportCommand = ExcelExportCommand;
             // Loads this screen's filter set before the more-filter height is adjusted.
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.ExcessiveRetransmissionRmUnitManagement);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE);
             {
                 QueryParameterVM.QueryFilterVM.MoreFilterHeight = 500d;
             }
@@ -634,10 +634,10 @@ namespace NorveVio
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
                         var removeLogStr = $"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_Begin}";
                         progress?.Report(removeLogStr);
-                        // Only the remove list is sent, with SetType.Delete and append: true.
+                        // Only the remove list is sent, with SetType.DELETE and append: true.
                         // Counts of rows that succeeded and failed are logged but not shown to the
                         // user.
-                        var resultRemove = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Delete, append: true);
+                        var resultRemove = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, append: true);
                         var queryResultRemove = resultRemove.QueryResult;
                         if (queryResultRemove.IsSuccess)
                         {
@@ -968,8 +968,8 @@ namespace NorveVio
                 // The three buttons map in order to Yes ("현재", current), No ("전체", all) and a
                 // third ("취소", cancel). Any other result falls through both branches and exports
                 // nothing.
-                var result = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.Question);
-                if (result == DialogReturnType.Yes)
+                var result = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
+                if (result == DialogReturnType.OK)
                     // 1. [현재] 데이터 그리드 엑셀 출력
                 {
                     // Cancelling the save dialog yields an empty path and ends the export before
@@ -1018,7 +1018,7 @@ namespace NorveVio
                     , "", isInft: true, isPercentVisible: false, isCancelEnable: false);
                 }
 
-                if (result == DialogReturnType.No)
+                if (result == DialogReturnType.APPLY)
                     // 2. [전체] 데이터 그리드 엑셀 출력: (필드만 작성하고 화면에는 안 보여줌)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("관리필요단말기현황_재전송과다단말관리_전체");
@@ -1045,7 +1045,7 @@ namespace NorveVio
                             // The page size of 500 here must match the divisor in totalpage, or
                             // rows are skipped or fetched twice. Each page is requested with the
                             // current QueryParameterVM filter.
-                            PaginationQueryItemViewModel<ExcessiveRetransmissionRmUnitManagementQueryParameterDtoViewModel> param = new PaginationQueryItemViewModel<ExcessiveRetransmissionRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, page, 500, QueryParameterVM)
+                            PaginationQueryItemViewModel<ExcessiveRetransmissionRmUnitManagementQueryParameterDtoViewModel> param = new PaginationQueryItemViewModel<ExcessiveRetransmissionRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, page, 500, QueryParameterVM)
                             {
                                 AsAsync = true,
                             };
@@ -1200,7 +1200,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, updateCallingVM: null, param: (suyonggaList, EditModeType.Register));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, updateCallingVM: null, param: (suyonggaList, EditModeType.NEW));
                     return;
                 }
 
@@ -1653,7 +1653,7 @@ namespace NorveVio
 
                         // A fresh search always starts at page 1 with 100 rows per page. This is a
                         // different page size from the 500 used by the full Excel export.
-                        PaginationQueryItemViewModel<ExcessiveRetransmissionRmUnitManagementQueryParameterDtoViewModel> param = new PaginationQueryItemViewModel<ExcessiveRetransmissionRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, QueryParameterVM)
+                        PaginationQueryItemViewModel<ExcessiveRetransmissionRmUnitManagementQueryParameterDtoViewModel> param = new PaginationQueryItemViewModel<ExcessiveRetransmissionRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false,
                         };
@@ -1942,22 +1942,22 @@ namespace NorveVio
             // Dirty means at least one loaded row has a pending Add or Remove bookmark status. It
             // is recomputed over all raw rows on every change, not just the row that raised the
             // event.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty)
             {
                 // Pending total across both kinds. For example, 3 rows marked Add and 2 marked
                 // Remove give 5 here, 3 in countAdd and 2 in countRemove.
-                var count = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                var count = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 // Must stay ahead of the remove-list assignment below. Setting this list updates
                 // ShowBookMarkGroupPopup, and the remove list's setter reads that flag to decide
                 // HasOnlyRemoveItems.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
 
                 var countAdd = SuyonggaInfoListToBookmarkAdd.Count();
                 // Both lists are deferred Where queries over RawItems, not snapshots. Each later
                 // Count() or enumeration re-reads the current BookMarkStat of every row.
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 var countRemove = SuyonggaInfoListToBookmarkRemove.Count();
 

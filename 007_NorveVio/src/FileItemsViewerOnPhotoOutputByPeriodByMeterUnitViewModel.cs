@@ -58,7 +58,7 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = null,
-                LayoutType = ControlLayoutType.Horizontal,
+                LayoutType = ControlLayoutType.HORIZONTAL,
 
                 Title = "검색대상",
                 IsBorderVisible = false,
@@ -74,7 +74,7 @@ namespace NorveVio
                 if (runResult.IsSuccess == false)
                 {
                     SelectedSuyonggaInfoBySearch = null; // 에러가 발생한 경우 이전 조회 결과를 제거한다.
-                    LogUtil.AddLog(runResult.Reason ?? "", LogType.Critical);
+                    LogUtil.AddLog(runResult.Reason ?? "", LogType.FATAL);
                 }
 
                 // SelectedSuyonggaInfo 동작 완료 처리
@@ -123,13 +123,13 @@ namespace NorveVio
                     TitleText = "사진보기" + "         " + _selectedSuyonggaInfo?.SuyonggaInfo?.SuyonggaTitle;
                     if (_selectedSuyonggaInfo == null)
                     {
-                        (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.Warn);
+                        (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.IMPORTANT);
                         return;
                     }
 
                     if (_selectedSuyonggaInfo.HistoryBySuyonggaMaintenance != null)
                     {
-                        var mngTypeName = _selectedSuyonggaInfo.HistoryBySuyonggaMaintenance.MngType.GetDisplayAttributeInfo(DisplayAttrType.GroupName);
+                        var mngTypeName = _selectedSuyonggaInfo.HistoryBySuyonggaMaintenance.MngType.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                         if (!string.IsNullOrWhiteSpace(mngTypeName))
                         {
                             TitleText = $"{TitleText} [타입: {mngTypeName}]";
@@ -185,7 +185,7 @@ namespace NorveVio
                 {
                     if (_selectedSuyonggaInfoByLoadParam == null)
                     {
-                        (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.Warn);
+                        (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.IMPORTANT);
                         return;
                     }
 
@@ -321,7 +321,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -341,7 +341,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -361,7 +361,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -389,7 +389,7 @@ namespace NorveVio
 
                 if (vm.SelectedSuyonggaInfo == null)
                 {
-                    (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.Warn);
+                    (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.IMPORTANT);
                 }
                 else
                 {
@@ -408,7 +408,7 @@ namespace NorveVio
                     TitleText = "사진보기" + "         " + _selectedSuyonggaInfo?.SuyonggaInfo?.SuyonggaTitle;
                     if (_selectedSuyonggaInfo.HistoryBySuyonggaMaintenance != null)
                     {
-                        var mngTypeName = _selectedSuyonggaInfo.HistoryBySuyonggaMaintenance.MngType.GetDisplayAttributeInfo(DisplayAttrType.GroupName);
+                        var mngTypeName = _selectedSuyonggaInfo.HistoryBySuyonggaMaintenance.MngType.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                         if (!string.IsNullOrWhiteSpace(mngTypeName))
                         {
                             TitleText = $"{TitleText} [타입: {mngTypeName}]";
@@ -427,7 +427,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Critical);
+                LogUtil.AddLog(LogStr, LogType.FATAL);
             }
 
 
@@ -496,7 +496,7 @@ namespace NorveVio
             int fileCount = 0;
             await RunActionInProgressAsync(async (progress) =>
             {
-                LogUtil.AddLog(" (ThreadId: " + Thread.CurrentThread.ManagedThreadId + " / IsBackground: " + Thread.CurrentThread.IsBackground + ")", LogType.Debug);
+                LogUtil.AddLog(" (ThreadId: " + Thread.CurrentThread.ManagedThreadId + " / IsBackground: " + Thread.CurrentThread.IsBackground + ")", LogType.DEBUG);
                 progress?.Report(Res.common_Begin ?? "");
 
                 var queryResultDto = await MainVM.DataQueryCompletionPhotoOutputByPeriodByAttatchedFilesByMeterUnit(maintenanceKeyList, ImgOutKind.사진저장, null, true, true, false);
@@ -509,7 +509,7 @@ namespace NorveVio
                     fileCount = tempFileList.Count();
                     var totalCount = queryResultDto.ResultData.TotalCount;
 
-                    LogUtil.AddLog($"totalCount={totalCount} / fileCount={fileCount}", LogType.Debug);
+                    LogUtil.AddLog($"totalCount={totalCount} / fileCount={fileCount}", LogType.DEBUG);
                     // A successful query with no files is still turned into a failed result, so
                     // the caller shows the "no files" message.
                     if (fileCount <= 0)
@@ -553,7 +553,7 @@ namespace NorveVio
             #region Error Log
             if (!string.IsNullOrWhiteSpace(errorLog))
             {
-                LogUtil.AddLog(errorLog, LogType.Critical);
+                LogUtil.AddLog(errorLog, LogType.FATAL);
             }
             #endregion // Error Log
 
@@ -576,22 +576,22 @@ namespace NorveVio
             if (currentSuyongga == null)
             {
                 errorLog = $"현재 수용가가 없습니다!";
-                LogUtil.AddLog(errorLog, LogType.Info);
+                LogUtil.AddLog(errorLog, LogType.INFO);
 
                 PreviousSuyonggaInfoByLoadParam = NextSuyonggaInfoByLoadParam = null;
 
-                ToastAsync(errorLog, NotiLevel.Warn);
+                ToastAsync(errorLog, NotiLevel.IMPORTANT);
                 return;
             }
 
             if (suyonggaList.IsNullOrEmpty())
             {
                 errorLog = $"수용가 목록이 비었습니다!";
-                LogUtil.AddLog(errorLog, LogType.Info);
+                LogUtil.AddLog(errorLog, LogType.INFO);
 
                 PreviousSuyonggaInfoByLoadParam = NextSuyonggaInfoByLoadParam = null;
 
-                ToastAsync(errorLog, NotiLevel.Warn);
+                ToastAsync(errorLog, NotiLevel.IMPORTANT);
                 return;
             }
 
@@ -600,11 +600,11 @@ namespace NorveVio
             if (count <= 1)
             {
                 errorLog = $"수용가 목록 항목이 1개입니다!";
-                LogUtil.AddLog(errorLog, LogType.Info);
+                LogUtil.AddLog(errorLog, LogType.INFO);
 
                 PreviousSuyonggaInfoByLoadParam = NextSuyonggaInfoByLoadParam = null;
 
-                ToastAsync(errorLog, NotiLevel.Warn);
+                ToastAsync(errorLog, NotiLevel.IMPORTANT);
                 return;
             }
 
@@ -615,11 +615,11 @@ namespace NorveVio
             if (idx == -1)
             {
                 errorLog = $"수용가 목록에서 현재 항목을 찾을수 없습니다!";
-                LogUtil.AddLog(errorLog, LogType.Info);
+                LogUtil.AddLog(errorLog, LogType.INFO);
 
                 PreviousSuyonggaInfoByLoadParam = NextSuyonggaInfoByLoadParam = null;
 
-                ToastAsync(errorLog, NotiLevel.Warn);
+                ToastAsync(errorLog, NotiLevel.IMPORTANT);
                 return;
             }
 
@@ -640,8 +640,8 @@ namespace NorveVio
                 else
                 {
                     errorLog = $"첫번째 항목입니다!";
-                    LogUtil.AddLog(errorLog, LogType.Info);
-                    ToastAsync(errorLog, NotiLevel.Warn);
+                    LogUtil.AddLog(errorLog, LogType.INFO);
+                    ToastAsync(errorLog, NotiLevel.IMPORTANT);
                 }
 
                 return;
@@ -652,8 +652,8 @@ namespace NorveVio
                 if (isNext == true)
                 {
                     errorLog = $"마지막 항목입니다!";
-                    LogUtil.AddLog(errorLog, LogType.Info);
-                    ToastAsync(errorLog, NotiLevel.Warn);
+                    LogUtil.AddLog(errorLog, LogType.INFO);
+                    ToastAsync(errorLog, NotiLevel.IMPORTANT);
                 }
                 else
                 {
@@ -759,7 +759,7 @@ namespace NorveVio
 
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog(" (ThreadId: " + Thread.CurrentThread.ManagedThreadId + " / IsBackground: " + Thread.CurrentThread.IsBackground + ")", LogType.Debug);
+                    LogUtil.AddLog(" (ThreadId: " + Thread.CurrentThread.ManagedThreadId + " / IsBackground: " + Thread.CurrentThread.IsBackground + ")", LogType.DEBUG);
                     progress?.Report(Res.common_Begin ?? "");
 
                     var dataQueryResult = await MainVM.FundamentalDataQuerySuyonggaMaintenanceHistoryWithImage(suyPkMain, projectSearchType, isIncludeRawImage, true, true, false);
@@ -777,7 +777,7 @@ namespace NorveVio
                             var thumbCount = thumb1ImageList?.Count() ?? 0;
                             var fileCount = fileImageList?.Count() ?? 0;
 
-                            LogUtil.AddLog($"thumbCountByRemoteUnit={thumbCount} / fileCountByRemoteUnit={fileCount}", LogType.Debug);
+                            LogUtil.AddLog($"thumbCountByRemoteUnit={thumbCount} / fileCountByRemoteUnit={fileCount}", LogType.DEBUG);
                             if (fileCount > 0)
                             {
                                 // The remote unit list is copied with ToList, while the meter unit
@@ -800,7 +800,7 @@ namespace NorveVio
                             var thumbCount2 = thumb2ImageList?.Count() ?? 0;
                             var fileCount2 = tfileImageList?.Count() ?? 0;
 
-                            LogUtil.AddLog($"thumbCountByMeterUnit={thumbCount2} / fileCountByMeterUnit={fileCount2}", LogType.Debug);
+                            LogUtil.AddLog($"thumbCountByMeterUnit={thumbCount2} / fileCountByMeterUnit={fileCount2}", LogType.DEBUG);
                             if (fileCount2 > 0)
                             {
                                 suyonggaInfo.HistoryBySuyonggaMaintenanceThumbnailByMeterUnitList = tfileImageList;
@@ -840,7 +840,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Critical);
+                    LogUtil.AddLog(LogStr, LogType.FATAL);
 
                     DialogManager.Alert(Overlay, LogStr, null, false, false);
                 }
@@ -848,7 +848,7 @@ namespace NorveVio
             }
             catch (Exception E)
             {
-                LogUtil.AddLog($"{E.GetType()}\r\n{E.Message}\r\n{E.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{E.GetType()}\r\n{E.Message}\r\n{E.StackTrace}", LogType.FATAL);
             }
         }
 
@@ -861,18 +861,18 @@ namespace NorveVio
         {
             if (selectedSuyonggaInfo == null)
             {
-                (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.Warn);
+                (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.IMPORTANT);
                 return;
             }
 
             if (selectedSuyonggaInfo.HistoryBySuyonggaMaintenance == null)
             {
-                (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가의 유지관리 이력정보가 없습니다!", NotiLevel.Warn);
+                (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가의 유지관리 이력정보가 없습니다!", NotiLevel.IMPORTANT);
                 return;
             }
             if (string.IsNullOrWhiteSpace(selectedSuyonggaInfo.HistoryBySuyonggaMaintenance.MaintenanceKey))
             {
-                (ParentViewModel as IOverlay)?.ToastAsync("유효한 유지관리 키가 없습니다!", NotiLevel.Warn);
+                (ParentViewModel as IOverlay)?.ToastAsync("유효한 유지관리 키가 없습니다!", NotiLevel.IMPORTANT);
                 return;
             }
 
@@ -900,20 +900,20 @@ namespace NorveVio
                 // Each part of the folder name is included only when its grid column is checked in
                 // MainVM, and only when the value is not blank.
                 bool isAddCityName = false;
-                if (this.MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.CityName))
+                if (this.MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.시군구))
                 {
                     isAddCityName = true;
                 }
 
                 bool isAddSuyonggaNum = false;
-                if (this.MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.CustomerNumber)) // 고객번호 = 수용가번호
+                if (this.MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.고객번호)) // 고객번호 = 수용가번호
                 {
                     isAddSuyonggaNum = true;
                 }
 
                 bool isAddCustomerInfoNum = false;
-                if (this.MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SuyonggaNumber) 
-                    || this.MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SuyonggaTitle))  // 수용번호
+                if (this.MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가번호) 
+                    || this.MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.관리번호))  // 수용번호
                 {
                     isAddCustomerInfoNum = true;
                 }
@@ -1001,7 +1001,7 @@ namespace NorveVio
                     {
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog(" (ThreadId: " + Thread.CurrentThread.ManagedThreadId + " / IsBackground: " + Thread.CurrentThread.IsBackground + ")", LogType.Debug);
+                            LogUtil.AddLog(" (ThreadId: " + Thread.CurrentThread.ManagedThreadId + " / IsBackground: " + Thread.CurrentThread.IsBackground + ")", LogType.DEBUG);
                             progress?.Report(Res.common_Begin ?? "");
 
 
@@ -1028,7 +1028,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Critical);
+                    LogUtil.AddLog(LogStr, LogType.FATAL);
 
                     DialogManager.Alert(Overlay, LogStr, null, false, false);
                 }
@@ -1036,7 +1036,7 @@ namespace NorveVio
             }
             catch (Exception E)
             {
-                LogUtil.AddLog($"{E.GetType()}\r\n{E.Message}\r\n{E.StackTrace}", LogType.Critical);
+                LogUtil.AddLog($"{E.GetType()}\r\n{E.Message}\r\n{E.StackTrace}", LogType.FATAL);
                 IsBusy = false;
             }
             finally

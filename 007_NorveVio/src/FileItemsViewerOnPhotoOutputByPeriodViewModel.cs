@@ -58,7 +58,7 @@ namespace NorveVio
                 HasUpperRoundCorner = null,
 
                 // layout
-                LayoutType = ControlLayoutType.회사탭x_측정기옵션x_수용가옵션o,
+                LayoutType = ControlLayoutType.HORIZONTAL,
 
                 // title
                 Title = "검색대상",
@@ -136,14 +136,14 @@ namespace NorveVio
                     // empty customer title.
                     if (_selectedSuyonggaInfo == null)
                     {
-                        (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.Error);
+                        (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.URGENT);
 
                         return;
                     }
 
                     if (_selectedSuyonggaInfo.HistoryBySuyonggaMaintenance != null)
                     {
-                        string mngTypeDisplayName = _selectedSuyonggaInfo.HistoryBySuyonggaMaintenance.MngType.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                        string mngTypeDisplayName = _selectedSuyonggaInfo.HistoryBySuyonggaMaintenance.MngType.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
                         if (!string.IsNullOrWhiteSpace(mngTypeDisplayName))
                         {
@@ -198,7 +198,7 @@ namespace NorveVio
                     // SelectedSuyonggaInfo as it was.
                     if (_selectedSuyonggaInfoByLoadParam == null)
                     {
-                        (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.Error);
+                        (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.URGENT);
 
                         return;
                     }
@@ -399,7 +399,7 @@ namespace NorveVio
 
                 if (queryParameterVM.SelectedSuyonggaInfo == null)
                 {
-                    (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.Error);
+                    (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.URGENT);
                 }
                 else
                 {
@@ -431,7 +431,7 @@ namespace NorveVio
 
                     if (_selectedSuyonggaInfo.HistoryBySuyonggaMaintenance != null)
                     {
-                        string mngTypeDisplayName = _selectedSuyonggaInfo.HistoryBySuyonggaMaintenance.MngType.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                        string mngTypeDisplayName = _selectedSuyonggaInfo.HistoryBySuyonggaMaintenance.MngType.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
                         if (!string.IsNullOrWhiteSpace(mngTypeDisplayName))
                         {
@@ -619,7 +619,7 @@ namespace NorveVio
                 PreviousSuyonggaInfoByLoadParam = null;
 
 
-                ToastAsync(errorLog, NotiLevel.Error);
+                ToastAsync(errorLog, NotiLevel.URGENT);
 
 
                 return;
@@ -637,7 +637,7 @@ namespace NorveVio
                 PreviousSuyonggaInfoByLoadParam = null;
 
 
-                ToastAsync(errorLog, NotiLevel.Error);
+                ToastAsync(errorLog, NotiLevel.URGENT);
  
 
                 return;
@@ -659,7 +659,7 @@ namespace NorveVio
                 PreviousSuyonggaInfoByLoadParam = null;
 
 
-                ToastAsync(errorLog, NotiLevel.Error);
+                ToastAsync(errorLog, NotiLevel.URGENT);
 
 
                 return;
@@ -680,7 +680,7 @@ namespace NorveVio
                 PreviousSuyonggaInfoByLoadParam = null;
 
 
-                ToastAsync(errorLog, NotiLevel.Error);
+                ToastAsync(errorLog, NotiLevel.URGENT);
 
 
                 return;
@@ -716,7 +716,7 @@ namespace NorveVio
                     LogUtil.AddLog(errorLog, LogType.DEBUG);
 
 
-                    ToastAsync(errorLog, NotiLevel.Error);
+                    ToastAsync(errorLog, NotiLevel.URGENT);
 
 
                     return;
@@ -735,7 +735,7 @@ namespace NorveVio
                     LogUtil.AddLog(errorLog, LogType.DEBUG);
 
 
-                    ToastAsync(errorLog, NotiLevel.Error);
+                    ToastAsync(errorLog, NotiLevel.URGENT);
 
 
                     return;
@@ -952,21 +952,21 @@ namespace NorveVio
         {
             if (selectedSuyonggaInfo == null)
             {
-                (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.Error);
+                (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.URGENT);
 
                 return;
             }
 
             if (selectedSuyonggaInfo.HistoryBySuyonggaMaintenance == null)
             {
-                (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가의 유지관리 이력정보가 없습니다!", NotiLevel.Error);
+                (ParentViewModel as IOverlay)?.ToastAsync("대상 수용가의 유지관리 이력정보가 없습니다!", NotiLevel.URGENT);
 
                 return;
             }
 
             if (string.IsNullOrWhiteSpace(selectedSuyonggaInfo.HistoryBySuyonggaMaintenance.MaintenanceKey))
             {
-                (ParentViewModel as IOverlay)?.ToastAsync("유효한 유지관리 키가 없습니다!", NotiLevel.Error);
+                (ParentViewModel as IOverlay)?.ToastAsync("유효한 유지관리 키가 없습니다!", NotiLevel.URGENT);
 
                 return;
             }
@@ -989,14 +989,14 @@ namespace NorveVio
 
                 // 파일저장 부분폴더 이름
                 bool isSaveSubFolderNameBasedOnCityCode = false;
-                if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.CityCd))
+                if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.시군구))
                 {
                     // 읍/면/동
                     isSaveSubFolderNameBasedOnCityCode = true;
                 }
 
                 bool isSaveSubFolderNameBasedOnCustomerNumber = false;
-                if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.CustomerNumber))
+                if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.고객번호))
                 {
                     // 전자접수번호
                     isSaveSubFolderNameBasedOnCustomerNumber = true;
@@ -1005,7 +1005,7 @@ namespace NorveVio
                 bool isSaveSubFolderNameBasedOnSuyongNumber = false;
                 // Checking either the SuyongNumber column or the SubIntention column adds
                 // SuyonggaNumber to the folder name.
-                if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SuyongNumber) || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SubIntention))
+                if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가번호) || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.관리번호))
                 {
                     // 관리번호	접수구분
                     isSaveSubFolderNameBasedOnSuyongNumber = true;

@@ -72,7 +72,7 @@ namespace NorveVio
         public FilterDateTimeAndExtraInfoDtoViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
         {
             WhoAmI = "날짜 및 부가정보 공용 필터  DTO VM";
-            QueryFilterGroup = QueryFilterGroupType.SuyonggaNumber | QueryFilterGroupType.DongHoNumber | QueryFilterGroupType.DateTime | QueryFilterGroupType.MeterManId;
+            QueryFilterGroup = QueryFilterGroupType.수용가 | QueryFilterGroupType.수용가 | QueryFilterGroupType.수용가 | QueryFilterGroupType.수용가;
         }
         //////////////////////////////////////////////////////////////////////
         // QueryFilterGroup

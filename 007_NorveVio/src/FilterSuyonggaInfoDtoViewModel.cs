@@ -40,7 +40,7 @@ namespace NorveVio
             WhoAmI = "수용가 정보  필터 DTO VM";
             // Uses the same default group flags as the date filter, so both filters describe the
             // same query group.
-            QueryFilterGroup = QueryFilterGroupType.SuyonggaNumber | QueryFilterGroupType.DongHoNumber | QueryFilterGroupType.DateTime | QueryFilterGroupType.MeterManId;
+            QueryFilterGroup = QueryFilterGroupType.수용가 | QueryFilterGroupType.수용가 | QueryFilterGroupType.수용가 | QueryFilterGroupType.수용가;
         }
 
         //////////////////////////////////////////////////////////////////////
@@ -174,67 +174,67 @@ namespace NorveVio
             {
                 // These sites send the customer number as PK2 and the management number as the
                 // full key, which is the same mapping as the default case.
-                case ServerCode.QuataliaA:
-                case ServerCode.QuataliaB:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     SuyPk2 = queryFilterBySuyonggaInfoDtoVM.SuyonggaCustomerNumber;
                     SuyPkFull = queryFilterBySuyonggaInfoDtoVM.SuyonggaManagementNumber;
                     break;
 
-                case ServerCode.MellebexA:
-                case ServerCode.MellebexB:
-                case ServerCode.MellebexC:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     SuyPkFull = queryFilterBySuyonggaInfoDtoVM.SuyonggaManagementNumber;
                     break;
 
-                case ServerCode.MelrotorDongF:
-                case ServerCode.MelrotorDongG:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     // Sites in this shape and in the groups below need a selected si/gun/gu; if
                     // SelectedSiGunGu is null, reading MstCode throws.
                     SuyPk1 = queryFilterBySuyonggaInfoDtoVM.SelectedSiGunGu.MstCode;
                     SuyPk2 = queryFilterBySuyonggaInfoDtoVM.SuyonggaManagementNumber;
                     break;
 
-                case ServerCode.ZaltavexA:
-                case ServerCode.ZaltavexB:
-                case ServerCode.ZaltavexC:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
                     SuyPk1 = queryFilterBySuyonggaInfoDtoVM.SelectedSiGunGu.MstCode;
                     SuyPk2 = queryFilterBySuyonggaInfoDtoVM.SuyonggaManagementNumber;
                     break;
 
-                case ServerCode.VeltadorGa:
-                case ServerCode.VeltadorNa:
-                case ServerCode.VeltadorDa:
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
                     SuyPk1 = queryFilterBySuyonggaInfoDtoVM.SelectedSiGunGu.MstCode;
                     SuyPk2 = queryFilterBySuyonggaInfoDtoVM.SuyonggaManagementNumber;
                     break;
 
-                case ServerCode.Midefen:
-                case ServerCode.MidefenRA:
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
                     SuyPk1 = queryFilterBySuyonggaInfoDtoVM.SelectedSiGunGu.MstCode;
                     SuyPk2 = queryFilterBySuyonggaInfoDtoVM.SuyonggaManagementNumber;
                     break;
 
                 // Only PK2 is set here, with no region code and no full key.
-                case ServerCode.SolrivanSiHongHongwon:
-                case ServerCode.SolrivanSiHongAllaro:
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
                     SuyPk2 = queryFilterBySuyonggaInfoDtoVM.SuyonggaManagementNumber;
                     break;
 
-                case ServerCode.OkFinanceLease:
-                case ServerCode.OkFinanceLeaseRemote:
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
                     SuyPk1 = queryFilterBySuyonggaInfoDtoVM.SelectedSiGunGu.MstCode;
                     SuyPk2 = queryFilterBySuyonggaInfoDtoVM.SuyonggaManagementNumber;
                     break;
 
                 // 금융리스
-                case ServerCode.FinanceLease:
+                case ServerCode.시연:
                     // Finance lease uses only the full key, in contrast to the OK finance lease
                     // sites above, which use region plus PK2.
                     SuyPkFull = queryFilterBySuyonggaInfoDtoVM.SuyonggaManagementNumber;
                     break;
 
-                case ServerCode.LhServiceNew:
-                case ServerCode.LhServiceNewRemote:
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
                     SuyPk1 = queryFilterBySuyonggaInfoDtoVM.SelectedSiGunGu.MstCode;
                     SuyPk2 = queryFilterBySuyonggaInfoDtoVM.SuyonggaManagementNumber;
                     break;

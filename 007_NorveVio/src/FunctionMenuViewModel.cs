@@ -79,7 +79,7 @@ public class FunctionMenuViewModel : BaseFunctionMenuViewModel<MenuType>
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -104,7 +104,7 @@ public class FunctionMenuViewModel : BaseFunctionMenuViewModel<MenuType>
 
             await MainVM.RunActionInProgressAsync(async (progress) =>
             {
-                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 progress?.Report(Res.common_Begin ?? "");
 
                 // Count is read before any toggle, so the limit check below compares the count as
@@ -156,7 +156,7 @@ public class FunctionMenuViewModel : BaseFunctionMenuViewModel<MenuType>
                             bookMarkItem.IsBookMarked = false;
                             string logStr = $"등록 가능한 최대 메뉴 즐겨찾기 수량({8}개)을 초과하였습니다!";
                             LogUtil.AddLog(logStr);
-                            (ParentViewModel as IOverlay)?.ToastAsync(logStr, NotiLevel.Error);
+                            (ParentViewModel as IOverlay)?.ToastAsync(logStr, NotiLevel.URGENT);
                         }
                         else
                         {
@@ -173,7 +173,7 @@ public class FunctionMenuViewModel : BaseFunctionMenuViewModel<MenuType>
                 else
                 {
                     // With no matching menu nothing is toggled or saved; only the message is set.
-                    LogStr = "해당 메뉴가 없습니다! " + menuID.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.Name);
+                    LogStr = "해당 메뉴가 없습니다! " + menuID.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.NAME);
                 }
 
                 progress?.Report(Res.common_End ?? "");
@@ -188,7 +188,7 @@ public class FunctionMenuViewModel : BaseFunctionMenuViewModel<MenuType>
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 }

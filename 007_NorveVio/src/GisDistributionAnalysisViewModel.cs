@@ -95,7 +95,7 @@ namespace NorveVio
       {
         AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
         HasUpperRoundCorner = null,
-        LayoutType = ControlLayoutType.Expander,
+        LayoutType = ControlLayoutType.HORIZONTALL_NARROW,
         Title = "검색대상",
         IsBorderVisible = false,
         IsResultViewVisible = false,
@@ -110,7 +110,7 @@ namespace NorveVio
         if (!_result.IsSuccess)
         {
           SelectedSuyonggaInfoBySearch = null;
-          LogUtil.AddLog(_result.Reason ?? "", LogType.Exception);
+          LogUtil.AddLog(_result.Reason ?? "", LogType.ERROR);
         }
 
         IsRunCompleted = true;
@@ -131,7 +131,7 @@ namespace NorveVio
             SelectedSuyonggaInfoBySearch.MeterUnitInfo.GisX == 0 || SelectedSuyonggaInfoBySearch.MeterUnitInfo.GisY == 0
           )
           {
-            Overlay.ToastAsync("좌표정보가 없습니다.", NotiLevel.Warning);
+            Overlay.ToastAsync("좌표정보가 없습니다.", NotiLevel.IMPORTANT);
           }
           else
           {
@@ -372,13 +372,13 @@ namespace NorveVio
     {
       get
       {
-        if (IsPipeBaseChecked) return GisPipeLayerType.Base;
-        if (IsPipeDipChecked) return GisPipeLayerType.Dip;
-        if (IsPipeYMDChecked) return GisPipeLayerType.YearAgo;
-        if (IsPipeDepChecked) return GisPipeLayerType.Deep;
-        if (IsPipeTypeChecked) return GisPipeLayerType.Type;
+        if (IsPipeBaseChecked) return GisPipeLayerType.BASE;
+        if (IsPipeDipChecked) return GisPipeLayerType.DIP;
+        if (IsPipeYMDChecked) return GisPipeLayerType.YMD;
+        if (IsPipeDepChecked) return GisPipeLayerType.DEP;
+        if (IsPipeTypeChecked) return GisPipeLayerType.TYPE;
 
-        return GisPipeLayerType.Base;
+        return GisPipeLayerType.BASE;
       }
     }
 
@@ -609,7 +609,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
     private bool CanThemaLayerViewClick(object obj)
@@ -649,7 +649,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
     #endregion
@@ -682,7 +682,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
     #endregion
@@ -711,19 +711,19 @@ namespace NorveVio
         LayerAttitudeViewOff();
 
         // 배관 레이어 보기
-        var _layerInfo = LayerList.Where(c => c.BaseLayerKey == GisBaseLayerKey.SupplyPipeLine.ToString()).FirstOrDefault();
+        var _layerInfo = LayerList.Where(c => c.BaseLayerKey == GisBaseLayerKey.MAP__PIPE_SUPPLY_LINE.ToString()).FirstOrDefault();
         if (_layerInfo != null)
         {
           _layerInfo.IsChecked = true;
         }
 
-        MapVM.UpdateMap(LayerList, GisPipeLayerType.Base);
+        MapVM.UpdateMap(LayerList, GisPipeLayerType.BASE);
       }
       catch (Exception ex)
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
 
@@ -748,7 +748,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
 
@@ -768,7 +768,7 @@ namespace NorveVio
         LogUtil.AddLog($"RemoteSupplyPopupCloseClick obj={obj}");
 
         // 배관 레이어 끔
-        var _layerInfo = LayerList.Where(c => c.BaseLayerKey == GisBaseLayerKey.SupplyPipeLine.ToString()).FirstOrDefault();
+        var _layerInfo = LayerList.Where(c => c.BaseLayerKey == GisBaseLayerKey.MAP__PIPE_SUPPLY_LINE.ToString()).FirstOrDefault();
         if (_layerInfo != null)
         {
           _layerInfo.IsChecked = false;
@@ -783,7 +783,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
 
@@ -811,7 +811,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
 
@@ -839,7 +839,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
 
@@ -867,7 +867,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
     #endregion
@@ -912,7 +912,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
 
@@ -940,7 +940,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
     #endregion
@@ -970,7 +970,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
     #endregion
@@ -1005,7 +1005,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
 
@@ -1038,7 +1038,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
 
@@ -1543,7 +1543,7 @@ namespace NorveVio
       }
       catch (Exception ex)
       {
-        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
       }
     }
     #endregion
@@ -1560,7 +1560,7 @@ namespace NorveVio
         var _layerList = MainVM.GisLayerModelInfoList;
         foreach (var _layer in _layerList)
         {
-          if (_layer.MappingType == GisMappingType.Layer)
+          if (_layer.MappingType == GisMappingType.LAYER)
           {
             var _layerinfo = new LayerInfo();
             _layerinfo.BaseAttKey = _layer.BaseAttKey;
@@ -1578,7 +1578,7 @@ namespace NorveVio
       }
       catch (Exception ex)
       {
-        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
       }
     }
 
@@ -1591,81 +1591,81 @@ namespace NorveVio
         // and that layer gets no marker.
         switch ((GisBaseLayerKey)Enum.Parse(typeof(GisBaseLayerKey), basekey))
         {
-          case GisBaseLayerKey.AirExhaustMark:         // 공기배출밸브
+          case GisBaseLayerKey.MAP__AIR_VALVE:         // 공기배출밸브
             bitmapImage = (BitmapImage)_resourceDictionary["LayerAirMarkerImage"];
             break;
-          case GisBaseLayerKey.ApLzStMark:             // 소화전
+          case GisBaseLayerKey.MAP__FIREPLUG:             // 소화전
             bitmapImage = (BitmapImage)_resourceDictionary["LayerHydrantMarkerImage"];
             break;
-          case GisBaseLayerKey.DeclinationMark:             // 감수밸브
+          case GisBaseLayerKey.MAP__DECLINATION_VAVLE:             // 감수밸브
             bitmapImage = (BitmapImage)_resourceDictionary["LayerDeclinationMarkerImage"];
             break;
-          case GisBaseLayerKey.DecompressionMark:             // 감압밸브
+          case GisBaseLayerKey.MAP__DECOMPRESSION_VALVE:             // 감압밸브
             bitmapImage = (BitmapImage)_resourceDictionary["LayerDecompressionMarkerImage"];
             break;
-          case GisBaseLayerKey.FirePlugMark:             // 소화전
+          case GisBaseLayerKey.MAP__FIREPLUG:             // 소화전
             bitmapImage = (BitmapImage)_resourceDictionary["LayerFireplugMarkerImage"];
             break;
-          case GisBaseLayerKey.FlowMeterMark:             // 유량계
+          case GisBaseLayerKey.MAP__FLOWMETER:             // 유량계
             bitmapImage = (BitmapImage)_resourceDictionary["LayerFlowMeterMarkerImage"];
             break;
-          case GisBaseLayerKey.Ito:                 // 기종점
+          case GisBaseLayerKey.MAP__ITO_VALVE:                 // 기종점
             bitmapImage = (BitmapImage)_resourceDictionary["LayerItoMarkerImage"];
             break;
-          case GisBaseLayerKey.PressureFieldMark:                 // 압력관측소
+          case GisBaseLayerKey.MAP__PRESSURE_FIELD:                 // 압력관측소
             bitmapImage = (BitmapImage)_resourceDictionary["LayerPressureFieldMarkerImage"];
             break;
-          case GisBaseLayerKey.ReservoirMark:             // 배수지
+          case GisBaseLayerKey.MAP__RESERVOIR:             // 배수지
             bitmapImage = (BitmapImage)_resourceDictionary["LayerReservoirMarkerImage"];
             break;
-          case GisBaseLayerKey.ReverseValveMark:             // 역류방지밸브
+          case GisBaseLayerKey.MAP__REVERSE_VALVE:             // 역류방지밸브
             bitmapImage = (BitmapImage)_resourceDictionary["LayerReversevMarkerImage"];
             break;
-          case GisBaseLayerKey.SmallBlockMark:
-          case GisBaseLayerKey.UFM:                 // 중블록
+          case GisBaseLayerKey.MAP__SMALL_BLOCK_AREA:
+          case GisBaseLayerKey.MAP__BUSINESS_AREA:                 // 중블록
             bitmapImage = (BitmapImage)_resourceDictionary["LayerSmallblockMarkerImage"];
             break;
-          case GisBaseLayerKey.WaterTowerMark:             // 급수탑
+          case GisBaseLayerKey.MAP__WATER_TOWER:             // 급수탑
             bitmapImage = (BitmapImage)_resourceDictionary["LayerWaterTowerMarkerImage"];
             break;
-          case GisBaseLayerKey.CustomerLine:
-          case GisBaseLayerKey.DistributePipeLine:
-          case GisBaseLayerKey.LeadingPipeLine:
-          case GisBaseLayerKey.SubsidiaryPipeLine:
-          case GisBaseLayerKey.SupplyPipeLine:                 // 배관
+          case GisBaseLayerKey.MAP__PIPE_WIDE_LINE:
+          case GisBaseLayerKey.MAP__PIPE_DRAIN_LINE:
+          case GisBaseLayerKey.MAP__PIPE_CONVEY_LINE:
+          case GisBaseLayerKey.MAP__PIPE_LINE:
+          case GisBaseLayerKey.MAP__PIPE_SUPPLY_LINE:                 // 배관
             bitmapImage = (BitmapImage)_resourceDictionary["LayerPipeMarkerImage"];
             break;
-          case GisBaseLayerKey.StopvalveMark:             // 스톱밸브
+          case GisBaseLayerKey.MAP__STOP_VALVE:             // 스톱밸브
             bitmapImage = (BitmapImage)_resourceDictionary["LayerStopvalveMarkerImage"];
             break;
-          case GisBaseLayerKey.WaterpressureMark:             // 수압계
+          case GisBaseLayerKey.MAP__PRESSMETER:             // 수압계
             bitmapImage = (BitmapImage)_resourceDictionary["LayerWaterpressureMarkerImage"];
             break;
-          case GisBaseLayerKey.PurificaltionplantMark:             // 정수장
+          case GisBaseLayerKey.MAP__PURIFICALTION_PLANT:             // 정수장
             bitmapImage = (BitmapImage)_resourceDictionary["LayerPurificaltionplantMarkerImage"];
             break;
-          case GisBaseLayerKey.WaterintakeplaceMark:             // 취수장
+          case GisBaseLayerKey.MAP__WATER_INTAKE_PLACE:             // 취수장
             bitmapImage = (BitmapImage)_resourceDictionary["LayerWaterintakeplaceMarkerImage"];
             break;
-          case GisBaseLayerKey.WatercatchmentMark:             // 취수구
+          case GisBaseLayerKey.MAP__WATER_CATCHMENT:             // 취수구
             bitmapImage = (BitmapImage)_resourceDictionary["LayerWatercatchmentMarkerImage"];
             break;
-          case GisBaseLayerKey.PipeendMark:             // 관말
+          case GisBaseLayerKey.MAP__PIPE_END:             // 관말
             bitmapImage = (BitmapImage)_resourceDictionary["LayerPipeendMarkerImage"];
             break;
-          case GisBaseLayerKey.PipetaperMark:             // 이경관
+          case GisBaseLayerKey.MAP__PIPE_TAPER:             // 이경관
             bitmapImage = (BitmapImage)_resourceDictionary["LayerPipetaperMarkerImage"];
             break;
-          case GisBaseLayerKey.PumpcontrolMark:             // 펌프제어반
+          case GisBaseLayerKey.MAP__PUMP_CONTROL:             // 펌프제어반
             bitmapImage = (BitmapImage)_resourceDictionary["LayerPumpcontrolMarkerImage"];
             break;
-          case GisBaseLayerKey.PipedepthMark:
+          case GisBaseLayerKey.MAP__PIPE_DEPTH:
             bitmapImage = (BitmapImage)_resourceDictionary["LayerPipedepthMarkerImage"];
             break;
-          case GisBaseLayerKey.ManholeMark:             // 맨홀
+          case GisBaseLayerKey.MAP__PIPE_MANHOLE:             // 맨홀
             bitmapImage = (BitmapImage)_resourceDictionary["LayerManholeMarkerImage"];
             break;
-          case GisBaseLayerKey.RainWaterManholeMark:             // 우수맨홀
+          case GisBaseLayerKey.MAP__PIPE_MANHOLE:             // 우수맨홀
             bitmapImage = (BitmapImage)_resourceDictionary["LayerManholeMarkerImage"];
             break;
           // Keys with no image get an empty BitmapImage rather than null.
@@ -1677,7 +1677,7 @@ namespace NorveVio
       }
       catch (Exception ex)
       {
-        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         return null;
       }
     }
@@ -1689,7 +1689,7 @@ namespace NorveVio
         OnPropertyChanged("ActiveLayerCount");
 
         // The pipe style panel shows only while a supply or subsidiary pipe layer is checked.
-        var _pipeLayersCount = LayerList.Where(c => c.BaseLayerKey == GisBaseLayerKey.SupplyPipeLine.ToString() || c.BaseLayerKey == GisBaseLayerKey.SubsidiaryPipeLine.ToString()).ToList().Where(c => c.IsChecked).Count();
+        var _pipeLayersCount = LayerList.Where(c => c.BaseLayerKey == GisBaseLayerKey.MAP__PIPE_SUPPLY_LINE.ToString() || c.BaseLayerKey == GisBaseLayerKey.MAP__PIPE_LINE.ToString()).ToList().Where(c => c.IsChecked).Count();
 
         if (_pipeLayersCount > 0)
         {
@@ -1709,7 +1709,7 @@ namespace NorveVio
       }
       catch (Exception ex)
       {
-        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
       }
     }
     #endregion
@@ -1731,7 +1731,7 @@ namespace NorveVio
         DataLayerList = new ObservableCollection<LayerInfo>();
         // Data layers are built only when the site's display attribute text equals this value;
         // every other site gets none and the data-layer panel stays hidden.
-        if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.EnumText) == "melvazo")
+        if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "melvazo")
         {
           IsUseDataLayer = true;
 
@@ -1739,7 +1739,7 @@ namespace NorveVio
           _layerinfo.TargetLayerName = "SuyonggaMETGUCD";
           _layerinfo.ShapePropName = "MET_GUCD";
           _layerinfo.DisplayName = "계량기 구경";
-          _layerinfo.DataLayerType = DataLayerType.Met_Gucd;
+          _layerinfo.DataLayerType = DataLayerType.구경;
           _layerinfo.Note = "- 계량기 구경별 분포현황\n > 활용: 대구경 / 소구경의 지역별 현황 확인";
           _layerinfo.CheckChanged += DataLayerinfo_CheckChanged;
           _layerinfo.LayerMarker = (BitmapImage)_resourceDictionary["DataLayer_MetCD"];
@@ -1749,7 +1749,7 @@ namespace NorveVio
           _layerinfo2.TargetLayerName = "SuyonggaUPJONG";
           _layerinfo2.ShapePropName = "UPJONG";
           _layerinfo2.DisplayName = "수용가 업종";
-          _layerinfo2.DataLayerType = DataLayerType.Upjong;
+          _layerinfo2.DataLayerType = DataLayerType.업종;
           _layerinfo2.Note = "- 수용가 업종별 분포현황\n > 활용: 가정용 / 공장 / 영업용 등의 지역별 현황 확인";
           _layerinfo2.CheckChanged += DataLayerinfo_CheckChanged;
           _layerinfo2.LayerMarker = (BitmapImage)_resourceDictionary["DataLayer_Upjong"];
@@ -1759,7 +1759,7 @@ namespace NorveVio
           _layerinfo3.TargetLayerName = "SuyonggaMeterOld";
           _layerinfo3.ShapePropName = "Meter_Old";
           _layerinfo3.DisplayName = "수용가 내구연한";
-          _layerinfo3.DataLayerType = DataLayerType.Meter_Old;
+          _layerinfo3.DataLayerType = DataLayerType.내용연수;
           _layerinfo3.Note = "- 계량기 내구연한(노후도) 분포현황\n > 활용: 지역별 계량기 노후도 현황 확인";
           _layerinfo3.CheckChanged += DataLayerinfo_CheckChanged;
           _layerinfo3.LayerMarker = (BitmapImage)_resourceDictionary["DataLayer_MeterOld"];
@@ -1769,7 +1769,7 @@ namespace NorveVio
           _layerinfo4.TargetLayerName = "SuyonggaTAXUseValue";
           _layerinfo4.ShapePropName = "TAX_DA_UseValue";
           _layerinfo4.DisplayName = "전월 과금지침";
-          _layerinfo4.DataLayerType = DataLayerType.Tax;
+          _layerinfo4.DataLayerType = DataLayerType.월과금량;
           _layerinfo4.Note = "- 수용가별 전월 과금지침 분포현황";
           _layerinfo4.CheckChanged += DataLayerinfo_CheckChanged;
           _layerinfo4.LayerMarker = (BitmapImage)_resourceDictionary["DataLayer_Tax"];
@@ -1780,7 +1780,7 @@ namespace NorveVio
           _layerinfo5.ShapePropName = "RSSI";
           _layerinfo5.DisplayName = "통신품질(RSSI)";
           _layerinfo5.Note = "- 수신된 무선 신호의 전력 현재의 측정 기준 (Received Signal Strength Indicatior)\n > 활용: 지형에 따른 음영지역 현황 확인";
-          _layerinfo5.DataLayerType = DataLayerType.RSSI;
+          _layerinfo5.DataLayerType = DataLayerType.전일최종RSSI;
           _layerinfo5.CheckChanged += DataLayerinfo_CheckChanged;
           _layerinfo5.LayerMarker = (BitmapImage)_resourceDictionary["DataLayer_RSSI"];
           DataLayerList.Add(_layerinfo5);
@@ -1789,7 +1789,7 @@ namespace NorveVio
           _layerinfo6.TargetLayerName = "SuyonggaRSRP";
           _layerinfo6.ShapePropName = "RSRP";
           _layerinfo6.DisplayName = "통신품질(RSRP)";
-          _layerinfo6.DataLayerType = DataLayerType.RSRP;
+          _layerinfo6.DataLayerType = DataLayerType.전일최종RSRP;
           _layerinfo6.Note = "- 최신 LTE 네트워크의 신호 레벨 및 품질 측정 기준/LTE 기준 신호의 힘 (Reference Signals Received Power)\n > 활용: 지형에 따른 음영지역 현황 확인";
           _layerinfo6.CheckChanged += DataLayerinfo_CheckChanged;
           _layerinfo6.LayerMarker = (BitmapImage)_resourceDictionary["DataLayer_RSRP"];
@@ -1799,7 +1799,7 @@ namespace NorveVio
           _layerinfo7.TargetLayerName = "SuyonggaBattery";
           _layerinfo7.ShapePropName = "Battery";
           _layerinfo7.DisplayName = "단말기 배터리";
-          _layerinfo7.DataLayerType = DataLayerType.Battery;
+          _layerinfo7.DataLayerType = DataLayerType.전일최종배터리경고;
           _layerinfo7.Note = "- 원격단말기 베터리 전압 분포현황\n > 활용: 지역별 베터리 유지관리 필요지역 현황 확인";
           _layerinfo7.CheckChanged += DataLayerinfo_CheckChanged;
           _layerinfo7.LayerMarker = (BitmapImage)_resourceDictionary["DataLayer_Bettery"];
@@ -1809,7 +1809,7 @@ namespace NorveVio
           _layerinfo8.TargetLayerName = "SuyonggaISPCOMM";
           _layerinfo8.ShapePropName = "ISP_COMM_TYPE";
           _layerinfo8.DisplayName = "통신방식";
-          _layerinfo8.DataLayerType = DataLayerType.IspComm;
+          _layerinfo8.DataLayerType = DataLayerType.통신사통신방식;
           _layerinfo8.Note = "- 원격단말기 가입 통신사와 통신방식별 분포현황\n > 활용: 지역별 통신사/ 통신방식 배치 현황 확인";
           _layerinfo8.CheckChanged += DataLayerinfo_CheckChanged;
           _layerinfo8.LayerMarker = (BitmapImage)_resourceDictionary["DataLayer_IspComm"];
@@ -1819,7 +1819,7 @@ namespace NorveVio
           _layerinfo9.TargetLayerName = "SuyonggaVendor";
           _layerinfo9.ShapePropName = "Vendor_Name";
           _layerinfo9.DisplayName = "단말기 제조사";
-          _layerinfo9.DataLayerType = DataLayerType.Vendor;
+          _layerinfo9.DataLayerType = DataLayerType.원격단말기제조사;
           _layerinfo9.Note = " - 원격단말기 제조사별 분포현황\n > 활용: 지역별 원격단말기 제조사 사업배치 현황 확인";
           _layerinfo9.CheckChanged += DataLayerinfo_CheckChanged;
           _layerinfo9.LayerMarker = (BitmapImage)_resourceDictionary["DataLayer_Vendor"];
@@ -1829,7 +1829,7 @@ namespace NorveVio
           _layerinfo10.TargetLayerName = "SuyonggaBuildStatus";
           _layerinfo10.ShapePropName = "BUILD_STATUS";
           _layerinfo10.DisplayName = "미구축수용가";
-          _layerinfo10.DataLayerType = DataLayerType.BuildStatus;
+          _layerinfo10.DataLayerType = DataLayerType.미구축수용가;
           _layerinfo10.Note = " - 미구축수용가 분포현황 \n > 활용: 미구축 수용가분포를 통해 사업범위, 대상 등 확인";
           _layerinfo10.CheckChanged += DataLayerinfo_CheckChanged;
           _layerinfo10.LayerMarker = (BitmapImage)_resourceDictionary["DataLayer_Tax"];
@@ -1842,7 +1842,7 @@ namespace NorveVio
       }
       catch (Exception ex)
       {
-        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
       }
     }
 
@@ -1900,7 +1900,7 @@ namespace NorveVio
       }
       catch (Exception ex)
       {
-        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
       }
     }
 
@@ -1922,7 +1922,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.UsedValue;
+          _item.DataLayerType = DataLayerType.전일사용량;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -1933,7 +1933,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.UsedValue;
+          _item.DataLayerType = DataLayerType.전일사용량;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -1944,7 +1944,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.UsedValue;
+          _item.DataLayerType = DataLayerType.전일사용량;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -1955,7 +1955,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.UsedValue;
+          _item.DataLayerType = DataLayerType.전일사용량;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -1966,7 +1966,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.UsedValue;
+          _item.DataLayerType = DataLayerType.전일사용량;
           LegendList.Add(_item);
         }
 
@@ -1981,7 +1981,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Met_Gucd;
+          _item.DataLayerType = DataLayerType.구경;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -1992,7 +1992,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Met_Gucd;
+          _item.DataLayerType = DataLayerType.구경;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2003,7 +2003,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Met_Gucd;
+          _item.DataLayerType = DataLayerType.구경;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2014,7 +2014,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Met_Gucd;
+          _item.DataLayerType = DataLayerType.구경;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2025,7 +2025,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Met_Gucd;
+          _item.DataLayerType = DataLayerType.구경;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2036,7 +2036,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Met_Gucd;
+          _item.DataLayerType = DataLayerType.구경;
           LegendList.Add(_item);
         }
         else if (layer.TargetLayerName == "SuyonggaUPJONG")
@@ -2050,7 +2050,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Upjong;
+          _item.DataLayerType = DataLayerType.업종;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2061,7 +2061,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Upjong;
+          _item.DataLayerType = DataLayerType.업종;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2072,7 +2072,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Upjong;
+          _item.DataLayerType = DataLayerType.업종;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2083,7 +2083,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Upjong;
+          _item.DataLayerType = DataLayerType.업종;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2094,7 +2094,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Upjong;
+          _item.DataLayerType = DataLayerType.업종;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2105,7 +2105,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Upjong;
+          _item.DataLayerType = DataLayerType.업종;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2116,7 +2116,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Upjong;
+          _item.DataLayerType = DataLayerType.업종;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2127,7 +2127,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Upjong;
+          _item.DataLayerType = DataLayerType.업종;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2138,7 +2138,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Upjong;
+          _item.DataLayerType = DataLayerType.업종;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2149,7 +2149,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Upjong;
+          _item.DataLayerType = DataLayerType.업종;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2160,7 +2160,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Upjong;
+          _item.DataLayerType = DataLayerType.업종;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2171,7 +2171,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Upjong;
+          _item.DataLayerType = DataLayerType.업종;
           LegendList.Add(_item);
         }
 
@@ -2186,7 +2186,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Meter_Old;
+          _item.DataLayerType = DataLayerType.내용연수;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2197,7 +2197,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Meter_Old;
+          _item.DataLayerType = DataLayerType.내용연수;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2208,7 +2208,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Meter_Old;
+          _item.DataLayerType = DataLayerType.내용연수;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2219,7 +2219,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Meter_Old;
+          _item.DataLayerType = DataLayerType.내용연수;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2230,7 +2230,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Meter_Old;
+          _item.DataLayerType = DataLayerType.내용연수;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2241,7 +2241,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Meter_Old;
+          _item.DataLayerType = DataLayerType.내용연수;
           LegendList.Add(_item);
         }
         else if (layer.TargetLayerName == "SuyonggaConnection")
@@ -2255,7 +2255,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Connection;
+          _item.DataLayerType = DataLayerType.전일수신상태;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2266,7 +2266,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Connection;
+          _item.DataLayerType = DataLayerType.전일수신상태;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2277,7 +2277,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Connection;
+          _item.DataLayerType = DataLayerType.전일수신상태;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2288,7 +2288,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Connection;
+          _item.DataLayerType = DataLayerType.전일수신상태;
           LegendList.Add(_item);
         }
         else if (layer.TargetLayerName == "SuyonggaRSSI")
@@ -2302,7 +2302,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.RSSI;
+          _item.DataLayerType = DataLayerType.전일최종RSSI;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2313,7 +2313,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.RSSI;
+          _item.DataLayerType = DataLayerType.전일최종RSSI;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2324,7 +2324,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.RSSI;
+          _item.DataLayerType = DataLayerType.전일최종RSSI;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2335,7 +2335,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.RSSI;
+          _item.DataLayerType = DataLayerType.전일최종RSSI;
           LegendList.Add(_item);
         }
         else if (layer.TargetLayerName == "SuyonggaRSRP")
@@ -2349,7 +2349,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.RSRP;
+          _item.DataLayerType = DataLayerType.전일최종RSRP;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2360,7 +2360,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.RSRP;
+          _item.DataLayerType = DataLayerType.전일최종RSRP;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2371,7 +2371,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.RSRP;
+          _item.DataLayerType = DataLayerType.전일최종RSRP;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2382,7 +2382,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.RSRP;
+          _item.DataLayerType = DataLayerType.전일최종RSRP;
 
           LegendList.Add(_item);
         }
@@ -2397,7 +2397,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Battery;
+          _item.DataLayerType = DataLayerType.전일최종배터리경고;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2408,7 +2408,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Battery;
+          _item.DataLayerType = DataLayerType.전일최종배터리경고;
 
           LegendList.Add(_item);
 
@@ -2420,7 +2420,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Battery;
+          _item.DataLayerType = DataLayerType.전일최종배터리경고;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2431,7 +2431,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Battery;
+          _item.DataLayerType = DataLayerType.전일최종배터리경고;
           LegendList.Add(_item);
         }
         else if (layer.TargetLayerName == "SuyonggaISPCOMM")
@@ -2445,7 +2445,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.IspComm;
+          _item.DataLayerType = DataLayerType.통신사통신방식;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2456,7 +2456,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.IspComm;
+          _item.DataLayerType = DataLayerType.통신사통신방식;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2467,7 +2467,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.IspComm;
+          _item.DataLayerType = DataLayerType.통신사통신방식;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2478,7 +2478,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.IspComm;
+          _item.DataLayerType = DataLayerType.통신사통신방식;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2489,7 +2489,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.IspComm;
+          _item.DataLayerType = DataLayerType.통신사통신방식;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2500,7 +2500,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.IspComm;
+          _item.DataLayerType = DataLayerType.통신사통신방식;
           LegendList.Add(_item);
         }
         else if (layer.TargetLayerName == "SuyonggaVendor")
@@ -2514,7 +2514,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Vendor;
+          _item.DataLayerType = DataLayerType.원격단말기제조사;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2525,7 +2525,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Vendor;
+          _item.DataLayerType = DataLayerType.원격단말기제조사;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2536,7 +2536,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Vendor;
+          _item.DataLayerType = DataLayerType.원격단말기제조사;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2547,7 +2547,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Vendor;
+          _item.DataLayerType = DataLayerType.원격단말기제조사;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2558,7 +2558,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Vendor;
+          _item.DataLayerType = DataLayerType.원격단말기제조사;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2569,7 +2569,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Vendor;
+          _item.DataLayerType = DataLayerType.원격단말기제조사;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2580,7 +2580,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Vendor;
+          _item.DataLayerType = DataLayerType.원격단말기제조사;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2591,7 +2591,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Vendor;
+          _item.DataLayerType = DataLayerType.원격단말기제조사;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2602,7 +2602,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Vendor;
+          _item.DataLayerType = DataLayerType.원격단말기제조사;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2613,7 +2613,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Vendor;
+          _item.DataLayerType = DataLayerType.원격단말기제조사;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2624,7 +2624,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.Vendor;
+          _item.DataLayerType = DataLayerType.원격단말기제조사;
           LegendList.Add(_item);
         }
         else if (layer.TargetLayerName == "SuyonggaTAXGumChim")
@@ -2638,7 +2638,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.ConnBadInterval;
+          _item.DataLayerType = DataLayerType.월과금지침;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2649,7 +2649,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.ConnBadInterval;
+          _item.DataLayerType = DataLayerType.월과금지침;
           LegendList.Add(_item);
         }
         else if (layer.TargetLayerName == "SuyonggaBuildStatus")
@@ -2663,7 +2663,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.BuildStatus;
+          _item.DataLayerType = DataLayerType.미구축수용가;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2674,7 +2674,7 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.BuildStatus;
+          _item.DataLayerType = DataLayerType.미구축수용가;
           LegendList.Add(_item);
 
           _item = new DataLayerLegendItem()
@@ -2685,13 +2685,13 @@ namespace NorveVio
           _item.CheckChanged += Legend_CheckChanged;
           _item.TargetLayerName = layer.TargetLayerName;
           _item.ShapePropName = layer.ShapePropName;
-          _item.DataLayerType = DataLayerType.BuildStatus;
+          _item.DataLayerType = DataLayerType.미구축수용가;
           LegendList.Add(_item);
         }
       }
       catch (Exception ex)
       {
-        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
       }
     }
 
@@ -2704,11 +2704,11 @@ namespace NorveVio
         // Only the branch matching the clicked item's DataLayerType builds clauses, yet it walks
         // the whole LegendList, so the filter reflects every checked item in the current legend,
         // not just the one clicked.
-        if (item.DataLayerType == DataLayerType.None)
+        if (item.DataLayerType == DataLayerType.NONE)
         {
           return;
         }
-        else if (item.DataLayerType == DataLayerType.Meter_Old)
+        else if (item.DataLayerType == DataLayerType.내용연수)
         {
           foreach (var itemLegend in LegendList)
           {
@@ -2745,7 +2745,7 @@ namespace NorveVio
             }
           }
         }
-        else if (item.DataLayerType == DataLayerType.Met_Gucd)
+        else if (item.DataLayerType == DataLayerType.구경)
         {
           foreach (var itemLegend in LegendList)
           {
@@ -2777,7 +2777,7 @@ namespace NorveVio
             }
           }
         }
-        else if (item.DataLayerType == DataLayerType.Upjong)
+        else if (item.DataLayerType == DataLayerType.업종)
         {
           foreach (var itemLegend in LegendList)
           {
@@ -2841,7 +2841,7 @@ namespace NorveVio
             }
           }
         }
-        else if (item.DataLayerType == DataLayerType.Vendor)
+        else if (item.DataLayerType == DataLayerType.원격단말기제조사)
         {
           foreach (var itemLegend in LegendList)
           {
@@ -2897,7 +2897,7 @@ namespace NorveVio
             }
           }
         }
-        else if (item.DataLayerType == DataLayerType.UsedValue)
+        else if (item.DataLayerType == DataLayerType.전일사용량)
         {
           foreach (var itemLegend in LegendList)
           {
@@ -2927,7 +2927,7 @@ namespace NorveVio
             }
           }
         }
-        else if (item.DataLayerType == DataLayerType.Connection)
+        else if (item.DataLayerType == DataLayerType.전일수신상태)
         {
           foreach (var itemLegend in LegendList)
           {
@@ -2951,7 +2951,7 @@ namespace NorveVio
             }
           }
         }
-        else if (item.DataLayerType == DataLayerType.RSSI)
+        else if (item.DataLayerType == DataLayerType.전일최종RSSI)
         {
           foreach (var itemLegend in LegendList)
           {
@@ -2975,7 +2975,7 @@ namespace NorveVio
             }
           }
         }
-        else if (item.DataLayerType == DataLayerType.RSRP)
+        else if (item.DataLayerType == DataLayerType.전일최종RSRP)
         {
           foreach (var itemLegend in LegendList)
           {
@@ -2997,7 +2997,7 @@ namespace NorveVio
             }
           }
         }
-        else if (item.DataLayerType == DataLayerType.Battery)
+        else if (item.DataLayerType == DataLayerType.전일최종배터리경고)
         {
           foreach (var itemLegend in LegendList)
           {
@@ -3021,7 +3021,7 @@ namespace NorveVio
             }
           }
         }
-        else if (item.DataLayerType == DataLayerType.IspComm)
+        else if (item.DataLayerType == DataLayerType.통신사통신방식)
         {
           foreach (var itemLegend in LegendList)
           {
@@ -3051,7 +3051,7 @@ namespace NorveVio
             }
           }
         }
-        else if (item.DataLayerType == DataLayerType.Tax)
+        else if (item.DataLayerType == DataLayerType.월과금량)
         {
           foreach (var itemLegend in LegendList)
           {
@@ -3079,7 +3079,7 @@ namespace NorveVio
             }
           }
         }
-        else if (item.DataLayerType == DataLayerType.BuildStatus)
+        else if (item.DataLayerType == DataLayerType.미구축수용가)
         {
           foreach (var itemLegend in LegendList)
           {
@@ -3117,7 +3117,7 @@ namespace NorveVio
       }
       catch (Exception ex)
       {
-        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
       }
     }
     #endregion
@@ -3150,7 +3150,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
     #endregion
@@ -3177,7 +3177,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
     #endregion
@@ -3202,7 +3202,7 @@ namespace NorveVio
         // unchecks them all. Other type codes leave the checks alone.
         if (obj is CODE__DEVICE_TYPE type)
         {
-          if (type == CODE__DEVICE_TYPE.UNKNOWN)
+          if (type == CODE__DEVICE_TYPE.NONE)
           {
             DeviceTypeList.ForEach(c => { c.IsChecked = true; });
           }
@@ -3218,7 +3218,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
 
@@ -3236,7 +3236,7 @@ namespace NorveVio
       {
         IsBusy = false;
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
 
@@ -3252,7 +3252,7 @@ namespace NorveVio
 
         switch (type)
         {
-          case GisPipeLayerType.Base:
+          case GisPipeLayerType.BASE:
             IsPipeCommonLegend = true;
             PipeTypeOptionLabel1 = String.Empty;
             PipeTypeOptionLabel2 = String.Empty;
@@ -3260,7 +3260,7 @@ namespace NorveVio
             PipeTypeOptionLabel4 = String.Empty;
             PipeTypeOptionLabel5 = String.Empty;
             break;
-          case GisPipeLayerType.Deep:
+          case GisPipeLayerType.DEP:
             IsUsePipeLineLegend = true;
             IsPipeCommonLegend = true;
             PipeTypeOptionLabel1 = "0.5m 이하";
@@ -3269,7 +3269,7 @@ namespace NorveVio
             PipeTypeOptionLabel4 = "2m 이하";
             PipeTypeOptionLabel5 = "2m 초과";
             break;
-          case GisPipeLayerType.Dip:
+          case GisPipeLayerType.DIP:
             IsUsePipeLineLegend = true;
             IsPipeCommonLegend = true;
             PipeTypeOptionLabel1 = "500mm 초과";
@@ -3278,7 +3278,7 @@ namespace NorveVio
             PipeTypeOptionLabel4 = "100mm 이하";
             PipeTypeOptionLabel5 = "50mm 이하";
             break;
-          case GisPipeLayerType.YearAgo:
+          case GisPipeLayerType.YMD:
             IsUsePipeLineLegend = true;
             IsPipeCommonLegend = true;
             PipeTypeOptionLabel1 = "2000년도 이전";
@@ -3287,7 +3287,7 @@ namespace NorveVio
             PipeTypeOptionLabel4 = "2010 ~ 2015년 이전";
             PipeTypeOptionLabel5 = "2015년도 이후";
             break;
-          case GisPipeLayerType.Type:
+          case GisPipeLayerType.TYPE:
             IsUsePipeLineLegend = true;
             IsPipeTypeLegend = true;
             PipeTypeOptionLabel1 = String.Empty;
@@ -3308,7 +3308,7 @@ namespace NorveVio
       catch (Exception ex)
       {
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
 
@@ -3327,7 +3327,7 @@ namespace NorveVio
         DeviceTypeList = new ObservableCollection<DeviceTypeInfo>();
         var _item = new DeviceTypeInfo
         {
-          DeviceType = CODE__DEVICE_TYPE.FLOW,
+          DeviceType = CODE__DEVICE_TYPE.유량계,
           MarkerImage = _resourceDictionary["DeviceFlowMarkerImage"] as BitmapImage,
           IsChecked = false,
         };
@@ -3336,7 +3336,7 @@ namespace NorveVio
 
         _item = new DeviceTypeInfo
         {
-          DeviceType = CODE__DEVICE_TYPE.PRESSURE,
+          DeviceType = CODE__DEVICE_TYPE.수압계,
           MarkerImage = _resourceDictionary["DevicePressMarkerImage"] as BitmapImage,
           IsChecked = false,
         };
@@ -3346,7 +3346,7 @@ namespace NorveVio
       catch (Exception ex)
       {
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
       }
     }
     #endregion
@@ -3376,7 +3376,7 @@ namespace NorveVio
       catch (Exception ex)
       {
         LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-        LogUtil.AddLog(LogStr, LogType.Exception);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
         return _item;
       }
     }

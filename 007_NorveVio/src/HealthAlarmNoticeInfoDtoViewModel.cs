@@ -34,7 +34,7 @@ public class HealthAlarmNoticeInfoDtoViewModel : ServiceBaseViewModel
 	/// <summary>
 	/// A new notice reports Normal until a status is assigned.
 	/// </summary>
-	private HealthItemStatus    _itemStatus = HealthItemStatus.Normal;
+	private HealthItemStatus    _itemStatus = HealthItemStatus.정상;
 	/// <summary>
 	/// The three item values are nullable, so a missing reading stays null instead of being shown
 	/// as zero.

@@ -28,9 +28,9 @@ namespace NorveVio
             // choices. Example: with MeterMan | Block available, the list is [MeterMan, Block].
             foreach (TargetFilterType filterType in Enum.GetValues<TargetFilterType>())
             {
-                if (filterType == TargetFilterType.All)
+                if (filterType == TargetFilterType.ALL)
                     continue;
-                if (filterType == TargetFilterType.None)
+                if (filterType == TargetFilterType.미지정)
                     continue;
 
                 if((AvailableFilterType & filterType) == filterType)
@@ -47,7 +47,7 @@ namespace NorveVio
             set =>  SetProperty(ref _canUseFilterTypeList, value);
         }
 
-        private TargetFilterType _availableFilterType = TargetFilterType.Customer_FilterType;  // 사용가능한 필터 유형
+        private TargetFilterType _availableFilterType = TargetFilterType.ALL;  // 사용가능한 필터 유형
 
         public TargetFilterType AvailableFilterType
         {
@@ -61,9 +61,9 @@ namespace NorveVio
                 TargetFilterTypeList.Clear();
                 foreach (TargetFilterType filterType in Enum.GetValues<TargetFilterType>())
                 {
-                    if (filterType == TargetFilterType.All)
+                    if (filterType == TargetFilterType.ALL)
                         continue;
-                    if (filterType == TargetFilterType.None)
+                    if (filterType == TargetFilterType.미지정)
                         continue;
 
                     if (_availableFilterType.HasFlag(filterType))
@@ -74,7 +74,7 @@ namespace NorveVio
             }
         }
 
-        private TargetFilterType _selectedTargetFilterType = TargetFilterType.None;  // 필터 유형
+        private TargetFilterType _selectedTargetFilterType = TargetFilterType.미지정;  // 필터 유형
 
         /// <summary>
         /// 필터(고객정보 유형) : 사용자인가, 업체인가, 업자사인가 등, 즉 B/C 같은 단말기보안서버의 필터;
@@ -93,18 +93,18 @@ namespace NorveVio
                 // case, throws. Callers must only assign types that have a mapped node.
                 var targetNode = _selectedTargetFilterType switch
                 {
-                    TargetFilterType.MeterMan => CustomerByMeterManNode,
-                    TargetFilterType.Block => CustomerByBlockNode,
-                    TargetFilterType.DistrictAsAdmin => CustomerByDistrictAsAdminNode,
-                    TargetFilterType.DistrictAsLegal => CustomerByDistrictAsLegalNode,
-                    TargetFilterType.User => CustomerByUserNode,
-                    TargetFilterType.ProjectCompany => CustomerByCompanyNode,
-                    TargetFilterType.ProjectCompanyUser => CustomerByCompanyUserNode,
-                    TargetFilterType.ProjectCompanyIspAndProtocolType => CustomerByCompanyCommTypeAndProtocolTypeNode,
-                    TargetFilterType.ProjectCompanyByMeterUnit => CustomerByCompanyByMeterUnitNode,
-                    TargetFilterType.ProjectCompanyByMeterUnitUser => CustomerByCompanyByMeterUnitUserNode,
-                    TargetFilterType.IspCommType => CustomerByCommTypeNode,
-                    TargetFilterType.ProtocolType => CustomerByProtocolTypeNode,
+                    TargetFilterType.사업소_검침원 => CustomerByMeterManNode,
+                    TargetFilterType.사업소_블록 => CustomerByBlockNode,
+                    TargetFilterType.사업소_행정동 => CustomerByDistrictAsAdminNode,
+                    TargetFilterType.사업소_법정동 => CustomerByDistrictAsLegalNode,
+                    TargetFilterType.사업소_사용자 => CustomerByUserNode,
+                    TargetFilterType.사업_단말기업체 => CustomerByCompanyNode,
+                    TargetFilterType.사업_단말기업체_사용자 => CustomerByCompanyUserNode,
+                    TargetFilterType.사업_단말기업체_통신_프로토콜타입 => CustomerByCompanyCommTypeAndProtocolTypeNode,
+                    TargetFilterType.사업_계량기업체 => CustomerByCompanyByMeterUnitNode,
+                    TargetFilterType.사업_계량기업체_사용자 => CustomerByCompanyByMeterUnitUserNode,
+                    TargetFilterType.업체_통신타입 => CustomerByCommTypeNode,
+                    TargetFilterType.업체_프로토콜타입 => CustomerByProtocolTypeNode,
                     _ => throw new NotImplementedException(),
                 };
 
@@ -818,62 +818,62 @@ namespace NorveVio
             {
                 // With an explicit list, only the listed trees change. The SiGunGu tree and
                 // CheckedItems are left untouched.
-                if(targetFilterTypeList.Contains(TargetFilterType.MeterMan))
+                if(targetFilterTypeList.Contains(TargetFilterType.사업소_검침원))
                 {
                     CustomerByMeterManNode?.AllNodeIsChecked(isChecked);
                 }
 
-                if (targetFilterTypeList.Contains(TargetFilterType.Block))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업소_블록))
                 {
                     CustomerByBlockNode?.AllNodeIsChecked(isChecked);
                 }
 
-                if (targetFilterTypeList.Contains(TargetFilterType.DistrictAsAdmin))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업소_행정동))
                 {
                     CustomerByDistrictAsAdminNode?.AllNodeIsChecked(isChecked);
                 }
 
-                if (targetFilterTypeList.Contains(TargetFilterType.DistrictAsLegal))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업소_법정동))
                 {
                     CustomerByDistrictAsLegalNode?.AllNodeIsChecked(isChecked);
                 }
 
-                if (targetFilterTypeList.Contains(TargetFilterType.User))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업소_사용자))
                 {
                     CustomerByUserNode?.AllNodeIsChecked(isChecked);
                 }
 
-                if (targetFilterTypeList.Contains(TargetFilterType.ProjectCompany))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업_단말기업체))
                 {
                     CustomerByCompanyNode?.AllNodeIsChecked(isChecked);
                 }
 
-                if (targetFilterTypeList.Contains(TargetFilterType.ProjectCompanyIspAndProtocolType))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업_단말기업체_통신_프로토콜타입))
                 {
                     CustomerByCompanyCommTypeAndProtocolTypeNode?.AllNodeIsChecked(isChecked);
                 }
 
-                if (targetFilterTypeList.Contains(TargetFilterType.ProjectCompanyUser))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업_단말기업체_사용자))
                 {
                     CustomerByCompanyUserNode?.AllNodeIsChecked(isChecked);
                 }
 
-                if (targetFilterTypeList.Contains(TargetFilterType.ProjectCompanyByMeterUnit))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업_계량기업체))
                 {
                     CustomerByCompanyByMeterUnitNode?.AllNodeIsChecked(isChecked);
                 }
 
-                if (targetFilterTypeList.Contains(TargetFilterType.ProjectCompanyByMeterUnitUser))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업_계량기업체_사용자))
                 {
                     CustomerByCompanyByMeterUnitUserNode?.AllNodeIsChecked(isChecked);
                 }
 
-                if (targetFilterTypeList.Contains(TargetFilterType.IspCommType))
+                if (targetFilterTypeList.Contains(TargetFilterType.업체_통신타입))
                 {
                     CustomerByCommTypeNode?.AllNodeIsChecked(isChecked);
                 }
 
-                if (targetFilterTypeList.Contains(TargetFilterType.ProtocolType))
+                if (targetFilterTypeList.Contains(TargetFilterType.업체_프로토콜타입))
                 {
                     CustomerByProtocolTypeNode?.AllNodeIsChecked(isChecked);
                 }
@@ -941,7 +941,7 @@ namespace NorveVio
                     var selectedType = SelectedTargetFilterType;
                     switch (selectedType)
                     {
-                        case TargetFilterType.MeterMan:
+                        case TargetFilterType.사업소_검침원:
                             {
                                 // A node of the wrong level is rejected with a warning. Its first
                                 // child of the expected type is then toggled instead. That inner
@@ -970,7 +970,7 @@ namespace NorveVio
                                 }
                             }
                             break;
-                        case TargetFilterType.Block:
+                        case TargetFilterType.사업소_블록:
                             {
                                 if ((selectedItem is TreeViewItemByBlockInfoViewModel) == false)
                                 {
@@ -993,8 +993,8 @@ namespace NorveVio
                                 }
                             }
                             break;
-                        case TargetFilterType.DistrictAsAdmin:
-                        case TargetFilterType.DistrictAsLegal:
+                        case TargetFilterType.사업소_행정동:
+                        case TargetFilterType.사업소_법정동:
                             {
                                 // District trees are handled without level validation. The code
                                 // collects checked SiGunGu nodes (grandchildren of the root's
@@ -1025,7 +1025,7 @@ namespace NorveVio
                             }
                             break;
 
-                        case TargetFilterType.User:
+                        case TargetFilterType.사업소_사용자:
                             {
                                 if ((selectedItem is TreeViewItemByUserInfoViewModel) == false)
                                 {
@@ -1048,7 +1048,7 @@ namespace NorveVio
                             }
                             break;
 
-                        case TargetFilterType.ProjectCompany:
+                        case TargetFilterType.사업_단말기업체:
                             {
                                 if ((selectedItem is TreeViewItemByProjectCompanyInfoViewModel) == false)
                                 {
@@ -1072,7 +1072,7 @@ namespace NorveVio
                             }
                             break;
 
-                        case TargetFilterType.ProjectCompanyByMeterUnit:
+                        case TargetFilterType.사업_계량기업체:
                             {
                                 if ((selectedItem is TreeViewItemByProjectCompanyInfoViewModel) == false)
                                 {
@@ -1096,7 +1096,7 @@ namespace NorveVio
                             }
                             break;
 
-                        case TargetFilterType.ProjectCompanyUser:
+                        case TargetFilterType.사업_단말기업체_사용자:
                             {
                                 if ((selectedItem is TreeViewItemByUserInfoViewModel) == false)
                                 {
@@ -1120,7 +1120,7 @@ namespace NorveVio
                             }
                             break;
 
-                        case TargetFilterType.ProjectCompanyByMeterUnitUser:
+                        case TargetFilterType.사업_계량기업체_사용자:
                             {
                                 if ((selectedItem is TreeViewItemByUserInfoViewModel) == false)
                                 {
@@ -1143,7 +1143,7 @@ namespace NorveVio
                                 }
                             }
                             break;
-                        case TargetFilterType.IspCommType:
+                        case TargetFilterType.업체_통신타입:
                             {
                                 if ((selectedItem is TreeViewItemByIspCommTypeInfoViewModel) == false)
                                 {
@@ -1167,7 +1167,7 @@ namespace NorveVio
                             }
                             break;
 
-                        case TargetFilterType.ProtocolType:
+                        case TargetFilterType.업체_프로토콜타입:
                             {
                                 if ((selectedItem is TreeViewItemByProtocolTypeInfoViewModel) == false)
                                 {
@@ -1201,10 +1201,10 @@ namespace NorveVio
                     else
                     {
                         // 선택해야 하는 트리뷰 항목
-                        LogUtil.AddLog(warningMessage, LogType.Warn);
+                        LogUtil.AddLog(warningMessage, LogType.WARN);
                         // The toast reports the level mismatch. Any replacement child was already
                         // checked by the recursive toggle above.
-                        MessagingService.SendMessage(new ToastMessage(warningMessage, NotiLevel.Warn));
+                        MessagingService.SendMessage(new ToastMessage(warningMessage, NotiLevel.IMPORTANT));
                     }
                 }
                 else
@@ -1226,7 +1226,7 @@ namespace NorveVio
             // ProjectCompanyIspAndProtocolType, leave CheckedItems empty.
             switch (SelectedTargetFilterType)
             {
-                case TargetFilterType.MeterMan:
+                case TargetFilterType.사업소_검침원:
                     {
                         var meterManNodeList = nodeTypeList.SelectMany(i => i.ChildrenNodeItems).OfType<TreeViewItemByMeterManInfoViewModel>();
                         if (!meterManNodeList.IsNullOrEmpty())
@@ -1237,7 +1237,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.Block:
+                case TargetFilterType.사업소_블록:
                     {
                         var blockNodeList = nodeTypeList.SelectMany(i => i.ChildrenNodeItems).OfType<TreeViewItemByBlockInfoViewModel>();
                         if (!blockNodeList.IsNullOrEmpty())
@@ -1247,8 +1247,8 @@ namespace NorveVio
                         }
                     }
                     break;
-                case TargetFilterType.DistrictAsAdmin:
-                case TargetFilterType.DistrictAsLegal:
+                case TargetFilterType.사업소_행정동:
+                case TargetFilterType.사업소_법정동:
                     {
                         // Checked SiGunGu nodes are preferred. SiDo-level checks are used only
                         // when no SiDo has a SiGunGu child.
@@ -1275,7 +1275,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.User:
+                case TargetFilterType.사업소_사용자:
                     {
                         var userNodeList = nodeTypeList.SelectMany(i => i.ChildrenNodeItems).OfType<TreeViewItemByUserInfoViewModel>();
                         if (!userNodeList.IsNullOrEmpty())
@@ -1286,7 +1286,7 @@ namespace NorveVio
                     }
                     break;
   
-                case TargetFilterType.ProjectCompany:
+                case TargetFilterType.사업_단말기업체:
                     {
                         var nodeList = nodeTypeList.SelectMany(i => i.ChildrenNodeItems).OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1296,7 +1296,7 @@ namespace NorveVio
                         }
                     }
                     break;
-                case TargetFilterType.ProjectCompanyByMeterUnit:
+                case TargetFilterType.사업_계량기업체:
                     {
                         var nodeList = nodeTypeList.SelectMany(i => i.ChildrenNodeItems).OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1307,8 +1307,8 @@ namespace NorveVio
                     }
                     break; 
 
-                case TargetFilterType.ProjectCompanyUser:
-                case TargetFilterType.ProjectCompanyByMeterUnitUser:
+                case TargetFilterType.사업_단말기업체_사용자:
+                case TargetFilterType.사업_계량기업체_사용자:
                     {
                         // Company-user trees prefer the user level under each company. Checked
                         // companies are collected only when no company has any user child at all.
@@ -1330,7 +1330,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.IspCommType:
+                case TargetFilterType.업체_통신타입:
                     {
                         var nodeList = nodeTypeList.SelectMany(i => i.ChildrenNodeItems).OfType<TreeViewItemByIspCommTypeInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1341,7 +1341,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProtocolType:
+                case TargetFilterType.업체_프로토콜타입:
                     {
                         var nodeList = nodeTypeList.SelectMany(i => i.ChildrenNodeItems).OfType<TreeViewItemByProtocolTypeInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1377,7 +1377,7 @@ namespace NorveVio
             // most.
             bool isSaved = mainVM.SideFilterSelectionStateDict.TryGetValue(selectedMenuType, out itemListByFilterTypeDict);
 
-            TargetFilterType savedTargetFilterType = TargetFilterType.None;
+            TargetFilterType savedTargetFilterType = TargetFilterType.미지정;
 
             IEnumerable<TreeViewItemViewModel> savedTreeViewitemList = [];
 
@@ -1388,7 +1388,7 @@ namespace NorveVio
                 if (itemListByFilterTypeDict.Count() > 0)
                 {
                     savedTargetFilterType = itemListByFilterTypeDict.Keys.FirstOrDefault();
-                    if (savedTargetFilterType != TargetFilterType.None)
+                    if (savedTargetFilterType != TargetFilterType.미지정)
                     {
                         if (itemListByFilterTypeDict.TryGetValue(savedTargetFilterType, out savedTreeViewitemList) == false)
                         {
@@ -1443,7 +1443,7 @@ namespace NorveVio
 
             // With nothing saved, the first type offered by the side panel is used. First throws
             // if AvailableFilterType left TargetFilterTypeList empty.
-            if (savedTargetFilterType == TargetFilterType.None || savedTargetFilterType == TargetFilterType.All)
+            if (savedTargetFilterType == TargetFilterType.미지정 || savedTargetFilterType == TargetFilterType.ALL)
             {
                 savedTargetFilterType = sidePanelVM.TargetFilterVM.TargetFilterTypeList.First();
             }
@@ -1454,7 +1454,7 @@ namespace NorveVio
             // its subtree, and RefreshTree updates its ancestors.
             switch (savedTargetFilterType)
             {
-                case TargetFilterType.MeterMan:
+                case TargetFilterType.사업소_검침원:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByMeterManInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1479,7 +1479,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.Block:
+                case TargetFilterType.사업소_블록:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByBlockInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1503,7 +1503,7 @@ namespace NorveVio
                         }
                     }
                     break;
-                case TargetFilterType.DistrictAsLegal:
+                case TargetFilterType.사업소_법정동:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByDistrictInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1527,7 +1527,7 @@ namespace NorveVio
                         }
                     }
                     break;
-                case TargetFilterType.DistrictAsAdmin:
+                case TargetFilterType.사업소_행정동:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByDistrictInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1552,7 +1552,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.User:
+                case TargetFilterType.사업소_사용자:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByUserInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1579,7 +1579,7 @@ namespace NorveVio
                         }
                     }
                     break;
-                case TargetFilterType.ProjectCompany:
+                case TargetFilterType.사업_단말기업체:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1603,7 +1603,7 @@ namespace NorveVio
                         }
                     }
                     break;
-                case TargetFilterType.ProjectCompanyByMeterUnit:
+                case TargetFilterType.사업_계량기업체:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1628,7 +1628,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProjectCompanyIspAndProtocolType:
+                case TargetFilterType.사업_단말기업체_통신_프로토콜타입:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByIspCommTypeWithProtocolTypeInfoViewModel>();
 
@@ -1654,7 +1654,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProjectCompanyUser:
+                case TargetFilterType.사업_단말기업체_사용자:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByUserInfoViewModel>();
 
@@ -1681,7 +1681,7 @@ namespace NorveVio
                         }
                     }
                     break;
-                case TargetFilterType.ProjectCompanyByMeterUnitUser:
+                case TargetFilterType.사업_계량기업체_사용자:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByUserInfoViewModel>();
 
@@ -1707,7 +1707,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.IspCommType:
+                case TargetFilterType.업체_통신타입:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
 
@@ -1733,7 +1733,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProtocolType:
+                case TargetFilterType.업체_프로토콜타입:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByProtocolTypeInfoViewModel>();
 
@@ -1820,7 +1820,7 @@ namespace NorveVio
             if (targetItemList.IsNullOrEmpty())
                 throw new ArgumentNullException(nameof(targetItemList));
 
-            if (targetFilterType == TargetFilterType.All || targetFilterType == TargetFilterType.None)
+            if (targetFilterType == TargetFilterType.ALL || targetFilterType == TargetFilterType.미지정)
                 throw new ArgumentException("유효하지 않은 TargetFilterType");
 
 
@@ -1831,7 +1831,7 @@ namespace NorveVio
             // dictionary, and an empty entry is created for an unseen menu.
             bool isSaved = mainVM.SideFilterSelectionStateDict.TryGetValue(selectedMenuType, out itemListByFilterTypeDict);
 
-            TargetFilterType savedTargetFilterType = TargetFilterType.None;
+            TargetFilterType savedTargetFilterType = TargetFilterType.미지정;
 
             IEnumerable<TreeViewItemViewModel> savedTreeViewitemList = [];
 
@@ -1842,7 +1842,7 @@ namespace NorveVio
                 if(itemListByFilterTypeDict.Count() > 0)
                 {
                     savedTargetFilterType = itemListByFilterTypeDict.Keys.FirstOrDefault();
-                    if (savedTargetFilterType != TargetFilterType.None)
+                    if (savedTargetFilterType != TargetFilterType.미지정)
                     {
                         if (itemListByFilterTypeDict.TryGetValue(savedTargetFilterType, out savedTreeViewitemList) == false)
                         {
@@ -1891,7 +1891,7 @@ namespace NorveVio
 
             // The first offered type is used when the menu has no saved type. First throws on an
             // empty type list.
-            if (savedTargetFilterType == TargetFilterType.None || savedTargetFilterType == TargetFilterType.All)
+            if (savedTargetFilterType == TargetFilterType.미지정 || savedTargetFilterType == TargetFilterType.ALL)
             {
                 savedTargetFilterType = sidePanelVM.TargetFilterVM.TargetFilterTypeList.First();
             }
@@ -1899,7 +1899,7 @@ namespace NorveVio
 
             switch (savedTargetFilterType)
             {
-                case TargetFilterType.MeterMan:
+                case TargetFilterType.사업소_검침원:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByMeterManInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1924,7 +1924,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.Block:
+                case TargetFilterType.사업소_블록:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByBlockInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1948,7 +1948,7 @@ namespace NorveVio
                         }
                     }
                     break;
-                case TargetFilterType.DistrictAsLegal:
+                case TargetFilterType.사업소_법정동:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByDistrictInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1973,7 +1973,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.DistrictAsAdmin:
+                case TargetFilterType.사업소_행정동:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByDistrictInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -1998,7 +1998,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.User:
+                case TargetFilterType.사업소_사용자:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByUserInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -2022,7 +2022,7 @@ namespace NorveVio
                         }
                     }
                     break;
-                case TargetFilterType.ProjectCompany:
+                case TargetFilterType.사업_단말기업체:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -2047,7 +2047,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProjectCompanyByMeterUnit:
+                case TargetFilterType.사업_계량기업체:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -2072,7 +2072,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProjectCompanyIspAndProtocolType:
+                case TargetFilterType.사업_단말기업체_통신_프로토콜타입:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByIspCommTypeWithProtocolTypeInfoViewModel>();
 
@@ -2098,7 +2098,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProjectCompanyUser:
+                case TargetFilterType.사업_단말기업체_사용자:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByUserInfoViewModel>();
 
@@ -2124,7 +2124,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProjectCompanyByMeterUnitUser:
+                case TargetFilterType.사업_계량기업체_사용자:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByUserInfoViewModel>();
 
@@ -2150,7 +2150,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.IspCommType:
+                case TargetFilterType.업체_통신타입:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
 
@@ -2176,7 +2176,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProtocolType:
+                case TargetFilterType.업체_프로토콜타입:
                     {
                         var nodeList = savedTreeViewitemList.OfType<TreeViewItemByProtocolTypeInfoViewModel>();
 
@@ -2248,7 +2248,7 @@ namespace NorveVio
             if (targetItemList.IsNullOrEmpty())
                 throw new ArgumentNullException(nameof(targetItemList));
 
-            if (targetFilterType == TargetFilterType.All || targetFilterType == TargetFilterType.None)
+            if (targetFilterType == TargetFilterType.ALL || targetFilterType == TargetFilterType.미지정)
                 throw new ArgumentException("유효하지 않은 TargetFilterType");
 
             IEnumerable<int> nodeIdList = [];
@@ -2268,7 +2268,7 @@ namespace NorveVio
             // item of another node class matches nothing, and the id list stays empty.
             switch (targetFilterType)
             {
-                case TargetFilterType.MeterMan:
+                case TargetFilterType.사업소_검침원:
                     {
                         var nodeList = targetItemList.OfType<TreeViewItemByMeterManInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -2293,7 +2293,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.Block:
+                case TargetFilterType.사업소_블록:
                     {
                         var nodeList = targetItemList.OfType<TreeViewItemByBlockInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -2318,7 +2318,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.DistrictAsLegal:
+                case TargetFilterType.사업소_법정동:
                     {
                         var nodeList = targetItemList.OfType<TreeViewItemByDistrictInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -2343,7 +2343,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.DistrictAsAdmin:
+                case TargetFilterType.사업소_행정동:
                     {
                         var nodeList = targetItemList.OfType<TreeViewItemByDistrictInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -2368,7 +2368,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.User:
+                case TargetFilterType.사업소_사용자:
                     {
                         var nodeList = targetItemList.OfType<TreeViewItemByUserInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -2393,7 +2393,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProjectCompany:
+                case TargetFilterType.사업_단말기업체:
                     {
                         var nodeList = targetItemList.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -2418,7 +2418,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProjectCompanyByMeterUnit:
+                case TargetFilterType.사업_계량기업체:
                     {
                         var nodeList = targetItemList.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                         if (!nodeList.IsNullOrEmpty())
@@ -2443,7 +2443,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProjectCompanyIspAndProtocolType:
+                case TargetFilterType.사업_단말기업체_통신_프로토콜타입:
                     {
                         var nodeList = targetItemList.OfType<TreeViewItemByIspCommTypeWithProtocolTypeInfoViewModel>();
 
@@ -2469,7 +2469,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProjectCompanyUser:
+                case TargetFilterType.사업_단말기업체_사용자:
                     {
                         var nodeList = targetItemList.OfType<TreeViewItemByUserInfoViewModel>();
 
@@ -2495,7 +2495,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProjectCompanyByMeterUnitUser:
+                case TargetFilterType.사업_계량기업체_사용자:
                     {
                         var nodeList = targetItemList.OfType<TreeViewItemByUserInfoViewModel>();
 
@@ -2521,7 +2521,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.IspCommType:
+                case TargetFilterType.업체_통신타입:
                     {
                         var nodeList = targetItemList.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
 
@@ -2547,7 +2547,7 @@ namespace NorveVio
                     }
                     break;
 
-                case TargetFilterType.ProtocolType:
+                case TargetFilterType.업체_프로토콜타입:
                     {
                         var nodeList = targetItemList.OfType<TreeViewItemByProtocolTypeInfoViewModel>();
 
@@ -2602,7 +2602,7 @@ namespace NorveVio
             Delegate[] invocationList = CheckedItemCollectionChanged?.GetInvocationList();
             if (invocationList.IsNullOrEmpty() == false)
             {
-                LogUtil.AddLog($"delegateList={invocationList.Count()} -> will be removed!", LogType.Exception);
+                LogUtil.AddLog($"delegateList={invocationList.Count()} -> will be removed!", LogType.ERROR);
                 if (ignoreExistDelegates == false)
                 {
                     foreach (var item in invocationList)
@@ -2622,7 +2622,7 @@ namespace NorveVio
             Delegate[] invocationList = CheckedItemCollectionChanged?.GetInvocationList();
             if (invocationList.IsNullOrEmpty() == false)
             {
-                LogUtil.AddLog($"delegateList={invocationList.Count()}", LogType.Exception);
+                LogUtil.AddLog($"delegateList={invocationList.Count()}", LogType.ERROR);
                 // A handler that is not currently attached is ignored. Removing never fails.
                 if (invocationList.Contains(eventHandler))
                 {
@@ -2641,7 +2641,7 @@ namespace NorveVio
             // logged, but the event is still raised.
             if(args.OldItems == null && args.NewItems == null && args.Action != NotifyCollectionChangedAction.Reset)
             {
-                LogUtil.AddLog($"args.OldItems & args.NewItems all NULL! But,Action is Not Match! args.Action={args.Action} ", LanvoRix.LogType.Exception);
+                LogUtil.AddLog($"args.OldItems & args.NewItems all NULL! But,Action is Not Match! args.Action={args.Action} ", LanvoRix.LogType.ERROR);
             }
             CheckedItemCollectionChanged?.Invoke(this, args);
         }

@@ -168,7 +168,7 @@ namespace NorveVio {
             get {
                 // Failed or unset tasks show no approval text at all; the getter returns null, not
                 // an empty string.
-                if(TaskStatus == ReqTaskStatus.Fail || TaskStatus == ReqTaskStatus.None) {
+                if(TaskStatus == ReqTaskStatus.요청 || TaskStatus == ReqTaskStatus.NONE) {
                     _approvalDateDisplay = null;
                     
                 } else {
@@ -182,7 +182,7 @@ namespace NorveVio {
                     } else {
                         // Otherwise the label comes from the enum's Display name attribute, e.g.
                         // "<status name> (2024-03-15 09:30)".
-                        string taskDisplay = UtilExtensions.GetDisplayAttributeInfo(TaskStatus, DisplayAttrType.Name);
+                        string taskDisplay = UtilExtensions.GetDisplayAttributeInfo(TaskStatus, DisplayAttrType.NAME);
                         _approvalDateDisplay = $"{taskDisplay} ({approvalDate})";
                     }
                 }

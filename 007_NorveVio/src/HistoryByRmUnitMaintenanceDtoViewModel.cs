@@ -129,7 +129,7 @@ namespace NorveVio
             {
                 // A request that is still pending or waiting for transfer has no approval yet, so
                 // no date is shown.
-                if (TaskStatus == ReqTaskStatus.Requested || TaskStatus == ReqTaskStatus.WaitingTransfer)
+                if (TaskStatus == ReqTaskStatus.요청 || TaskStatus == ReqTaskStatus.요청)
                 {
                     _approvalDateDisplay = null;
                 }

@@ -125,7 +125,7 @@ namespace NorveVio
             set => SetProperty(ref _mngNoteCommonCodeInfo, value, nameof(MngNoteCommonCodeInfo)); 
         }
 
-        private MngRst _mngRst = MngRst.None;
+        private MngRst _mngRst = MngRst.NONE;
         public MngRst MngRst 
         { 
             get => _mngRst;

@@ -1545,7 +1545,7 @@ namespace NorveVio
                                         overlay: overlay);
                 // SelectedRestult may be null, for example when the dialog was closed without a
                 // choice. The null-conditional logs an empty result in that case.
-                LogUtil.AddLog($"IsOk={viewModel.IsOk} / DialogResult={viewModel.SelectedRestult?.Result}", LogType.Info, LogSrcType.Unknown);
+                LogUtil.AddLog($"IsOk={viewModel.IsOk} / DialogResult={viewModel.SelectedRestult?.Result}", LogType.INFO, LogSrcType.PC);
             }
             else
             {

@@ -86,7 +86,7 @@ namespace NorveVio
                 ExcelExportCommand = ExcelExportCommand
             };
             // The query filter starts from the default group before the first query.
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.Default, false);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, false);
             QueryParameterVM.QueryFilterVM.MoreFilterHeight = 250;
 
             SubPanelVM = new SubPanelSuyonggaInfoViewModel(MainVM.CustomerSite, this)
@@ -159,7 +159,7 @@ namespace NorveVio
             {
                 // Users whose authority covers only their own customers do not get the
                 // authority-target button.
-                if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.OwnedSuyongga)
+                if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.업체)
                 {
                     return false;
                 }
@@ -496,7 +496,7 @@ namespace NorveVio
                         progress?.Report($"{Localization.Res.common_Delete}: {Localization.Res.common_Begin}");
 
                         var apiResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove,
-                                                                                SetType.Delete, true, true, false);
+                                                                                SetType.DELETE, true, true, false);
                         var runResult = apiResult.QueryResult;
 
                         if (runResult.IsSuccess)
@@ -655,7 +655,7 @@ namespace NorveVio
                 IsBusy = true;
 
                 //현재 / 전체 / 취소
-                var dlgResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, iconType: MessageBoxIconType.Warning);
+                var dlgResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, iconType: MessageBoxIconType.WARN);
 
                 // The three buttons map as follows: "현재" comes back as OK and exports only the
                 // rows now loaded in the list, and "전체" comes back as No and re-queries every page
@@ -704,7 +704,7 @@ namespace NorveVio
                     }, "");
                     return;
                 }
-                if (dlgResult == DialogReturnType.No)
+                if (dlgResult == DialogReturnType.APPLY)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("관리필요단말기현황_설치취소회수단말관리_전체");
                     if (string.IsNullOrEmpty(filepath))
@@ -726,7 +726,7 @@ namespace NorveVio
                             // Page numbers start at 1 and each request asks for 500 rows. The size
                             // must match the 500 used for totalpage above, or rows are skipped or
                             // repeated.
-                            var param = new PaginationQueryItemViewModel<InstallCancelAndRecallRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, page, 500, QueryParameterVM) { AsAsync = true };
+                            var param = new PaginationQueryItemViewModel<InstallCancelAndRecallRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, page, 500, QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
                             var apiResult = await MainVM.DataQueryInstallCancelAndRecallRmUnitManagement(param, false);
                             // A failed page is skipped without notice, so the file then holds only
@@ -1168,7 +1168,7 @@ namespace NorveVio
 
                         // Each query restarts at page 1 with 100 rows per page. The current page
                         // position of the list is not kept.
-                        var firstPageQueryParam = new PaginationQueryItemViewModel<InstallCancelAndRecallRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+                        var firstPageQueryParam = new PaginationQueryItemViewModel<InstallCancelAndRecallRmUnitManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
                         // This is stored so the request for the first page stays available to
                         // bindings and to later page moves.
                         LastPageQueryParam = firstPageQueryParam;
@@ -1225,11 +1225,11 @@ namespace NorveVio
                 if (loadParam is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList)
                 {
                     string msg = "설치취소 복구 확인" + "\r\n" + "선택 단말기를 '설치취소 복구' 합니다.";
-                    var msgboxResult = DialogManager.Confirm(Overlay, msg, iconType: MessageBoxIconType.Warning);
+                    var msgboxResult = DialogManager.Confirm(Overlay, msg, iconType: MessageBoxIconType.WARN);
                     Console.WriteLine($"확인메시지 결과={msgboxResult}");
                     // Only an explicit Yes continues. A closed dialog (null) or any other answer
                     // does nothing.
-                    if (msgboxResult.HasValue && msgboxResult.Value == DialogReturnType.Yes)
+                    if (msgboxResult.HasValue && msgboxResult.Value == DialogReturnType.YES)
                     {
                         string errorLog = null;
 
@@ -1497,21 +1497,21 @@ namespace NorveVio
 
             // The screen counts as dirty while any raw row is marked for bookmark Add or Remove.
             // This flag alone enables ApplyInterestSuyonggaCommand.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add) || (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove));
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)) || (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)));
             if (IsDirty)
             {
-                var itemsCount = SuyonggaTotalInfoListVM.RawItems.Where(i => (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add) || (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove)).Count();
+                var itemsCount = SuyonggaTotalInfoListVM.RawItems.Where(i => (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)) || (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE))).Count();
 
                 // This is a deferred LINQ query, not a snapshot. Every enumeration, such as
                 // Count(), Union or the delete call, re-reads the current BookMarkStat of the raw
                 // items. Because a new query object is made on every call, SetProperty always sees
                 // a change and the popup flags are always re-evaluated.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add));
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)));
                 var addItemsCount = SuyonggaInfoListToBookmarkAdd.Count();
 
                 // Assign this after SuyonggaInfoListToBookmarkAdd, because its setter reads
                 // ShowBookMarkGroupPopup, which the add setter decides.
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove));
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)));
                 var removeItemsCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 var msgs = new List<string>();

@@ -508,13 +508,13 @@ namespace NorveVio
 
             RequestRmUnitMaintenance = new HistoryByRmUnitMaintenanceDtoViewModel(this)
             {
-                TaskType = TaskType.UPDATE,
-                TaskStatus = ReqTaskStatus.신청,
+                TaskType = TaskType.일괄등록,
+                TaskStatus = ReqTaskStatus.요청,
                 ReqUserSeqId = UserInfo.UserSeqId,
                 ReqUserInfo = UserInfo
             };
 
-            CommonCodeByInstallCancelReasonList = MainVM.CommonCodeList.Where(i => i.MstIndex == CommonIndex.설치취소사유);
+            CommonCodeByInstallCancelReasonList = MainVM.CommonCodeList.Where(i => i.MstIndex == CommonIndex.InstallCancelReason);
             // The first code of each common-code group is preselected. Its setter immediately
             // decides whether the note box is enabled.
             SelectedCommonCodeByInstallCancelReason = CommonCodeByInstallCancelReasonList.FirstOrDefault();
@@ -522,7 +522,7 @@ namespace NorveVio
             IsRmUnitRecallType = Enum.GetValues<IsRmUnitRecall>();
             SelectedIsRmUnitRecall = IsRmUnitRecallType.FirstOrDefault();
 
-            CommonCodeByRmUnitRecallLocationList = MainVM.CommonCodeList.Where(i => i.MstIndex == CommonIndex.회수보관위치);
+            CommonCodeByRmUnitRecallLocationList = MainVM.CommonCodeList.Where(i => i.MstIndex == CommonIndex.RmUnitRecallLocation);
             SelectedCommonCodeByRmUnitRecallLocation = CommonCodeByRmUnitRecallLocationList.FirstOrDefault();
 
             #region == [기준수용가 검색] ==
@@ -530,7 +530,7 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = true,
-                LayoutType = ControlLayoutType.Horizontal,
+                LayoutType = ControlLayoutType.HORIZONTAL,
                 Title = "기준\r\n수용가",
                 IsBorderVisible = true,
                 IsResultViewVisible = true
@@ -558,7 +558,7 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = false,
-                LayoutType = ControlLayoutType.Horizontal,
+                LayoutType = ControlLayoutType.HORIZONTAL,
                 Title = "대상\r\n수용가",
                 IsBorderVisible = true,
                 IsResultViewVisible = true,
@@ -660,7 +660,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -709,12 +709,12 @@ namespace NorveVio
                             // rows and several checked rows each get their own toast.
                             if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                             {
-                                if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Info);
+                                if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                                 return;
                             }
                             else if (InstallChangeRequestListVM.CheckedRawItems.Count() > 1)
                             {
-                                if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.Info);
+                                if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
                                 return;
                             }
 
@@ -726,13 +726,13 @@ namespace NorveVio
                         break;
 
                     default:
-                        if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Info);
+                        if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                         return;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -755,17 +755,17 @@ namespace NorveVio
                 // With no loaded rows nothing is exported and no save dialog is opened.
                 if (InstallChangeRequestListVM.Items.Count() == 0) 
                 { 
-                    if (_overlay is not null) _overlay.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Info); return; 
+                    if (_overlay is not null) _overlay.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.NORMAL); return; 
                 }
 
                 LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
                 // dics is replaced on every export, so rows from an earlier export never carry
                 // over into the next file.
                 dics = new List<Dictionary<string, string>>();
-                var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.Question);
+                var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
 
                 // 「현재」선택
-                if (result.Value == DialogReturnType.Active)
+                if (result.Value == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("설치변경요청관리_교체목록일괄등록_현재", false);
                     if (string.IsNullOrEmpty(filepath)) return;
@@ -812,7 +812,7 @@ namespace NorveVio
                 }
 
                 // 「전체」선택
-                else if (result.Value == DialogReturnType.Alternative)
+                else if (result.Value == DialogReturnType.APPLY)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("설치변경요청관리_교체목록일괄등록_전체", false);
                     if (string.IsNullOrEmpty(filepath)) return;
@@ -834,7 +834,7 @@ namespace NorveVio
                             // Page indexes start at 1 here, matching Enumerable.Range(1,
                             // totalpage). The page size must stay 500 to agree with the divisor
                             // above.
-                            PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> pageQuery = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.NONE, 0, pageIndex: i, pageSize: 500, QueryParameterVM) { AsAsync = true };
+                            PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> pageQuery = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, pageIndex: i, pageSize: 500, QueryParameterVM) { AsAsync = true };
                             
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                             DataQueryResult<PaginationQueryResultItemViewModel<HistoryByRmUnitMaintenanceDtoViewModel>> result_ = await MainVM.DataQueryInstallChangeByRequestManagementList(pageQuery, false);
@@ -846,7 +846,7 @@ namespace NorveVio
                                 var list = result_.ResultData.Items;
 
                                 #region [가공시작]
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.EXCEPTION);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                                 if (!list.IsNullOrEmpty())
                                 {
                                     await Task.Run(() =>
@@ -887,7 +887,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
 
         }
@@ -923,7 +923,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
 
         }
@@ -968,13 +968,13 @@ namespace NorveVio
                         break;
 
                     default:
-                        if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Info);
+                        if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                         return;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1000,11 +1000,11 @@ namespace NorveVio
                 {
                     if (string.IsNullOrWhiteSpace(UploadResultInfo.ChangeUploadKey))
                     {
-                        if (_overlay is not null) _overlay.ToastAsync("교체목록 검증결과에 교체목록 업로드 KEY가 없습니다!~", NotiLevel.Info);
+                        if (_overlay is not null) _overlay.ToastAsync("교체목록 검증결과에 교체목록 업로드 KEY가 없습니다!~", NotiLevel.NORMAL);
                     }
                     else if (UploadResultInfo.RemoteUnitChangeHistoryList.IsNullOrEmpty())
                     {
-                        if (_overlay is not null) _overlay.ToastAsync("교체목록 검증결과에 유지관리 이력 정보가 없습니다!", NotiLevel.Info);
+                        if (_overlay is not null) _overlay.ToastAsync("교체목록 검증결과에 유지관리 이력 정보가 없습니다!", NotiLevel.NORMAL);
                     }
                     else
                     {
@@ -1018,10 +1018,10 @@ namespace NorveVio
                             add = $"-{autoath}";
                         }
 
-                        var result = DialogManager.Confirm(Overlay, $"신청하시겠습니까?\r\n{add}", null, false, false, false, MessageBoxIconType.Question);
+                        var result = DialogManager.Confirm(Overlay, $"신청하시겠습니까?\r\n{add}", null, false, false, false, MessageBoxIconType.INFO);
                         // Both Active and Finish count as confirmation. Any other dialog result
                         // cancels silently.
-                        if (result == DialogReturnType.Active || result == DialogReturnType.Finish)
+                        if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                         {
                             await RunActionInProgressAsync(async (progress) =>
                             {
@@ -1040,8 +1040,8 @@ namespace NorveVio
                                     // 식별키를 새로 발급
                                     dt.OriMaintenanceKey = Util.CreateUniqueKeyOnUUID();
                                     dt.TgtMaintenanceKey = Util.CreateUniqueKeyOnUUID();
-                                    dt.TaskType = TaskType.UPDATE;
-                                    dt.TaskStatus = ReqTaskStatus.신청;
+                                    dt.TaskType = TaskType.일괄등록;
+                                    dt.TaskStatus = ReqTaskStatus.요청;
                                     dt.ReqUserSeqId = UserInfo.UserSeqId;
                                     dt.ReqUserInfo = UserInfo;
                                     // All rows in one submit share the same registTime, so one
@@ -1102,7 +1102,7 @@ namespace NorveVio
                                 else
                                 {
                                     errorLog = $"{installChangeRequestResult.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                                    LogUtil.AddLog(errorLog, LogType.EXCEPTION);
+                                    LogUtil.AddLog(errorLog, LogType.ERROR);
                                     // The error alert is dispatched with BeginInvoke for the same
                                     // reason: the progress lambda may not be on the UI thread.
                                     _ = BeginInvoke(() =>
@@ -1119,12 +1119,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    if (_overlay is not null) _overlay.ToastAsync("교체목록을 먼저 업로드하세요", NotiLevel.Info);
+                    if (_overlay is not null) _overlay.ToastAsync("교체목록을 먼저 업로드하세요", NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1162,7 +1162,7 @@ namespace NorveVio
                         #region == [체크된 항목이 없을경우 신청안됨 처리] ==
                         if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                         {
-                            if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Info);
+                            if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                             return;
                         }
                         #endregion
@@ -1172,8 +1172,8 @@ namespace NorveVio
                             int checkCount = InstallChangeRequestListVM.CheckedRawItems.Count();
                             string subMessage = $@"선택 요청: {checkCount}건";
 
-                            var result = DialogManager.Confirm(Overlay, $"승인하시겠습니까?\r\n{subMessage}", null, false, false, false, MessageBoxIconType.Question);
-                            if (result == DialogReturnType.Active || result == DialogReturnType.Finish)
+                            var result = DialogManager.Confirm(Overlay, $"승인하시겠습니까?\r\n{subMessage}", null, false, false, false, MessageBoxIconType.INFO);
+                            if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                             {
                                 await RunActionInProgressAsync(async (progress) =>
                                 {
@@ -1204,7 +1204,7 @@ namespace NorveVio
                                     else
                                     {
                                         errorLog = $"{installChangeResult.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                                        LogUtil.AddLog(errorLog, LogType.EXCEPTION);
+                                        LogUtil.AddLog(errorLog, LogType.ERROR);
                                         _ = BeginInvoke(() =>
                                         {
                                             DialogManager.Alert(Overlay, errorLog);
@@ -1219,13 +1219,13 @@ namespace NorveVio
                         break;
 
                     default:
-                        if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Info);
+                        if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                         return;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1260,7 +1260,7 @@ namespace NorveVio
                         #region == [체크된 항목이 없을경우 신청안됨 처리] ==
                         if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                         {
-                            if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Info);
+                            if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                             return;
                         }
                         #endregion
@@ -1270,8 +1270,8 @@ namespace NorveVio
                             int checkCount = InstallChangeRequestListVM.CheckedRawItems.Count();
                             string subMessage = $@"선택 요청: {checkCount}건";
 
-                            var result = DialogManager.Confirm(Overlay, $"거절하시겠습니까?\r\n{subMessage}", null, false, false, false, MessageBoxIconType.Question);
-                            if (result == DialogReturnType.Active || result == DialogReturnType.Finish)
+                            var result = DialogManager.Confirm(Overlay, $"거절하시겠습니까?\r\n{subMessage}", null, false, false, false, MessageBoxIconType.INFO);
+                            if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                             {
                                 // The reject reason dialog is modal (the true argument), so
                                 // vm.IsOk and vm.Contents are read only after the user closes it.
@@ -1316,7 +1316,7 @@ namespace NorveVio
                                             else
                                             {
                                                 errorLog = $"{installChangeResult.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                                                LogUtil.AddLog(errorLog, LogType.EXCEPTION);
+                                                LogUtil.AddLog(errorLog, LogType.ERROR);
                                                 _ = BeginInvoke(() =>
                                                 {
                                                     DialogManager.Alert(Overlay, errorLog);
@@ -1337,13 +1337,13 @@ namespace NorveVio
                         break;
 
                     default:
-                        if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Info);
+                        if (_overlay is not null) _overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                         return;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1399,19 +1399,19 @@ namespace NorveVio
                 IOverlay _overlay = ParentViewModel as IOverlay ?? Overlay;
                 if (_overlay is not null)
                 {
-                    _overlay.ToastAsync($"서식이 다운로드되었습니다! {destPath}", NotiLevel.Info);
+                    _overlay.ToastAsync($"서식이 다운로드되었습니다! {destPath}", NotiLevel.NORMAL);
                 }
 
                 var reuslt = (ParentViewModel as IOverlay ?? Overlay)?.Confirm($"서식이 다운로드되었습니다!\r\n바로 열어보시겠습니까?", null, false, false, false);
 
-                if (reuslt == DialogReturnType.Active || reuslt == DialogReturnType.Finish)
+                if (reuslt == DialogReturnType.OK || reuslt == DialogReturnType.YES)
                 {
                     Util.OpenUrl(destPath);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1461,7 +1461,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1520,7 +1520,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1544,7 +1544,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1605,7 +1605,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.EXCEPTION);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -1719,7 +1719,7 @@ namespace NorveVio
                         // Every query restarts at page 1 with 100 rows. It is synchronous inside
                         // Task.Run (AsAsync = false) so the progress overlay stays up until the
                         // page is loaded.
-                        PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> pageQuery = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.NONE, 0, pageIndex: 1, pageSize: 100, queryParameter: QueryParameterVM) { AsAsync = false };
+                        PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> pageQuery = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, pageIndex: 1, pageSize: 100, queryParameter: QueryParameterVM) { AsAsync = false };
                         // This saved parameter is later replaced in ItemsLoaded by the list's own
                         // PageQueryDelegateParameter, which keeps it in step with paging done from
                         // the list control.
@@ -1744,13 +1744,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.EXCEPTION);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1841,7 +1841,7 @@ namespace NorveVio
                             {
                                 var installChangeManagementData = new InstallChangeManagementQueryParameterDtoViewModel(null)
                                 {
-                                    FileTypeByBatchUpload = AttatchedFileType.교체목록,
+                                    FileTypeByBatchUpload = AttatchedFileType.EXCEL,
                                     FileNameByBatchUpload = fileName,
                                     FileDataByBatchUpload = fileData, // byte[]
                                     UploadRowListByBatchUpload = rmUnitChangeUploadRowList
@@ -1895,13 +1895,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.EXCEPTION);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1964,12 +1964,12 @@ namespace NorveVio
                                 // One display name is produced per verification row, in server
                                 // order. The download therefore writes statuses in the same row
                                 // order as the result list.
-                                var oldValidationResultList2 = verificationResultRowList.Select(i => i.OldValidStatus.GetDisplayAttributeInfo(DisplayAttrType.Name));
+                                var oldValidationResultList2 = verificationResultRowList.Select(i => i.OldValidStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                                 if (oldValidationResultList2.IsNullOrEmpty())
                                 {
                                     var alertMessage = "기존 검증결과 목록이 없습니다!";
-                                    LogUtil.AddLog(alertMessage, LogType.EXCEPTION);
-                                    overlay?.ToastAsync(alertMessage, NotiLevel.Info);
+                                    LogUtil.AddLog(alertMessage, LogType.ERROR);
+                                    overlay?.ToastAsync(alertMessage, NotiLevel.NORMAL);
                                 }
                                 else
                                 {
@@ -1979,12 +1979,12 @@ namespace NorveVio
 
                                 // 검증결과(신규) 목록 출력
                                 var newValidationResultList1 = new List<string>() { "신규 검증결과" };
-                                var newValidationResultList2 = verificationResultRowList.Select(i => i.NewValidStatus.GetDisplayAttributeInfo(DisplayAttrType.Name));
+                                var newValidationResultList2 = verificationResultRowList.Select(i => i.NewValidStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                                 if (newValidationResultList2.IsNullOrEmpty())
                                 {
                                     var alertMessage = "신규 검증결과 목록이 없습니다!";
-                                    LogUtil.AddLog(alertMessage, LogType.EXCEPTION);
-                                    overlay?.ToastAsync(alertMessage, NotiLevel.Info);
+                                    LogUtil.AddLog(alertMessage, LogType.ERROR);
+                                    overlay?.ToastAsync(alertMessage, NotiLevel.NORMAL);
                                 }
                                 else
                                 {
@@ -2018,13 +2018,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.EXCEPTION);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -2109,14 +2109,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.EXCEPTION);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
                 #endregion
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.EXCEPTION);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 // On any failure an empty list view model is returned, so callers never get null.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
             }

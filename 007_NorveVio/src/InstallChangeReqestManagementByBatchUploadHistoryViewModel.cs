@@ -381,7 +381,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                 return;
             }
 
-            LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.DEBUG);
 
 
             // The buffer must be reset before either branch runs. Both branches append to dics and
@@ -389,9 +389,9 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
             dics = new List<Dictionary<string, string>>();
 
             DialogReturnType? result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false,
-                            ["현재", "전체", "취소"], null, MessageBoxIconType.Warning);
+                            ["현재", "전체", "취소"], null, MessageBoxIconType.WARN);
 
-            if (result == DialogReturnType.Primary)
+            if (result == DialogReturnType.OK)
             {
                 string filepath = UtilExcel.OpenExcelSaveDialog("설치변경요청관리_교체목록일괄등록 업로드이력_현재");
                 if (string.IsNullOrEmpty(filepath)) { return; }
@@ -399,7 +399,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
 
                 await base.RunActionInProgressAsync(async (IProgress<string>? progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -426,14 +426,14 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                 });
 
             }
-            else if (result == DialogReturnType.Tertiary)
+            else if (result == DialogReturnType.APPLY)
             {
                 string filepath = UtilExcel.OpenExcelSaveDialog("설치변경요청관리_교체목록일괄등록 업로드이력_전체");
                 if (string.IsNullOrEmpty(filepath)) { return; }
 
                 await base.RunActionInProgressAsync(async (IProgress<string>? progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     progress?.Report($"{Res.common_Begin ?? ""}");
 
@@ -449,7 +449,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                         // Each request uses page number item and a page size of 500 over the
                         // current QueryParameterVM. The size must match the 500 used above, or
                         // rows would be skipped or fetched twice.
-                        PaginationQueryItemViewModel<InstallChangeManagementByBatchUploadQueryParameterDtoViewModel> pageParam = new PaginationQueryItemViewModel<InstallChangeManagementByBatchUploadQueryParameterDtoViewModel>(PageMoveType.None, 0, item, 500, QueryParameterVM);
+                        PaginationQueryItemViewModel<InstallChangeManagementByBatchUploadQueryParameterDtoViewModel> pageParam = new PaginationQueryItemViewModel<InstallChangeManagementByBatchUploadQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, item, 500, QueryParameterVM);
                         // Export requests set AsAsync to true. The on-screen query in QueryAsync
                         // sets it to false.
                         pageParam.AsAsync = true;
@@ -506,7 +506,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
         {
             if (!CanQuery(obj)) { return; }
 
-            LogUtil.AddLog($"조회: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"조회: obj={obj}", LogType.DEBUG);
 
             await QueryAsync(QueryParameterVM);
 
@@ -540,7 +540,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
         {
             if (!CanFileDownload(obj)) { return; }
 
-            LogUtil.AddLog($"파일 다운로드", LogType.Debug);
+            LogUtil.AddLog($"파일 다운로드", LogType.DEBUG);
             // LogStr is cleared here so that the alert at the end shows only the messages from
             // this download.
             this.LogStr = null;
@@ -584,7 +584,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
 
                 await base.RunActionInProgressAsync(async (IProgress<string>? progress) =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                     progress?.Report($"{Res.common_Begin ?? ""}");
 
                     // ConvertByteArrayToFile returns null on failure. The null case only records a
@@ -604,7 +604,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                         string noti = $"{Res.common_FileSave} {Res.common_Success}"
                             + $"\r\n- {selectedFilePath}\r\n";
 
-                        LogUtil.AddLog(noti, LogType.Debug);
+                        LogUtil.AddLog(noti, LogType.DEBUG);
 
                         this.ToastAsync(noti);
 
@@ -619,7 +619,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                             // Each column list starts with its header text and then holds one
                             // status display name per validation row, in row order.
                             List<string> convertStr0 = new() { "기존 검증결과" };
-                            var temps0 = rmUnitChangeUploadRowInfoList.Select(i => i.OldValidStatus.GetDisplayAttributeInfo(DisplayAttrType.Simple));
+                            var temps0 = rmUnitChangeUploadRowInfoList.Select(i => i.OldValidStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
                             if(temps0.IsNullOrEmpty() == false)
                             {
@@ -633,7 +633,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                             }
 
                             List<string> convertStr1 = new() { "신규 검증결과" };
-                            var temps1 = rmUnitChangeUploadRowInfoList.Select(i => i.NewValidStatus.GetDisplayAttributeInfo(DisplayAttrType.Simple));
+                            var temps1 = rmUnitChangeUploadRowInfoList.Select(i => i.NewValidStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                             
                             if (temps1.IsNullOrEmpty() == false)
                             {
@@ -700,7 +700,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
         {
             if (!CanRegisterMemo(obj)) { return; }
 
-            LogUtil.AddLog($"메모등록: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"메모등록: obj={obj}", LogType.DEBUG);
 
             // 다수 수용가 메모 등록관리 요청 
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
@@ -751,9 +751,9 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                 (parentViewModel)
                 {
                     IsTitleVisible = false,
-                    GetItemDisplayNameDelegate = (item) => { return item.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.Simple); },
+                    GetItemDisplayNameDelegate = (item) => { return item.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME); },
                     GetItemCategoryDelegate = (item) => {
-                        return item.UploadStep.GetDisplayAttributeInfo(DisplayAttrType.Simple);
+                        return item.UploadStep.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                     },
                     PageQueryDelegate = MainVM.DataQueryInstallChangeByBatchUploadHistory,
                     BindingPath = "Payload.MeteringResultInfo.MeteringResultItemList",
@@ -770,7 +770,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                     else
                     {
                         searchKeyword = searchKeyword.ToLower();
-                        return item.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.Simple).ToLower().Contains(searchKeyword);
+                        return item.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME).ToLower().Contains(searchKeyword);
                     }
                 }
                 else
@@ -864,7 +864,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
 
         if (loadParam is MenuType menuType)
         {
-            LogUtil.AddLog($"메뉴 초기 진입", LogType.Debug);
+            LogUtil.AddLog($"메뉴 초기 진입", LogType.DEBUG);
             await QueryAsync(QueryParameterVM);
         }
         else if (loadParam is not null)
@@ -896,7 +896,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
             this,
             async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Debug);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.DEBUG);
 
                 // Only reload requests whose target list contains this menu cause a reload.
                 if (message != null && message.TargetList.Contains(MenuType.설치관리_설치변경요청관리_교체목록일괄등록_업로드이력))
@@ -910,7 +910,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
            this,
            async (recipient, message) =>
            {
-               LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Debug);
+               LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.DEBUG);
            });
     }
     public override void Destroyed()
@@ -1016,11 +1016,11 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
             {
                 await base.RunActionInProgressAsync(async (IProgress<string>? progress) =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                     progress?.Report($"{Res.common_Begin ?? ""}");
 
                     var pageParam = new PaginationQueryItemViewModel<InstallChangeManagementByBatchUploadQueryParameterDtoViewModel>(
-                        PageMoveType.None,
+                        PageMoveType.InitPage,
                         viewPerPageCount: 100,
                         clone: QueryParameterVM);
                     // The page parameter is stored as LastPageQueryParam before the query runs.
@@ -1079,8 +1079,8 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
     {
         BelraRia.SeriesChartViewModel vm = new BelraRia.SeriesChartViewModel(
             this,
-            DorleZo.SeriseChartDataType.XyNumerical | DorleZo.SeriseChartDataType.YyMultiple,
-            DorleZo.SeriseChartToolTipType.MultiXyUnifiedPoint);
+            DorleZo.SeriseChartDataType.USAGE_TREND_HOUR | DorleZo.SeriseChartDataType.USAGE_TREND_HOUR,
+            DorleZo.SeriseChartToolTipType.USAGE_TREND_HOUR);
 
         vm.ChartTitle = "";
 
@@ -1097,16 +1097,16 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
             vm.ClearAxesY("");
 
             vm.AddXAxis(
-                BelraRia.ChartAxisDataType.Date,
-                BelraRia.ChartAxisType.Category,
+                BelraRia.ChartAxisDataType.CategoryDateTime,
+                BelraRia.ChartAxisType.X,
                 BelraRia.ChartAxisAlignment.Bottom,
                 Visibility.Visible,
                 "XDataDateTime",
                 "",
                 "dd일/HH시",
                 "dd일/HH시");
-            vm.AddYAxis(BelraRia.ChartAxisDataType.Numeric,
-                BelraRia.ChartAxisType.Time,
+            vm.AddYAxis(BelraRia.ChartAxisDataType.NumericDouble,
+                BelraRia.ChartAxisType.Y,
                 BelraRia.ChartAxisAlignment.Left,
                 "YDataRxMeterRate",
                 "",
@@ -1131,29 +1131,29 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
                 SolidColorBrush usagePoorBrush = (SolidColorBrush)App.Current.FindResource("ReceiveRateItemNormalBackgroundBrush");
                 SolidColorBrush usagePatternPoorBrush = (SolidColorBrush)App.Current.FindResource("MeterRateItemNormalBackgroundBrush");
 
-                vm.CustomLegends.Add(new BelraRia.CommonLegendInfo(BelraRia.ChartGraphType.MixBar, "시단위 사용량", usagePoorBrush));
-                vm.CustomLegends.Add(new BelraRia.CommonLegendInfo(BelraRia.ChartGraphType.MixBar, "시단위 사용량(01~05시)", (SolidColorBrush)App.Current.FindResource("MidnightNormalBackgroundBrush")));
-                vm.CustomLegends.Add(new BelraRia.CommonLegendInfo(BelraRia.ChartGraphType.MixLine, "사용량패턴", usagePatternPoorBrush));
+                vm.CustomLegends.Add(new BelraRia.CommonLegendInfo(BelraRia.ChartGraphType.Bar, "시단위 사용량", usagePoorBrush));
+                vm.CustomLegends.Add(new BelraRia.CommonLegendInfo(BelraRia.ChartGraphType.Bar, "시단위 사용량(01~05시)", (SolidColorBrush)App.Current.FindResource("MidnightNormalBackgroundBrush")));
+                vm.CustomLegends.Add(new BelraRia.CommonLegendInfo(BelraRia.ChartGraphType.Line, "사용량패턴", usagePatternPoorBrush));
 
 
 
                 vm.InsertXyDataSeries(
-                    BelraRia.SeriesChartDataType.XaxisDateTime |
-                    BelraRia.SeriesChartDataType.YaxisNumerical_Y1 |
-                    BelraRia.SeriesChartDataType.MeterType_ComplexIndex,
+                    BelraRia.SeriesChartDataType.DateTimeDouble |
+                    BelraRia.SeriesChartDataType.DateTimeDouble |
+                    BelraRia.SeriesChartDataType.DateTimeDouble,
                     XDataDateTime,
                     YDataRxMeterRate,
                     toolTips,
-                    BelraRia.ChartGraphType.MixBar, usagePoorBrush, ((SolidColorBrush)usagePoorBrush).Color,
+                    BelraRia.ChartGraphType.Bar, usagePoorBrush, ((SolidColorBrush)usagePoorBrush).Color,
                     "사용량");
                 vm.InsertXyDataSeries(
-                    BelraRia.SeriesChartDataType.XaxisDateTime |
-                    BelraRia.SeriesChartDataType.YaxisNumerical_Y1 |
-                    BelraRia.SeriesChartDataType.MeterType_ComplexIndex,
+                    BelraRia.SeriesChartDataType.DateTimeDouble |
+                    BelraRia.SeriesChartDataType.DateTimeDouble |
+                    BelraRia.SeriesChartDataType.DateTimeDouble,
                     XDataDateTime,
                     YDataRxMeterPattern,
                     toolTips,
-                    BelraRia.ChartGraphType.MixLine,
+                    BelraRia.ChartGraphType.Line,
                     usagePatternPoorBrush,
                     ((SolidColorBrush)usagePatternPoorBrush).Color,
                     "사용량 패턴");
@@ -1174,7 +1174,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
     /// </summary>
     private void RunCompleted(object? sender, RunResultEventArgs e)
     {
-        LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+        LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
         var result = e.RunResult;
         if (!result.IsSuccess)
@@ -1191,7 +1191,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
 
     private void ItemsLoaded(object? sender, EventArgs e)
     {
-        LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+        LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
         if (SuyonggaTotalInfoListVM != null)
         {
@@ -1224,7 +1224,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
 
     private void ItemSelectionChanged(object? sender, ItemsControlViewModel<InstallChangeManagementByBatchUploadQueryParameterDtoViewModel, RemoteUnitChangeUploadInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
     {
-        LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+        LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
         // Only the first selected item drives SelectedSuyongga and the status text.
         var firstOrDefault = e.Items.FirstOrDefault();
@@ -1232,7 +1232,7 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
         {
             
 
-            SuyonggaTotalInfoListVM.PaginationInfo = $"{firstOrDefault.Payload.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.Simple)}/{firstOrDefault.Payload.UploadStep.GetDisplayAttributeInfo(DisplayAttrType.Simple)}";
+            SuyonggaTotalInfoListVM.PaginationInfo = $"{firstOrDefault.Payload.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME)}/{firstOrDefault.Payload.UploadStep.GetDisplayAttributeInfo(DisplayAttrType.NAME)}";
 
             SelectedSuyongga = firstOrDefault.Payload;
         }
@@ -1240,10 +1240,10 @@ public class InstallChangeReqestManagementByBatchUploadHistoryViewModel : Dialog
 
     private void ItemCheckedChanged(object? sender, ItemsControlViewModel<InstallChangeManagementByBatchUploadQueryParameterDtoViewModel, RemoteUnitChangeUploadInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
     {
-        LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+        LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
         // The status line lists the upload status of every checked row, joined with ",".
-        SuyonggaTotalInfoListVM.PaginationInfo = $"{SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.Simple)).AggregatedPrint(false, ",", 1, "항목")}";
+        SuyonggaTotalInfoListVM.PaginationInfo = $"{SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME)).AggregatedPrint(false, ",", 1, "항목")}";
 
     }
 

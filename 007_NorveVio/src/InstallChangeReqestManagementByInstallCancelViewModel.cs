@@ -732,7 +732,7 @@ namespace NorveVio
             RequestRmUnitMaintenance = new HistoryByRmUnitMaintenanceDtoViewModel(this)
             {
                 TaskType = TaskType.설치취소,
-                TaskStatus = ReqTaskStatus.신청,
+                TaskStatus = ReqTaskStatus.요청,
                 ReqUserSeqId = UserInfo.UserSeqId,
                 ReqUserInfo = UserInfo,
             };
@@ -741,7 +741,7 @@ namespace NorveVio
             // preselected, so an empty list leaves the selection null and OnRequest will refuse to
             // submit.
             CommonCodeByInstallCancelReasonList = MainVM.CommonCodeList
-                .Where(i => i.MstIndex == CommonIndex.설치취소_요청사유);
+                .Where(i => i.MstIndex == CommonIndex.InstallCancelReason);
             SelectedCommonCodeByInstallCancelReason = CommonCodeByInstallCancelReasonList.FirstOrDefault();
 
 
@@ -753,7 +753,7 @@ namespace NorveVio
             // Only return-location codes are offered, and the first is preselected. An empty list
             // leaves it null, which blocks submission.
             CommonCodeByRmUnitRecallLocationList = MainVM.CommonCodeList
-                .Where(i => i.MstIndex == CommonIndex.원격_단말회수장소_구분);
+                .Where(i => i.MstIndex == CommonIndex.RmUnitRecallLocation);
             SelectedCommonCodeByRmUnitRecallLocation = CommonCodeByRmUnitRecallLocationList.FirstOrDefault();
 
 
@@ -761,7 +761,7 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = true,
-                LayoutType = ControlLayoutType.Vertcal,
+                LayoutType = ControlLayoutType.VERTICAL,
                 Title = "기준\r\n수용가",
                 IsBorderVisible = true,
                 IsResultViewVisible = true,
@@ -774,7 +774,7 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = false,
-                LayoutType = ControlLayoutType.Vertcal,
+                LayoutType = ControlLayoutType.VERTICAL,
                 Title = "대상\r\n수용가",
                 IsBorderVisible = true,
                 IsResultViewVisible = true,
@@ -1031,7 +1031,7 @@ namespace NorveVio
                     btnNames: new List<string> { "현재", "전체", "취소" }
                     );
 
-                if (excelChoice.Value == DialogReturnType.Ok)
+                if (excelChoice.Value == DialogReturnType.OK)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog($"설치변경요청관리_설치취소_현재", false);
                     if (string.IsNullOrEmpty(filepath))
@@ -1096,7 +1096,7 @@ namespace NorveVio
                         progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_End}");
                     }, isCancellable: true);
                 }
-                else if (excelChoice.Value == DialogReturnType.None)
+                else if (excelChoice.Value == DialogReturnType.APPLY)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog($"설치변경요청관리_설치취소_전체", false);
 
@@ -1120,7 +1120,7 @@ namespace NorveVio
                             // AsAsync = true asks for the page directly instead of through the
                             // grid, so the visible list is not replaced during export.
                             var PaginationQueryitemVM = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(
-                                      PageMoveType.Jump,
+                                      PageMoveType.DesignatedPage,
                                       0,
                                       pagenum,
                                       500,
@@ -1353,7 +1353,7 @@ namespace NorveVio
                         add = $"-{auth}";
                     }
                     var dr = DorleZo.DialogManager.Confirm(this.Overlay, $"신청하시겠습니까?\r\n{add}");
-                    if (dr == DialogReturnType.Yes || dr == DialogReturnType.Ok)
+                    if (dr == DialogReturnType.YES || dr == DialogReturnType.OK)
                     {
                         await RunActionInProgressAsync(async (progress) =>
                         {
@@ -1371,7 +1371,7 @@ namespace NorveVio
                             RequestRmUnitMaintenance.TgtMaintenanceKey = Util.CreateUniqueKeyOnUUID();
 
                             RequestRmUnitMaintenance.TaskType = TaskType.설치취소;
-                            RequestRmUnitMaintenance.TaskStatus = ReqTaskStatus.신청;
+                            RequestRmUnitMaintenance.TaskStatus = ReqTaskStatus.요청;
                             RequestRmUnitMaintenance.ReqUserSeqId = UserInfo.UserSeqId;
                             RequestRmUnitMaintenance.ReqUserInfo = UserInfo;
                             // One timestamp is used for both the request date and the DML audit
@@ -1487,7 +1487,7 @@ namespace NorveVio
                     var infomsg = $"선택 요청: {chkReqCnt}건";
 
                     var dr = DorleZo.DialogManager.Confirm(this.Overlay, $"승인하시겠습니까?\r\n{infomsg}");
-                    if (dr == DialogReturnType.Yes || dr == DialogReturnType.Ok)
+                    if (dr == DialogReturnType.YES || dr == DialogReturnType.OK)
                     {
                         await RunActionInProgressAsync(async (progress) =>
                         {
@@ -1576,7 +1576,7 @@ namespace NorveVio
                     var infomsg = $"선택 요청: {chkReqCnt}건";
 
                     var dr = DorleZo.DialogManager.Confirm(this.Overlay, $"거절하시겠습니까?\r\n{infomsg}");
-                    if (dr == DialogReturnType.Yes || dr == DialogReturnType.Ok)
+                    if (dr == DialogReturnType.YES || dr == DialogReturnType.OK)
                     {
                         #region 거절사유 입력
                         // The rejection reason is collected after the confirmation. Closing the
@@ -1697,7 +1697,7 @@ namespace NorveVio
                         var isaf = QueryParameterVM.SelectedBaseSuyongga.IsCalibrationCodeByFaucetClosure;
                         var amr = !QueryParameterVM.SelectedBaseSuyongga.IsMeterTypeByAMR;
 
-                        if (buildstatus == BuildStatus.건물운영중 || buildstatus == BuildStatus.신축빌딩운영중)
+                        if (buildstatus == BuildStatus.설치완료 || buildstatus == BuildStatus.AS점검)
                         {
                             IsBaseSuyonggaValidByBuildStatus = true;
                             if (isaf || amr)
@@ -1854,7 +1854,7 @@ namespace NorveVio
                             {
                                 // Approve and reject are offered only when the status filter is
                                 // "신청" (requested). Any other status turns them off.
-                                if (currentPage.SelectedRequestResult.Payload == ReqTaskStatus.신청)
+                                if (currentPage.SelectedRequestResult.Payload == ReqTaskStatus.요청)
                                 {
                                     IsUseApproveAndReject = true;
                                 }
@@ -1868,7 +1868,7 @@ namespace NorveVio
                         // A query always jumps to page 1 with 100 rows per page, whatever page the
                         // grid was on.
                         var PaginationQueryitemVM = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(
-                            PageMoveType.Jump,
+                            PageMoveType.DesignatedPage,
                             0,
                             1,
                             100,
@@ -2047,7 +2047,7 @@ namespace NorveVio
 
                     // Same validity rule as in LoadAsync. IsBaseSuyonggaInstalled is also set
                     // here, but not in LoadAsync.
-                    if (buildstatus == BuildStatus.건물운영중 || buildstatus == BuildStatus.신축빌딩운영중)
+                    if (buildstatus == BuildStatus.설치완료 || buildstatus == BuildStatus.AS점검)
                     {
                         IsBaseSuyonggaValidByBuildStatus = true;
                         IsBaseSuyonggaInstalled = true;

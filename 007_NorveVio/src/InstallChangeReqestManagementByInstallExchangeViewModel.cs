@@ -118,8 +118,8 @@ namespace NorveVio
             // again just before sending, so these values are only the starting state.
             RequestRmUnitMaintenance = new HistoryByRmUnitMaintenanceDtoViewModel(this)
             {
-                TaskType = TaskType.InstallExchange,
-                TaskStatus = ReqTaskStatus.Requested,
+                TaskType = TaskType.설치맞교환,
+                TaskStatus = ReqTaskStatus.요청,
                 ReqUserSeqId = UserInfo.UserSeqId,
                 ReqUserInfo = UserInfo
             };
@@ -127,7 +127,7 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = true,
-                LayoutType = ControlLayoutType.None,
+                LayoutType = ControlLayoutType.HORIZONTAL,
                 Title = "기준\r\n수용가",
                 IsBorderVisible = true,
                 IsResultViewVisible = true
@@ -140,7 +140,7 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = false,
-                LayoutType = ControlLayoutType.None,
+                LayoutType = ControlLayoutType.HORIZONTAL,
                 Title = "대상\r\n수용가",
                 IsBorderVisible = true,
                 IsResultViewVisible = true,
@@ -650,7 +650,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -714,9 +714,9 @@ namespace NorveVio
                     {
                         DialogTitle = Res.common_Memo,
                         OkContents = Res.common_Save,
-                        Price = ParentViewModel.MainVM.Host.Services.GetRequiredKeyedService<AppConfigViewModel>(ServerCode.None.ToServerCodeName())?.Price,
-                        Currency = ParentViewModel.MainVM.Host.Services.GetRequiredKeyedService<AppConfigViewModel>(ServerCode.None.ToServerCodeName())?.Currency,
-                        UserInfo = ParentViewModel.MainVM.Host.Services.GetRequiredKeyedService<AppConfigViewModel>(ServerCode.None.ToServerCodeName())?.UserInfo,
+                        Price = ParentViewModel.MainVM.Host.Services.GetRequiredKeyedService<AppConfigViewModel>(ServerCode.NONE.ToServerCodeName())?.Price,
+                        Currency = ParentViewModel.MainVM.Host.Services.GetRequiredKeyedService<AppConfigViewModel>(ServerCode.NONE.ToServerCodeName())?.Currency,
+                        UserInfo = ParentViewModel.MainVM.Host.Services.GetRequiredKeyedService<AppConfigViewModel>(ServerCode.NONE.ToServerCodeName())?.UserInfo,
                         WhoAmI = "쪽지키에서 호출함",
                         ShowMemo = ((ViewModelBase)first).Memo(first)
                     };
@@ -732,7 +732,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -770,9 +770,9 @@ namespace NorveVio
                 var result = DialogManager.ConfirmAlt(Overlay,
                     Localization.Res.app_ExcelExportTypeQuestion,
                     buttons: new List<String> { "현재", "전체", "취소" },
-                    icon: MessageBoxIconType.Question);
+                    icon: MessageBoxIconType.INFO);
                 // Button1 is the first caption, "현재", and runs the current-page export.
-                if (result == DialogReturnType.Button1)
+                if (result == DialogReturnType.OK)
                 {// "현재 출력"
                     String filepath = UtilExcel.OpenExcelSaveDialog("설치변경요청관리_설치맞교환_현재", false);
                     if (String.IsNullOrEmpty(filepath))
@@ -780,7 +780,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         var args = $"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})";
-                        LogUtil.AddLog(args, LogType.Debug);
+                        LogUtil.AddLog(args, LogType.DEBUG);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
                         await Task.Run(() =>
@@ -813,7 +813,7 @@ namespace NorveVio
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
                     }, negotiable: true);
                 }
-                else if (result == DialogReturnType.Button3)
+                else if (result == DialogReturnType.APPLY)
                 {// "전체 출력"
                     String filepath = UtilExcel.OpenExcelSaveDialog("설치변경요청관리_설치맞교환_전체", false);
                     if (String.IsNullOrEmpty(filepath))
@@ -821,7 +821,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         var args = $"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})";
-                        LogUtil.AddLog(args, LogType.Debug);
+                        LogUtil.AddLog(args, LogType.DEBUG);
                         progress?.Report(Res.common_Begin ?? "");
 
                         // Pages of 500 rows, rounded up. For example, 1,234 rows give ceil(2.468)
@@ -831,7 +831,7 @@ namespace NorveVio
                         IEnumerable<int> activations = Enumerable.Range(1, totalpage);
                         foreach (var index in activations)
                         {
-                            PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> queryParamEx = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.QueryByParam, 0, index, 500, QueryParameterVM)
+                            PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel> queryParamEx = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, index, 500, QueryParameterVM)
                             { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {index}/{totalpage}");
                             var queryResult = await MainVM.DataQueryInstallChangeByRequestManagementList(queryParamEx);
@@ -840,7 +840,7 @@ namespace NorveVio
                             if (queryResult.QueryResult.IsSuccess)
                             {
                                 IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> items = queryResult.ResultData.Items;
-                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
                                 if (!items.IsNullOrEmpty())
                                 {
@@ -875,7 +875,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private IRelayCommand<object>? _queryCommand;
@@ -903,7 +903,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -950,7 +950,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1035,12 +1035,12 @@ namespace NorveVio
                         temp2 = temp2 + "-" + temp1;
                     }
                     var result = DialogManager.Confirm(Overlay, "신청하시겠습니까?" + "\r\n" + temp2);
-                    if (result == DialogReturnType.Button1 || result == DialogReturnType.Yes)
+                    if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                     {
                         await RunActionInProgressAsync(async (progress) =>
                         {
                             var runArgs = $"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})";
-                            LogUtil.AddLog(runArgs, LogType.Debug);
+                            LogUtil.AddLog(runArgs, LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin ?? "");
 
@@ -1057,8 +1057,8 @@ namespace NorveVio
                             var baseBuildStatus = baseSuyongga.SuyonggaInfo.BuildStatus;
                             var targetBuildStatus = targetSuyongga.SuyonggaInfo.BuildStatus;
 
-                            this.RequestRmUnitMaintenance.TaskType = TaskType.InstallExchange;
-                            this.RequestRmUnitMaintenance.TaskStatus = ReqTaskStatus.Requested;
+                            this.RequestRmUnitMaintenance.TaskType = TaskType.설치맞교환;
+                            this.RequestRmUnitMaintenance.TaskStatus = ReqTaskStatus.요청;
                             this.RequestRmUnitMaintenance.ReqUserSeqId = this.UserInfo.UserSeqId;
                             this.RequestRmUnitMaintenance.ReqUserInfo = this.UserInfo;
                             this.RequestRmUnitMaintenance.ReqDate = now;
@@ -1131,7 +1131,7 @@ namespace NorveVio
                             else
                             {
                                 errorLog = $"{send.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})";
-                                LogUtil.AddLog(errorLog, LogType.Error);
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
                                 // The alert is marshalled to the UI thread without waiting, so the
                                 // progress report below runs before the alert appears.
                                 _ = BeginInvoke(() =>
@@ -1151,7 +1151,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1195,12 +1195,12 @@ namespace NorveVio
                     var temp2 = $"선택 요청: {count}건";
 
                     var result = DialogManager.Confirm(Overlay, "승인하시겠습니까?" + "\r\n" + temp2);
-                    if (result == DialogReturnType.Button1 || result == DialogReturnType.Yes)
+                    if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                     {
                         await RunActionInProgressAsync(async (progress) =>
                         {
                             var runArgs = $"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})";
-                            LogUtil.AddLog(runArgs, LogType.Debug);
+                            LogUtil.AddLog(runArgs, LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin ?? "");
 
@@ -1232,7 +1232,7 @@ namespace NorveVio
                             else
                             {
                                 errorLog = $"{send.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                                LogUtil.AddLog(errorLog, LogType.Error);
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
                                 _ = BeginInvoke(() =>
                                 {
                                     DialogManager.Alert(Overlay, errorLog);
@@ -1249,7 +1249,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1289,7 +1289,7 @@ namespace NorveVio
                     var temp2 = $"선택 요청: {count}건";
 
                     var result = DialogManager.Confirm(Overlay, "거절하시겠습니까?" + "\r\n" + temp2);
-                    if (result == DialogReturnType.Button1 || result == DialogReturnType.Yes)
+                    if (result == DialogReturnType.OK || result == DialogReturnType.YES)
                     {
                         // The reason dialog is modal, and the rejection is sent only when it
                         // closes with OK. Cancelling logs the dialog result and changes nothing.
@@ -1309,12 +1309,12 @@ namespace NorveVio
                                 await RunActionInProgressAsync(async (progress) =>
                                 {
                                     var runArgs = $"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})";
-                                    LogUtil.AddLog(runArgs, LogType.Debug);
+                                    LogUtil.AddLog(runArgs, LogType.DEBUG);
 
                                     progress?.Report(Res.common_Begin ?? "");
 
                                     var errorLog = null as String;
-                                    var send = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList: installChangeRequestList, taskStatus: ReqTaskStatus.Rejected, reason: reason, setType: SetType.InsertOnly, isResultMessageBoxVisible: true, isProgressMessageVisilbe: true);
+                                    var send = await MainVM.DataQueryInstallChangeByApproveReject(installChangeRequestList: installChangeRequestList, taskStatus: ReqTaskStatus.거절, reason: reason, setType: SetType.InsertOnly, isResultMessageBoxVisible: true, isProgressMessageVisilbe: true);
                                     var runResult = send.QueryResult;
                                     if (runResult.IsSuccess)
                                     {
@@ -1335,7 +1335,7 @@ namespace NorveVio
                                     else
                                     {
                                         errorLog = $"{send.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                                        LogUtil.AddLog(errorLog, LogType.Error);
+                                        LogUtil.AddLog(errorLog, LogType.ERROR);
                                         _ = BeginInvoke(() =>
                                         {
                                             DialogManager.Alert(Overlay, errorLog);
@@ -1359,7 +1359,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1417,7 +1417,7 @@ namespace NorveVio
                         // Same base-site rules as in DataItemSelected, except that
                         // IsBaseSuyonggaInstalled is not set here and the target project filter is
                         // not changed.
-                        if (buildStatus == BuildStatus.Installed || buildStatus == BuildStatus.Build)
+                        if (buildStatus == BuildStatus.설치완료 || buildStatus == BuildStatus.AS점검)
                         {
                             IsBaseSuyonggaValidByBuildStatus = true;
                             if (isFaucet || isAms)
@@ -1455,7 +1455,7 @@ namespace NorveVio
 
             if (!String.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr, resultCode: null);
             }
         }
@@ -1551,7 +1551,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         var args = $" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})";
-                        LogUtil.AddLog(args, LogType.Debug);
+                        LogUtil.AddLog(args, LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -1569,7 +1569,7 @@ namespace NorveVio
                             var queryFilter = queryParam.QueryFilterVM.CurrentQueryFilterItem;
                             if (queryFilter is not null)
                             {
-                                if (queryFilter.SelectedRequestResult.Payload == ReqTaskStatus.Requested) // 요청
+                                if (queryFilter.SelectedRequestResult.Payload == ReqTaskStatus.요청) // 요청
                                 {
                                     IsUseApproveAndReject = true;
                                 }
@@ -1580,7 +1580,7 @@ namespace NorveVio
                             }
                         }
 
-                        var queryParamEx = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.QueryByParam, 0, 1, 100, QueryParameterVM)
+                        var queryParamEx = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                         { AsAsync = false };
                         // Stored before the query runs, so paging from the grid reuses these
                         // parameters. ItemsLoaded overwrites it with the list's own parameter.
@@ -1611,13 +1611,13 @@ namespace NorveVio
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr, resultCode: null);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1720,13 +1720,13 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
                 return listVM;
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return new ItemsControlViewModel<Object, DataColumnItem>(null);
             }
         }
@@ -1767,7 +1767,7 @@ namespace NorveVio
                     }
                     // Only Installed or Build counts as valid for the base; any other status fails
                     // both base checks.
-                    if (buildStatus == BuildStatus.Installed || buildStatus == BuildStatus.Build)
+                    if (buildStatus == BuildStatus.설치완료 || buildStatus == BuildStatus.AS점검)
                     {
                         IsBaseSuyonggaValidByBuildStatus = true;
                         IsBaseSuyonggaInstalled = true;
@@ -1783,7 +1783,7 @@ namespace NorveVio
                                 // Reads the target from QueryParameterVM, while the null check
                                 // above tests the search control's selection.
                                 var tgtBuildStatus = QueryParameterVM.SelectedTargetSuyongga.SuyonggaInfo.BuildStatus;
-                                if (tgtBuildStatus == BuildStatus.Active || tgtBuildStatus == BuildStatus.Inactive)
+                                if (tgtBuildStatus == BuildStatus.사업비대상 || tgtBuildStatus == BuildStatus.사업제외)
                                 {
                                     IsTargetSuyonggaValidByBuildStatus = false;
                                     IsTargetSuyonggaInstalled = false;
@@ -1881,7 +1881,7 @@ namespace NorveVio
                     {
                         IsTargetSuyonggaValidByCaliCodeAndMeterType = true;
                     }
-                    if (buildStatus == BuildStatus.Active || buildStatus == BuildStatus.Inactive)
+                    if (buildStatus == BuildStatus.사업비대상 || buildStatus == BuildStatus.사업제외)
                     {
                         IsTargetSuyonggaValidByBuildStatus = false;
                         IsTargetSuyonggaInstalled = false;
@@ -1889,7 +1889,7 @@ namespace NorveVio
                     else
                     {
                         IsTargetSuyonggaValidByBuildStatus = true;
-                        if (buildStatus == BuildStatus.Installed || buildStatus == BuildStatus.Build)
+                        if (buildStatus == BuildStatus.설치완료 || buildStatus == BuildStatus.AS점검)
                         {
                             IsTargetSuyonggaInstalled = true;
                         }

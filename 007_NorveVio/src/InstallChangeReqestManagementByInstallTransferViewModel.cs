@@ -651,8 +651,8 @@ namespace NorveVio
 
             RequestRmUnitMaintenance = new HistoryByRmUnitMaintenanceDtoViewModel(this)
             {
-                TaskType = TaskType.Transfer,
-                TaskStatus = ReqTaskStatus.Request,
+                TaskType = TaskType.설치이전,
+                TaskStatus = ReqTaskStatus.요청,
                 ReqUserSeqId = UserInfo.UserSeqId,
                 ReqUserInfo = UserInfo,
             };
@@ -662,7 +662,7 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = true,
-                LayoutType = ControlLayoutType.Right,
+                LayoutType = ControlLayoutType.VERTICAL_NARROW,
                 Title = "기준\r\n수용가",
                 IsBorderVisible = true,
                 IsResultViewVisible = true
@@ -675,7 +675,7 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = false,
-                LayoutType = ControlLayoutType.Right,
+                LayoutType = ControlLayoutType.VERTICAL_NARROW,
                 Title = "대상\r\n수용가",
                 IsBorderVisible = true,
                 IsResultViewVisible = true,
@@ -815,7 +815,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -874,7 +874,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -913,11 +913,11 @@ namespace NorveVio
 
                 DialogReturnType? result = DialogManager.ConfirmAlt(Overlay,
                     Localization.Res.app_ExcelExportTypeQuestion, items: new List<string> { "현재", "전체", "취소" },
-                    messageBoxIconType: MessageBoxIconType.Question);
+                    messageBoxIconType: MessageBoxIconType.INFO);
 
                 // First corresponds to the first button, "현재", which exports only the rows
                 // currently loaded in the list.
-                if (result.Value == DialogReturnType.First)
+                if (result.Value == DialogReturnType.OK)
                 {
                     #region 현재
                     string filepath = UtilExcel.OpenExcelSaveDialog("설치변경요청관리_설치이전_현재");
@@ -928,7 +928,7 @@ namespace NorveVio
                     // UI Overlay : fullOverlay 파라미터(true, false 모두 gif는 화면전면에 출력, false처리하면 wrap border만 에니메이션처리)
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
                         await Task.Run(() =>
@@ -962,7 +962,7 @@ namespace NorveVio
                     }, requestTypeLabel: "", isCancellable: true, isDelayUpdate: true);
                     #endregion
                 }
-                else if (result.Value == DialogReturnType.Cancel)
+                else if (result.Value == DialogReturnType.APPLY)
                 {
                     #region 전체
                     // This path exports every page. It runs when the dialog returns Cancel.
@@ -972,7 +972,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Begin ?? ""}");
 
                         // 500페이지로 끊어서 조회함.
@@ -984,7 +984,7 @@ namespace NorveVio
                             // Each page is requested with a fresh pagination item of size 500 that
                             // uses the current QueryParameterVM filters. The same filters as the
                             // grid apply, but not its 100-row paging.
-                            var queryParam = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.CurrentPage, 0, page, 500, QueryParameterVM)
+                            var queryParam = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, page, 500, QueryParameterVM)
                             {
                                 AsAsync = true,
                             };
@@ -997,7 +997,7 @@ namespace NorveVio
                             if (queryResult.QueryResult.IsSuccess)
                             {
                                 var cntList = queryResult.ResultData.Items;
-                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                                 if (!cntList.IsNullOrEmpty())
                                 {
                                     await Task.Run(() =>
@@ -1034,7 +1034,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1062,7 +1062,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1106,7 +1106,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1189,14 +1189,14 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(restorePrevRemoteUnitStr))
                         requestStr += "\r\n-" + restorePrevRemoteUnitStr.ToString();
 
-                    var result = DialogManager.Confirm(Overlay, $"신청하시겠습니까? {requestStr}", messageBoxIconType: MessageBoxIconType.Question);
+                    var result = DialogManager.Confirm(Overlay, $"신청하시겠습니까? {requestStr}", messageBoxIconType: MessageBoxIconType.INFO);
                     // Either First or OK counts as consent, so this works whichever button set the
                     // confirm dialog returns.
-                    if (result == DialogReturnType.First || result == DialogReturnType.OK)
+                    if (result == DialogReturnType.OK || result == DialogReturnType.OK)
                     {
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                             progress?.Report($"{Res.common_Begin ?? ""}");
 
                             string errorLog = null;
@@ -1216,8 +1216,8 @@ namespace NorveVio
                             // These are set again even though the constructor already set them, so
                             // a reused RequestRmUnitMaintenance always goes out as a Transfer
                             // request.
-                            RequestRmUnitMaintenance.TaskType = TaskType.Transfer;
-                            RequestRmUnitMaintenance.TaskStatus = ReqTaskStatus.Request;
+                            RequestRmUnitMaintenance.TaskType = TaskType.설치이전;
+                            RequestRmUnitMaintenance.TaskStatus = ReqTaskStatus.요청;
                             RequestRmUnitMaintenance.ReqUserSeqId = UserInfo.UserSeqId;
                             RequestRmUnitMaintenance.ReqUserInfo = UserInfo;
                             RequestRmUnitMaintenance.ReqDate = transDate;
@@ -1296,7 +1296,7 @@ namespace NorveVio
                             else
                             {
                                 errorLog = $"{setResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})";
-                                LogUtil.AddLog(errorLog, LogType.Error);
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
                                 // The error alert is queued on the UI thread so this progress
                                 // action can finish without waiting for the user.
                                 this.BeginInvoke(() =>
@@ -1318,7 +1318,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1367,12 +1367,12 @@ namespace NorveVio
                     var count = InstallChangeRequestListVM.CheckedRawItems.Count();
                     var selTxt = $"선택 요청: {count}건";
 
-                    var result = DialogManager.Confirm(Overlay, $"승인하시겠습니까?\r\n{selTxt}", messageBoxIconType: MessageBoxIconType.Question);
-                    if (result == DialogReturnType.First || result == DialogReturnType.OK)
+                    var result = DialogManager.Confirm(Overlay, $"승인하시겠습니까?\r\n{selTxt}", messageBoxIconType: MessageBoxIconType.INFO);
+                    if (result == DialogReturnType.OK || result == DialogReturnType.OK)
                     {
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                             progress?.Report($"{Res.common_Begin ?? ""}");
 
                             string errorLog = null;
@@ -1398,7 +1398,7 @@ namespace NorveVio
                             else
                             {
                                 errorLog = $"{setResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                                LogUtil.AddLog(errorLog, LogType.Error);
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
                                 this.BeginInvoke(() =>
                                 {
                                     DialogManager.Alert(Overlay, errorLog);
@@ -1416,7 +1416,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1461,8 +1461,8 @@ namespace NorveVio
                     var count = InstallChangeRequestListVM.CheckedRawItems.Count();
                     var selTxt = $"선택 요청: {count}건";
 
-                    var result = DialogManager.Confirm(Overlay, $"거절하시겠습니까?\r\n{selTxt}", messageBoxIconType: MessageBoxIconType.Question);
-                    if (result == DialogReturnType.First || result == DialogReturnType.OK)
+                    var result = DialogManager.Confirm(Overlay, $"거절하시겠습니까?\r\n{selTxt}", messageBoxIconType: MessageBoxIconType.INFO);
+                    if (result == DialogReturnType.OK || result == DialogReturnType.OK)
                     {
                         // 개발요청 273767: 설치거절 사유입력
                         RegisterRejectReasonViewModel vm = new RegisterRejectReasonViewModel(this) // 저장 버튼 명칭 바꿈
@@ -1484,7 +1484,7 @@ namespace NorveVio
 
                                 await RunActionInProgressAsync(async (progress) =>
                                 {
-                                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                                     progress?.Report($"{Res.common_Begin ?? ""}");
 
                                     string errorLog = null;
@@ -1509,7 +1509,7 @@ namespace NorveVio
                                     else
                                     {
                                         errorLog = $"{setResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                                        LogUtil.AddLog(errorLog, LogType.Error);
+                                        LogUtil.AddLog(errorLog, LogType.ERROR);
                                         this.BeginInvoke(() =>
                                         {
                                             DialogManager.Alert(Overlay, errorLog);
@@ -1533,7 +1533,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion Command
@@ -1607,7 +1607,7 @@ namespace NorveVio
                         bool isAMRMeterType = !QueryParameterVM.SelectedBaseSuyongga.IsMeterTypeByAMR;
                         // Unlike DataItemSelected, this path leaves IsBaseSuyonggaInstalled
                         // untouched and does not narrow the target search.
-                        if (baseBuildStatus == BuildStatus.Installing || baseBuildStatus == BuildStatus.Installed)
+                        if (baseBuildStatus == BuildStatus.AS점검 || baseBuildStatus == BuildStatus.설치완료)
                         {
                             IsBaseSuyonggaValidByBuildStatus = true;
                             if (isCaliCodeByFaucet || isAMRMeterType)
@@ -1647,7 +1647,7 @@ namespace NorveVio
             // Any error collected during loading is logged and shown once at the end.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -1753,7 +1753,7 @@ namespace NorveVio
                     // UI Overlay : fullOverlay 파라미터(true, false 모두 gif는 화면전면에 출력, false처리하면 wrap border만 에니메이션처리)
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Begin ?? ""}");
 
                         if (InstallChangeRequestListVM != null)
@@ -1767,7 +1767,7 @@ namespace NorveVio
                                 // Approve and reject are offered only while the current filter
                                 // shows requests still in Request status. Any other status filter
                                 // disables them.
-                                if (qv.SelectedRequestResult.Payload == ReqTaskStatus.Request)
+                                if (qv.SelectedRequestResult.Payload == ReqTaskStatus.요청)
                                 {
                                     IsUseApproveAndReject = true;
                                 }
@@ -1780,7 +1780,7 @@ namespace NorveVio
 
                         // Every query restarts at page 1 with 100 rows per page, whatever page the
                         // grid was on. The saved page values above are read but not used.
-                        var pageQueryParam = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.CurrentPage, 0, 1, 100, QueryParameterVM)
+                        var pageQueryParam = new PaginationQueryItemViewModel<InstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };
@@ -1817,13 +1817,13 @@ namespace NorveVio
                     // IsBusy is cleared before the alert so the screen is not left disabled while
                     // the dialog is open.
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1927,13 +1927,13 @@ namespace NorveVio
                     }
                 }
                 else
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 // When creation fails, an empty list is returned so the column selector and export
                 // code still get an object rather than null.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
@@ -1981,7 +1981,7 @@ namespace NorveVio
                     }
 
                     // 설치여부 건물상태로 판단
-                    if (baseBuildStatus == BuildStatus.Installing || baseBuildStatus == BuildStatus.Installed)
+                    if (baseBuildStatus == BuildStatus.AS점검 || baseBuildStatus == BuildStatus.설치완료)
                     {
                         IsBaseSuyonggaValidByBuildStatus = true;
                         IsBaseSuyonggaInstalled = true;
@@ -1997,7 +1997,7 @@ namespace NorveVio
                             {
                                 // When a target is already chosen, a demolished target is flagged
                                 // invalid.
-                                if (QueryParameterVM.SelectedTargetSuyongga.SuyonggaInfo.BuildStatus == BuildStatus.Demolished)
+                                if (QueryParameterVM.SelectedTargetSuyongga.SuyonggaInfo.BuildStatus == BuildStatus.사업제외)
                                 {
                                     IsTargetSuyonggaValidByBuildStatus = false;
                                     IsTargetSuyonggaInstalled = false;
@@ -2097,7 +2097,7 @@ namespace NorveVio
 
                     // A demolished target is both invalid and not installed. Any other status is
                     // valid, but only Installing or Installed counts as installed.
-                    if (targetBuildStatus == BuildStatus.Demolished)
+                    if (targetBuildStatus == BuildStatus.사업제외)
                     {
                         IsTargetSuyonggaValidByBuildStatus = false;
                         IsTargetSuyonggaInstalled = false;
@@ -2107,7 +2107,7 @@ namespace NorveVio
                         IsTargetSuyonggaValidByBuildStatus = true;
                         // A target that is not installed is still a valid destination. It only
                         // skips the base reading-method check in IsRequestEnable.
-                        if (targetBuildStatus == BuildStatus.Installing || targetBuildStatus == BuildStatus.Installed)
+                        if (targetBuildStatus == BuildStatus.AS점검 || targetBuildStatus == BuildStatus.설치완료)
                         {
                             IsTargetSuyonggaInstalled = true;
                         }

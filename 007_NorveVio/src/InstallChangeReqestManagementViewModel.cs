@@ -207,7 +207,7 @@ namespace NorveVio
                             {
                                 if (InstallTransferVM != null)
                                 {
-                                    QueryParameter.TaskType = TaskType.InstallTransfer;
+                                    QueryParameter.TaskType = TaskType.설치이전;
                                     // The load is started without awaiting, so the setter returns
                                     // before loading finishes and exceptions from the load are not
                                     // observed here.
@@ -219,7 +219,7 @@ namespace NorveVio
                             {
                                 if (InstallExchangeVM != null)
                                 {
-                                    QueryParameter.TaskType = TaskType.InstallExchange;
+                                    QueryParameter.TaskType = TaskType.설치맞교환;
                                     _ = InstallExchangeVM.LoadAsync(QueryParameter);
                                 }
                             }
@@ -228,7 +228,7 @@ namespace NorveVio
                             {
                                 if (InstallCancelVM != null)
                                 {
-                                    QueryParameter.TaskType = TaskType.InstallCancel;
+                                    QueryParameter.TaskType = TaskType.설치취소;
                                     _ = InstallCancelVM.LoadAsync(QueryParameter);
                                 }
                             }
@@ -237,7 +237,7 @@ namespace NorveVio
                             {
                                 if (BatchRegisterVM != null)
                                 {
-                                    QueryParameter.TaskType = TaskType.BatchRegister;
+                                    QueryParameter.TaskType = TaskType.일괄등록;
                                     _ = BatchRegisterVM.LoadAsync(QueryParameter);
                                 }
                             }

@@ -44,7 +44,7 @@ namespace NorveVio
                 // runs inside the progress overlay and returns before the add/remove path below.
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Value2);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
                     await RunActionInProgressAsync(async progress =>
                     {
@@ -65,7 +65,7 @@ namespace NorveVio
                     // logged by the catch below, so nothing is opened.
                     if (suyongInterestInfoList.Count() <= 0) throw new TargetParameterCountException("bookmarkTargetItems count is 0");
 
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {suyongInterestInfoList.Count()}", LogType.Value2);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {suyongInterestInfoList.Count()}", LogType.DEBUG);
 
                     // The group selector receives the merged targets, along with the bookmark menu
                     // type that identifies which list they belong to.
@@ -74,7 +74,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -175,7 +175,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 ShowMemoManagementPopUp = false;
             }
         }
@@ -213,8 +213,8 @@ namespace NorveVio
 
                 // The three buttons map to Left = current page, Right = full history, and the
                 // remaining choice (cancel) falls through both branches and does nothing.
-                var selectRes = DorleZo.DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" }, null, MessageBoxIconType.Question);
-                if (selectRes == DialogReturnType.Left) //현재
+                var selectRes = DorleZo.DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
+                if (selectRes == DialogReturnType.OK) //현재
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog($"설치현황상세내역_현재");
                     // An empty path means the save dialog was cancelled, and the export stops
@@ -224,7 +224,7 @@ namespace NorveVio
 
                     await Overlay.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Value2);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
@@ -269,14 +269,14 @@ namespace NorveVio
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
                     }, "");
                 }
-                else if(selectRes == DialogReturnType.Right) //전체
+                else if(selectRes == DialogReturnType.APPLY) //전체
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog($"설치현황상세내역_전체");
                     if (string.IsNullOrEmpty(filepath)) return;
 
                     await Overlay.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Value2);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -291,11 +291,11 @@ namespace NorveVio
                         foreach (var pageNo in pageNoQueryEnumerable)
                         {
                             // The page size here must match the 500 used to compute totalpage,
-                            // otherwise pages are skipped or repeated. PageMoveType.None with an
+                            // otherwise pages are skipped or repeated. PageMoveType.InitPage with an
                             // explicit pageNo asks for that exact page under the current query
                             // parameters.
                             var paginationVM = new PaginationQueryItemViewModel<InstallStatusDetailHistoryQueryParameterDtoViewModel>
-                                (PageMoveType.None, 0, pageNo, 500, QueryParameterVM) { AsAsync = true };
+                                (PageMoveType.InitPage, 0, pageNo, 500, QueryParameterVM) { AsAsync = true };
 
 
                             progress?.Report($"엑셀 출력자료 조회중 {pageNo}/{totalpage}");
@@ -308,7 +308,7 @@ namespace NorveVio
                             {
                                 var items = suyonggaResult.ResultData.Items;
 
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                                 if (!items.IsNullOrEmpty())
                                 {
                                     await Task.Run(() =>
@@ -351,7 +351,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -404,7 +404,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -442,7 +442,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -502,7 +502,7 @@ namespace NorveVio
                     }
 
                     //AS접수 등록 화면 띄우기
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, viewModel: (items,EditModeType.YangsikSingleAddMode));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, viewModel: (items,EditModeType.NEW));
                 }
                 else
                 {
@@ -511,7 +511,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {

@@ -49,7 +49,7 @@ namespace NorveVio
                     // The selection and Update mode go as a tuple payload. The receiving menu must
                     // deconstruct exactly this shape.
                     await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE,
-                              (selectedSuyonggaTotalInfoList, EditModeType.Update));
+                              (selectedSuyonggaTotalInfoList, EditModeType.MODIFY));
                 }
                 else
                 {
@@ -349,7 +349,7 @@ namespace NorveVio
                     // neither NotNeeded nor Success. Rows already built or marked not needed must
                     // go through installation cancel first. Null SuyonggaInfo is excluded before
                     // BuildStatus is read, so no null dereference occurs.
-                    IEnumerable<SuyonggaTotalInfoDtoViewModel>? availableSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where(i => i.SuyonggaInfo != null && (i.SuyonggaInfo.BuildStatus != BuildStatus.NotNeeded && i.SuyonggaInfo.BuildStatus != BuildStatus.Success));
+                    IEnumerable<SuyonggaTotalInfoDtoViewModel>? availableSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where(i => i.SuyonggaInfo != null && (i.SuyonggaInfo.BuildStatus != BuildStatus.AS점검 && i.SuyonggaInfo.BuildStatus != BuildStatus.설치완료));
                     if (availableSuyonggaList.IsNullOrEmpty())
                     {
                         Overlay.Alert(buildStatusMessage);
@@ -415,19 +415,19 @@ namespace NorveVio
 
                     // The confirm result is nullable. Any value other than the three accepted
                     // ones, including null, cancels without changes.
-                    DialogReturnType? result = Overlay.Confirm(xamlmessage, null, true, false, false, MessageBoxIconType.WARNING);
+                    DialogReturnType? result = Overlay.Confirm(xamlmessage, null, true, false, false, MessageBoxIconType.WARN);
 
                     // OK, YES and Retry are all treated as consent to proceed.
-                    if (result == DialogReturnType.OK || result == DialogReturnType.YES || result == DialogReturnType.Retry)
+                    if (result == DialogReturnType.OK || result == DialogReturnType.YES || result == DialogReturnType.APPLY)
                     {
                         // Only the eligible rows are submitted, flagged PROHIBITED in update mode.
                         // Ineligible rows stay as they are.
                         ProjectProhibitSuyonggaQueryParameterDtoViewModel queryParameter = new ProjectProhibitSuyonggaQueryParameterDtoViewModel()
                         {
                             SuyonggaTotalInfoList = availableSuyonggaList,
-                            ProjectProhibitStatus = RmProhibitFlag.PROHIBITED,
+                            ProjectProhibitStatus = RmProhibitFlag.원격사업지정금지,
                             SelectedMenuType = MenuType.설치현황상세내역,
-                            EditMode = EditModeType.Update                            
+                            EditMode = EditModeType.MODIFY                            
                         };
 
                         await Overlay.RequestMenu(MenuType.원격사업_지정금지_사유등록, null, false, null, MenuType.NONE, queryParameter);

@@ -42,7 +42,7 @@ namespace NorveVio
                     var validSuyonggaList = suyonggaList.Where(i => i.RemoteUnitInfo is not null && !string.IsNullOrWhiteSpace(i.RemoteUnitInfo.RemoteUnitKey));
                     if (!validSuyonggaList.Any())
                     {
-                        Overlay.ToastAsync("유효한 대상 단말기 정보가 없습니다!", NotiLevel.Error);
+                        Overlay.ToastAsync("유효한 대상 단말기 정보가 없습니다!", NotiLevel.URGENT);
                         return;
                     }
                     // -----
@@ -66,7 +66,7 @@ namespace NorveVio
                     // current selection.
                     if (!applyItemList.Any())
                     {
-                        Overlay.ToastAsync("유효한 단말기 하자만료일(적용) 정보가 없습니다! \r\n단말기 하자만료일이 유효한 항목만 선택하세요!", NotiLevel.Error);
+                        Overlay.ToastAsync("유효한 단말기 하자만료일(적용) 정보가 없습니다! \r\n단말기 하자만료일이 유효한 항목만 선택하세요!", NotiLevel.URGENT);
                         return;
                     }
                     // --
@@ -74,22 +74,22 @@ namespace NorveVio
                     var resultMessage = $"선택하신 항목 {selectedCount:N0}건 중, 유효 항목 {validCount:N0}건에 대한 하자 만료일 변경 작업을 수행합니다";
                     // The level is Error when every selected item is valid and Warn when some were
                     // skipped.
-                    var levelType = selectedCount == validCount ? NotiLevel.Error : NotiLevel.Warn;
+                    var levelType = selectedCount == validCount ? NotiLevel.URGENT : NotiLevel.IMPORTANT;
                     Overlay.ToastAsync(resultMessage, levelType);
                     // --
                     await Overlay.RequestMenu(MenuType.하자만료일변경_단말기, null, false, null, MenuType.NONE, applyItemList.ToList(), caller: "OnDefectExpirationDateChange");
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Error);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                 }
             }
             catch (Exception ex)
             {
                 // The full exception text is shown to the user as well as logged.
                 var logStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(logStr, LogType.Exception);
-                Overlay.ToastAsync(logStr, NotiLevel.Warn);
+                LogUtil.AddLog(logStr, LogType.ERROR);
+                Overlay.ToastAsync(logStr, NotiLevel.IMPORTANT);
             }
         }
 
@@ -136,7 +136,7 @@ namespace NorveVio
                 {
                     int selectedCount = suyonggaList.Count();
                     var resultMessage = $"선택하신 수용가 {selectedCount:N0}건을 우선작업 대상으로 지정합니다";
-                    if (DialogManager.Confirm(Overlay, resultMessage, null) == DialogReturnType.Confirm)
+                    if (DialogManager.Confirm(Overlay, resultMessage, null) == DialogReturnType.YES)
                     {
                         // The second argument selects the direction: true marks the customers as
                         // priority work, false clears the mark.
@@ -146,13 +146,13 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Error);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                     ShowPriorityWorkPopUp = false;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 ShowPriorityWorkPopUp = false;
             }
         }
@@ -187,7 +187,7 @@ namespace NorveVio
                 {
                     int selectedCount = suyonggaList.Count();
                     var resultMessage = $"선택하신 수용가 {selectedCount:N0}건을 우선작업 대상에서 해제합니다";
-                    if (DialogManager.Confirm(Overlay, resultMessage, null) == DialogReturnType.Confirm)
+                    if (DialogManager.Confirm(Overlay, resultMessage, null) == DialogReturnType.YES)
                     {
                         await QueryPriorityWorkAsync(suyonggaList,false);
                         ShowPriorityWorkPopUp = false;
@@ -195,13 +195,13 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Error);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.URGENT);
                     ShowPriorityWorkPopUp = false;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 ShowPriorityWorkPopUp = false;
             }
         }
@@ -224,7 +224,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -312,7 +312,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -379,7 +379,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -405,7 +405,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -474,12 +474,12 @@ namespace NorveVio
 
                 }
                 // -----
-                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 // -----
             }
             else 
             {
-                LogUtil.AddLog($"사업을 지정하세요-> loadParam is Null -> 목록 기본값 지정", LogType.Exception);
+                LogUtil.AddLog($"사업을 지정하세요-> loadParam is Null -> 목록 기본값 지정", LogType.ERROR);
 
                 // Without a load parameter, a default is chosen. If no project has a payload, the
                 // project id becomes 0 and the company selection is left as it was.
@@ -509,7 +509,7 @@ namespace NorveVio
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, LogType.Exception);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
             // -----

@@ -76,7 +76,7 @@ namespace NorveVio
 
                         // The query is built from QueryParameterVM, not from queryParam. loadParam
                         // only decides whether a query runs at all.
-                        var pageInfo = new PaginationQueryItemViewModel<InstallStatusDetailHistoryQueryParameterDtoViewModel>(PageMoveType.Current, 0, 1, 100, QueryParameterVM)
+                        var pageInfo = new PaginationQueryItemViewModel<InstallStatusDetailHistoryQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };

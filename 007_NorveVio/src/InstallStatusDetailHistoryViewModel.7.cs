@@ -25,16 +25,16 @@ namespace NorveVio
             LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
             // The view is dirty while any row still carries a pending Add or Delete mark. Clearing
             // every mark resets the summary to empty.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Delete));
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)));
             if (IsDirty)
             {
-                var selectedBookmarkGroupCount = SuyonggaTotalInfoListVM.RawItems.Count(i => (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Delete));
+                var selectedBookmarkGroupCount = SuyonggaTotalInfoListVM.RawItems.Count(i => (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)));
                 // These are deferred Where queries over RawItems, not snapshots. They are
                 // evaluated again whenever they are enumerated later, for example by the apply
                 // command, so they reflect the bookmark states at that time.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var iSuyonggaInfoListToBookmarkAddCnt = SuyonggaInfoListToBookmarkAdd.Count();
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Delete);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var iSuyonggaInfoListToBookmarkRemoveCnt = SuyonggaInfoListToBookmarkRemove.Count();
                 var messages = new System.Collections.Generic.List<string>();
                 var bookMarkModeParamDescr = $"- {Res.common_InterestGroup}";
@@ -67,12 +67,12 @@ namespace NorveVio
 
         private async Task OnApplyInterestSuyongga(object obj, IProgress<string> progress)
         {
-            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
             // Only the removal list is sent here, even though the add list is built alongside it;
             // the progress text reports a delete phase to match.
-            var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Save, true, true, false);
+            var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true, false);
             RunResult queryResult = result.QueryResult;
 
             if (queryResult.IsSuccess)
@@ -93,7 +93,7 @@ namespace NorveVio
             else
             {
                 string errorLog = $"{result.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
-                LogUtil.AddLog(errorLog, LogType.Error);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
                 // The failure alert is marshalled through BeginInvoke instead of being shown
                 // directly, because this method can resume after the await off the UI thread.
                 Action a = () => DialogManager.Alert(Overlay, errorLog);
@@ -128,7 +128,7 @@ namespace NorveVio
                     }
                     if (value.FirstOrDefault() is SuyonggaTotalInfoDtoViewModel suyonggaTotalInfoDtoViewModel && suyonggaTotalInfoDtoViewModel.SuyonggaInfo != null)
                     {
-                        MngType mngType = MngType.InstallInformationManagement;
+                        MngType mngType = MngType.AS처리;
                         RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel param = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(null)
                         {
                             SuyonggaTotalInfo = suyonggaTotalInfoDtoViewModel,
@@ -150,7 +150,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 

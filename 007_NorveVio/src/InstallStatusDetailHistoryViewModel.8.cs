@@ -85,15 +85,15 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     // 미설치 and 장비설치 always open as new. 보정계산기설치완료 and 보정계산기오류 open as new only when
                     // rmUnitUserSeqId is 0 or less, including the -1 default above. Any other
                     // status is rejected further down.
-                    if (buildStatus == BuildStatus.미설치 ||
-                        buildStatus == BuildStatus.장비설치 ||
-                        ((buildStatus == BuildStatus.보정계산기설치완료 || buildStatus == BuildStatus.보정계산기오류) &&
+                    if (buildStatus == BuildStatus.교체대기 ||
+                        buildStatus == BuildStatus.설치가능 ||
+                        ((buildStatus == BuildStatus.설치완료 || buildStatus == BuildStatus.설치보류) &&
                          // "단, 사용자 정보는 찾아본 결과 UinUserId가 0으로 넘어오는 경우 정상 상황으로 보면 원격 설치 대상입니다."
                          rmUnitUserSeqId <= 0))
                     {
                         InstallInfoManagementPopUpStatusAsNew = true;
                     }
-                    else if ((buildStatus == BuildStatus.보정계산기설치완료 || buildStatus == BuildStatus.보정계산기오류) &&
+                    else if ((buildStatus == BuildStatus.설치완료 || buildStatus == BuildStatus.설치보류) &&
                         // "단, 사용자 정보 조회가 되면, 보정계산기 설치가 완료된 상태는 정상적으로 처리됩니다."
                         rmUnitUserSeqId > 0)
                     {
@@ -108,7 +108,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                         return;
                     }
 
-                    var mngType = MngType.설치정보;
+                    var mngType = MngType.조회;
 
                     var currRemoteInstallView = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(null)
                     {
@@ -141,7 +141,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
         {
             // Exceptions are only logged. Because these handlers are async void, letting an
             // exception escape would end up on the dispatcher rather than with a caller.
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ViewModelError);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -194,7 +194,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     // The remote-unit install opens the same 설치정보_메인 menu as the detail and edit
                     // commands. Only MngType (and EditMode for the detail view) tells the target
                     // screen which mode to use.
-                    var mngType = MngType.원격단말기_설치_신규설치;
+                    var mngType = MngType.원격단말기_신규설치;
 
                     var currRemoteInstallView = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(null)
                     {
@@ -224,7 +224,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ViewModelError);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -271,13 +271,13 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                     var rmUnitUserSeqId = projectSuyonggaInfo?.RmUnitUesrSeqId ?? -1;
                     var rmUnitUserInfo = projectSuyonggaInfo?.RmUnitUserInfo;
 
-                    var mngType = MngType.설치정보;
+                    var mngType = MngType.조회;
 
                     var currRemoteInstallView = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(null)
                     {
                         SuyonggaTotalInfo = selectedSuyongga,
                         MngType = mngType,
-                        EditMode = LanvoRix.EditModeType.Normal,
+                        EditMode = LanvoRix.EditModeType.VIEW,
                     };
                     /////////////////////////////////////////////////////////////////////
                     await Overlay!.RequestMenu(
@@ -302,7 +302,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ViewModelError);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -385,7 +385,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ViewModelError);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -434,7 +434,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
 
                     // 설치정보_수정 is what separates this command from the detail view, which uses
                     // MngType 설치정보 with the same target menu.
-                    var mngType = MngType.설치정보_수정;
+                    var mngType = MngType.원격단말기_정보변경;
 
                     var currRemoteInstallView = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(null)
                     {
@@ -464,7 +464,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ViewModelError);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 }

@@ -72,7 +72,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
         }
 
         // Set search conditions: initialize
-        this.QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.없음, false);
+        this.QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, false);
         // The result is discarded. The line only touches CurrentQueryFilterItem right after the
         // reset, and the next statement reads the same property.
         _ = this.QueryParameterVM.QueryFilterVM?.CurrentQueryFilterItem;
@@ -156,9 +156,9 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
         // Customer service module setting package combination decision
         switch (CustomerSite)
         {
-            case ServerCode.Dorbelor2:
-            case ServerCode.Dorbelor3:
-                QueryFilterGroup = QueryFilterGroupType.인천필터;
+            case ServerCode.인천:
+            case ServerCode.인천_외부:
+                QueryFilterGroup = QueryFilterGroupType.설치상세정보_인천;
 
                 CustomerNumberTitle = Res.common_CustomerNumber;
                 SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
@@ -170,10 +170,10 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                 SuyonggaTotalInfoListVM.FrozenColumnCount = 9;
                 break;
 
-            case ServerCode.Belvorix2:
-            case ServerCode.Belvorix3:
-            case ServerCode.Belvorix4:
-                QueryFilterGroup = QueryFilterGroupType.포천필터;
+            case ServerCode.부천:
+            case ServerCode.부천_외부:
+            case ServerCode.부천_운영:
+                QueryFilterGroup = QueryFilterGroupType.설치상세정보;
 
                 SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                 MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -184,9 +184,9 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                 SuyonggaTotalInfoListVM.FrozenColumnCount = 11;
                 break;
 
-            case ServerCode.FunctionalTest2:
-            case ServerCode.FunctionalTest3:
-                QueryFilterGroup = QueryFilterGroupType.기능필드검증필터;
+            case ServerCode.시흥:
+            case ServerCode.시흥_외부:
+                QueryFilterGroup = QueryFilterGroupType.설치상세정보;
 
                 SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                 MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -197,10 +197,10 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                 SuyonggaTotalInfoListVM.FrozenColumnCount = 11;
                 break;
 
-            case ServerCode.Mapo2:
-            case ServerCode.Mapo3:
-            case ServerCode.Mapo4:
-                QueryFilterGroup = QueryFilterGroupType.마포필터;
+            case ServerCode.고양:
+            case ServerCode.고양_외부:
+            case ServerCode.고양_DMZ:
+                QueryFilterGroup = QueryFilterGroupType.설치상세정보;
 
                 SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                 MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -211,10 +211,10 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                 SuyonggaTotalInfoListVM.FrozenColumnCount = 11;
                 break;
 
-            case ServerCode.EvvaLio2:
-            case ServerCode.EvvaLio3:
-            case ServerCode.EvvaLio4:
-                QueryFilterGroup = QueryFilterGroupType.용판리필터;
+            case ServerCode.구리:
+            case ServerCode.구리_외부:
+            case ServerCode.구리_DMZ:
+                QueryFilterGroup = QueryFilterGroupType.설치상세정보;
 
                 SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                 MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -225,9 +225,9 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                 SuyonggaTotalInfoListVM.FrozenColumnCount = 11;
                 break;
 
-            case ServerCode.Valnolor2:
-            case ServerCode.Valnolor3:
-                QueryFilterGroup = QueryFilterGroupType.통영필터;
+            case ServerCode.충주:
+            case ServerCode.충주_외부:
+                QueryFilterGroup = QueryFilterGroupType.설치상세정보;
 
                 SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                 MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -238,9 +238,9 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                 SuyonggaTotalInfoListVM.FrozenColumnCount = 11;
                 break;
 
-            case ServerCode.Norranex2:
-            case ServerCode.Norranex3:
-                QueryFilterGroup = QueryFilterGroupType.원주필터;
+            case ServerCode.담양:
+            case ServerCode.담양_외부:
+                QueryFilterGroup = QueryFilterGroupType.설치상세정보;
 
                 SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                 MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -252,9 +252,9 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                 break;
 
 
-            case ServerCode.Belvidor2:
-            case ServerCode.Belvidor3:
-                QueryFilterGroup = QueryFilterGroupType.평택시필터;
+            case ServerCode.안성:
+            case ServerCode.안성_외부:
+                QueryFilterGroup = QueryFilterGroupType.설치상세정보;
 
                 SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                 MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -267,8 +267,8 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
 
             // BigWater1 uses the same filter group as the Belvorix cases and the same titles they
             // do.
-            case ServerCode.BigWater1:
-                QueryFilterGroup = QueryFilterGroupType.포천필터;
+            case ServerCode.시연:
+                QueryFilterGroup = QueryFilterGroupType.설치상세정보;
 
                 SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                 MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -279,9 +279,9 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
                 SuyonggaTotalInfoListVM.FrozenColumnCount = 11;
                 break;
 
-            case ServerCode.FenvirioConstruction2:
-            case ServerCode.FenvirioConstruction3:
-                QueryFilterGroup = QueryFilterGroupType.마포필터;
+            case ServerCode.개발서버:
+            case ServerCode.포팅서버:
+                QueryFilterGroup = QueryFilterGroupType.설치상세정보;
 
                 SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                 MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -295,7 +295,7 @@ public partial class InstallStatusDetailHistoryViewModel : DialogViewModel
             // Any site not listed here, including a new ServerCode value, falls through to the
             // smart metering filter and freezes 9 columns.
             default:
-                QueryFilterGroup = QueryFilterGroupType.스마트미터링;
+                QueryFilterGroup = QueryFilterGroupType.설치상세정보;
 
                 SuyonggaManagementNumberTitle = Res.common_CustomerNumber;
                 MeterUnitNumberTitle = Res.common_MeterUnitNumber;

@@ -108,7 +108,7 @@ namespace NorveVio
                         // The list is replaced, not refilled, so bindings get a change
                         // notification; the Clear above alone would not notify a view bound to the
                         // old list.
-                        BuildStatusByIspCommTypeLabelList = _buildStatusByIspCommType.Select(i => new LabelValueRatioItemViewModel($"{i.ItemName}", $"{i.Cnt1}", i.Per1, i.Cnt1, isFirstItem: true, headUnits: "전", backUnits: "%") { DataColorType = DataColorType.One, LabelWidth = 100 }).ToList();
+                        BuildStatusByIspCommTypeLabelList = _buildStatusByIspCommType.Select(i => new LabelValueRatioItemViewModel($"{i.ItemName}", $"{i.Cnt1}", i.Per1, i.Cnt1, isFirstItem: true, headUnits: "전", backUnits: "%") { DataColorType = DataColorType.Default, LabelWidth = 100 }).ToList();
                         foreach (var item in _buildStatusByIspCommType)
                         {
                             // One line per carrier with the count grouped by thousands, e.g. a
@@ -151,7 +151,7 @@ namespace NorveVio
                     ReservedRemoteUnitToolTipAsCheckByIspCommType = $"{"AS점검"}-{"통신사별"}";
                     if (_buildStatusAsCheckByIspCommType is not null)
                     {
-                        BuildStatusAsCheckByIspCommTypeLabelList = _buildStatusAsCheckByIspCommType.Select(i => new LabelValueRatioItemViewModel($"{i.ItemName}", $"{i.Cnt1}", i.Per1, i.Cnt1, isFirstItem: true, headUnits: "전", backUnits: "%") { DataColorType = DataColorType.One, LabelWidth = 100 }).ToList();
+                        BuildStatusAsCheckByIspCommTypeLabelList = _buildStatusAsCheckByIspCommType.Select(i => new LabelValueRatioItemViewModel($"{i.ItemName}", $"{i.Cnt1}", i.Per1, i.Cnt1, isFirstItem: true, headUnits: "전", backUnits: "%") { DataColorType = DataColorType.Default, LabelWidth = 100 }).ToList();
                         foreach (var item in _buildStatusAsCheckByIspCommType)
                         {
                             ReservedRemoteUnitToolTipAsCheckByIspCommType += $"\r\n{$"{item.ItemName}"}: {$"{item.Cnt1:N0}"}{"EA"}";
@@ -207,7 +207,7 @@ namespace NorveVio
             {
                 if (false == CanSuyonggaRegisterManagementLink(obj)) return;
 
-                LogUtil.AddLog($"{"수용가등록관리"} 링크: obj={obj}", LogType.Informative, LogSrcType.Debug);
+                LogUtil.AddLog($"{"수용가등록관리"} 링크: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 // The parsed id is not used below; the query takes its project and map ids from
                 // RemoteUnitCompanyInfo, not from the command argument.
@@ -234,7 +234,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Debug);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -249,7 +249,7 @@ namespace NorveVio
             {
                 if (false == CanProjectCompletionManagementLink(obj)) return;
 
-                LogUtil.AddLog($"{"준공관리"} 링크: obj={obj}", LogType.Informative, LogSrcType.Debug);
+                LogUtil.AddLog($"{"준공관리"} 링크: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 // The command argument is passed through unchanged as the load parameter of the
                 // completion management screen.
@@ -257,7 +257,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Debug);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -274,13 +274,13 @@ namespace NorveVio
             {
                 if (false == CanProjectInfoDetailLink(obj)) return;
 
-                LogUtil.AddLog($"{"사업정보상세"} 링크: obj={obj}", LogType.Informative, LogSrcType.Debug);
+                LogUtil.AddLog($"{"사업정보상세"} 링크: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 await Overlay.RequestMenu(MenuType.사업정보등록관리_상세보기, null, false, null, MenuType.NONE, obj);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Debug);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -295,7 +295,7 @@ namespace NorveVio
             {
                 if (false == CanInstallStatusDetailLink(obj)) return;
 
-                LogUtil.AddLog($"{"설치현황상세"} 링크: obj={obj}", LogType.Informative, LogSrcType.Debug);
+                LogUtil.AddLog($"{"설치현황상세"} 링크: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 // Unlike the registration link, this query uses SelectedProjectId and
                 // SelectedProjectCompanyMapId, which must be set by whoever shows this screen.
@@ -308,7 +308,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Debug);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion
@@ -326,7 +326,7 @@ namespace NorveVio
             {
                 if (false == CanProjectInfoModifyLink(obj)) return;
 
-                LogUtil.AddLog($"{"신규사업정보등록"} 링크: obj={obj}", LogType.Informative, LogSrcType.Debug);
+                LogUtil.AddLog($"{"신규사업정보등록"} 링크: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 if (obj is int projectId)
                 {
@@ -337,7 +337,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Debug);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion
@@ -357,7 +357,7 @@ namespace NorveVio
             // A non-blank LogStr is both logged as an error and shown to the user in an alert.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.Debug);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }

@@ -58,10 +58,10 @@ namespace NorveVio
                     // OverallSelected.
                     OverallSelected = _selectedCategory?.Category switch
                     {
-                        ManagementCategoryFillter.ProjectFilter => OverallByProject,
-                        ManagementCategoryFillter.CompanyFilter => OverallByCompany,
-                        ManagementCategoryFillter.CommunicationTypeFilter => OverallByCommunicationType,
-                        ManagementCategoryFillter.ProtocolFilter => OverallByProtocol,
+                        ManagementCategoryFillter.ByProject => OverallByProject,
+                        ManagementCategoryFillter.ByCompany => OverallByCompany,
+                        ManagementCategoryFillter.ByCommunicationType => OverallByCommunicationType,
+                        ManagementCategoryFillter.ByProtocol => OverallByProtocol,
                         _ => null
                     };
                 }
@@ -744,7 +744,7 @@ namespace NorveVio
             MessagingService.RegisterMessage<DeliveredItemWithTarget<ManagementCategoryFilterViewModel, MenuType>>(this, (recipient, message) =>
             {
                 // 로그
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.IPC, LogSrcType.INTERNAL);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.DEBUG, LogSrcType.PC);
                 // 상단 메뉴에서 범주 선택이 변경될 때 처리
                 if (message is not null && !message.TargetList.IsNullOrEmpty() && message.TargetList.Contains(MenuType.설치완료수량트렌드))
                 {

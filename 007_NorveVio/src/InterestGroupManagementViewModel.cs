@@ -56,8 +56,8 @@ namespace NorveVio
 
             var tmpAddSortingColumnList = new List<DataColumnItem>()
             {
-                new DataColumnItem(DataColumnType.SUYONGGA_NM, false, false),
-                new DataColumnItem(DataColumnType.SUYONGGA_ADDR, false, false),
+                new DataColumnItem(DataColumnType.수용가명, false, false),
+                new DataColumnItem(DataColumnType.주소_도로명, false, false),
             };
             SortingColumnList.AddRange(tmpAddSortingColumnList);
             SelectedSortingColumn = tmpAddSortingColumnList.First();
@@ -278,7 +278,7 @@ namespace NorveVio
             get
             {
                 var itemList = InterestGroupList.SelectMany(i => i.Items);
-                _hasUnsavedBookmarkItems = itemList.Any(i => i.BookMarkStat == BookMarkStatus.INSERT || i.BookMarkStat == BookMarkStatus.DELETE);
+                _hasUnsavedBookmarkItems = itemList.Any(i => i.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 return _hasUnsavedBookmarkItems;
             }
@@ -289,7 +289,7 @@ namespace NorveVio
             get
             {
                 var itemList = InterestGroupList.SelectMany(i => i.Items);
-                return itemList.Where(i => i.BookMarkStat == BookMarkStatus.INSERT || i.BookMarkStat == BookMarkStatus.DELETE).Count();
+                return itemList.Where(i => i.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)).Count();
             }
         }
 
@@ -438,7 +438,7 @@ namespace NorveVio
                     var tmpMsg = $"{Res.common_IgnoreSaveIsDirtyAsk} ({UnsavedBookmarkItemsCount} {Res.common_Item}){Environment.NewLine}- ";
 
                     var result = DialogManager.Confirm(Overlay, tmpMsg);
-                    if (result != DialogReturnType.Yes && result != DialogReturnType.OK)
+                    if (result != DialogReturnType.YES && result != DialogReturnType.OK)
                     {
                         return;
                     }
@@ -576,7 +576,7 @@ namespace NorveVio
                     var bookmarkGroupName = newBookmarkGroup.BookmarkGroupName;
                     var initMsg = $"{bookmarkGroupName} 을 {Res.common_AddAsk}";
                     var result = DialogManager.Confirm(Overlay, initMsg);
-                    if (result == DialogReturnType.Yes || result == DialogReturnType.OK)
+                    if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                     {
                         var bookmarkGroupList = new List<BookMarkGroupViewModel>()
                         {
@@ -717,7 +717,7 @@ namespace NorveVio
 
                     var initMsg = $"{bookmarkGroupName}을 {Res.common_DeleteAsk}";
                     var result = DialogManager.Confirm(Overlay, initMsg);
-                    if (result == DialogReturnType.Yes || result == DialogReturnType.OK)
+                    if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                     {
                         var bookmarkGroupList = new List<BookMarkGroupViewModel>()
                         {
@@ -927,7 +927,7 @@ namespace NorveVio
                 var initMsg = $"'{InterestGroupSelect.BookmarkGroupName}'에서 {Res.common_DeleteAsk}{Environment.NewLine}- {itemName}";
 
                 var result = DialogManager.Confirm(Overlay, initMsg);
-                if (result == DialogReturnType.Yes || result == DialogReturnType.OK)
+                if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                 {
                     LogUtil.Info("Remove Item: " + itemName);
                     await Overlay.RunActionInProgressAsync(async (progress) =>
@@ -1356,11 +1356,11 @@ namespace NorveVio
             // the passed list; the passed list still gets the group stamping above.
             if (forInterestGroupList)
             {
-                forSaveBookmarkedTargetItemList = InterestGroupList.SelectMany(i => i.Items).Where(i => i.BookMarkStat == BookMarkStatus.INSERT);
+                forSaveBookmarkedTargetItemList = InterestGroupList.SelectMany(i => i.Items).Where(i => i.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             }
             else
             {
-                forSaveBookmarkedTargetItemList = targetItemListAsSuyongga.Where(i => i.BookMarkStat == BookMarkStatus.INSERT);
+                forSaveBookmarkedTargetItemList = targetItemListAsSuyongga.Where(i => i.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             }
 
             // Cast rather than OfType: a pending item that is not a SuyonggaTotalInfoDtoViewModel
@@ -1392,11 +1392,11 @@ namespace NorveVio
 
             if (forInterestGroupList)
             {
-                forSaveBookmarkedTargetItemList = InterestGroupList.SelectMany(i => i.Items).Where(i => i.BookMarkStat == BookMarkStatus.DELETE);
+                forSaveBookmarkedTargetItemList = InterestGroupList.SelectMany(i => i.Items).Where(i => i.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             }
             else
             {
-                forSaveBookmarkedTargetItemList = targetItemListAsSuyongga.Where(i => i.BookMarkStat == BookMarkStatus.DELETE);
+                forSaveBookmarkedTargetItemList = targetItemListAsSuyongga.Where(i => i.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             }
 
             filteredtargetItemListAsSuyongga = forSaveBookmarkedTargetItemList.Cast<SuyonggaTotalInfoDtoViewModel>();

@@ -38,7 +38,7 @@ namespace NorveVio
                 {
                     // The name shown comes from the display attribute on the ServerCode value, so
                     // renaming a site means editing that attribute, not this class.
-                    this.CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                    this.CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                 }
             }
         }
@@ -198,7 +198,7 @@ namespace NorveVio
                 // change of site.
                 if (SetProperty(ref _customerSite, value))
                 {
-                    this.CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                    this.CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                 }
             }
         }
@@ -372,7 +372,7 @@ namespace NorveVio
                 // only on a real change.
                 if (SetProperty(ref _customerSite, value))
                 {
-                    this.CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                    this.CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                 }
             }
         }

@@ -57,7 +57,7 @@ namespace NorveVio
                 // overwritten by the next site change.
                 if (SetProperty(ref _customerSite, value))
                 {
-                    CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.kName);
+                    CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                 }
             }
         }

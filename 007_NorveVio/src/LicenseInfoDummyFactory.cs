@@ -14,14 +14,14 @@ namespace NorveVio
 
         private static readonly (LicenseItemType ItemType, string ItemName, int ProductIdBase, string? QueryLink)[] kItems =
         {
-            (LicenseItemType.kMain, "메인모듈", 24923352, kGoodsIdentNoQueryLinkAddress),
-            (LicenseItemType.kRemote, "원격모듈", 24923350, kGoodsLinkPrefix + "1030000003"),
-            (LicenseItemType.kBuilder, "빌더모듈", 24923351, kGoodsLinkPrefix + "1030000002"),
-            (LicenseItemType.kExtended, "확장모듈", 24923348, kGoodsLinkPrefix + "1030000005"),
-            (LicenseItemType.kFixture, "기물관리모듈", 24923347, kGoodsLinkPrefix + "1030000006"),
-            (LicenseItemType.kMobileApp, "Mobile App", 24923345, kGoodsLinkPrefix + "1030000008"),
-            (LicenseItemType.kWelfare, "복지모듈", 24923346, null),
-            (LicenseItemType.kClient, "Client", 24923349, "  ")
+            (LicenseItemType.메인모듈, "메인모듈", 24923352, kGoodsIdentNoQueryLinkAddress),
+            (LicenseItemType.원격모듈, "원격모듈", 24923350, kGoodsLinkPrefix + "1030000003"),
+            (LicenseItemType.빌더모듈, "빌더모듈", 24923351, kGoodsLinkPrefix + "1030000002"),
+            (LicenseItemType.확장모듈, "확장모듈", 24923348, kGoodsLinkPrefix + "1030000005"),
+            (LicenseItemType.기물관리모듈, "기물관리모듈", 24923347, kGoodsLinkPrefix + "1030000006"),
+            (LicenseItemType.MobileApp, "Mobile App", 24923345, kGoodsLinkPrefix + "1030000008"),
+            (LicenseItemType.복지모듈, "복지모듈", 24923346, null),
+            (LicenseItemType.Client, "Client", 24923349, "  ")
         };
 
         private static readonly string[] kProjectNames =
@@ -79,7 +79,7 @@ namespace NorveVio
                 DateTime maintenanceEndMonth = isFreePeriod
                     ? completionMonth.AddMonths(12)
                     : new DateTime(maintenanceStartMonth.Year, 12, 1);
-                string projectItem = itemType == LicenseItemType.kFixture
+                string projectItem = itemType == LicenseItemType.기물관리모듈
                     ? $"{kDevicePerLicense}Device, {itemName}"
                     : itemName;
                 // Rows from 2022 or earlier get a second line in the item text to exercise
@@ -111,7 +111,7 @@ namespace NorveVio
                             _ => null
                         }
                         : itemName,
-                    MaintenanceItemType = isFreePeriod ? LicenseItemType.kNull : itemType,
+                    MaintenanceItemType = isFreePeriod ? LicenseItemType.무상기간 : itemType,
                     IsFreePeriod = isFreePeriod,
                     MaintenanceQuantity = isFreePeriod ? null : Math.Max(1, projectQuantity - random.Next(0, 3)),
                     GoodsIdentNo = (productIdBase + productIdOffset + (index * 10)).ToString(),
@@ -174,8 +174,8 @@ namespace NorveVio
 
             List<LicenseAccountStatusDtoViewModel> accountStatusList =
             [
-                CreateAccountStatus(LicenseAccountType.kAccountsCount, random, customerSite),
-                CreateAccountStatus(LicenseAccountType.kAccountUsers, random, customerSite)
+                CreateAccountStatus(LicenseAccountType.MobileApp, random, customerSite),
+                CreateAccountStatus(LicenseAccountType.Client, random, customerSite)
             ];
 
             return new SystemConfigLicenseInfoResultDtoViewModel(null)

@@ -64,18 +64,18 @@ public class LinkedAnalysisRevenueWaterRateDetailDtoViewModel : ServiceBaseViewM
             // DisplayDate relies on this as its fallback marker.
             DateTime date = DateTime.UnixEpoch;
 
-            if (PeriodType == PeriodType.Month)
+            if (PeriodType == PeriodType.연별)
             {
                 // If BaseDt does not parse, GetValueOrDefault yields default(DateTime), not
                 // UnixEpoch. A parse failure is therefore not treated as the fallback case.
                 date = BaseDt.TryParseExtractWithFormat("yyyyMM").GetValueOrDefault();
             }
-            else if (PeriodType == PeriodType.Day)
+            else if (PeriodType == PeriodType.월별)
             {
                 // Day expects all eight digits. For example, "20240615" becomes the 15th at 00:00.
                 date = BaseDt.TryParseExtractWithFormat("yyyyMMdd").GetValueOrDefault();
             }
-            else if (PeriodType == PeriodType.Hour)
+            else if (PeriodType == PeriodType.일별)
             {
                 // Hour adds two hour digits. For example, "2024061513" becomes 13:00 on that day.
                 date = BaseDt.TryParseExtractWithFormat("yyyyMMddHH").GetValueOrDefault();
@@ -101,11 +101,11 @@ public class LinkedAnalysisRevenueWaterRateDetailDtoViewModel : ServiceBaseViewM
             // sees a new value only when it re-reads, not when BaseDt or PeriodType changes.
             switch(PeriodType)
             {
-                case PeriodType.Month:
+                case PeriodType.연별:
                     return this.ConvertDate.ToString("yyyy-MM");
-                case PeriodType.Day:
+                case PeriodType.월별:
                     return this.ConvertDate.ToString("yyyy-MM-dd");
-                case PeriodType.Hour:
+                case PeriodType.일별:
                     // For example, "2024061513" in Hour mode is shown as "2024-06-15 13시".
                     return this.ConvertDate.ToString("yyyy-MM-dd HH시");
                 default:

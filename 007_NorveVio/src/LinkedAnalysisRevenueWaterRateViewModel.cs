@@ -45,10 +45,10 @@ base(parentViewModel)
 
             // FirstOrDefault can return null when no GIS layer has the SUWONGA base key, and then
             // a null target layer name is passed to the map view model.
-            var gisLayerInfoVM = this.MainVM.GisLayerModelInfoList.Where(c => c.BaseLayerKey == GisBaseLayerKey.SUWONGA.ToString()).FirstOrDefault();
+            var gisLayerInfoVM = this.MainVM.GisLayerModelInfoList.Where(c => c.BaseLayerKey == GisBaseLayerKey.MAP__CUSTOMER.ToString()).FirstOrDefault();
 
             this.MapVM = new QuarelixMapViewModel(this, this.MainVM.CustomerSite, gisLayerInfoVM?.TargetLayerName);
-            this.MapVM.MapFunctionInit(MapBaseFunction.ShapeFile_PersonalizatioN, MapLayerLegendType.WaterFlow);
+            this.MapVM.MapFunctionInit(MapBaseFunction.FunctionsType1, MapLayerLegendType.ANALYZE_REVENUE_WATER_RATE);
             this.MapVM.GeoServerConnectionInfoSet(this.MainVM.CustomerInfoVM.GeoServerUrl, this.MainVM.CustomerInfoVM.GeoServerPort);
 
             this.MapVM.Title = "";
@@ -350,7 +350,7 @@ base(parentViewModel)
                 {
                     return;
                 }
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Info, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 // An empty grid shows a toast and opens no file dialog.
                 if (SuyonggaTotalInfoListVM.Items.Count() == 0)
@@ -358,14 +358,14 @@ base(parentViewModel)
                     _ = base.ToastAsync("조회된 이력정보가 없습니다.");
                     return;
                 }
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Info, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 // The export list is replaced before each export, so rows from an earlier export
                 // are not written again.
                 this.dics = new List<Dictionary<string, string>>();
                 // Only the Custom answer to the export question continues, and any other answer
                 // ends the export without a message.
-                if (DialogManager.Confirm(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion).Value == DialogReturnType.Custom)
+                if (DialogManager.Confirm(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion).Value == DialogReturnType.YES)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("유수율연계분석");
 
@@ -378,7 +378,7 @@ base(parentViewModel)
 
                     _ = await base.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.UserViewModel);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -412,7 +412,7 @@ base(parentViewModel)
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
 
         }
@@ -426,13 +426,13 @@ base(parentViewModel)
                 {
                     return;
                 }
-                LogUtil.AddLog($"조회: obj={obj}", LogType.Info, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 await this.QueryAsync(this.QueryParameterVM);
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -445,13 +445,13 @@ base(parentViewModel)
                 {
                     return;
                 }
-                LogUtil.AddLog($"조회: obj={obj}", LogType.Info, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 await this.DetailQueryAsync(this.DetailQueryParameterVM);
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -468,17 +468,17 @@ base(parentViewModel)
                 {
                     return;
                 }
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Info, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 if (DetailSuyonggaTotalInfoListVM.Items.Count() == 0)
                 {
                     _ = base.ToastAsync("조회된 이력정보가 없습니다.");
                     return;
                 }
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Info, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 this.dics = new List<Dictionary<string, string>>();
-                if (DialogManager.Confirm(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion).Value == DialogReturnType.Custom)
+                if (DialogManager.Confirm(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion).Value == DialogReturnType.YES)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("유수율연계상세분석");
 
@@ -490,7 +490,7 @@ base(parentViewModel)
 
                     _ = await base.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.UserViewModel);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -518,7 +518,7 @@ base(parentViewModel)
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
 
         }
@@ -687,7 +687,7 @@ base(parentViewModel)
             }
             catch (Exception e1)
             {
-                LogUtil.AddLog($"{e1.GetType()}\r\n{e1.Message}\r\n{e1.StackTrace}", LogType.Error, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"{e1.GetType()}\r\n{e1.Message}\r\n{e1.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -705,7 +705,7 @@ base(parentViewModel)
                 {
                     _ = await base.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.UserViewModel);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                         progress?.Report($"{Res.common_Begin}");
 
@@ -719,7 +719,7 @@ base(parentViewModel)
                         // block comes back in one call. AsAsync is false, so Execute finishes the
                         // load inside Task.Run, and the await covers the whole query before
                         // progress reports its end.
-                        this.LastPageQueryParam = new PaginationQueryItemViewModel<LinkedAnalysisRevenueWaterRateQueryParameterDtoViewModel>(PageMoveType.Current, pageIndex: (int)0, totalPagesCount: 1, pageSize: (int)40000, this.QueryParameterVM)
+                        this.LastPageQueryParam = new PaginationQueryItemViewModel<LinkedAnalysisRevenueWaterRateQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, pageIndex: (int)0, totalPagesCount: 1, pageSize: (int)40000, this.QueryParameterVM)
                         { AsAsync = false };
 
                         // Task.Run keeps the UI thread free while the query runs, and the results
@@ -747,7 +747,7 @@ base(parentViewModel)
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.UserViewModel);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 
                     _ = DialogManager.Alert(this.Overlay,
                         LogStr
@@ -756,7 +756,7 @@ base(parentViewModel)
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 this.IsBusy = false;
             }
             finally
@@ -787,7 +787,7 @@ base(parentViewModel)
                     {
                         _ = await base.RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.UserViewModel);
+                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                             progress?.Report($"{Res.common_Begin}");
 
@@ -799,7 +799,7 @@ base(parentViewModel)
                             }
                             // The detail query also asks for one page of up to 40000 rows, built
                             // from DetailQueryParameterVM and not from the loadParam argument.
-                            this.DetailLastPageQueryParam = new PaginationQueryItemViewModel<LinkedAnalysisRevenueWaterRateDetailQueryParameterDtoViewModel>(PageMoveType.Current, pageIndex: (int)0, totalPagesCount: 1, pageSize: (int)40000, this.DetailQueryParameterVM)
+                            this.DetailLastPageQueryParam = new PaginationQueryItemViewModel<LinkedAnalysisRevenueWaterRateDetailQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, pageIndex: (int)0, totalPagesCount: 1, pageSize: (int)40000, this.DetailQueryParameterVM)
                             { AsAsync = false };
 
                             await Task.Run(() => DetailSuyonggaTotalInfoListVM.PageQueryCommand.Execute(DetailLastPageQueryParam));
@@ -824,7 +824,7 @@ base(parentViewModel)
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.UserViewModel);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 
                     _ = DialogManager.Alert(this.Overlay,
                         LogStr
@@ -833,7 +833,7 @@ base(parentViewModel)
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 this.IsBusy = false;
             }
             finally
@@ -851,7 +851,7 @@ base(parentViewModel)
         /// </summary>
         public SeriesChartViewModel SeriseChartInit(object param, SeriseChartDataType type, PeriodType daytype)
         {
-            var SeriseChartVM = new SeriesChartViewModel(this, type, SeriseChartToolTipType.SimpleShape)
+            var SeriseChartVM = new SeriesChartViewModel(this, type, SeriseChartToolTipType.BASE_CATEGORY_KEYVALUE)
             {
                 ChartTitle = "",
             };
@@ -860,14 +860,14 @@ base(parentViewModel)
             SeriseChartVM.ClearAxesX();
             SeriseChartVM.ClearAxesY();
 
-            if (type == SeriseChartDataType.LinkedAnalysisData)
+            if (type == SeriseChartDataType.ALL_BLOCK)
             {
                 if (param is IEnumerable<LinkedAnalysisRevenueWaterRateDtoViewModel> linkedAnalysisRevenueWaterRateDtoVMs)
                 {
                     SeriseChartVM.IsUseScrollBarPanel = true;
-                    SeriseChartVM.AddXAxis(ChartAxisDataType.Category, ChartAxisType.Category, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "", "HH시mm분");
-                    SeriseChartVM.AddYAxis(ChartAxisDataType.Numeric, ChartAxisType.Numeric, ChartAxisAlignment.Left, "DefaultAxisId", "", "###0'm²'", "HH시mm분ss초", Visibility.Collapsed);
-                    SeriseChartVM.AddYAxis(ChartAxisDataType.Numeric, ChartAxisType.Numeric, ChartAxisAlignment.Right, "YDataRight", "", "###0'%'", "HH시mm분ss초", Visibility.Visible);
+                    SeriseChartVM.AddXAxis(ChartAxisDataType.CategoryNumberic, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "", "HH시mm분");
+                    SeriseChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "DefaultAxisId", "", "###0'm²'", "HH시mm분ss초", Visibility.Collapsed);
+                    SeriseChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRight", "", "###0'%'", "HH시mm분ss초", Visibility.Visible);
 
                     SeriseChartVM.ClearRenderableSeriesVM();
 
@@ -884,7 +884,7 @@ base(parentViewModel)
                     // values 0, 1 and 2, labelled with their names in grid order.
                     var indexedSortedStatItems = linkedAnalysisRevenueWaterRateDtoVMs.Select((item, index) => (index, item));
                     Dictionary<int, string> labelValueMap = indexedSortedStatItems?.ToDictionary(c => c.index, c => c.item.BlockName);
-                    SeriseChartVM.AxesXVMs.First().LabelProvider = new CustomLabelProvider(labelValueMap, SeriseChartDataType.LinkedAnalysisData);
+                    SeriseChartVM.AxesXVMs.First().LabelProvider = new CustomLabelProvider(labelValueMap, SeriseChartDataType.ALL_BLOCK);
                     // RangeClipMode.Min keeps the visible range from scrolling below the first
                     // block.
                     SeriseChartVM.AxesXVMs.First().VisibleRangeLimitMode = RangeClipMode.Min;
@@ -907,12 +907,12 @@ base(parentViewModel)
 
                     // Supply and usage are drawn as columns, and the usage rate is drawn as a line
                     // on the right-hand percent axis.
-                    _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.Custom, xData, yData_left, tips,
-                            ChartGraphType.FastColumn, ReceiveRateItemNormalBackgroundBrush, ReceiveRateItemNormalBackgroundBrush.Color, "공급량", "0", "YDataLeft");
-                    _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.Custom, xData, yData_left2, tips,
-                            ChartGraphType.FastColumn, MeterRateItemNormalBackgroundBrush, MeterRateItemNormalBackgroundBrush.Color, "사용량", "1", "YDataLeft");
-                    _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.Custom, xData, yData_right, tips2,
-                            ChartGraphType.FastLine, CommunicationRateItemNormalBackgroundBrush, CommunicationRateItemNormalBackgroundBrush.Color, "사용률", "", "YDataRight");
+                    _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.IntPercent, xData, yData_left, tips,
+                            ChartGraphType.Bar, ReceiveRateItemNormalBackgroundBrush, ReceiveRateItemNormalBackgroundBrush.Color, "공급량", "0", "YDataLeft");
+                    _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.IntPercent, xData, yData_left2, tips,
+                            ChartGraphType.Bar, MeterRateItemNormalBackgroundBrush, MeterRateItemNormalBackgroundBrush.Color, "사용량", "1", "YDataLeft");
+                    _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.IntPercent, xData, yData_right, tips2,
+                            ChartGraphType.Line, CommunicationRateItemNormalBackgroundBrush, CommunicationRateItemNormalBackgroundBrush.Color, "사용률", "", "YDataRight");
 
                 }
             }
@@ -924,21 +924,21 @@ base(parentViewModel)
 
                     // Month and day use a Date axis, and hour uses DateTime with a day-and-hour
                     // label. Any other PeriodType adds no X axis here.
-                    if (daytype == PeriodType.Month)
+                    if (daytype == PeriodType.연별)
                     {
-                        SeriseChartVM.AddXAxis(ChartAxisDataType.Date, ChartAxisType.Category, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "yyyy-MM", "HH시mm분");
+                        SeriseChartVM.AddXAxis(ChartAxisDataType.CategoryDateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "yyyy-MM", "HH시mm분");
                     }
-                    else if (daytype == PeriodType.Day)
+                    else if (daytype == PeriodType.월별)
                     {
-                        SeriseChartVM.AddXAxis(ChartAxisDataType.Date, ChartAxisType.Category, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "MM월dd일", "HH시mm분");
+                        SeriseChartVM.AddXAxis(ChartAxisDataType.CategoryDateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "MM월dd일", "HH시mm분");
                     }
-                    else if (daytype == PeriodType.Hour)
+                    else if (daytype == PeriodType.일별)
                     {
-                        SeriseChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.Category, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일HH시", "HH시mm분");
+                        SeriseChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일HH시", "HH시mm분");
                     }
 
-                    SeriseChartVM.AddYAxis(ChartAxisDataType.Numeric, ChartAxisType.Numeric, ChartAxisAlignment.Left, "DefaultAxisId", "", "###0'm²'", "HH시mm분ss초", Visibility.Collapsed);
-                    SeriseChartVM.AddYAxis(ChartAxisDataType.Numeric, ChartAxisType.Numeric, ChartAxisAlignment.Right, "YDataRight", "", "###0'%'", "HH시mm분ss초", Visibility.Visible);
+                    SeriseChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "DefaultAxisId", "", "###0'm²'", "HH시mm분ss초", Visibility.Collapsed);
+                    SeriseChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRight", "", "###0'%'", "HH시mm분ss초", Visibility.Visible);
 
                     SeriseChartVM.ClearRenderableSeriesVM();
 
@@ -964,12 +964,12 @@ base(parentViewModel)
 
                     // The detail chart draws the rate as a filled area on the percent axis, and
                     // usage and supply as lines.
-                    _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.LinkedAnalysisRate, xData, yData_right, tips2,
-                            ChartGraphType.FastMountain, CommunicationRateItemNormalBackgroundBrush, CommunicationRateItemNormalBackgroundBrush.Color, "사용률", "", "YDataRight");
-                    _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.LinkedAnalysisUsage, xData, yData_left2, tips,
-                            ChartGraphType.FastLine, MeterRateItemNormalBackgroundBrush, MeterRateItemNormalBackgroundBrush.Color, "사용량", "", "YDataLeft");
-                    _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.LinkedAnalysisUsage, xData, yData_left, tips,
-                            ChartGraphType.FastLine, ReceiveRateItemNormalBackgroundBrush, ReceiveRateItemNormalBackgroundBrush.Color, "공급량", "", "YDataLeft");
+                    _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xData, yData_right, tips2,
+                            ChartGraphType.Line, CommunicationRateItemNormalBackgroundBrush, CommunicationRateItemNormalBackgroundBrush.Color, "사용률", "", "YDataRight");
+                    _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xData, yData_left2, tips,
+                            ChartGraphType.Line, MeterRateItemNormalBackgroundBrush, MeterRateItemNormalBackgroundBrush.Color, "사용량", "", "YDataLeft");
+                    _ = SeriseChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xData, yData_left, tips,
+                            ChartGraphType.Line, ReceiveRateItemNormalBackgroundBrush, ReceiveRateItemNormalBackgroundBrush.Color, "공급량", "", "YDataLeft");
                 }
             }
 
@@ -985,7 +985,7 @@ base(parentViewModel)
         /// </summary>
         private void RunCompleted(object sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.UserViewModel);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             var runResult = e.RunResult;
 
@@ -1009,7 +1009,7 @@ base(parentViewModel)
         /// </summary>
         private void ItemsLoaded(object sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {this.SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.UserViewModel);
+            LogUtil.AddLog($"ItemsLoaded / {this.SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
             if (this.SuyonggaTotalInfoListVM != null)
             {
                 var newItemsCount = SuyonggaTotalInfoListVM.Items.Count();
@@ -1027,16 +1027,16 @@ base(parentViewModel)
                         // follows the main query's month, day or hour choice.
                         ChartPeriodType = parameterVM.SelectedDayFileter;
 
-                        if (ChartPeriodType == PeriodType.Month)
+                        if (ChartPeriodType == PeriodType.연별)
                         {
                             DetailSubGridTitle = "사용율 상세(월)";
                         }
-                        else if (ChartPeriodType == PeriodType.Day)
+                        else if (ChartPeriodType == PeriodType.월별)
                         {
                             DetailSubGridTitle = "사용율 상세(일)";
 
                         }
-                        else if (ChartPeriodType == PeriodType.Hour)
+                        else if (ChartPeriodType == PeriodType.일별)
                         {
                             DetailSubGridTitle = "사용율 상세(시)";
                         }
@@ -1053,7 +1053,7 @@ base(parentViewModel)
                     // Old series are cleared before the chart view model is replaced with a new
                     // one.
                     this.AllBlockStatusChartVM?.RenderableSeriesVMs.Clear();
-                    this.AllBlockStatusChartVM = SeriseChartInit(SuyonggaTotalInfoListVM.Items.Select(c => c.Payload), SeriseChartDataType.LinkedAnalysisData, ChartPeriodType);
+                    this.AllBlockStatusChartVM = SeriseChartInit(SuyonggaTotalInfoListVM.Items.Select(c => c.Payload), SeriseChartDataType.ALL_BLOCK, ChartPeriodType);
 
                     // After each main load the first block becomes the selected block. An empty
                     // result gives a null block, the name shows as "-" and no detail query runs.
@@ -1083,7 +1083,7 @@ base(parentViewModel)
 
             if (SuyonggaTotalInfoListVM.ItemCollectionView is ListCollectionView lcv)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {lcv.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {lcv.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
                     var isLoaded = this.SuyonggaTotalInfoListVM.IsLoaded;
@@ -1112,7 +1112,7 @@ base(parentViewModel)
         /// </summary>
         private async void CellDoubleClick(object sender, ItemsControlViewModel<LinkedAnalysisRevenueWaterRateQueryParameterDtoViewModel, LinkedAnalysisRevenueWaterRateDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {this.SuyonggaTotalInfoListVM.SelectionMode} / {this.SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.UserViewModel);
+            LogUtil.AddLog($"CellDoubleClick / {this.SuyonggaTotalInfoListVM.SelectionMode} / {this.SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             var rowItm = e.RowItem;
 
@@ -1125,7 +1125,7 @@ base(parentViewModel)
             // DataGrid.Resources에 선언된 DataTemplate에 의한 자동 행/열 생성으로 인해 Column 지정됨
             //      템플릿 컬럼의 Header 이어야 함
             var displayName = dataGridColumn.Header ?? "TemplateCol";
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.Info, LogSrcType.UserViewModel);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.INFO, LogSrcType.PC);
 
             if (rowItm != null)
             {
@@ -1150,7 +1150,7 @@ base(parentViewModel)
         //--------------------------------------------------------------------
         private void DetailRunCompleted(object sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"DetailRunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.UserViewModel);
+            LogUtil.AddLog($"DetailRunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             var runResult = e.RunResult;
 
@@ -1172,7 +1172,7 @@ base(parentViewModel)
         /// </summary>
         private void DetailItemsLoaded(object sender, EventArgs e)
         {
-            LogUtil.AddLog($"DetailItemsLoaded / {this.DetailSuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.UserViewModel);
+            LogUtil.AddLog($"DetailItemsLoaded / {this.DetailSuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
             if (this.DetailSuyonggaTotalInfoListVM != null)
             {
                 var newItemsCount = DetailSuyonggaTotalInfoListVM.Items.Count();
@@ -1180,7 +1180,7 @@ base(parentViewModel)
                 if (this.DetailSuyonggaTotalInfoListVM.PageQueryDelegateParameter != null)
                 {
                     this.SelectedBlockChartVM?.RenderableSeriesVMs.Clear();
-                    this.SelectedBlockChartVM = SeriseChartInit(this.DetailSuyonggaTotalInfoListVM.Items.Select(c => c.Payload), SeriseChartDataType.DetailLinkedAnalysisData, ChartPeriodType);
+                    this.SelectedBlockChartVM = SeriseChartInit(this.DetailSuyonggaTotalInfoListVM.Items.Select(c => c.Payload), SeriseChartDataType.DETAIL_BLOCK, ChartPeriodType);
 
                     // UpdateToolbarRange runs after the new chart view model is assigned, so the
                     // toolbar range matches the new series.
@@ -1196,7 +1196,7 @@ base(parentViewModel)
 
             if (DetailSuyonggaTotalInfoListVM.ItemCollectionView is ListCollectionView lcv)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {lcv.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.UserViewModel);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {lcv.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
                     var isLoaded = this.DetailSuyonggaTotalInfoListVM.IsLoaded;
@@ -1221,7 +1221,7 @@ base(parentViewModel)
 
         private async void DetailCellDoubleClick(object sender, ItemsControlViewModel<LinkedAnalysisRevenueWaterRateDetailQueryParameterDtoViewModel, LinkedAnalysisRevenueWaterRateDetailDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {this.DetailSuyonggaTotalInfoListVM.SelectionMode} / {this.DetailSuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.UserViewModel);
+            LogUtil.AddLog($"CellDoubleClick / {this.DetailSuyonggaTotalInfoListVM.SelectionMode} / {this.DetailSuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             var rowItm = e.RowItem;
 
@@ -1261,7 +1261,7 @@ base(parentViewModel)
         /// <summary>
         /// The period stays Hour until the first main load sets it from the query filter.
         /// </summary>
-        private PeriodType _chartPeriodType = PeriodType.Hour;
+        private PeriodType _chartPeriodType = PeriodType.일별;
 
         private BelraRia.SeriesChartViewModel _selectedBlockChartVM;
 

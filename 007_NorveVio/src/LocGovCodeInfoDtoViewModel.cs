@@ -115,7 +115,7 @@ namespace NorveVio
         /// <summary>
         /// Defaults to Unknown until a real type is assigned.
         /// </summary>
-        private LocGovType _locGovType = LocGovType.Unknown;
+        private LocGovType _locGovType = LocGovType.전체;
         public LocGovType LocGovType
         {
             get => _locGovType;

@@ -564,7 +564,7 @@ namespace NorveVio
             {
                 foreach (var layerlist in MainVM.GisLayerModelInfoList)
                 {
-                    if (layerlist.MappingType == GisMappingType.Feature)
+                    if (layerlist.MappingType == GisMappingType.ATT)
                     {
                         LayerInfo layer = new LayerInfo();
                         layer.BaseAttKey = layerlist.BaseAttKey;
@@ -606,7 +606,7 @@ namespace NorveVio
 
                 // Only the GP4 and VP1 layers can be coloured by attribute, so the pipe-type panel
                 // shows only while at least one of them is checked.
-                var checkIs = LayerList.ToList().Where(c => c.BaseLayerKey == GisBaseLayerKey.GP4.ToString() || c.BaseLayerKey == GisBaseLayerKey.VP1.ToString() ).Where(c => c.IsChecked == true).Count();
+                var checkIs = LayerList.ToList().Where(c => c.BaseLayerKey == GisBaseLayerKey.MAP__PIPE_LINE.ToString() || c.BaseLayerKey == GisBaseLayerKey.MAP__PIPE_SUPPLY_LINE.ToString() ).Where(c => c.IsChecked == true).Count();
 
                 if (checkIs > 0)
                 {
@@ -1077,108 +1077,108 @@ namespace NorveVio
 
                 switch (Enum.Parse(typeof(GisBaseLayerKey), basekey))
                 {
-                    case GisBaseLayerKey.AV1:
+                    case GisBaseLayerKey.MAP__AIR_VALVE:
                         image = (BitmapImage)_resourceDictionary["LayerAirMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.FH1:
+                    case GisBaseLayerKey.MAP__FIREPLUG:
                         image = (BitmapImage)_resourceDictionary["LayerHydrantMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.GI1:
+                    case GisBaseLayerKey.MAP__DECLINATION_VAVLE:
                         image = (BitmapImage)_resourceDictionary["LayerDeclinationMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.IA1:
+                    case GisBaseLayerKey.MAP__DECOMPRESSION_VALVE:
                         image = (BitmapImage)_resourceDictionary["LayerDecompressionMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.IMF1:
+                    case GisBaseLayerKey.MAP__FIREPLUG:
                         image = (BitmapImage)_resourceDictionary["LayerFireplugMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.IM1:
+                    case GisBaseLayerKey.MAP__FLOWMETER:
                         image = (BitmapImage)_resourceDictionary["LayerFlowMeterMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.ITO1:
+                    case GisBaseLayerKey.MAP__ITO_VALVE:
                         image = (BitmapImage)_resourceDictionary["LayerItoMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.MTR5:
+                    case GisBaseLayerKey.MAP__PRESSURE_FIELD:
                         image = (BitmapImage)_resourceDictionary["LayerPressureFieldMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.RS1:
+                    case GisBaseLayerKey.MAP__RESERVOIR:
                         image = (BitmapImage)_resourceDictionary["LayerReservoirMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.RV1:
+                    case GisBaseLayerKey.MAP__REVERSE_VALVE:
                         image = (BitmapImage)_resourceDictionary["LayerReversevMarkerImage"];
                         break;
 
                     // RZ1 and SM1 share the same icon.
-                    case GisBaseLayerKey.RZ1:
-                    case GisBaseLayerKey.SM1:
+                    case GisBaseLayerKey.MAP__BUSINESS_AREA:
+                    case GisBaseLayerKey.MAP__SMALL_BLOCK_AREA:
                         image = (BitmapImage)_resourceDictionary["LayerSmallblockMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.TS1:
+                    case GisBaseLayerKey.MAP__WATER_TOWER:
                         image = (BitmapImage)_resourceDictionary["LayerWaterTowerMarkerImage"];
                         break;
 
                     // All pipe layer keys share one icon. The map tells them apart only by the
                     // colouring chosen through PipeLayerType.
-                    case GisBaseLayerKey.GP1:
-                    case GisBaseLayerKey.GP2:
-                    case GisBaseLayerKey.GP3:
-                    case GisBaseLayerKey.GP4:
-                    case GisBaseLayerKey.VP1:
+                    case GisBaseLayerKey.MAP__PIPE_WIDE_LINE:
+                    case GisBaseLayerKey.MAP__PIPE_DRAIN_LINE:
+                    case GisBaseLayerKey.MAP__PIPE_CONVEY_LINE:
+                    case GisBaseLayerKey.MAP__PIPE_LINE:
+                    case GisBaseLayerKey.MAP__PIPE_SUPPLY_LINE:
                         image = (BitmapImage)_resourceDictionary["LayerPipeMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.VV1:
+                    case GisBaseLayerKey.MAP__STOP_VALVE:
                         image = (BitmapImage)_resourceDictionary["LayerStopvalveMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.WG1:
+                    case GisBaseLayerKey.MAP__PRESSMETER:
                         image = (BitmapImage)_resourceDictionary["LayerWaterpressureMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.WG2:
+                    case GisBaseLayerKey.MAP__PURIFICALTION_PLANT:
                         image = (BitmapImage)_resourceDictionary["LayerPurificaltionplantMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.WG3:
+                    case GisBaseLayerKey.MAP__WATER_INTAKE_PLACE:
                         image = (BitmapImage)_resourceDictionary["LayerWaterintakeplaceMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.WG4:
+                    case GisBaseLayerKey.MAP__WATER_CATCHMENT:
                         image = (BitmapImage)_resourceDictionary["LayerWatercatchmentMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.TE1:
+                    case GisBaseLayerKey.MAP__PIPE_END:
                         image = (BitmapImage)_resourceDictionary["LayerPipeendMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.GD1:
+                    case GisBaseLayerKey.MAP__PIPE_TAPER:
                         image = (BitmapImage)_resourceDictionary["LayerPipetaperMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.PSC1:
+                    case GisBaseLayerKey.MAP__PUMP_CONTROL:
                         image = (BitmapImage)_resourceDictionary["LayerPumpcontrolMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.GD2:
+                    case GisBaseLayerKey.MAP__PIPE_DEPTH:
                         image = (BitmapImage)_resourceDictionary["LayerPipedepthMarkerImage"];
                         break;
 
                     // MH1 and SMH1 share the same icon, listed as separate cases.
-                    case GisBaseLayerKey.MH1:
+                    case GisBaseLayerKey.MAP__PIPE_MANHOLE:
                         image = (BitmapImage)_resourceDictionary["LayerManholeMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.SMH1:
+                    case GisBaseLayerKey.MAP__PIPE_MANHOLE:
                         image = (BitmapImage)_resourceDictionary["LayerManholeMarkerImage"];
                         break;
 

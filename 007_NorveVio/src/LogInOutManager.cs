@@ -99,7 +99,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"{Res.common_LoginFailed}\r\n-{qrResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                     }
 
 
@@ -169,7 +169,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($@"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($@"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<LoginResultInfo>(new RunResult(false, $@"{ex.GetType()}{Environment.NewLine}{ex.Message}", ex), null, ex.Message ?? "");
                 }
             });
@@ -187,7 +187,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($@"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($@"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
                 return new RunResult(false, $"{ex.GetType()}{Environment.NewLine}{ex.Message}");
             }
         }

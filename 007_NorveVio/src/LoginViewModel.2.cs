@@ -28,13 +28,13 @@ namespace NorveVio
                 // CanLogin runs before any state is touched, so a rejected click leaves the
                 // previous guide and result messages on screen.
                 if (!CanLogin(obj)) return;
-                LogUtil.AddLog($"OnLogin:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.NorveVio);
+                LogUtil.AddLog($"OnLogin:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                 // GuideMessage 초기화
                 LoginGuideMessage = null;
                 LoginResultMessage = null;
 
-                LogUtil.AddLog("Login Start..", LogType.INFORMATION, LogSrcType.NorveVio);
+                LogUtil.AddLog("Login Start..", LogType.INFO, LogSrcType.PC);
 
                 IsBusy = true;
                 IsJobSuccess = true;
@@ -140,7 +140,7 @@ namespace NorveVio
                 // the server code differs from the saved config, so menus from another account or
                 // server are never reused. The same condition appears again before the starting
                 // menu is chosen, and the two must stay in step.
-                if (LastUserId != UserId || LastServerCode == ServerCode.Ralneren || LastServerCode != MainVM.AppConfig.LastServerCode)
+                if (LastUserId != UserId || LastServerCode == ServerCode.NONE || LastServerCode != MainVM.AppConfig.LastServerCode)
                 {
                     MainVM.AppConfig.MenuList = Enumerable.Empty<MenuItemInfo<MenuType>>();
                     MainVM.AppConfig.BookmarkMenuList = Enumerable.Empty<MenuItemInfo<MenuType>>();
@@ -184,8 +184,8 @@ namespace NorveVio
 
                         // The token is masked as "****" so it never reaches the log or the result
                         // message. An empty token logs as blank.
-                        LogStr = $"Login Result: LoginStatusCode={sLoginStatusCode}/NodeType={sNodeType.GetDisplayAttributeInfo(DisplayAttrType.Name)}/UserSeqId ={sUserSeqId}/LoginToken={(string.IsNullOrEmpty(sLoginToken) ? "" : "****")}/LoginDateTime={sLoginDateTime:yyyy-MM-dd HH:mm:ss}/LoginTryCnt={sLoginTryCnt}/LoginLockMinute={sLoginLockMinute}/LockClearDateTime={sLockClearDateTime:yyyy-MM-dd HH:mm:ss}/Note={sNote}";
-                        LogUtil.AddLog(LogStr, LogType.DEBUG, LogSrcType.NorveVio);
+                        LogStr = $"Login Result: LoginStatusCode={sLoginStatusCode}/NodeType={sNodeType.GetDisplayAttributeInfo(DisplayAttrType.NAME)}/UserSeqId ={sUserSeqId}/LoginToken={(string.IsNullOrEmpty(sLoginToken) ? "" : "****")}/LoginDateTime={sLoginDateTime:yyyy-MM-dd HH:mm:ss}/LoginTryCnt={sLoginTryCnt}/LoginLockMinute={sLoginLockMinute}/LockClearDateTime={sLockClearDateTime:yyyy-MM-dd HH:mm:ss}/Note={sNote}";
+                        LogUtil.AddLog(LogStr, LogType.DEBUG, LogSrcType.PC);
 
                         LoginResultMessage = LogStr;
                         LogStr = null;
@@ -217,7 +217,7 @@ namespace NorveVio
                         CompanyName = Localization.Res.common_Quarelix,
                         CompanyAddress = Localization.Res.common_QuarelixAddress,
                         CompanyDesc = "스마트 미터링 시스템 운영 프로그램 개발사",
-                        DeviceType = DeviceType.운영,
+                        DeviceType = DeviceType.운영SW,
                     };
                     // The operation company list is replaced with this single in-code entry rather
                     // than being loaded from the server.
@@ -236,11 +236,11 @@ namespace NorveVio
                     // A division-scoped user who is not Super must have a positive DivisionID. A
                     // value of 0 or less stops the login before any data loads; the config is
                     // still saved.
-                    if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.SelectedDivision && MainVM.AppConfig.AuthorityType != AuthorityType.Super && userInfo.DivisionID <= 0)
+                    if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.고객사 && MainVM.AppConfig.AuthorityType != AuthorityType.슈퍼관리자 && userInfo.DivisionID <= 0)
                     {
                         IsJobSuccess = false;
                         LogStr = $"사용자 사업소ID 비정상! \r\nDivisionID = {userInfo.DivisionID} / AuthorityType = {MainVM.AppConfig.AuthorityType} / AuthorityTarget = {MainVM.AppConfig.AuthorityTarget}";
-                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.NorveVio);
+                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                         LoginResultMessage = LogStr;
                         App.Current.AppSaveConfig();
                         IsBusy = false;
@@ -276,7 +276,7 @@ namespace NorveVio
                                        $"MainVM.HierarchicalCustomerInfoVM.CustomerList is NULL or EMPTY!" +
                                        $"\r\n진입불가: CreateCommonViewModels() 호출 실패의 경우!! (MainVM.Ini~ 에서)";
                         LogStr = _error ?? "";
-                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.NorveVio);
+                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                         LoginResultMessage = LogStr;
                         App.Current.AppSaveConfig();
 
@@ -289,10 +289,10 @@ namespace NorveVio
                     {
                         var _msg = $"고객사 정보 불일치! 고객사를 다시 선택해 주세요! " +
                                            $"\r\nCustomerInfo.CustomerSite={CustomerInfo.CustomerSite} / MainVM.HierarchicalCustomerInfoVM.SelectedCustomerNode={customerInfo.CustomerSite}";
-                        LogUtil.AddLog(_msg, LogType.ERROR, LogSrcType.NorveVio);
+                        LogUtil.AddLog(_msg, LogType.ERROR, LogSrcType.PC);
                         IsJobSuccess = false;
                         LoginResultMessage = _msg;
-                        Overlay.ToastAsync(_msg, NotiLevel.Error);
+                        Overlay.ToastAsync(_msg, NotiLevel.URGENT);
 
                     }
 
@@ -326,14 +326,14 @@ namespace NorveVio
 
                     #region 미터기 모델명 
                     {
-                        MainVM.HierarchicalCustomerInfoVM.SelectedTargetFilterType = TargetFilterType.나의조직;
+                        MainVM.HierarchicalCustomerInfoVM.SelectedTargetFilterType = TargetFilterType.사업소_검침원;
                         // A node count above 1 is allowed only for AllControl, Super or Admin. Any
                         // other user with several offices throws, and the outer catch shows the
                         // message.
                         var divisionCount = MainVM.HierarchicalCustomerInfoVM.SelectedCustomerNode.ChildrenNodeItems.Count();
-                        if (MainVM.AppConfig.AuthorityTarget != AuthorityTarget.AllControl
-                        && MainVM.AppConfig.AuthorityType != AuthorityType.Super
-                        && MainVM.AppConfig.AuthorityType != AuthorityType.Admin && divisionCount > 1)
+                        if (MainVM.AppConfig.AuthorityTarget != AuthorityTarget.개발사
+                        && MainVM.AppConfig.AuthorityType != AuthorityType.슈퍼관리자
+                        && MainVM.AppConfig.AuthorityType != AuthorityType.관리자 && divisionCount > 1)
                         {
                             throw new Exception($"슈퍼관리자/관리자 권한아님! 사업소 숫자가 1보다 큼! 단일 사업소만 조회가능해야함!: " +
                                 $"AuthorityType = {MainVM.AppConfig.AuthorityType} / AuthorityTarget = {MainVM.AppConfig.AuthorityTarget} / divisionCount={divisionCount}");
@@ -501,7 +501,7 @@ namespace NorveVio
                     LoginGuideMessage = "행정구역 조회";
                     // An empty code and the nationwide type request every administrative area, not
                     // only the user's division.
-                    runResult = await MainVM.RefreshLogGovCode(MainVM.QueryDivisionId, "", LocGovType.전국);    //이 사업으로 커버가능한 전국으로 보낸다!
+                    runResult = await MainVM.RefreshLogGovCode(MainVM.QueryDivisionId, "", LocGovType.전체);    //이 사업으로 커버가능한 전국으로 보낸다!
                     if (runResult.IsSuccess)
                     {
                         LoginResultMessage = $"{Localization.Res.common_AdminAreaInfoQuery} {Localization.Res.common_Success}";
@@ -584,7 +584,7 @@ namespace NorveVio
                         LoginGuideMessage = "업체정보 조회";
                         // The company query asks for these five device types, including the
                         // operation type used by the in-code operation company entry above.
-                        var dt_add = new List<DeviceType> { DeviceType.Common, DeviceType.Mobile, DeviceType.WallpadKdc, DeviceType.LTEAndLora, DeviceType.운영 };
+                        var dt_add = new List<DeviceType> { DeviceType.미지정, DeviceType.계량기, DeviceType.단말기, DeviceType.계량기_단말기, DeviceType.운영SW };
                         runResult = await MainVM.RefreshCompanyInfo(dt_add);
                         if (runResult.IsSuccess)
                         {
@@ -1109,14 +1109,14 @@ namespace NorveVio
 
                     // An empty Ralneren site is replaced with the default site before the main
                     // window is created.
-                    if (MainVM.CustomerSite == ServerCode.RalnerenEmpty)
+                    if (MainVM.CustomerSite == ServerCode.NONE)
                     {
-                        MainVM.CustomerSite = ServerCode.RalnerenDefault;
+                        MainVM.CustomerSite = ServerCode.인천;
                     }
 
 
                     IsBusy = false;
-                    LogUtil.AddLog("LoginWindow Closing... MainWindow Calling....", LogType.INFORMATION, LogSrcType.NorveVio);
+                    LogUtil.AddLog("LoginWindow Closing... MainWindow Calling....", LogType.INFO, LogSrcType.PC);
 
                     LogStr = Localization.Res.common_EnteringMainWindow ?? "";
                     LoginGuideMessage = LogStr;
@@ -1127,7 +1127,7 @@ namespace NorveVio
                     await Task.Delay(100);
                     MenuType nowMenuType = MenuType.유지관리종합정보_유지관리게시판;
 
-                    if (LastUserId != UserId || LastServerCode == ServerCode.Ralneren || LastServerCode != MainVM.AppConfig.LastServerCode)
+                    if (LastUserId != UserId || LastServerCode == ServerCode.NONE || LastServerCode != MainVM.AppConfig.LastServerCode)
                     {
                         MainVM.CurrentTotalMenuItem = null;
                     }
@@ -1208,39 +1208,39 @@ namespace NorveVio
                         // the bare status name set just above.
                         switch (sLoginStatusCode)
                         {
-                            case LoginStatusCode.Normal:
+                            case LoginStatusCode.로그인:
                                 break;
-                            case LoginStatusCode.UserAccountNotExist:
+                            case LoginStatusCode.ID오류:
                                 break;
-                            case LoginStatusCode.Locked:
+                            case LoginStatusCode.잠김:
                                 break;
-                            case LoginStatusCode.InvalidPasswordFormat:
+                            case LoginStatusCode.비밀번호오류:
                                 break;
-                            case LoginStatusCode.NoCustomerSiteAndDiviaionAuthority:
+                            case LoginStatusCode.권한오류:
                                 break;
-                            case LoginStatusCode.InvalidAccessIP:
+                            case LoginStatusCode.미허용번호:
                                 break;
-                            case LoginStatusCode.InvalidCustomerCode:
+                            case LoginStatusCode.미허용매체:
                                 break;
-                            case LoginStatusCode.PasswordNeededToChage:
+                            case LoginStatusCode.유효기간만료:
                                 break;
-                            case LoginStatusCode.PasswordNotMatched:
+                            case LoginStatusCode.비밀번호오류:
                                 break;
-                            case LoginStatusCode.PasswordExpired:
+                            case LoginStatusCode.유효기간만료:
                                 break;
-                            case LoginStatusCode.RetryExceed:
+                            case LoginStatusCode.잠김:
                                 break;
-                            case LoginStatusCode.ReLogin:
+                            case LoginStatusCode.세션만료:
                                 break;
-                            case LoginStatusCode.AlreadyLogedInOtherPlace:
+                            case LoginStatusCode.인증토큰오류:
                                 break;
-                            case LoginStatusCode.JsonError:
+                            case LoginStatusCode.전문오류:
                                 break;
-                            case LoginStatusCode.Unknown:
+                            case LoginStatusCode.미정의:
                                 break;
-                            case LoginStatusCode.LoginTimeExpired:
+                            case LoginStatusCode.세션만료:
                                 break;
-                            case LoginStatusCode.LockedOnRetryExceed:
+                            case LoginStatusCode.잠김:
                                 LogStr = $"{sLoginStatusCode}\r\n{Localization.Res.common_CanNotLogin}\r\n- {Localization.Res.common_ExceedsRetryChanceCount}({Localization.Res.common_LockOnUI})\r\n- {Localization.Res.common_ReleaseLockOnUI} at {MainVM.AppConfig.LoginLockReleaseTime.ToString("yyyy년MM월dd일HH시mm분")}\r\n- {LoginLockReleaseTimeSpan.Hours} {Localization.Res.common_Hours} {LoginLockReleaseTimeSpan.Minutes} {Localization.Res.common_Minute} {Localization.Res.common_After}{Localization.Res.common_CanRetry}";
                                 break;
                             default:
@@ -1275,14 +1275,14 @@ namespace NorveVio
                             targetUrl = targetUrl.StripHttpProtocolPart();
                             var _canReach = await Util.IsNetworkReacheableByTcpConnect(targetUrl, port);
                             if (!_canReach)
-                                LogUtil.AddLog($"{Localization.Res.common_NeedVPN} ({targetUrl})", LogType.ERROR, LogSrcType.NorveVio);
+                                LogUtil.AddLog($"{Localization.Res.common_NeedVPN} ({targetUrl})", LogType.ERROR, LogSrcType.PC);
                             // The outcome decides below whether the user sees the VPN prompt or
                             // the server error.
                             IsVpnConnected = _canReach;
                         }
                         else
                         {
-                            LogUtil.AddLog($"IsUseVpn is TRUE. But VPN ServerList is EMPTY!", LogType.ERROR, LogSrcType.NorveVio);
+                            LogUtil.AddLog($"IsUseVpn is TRUE. But VPN ServerList is EMPTY!", LogType.ERROR, LogSrcType.PC);
                         }
 
                     }
@@ -1311,7 +1311,7 @@ namespace NorveVio
                             LogStr = "메인서비스 응답이 없습니다(서버접속에 실패하였습니다).\r\n서버 구동 상태를 확인하세요.";
                         }
                     }
-                    LogUtil.AddLog($"{Localization.Res.common_LoginFailed}\r\n{LogStr}", LogType.ERROR, LogSrcType.NorveVio);
+                    LogUtil.AddLog($"{Localization.Res.common_LoginFailed}\r\n{LogStr}", LogType.ERROR, LogSrcType.PC);
 
 
                     LoginGuideMessage = Localization.Res.common_LoginFailed ?? "";
@@ -1340,7 +1340,7 @@ namespace NorveVio
                 IsJobSuccess = false;
                 // The full type, message and stack trace are shown to the user as well as logged.
                 LogStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.NorveVio);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                 DialogManager.DisplayMessage(Overlay, LogStr);
             }
             finally

@@ -47,7 +47,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -77,7 +77,7 @@ namespace NorveVio
                         confirmMsg = $"{MainVM.ExtraShutdownMessage}\r\n{Res.common_ExitAsk}";
 
                     var ret = DialogManager.Confirm(Overlay, confirmMsg);
-                    if (ret == DialogReturnType.Ok)
+                    if (ret == DialogReturnType.YES)
                     {
                         MainVM.MachineOffTime = DateTime.Now;
                         // The uptime is the off time minus the on time. For example, on at 09:00
@@ -90,7 +90,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -110,7 +110,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -137,7 +137,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 MessageBox.Show(Res.common_OpenHomepageFail, Res.common_Error, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
@@ -164,7 +164,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 MessageBox.Show(Res.common_OpenHomepageFail, Res.common_Error, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
@@ -177,7 +177,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 MessageBox.Show(Res.common_OpenRemoteSupportFail, Res.common_Error, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
@@ -206,8 +206,8 @@ namespace NorveVio
                     // opens.
                     if (string.IsNullOrWhiteSpace(manualPageUrl))
                     {
-                        LogUtil.AddLog("WebManual url is NULL: ", LogType.Error);
-                        Overlay.ToastAsync("WebManual url is NULL", NotiLevel.Information);
+                        LogUtil.AddLog("WebManual url is NULL: ", LogType.ERROR);
+                        Overlay.ToastAsync("WebManual url is NULL", NotiLevel.NORMAL);
                         return;
                     }
                 }
@@ -217,7 +217,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -292,10 +292,10 @@ namespace NorveVio
                 // For these site codes (none, 901, 902, the maker supporter code, or any value
                 // above 901) the logo is copied from MainVM.CustomerInfoVM, so a null
                 // CustomerInfoVM leaves the logo null.
-                if (CustomerInfo.CustomerSite == ServerCode._0_None
+                if (CustomerInfo.CustomerSite == ServerCode.NONE
                     || (int)CustomerInfo.CustomerSite == 901
                     || (int)CustomerInfo.CustomerSite == 902
-                    || CustomerInfo.CustomerSite == ServerCode._999_MakerSupporter
+                    || CustomerInfo.CustomerSite == ServerCode.ALL
                     || (int)CustomerInfo.CustomerSite > 901)
                 { 
                     CustomerInfo.CustomerLogoImageSource = MainVM.CustomerInfoVM?.CustomerLogoImageSource;
@@ -338,7 +338,7 @@ namespace NorveVio
                         // the codes.
                         LoginGuideMessage = runResult.ErrorLog + "\r\n" + runResult.Reason;
                     }
-                    LogUtil.AddLog(log, LogType.Error);
+                    LogUtil.AddLog(log, LogType.ERROR);
                     log = $"포털 서비스에 접속할수 없습니다! 개발사에 문의하세요!\r\n-ResultErrorCode:{runResult.ResultErrorCodeDisplay}\r\n-ResultCode:{runResult.ResultCode}";
                     LoginResultMessage = log;
                 }
@@ -371,9 +371,9 @@ namespace NorveVio
                     var msg = $"  {Res.common_ExpirationDate}\r\n"
                             + $"{Res.common_ExitApplication}";
 
-                    LogUtil.AddLog(msg, LogType.Error);
+                    LogUtil.AddLog(msg, LogType.ERROR);
                     DialogManager.DisplayMessage(Overlay, msg);
-                    App.Current.AppShutdown(ExitCode.TrapWithExpireDate);
+                    App.Current.AppShutdown(ExitCode.Expiration);
                     return;
                 }
             }

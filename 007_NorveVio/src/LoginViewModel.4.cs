@@ -38,7 +38,7 @@ public partial class LoginViewModel : DialogViewModel
             // return and the throws for a missing or invalid server address.
             try
             {
-                LogUtil.AddLog($"OnCustomerInfoChanged:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"OnCustomerInfoChanged:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                 LoginGuideMessage = null;
                 LoginResultMessage = null;
@@ -60,7 +60,7 @@ public partial class LoginViewModel : DialogViewModel
                 string vpnServerAddress = customerInfoViewModel.AccessServerUrl;
                 int vpnServerPort = customerInfoViewModel.AccessServerPort;
 
-                LogUtil.AddLog("targetAddress=" + targetAddress, LogType.Info);
+                LogUtil.AddLog("targetAddress=" + targetAddress, LogType.INFO);
                 // If switching the address fails, the method does not stop. The key-lock setting,
                 // assets, tree nodes and notices are still applied for this customer.
                 if (((App)App.Current).CommunicationService.ChangeServiceConnectionAddress(targetAddress) == false)
@@ -75,10 +75,10 @@ public partial class LoginViewModel : DialogViewModel
                     // The toast is marshalled to the UI thread and not awaited. errLog is captured
                     // by the lambda and then extended with the address on the next line, so the
                     // toast may show either form.
-                    MainVM.InvokeAsync(() => { Overlay.ToastAsync(errLog, LanvoRix.NotiLevel.Default); });
+                    MainVM.InvokeAsync(() => { Overlay.ToastAsync(errLog, LanvoRix.NotiLevel.NORMAL); });
                     errLog = errLog + "(" + targetAddress + ")";
 
-                    LogUtil.AddLog(errLog, LogType.Error);
+                    LogUtil.AddLog(errLog, LogType.ERROR);
                 }
                 MainVM.AppConfig.IsUseKeyLock = customerInfoViewModel.IsUseKeyLock;
 
@@ -102,13 +102,13 @@ public partial class LoginViewModel : DialogViewModel
                     customerInfoViewModel.CustomerLogoImageSource = bitmap;
                 }
                 // 지정된 고객사 코드일 경우 로고를 기본 로고로 변경
-                else if (customerInfoViewModel.CustomerSite == ServerCode._syrato ||
-                        customerInfoViewModel.CustomerSite == ServerCode._데모 ||
-                        customerInfoViewModel.CustomerSite == ServerCode._solbetix ||
-                        customerInfoViewModel.CustomerSite == ServerCode._디자인전용 ||
-                        customerInfoViewModel.CustomerSite >= ServerCode._norrolio_1)
+                else if (customerInfoViewModel.CustomerSite == ServerCode.NONE ||
+                        customerInfoViewModel.CustomerSite == ServerCode.시연 ||
+                        customerInfoViewModel.CustomerSite == ServerCode.로컬 ||
+                        customerInfoViewModel.CustomerSite == ServerCode.ALL ||
+                        customerInfoViewModel.CustomerSite >= ServerCode.개발서버)
                 {
-                    if (customerInfoViewModel.CustomerSite == ServerCode._데모)
+                    if (customerInfoViewModel.CustomerSite == ServerCode.시연)
                     {
                         logoCustomerPath = "pack://application:,,,/Assets/Images/DemoLogo.png";
                     }
@@ -202,7 +202,7 @@ public partial class LoginViewModel : DialogViewModel
                         bool online = await IsNetworkReacheableByTcpConnect(vpnServerAddress, vpnServerPort, waitMs: 1500);
                         if (!online)
                         {
-                            LogUtil.AddLog(Res.common_NeedVPN + " (" + targetAddress + ")", LogType.Error);
+                            LogUtil.AddLog(Res.common_NeedVPN + " (" + targetAddress + ")", LogType.ERROR);
                         }
                         // IsVpnConnected is only updated when a VPN server entry exists. Otherwise
                         // it keeps its previous value.
@@ -210,7 +210,7 @@ public partial class LoginViewModel : DialogViewModel
                     }
                     else
                     {
-                        LogUtil.AddLog("IsUseVpn is TRUE. But VPN ServerList is EMPTY!", LogType.Error);
+                        LogUtil.AddLog("IsUseVpn is TRUE. But VPN ServerList is EMPTY!", LogType.ERROR);
                     }
                 }
 
@@ -227,7 +227,7 @@ public partial class LoginViewModel : DialogViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {

@@ -51,7 +51,7 @@ namespace NorveVio
                 MainVM.AppConfig.ColumnFilterDict = MainVM.AppConfig.ColumnFilterDictIntact;
             }
 
-            string site = MainVM.CustomerInfoVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ModName);
+            string site = MainVM.CustomerInfoVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME);
             // "로컬" has no column set of its own and uses the "부천" entry. The same mapping is
             // applied to the logged-in site below, and the two must stay in step.
             if (site == "로컬") { site = "부천"; }
@@ -62,7 +62,7 @@ namespace NorveVio
             if (CustomerInfo != null && CustomerInfo.CustomerSite != MainVM.CustomerInfoVM.CustomerSite)
             {
                 var message = $"고객사 정보 불일치! MainVM.CustomerInfoVM.CustomerSite={MainVM.CustomerInfoVM.CustomerSite} / CustomerInfo.CustomerSite={CustomerInfo.CustomerSite}";
-                LogUtil.AddLog(message, LogType.Error);
+                LogUtil.AddLog(message, LogType.ERROR);
 
                 IsJobSuccess = false;
                 LoginResultMessage = message;
@@ -72,7 +72,7 @@ namespace NorveVio
 
             if (CustomerInfo != null)
             {
-                string otherSite = CustomerInfo.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ModName);
+                string otherSite = CustomerInfo.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME);
                 if (otherSite == "로컬") { otherSite = "부천"; }
 
                 // Every screen target gets the same site list as its starting point. The indexer
@@ -272,7 +272,7 @@ namespace NorveVio
             }
             else
             {
-                LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
             }
         }
 
@@ -298,7 +298,7 @@ namespace NorveVio
                          $"- {Res.common_ReleaseLockOnUI} at {MainVM.AppConfig.LoginLockReleaseTime.ToString("yyyy년MM월dd일HH시mm분")} \r\n" +
                          $"- {LoginLockReleaseTimeSpan.Hours} {Res.common_Hours} {LoginLockReleaseTimeSpan.Minutes} {Res.common_Minute} {Res.common_After}{Res.common_CanRetry}";
 
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 LoginResultMessage = LogStr;
 
                 return true;

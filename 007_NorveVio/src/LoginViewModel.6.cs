@@ -59,7 +59,7 @@ namespace NorveVio // 네임스페이스 정의
                     {
                         // An empty or missing menu list is not a login failure; the user still
                         // signs in, only with no menu entries.
-                        LanvoRix.LogUtil.AddLog("AllMenuList is NULL or EMPTY!", LogType.Warning);
+                        LanvoRix.LogUtil.AddLog("AllMenuList is NULL or EMPTY!", LogType.WARN);
                         MainVM.AppConfig.MenuList = Enumerable.Empty<MenuItemInfo<MenuType>>();
                     }
                     else
@@ -81,7 +81,7 @@ namespace NorveVio // 네임스페이스 정의
                     //즐겨찾기 대상 메뉴 목록
                     if (LanvoRix.UtilExtensions.IsNullOrEmpty(data.FavoritesMenuList))
                     {
-                        LanvoRix.LogUtil.AddLog("FavoritesMenuList is NULL or EMPTY!", LogType.Warning);
+                        LanvoRix.LogUtil.AddLog("FavoritesMenuList is NULL or EMPTY!", LogType.WARN);
                         MainVM.AppConfig.BookmarkMenuList = Enumerable.Empty<MenuItemInfo<MenuType>>();
                     }
                     else
@@ -100,7 +100,7 @@ namespace NorveVio // 네임스페이스 정의
                     //모바일 권한이 있는 전체 메뉴 목록
                     if (LanvoRix.UtilExtensions.IsNullOrEmpty(data.AllMenuByMobileList))
                     {
-                        LanvoRix.LogUtil.AddLog("AllMenuByMobileList is NULL or EMPTY!", LogType.Warning);
+                        LanvoRix.LogUtil.AddLog("AllMenuByMobileList is NULL or EMPTY!", LogType.WARN);
                         MainVM.AppConfig.MenuByMobileList = Enumerable.Empty<MenuItemInfo<MenuTypeMobile>>();
                     }
                     else
@@ -119,7 +119,7 @@ namespace NorveVio // 네임스페이스 정의
                     //모바일 즐겨찾기 대상 메뉴 목록
                     if (LanvoRix.UtilExtensions.IsNullOrEmpty(data.FavoritesMenuByMobileList))
                     {
-                        LanvoRix.LogUtil.AddLog("FavoritesMenuByMobileList is NULL or EMPTY!", LogType.Warning);
+                        LanvoRix.LogUtil.AddLog("FavoritesMenuByMobileList is NULL or EMPTY!", LogType.WARN);
                         MainVM.AppConfig.BookmarkMenuByMobileList = Enumerable.Empty<MenuItemInfo<MenuTypeMobile>>();
                     }
                     else
@@ -146,7 +146,7 @@ namespace NorveVio // 네임스페이스 정의
                 {
                     // The ?? "" keeps LogStr non-null when the resource string is absent.
                     LogStr = Res.common_LoginFailed ?? "";
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     // 로그인 실패 메시지 표시
                     if (showMessagePopup)
                     {
@@ -168,7 +168,7 @@ namespace NorveVio // 네임스페이스 정의
                 // result carries the type and message only.
                 var err = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
 
-                LanvoRix.LogUtil.AddLog(err, LogType.Error);
+                LanvoRix.LogUtil.AddLog(err, LogType.ERROR);
                 // ResultData is null here, so callers must check IsSuccess before reading data.
                 return new DataQueryResult<LoginResultInfo>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", ex), null, ex.Message ?? "");
             }
@@ -181,7 +181,7 @@ namespace NorveVio // 네임스페이스 정의
             // The extra shutdown message, when present, is placed on its own line above the
             // standard exit question.
             var msg = string.IsNullOrWhiteSpace(MainVM.ExtraShutdownMessage) ? Res.common_ExitAsk : $"{MainVM.ExtraShutdownMessage}\r\n{Res.common_ExitAsk}";
-            var result = DialogManager.Confirm(Overlay, msg, icon: MessageBoxIconType.Informlation);
+            var result = DialogManager.Confirm(Overlay, msg, icon: MessageBoxIconType.INFO);
             // Any answer other than OK leaves the app running and the timing fields untouched.
             if (result is DialogReturnType.OK)
             {
@@ -238,7 +238,7 @@ namespace NorveVio // 네임스페이스 정의
             {
                 // async void gives callers no task to observe, so every exception must be caught
                 // and logged here.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion 파일 실행
@@ -281,7 +281,7 @@ namespace NorveVio // 네임스페이스 정의
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion 파일 다운
@@ -316,7 +316,7 @@ namespace NorveVio // 네임스페이스 정의
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion 문자열 복사

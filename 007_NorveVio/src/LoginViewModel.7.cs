@@ -32,14 +32,14 @@ namespace NorveVio
 					return;
 
 				LogUtil.AddLog($"OnLogin:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-					LogType.Flow, LogSrcType.App);
+					LogType.DEBUG, LogSrcType.PC);
 
 				#region 초기화
 
 				LoginGuideMessage = null;
 				LoginResultMessage = null;
 
-				LogUtil.AddLog("Login Start..", LogType.Common, LogSrcType.App);
+				LogUtil.AddLog("Login Start..", LogType.INFO, LogSrcType.PC);
 				IsBusy = true;
 				IsJobSuccess = true;
 
@@ -144,7 +144,7 @@ namespace NorveVio
 				// menu and bookmark lists so that one account's menus never carry over to the
 				// next. The same test at 1086 resets the last opened menu for the same reason.
 				if (LastUserId != UserId ||
-					LastServerCode == ServerCode.None ||
+					LastServerCode == ServerCode.NONE ||
 					LastServerCode != MainVM.AppConfig.LastServerCode)
 				{
 					MainVM.AppConfig.MenuList = Enumerable.Empty<MenuItemInfo<MenuType>>();
@@ -206,7 +206,7 @@ namespace NorveVio
 							$"/LockClearDateTime={lockClearDateTime:yyyy-MM-dd HH:mm:ss}" +
 							$"/Note={note}";
 
-						LogUtil.AddLog(LogStr, LogType.Flow, LogSrcType.App);
+						LogUtil.AddLog(LogStr, LogType.DEBUG, LogSrcType.PC);
 
 						LoginResultMessage = LogStr;
 						LogStr = null;
@@ -274,13 +274,13 @@ namespace NorveVio
 					// DivisionID. Without one, the division-scoped queries below would have no
 					// valid scope, so login ends before anything else loads.
 					if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.SingleDivision &&
-						MainVM.AppConfig.AuthorityType != AuthorityType.SuperAdmin &&
+						MainVM.AppConfig.AuthorityType != AuthorityType.슈퍼관리자 &&
 						userInfo.DivisionID <= 0)
 					{
 						IsJobSuccess = false;
 
 						LogStr = $"사용자 사업소ID 비정상! \r\nDivisionID = {userInfo.DivisionID} / AuthorityType = {MainVM.AppConfig.AuthorityType} / AuthorityTarget = {MainVM.AppConfig.AuthorityTarget}";
-						LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.App);
+						LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 
 
 						LoginResultMessage = LogStr;
@@ -328,7 +328,7 @@ namespace NorveVio
 						infoAsError = $"지자체 정보 없음:MainVM.HierarchicalCustomerInfoVM.CustomerList is NULL or EMPTY!\r\n" +
 							$"진입불가: CreateCommonViewModels() 호출 실패의 경우!! (MainVM.Ini~ 에서)";
 						LogStr = infoAsError ?? "";
-						LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.App);
+						LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 
 
 						LoginResultMessage = LogStr;
@@ -343,7 +343,7 @@ namespace NorveVio
 						//로그인 창의 지자체콤보 선택값(this.CustomerInfo.CustomerSite), 트리에서 선택된 지자체(si.CustomerSite) 달라서 Contract.xml 등 날라가는 문제-2025.03.
 						string msgNoti = $"고객사 정보 불일치! 고객사를 다시 선택해 주세요! \r\nCustomerInfo.CustomerSite={CustomerInfo.CustomerSite} / MainVM.HierarchicalCustomerInfoVM.SelectedCustomerNode={si.CustomerSite}";
 
-						LogUtil.AddLog(msgNoti, LogType.Error, LogSrcType.App);
+						LogUtil.AddLog(msgNoti, LogType.ERROR, LogSrcType.PC);
 						IsJobSuccess = false;
 
 						LoginResultMessage = msgNoti;
@@ -387,8 +387,8 @@ namespace NorveVio
 					// division. Any other account with more than one division child throws, and
 					// the catch block below shows the message.
 					if (MainVM.AppConfig.AuthorityTarget != AuthorityTarget.MultipleDivision &&     //다중사업소가 아니고
-							MainVM.AppConfig.AuthorityType != AuthorityType.SuperAdmin &&           //슈퍼관리자가 아니고
-							MainVM.AppConfig.AuthorityType != AuthorityType.Admin &&                //관리자가 아닌데
+							MainVM.AppConfig.AuthorityType != AuthorityType.슈퍼관리자 &&           //슈퍼관리자가 아니고
+							MainVM.AppConfig.AuthorityType != AuthorityType.관리자 &&                //관리자가 아닌데
 							divisionCount > 1)                                                      //사업소 숫자가 1보다 크면?
 					{
 						throw new Exception($"슈퍼관리자/관리자 권한아님! 사업소 숫자가 1보다 큼! 단일 사업소만 조회가능해야함!: AuthorityType = {MainVM.AppConfig.AuthorityType} / AuthorityTarget = {MainVM.AppConfig.AuthorityTarget} / divisionCount={divisionCount}");
@@ -1119,7 +1119,7 @@ namespace NorveVio
 					}
 
 					IsBusy = false;
-					LogUtil.AddLog(@"LoginWindow Closing... MainWindow Calling....", LogType.Common, LogSrcType.App);
+					LogUtil.AddLog(@"LoginWindow Closing... MainWindow Calling....", LogType.INFO, LogSrcType.PC);
 					LogStr = Res.common_EnteringMainWindow ?? "";
 					LoginGuideMessage = LogStr;
 
@@ -1127,7 +1127,7 @@ namespace NorveVio
 					MenuType defaultOpenMenu = MenuType.유지관리종합정보_유지관리게시판;
 
 					if (LastUserId != UserId ||
-							LastServerCode == ServerCode.None ||
+							LastServerCode == ServerCode.NONE ||
 							LastServerCode != MainVM.AppConfig.LastServerCode)
 					{
 						MainVM.CurrentTotalMenuItem = default;
@@ -1250,13 +1250,13 @@ namespace NorveVio
 							bool isAlive = await Util.IsNetworkReacheableByTcpConnect(serverUrl, port, 1500);
 							if (!isAlive)
 							{
-								LogUtil.AddLog($"{Res.common_NeedVPN} ({serverUrl})", LogType.Error, LogSrcType.App);
+								LogUtil.AddLog($"{Res.common_NeedVPN} ({serverUrl})", LogType.ERROR, LogSrcType.PC);
 							}
 							IsVpnConnected = isAlive;
 						}
 						else
 						{
-							LogUtil.AddLog($"IsUseVpn is TRUE. But VPN ServerList is EMPTY!", LogType.Error, LogSrcType.App);
+							LogUtil.AddLog($"IsUseVpn is TRUE. But VPN ServerList is EMPTY!", LogType.ERROR, LogSrcType.PC);
 						}
 
 					}
@@ -1279,7 +1279,7 @@ namespace NorveVio
 						}
 					}
 
-					LogUtil.AddLog($"{Res.common_LoginFailed}\r\n{LogStr}", LogType.Error, LogSrcType.App);
+					LogUtil.AddLog($"{Res.common_LoginFailed}\r\n{LogStr}", LogType.ERROR, LogSrcType.PC);
 					LoginGuideMessage = Res.common_LoginFailed ?? "";
 					LoginResultMessage = LogStr;
 
@@ -1308,7 +1308,7 @@ namespace NorveVio
 			{
 				IsJobSuccess = false;
 				LogStr = $"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}";
-				LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.App);
+				LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 				DialogManager.DisplayMessage(Overlay, LogStr);
 
 			}

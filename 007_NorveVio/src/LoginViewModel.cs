@@ -224,16 +224,16 @@ namespace NorveVio
 				// to it sees true for the rest of this setter and after.
 				IsCustomerInfoChanging = true;
 				SetProperty(ref _customerInfo, value);
-				// A null site resets the main view model's site to ServerCode.InvalidValue, so the
+				// A null site resets the main view model's site to ServerCode.NONE, so the
 				// main view never keeps the previous site.
 				if (_customerInfo is null)
 				{
-					MainVM.CustomerSite = ServerCode.InvalidValue;
+					MainVM.CustomerSite = ServerCode.NONE;
 				}
-				else if (_customerInfo.CustomerSite == ServerCode.DD //901개발 / DD개발 / O외부 / DEV:MAIN & MOBILE
-					|| _customerInfo.CustomerSite == ServerCode.DO //902개발 / DO개발 / O외부 / DEV:MAIN & MOBILE
-					|| _customerInfo.CustomerSite == ServerCode.InvalidValue
-					|| _customerInfo.CustomerSite == ServerCode.U //999운영개발 / U개발 / I내부 / DEV:COL & PC
+				else if (_customerInfo.CustomerSite == ServerCode.시연 //901개발 / DD개발 / O외부 / DEV:MAIN & MOBILE
+					|| _customerInfo.CustomerSite == ServerCode.로컬 //902개발 / DO개발 / O외부 / DEV:MAIN & MOBILE
+					|| _customerInfo.CustomerSite == ServerCode.NONE
+					|| _customerInfo.CustomerSite == ServerCode.ALL //999운영개발 / U개발 / I내부 / DEV:COL & PC
 					)
 				{ _customerInfo.IsUseVpn = false;
 				}

@@ -33,22 +33,22 @@ namespace NorveVio
         {
             try
             {
-                LogUtil.AddLog( $"[Window Loaded] {DataContext?.GetType()?.Name}", LogType.DEBUG, LogSrcType.UI );
+                LogUtil.AddLog( $"[Window Loaded] {DataContext?.GetType()?.Name}", LogType.DEBUG, LogSrcType.PC );
             }
             catch( Exception ex )
             {
-                LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI );
+                LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC );
             }
         }
 		void LayoutRoot_Unloaded(object sender, RoutedEventArgs e)
         {
             try
             {
-                LogUtil.AddLog( $"[Window UnLoaded] {DataContext?.GetType()?.Name}", LogType.DEBUG, LogSrcType.UI );
+                LogUtil.AddLog( $"[Window UnLoaded] {DataContext?.GetType()?.Name}", LogType.DEBUG, LogSrcType.PC );
             }
             catch( Exception ex )
             {
-                LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI );
+                LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC );
             }
         }
         /// <summary>
@@ -59,10 +59,10 @@ namespace NorveVio
         {
             try
             {
-                LogUtil.AddLog( $"[Window ContentRendered] {DataContext?.GetType()?.Name}", LogType.DEBUG, LogSrcType.UI );
+                LogUtil.AddLog( $"[Window ContentRendered] {DataContext?.GetType()?.Name}", LogType.DEBUG, LogSrcType.PC );
                 if( App.Current.SplashMainWindow != null && App.Current.MainWindow != null )
                 {
-                    LogUtil.AddLog( $"SplashMainWindow is Alive. Disposing  SplashMainWindow...", LogType.WARNING, LogSrcType.UI );
+                    LogUtil.AddLog( $"SplashMainWindow is Alive. Disposing  SplashMainWindow...", LogType.WARN, LogSrcType.PC );
                     App.Current.SplashMainWindow?.Close();
                     // Setting the field to null makes the close happen once; later renders see
                     // null and skip the block.
@@ -71,7 +71,7 @@ namespace NorveVio
             }
             catch( Exception ex )
             {
-                LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.UI );
+                LogUtil.AddLog( $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC );
             }
         }
         #endregion

@@ -46,7 +46,7 @@ public partial class MainWindow : MainWindowBase
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType ()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{ex.GetType ()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -128,7 +128,7 @@ public partial class MainWindow : MainWindowBase
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType ()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{ex.GetType ()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 

@@ -73,7 +73,7 @@ namespace NorveVio
                 // that first load may fire before they are subscribed.
                 RemoteUnitInstallCommTestResultInfoListVM.RunCompleted += (sender, e) =>
                 {
-                    LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+                    LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
                     var exeResult = e.RunResult;
 
                     if (!exeResult.IsSuccess)//실패
@@ -86,7 +86,7 @@ namespace NorveVio
                 // 3항목 / AttachedData" when three items arrived and attached data exists.
                 RemoteUnitInstallCommTestResultInfoListVM.ItemsLoaded += (sender, e) =>
                 {
-                    LogUtil.AddLog($"ItemsLoaded / {RemoteUnitInstallCommTestResultInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+                    LogUtil.AddLog($"ItemsLoaded / {RemoteUnitInstallCommTestResultInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
                     if (RemoteUnitInstallCommTestResultInfoListVM != null)
                     {
@@ -102,7 +102,7 @@ namespace NorveVio
                 // value joined by "/".
                 RemoteUnitInstallCommTestResultInfoListVM.ItemSelectionChanged += (sender, e) =>
                 {
-                    LogUtil.AddLog($"ItemSelectionChanged / {RemoteUnitInstallCommTestResultInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+                    LogUtil.AddLog($"ItemSelectionChanged / {RemoteUnitInstallCommTestResultInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
                     var selId = e.Items.FirstOrDefault();
 
                     if (selId != null)
@@ -119,7 +119,7 @@ namespace NorveVio
         /// 최상위 VM을 Root VM이라고 함
         /// </summary>
         public ViewModelMain MainVM { get; init; }
-        private MngType _workMngType = MngType.None;
+        private MngType _workMngType = MngType.NONE;
         /// <summary>
         /// 작업구분명칭
         /// </summary>
@@ -253,7 +253,7 @@ namespace NorveVio
 
                 if (obj is SuyonggaTotalInfoDtoViewModel suyongga)
                 {
-                    (this.ParentViewModel as IOverlay)?.ToastAsync("통신원본 분석", NotiLevel.Debug);
+                    (this.ParentViewModel as IOverlay)?.ToastAsync("통신원본 분석", NotiLevel.NORMAL);
 
                     // The customer object is passed as the payload of the raw communication
                     // analysis menu.
@@ -262,13 +262,13 @@ namespace NorveVio
                 }
                 else
                 {
-                    (this.ParentViewModel as IOverlay)?.ToastAsync("수용가 정보가 없습니다!", NotiLevel.Debug);
+                    (this.ParentViewModel as IOverlay)?.ToastAsync("수용가 정보가 없습니다!", NotiLevel.NORMAL);
                     return;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 

@@ -29,7 +29,7 @@ namespace NorveVio
         public ViewModelMain MainVM { get; init; }
 
         private QueryFilterViewModel _queryFilterVM;
-        private TargetFilterType _targetFilter = TargetFilterType.Site;
+        private TargetFilterType _targetFilter = TargetFilterType.미지정;
         public TargetFilterType TargetFilter { get => _targetFilter; set => SetProperty(ref _targetFilter, value); }
         private IEnumerable<int> _targetIdList = Enumerable.Empty<int>();
         public IEnumerable<int> TargetIdList { get => _targetIdList; set => SetProperty(ref _targetIdList, value); }

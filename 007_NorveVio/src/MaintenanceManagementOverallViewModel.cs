@@ -111,7 +111,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 			// both district types, and ProjectCompanyMapId. A board receives ids of the filter
 			// type set alongside them, so the filter type and id list must always be set together.
 			switch(SidePanelVM.TargetFilterVM.SelectedTargetFilterType) {
-				case TargetFilterType.MeterMan: {
+				case TargetFilterType.사업소_검침원: {
 					// OfType keeps only items of the tree type for this filter. Checked items of
 					// another type do not count, so the case can still see an empty set while
 					// CheckedItems as a whole is not empty.
@@ -204,7 +204,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 				// Unlike the meter-reader case, the block and district cases also feed the alert
 				// and abnormal status analysis screen. That property is never set in the code
 				// shown, so those blocks run only when something else sets it.
-				case TargetFilterType.Block: {
+				case TargetFilterType.사업소_블록: {
 					IEnumerable<TreeViewItemByBlockInfoViewModel> selItems =
 						SidePanelVM.TargetFilterVM.CheckedItems
 							.OfType<TreeViewItemByBlockInfoViewModel>();
@@ -298,7 +298,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 				}
 				// In this case the analysis screen's MenuSetting gets the filter type and keyword
 				// but no SelectedTargetIdList; the road-district case below does set it.
-				case TargetFilterType.DistrictWithoutRoad: {
+				case TargetFilterType.사업소_행정동: {
 					IEnumerable<TreeViewItemByDistrictInfoViewModel> selItems =
 						SidePanelVM.TargetFilterVM.CheckedItems
 							.OfType<TreeViewItemByDistrictInfoViewModel>();
@@ -393,7 +393,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 				}
 				// DistrictWithRoad uses the same district tree item type and LocGovId as
 				// DistrictWithoutRoad; the two differ only in the filter type passed on.
-				case TargetFilterType.DistrictWithRoad: {
+				case TargetFilterType.사업소_법정동: {
 					IEnumerable<TreeViewItemByDistrictInfoViewModel> selItems =
 						SidePanelVM.TargetFilterVM.CheckedItems
 							.OfType<TreeViewItemByDistrictInfoViewModel>();
@@ -487,7 +487,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 				}
 				// The project company filter is the only one offered to company-role users, as set
 				// in SelectedMenuType and LoadAsync.
-				case TargetFilterType.ProjectCompany: {
+				case TargetFilterType.사업_단말기업체: {
 					IEnumerable<TreeViewItemByProjectCompanyInfoViewModel> selItems =
 						SidePanelVM.TargetFilterVM.CheckedItems
 							.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
@@ -563,11 +563,11 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 				}
 				// Filter types in this range belong to other screens. They are only logged, so
 				// neither the boards nor the saved state change.
-				case >= TargetFilterType.LocInfoSimple and <= TargetFilterType.ProjectGroup: {
+				case >= TargetFilterType.사업소_사용자 and <= TargetFilterType.사업_단말기업체_통신_프로토콜타입: {
 					LogUtil.AddLog(
 						$"다른화면 필터타입, 분리처리 필요!:"
 						+ $"{SidePanelVM.TargetFilterVM.SelectedTargetFilterType}",
-						LogType.Warn);
+						LogType.WARN);
 					break;
 				}
 				// Any other filter type throws. In an async void handler the exception cannot be
@@ -581,7 +581,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 			// stays current. The entry in SideFilterSelectionStateDict is left as it was, so the
 			// last non-empty selection can still be restored.
 			switch(SidePanelVM.TargetFilterVM.SelectedTargetFilterType) {
-				case TargetFilterType.MeterMan: {
+				case TargetFilterType.사업소_검침원: {
 					// Here the remote status board is checked for null before use, which the
 					// non-empty branch does not do.
 					if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판
@@ -644,7 +644,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 
 					break;
 				}
-				case TargetFilterType.Block: {
+				case TargetFilterType.사업소_블록: {
 					if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판
 						&& ChangeStatusOfRemoteTargetNoticeBoardVM is not null) {
 						if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
@@ -724,7 +724,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					}
 					break;
 				}
-				case TargetFilterType.DistrictWithoutRoad: {
+				case TargetFilterType.사업소_행정동: {
 					if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판
 						&& ChangeStatusOfRemoteTargetNoticeBoardVM is not null) {
 						if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
@@ -801,7 +801,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					}
 					break;
 				}
-				case TargetFilterType.DistrictWithRoad: {
+				case TargetFilterType.사업소_법정동: {
 					if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판
 						&& ChangeStatusOfRemoteTargetNoticeBoardVM is not null) {
 						if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
@@ -878,7 +878,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 					}
 					break;
 				}
-				case TargetFilterType.ProjectCompany: {
+				case TargetFilterType.사업_단말기업체: {
 					if(SelectedMenuType == MenuType.유지관리종합정보_원격대상변동현황게시판
 						&& ChangeStatusOfRemoteTargetNoticeBoardVM is not null) {
 						if(ChangeStatusOfRemoteTargetNoticeBoardVM.MenuSetting is null) {
@@ -938,10 +938,10 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 
 					break;
 				}
-				case >= TargetFilterType.LocInfoSimple and <= TargetFilterType.ProjectGroup: {
+				case >= TargetFilterType.사업소_사용자 and <= TargetFilterType.사업_단말기업체_통신_프로토콜타입: {
 					LogUtil.AddLog($"다른화면 필터타입, 분리처리 필요!:"
 						+ $"{SidePanelVM.TargetFilterVM.SelectedTargetFilterType}",
-						LogType.Warn);
+						LogType.WARN);
 					break;
 				}
 				default: {
@@ -1050,7 +1050,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 						// all. FirstOrDefault below then picks the enum's default value.
 						if(!UserInfo.AsCompanyRole) {
 							SidePanelVM.TargetFilterVM.TargetFilterTypeList
-								= new() { TargetFilterType.MeterMan };
+								= new() { TargetFilterType.사업소_검침원 };
 						}
 					} else {
 						// Other menus offer company-role users only the project company filter and
@@ -1058,13 +1058,13 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 						// the selected type.
 						SidePanelVM.TargetFilterVM.TargetFilterTypeList
 							= [.. UserInfo.AsCompanyRole
-								? [TargetFilterType.ProjectCompany]
+								? [TargetFilterType.사업_단말기업체]
 								: new[] {
-									TargetFilterType.MeterMan,
-									TargetFilterType.Block,
-									TargetFilterType.DistrictWithoutRoad,
-									TargetFilterType.DistrictWithRoad,
-									TargetFilterType.ProjectCompany
+									TargetFilterType.사업소_검침원,
+									TargetFilterType.사업소_블록,
+									TargetFilterType.사업소_행정동,
+									TargetFilterType.사업소_법정동,
+									TargetFilterType.사업_단말기업체
 								  }
 						  ];
 					}
@@ -1264,7 +1264,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 		} catch(Exception e) {
 			LogUtil.AddLog(
 				$"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-				LogType.Error);
+				LogType.ERROR);
 		}
 	}
 
@@ -1306,15 +1306,15 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 				List<TargetFilterType> targetFilterTypeList = null;
 				if(UserInfo.AsCompanyRole) {
 					targetFilterTypeList
-						= new() { TargetFilterType.ProjectCompany };
+						= new() { TargetFilterType.사업_단말기업체 };
                 } else {
 					targetFilterTypeList
 						= new() {
-                            TargetFilterType.MeterMan,
-							TargetFilterType.Block,
-                            TargetFilterType.DistrictWithoutRoad,
-                            TargetFilterType.DistrictWithRoad,
-                            TargetFilterType.ProjectCompany };
+                            TargetFilterType.사업소_검침원,
+							TargetFilterType.사업소_블록,
+                            TargetFilterType.사업소_행정동,
+                            TargetFilterType.사업소_법정동,
+                            TargetFilterType.사업_단말기업체 };
                 }
 				SidePanelVM.TargetFilterVM.TargetFilterTypeList
 					= targetFilterTypeList;
@@ -1325,9 +1325,9 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
                 // Maintenance and environment company accounts start with their own meter reader
                 // pre-checked, found by matching MeterManId in the second level of the
                 // meter-reader tree. The user name becomes the search keyword.
-                if(UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.MaintenanceCompany
-					|| UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.EnvironmentCompany) {
-					if(targetFilterTypeList.Contains(TargetFilterType.MeterMan)) {
+                if(UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.현장작업자
+					|| UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.운영자) {
+					if(targetFilterTypeList.Contains(TargetFilterType.사업소_검침원)) {
 						string keyword = UserInfo.UserName;
 						var meterManItems
 							= SidePanelVM.TargetFilterVM.CustomerByMeterManNode
@@ -1369,7 +1369,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 		// LogStr is shown to the user as an alert whenever it is not blank, including text left
 		// there by the base class.
 		if(!string.IsNullOrWhiteSpace(LogStr)) {
-			LogUtil.AddLog($"{LogStr}", LogType.Error);
+			LogUtil.AddLog($"{LogStr}", LogType.ERROR);
 			DialogManager.Alert(Overlay, LogStr);
 		}
 	}

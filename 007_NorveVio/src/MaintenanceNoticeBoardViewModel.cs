@@ -508,9 +508,9 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_SelectColumn}: obj={obj}", LogType.USERACTION);
+                LogUtil.AddLog($"{Localization.Res.common_SelectColumn}: obj={obj}", LogType.INFO);
 
-                LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}", LogType.USERACTION);
+                LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}", LogType.INFO);
                 ColumnSelectorVisible = !ColumnSelectorVisible;
             }
             catch (Exception ex)
@@ -539,7 +539,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_ApplyFavoriteSuyongga}: obj={obj}", LogType.USERACTION);
+                LogUtil.AddLog($"{Localization.Res.common_ApplyFavoriteSuyongga}: obj={obj}", LogType.INFO);
 
                 var errorLog = (string)null;
 
@@ -549,14 +549,14 @@ namespace NorveVio
                 if (this.HasOnlyRemoveItems == true)
                 {
                     // 순차처리
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {this.SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DataFlow);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {this.SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DataFlow);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
-                        var result = await MainVM.FundamentalDataSaveInterestGroupItem(this.SuyonggaInfoListToBookmarkRemove, SetType.Delete, true, true, false);
+                        var result = await MainVM.FundamentalDataSaveInterestGroupItem(this.SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true, false);
                         var queryResult = result.QueryResult;
 
                         if (queryResult.IsSuccess)
@@ -564,7 +564,7 @@ namespace NorveVio
                             var successList = result.ResultData.SuccessList;
                             var failList = result.ResultData.FailList;
 
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.USERACTION);
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
 
                             // The reload goes to the current menu, the last accessed menu, this
                             // board and the interest group. Distinct drops duplicates, for example
@@ -613,7 +613,7 @@ namespace NorveVio
                     }
 
                     // 즐겨찾기, 관심 그룹 추가/해제
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {addRemoveItems.Count()}", LogType.DataFlow);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {addRemoveItems.Count()}", LogType.DEBUG);
 
                     MainVM.RequestMenu(
                        MenuType.관심그룹,
@@ -656,7 +656,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_MemoShow}: obj={obj}", LogType.USERACTION);
+                LogUtil.AddLog($"{Localization.Res.common_MemoShow}: obj={obj}", LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems && !targetItems.IsNullOrEmpty())
                 {
@@ -728,7 +728,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_Excel} 내보내기: obj={obj}", LogType.USERACTION);
+                LogUtil.AddLog($"{Localization.Res.common_Excel} 내보내기: obj={obj}", LogType.INFO);
 
                 // Cleared before each export so that rows from an earlier export are not written
                 // again.
@@ -738,7 +738,7 @@ namespace NorveVio
 
                 // Button1 exports only the rows already loaded on screen. Button3 queries every
                 // page from the server again. Any other result, such as cancel, does nothing.
-                if (retval == DialogReturnType.Button1)
+                if (retval == DialogReturnType.OK)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("유지관리종합정보_유지관리게시판_현재", false);
                     if (filepath.IsNullOrEmpty())
@@ -748,7 +748,7 @@ namespace NorveVio
                     await MainVM.RunActionInProgressAsync(
                         async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DataFlow);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
                              await Task.Run(() =>
@@ -789,7 +789,7 @@ namespace NorveVio
 
 
                 }
-                else if (retval == DialogReturnType.Button3)
+                else if (retval == DialogReturnType.APPLY)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("유지관리종합정보_유지관리게시판_전체", false);
                     if (filepath.IsNullOrEmpty())
@@ -798,7 +798,7 @@ namespace NorveVio
                     await MainVM.RunActionInProgressAsync(
                         async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DataFlow);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin);
                             // Pages of 500 rows are fetched. For example, TotalItemsCount 1234
@@ -809,7 +809,7 @@ namespace NorveVio
                             foreach (var page in pageList)
                             {
                                 PaginationQueryItemViewModel<NoticeBoardByMaintenanceManagementQueryParameterDtoViewModel> pageQueryParams =
-                                    new PaginationQueryItemViewModel<NoticeBoardByMaintenanceManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, page, 500, this.QueryParameterVM)
+                                    new PaginationQueryItemViewModel<NoticeBoardByMaintenanceManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, page, 500, this.QueryParameterVM)
                                     {
                                         AsAsync = true
                                     };
@@ -986,7 +986,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"조회: obj={obj}", LogType.USERACTION);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO);
 
                 await QueryAsync(QueryParameterVM);
 
@@ -1016,7 +1016,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"메모등록: obj={obj}", LogType.USERACTION);
+                LogUtil.AddLog($"메모등록: obj={obj}", LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItem)
                 {
@@ -1053,7 +1053,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"AS접수: obj={obj}", LogType.USERACTION);
+                LogUtil.AddLog($"AS접수: obj={obj}", LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItem)
                 {
@@ -1065,7 +1065,7 @@ namespace NorveVio
 
                     // The payload is a tuple of the selected items and Edit mode, and all selected
                     // items are passed.
-                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_접수, requestFromLast: false, null, MenuType.NONE, (targetItem, EditModeType.Edit));
+                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_접수, requestFromLast: false, null, MenuType.NONE, (targetItem, EditModeType.MODIFY));
                 }
                 else
                 {
@@ -1097,7 +1097,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"AS이력등록: obj={obj}", LogType.USERACTION);
+                LogUtil.AddLog($"AS이력등록: obj={obj}", LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItem)
                 {
@@ -1115,7 +1115,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await this.Overlay.RequestMenu(viewType: MenuType.AS요청게시판_이력등록, requestFromLast: false, menuName: null, MenuType.NONE, (targetItem, EditModeType.Edit));
+                    await this.Overlay.RequestMenu(viewType: MenuType.AS요청게시판_이력등록, requestFromLast: false, menuName: null, MenuType.NONE, (targetItem, EditModeType.MODIFY));
                 }
                 else
                 {
@@ -1149,7 +1149,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"일단위 수용가 검침이력: obj={obj}", LogType.USERACTION);
+                LogUtil.AddLog($"일단위 수용가 검침이력: obj={obj}", LogType.INFO);
 
                 // The target is the list's single checked row, not obj. obj only has to be
                 // non-empty for the command to be enabled.
@@ -1214,7 +1214,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"수용가별 유지관리이력: obj={obj}", LogType.USERACTION);
+                LogUtil.AddLog($"수용가별 유지관리이력: obj={obj}", LogType.INFO);
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty() == true)
                 {
@@ -1269,7 +1269,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"유지관리게시판 상세보기: obj={obj}", LogType.USERACTION);
+                LogUtil.AddLog($"유지관리게시판 상세보기: obj={obj}", LogType.INFO);
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty() == true)
                 {
@@ -1293,8 +1293,8 @@ namespace NorveVio
                     // after-service view, meter function check and repeater install open the
                     // facility work view, and every other type opens the board detail view.
                     if (
-                        mngType == MngType.계량기갑작동_해지철거 || mngType == MngType.수용가통신이상 || mngType == MngType.교체철거작업
-                        || mngType == MngType.전자밸브갑작동_해지철거 || mngType == MngType.현장출동
+                        mngType == MngType.AS요청 || mngType == MngType.AS승인 || mngType == MngType.AS거절
+                        || mngType == MngType.AS처리 || mngType == MngType.AS이력
                         )
                     {
                         var list = new List<SuyonggaTotalInfoDtoViewModel>() { targetItem };
@@ -1308,7 +1308,7 @@ namespace NorveVio
 
                         await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, requestFromLast: false, null, MenuType.NONE, menuParams);
                     }
-                    else if (mngType == MngType.계량기기능점검 || mngType == MngType.중계기설치작업)
+                    else if (mngType == MngType.설비_함_교체 || mngType == MngType.설비_밸브_교체)
                     {
                         // The parts are deep-copied so that the facility view, opened in View
                         // mode, works on its own copy rather than on the list row. CityCdInfo is
@@ -1332,7 +1332,7 @@ namespace NorveVio
                         // exported.
                         bool isDataOutSucceeded = targetSuyonggaInfo.SuyonggaPhotoOutputItem2?.SaveStatus switch
                         {
-                            ImgOutStatus.SUCCESSFUL => true,
+                            ImgOutStatus.완료 => true,
                             _ => false
                         };
 
@@ -1342,7 +1342,7 @@ namespace NorveVio
                             FacilityType = targetSuyonggaInfo.HistoryBySuyonggaMaintenance?.MngType,
                             IsDataOut = isDataOutSucceeded,
                             Memo = targetItem.HistoryBySuyonggaMaintenance?.MngNote,
-                            EditMode = EditModeType.View
+                            EditMode = EditModeType.VIEW
                         };
 
                         await this.Overlay.RequestMenu(
@@ -1398,7 +1398,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"계량기 작업결과 등록 - 상세보기: obj={obj}", LogType.USERACTION);
+                LogUtil.AddLog($"계량기 작업결과 등록 - 상세보기: obj={obj}", LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems)
                 {
@@ -1424,7 +1424,7 @@ namespace NorveVio
 
                     var queryParam = new ReRegistSiteInfoQueryParameterDtoViewModel(null)
                     {
-                        EditMode = EditModeType.Edit,
+                        EditMode = EditModeType.MODIFY,
                         TargetSuyonggaInfo = targetItem,
                         SuyPkMain = suyPkMain,
                         ReRegistKey = reRegistKey,
@@ -1484,7 +1484,7 @@ namespace NorveVio
             {
                 // 초기 진입
 
-                LogUtil.AddLog($"메뉴 초기 진입", LogType.USERACTION);
+                LogUtil.AddLog($"메뉴 초기 진입", LogType.INFO);
 
                 await QueryAsync(QueryParameterVM);
             }
@@ -1519,7 +1519,7 @@ namespace NorveVio
             // 메시지 수신 처리 ...
             this.MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.USERACTION);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.INFO);
 
                 // Reloads only when this board is in the target list. Messages aimed at other
                 // menus are ignored.
@@ -1532,7 +1532,7 @@ namespace NorveVio
             // 멀티 선택 메시지
             this.MessagingService.RegisterMessage<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.USERACTION);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.INFO);
             });
         }
 
@@ -1593,7 +1593,7 @@ namespace NorveVio
                     await this.RunActionInProgressAsync(
                         async (progress) =>
                         {
-                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DataFlow);
+                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin);
 
@@ -1601,7 +1601,7 @@ namespace NorveVio
                             // LastPageQueryParam remembers it so that later paging reuses the same
                             // filter.
                             PaginationQueryItemViewModel<NoticeBoardByMaintenanceManagementQueryParameterDtoViewModel> pageQueryParams =
-                                new PaginationQueryItemViewModel<NoticeBoardByMaintenanceManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, this.QueryParameterVM)
+                                new PaginationQueryItemViewModel<NoticeBoardByMaintenanceManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, this.QueryParameterVM)
                                 {
                                     AsAsync = false
                                 };
@@ -1711,7 +1711,7 @@ namespace NorveVio
                     var notSelItems = listVM.Items.Where(i => i.IsSelected == false);
                     var notSelItemsCount = notSelItems.Count();
 
-                    LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}", LogType.USERACTION);
+                    LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}", LogType.INFO);
                     listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(false, delimiter: ",", itemGroupCount: 1, unit: Res.common_Item);
                 };
 
@@ -1754,7 +1754,7 @@ namespace NorveVio
 
         private void RunCompleted(object sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.USERACTION);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             var calcRunResult = e.RunResult;
             if (calcRunResult.IsSuccess == false)
@@ -1772,7 +1772,7 @@ namespace NorveVio
 
         private void ItemsLoaded(object sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.USERACTION);
+            LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             if (SuyonggaTotalInfoListVM != null)
             {
@@ -1797,13 +1797,13 @@ namespace NorveVio
             var collectionView = SuyonggaTotalInfoListVM.ItemCollectionView;
             if (collectionView != null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {collectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.USERACTION);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {collectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
             }
         }
 
         private void ItemSelectionChanged(object sender, ItemsControlViewModel<NoticeBoardByMaintenanceManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.USERACTION);
+            LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             var item = e.Items.FirstOrDefault();
             if (item != null)
@@ -1815,14 +1815,14 @@ namespace NorveVio
 
         private void ItemCheckedChanged(object sender, ItemsControlViewModel<NoticeBoardByMaintenanceManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.USERACTION);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint(false, ",", 1, "항목");
         }
 
         private void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<NoticeBoardByMaintenanceManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.USERACTION);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             var displayIndex = -1;
             bool isFrozen = false;
@@ -1839,7 +1839,7 @@ namespace NorveVio
                 displayIndex = currentCol.DisplayIndex;
                 displanName = currentCol.Header?.ToString() ?? "TemplateCol";
 
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}", LogType.USERACTION);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}", LogType.INFO);
             }
 
             // The selected customer follows the current cell only in cell selection mode. In row
@@ -1852,7 +1852,7 @@ namespace NorveVio
 
         private async void CellDoubleClick(object sender, ItemsControlViewModel<NoticeBoardByMaintenanceManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.USERACTION);
+            LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             var rowItem = e.RowItem;
             var currentCell = e.Cells.FirstOrDefault();
@@ -1866,12 +1866,12 @@ namespace NorveVio
                 var displayIndex = currentCol.DisplayIndex;
                 var displanName = currentCol.Header ?? "TemplateCol";
 
-                LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}", LogType.USERACTION);
+                LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}", LogType.INFO);
             }
 
             if (rowItem != null)
             {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.SuyonggaInfo.SuyName}", LogType.USERACTION);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.SuyonggaInfo.SuyName}", LogType.INFO);
 
                 var suyonggaTotalInfo = rowItem;
                 if (suyonggaTotalInfo?.HistoryBySuyonggaMaintenance != null)
@@ -1883,8 +1883,8 @@ namespace NorveVio
                     // OnMaintenanceManagementDetailView. A change there needs the same change
                     // here.
                     if (
-                        mngType == MngType.계량기갑작동_해지철거 || mngType == MngType.수용가통신이상 || mngType == MngType.교체철거작업
-                        || mngType == MngType.전자밸브갑작동_해지철거 || mngType == MngType.현장출동
+                        mngType == MngType.AS요청 || mngType == MngType.AS승인 || mngType == MngType.AS거절
+                        || mngType == MngType.AS처리 || mngType == MngType.AS이력
                         )
                     {
                         var list = new List<SuyonggaTotalInfoDtoViewModel>() { suyonggaTotalInfo };
@@ -1898,7 +1898,7 @@ namespace NorveVio
 
                         await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, requestFromLast: false, null, MenuType.NONE, menuParams);
                     }
-                    else if (mngType == MngType.계량기기능점검 || mngType == MngType.중계기설치작업)
+                    else if (mngType == MngType.설비_함_교체 || mngType == MngType.설비_밸브_교체)
                     {
                         // This is the same copy rule as in OnMaintenanceManagementDetailView. Keep
                         // the two branches in step.
@@ -1919,7 +1919,7 @@ namespace NorveVio
 
                         bool isDataOutSucceeded = targetSuyonggaInfo.SuyonggaPhotoOutputItem2?.SaveStatus switch
                         {
-                            ImgOutStatus.SUCCESSFUL => true,
+                            ImgOutStatus.완료 => true,
                             _ => false
                         };
 
@@ -1929,7 +1929,7 @@ namespace NorveVio
                             FacilityType = targetSuyonggaInfo.HistoryBySuyonggaMaintenance?.MngType,
                             IsDataOut = isDataOutSucceeded,
                             Memo = suyonggaTotalInfo.HistoryBySuyonggaMaintenance?.MngNote,
-                            EditMode = EditModeType.View
+                            EditMode = EditModeType.VIEW
                         };
 
                         await this.Overlay.RequestMenu(
@@ -1965,24 +1965,24 @@ namespace NorveVio
             // when a bookmark changes.
             var selectedItem = this.SuyonggaTotalInfoListVM.SelectedItem.Payload;
             var assignBookmarkGroup = e.AssignBookmarkGroup;
-            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.USERACTION);
+            LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             // IsDirty is the only input to CanApplyInterestSuyongga, so the apply command is
             // enabled only while at least one row is marked ADD or DELETE.
-            this.IsDirty = (SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADD || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.DELETE));
+            this.IsDirty = (SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)));
 
             if (this.IsDirty == true)
             {
-                var totalChangeCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADD || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.DELETE);
+                var totalChangeCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 // These Where queries are lazy. Every Count(), Union or save call re-reads the
                 // current BookMarkStat of RawItems instead of using a snapshot.
-                this.SuyonggaInfoListToBookmarkAdd = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADD);
+                this.SuyonggaInfoListToBookmarkAdd = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var addCount = this.SuyonggaInfoListToBookmarkAdd.Count();
 
                 // This must stay after the add-list assignment, because the remove setter reads
                 // ShowBookMarkGroupPopup, and the add setter sets it.
-                this.SuyonggaInfoListToBookmarkRemove = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.DELETE);
+                this.SuyonggaInfoListToBookmarkRemove = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var removeCount = this.SuyonggaInfoListToBookmarkRemove.Count();
 
                 var messages = new List<string>();

@@ -169,7 +169,7 @@ namespace NorveVio
         /// <summary>
         /// 권한 대상 버튼 활성화 조건
         /// </summary>
-        public bool IsUseAuthorityTargetButton => MainVM.AppConfig.AuthorityTarget == AuthorityTarget.Admin ? false : true;
+        public bool IsUseAuthorityTargetButton => MainVM.AppConfig.AuthorityTarget == AuthorityTarget.개발사 ? false : true;
 
         #endregion [ Properties ]
 
@@ -183,7 +183,7 @@ namespace NorveVio
         public ManagementRequiredRmUnitStatusOverallViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
         {
             WhoAmI = "관리필요 단말기 현황 종합화면 VM";
-            this.TitleText = ((MenuType.관리필요단말기현황).GetDisplayAttributeInfo(DisplayAttrType.Name));
+            this.TitleText = ((MenuType.관리필요단말기현황).GetDisplayAttributeInfo(DisplayAttrType.NAME));
             // MainVM must be assigned before SelectedMenuType is set, because the setter reads its
             // manual config dictionary.
             this.MainVM = ViewModelMain.Instance;

@@ -42,8 +42,8 @@ namespace NorveVio
             {
                 AsCompanyRole = this.MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = true,
-                LayoutType = ControlLayoutType.Horizontal, // Vertical / Horizontal 두가지 타입 지원
-                SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.SuyonggaInfoSearchResult
+                LayoutType = ControlLayoutType.HORIZONTAL, // Vertical / Horizontal 두가지 타입 지원
+                SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.METER_UNIT_INFO
             };
             this.SuyonggaSearchVM = suyonggaSearchVM;
 
@@ -60,7 +60,7 @@ namespace NorveVio
             this.QueryParameterVM = queryParam;
             // The filter is reset to the date group before its title is set. The reset replaces
             // CurrentQueryFilterItem, so the title must be set afterwards.
-            this.QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.Date);
+            this.QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.DATETIME_BEGIN_END);
             this.QueryParameterVM.QueryFilterVM.HasMoreFilters = false;
             var filterItem = this.QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
             // CurrentQueryFilterItem may be null after the reset. In that case the default title
@@ -286,7 +286,7 @@ namespace NorveVio
                     this.ToastAsync("조회된 이력정보가 없습니다.");
                     return;
                 }
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.VisualLog, LogSrcType.UI, true);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC, true);
 
                 // dics is reset before either export branch. Both branches append to this one
                 // shared list, so it must be empty before rows are added, or a second export would
@@ -299,7 +299,7 @@ namespace NorveVio
                 var isOk = DialogManager.ConfirmAlt(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
 
                
-                if (isOk == DialogReturnType.Ok)
+                if (isOk == DialogReturnType.OK)
                 {
                     var filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog($"수기검침내역관리_현재");
 
@@ -340,7 +340,7 @@ namespace NorveVio
                     }, "", true);
 
                 }
-                else if (isOk == DialogReturnType.No)
+                else if (isOk == DialogReturnType.APPLY)
                 {
                     var filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog($"수기검침내역관리_전체");
                     if (string.IsNullOrEmpty(filepath))
@@ -358,7 +358,7 @@ namespace NorveVio
                             // Page indexes start at 1. Every page reuses the same
                             // QueryParameterVM, so the export follows the filters on screen at the
                             // moment of export and not those of the last query.
-                            var param = new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.Any, 0, currentPageIndex: page, itemsPerPageCount: 500, attachedData: QueryParameterVM) { AsAsync = true };
+                            var param = new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, currentPageIndex: page, itemsPerPageCount: 500, attachedData: QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
                             var queryResult = await MainVM.DataQueryMeterHistoryByManualMeterHistoryManagement(param);
                             // A failed page is skipped silently and the loop goes on, so the file
@@ -366,7 +366,7 @@ namespace NorveVio
                             if (queryResult.QueryResult.IsSuccess)
                             {
                                 var ResultDataView = queryResult.ResultData.Items;
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now:HH:mm:ss})", LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now:HH:mm:ss})", LogType.ERROR);
                                 if (!ResultDataView.IsNullOrEmpty())
                                 {
                                     await Task.Run(() =>
@@ -399,7 +399,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -422,12 +422,12 @@ namespace NorveVio
                 if (!CanQuery(obj))
                     return;
 
-                LogUtil.AddLog($"조회: obj={obj}", LogType.VisualLog, LogSrcType.UI, true);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, LogSrcType.PC, true);
                 await QueryAsync(this.QueryParameterVM);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -452,7 +452,7 @@ namespace NorveVio
                 if (!CanDetailViewManualMetering(obj))
                     return;
 
-                LogUtil.AddLog($"수기검침 상세보기: obj={obj}", LogType.VisualLog, LogSrcType.UI, true);
+                LogUtil.AddLog($"수기검침 상세보기: obj={obj}", LogType.INFO, LogSrcType.PC, true);
 
                 if (obj is IEnumerable<MeteringResultItemDtoViewModel> selectedmeteringResultItem)
                 {
@@ -486,13 +486,13 @@ namespace NorveVio
                     // The selected row object itself is changed here, so these values stay on the
                     // row in the list after the dialog closes.
                     selected.TargetSuyongga = SuyonggaSearchVM.SelectedSuyongga;
-                    selected.EditMode = EditModeType.View;
+                    selected.EditMode = EditModeType.VIEW;
 
                     var vm = new RegisterManualMeterHistoryViewModel(this) { OkContents = Res.common_Save };
                     await this.Overlay.RequestMenu(MenuType.수기검침내역등록, vm, true, payload: selected);
                     if (vm is { IsOk: false })
                     {
-                        LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.VisualLog);
+                        LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO);
                         return;
                     }
                 }
@@ -503,7 +503,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -524,7 +524,7 @@ namespace NorveVio
                 if (!CanRegisterManualMetering(obj))
                     return;
 
-                LogUtil.AddLog($"수기검침 내역 등록: obj={obj}", LogType.VisualLog, LogSrcType.UI, true);
+                LogUtil.AddLog($"수기검침 내역 등록: obj={obj}", LogType.INFO, LogSrcType.PC, true);
 
                 // The check reads QueryParameterVM.SelectedSuyongga, but the fields below read
                 // SuyonggaSearchVM.SelectedSuyongga. DataItemSelected copies the search selection
@@ -550,19 +550,19 @@ namespace NorveVio
                 selectManualMetering.TargetSuyongga = SuyonggaSearchVM.SelectedSuyongga;
                 // The key is null when the selected customer has no SuyonggaInfo.
                 selectManualMetering.SuyPkMain = SuyonggaSearchVM.SelectedSuyongga.SuyonggaInfo?.SuyPkMain;
-                selectManualMetering.EditMode = EditModeType.Register;
+                selectManualMetering.EditMode = EditModeType.NEW;
                 var vm = new RegisterManualMeterHistoryViewModel(this) { OkContents = Res.common_Save };
                 await this.Overlay.RequestMenu(MenuType.수기검침내역등록, vm, true, payload: selectManualMetering);
                 // A cancelled dialog only logs. The list is not refreshed from here.
                 if (vm is { IsOk: false })
                 {
-                    LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.VisualLog);
+                    LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO);
                     return;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -577,7 +577,7 @@ namespace NorveVio
                 if (!CanRegisterManualMeteringByBatch(obj))
                     return;
 
-                LogUtil.AddLog($"수기검침 일괄업로드: obj={obj}", LogType.VisualLog, LogSrcType.UI, true);
+                LogUtil.AddLog($"수기검침 일괄업로드: obj={obj}", LogType.INFO, LogSrcType.PC, true);
 
                 // Batch upload checks neither the customer nor the date window at this point. It
                 // only passes the window bounds on inside the payload.
@@ -588,7 +588,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -615,7 +615,7 @@ namespace NorveVio
                 if (!CanRemove(obj))
                     return;
 
-                LogUtil.AddLog($"{Res.common_Delete}: obj={obj}", LogType.VisualLog, LogSrcType.UI, true);
+                LogUtil.AddLog($"{Res.common_Delete}: obj={obj}", LogType.INFO, LogSrcType.PC, true);
 
                 if (obj is IEnumerable<MeteringResultItemDtoViewModel> meteringResultItemList)
                 {
@@ -627,14 +627,14 @@ namespace NorveVio
                     Console.WriteLine($"확인메시지 결과={isOk}");
                     // Only an explicit Yes continues. No, cancel and closing the dialog all leave
                     // the data untouched.
-                    if (isOk != DialogReturnType.Yes) return;
+                    if (isOk != DialogReturnType.DELETE) return;
                     // errorLog is written inside the progress action and read after the await, so
                     // the error dialog appears only after the overlay is gone.
                     await base.RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
                         progress?.Report($"{Res.common_Begin}");
-                        var result = await MainVM.DataQueryMeterHistoryByManualMeterHistoryItemRemove(meteringResultItemList, SetType.Remove, true, true);
+                        var result = await MainVM.DataQueryMeterHistoryByManualMeterHistoryItemRemove(meteringResultItemList, SetType.DELETE, true, true);
                         var runResult = result.QueryResult;
                         if (runResult.IsSuccess)
                         {
@@ -655,7 +655,7 @@ namespace NorveVio
                     //
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(this.Overlay, errorLog);
                         return;
                     }
@@ -684,7 +684,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public override void InitiaizeVM([CallerMemberName] string caller = "")
@@ -718,7 +718,7 @@ namespace NorveVio
             else
             {
                 this.LogStr = $"loadParam type mismatch: {loadParam}";
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
             }
         }
         public override async Task ReLoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
@@ -733,7 +733,7 @@ namespace NorveVio
             this.MessagingService = MessagingManager.Instance;
             this.MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.VisualLog);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.INFO);
 
                 // Reload messages are broadcast to many screens. This screen reloads only when its
                 // own menu is in the target list, and a null message or list counts as not
@@ -822,7 +822,7 @@ namespace NorveVio
                             //단순조회에서는 ItemsControlViewmodel.PageSize 보다 큰 페이지를 지정하면 오류를 유발합니다.
                        
                             PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel> queryParam =
-                                new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.Any, 0, currentPageIndex: 1, itemsPerPageCount: 100, attachedData: QueryParameterVM) { AsAsync = false };
+                                new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, currentPageIndex: 1, itemsPerPageCount: 100, attachedData: QueryParameterVM) { AsAsync = false };
 
                             LastPageQueryParam = queryParam;
                             // The page query command runs on a worker thread so the progress
@@ -840,13 +840,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 this.IsBusy = false;
                 return;
             }
@@ -902,13 +902,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 this.IsBusy = false;
                 return;
             }
@@ -931,7 +931,7 @@ namespace NorveVio
 
         private void RunCompleted(object sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.VisualLog);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
             var runResult = e.RunResult;
             if (!runResult.IsSuccess)
             {
@@ -947,7 +947,7 @@ namespace NorveVio
 
         private void ItemsLoaded(object sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {this.ManualMeteringResultItemListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.VisualLog);
+            LogUtil.AddLog($"ItemsLoaded / {this.ManualMeteringResultItemListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             // The selection is cleared first, so a row from the previous result never stays
             // selected when the new page is empty.
@@ -991,7 +991,7 @@ namespace NorveVio
 
             if (listView != null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {listView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.VisualLog);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {listView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
@@ -1002,20 +1002,20 @@ namespace NorveVio
         }
         private void ItemSelectionChanged(object sender, ItemsControlViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel, MeteringResultItemDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {this.ManualMeteringResultItemListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.VisualLog);
+            LogUtil.AddLog($"ItemSelectionChanged / {this.ManualMeteringResultItemListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
             var selectedItem = e.Items.FirstOrDefault();
             if (selectedItem != null)
             {
                 // The status line shows the date and day status of the first selected row. A row
                 // without a date throws here.
-                ManualMeteringResultItemListVM.PaginationInfo = $"{selectedItem.Payload.MeteringDateTime.Value.ToString("yyyy-MM-dd")}/{selectedItem.Payload.MeteringStatusByDay.GetDisplayAttributeInfo(DisplayAttrType.Name)}";
+                ManualMeteringResultItemListVM.PaginationInfo = $"{selectedItem.Payload.MeteringDateTime.Value.ToString("yyyy-MM-dd")}/{selectedItem.Payload.MeteringStatusByDay.GetDisplayAttributeInfo(DisplayAttrType.NAME)}";
                 SelectedManualMeteringResultItem = selectedItem.Payload;
             }
         }
 
         private void ItemCheckedChanged(object sender, ItemsControlViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel, MeteringResultItemDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.VisualLog);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
             var selecteditem = e.Items.FirstOrDefault();
 
             // The status line lists the dates of all checked rows, joined with commas.
@@ -1025,7 +1025,7 @@ namespace NorveVio
         }
         private void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel, MeteringResultItemDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {this.ManualMeteringResultItemListVM.SelectionMode} / {this.ManualMeteringResultItemListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.VisualLog);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {this.ManualMeteringResultItemListVM.SelectionMode} / {this.ManualMeteringResultItemListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             var columnIndex = -1;
             var isFrozen = false;
@@ -1046,7 +1046,7 @@ namespace NorveVio
                 columnIndex = col.DisplayIndex;
                 colDisplayName = col.Header?.ToString() ?? "TemplateCol";
 
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={columnIndex} / displanName={colDisplayName} / isFrozen={isFrozen}", LogType.VisualLog);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={columnIndex} / displanName={colDisplayName} / isFrozen={isFrozen}", LogType.INFO);
             }
 
             // Only in cell selection mode does the clicked cell's row become the selected reading.

@@ -54,7 +54,7 @@ namespace NorveVio
             WhoAmI = "수기검침 업로드 및 검증 VM";
             MainVM = ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;
-            TitleText = MenuType.수기검침_업로드_검증.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.Name);
+            TitleText = MenuType.수기검침_업로드_검증.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.NAME);
 
             // The query parameter VM shares this VM's export and query commands, so buttons bound
             // on either side run the same handlers.
@@ -258,7 +258,7 @@ namespace NorveVio
 
 
                 }
-                else if (ret == DialogReturnType.Cancel)
+                else if (ret == DialogReturnType.APPLY)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("수기검침_업로드및검증_전체", false);
                     if (string.IsNullOrEmpty(filepath))
@@ -281,7 +281,7 @@ namespace NorveVio
 
                             // Page size 500 must match the divisor above, or rows are skipped or
                             // repeated.
-                            PaginationQueryItemViewModel<ManualMeterRegistManagementQueryParameterDtoViewModel> PaginationQuery = new PaginationQueryItemViewModel<ManualMeterRegistManagementQueryParameterDtoViewModel>(PageMoveType.GotoPageIndex, 0, page, 500, QueryParameterVM)
+                            PaginationQueryItemViewModel<ManualMeterRegistManagementQueryParameterDtoViewModel> PaginationQuery = new PaginationQueryItemViewModel<ManualMeterRegistManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, page, 500, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -896,7 +896,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Begin}");
 
 
-                        var LasrQueryParam = new PaginationQueryItemViewModel<ManualMeterRegistManagementQueryParameterDtoViewModel>(PageMoveType.GotoPageIndex, 0, 1, 100, QueryParameterVM)
+                        var LasrQueryParam = new PaginationQueryItemViewModel<ManualMeterRegistManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };
@@ -1014,7 +1014,7 @@ namespace NorveVio
                     string name = "수기검침일괄업로드.xlsx";
                     // The template folder depends on the customer site's short name. A site
                     // without a template gets the "서식정보가 없거나 준비중입니다" alert.
-                    string path =  Path.Combine("Data\\서식\\수기검침일괄업로드\\", MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.Shortname), name);
+                    string path =  Path.Combine("Data\\서식\\수기검침일괄업로드\\", MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.GROUPNAME), name);
 
                     if (string.IsNullOrWhiteSpace(path) || !File.Exists(path))
                     {

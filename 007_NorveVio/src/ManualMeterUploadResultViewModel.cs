@@ -105,7 +105,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -127,7 +127,7 @@ namespace NorveVio
                     // The template is looked up per customer site, in a subfolder named by the
                     // site's display name under the relative Data folder. If that file is missing,
                     // the export stops with an alert instead of writing an empty workbook.
-                    var sourceFilePath = Path.Combine("Data\\서식\\수기검침일괄업로드\\", MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.DisplayName), resultFileName);
+                    var sourceFilePath = Path.Combine("Data\\서식\\수기검침일괄업로드\\", MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME), resultFileName);
 
                     if (string.IsNullOrWhiteSpace(sourceFilePath) || !File.Exists(sourceFilePath))
                     {
@@ -162,13 +162,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Exception);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 this.IsBusy = false;
             }
             finally
@@ -188,14 +188,14 @@ namespace NorveVio
 
                 if (ManualMeterUploadResultInfoDtoVM is null)
                 {
-                    this.Overlay.ToastAsync($"검증결과가 없습니다.", NotiLevel.Info);
+                    this.Overlay.ToastAsync($"검증결과가 없습니다.", NotiLevel.NORMAL);
                     return;
                 }
                 // The readings are submitted only when at least one reading passed validation. A
                 // count of zero ends here without a server call.
                 if (this.ManualMeterUploadResultInfoDtoVM?.UploadSuccessCount == 0)
                 {
-                    this.Overlay.ToastAsync($"확인 성공 수용가 건수가 0 입니다.", NotiLevel.Info);
+                    this.Overlay.ToastAsync($"확인 성공 수용가 건수가 0 입니다.", NotiLevel.NORMAL);
                     return;
                 }
 
@@ -204,7 +204,7 @@ namespace NorveVio
                 var ret = await this.MainVM.DataQueryMeterByManualMeterExcelUpload(this.ManualMeterUploadResultInfoDtoVM, false);
                 if (ret.QueryResult.IsSuccess)
                 {
-                    this.Overlay.ToastAsync($"업로드 성공", NotiLevel.Info);
+                    this.Overlay.ToastAsync($"업로드 성공", NotiLevel.NORMAL);
 
                     var msg = new DataReloadRequestMessageWithTarget<MenuType>(
                         new List<MenuType>() { MenuType.수기검침내역관리 }.Distinct().ToList(),
@@ -217,12 +217,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    this.Overlay.ToastAsync($"업로드 실패 -- {ret.QueryResult.ResultErrorCode}", NotiLevel.Info);
+                    this.Overlay.ToastAsync($"업로드 실패 -- {ret.QueryResult.ResultErrorCode}", NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 this.LogStr = "";
                 this.IsBusy = false;
             }
@@ -267,13 +267,13 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Exception);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 this.IsBusy = false;
             }
             finally

@@ -163,8 +163,8 @@ namespace NorveVio
 			QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate = currentDateTime.AddDays(-7);
 			QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate = currentDateTime.EndOfDay();
 
-			// QueryFilterGroupType.전체: 공통필터메뉴설정, 자동완성검색 콤보박스/시작일/종료일/저장 컨트롤 True
-			QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.전체);
+			// QueryFilterGroupType.NONE: 공통필터메뉴설정, 자동완성검색 콤보박스/시작일/종료일/저장 컨트롤 True
+			QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE);
 
 			IsMeterHistoryByDayEnabled = true;
 			IsRegisterAlertExcludeEnabled = true;
@@ -839,7 +839,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -873,15 +873,15 @@ namespace NorveVio
 				// add and remove lists joined.
 				if (HasOnlyRemoveItems)
 				{
-					LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LogType.Debug);
+					LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LogType.DEBUG);
 
 					await RunActionInProgressAsync(async (progress) =>
 					{
-						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
 						progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
-						var serverRequestBookmarkRm = MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Remove, true, true);
+						var serverRequestBookmarkRm = MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true);
 
 						var response = await serverRequestBookmarkRm;
 
@@ -914,7 +914,7 @@ namespace NorveVio
 						else
 						{
 							errorLog = $"{response.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
-							LogUtil.AddLog(errorLog, LogType.DebugAssert);
+							LogUtil.AddLog(errorLog, LogType.ERROR);
 
 							// The error dialog is marshalled back to the UI thread, because this
 							// callback runs inside the progress action.
@@ -938,7 +938,7 @@ namespace NorveVio
 						throw new TargetParameterCountException("bookmarkTargetItems count is 0");
 					}
 
-					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.Debug);
+					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.DEBUG);
 
 					MainVM.RequestMenu(MenuType.관심그룹, param: bookmarkTargetItems, overlayType: MenuType.검침관리종합정보_경보이상알람분석현황, externalProgress: null);
 				}
@@ -946,7 +946,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1024,7 +1024,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1057,11 +1057,11 @@ namespace NorveVio
 					var result = DialogManager.ConfirmAlt(Overlay
 	                        , Localization.Res.app_ExcelExportTypeQuestion //"현재 화면만 출력하시겠습니까 ?"
 	                        , null, false, false, false, ["현재", "전체", "취소"]
-	                        , null, MessageBoxIconType.WARNING);
+	                        , null, MessageBoxIconType.WARN);
 
 					// One maps to the first button (current screen) and Both to the second (all
 					// rows). Any other result, including cancel, ends with no export.
-					if (result.Value == DialogReturnType.One)
+					if (result.Value == DialogReturnType.OK)
 					{
 						string filepath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_경보이상알람분석현황_현재", false); //ExportMessage
 						// An empty path means the save dialog was cancelled, so the export ends
@@ -1072,7 +1072,7 @@ namespace NorveVio
 						}
 						await RunActionInProgressAsync(async (progress) =>
 						{
-							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug); //로그 : 백그라우드는 UI스레드가 아니다.
+							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
 
 							progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -1118,7 +1118,7 @@ namespace NorveVio
 						}
 						, "");
 					}
-					else if (result.Value == DialogReturnType.Both)
+					else if (result.Value == DialogReturnType.APPLY)
 					{
 						string filepath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_경보이상알람분석현황_전체", false); //ExportMessage
 						if (string.IsNullOrEmpty(filepath))
@@ -1130,7 +1130,7 @@ namespace NorveVio
 						// The current-screen export uses this view's own RunActionInProgressAsync.
 						await MainVM.RunActionInProgressAsync(async (progress) =>
 						{
-							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug); //로그 : 백그라우드는 UI스레드가 아니다.
+							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
 
 							progress?.Report(Res.common_Begin);
 
@@ -1147,7 +1147,7 @@ namespace NorveVio
 							// goes ahead.
 							foreach (int lpage in totalpagelist)
 							{
-								var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.Paging,
+								var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage,
 																																 pageNumber: lpage,
 																																 pageSize: 500,
 																																 queryParam: QueryParameterVM)
@@ -1161,7 +1161,7 @@ namespace NorveVio
 								{
 									var items = response.ResultData.Items; //현재 로드된 페이지 리스트
 
-									LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.DebugAssert);
+									LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
 									if (items.IsNotNullOrEmpty())
 									{
@@ -1201,7 +1201,7 @@ namespace NorveVio
 				}
 				catch (Exception ex)
 				{
-					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				}
 			}
 		}
@@ -1225,7 +1225,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1309,7 +1309,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1363,7 +1363,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1400,7 +1400,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1433,7 +1433,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param: (suyonggaInfoList, EditModeType.Edit) );//121
+					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param: (suyonggaInfoList, EditModeType.MODIFY) );//121
 				}
 				else
 				{
@@ -1443,7 +1443,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1485,7 +1485,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, param: (suyonggaInfoList, EditModeType.Edit));//124
+					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, param: (suyonggaInfoList, EditModeType.MODIFY));//124
 
 				}
 				else
@@ -1496,7 +1496,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1527,7 +1527,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1584,7 +1584,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1639,7 +1639,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1694,7 +1694,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1756,7 +1756,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1778,7 +1778,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1801,7 +1801,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1823,7 +1823,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1900,16 +1900,16 @@ namespace NorveVio
 					// for the supply condition.
 					switch (selectedSuyongga.AlertAbnormalAlarmStatusSettingTypeDetail)
 					{
-						case SettingTypeDetail.UsageDetectionValueOver:
+						case SettingTypeDetail.Default:
 							{
 								menuType = MenuType.이상사용량감지기준설정관리;//113
 
 								break;
 							}
-						case SettingTypeDetail.DayUsageDetectionValueOver:
+						case SettingTypeDetail.PerSuyongga:
 							{
 								menuType = MenuType.이상사용량감지예외관리;//114
-								currentQueryFilterItem.SettingType = SettingType.Suyongga;
+								currentQueryFilterItem.SettingType = SettingType.PerSuyongga;
 
 								//수용가 일단위 이상감지옵션을 쿼리한다.
 								queryParam.QueryFilterVM.CurrentQueryFilterItem.SelectedSiGunGu = tempSiGunGuObj;
@@ -1918,20 +1918,20 @@ namespace NorveVio
 
 								break;
 							}
-						case SettingTypeDetail.BusinessSectorDayUsageDetectValueOver:
+						case SettingTypeDetail.PerUpjong:
 							{
 								menuType = MenuType.이상사용량감지예외관리;//114
-								currentQueryFilterItem.SettingType = SettingType.Supply;
+								currentQueryFilterItem.SettingType = SettingType.PerUpjongMetergu;
 
 								queryParam.QueryFilterVM.CurrentQueryFilterItem.SelectedBusinessSector = null;
 								queryParam.QueryFilterVM.CurrentQueryFilterItem.SelectedCaliberType = tempCaliberTypeObj;
 
 								break;
 							}
-						case SettingTypeDetail.CaliberDayUsageDetectValueOver:
+						case SettingTypeDetail.PerMeterGu:
 							{
 								menuType = MenuType.이상사용량감지예외관리;//114
-								currentQueryFilterItem.SettingType = SettingType.Supply;
+								currentQueryFilterItem.SettingType = SettingType.PerUpjongMetergu;
 
 								queryParam.QueryFilterVM.CurrentQueryFilterItem.SelectedBusinessSector = tempBusinessSectorData;
 								queryParam.QueryFilterVM.CurrentQueryFilterItem.SelectedCaliberType = null;
@@ -1939,10 +1939,10 @@ namespace NorveVio
 
 								break;
 							}
-						case SettingTypeDetail.BusinessSectorCaliberDayUsageDetectValueOver:
+						case SettingTypeDetail.PerUpjongMetergu:
 							{
 								menuType = MenuType.이상사용량감지예외관리;//114
-								currentQueryFilterItem.SettingType = SettingType.Supply;
+								currentQueryFilterItem.SettingType = SettingType.PerUpjongMetergu;
 
 								queryParam.QueryFilterVM.CurrentQueryFilterItem.SelectedBusinessSector = tempBusinessSectorData;
 								queryParam.QueryFilterVM.CurrentQueryFilterItem.SelectedCaliberType = tempCaliberTypeObj;
@@ -1968,7 +1968,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -2031,7 +2031,7 @@ namespace NorveVio
             // Errors gathered in LogStr are shown to the user as a dialog.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, type: LogType.DebugAssert);
+                LogUtil.AddLog(LogStr, type: LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -2144,7 +2144,7 @@ namespace NorveVio
 					//조회 버튼 메시지 출력 문제 수정함.
 					await RunActionInProgressAsync(async (progress) =>
 					{
-						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug); //로그 : 백그라우드는 UI스레드가 아니다.
+						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
 
 						progress?.Report($"{Res.common_Begin}");
 
@@ -2160,7 +2160,7 @@ namespace NorveVio
 						}
 
 						//페이지 조회는 서버에서 조회 공용함수 적용 사항임: PaginationQueryItemViewModel
-						var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.Paging,
+						var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage,
 																																				pageSize: 100,
 																																				queryParam: QueryParameterVM)
 						{
@@ -2196,13 +2196,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, type: LogType.DebugAssert);
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 if (IsBusy)
                 {
                     IsBusy = !true; //lock 풀기
@@ -2307,14 +2307,14 @@ namespace NorveVio
                 }
                 else//NoDataFound
                 {
-                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", type: LogType.DebugAssert);
+                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", type: LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DebugAssert);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
             }
         }
@@ -2534,21 +2534,21 @@ namespace NorveVio
 			LogUtil.AddLog($"{nameof(BookMarkStatusChanged)}:  IsBookmarked={selectedSuyongg.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedSuyongg.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 			// 수용가의 DataGrid BookMark 상태 변화 --> IsDirty 처리
-			IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADDED4DETECTBOOKMARK || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.REMOVED4DETECTBOOKMARK);
+			IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
 
 			// 관심수용가 추가/해제 대상이 있으면 표출 메시지 갱신
 			// NavigationBarView.xaml UI 갱신.
 			if (IsDirty)
 			{
-				int selCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADDED4DETECTBOOKMARK || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.REMOVED4DETECTBOOKMARK);
+				int selCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
 				//ADDED4DETECTBOOKMARK
-				SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADDED4DETECTBOOKMARK);
+				SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
 				int addCount = SuyonggaInfoListToBookmarkAdd.Count();
 
 				//REMOVED4DETECTBOOKMARK
-				SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.REMOVED4DETECTBOOKMARK);
+				SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 				int delCount = SuyonggaInfoListToBookmarkRemove.Count();
 
 				List<string> IsDirtyMessageList = [];

@@ -61,7 +61,7 @@ namespace NorveVio
                 ExcelExportCommand = ExcelExportCommand
             };
             QueryParameterVM.QueryFilterVM.MoreFilterHeight = 350;
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.None, false);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, false);
 
             IsMeterHistoryByDayEnabled = true;
             IsRegisterMemoEnabled = false;
@@ -144,10 +144,10 @@ namespace NorveVio
             }
 
             // These four site codes hide the send date-time column. Every other site shows it.
-            if (MainVM.CustomerInfoVM.CustomerSite == ServerCode.ZenreVel_Dalrara_test ||
-                MainVM.CustomerInfoVM.CustomerSite == ServerCode.ZenreVel_Dalrara ||
-                MainVM.CustomerInfoVM.CustomerSite == ServerCode.ZenreVel_Talmeria_test ||
-                MainVM.CustomerInfoVM.CustomerSite == ServerCode.ZenreVel_Talmeria)
+            if (MainVM.CustomerInfoVM.CustomerSite == ServerCode.안성_외부 ||
+                MainVM.CustomerInfoVM.CustomerSite == ServerCode.안성 ||
+                MainVM.CustomerInfoVM.CustomerSite == ServerCode.포팅서버 ||
+                MainVM.CustomerInfoVM.CustomerSite == ServerCode.개발서버)
             {
                 ShowSendDateTimeColumn = false;
             }
@@ -536,7 +536,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return false;
             }
         }
@@ -554,7 +554,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -584,15 +584,15 @@ namespace NorveVio
                 // is not reached.
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog(message: $"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LogType.Cons);
+                    LogUtil.AddLog(message: $"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LogType.DEBUG);
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog(message: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Cons);
+                        LogUtil.AddLog(message: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
                         // 제거건들 
-                        var resultRemove = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Delete);
+                        var resultRemove = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
                         var resultRemoveValue = resultRemove.QueryResult;
                         if (resultRemoveValue.IsSuccess)
                         {
@@ -613,7 +613,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{resultRemove.ErrorLog}\r\n- {resultRemoveValue.ResultCode}({Res.common_ErrorCode}: {resultRemoveValue.ResultErrorCodeDisplay})\r\n- {resultRemoveValue.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             // The alert is marshalled back through BeginInvoke because this lambda
                             // runs inside the progress action, which may not be on the UI thread.
                             BeginInvoke(() =>
@@ -642,14 +642,14 @@ namespace NorveVio
                         throw new TargetParameterCountException($"bookmarkTargetItems count is 0");
                     }
 
-                    LogUtil.AddLog(message: $"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.Cons);
+                    LogUtil.AddLog(message: $"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.DEBUG);
 
                     MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.검침관리종합정보_월과금사용량분석, bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -733,7 +733,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -785,7 +785,7 @@ namespace NorveVio
                     if (string.IsNullOrEmpty(filepath)) { return; }
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog(message: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Cons);
+                        LogUtil.AddLog(message: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -821,7 +821,7 @@ namespace NorveVio
                         // group's start date. First() throws when no Common group item exists, and
                         // the export then ends in the catch.
                         DateTime startYearMonth = UtilExtensions.ToFirstDayOfMonth(this.QueryParameterVM.QueryFilterVM.QueryFilterItems
-                        .Where(i => i.QueryFilterGroup == QueryFilterGroupType.Common).First().StartDate);
+                        .Where(i => i.QueryFilterGroup == QueryFilterGroupType.YEAR_MONTH).First().StartDate);
                         // The header value is written in year-month form, for example "yyyy-MM".
                         info.Add("납기년월", startYearMonth.ToString("yyyy-MM") ?? "");
 
@@ -837,7 +837,7 @@ namespace NorveVio
 
                 // Cancel here means the all-pages export, not an abort. It re-queries the server
                 // page by page instead of using the rows already loaded in the grid.
-                if (result == DialogReturnType.Cancel)
+                if (result == DialogReturnType.APPLY)
                 {
 
                     string filepath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_월과금사용량분석_전체");
@@ -845,7 +845,7 @@ namespace NorveVio
 
                     await MainVM.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog(message: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Cons);
+                        LogUtil.AddLog(message: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Begin}");
 
@@ -855,7 +855,7 @@ namespace NorveVio
                         var pagelist = Enumerable.Range(1, totalpage);
                         foreach (int p in pagelist)
                         {
-                            var queryParamTotal = new PaginationQueryItemViewModel<MonthlyCostQueryParameterDtoViewModel>(PageMoveType.Page, 0, p, 500, this.QueryParameterVM)
+                            var queryParamTotal = new PaginationQueryItemViewModel<MonthlyCostQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, p, 500, this.QueryParameterVM)
                             {
                                 AsAsync = true,
                             };
@@ -868,7 +868,7 @@ namespace NorveVio
                             if (resultForExcel.QueryResult.IsSuccess)
                             {
                                 var result = resultForExcel.ResultData.Items;
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                                 if (!result.IsNullOrEmpty())
                                 {
@@ -913,7 +913,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -937,7 +937,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -974,7 +974,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1008,7 +1008,7 @@ namespace NorveVio
 
                     // Service requests are created for every passed account in add mode, so
                     // multiple selection is allowed here.
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param2: (suyonggaInfoList: items, editMode: EditModeType.Add));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param2: (suyonggaInfoList: items, editMode: EditModeType.NEW));
                 }
                 else
                 {
@@ -1017,7 +1017,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1045,7 +1045,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1070,7 +1070,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1125,7 +1125,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1178,7 +1178,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1231,7 +1231,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1296,7 +1296,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1354,7 +1354,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1392,7 +1392,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1419,7 +1419,7 @@ namespace NorveVio
                 // stops with an alert toast.
                 if (QueryParameterVM.QueryFilterVM?.CurrentQueryFilterItem?.StartDate == null)
                 {
-                    MainVM.ToastAsync("dalsatra 서식 엑셀 출력(ixveza 커스텀): QueryParameterVM.QueryFilterVM?.CurrentQueryFilterItem?.StartDate is NULL", NotiLevel.Alert);
+                    MainVM.ToastAsync("dalsatra 서식 엑셀 출력(ixveza 커스텀): QueryParameterVM.QueryFilterVM?.CurrentQueryFilterItem?.StartDate is NULL", NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -1440,7 +1440,7 @@ namespace NorveVio
 
                 // The template path contains the site's display name as a folder. A site without
                 // that folder or file gets the alert below and no export.
-                string dataFormPath = Path.Combine("Data\\서식\\반영결과출력\\", MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.DisplayName), "푸른물반영서식.xlsx");
+                string dataFormPath = Path.Combine("Data\\서식\\반영결과출력\\", MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.GROUPNAME), "푸른물반영서식.xlsx");
                 if (string.IsNullOrWhiteSpace(dataFormPath) || !File.Exists(dataFormPath))
                 {
                     DialogManager.Alert(Overlay, "서식정보가 없거나 준비중입니다.");
@@ -1455,7 +1455,7 @@ namespace NorveVio
 
                 await MainVM.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog(message: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Cons);
+                    LogUtil.AddLog(message: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                     progress?.Report($"{Res.common_Begin}");
 
@@ -1480,7 +1480,7 @@ namespace NorveVio
 
                     foreach (int p in pagelist)
                     {
-                        var queryParamTotal = new PaginationQueryItemViewModel<MonthlyCostQueryParameterDtoViewModel>(PageMoveType.Page, 0, p, 500, dto)
+                        var queryParamTotal = new PaginationQueryItemViewModel<MonthlyCostQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, p, 500, dto)
                         {
                             AsAsync = true,
                         };
@@ -1491,7 +1491,7 @@ namespace NorveVio
                         if (resultForExcel.QueryResult.IsSuccess)
                         {
                             var result = resultForExcel.ResultData.Items;
-                            LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                            LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                             if (!result.IsNullOrEmpty())
                             {
@@ -1559,7 +1559,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1601,8 +1601,8 @@ namespace NorveVio
                         // The filter item is found by comparing display-attribute names of the
                         // filter group, not the enum values themselves.
                         var targetItem = this.QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i =>
-                                    i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name) ==
-                                    QueryFilterGroupType.ByManagementNo.GetDisplayAttributeInfo(DisplayAttrType.Name)).FirstOrDefault();
+                                    i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) ==
+                                    QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME)).FirstOrDefault();
                                     
                         if (targetItem != null)
                         { 
@@ -1612,47 +1612,47 @@ namespace NorveVio
                             // through to default and fill both.
                             switch (item.CustomerSite)
                             {
-                                case ServerCode.Elrolin:
-                                case ServerCode.Elrolin_test:
+                                case ServerCode.인천:
+                                case ServerCode.인천_외부:
                                     targetItem.SuyonggaCustomerNumber = item.SuyonggaInfo.SuyPk2;
                                     targetItem.SuyonggaManagementNumber = item.SuyonggaInfo.SuyPkFull;
                                     break;
-                                case ServerCode.Torvetor:
-                                case ServerCode.Torvetor_test:
-                                case ServerCode.Torvetor2_Real:
+                                case ServerCode.부천:
+                                case ServerCode.부천_외부:
+                                case ServerCode.부천_운영:
                                     targetItem.SuyonggaManagementNumber = item.SuyonggaInfo.SuyPkFull;
                                     break;
-                                case ServerCode.Velsanix:
-                                case ServerCode.Velsanix_test:
+                                case ServerCode.시흥:
+                                case ServerCode.시흥_외부:
                                     targetItem.SuyonggaManagementNumber = item.SuyonggaInfo.SuyPk2;
                                     break;
-                                case ServerCode.Syravel:
-                                case ServerCode.Syravel_Real:
-                                case ServerCode.Syravel_test:
+                                case ServerCode.고양:
+                                case ServerCode.고양_외부:
+                                case ServerCode.고양_DMZ:
                                     targetItem.SuyonggaManagementNumber = item.SuyonggaInfo.SuyPk2;
                                     break;
-                                case ServerCode.Ixdaza2:
-                                case ServerCode.Ixdaza2_Real:
-                                case ServerCode.Ixdaza2_test:
+                                case ServerCode.구리:
+                                case ServerCode.구리_외부:
+                                case ServerCode.구리_DMZ:
                                     targetItem.SuyonggaManagementNumber = item.SuyonggaInfo.SuyPk2;
                                     break;
-                                case ServerCode.Belsadex:
-                                case ServerCode.Belsadex_test:
+                                case ServerCode.충주:
+                                case ServerCode.충주_외부:
                                     targetItem.SuyonggaManagementNumber = item.SuyonggaInfo.SuyPk2;
                                     break;
-                                case ServerCode.Mivitro:
-                                case ServerCode.Mivitro_test:
+                                case ServerCode.담양:
+                                case ServerCode.담양_외부:
                                     targetItem.SuyonggaManagementNumber = item.SuyonggaInfo.SuyPk2;
                                     break;
-                                case ServerCode.ZenreVel_Dalrara_test:
-                                case ServerCode.ZenreVel_Dalrara:
+                                case ServerCode.안성_외부:
+                                case ServerCode.안성:
                                     targetItem.SuyonggaManagementNumber = item.SuyonggaInfo.SuyPk2;
                                     break;
-                                case ServerCode.Quarelix_Test:
+                                case ServerCode.시연:
                                     targetItem.SuyonggaManagementNumber = item.SuyonggaInfo.SuyPkFull;
                                     break;
-                                case ServerCode.ZenreVel_Talmeria_test:
-                                case ServerCode.ZenreVel_Talmeria:
+                                case ServerCode.포팅서버:
+                                case ServerCode.개발서버:
                                     targetItem.SuyonggaManagementNumber = item.SuyonggaInfo.SuyPk2;
                                     break;
                                 default:
@@ -1669,7 +1669,7 @@ namespace NorveVio
 
             if (!String.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -1753,13 +1753,13 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog(message: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Cons);
+                        LogUtil.AddLog(message: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
                         progress?.Report($"{Res.common_Begin}");
 
                         // The on-screen query always starts from page 1 with 100 rows, while the
                         // exports request 500 rows per page. The page size affects how many rows
                         // the current-page export writes.
-                        var queryParamPage = new PaginationQueryItemViewModel<MonthlyCostQueryParameterDtoViewModel>(PageMoveType.Page, 0, 1, 100, QueryParameterVM)
+                        var queryParamPage = new PaginationQueryItemViewModel<MonthlyCostQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false,
                         };
@@ -1796,13 +1796,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1958,7 +1958,7 @@ namespace NorveVio
             {
                 LogUtil.AddLog(message: $"Selected RowItem By DoubleClick:  SuyName={RowItem?.SuyonggaInfo.SuyName}");
 
-                string customerSiteName = MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.DisplayName);
+                string customerSiteName = MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.GROUPNAME);
                 bool hasOverallBySuyonggaMenu = MainVM.AllMenuTypeList?.Contains(MenuType.수용가별종합정보) ?? false;
 
                 // Double-click opens the per-account screen when the site display name matches or
@@ -1994,23 +1994,23 @@ namespace NorveVio
 
             // The screen is dirty while any loaded item is marked for bookmark add or remove. This
             // flag alone decides whether the apply command can run.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any( i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NeedToAdd || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NeedToRemove);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any( i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty)
             {
                 var totalCnt = SuyonggaTotalInfoListVM.RawItems.Count(
-                    i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NeedToAdd || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NeedToRemove
+                    i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)
                     );
 
                 // The add list must be assigned before the remove list, because HasOnlyRemoveItems
                 // is derived from the popup flag that this assignment sets.
                 SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(
-                    i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NeedToAdd
+                    i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
                     );
                 int addCount = SuyonggaInfoListToBookmarkAdd.Count();
 
                 SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(
-                    i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NeedToRemove
+                    i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)
                     );
 
                 int removeCount = SuyonggaInfoListToBookmarkRemove.Count();
@@ -2129,14 +2129,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 // On any failure, an empty list with no parent is returned so the column selector
                 // still binds.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);

@@ -48,7 +48,7 @@ namespace NorveVio
                 QueryCommand = QueryCommand,
                 ExcelExportCommand = ExcelExportCommand
             };
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.None, false);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, false);
 
             IsMeterHistoryByDayEnabled = true;
             IsRegisterMemoEnabled = true;
@@ -366,7 +366,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -398,19 +398,19 @@ namespace NorveVio
                 string errorLog = null;
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
 
                         DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> returnObj = await MainVM.FundamentalDataSaveInterestGroupItem(
                             selectedItems: SuyonggaInfoListToBookmarkRemove,
-                            setType: SetType.Delete,
+                            setType: SetType.DELETE,
                             sendMessageLocalList: true,
                             sendMessageMain: true,
                             refreshDependentCurrentMenu: false);
@@ -442,7 +442,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{returnObj.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
 
                             BeginInvoke(() =>
                             {
@@ -461,7 +461,7 @@ namespace NorveVio
                     {
                         throw new TargetParameterCountException($"bookmarkTargetItems count is 0");
                     }
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookMarkTargetItems.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookMarkTargetItems.Count()}", LogType.DEBUG);
 
                     MainVM.RequestMenu(MenuType.관심그룹, targetMenu: MenuType.검침관리종합정보_실시간검침조회, loadParam: bookMarkTargetItems);
                 }
@@ -470,7 +470,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -541,7 +541,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -569,16 +569,16 @@ namespace NorveVio
                dics = new List<Dictionary<string, string>>(); 
 
                 System.Collections.Generic.List<string> selections = new List<string>() { "현재", "전체", "취소" };
-                var result = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, null, false, false, false, selections, null, MessageBoxIconType.Question);
+                var result = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, null, false, false, false, selections, null, MessageBoxIconType.INFO);
 
-                if (result.Value == DialogReturnType.Positive)
+                if (result.Value == DialogReturnType.OK)
                 { 
                     string filepath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_실시간검침조회_현재", false);
                     if (string.IsNullOrEmpty(filepath)) return;
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
@@ -612,14 +612,14 @@ namespace NorveVio
                     });
 
                 }
-                else if (result.Value == DialogReturnType.Neutral)
+                else if (result.Value == DialogReturnType.APPLY)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_실시간검침조회_전체", false);
                     if (string.IsNullOrEmpty(filepath)) return;
 
                     await MainVM.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -627,7 +627,7 @@ namespace NorveVio
                         var count = Enumerable.Range(1, totalpage);
                         foreach (long row in count)
                         {
-                            var param = new PaginationQueryItemViewModel<MeterHistoryByRealTimeQueryParameterDtoViewModel>(PageMoveType.None, 0, (int)row, 500, QueryParameterVM)
+                            var param = new PaginationQueryItemViewModel<MeterHistoryByRealTimeQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, (int)row, 500, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -637,7 +637,7 @@ namespace NorveVio
                             if (aa.QueryResult.IsSuccess)
                             {
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel> result = aa.ResultData.Items;
-                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
                                 if (!result.IsNullOrEmpty())
                                 {
@@ -687,7 +687,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -713,7 +713,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -752,7 +752,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -784,7 +784,7 @@ namespace NorveVio
                         Overlay.ToastAsync(Res.common_NoSelectedItems);
                         return;
                     }
-                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.AS요청게시판_접수, loadParam: (items,EditModeType.Create));
+                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.AS요청게시판_접수, loadParam: (items,EditModeType.NEW));
                 }
                 else
                 {
@@ -795,7 +795,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanRegisterASHistory(object obj)
@@ -831,7 +831,7 @@ namespace NorveVio
                         return;
 
                     }
-                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.AS요청게시판_이력등록, loadParam: (items,EditModeType.Create));
+                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.AS요청게시판_이력등록, loadParam: (items,EditModeType.NEW));
                 }
                 else
                 {
@@ -842,7 +842,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -899,7 +899,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -921,9 +921,9 @@ namespace NorveVio
 
             _applyInterestSuyonggaCommand?.NotifyCanExecuteChanged();
 
-            if (QueryParameterVM != null && UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.Dept)
+            if (QueryParameterVM != null && UserInfo.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.고객사)
             {
-                var queryFilterGroup = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.ResourceDefinedName) == QueryFilterGroupType.계기검색.GetDisplayAttributeInfo(DisplayAttrType.ResourceDefinedName));
+                var queryFilterGroup = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                 if (!queryFilterGroup.IsNullOrEmpty())
                 {
                     if (queryFilterGroup.First() is QueryFilterByMeterUnitDtoViewModel filterByMeterUnit)
@@ -947,7 +947,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
 
                 DialogManager.Alert(Overlay, $"{LogStr}");
             }
@@ -1041,12 +1041,12 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async progress =>
                         {
-                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin ?? "");
 
                             var pqi = new PaginationQueryItemViewModel<MeterHistoryByRealTimeQueryParameterDtoViewModel>
-                                (PageMoveType.None, 0, 1, 100, QueryParameterVM)
+                                (PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                             {
                                 AsAsync = false
                             };
@@ -1076,14 +1076,14 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
 
                     DialogManager.Alert(Overlay, $"{LogStr}");
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
             }
@@ -1166,7 +1166,7 @@ namespace NorveVio
                 List<DataColumnItem> tempColumnList = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
                 if (tempColumnList.IsNullOrEmpty())
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
 
                     return listVM;
                 }
@@ -1188,7 +1188,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
             }
@@ -1341,14 +1341,14 @@ namespace NorveVio
             LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={s.SuyonggaInfo.IsBookmarked} / BookMarkStat={s.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={t} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NewBookmark || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty)
             {
-                var countSuyonggaTotalInfoListBookMark = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NewBookmark || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NewBookmark);
+                var countSuyonggaTotalInfoListBookMark = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var countSuyonggaTotalInfoListBookMarkAdd = SuyonggaInfoListToBookmarkAdd.Count();
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var countSuyonggaTotalInfoListBookMarkRemove = SuyonggaInfoListToBookmarkRemove.Count();
 
                 List<string> bookmarkMsgList = new List<string>();

@@ -79,7 +79,7 @@ namespace NorveVio
             };
 
             //기본 필터 재현
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.검침관리, false);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, false);
 
             //기본 조회날짜 선정
             DateTime end = DateTime.Now.StartOfDay();
@@ -489,7 +489,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -524,14 +524,14 @@ namespace NorveVio
                 //북마크 삭제
                 if (HasOnlyRemoveItems == true)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
-                        // SetType.D sends the pending rows as deletions.
-                        var responseData = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.D, true, true);
+                        // SetType.DELETE sends the pending rows as deletions.
+                        var responseData = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true);
 
                         var queryResult = responseData.QueryResult;
                         if (queryResult.IsSuccess == true)
@@ -548,7 +548,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{responseData.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             // The alert is marshalled with BeginInvoke because this callback may
                             // not run on the UI thread.
                             BeginInvoke(() =>
@@ -573,14 +573,14 @@ namespace NorveVio
                     {
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {targetList.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {targetList.Count()}", LogType.DEBUG);
 
                     IOverlayExtension.RequestMenu(MainVM, MenuType.관심그룹, null, false, null, MenuType.검침관리종합정보_기간별사용량비교, targetList);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -662,7 +662,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -702,7 +702,7 @@ namespace NorveVio
                 // The row buffer is replaced on every export so earlier runs do not leak rows.
                 dics = new List<Dictionary<string, string>>();
 
-                if (result == DialogReturnType.YesButtonClicked)
+                if (result == DialogReturnType.OK)
                 {
                     //엑셀 출력물
                     var filepath = UtilExcel.OpenExcelSaveDialog($"검침관리종합정보_기간별사용량비교_" + "현재", false);
@@ -712,7 +712,7 @@ namespace NorveVio
                     }
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
                         await Task.Run(() =>
                         {
@@ -739,7 +739,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     });
                 }
-                else if (result == DialogReturnType.NoButtonClicked)
+                else if (result == DialogReturnType.APPLY)
                 {
                     //엑셀 출력물
                     var filepath = UtilExcel.OpenExcelSaveDialog($"검침관리종합정보_기간별사용량비교_" + "전체", false);
@@ -750,7 +750,7 @@ namespace NorveVio
 
                     await MainVM.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Begin}");
                         // Full export pages at 500 rows. For example, TotalItemsCount 1234 gives
                         // Ceiling(2.468) = 3 pages, numbered from 1.
@@ -759,7 +759,7 @@ namespace NorveVio
                         {
                             // Page indexes are absolute, so each request fetches its own page with
                             // the current query parameters.
-                            var queryparam = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.Absolute, 0, pageIndex, 500, QueryParameterVM)
+                            var queryparam = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, pageIndex, 500, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -770,7 +770,7 @@ namespace NorveVio
                             if (qr.QueryResult.IsSuccess == true)
                             {
                                 var items = qr.ResultData.Items;
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                                 if (items.IsNullOrEmpty() == false)
                                 {
                                     await Task.Run(() =>
@@ -804,7 +804,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -832,7 +832,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -872,7 +872,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -909,14 +909,14 @@ namespace NorveVio
                         return;
                     }
 
-                    _ = await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (targetList, EditModeType.Register));
+                    _ = await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (targetList, EditModeType.NEW));
                     return;
                 }
                 Overlay.ToastAsync(Res.common_NoSelectedItems);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -961,7 +961,7 @@ namespace NorveVio
                         return;
                     }
 
-                    _ = await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (targetList, EditModeType.Register));
+                    _ = await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (targetList, EditModeType.NEW));
 
                     return;
                 }
@@ -969,7 +969,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1004,7 +1004,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1039,7 +1039,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1098,7 +1098,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1156,7 +1156,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1215,7 +1215,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1275,7 +1275,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1320,7 +1320,7 @@ namespace NorveVio
             // query.
             if (string.IsNullOrWhiteSpace(LogStr) == false)
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(this.Overlay, LogStr, null, false, false);
             }
         }
@@ -1409,7 +1409,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Begin}");
 
@@ -1417,7 +1417,7 @@ namespace NorveVio
 
                         // The first page is absolute page 1 with 100 rows, built from
                         // QueryParameterVM rather than the passed object.
-                        lastPageQueryParam = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.Absolute, 0, 1, 100, QueryParameterVM);
+                        lastPageQueryParam = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM);
                         lastPageQueryParam.AsAsync = false;
                         LastPageQueryParam = lastPageQueryParam;
                         // The page query command is executed off the UI thread while the progress
@@ -1441,13 +1441,13 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, LogStr, null, false, false);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1466,7 +1466,7 @@ namespace NorveVio
             SeriesChartViewModel result = null;
             try
             {
-                result = new SeriesChartViewModel(this, SeriseChartDataType.Estimation3SerieMR, SeriseChartToolTipType.Estimation3SerieMR)
+                result = new SeriesChartViewModel(this, SeriseChartDataType.USAGE_TREND_PERIOD, SeriseChartToolTipType.USAGE_TREND_PERIOD)
                 {
                     ChartTitle = "",
                 };
@@ -1477,14 +1477,14 @@ namespace NorveVio
                 result.ClearAxesX();
                 result.ClearAxesY();
 
-                result.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.DateTime, alignment: ChartAxisAlignment.Bottom, visibilityType: Visibility.Visible, propertyName: "XDataDateTime", majorTickIntervalBinding: "", labelFormatBinding: "MM-dd", cursorFormatBinding: "HH시mm분");
+                result.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, alignment: ChartAxisAlignment.Bottom, visibilityType: Visibility.Visible, propertyName: "XDataDateTime", majorTickIntervalBinding: "", labelFormatBinding: "MM-dd", cursorFormatBinding: "HH시mm분");
 
-                result.AddYAxis(ChartAxisDataType.Double, ChartAxisType.Numeric, alignment: ChartAxisAlignment.Left, propertyName: "YDataRxMeterRate", majorTickIntervalBinding: "", labelFormatBinding: "###0", cursorFormatBinding: "HH시mm분ss초", visibilityType: Visibility.Visible, minimum: 0);
-                result.AddYAxis(ChartAxisDataType.Double, ChartAxisType.Numeric, alignment: ChartAxisAlignment.Right, propertyName: "YDataRxUsage", majorTickIntervalBinding: "", labelFormatBinding: "###0.0", cursorFormatBinding: "HH시mm분ss초", visibilityType: Visibility.Visible, minimum: 0);
+                result.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, alignment: ChartAxisAlignment.Left, propertyName: "YDataRxMeterRate", majorTickIntervalBinding: "", labelFormatBinding: "###0", cursorFormatBinding: "HH시mm분ss초", visibilityType: Visibility.Visible, minimum: 0);
+                result.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, alignment: ChartAxisAlignment.Right, propertyName: "YDataRxUsage", majorTickIntervalBinding: "", labelFormatBinding: "###0.0", cursorFormatBinding: "HH시mm분ss초", visibilityType: Visibility.Visible, minimum: 0);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             return result;
         }
@@ -1551,17 +1551,17 @@ namespace NorveVio
                 // The three column series use the left axis and the pattern line uses the right
                 // axis. The axis ids must match the property names given to AddYAxis in
                 // InitChartVM.
-                result.InsertXyDataSeries(SeriesChartDataType.UsageByPeriod, metadata: toolTipData, xDataList: currentXData, yDataList: currentYData, chartGraphType: ChartGraphType.Column, fillBrush: fillBrush1, fillColor: fillBrush1.Color, seriesCursor: "기준검침", seriesLegendText: "meter'", seriesYAxisId: "YDataRxMeterRate", setStrokeColorAsFillColor: false);
-                result.InsertXyDataSeries(SeriesChartDataType.UsageByPeriod, metadata: toolTipData, xDataList: currentXData, yDataList: comp1YData, chartGraphType: ChartGraphType.Column, fillBrush: fillBrush2, fillColor: fillBrush2.Color, seriesCursor: "비교1주기", seriesLegendText: "usage1", seriesYAxisId: "YDataRxMeterRate", setStrokeColorAsFillColor: false);
-                result.InsertXyDataSeries(SeriesChartDataType.UsageByPeriod, metadata: toolTipData, xDataList: currentXData, yDataList: comp2YData, chartGraphType: ChartGraphType.Column, fillBrush: fillBrush3, fillColor: fillBrush3.Color, seriesCursor: "비교2주기", seriesLegendText: "usage2", seriesYAxisId: "YDataRxMeterRate", setStrokeColorAsFillColor: false);
-                result.InsertXyDataSeries(SeriesChartDataType.UsageByPeriod, metadata: toolTipData, xDataList: currentXData, yDataList: currentP, chartGraphType: ChartGraphType.LineLinear, fillBrush: fillBrush4, fillColor: fillBrush4.Color, seriesCursor: "사용량 패턴", seriesLegendText: "", seriesYAxisId: "YDataRxUsage", setStrokeColorAsFillColor: false);
+                result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, metadata: toolTipData, xDataList: currentXData, yDataList: currentYData, chartGraphType: ChartGraphType.Bar, fillBrush: fillBrush1, fillColor: fillBrush1.Color, seriesCursor: "기준검침", seriesLegendText: "meter'", seriesYAxisId: "YDataRxMeterRate", setStrokeColorAsFillColor: false);
+                result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, metadata: toolTipData, xDataList: currentXData, yDataList: comp1YData, chartGraphType: ChartGraphType.Bar, fillBrush: fillBrush2, fillColor: fillBrush2.Color, seriesCursor: "비교1주기", seriesLegendText: "usage1", seriesYAxisId: "YDataRxMeterRate", setStrokeColorAsFillColor: false);
+                result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, metadata: toolTipData, xDataList: currentXData, yDataList: comp2YData, chartGraphType: ChartGraphType.Bar, fillBrush: fillBrush3, fillColor: fillBrush3.Color, seriesCursor: "비교2주기", seriesLegendText: "usage2", seriesYAxisId: "YDataRxMeterRate", setStrokeColorAsFillColor: false);
+                result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, metadata: toolTipData, xDataList: currentXData, yDataList: currentP, chartGraphType: ChartGraphType.Line, fillBrush: fillBrush4, fillColor: fillBrush4.Color, seriesCursor: "사용량 패턴", seriesLegendText: "", seriesYAxisId: "YDataRxUsage", setStrokeColorAsFillColor: false);
                 result.InsertAnnotaionData(aa);
 
                 return result;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             return result;
         }
@@ -1637,13 +1637,13 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
             }
         }
@@ -1827,19 +1827,19 @@ namespace NorveVio
 
             // Dirty means at least one row has a pending bookmark add or delete. The flag is
             // recomputed from every row, not just the changed one.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookMarkAdd || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookMarkDelete);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty == true)
             {
-                int bookMarkingCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookMarkAdd || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookMarkDelete);
+                int bookMarkingCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 // Both lists are deferred Where queries over RawItems. They are re-evaluated on
                 // every enumeration, so later counts reflect the current bookmark status of the
                 // rows.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookMarkAdd);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 int addingCount = SuyonggaInfoListToBookmarkAdd.Count();
 
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookMarkDelete);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 int removingCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 // Example: with 2 pending adds and 1 pending delete, the message is "- group(All:

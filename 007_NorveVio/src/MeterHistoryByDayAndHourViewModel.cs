@@ -38,7 +38,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             new MeterHistoryByDayHourQueryParameterDtoViewModel(this)
                 { QueryCommand = QueryCommand, ExcelExportCommand = ExcelExportCommand };
         // The query filter starts as an N-days-only filter.
-        QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.ONLY_N_DAYS, false);
+        QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.DATETIME_BEGIN_END_WITH_RECENT_DAYS, false);
 
         IsMeterHistoryByDayEnabled = true;
         IsRegisterMemoEnabled = true;
@@ -577,8 +577,8 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             }
 
             
-            LogUtil.AddLog($"{Res.common_SelectColumn}: obj={obj}", LogType.CALL_LOG);
-            LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}", LogType.CALL_LOG);
+            LogUtil.AddLog($"{Res.common_SelectColumn}: obj={obj}", LogType.INFO);
+            LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}", LogType.INFO);
             
             ColumnSelectorVisible = !ColumnSelectorVisible;
 
@@ -586,7 +586,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -620,7 +620,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}", LogType.INFO);
 
             string? errorLog = null;
             //Case 1) 북마크 해제 && 수용가 View MODE 일땐 북마크 해제만 수행
@@ -654,13 +654,13 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
 
                     var result =
                         await
-                            MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.WHOLE, true, true, false);
+                            MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true, false);
 
                     if (result.QueryResult.IsSuccess)
                     {
                         var successList = result.ResultData.SuccessList;
                         var failList = result.ResultData.FailList;
-                        LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.CALL_LOG);
+                        LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
 
                         // The reload targets the current menu, the last accessed menu, this screen
                         // and the billing history screen. Distinct drops repeats, and a missing
@@ -683,7 +683,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                     {
                         errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
 
-                        LogUtil.AddLog($"{errorLog}", LogType.EXCEPTION);
+                        LogUtil.AddLog($"{errorLog}", LogType.ERROR);
 
                         // The alert is marshalled through BeginInvoke because this block runs
                         // inside the progress action.
@@ -720,7 +720,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -757,7 +757,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
             
-            LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}", LogType.INFO);
 
             if (obj is (IEnumerable<SuyonggaTotalInfoDtoViewModel> useItems)
                 && !useItems.IsNullOrEmpty())
@@ -815,7 +815,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -850,18 +850,18 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             }
 
             var dialogResult = DialogManager.ConfirmAlt(Overlay, "출력할 엑셀타입을 선택하세요.", null, false, false, false,
-                new List<string>() { "일단위", "시단위", "취소" }, null, MessageBoxIconType.Question);
+                new List<string>() { "일단위", "시단위", "취소" }, null, MessageBoxIconType.INFO);
             //엑셀 출력은 보여주는 형태인 화면 데이터로 출력해야됨. 컬럼 선택 다 됨.
 
             dics = new List<Dictionary<string, string>>();
-            if (dialogResult.Value == DialogReturnType.OptionalAction1)
+            if (dialogResult.Value == DialogReturnType.OK)
             {
                 var dialogResult2 = DialogManager.ConfirmAlt(Overlay, "현재 보고있는 페이지를 출력하시겠습니까??\n전체 페이지를 출력시 시간이 오래걸릴 수 있습니다."
                     , null,
                     false, false, false,
-                    new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.Question);
+                    new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
 
-                if (dialogResult2.Value == DialogReturnType.OptionalAction1)
+                if (dialogResult2.Value == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_일단위이력조회_현재", false);
                     if (string.IsNullOrEmpty(filepath))
@@ -919,7 +919,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                         progress?.Report(Res.common_Excel + @": " + Res.common_End);
                     }, "");
                 }
-                else if (dialogResult2.Value == DialogReturnType.OptionalAction3)
+                else if (dialogResult2.Value == DialogReturnType.APPLY)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_일단위이력조회_전체", false);
                     if (string.IsNullOrEmpty(filepath))
@@ -942,7 +942,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
 
                         foreach (var i in nums)
                         {
-                            var queryPage = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.NONE, 0, i, 500, QueryParameterVM)
+                            var queryPage = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, i, 500, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -957,7 +957,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                                 var resultData = result.ResultData.Items;
                                 
                                 
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now:HH:mm:ss})", LogType.EXCEPTION);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now:HH:mm:ss})", LogType.ERROR);
 
                                 if (!resultData.IsNullOrEmpty())
                                 {
@@ -1004,14 +1004,14 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                     }, "");
                 }
             }
-            else if (dialogResult.Value == DialogReturnType.OptionalAction3)
+            else if (dialogResult.Value == DialogReturnType.APPLY)
             {
                 var dialogResult2 = DialogManager.ConfirmAlt(Overlay, "현재 보고있는 페이지를 출력하시겠습니까??\n전체 페이지를 출력시 시간이 오래걸릴 수 있습니다.",
                     null,
                     false, false, false,
-                    new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.Question);
+                    new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
 
-                if (dialogResult2.Value == DialogReturnType.OptionalAction1)
+                if (dialogResult2.Value == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_시단위이력조회_현재", false);
                     if (string.IsNullOrEmpty(filepath))
@@ -1065,7 +1065,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                         progress?.Report(Res.common_Excel + @": " + Res.common_End);
                     }, "");
                 }
-                else if (dialogResult2.Value == DialogReturnType.OptionalAction3)
+                else if (dialogResult2.Value == DialogReturnType.APPLY)
                 {
                     // An hourly full export needs a selected day. Without one it returns quietly,
                     // before any file dialog opens.
@@ -1091,7 +1091,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
 
                         foreach (var i in nums)
                         {
-                            var queryPage = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.NONE, 0, i, 500, QueryParameterVM)
+                            var queryPage = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, i, 500, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -1104,7 +1104,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                                 var resultData = result.ResultData.Items;
                                 
                                 
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now:HH:mm:ss})", LogType.EXCEPTION);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now:HH:mm:ss})", LogType.ERROR);
 
                                 if (!resultData.IsNullOrEmpty())
                                 {
@@ -1152,7 +1152,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1179,13 +1179,13 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
             
-            LogUtil.AddLog($"조회: obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($"조회: obj={obj}", LogType.INFO);
 
             await QueryAsync(QueryParameterVM);
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1218,7 +1218,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"메모등록: obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($"메모등록: obj={obj}", LogType.INFO);
 
             if (obj is (IEnumerable<SuyonggaTotalInfoDtoViewModel> useItems))
             {
@@ -1234,7 +1234,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1267,7 +1267,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"AS접수: obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($"AS접수: obj={obj}", LogType.INFO);
 
             if (obj is (IEnumerable<SuyonggaTotalInfoDtoViewModel> useItems))
             {
@@ -1280,7 +1280,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                     await Overlay.RequestMenu(
                         MenuType.AS요청게시판_접수,
                         null, false, null,
-                        MenuType.NONE, (useItems, EditModeType.ADD));
+                        MenuType.NONE, (useItems, EditModeType.NEW));
                 }
             }
             else
@@ -1290,7 +1290,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1323,7 +1323,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"AS이력등록: obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($"AS이력등록: obj={obj}", LogType.INFO);
 
             if (obj is (IEnumerable<SuyonggaTotalInfoDtoViewModel> useItems))
             {
@@ -1343,7 +1343,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                         await Overlay.RequestMenu(
                             MenuType.AS요청게시판_이력등록,
                             null, false, null,
-                            MenuType.NONE, (useItems, EditModeType.ADD));
+                            MenuType.NONE, (useItems, EditModeType.NEW));
                     }
                 }
             }
@@ -1354,7 +1354,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1381,7 +1381,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"설치완료관리: obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($"설치완료관리: obj={obj}", LogType.INFO);
             // SelectedSuyongga follows the single-item rule in its getter, so a one-row result is
             // always usable here.
             if (SelectedSuyongga == null)
@@ -1397,7 +1397,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1424,7 +1424,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"설치변경관리: obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($"설치변경관리: obj={obj}", LogType.INFO);
             if ( SelectedSuyongga == null)
             {
                 Overlay.ToastAsync(Res.common_NoSelectedItems);
@@ -1432,7 +1432,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1467,7 +1467,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"폐기처리(불용): obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($"폐기처리(불용): obj={obj}", LogType.INFO);
 
             if (obj is (IEnumerable<SuyonggaTotalInfoDtoViewModel> useItems))
             {
@@ -1488,11 +1488,11 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 {
                     if (vm.IsOk)
                     {
-                        LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.CALL_LOG);
+                        LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.INFO);
                     }
                     else
                     {
-                        LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.CALL_LOG);
+                        LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO);
                     }
                 }
             }
@@ -1503,7 +1503,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1536,7 +1536,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"폐기처리(분실): obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($"폐기처리(분실): obj={obj}", LogType.INFO);
 
             if (obj is (IEnumerable<SuyonggaTotalInfoDtoViewModel> useItems))
             {
@@ -1555,11 +1555,11 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 {
                     if (vm.IsOk)
                     {
-                        LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.CALL_LOG);
+                        LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.INFO);
                     }
                     else
                     {
-                        LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.CALL_LOG);
+                        LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO);
                     }
                 }
             }
@@ -1570,7 +1570,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1603,7 +1603,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"설치취소(회수): obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($"설치취소(회수): obj={obj}", LogType.INFO);
 
             if (obj is (IEnumerable<SuyonggaTotalInfoDtoViewModel> useItems))
             {
@@ -1622,11 +1622,11 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 {
                     if (vm.IsOk)
                     {
-                        LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.CALL_LOG);
+                        LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}", LogType.INFO);
                     }
                     else
                     {
-                        LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.CALL_LOG);
+                        LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO);
                     }
                 }
             }
@@ -1637,7 +1637,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1667,7 +1667,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($" 일단위 수용가 검침이력: obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($" 일단위 수용가 검침이력: obj={obj}", LogType.INFO);
 
             // Exactly one checked row is required. Zero or several show a toast instead.
             if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
@@ -1712,7 +1712,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1730,11 +1730,11 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"{NorveVio.Localization.Res.app_MeterHistoryByDayPerSuyongga} 링크: obj={obj}", LogType.CALL_LOG);
+            LogUtil.AddLog($"{NorveVio.Localization.Res.app_MeterHistoryByDayPerSuyongga} 링크: obj={obj}", LogType.INFO);
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1767,7 +1767,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         // screen's own parameter VM, not the passed value.
         if (loadParam is MenuType menuType)
         {
-            LogUtil.AddLog("메뉴 초기 진입", LogType.CALL_LOG);
+            LogUtil.AddLog("메뉴 초기 진입", LogType.INFO);
             //항상 검색
             await QueryAsync(QueryParameterVM);
         }
@@ -1780,13 +1780,13 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         // block, so this only fires for text set after that point.
         if (!string.IsNullOrWhiteSpace(LogStr))
         {
-            LogUtil.AddLog(LogStr, LogType.EXCEPTION);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
             DialogManager.Alert(Overlay, LogStr);
         }
 
         if (!string.IsNullOrWhiteSpace(LogStr))
         {
-            LogUtil.AddLog($"{LogStr}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{LogStr}", LogType.ERROR);
             DialogManager.Alert(Overlay, LogStr);
         }
     }
@@ -1804,7 +1804,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this,
             async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.CALL_LOG);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO);
 
                 // Reload messages that do not list this menu are ignored.
                 if (message != null
@@ -1818,7 +1818,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         MessagingService.RegisterMessage<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType>>(this,
             async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.CALL_LOG);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO);
                 if (message != null)
                 {
                     var currentTargetList = message.TargetMenus;
@@ -1913,7 +1913,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                     }
                     
                     //전체 불러오려면 서버의 OUTPUT_SIZE 값을 적절할 정도의 값으로 늘려줘야함. 50,000 -> 10,000
-                    var queryPage = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.NONE, 0, 1, 100, QueryParameterVM)
+                    var queryPage = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                     {
                         AsAsync = false
                     };
@@ -1949,13 +1949,13 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, LogType.EXCEPTION);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
         finally
@@ -1976,8 +1976,8 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         try
         {
             rtnChartVM =
-                new(this, SeriseChartDataType.OLD__CATEGORY_DATETIME,
-                    SeriseChartToolTipType.CATEGORY_METERING_DAY, false);
+                new(this, SeriseChartDataType.USAGE_TREND_DAY,
+                    SeriseChartToolTipType.USAGE_TREND_DAY, false);
 
             rtnChartVM.ChartTitle = "";
             rtnChartVM.ShowLegend = false;
@@ -1985,14 +1985,14 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
 
             rtnChartVM.ClearAxesX("");
             rtnChartVM.ClearAxesY("");
-            rtnChartVM.AddXAxis(ChartAxisDataType.DATE_TIME, ChartAxisType.CATEGORY, ChartAxisAlignment.LEFT, Visibility.Visible, "XDataDateTime", "", "MM-dd", "HH시mm분");
-            rtnChartVM.AddYAxis(ChartAxisDataType.RX_BINARY_ROW_DATA, ChartAxisType.NUMERIC, ChartAxisAlignment.RIGHT, "YDataRxMeterRate");
+            rtnChartVM.AddXAxis(ChartAxisDataType.CategoryDateTime, ChartAxisType.X, ChartAxisAlignment.Left, Visibility.Visible, "XDataDateTime", "", "MM-dd", "HH시mm분");
+            rtnChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRxMeterRate");
 
             return rtnChartVM;
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
 
         return rtnChartVM;
@@ -2048,8 +2048,8 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             var annotationDatas =
                 rowItem.Payload.MeteringResultInfo.MeteringResultItemList
                     .Where(c =>
-                        c.DeviceAlarmList?.Contains(DeviceAlarmStatus.미검침_30일_이상) == true
-                        || c.AbnormalUsageList?.Contains(AbnormalUsedType.비정상_미검침_검침기오류) == true
+                        c.DeviceAlarmList?.Contains(DeviceAlarmStatus.계량기_누수이상) == true
+                        || c.AbnormalUsageList?.Contains(AbnormalUsedType.ZERO_GUMCHIM) == true
                     )
                     .Select(i =>
                     {
@@ -2071,26 +2071,26 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             var meterRateNormalColor =
                 (SolidColorBrush)App.Current.FindResource("MeterRateItemNormalBackgroundBrush");
 
-            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.FLOOR_BAR, "일단위 사용량",
+            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.Bar, "일단위 사용량",
                 rxLeadRedColor));
-            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.FLOOR_BAR, "일단위 사용량(토요일)",
+            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.Bar, "일단위 사용량(토요일)",
                 (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush")));
-            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.FLOOR_BAR, "일단위 사용량(일요일)",
+            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.Bar, "일단위 사용량(일요일)",
                 (SolidColorBrush)App.Current.FindResource("SundayNormalBackgroundBrush")));
 
-            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.LINE, "사용량패턴",
+            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.Line, "사용량패턴",
                 meterRateNormalColor));
 
-            chartVM.InsertXyDataSeries(SeriesChartDataType.COMMON_XY_STACK, xDataList, yDataList, toolTipDataList,
-                BelraRia.ChartGraphType.FLOOR_BAR, rxLeadRedColor, rxLeadRedColor.Color, "사용량");
-            chartVM.InsertXyDataSeries(SeriesChartDataType.COMMON_XY_STACK, xDataList, pattenList, toolTipDataList,
-                BelraRia.ChartGraphType.LINE, meterRateNormalColor, meterRateNormalColor.Color, "사용량 패턴");
+            chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xDataList, yDataList, toolTipDataList,
+                BelraRia.ChartGraphType.Bar, rxLeadRedColor, rxLeadRedColor.Color, "사용량");
+            chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xDataList, pattenList, toolTipDataList,
+                BelraRia.ChartGraphType.Line, meterRateNormalColor, meterRateNormalColor.Color, "사용량 패턴");
 
             chartVM.InsertAnnotaionData(annotationDatas);
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
 
         return chartVM;
@@ -2105,8 +2105,8 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         try
         {
             rtnChartVM =
-                new(this, SeriseChartDataType.OLD__CATEGORY_DATETIME_HOUR,
-                    SeriseChartToolTipType.CATEGORY_METERING_HOUR, false);
+                new(this, SeriseChartDataType.USAGE_TREND_HOUR,
+                    SeriseChartToolTipType.USAGE_TREND_HOUR, false);
 
             rtnChartVM.ChartTitle = "";
             rtnChartVM.ShowLegend = false;
@@ -2114,14 +2114,14 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
 
             rtnChartVM.ClearAxesX("");
             rtnChartVM.ClearAxesY("");
-            rtnChartVM.AddXAxis(ChartAxisDataType.DATE_TIME, ChartAxisType.CATEGORY, ChartAxisAlignment.LEFT, Visibility.Visible, "XDataDateTime", "", "dd일/HH시", "dd일/HH시");
-            rtnChartVM.AddYAxis(ChartAxisDataType.RX_BINARY_ROW_DATA, ChartAxisType.NUMERIC, ChartAxisAlignment.RIGHT, "YDataRxMeterRate");
+            rtnChartVM.AddXAxis(ChartAxisDataType.CategoryDateTime, ChartAxisType.X, ChartAxisAlignment.Left, Visibility.Visible, "XDataDateTime", "", "dd일/HH시", "dd일/HH시");
+            rtnChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRxMeterRate");
 
             return rtnChartVM;
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
 
         return rtnChartVM;
@@ -2170,25 +2170,25 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
 
             var toolTipDataList =
                 rowItem.MeteringResultItemList.Select(c => new ToolTipMetadata());
-            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.FLOOR_BAR, "시단위 사용량"
+            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.Bar, "시단위 사용량"
                 ,
                 rxLeadRedColor));
 
-            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.FLOOR_BAR, "시단위 사용량(01~05시)"
+            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.Bar, "시단위 사용량(01~05시)"
                 ,
                 (SolidColorBrush)App.Current.FindResource("MidnightNormalBackgroundBrush")));
 
-            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.LINE, "사용량패턴",
+            chartVM.CustomLegends.Add(new CommonLegendInfo(BelraRia.ChartGraphType.Line, "사용량패턴",
                 meterRateNormalColor));
 
-            chartVM.InsertXyDataSeries(SeriesChartDataType.COMMON_XY_STACK, xDataList, yDataList, toolTipDataList,
-                BelraRia.ChartGraphType.FLOOR_BAR, rxLeadRedColor, rxLeadRedColor.Color, "사용량");
-            chartVM.InsertXyDataSeries(SeriesChartDataType.COMMON_XY_STACK, xDataList, pattenList, toolTipDataList,
-                BelraRia.ChartGraphType.LINE, meterRateNormalColor, meterRateNormalColor.Color, "사용량 패턴");
+            chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xDataList, yDataList, toolTipDataList,
+                BelraRia.ChartGraphType.Bar, rxLeadRedColor, rxLeadRedColor.Color, "사용량");
+            chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xDataList, pattenList, toolTipDataList,
+                BelraRia.ChartGraphType.Line, meterRateNormalColor, meterRateNormalColor.Color, "사용량 패턴");
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
 
         return chartVM;
@@ -2262,7 +2262,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 var selItemsCount = listVM.Items.Where(i => i.IsSelected).Count();
                 var notSelItemsCount = listVM.Items.Where(i => !i.IsSelected).Count();
                 LogUtil.AddLog(
-                    $"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}", LogType.CALL_LOG);
+                    $"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}", LogType.INFO);
                 listVM.PaginationInfo =
                     listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(false, ",", 1, "항목");
             };
@@ -2287,14 +2287,14 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             }
             else
             {
-                LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.EXCEPTION);
+                LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
             }
 
             return listVM;
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.EXCEPTION);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             // On failure an empty list VM is returned so callers never receive null.
             return new ItemsControlViewModel<object, DataColumnItem>(null);
         }
@@ -2307,7 +2307,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
     private void RunCompleted(object? sender, RunResultEventArgs e)
     {
         LogUtil.AddLog(
-            $"{nameof(RunCompleted)} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.CALL_LOG);
+            $"{nameof(RunCompleted)} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
         var result = e.RunResult;
         if (!result.IsSuccess)
         {
@@ -2324,7 +2324,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
     private void ItemsLoaded(object? sender, EventArgs e)
     {
         LogUtil.AddLog(
-            $"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.CALL_LOG);
+            $"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
         if (SuyonggaTotalInfoListVM != null)
         {
@@ -2437,7 +2437,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         if (view != null)
         {
             LogUtil.AddLog(
-                $"ItemCollectionChanged / Total Count: {view.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.CALL_LOG);
+                $"ItemCollectionChanged / Total Count: {view.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
         }
     }
 
@@ -2446,7 +2446,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             ItemSelectionChangedEventArgs e)
     {
         LogUtil.AddLog(
-            $"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.CALL_LOG);
+            $"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
         var item = e.Items.FirstOrDefault();
         if (item != null)
         {
@@ -2469,7 +2469,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             ItemSelectionChangedEventArgs e)
     {
         LogUtil.AddLog(
-            $"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.CALL_LOG);
+            $"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
         var item = e.Items.FirstOrDefault();
 
         SuyonggaTotalInfoListVM.PaginationInfo =
@@ -2483,7 +2483,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             CellSelectionChangedEventArgs e)
     {
         LogUtil.AddLog(
-            $"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.CALL_LOG);
+            $"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
         var displayIndex = -1;
         var isFrozen = false;
@@ -2500,7 +2500,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             displayIndex = column.DisplayIndex;
             headerText = column.Header?.ToString() ?? "TemplateCol";
             LogUtil.AddLog(
-                $"Selected DataGridCell:  displayIndex={displayIndex} / displanName={headerText} / isFrozen={isFrozen}", LogType.CALL_LOG);
+                $"Selected DataGridCell:  displayIndex={displayIndex} / displanName={headerText} / isFrozen={isFrozen}", LogType.INFO);
         }
 
         // In cell selection mode, clicking a cell also selects its row's customer. An invalid cell
@@ -2516,7 +2516,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             CellDoubleClickEventArgs e)
     {
         LogUtil.AddLog(
-            $"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.CALL_LOG);
+            $"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
         string? errorLog = null;
 
@@ -2531,7 +2531,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         var displayName = column.Header ?? "TemplateCol";
 
         LogUtil.AddLog(
-            $"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.CALL_LOG);
+            $"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.INFO);
 
         MeteringResultItemDtoViewModel selectedMeteringResultItemInfo = null;
 
@@ -2541,7 +2541,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         {
             if (AttachedProperties.GetIsDynamicallyGenerated(templateColumn) == true)
             {
-                LogUtil.AddLog($"동적생성컬럼: {displayName}", LogType.CALL_LOG);
+                LogUtil.AddLog($"동적생성컬럼: {displayName}", LogType.INFO);
                 var getBindingPath = templateColumn.BindingPath;
                 var bindingExp = templateColumn.BindingExp;
 
@@ -2588,7 +2588,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                                     SuyPkRmList = suyPkRmList,
                                     SuyNameList = suyNameList,
                                 };
-                                var queryPage = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.NONE, 0, 1, 100, param)
+                                var queryPage = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, param)
                                 {
                                     AsAsync = false
                                 };
@@ -2702,7 +2702,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 }
                 else
                 {
-                    LogUtil.AddLog($"bindingExp is Not BindingExpression: {bindingExp}", LogType.CALL_LOG);
+                    LogUtil.AddLog($"bindingExp is Not BindingExpression: {bindingExp}", LogType.INFO);
                 }
             }
         }
@@ -2735,7 +2735,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         if (selectedSuyonggaTotalInfoItem != null)
         {
             LogUtil.AddLog(
-                $"Selected RowItem By DoubleClick:  SuyName={selectedSuyonggaTotalInfoItem?.SuyonggaInfo.SuyName}", LogType.CALL_LOG);
+                $"Selected RowItem By DoubleClick:  SuyName={selectedSuyonggaTotalInfoItem?.SuyonggaInfo.SuyName}", LogType.INFO);
             // After any double-click on a row, the hourly chart is rebuilt from that row's
             // sub-result.
             UsageTrendByHourChartVM = SeriesHourChartInit(selectedSuyonggaTotalInfoItem.MeteringResultSubInfo);
@@ -2749,26 +2749,26 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
         var selectedItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
         var assignBookmarkGroup = e.AssignBookmarkGroup;
         LogUtil.AddLog(
-            $"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.CALL_LOG);
+            $"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
         // The screen counts as dirty while any raw row still has a pending bookmark assign or
         // release. It is recomputed over all raw rows, not just the row that changed, so reverting
         // the last pending row clears the flag again.
         IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i =>
-            i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_ASSIGN
-            || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_RELEASE);
+            i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
+            || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
         if (IsDirty)
         {
             var changdItemCount = SuyonggaTotalInfoListVM.RawItems.Where(i =>
-                    i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_ASSIGN
-                    || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_RELEASE)
+                    i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
+                    || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE))
                 .Count();
             // The add list must be assigned before the remove list. The remove setter reads
             // ShowBookMarkGroupPopup, and the add setter sets that flag.
             SuyonggaInfoListToBookmarkAdd =
                 SuyonggaTotalInfoListVM.RawItems.Where(i =>
-                    i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_ASSIGN);
+                    i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
 
             // Both lists are deferred LINQ queries over RawItems, so each Count() re-evaluates
             // against the current bookmark states.
@@ -2777,7 +2777,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             // list. With 0 adds and 2 removes, HasOnlyRemoveItems becomes true. With 1 add and 2
             // removes, it becomes false and the popup path is taken instead.
             SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i =>
-                i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_RELEASE);
+                i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             var countRemove = SuyonggaInfoListToBookmarkRemove.Count();
 

@@ -636,7 +636,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -673,7 +673,7 @@ namespace NorveVio
 
                         // Removals only: they are saved directly to the interest group, with no
                         // popup.
-                        DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> response = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Remove, true, true, false);
+                        DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> response = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true, false);
 
                         if (response.QueryResult.IsSuccess)
                         {
@@ -698,7 +698,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{response.ErrorLog}\r\n- {response.QueryResult.ResultCode}({Res.common_Delete} {Res.common_ErrorCode}: {response.QueryResult.ResultErrorCodeDisplay})\r\n- {response.QueryResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
 
                             // Marshalled with BeginInvoke because this runs inside the progress
                             // action, which may not be on the UI thread.
@@ -726,7 +726,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -803,7 +803,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -913,7 +913,7 @@ namespace NorveVio
                             // The page size of 500 here must match the divisor used above, or
                             // pages are skipped or repeated. The on-screen query uses 100 per page
                             // instead.
-                            var nParam = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.Move_For_Current_Page, 0, iNum, 500, QueryParameterVM) { AsAsync = true };
+                            var nParam = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, iNum, 500, QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {iNum}/{totalpage}");
                             DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> response = await MainVM.DataQueryMeterHistoryByDay(nParam);
                             if (response.QueryResult.IsSuccess)
@@ -921,7 +921,7 @@ namespace NorveVio
 
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel>? result = response.ResultData.Items;
                                 //대량 데이터 가공이슈
-                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                                 // A failed or empty page is skipped without stopping the loop, so
                                 // the file can contain fewer rows than TotalItemsCount.
                                 if (!result.IsNullOrEmpty())
@@ -962,7 +962,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -987,7 +987,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1028,7 +1028,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1069,7 +1069,7 @@ namespace NorveVio
                     }
                     // The service-request menu receives the checked rows together with Insert mode
                     // as one tuple.
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, data: (checkedRowItemList, EditModeType.Insert));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, data: (checkedRowItemList, EditModeType.NEW));
                 }
                 else
                 {
@@ -1078,7 +1078,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1119,7 +1119,7 @@ namespace NorveVio
                         return; // Ensure only one row is selected
                     }
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, data: (checkedRowItemList, EditModeType.Insert));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, data: (checkedRowItemList, EditModeType.NEW));
                 }
                 else
                 {
@@ -1128,7 +1128,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1197,7 +1197,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1229,7 +1229,7 @@ namespace NorveVio
 
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1281,7 +1281,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1331,7 +1331,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1382,7 +1382,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1432,7 +1432,7 @@ namespace NorveVio
 
                 // The overview receives the current query's start and end dates through its extra
                 // filter item.
-                data.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(QueryFilterGroupType.수용가별_종합정보, QueryFilterGroupType.수용가별_종합정보소분류_현황, 1, 12)
+                data.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12)
                 {
                     StartDate = currFilterItem.StartDate,
                     EndDate = currFilterItem.EndDate,
@@ -1444,7 +1444,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1489,7 +1489,7 @@ namespace NorveVio
                     {
                         // Picks the first filter item whose group display attribute matches the
                         // meter-management overview group. If none matches, nothing is pre-filled.
-                        QueryFilterBaseDtoViewModel? queryFilterItem = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Group) == QueryFilterGroupType.도시가스_검침관리종합정보조회.GetDisplayAttributeInfo(DisplayAttrType.Group)).FirstOrDefault();
+                        QueryFilterBaseDtoViewModel? queryFilterItem = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME)).FirstOrDefault();
 
                         if (queryFilterItem != null)
                         {
@@ -1499,56 +1499,56 @@ namespace NorveVio
                             // SuyPk2 or SuyPkFull.
                             switch (selectedRow.SuyonggaInfo.CustomerSite)
                             {
-                                case ServerCode.NORTH_SND_DMCHO:
-                                case ServerCode.NORTH_SND_DMCHO_HACHI:
+                                case ServerCode.인천:
+                                case ServerCode.인천_외부:
                                     //수용가번호 + 수용가관리번호
                                     queryFilterItem.SuyonggaCustomerNumber = selectedRow.SuyonggaInfo.SuyPk2;
                                     queryFilterItem.SuyonggaManagementNumber = selectedRow.SuyonggaInfo.SuyPkFull;
                                     break;
-                                case ServerCode.NORTH_BUSAN_JANGAN:
-                                case ServerCode.NORTH_BUSAN_SONGJEONG:
-                                case ServerCode.NORTH_BUSAN_EOP:
+                                case ServerCode.부천:
+                                case ServerCode.부천_외부:
+                                case ServerCode.부천_운영:
                                     //수용가관리번호
                                     queryFilterItem.SuyonggaManagementNumber = selectedRow.SuyonggaInfo.SuyPkFull;
                                     break;
-                                case ServerCode.NORTH_GY_GOSAN:
-                                case ServerCode.NORTH_GY_GOSAN_OLD:
+                                case ServerCode.시흥:
+                                case ServerCode.시흥_외부:
                                     //수용가관리번호
                                     queryFilterItem.SuyonggaManagementNumber = selectedRow.SuyonggaInfo.SuyPk2;
                                     break;
-                                case ServerCode.NORTH_GW_GANGNEUNG:
-                                case ServerCode.NORTH_GW_GANGNEUNG_JEONGDONGJIN:
-                                case ServerCode.NORTH_GW_GANGNEUNG_OLD:
+                                case ServerCode.고양:
+                                case ServerCode.고양_외부:
+                                case ServerCode.고양_DMZ:
                                     //수용가관리번호
                                     queryFilterItem.SuyonggaManagementNumber = selectedRow.SuyonggaInfo.SuyPk2;
                                     break;
-                                case ServerCode.NORTH_UCC_ULSAN:
-                                case ServerCode.NORTH_UCC_ULSAN_CHONGRYANG:
-                                case ServerCode.NORTH_UCC_ULSAN_OLD:
+                                case ServerCode.구리:
+                                case ServerCode.구리_외부:
+                                case ServerCode.구리_DMZ:
                                     //수용가관리번호
                                     queryFilterItem.SuyonggaManagementNumber = selectedRow.SuyonggaInfo.SuyPk2;
                                     break;
-                                case ServerCode.NORTH_JJ_GIMPO:
-                                case ServerCode.NORTH_JJ_GIMPO_JUNGSAN:
+                                case ServerCode.충주:
+                                case ServerCode.충주_외부:
                                     //수용가관리번호
                                     queryFilterItem.SuyonggaManagementNumber = selectedRow.SuyonggaInfo.SuyPk2;
                                     break;
-                                case ServerCode.NORTH_TEST_DMCHO:
-                                case ServerCode.NORTH_TEST_DMCHO_HOECHEON:
+                                case ServerCode.담양:
+                                case ServerCode.담양_외부:
                                     //수용가관리번호
                                     queryFilterItem.SuyonggaManagementNumber = selectedRow.SuyonggaInfo.SuyPk2;
                                     break;
-                                case ServerCode.NORTH_GC_GURO:
-                                case ServerCode.NORTH_GC_GURO_OLD:
+                                case ServerCode.안성:
+                                case ServerCode.안성_외부:
                                     //수용가관리번호
                                     queryFilterItem.SuyonggaManagementNumber = selectedRow.SuyonggaInfo.SuyPk2;
                                     break;
-                                case ServerCode.NORTH_TEST_T1:
+                                case ServerCode.시연:
                                     //수용가관리번호
                                     queryFilterItem.SuyonggaManagementNumber = selectedRow.SuyonggaInfo.SuyPkFull;
                                     break;
-                                case ServerCode.NORTH_REMOTE_MAEGOK:
-                                case ServerCode.NORTH_REMOTE_MAEGOK_CHOJANG:
+                                case ServerCode.개발서버:
+                                case ServerCode.포팅서버:
                                     //수용가관리번호
                                     queryFilterItem.SuyonggaManagementNumber = selectedRow.SuyonggaInfo.SuyPk2;
                                     break;
@@ -1571,7 +1571,7 @@ namespace NorveVio
             // 로드시 에러가 있다면...
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -1676,7 +1676,7 @@ namespace NorveVio
 
                             // The screen query always restarts at page 1 with 100 rows per page,
                             // using the current query parameters.
-                            LastPageQueryParam = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.Move_For_Current_Page,
+                            LastPageQueryParam = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.DesignatedPage,
                                                                                                                                0,
                                                                                                                                1,
                                                                                                                                100,
@@ -1709,13 +1709,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog($"{LogStr}", LogType.Error);
+                    LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                     DialogManager.Alert(Overlay, $"{LogStr}");
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1742,7 +1742,7 @@ namespace NorveVio
                 // Builds an empty chart with a date x axis labelled MM-dd and a numeric y axis
                 // with no decimals. It is used both as the base for a row's chart and as the blank
                 // chart when no rows load.
-                chartVM = new SeriesChartViewModel(this, SeriseChartDataType.A_Y_XyDataPoints_Stack, SeriseChartToolTipType.XXYY)
+                chartVM = new SeriesChartViewModel(this, SeriseChartDataType.USAGE_TREND_DAY, SeriseChartToolTipType.USAGE_TREND_DAY)
                 {
                     ChartTitle = "",
                 };
@@ -1751,13 +1751,13 @@ namespace NorveVio
                 chartVM.ShowCustomLegend = true;
                 chartVM.ClearAxesX();
                 chartVM.ClearAxesY();
-                chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.Datetime, ChartAxisAlignment.Bottom, firstXDataName: "XDataDateTime", stringFormat: "MM-dd", toolTipStringFormat: "HH시mm분");
-                chartVM.AddYAxis(ChartAxisDataType.Numeric, ChartAxisType.Numeric, ChartAxisAlignment.Left, firstYDataName: "YDataRxMeterRate", stringFormat: $"###0", toolTipStringFormat: "HH시mm분ss초", verticalVisibility: Visibility.Visible);
+                chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, firstXDataName: "XDataDateTime", stringFormat: "MM-dd", toolTipStringFormat: "HH시mm분");
+                chartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, firstYDataName: "YDataRxMeterRate", stringFormat: $"###0", toolTipStringFormat: "HH시mm분ss초", verticalVisibility: Visibility.Visible);
                 return chartVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return chartVM;
             }
         }
@@ -1782,8 +1782,8 @@ namespace NorveVio
                     // alarm or the not-occurring-usage abnormal type. The y position is the
                     // pattern value, or 0 when it is missing.
                     IEnumerable<MarkerAnnotation> markers = rowItem.Payload.MeteringResultInfo.MeteringResultItemList
-                        .Where(c => (c.DeviceAlarmList?.Contains(DeviceAlarmStatus.ForcibleMagneticDetection) ?? false)
-                        || (c.AbnormalUsageList?.Contains(AbnormalUsedType.NotOccurUsed) ?? false))
+                        .Where(c => (c.DeviceAlarmList?.Contains(DeviceAlarmStatus.계량기_자석경보) ?? false)
+                        || (c.AbnormalUsageList?.Contains(AbnormalUsedType.ZERO_USE) ?? false))
                         .Select(i => new MarkerAnnotation
                         {
                             X1 = i.MeteringDateTime,
@@ -1798,24 +1798,24 @@ namespace NorveVio
                     // The four legend entries are custom, because ShowLegend is off in
                     // InitChartVM. The Saturday and Sunday entries only name their brushes here;
                     // no series in this method uses them.
-                    chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.COLUMN, "일단위 사용량", rxBrush));
-                    chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.COLUMN, "일단위 사용량(토요일)", (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush")));
-                    chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.COLUMN, "일단위 사용량(일요일)", (SolidColorBrush)App.Current.FindResource("SundayNormalBackgroundBrush")));
-                    chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.LINE, "사용량패턴", txBrush));
+                    chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, "일단위 사용량", rxBrush));
+                    chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, "일단위 사용량(토요일)", (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush")));
+                    chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, "일단위 사용량(일요일)", (SolidColorBrush)App.Current.FindResource("SundayNormalBackgroundBrush")));
+                    chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "사용량패턴", txBrush));
 
                     chartVM.InsertXyDataSeries
-                        (SeriesChartDataType.A_Y_XyDataPoints_Stack,
+                        (SeriesChartDataType.DateTimeDouble,
                         xDateTimeCollection,
                         yRxMeterRateCollection,
                         tooltips,
-                        ChartGraphType.COLUMN, rxBrush, rxBrush.Color, "사용량", "", "");
+                        ChartGraphType.Bar, rxBrush, rxBrush.Color, "사용량", "", "");
 
                     chartVM.InsertXyDataSeries
-                        (SeriesChartDataType.A_Y_XyDataPoints_Stack,
+                        (SeriesChartDataType.DateTimeDouble,
                         xDateTimeCollection,
                         yTxMeterRateCollection,
                         tooltips,
-                        ChartGraphType.LINE, txBrush, txBrush.Color, "사용량 패턴", "", "");
+                        ChartGraphType.Line, txBrush, txBrush.Color, "사용량 패턴", "", "");
 
                     chartVM.InsertAnnotaionData(markers);
                 }
@@ -1824,7 +1824,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return chartVM;
             }
         }
@@ -1916,14 +1916,14 @@ namespace NorveVio
                 {
                     // With no saved configuration, the list stays empty and only an error is
                     // logged.
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 // On failure, an empty list is returned so the column selector still has a list to
                 // bind to.
                 return new ItemsControlViewModel<object, DataColumnItem>();
@@ -2221,7 +2221,7 @@ namespace NorveVio
                     var currFilterItem = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
                     // The overview opens with the current filter's date range, and the list passed
                     // is all raw rows, with the double-clicked row preselected.
-                    data.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(QueryFilterGroupType.수용가별_종합정보, QueryFilterGroupType.수용가별_종합정보소분류_현황, 1, 12)
+                    data.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12)
                     {
                         StartDate = currFilterItem.StartDate,
                         EndDate = currFilterItem.EndDate,
@@ -2245,19 +2245,19 @@ namespace NorveVio
 
             // The screen is dirty while any row has a pending bookmark add or remove. This drives
             // whether the apply command is enabled.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADD || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.REMOVE);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty)
             {
-                var bookmarkCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADD || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.REMOVE);
+                var bookmarkCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 // Order matters: the add list must be set first, because its setter updates
                 // ShowBookMarkGroupPopup, and the remove-list setter reads that flag to decide
                 // HasOnlyRemoveItems. Both lists are lazy Where queries over RawItems, so they are
                 // re-evaluated on every enumeration.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADD);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 int bookmarkCountOfAdd = SuyonggaInfoListToBookmarkAdd.Count();
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.REMOVE);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 int bookmarkCountOfRemove = SuyonggaInfoListToBookmarkRemove.Count();
 
 

@@ -81,7 +81,7 @@ namespace NorveVio
                 ExcelExportCommand = ExcelExportCommand
             };
 
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.None, false);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, false);
 
             // Defaults on a day D. The allowed window runs from D-31 00:00 to D 00:00, capped at
             // 31 days. The query itself covers D-7 00:00 to the end of D.
@@ -765,7 +765,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -788,16 +788,16 @@ namespace NorveVio
                 // group must be chosen.
                 if (HasOnlyRemoveItems == true)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
                         var dataQueryResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, 
-                            SetType.Delete, 
+                            SetType.DELETE, 
                             true, 
                             true, 
                             false);
@@ -831,7 +831,7 @@ namespace NorveVio
                         {
                             // 처리결과 실패
                             errorLog = $"{dataQueryResult.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
-                            LogUtil.AddLog($"{errorLog}", LogType.Exception);
+                            LogUtil.AddLog($"{errorLog}", LogType.ERROR);
                             // The alert is posted through BeginInvoke from inside the progress
                             // action instead of being shown directly.
                             BeginInvoke(() =>
@@ -855,13 +855,13 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
 
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
                     _ = MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.검침관리종합정보_시단위이력조회, bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -939,7 +939,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -967,7 +967,7 @@ namespace NorveVio
                 // Button order maps to results: "현재" gives Yes (current page), "전체" gives No
                 // (every page), and "취소" matches neither branch, so nothing happens.
                 var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, optionButtonName: new List<string>() { "현재", "전체", "취소" });
-                if (result!.Value == DialogReturnType.Yes)
+                if (result!.Value == DialogReturnType.OK)
                 {
                     string? filepath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_시단위이력조회_현재");
                     if (string.IsNullOrEmpty(filepath))
@@ -976,7 +976,7 @@ namespace NorveVio
                     }
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
                         await Task.Run(() =>
@@ -1015,7 +1015,7 @@ namespace NorveVio
 
                     return;
                 }
-                else if (result.Value == DialogReturnType.No)
+                else if (result.Value == DialogReturnType.APPLY)
                 {
                     string? filepath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_시단위이력조회_전체");
                     if (string.IsNullOrEmpty(filepath))
@@ -1024,7 +1024,7 @@ namespace NorveVio
                     }
                     await MainVM.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Begin}");
                         // Page count for the full export, at 500 rows per page. For example, 1,234
@@ -1039,7 +1039,7 @@ namespace NorveVio
                             // PageQueryCommand, so the grid on screen is left unchanged.
                             PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel> pageQueryItem =
                                 new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(
-                                    PageMoveType.None,
+                                    PageMoveType.InitPage,
                                     currentRecordIndex: 0,
                                     pageIndex: pageIndex,
                                     defaultRecordCountInPage: 500,
@@ -1055,7 +1055,7 @@ namespace NorveVio
                             if (dataQueryResult.QueryResult.IsSuccess)
                             {
                                 IEnumerable<SuyonggaTotalInfoDtoViewModel> pageItems = dataQueryResult.ResultData.Items;
-                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Exception);
+                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                                 if (!pageItems.IsNullOrEmpty())
                                 {
                                     await Task.Run(() =>
@@ -1093,7 +1093,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1113,7 +1113,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1151,7 +1151,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1181,7 +1181,7 @@ namespace NorveVio
                         Overlay.ToastAsync(Res.common_NoSelectedItems);
                         return;
                     }
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (suyonggaInfoList, EditModeType.Add));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (suyonggaInfoList, EditModeType.NEW));
 
                 }
                 else
@@ -1192,7 +1192,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanRegisterASHistory(object obj)
@@ -1228,7 +1228,7 @@ namespace NorveVio
                         MainVM.ToastAsync(Res.common_SelectSingleItemOnly);
                         return;
                     }
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (suyonggaInfoList, EditModeType.Add));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (suyonggaInfoList, EditModeType.NEW));
 
                 }
                 else
@@ -1239,7 +1239,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanInstallDoneManagement(object obj)
@@ -1260,7 +1260,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanInstallChangeManagement(object obj)
@@ -1281,7 +1281,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1335,7 +1335,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanRemoteUnitDumpAsLost(object obj)
@@ -1385,7 +1385,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1436,7 +1436,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanMeterHistoryByHourPerSuyongga(object obj)
@@ -1490,7 +1490,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1537,7 +1537,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog($"{LogStr}", LogType.Exception);
+                LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -1640,7 +1640,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Begin}");
                         if (SuyonggaTotalInfoListVM != null)
@@ -1654,7 +1654,7 @@ namespace NorveVio
                         // record offset.
                         PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel> newPaginationQueryItem =
                             new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(
-                                PageMoveType.None,
+                                PageMoveType.InitPage,
                                 defaultRecordCountInPage: CommonConstants.RecordCountInPage100,
                                 pageIndex: 1,
                                 currentRecordIndex: 0,
@@ -1687,7 +1687,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog($"{LogStr}", LogType.Exception);
+                    LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -1695,7 +1695,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
                 return;
             }
@@ -1721,7 +1721,7 @@ namespace NorveVio
             SeriesChartViewModel? xyChartVM = null;
             try
             {
-                xyChartVM = new SeriesChartViewModel(this, SeriseChartDataType.DoubleNullable, SeriseChartToolTipType.MetaPerPoint)
+                xyChartVM = new SeriesChartViewModel(this, SeriseChartDataType.USAGE_TREND_HOUR, SeriseChartToolTipType.USAGE_TREND_HOUR)
                 {
                     ChartTitle = "",
                 };
@@ -1732,14 +1732,14 @@ namespace NorveVio
 
                 // The X axis is a category axis, so points are evenly spaced by index, not by
                 // elapsed time. Hours missing from the data leave no visible gap on the axis.
-                xyChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.Category, ChartAxisAlignment.Bottom, isVisible: Visibility.Visible, xBindingPath: "XDataDateTime", axisTitle: "", axisLabelFormatter: "dd일/HH시", xTooltipLabelFormatter: "dd일/HH시");
-                xyChartVM.AddYAxis(ChartAxisDataType.Double, ChartAxisType.Numeric, ChartAxisAlignment.Left, yBindingPath: "YDataRxMeterRate", axisTitle: "", axisLabelFormatter: "###0", yTooltipLabelFormatter: "HH시mm분ss초");
+                xyChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, isVisible: Visibility.Visible, xBindingPath: "XDataDateTime", axisTitle: "", axisLabelFormatter: "dd일/HH시", xTooltipLabelFormatter: "dd일/HH시");
+                xyChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, yBindingPath: "YDataRxMeterRate", axisTitle: "", axisLabelFormatter: "###0", yTooltipLabelFormatter: "HH시mm분ss초");
 
                 return xyChartVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return xyChartVM;
             }
 
@@ -1770,26 +1770,26 @@ namespace NorveVio
                 SolidColorBrush defaultbrush = (SolidColorBrush)App.Current.FindResource("ReceiveRateItemNormalBackgroundBrush");
                 SolidColorBrush patternbrush = (SolidColorBrush)App.Current.FindResource("MeterRateItemNormalBackgroundBrush");
 
-                xyChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.LineSeries, "시단위 사용량", defaultbrush));
-                xyChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.LineSeries, "시단위 사용량(01~05시)", (SolidColorBrush)App.Current.FindResource("MidnightNormalBackgroundBrush")));
-                xyChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Candlestick, "사용량패턴", patternbrush));
+                xyChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, "시단위 사용량", defaultbrush));
+                xyChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, "시단위 사용량(01~05시)", (SolidColorBrush)App.Current.FindResource("MidnightNormalBackgroundBrush")));
+                xyChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "사용량패턴", patternbrush));
 
 
                 // Both series share xData, so usage and pattern points line up on the same hourly
                 // category slots.
-                xyChartVM.InsertXyDataSeries(SeriesChartDataType.DateTime_Double,
+                xyChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble,
                     xData, data1, toolTipDatas,
-                    ChartGraphType.LineSeries, defaultbrush, defaultbrush.Color, "사용량");
+                    ChartGraphType.Bar, defaultbrush, defaultbrush.Color, "사용량");
 
-                xyChartVM.InsertXyDataSeries(SeriesChartDataType.DateTime_Double,
+                xyChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble,
                     xData, data2, toolTipDatas,
-                    ChartGraphType.Candlestick, patternbrush, patternbrush.Color, "사용량 패턴");
+                    ChartGraphType.Line, patternbrush, patternbrush.Color, "사용량 패턴");
 
                 return xyChartVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return xyChartVM;
             }
 
@@ -1885,14 +1885,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Exception);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
             }
         }
@@ -1973,7 +1973,7 @@ namespace NorveVio
                                 continue;
                             }
                             MeteringResultItemDtoViewModel meteringResultItem = meteringResultItemList.First();
-                            if (meteringResultItem.DataType == MeteringResultDataType.Hour)
+                            if (meteringResultItem.DataType == MeteringResultDataType.HOUR)
                             {
                                 // Lock makes the selected date come from the first row that has
                                 // hourly data. Later rows do not overwrite it.
@@ -2111,19 +2111,19 @@ namespace NorveVio
                 $" / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // BookMarkStat => Add / Remove 가 하나라도 존재하면 IsDirty = true
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty == true)
             {
                 // 표시메세지 업데이트
                 if (true)
                 {
-                    int itemsCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                    int itemsCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                     // The Add list must be assigned before the Remove list; see the rule in the
                     // SuyonggaInfoListToBookmarkRemove setter.
-                    SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+                    SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                     int adds = SuyonggaInfoListToBookmarkAdd.Count();
-                    SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                    SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                     int removes = SuyonggaInfoListToBookmarkRemove.Count();
 
                     List<string> isDirtyMessageList = new();

@@ -33,7 +33,7 @@ public class MeterHistoryByOverallQueryParameterDtoViewModel : ServiceBaseViewMo
 
     #region Properties
 
-    private TargetFilterType _targetFilter = TargetFilterType.Suyongga;
+    private TargetFilterType _targetFilter = TargetFilterType.미지정;
     public TargetFilterType TargetFilter
     {
         get => _targetFilter;

@@ -79,7 +79,7 @@ namespace NorveVio
 
                 switch (SidePanelVM.TargetFilterVM.SelectedTargetFilterType)
                 {
-                    case TargetFilterType.MeterManInfo:
+                    case TargetFilterType.사업소_검침원:
                         {
                             // OfType keeps only the node type that matches the selected filter
                             // type. When the checked items are all of another node type, the
@@ -183,7 +183,7 @@ namespace NorveVio
                         }
                         break;
 
-                    case TargetFilterType.BlockInfo:
+                    case TargetFilterType.사업소_블록:
                         {
                             var targetNodeItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByBlockInfoViewModel>();
                             if (targetNodeItems.IsNullOrEmpty())
@@ -268,7 +268,7 @@ namespace NorveVio
                         }                        
                         break;
 
-                    case TargetFilterType.DistrictInfo:
+                    case TargetFilterType.사업소_법정동:
                         {
                             var targetNodeItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByDistrictInfoViewModel>();
                             if (targetNodeItems.IsNullOrEmpty())
@@ -353,7 +353,7 @@ namespace NorveVio
                         }
                         break;
 
-                    case TargetFilterType.DistrictAct:
+                    case TargetFilterType.사업소_행정동:
                         {
                             // DistrictAct reuses the district node type and takes LocGovId as the
                             // id, the same as DistrictInfo.
@@ -441,7 +441,7 @@ namespace NorveVio
                         }
                         break;
 
-                    case TargetFilterType.ProjectCompanyInfo:
+                    case TargetFilterType.사업_단말기업체:
                         {
                             var targetNodeItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                             if (targetNodeItems.IsNullOrEmpty())
@@ -525,7 +525,7 @@ namespace NorveVio
                         }
                         break;
 
-                    case TargetFilterType.IspCommTypeInfo:
+                    case TargetFilterType.업체_통신타입:
                         {
                             var targetNodeItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
                             if (targetNodeItems.IsNullOrEmpty())
@@ -614,12 +614,12 @@ namespace NorveVio
 
                     // These filter types are only logged to the console. No tab is updated and no
                     // selection is saved for them.
-                    case TargetFilterType.MeterManAct:
-                    case TargetFilterType.BlockManInfo:
-                    case TargetFilterType.BlockManAct:
-                    case TargetFilterType.ProjectCompanyAct:                    
-                    case TargetFilterType.DailyChargingGroupId:
-                        LogUtil.AddLog($@"다른화면 필터타입, 테스트용, 분리처리 필요!:{SidePanelVM.TargetFilterVM.SelectedTargetFilterType}", LogType.ConsoleOnly);
+                    case TargetFilterType.사업소_사용자:
+                    case TargetFilterType.사업_계량기업체:
+                    case TargetFilterType.사업_계량기업체_사용자:
+                    case TargetFilterType.사업_단말기업체_사용자:                    
+                    case TargetFilterType.사업_단말기업체_통신_프로토콜타입:
+                        LogUtil.AddLog($@"다른화면 필터타입, 테스트용, 분리처리 필요!:{SidePanelVM.TargetFilterVM.SelectedTargetFilterType}", LogType.DEBUG);
                         break;
 
                     #endregion ++기타 조건은 파라미터 검증 필요
@@ -639,7 +639,7 @@ namespace NorveVio
                 // the current filter type. The ids are never left pointing at stale nodes.
                 switch (SidePanelVM.TargetFilterVM.SelectedTargetFilterType)
                 {
-                    case TargetFilterType.MeterManInfo:
+                    case TargetFilterType.사업소_검침원:
                         {                            
                             #region >> 일간이력 조회 파라미터 동기화
 
@@ -702,7 +702,7 @@ namespace NorveVio
                         }
                         break;
 
-                    case TargetFilterType.BlockInfo:
+                    case TargetFilterType.사업소_블록:
                         {
                             #region >> 일간이력 조회 파라미터 동기화
 
@@ -765,7 +765,7 @@ namespace NorveVio
                         }
                         break;
 
-                    case TargetFilterType.DistrictInfo:
+                    case TargetFilterType.사업소_법정동:
                         {                            
                             #region >> 일간이력 조회 파라미터 동기화
 
@@ -828,7 +828,7 @@ namespace NorveVio
                         }
                         break;
 
-                    case TargetFilterType.DistrictAct:
+                    case TargetFilterType.사업소_행정동:
                         {
                             #region >> 일간이력 조회 파라미터 동기화
 
@@ -891,7 +891,7 @@ namespace NorveVio
                         }
                         break;
 
-                    case TargetFilterType.ProjectCompanyInfo:
+                    case TargetFilterType.사업_단말기업체:
                         {                            
                             #region >> 일간이력 조회 파라미터 동기화
 
@@ -954,7 +954,7 @@ namespace NorveVio
                         }
                         break;
 
-                    case TargetFilterType.IspCommTypeInfo:
+                    case TargetFilterType.업체_통신타입:
                         {
                             
                             #region >> 일간이력 조회 파라미터 동기화
@@ -1021,12 +1021,12 @@ namespace NorveVio
                     #region ++기타 조건은 파라미터 검증 필요
 
                     // As in the non-empty path, these types are only logged.
-                    case TargetFilterType.MeterManAct:
-                    case TargetFilterType.BlockManInfo:
-                    case TargetFilterType.BlockManAct:
-                    case TargetFilterType.ProjectCompanyAct:                    
-                    case TargetFilterType.DailyChargingGroupId:
-                        LogUtil.AddLog($@"다른화면 필터타입, 테스트용, 분리처리 필요!:{SidePanelVM.TargetFilterVM.SelectedTargetFilterType}", LogType.ConsoleOnly);
+                    case TargetFilterType.사업소_사용자:
+                    case TargetFilterType.사업_계량기업체:
+                    case TargetFilterType.사업_계량기업체_사용자:
+                    case TargetFilterType.사업_단말기업체_사용자:                    
+                    case TargetFilterType.사업_단말기업체_통신_프로토콜타입:
+                        LogUtil.AddLog($@"다른화면 필터타입, 테스트용, 분리처리 필요!:{SidePanelVM.TargetFilterVM.SelectedTargetFilterType}", LogType.DEBUG);
                         break;
 
                     #endregion ++기타 조건은 파라미터 검증 필요
@@ -1117,19 +1117,19 @@ namespace NorveVio
                         {
                             targetFilterTypeList = new List<TargetFilterType>()
                                 {
-                                    TargetFilterType.ProjectCompanyInfo,
-                                    TargetFilterType.IspCommTypeInfo,
+                                    TargetFilterType.사업_단말기업체,
+                                    TargetFilterType.업체_통신타입,
                                 };
                         }
                         else // 일반 계정 일 때
                         {
                             targetFilterTypeList = new List<TargetFilterType>()
                                 {
-                                    TargetFilterType.MeterManInfo,
-                                    TargetFilterType.BlockInfo,
-                                    TargetFilterType.DistrictAct,
-                                    TargetFilterType.DistrictInfo,
-                                    TargetFilterType.ProjectCompanyInfo,
+                                    TargetFilterType.사업소_검침원,
+                                    TargetFilterType.사업소_블록,
+                                    TargetFilterType.사업소_행정동,
+                                    TargetFilterType.사업소_법정동,
+                                    TargetFilterType.사업_단말기업체,
                                 };
                         }
 
@@ -1146,9 +1146,9 @@ namespace NorveVio
 
                         #region >> 통신사 계정 : 계량기를 자기 자신으로 고정
                         // 통신사 계정 : 계량기를 자기 자신으로 고정
-                        if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.국도ISP || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.동명Isp)
+                        if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.현장작업자 || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.운영자)
                         {
-                            if (targetFilterTypeList.Contains(TargetFilterType.MeterManInfo))
+                            if (targetFilterTypeList.Contains(TargetFilterType.사업소_검침원))
                             {
                                 var inputKeyword = UserInfo.UserName;
                                 var meterManNodeList = SidePanelVM.TargetFilterVM.CustomerByMeterManNode.ChildrenNodeItems
@@ -1185,7 +1185,7 @@ namespace NorveVio
                     }
 
                     // Default when nothing is restored: MeterManInfo with no nodes and no ids.
-                    var selectedTargetInfo = (TargetFilterType.MeterManInfo, Enumerable.Empty<TreeViewItemViewModel>(), Enumerable.Empty<int>());
+                    var selectedTargetInfo = (TargetFilterType.사업소_검침원, Enumerable.Empty<TreeViewItemViewModel>(), Enumerable.Empty<int>());
                     // Coming from another menu, that menu's saved selection is restored if one
                     // exists. Otherwise the current menu's own saved selection is used.
                     if (FromMenuType != 0)
@@ -1206,7 +1206,7 @@ namespace NorveVio
                     else if (FromTargetSuyonggaInfo is not null)
                     {
                         // 필터가 다르므로, 초기 로드 시에는 이 경로 X
-                        selectedTargetInfo = (TargetFilterType.MeterManInfo, Enumerable.Empty<TreeViewItemViewModel>(), Enumerable.Empty<int>());
+                        selectedTargetInfo = (TargetFilterType.사업소_검침원, Enumerable.Empty<TreeViewItemViewModel>(), Enumerable.Empty<int>());
                     }
                     else
                     {
@@ -1463,20 +1463,20 @@ namespace NorveVio
                 // ZALMEZA = 21
                 // ZALMEZA_REAL = 22
 
-                if (MainVM?.CustomerSite == ServerCode.ZALMEZA_TEST ||
-                    MainVM?.CustomerSite == ServerCode.ZALMEZA ||
-                    MainVM?.CustomerSite == ServerCode.ZALMEZA_REAL)
+                if (MainVM?.CustomerSite == ServerCode.부천 ||
+                    MainVM?.CustomerSite == ServerCode.부천_외부 ||
+                    MainVM?.CustomerSite == ServerCode.부천_운영)
                 {
-                    return MenuType.검침관리종합정보_월과금사용량분석.GetDisplayAttributeInfo(DisplayAttrType.Name) + " (to.WIMS)";
+                    return MenuType.검침관리종합정보_월과금사용량분석.GetDisplayAttributeInfo(DisplayAttrType.NAME) + " (to.WIMS)";
                 }
                 #endregion MonthTaxInfo
 
-                if (MainVM?.CustomerSite == ServerCode.Melrotor_PRODUCT_NEWAMRVERSION)
+                if (MainVM?.CustomerSite == ServerCode.시연)
                 {
-                    return MenuType.검침관리종합정보_월과금사용량분석.GetDisplayAttributeInfo(DisplayAttrType.Name) + " (to.WIMS)";
+                    return MenuType.검침관리종합정보_월과금사용량분석.GetDisplayAttributeInfo(DisplayAttrType.NAME) + " (to.WIMS)";
                 }
 
-                return MenuType.검침관리종합정보_월과금사용량분석.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                return MenuType.검침관리종합정보_월과금사용량분석.GetDisplayAttributeInfo(DisplayAttrType.NAME);
             }
         }
 
@@ -1499,7 +1499,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1583,7 +1583,7 @@ namespace NorveVio
             // 초기 로딩 세팅에서 발생한 에러는 내부 처리
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 // Errors from the initial load are shown to the user on this view's overlay rather
                 // than thrown to the caller.
                 DialogManager.Alert(Overlay, LogStr);

@@ -26,7 +26,7 @@ namespace NorveVio
             }
         }
 
-        TargetFilterType _targetFilter = TargetFilterType.NTgtAsigned;
+        TargetFilterType _targetFilter = TargetFilterType.미지정;
         public TargetFilterType TargetFilter
         {
             get { return _targetFilter; }

@@ -36,7 +36,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
     {
         WhoAmI = "계량기 설비작업 이력 VM";
         // Set the title text
-        TitleText = SelectedMenuType.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.MenuName);
+        TitleText = SelectedMenuType.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.NAME);
 
         MainVM = ViewModelMain.Instance;
         UserInfo = MainVM.AppConfig.UserInfo;
@@ -420,50 +420,50 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                 // they had before.
                 switch (_customerSite)
                 {
-                    case ServerCode.Peldaza:
-                    case ServerCode.Zalrerio:
+                    case ServerCode.인천:
+                    case ServerCode.인천_외부:
                         SuyonggaCustomerNumberTitle = FensaTia.Localization.Res.common_CustomerNumber;
                         SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                         break;
-                    case ServerCode.Norribex:
-                    case ServerCode.NorribexNm:
-                    case ServerCode.NorribexNmZalrerio:
+                    case ServerCode.부천:
+                    case ServerCode.부천_외부:
+                    case ServerCode.부천_운영:
                         SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                         break;
 
-                    case ServerCode.Ralsato:
-                    case ServerCode.RalsatoRpt:
+                    case ServerCode.시흥:
+                    case ServerCode.시흥_외부:
                         SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                         break;
 
-                    case ServerCode.Raltatix:
-                    case ServerCode.Renmevex:
-                    case ServerCode.RenmevexGjj:
+                    case ServerCode.고양:
+                    case ServerCode.고양_외부:
+                    case ServerCode.고양_DMZ:
                         SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                         break;
 
-                    case ServerCode.Evverel:
-                    case ServerCode.EvverelRel:
-                    case ServerCode.EvverelNm:
+                    case ServerCode.구리:
+                    case ServerCode.구리_외부:
+                    case ServerCode.구리_DMZ:
                         SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                         break;
-                    case ServerCode.Rentelio:
-                    case ServerCode.RentelioDuplicate:                    
+                    case ServerCode.충주:
+                    case ServerCode.충주_외부:                    
                         SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                         break;
-                    case ServerCode.Drasalor:
-                    case ServerCode.DrasalorZalrerio:
+                    case ServerCode.담양:
+                    case ServerCode.담양_외부:
                         SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                         break;
-                    case ServerCode.Rennolor:
-                    case ServerCode.RennolorRelease:
+                    case ServerCode.안성:
+                    case ServerCode.안성_외부:
                         SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                         break;
-                    case ServerCode.Torvetor:
+                    case ServerCode.시연:
                         SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                         break;
-                    case ServerCode.Meldador:
-                    case ServerCode.MeldadorZalrerio:
+                    case ServerCode.개발서버:
+                    case ServerCode.포팅서버:
                         SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                         break;
                     default:
@@ -639,7 +639,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
             // Secondary is "현재", which exports only the rows already loaded. Tertiary is "전체",
             // which re-queries the server with the current filter.
-            if (dialogExcelExportAction.Value == DialogReturnType.Secondary)
+            if (dialogExcelExportAction.Value == DialogReturnType.OK)
             {
                 // 현재 조회된 데이터에서 엑셀로 저장 
                 string filepath = UtilExcel.OpenExcelSaveDialog("계량기설비작업이력_현재", false);
@@ -681,7 +681,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
                 }, "", true, false, false);
             }
-            if (dialogExcelExportAction.Value == DialogReturnType.Tertiary)
+            if (dialogExcelExportAction.Value == DialogReturnType.APPLY)
             {
                 // 필터된 전체조회 엑셀 다운로드
                 string filepath = UtilExcel.OpenExcelSaveDialog("계량기설비작업이력_전체", false);
@@ -705,7 +705,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     {
 
                         var queryParam = new PaginationQueryItemViewModel<MeterUnitFacilityWorkHistoryQueryParameterDtoViewModel>(
-                           pageMoveType: PageMoveType.None,
+                           pageMoveType: PageMoveType.InitPage,
                             currentPageIndex: 0,
                             targetPageIndex: pagenum,
                             maximumRecordCountPerPage: pageSize,
@@ -846,7 +846,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
                     // Pure removals are saved directly without the popup. On success, both this
                     // screen and 검침_미결_현황 are told to reload.
-                    var queryResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Delete, AssignRemainingProperties: true, Save2File: true);
+                    var queryResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, AssignRemainingProperties: true, Save2File: true);
 
                     if (queryResult.QueryResult.IsSuccess)
                     {
@@ -967,7 +967,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                 var IsDataOut = false;
                 // Photo item 2 being saved from the site marks the work entry as already exported
                 // (IsDataOut).
-                if (newsuyonggaTotalInfo.SuyonggaPhotoOutputItem2?.SaveStatus == ImgOutStatus.Saved_FromSite)
+                if (newsuyonggaTotalInfo.SuyonggaPhotoOutputItem2?.SaveStatus == ImgOutStatus.완료)
                 {
                     IsDataOut = true;
                 }
@@ -979,7 +979,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     FacilityType = newsuyonggaTotalInfo.HistoryBySuyonggaMaintenance?.MngType,
                     IsDataOut = IsDataOut,
                     Memo = newsuyonggaTotalInfo.HistoryBySuyonggaMaintenance?.MngNote,
-                    EditMode = EditModeType.New
+                    EditMode = EditModeType.NEW
                 };
 
                 await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, parameter: workDtoParameter);
@@ -1060,7 +1060,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                 };
 
                 var IsDataOut = false;
-                if (newsuyonggaTotalInfo.SuyonggaPhotoOutputItem2?.SaveStatus == ImgOutStatus.Saved_FromSite)
+                if (newsuyonggaTotalInfo.SuyonggaPhotoOutputItem2?.SaveStatus == ImgOutStatus.완료)
                 {
                     IsDataOut = true;
                 }
@@ -1071,7 +1071,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     FacilityType = newsuyonggaTotalInfo.HistoryBySuyonggaMaintenance?.MngType,
                     IsDataOut = IsDataOut,
                     Memo = newsuyonggaTotalInfo.HistoryBySuyonggaMaintenance?.MngNote,
-                    EditMode = EditModeType.Edit
+                    EditMode = EditModeType.MODIFY
                 };
 
                 await Overlay.RequestMenu(MenuType.계량기_설비작업_등록, parameter: workDtoParameter);
@@ -1189,11 +1189,11 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                 // Replacement and removal types (112, 111, 126, 127, 128) open the AS item detail
                 // screen. Every other type opens the maintenance board detail screen.
                 if (
-                    mngType == MngType.유지관리_미터교체              //112
-                    || mngType == MngType.유지관리_미터철거             //111
-                    || mngType == MngType.유지관리_수용가철거           //126
-                    || mngType == MngType.유지관리_수용가이설           //127
-                    || mngType == MngType.유지관리_계량기사철거          //128
+                    mngType == MngType.AS요청              //112
+                    || mngType == MngType.AS처리             //111
+                    || mngType == MngType.AS승인           //126
+                    || mngType == MngType.AS거절           //127
+                    || mngType == MngType.AS이력          //128
                     )
                 {
                     var dtoList = new List<SuyonggaTotalInfoDtoViewModel> { item };
@@ -1304,7 +1304,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                 var dialogAction = DialogManager.ConfirmAlt(Overlay, dialogMessage, null, false, false, false, new List<string>() { "선택", "전체", "취소" });
                 // The dialog buttons map as 선택 to Secondary, 전체 to Tertiary, and 취소 or any other
                 // result to an immediate return.
-                if (dialogAction.GetValueOrDefault() == DialogReturnType.Secondary)
+                if (dialogAction.GetValueOrDefault() == DialogReturnType.OK)
                 {
                     selectType = true;
                     // '선택': 선택 다건 수용가 출력
@@ -1328,7 +1328,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                         return;
                     }
                 }
-                else if (dialogAction.GetValueOrDefault() == DialogReturnType.Tertiary)
+                else if (dialogAction.GetValueOrDefault() == DialogReturnType.APPLY)
                 {
                     selectType = false;
                     // 조회 결과 전체 수용가 출력
@@ -1399,7 +1399,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                     }
                     else
                     {
-                        Overlay.ToastAsync("유효하지 않은 계량기 유지관리이력 정보가 있습니다!", LanvoRix.NotiLevel.Alert);
+                        Overlay.ToastAsync("유효하지 않은 계량기 유지관리이력 정보가 있습니다!", LanvoRix.NotiLevel.IMPORTANT);
                         // 대상 수용가 중 유지관리 이력 정보가 유효한 항목만 추림
                         targetSuyonggaValidList = targetManagementBoardList.Where(i => i.HistoryBySuyonggaMaintenance != null);
                         if (targetSuyonggaValidList.IsNullOrEmpty())
@@ -1493,7 +1493,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
                         var isMeterUnitIdValid = false;
                         if (
-                            MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.계량기관리번호)
+                            MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.고객번호)
                             )
                         {
                             isMeterUnitIdValid = true;
@@ -1502,7 +1502,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
                         var isSuyonggaValid = false;
                         if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가번호)
-                            || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가통합코드)
+                            || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.관리번호)
                             )
                         {
                             isSuyonggaValid = true;
@@ -1714,8 +1714,8 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                             // them are never created.
                             switch (mngType)
                             {
-                                case MngType.유지관리_계량기설치: mngTypeName = "계량기함"; break;
-                                case MngType.유지관리_앵글밸브설치: mngTypeName = "앵글밸브"; break;
+                                case MngType.설비_함_교체: mngTypeName = "계량기함"; break;
+                                case MngType.설비_밸브_교체: mngTypeName = "앵글밸브"; break;
                                 default:
                                     itemErrLog = $"유효하지 않은 관리타입({mngType})";
                                     LogUtil.AddLog(itemErrLog);
@@ -1857,11 +1857,11 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
                                 switch (mngType)
                                 {
-                                    case MngType.유지관리_계량기설치:
+                                    case MngType.설비_함_교체:
                                         file1 = attatchedFileList.FirstOrDefault(i => i.FileIndex == 0);
                                         file2 = attatchedFileList.FirstOrDefault(i => i.FileIndex == 1);
                                         break;
-                                    case MngType.유지관리_앵글밸브설치:
+                                    case MngType.설비_밸브_교체:
                                         file1 = attatchedFileList.FirstOrDefault(i => i.FileIndex == 0);
                                         file2 = attatchedFileList.FirstOrDefault(i => i.FileIndex == 1);
                                         break;
@@ -2205,7 +2205,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
 
                     var queryParam = new PaginationQueryItemViewModel<MeterUnitFacilityWorkHistoryQueryParameterDtoViewModel>(
-                        pageMoveType: PageMoveType.None,
+                        pageMoveType: PageMoveType.InitPage,
                         currentPageIndex: 0,
                         targetPageIndex: 1,
                         maximumRecordCountPerPage: 100, // 기본값 default 페이지 100건 
@@ -2283,7 +2283,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
                 QueryParameterVM.IsAllSearch = true;
 
                 var queryParam = new PaginationQueryItemViewModel<MeterUnitFacilityWorkHistoryQueryParameterDtoViewModel>(
-                    pageMoveType: PageMoveType.None,
+                    pageMoveType: PageMoveType.InitPage,
                     currentPageIndex: 0,
                     targetPageIndex: 1,
                     maximumRecordCountPerPage: int.MaxValue, // 기본값 default 페이지 최대 건수
@@ -2634,16 +2634,16 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
         // 관심수용가 저장 필요여부 재검사
         // 관심수용가등록 플래그 셋
-        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Delete);
+        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
         if (IsDirty == true)
         {
-            var addOrDeleteItemCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Delete);
+            var addOrDeleteItemCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             // 타이틀로 찍어보기
-            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             var countAdd = SuyonggaInfoListToBookmarkAdd.Count();
 
-            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Delete);
+            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             var countRemove = SuyonggaInfoListToBookmarkRemove.Count();
 
             var msgList = new List<string>();
@@ -2691,7 +2691,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
 
 
 
-        html = html.Replace("{{TYPE}}", Encode(type.GetDisplayAttributeInfo<MngType>(DisplayAttrType.DisplayName) ?? ""));
+        html = html.Replace("{{TYPE}}", Encode(type.GetDisplayAttributeInfo<MngType>(DisplayAttrType.NAME) ?? ""));
 
 
 
@@ -2773,7 +2773,7 @@ public class MeterUnitFacilityWorkHistoryViewModel : DialogViewModel
         // 실제 이미지 경로로 치환              
         return template
             .Replace("{{TITLE}}", Encode(item.Title ?? ""))
-            .Replace("{{TYPE}}", Encode(item.MngType.GetDisplayAttributeInfo<MngType>(DisplayAttrType.DisplayName) ?? ""))
+            .Replace("{{TYPE}}", Encode(item.MngType.GetDisplayAttributeInfo<MngType>(DisplayAttrType.NAME) ?? ""))
 
             .Replace("{{SUYONGGA_NO_TITLE}}", Encode(SuyonggaManagementNumberTitle ?? ""))
             .Replace("{{SUYONGGA_NO}}", Encode(item.SuyonggaManagementNumber ?? ""))

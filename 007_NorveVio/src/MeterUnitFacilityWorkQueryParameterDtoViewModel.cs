@@ -36,7 +36,7 @@ namespace NorveVio
         /// <summary>
         /// 조회타입(전체, 계약코드, 계약그룹, 지사, 지사그룹)
         /// </summary>
-        private TargetFilterType _targetFilter = TargetFilterType.all;
+        private TargetFilterType _targetFilter = TargetFilterType.ALL;
         /// <summary>
         /// 조회타입(전체, 계약코드, 계약그룹, 지사, 지사그룹)
         /// </summary>

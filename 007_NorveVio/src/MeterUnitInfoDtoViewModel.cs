@@ -250,7 +250,7 @@ namespace NorveVio
                 // number.
                 if (SetProperty(ref _customerSite, value))
                 {
-                    this.CustomerSiteName = value.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                    this.CustomerSiteName = value.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
                     // FaucetNumber is the default shown number, so sites not listed below show it
                     // as well. Assign FaucetNumber and BundleNumber before CustomerSite, because
@@ -258,8 +258,8 @@ namespace NorveVio
                     this.FaucetNumberDisplay = this.FaucetNumber;
                     switch (value)
                     {
-                        case ServerCode.NormalWaterMeter:
-                        case ServerCode.SmartWaterMeter:
+                        case ServerCode.인천:
+                        case ServerCode.인천_외부:
                             // Water-meter sites show BundleNumber in place of FaucetNumber. For
                             // example, with FaucetNumber "A" and BundleNumber "B", SmartWaterMeter
                             // shows "B".
@@ -268,17 +268,17 @@ namespace NorveVio
                         // The gas sites are listed only to make explicit that they keep the
                         // FaucetNumber set above. Removing these cases changes nothing, because
                         // they fall through to the same result as the default.
-                        case ServerCode.NormalGasMeter:
-                        case ServerCode.NormalGasMeter_Comereor:
-                        case ServerCode.SmartGasMeter:
-                        case ServerCode.SmartGasMeter_3G_HHE:
-                        case ServerCode.SmartGasMeter_3G_HHUP_SG:
-                        case ServerCode.SmartGasMeter_NB_SMC7B:
-                        case ServerCode.NormalGasMeter_Local:
-                        case ServerCode.SmartGasMeter_LoRa_WAHN:
-                        case ServerCode.SmartGasMeter_LoRa_ADT:
-                        case ServerCode.SmartGasMeter_NB_SMC7B_LTE:
-                        case ServerCode.SmartGasMeter_NB_SMC7B_KAIFA:
+                        case ServerCode.고양:
+                        case ServerCode.고양_외부:
+                        case ServerCode.고양_DMZ:
+                        case ServerCode.충주:
+                        case ServerCode.충주_외부:
+                        case ServerCode.담양:
+                        case ServerCode.담양_외부:
+                        case ServerCode.안성:
+                        case ServerCode.안성_외부:
+                        case ServerCode.개발서버:
+                        case ServerCode.포팅서버:
                             break;
                     }
                 }

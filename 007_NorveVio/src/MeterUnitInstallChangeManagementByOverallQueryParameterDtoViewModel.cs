@@ -48,7 +48,7 @@ namespace NorveVio
 
 		private ICommand _queryCommand;
 
-		private TargetFilterType _targetFilter = TargetFilterType.SearchWard;
+		private TargetFilterType _targetFilter = TargetFilterType.미지정;
 
 		private IEnumerable<int> _targetIdList = Enumerable.Empty<int>();
 
@@ -66,7 +66,7 @@ namespace NorveVio
 
 		private bool _isIncludeRegulerMeteringValues = true;
 
-		private AttatchedFileType _fileTypeByBatchUpload = AttatchedFileType.Excel;
+		private AttatchedFileType _fileTypeByBatchUpload = AttatchedFileType.EXCEL;
 
 		public ViewModelMain MainVM { get; init; }
 

@@ -44,31 +44,31 @@ namespace NorveVio
             
             RequestRmUnitMaintenance = new HistoryByRmUnitMaintenanceDtoViewModel(this)
             {
-                TaskType = TaskType.Insert,
-                TaskStatus = ReqTaskStatus.Wait,
+                TaskType = TaskType.일괄등록,
+                TaskStatus = ReqTaskStatus.요청,
                 ReqUserSeqId = UserInfo.UserSeqId,
                 ReqUserInfo = UserInfo,
             };
 
             // Defaults select the first code of each kind. Its note flag decides whether the
             // free-text field starts enabled.
-            CommonCodeByInstallCancelReasonList = MainVM.CommonCodeList.Where(i => i.MstIndex == CommonIndex.지능형계량기_설치철거_철거사유);
+            CommonCodeByInstallCancelReasonList = MainVM.CommonCodeList.Where(i => i.MstIndex == CommonIndex.InstallCancelReason);
             SelectedCommonCodeByInstallCancelReason = CommonCodeByInstallCancelReasonList.FirstOrDefault();
             IsRmUnitRecallType = Enum.GetValues<IsRmUnitRecall>();
             SelectedIsRmUnitRecall = IsRmUnitRecallType.FirstOrDefault();
 
-            CommonCodeByMeterUnitRecallLocationList = MainVM.CommonCodeList.Where(i => i.MstIndex == CommonIndex.지능형계량기_보관장소);
+            CommonCodeByMeterUnitRecallLocationList = MainVM.CommonCodeList.Where(i => i.MstIndex == CommonIndex.MeterUnitRecallLocation);
             SelectedCommonCodeByMeterUnitRecallLocation = CommonCodeByMeterUnitRecallLocationList.FirstOrDefault();
 
             BaseSuyonggaSearchVM = new SuyonggaSearchViewModel(MainVM.CustomerInfoVM, this, false)
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = true,
-                LayoutType = ControlLayoutType.Vertical,
+                LayoutType = ControlLayoutType.VERTICAL,
                 Title = "기준\r\n수용가",
                 IsBorderVisible = true,
                 IsResultViewVisible = true,
-                SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.ResultListView
+                SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.METER_UNIT_PROJECT
             };
             // The weak event subscription keeps the child search view from holding this view model
             // alive. Dispose removes it explicitly as well.
@@ -78,13 +78,13 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = false,
-                LayoutType = ControlLayoutType.Vertical,
+                LayoutType = ControlLayoutType.VERTICAL,
                 Title = "대상\r\n수용가",
                 IsBorderVisible = true,
                 IsResultViewVisible = true,
                 IsActive = true,
                 IsAllFaucetTargetedVisible = true,
-                SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.ResultListView
+                SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.METER_UNIT_PROJECT
             };
             
             WeakEventManager<SuyonggaSearchViewModel, DataItemSelectedEventArgs>.AddHandler(TargetSuyonggaSearchVM, "DataItemSelected", DataItemSelectedByTargetSuyonggaSearch);
@@ -754,7 +754,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -818,7 +818,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -856,7 +856,7 @@ namespace NorveVio
                     // anything else for cancel. Cancel does nothing.
                     var dialogRes = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
 
-                    if (dialogRes.Value == DialogReturnType.Default)
+                    if (dialogRes.Value == DialogReturnType.OK)
                     {
                         //현재페이지에 보이는 데이터 엑셀 내보내기
                         string? filepath = UtilExcel.OpenExcelSaveDialog($"계량기_설치변경요청관리_교체목록일괄등록_현재", false);
@@ -866,7 +866,7 @@ namespace NorveVio
                         }
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Basic);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
@@ -898,7 +898,7 @@ namespace NorveVio
                             progress?.Report(Res.common_Excel + ": " + Res.common_End);
                         });
                     }
-                    else if (dialogRes.Value == DialogReturnType.Alt)
+                    else if (dialogRes.Value == DialogReturnType.APPLY)
                     {
                         //전체 데이터 엑셀 내보내기.
                         string? filepath = UtilExcel.OpenExcelSaveDialog($"계량기_설치변경요청관리_교체목록일괄등록_전체", false);
@@ -909,7 +909,7 @@ namespace NorveVio
 
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Basic);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin ?? "");
 
@@ -923,7 +923,7 @@ namespace NorveVio
                                 // Each page is a fresh query built from the current
                                 // QueryParameterVM. Filter changes made during the export
                                 // therefore affect the later pages.
-                                var queryParamVM = new PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.PageIndex, 0, pagNum, 500, QueryParameterVM)
+                                var queryParamVM = new PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, pagNum, 500, QueryParameterVM)
                                 {
                                     AsAsync = true
                                 };
@@ -936,7 +936,7 @@ namespace NorveVio
                                 {
                                     var result = queryResult.ResultData.Items;
 
-                                    LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                                    LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                                     if (result.IsNullOrEmpty() == false)
                                     {
                                         await Task.Run(() =>
@@ -969,7 +969,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -996,7 +996,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1039,7 +1039,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1093,11 +1093,11 @@ namespace NorveVio
                         int totalCount = UploadResultInfo.MeterUnitChangeHistoryList.Count();
 
                         var dialogRes = DialogManager.Confirm(Overlay, $"기존/신규 모두 확인 성공인 \r\n[{totalCount:N0}건]을 신청하시겠습니까?\r\n{autoAuthAppend}");
-                        if (dialogRes == DialogReturnType.Default || dialogRes == DialogReturnType.Ok)
+                        if (dialogRes == DialogReturnType.OK || dialogRes == DialogReturnType.YES)
                         {
                             await RunActionInProgressAsync(async (progress) =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Basic);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                                 progress?.Report(Res.common_Begin ?? "");
 
@@ -1114,8 +1114,8 @@ namespace NorveVio
                                     row.OriMaintenanceKey = Util.CreateUniqueKeyOnUUID();
                                     row.TgtMaintenanceKey = Util.CreateUniqueKeyOnUUID();
 
-                                    row.TaskType = MeterTaskType.Change;
-                                    row.TaskStatus = ReqTaskStatus.Wait;
+                                    row.TaskType = MeterTaskType.일괄등록;
+                                    row.TaskStatus = ReqTaskStatus.요청;
                                     row.ReqUserSeqId = UserInfo.UserSeqId;
                                     row.ReqUserInfo = UserInfo;
                                     row.ReqDate = reqDate;
@@ -1129,7 +1129,7 @@ namespace NorveVio
                                 var queryParamVM = rows;
                                 // With auto-approval, the server is asked to approve the requests
                                 // as part of the same call.
-                                var queryResult = await MainVM.DataQueryMeterUnitInstallChangeByRequest(queryParamVM, IsAutoAuthSelected, null, SetType.AddUnique);
+                                var queryResult = await MainVM.DataQueryMeterUnitInstallChangeByRequest(queryParamVM, IsAutoAuthSelected, null, SetType.INSERT);
                                 RunResult runRes = queryResult.QueryResult;
                                 if (runRes.IsSuccess == true)
                                 {
@@ -1149,7 +1149,7 @@ namespace NorveVio
                                         {
                                             if (dateViewModel.RequestResultList.IsNullOrEmpty() == false)
                                             {
-                                                dateViewModel.SelectedRequestResult = dateViewModel.RequestResultList.Where(i => i.Payload == ReqTaskStatus.Approved).First();
+                                                dateViewModel.SelectedRequestResult = dateViewModel.RequestResultList.Where(i => i.Payload == ReqTaskStatus.승인).First();
                                             }
                                         }
                                     }
@@ -1170,7 +1170,7 @@ namespace NorveVio
                                     // A failed run shows the server log, result code and reason in
                                     // one alert, posted to the UI thread.
                                     errorLog = $"{queryResult.ErrorLog}\r\n- {runRes.ResultCode}({Res.common_ErrorCode}: {runRes.ResultErrorCodeDisplay})\r\n- {runRes.Reason}";
-                                    LogUtil.AddLog(errorLog, LogType.Error);
+                                    LogUtil.AddLog(errorLog, LogType.ERROR);
                                     BeginInvoke(() =>
                                     {
                                         DialogManager.Alert(Overlay, errorLog);
@@ -1191,7 +1191,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1239,16 +1239,16 @@ namespace NorveVio
                         string msg = $"선택 요청: {targetCount}건";
 
                         var dialogRes = DialogManager.Confirm(Overlay, $"승인하시겠습니까?\r\n{msg}");
-                        if (dialogRes == DialogReturnType.Default || dialogRes == DialogReturnType.Ok)
+                        if (dialogRes == DialogReturnType.OK || dialogRes == DialogReturnType.YES)
                         {
                             await RunActionInProgressAsync(async (progress) =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Basic);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                                 progress?.Report(Res.common_Begin ?? "");
 
                                 string? errorLog = null;
-                                var queryResult = await MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.Approved);
+                                var queryResult = await MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.승인);
                                 RunResult runRes = queryResult.QueryResult;
                                 if (runRes.IsSuccess == true)
                                 {
@@ -1263,7 +1263,7 @@ namespace NorveVio
                                 else
                                 {
                                     errorLog = $"{queryResult.ErrorLog}\r\n- {runRes.ResultCode}({Res.common_ErrorCode}: {runRes.ResultErrorCodeDisplay})\r\n- {runRes.Reason}";
-                                    LogUtil.AddLog(errorLog, LogType.Error);
+                                    LogUtil.AddLog(errorLog, LogType.ERROR);
                                     BeginInvoke(() =>
                                     {
                                         DialogManager.Alert(Overlay, errorLog);
@@ -1283,7 +1283,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1327,7 +1327,7 @@ namespace NorveVio
                         string msg = $"선택 요청: {targetCount}건";
 
                         var dialogRes = DialogManager.Confirm(Overlay, $"거절하시겠습니까?\r\n{msg}");
-                        if (dialogRes == DialogReturnType.Default || dialogRes == DialogReturnType.Ok)
+                        if (dialogRes == DialogReturnType.OK || dialogRes == DialogReturnType.YES)
                         {
                             var vm = new RegisterRejectReasonViewModel(this)
                             {
@@ -1344,14 +1344,14 @@ namespace NorveVio
 
                                     await RunActionInProgressAsync(async (progress) =>
                                     {
-                                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Basic);
+                                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                                         progress?.Report(Res.common_Begin ?? "");
 
                                         string? errorLog = null;
                                         // The reason typed by the user is sent along with the
                                         // Rejected status.
-                                        var queryResult = await MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.Rejected, reason);
+                                        var queryResult = await MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.거절, reason);
                                         RunResult runRes = queryResult.QueryResult;
                                         if (runRes.IsSuccess == true)
                                         {
@@ -1366,7 +1366,7 @@ namespace NorveVio
                                         else
                                         {
                                             errorLog = $"{queryResult.ErrorLog}\r\n- {runRes.ResultCode}({Res.common_ErrorCode}: {runRes.ResultErrorCodeDisplay})\r\n- {runRes.Reason}";
-                                            LogUtil.AddLog(errorLog, LogType.Error);
+                                            LogUtil.AddLog(errorLog, LogType.ERROR);
                                             BeginInvoke(() =>
                                             {
                                                 DialogManager.Alert(Overlay, errorLog);
@@ -1393,7 +1393,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1427,10 +1427,10 @@ namespace NorveVio
                         return;
                     }
 
-                    string site = CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) ?? "";
+                    string site = CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) ?? "";
                     // These two sites use the template folder named "고양" instead of their own
                     // short name.
-                    if (CustomerSite == ServerCode.InchenTransitMart2 || CustomerSite == ServerCode.InchenTransitMart3)
+                    if (CustomerSite == ServerCode.고양_외부 || CustomerSite == ServerCode.고양_DMZ)
                     {
                         site = "고양";
                     }
@@ -1449,7 +1449,7 @@ namespace NorveVio
                     (ParentViewModel as IOverlay)?.ToastAsync($"서식이 다운로드되었습니다! {saveFileName}");
 
                     var dialogRes = (ParentViewModel as IOverlay)?.Confirm($"서식이 다운로드되었습니다!\r\n바로 열어보시겠습니까?");
-                    if (dialogRes == DialogReturnType.Default || dialogRes == DialogReturnType.Ok)
+                    if (dialogRes == DialogReturnType.OK || dialogRes == DialogReturnType.YES)
                     {
                         Util.OpenUrl(saveFileName);
                     }
@@ -1457,7 +1457,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1501,7 +1501,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1564,7 +1564,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1591,7 +1591,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1654,7 +1654,7 @@ namespace NorveVio
 
             if (string.IsNullOrWhiteSpace(LogStr) == false)
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
                 return;
             }
@@ -1773,7 +1773,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Basic);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -1786,7 +1786,7 @@ namespace NorveVio
 
                         // A query always restarts at page 1 with 100 rows per page. The parameter
                         // is kept in LastPageQueryParam.
-                        var queryParamVM = new PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.PageIndex, 0, 1, 100, QueryParameterVM)
+                        var queryParamVM = new PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };
@@ -1820,13 +1820,13 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1866,7 +1866,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Basic);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -1875,13 +1875,13 @@ namespace NorveVio
                         // repeats the same table, so change both together.
                         int startRowIndex = 4;
 
-                        if(MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "부천" ||
-                           MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "구리" ||
-                           MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "시흥")
+                        if(MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "부천" ||
+                           MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "구리" ||
+                           MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "시흥")
                         {
                             startRowIndex = 2;
                         }
-                        else if(MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "인천")
+                        else if(MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "인천")
                         {
                             startRowIndex = 7 + 1;//AMI_MADN_NO 컬럼은 제외.
                         }
@@ -1936,7 +1936,7 @@ namespace NorveVio
                                 {
                                     var queryParamVM = new MeterUnitInstallChangeManagementQueryParameterDtoViewModel(null)
                                     {
-                                        FileTypeByBatchUpload = AttatchedFileType.교체목록업로드,
+                                        FileTypeByBatchUpload = AttatchedFileType.EXCEL,
                                         FileNameByBatchUpload = uploadFileName,
                                         FileDataByBatchUpload = uploadData,
 
@@ -1988,14 +1988,14 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -2029,7 +2029,7 @@ namespace NorveVio
 
                     await (ParentViewModel as IOverlay)?.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Basic);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -2058,7 +2058,7 @@ namespace NorveVio
                                 if (values1.IsNullOrEmpty() == true)
                                 {
                                     string str = "기존 검증결과 목록이 없습니다!";
-                                    LogUtil.AddLog(str, LogType.Error);
+                                    LogUtil.AddLog(str, LogType.ERROR);
                                     Overlay.ToastAsync(str);
                                 }
                                 else
@@ -2075,7 +2075,7 @@ namespace NorveVio
                                 if (values2.IsNullOrEmpty() == true)
                                 {
                                     string str = "신규 검증결과 목록이 없습니다!";
-                                    LogUtil.AddLog(str, LogType.Error);
+                                    LogUtil.AddLog(str, LogType.ERROR);
                                     Overlay.ToastAsync(str);
                                 }
                                 else
@@ -2087,13 +2087,13 @@ namespace NorveVio
                                 // the same file. Otherwise the result values land beside the wrong
                                 // rows.
                                 int startRowIndex = 4;
-                                if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "부천" ||
-                                   MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "구리" ||
-                                   MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "시흥")
+                                if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "부천" ||
+                                   MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "구리" ||
+                                   MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "시흥")
                                 {
                                     startRowIndex = 2;
                                 }
-                                else if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "인천")
+                                else if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "인천")
                                 {
                                     startRowIndex = 7+1;//AMI_MADN_NO 컬럼은 제외.
                                 }
@@ -2126,14 +2126,14 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -2235,14 +2235,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 return new ItemsControlViewModel<object?, DataColumnItem>(null);
             }
         }

@@ -51,8 +51,8 @@ namespace NorveVio
                 this.SuyonggaTotalInfoListVM = new ItemsControlViewModel<MeterUnitInstallChangeManagementByBatchUploadQueryParameterDtoViewModel, MeterUnitChangeUploadInfoDtoViewModel>(parentViewModel)
                 {
                     IsTitleVisible = false,
-                    GetItemDisplayNameDelegate = item => item.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.Name), // SelectedItemDisplayName
-                    GetItemCategoryDelegate = item => item.UploadStep.GetDisplayAttributeInfo(DisplayAttrType.Name), // SelectedItemCategorized
+                    GetItemDisplayNameDelegate = item => item.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME), // SelectedItemDisplayName
+                    GetItemCategoryDelegate = item => item.UploadStep.GetDisplayAttributeInfo(DisplayAttrType.NAME), // SelectedItemCategorized
                     BindingPath = "Payload.MeteringResultInfo.MeteringResultItemList", // ScrollStateInfo init bingingPath
                     PageQueryDelegate = MainVM.DataQueryMeterUnitInstallChangeByBatchUploadHistory,
                 };
@@ -66,7 +66,7 @@ namespace NorveVio
                         if (string.IsNullOrWhiteSpace(str)) return true;
 
                         str = str.ToLower();
-                        return vm.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.Name).ToLower().Contains(str);
+                        return vm.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME).ToLower().Contains(str);
                     }
                     return true;
                 };
@@ -479,7 +479,7 @@ namespace NorveVio
                 // returns Other, and the third (취소) matches neither branch, so the method simply
                 // ends.
                 var result_Type = DialogManager.ConfirmAlt(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });
-                if (result_Type.Value == DialogReturnType.Yes)
+                if (result_Type.Value == DialogReturnType.OK)
                 {
                 #region 엑셀 내보내기 (현재 그리드)
                     // Cancelling the save dialog gives an empty path, and the method returns
@@ -492,7 +492,7 @@ namespace NorveVio
                     (
                         async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
                             await Task.Run(() =>
@@ -524,7 +524,7 @@ namespace NorveVio
                     );
                 #endregion
                 }
-                else if (result_Type.Value == DialogReturnType.Other) // 전체
+                else if (result_Type.Value == DialogReturnType.APPLY) // 전체
                 {
                 #region 엑셀 내보내기 (전체)
                     string filepath = UtilExcel.OpenExcelSaveDialog("설치변경요청관리_교체목록일괄등록 업로드이력_전체", false);
@@ -535,7 +535,7 @@ namespace NorveVio
                     (
                         async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report($"{Res.common_Begin}");
                             // Page count for the full export is the total divided by 500, rounded
@@ -550,7 +550,7 @@ namespace NorveVio
                                 // Requests one page of 500 rows, built from the current query
                                 // conditions in QueryParameterVM, so the full export follows
                                 // whatever filters the user has set.
-                                PaginationQueryItemViewModel<MeterUnitInstallChangeManagementByBatchUploadQueryParameterDtoViewModel> queryParam = new (PageMoveType.Direct, 0, page, 500, QueryParameterVM);
+                                PaginationQueryItemViewModel<MeterUnitInstallChangeManagementByBatchUploadQueryParameterDtoViewModel> queryParam = new (PageMoveType.DesignatedPage, 0, page, 500, QueryParameterVM);
                                 queryParam.AsAsync = true;
 
                                 progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
@@ -561,7 +561,7 @@ namespace NorveVio
                                 if (result.QueryResult.IsSuccess)
                                 {
                                     var items = result.ResultData.Items;
-                                    LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                    LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                                     if (!items.IsNullOrEmpty())
                                     {
                                         await Task.Run(() =>
@@ -598,7 +598,7 @@ namespace NorveVio
             }
             catch (Exception ee)
             {
-                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -630,7 +630,7 @@ namespace NorveVio
             }
             catch (Exception ee)
             {
-                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -694,7 +694,7 @@ namespace NorveVio
                     (
                         async (progress) =>
                         {
-                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report($"{Res.common_Begin}");
                             // 파일 다운로드 처리
@@ -702,7 +702,7 @@ namespace NorveVio
                             if (fileInfo == null)
                             {
                                 LogStr += $"{Res.common_FileSaveFailed}\r\n - fileInfo is NULL\r\n - {selectedFilePath}\r\n";
-                                LogUtil.AddLog($"{LogStr}", LogType.Error);
+                                LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                             }
                             else
                             {
@@ -715,11 +715,11 @@ namespace NorveVio
                                 {
                                     // 1. 기존 검증결과
                                     List<string> datas_1 = new() { "기존 검증결과" };
-                                    var oldResults = rowResults.Select(i => i.OldValidStatus.GetDisplayAttributeInfo(DisplayAttrType.Name)!);
+                                    var oldResults = rowResults.Select(i => i.OldValidStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME)!);
                                     if (oldResults.IsNullOrEmpty())
                                     {
                                         var msg = "기존 검증결과 목록이 없습니다!";
-                                        LogUtil.AddLog($"{msg}", LogType.Error);
+                                        LogUtil.AddLog($"{msg}", LogType.ERROR);
                                         Overlay.ToastAsync(msg);
                                     }
                                     else
@@ -729,11 +729,11 @@ namespace NorveVio
 
                                     // 2. 신규 검증결과
                                     List<string> datas_2 = new() { "신규 검증결과" };
-                                    var newResults = rowResults.Select(i => i.NewValidStatus.GetDisplayAttributeInfo(DisplayAttrType.Name)!);
+                                    var newResults = rowResults.Select(i => i.NewValidStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME)!);
                                     if (newResults.IsNullOrEmpty())
                                     {
                                         var msg = "신규 검증결과 목록이 없습니다!";
-                                        LogUtil.AddLog($"{msg}", LogType.Error);
+                                        LogUtil.AddLog($"{msg}", LogType.ERROR);
                                         Overlay.ToastAsync(msg);
                                     }
                                     else
@@ -778,7 +778,7 @@ namespace NorveVio
             }
             catch (Exception ee)
             {
-                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -823,7 +823,7 @@ namespace NorveVio
             }
             catch (Exception ee)
             {
-                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -858,7 +858,7 @@ namespace NorveVio
             // Reports messages left in LogStr by the load path.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog($"{this.LogStr}", LogType.Error);
+                LogUtil.AddLog($"{this.LogStr}", LogType.ERROR);
                 DialogManager.Alert(this.Overlay, $"{this.LogStr}", onlyOneBtn: false);
             }
         }
@@ -959,7 +959,7 @@ namespace NorveVio
                     (
                         async (progress) =>
                         {
-                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report($"{Res.common_Begin}");
 
@@ -975,7 +975,7 @@ namespace NorveVio
 
                             // Every query starts again at page 1 with 100 rows per page, whatever
                             // page the grid was showing.
-                            PaginationQueryItemViewModel<MeterUnitInstallChangeManagementByBatchUploadQueryParameterDtoViewModel> queryParam = new (PageMoveType.Direct, 0, 1, 100, QueryParameterVM);
+                            PaginationQueryItemViewModel<MeterUnitInstallChangeManagementByBatchUploadQueryParameterDtoViewModel> queryParam = new (PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM);
                             queryParam.AsAsync = false;
                             // Kept so later paging and ItemsLoaded can compare against the last
                             // conditions sent.
@@ -1005,14 +1005,14 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(this.LogStr))
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog($"{this.LogStr}", LogType.Error);
+                    LogUtil.AddLog($"{this.LogStr}", LogType.ERROR);
                     DialogManager.Alert(this.Overlay, $"{this.LogStr}", onlyOneBtn: false);
                 }
                 return;
             }
             catch (Exception ee)
             {
-                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.ERROR);
                 this.IsBusy = false;
                 return;
             }
@@ -1033,7 +1033,7 @@ namespace NorveVio
         /// </summary>
         public SeriesChartViewModel SeriesHourChartInit(IEnumerable<MeteringResultItemDtoViewModel> rowItem)
         {
-            var chartVM = new SeriesChartViewModel(this, SeriseChartDataType.Xy_Xnum_Ynum_TS4, SeriseChartToolTipType.Normal)
+            var chartVM = new SeriesChartViewModel(this, SeriseChartDataType.USAGE_TREND_HOUR, SeriseChartToolTipType.USAGE_TREND_HOUR)
             {
                 ChartTitle = ""          // 타이틀
                 ,
@@ -1043,7 +1043,7 @@ namespace NorveVio
             chartVM.ClearAxesX();
             chartVM.ClearAxesY();
 
-            chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.Default, ChartAxisAlignment.Bottom, Visibility.Visible
+            chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible
                     , "XDataDateTime"           // 바인딩 속성명
                     , ""                        // 축제목
                     , "dd일/HH시"               // 축표시형식
@@ -1051,7 +1051,7 @@ namespace NorveVio
             );
 
             // The Y axis starts at 0, so all values draw upward from the base line.
-            chartVM.AddYAxis(ChartAxisDataType.Number, ChartAxisType.Numeric, ChartAxisAlignment.Left    // 왼쪽
+            chartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left    // 왼쪽
                 , "YDataRxMeterRate"/*원격계침율*/
                 , ""                    // 축제목
                 , "###0"                // 축표시형식
@@ -1082,20 +1082,20 @@ namespace NorveVio
 
                 // The custom legend is built by hand because the built-in legend is turned off
                 // above.
-                chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Column, "시단위 사용량", usageBrush, false));
-                chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Column, "시단위 사용량(01~05시)", (SolidColorBrush)App.Current.FindResource("MidnightNormalBackgroundBrush"), false));
-                chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.XYLine, "사용량패턴", patternBrush, false));
+                chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, "시단위 사용량", usageBrush, false));
+                chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, "시단위 사용량(01~05시)", (SolidColorBrush)App.Current.FindResource("MidnightNormalBackgroundBrush"), false));
+                chartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "사용량패턴", patternBrush, false));
 
                 #region 범례 시리즈
                 // XY 시리즈 추가
                 {
-                    chartVM.InsertXyDataSeries(SeriesChartDataType._1stX_NoNext,
+                    chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble,
                         xDataDateTime, yDataReceiveRate, ptMetas,
-                        ChartGraphType.Column, usageBrush, usageBrush.Color,
+                        ChartGraphType.Bar, usageBrush, usageBrush.Color,
                         "사용량", "", "", false);
-                    chartVM.InsertXyDataSeries(SeriesChartDataType._1stX_NoNext,
+                    chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble,
                         xDataDateTime, yDataMeterRate, ptMetas,
-                        ChartGraphType.XYLine, patternBrush, patternBrush.Color,
+                        ChartGraphType.Line, patternBrush, patternBrush.Color,
                         "사용량 패턴", "", "", false);
                 }
                 #endregion
@@ -1104,7 +1104,7 @@ namespace NorveVio
             }
             catch (Exception ee)
             {
-                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ee.GetType()}\r\n{ee.Message}\r\n{ee.StackTrace}", LogType.ERROR);
                 return chartVM;
             }
         }
@@ -1165,7 +1165,7 @@ namespace NorveVio
             if (singleItem != null)
             {
                 // The status line shows the selected upload as "status/step" display names.
-                this.SuyonggaTotalInfoListVM.PaginationInfo = singleItem.Payload.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.Name) + $"/" + singleItem.Payload.UploadStep.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                this.SuyonggaTotalInfoListVM.PaginationInfo = singleItem.Payload.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME) + $"/" + singleItem.Payload.UploadStep.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
                 // 선택된 수용가 정보 업데이트
                 SelectedSuyongga = singleItem.Payload;
@@ -1178,7 +1178,7 @@ namespace NorveVio
 
             // The status line summarises the UploadStatus names of all checked rows, recomputed on
             // each check change.
-            this.SuyonggaTotalInfoListVM.PaginationInfo = this.SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.Name)!).AggregatedPrint(isCountOnly: false);
+            this.SuyonggaTotalInfoListVM.PaginationInfo = this.SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.UploadStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME)!).AggregatedPrint(isCountOnly: false);
         }
 
         private void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<MeterUnitInstallChangeManagementByBatchUploadQueryParameterDtoViewModel, MeterUnitChangeUploadInfoDtoViewModel>.CellSelectionChangedEventArgs e)

@@ -718,8 +718,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         // on every submit.
         RequestMeterUnitMaintenance = new HistoryByMeterUnitInstallMaintenanceDtoViewModel(this)
         {
-            TaskType = MeterTaskType.MIT,  // 설치변경(생성 사유가 설치취소)
-            TaskStatus = ReqTaskStatus.RequestTask,
+            TaskType = MeterTaskType.작업취소,  // 설치변경(생성 사유가 설치취소)
+            TaskStatus = ReqTaskStatus.요청,
             ReqUserSeqId = UserInfo.UserSeqId,
             ReqUserInfo = UserInfo,
         };
@@ -739,11 +739,11 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         {
             AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
             HasUpperRoundCorner = true,
-            LayoutType = ControlLayoutType.Vertical,
+            LayoutType = ControlLayoutType.VERTICAL,
             Title = "기준\r\n수용가",
             IsBorderVisible = true,
             IsResultViewVisible = true,
-            SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.SuyonggaAndMeterInstall2
+            SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.METER_UNIT_PROJECT
         };
         WeakEventManager<SuyonggaSearchViewModel, DataItemSelectedEventArgs>.AddHandler(BaseSuyonggaSearchVM, nameof(SuyonggaSearchViewModel.DataItemSelected), DataItemSelected);
 
@@ -751,13 +751,13 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         {
             AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
             HasUpperRoundCorner = false,
-            LayoutType = ControlLayoutType.Vertical,
+            LayoutType = ControlLayoutType.VERTICAL,
             Title = "대상\r\n수용가",
             IsBorderVisible = true,
             IsResultViewVisible = true,
             IsActive = true,
             IsAllFaucetTargetedVisible = true,
-            SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.SuyonggaAndMeterInstall2
+            SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.METER_UNIT_PROJECT
         };
         WeakEventManager<SuyonggaSearchViewModel, DataItemSelectedEventArgs>.AddHandler(TargetSuyonggaSearchVM, nameof(SuyonggaSearchViewModel.DataItemSelected), DataItemSelectedByTargetSuyonggaSearch);
 
@@ -855,9 +855,9 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
 
             LogUtil.AddLog(
-                    $"{MainRes.common_SelectColumn}: obj={obj}", LogType.Sql, LogSrcType.File, true);
+                    $"{MainRes.common_SelectColumn}: obj={obj}", LogType.INFO, LogSrcType.PC, true);
             LogUtil.AddLog(
-                    $"ColumnSelectorVisible={ColumnSelectorVisible}", LogType.Sql, LogSrcType.File, true);
+                    $"ColumnSelectorVisible={ColumnSelectorVisible}", LogType.INFO, LogSrcType.PC, true);
 
             ColumnSelectorVisible = !ColumnSelectorVisible;
             var checkTypes = ColumnSelectorVM.DataGridColumnFilterListVM;
@@ -866,7 +866,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.File, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
         }
     }
 
@@ -890,32 +890,32 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         {
             if (!CanShowMemo(obj))
                 return;
-            LogUtil.AddLog($"{MainRes.common_MemoShow}: obj={obj}", LogType.Sql, LogSrcType.File, true);
+            LogUtil.AddLog($"{MainRes.common_MemoShow}: obj={obj}", LogType.INFO, LogSrcType.PC, true);
             if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> items)
             {
                 if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    MainVM.ToastAsync(MainRes.common_NoSelectedItems, NotiLevel.Info);
+                    MainVM.ToastAsync(MainRes.common_NoSelectedItems, NotiLevel.NORMAL);
                     return;
                 }
                 // Exactly one checked row is required, and none or several are refused with a
                 // toast.
                 if (InstallChangeRequestListVM.CheckedRawItems.Count() > 1)
                 {
-                    MainVM.ToastAsync(MainRes.common_SelectSingleItemOnly, NotiLevel.Info);
+                    MainVM.ToastAsync(MainRes.common_SelectSingleItemOnly, NotiLevel.NORMAL);
                     return;
                 }
                 _ = InstallChangeRequestListVM.CheckedRawItems.FirstOrDefault();
             }
             else if (obj is not HistoryByRmUnitMaintenanceDtoViewModel)
             {
-                MainVM.ToastAsync(MainRes.common_NoSelectedItems, NotiLevel.Info);
+                MainVM.ToastAsync(MainRes.common_NoSelectedItems, NotiLevel.NORMAL);
                 return;
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.File, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
         }
     }
 
@@ -929,7 +929,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         {
             if (!CanExcelExport(obj))
                 return;
-            LogUtil.AddLog($"{MainRes.common_Excel} 내보내기: obj={obj}", LogType.Sql, LogSrcType.File, true);
+            LogUtil.AddLog($"{MainRes.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC, true);
 
             // Items is treated as non-null here. If nothing has been queried, the export stops
             // with a toast.
@@ -938,7 +938,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                 (this.ParentViewModel as IOverlay)!.ToastAsync("조회된 이력정보가 없습니다.");
                 return;
             }
-            LogUtil.AddLog($"{MainRes.common_Excel} 내보내기: obj={obj}", LogType.Sql, LogSrcType.File, true);
+            LogUtil.AddLog($"{MainRes.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC, true);
             // The export rows are rebuilt from empty each time so that rows from an earlier export
             // do not carry over.
             dics = new List<Dictionary<string, string>>();
@@ -946,7 +946,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
             // The three buttons map to UserDefine1 (current page), UserDefine2 (all pages) and
             // cancel. Cancel or closing the dialog falls through and does nothing.
             var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
-            if (result == DialogReturnType.UserDefine1)
+            if (result == DialogReturnType.OK)
             {
                 //현재 페이지
                 string? filepath = UtilExcel.OpenExcelSaveDialog("계량기_설치변경요청관리_설치취소_현재");
@@ -955,7 +955,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace, LogSrcType.File, true);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC, true);
                     progress?.Report($"{MainRes.common_Excel}: {MainRes.common_Begin}");
 
                     await Task.Run(() =>
@@ -996,7 +996,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                 }, string.Empty, true);
             }
             //목록조회 and 액셀 다운
-            else if (result == DialogReturnType.UserDefine2)
+            else if (result == DialogReturnType.APPLY)
             {
                 //전체
                 string? filepath = UtilExcel.OpenExcelSaveDialog("계량기_설치변경요청관리_설치취소_전체");
@@ -1005,7 +1005,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace, LogSrcType.File, true);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC, true);
                     progress?.Report($"{MainRes.common_Begin}");
 
                     // Number of 500-row pages to fetch for the full export, rounded up so a
@@ -1021,7 +1021,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                         // the screen but does not disturb the grid's own page state in
                         // LastPageQueryParam.
                         PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel> tmpMisapPageQueryParam
-                            = new PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, Page, 500, this.QueryParameterVM)
+                            = new PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, Page, 500, this.QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -1033,7 +1033,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                         if (queryResult.QueryResult.IsSuccess)
                         {
                             var installChangeList = queryResult.ResultData.Items;
-                            LogUtil.AddLog(("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")"), LogType.Error, LogSrcType.File, true);
+                            LogUtil.AddLog(("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")"), LogType.ERROR, LogSrcType.PC, true);
                             if (installChangeList.IsNullOrEmpty() == false)
                             {
                                 await Task.Run(() =>
@@ -1082,7 +1082,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.File, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
         }
     }
 
@@ -1095,13 +1095,13 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                 return;
 
 
-            LogUtil.AddLog($"조회: obj={obj}", LogType.Sql, LogSrcType.File, true);
+            LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, LogSrcType.PC, true);
 
             await QueryAsync(QueryParameterVM);
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.File, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
         }
     }
 
@@ -1124,7 +1124,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
             if (!CanRegisterMemo(obj))
                 return;
-            LogUtil.AddLog($"메모등록: obj={obj}", LogType.Sql, LogSrcType.File, true);
+            LogUtil.AddLog($"메모등록: obj={obj}", LogType.INFO, LogSrcType.PC, true);
 
 
 
@@ -1142,7 +1142,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.File, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
         }
     }
 
@@ -1154,7 +1154,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
             if (!CanRequest(obj))
                 return;
 
-            LogUtil.AddLog($"신청: obj={obj}", LogType.Sql, LogSrcType.File, true);
+            LogUtil.AddLog($"신청: obj={obj}", LogType.INFO, LogSrcType.PC, true);
             // Only the base customer is checked here, even though the message asks for both base
             // and target. A request can go out with no target map key.
             if (QueryParameterVM.SelectedBaseSuyongga is not null)
@@ -1207,12 +1207,12 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                 var msgCon = "신청하시겠습니까?\r\n" + autoAuthContent;
 
                 var result = DialogManager.Confirm(Overlay, msgCon);
-                if (result == DialogReturnType.Yes || result == DialogReturnType.Enter)
+                if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                 {
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace, LogSrcType.File, true);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC, true);
                         progress?.Report($"{MainRes.common_Begin}");
                         string? errorLog = null;
 
@@ -1231,8 +1231,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
                         // Task type and status are set again here, in case the shared request
                         // object was changed after it was built in the constructor.
-                        RequestMeterUnitMaintenance.TaskType = MeterTaskType.MIT;
-                        RequestMeterUnitMaintenance.TaskStatus = LanvoRix.ReqTaskStatus.RequestTask;
+                        RequestMeterUnitMaintenance.TaskType = MeterTaskType.작업취소;
+                        RequestMeterUnitMaintenance.TaskStatus = LanvoRix.ReqTaskStatus.요청;
                         RequestMeterUnitMaintenance.ReqUserSeqId = UserInfo.UserSeqId;
                         RequestMeterUnitMaintenance.ReqUserInfo = UserInfo;
                         RequestMeterUnitMaintenance.ReqDate = reqDate;
@@ -1259,7 +1259,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                         {
                             var successList = queryResult.ResultData.SuccessList;
                             var failList = queryResult.ResultData.FailList;
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Sql, LogSrcType.File, true);
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO, LogSrcType.PC, true);
 
                             //자동 승인일 때, 조회 조건의 신청 결과를 승인으로 변경해 준다
                             if (IsAutoAuthSelected)
@@ -1271,7 +1271,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                                 if (QueryParameterVM.QueryFilterVM?.CurrentQueryFilterItem is QueryFilterByDateTimeBeginEndWithInstallChangeManagementDtoViewModel qfItem)
                                 {
                                     if (qfItem.RequestResultList is not null && !qfItem.RequestResultList.IsNullOrEmpty())
-                                        qfItem.SelectedRequestResult = qfItem.RequestResultList.Where(i => i.Payload == ReqTaskStatus.ApprovedTask).First();
+                                        qfItem.SelectedRequestResult = qfItem.RequestResultList.Where(i => i.Payload == ReqTaskStatus.승인).First();
                                 }
                             }
 
@@ -1291,7 +1291,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                             errorLog = queryResult.ErrorLog + "\r\n"
                                 + $"- {rst.ResultCode}({MainRes.common_ErrorCode}: {rst.ResultErrorCodeDisplay})" + "\r\n"
                                 + $"- {rst.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.File, true);
+                            LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
 
                             BeginInvoke(() =>
                             {
@@ -1310,7 +1310,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.File, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
         }
     }
 
@@ -1331,7 +1331,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
             if (!CanApprove(obj))
                 return;
 
-            LogUtil.AddLog($"승인: obj={obj}", LogType.Sql, LogSrcType.File, true);
+            LogUtil.AddLog($"승인: obj={obj}", LogType.INFO, LogSrcType.PC, true);
             if (obj is IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> installChangeRequestList)
             {
                 // Approval takes the command parameter as the list to send. The count shown in the
@@ -1339,7 +1339,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                 // selection.
                 if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    MainVM.ToastAsync(MainRes.common_NoSelectedItems, NotiLevel.Info);
+                    MainVM.ToastAsync(MainRes.common_NoSelectedItems, NotiLevel.NORMAL);
                     return;
                 }
 
@@ -1348,15 +1348,15 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                 var msgCon = $"선택 요청: {checkedCount}건";
 
                 var result = DialogManager.Confirm(Overlay, "승인하시겠습니까?\r\n" + msgCon);
-                if (result == DialogReturnType.Yes || result == DialogReturnType.Enter)
+                if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace, LogSrcType.File, true);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC, true);
                         progress?.Report($"{MainRes.common_Begin}");
                         string? errorLog = null;
                         var queryResult = await MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList,
-                                                                                    LanvoRix.ReqTaskStatus.ApprovedTask,
+                                                                                    LanvoRix.ReqTaskStatus.승인,
                                                                                     null,
                                                                                     isAutoSending: true,
                                                                                     useTotalQueryResult: true);
@@ -1366,7 +1366,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
                             var successList = queryResult.ResultData.SuccessList;
                             var failList = queryResult.ResultData.FailList;
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Sql, LogSrcType.File, true);
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO, LogSrcType.PC, true);
 
                             var dt = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리_설치취소 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리_설치취소);
                             MessagingService.SendMessage(dt);
@@ -1376,7 +1376,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                             errorLog = queryResult.ErrorLog + "\r\n"
                                 + $"- {rst.ResultCode}({MainRes.common_ErrorCode}: {rst.ResultErrorCodeDisplay})" + "\r\n"
                                 + $"- {rst.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.File, true);
+                            LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
 
                             BeginInvoke(() =>
                             {
@@ -1397,7 +1397,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.File, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
         }
     }
 
@@ -1418,13 +1418,13 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
             if (!CanReject(obj))
                 return;
 
-            LogUtil.AddLog($"거절: obj={obj}", LogType.Sql, LogSrcType.File, true);
+            LogUtil.AddLog($"거절: obj={obj}", LogType.INFO, LogSrcType.PC, true);
             if (obj is IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> installChangeRequestList)
             {
 
                 if (InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    MainVM.ToastAsync(MainRes.common_NoSelectedItems, NotiLevel.Info);
+                    MainVM.ToastAsync(MainRes.common_NoSelectedItems, NotiLevel.NORMAL);
                     return;
                 }
 
@@ -1433,7 +1433,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
 
                 var result = DialogManager.Confirm(Overlay, "거절하시겠습니까?\r\n" + msgCon);
-                if (result == DialogReturnType.Yes || result == DialogReturnType.Enter)
+                if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                 {
 
 
@@ -1453,17 +1453,17 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                         if (registerRejectReason.IsOk)
                         {
                             var reason = registerRejectReason.Contents;
-                            LogUtil.AddLog($"거절사유={reason}", LogType.Sql, LogSrcType.File, true);
+                            LogUtil.AddLog($"거절사유={reason}", LogType.INFO, LogSrcType.PC, true);
                             await RunActionInProgressAsync(async progress =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace, LogSrcType.File, true);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC, true);
                                 progress?.Report($"{MainRes.common_Begin}");
 
                                 string? errorLog = null;
                                 // The same service call is used for approval and rejection, chosen
                                 // by status. Only rejection passes a reason; approval passes null.
                                 var queryResult = await MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList,
-                                                                                            LanvoRix.ReqTaskStatus.RejectTask,
+                                                                                            LanvoRix.ReqTaskStatus.거절,
                                                                                             reason,
                                                                                             isAutoSending: true,
                                                                                             useTotalQueryResult: true);
@@ -1474,7 +1474,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
                                     var successList = queryResult.ResultData.SuccessList;
                                     var failList = queryResult.ResultData.FailList;
-                                    LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Sql, LogSrcType.File, true);
+                                    LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO, LogSrcType.PC, true);
 
                                     var dt = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.계량기_설치변경요청관리_설치취소 }.Distinct().ToList(), MenuType.계량기_설치변경요청관리_설치취소);
                                     MessagingService.SendMessage(dt);
@@ -1484,7 +1484,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                                     errorLog = queryResult.ErrorLog + "\r\n"
                                         + $"- {rst.ResultCode}({MainRes.common_ErrorCode}: {rst.ResultErrorCodeDisplay})" + "\r\n"
                                         + $"- {rst.Reason}";
-                                    LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.File, true);
+                                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
 
                                     BeginInvoke(() =>
                                     {
@@ -1497,7 +1497,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                         }
                         else
                         {
-                            LogUtil.AddLog($"SelectedRestult={registerRejectReason.SelectedRestult}", LogType.Sql, LogSrcType.File, true);
+                            LogUtil.AddLog($"SelectedRestult={registerRejectReason.SelectedRestult}", LogType.INFO, LogSrcType.PC, true);
                         }
                     }
                 }
@@ -1511,7 +1511,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.File, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
         }
     }
 
@@ -1536,7 +1536,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         //전달되는 객체가 있을 때, 값을 속성에 반영해 주고 Binding이 되도록 초기값을 지정해 준다.
         if (loadParam is MeterUnitInstallChangeManagementQueryParameterDtoViewModel queryParamDataVM)
         {
-            LogUtil.AddLog($"메뉴 초기 진입", LogType.Sql, LogSrcType.File, true);
+            LogUtil.AddLog($"메뉴 초기 진입", LogType.INFO, LogSrcType.PC, true);
 
             // The menu-supplied parameters are copied into this dialog's own query object, which
             // stays bound to the view. The incoming object is not adopted.
@@ -1576,7 +1576,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                     var meterStatus = QueryParameterVM.SelectedBaseSuyongga.HistoryByMeterUnitMaintenance?.MeterStatus;
                     var isCaliCodeAndMeterType = (QueryParameterVM.SelectedBaseSuyongga.IsCalibrationCodeByFaucetClosure
                                                  || QueryParameterVM.SelectedBaseSuyongga.IsMeterTypeByAMR);
-                    if (meterStatus is not null && meterStatus == MeterStatus.BuildComplete)
+                    if (meterStatus is not null && meterStatus == MeterStatus.완료)
                     {
                         IsBaseSuyonggaValidByBuildStatus = true;
                     }
@@ -1606,7 +1606,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         // added after the query.
         if (string.IsNullOrWhiteSpace(LogStr) is false)
         {
-            LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.File, true);
+            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC, true);
             DialogManager.Alert(Overlay, LogStr);
         }
     }
@@ -1627,7 +1627,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (r, message) =>
         {
             LogUtil.AddLog($"recipient={r} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}",
-                LogType.Sql, LogSrcType.File, true);
+                LogType.INFO, LogSrcType.PC, true);
 
             if (message is not null)
             {
@@ -1733,7 +1733,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
             {
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace, LogSrcType.File, true);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC, true);
                     progress?.Report($"{MainRes.common_Begin}");
 
                     if (InstallChangeRequestListVM is not null)
@@ -1756,7 +1756,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                         var wantedStatusInfo = queryParam.QueryFilterVM.CurrentQueryFilterItem;
                         if (wantedStatusInfo is not null)
                         {
-                            if (wantedStatusInfo.SelectedRequestResult.Payload == ReqTaskStatus.RequestTask)
+                            if (wantedStatusInfo.SelectedRequestResult.Payload == ReqTaskStatus.요청)
                             {   //기본값: 신청 현황
                                 IsUseApproveAndReject = true;
                             }
@@ -1768,7 +1768,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                     }
                     // The grid reload always starts again from page 1 with 100 rows per page. The
                     // page values captured above are not reused here.
-                    LastPageQueryParam = new PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, this.QueryParameterVM)
+                    LastPageQueryParam = new PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, this.QueryParameterVM)
                     {
                         AsAsync = false
                     };
@@ -1804,13 +1804,13 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
             if (string.IsNullOrWhiteSpace(LogStr) is false)
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.File, true);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC, true);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.File, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             IsBusy = false;
         }
         finally
@@ -1882,7 +1882,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                 var selItemsCount = listVM.Items.Where(i => i.IsSelected).Count();
                 var notSelItemsCount = listVM.Items.Where(i => i.IsSelected is false).Count();
                 LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}"
-                    , LogType.Sql, LogSrcType.File, true);
+                    , LogType.INFO, LogSrcType.PC, true);
 
                 listVM.PaginationInfo = listVM.CheckedItems!.Select(i => i.DisplayName).AggregatedPrint(false);
             };
@@ -1907,13 +1907,13 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
             }
             else
             {
-                LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.Error, LogSrcType.File, true);
+                LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR, LogSrcType.PC, true);
             }
             return listVM;
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.File, true);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
             // On failure, an empty list is returned so the column selector can still bind.
             return new ItemsControlViewModel<object, DataColumnItem>(null!);
         }
@@ -1951,7 +1951,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
                 // IsBaseSuyonggaValidByCaliCodeAndMeterType.
                 var isCaliCodeAndMeterType = (QueryParameterVM.SelectedBaseSuyongga.IsCalibrationCodeByFaucetClosure
                                              || QueryParameterVM.SelectedBaseSuyongga.IsMeterTypeByAMR);
-                if (meterStatus is not null && meterStatus == MeterStatus.BuildComplete)
+                if (meterStatus is not null && meterStatus == MeterStatus.완료)
                 {
                     IsBaseSuyonggaValidByBuildStatus = true;
                 }
@@ -1988,7 +1988,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
     private void RunCompleted(object? sender, RunResultEventArgs e)
     {
         LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-            LogType.Sql, LogSrcType.File, true);
+            LogType.INFO, LogSrcType.PC, true);
 
         var result = e.RunResult;
         if (result.IsSuccess is false)
@@ -2006,7 +2006,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
     private void ItemsLoaded(object? sender, EventArgs e)
     {
         LogUtil.AddLog($"ItemsLoaded / {InstallChangeRequestListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-            LogType.Sql, LogSrcType.File, true);
+            LogType.INFO, LogSrcType.PC, true);
         if (InstallChangeRequestListVM is not null)
         {
             var count = InstallChangeRequestListVM.Items.Count();
@@ -2025,14 +2025,14 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         var infoCollectionView = InstallChangeRequestListVM.ItemCollectionView;
         if (infoCollectionView is not null)
         {
-            LogUtil.AddLog($"ItemCollectionChanged / Total Count: {infoCollectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Sql, LogSrcType.File, true);
+            LogUtil.AddLog($"ItemCollectionChanged / Total Count: {infoCollectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC, true);
         }
     }
 
     private void ItemSelectionChanged(object? sender, ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.ItemSelectionChangedEventArgs e)
     {
         LogUtil.AddLog($"ItemSelectionChanged / {InstallChangeRequestListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-                                                  LogType.Sql, LogSrcType.File, true);
+                                                  LogType.INFO, LogSrcType.PC, true);
         // Only the first selected row becomes SelectedInstallChangeRequest. When the selection
         // becomes empty, the last value is kept.
         var selectedItem = e.Items.FirstOrDefault();
@@ -2047,7 +2047,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
     private void ItemCheckedChanged(object? sender, ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.ItemSelectionChangedEventArgs e)
     {
         LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}",
-            LogType.Sql, LogSrcType.File, true);
+            LogType.INFO, LogSrcType.PC, true);
 
         var selectedItem = e.Items.FirstOrDefault();
 
@@ -2061,7 +2061,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
     private void SelectedCellCollectionChanged(object? sender, ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.CellSelectionChangedEventArgs e)
     {
         LogUtil.AddLog($"SelectedCellCollectionChanged / {InstallChangeRequestListVM.SelectionMode} / {InstallChangeRequestListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-            LogType.Sql, LogSrcType.File, true);
+            LogType.INFO, LogSrcType.PC, true);
         int? displayIndex = -1;
         bool? isFrozen = false;
         string? displanName = null;
@@ -2075,7 +2075,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
             displayIndex = dataGridColumn.DisplayIndex;
             displanName = dataGridColumn.Header?.ToString() ?? "TemplateCol";
             LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}"
-                , LogType.Sql, LogSrcType.File, true);
+                , LogType.INFO, LogSrcType.PC, true);
 
         }
         // In cell selection mode, the selected request follows the current cell and becomes null
@@ -2088,7 +2088,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
     private async void CellDoubleClick(object? sender, ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.CellDoubleClickEventArgs e)
     {
         LogUtil.AddLog($"CellDoubleClick / {InstallChangeRequestListVM.SelectionMode} / {InstallChangeRequestListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-            LogType.Sql, LogSrcType.File, true);
+            LogType.INFO, LogSrcType.PC, true);
         var data = e.RowItem;
         var cell = e.Cells.FirstOrDefault();
         // FirstOrDefault can return null if the event carries no cells, and the members below are
@@ -2100,12 +2100,12 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
         var displayIndex = col.DisplayIndex;
         var displanName = col.Header ?? "TemplateCol";
         LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}"
-                , LogType.Sql, LogSrcType.File, true);
+                , LogType.INFO, LogSrcType.PC, true);
 
         if (col is DataGridBindingTemplateColumn dataGridBindingTemplateColumn
             && DorleZo.AttachedProperties.GetIsDynamicallyGenerated(dataGridBindingTemplateColumn))
         {
-            LogUtil.AddLog($"동적생성컬럼: {displanName}", LogType.Sql, LogSrcType.File, true);
+            LogUtil.AddLog($"동적생성컬럼: {displanName}", LogType.INFO, LogSrcType.PC, true);
             string? bindingPath = dataGridBindingTemplateColumn.BindingPath;
             if (dataGridBindingTemplateColumn.BindingExp is System.Windows.Data.BindingExpression bindingExp)
             {
@@ -2122,7 +2122,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallCancelViewModel : Di
 
         if (data is not null)
         {
-            LogUtil.AddLog("Selected RowItem By DoubleClick:  MeterMaintenanceKey=" + data?.MeterMaintenanceKey, LogType.Sql, LogSrcType.File, true);
+            LogUtil.AddLog("Selected RowItem By DoubleClick:  MeterMaintenanceKey=" + data?.MeterMaintenanceKey, LogType.INFO, LogSrcType.PC, true);
         }
     }
 

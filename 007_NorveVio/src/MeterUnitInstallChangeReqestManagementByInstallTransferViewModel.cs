@@ -483,8 +483,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     };
     this.RequestMeterUnitMaintenance = new HistoryByMeterUnitInstallMaintenanceDtoViewModel((ViewModelBase) this)
     {
-      TaskType = MeterTaskType.계량기_동파_설치,
-      TaskStatus = ReqTaskStatus.신청,
+      TaskType = MeterTaskType.작업이전,
+      TaskStatus = ReqTaskStatus.요청,
       ReqUserSeqId = this.UserInfo.UserSeqId,
       ReqUserInfo = this.UserInfo
     };
@@ -492,24 +492,24 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     {
       AsCompanyRole = this.MainVM.AppConfig.UserInfo.AsCompanyRole,
       HasUpperRoundCorner = new bool?(true),
-      LayoutType = ControlLayoutType.Grid,
+      LayoutType = ControlLayoutType.VERTICAL,
       Title = "기준\r\n수용가",
       IsBorderVisible = true,
       IsResultViewVisible = true,
-      SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.List
+      SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.METER_UNIT_PROJECT
     };
     WeakEventManager<SuyonggaSearchViewModel, DataItemSelectedEventArgs>.AddHandler(this.BaseSuyonggaSearchVM, "DataItemSelected", new EventHandler<DataItemSelectedEventArgs>(this.DataItemSelected));
     this.TargetSuyonggaSearchVM = new SuyonggaSearchViewModel(this.MainVM.CustomerInfoVM, (ViewModelBase) this, false)
     {
       AsCompanyRole = this.MainVM.AppConfig.UserInfo.AsCompanyRole,
       HasUpperRoundCorner = new bool?(false),
-      LayoutType = ControlLayoutType.Grid,
+      LayoutType = ControlLayoutType.VERTICAL,
       Title = "대상\r\n수용가",
       IsBorderVisible = true,
       IsResultViewVisible = true,
       IsActive = true,
       IsAllFaucetTargetedVisible = true,
-      SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.List
+      SuyonggaSearchResultViewType = SuyonggaSearchResultViewType.METER_UNIT_PROJECT
     };
     // AS-company users never see the all-faucet option on the target search.
     if (this.UserInfo.AsCompanyRole)
@@ -582,14 +582,14 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     {
       if (!this.CanSelectColumn(obj))
         return;
-      LogUtil.AddLog($"{FensaTia.Localization.Res.common_SelectColumn}: obj={obj}", LogType.Info);
-      LogUtil.AddLog($"ColumnSelectorVisible={this.ColumnSelectorVisible}", LogType.Info);
+      LogUtil.AddLog($"{FensaTia.Localization.Res.common_SelectColumn}: obj={obj}", LogType.INFO);
+      LogUtil.AddLog($"ColumnSelectorVisible={this.ColumnSelectorVisible}", LogType.INFO);
       this.ColumnSelectorVisible = !this.ColumnSelectorVisible;
       _ = this.ColumnSelectorVM.DataGridColumnFilterListVM;
     }
     catch (Exception ex)
     {
-      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
     }
   }
 
@@ -606,29 +606,29 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     {
       if (!this.CanShowMemo(obj))
         return;
-      LogUtil.AddLog($"{FensaTia.Localization.Res.common_MemoShow}: obj={obj}", LogType.Info);
+      LogUtil.AddLog($"{FensaTia.Localization.Res.common_MemoShow}: obj={obj}", LogType.INFO);
       if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> maintList && !maintList.IsNullOrEmpty<HistoryByRmUnitMaintenanceDtoViewModel>())
       {
         if (this.InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty<HistoryByMeterUnitInstallMaintenanceDtoViewModel>())
         {
-          this.MainVM.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Warn);
+          this.MainVM.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
           return;
         }
         if (this.InstallChangeRequestListVM.CheckedRawItems.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>() > 1)
         {
-          this.MainVM.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.Warn);
+          this.MainVM.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
           return;
         }
         HistoryByMeterUnitInstallMaintenanceDtoViewModel maintItem = this.InstallChangeRequestListVM.CheckedRawItems.FirstOrDefault<HistoryByMeterUnitInstallMaintenanceDtoViewModel>();
       }
       else if (!(obj is HistoryByRmUnitMaintenanceDtoViewModel))
       {
-        this.MainVM.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Warn);
+        this.MainVM.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
       }
     }
     catch (Exception ex)
     {
-      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
     }
   }
 
@@ -642,11 +642,11 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         return;
       if (this.InstallChangeRequestListVM.Items.Count == 0)
       {
-        (this.ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Warn);
+        (this.ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.IMPORTANT);
       }
       else
       {
-        LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}", LogType.Info);
+        LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}", LogType.INFO);
         // dics is replaced at the start of each export. Both export branches append to it from a
         // background task, so a second export started during the first would swap the list
         // mid-run.
@@ -656,17 +656,17 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
           "현재",
           "전체",
           "취소"
-        }, (WindowViewModel) null, MessageBoxIconType.Question);
+        }, (WindowViewModel) null, MessageBoxIconType.INFO);
         // The three dialog buttons map by position: "현재" returns 배치확인 (grid rows only), "전체"
         // returns 배치취소 (all pages from the server), and "취소" falls through with no action.
-        if (exportType == DialogReturnType.배치확인)
+        if (exportType == DialogReturnType.OK)
         {
           string filepath = UtilExcel.OpenExcelSaveDialog("계량기_설치변경요청관리_설치이전_현재", false);
           if (string.IsNullOrEmpty(filepath))
             return;
           await this.RunActionInProgressAsync((Func<IProgress<string>, System.Threading.Tasks.Task>) (async progress =>
           {
-            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_Begin}");
             await Task.Run((Action) (() =>
             {
@@ -692,14 +692,14 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
             progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_End}");
           }));
         }
-        else if (exportType == DialogReturnType.배치취소)
+        else if (exportType == DialogReturnType.APPLY)
         {
           string filepath = UtilExcel.OpenExcelSaveDialog("계량기_설치변경요청관리_설치이전_전체", false);
           if (string.IsNullOrEmpty(filepath))
             return;
           await this.RunActionInProgressAsync((Func<IProgress<string>, System.Threading.Tasks.Task>) (async progress =>
           {
-            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
             // This is the page count for the full export at 500 rows per page, e.g. 1,234 total
             // items gives ceil(2.468) = 3 pages. With zero items, Range(1, 0) is empty and an
@@ -710,7 +710,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
             {
               // Each page is queried with the current query parameters, not the ones last used for
               // the grid, so filters edited since the last query affect the export.
-              PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel> param = new PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.None, 0, p, 500, this.QueryParameterVM)
+              PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel> param = new PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, p, 500, this.QueryParameterVM)
               {
                 AsAsync = true
               };
@@ -721,7 +721,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
               if (pageResult.QueryResult.IsSuccess)
               {
                 IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> items = pageResult.ResultData.Items;
-                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Exception);
+                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                 if (!items.IsNullOrEmpty<HistoryByMeterUnitInstallMaintenanceDtoViewModel>())
                 {
                   await Task.Run((Action) (() =>
@@ -753,7 +753,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     }
     catch (Exception ex)
     {
-      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
     }
   }
 
@@ -765,12 +765,12 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     {
       if (!this.CanQuery(obj))
         return;
-      LogUtil.AddLog($"조회: obj={obj}", LogType.Info);
+      LogUtil.AddLog($"조회: obj={obj}", LogType.INFO);
       await this.QueryAsync((object) this.QueryParameterVM);
     }
     catch (Exception ex)
     {
-      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
     }
   }
 
@@ -787,15 +787,15 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     {
       if (!this.CanRegisterMemo(obj))
         return;
-      LogUtil.AddLog($"메모등록: obj={obj}", LogType.Info);
+      LogUtil.AddLog($"메모등록: obj={obj}", LogType.INFO);
       if (obj is IEnumerable<HistoryByRmUnitMaintenanceDtoViewModel> maintList)
         await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, null, false, null, default(MenuType), maintList);
       else
-        (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Warn);
+        (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
     }
     catch (Exception ex)
     {
-      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
     }
   }
 
@@ -807,7 +807,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     {
       if (!this.CanRequest(obj))
         return;
-      LogUtil.AddLog($"신청: obj={obj}", LogType.Info);
+      LogUtil.AddLog($"신청: obj={obj}", LogType.INFO);
       SuyonggaTotalInfoDtoViewModel baseSuyongga = this.QueryParameterVM.SelectedBaseSuyongga;
       SuyonggaTotalInfoDtoViewModel targetSuyongga = this.QueryParameterVM.SelectedTargetSuyongga;
       if (baseSuyongga != null && targetSuyongga != null)
@@ -816,7 +816,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         // dialog.
         if (!this.IsIncludeMeterUnitInfo && !this.IsIncludeInstallPhotos)
         {
-          (this.ParentViewModel as IOverlay)?.ToastAsync("계량기정보, 설치사진 중 최소 1 항목은 선택해야합니다", NotiLevel.Warn);
+          (this.ParentViewModel as IOverlay)?.ToastAsync("계량기정보, 설치사진 중 최소 1 항목은 선택해야합니다", NotiLevel.IMPORTANT);
           return;
         }
         // The confirmation text is assembled from the chosen options. For example, auto-approve
@@ -837,14 +837,14 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
           confirmDetail = "-" + autoAuth;
         if (!string.IsNullOrWhiteSpace(transferItems))
           confirmDetail = confirmDetail + "-" + transferItems;
-        DialogReturnType? confirmResult = DorleZo.DialogManager.Confirm(this.Overlay, "신청하시겠습니까?\r\n" + confirmDetail, (IEnumerable<string>) null, false, false, false, MessageBoxIconType.Question);
+        DialogReturnType? confirmResult = DorleZo.DialogManager.Confirm(this.Overlay, "신청하시겠습니까?\r\n" + confirmDetail, (IEnumerable<string>) null, false, false, false, MessageBoxIconType.INFO);
         // Either confirm-type return value counts as consent. Any other value, including a closed
         // dialog, returns without sending.
-        if (confirmResult.GetValueOrDefault() == DialogReturnType.배치확인 || confirmResult.GetValueOrDefault() == DialogReturnType.배치성공)
+        if (confirmResult.GetValueOrDefault() == DialogReturnType.OK || confirmResult.GetValueOrDefault() == DialogReturnType.YES)
         {
           await this.RunActionInProgressAsync((Func<IProgress<string>, System.Threading.Tasks.Task>) (async progress =>
           {
-            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
             string errLog = (string) null;
             DateTime requestDatTime = DateTime.Now;
@@ -860,8 +860,8 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
             this.RequestMeterUnitMaintenance.TgtMeterMapKey = this.QueryParameterVM?.SelectedTargetSuyongga?.HistoryByMeterUnitMaintenance?.MeterSuyonggaMapKey;
             // Type, status and requester are reset because RequestMeterUnitMaintenance is reused
             // across submits and may have been modified by the previous result.
-            this.RequestMeterUnitMaintenance.TaskType = MeterTaskType.계량기_동파_설치;
-            this.RequestMeterUnitMaintenance.TaskStatus = ReqTaskStatus.신청;
+            this.RequestMeterUnitMaintenance.TaskType = MeterTaskType.작업이전;
+            this.RequestMeterUnitMaintenance.TaskStatus = ReqTaskStatus.요청;
             this.RequestMeterUnitMaintenance.ReqUserSeqId = this.UserInfo.UserSeqId;
             this.RequestMeterUnitMaintenance.ReqUserInfo = this.UserInfo;
             this.RequestMeterUnitMaintenance.ReqDate = requestDatTime;
@@ -880,7 +880,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
             {
               IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> successList = result.ResultData.SuccessList;
               IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> failList = result.ResultData.FailList;
-              LogUtil.AddLog($"successList={successList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()} / failList={failList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()}", LogType.Info);
+              LogUtil.AddLog($"successList={successList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()} / failList={failList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()}", LogType.INFO);
               if (this.IsAutoAuthSelected)
               {
                 // After an auto-approved request, the filter is switched to the 승인 result so the
@@ -901,7 +901,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
             else
             {
               errLog = $"{result.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-              LogUtil.AddLog(errLog, LogType.Exception);
+              LogUtil.AddLog(errLog, LogType.ERROR);
               this.BeginInvoke((Action) (() => DorleZo.DialogManager.Alert(this.Overlay, errLog)));
             }
             progress?.Report(FensaTia.Localization.Res.common_End ?? "");
@@ -911,12 +911,12 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       }
       else
       {
-        (this.ParentViewModel as IOverlay)?.ToastAsync("기준/대상 수용가를 지정하세요", NotiLevel.Warn);
+        (this.ParentViewModel as IOverlay)?.ToastAsync("기준/대상 수용가를 지정하세요", NotiLevel.IMPORTANT);
       }
     }
     catch (Exception ex)
     {
-      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
     }
   }
 
@@ -933,25 +933,25 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     {
       if (!this.CanApprove(obj))
         return;
-      LogUtil.AddLog($"승인: obj={obj}", LogType.Info);
+      LogUtil.AddLog($"승인: obj={obj}", LogType.INFO);
       if (obj is IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> installChangeRequestList)
       {
         // The command parameter is what gets sent to the server, but the empty/count check uses
         // the grid's checked items. The two may differ if the view passes another list.
         if (this.InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty<HistoryByMeterUnitInstallMaintenanceDtoViewModel>())
         {
-          this.MainVM.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Warn);
+          this.MainVM.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
         }
         else
         {
           int count = this.InstallChangeRequestListVM.CheckedRawItems.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>();
           string str = $"선택 요청: {count}건";
-          DialogReturnType? confirmResult = DorleZo.DialogManager.Confirm(this.Overlay, "승인하시겠습니까?\r\n" + str, (IEnumerable<string>) null, false, false, false, MessageBoxIconType.Question);
-          if (confirmResult.GetValueOrDefault() == DialogReturnType.배치확인 || confirmResult.GetValueOrDefault() == DialogReturnType.배치성공)
+          DialogReturnType? confirmResult = DorleZo.DialogManager.Confirm(this.Overlay, "승인하시겠습니까?\r\n" + str, (IEnumerable<string>) null, false, false, false, MessageBoxIconType.INFO);
+          if (confirmResult.GetValueOrDefault() == DialogReturnType.OK || confirmResult.GetValueOrDefault() == DialogReturnType.YES)
           {
             await this.RunActionInProgressAsync((Func<IProgress<string>, System.Threading.Tasks.Task>) (async progress =>
             {
-              LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+              LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
               progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
               string errLog = (string) null;
               // Approval applies to every item in the passed list in one call. Per-item outcomes
@@ -962,7 +962,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
               {
                 IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> successList = result.ResultData.SuccessList;
                 IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> failList = result.ResultData.FailList;
-                LogUtil.AddLog($"successList={successList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()} / failList={failList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()}", LogType.Info);
+                LogUtil.AddLog($"successList={successList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()} / failList={failList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()}", LogType.INFO);
                 this.MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>()
                 {
                   MenuType.계량기_설치변경요청관리_설치이전
@@ -971,7 +971,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
               else
               {
                 errLog = $"{result.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                LogUtil.AddLog(errLog, LogType.Exception);
+                LogUtil.AddLog(errLog, LogType.ERROR);
                 this.BeginInvoke((Action) (() => DorleZo.DialogManager.Alert(this.Overlay, errLog)));
               }
               progress?.Report(FensaTia.Localization.Res.common_End ?? "");
@@ -982,12 +982,12 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       }
       else
       {
-        (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Warn);
+        (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
       }
     }
     catch (Exception ex)
     {
-      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
     }
   }
 
@@ -1004,19 +1004,19 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     {
       if (!this.CanReject(obj))
         return;
-      LogUtil.AddLog($"거절: obj={obj}", LogType.Info);
+      LogUtil.AddLog($"거절: obj={obj}", LogType.INFO);
       if (obj is IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> installChangeRequestList)
       {
         if (this.InstallChangeRequestListVM.CheckedRawItems.IsNullOrEmpty<HistoryByMeterUnitInstallMaintenanceDtoViewModel>())
         {
-          this.MainVM.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Warn);
+          this.MainVM.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
         }
         else
         {
           int count = this.InstallChangeRequestListVM.CheckedRawItems.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>();
           string selectedInfo = $"선택 요청: {count}건";
-          DialogReturnType? confirmResult = DorleZo.DialogManager.Confirm(this.Overlay, "거절하시겠습니까?\r\n" + selectedInfo, (IEnumerable<string>) null, false, false, false, MessageBoxIconType.Question);
-          if (confirmResult.GetValueOrDefault() == DialogReturnType.배치확인 || confirmResult.GetValueOrDefault() == DialogReturnType.배치성공)
+          DialogReturnType? confirmResult = DorleZo.DialogManager.Confirm(this.Overlay, "거절하시겠습니까?\r\n" + selectedInfo, (IEnumerable<string>) null, false, false, false, MessageBoxIconType.INFO);
+          if (confirmResult.GetValueOrDefault() == DialogReturnType.OK || confirmResult.GetValueOrDefault() == DialogReturnType.YES)
           {
             RegisterRejectReasonViewModel vm = new RegisterRejectReasonViewModel((ViewModelBase) this);
             vm.OkContents = FensaTia.Localization.Res.common_Save ?? "";
@@ -1028,21 +1028,21 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
               if (vm.IsOk)
               {
                 string reason = vm.Contents;
-                LogUtil.AddLog("거절사유=" + reason, LogType.Info);
+                LogUtil.AddLog("거절사유=" + reason, LogType.INFO);
                 await this.RunActionInProgressAsync((Func<IProgress<string>, System.Threading.Tasks.Task>) (async progress =>
                 {
-                  LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                  LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                   progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
                   string errLog = (string) null;
                   // Rejection is sent with status 거절신청 together with the typed reason, which may
                   // be empty.
-                  DataQueryResult<SetResponseBaseDTO<HistoryByMeterUnitInstallMaintenanceDtoViewModel>> result = await this.MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.거절신청, reason);
+                  DataQueryResult<SetResponseBaseDTO<HistoryByMeterUnitInstallMaintenanceDtoViewModel>> result = await this.MainVM.DataQueryyMeterUnitInstallChangeByApproveReject(installChangeRequestList, ReqTaskStatus.거절, reason);
                   RunResult runResult = result.QueryResult;
                   if (runResult.IsSuccess)
                   {
                     IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> successList = result.ResultData.SuccessList;
                     IEnumerable<HistoryByMeterUnitInstallMaintenanceDtoViewModel> failList = result.ResultData.FailList;
-                    LogUtil.AddLog($"successList={successList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()} / failList={failList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()}", LogType.Info);
+                    LogUtil.AddLog($"successList={successList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()} / failList={failList.Count<HistoryByMeterUnitInstallMaintenanceDtoViewModel>()}", LogType.INFO);
                     this.MessagingService.SendMessage<DataReloadRequestMessageWithTarget<MenuType>>(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>()
                     {
                       MenuType.계량기_설치변경요청관리_설치이전
@@ -1051,14 +1051,14 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
                   else
                   {
                     errLog = $"{result.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errLog, LogType.Exception);
+                    LogUtil.AddLog(errLog, LogType.ERROR);
                     this.BeginInvoke((Action) (() => DorleZo.DialogManager.Alert(this.Overlay, errLog)));
                   }
                   progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                 }), "승인");
               }
               else
-                LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.Info);
+                LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO);
               vm.Dispose();
             }
           }
@@ -1066,12 +1066,12 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       }
       else
       {
-        (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Warn);
+        (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
       }
     }
     catch (Exception ex)
     {
-      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
     }
   }
 
@@ -1094,7 +1094,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     }
     else
     {
-      LogUtil.AddLog("메뉴 초기 진입", LogType.Info);
+      LogUtil.AddLog("메뉴 초기 진입", LogType.INFO);
       this.QueryParameterVM.ProjectList = param.ProjectList;
       this.ProjectList = param.ProjectList;
       this.QueryParameterVM.SelectedProject = param.SelectedProject;
@@ -1122,7 +1122,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
           // DataItemSelected.
           this.IsBaseSuyonggaInstalled = new bool?(true);
           MeterStatus? meterStatus = this.QueryParameterVM.SelectedBaseSuyongga.HistoryByMeterUnitMaintenance?.MeterStatus;
-          if (meterStatus.HasValue && meterStatus.GetValueOrDefault() == MeterStatus.계량기_동파_해제_미설치)
+          if (meterStatus.HasValue && meterStatus.GetValueOrDefault() == MeterStatus.완료)
             this.IsBaseSuyonggaValidByBuildStatus = true;
           else
             this.IsBaseSuyonggaValidByBuildStatus = false;
@@ -1137,7 +1137,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     }
     if (!string.IsNullOrWhiteSpace(this.LogStr))
     {
-      LogUtil.AddLog(this.LogStr, LogType.Exception);
+      LogUtil.AddLog(this.LogStr, LogType.ERROR);
       DorleZo.DialogManager.Alert(this.Overlay, this.LogStr);
     }
   }
@@ -1155,7 +1155,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     this.MessagingService = (FensaTia.IMessagingService) MessagingManager.Instance;
     this.MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>((object) this, (CommunityToolkit.Mvvm.Messaging.MessageHandler<object, DataReloadRequestMessageWithTarget<MenuType>>) (async (recipient, message) =>
     {
-      LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.Info);
+      LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.INFO);
       // Reload only for messages targeting MN000234, which is the same menu this screen broadcasts
       // after request, approve and reject.
       if (message != null && message.TargetList.Contains<MenuType>(MenuType.계량기_설치변경요청관리_설치이전))
@@ -1224,7 +1224,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       if (loadParam is MeterUnitInstallChangeManagementQueryParameterDtoViewModel queryParam)
         await this.RunActionInProgressAsync((Func<IProgress<string>, System.Threading.Tasks.Task>) (async progress =>
         {
-          LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+          LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
           progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
           if (this.InstallChangeRequestListVM != null)
           {
@@ -1233,7 +1233,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
             {
               // Approve and reject are offered only while the filter shows requests in the 신청
               // state. SelectedRequestResult is assumed non-null whenever a filter item exists.
-              if (currentQueryFilterItem.SelectedRequestResult.Payload == ReqTaskStatus.신청)
+              if (currentQueryFilterItem.SelectedRequestResult.Payload == ReqTaskStatus.요청)
                 this.IsUseApproveAndReject = true;
               else
                 this.IsUseApproveAndReject = false;
@@ -1241,7 +1241,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
           }
           // An interactive query always starts at page 1 with 100 rows per page. The export
           // instead pages at 500.
-          PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel> paginationQueryItemViewModel = new PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.None, 0, 1, 100, this.QueryParameterVM)
+          PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel> paginationQueryItemViewModel = new PaginationQueryItemViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, this.QueryParameterVM)
           {
             AsAsync = false
           };
@@ -1268,13 +1268,13 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       if (!string.IsNullOrWhiteSpace(this.LogStr))
       {
         this.IsBusy = false;
-        LogUtil.AddLog(this.LogStr, LogType.Exception);
+        LogUtil.AddLog(this.LogStr, LogType.ERROR);
         DorleZo.DialogManager.Alert(this.Overlay, this.LogStr);
       }
     }
     catch (Exception ex)
     {
-      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
       this.IsBusy = false;
     }
     finally
@@ -1326,7 +1326,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         }
         int selItemsCount = listVm.Items.Where<SelectableItemViewModel<DataColumnItem>>((Func<SelectableItemViewModel<DataColumnItem>, bool>) (i => i.IsSelected)).Count<SelectableItemViewModel<DataColumnItem>>();
         int notSelItemsCount = listVm.Items.Where<SelectableItemViewModel<DataColumnItem>>((Func<SelectableItemViewModel<DataColumnItem>, bool>) (i => !i.IsSelected)).Count<SelectableItemViewModel<DataColumnItem>>();
-        LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count<SelectableItemViewModel<DataColumnItem>>()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}", LogType.Debug);
+        LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count<SelectableItemViewModel<DataColumnItem>>()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}", LogType.DEBUG);
         listVm.PaginationInfo = listVm.CheckedItems.Select<SelectableItemViewModel<DataColumnItem>, string>((Func<SelectableItemViewModel<DataColumnItem>, string>) (i => i.DisplayName)).AggregatedPrint<string>(false, ",", 1, "항목");
       });
       List<DataColumnItem> columnFilterList = this.MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
@@ -1345,12 +1345,12 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
         }
       }
       else
-        LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Exception);
+        LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
       return listVm;
     }
     catch (Exception ex)
     {
-      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+      LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
       return new ItemsControlViewModel<object, DataColumnItem>((ViewModelBase) null);
     }
   }
@@ -1374,7 +1374,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       MeterStatus? meterStatus = this.QueryParameterVM.SelectedBaseSuyongga.HistoryByMeterUnitMaintenance?.MeterStatus;
       // A base customer is valid only when its latest meter status is exactly 계량기_동파_해제_미설치. A
       // missing maintenance record or status makes it invalid.
-      if (meterStatus.HasValue && meterStatus.GetValueOrDefault() == MeterStatus.계량기_동파_해제_미설치)
+      if (meterStatus.HasValue && meterStatus.GetValueOrDefault() == MeterStatus.완료)
         this.IsBaseSuyonggaValidByBuildStatus = true;
       else
         this.IsBaseSuyonggaValidByBuildStatus = false;
@@ -1457,7 +1457,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
 
   private void RunCompleted(object? sender, RunResultEventArgs e)
   {
-    LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+    LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
     LanvoRix.RunResult runResult = e.RunResult;
     if (runResult.IsSuccess)
       return;
@@ -1469,7 +1469,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
 
   private void ItemsLoaded(object sender, EventArgs e)
   {
-    LogUtil.AddLog($"ItemsLoaded / {this.InstallChangeRequestListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+    LogUtil.AddLog($"ItemsLoaded / {this.InstallChangeRequestListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
     // The log line above already reads InstallChangeRequestListVM, so this null check comes after
     // its first use.
     if (this.InstallChangeRequestListVM == null)
@@ -1488,14 +1488,14 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     System.Windows.Data.ListCollectionView itemCollectionView = this.InstallChangeRequestListVM.ItemCollectionView;
     if (itemCollectionView == null)
       return;
-    LogUtil.AddLog($"ItemCollectionChanged / Total Count: {itemCollectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+    LogUtil.AddLog($"ItemCollectionChanged / Total Count: {itemCollectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
   }
 
   private void ItemSelectionChanged(
     object? sender,
     ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.ItemSelectionChangedEventArgs e)
   {
-    LogUtil.AddLog($"ItemSelectionChanged / {this.InstallChangeRequestListVM.SelectionMode} / {e.Items.Count<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>>()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+    LogUtil.AddLog($"ItemSelectionChanged / {this.InstallChangeRequestListVM.SelectionMode} / {e.Items.Count<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>>()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
     SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel> itemViewModel = e.Items.FirstOrDefault<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>>();
     if (itemViewModel == null)
       return;
@@ -1507,7 +1507,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     object? sender,
     ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.ItemSelectionChangedEventArgs e)
   {
-    LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>>()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+    LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>>()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
     this.InstallChangeRequestListVM.PaginationInfo = this.InstallChangeRequestListVM.CheckedItems.Select<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>, MeterTaskType>((Func<SelectableItemViewModel<HistoryByMeterUnitInstallMaintenanceDtoViewModel>, MeterTaskType>) (i => i.Payload.TaskType)).AggregatedPrint<MeterTaskType>(false, ",", 1, "항목");
   }
 
@@ -1515,7 +1515,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     object? sender,
     ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.CellSelectionChangedEventArgs e)
   {
-    LogUtil.AddLog($"SelectedCellCollectionChanged / {this.InstallChangeRequestListVM.SelectionMode} / {this.InstallChangeRequestListVM.SelectionUnit} / {e.Cells.Count<DataGridCellInfo>()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+    LogUtil.AddLog($"SelectedCellCollectionChanged / {this.InstallChangeRequestListVM.SelectionMode} / {this.InstallChangeRequestListVM.SelectionUnit} / {e.Cells.Count<DataGridCellInfo>()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
     int displyIndex = -1;
     bool isFrozen = false;
     string? displayName = (string) null;
@@ -1528,7 +1528,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       isFrozen = column.IsFrozen;
       displyIndex = column.DisplayIndex;
       displayName = column.Header?.ToString() ?? "TemplateCol";
-      LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displyIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.Info);
+      LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displyIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.INFO);
     }
     // The grid selection follows the current cell only in cell selection mode. In row mode,
     // ItemSelectionChanged sets it instead.
@@ -1541,7 +1541,7 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
     object? sender,
     ItemsControlViewModel<MeterUnitInstallChangeManagementQueryParameterDtoViewModel, HistoryByMeterUnitInstallMaintenanceDtoViewModel>.CellDoubleClickEventArgs e)
   {
-    LogUtil.AddLog($"CellDoubleClick / {this.InstallChangeRequestListVM.SelectionMode} / {this.InstallChangeRequestListVM.SelectionUnit} / {e.Cells.Count<DataGridCellInfo>()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+    LogUtil.AddLog($"CellDoubleClick / {this.InstallChangeRequestListVM.SelectionMode} / {this.InstallChangeRequestListVM.SelectionUnit} / {e.Cells.Count<DataGridCellInfo>()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
     HistoryByMeterUnitInstallMaintenanceDtoViewModel rowItem = e.RowItem;
     // For a double-click with no cells, FirstOrDefault gives a default DataGridCellInfo, which is
     // invalid and so skips the column logging.
@@ -1552,12 +1552,12 @@ public class MeterUnitInstallChangeReqestManagementByInstallTransferViewModel : 
       bool isFrozen = column.IsFrozen;
       int displayIndex = column.DisplayIndex;
       object headerName = column.Header ?? (object) "TemplateCol";
-      LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={headerName} / isFrozen={isFrozen}", LogType.Info);
+      LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={headerName} / isFrozen={isFrozen}", LogType.INFO);
       if (column is DataGridBindingTemplateColumn templateColumn && AttachedProperties.GetIsDynamicallyGenerated((DependencyObject) templateColumn))
-        LogUtil.AddLog($"동적생성컬럼: {headerName}", LogType.Info);
+        LogUtil.AddLog($"동적생성컬럼: {headerName}", LogType.INFO);
     }
     if (rowItem != null)
-      LogUtil.AddLog("Selected RowItem By DoubleClick:  MeterMaintenanceKey=" + rowItem?.MeterMaintenanceKey, LogType.Info);
+      LogUtil.AddLog("Selected RowItem By DoubleClick:  MeterMaintenanceKey=" + rowItem?.MeterMaintenanceKey, LogType.INFO);
   }
 
   private void BookMarkStatusChanged(object? sender, BookMarkStatusChangedEventArgs e)

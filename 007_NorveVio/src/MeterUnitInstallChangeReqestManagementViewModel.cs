@@ -157,17 +157,17 @@ public class MeterUnitInstallChangeReqestManagementViewModel : BaseOverallViewMo
 						// The child view models are null after Dispose, and then no load is
 						// started.
 						if(InstallTranferVM==null) break;
-						QueryParameter.TaskType = MeterTaskType.AfterInstallTransfer;
+						QueryParameter.TaskType = MeterTaskType.작업이전;
 						InstallTranferVM.LoadAsync(QueryParameter, nameof(SelectedMenuType));
 						break;
 					case MenuType.계량기_설치변경요청관리_설치취소:
 						if(InstallCancelVM==null) break;
-						QueryParameter.TaskType = MeterTaskType.AfterInstallCancel;
+						QueryParameter.TaskType = MeterTaskType.작업취소;
 						InstallCancelVM.LoadAsync(QueryParameter, nameof(SelectedMenuType));
 						break;
 					case MenuType.계량기_설치변경요청관리_교체목록일괄등록:
 						if(BatchRegisterVM==null) break;
-						QueryParameter.TaskType = MeterTaskType.NewMeter;
+						QueryParameter.TaskType = MeterTaskType.일괄등록;
 						BatchRegisterVM.LoadAsync(QueryParameter, nameof(SelectedMenuType));
 						break;
 				}

@@ -122,7 +122,7 @@ namespace NorveVio
         /// <summary>
         /// Starts at 계량기설치, so a new input is a meter installation until it is set otherwise.
         /// </summary>
-        private MngType _workAddMngType = MngType.계량기설치;
+        private MngType _workAddMngType = MngType.계량기관리_교체설치;
         /// <summary>
         /// 업무구분
         /// 설치유형 코드의 업무구분을 다시 표시하는 용도로 사용됨, 따라서 이 값을 수정할 것인지는 다시 생각해 봐야함

@@ -167,7 +167,7 @@ public class MeterUnitInstallResultInfoDtoViewModel : ServiceBaseViewModel, IClo
     /// The verification result defaults to All rather than to the enum's zero value, so a new
     /// instance starts with that state before any check runs.
     /// </summary>
-    private VerificationResult _verificationRst = VerificationResult.All;
+    private VerificationResult _verificationRst = VerificationResult.정상;
     public VerificationResult VerificationRst { get => _verificationRst; set => SetProperty(ref _verificationRst, value); }
 
     /// <summary>

@@ -37,7 +37,7 @@ namespace NorveVio
         /// <summary>
         /// 전송 대상 필터
         /// </summary>
-        private TargetFilterType _targetFilter = TargetFilterType.QueryFilter;
+        private TargetFilterType _targetFilter = TargetFilterType.미지정;
 
         /// <summary>
         /// 전송 대상 필터

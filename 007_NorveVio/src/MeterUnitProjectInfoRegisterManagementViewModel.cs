@@ -194,7 +194,7 @@ namespace NorveVio
                 {
                     SaveUserID = UserInfo.UserID, SaveTime = DateTime.Now,
                     ModifyUserID = UserInfo.UserID, ModifyTime = DateTime.Now,
-                    ProjectType = ProjectType.AMI,
+                    ProjectType = ProjectType.계량기_신규,
                 };
             }
 
@@ -205,7 +205,7 @@ namespace NorveVio
                 {
                     SaveUserID = UserInfo.UserID, SaveTime = DateTime.Now,
                     ModifyUserID = UserInfo.UserID, ModifyTime = DateTime.Now,
-                    DeviceType = DeviceType.SmartMeter,
+                    DeviceType = DeviceType.계량기_단말기,
                 };
             }
 
@@ -311,10 +311,10 @@ namespace NorveVio
         {
             if (IsDirty)
             {
-                LogUtil.AddLog("Dirty Item Exists!", LogType.send, LogSrcType.System);
-                if (DialogManager.Confirm(this.Overlay, "저장하지 않을 경우 정보수정이 되지 않습니다.\r\n취소하시겠습니까?") == DialogReturnType.Yes)
+                LogUtil.AddLog("Dirty Item Exists!", LogType.INFO, LogSrcType.PC);
+                if (DialogManager.Confirm(this.Overlay, "저장하지 않을 경우 정보수정이 되지 않습니다.\r\n취소하시겠습니까?") == DialogReturnType.YES)
                 {
-                    LogUtil.AddLog("Data Save Cancel...", LogType.send, LogSrcType.System);
+                    LogUtil.AddLog("Data Save Cancel...", LogType.INFO, LogSrcType.PC);
 
                     base.Cancel(obj);
                 }
@@ -390,7 +390,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.error, LogSrcType.System);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -469,7 +469,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.error, LogSrcType.System);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -495,7 +495,7 @@ namespace NorveVio
 
                     // A dismissed dialog (null) is treated as "No": the form and edit mode stay as
                     // they are.
-                    if (result is not null && result.Value == DialogReturnType.Yes)
+                    if (result is not null && result.Value == DialogReturnType.YES)
                     {
                         InitMeterUnitCompanyInfo();
                         AsModificationBySelectedCompany = false;
@@ -504,7 +504,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.error, LogSrcType.System);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -532,7 +532,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.error, LogSrcType.System);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -559,7 +559,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.error, LogSrcType.System);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -584,7 +584,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.error, LogSrcType.System);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -626,7 +626,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.error, LogSrcType.System);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -644,12 +644,12 @@ namespace NorveVio
 
             await Overlay.RunActionInProgressAsync(async progress =>
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.send, LogSrcType.System);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC);
                 progress?.Report($"조회 시작");
 
                 // The list offers companies of both the smart meter and the converter device
                 // types.
-                var deviceTypes = new List<DeviceType> { DeviceType.SmartMeter, DeviceType.Converter };
+                var deviceTypes = new List<DeviceType> { DeviceType.계량기_단말기, DeviceType.계량기 };
                 DataQueryResult<IEnumerable<CompanyInfoDtoViewModel>> queryResult = await MainVM.FundamentalDataQueryCompanyInfoByProject(deviceType: deviceTypes, asAddMember: false);
 
                 var result = queryResult.QueryResult;
@@ -778,7 +778,7 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.error, LogSrcType.System);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                     DialogManager.Alert(this.Overlay, LogStr);
                 }
 
@@ -848,7 +848,7 @@ namespace NorveVio
             {
                 SaveUserID = UserInfo.UserID, SaveTime = DateTime.Now,
                 ModifyUserID = UserInfo.UserID, ModifyTime = DateTime.Now,
-                DeviceType = DeviceType.SmartMeter,
+                DeviceType = DeviceType.계량기_단말기,
             };
 
             this.SelectedBuildCompany = null;
@@ -862,7 +862,7 @@ namespace NorveVio
                 {
                     SaveUserID = UserInfo.UserID, SaveTime = DateTime.Now,
                     ModifyUserID = UserInfo.UserID, ModifyTime = DateTime.Now,
-                    ProjectType = ProjectType.AMI,
+                    ProjectType = ProjectType.계량기_신규,
                 };
             }
 
@@ -899,7 +899,7 @@ namespace NorveVio
 
         private async Task<bool> SaveData()
         {
-            LogUtil.AddLog($"Data Save...", LogType.send, LogSrcType.System);
+            LogUtil.AddLog($"Data Save...", LogType.INFO, LogSrcType.PC);
 
             // Project fields are checked again at save time, because they may have been edited
             // after the contracts were registered.
@@ -922,7 +922,7 @@ namespace NorveVio
             DataQueryResult<SetResponseBaseDTO<ProjectCompanyInfoDtoViewModel>> queryResult = null;
             await Overlay.RunActionInProgressAsync(async progress =>
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.send, LogSrcType.System);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC);
                 progress?.Report($"조회 시작");
  
                 var projectCompanyInfos = MeterUnitCompanyInfoListVM.RawItems;
@@ -959,7 +959,7 @@ namespace NorveVio
             {
                 var errLog = queryResult.ErrorLog;
                 LogStr = $"{errLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
-                LogUtil.AddLog(LogStr, LogType.error, LogSrcType.System);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                 DialogManager.Alert(this.Overlay, LogStr);
 
                 return false;

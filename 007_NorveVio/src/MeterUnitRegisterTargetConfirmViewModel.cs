@@ -205,7 +205,7 @@ namespace NorveVio
             DialogReturnType? result;
             result = DialogManager.Confirm(Overlay, Res.common_ExitDiscardAsk);
             Console.WriteLine($"확인메시지 결과={result}");
-            if (result != null && result == DialogReturnType.Ok)
+            if (result != null && result == DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }
@@ -354,8 +354,8 @@ namespace NorveVio
             WorkerType = typedto;
             WorkerReason = reasondto;
             // The type panel is hidden only when the reason's inner code equals the ExtensionField
-            // display value of CommonCodeInnerType.F.
-            if(WorkerReason?.MstInnerMngCode == CommonCodeInnerType.F.GetDisplayAttributeInfo(DisplayAttrType.ExtensionField))
+            // display value of CommonCodeInnerType.MeterClose.
+            if(WorkerReason?.MstInnerMngCode == CommonCodeInnerType.MeterClose.GetDisplayAttributeInfo(DisplayAttrType.NAME))
             {
                 IsUseTypePanel = false;
             }
@@ -379,7 +379,7 @@ namespace NorveVio
                 // For these two sites the default meter type is chosen in this order: digital,
                 // then AMR, then the first item. All other sites skip the digital step. Each early
                 // return ends the constructor, so nothing may follow this block.
-                if (MainVM.CustomerSite == ServerCode.남동 || MainVM.CustomerSite == ServerCode.송도)
+                if (MainVM.CustomerSite == ServerCode.인천 || MainVM.CustomerSite == ServerCode.인천_외부)
                 {
                     //디지털 검색
                     var digital = MeterUnitTypeList.Where(c => c.MstCode == "RMS06010:디지털").FirstOrDefault();

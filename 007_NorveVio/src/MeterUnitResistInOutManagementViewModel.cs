@@ -280,7 +280,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
 
     }
@@ -318,7 +318,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
             // FIRST exports only the rows already loaded in the grid, with no further server
             // calls.
-            if (result.Value == DialogReturnType.FIRST)
+            if (result.Value == DialogReturnType.OK)
             {
 
 
@@ -354,7 +354,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                     // QueryFilterByMeterUnitRegistAndExportManagementDtoViewModel. Any other type
                     // makes the cast null, and the resulting exception is caught and logged below,
                     // so no file is written.
-                    data.Add("조회기간", $" {(QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem as QueryFilterByMeterUnitRegistAndExportManagementDtoViewModel).SelectedMeterUnitAssetType.GetDisplayAttributeInfo(DisplayAttrType.Name)}  {QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd")}-{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd")}");
+                    data.Add("조회기간", $" {(QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem as QueryFilterByMeterUnitRegistAndExportManagementDtoViewModel).SelectedMeterUnitAssetType.GetDisplayAttributeInfo(DisplayAttrType.NAME)}  {QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd")}-{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd")}");
                     UtilExcel.PagingExcelExport(filepath, "계량기등록반출관리", data, dataTable, true, false, false);
 
                     progress?.Report(common_Excel + ": " + common_End);
@@ -362,7 +362,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
             }
 
-            else if (result.Value == DialogReturnType.THIRD)     // 전체 페이지 출력
+            else if (result.Value == DialogReturnType.APPLY)     // 전체 페이지 출력
             {
 
                 string filepath = UtilExcel.OpenExcelSaveDialog("계량기등록반출관리_전체");
@@ -386,7 +386,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                         // The export uses 500 rows per page on its own, separate from the 100 rows
                         // per page used for the on-screen grid. Pages are numbered from 1 to match
                         // Enumerable.Range.
-                        var queryParam = new PaginationQueryItemViewModel<MeterUnitResistInOutManagementQueryParameterDtoViewModel>(PageMoveType.None, _currentPageIndex: 0, _currentPageNo: it, _itemCountPerPage: 500, _payload: QueryParameterVM)
+                        var queryParam = new PaginationQueryItemViewModel<MeterUnitResistInOutManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, _currentPageIndex: 0, _currentPageNo: it, _itemCountPerPage: 500, _payload: QueryParameterVM)
                         {
                             AsAsync = true
                         };
@@ -399,7 +399,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                         if (dataResult.QueryResult.IsSuccess)
                         {
                             var result = dataResult.ResultData.Items;
-                            LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                            LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                             if (!result.IsNullOrEmpty())
                             {
                                 await Task.Run(() =>
@@ -425,7 +425,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                     await Task.Delay(10);
                     DataTable dataTable = await UtilExcel.ConvertToDataTableAsync(dics);
                     Dictionary<string, string> data = new Dictionary<string, string>();
-                    data.Add("조회기간", $" {(QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem as QueryFilterByMeterUnitRegistAndExportManagementDtoViewModel).SelectedMeterUnitAssetType.GetDisplayAttributeInfo(DisplayAttrType.Name)}  {QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd")}-{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd")}");
+                    data.Add("조회기간", $" {(QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem as QueryFilterByMeterUnitRegistAndExportManagementDtoViewModel).SelectedMeterUnitAssetType.GetDisplayAttributeInfo(DisplayAttrType.NAME)}  {QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd")}-{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd")}");
                     // 데이터 보내기 및 엑셀 생성
                     await UtilExcel.AllRowExcelExport(dataTable, filepath, $"계량기등록반출관리", data);
                 });
@@ -434,7 +434,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -463,7 +463,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
 
     }
@@ -523,7 +523,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -575,7 +575,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -601,7 +601,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -646,8 +646,8 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
         MeterUnitResistInOutManagementDtoVM = new MeterUnitResistInOutManagementDtoViewModel(null);
         // Two separate input models are used, one per asset type. BEFORE_INSTALL marks intake and
         // RELEASE marks release; totals and the release check depend on this type.
-        MeterUnitResistViewModel = new MeterUnitResistAndExportViewModel(MeterUnitAssetType.BEFORE_INSTALL, this);
-        MeterUnitExportViewModel = new MeterUnitResistAndExportViewModel(MeterUnitAssetType.RELEASE, this);
+        MeterUnitResistViewModel = new MeterUnitResistAndExportViewModel(MeterUnitAssetType.반입, this);
+        MeterUnitExportViewModel = new MeterUnitResistAndExportViewModel(MeterUnitAssetType.반출, this);
         #region 수용가목록
 
         if (SuyonggaTotalInfoListVM == null)
@@ -827,7 +827,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
 
                     // Each new query restarts at page 1 with 100 rows per page. The parameter is
                     // kept so later paging reuses the same filter.
-                    PaginationQueryItemViewModel<MeterUnitResistInOutManagementQueryParameterDtoViewModel>? queryParam = new PaginationQueryItemViewModel<MeterUnitResistInOutManagementQueryParameterDtoViewModel>(PageMoveType.None, 0, 1, 100, QueryParameterVM);
+                    PaginationQueryItemViewModel<MeterUnitResistInOutManagementQueryParameterDtoViewModel>? queryParam = new PaginationQueryItemViewModel<MeterUnitResistInOutManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM);
                     queryParam.AsAsync = false;
 
                     LastPageQueryParam = queryParam;
@@ -860,14 +860,14 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 IsBusy = false;
-                LogUtil.AddLog($"{LogStr}", LogType.Error);
+                LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                 Alert(Overlay, LogStr);
             }
 
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             this.IsBusy = false;
         }
         finally
@@ -891,7 +891,7 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             {
                 // 실제 반출등록시 반출가능수량 체크
 
-                if (queryParam.MeterUnitAssetType == MeterUnitAssetType.RELEASE && (queryParam.IsUseExportCnt is null || queryParam.IsUseExportCnt < queryParam.Cnt))
+                if (queryParam.MeterUnitAssetType == MeterUnitAssetType.반출 && (queryParam.IsUseExportCnt is null || queryParam.IsUseExportCnt < queryParam.Cnt))
                 {
                     Alert(Overlay, $"반출가능한 수량이 맞지 않습니다. \n반출가능한 수량: {queryParam.IsUseExportCnt}ea");
                     return;
@@ -916,8 +916,8 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
                         // Fresh view models clear the entry fields after a successful submission.
                         // Only the release side then asks for its remaining count, because intake
                         // has no limit.
-                        MeterUnitResistViewModel = new MeterUnitResistAndExportViewModel(MeterUnitAssetType.BEFORE_INSTALL, this);
-                        MeterUnitExportViewModel = new MeterUnitResistAndExportViewModel(MeterUnitAssetType.RELEASE, this);
+                        MeterUnitResistViewModel = new MeterUnitResistAndExportViewModel(MeterUnitAssetType.반입, this);
+                        MeterUnitExportViewModel = new MeterUnitResistAndExportViewModel(MeterUnitAssetType.반출, this);
                         // 반출시 남은 반출가능 수량 확인 
                         MeterUnitExportViewModel.PeriodRequest();
                     }
@@ -973,13 +973,13 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 IsBusy = false;
-                LogUtil.AddLog($"{LogStr}", LogType.Error);
+                LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                 Alert(Overlay, LogStr);
             }
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             this.IsBusy = false;
         }
         finally
@@ -1064,13 +1064,13 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 IsBusy = false;
-                LogUtil.AddLog($"{LogStr}", LogType.Error);
+                LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                 Alert(Overlay, LogStr);
             }
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             this.IsBusy = false;
         }
         finally
@@ -1187,13 +1187,13 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 IsBusy = false;
-                LogUtil.AddLog($"{LogStr}", LogType.Error);
+                LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                 Alert(Overlay, LogStr);
             }
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             this.IsBusy = false;
         }
         finally
@@ -1284,8 +1284,8 @@ public class MeterUnitResistInOutManagementViewModel : DialogViewModel
             {
                 // Checked rows are summed by their own quantity, split by asset type. For example,
                 // checked intake rows of 10 and 5 give 15 and are never mixed with release rows.
-                MeterUnitResistInOutManagementDtoVM.SelectedRegistCount = checkedList.Where(c => c.MeterUnitInfo.MeterUnitAssetType == MeterUnitAssetType.BEFORE_INSTALL).Sum(c => c.MeterUnitInfo.Cnt);
-                MeterUnitResistInOutManagementDtoVM.SelectedExportCount = checkedList.Where(c => c.MeterUnitInfo.MeterUnitAssetType == MeterUnitAssetType.RELEASE).Sum(c => c.MeterUnitInfo.Cnt);
+                MeterUnitResistInOutManagementDtoVM.SelectedRegistCount = checkedList.Where(c => c.MeterUnitInfo.MeterUnitAssetType == MeterUnitAssetType.반입).Sum(c => c.MeterUnitInfo.Cnt);
+                MeterUnitResistInOutManagementDtoVM.SelectedExportCount = checkedList.Where(c => c.MeterUnitInfo.MeterUnitAssetType == MeterUnitAssetType.반출).Sum(c => c.MeterUnitInfo.Cnt);
             }
         }
         else

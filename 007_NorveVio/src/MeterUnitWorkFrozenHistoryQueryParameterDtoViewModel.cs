@@ -22,7 +22,7 @@ namespace NorveVio
         private MeterUnitWorkFrozenHistoryDtoViewModel _toggleFilterVM;
         private ICommand _excelExportCommand;
         private ICommand _queryCommand;
-        private TargetFilterType _targetFilter = TargetFilterType.None;
+        private TargetFilterType _targetFilter = TargetFilterType.미지정;
         private IEnumerable<int> _targetIdList = Enumerable.Empty<int>();
         public MeterUnitWorkFrozenHistoryQueryParameterDtoViewModel(ViewModelBase parentViewModel = null)
             : base(parentViewModel)

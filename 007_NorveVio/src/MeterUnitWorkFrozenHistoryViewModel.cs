@@ -32,7 +32,7 @@ namespace NorveVio
 		public MeterUnitWorkFrozenHistoryViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
 		{
 			base.WhoAmI = "계량기 작업 동파이력 VM";
-			base.TitleText = MenuType.계량기작업동파이력.GetDisplayAttributeInfo(DisplayAttrType.Name);
+			base.TitleText = MenuType.계량기작업동파이력.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
 			MainVM = ViewModelMain.Instance;
 			UserInfo = MainVM.AppConfig.UserInfo;
@@ -369,7 +369,7 @@ namespace NorveVio
 
 				switch (this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType)
 				{
-					case TargetFilterType.사업별:
+					case TargetFilterType.사업_계량기업체:
 						var cevents1 = this.SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
 						if (!cevents1.IsNullOrEmpty())
 						{
@@ -383,7 +383,7 @@ namespace NorveVio
 							this.QueryParameterVM.TargetIdList = cevents1.Select(i => i.Payload.ProjectCompanyMapId);
 						}
 						break;
-					case TargetFilterType.검침원별:
+					case TargetFilterType.사업소_검침원:
 						var cevents2 = this.SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByMeterManInfoViewModel>();
 						if (!cevents2.IsNullOrEmpty())
 						{
@@ -394,7 +394,7 @@ namespace NorveVio
 							this.QueryParameterVM.TargetIdList = cevents2.Select(i => i.Payload.MeterManId);
 						}
 						break;
-					case TargetFilterType.블럭별:
+					case TargetFilterType.사업소_블록:
 						var cevents3 = this.SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByBlockInfoViewModel>();
 						if (!cevents3.IsNullOrEmpty())
 						{
@@ -407,7 +407,7 @@ namespace NorveVio
 						break;
 					// Both district filters check TreeViewItemByDistrictInfoViewModel and send
 					// LocGovId. Only the saved filter type tells them apart.
-					case TargetFilterType.행정구역별:
+					case TargetFilterType.사업소_행정동:
 						var cevents4 = this.SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByDistrictInfoViewModel>();
 						if (!cevents4.IsNullOrEmpty())
 						{
@@ -418,7 +418,7 @@ namespace NorveVio
 							this.QueryParameterVM.TargetIdList = cevents4.Select(i => i.Payload.LocGovId);
 						}
 						break;
-					case TargetFilterType.법정구역별:
+					case TargetFilterType.사업소_법정동:
 						var cevents5 = this.SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByDistrictInfoViewModel>();
 						if (!cevents5.IsNullOrEmpty())
 						{
@@ -549,7 +549,7 @@ namespace NorveVio
 
 				// Primary is the first button ("현재"), Auxiliary the second ("전체"). Any other
 				// result, including cancel, does nothing.
-				if(excelExportType == DialogReturnType.Priomary)
+				if(excelExportType == DialogReturnType.OK)
 				{
                 string filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("계량기작업동파이력_현재");
                     if (string.IsNullOrEmpty(filepath)) return;
@@ -601,7 +601,7 @@ namespace NorveVio
 
                         // This goes in the sheet's special "조회기간" cell. Example: the date type
                         // name, then "2024-01-01-2024-01-31".
-                        dicSpecialCell["조회기간"] = $" {reqDateType.GetDisplayAttributeInfo(DisplayAttrType.Name)}  {currentQueryFilterItem.StartDate.ToString("yyyy-MM-dd")}-{currentQueryFilterItem.EndDate.ToString("yyyy-MM-dd")}";
+                        dicSpecialCell["조회기간"] = $" {reqDateType.GetDisplayAttributeInfo(DisplayAttrType.NAME)}  {currentQueryFilterItem.StartDate.ToString("yyyy-MM-dd")}-{currentQueryFilterItem.EndDate.ToString("yyyy-MM-dd")}";
 
                         ObvoTo.UtilExcel.PagingExcelExport(filepath, "계량기작업동파이력", dicSpecialCell, dt, true, false);
 
@@ -610,7 +610,7 @@ namespace NorveVio
                     }, "", true);
                 }
 
-                else if(excelExportType == DialogReturnType.Auxiliary)
+                else if(excelExportType == DialogReturnType.APPLY)
                 {
                 string filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("계량기작업동파이력_전체");
                 if (string.IsNullOrEmpty(filepath)) return;
@@ -633,7 +633,7 @@ namespace NorveVio
 						// Pages are 1-based, matching Enumerable.Range starting at 1. Each request
 						// reuses the same QueryParameterVM, so changing the filters during the
 						// export changes the pages still to come.
-						PaginationQueryItemViewModel<MeterUnitWorkFrozenHistoryQueryParameterDtoViewModel> param = new PaginationQueryItemViewModel<MeterUnitWorkFrozenHistoryQueryParameterDtoViewModel>(PageMoveType.PageIndex, 0, page, pageSize, this.QueryParameterVM)
+						PaginationQueryItemViewModel<MeterUnitWorkFrozenHistoryQueryParameterDtoViewModel> param = new PaginationQueryItemViewModel<MeterUnitWorkFrozenHistoryQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, page, pageSize, this.QueryParameterVM)
 						{
 							AsAsync = true,
 						};
@@ -647,7 +647,7 @@ namespace NorveVio
 						{
 							IEnumerable<SuyonggaTotalInfoDtoViewModel> result = dataQueryResult.ResultData.Items;
 
-							LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Debug);
+							LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.DEBUG);
 
 							if (!result.IsNullOrEmpty())
 							{
@@ -687,7 +687,7 @@ namespace NorveVio
             }
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Debug);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DEBUG);
 			}
 		}
 
@@ -711,7 +711,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Debug);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DEBUG);
 			}
 		}
 
@@ -735,7 +735,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Debug);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DEBUG);
 			}
 		}
 
@@ -776,7 +776,7 @@ namespace NorveVio
 
 						progress?.Report(Res.common_Delete + ": " + Res.common_Begin);
 
-						var dataQueryResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, EldaVio.SetType.Delete, true, true, false);
+						var dataQueryResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, EldaVio.SetType.DELETE, true, true, false);
 						var runResult = dataQueryResult.QueryResult;
 						if (runResult.IsSuccess)
 						{
@@ -793,7 +793,7 @@ namespace NorveVio
 						else
 						{
 							errorLog = $"{dataQueryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-							LogUtil.AddLog(errorLog, LogType.Debug);
+							LogUtil.AddLog(errorLog, LogType.DEBUG);
 
 							this.BeginInvoke(() => DialogManager.Alert(this.Overlay, errorLog));
 						}
@@ -820,7 +820,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Debug);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DEBUG);
 			}
 		}
 
@@ -845,7 +845,7 @@ namespace NorveVio
 				string filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("동파발생통계자료");
 				if (string.IsNullOrEmpty(filepath)) return;
 
-				string dataFormPath = Path.Combine("Data\\서식\\동파발생통계자료\\", MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName), "동파발생통계자료.xlsx");
+				string dataFormPath = Path.Combine("Data\\서식\\동파발생통계자료\\", MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME), "동파발생통계자료.xlsx");
 				if (string.IsNullOrWhiteSpace(dataFormPath) || !File.Exists(dataFormPath))
 				{
 					DialogManager.Alert(this.Overlay, "서식정보가 없거나 준비중입니다.");
@@ -892,7 +892,7 @@ namespace NorveVio
 					else
 					{
 						errorLog = $"{dataQueryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-						LogUtil.AddLog(errorLog, LogType.Debug);
+						LogUtil.AddLog(errorLog, LogType.DEBUG);
 
 						this.BeginInvoke(() => DialogManager.Alert(this.Overlay, errorLog));
 					}
@@ -902,7 +902,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Debug);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DEBUG);
 			}
 		}
 
@@ -944,11 +944,11 @@ namespace NorveVio
 					// These five management types open the AS support item detail screen. Every
 					// other type opens the system meter-reading detail screen. CellDoubleClick
 					// repeats this mapping, so the two must be changed together.
-					if (temp == MngType.미수금관리 ||
-						temp == MngType.민원관리 ||
-						temp == MngType.시정조치관리 ||
-						temp == MngType.중수도설치관리 ||
-						temp == MngType.이동설치관리)
+					if (temp == MngType.AS요청 ||
+						temp == MngType.AS승인 ||
+						temp == MngType.AS거절 ||
+						temp == MngType.AS처리 ||
+						temp == MngType.AS이력)
 					{
 						var _bizItems = new List<SuyonggaTotalInfoDtoViewModel>() { bizItem };
 						AfterServiceItemDetailViewQueryParameterDtoViewModel param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null)
@@ -973,7 +973,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Debug);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DEBUG);
 			}
 		}
 
@@ -1066,14 +1066,14 @@ namespace NorveVio
 				}
 				else
 				{
-					LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Debug);
+					LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.DEBUG);
 				}
 
 				return listVM;
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Debug);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DEBUG);
 				return new ItemsControlViewModel<object, DataColumnItem>(null);
 			}
 		}
@@ -1172,11 +1172,11 @@ namespace NorveVio
 			{
 				var key = bizItem.HistoryBySuyonggaMaintenance.MaintenanceKey;
 				var temp = bizItem.HistoryBySuyonggaMaintenance.MngType;
-				if (temp == MngType.미수금관리 ||
-					temp == MngType.민원관리 ||
-					temp == MngType.시정조치관리 ||
-					temp == MngType.중수도설치관리 ||
-					temp == MngType.이동설치관리)
+				if (temp == MngType.AS요청 ||
+					temp == MngType.AS승인 ||
+					temp == MngType.AS거절 ||
+					temp == MngType.AS처리 ||
+					temp == MngType.AS이력)
 				{
 					var _bizItems = new List<SuyonggaTotalInfoDtoViewModel>() { bizItem };
 					AfterServiceItemDetailViewQueryParameterDtoViewModel param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null)
@@ -1211,21 +1211,21 @@ namespace NorveVio
 			// Dirty means some loaded row holds a pending SET or UNSET state. The add list is
 			// assigned before the remove list because HasOnlyRemoveItems reads the popup flag that
 			// the add list sets.
-			IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_SET ||
-			i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_UNSET);
+			IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) ||
+			i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
 			if (this.IsDirty == true)
 			{
-				var dirtyItemsCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_SET ||
-				i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_UNSET);
+				var dirtyItemsCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) ||
+				i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
 				SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems
-				   .Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_SET);
+				   .Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
 
 				var addItemsCount = SuyonggaInfoListToBookmarkAdd.Count();
 
 				SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems
-				   .Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BOOKMARK_UNSET);
+				   .Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
 				var removeItemsCount = SuyonggaInfoListToBookmarkRemove.Count();
 

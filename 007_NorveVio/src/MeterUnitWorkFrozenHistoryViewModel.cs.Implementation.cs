@@ -41,11 +41,11 @@ namespace NorveVio
 			{
 				var filterList = new List<ManagementCategoryFilterViewModel>();
 
-				filterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.BY사업별, true)); // 사업별
-				filterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.BY검침원별, true)); // 검침원별
-				filterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.BY블럭별, true)); // 블럭별
-				filterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.By일반구별, true)); // 일반구별
-				filterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.By법정구역별, true)); // 법정구역별
+				filterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByProject, true)); // 사업별
+				filterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByMeterMan, true)); // 검침원별
+				filterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByBlock, true)); // 블럭별
+				filterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByAdminArea, true)); // 일반구별
+				filterList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByAdminArea, true)); // 법정구역별
 
 				// A deep copy of the customer tree, so checking nodes here does not change the
 				// tree held by MainVM.
@@ -83,17 +83,17 @@ namespace NorveVio
 					if (this.UserInfo.AsCompanyRole) //유지사용자
 					{
 						filters = new List<TargetFilterType> {
-                        TargetFilterType.사업별
+                        TargetFilterType.사업_계량기업체
                     };
 					}
 					else
 					{
 						filters = new List<TargetFilterType> {
-						TargetFilterType.검침원별,
-                        TargetFilterType.블럭별,
-                        TargetFilterType.법정구역별,
-                        TargetFilterType.행정구역별,
-                        TargetFilterType.사업별
+						TargetFilterType.사업소_검침원,
+                        TargetFilterType.사업소_블록,
+                        TargetFilterType.사업소_법정동,
+                        TargetFilterType.사업소_행정동,
+                        TargetFilterType.사업_계량기업체
                     };
 					}
 
@@ -107,7 +107,7 @@ namespace NorveVio
 					}
 					else
 					{
-						this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.사업별;
+						this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.사업_계량기업체;
 					}
 
 					this.SidePanelVM.TargetFilterVM.CustomerByCompanyNode.CanOnlySingleItemCheck = false;
@@ -136,7 +136,7 @@ namespace NorveVio
             {
                 this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType = param.TargetFilter;
 
-                if (this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.검침원별)
+                if (this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.사업소_검침원)
                 {
                     foreach (var treeItem in this.SidePanelVM.TargetFilterVM.CustomerByMeterManNode.ChildrenNodeItems)
                     {
@@ -161,7 +161,7 @@ namespace NorveVio
                         }
                     }
                 }
-                else if (this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.블럭별)
+                else if (this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.사업소_블록)
                 {
                     foreach (var treeItem in this.SidePanelVM.TargetFilterVM.CustomerByBlockNode.ChildrenNodeItems)
                     {
@@ -186,7 +186,7 @@ namespace NorveVio
                         }
                     }
                 }
-                else if (this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.행정구역별)
+                else if (this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.사업소_행정동)
                 {
                     foreach (var treeItem in this.SidePanelVM.TargetFilterVM.CustomerByDistrictAsAdminNode.ChildrenNodeItems)
                     {
@@ -212,7 +212,7 @@ namespace NorveVio
                         }
                     }
                 }
-                else if (this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.법정구역별)
+                else if (this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.사업소_법정동)
                 {
                     foreach (var treeItem in this.SidePanelVM.TargetFilterVM.CustomerByDistrictAsLegalNode.ChildrenNodeItems)
                     {
@@ -238,7 +238,7 @@ namespace NorveVio
                         }
                     }
                 }
-                else if (this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.사업별)
+                else if (this.SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.사업_계량기업체)
                 {
                     // The project filter walks CustomerByCompanyByMeterUnitNode, while InitiaizeVM
                     // changes the single-check setting on CustomerByCompanyNode.
@@ -348,7 +348,7 @@ namespace NorveVio
                         // The parameter built here is always the current QueryParameterVM, not
                         // loadParam. The loadParam argument is used only for the type check.
                         PaginationQueryItemViewModel<MeterUnitWorkFrozenHistoryQueryParameterDtoViewModel> lastPageQueryParam = new 
-						PaginationQueryItemViewModel<MeterUnitWorkFrozenHistoryQueryParameterDtoViewModel>(PageMoveType.PageIndex, 0, 1, 100, this.QueryParameterVM)
+						PaginationQueryItemViewModel<MeterUnitWorkFrozenHistoryQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, this.QueryParameterVM)
 						{
 							AsAsync = false
 						};
@@ -381,13 +381,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Debug);
+                    LogUtil.AddLog(LogStr, LogType.DEBUG);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Debug);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DEBUG);
                 this.IsBusy = false;
             }
             finally

@@ -25,7 +25,7 @@ namespace NorveVio
         public ViewModelMain MainVM { get; init; } = default!;
 
         #region TargetFilter   <<---
-        TargetFilterType _targetFilter = TargetFilterType.OrderState;
+        TargetFilterType _targetFilter = TargetFilterType.미지정;
         public TargetFilterType TargetFilter
         {
             get { return this._targetFilter; }
@@ -123,7 +123,7 @@ namespace NorveVio
         #endregion
 
         #region MngType <<---
-        private MngType _mngType = MngType.None;
+        private MngType _mngType = MngType.NONE;
         public MngType MngType
         {
             get { return _mngType; }
@@ -132,7 +132,7 @@ namespace NorveVio
         #endregion
 
         #region EditMode <<---
-        EditModeType _editMode = EditModeType.Single;
+        EditModeType _editMode = EditModeType.NEW;
         public EditModeType EditMode
         {
             get { return _editMode; }

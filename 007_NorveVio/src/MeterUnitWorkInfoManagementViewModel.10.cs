@@ -27,7 +27,7 @@ namespace NorveVio
         /// <param name="buildStatus">선택된 수용가의 건축물상태</param>
         public RmInstallMngSaveType RefreshWorkResultType(BuildStatus buildStatus = BuildStatus.NONE, string? remoteUnitKeyOld = null, string? remoteUnitKeyNew = null, MngType mngTypeByLoad = MngType.NONE)
         {
-            var returnResult = RmInstallMngSaveType.unknown;
+            var returnResult = RmInstallMngSaveType.설치정보수정;
 
             buildStatus = BuildStatusNow;
             remoteUnitKeyOld = SelectedSuyongga?.RemoteUnitInfo?.RemoteUnitKey;
@@ -43,18 +43,18 @@ namespace NorveVio
         /// <returns></returns>
         public MngRst RefreshWorkResult()
         {
-            var returnResult = MngRst.unknown;
+            var returnResult = MngRst.NONE;
 
             // Completion needs steps 1, 3 and 4 all true. Step 1 is compared with == true, so it
             // may be a nullable bool, and null counts as not done. Any false step gives notYet,
             // never unknown.
             if (IsStep1Success == true && IsStep3Success && IsStep4Success)
             {
-                returnResult = MngRst.OK;
+                returnResult = MngRst.완료;
             }
             else
             {
-                returnResult = MngRst.notYet;
+                returnResult = MngRst.NONE;
             }
 
             // The score is stored on the view model as well as returned, so bindings see the same
@@ -130,13 +130,13 @@ namespace NorveVio
 
             switch (EditMode)
             {
-                case EditModeType.NewRegist:
+                case EditModeType.NEW:
                     break;
 
-                case EditModeType.UpdateRegist:
+                case EditModeType.MODIFY:
                     break;
 
-                case EditModeType.DeleteRegist:
+                case EditModeType.DELETE:
                     break;
 
                 default:
@@ -209,8 +209,8 @@ namespace NorveVio
 
             var tempCommonCode = new CommonCodeInfoDtoViewModel
             {
-                MstType = MstType.none,
-                MstIndex = CommonIndex.Dummy,
+                MstType = MstType.직접입력,
+                MstIndex = CommonIndex.NONE,
                 MstName = "-----",
                 MstDisplayName = "-----",
                 IsDummy = true
@@ -239,8 +239,8 @@ namespace NorveVio
 
             tempCommonCode = new CommonCodeInfoDtoViewModel
             {
-                MstType = MstType.none,
-                MstIndex = CommonIndex.Dummy,
+                MstType = MstType.직접입력,
+                MstIndex = CommonIndex.NONE,
                 MstName = "-----",
                 MstDisplayName = "-----",
                 IsDummy = true
@@ -268,8 +268,8 @@ namespace NorveVio
 
             tempCommonCode = new CommonCodeInfoDtoViewModel
             {
-                MstType = MstType.none,
-                MstIndex = CommonIndex.Dummy,
+                MstType = MstType.직접입력,
+                MstIndex = CommonIndex.NONE,
                 MstName = "-----",
                 MstDisplayName = "-----",
                 IsDummy = true
@@ -315,8 +315,8 @@ namespace NorveVio
 
             tempCommonCode = new CommonCodeInfoDtoViewModel
             {
-                MstType = MstType.none,
-                MstIndex = CommonIndex.Dummy,
+                MstType = MstType.직접입력,
+                MstIndex = CommonIndex.NONE,
                 MstName = "-----",
                 MstDisplayName = "-----",
                 IsDummy = true
@@ -358,8 +358,8 @@ namespace NorveVio
 
             tempCommonCode = new CommonCodeInfoDtoViewModel
             {
-                MstType = MstType.none,
-                MstIndex = CommonIndex.Dummy,
+                MstType = MstType.직접입력,
+                MstIndex = CommonIndex.NONE,
                 MstName = "-----",
                 MstDisplayName = "-----",
                 IsDummy = true
@@ -381,8 +381,8 @@ namespace NorveVio
 
             tempCommonCode = new CommonCodeInfoDtoViewModel
             {
-                MstType = MstType.none,
-                MstIndex = CommonIndex.Dummy,
+                MstType = MstType.직접입력,
+                MstIndex = CommonIndex.NONE,
                 MstName = "-----",
                 MstDisplayName = "-----",
                 IsDummy = true
@@ -404,8 +404,8 @@ namespace NorveVio
 
             tempCommonCode = new CommonCodeInfoDtoViewModel
             {
-                MstType = MstType.none,
-                MstIndex = CommonIndex.Dummy,
+                MstType = MstType.직접입력,
+                MstIndex = CommonIndex.NONE,
                 MstName = "-----",
                 MstDisplayName = "-----",
                 IsDummy = true
@@ -483,7 +483,7 @@ namespace NorveVio
             {
                 return;
             }
-            ProjectSearchType projectSearchTypeBySuyonggaMaintenanceThumbnailList = ProjectSearchType.none;
+            ProjectSearchType projectSearchTypeBySuyonggaMaintenanceThumbnailList = ProjectSearchType.전체;
             var isFirstQuery = false;
 
             // The search type depends on which thumbnail histories are empty. If both are empty it
@@ -492,17 +492,17 @@ namespace NorveVio
             if (suyonggaTotalInfo.HistoryBySuyonggaMaintenanceThumbnailList.IsNullOrEmpty() == true
                 && suyonggaTotalInfo.HistoryBySuyonggaMaintenanceThumbnailByMeterUnitList.IsNullOrEmpty() == true)
             {
-                projectSearchTypeBySuyonggaMaintenanceThumbnailList = ProjectSearchType.none;
+                projectSearchTypeBySuyonggaMaintenanceThumbnailList = ProjectSearchType.전체;
             }
             else if (suyonggaTotalInfo.HistoryBySuyonggaMaintenanceThumbnailList.IsNullOrEmpty() == true)
             {
-                projectSearchTypeBySuyonggaMaintenanceThumbnailList = ProjectSearchType.byRemoteUnit;
+                projectSearchTypeBySuyonggaMaintenanceThumbnailList = ProjectSearchType.원격단말기사업;
             }
             else if (suyonggaTotalInfo.HistoryBySuyonggaMaintenanceThumbnailByMeterUnitList.IsNullOrEmpty() == true)
             {
-                projectSearchTypeBySuyonggaMaintenanceThumbnailList = ProjectSearchType.byMeterUnit;
+                projectSearchTypeBySuyonggaMaintenanceThumbnailList = ProjectSearchType.계량기사업;
             }
-            projectSearchTypeBySuyonggaMaintenanceThumbnailList = ProjectSearchType.none;
+            projectSearchTypeBySuyonggaMaintenanceThumbnailList = ProjectSearchType.전체;
 
             // 수용가별 이력-사진 가져오기
             await QuerySuyonggaMaintenanceTotalHistoryResult(
@@ -572,7 +572,7 @@ namespace NorveVio
 
             #region 수용가에 대한 건축물 상태
             // A customer with no project customer info gets the building status unknown.
-            BuildStatusNow = suyonggaTotalInfo.ProjectSuyonggaInfo?.BuildStatus ?? BuildStatus.unknown;
+            BuildStatusNow = suyonggaTotalInfo.ProjectSuyonggaInfo?.BuildStatus ?? BuildStatus.NONE;
             #endregion
 
             #region 화면 표시: 기타
@@ -587,7 +587,7 @@ namespace NorveVio
                 IsWorkOrderExistsByOtherCompany = false;
                 IsDataOut = false;
 
-                WorkAddMngType = MngType.unknown;
+                WorkAddMngType = MngType.NONE;
             }
             else
             {
@@ -598,7 +598,7 @@ namespace NorveVio
                     IsWorkOrderExists = false;
                     IsWorkOrderExistsByOtherCompany = false;
 
-                    WorkAddMngType = MngType.unknown;
+                    WorkAddMngType = MngType.NONE;
                 }
                 else
                 {
@@ -607,7 +607,7 @@ namespace NorveVio
                     // The other-company flag can only be true when the meter status is normal,
                     // company info exists, the user has the AS company role, and the build company
                     // differs from the user's company.
-                    if (historyByMeterUnitMaintenanceDtoViewModel.MeterStatus != MeterStatus.normal)
+                    if (historyByMeterUnitMaintenanceDtoViewModel.MeterStatus != MeterStatus.할당)
                     {
                         IsWorkOrderExistsByOtherCompany = false;
                     }

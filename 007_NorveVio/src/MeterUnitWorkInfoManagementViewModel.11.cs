@@ -44,7 +44,7 @@ namespace NorveVio
             // registered are lost by the rebuild below.
             if (IsDetailQueryDone && IsWorkReasonCloseChanged)
             {
-                base.Overlay.ToastAsync("작업사유 교체, 폐전 변경 시 등록된 작업 사진은 초기화됩니다!", NotiLevel.Info);
+                base.Overlay.ToastAsync("작업사유 교체, 폐전 변경 시 등록된 작업 사진은 초기화됩니다!", NotiLevel.NORMAL);
             }
 
             var now = DateTime.Now;
@@ -57,7 +57,7 @@ namespace NorveVio
             var maxFileItemCount = 6;
             // Slot counts per type are 5 for MU_NEW, 6 for REPLACE and 4 for CLOSE. Any other type
             // uses the CLOSE placeholders and mutability but keeps the default of 6 slots.
-            if (mngType == MngType.MU_NEW)
+            if (mngType == MngType.계량기관리_신규설치)
             {
                 maxFileItemCount = 5;
                 placeholders = placeHoldersByMeterUnitAsNew;
@@ -68,7 +68,7 @@ namespace NorveVio
                     mutability = placeHoldersMarkedByMeterUnitAsHoldByNew;
                 }
             }
-            else if (mngType == MngType.REPLACE)
+            else if (mngType == MngType.계량기관리_교체설치)
             {
                 maxFileItemCount = 6;
                 placeholders = placeHoldersByMeterUnitAsReplace;
@@ -79,7 +79,7 @@ namespace NorveVio
                     mutability = placeHoldersMarkedByMeterUnitAsHoldByReplace;
                 }
             }
-            else if (mngType == MngType.CLOSE)
+            else if (mngType == MngType.계량기관리_폐전작업)
             {
                 maxFileItemCount = 4;
                 placeholders = placeHoldersByMeterUnitAsClose;
@@ -149,11 +149,11 @@ namespace NorveVio
                         // The copy is capped at 6 photos for REPLACE, at 4 for CLOSE, and at 1 for
                         // every other type. For example, 5 stored photos on a CLOSE record fill at
                         // most 4 slots, and on MU_NEW only the first one is considered.
-                        if (mngType == MngType.REPLACE)
+                        if (mngType == MngType.계량기관리_교체설치)
                         {
                             maxLoopCount = Math.Min(maxLoopCount, 6);
                         }
-                        else if (mngType == MngType.CLOSE)
+                        else if (mngType == MngType.계량기관리_폐전작업)
                         {
                             maxLoopCount = Math.Min(maxLoopCount, 4);
                         }
@@ -164,7 +164,7 @@ namespace NorveVio
 
                         for (var i = 0; i < maxLoopCount; i++)
                         {
-                            LogUtil.AddLog($"i={i}", LogType.TRACE);
+                            LogUtil.AddLog($"i={i}", LogType.DEBUG);
                             var newItem = readOnlyImageList.ElementAt(i);
                             if (newItem == null)
                             {
@@ -489,7 +489,7 @@ namespace NorveVio
             };
             MapVM.InitiaizeVM();
             WeakEventManager<QuarelixMapViewModel, LatLonChangedEventArgs>.AddHandler(MapVM, nameof(QuarelixMapViewModel.MapClickPointChanged), MapClickPointChanged);
-            MapVM.MapFunctionInit(MapBaseFunction.EDITOR, MapLayerLegendType.NONE, isUseWebQuery: true);
+            MapVM.MapFunctionInit(MapBaseFunction.CustomType1, MapLayerLegendType.NONE, isUseWebQuery: true);
             MapVM.OnChangeDisplayItems();
         }
 
@@ -538,7 +538,7 @@ namespace NorveVio
             var gisX = e.Longitude;
             var gisSuyAddr2 = e.Address;
             var gisSuyAddr1 = e.NewAddress;
-            LogUtil.AddLog($"{gisY}/{gisX}/{gisSuyAddr1}({gisSuyAddr2})", LogType.TRACE);
+            LogUtil.AddLog($"{gisY}/{gisX}/{gisSuyAddr1}({gisSuyAddr2})", LogType.DEBUG);
 
             // Two site group names are replaced with other site names before the region check, so
             // those environments are validated against a real region.
@@ -575,7 +575,7 @@ namespace NorveVio
                         // not guaranteed to be running on the UI thread.
                         BeginInvoke(new Action(() =>
                         {
-                            base.Overlay.ToastAsync(isMatchOverrideLog, NotiLevel.Info);
+                            base.Overlay.ToastAsync(isMatchOverrideLog, NotiLevel.NORMAL);
                         }));
                     }
                 }
@@ -587,7 +587,7 @@ namespace NorveVio
                     LogUtil.AddLog(errorLog, LogType.ERROR);
                     BeginInvoke(new Action(() =>
                     {
-                        base.Overlay.ToastAsync(errorLog, NotiLevel.Warning);
+                        base.Overlay.ToastAsync(errorLog, NotiLevel.IMPORTANT);
                     }));
                 }
             }
@@ -597,7 +597,7 @@ namespace NorveVio
                 LogUtil.AddLog(errorLog, LogType.ERROR);
                 BeginInvoke(new Action(() =>
                 {
-                    base.Overlay.ToastAsync(errorLog, NotiLevel.Warning);
+                    base.Overlay.ToastAsync(errorLog, NotiLevel.IMPORTANT);
                 }));
             }
         }

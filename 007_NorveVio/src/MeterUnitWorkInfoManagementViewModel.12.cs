@@ -24,12 +24,12 @@ namespace NorveVio
         #region [작업 이력 사진 등록]
         public async Task OnShowAttatchedFiles(IProgress<string> progress)
         {
-            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Diagnostic);
+            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report($"{Res.common_Begin}");
 
             // Queries by serial number using selectedFileGroupKey; the three flags are passed to
             // MainVM unchanged.
-            var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.일련번호, selectedFileGroupKey, true, true, false);
+            var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY, selectedFileGroupKey, true, true, false);
             var runResult = result.QueryResult;
             if (runResult.IsSuccess)
             {
@@ -42,7 +42,7 @@ namespace NorveVio
                     var thumbCount = thumbList?.Count() ?? 0;
                     var fileCount = fileList?.Count() ?? 0;
 
-                    LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.Diagnostic);
+                    LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.DEBUG);
 
                     // The list is cleared before the success check on the payload type, so a
                     // successful query with an empty image list still leaves the attachments
@@ -106,10 +106,10 @@ namespace NorveVio
         #region [작업 이력 사진 연결]
         public async Task OnShowAttatchedFilesByMeterUnit(IProgress<string> progress)
         {
-            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Diagnostic);
+            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report($"{Res.common_Begin}");
 
-            var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.일련번호, selectedFileGroupKey, true, true, false);
+            var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY, selectedFileGroupKey, true, true, false);
             var runResult = result.QueryResult;
             if (runResult.IsSuccess)
             {
@@ -122,7 +122,7 @@ namespace NorveVio
                     var thumbCount = thumbList?.Count() ?? 0;
                     var fileCount = fileList?.Count() ?? 0;
 
-                    LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.Diagnostic);
+                    LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.DEBUG);
 
                     attatchedFilesVM.FileRawDataList.Clear();
 
@@ -170,7 +170,7 @@ namespace NorveVio
         #region [수용가 통신 테스트]
         public async Task OnCommTest(IProgress<string> progress)
         {
-            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Diagnostic);
+            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
             progress?.Report(Res.common_Query + ": " + Res.common_Begin);
 
             // With no remote terminal key, no query is sent and the step is not marked done.
@@ -193,7 +193,7 @@ namespace NorveVio
                 {
                     errorLog = $"{result.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
 
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     // Clears any earlier result so a failed test does not leave a stale one on
                     // screen.

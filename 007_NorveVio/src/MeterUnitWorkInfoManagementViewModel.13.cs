@@ -43,7 +43,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -66,7 +66,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -85,11 +85,11 @@ namespace NorveVio
 
                 LogUtil.AddLog($"초기화: 1단계: obj={obj}");
 
-                var result = DialogManager.Confirm(this.Overlay, $"단말기 조회결과가 초기화됩니다.\r\n{Res.common_ProceedAsk}", null, false, false, false, MessageBoxIconType.Question);
+                var result = DialogManager.Confirm(this.Overlay, $"단말기 조회결과가 초기화됩니다.\r\n{Res.common_ProceedAsk}", null, false, false, false, MessageBoxIconType.INFO);
                 LogUtil.AddLog($"확인메시지 결과={result}");
                 // Any answer other than Yes, including closing the dialog, leaves the terminal
                 // search result as it is.
-                if (result != DialogReturnType.Yes)
+                if (result != DialogReturnType.YES)
                 {
                     return;
                 }
@@ -101,7 +101,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -122,7 +122,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -152,7 +152,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -178,16 +178,16 @@ namespace NorveVio
                     UtilUI.SetClipboardText(this.RmUnitTestResultDetailDisplay);
                     // The toast task is discarded so the command does not wait for the
                     // notification to close.
-                    _ = this.Overlay.ToastAsync($"[오류 정보]\r\n{this.RmUnitTestResultDetailDisplay}\r\n-------------------\r\n오류 내용이 클립보드에 복사되었습니다. Ctrl+V로 오류 내용을 붙여넣을 수 있습니다.", NotiLevel.Info);
+                    _ = this.Overlay.ToastAsync($"[오류 정보]\r\n{this.RmUnitTestResultDetailDisplay}\r\n-------------------\r\n오류 내용이 클립보드에 복사되었습니다. Ctrl+V로 오류 내용을 붙여넣을 수 있습니다.", NotiLevel.NORMAL);
                 }
                 else
                 {
-                    _ = this.Overlay.ToastAsync("오류 정보가 없습니다!", NotiLevel.Info);
+                    _ = this.Overlay.ToastAsync("오류 정보가 없습니다!", NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -206,7 +206,7 @@ namespace NorveVio
             {
                 // The thread id and background flag show in the debug log whether this step ran on
                 // the UI thread.
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                 //쿼리 시작
                 progress?.Report($"{Res.common_Query}: {Res.common_Begin}");
@@ -255,7 +255,7 @@ namespace NorveVio
         {
             try
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                 //쿼리 시작
                 progress?.Report($"{Res.common_Query}: {Res.common_Begin}");
@@ -277,7 +277,7 @@ namespace NorveVio
                 // Board, request and reply keys are each a fresh UUID on every call, so running
                 // this twice files two separate requests.
                 vm.AsBoardKey = Util.CreateUniqueKeyOnUUID();
-                vm.AsStatus = AsStatus.Request;
+                vm.AsStatus = AsStatus.대기;
                 vm.AsTypeCode = this.ased.AsTypeByCommonCodeSelected?.MstCode;
                 //요청
                 vm.ReqKey = Util.CreateUniqueKeyOnUUID();
@@ -315,8 +315,8 @@ namespace NorveVio
                 objList.Add(vm);
                 //----------------------------------------
 
-                var setType = SetType.Insert;
-                var detailSelectType = BoardDmlDetailType.None;
+                var setType = SetType.INSERT;
+                var detailSelectType = BoardDmlDetailType.요청_추가;
                 // Insert with a one-item list. The request photo list comes from the item itself
                 // and is not set above.
                 var dqr = await ased.MainVM.DataQueryMaintenanceManagementAfterServiceRegister(objList, isEffectiveDmlObj: true, isLastFlag: true, undSetType: setType, detailSelectType, vm.AttatchedPhotoFileInfoByRequestList);

@@ -27,12 +27,12 @@ namespace NorveVio
                 // through a command that already evaluated CanInitStep2.
                 if (!CanInitStep2(obj))
                     return;
-                LogUtil.AddLog($"초기화: 2단계: obj={obj}", LogType.Information, LogSrcType.iPlatViewModel);
+                LogUtil.AddLog($"초기화: 2단계: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 // Nothing is cleared unless the user answers OK; cancel or any other result leaves
                 // every test field as it was.
-                var res = DialogManager.Confirm(this.Overlay, "통신시험 조회결과가 초기화됩니다.\r\n" + Res.common_ProceedAsk, null, false, false, false, MessageBoxIconType.Question);
-                LogUtil.AddLog($"확인메시지 결과={res}", LogType.Information, LogSrcType.iPlatViewModel);
+                var res = DialogManager.Confirm(this.Overlay, "통신시험 조회결과가 초기화됩니다.\r\n" + Res.common_ProceedAsk, null, false, false, false, MessageBoxIconType.INFO);
+                LogUtil.AddLog($"확인메시지 결과={res}", LogType.INFO, LogSrcType.PC);
                 if (res is DialogReturnType.OK)
                 {
                     // 각종 초기화
@@ -63,7 +63,7 @@ namespace NorveVio
             {
                 // Logs type, message and stack trace, then swallows the exception, so the dialog
                 // stays open.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.iPlatViewModel);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
     }

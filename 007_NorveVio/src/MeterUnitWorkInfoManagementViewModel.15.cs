@@ -42,7 +42,7 @@ namespace NorveVio
                 // never read after the pattern match.
                 if (obj is bool bIsNeedAlert)
                 {
-                    if (EditMode == EditModeType.Displaying)
+                    if (EditMode == EditModeType.VIEW)
                     {
                         DialogManager.Alert(Overlay, "상세보기 화면에서는 저장할 수 없습니다!");
                     }
@@ -152,7 +152,7 @@ namespace NorveVio
                                         var confirm = DialogManager.Confirm(Overlay,$"'철거지침'이 '너무 작은' 값입니다.\r\n-철거지침: {OldMeterValue:N3}{"m³"}\r\n{Res.common_SaveAsk}");
                                         // Only Yes or OK continues; any other answer aborts and
                                         // puts focus back on the old-reading input.
-                                        if (confirm != DialogReturnType.Yes && confirm != DialogReturnType.OK)
+                                        if (confirm != DialogReturnType.YES && confirm != DialogReturnType.OK)
                                         {
                                             IsFocusedOldMeterValueInput = true;
                                             return;
@@ -162,7 +162,7 @@ namespace NorveVio
                                 else if (OldMeterValue < LastMonthTaxMeterValue)
                                 {
                                     var confirm = DialogManager.Confirm(Overlay,$"'철거지침'이 '전월 과금 지침'보다 작습니다.\r\n-철거지침: {OldMeterValue:N3}{"m³"}\r\n-전월과금지침: {LastMonthTaxMeterValue:N3}{"m³"}\r\n{Res.common_SaveAsk}");
-                                    if (confirm != DialogReturnType.Yes && confirm != DialogReturnType.OK)
+                                    if (confirm != DialogReturnType.YES && confirm != DialogReturnType.OK)
                                     {
                                         IsFocusedOldMeterValueInput = true;
                                         return;
@@ -172,7 +172,7 @@ namespace NorveVio
 
                             // A good work result on a remote-target customer needs the step 2
                             // communication test done before saving.
-                            if (IsWorkResultGood == MngRst.OK)
+                            if (IsWorkResultGood == MngRst.완료)
                             {
                                 if (IsStep2Enabled && IsStep2CommTestDone == false)
                                 {
@@ -263,7 +263,7 @@ namespace NorveVio
                             // Field filling starts here and runs only after every check above has
                             // passed.
                             RegisterMeterUnitWorkResultItem.InstallMngSaveType = InstallMngSaveType;
-                            if (EditMode == EditModeType.Adding)
+                            if (EditMode == EditModeType.NEW)
                             {
                                 // The meter–customer map key is sent only when adding; in other
                                 // modes it is cleared.
@@ -317,11 +317,11 @@ namespace NorveVio
                             // on the view model is updated as well.
                             if (IsWorkReasonClose == true)
                             {
-                                WorkAddMngType = MngType.철거수시전검_설치제외;
+                                WorkAddMngType = MngType.계량기관리_폐전작업;
                             }
                             else
                             {
-                                WorkAddMngType = MngType.Install;
+                                WorkAddMngType = MngType.계량기관리_교체설치;
                             }
                             installInfo.WorkAddMngType = WorkAddMngType;
                             installInfo.MngRst = IsWorkResultGood;
@@ -414,11 +414,11 @@ namespace NorveVio
                             // have no effect on the saved data.
                             if (MeterUnitWorkResultHistoryDetailInfo.IsCanInstallWithCommTestSkip)
                             {
-                                UtilExtensions.GetDisplayAttributeInfo(MeterUnitWorkInfoErrorType.IsCanInstallWithCommTestSkip,DisplayAttrType.Description);
+                                UtilExtensions.GetDisplayAttributeInfo(MeterUnitWorkInfoErrorType.통신시험_미수행,DisplayAttrType.DESCRIPTION);
                             }
                             if (MeterUnitWorkResultHistoryDetailInfo.IsCanInstallWithSerialNoMismatch)
                             {
-                                UtilExtensions.GetDisplayAttributeInfo(MeterUnitWorkInfoErrorType.IsCanInstallWithSerialNoMismatch,DisplayAttrType.Description);
+                                UtilExtensions.GetDisplayAttributeInfo(MeterUnitWorkInfoErrorType.신규계량기정보_통신조회_기물번호불일치,DisplayAttrType.DESCRIPTION);
                             }
                             
                             installInfo.OriGisX = Lon;
@@ -515,7 +515,7 @@ namespace NorveVio
 
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog,LogType.Error);
+                                LogUtil.AddLog(errorLog,LogType.ERROR);
                                 DialogManager.Alert(Overlay, errorLog);
                             }
                             else
@@ -544,7 +544,7 @@ namespace NorveVio
 
                                     if (!string.IsNullOrWhiteSpace(errorLog))
                                     {
-                                        LogUtil.AddLog(errorLog, LogType.Error);
+                                        LogUtil.AddLog(errorLog, LogType.ERROR);
                                         DialogManager.Alert(Overlay, errorLog);
                                     }
                                     else
@@ -568,7 +568,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = "계량기 작업정보 조회결과(MeterUnitWorkResultHistoryDetailInfo)가 NULL 입니다!";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             DialogManager.Alert(Overlay, errorLog);
                         }
                     }
@@ -579,7 +579,7 @@ namespace NorveVio
             {
                 // Exceptions are only logged and no alert is shown, so a failure here can look to
                 // the user like nothing happened.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {

@@ -39,7 +39,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -58,7 +58,7 @@ namespace NorveVio
 
                 // The search type must be set before the keyword and the command run, so the
                 // search treats the keyword as an IMEI/UUID.
-                RemoteUnitSearchVM.SelectedRemoteUnitTypeItem = RmUnitSearchType.RmUnitSearchType_ImeiUuid;
+                RemoteUnitSearchVM.SelectedRemoteUnitTypeItem = RmUnitSearchType.UUID_IMEI;
                 // If RemoteUnitInfo is null the keyword becomes null and the search still runs
                 // with it.
                 RemoteUnitSearchVM.SearchKeyword = SelectedSuyongga.RemoteUnitInfo?.ImeiUuid;
@@ -67,7 +67,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -85,7 +85,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -102,7 +102,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
     }

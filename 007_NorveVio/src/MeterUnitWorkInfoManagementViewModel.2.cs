@@ -23,7 +23,7 @@ namespace NorveVio
 
                 switch (_editMode)
                 {
-                    case EditModeType.Detail:
+                    case EditModeType.VIEW:
                         AttatchedFilesVM.IsReadOnly = true;
                         AttatchedFilesVM.IsPositional = true;
                         AttatchedFilesVM.IsFileDeleteEnabled = false;
@@ -35,14 +35,14 @@ namespace NorveVio
                         EditModeDisplay = "상세보기";
                         break;
 
-                    case EditModeType.Insert:
+                    case EditModeType.NEW:
                         AttatchedFilesVM.IsReadOnly = false;
                         AttatchedFilesVM.IsPositional = true;
                         AttatchedFilesVM.IsFileDeleteEnabled = true;
                         EditModeDisplay = "등록";
                         break;
 
-                    case EditModeType.Update:
+                    case EditModeType.MODIFY:
                         AttatchedFilesVM.IsReadOnly = false;
                         AttatchedFilesVM.IsPositional = true;
                         AttatchedFilesVM.IsFileDeleteEnabled = true;
@@ -224,12 +224,12 @@ namespace NorveVio
 
                         IsStep3Enabled = false;
 
-                        WorkAddMngType = MngType.MeterClose;
+                        WorkAddMngType = MngType.계량기관리_폐전작업;
 
-                        // The first argument is true for any result other than MngRst.Normal. The
+                        // The first argument is true for any result other than MngRst.완료. The
                         // attached-files setup is rebuilt for the close case each time the close
                         // state flips.
-                        InitAttatchedFilesVM((IsWorkResultGood == MngRst.Normal) ? false : true, MngType.MeterClose);
+                        InitAttatchedFilesVM((IsWorkResultGood == MngRst.완료) ? false : true, MngType.계량기관리_폐전작업);
 
                         HasErrorByMeterSerialNumberInvalid = false;
                         HasErrorByNewMeterValueInvalid = false;
@@ -245,15 +245,15 @@ namespace NorveVio
 
                         IsStep3Enabled = true;
 
-                        WorkAddMngType = MngType.MeterReplace;
+                        WorkAddMngType = MngType.계량기관리_교체설치;
 
-                        InitAttatchedFilesVM((IsWorkResultGood == MngRst.Normal) ? false : true, MngType.MeterReplace);
+                        InitAttatchedFilesVM((IsWorkResultGood == MngRst.완료) ? false : true, MngType.계량기관리_교체설치);
                     }
 
                     // Step 2 opens only when the build status is one of the two config-complete
                     // states and the reason is explicitly not a close. A null value also keeps it
                     // closed, because the comparison is with false.
-                    IsStep2Enabled = (_buildStatusNow == BuildStatus.ConfigCompleteForMeter || _buildStatusNow == BuildStatus.ConfigCompleteForJojung) && _isWorkReasonClose == false;
+                    IsStep2Enabled = (_buildStatusNow == BuildStatus.교체대기 || _buildStatusNow == BuildStatus.설치가능) && _isWorkReasonClose == false;
                 }
             }
         }
@@ -452,7 +452,7 @@ namespace NorveVio
                             // A fault-handle entry is forced only for a normal result. The picker
                             // is locked only when a matching entry exists, so the user is never
                             // stuck with an empty choice.
-                            if (_isWorkResultGood == MngRst.Normal)
+                            if (_isWorkResultGood == MngRst.완료)
                             {
                                 AsFaultHandleSelected = AsFaultHandleList.FirstOrDefault(i => i.IsMeterCloseType == true);
 
@@ -468,7 +468,7 @@ namespace NorveVio
 
                             if (_selectedWorkReason.IsEffectiveReplaceType == true)
                             {
-                                if (_isWorkResultGood == MngRst.Normal)
+                                if (_isWorkResultGood == MngRst.완료)
                                 {
                                     AsFaultHandleSelected = AsFaultHandleList.FirstOrDefault(i => i.IsMeterReplaceType == true);
 
@@ -499,7 +499,7 @@ namespace NorveVio
                             else if (string.IsNullOrWhiteSpace(_selectedWorkReason.MstInnerMngCode))
                             {
                                 // 지수값 섹션에 값을 입력해야 해서 단순히 리액트 영역으로 처리하게 하면 안됨. 이 때는 무조건 리모트 예외
-                                if (_isWorkResultGood == MngRst.Normal)
+                                if (_isWorkResultGood == MngRst.완료)
                                 {
                                     AsFaultReasonList = MainVM.CommonCodeByAsFaultReasonList.Where(i => i.IsAsReqTypeRemoteUnit == false).ToList();
 
@@ -631,7 +631,7 @@ namespace NorveVio
                             loadParam.SuyonggaTotalInfo = _selectedSuyongga;
                         }
 
-                        TitleText = $"{MenuType.계량기_작업정보.GetDisplayAttributeInfo(DisplayAttrType.Name)}({EditModeDisplay})         {_selectedSuyongga?.SuyonggaInfo?.SuyonggaTitle}";
+                        TitleText = $"{MenuType.계량기_작업정보.GetDisplayAttributeInfo(DisplayAttrType.NAME)}({EditModeDisplay})         {_selectedSuyongga?.SuyonggaInfo?.SuyonggaTitle}";
                         OnPropertiesChanged(nameof(IsUseJojungCodeDisplay));
                         OnPropertiesChanged(nameof(IsUseMeterTypeDisplay));
                     }

@@ -107,7 +107,7 @@ namespace NorveVio
                             // old-meter data from scratch.
                             if (meterUnitInstallInfo is not null)
                             {
-                                if (EditMode != EditModeType.Edit)
+                                if (EditMode != EditModeType.MODIFY)
                                 {//검침정보 세팅
                                     // Old meter reading, unreadable flag and frozen burst flag are
                                     // restored together, so the step 1 error setters that depend
@@ -150,7 +150,7 @@ namespace NorveVio
                             #region meterUnitInstallInfo 구분해서 최초 입력받음 [Part 1]
                             if (meterUnitInstallInfo is not null)
                             {
-                                if (EditMode != EditModeType.Edit)
+                                if (EditMode != EditModeType.MODIFY)
                                 {
                                     MeterSerialNumberAsNew = meterUnitInstallInfo.NewMeterSn;
                                     NewMeterValueText = InitMeterValue(meterUnitInstallInfo.NewMeterValue);
@@ -183,11 +183,11 @@ namespace NorveVio
                             #region meterUnitInstallInfo 구분해서 최초 입력받음 [Part 2]
                             if (meterUnitInstallInfo is not null)
                             {
-                                if (EditMode != EditModeType.Edit)
+                                if (EditMode != EditModeType.MODIFY)
                                 {
                                     // Communication test data is restored only in Add mode; other
                                     // non-Edit modes leave the step 2 test fields untouched.
-                                    if (EditMode == EditModeType.Add)
+                                    if (EditMode == EditModeType.NEW)
                                     {
                                         IsStep2CommTestDone = meterUnitInstallInfo.IsCommTest;
                                         // Dates, test value and received data are copied only when
@@ -247,7 +247,7 @@ namespace NorveVio
                             }
 
                             {//사진
-                                if (EditMode != EditModeType.Edit)
+                                if (EditMode != EditModeType.MODIFY)
                                 {
                                     // The list is materialised once so the count and the indexed
                                     // access below work on the same snapshot.
@@ -270,7 +270,7 @@ namespace NorveVio
                                                 var newItem = rcvPhotoList.ElementAt(i);
                                                 if (newItem == null)
                                                 {
-                                                    LogUtil.AddLog($"newItem({i}) is NULL!", LogType.Warning);
+                                                    LogUtil.AddLog($"newItem({i}) is NULL!", LogType.WARN);
                                                 }
                                                 else
                                                 {
@@ -353,26 +353,26 @@ namespace NorveVio
                             }
 
                             #region meterUnitInstallInfo 구분해서 최초 입력받음 [Part 3]
-                            if (EditMode != EditModeType.Edit)
+                            if (EditMode != EditModeType.MODIFY)
                             {
                                 // A Good or Defect maintenance status saves as a reservation, and
                                 // only Good pre-marks the work result as good. A missing
                                 // maintenance history or any other status saves directly with no
                                 // result.
-                                if (SelectedSuyongga?.HistoryByMeterUnitMaintenance?.MeterStatus == MeterStatus.Good)
+                                if (SelectedSuyongga?.HistoryByMeterUnitMaintenance?.MeterStatus == MeterStatus.완료)
                                 {
-                                    InstallMngSaveType = MeterInstallMngSaveType.Reserve;
-                                    IsWorkResultGood = MngRst.Good;
+                                    InstallMngSaveType = MeterInstallMngSaveType.정보변경저장;
+                                    IsWorkResultGood = MngRst.완료;
                                 }
-                                else if (SelectedSuyongga?.HistoryByMeterUnitMaintenance?.MeterStatus == MeterStatus.Defect)
+                                else if (SelectedSuyongga?.HistoryByMeterUnitMaintenance?.MeterStatus == MeterStatus.작업불가)
                                 {
-                                    InstallMngSaveType = MeterInstallMngSaveType.Reserve;
-                                    IsWorkResultGood = MngRst.None;
+                                    InstallMngSaveType = MeterInstallMngSaveType.정보변경저장;
+                                    IsWorkResultGood = MngRst.NONE;
                                 }
                                 else
                                 {
-                                    InstallMngSaveType = MeterInstallMngSaveType.Save;
-                                    IsWorkResultGood = MngRst.None;
+                                    InstallMngSaveType = MeterInstallMngSaveType.작업정보저장;
+                                    IsWorkResultGood = MngRst.NONE;
                                 }
 
 
@@ -419,8 +419,8 @@ namespace NorveVio
                                 // In Edit mode the save type and result are always reset, while
                                 // the AS fault and abnormal item selections keep their previous
                                 // values.
-                                InstallMngSaveType = MeterInstallMngSaveType.Save;
-                                IsWorkResultGood = MngRst.None;
+                                InstallMngSaveType = MeterInstallMngSaveType.작업정보저장;
+                                IsWorkResultGood = MngRst.NONE;
                                 AbnormalContent = null;
                             }
                             #endregion
@@ -461,8 +461,8 @@ namespace NorveVio
                     // reason is explicitly not close; a null IsWorkReasonClose keeps it disabled.
                     // This is evaluated only when the status changes, not when the work reason
                     // changes.
-                    IsStep2Enabled = (_buildStatusNow == BuildStatus.검침근접
-                                   || _buildStatusNow == BuildStatus.진행중)
+                    IsStep2Enabled = (_buildStatusNow == BuildStatus.교체대기
+                                   || _buildStatusNow == BuildStatus.설치가능)
                                      && IsWorkReasonClose == false;
                 }
             }
@@ -494,29 +494,29 @@ namespace NorveVio
                 {//단계1 정보가 유효하지 않음
                     var errorList = new List<MeterUnitWorkInfoErrorType>();
                     if (HasErrorByOldMeterValueInvalid)//지침 이상
-                        errorList.Add(MeterUnitWorkInfoErrorType.OldMeterValueInvalid);
+                        errorList.Add(MeterUnitWorkInfoErrorType.기존철거_계량기정보미입력_철거지침_오류);
                     if (HasErrorByOldMeterValueInvalidInput)//지침 플레이스홀더
-                        errorList.Add(MeterUnitWorkInfoErrorType.OldMeterValueInvalidInput);
+                        errorList.Add(MeterUnitWorkInfoErrorType.기존철거_계량기정보미입력_철거지침);
                     if (HasErrorByFrozenBurstWithBuilding)//동파파손에서 건물용도
-                        errorList.Add(MeterUnitWorkInfoErrorType.FrozenBurstWithBuilding);
+                        errorList.Add(MeterUnitWorkInfoErrorType.기존철거_계량기정보미입력_건물의종류);
                     if (HasErrorByFrozenBurstWithReason)//동파파손에서 세부이유
-                        errorList.Add(MeterUnitWorkInfoErrorType.FrozenBurstWithReason);
+                        errorList.Add(MeterUnitWorkInfoErrorType.기존철거_계량기정보미입력_동파사유);
                     if (HasErrorByFrozenBurstWithLaggingType)//동파파손에서 지연대상 종별
-                        errorList.Add(MeterUnitWorkInfoErrorType.FrozenBurstWithLaggingType);
+                        errorList.Add(MeterUnitWorkInfoErrorType.기존철거_계량기정보미입력_보온재종류);
                     if (HasErrorByMeterSerialNumberInvalid)//계량기번호 이상
-                        errorList.Add(MeterUnitWorkInfoErrorType.MeterSerialNumberInvalid);
+                        errorList.Add(MeterUnitWorkInfoErrorType.신규_계량기정보미입력_기물번호);
                     if (HasErrorByNewMeterValueInvalid)//교체지침 이상
-                        errorList.Add(MeterUnitWorkInfoErrorType.NewMeterValueInvalid);
+                        errorList.Add(MeterUnitWorkInfoErrorType.신규_계량기정보미입력_설치지침_오류);
                     if (HasErrorByNewMeterValueInvalidInput)//교체지침 플레이스홀더
-                        errorList.Add(MeterUnitWorkInfoErrorType.NewMeterValueInvalidInput);
+                        errorList.Add(MeterUnitWorkInfoErrorType.신규_계량기정보미입력_설치지침);
                     if (HasErrorByNewMeterExpireDate)//만료일 설정 오류
-                        errorList.Add(MeterUnitWorkInfoErrorType.NewMeterExpireDate);
+                        errorList.Add(MeterUnitWorkInfoErrorType.신규_계량기정보미입력_유효년월);
                     if (HasErrorByProductionCompany)//제조사 이상
-                        errorList.Add(MeterUnitWorkInfoErrorType.ProductionCompany);
+                        errorList.Add(MeterUnitWorkInfoErrorType.신규_계량기정보미입력_제조회사);
                     if (HasErrorByMeterUnitType)//계량기종 이상
-                        errorList.Add(MeterUnitWorkInfoErrorType.MeterUnitType);
+                        errorList.Add(MeterUnitWorkInfoErrorType.신규_계량기정보미입력_형식);
                     if (HasErrorByCaliberType)//구경 이상
-                        errorList.Add(MeterUnitWorkInfoErrorType.MeterCaliberType);
+                        errorList.Add(MeterUnitWorkInfoErrorType.신규_계량기정보미입력_구경);
 
                     ErrorByStep1List = errorList;
                 }

@@ -909,11 +909,11 @@ namespace NorveVio
                     {
                         // A mismatch is recorded as accepted rather than rejected, so the saved
                         // result keeps the work going even when the serials differ.
-                        MeterSerialNoMisMatch = MisMatchType.IsMisMatchButAccept;
+                        MeterSerialNoMisMatch = MisMatchType.체크;
                     }
                     else
                     {
-                        MeterSerialNoMisMatch = MisMatchType.IsMatch;
+                        MeterSerialNoMisMatch = MisMatchType.미체크;
                     }
 
                     IsStep2Success = !_hasErrorByCommTestReceiveFailed

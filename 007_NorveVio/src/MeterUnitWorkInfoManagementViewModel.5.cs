@@ -170,14 +170,14 @@ namespace NorveVio
                     var commTestResultRcv = _remoteUnitCommTestResultByParseResultInfo?.CommTestResultRcv;
                     // A null result or a null CommTestResultRcv counts as a receive failure,
                     // because only an explicit Success clears the flag.
-                    if (commTestResultRcv == CommTestResultRcv.Success) HasErrorByCommTestReceiveFailed = false;
+                    if (commTestResultRcv == CommTestResultRcv.수신성공) HasErrorByCommTestReceiveFailed = false;
                     else HasErrorByCommTestReceiveFailed = true;
 
                     //원격계량기 자동통신테스트 결과값 조회값이 정상계량수신일 경우
                     var commTestResultMeter = _remoteUnitCommTestResultByParseResultInfo?.CommTestResultMeter;
                     // Same rule for the meter result: anything other than Success, including null,
                     // sets the meter failure flag.
-                    if (commTestResultMeter == CommTestResultMeter.Success) HasErrorByCommTestMeterFailed = false;
+                    if (commTestResultMeter == CommTestResultMeter.검침성공) HasErrorByCommTestMeterFailed = false;
                     else HasErrorByCommTestMeterFailed = true;
 
                     // Assigned before the date, value and serial setters below so the raw buffer
@@ -253,7 +253,7 @@ namespace NorveVio
                         // and detailed messages are each appended on a new CRLF line only when
                         // they are not blank, so with both blank the display is just the result
                         // name.
-                        string rmUnitTestResultDetail = _rmUnitTestResultDetail.RmUnitTestResult.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                        string rmUnitTestResultDetail = _rmUnitTestResultDetail.RmUnitTestResult.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                         string rmUnitTestResultDetailSummaryMsg = _rmUnitTestResultDetail.SummaryMessage;
                         string rmUnitTestResultDetailDetailedMsg = _rmUnitTestResultDetail.DetailedMessage;
 
@@ -308,8 +308,8 @@ namespace NorveVio
                 else
                 {
                     List<MeterUnitWorkInfoErrorType> errorByStep3List = new();
-                    if (HasErrorByLonLat) errorByStep3List.Add(MeterUnitWorkInfoErrorType.검침환경_LonLat);
-                    if (HasErrorByBorderCross) errorByStep3List.Add(MeterUnitWorkInfoErrorType.검침환경_경계면교차);
+                    if (HasErrorByLonLat) errorByStep3List.Add(MeterUnitWorkInfoErrorType.좌표정보오류);
+                    if (HasErrorByBorderCross) errorByStep3List.Add(MeterUnitWorkInfoErrorType.주소_좌표의타지역설정);
                     ErrorByStep3List = errorByStep3List;
                 }
 
@@ -494,22 +494,22 @@ namespace NorveVio
                     // only in photo-register mode.
                     if (HasErrorByPhoto1)
                         if (AsWorkPhotoRegister)
-                            errorByStep4List.Add(MeterUnitWorkInfoErrorType.검침사진_계량기);
+                            errorByStep4List.Add(MeterUnitWorkInfoErrorType.작업사진미등록_1);
                         else //변경원인 프로세스에 따른 차등 메시지
-                            errorByStep4List.Add(MeterUnitWorkInfoErrorType.변경단계_변경원인);
+                            errorByStep4List.Add(MeterUnitWorkInfoErrorType.증적사진미등록);
                     if (HasErrorByPhoto2 && AsWorkPhotoRegister)
-                        errorByStep4List.Add(MeterUnitWorkInfoErrorType.검침사진_필드없음);
+                        errorByStep4List.Add(MeterUnitWorkInfoErrorType.작업사진미등록_2);
                     if (HasErrorByPhoto3 && AsWorkPhotoRegister)
-                        errorByStep4List.Add(MeterUnitWorkInfoErrorType.검침사진_통신모뎀);
+                        errorByStep4List.Add(MeterUnitWorkInfoErrorType.작업사진미등록_3);
                     if (HasErrorByPhoto4 && AsWorkPhotoRegister)
-                        errorByStep4List.Add(MeterUnitWorkInfoErrorType.검침사진_가스차단기);
+                        errorByStep4List.Add(MeterUnitWorkInfoErrorType.작업사진미등록_4);
                     if (HasErrorByPhoto5 && AsWorkPhotoRegister)
-                        errorByStep4List.Add(MeterUnitWorkInfoErrorType.검침사진_콕크);
+                        errorByStep4List.Add(MeterUnitWorkInfoErrorType.작업사진미등록_5);
                     // Photos 5 and 6 are listed whenever their flags are set, even in the
                     // close-reason mode where the photo setters leave them out of IsStep4Success.
                     // The list can therefore name them while the step is evaluated without them.
                     if (HasErrorByPhoto6 && AsWorkPhotoRegister)
-                        errorByStep4List.Add(MeterUnitWorkInfoErrorType.검침사진_전자밸브);
+                        errorByStep4List.Add(MeterUnitWorkInfoErrorType.작업사진미등록_6);
 
                     ErrorByStep4List = errorByStep4List;
                 }
@@ -712,10 +712,10 @@ namespace NorveVio
                 else
                 {
                     List<MeterUnitWorkInfoErrorType> errorByStep5List = new();
-                    if (HasErrorByAsFaultReason) errorByStep5List.Add(MeterUnitWorkInfoErrorType.AS완료품회수_AS결함원인);
-                    if (HasErrorByAsFaultHandle) errorByStep5List.Add(MeterUnitWorkInfoErrorType.AS완료품회수_AS결함처리);
-                    if (HasErrorByAbnormalItem) errorByStep5List.Add(MeterUnitWorkInfoErrorType.AS완료품회수_이상항목);
-                    if (HasErrorByAbnormalContent) errorByStep5List.Add(MeterUnitWorkInfoErrorType.AS완료품회수_이상내용);
+                    if (HasErrorByAsFaultReason) errorByStep5List.Add(MeterUnitWorkInfoErrorType.장애사유미등록);
+                    if (HasErrorByAsFaultHandle) errorByStep5List.Add(MeterUnitWorkInfoErrorType.처리항목미등록);
+                    if (HasErrorByAbnormalItem) errorByStep5List.Add(MeterUnitWorkInfoErrorType.특이사항미등록);
+                    if (HasErrorByAbnormalContent) errorByStep5List.Add(MeterUnitWorkInfoErrorType.특이내용미등록);
                     ErrorByStep5List = errorByStep5List;
                 }
             }
@@ -812,7 +812,7 @@ namespace NorveVio
 
                     // Re-registration is needed only when the selected reason has no inner
                     // management code and the field result is Fail.
-                    if (string.IsNullOrWhiteSpace(_asFaultReasonSelected.MstInnerMngCode) && IsWorkResultGood == MngRst.Fail)
+                    if (string.IsNullOrWhiteSpace(_asFaultReasonSelected.MstInnerMngCode) && IsWorkResultGood == MngRst.작업불가)
                         NeedAsReRegister = true; //사유코드가 없는 경우만 AS재등록
                     else
                         NeedAsReRegister = false; //사유코드가 있는 경우 or 현장=성공인 경우 AS재등록 필요없음

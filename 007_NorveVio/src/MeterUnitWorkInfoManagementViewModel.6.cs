@@ -311,7 +311,7 @@ namespace NorveVio
                         if (!string.IsNullOrWhiteSpace(LogStr))
                         {
                             IsBusy = false;
-                            LogUtil.AddLog(LogStr, LogType.Error);
+                            LogUtil.AddLog(LogStr, LogType.ERROR);
                             DialogManager.Alert(Overlay, LogStr);
                             return;
                         }
@@ -337,7 +337,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         /// <summary>
@@ -426,7 +426,7 @@ namespace NorveVio
                         if (!string.IsNullOrWhiteSpace(LogStr))
                         {
                             IsBusy = false;
-                            LogUtil.AddLog(LogStr, LogType.Error);
+                            LogUtil.AddLog(LogStr, LogType.ERROR);
                             DialogManager.Alert(Overlay, LogStr);
                             return;
                         }
@@ -453,7 +453,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -524,7 +524,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 

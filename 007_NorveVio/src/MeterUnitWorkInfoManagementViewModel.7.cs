@@ -67,8 +67,8 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
             if ( string.IsNullOrWhiteSpace(remoteUnitKey) )
             {
                 errorLog = "단말기 정보가 없습니다!";
-                LogUtil.AddLog(errorLog, LogType.Warn);
-                this.Overlay.ToastAsync(errorLog, NotiLevel.Error);
+                LogUtil.AddLog(errorLog, LogType.WARN);
+                this.Overlay.ToastAsync(errorLog, NotiLevel.URGENT);
                 return;
             }
             
@@ -84,13 +84,13 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
             
             if ( !string.IsNullOrWhiteSpace(errorLog) )
             {
-                LogUtil.AddLog(errorLog, LogType.Error);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
                 var result = DialogManager.Alert(this.Overlay, errorLog);
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     
@@ -117,8 +117,8 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
             if ( string.IsNullOrWhiteSpace(this.SelectedSuyongga?.RemoteUnitInfo?.RemoteUnitKey) )
             {
                 var noti = "선택한 단말기가 없습니다! 먼저 단말기를 선택하세요!";
-                LogUtil.AddLog(noti, LogType.Warn);
-                this.Overlay.ToastAsync(noti, NotiLevel.Error);
+                LogUtil.AddLog(noti, LogType.WARN);
+                this.Overlay.ToastAsync(noti, NotiLevel.URGENT);
                 return;
             }
             
@@ -130,7 +130,7 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     
@@ -153,7 +153,7 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     
@@ -183,13 +183,13 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
 
             // Only an explicit true selects Reset; false and null both fall through to EtcByHead.
             var class_type = IsWorkReasonClose == true
-                ? MngTypeResult.Reset
-                : MngTypeResult.EtcByHead;
+                ? MngTypeResult.계량기_폐전_완료
+                : MngTypeResult.계량기_교체설치_설치완료;
             await this.Overlay.RequestMenu(MenuType.유지관리_작업사진촬영예시, paramSelectedItem: class_type);
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -269,7 +269,7 @@ public partial class MeterUnitWorkInfoManagementViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion    

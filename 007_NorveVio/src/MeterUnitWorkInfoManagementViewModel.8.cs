@@ -41,7 +41,7 @@ namespace NorveVio
                 if (obj is bool isForceSave)
                 {
                     //경고 무시후 강제 저장
-                    if (EditMode == EditModeType.View)
+                    if (EditMode == EditModeType.VIEW)
                     {
                         DialogManager.Alert(Overlay, "상세보기 화면에서는 저장할 수 없습니다!");
                         return;
@@ -151,7 +151,7 @@ namespace NorveVio
                                 if ((this.OldMeterValue < this.oldMeterValueCirteria))
                                 {
                                     var isAlert = DialogManager.Confirm(Overlay, $"'철거지침'이 '너무 작은' 값입니다.\r\n-철거지침: {OldMeterValue:N3}m³" + "\r\n" + Res.common_SaveAsk);
-                                    if (isAlert != DialogReturnType.Yes
+                                    if (isAlert != DialogReturnType.YES
                                         && isAlert != DialogReturnType.OK)
                                     {
                                         this.IsFocusedOldMeterValueInput = true;
@@ -164,7 +164,7 @@ namespace NorveVio
                                 if (OldMeterValue < this.LastMonthTaxMeterValue)
                                 {
                                     var isAlert = DialogManager.Confirm(Overlay, $"'철거지침'이 '전월 과금 지침'보다 작습니다.\r\n-철거지침: {OldMeterValue:N3}m³\r\n-전월과금지침: {LastMonthTaxMeterValue:N3}m³" + "\r\n" + Res.common_SaveAsk);
-                                    if (isAlert != DialogReturnType.Yes
+                                    if (isAlert != DialogReturnType.YES
                                         && isAlert != DialogReturnType.OK)
                                     {
                                         this.IsFocusedOldMeterValueInput = true;
@@ -177,7 +177,7 @@ namespace NorveVio
 
                         // A communication test is only required when the result is a success and
                         // step 2 is enabled. A failed result can be saved without a test.
-                        if (this.IsWorkResultGood == MngRst.MngSuccess && this.IsStep2Enabled == true)
+                        if (this.IsWorkResultGood == MngRst.완료 && this.IsStep2Enabled == true)
                         {
 
                             if (this.IsStep2CommTestDone == false)
@@ -273,7 +273,7 @@ namespace NorveVio
                         // When EditMode is EditingExit the customer map key is sent as null, so
                         // the record is not tied to an existing customer mapping. In every other
                         // mode it is taken from the maintenance history.
-                        if (EditMode != EditModeType.EditingExit)
+                        if (EditMode != EditModeType.NEW)
                         {
                             this.RegisterMeterUnitWorkResultItem.MeterSuyonggaMapKey = this.SelectedSuyongga.HistoryByMeterUnitMaintenance?.MeterSuyonggaMapKey;
                         }
@@ -319,7 +319,7 @@ namespace NorveVio
                         // The management type depends only on the work reason. A close means
                         // success without installation; any other reason means success with
                         // installation. It is kept on the view model as well as on the item.
-                        WorkAddMngType = IsWorkReasonClose == true ? MngType.MaintenanceModSuccessNoInstall : MngType.MaintenanceModSuccessInstall;
+                        WorkAddMngType = IsWorkReasonClose == true ? MngType.계량기관리_폐전작업 : MngType.계량기관리_교체설치;
                         item.WorkAddMngType = WorkAddMngType;
                         item.MngRst = IsWorkResultGood;
                         item.WorkAddProjectId = this.SelectedProjectId;
@@ -367,7 +367,7 @@ namespace NorveVio
 
                         // The type mismatch is always sent as NonSelected. The serial number
                         // mismatch comes from the screen.
-                        item.MeterTypeMismatch = MisMatchType.NonSelected;
+                        item.MeterTypeMismatch = MisMatchType.NONE;
                         item.MeterSerialNoMismatch = this.MeterSerialNoMisMatch;
 
                         item.NewMeterGuNo = this.SelectedCaliberType?.MeterCaliberNumber ?? 0;
@@ -398,12 +398,12 @@ namespace NorveVio
 
                         if (MeterUnitWorkResultHistoryDetailInfo.IsCanInstallWithCommTestSkip == true)
                         {
-                            var keyAttr = MeterUnitWorkInfoErrorType.AbnormalProcessCommTest.GetDisplayAttributeInfo(DisplayAttrType.ShortName);
+                            var keyAttr = MeterUnitWorkInfoErrorType.통신시험_미수행.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                         }
 
                         if (MeterUnitWorkResultHistoryDetailInfo.IsCanInstallWithSerialNoMismatch == true)
                         {
-                            var keyAttr = MeterUnitWorkInfoErrorType.AbnormalProcessSerialNumber.GetDisplayAttributeInfo(DisplayAttrType.ShortName);
+                            var keyAttr = MeterUnitWorkInfoErrorType.신규계량기정보_통신조회_기물번호불일치.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                         }
 
                         // The X fields take longitude and the Y fields take latitude. The Ori
@@ -434,7 +434,7 @@ namespace NorveVio
                             // server stores it as a new file and does not overwrite the earlier
                             // job's file.
                             var newItem = fi.DeepCopy();
-                            if (this.InstallMngSaveType == MeterInstallMngSaveType.ByReInstall)
+                            if (this.InstallMngSaveType == MeterInstallMngSaveType.정보변경저장)
                             {
                                 newItem.FileKey = Util.CreateUniqueKeyOnUUID();
                                 newItem.FileID = 0;
@@ -466,7 +466,7 @@ namespace NorveVio
                                     fi.UpdateBaseDmlData(userInfo.UserID, userInfo.UserSeqId, now, userInfo);
 
                                     var newItem = fi.DeepCopy();
-                                    if (this.InstallMngSaveType == MeterInstallMngSaveType.ByReInstall)
+                                    if (this.InstallMngSaveType == MeterInstallMngSaveType.정보변경저장)
                                     {
                                         newItem.FileKey = Util.CreateUniqueKeyOnUUID();
                                         newItem.FileID = 0;
@@ -508,7 +508,7 @@ namespace NorveVio
                         // reports failure and is checked after the progress run ends.
                         await RunActionInProgressAsync(async progress =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                             progress?.Report(Res.common_Query + ": " + Res.common_Begin);
 
                             var requestParam = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null);
@@ -538,7 +538,7 @@ namespace NorveVio
                         // lists are reloaded, and the window stays open so the user can retry.
                         if (string.IsNullOrWhiteSpace(errorLog) == false)
                         {
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             DialogManager.Alert(Overlay, errorLog);
                             return;
                         }
@@ -559,7 +559,7 @@ namespace NorveVio
 
                             await RunActionInProgressAsync(async progress =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                                 progress?.Report(Res.common_Query + ": " + Res.common_Begin);
 
                                 var itemList = new List<AfterServiceItemDtoViewModel>();
@@ -575,7 +575,7 @@ namespace NorveVio
                                 asItem.CompanyInfo = null;
                                 asItem.AsBoardId = 0;
                                 asItem.AsBoardKey = Util.CreateUniqueKeyOnUUID();
-                                asItem.AsStatus = AsStatus.ProcessPhaseSuccess;
+                                asItem.AsStatus = AsStatus.대기;
                                 asItem.AsTypeCode = AsTypeByCommonCodeSelected?.MstCode;
                                 asItem.ReqKey = Util.CreateUniqueKeyOnUUID();
                                 asItem.ReqUserSeqId = userInfo.UserSeqId;
@@ -646,7 +646,7 @@ namespace NorveVio
 
                             if (string.IsNullOrWhiteSpace(errorLog) == false)
                             {
-                                LogUtil.AddLog(errorLog, LogType.Error);
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
                                 DialogManager.Alert(Overlay, errorLog);
                             }
                             else
@@ -672,7 +672,7 @@ namespace NorveVio
                         // No loaded work history means there is nothing to save against. This is
                         // logged as an error and the user is alerted.
                         errorLog = $"계량기 작업정보 조회결과(MeterUnitWorkResultHistoryDetailInfo)가 NULL 입니다!";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                         return;
                     }
@@ -680,7 +680,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {

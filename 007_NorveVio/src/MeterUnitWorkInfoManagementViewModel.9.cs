@@ -81,7 +81,7 @@ namespace NorveVio
                 // method.
                 if (suyonggaTotalInfo == null || suyonggaTotalInfo.SuyonggaInfo == null || string.IsNullOrWhiteSpace(suyonggaTotalInfo.SuyonggaInfo.SuyPkMain))
                 {
-                    LogUtil.AddLog($"suyonggaTotalInfo is NULL afterQueryAsync(suyonggaTotalInfo)", LogType.error);
+                    LogUtil.AddLog($"suyonggaTotalInfo is NULL afterQueryAsync(suyonggaTotalInfo)", LogType.ERROR);
                 }
             }
             else
@@ -93,7 +93,7 @@ namespace NorveVio
             // cleared at the end of the method, so a later load does not show it again.
             if(!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
 
@@ -103,11 +103,11 @@ namespace NorveVio
             // The project check comes before the other-company and billing checks, so only one
             // close reason is shown. The alert and RequestClose are queued at Background priority,
             // which lets the dialog finish loading before it closes itself.
-            if (TargetProjectList.IsNullOrEmpty() && EditMode != EditModeType.View)
+            if (TargetProjectList.IsNullOrEmpty() && EditMode != EditModeType.VIEW)
             {
                 var logStr = "할당된 사업이 없습니다\r\n관리자에게 문의 해주세요";
 
-                LogUtil.AddLog(logStr, LogType.error);
+                LogUtil.AddLog(logStr, LogType.ERROR);
                 BeginInvoke(() => 
                 {
                     DialogManager.Alert(Overlay, logStr);
@@ -116,13 +116,13 @@ namespace NorveVio
             }
             else
             {
-                if (EditMode != EditModeType.View)
+                if (EditMode != EditModeType.VIEW)
                 {
                     //타사에서 수행중인 작업인지 확인 
                     if (IsWorkOrderExistsByOtherCompany == true)
                     {
                         var logStr = "선택 하신 수용가는 타 업체에 작업대기 건이 있습니다";
-                        LogUtil.AddLog(logStr, LogType.error);
+                        LogUtil.AddLog(logStr, LogType.ERROR);
 
                         BeginInvoke(() => 
                         {
@@ -134,10 +134,10 @@ namespace NorveVio
                     {
                         // Billing output blocks Modify only. Add mode with IsDataOut true still
                         // proceeds.
-                        if (EditMode == EditModeType.Modify && IsDataOut == true)
+                        if (EditMode == EditModeType.MODIFY && IsDataOut == true)
                         {
                             var logStr = "반영서식(요금)출력이 완료된 항목은 수정이 불가능합니다";
-                            LogUtil.AddLog(logStr, LogType.error);
+                            LogUtil.AddLog(logStr, LogType.ERROR);
 
                             BeginInvoke(() =>
                             {
@@ -152,11 +152,11 @@ namespace NorveVio
             //계량기 작업구분
             if (IsWorkReasonClose == true)
             {
-                WorkAddMngType = MngType.Close;
+                WorkAddMngType = MngType.계량기관리_폐전작업;
             }
             else
             {
-                WorkAddMngType = MngType.Install;
+                WorkAddMngType = MngType.계량기관리_교체설치;
             }
 
             //AS 조치 사유
@@ -372,7 +372,7 @@ namespace NorveVio
                     {
                         var suyPkMainMgmtNo = queryParam.TargetSuyonggaInfo?.HistoryByMeterUnitMaintenance?.MeterSuyonggaMapKey;
                         var suyPkMain = queryParam.TargetSuyonggaInfo?.SuyonggaInfo?.SuyPkMain;
-                        if (this.EditMode == EditModeType.Add)
+                        if (this.EditMode == EditModeType.NEW)
                         {
                             //신규추가일 경우 무조건 신규검색으로만 조회
                             suyPkMainMgmtNo = null;
@@ -383,7 +383,7 @@ namespace NorveVio
                         if (string.IsNullOrWhiteSpace(suyPkMainMgmtNo))
                         {
                             LogStr = "계량기 작업 키가 없습니다!";
-                            LogUtil.AddLog(LogStr, LogType.info);
+                            LogUtil.AddLog(LogStr, LogType.INFO);
                             LogStr = null;
                         }
 
@@ -397,7 +397,7 @@ namespace NorveVio
                             //* 조회하기
                             await RunActionInProgressAsync(async (progress) =>
                             {
-                                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.info);
+                                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                                 progress?.Report(Res.common_Begin);
 
                                 var dataQueryResult = await MainVM.DataQueryMeterUnitWorkResultHistoryDetail(queryParam);
@@ -424,11 +424,11 @@ namespace NorveVio
                                     //계량기 작업구분
                                     if (IsWorkReasonClose == true)
                                     {
-                                        WorkAddMngType = MngType.Close;
+                                        WorkAddMngType = MngType.계량기관리_폐전작업;
                                     }
                                     else
                                     {
-                                        WorkAddMngType = MngType.Install;
+                                        WorkAddMngType = MngType.계량기관리_교체설치;
                                     }
 
                                     //위경도값 존재
@@ -468,8 +468,8 @@ namespace NorveVio
                                             if (locationStr.Item1 == false)
                                             {
                                                 errorLog = $"위치 조회 실패!\r\n- {locationStr.Item2}";
-                                                LogUtil.AddLog(errorLog, LogType.error);
-                                                BeginInvoke(() => Overlay.ToastAsync(errorLog, NotiLevel.error));
+                                                LogUtil.AddLog(errorLog, LogType.ERROR);
+                                                BeginInvoke(() => Overlay.ToastAsync(errorLog, NotiLevel.URGENT));
                                             }
                                             else
                                             {
@@ -480,8 +480,8 @@ namespace NorveVio
                                                     // previous value.
                                                     HasErrorByBorderCross = true;
                                                     errorLog = $"선택한 위치는 행정구역({testSiteName})을 벗어납니다.다시 선택해 주세요.\r\n- 조회결과:{locationStr.Item2}";
-                                                    LogUtil.AddLog(errorLog, LogType.error);
-                                                    BeginInvoke(() => Overlay.ToastAsync(errorLog, NotiLevel.error));
+                                                    LogUtil.AddLog(errorLog, LogType.ERROR);
+                                                    BeginInvoke(() => Overlay.ToastAsync(errorLog, NotiLevel.URGENT));
                                                 }
                                                 else
                                                 {
@@ -491,8 +491,8 @@ namespace NorveVio
                                                     if (locationStr.Item6 == true)
                                                     {
                                                         var isMatchOverrideLog = $"isMatchOverride: {ViewModelMain.Instance.TargetCustomerSiteNameMatchOverrideList.AggregatedPrint()}";
-                                                        LogUtil.AddLog(isMatchOverrideLog, LogType.info);
-                                                        BeginInvoke(() => Overlay.ToastAsync(isMatchOverrideLog, NotiLevel.info));
+                                                        LogUtil.AddLog(isMatchOverrideLog, LogType.INFO);
+                                                        BeginInvoke(() => Overlay.ToastAsync(isMatchOverrideLog, NotiLevel.NORMAL));
                                                     }
                                                 }
                                             }
@@ -540,13 +540,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -630,7 +630,7 @@ namespace NorveVio
             // The method always returns NotRegisterForAll. The parameters buildStatus and
             // remoteUnitKeyOld are overwritten from the view model state, and no branch yet uses
             // them to pick another type.
-            var resultType = RmInstallMngSaveType.NotRegisterForAll;
+            var resultType = RmInstallMngSaveType.설치정보수정;
 
             //* 계량기 최종본 확정 여부 체크 (전체)
             buildStatus = this.BuildStatusNow;

@@ -42,12 +42,12 @@ namespace NorveVio
         /// <summary>
         /// Starts as None; the setter below accepts only Success or Fail once a change occurs.
         /// </summary>
-        private MngRst _isWorkResultGood = MngRst.None;
+        private MngRst _isWorkResultGood = MngRst.NONE;
 
         /// <summary>
         /// 작업 등록, 수정, 삭제
         /// </summary>
-        private MngType _workAddMngType = MngType.None;
+        private MngType _workAddMngType = MngType.NONE;
 
         /// <summary>
         /// 작업구분 정보를 저장
@@ -124,7 +124,7 @@ namespace NorveVio
         /// <summary>
         /// 팝업 편집모드 종류.
         /// </summary>
-        private EditModeType _editMode = EditModeType.Add;
+        private EditModeType _editMode = EditModeType.NEW;
 
         /// <summary>
         /// 팝업창 편집 모드 표시
@@ -260,7 +260,7 @@ namespace NorveVio
         /// <summary>
         /// 지상형 or 지하형
         /// </summary>
-        private BuildStatus _buildStatusNow = BuildStatus.None;
+        private BuildStatus _buildStatusNow = BuildStatus.NONE;
 
         /// <summary>
         /// 계량기 식별번호 타이틀
@@ -612,12 +612,12 @@ namespace NorveVio
         /// <summary>
         /// 계량기 일련번호 불일치
         /// </summary>
-        private MisMatchType _meterSerialNoMisMatch = MisMatchType.MisMatch;
+        private MisMatchType _meterSerialNoMisMatch = MisMatchType.체크;
 
         /// <summary>
         /// 계량기 타입 불일치
         /// </summary>
-        private MisMatchType _meterTypeMismatch = MisMatchType.None;
+        private MisMatchType _meterTypeMismatch = MisMatchType.NONE;
 
         /// <summary>
         /// 계량기 타입 불일치 오류 무시
@@ -1094,7 +1094,7 @@ namespace NorveVio
             MainVM = ViewModelMain.Instance;
             CustomerSite = MainVM.CustomerSite;
             UserInfo = MainVM.AppConfig.UserInfo;
-            TitleText = MenuType.계량기_작업정보.GetDisplayAttributeInfo(DisplayAttrType.Name);
+            TitleText = MenuType.계량기_작업정보.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
             // The global setting overrides the default validity period only when present and a
             // whole number; a missing or non-numeric value leaves DefectExpirationYear unchanged.
@@ -1117,7 +1117,7 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = true,
-                LayoutType = ControlLayoutType.Horizontal,
+                LayoutType = ControlLayoutType.HORIZONTAL,
                 ComboMaxWidth = 80,
                 TextBoxMaxWidth = 240
             };
@@ -1163,7 +1163,7 @@ namespace NorveVio
 
             // Attached files start in modify mode with the flag off; InitMapVM follows so the map
             // exists before any position step uses it.
-            InitAttatchedFilesVM(false, MngType.Modify);
+            InitAttatchedFilesVM(false, MngType.계량기관리_정보변경);
             InitMapVM();
         }
         #endregion
@@ -1203,7 +1203,7 @@ namespace NorveVio
                     // Success offers every remark code and preselects the default-note entry, so a
                     // remark is not required; Fail drops the default-note entries and clears the
                     // selection so the worker must pick one.
-                    if (_isWorkResultGood == MngRst.Success)
+                    if (_isWorkResultGood == MngRst.완료)
                     {
                         // The list is copied with ToList, so later changes to the main remark list
                         // do not show here until the result changes again.
@@ -1211,7 +1211,7 @@ namespace NorveVio
                         AbnormalItemSelect = AbnormalItemList.FirstOrDefault(i => i.IsDefaultNoteIdxType);
                         IsAbnormalItemNeeded = false;
                     }
-                    else if (_isWorkResultGood == MngRst.Fail)
+                    else if (_isWorkResultGood == MngRst.작업불가)
                     {
                         AbnormalItemList = MainVM.CommonCodeByMeterUnitRemarkList.Where(i => !i.IsDefaultNoteIdxType).ToList();
                         AbnormalItemSelect = null;
@@ -1243,7 +1243,7 @@ namespace NorveVio
                         // on success; on failure nothing is preselected.
                         if (_selectedWorkReason.IsCloseType)
                         {
-                            if (_isWorkResultGood == MngRst.Success)
+                            if (_isWorkResultGood == MngRst.완료)
                             {
                                 AsFaultHandleSelected = AsFaultHandleList.FirstOrDefault(i => i.IsMeterCloseType);
                                 // The handle is locked only when a matching code exists, so a code
@@ -1257,7 +1257,7 @@ namespace NorveVio
                         }
                         else if (_selectedWorkReason.IsEffectiveReplaceType)
                         {
-                            if (_isWorkResultGood == MngRst.Success)
+                            if (_isWorkResultGood == MngRst.완료)
                             {
                                 AsFaultHandleSelected = AsFaultHandleList.FirstOrDefault(i => i.IsMeterReplaceType);
                                 if (AsFaultHandleSelected is not null)
@@ -1284,7 +1284,7 @@ namespace NorveVio
                         }
                         else if (string.IsNullOrWhiteSpace(_selectedWorkReason.MstInnerMngCode))
                         {
-                            if (_isWorkResultGood == MngRst.Success)
+                            if (_isWorkResultGood == MngRst.완료)
                             {
                                 AsFaultReasonList = MainVM.CommonCodeByAsFaultReasonList.Where(i => i.IsAsReqTypeRemoteUnit == false).ToList();
                                 AsFaultReasonSelected = AsFaultReasonList.FirstOrDefault();
@@ -1310,7 +1310,7 @@ namespace NorveVio
                     // Re-registration is needed only for a failed result whose AS reason is real
                     // and has no inner management code; it is computed after every automatic pick
                     // above so it reflects the final selection.
-                    NeedAsReRegister = _isWorkResultGood == MngRst.Fail
+                    NeedAsReRegister = _isWorkResultGood == MngRst.작업불가
                         && _asFaultReasonSelected is not null
                         && !_asFaultReasonSelected.IsDummy
                         && string.IsNullOrWhiteSpace(_asFaultReasonSelected.MstInnerMngCode);

@@ -21,7 +21,7 @@ namespace NorveVio
         /// The contract-name value is dropped from both worker-type pickers, so it can never be
         /// chosen as base or target.
         /// </summary>
-        private IEnumerable<MeterWorkerType> _baseMeterWorkerTypes = Enum.GetValues<MeterWorkerType>().Where(c => c != MeterWorkerType.계약명);
+        private IEnumerable<MeterWorkerType> _baseMeterWorkerTypes = Enum.GetValues<MeterWorkerType>().Where(c => c != MeterWorkerType.전체);
         private MeterWorkerType _selectedBaseMeterWorkerType;
         private IEnumerable<MeterJobWorkerStatusInfo> _meterJobWorkerStatusInfo;
         private IEnumerable<MeterJobWorkerStatusInfo> _displayMeterJobWorkerStatusInfos;
@@ -29,7 +29,7 @@ namespace NorveVio
 
         private TargetMngTypeBetweenWorkers _targetManagementType;
 
-        private IEnumerable<MeterWorkerType> _targetMeterWorkerTypes = Enum.GetValues<MeterWorkerType>().Where(c => c != MeterWorkerType.계약명);
+        private IEnumerable<MeterWorkerType> _targetMeterWorkerTypes = Enum.GetValues<MeterWorkerType>().Where(c => c != MeterWorkerType.전체);
 
         private MeterWorkerType _selectedTargetMeterWorkerType;
         private ObservableCollection<MeterUnitWorkManTargetManagementLabelViewModel> _displayTargetMeterJobWorkerStatusInfos = new ObservableCollection<MeterUnitWorkManTargetManagementLabelViewModel>();
@@ -221,7 +221,7 @@ namespace NorveVio
             // The pool is shown as a single row with no worker, using the counts held in the two
             // CommonWorker properties. Those counts must be set before this runs, because later
             // changes do not update the row.
-            if (this.SelectedBaseMeterWorkerType == MeterWorkerType.공용작업)
+            if (this.SelectedBaseMeterWorkerType == MeterWorkerType.공동작업자)
             {
                 var commonStatusInfo = new MeterJobWorkerStatusInfo() { WorkerInfo = null, CompleteCnt = CommonWorkerCompleteCount, InCompleteCnt = CommonWorkerNotCompleteCount };
                 this.DisplayMeterJobWorkerStatusInfos = new List<MeterJobWorkerStatusInfo>() { commonStatusInfo };
@@ -242,7 +242,7 @@ namespace NorveVio
 
         public void TargetWorkManListInit()
         {
-            if (this.SelectedTargetMeterWorkerType == MeterWorkerType.공용작업)
+            if (this.SelectedTargetMeterWorkerType == MeterWorkerType.공동작업자)
             {
                 var commonLabel = new MeterUnitWorkManTargetManagementLabelViewModel
                 {

@@ -223,7 +223,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private async void OnCompanySelectionChanged(object? obj)
@@ -259,7 +259,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -387,12 +387,12 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(this.LogStr) == false)
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(this.LogStr, LogType.Error);
+                    LogUtil.AddLog(this.LogStr, LogType.ERROR);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 this.IsBusy = false;
             }
             finally
@@ -456,12 +456,12 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(this.LogStr) == false)
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(this.LogStr, LogType.Error);
+                    LogUtil.AddLog(this.LogStr, LogType.ERROR);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 this.IsBusy = false;
             }
             finally

@@ -60,29 +60,29 @@ namespace NorveVio {
                 // base worker list, common-to-common transfer, no target item checked, and an
                 // automatic base worker with zero incomplete jobs.
                 if(MeterUnitWorkManTargetManagementDtoVM.DisplayMeterJobWorkerStatusInfos == null) {
-                    (ParentViewModel as IOverlay).ToastAsync($"기준작업자가 선택되지 않았습니다.", NotiLevel.Warning);
+                    (ParentViewModel as IOverlay).ToastAsync($"기준작업자가 선택되지 않았습니다.", NotiLevel.IMPORTANT);
                     return;
                 }
-                if (MeterUnitWorkManTargetManagementDtoVM.SelectedBaseMeterWorkerType == MeterWorkerType.Common && MeterUnitWorkManTargetManagementDtoVM.SelectedTargetMeterWorkerType == MeterWorkerType.Common) {
-                    (ParentViewModel as IOverlay).ToastAsync($"공동작업자 => 공동작업자로의 대상관리는 불가능합니다.", NotiLevel.Warning);
+                if (MeterUnitWorkManTargetManagementDtoVM.SelectedBaseMeterWorkerType == MeterWorkerType.공동작업자 && MeterUnitWorkManTargetManagementDtoVM.SelectedTargetMeterWorkerType == MeterWorkerType.공동작업자) {
+                    (ParentViewModel as IOverlay).ToastAsync($"공동작업자 => 공동작업자로의 대상관리는 불가능합니다.", NotiLevel.IMPORTANT);
                     return;
                 }
                 if(MeterUnitWorkManTargetManagementDtoVM.DisplayTargetMeterJobWorkerStatusInfos.Where(c => c.IsChecked).Count() == 0) {
-                    (ParentViewModel as IOverlay).ToastAsync($"선택된 항목이 없습니다.", NotiLevel.Warning);
+                    (ParentViewModel as IOverlay).ToastAsync($"선택된 항목이 없습니다.", NotiLevel.IMPORTANT);
                     return;
                 }
                 // Only the Auto base worker type is blocked at zero incomplete jobs; other types
                 // may proceed with zero.
-                if(MeterUnitWorkManTargetManagementDtoVM.SelectedBaseMeterWorkerType == MeterWorkerType.Auto && MeterUnitWorkManTargetManagementDtoVM.SelectedDisplayMeterJobWorkerStatusInfos.InCompleteCnt == 0) {
-                    (ParentViewModel as IOverlay).ToastAsync($"선택한 기준작업자의 미완료건수는 0건입니다.", NotiLevel.Warning);
+                if(MeterUnitWorkManTargetManagementDtoVM.SelectedBaseMeterWorkerType == MeterWorkerType.현장작업자 && MeterUnitWorkManTargetManagementDtoVM.SelectedDisplayMeterJobWorkerStatusInfos.InCompleteCnt == 0) {
+                    (ParentViewModel as IOverlay).ToastAsync($"선택한 기준작업자의 미완료건수는 0건입니다.", NotiLevel.IMPORTANT);
                     return;
                 }
 
                 // Only the Ok result runs the transfer; any other dialog result leaves everything
                 // unchanged.
-                var state = DialogManager.Confirm(Overlay, $"선택한 작업자의 작업대상을 변경하시겠습니까?", null, false, false, false, MessageBoxIconType.Question);
+                var state = DialogManager.Confirm(Overlay, $"선택한 작업자의 작업대상을 변경하시겠습니까?", null, false, false, false, MessageBoxIconType.INFO);
                 switch (state.Value) {
-                    case DialogReturnType.Ok:
+                    case DialogReturnType.YES:
                         // Confirming passes ParentViewModel, not this VM; QueryAsync acts only
                         // when that object is a MeterUnitWorkManTargetManagementOverallViewModel,
                         // otherwise it shows a type-mismatch alert and changes nothing.
@@ -93,7 +93,7 @@ namespace NorveVio {
                 }
             }
             catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -196,7 +196,7 @@ namespace NorveVio {
                         }
                         else {
                             LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
-                            LogUtil.AddLog(LogStr, LogType.Exception);
+                            LogUtil.AddLog(LogStr, LogType.ERROR);
                             // This alert is marshalled with BeginInvoke, while the success message
                             // and error alert above are called directly from inside the progress
                             // action.
@@ -208,7 +208,7 @@ namespace NorveVio {
                 }, Res.common_OnQuery);
             }
             catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally {

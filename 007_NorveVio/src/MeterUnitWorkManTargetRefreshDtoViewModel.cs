@@ -48,7 +48,7 @@ namespace NorveVio
         /// Lists every worker type except None, so None can never be picked from this list.
         /// </summary>
         private IEnumerable<MeterWorkerType> _targetMeterWorkerTypes
-            = Enum.GetValues<MeterWorkerType>().Where(c => c != MeterWorkerType.None);
+            = Enum.GetValues<MeterWorkerType>().Where(c => c != MeterWorkerType.전체);
         public IEnumerable<MeterWorkerType> TargetMeterWorkerTypes
         {
             get { return _targetMeterWorkerTypes; }
@@ -160,7 +160,7 @@ namespace NorveVio
         {
             // OFF shows one summary row that totals every status entry with no worker. For
             // example, two such entries with 3 and 4 completed give a completed count of 7.
-            if (SelectedTargetMeterWorkerType == MeterWorkerType.OFF)
+            if (SelectedTargetMeterWorkerType == MeterWorkerType.공동작업자)
             {
                 var addItem = new MeterUnitWorkManTargetManagementLabelViewModel();
                 addItem.IsPublicWorker = true;

@@ -32,8 +32,8 @@ namespace NorveVio
         private MeterUnitOverviewQueryParameterDtoViewModel _queryParameterVM;
         private bool _isSelectedItemsChanged;
 
-        private LabelValueItemViewModel _projectBudgetSubtotalItem = new LabelValueItemViewModel(Res.common_ProjectBudget, "0", 0, null, "백만") { BulletType = HeadingBulletType.Bar };
-        private LabelValueItemViewModel _contractCountSubtotalItem = new LabelValueItemViewModel(Res.common_ContractCount, "0", 0, null, "전") { BulletType = HeadingBulletType.Bar };
+        private LabelValueItemViewModel _projectBudgetSubtotalItem = new LabelValueItemViewModel(Res.common_ProjectBudget, "0", 0, null, "백만") { BulletType = HeadingBulletType.SQUARE };
+        private LabelValueItemViewModel _contractCountSubtotalItem = new LabelValueItemViewModel(Res.common_ContractCount, "0", 0, null, "전") { BulletType = HeadingBulletType.SQUARE };
         #endregion ==== [변수] ====
 
         #region ==== [속성] ====
@@ -192,7 +192,7 @@ namespace NorveVio
 
                 await MainVM.RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
                     var dics = new List<Dictionary<string, string>>();
@@ -223,7 +223,7 @@ namespace NorveVio
             {
                 // Errors are only logged and the user gets no alert. The progress display is left
                 // to RunActionInProgressAsync.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -242,7 +242,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -263,7 +263,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -297,7 +297,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion ==== [함수 - 명령어] ====
@@ -373,14 +373,14 @@ namespace NorveVio
                 {
                     await MainVM.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
                         // A fresh page parameter wraps the current QueryParameterVM on every
                         // query, so each search starts from these fixed paging values and not from
                         // the last page viewed.
-                        LastPageQueryParam = new PaginationQueryItemViewModel<MeterUnitOverviewQueryParameterDtoViewModel>(PageMoveType.Move, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+                        LastPageQueryParam = new PaginationQueryItemViewModel<MeterUnitOverviewQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
 
                         // The page query command runs off the UI thread while the progress display
                         // stays up.
@@ -411,14 +411,14 @@ namespace NorveVio
                 // 로그가 남아있다면 경고
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(MainVM, LogStr);
                 }
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {

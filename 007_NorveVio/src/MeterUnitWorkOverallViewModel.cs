@@ -63,30 +63,30 @@ namespace NorveVio
                 {
                     switch (_customerSite)
                     {
-                        case ServerCode.IULN:
-                        case ServerCode.BUSN:
+                        case ServerCode.인천:
+                        case ServerCode.인천_외부:
                             {
                                 break;
                             }
-                        case ServerCode.CWDN:
-                        case ServerCode.ULSN:
+                        case ServerCode.부천:
+                        case ServerCode.부천_외부:
                             {
                                 break;
                             }
-                        case ServerCode.GIMH:
-                        case ServerCode.GRA1:
-                        case ServerCode.GJUA:
-                        case ServerCode.GTJN:
+                        case ServerCode.고양:
+                        case ServerCode.고양_외부:
+                        case ServerCode.고양_DMZ:
+                        case ServerCode.구리:
                             {
                                 break;
                             }
-                        case ServerCode.IIWH:
-                        case ServerCode.BDON:
-                        case ServerCode.SJG1:
+                        case ServerCode.충주:
+                        case ServerCode.충주_외부:
+                        case ServerCode.담양:
                             {
                                 break;
                             }
-                        case ServerCode.TEST:
+                        case ServerCode.시연:
                             {
                                 break;
                             }
@@ -194,11 +194,11 @@ namespace NorveVio
             };
             this.MapVM.InitiaizeVM();
 
-            MapVM.MapFunctionInit(MapBaseFunction.BASE_MAP_SELECT, MapLayerLegendType.DATA_LAYER_SELECT, isMeasureFlowMark: false);
+            MapVM.MapFunctionInit(MapBaseFunction.All, MapLayerLegendType.METERUNIT_WORK_BOARD, isMeasureFlowMark: false);
             MapVM.GeoServerConnectionInfoSet(geoServerUrl: MainVM.CustomerInfoVM.GeoServerUrl, geoServerPort: MainVM.CustomerInfoVM.GeoServerPort);
             MapVM.MapClickPointChanged += (sender, e) =>
             {
-                LogUtil.AddLog($"{e}", LogType.Debug);
+                LogUtil.AddLog($"{e}", LogType.DEBUG);
             };
             // Passing null here resets the map display before the durability legend is filled in.
             MapVM.OnChangeDisplayItems(null);
@@ -241,7 +241,7 @@ namespace NorveVio
             {
                 // A failure in either load is logged and not rethrown; IsBusy is cleared here as
                 // well so the busy flag does not stay set after an error.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
         }

@@ -112,7 +112,7 @@ public class MeterUnitWorkProgressGisBoardDtoViewModel : ServiceBaseViewModel
                         SuyName = item.SuyonggaInfo.SuyName,
                         SuyPK = Util.FormatBySuyonggaNumber(item.SuyonggaInfo.SuyPk2, ViewModelMain.Instance.CustomerSite, true),
                         SuyAddress = item.SuyonggaInfo.SuyAddrDetail,
-                        IsIstallPending = item.HisSuyonggaMaintenance.MngRst == MngRst.Pending
+                        IsIstallPending = item.HisSuyonggaMaintenance.MngRst == MngRst.작업불가
                     };
 
                     // Items with no meter unit have no coordinates and are not added as points,
@@ -150,7 +150,7 @@ public class MeterUnitWorkProgressGisBoardDtoViewModel : ServiceBaseViewModel
         {
             // The chart VM is created only once, but the axes and series below are rebuilt on
             // every read, so each read reflects the current InstallProgressTrend.
-            _installProgressChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.DateTime_X_Int_Y, SeriseChartToolTipType.Int, isXAxisDateTime: false)
+            _installProgressChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.INSTALL_PROGRESS, SeriseChartToolTipType.INSTALL_PROGRESS, isXAxisDateTime: false)
             {
                 ChartTitle = ""
             };
@@ -163,13 +163,13 @@ public class MeterUnitWorkProgressGisBoardDtoViewModel : ServiceBaseViewModel
             _installProgressChartVM.ClearAxesX();
             _installProgressChartVM.ClearAxesY();
 
-            _installProgressChartVM.AddXAxis(ChartAxisDataType.DateTime_X, ChartAxisType.Number, ChartAxisAlignment.Bottom,
+            _installProgressChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom,
                                             Visibility.Visible, "XDataDateTime", "", "dd일", "HH시mm분");
 
-            _installProgressChartVM.AddYAxis(ChartAxisDataType.Numeric, ChartAxisType.Numeric, ChartAxisAlignment.Left,
+            _installProgressChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left,
                                      "YDataRxLeft", "", "###0'건'", "HH시mm분ss초", Visibility.Visible,
                                      0);
-            _installProgressChartVM.AddYAxis(ChartAxisDataType.Numeric, ChartAxisType.Numeric, ChartAxisAlignment.Right,
+            _installProgressChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right,
                                      "YDataRight", "", "###0'명'", "HH시mm분ss초", Visibility.Visible,
                                      0);
 
@@ -206,11 +206,11 @@ public class MeterUnitWorkProgressGisBoardDtoViewModel : ServiceBaseViewModel
                     var metaData1 = InstallProgressTrend.Select(i => new ToolTipMetadata("건"));
 
                     // Every job-type series shares the left axis, which counts installs in 건.
-                    _installProgressChartVM.InsertXyDataSeries(SeriesChartDataType.DateTime_X_Double_Y, xDataList, yDataList1, metaData1, ChartGraphType.Bar,
+                    _installProgressChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xDataList, yDataList1, metaData1, ChartGraphType.Bar,
                                             brush, brush.Color, $"{type}", "YDataRxLeft", "YDataRxLeft",
                                             false);
 
-                    _installProgressChartVM.CustomLegends.Add(new(ChartGraphType.Line, $"작업타입/{type.GetDisplayAttributeInfo(DisplayAttrType.ShortName)}", brush));
+                    _installProgressChartVM.CustomLegends.Add(new(ChartGraphType.Line, $"작업타입/{type.GetDisplayAttributeInfo(DisplayAttrType.NAME)}", brush));
                 }
 
                 var metaData = InstallProgressTrend.Select(i => new ToolTipMetadata("명")); ;
@@ -220,11 +220,11 @@ public class MeterUnitWorkProgressGisBoardDtoViewModel : ServiceBaseViewModel
                 SolidColorBrush peopleBrush = (SolidColorBrush)App.Current.FindResource("BaseOrangeSeriseBrush");
 
                 // The worker head count is drawn against the right axis, which counts people in 명.
-                _installProgressChartVM.InsertXyDataSeries(SeriesChartDataType.DateTime_X_Int_Y, xDataList, yDataList, metaData, ChartGraphType.StackedHistogram_Total,
+                _installProgressChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, xDataList, yDataList, metaData, ChartGraphType.Line,
                         peopleBrush, peopleBrush.Color, "작업자수", "", "YDataRight",
                         false);
 
-                _installProgressChartVM.CustomLegends.Add(new(ChartGraphType.StackedHistogram_Total, "작업자수", peopleBrush));
+                _installProgressChartVM.CustomLegends.Add(new(ChartGraphType.Line, "작업자수", peopleBrush));
             }
 
             return _installProgressChartVM;

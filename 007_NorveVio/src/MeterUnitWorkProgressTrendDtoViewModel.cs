@@ -518,7 +518,7 @@ namespace NorveVio
             {
                 if (_workProgressChartVM == null)
                 {
-                    _workProgressChartVM = new SeriesChartViewModel(this, SeriseChartDataType.MODBUS_FLOW)
+                    _workProgressChartVM = new SeriesChartViewModel(this, SeriseChartDataType.INSTALL_PROGRESS)
                     {
                         ChartTitle = "",
                     };
@@ -531,13 +531,13 @@ namespace NorveVio
                 _workProgressChartVM.ClearAxesX();
                 _workProgressChartVM.ClearAxesY();
 
-                _workProgressChartVM.AddXAxis(ChartAxisDataType.DATE_TIME, ChartAxisType.DEFAULT, ChartAxisAlignment.BOTTOM, System.Windows.Visibility.Visible, "XDataDateTime", textFormatting: "dd일", cursorTextFormatting: "HH시mm분");
+                _workProgressChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", textFormatting: "dd일", cursorTextFormatting: "HH시mm분");
 
                 // The axis ids "YDataRxLeft" and "YDataRight" must match the axis ids given to
                 // InsertXyDataSeries below. Counts use the left axis and worker numbers use the
                 // right axis.
-                _workProgressChartVM.AddYAxis(ChartAxisDataType.INTEGER, ChartAxisType.FIXED, ChartAxisAlignment.LEFT, "YDataRxLeft", "", "###0'건'", $"HH시mm분{"ss초"}", System.Windows.Visibility.Visible, 0);
-                _workProgressChartVM.AddYAxis(ChartAxisDataType.INTEGER, ChartAxisType.FIXED, ChartAxisAlignment.RIGHT, "YDataRight", "", "###0'명'", $"HH시mm분{"ss초"}", System.Windows.Visibility.Visible, 0);
+                _workProgressChartVM.AddYAxis(ChartAxisDataType.NumericInt, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxLeft", "", "###0'건'", $"HH시mm분{"ss초"}", System.Windows.Visibility.Visible, 0);
+                _workProgressChartVM.AddYAxis(ChartAxisDataType.NumericInt, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRight", "", "###0'명'", $"HH시mm분{"ss초"}", System.Windows.Visibility.Visible, 0);
 
                 // Old series are removed even when there is no data, so an empty trend list gives
                 // an empty chart with axes.
@@ -567,11 +567,11 @@ namespace NorveVio
 
                 // Closure and replacement are stacked on the same left axis, so the bar height for
                 // a day is their sum.
-                _workProgressChartVM.InsertXyDataSeries(SeriesChartDataType.COMM_LTE, xList, yList1, yList1ToolTipDataSource, ChartGraphType.STACKED_REAL_TIME_CHART, brush1, brush1.Color, $"작업사유/{"폐전"}", "YDataRxLeft", "YDataRxLeft");
-                _workProgressChartVM.InsertXyDataSeries(SeriesChartDataType.COMM_LTE, xList, yList2, yList1ToolTipDataSource, ChartGraphType.STACKED_REAL_TIME_CHART, brush2, brush2.Color, $"작업사유/{"교체"}", "YDataRxLeft", "YDataRxLeft");
+                _workProgressChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, xList, yList1, yList1ToolTipDataSource, ChartGraphType.StackBar, brush1, brush1.Color, $"작업사유/{"폐전"}", "YDataRxLeft", "YDataRxLeft");
+                _workProgressChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, xList, yList2, yList1ToolTipDataSource, ChartGraphType.StackBar, brush2, brush2.Color, $"작업사유/{"교체"}", "YDataRxLeft", "YDataRxLeft");
                 // The worker count is drawn as a line on the right axis, so it does not add to the
                 // stacked bars.
-                _workProgressChartVM.InsertXyDataSeries(SeriesChartDataType.COMM_LTE, xList, yList4, yList4ToolTipDataSource, ChartGraphType.LINE_REAL_TIME_CHART, brush3, brush3.Color, "작업자수", "", "YDataRight");
+                _workProgressChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, xList, yList4, yList4ToolTipDataSource, ChartGraphType.Line, brush3, brush3.Color, "작업자수", "", "YDataRight");
 
 
                 return _workProgressChartVM;

@@ -119,7 +119,7 @@ namespace NorveVio
                 this.QueryFilterByCancelVM.UseDate2 = false;
                 // The cancel query starts with no meter-status restriction and with all three work
                 // types selected, so it covers every cancelled registration.
-                this.QueryFilterByCancelVM.SelectedMeterStatus = MeterStatus.None;
+                this.QueryFilterByCancelVM.SelectedMeterStatus = MeterStatus.전체;
                 this.QueryFilterByCancelVM.IsWorkTypeMeterUnitNewInstallSelected = true;
                 this.QueryFilterByCancelVM.IsWorkTypeMeterUnitChangeSelected = true;
                 this.QueryFilterByCancelVM.IsWorkTypeMeterUnitCloseSelected = true;

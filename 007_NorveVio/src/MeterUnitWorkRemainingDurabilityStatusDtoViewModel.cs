@@ -42,14 +42,14 @@ namespace NorveVio
 
             var meterDurabilityListQuery = Enum.GetValues<MeterDurability>().Select(i =>
             {
-                var name = i.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                var name = i.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                 // Only these three bands start checked. Every other MeterDurability value is
                 // listed but unchecked, so the first query covers these three bands only.
                 var isSelected = i switch
                 {
-                    MeterDurability.Q120_9년미만 => true,
-                    MeterDurability.Q720_9년이상_12년미만 => true,
-                    MeterDurability.Q1220_12년이상 => true,
+                    MeterDurability.EXCEED => true,
+                    MeterDurability.UNDER_1YEAR => true,
+                    MeterDurability.BETWEEN_1TO2 => true,
                     _ => false
                 };
 
@@ -341,7 +341,7 @@ namespace NorveVio
 
                 // The display text is rebuilt only when the combo item changes. Checkbox changes
                 // alone do not refresh it.
-                SelectedMeterDurabilityListDisplayName = SelectedMeterDurabilityList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.Name)).AggregatedPrint(false, ",", 1, "항목");
+                SelectedMeterDurabilityListDisplayName = SelectedMeterDurabilityList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME)).AggregatedPrint(false, ",", 1, "항목");
             }
         }
 
@@ -406,7 +406,7 @@ namespace NorveVio
                 // CustomAction3, and 취소 matches neither branch, so nothing happens.
                 var selitems = new List<string> { "현재", "전체", "취소" };
                 var result = DialogManager.ConfirmAlt(this.MainVM, Res.app_ExcelExportTypeQuestion, null, false, false, false, selitems);
-                if (result == DialogReturnType.CustomAction1)
+                if (result == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("계량기종합정보_기준별잔여내구연한현황_현재");
                     // A cancelled save dialog returns an empty path and ends the export.
@@ -436,13 +436,13 @@ namespace NorveVio
                         var infoitemdic = new Dictionary<string, string>();
                         // The header block records the criterion that is currently selected, which
                         // may differ from the one the rows were queried with.
-                        infoitemdic.Add("항목", $"{this.MeterRemainingDurabilityItemSelected.GetDisplayAttributeInfo(DisplayAttrType.Name)}" ?? "");
+                        infoitemdic.Add("항목", $"{this.MeterRemainingDurabilityItemSelected.GetDisplayAttributeInfo(DisplayAttrType.NAME)}" ?? "");
                         UtilExcel.PagingExcelExport(filepath, $"계량기종합정보_기준별잔여내구연한현황", infoitemdic, toatlDt, true, false, false, "");
                         progress?.Report($"{FensaTia.Localization.Res.common_Excel}: " + FensaTia.Localization.Res.common_End);
                     }, "", isUseDimmedOverlay: true);
                 }
 
-                else if (result == DialogReturnType.CustomAction3)
+                else if (result == DialogReturnType.APPLY)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("계량기종합정보_기준별잔여내구연한현황_전체");
                     if (string.IsNullOrEmpty(filepath)) return;
@@ -462,7 +462,7 @@ namespace NorveVio
                             // is set to true so the awaited call returns the page data here
                             // instead of loading it into the grid. It uses QueryParameterVM as it
                             // is now.
-                            var pageQueryParam = new PaginationQueryItemViewModel<MeterRemainingDurabilityQueryParameterDtoViewModel>(PageMoveType.First, 0, i, 500, QueryParameterVM) { AsAsync = true };
+                            var pageQueryParam = new PaginationQueryItemViewModel<MeterRemainingDurabilityQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, i, 500, QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                             var queryresult = await MainVM.DataQueryMeterUnitAssetManagementOverviewByRemainingDurability(pageQueryParam);
                             // A page whose query fails is skipped without notice. The file is
@@ -497,7 +497,7 @@ namespace NorveVio
                         // memory grows with the total row count.
                         var toaldt = await UtilExcel.ConvertToDataTableAsync(dics);
                         var infoitemdic = new Dictionary<string, string>();
-                        infoitemdic.Add("항목", $"{this.MeterRemainingDurabilityItemSelected.GetDisplayAttributeInfo(DisplayAttrType.Name)}" ?? "");
+                        infoitemdic.Add("항목", $"{this.MeterRemainingDurabilityItemSelected.GetDisplayAttributeInfo(DisplayAttrType.NAME)}" ?? "");
                         await UtilExcel.AllRowExcelExport(toaldt, filepath, $"계량기종합정보_기준별잔여내구연한현황", infoitemdic);
                     }, "", isUseDimmedOverlay: true);
                 }
@@ -701,9 +701,9 @@ namespace NorveVio
                             var lastqueryparam = this.MeterRemainingDurabilityInfoListVM.PageQueryDelegateParameter as PaginationQueryItemViewModel<MeterRemainingDurabilityQueryParameterDtoViewModel>;
                         }
 
-                        // PageMoveType.First with page 1 makes each new query start from the top.
+                        // PageMoveType.FirstPage with page 1 makes each new query start from the top.
                         // AsAsync is false, so the results are loaded into the list itself.
-                        var param = new PaginationQueryItemViewModel<MeterRemainingDurabilityQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, this.QueryParameterVM) { AsAsync = false };
+                        var param = new PaginationQueryItemViewModel<MeterRemainingDurabilityQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, this.QueryParameterVM) { AsAsync = false };
                         LastPageQueryParam = param;
                         // The page command is executed on a worker thread. Results reach this
                         // class through the ItemsLoaded event, not through a return value.

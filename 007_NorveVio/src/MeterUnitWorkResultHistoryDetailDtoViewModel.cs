@@ -177,7 +177,7 @@ namespace NorveVio
             vm.IsTempSuyongga = false;
 
             vm.InstallMngSaveType = saveType;
-            vm.MeterSuyonggaMapKey = saveType == MeterInstallMngSaveType.Update ? self.SuyonggaTotalInfo.HistoryByMeterUnitMaintenance?.MeterSuyonggaMapKey : null;
+            vm.MeterSuyonggaMapKey = saveType == MeterInstallMngSaveType.정보변경저장 ? self.SuyonggaTotalInfo.HistoryByMeterUnitMaintenance?.MeterSuyonggaMapKey : null;
 
             if (self.SuyonggaTotalInfo.MeterModelInstallRstInfo != null)
             {

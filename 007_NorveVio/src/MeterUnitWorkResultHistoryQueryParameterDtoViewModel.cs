@@ -18,7 +18,7 @@ public class MeterUnitWorkResultHistoryQueryParameterDtoViewModel : ServiceBaseV
 
     private QueryFilterViewModel _queryFilterVM = default!;
 
-    private TargetFilterType _targetFilter = TargetFilterType.TargetIdList;
+    private TargetFilterType _targetFilter = TargetFilterType.미지정;
 
     private IEnumerable<int> _targetIdList = [];
     private MeterUnitWorkResultHistoryDtoViewModel? _toggleFilterVM;

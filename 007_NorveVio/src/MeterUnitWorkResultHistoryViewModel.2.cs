@@ -168,11 +168,11 @@ namespace NorveVio
                 // export.
                 if (SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
-                    this.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Info);
+                    this.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.NORMAL);
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Trace, LogSrcType.ServerListener);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 // Both branches append to this shared field. It is reset here so rows from an
                 // earlier export do not end up in the next file.
@@ -183,7 +183,7 @@ namespace NorveVio
                 // The buttons map in order to Yes = current page, Ok = all pages, and anything
                 // else = cancel. Cancel matches neither branch and does nothing.
                 var okCancel = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, btnTexts: new List<string>() { "현재", "전체", "취소" });
-                if (okCancel == DialogReturnType.Yes) //  현재 페이지
+                if (okCancel == DialogReturnType.OK) //  현재 페이지
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("계량기작업결과이력_현재");
                     // An empty path means the save dialog was cancelled, and nothing is exported.
@@ -194,7 +194,7 @@ namespace NorveVio
 
                     await this.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.ServerListener);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
@@ -225,13 +225,13 @@ namespace NorveVio
                         // start-end as yyyy-MM-dd-yyyy-MM-dd. The cast needs the current filter to
                         // be a QueryFilterByMeterUnitWorkResultHistoryDtoViewModel; any other type
                         // throws, and the outer catch only logs it.
-                        var dictData = new Dictionary<string, string> { { "조회기간", $" {((QueryFilterByMeterUnitWorkResultHistoryDtoViewModel)QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem).SelectedReqDateType.GetDisplayAttributeInfo(DisplayAttrType.Name)}  {QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd")}-{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd")}" } };
+                        var dictData = new Dictionary<string, string> { { "조회기간", $" {((QueryFilterByMeterUnitWorkResultHistoryDtoViewModel)QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem).SelectedReqDateType.GetDisplayAttributeInfo(DisplayAttrType.NAME)}  {QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd")}-{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd")}" } };
                         // excelData 저장
                         UtilExcel.PagingExcelExport(filepath, "계량기작업결과이력", dictData, allData, true);
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
                     }, "", true);
                 }
-                else if (okCancel == DialogReturnType.Ok) //  전체 조회
+                else if (okCancel == DialogReturnType.APPLY) //  전체 조회
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("계량기작업결과이력_전체");
                     if (string.IsNullOrEmpty(filepath))
@@ -242,7 +242,7 @@ namespace NorveVio
                     // excel 내보내기
                     await this.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.ServerListener);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -261,7 +261,7 @@ namespace NorveVio
                             // Pages are 1-based here, and the page size of 500 has to match the
                             // divisor used for totalpage. Otherwise rows are skipped or fetched
                             // twice.
-                            queryInfo = new PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.None, 0, num, 500, this.QueryParameterVM)
+                            queryInfo = new PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, num, 500, this.QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -276,7 +276,7 @@ namespace NorveVio
                                 // A page whose query fails is skipped without notice. The file is
                                 // still written, just with fewer rows.
                                 var items = results.ResultData.Items;
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error, LogSrcType.ServerListener);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR, LogSrcType.PC);
 
                                 if (!items.IsNullOrEmpty())
                                 {
@@ -314,7 +314,7 @@ namespace NorveVio
                 }
 
             }
-            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, writeToFile: true); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, writeToFile: true); }
             finally
             {
             }
@@ -336,7 +336,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"조회: obj={obj}", LogType.Trace, LogSrcType.ServerListener);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 // The side panel's target filter is copied into the query parameters just before
                 // each query, so the query always uses the selection that is visible on screen.
@@ -344,7 +344,7 @@ namespace NorveVio
 
                 await QueryAsync(QueryParameterVM);
             }
-            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, writeToFile: true); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, writeToFile: true); }
             finally
             {
             }
@@ -367,15 +367,15 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"{Res.common_SelectColumn}: obj={obj}", LogType.Trace, LogSrcType.ServerListener);
+                LogUtil.AddLog($"{Res.common_SelectColumn}: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
-                LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}", LogType.Trace, LogSrcType.ServerListener);
+                LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}", LogType.DEBUG, LogSrcType.PC);
                 // Each call flips the picker between shown and hidden. The log line above records
                 // the state before the flip.
                 ColumnSelectorVisible = !ColumnSelectorVisible;
                 _ = this.ColumnSelectorVM.DataGridColumnFilterListVM;
             }
-            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, writeToFile: true); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, writeToFile: true); }
             finally
             {
             }
@@ -402,7 +402,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}", LogType.Trace, LogSrcType.ServerListener);
+                LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}", LogType.DEBUG, LogSrcType.PC);
                 string? errorLog = null;
 
                 // When there are only removals, they are carried out here behind a progress
@@ -410,7 +410,7 @@ namespace NorveVio
                 if (HasOnlyRemoveItems) //추가할 수용가가 없는 경우
                 {
                     #region 관심수용가/그룹 수용가에서 가져오기
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug, LogSrcType.ServerListener);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG, LogSrcType.PC);
 
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
@@ -433,13 +433,13 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
 
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug, LogSrcType.ServerListener);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG, LogSrcType.PC);
                     // The combined list is handed to the bookmark menu, with this screen passed as
                     // the outer menu.
                     MainVM.RequestMenu(MenuType.관심그룹, outerMenu: MenuType.계량기작업결과이력, newParameter: bookmarkTargetItems);
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, writeToFile: true); }
+            catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, writeToFile: true); }
             finally
             {
             }

@@ -34,7 +34,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
             {
                 switch (SidePanelVM.TargetFilterVM.SelectedTargetFilterType)
                 {
-                    case TargetFilterType.ProjectCompanyInfo:
+                    case TargetFilterType.사업_단말기업체:
                         var projectCompanyInfoVMs = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                         if (!projectCompanyInfoVMs.IsNullOrEmpty())
                         {
@@ -44,28 +44,28 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
                             frozenHistoryParamVM.TargetIdList = projectCompanyInfoVMs.Select(i => i.Payload.ProjectCompanyMapId);
                         }
                         break;
-                    case TargetFilterType.MeterManInfo:
+                    case TargetFilterType.사업소_검침원:
                         var meterManInfoVMs = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByMeterManInfoViewModel>();
                         if (!meterManInfoVMs.IsNullOrEmpty())
                         {
                             frozenHistoryParamVM.TargetIdList = meterManInfoVMs.Select(i => i.Payload.MeterManId);
                         }
                         break;
-                    case TargetFilterType.Block:
+                    case TargetFilterType.사업소_블록:
                         var blockInfoVMs = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByBlockInfoViewModel>();
                         if (!blockInfoVMs.IsNullOrEmpty())
                         {
                             frozenHistoryParamVM.TargetIdList = blockInfoVMs.Select(i => i.Payload.BlockId);
                         }
                         break;
-                    case TargetFilterType.District:
+                    case TargetFilterType.사업소_행정동:
                         var districtInfoVMs = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByDistrictInfoViewModel>();
                         if (!districtInfoVMs.IsNullOrEmpty())
                         {
                             frozenHistoryParamVM.TargetIdList = districtInfoVMs.Select(i => i.Payload.LocGovId);
                         }
                         break;
-                    case TargetFilterType.City:
+                    case TargetFilterType.사업소_법정동:
                         // City uses the same district tree item type and LocGovId as District, so
                         // checked items of any other type are ignored for City.
                         var districtInfoVMs2 = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByDistrictInfoViewModel>();
@@ -87,7 +87,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -146,7 +146,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
                 // copied customer.
                 var meterUnitWorkInfoManagementQueryParameterVM = new MeterUnitWorkInfoManagementQueryParameterDtoViewModel
                 {
-                    EditMode            = EditModeType.New,
+                    EditMode            = EditModeType.NEW,
                     SuyonggaTotalInfo   = targetSuyonggaInfo, // 등록상태
                 };
                 await Overlay.RequestMenu(MenuType.계량기_작업정보, null, false, null, MenuType.NONE, meterUnitWorkInfoManagementQueryParameterVM);
@@ -154,7 +154,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
         finally
         {
@@ -231,11 +231,11 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
                 // The five after-service maintenance types open the after-service detail screen,
                 // which takes a list; the list is built with the single row. All other types open
                 // the maintenance board detail with their MngType.
-                if ( historyBySuyonggaMaintenance.MngType == MngType.ReplacementRepairMasterAfterService 
-                            || historyBySuyonggaMaintenance.MngType == MngType.ReplacementRepairMasterAfterService2
-                            || historyBySuyonggaMaintenance.MngType == MngType.ReplacementRepairMasterAfterService3
-                            || historyBySuyonggaMaintenance.MngType == MngType.ReplacementRepairMasterAfterService4
-                            || historyBySuyonggaMaintenance.MngType == MngType.ReplacementRepairMasterAfterService5
+                if ( historyBySuyonggaMaintenance.MngType == MngType.AS요청 
+                            || historyBySuyonggaMaintenance.MngType == MngType.AS승인
+                            || historyBySuyonggaMaintenance.MngType == MngType.AS거절
+                            || historyBySuyonggaMaintenance.MngType == MngType.AS처리
+                            || historyBySuyonggaMaintenance.MngType == MngType.AS이력
                 )
                 {
                     var suyonggaTotalInfoList = new List<SuyonggaTotalInfoDtoViewModel> { suyonggaTotalInfo };
@@ -267,7 +267,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -325,7 +325,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 

@@ -32,18 +32,18 @@ namespace NorveVio
           return;
         int rowindex = 0;
         bool isExported = false;
-        bool isSpecialSite = UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.ShortName).ToString() == "부천";
+        bool isSpecialSite = UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "부천";
         List<Dictionary<string, string>> dics = new List<Dictionary<string, string>>();
         List<Dictionary<string, object>> valueList = new List<Dictionary<string, object>>();
         // Sets the template row where data starts: 2 for 인천 and 1 for every other site.
-        if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.ShortName).ToString() == "인천")
+        if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "인천")
           rowindex = 2;
         else
           rowindex = 1;
         string filename = "작업결과반영요청자료(요금).xlsx";
         // Each site has its own template folder, named by the site's short name. A site without a
         // template stops at the check below.
-        string dataFormPath = Path.Combine("Data\\서식\\반영결과출력\\", UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.ShortName).ToString(), filename);
+        string dataFormPath = Path.Combine("Data\\서식\\반영결과출력\\", UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString(), filename);
         if (string.IsNullOrWhiteSpace(dataFormPath) || !File.Exists(dataFormPath))
         {
           DialogManager.Alert(Overlay, "서식정보가 없거나 준비중입니다.", (IEnumerable<string>) null, false, false);
@@ -54,8 +54,8 @@ namespace NorveVio
           "선택",
           "전체",
           "취소"
-        }, (WindowViewModel) null, MessageBoxIconType.Information);
-        if (result == DialogReturnType.First)
+        }, (WindowViewModel) null, MessageBoxIconType.INFO);
+        if (result == DialogReturnType.OK)
         {
           if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty<SuyonggaTotalInfoDtoViewModel>())
           {
@@ -67,7 +67,7 @@ namespace NorveVio
             return;
           // Rows with status CantOperate are never exported or marked, which matches the "작업불가항목
           // 제외" note in the prompt.
-          IEnumerable<SuyonggaTotalInfoDtoViewModel> exportSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where<SuyonggaTotalInfoDtoViewModel>((Func<SuyonggaTotalInfoDtoViewModel, bool>) (c => c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.CantOperate));
+          IEnumerable<SuyonggaTotalInfoDtoViewModel> exportSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where<SuyonggaTotalInfoDtoViewModel>((Func<SuyonggaTotalInfoDtoViewModel, bool>) (c => c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.작업불가));
           if (!exportSuyonggaList.Any<SuyonggaTotalInfoDtoViewModel>())
           {
             Overlay.ToastAsync("선택한 이력중 '작업불가'항목을 제외한 출력가능한 이력이 없습니다.");
@@ -76,7 +76,7 @@ namespace NorveVio
           // For 부천, rows are ordered by transfer date (newest first, nulls last), then work
           // reason, verification result, first abnormal reason and customer number. ToList fixes
           // the filtered order once, so later enumerations all see the same rows.
-          if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.ShortName).ToString() == "부천")
+          if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "부천")
             exportSuyonggaList = (IEnumerable<SuyonggaTotalInfoDtoViewModel>) exportSuyonggaList.OrderByDescending<SuyonggaTotalInfoDtoViewModel, DateTime?>((Func<SuyonggaTotalInfoDtoViewModel, DateTime?>) (c => c.MeterUnitInfo?.MeterTransferDate)).ThenBy<SuyonggaTotalInfoDtoViewModel, string>((Func<SuyonggaTotalInfoDtoViewModel, string>) (c => c.HistoryByMeterUnitMaintenance?.WorkReasonCodeInfo?.MstDisplayName)).ThenBy<SuyonggaTotalInfoDtoViewModel, VerificationResult?>((Func<SuyonggaTotalInfoDtoViewModel, VerificationResult?>) (c => c.MeterModelInstallRstInfo?.VerificationRst)).ThenBy<SuyonggaTotalInfoDtoViewModel, AbnormalReason>((Func<SuyonggaTotalInfoDtoViewModel, AbnormalReason>) (c => c.MeterModelInstallRstInfo.AbnormalReasons.FirstOrDefault<AbnormalReason>())).ThenBy<SuyonggaTotalInfoDtoViewModel, string>((Func<SuyonggaTotalInfoDtoViewModel, string>) (c => c.SuyonggaInfo?.SuyonggaNumber)).ToList<SuyonggaTotalInfoDtoViewModel>();
           // Builds the row dictionaries off the UI thread. dics and valueList are only read after
           // the await.
@@ -84,7 +84,7 @@ namespace NorveVio
           {
             foreach (SuyonggaTotalInfoDtoViewModel item in exportSuyonggaList)
             {
-              if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.ShortName).ToString() == "부천" || UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.ShortName).ToString() == "개발서버")
+              if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "부천" || UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "개발서버")
               {
                 // For 부천 and 개발서버, the tax sheet only receives rows whose verification succeeded.
                 // The detail sheet receives every exported row.
@@ -127,7 +127,7 @@ namespace NorveVio
           {
             // The server is sent exportSuyonggaList, which already excludes CantOperate rows, so
             // only exported rows get a reflection date.
-            RunResult queryResult = (await MainVM.DataQueryMeterUnitWorkResultExportData(exportSuyonggaList, MeterModNotiType.WorkResultReflect, UserInfo.UserSeqId, false)).QueryResult;
+            RunResult queryResult = (await MainVM.DataQueryMeterUnitWorkResultExportData(exportSuyonggaList, MeterModNotiType.요금, UserInfo.UserSeqId, false)).QueryResult;
             bool isSuccess = queryResult.IsSuccess;
             if (isSuccess)
             {
@@ -139,7 +139,7 @@ namespace NorveVio
               Overlay.ToastAsync("반영일자 업데이트 실패 -- " + queryResult.ResultErrorCode.ToString());
           }
         }
-        else if (result == DialogReturnType.Third)
+        else if (result == DialogReturnType.APPLY)
         {
           filename = "작업결과반영요청자료(요금)_전체";
           string filepath = UtilExcel.OpenExcelSaveDialog(filename, isSpecialSite);
@@ -154,7 +154,7 @@ namespace NorveVio
             int totalPage = (int) Math.Ceiling((double) SuyonggaTotalInfoListVM.TotalItemsCount / 500.0);
             foreach (int pageNumber in Enumerable.Range(1, totalPage))
             {
-              PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel> queryTemp = new PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.None, 0, pageNumber, 500, QueryParameterVM)
+              PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel> queryTemp = new PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, pageNumber, 500, QueryParameterVM)
               {
                 AsAsync = true
               };
@@ -164,8 +164,8 @@ namespace NorveVio
               if (dataQueryResult.QueryResult.IsSuccess)
               {
                 IEnumerable<SuyonggaTotalInfoDtoViewModel> items = dataQueryResult.ResultData.Items;
-                IEnumerable<SuyonggaTotalInfoDtoViewModel> collection = items.Where<SuyonggaTotalInfoDtoViewModel>((Func<SuyonggaTotalInfoDtoViewModel, bool>) (c => c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.CantOperate));
-                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Debug);
+                IEnumerable<SuyonggaTotalInfoDtoViewModel> collection = items.Where<SuyonggaTotalInfoDtoViewModel>((Func<SuyonggaTotalInfoDtoViewModel, bool>) (c => c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.작업불가));
+                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.DEBUG);
                 // Only rows that passed the CantOperate filter are appended. An empty page adds
                 // nothing.
                 if (!items.IsNullOrEmpty<SuyonggaTotalInfoDtoViewModel>())
@@ -177,7 +177,7 @@ namespace NorveVio
             progress?.Report("엑셀파일로 저장중...");
             // Brief pause so the progress text can render before the heavy save work starts.
             await Task.Delay(10);
-            if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.ShortName).ToString() == "부천")
+            if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "부천")
               exportSuyonggaList = exportSuyonggaList.OrderByDescending<SuyonggaTotalInfoDtoViewModel, DateTime?>((Func<SuyonggaTotalInfoDtoViewModel, DateTime?>) (c => c.MeterUnitInfo?.MeterTransferDate)).ThenBy<SuyonggaTotalInfoDtoViewModel, string>((Func<SuyonggaTotalInfoDtoViewModel, string>) (c => c.HistoryByMeterUnitMaintenance?.WorkReasonCodeInfo?.MstDisplayName)).ThenBy<SuyonggaTotalInfoDtoViewModel, VerificationResult?>((Func<SuyonggaTotalInfoDtoViewModel, VerificationResult?>) (c => c.MeterModelInstallRstInfo?.VerificationRst)).ThenBy<SuyonggaTotalInfoDtoViewModel, AbnormalReason>((Func<SuyonggaTotalInfoDtoViewModel, AbnormalReason>) (c => c.MeterModelInstallRstInfo.AbnormalReasons.FirstOrDefault<AbnormalReason>())).ThenBy<SuyonggaTotalInfoDtoViewModel, string>((Func<SuyonggaTotalInfoDtoViewModel, string>) (c => c.SuyonggaInfo?.SuyonggaNumber)).ToList<SuyonggaTotalInfoDtoViewModel>();
             // Caps each workbook at 20000 rows, so 45000 rows produce 3 files (_0, _1, _2).
             int chunkSize = 20000;
@@ -191,7 +191,7 @@ namespace NorveVio
               valueList = new List<Dictionary<string, object>>();
               foreach (SuyonggaTotalInfoDtoViewModel temp in chunk)
               {
-                if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.ShortName).ToString() == "부천" || UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.ShortName).ToString() == "개발서버")
+                if (UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "부천" || UtilExtensions.GetDisplayAttributeInfo<ServerCode>(MainVM.CustomerSite, DisplayAttrType.GROUPNAME).ToString() == "개발서버")
                 {
                   if (temp.MeterModelInstallRstInfo.VerificationRst == VerificationResult.Succeeded)
                   {
@@ -242,7 +242,7 @@ namespace NorveVio
             // when other chunk files failed.
             if (successCt > 0 && exportSuyonggaList.Any<SuyonggaTotalInfoDtoViewModel>())
             {
-              RunResult queryResult = (await MainVM.DataQueryMeterUnitWorkResultExportData(exportSuyonggaList, MeterModNotiType.WorkResultReflect, UserInfo.UserSeqId, false)).QueryResult;
+              RunResult queryResult = (await MainVM.DataQueryMeterUnitWorkResultExportData(exportSuyonggaList, MeterModNotiType.요금, UserInfo.UserSeqId, false)).QueryResult;
               if (queryResult.IsSuccess)
               {
                 Overlay.ToastAsync("반영일자 업데이트 성공");
@@ -257,7 +257,7 @@ namespace NorveVio
       catch (Exception ex)
       {
         // Any failure is only written to the debug log; the user gets no message here.
-        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Debug);
+        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.DEBUG);
       }
     }
 

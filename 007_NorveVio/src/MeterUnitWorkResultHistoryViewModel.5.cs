@@ -38,7 +38,7 @@ namespace NorveVio
                 List<Dictionary<string, object>> detaildics = new List<Dictionary<string, object>>();
                 // The data row in the template starts at index 2 for this site and at index 1 for
                 // all others, and the same row index is passed to every file this method writes.
-                if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "인천")
+                if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "인천")
                 {
                     rowindex = 2;
                 }
@@ -48,7 +48,7 @@ namespace NorveVio
                 }
                 // The template is looked up under a folder named after the site's short name, so a
                 // site without its own folder gets the "no template" alert.
-                string dataFormPath = Path.Combine(@"Data\서식\반영결과출력\", MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName), "작업결과반영요청자료(공간정보).xlsx");
+                string dataFormPath = Path.Combine(@"Data\서식\반영결과출력\", MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME), "작업결과반영요청자료(공간정보).xlsx");
                 if (string.IsNullOrWhiteSpace(dataFormPath) || !File.Exists(dataFormPath))
                 {
                     DialogManager.Alert(Overlay, "서식정보가 없거나 준비중입니다.");
@@ -77,7 +77,7 @@ namespace NorveVio
                 // through without exporting.
                 DialogReturnType? alertRst = DialogManager.ConfirmAlt(Overlay, warringMessage, isConfirmBtnVisible: true, isCancelBtnVisible: false, isCloseBtnVisible: false, additionalCommandsText: new List<string>() { "선택", "전체", "취소" });
 
-                if (alertRst.Value == DialogReturnType.ApplyResult_1)
+                if (alertRst.Value == DialogReturnType.OK)
                 {
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                     {
@@ -92,13 +92,13 @@ namespace NorveVio
                     }
                     // Histories with a Shutdown meter status are never exported; if nothing is
                     // left after this filter the export stops before anything is written.
-                    var ExportSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where(c => c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.Shutdown);
+                    var ExportSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where(c => c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.작업불가);
                     if (!ExportSuyonggaList.Any())
                     {
                         Overlay.ToastAsync("선택한 이력중 '작업불가'항목을 제외한 출력가능한 이력이 없습니다.");
                         return;
                     }
-                    if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "부천")
+                    if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "부천")
                     {
                         // For this site rows are ordered by meter transfer date (newest first),
                         // then work reason name, verification result, first abnormal reason and
@@ -122,11 +122,11 @@ namespace NorveVio
                             // go to the space-info sheet, while every history goes to the detail
                             // sheet. All other sites fill only the space-info sheet, which leaves
                             // the detail list empty.
-                            if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "부천" ||
-                            MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "개발서버")
+                            if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "부천" ||
+                            MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "개발서버")
                             {
                                 //시설이상이 없는 건에 대하여 반영결과 출력
-                                if (item.MeterModelInstallRstInfo.VerificationRst == VerificationResult.Normal)
+                                if (item.MeterModelInstallRstInfo.VerificationRst == VerificationResult.정상)
                                 {
                                     var dic = new Dictionary<string, string>();
                                     ExcelConvertManager.MeterDeviceExportResultTempBySpaceInfo(MainVM.CustomerSite, dic, item);
@@ -162,7 +162,7 @@ namespace NorveVio
                     // on success the list is queried again so the new date shows.
                     if (isSaved && ExportSuyonggaList.Any())
                     {
-                        var UpdateResNotiSaveRst = await MainVM.DataQueryMeterUnitWorkResultExportData(ExportSuyonggaList, MeterModNotiType.WorkReqByFile, UserInfo.UserSeqId);
+                        var UpdateResNotiSaveRst = await MainVM.DataQueryMeterUnitWorkResultExportData(ExportSuyonggaList, MeterModNotiType.공간, UserInfo.UserSeqId);
                         if (UpdateResNotiSaveRst.QueryResult.IsSuccess)
                         {
                             Overlay.ToastAsync("반영일자 업데이트 성공");
@@ -174,7 +174,7 @@ namespace NorveVio
                         }
                     }
                 }
-                else if (alertRst.Value == DialogReturnType.ConfirmCancel)
+                else if (alertRst.Value == DialogReturnType.APPLY)
                 {
                     string filename = "작업결과반영요청자료(공간)_전체";
                     string filepath = UtilExcel.OpenExcelSaveDialog(filename);
@@ -193,7 +193,7 @@ namespace NorveVio
                         foreach (int item in Enumerable.Range(1, totalpage))
                         {
                             var queryParameter = new PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel>(
-                                   PageMoveType.Next, 0, item, 500, QueryParameterVM);
+                                   PageMoveType.NextPage, 0, item, 500, QueryParameterVM);
                             // Pages are requested asynchronously one after another, with a short
                             // pause between requests.
                             queryParameter.AsAsync = true;
@@ -204,7 +204,7 @@ namespace NorveVio
                                 var rawitems = SuyonggaTotalInfoList.ResultData.Items;
                                 // Histories with a Shutdown meter status are left out of the
                                 // export in the same way as in the selected export.
-                                var itemstemp = rawitems.Where(c => c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.Shutdown);
+                                var itemstemp = rawitems.Where(c => c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.작업불가);
                                 LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})");
 
                                 // Only the filtered items are added, but the empty check is made
@@ -221,7 +221,7 @@ namespace NorveVio
 
                         // The same site-specific ordering as the selected export is applied to the
                         // merged pages before they are split into files.
-                        if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "부천")
+                        if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "부천")
                         {
                             ExportSuyonggaList = ExportSuyonggaList
                                 .OrderByDescending(c => c.MeterUnitInfo?.MeterTransferDate)
@@ -248,11 +248,11 @@ namespace NorveVio
 
                             foreach (SuyonggaTotalInfoDtoViewModel item in itemList)
                             {
-                                if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "부천" ||
-                                MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortName) == "개발서버")
+                                if (MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "부천" ||
+                                MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "개발서버")
                                 {
                                     //시설이상이 없는 건에 대하여 반영결과 출력
-                                    if (item.MeterModelInstallRstInfo.VerificationRst == VerificationResult.Normal)
+                                    if (item.MeterModelInstallRstInfo.VerificationRst == VerificationResult.정상)
                                     {
                                         var dic = new Dictionary<string, string>();
                                         ExcelConvertManager.MeterDeviceExportResultTempBySpaceInfo(MainVM.CustomerSite, dic, item);
@@ -295,7 +295,7 @@ namespace NorveVio
                         // exported.
                         if (successCt > 0 && ExportSuyonggaList.Any())
                         {
-                            var UpdateResNotiSaveRst = await MainVM.DataQueryMeterUnitWorkResultExportData(ExportSuyonggaList, MeterModNotiType.WorkReqByFile, UserInfo.UserSeqId);
+                            var UpdateResNotiSaveRst = await MainVM.DataQueryMeterUnitWorkResultExportData(ExportSuyonggaList, MeterModNotiType.공간, UserInfo.UserSeqId);
                             if (UpdateResNotiSaveRst.QueryResult.IsSuccess)
                             {
                                 Overlay.ToastAsync("반영일자 업데이트 성공");
@@ -332,11 +332,11 @@ namespace NorveVio
             if (SidePanelVM == null)
             {
                 var CategoryFilterVMList = new List<ManagementCategoryFilterViewModel>();
-                CategoryFilterVMList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByCustomerSite));
+                CategoryFilterVMList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByAdminArea));
                 CategoryFilterVMList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByCompany));
-                CategoryFilterVMList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByMobileDataCom));
-                CategoryFilterVMList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByMeterModel));
-                CategoryFilterVMList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByMeterDiameter));
+                CategoryFilterVMList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByCommunicationType));
+                CategoryFilterVMList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByMeterUnitCompany));
+                CategoryFilterVMList.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByMeterUnitCompany));
                 var TagetFilterVM = MainVM.HierarchicalCustomerInfoDeepCopy();
                 var sidePanelVM = new MeterUniitManagementSidePanelViewModel(CategoryFilterVMList, this)
                 {
@@ -355,11 +355,11 @@ namespace NorveVio
                     // get the area-level filter types.
                     if (UserInfo.AsCompanyRole)
                     {
-                        TypeList = new List<TargetFilterType>() { TargetFilterType.Company };
+                        TypeList = new List<TargetFilterType>() { TargetFilterType.사업_단말기업체 };
                     }
                     else
                     {
-                        TypeList = new List<TargetFilterType>() { TargetFilterType.SuJibunGu, TargetFilterType.SuGeumsoDong, TargetFilterType.SuTeukbyeolGu, TargetFilterType.SuRi, TargetFilterType.Company };
+                        TypeList = new List<TargetFilterType>() { TargetFilterType.사업소_검침원, TargetFilterType.사업소_블록, TargetFilterType.사업소_행정동, TargetFilterType.사업소_법정동, TargetFilterType.사업_단말기업체 };
                     }
                     SidePanelVM.TargetFilterVM.TargetFilterTypeList = TypeList;
                     // The main window's filter type is kept only if this screen allows it;
@@ -370,7 +370,7 @@ namespace NorveVio
                     }
                     else 
                     {
-                        SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.Company;
+                        SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.사업_단말기업체;
                     }
                     // More than one company node can be checked at a time.
                     SidePanelVM.TargetFilterVM.CustomerByCompanyNode.CanOnlySingleItemCheck = false;

@@ -66,7 +66,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
 
                 await RunActionInProgressAsync(async progress => {
 
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     progress?.Report(Res.common_Begin ?? "");
 
@@ -77,7 +77,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
                     // The query always restarts at the first page with 100 rows per page, using
                     // the current query parameters. AsAsync is false so the page command runs
                     // synchronously inside the Task.Run below.
-                    var start = new PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.Start, 0, 1, 100, QueryParameterVM) {
+                    var start = new PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM) {
                         AsAsync = false
                     };
                     LastPageQueryParam = start;
@@ -104,13 +104,13 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
             // value is logged and shown as an alert, then always reset in finally.
             if (!string.IsNullOrWhiteSpace(LogStr)) {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
 
 
         } catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
         } finally {
             // Both the log buffer and the busy flag are reset even after an exception, so the next
             // query starts clean and the screen is not left busy.
@@ -148,7 +148,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
                     }
                 }
             } else {
-                LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
             }
 
             // The local function captures filterTarget, so each list model filters against its own
@@ -160,7 +160,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
             return listVM;
 
         } catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
             // On failure a bare list model is returned instead of null, so callers always get an
             // instance.
             return new ItemsControlViewModel<object, DataColumnItem>(null);
@@ -333,20 +333,20 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel {
         // Dirty means at least one loaded row still has a pending bookmark Add or Remove. Rows
         // whose status is anything else do not count, so once every pending change has been undone
         // the dirty list is cleared and the apply command re-evaluates.
-        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
         if (IsDirty) {
             // Example: 3 rows marked Add and 2 marked Remove give a total of 5. The message then
             // reads "(All: 5 / Add: 3 / Delete: 2)". A zero count drops its part, so 4 adds and no
             // removes give "(All: 4 / Add: 4)".
-            var total = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            var total = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             // These are deferred LINQ queries over RawItems, not snapshots. Anyone reading them
             // later sees the statuses as they are at that moment, not as they were when this
             // handler ran.
-            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             var addCount = SuyonggaInfoListToBookmarkAdd.Count();
 
-            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             var removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
             var dirtyMsgList = new List<string>();

@@ -57,7 +57,7 @@ namespace NorveVio
             // Failures are logged and shown to the user rather than thrown.
             try
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                 // Holds the text for both the error log entry and the alert, so the two always
                 // match.
@@ -70,9 +70,9 @@ namespace NorveVio
                         // Progress messages come in a Begin/End pair around the delete call.
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
-                        // SetType.Delete makes this call a removal. The three trailing flags are
+                        // SetType.DELETE makes this call a removal. The three trailing flags are
                         // passed straight through as given.
-                        var setResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Delete, true, true, false);
+                        var setResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true, false);
 
                         var queryResult = setResult.QueryResult;
 
@@ -96,7 +96,7 @@ namespace NorveVio
                                         "- " + queryResult.ResultCode + "(" + $"{Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay}" + ")" + "\r\n" +
                                         "- " + queryResult.Reason;
 
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
                             // The alert goes through BeginInvoke so it is queued to the dispatcher
@@ -211,7 +211,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -271,7 +271,7 @@ namespace NorveVio
                                     // the selected customer's full info.
                                     var queryParameter = new MeterUnitWorkInfoManagementQueryParameterDtoViewModel()
                                     {
-                                        EditMode = EditModeType.Create,
+                                        EditMode = EditModeType.NEW,
                                         SuyonggaTotalInfo = selectItem
                                     }; 
                                     
@@ -296,7 +296,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {

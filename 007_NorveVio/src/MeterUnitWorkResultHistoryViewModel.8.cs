@@ -63,7 +63,7 @@ namespace NorveVio
 
                         var queryParameter = new MeterUnitWorkInfoManagementQueryParameterDtoViewModel
                         {
-                            EditMode = EditModeType.View,
+                            EditMode = EditModeType.VIEW,
                             SuyonggaTotalInfo = selectedSuyonggaTotalInfo,
                         };
 
@@ -84,7 +84,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -139,7 +139,7 @@ namespace NorveVio
                             // (null), falls to default and is refused.
                             switch (mngRst)
                             {
-                                case MngRst.Installation:
+                                case MngRst.완료:
                                     {
 
                                         // 다른 값이면 최근 이력이 아닐 가능성이 높으므로 변경 못 하게 해야 함.
@@ -161,7 +161,7 @@ namespace NorveVio
                                         }
                                     }
                                     break;
-                                case MngRst.Cancel:
+                                case MngRst.작업불가:
                                     {
                                         DialogManager.Alert(Overlay, "작업불가 항목은 변경 할 수 없습니다");
                                         return;
@@ -201,7 +201,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {

@@ -25,7 +25,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
     {
         WhoAmI = "계량기 작업결과이력 VM";
         TitleText = MenuType.계량기작업결과이력.GetDisplayAttributeInfo<MenuType>
-        (DisplayAttrType.MenuName);
+        (DisplayAttrType.NAME);
 
         MainVM = ViewModelMain.Instance;
         UserInfo = MainVM.AppConfig.UserInfo;
@@ -422,7 +422,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
             // 대상필터이넘에 따라서 셀렉션을 확인하는 아이템 타입을 지정해야 한다.
             switch (SidePanelVM.TargetFilterVM.SelectedTargetFilterType)
             {
-                case TargetFilterType.지자체별:
+                case TargetFilterType.사업_단말기업체:
                     // When the checked items hold none of the type this case expects, TargetFilter
                     // is still updated above but TargetIdList and the saved state keep their
                     // previous values.
@@ -449,7 +449,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
                     }
 
                     break;
-                case TargetFilterType.검침원별:
+                case TargetFilterType.사업소_검침원:
                     if (SidePanelVM.TargetFilterVM.CheckedItems
                        .OfType<TreeViewItemByMeterManInfoViewModel>()
                        is var checkedMeterManInfos &&
@@ -466,7 +466,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
                     }
 
                     break;
-                case TargetFilterType.동별:
+                case TargetFilterType.사업소_블록:
                     if (SidePanelVM.TargetFilterVM.CheckedItems
                         .OfType<TreeViewItemByBlockInfoViewModel>()
                         is var checkedBlockInfos &&
@@ -482,7 +482,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
                         QueryParameterVM.TargetIdList = checkedBlockInfos.Select(i => i.Payload.BlockId);
                     }
                         break;
-                case TargetFilterType.자치단별:
+                case TargetFilterType.사업소_행정동:
                     if (SidePanelVM.TargetFilterVM.CheckedItems
                         .OfType<TreeViewItemByDistrictInfoViewModel>()
                         is var checkedLocalGovInfos &&
@@ -498,7 +498,7 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
                         QueryParameterVM.TargetIdList = checkedLocalGovInfos.Select(i => i.Payload.LocGovId);
                     }
                     break;
-                case TargetFilterType.구청별:
+                case TargetFilterType.사업소_법정동:
                     // This case filters the same item type and reads the same LocGovId as the case
                     // above, so checking districts under either filter type yields the same id
                     // list; only TargetFilter tells the two apart.
@@ -568,8 +568,8 @@ public partial class MeterUnitWorkResultHistoryViewModel : DialogViewModel
         {
             // Only the listed servers show work types by space info: a server whose display name
             // is "jalreria", local test, and the test server; every other site gets false.
-            if(MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.ServerName) == "jalreria"||
-                MainVM.CustomerSite == ServerCode.로컬테스트 || MainVM.CustomerSite == ServerCode.QuarelixTestServer)
+            if(MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.GROUPNAME) == "jalreria"||
+                MainVM.CustomerSite == ServerCode.로컬 || MainVM.CustomerSite == ServerCode.테스트서버)
             {
                 return true;
             }

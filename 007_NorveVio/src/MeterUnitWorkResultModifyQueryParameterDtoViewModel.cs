@@ -51,7 +51,7 @@ namespace NorveVio
 
 		private ICommand _queryCommand;
 
-		private TargetFilterType _targetFilter = TargetFilterType.SearchWard;
+		private TargetFilterType _targetFilter = TargetFilterType.미지정;
 
 		private IEnumerable<int> _targetIdList = Enumerable.Empty<int>();
 

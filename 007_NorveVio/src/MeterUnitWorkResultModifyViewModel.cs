@@ -73,8 +73,8 @@ namespace NorveVio
                         // Only the GalraLioRemote codes and the default case set a customer number
                         // title and format. The same two kinds of site are the only ones that put
                         // the customer number into the history search filter.
-                        case ServerCode.GalraLioRemote_Local:
-                        case ServerCode.GalraLioRemote_Dev:
+                        case ServerCode.인천:
+                        case ServerCode.인천_외부:
                             SuyonggaCustomerNumberTitle = Res.common_CustomerNumber;
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaCustomerNumberFormat = "AAA-AAAAAA";
@@ -84,9 +84,9 @@ namespace NorveVio
                             MeterCategoryTitle = Res.common_MeterUnitCategory;
                             FaucetStatusTitle = Res.common_FaucetStatus;
                             break;
-                        case ServerCode.QuarelixLoRaServer_Local:               //// LoRa Non-Radio
-                        case ServerCode.QuarelixLoRaServer_Dev:
-                        case ServerCode.QuarelixLoRaServer_JK:
+                        case ServerCode.부천:               //// LoRa Non-Radio
+                        case ServerCode.부천_외부:
+                        case ServerCode.부천_운영:
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A";
                             MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -94,8 +94,8 @@ namespace NorveVio
                             MeterCategoryTitle = Res.common_MeterUnitCategory;
                             FaucetStatusTitle = Res.common_ControlCode;
                             break;
-                        case ServerCode.LoRaPMSSys_Local:
-                        case ServerCode.LoRaPMSSys_Dev:
+                        case ServerCode.시흥:
+                        case ServerCode.시흥_외부:
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AA";
                             MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -103,49 +103,49 @@ namespace NorveVio
                             MeterCategoryTitle = Res.common_MeterUnitCategory;
                             FaucetStatusTitle = Res.common_ControlCode;
                             break;
-                        case ServerCode.QuarelixLoRaServerBasic_Local:
-                        case ServerCode.QuarelixLoRaServerBasic_Dev:
-                        case ServerCode.QuarelixLoRaServerBasic_JK:
+                        case ServerCode.고양:
+                        case ServerCode.고양_외부:
+                        case ServerCode.고양_DMZ:
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA";
                             MeterUnitNumberTitle = Res.common_UniqueNumber;
                             MeterUnitTypeTitle = Res.common_Type;
                             FaucetStatusTitle = Res.common_ControlCode;
                             break;
-                        case ServerCode.QuarelixLoRaServerBasic2_Local:
-                        case ServerCode.QuarelixLoRaServerBasic2_Dev:
-                        case ServerCode.QuarelixLoRaServerBasic2_JK:
+                        case ServerCode.구리:
+                        case ServerCode.구리_외부:
+                        case ServerCode.구리_DMZ:
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA";
                             MeterUnitNumberTitle = Res.common_UniqueNumber;
                             MeterUnitTypeTitle = Res.common_Type;
                             FaucetStatusTitle = Res.common_ControlCode;
                             break;
-                        case ServerCode.QuarelixLoRaServerBasic3_Local:
-                        case ServerCode.QuarelixLoRaServerBasic3_Dev:
+                        case ServerCode.충주:
+                        case ServerCode.충주_외부:
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-A-AAAAA-AAAAA";
                             MeterUnitNumberTitle = Res.common_UniqueNumber;
                             MeterUnitTypeTitle = Res.common_Type;
                             FaucetStatusTitle = Res.common_ControlCode;
                             break;
-                        case ServerCode.MelleBexSys_Local:                     //// MC Net
-                        case ServerCode.MelleBexSys_Dev:
+                        case ServerCode.담양:                     //// MC Net
+                        case ServerCode.담양_외부:
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AAAA-A";
                             MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                             MeterUnitTypeTitle = Res.common_Type;
                             FaucetStatusTitle = Res.common_ControlCode;
                             break;
-                        case ServerCode.QuarelixLoRaServerMelleBex_Local:                     //// MC Net
-                        case ServerCode.QuarelixLoRaServerMelleBex_Dev:
+                        case ServerCode.안성:                     //// MC Net
+                        case ServerCode.안성_외부:
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA";
                             MeterUnitNumberTitle = Res.common_UniqueNumber;
                             MeterUnitTypeTitle = Res.common_Type;
                             FaucetStatusTitle = Res.common_ControlCode;
                             break;
-                        case ServerCode.QuarelixRemoteSys2_Dev:               //// RF PMS
+                        case ServerCode.시연:               //// RF PMS
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A";
                             MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -153,8 +153,8 @@ namespace NorveVio
                             MeterCategoryTitle = Res.common_MeterUnitCategory;
                             FaucetStatusTitle = Res.common_ControlCode;
                             break;
-                        case ServerCode.QuarelixReioct_Local:                     //// Quarelix Reioct
-                        case ServerCode.QuarelixReioct_Dev:
+                        case ServerCode.개발서버:                     //// Quarelix Reioct
+                        case ServerCode.포팅서버:
                             SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA";
                             MeterUnitNumberTitle = FensaTia.Localization.Res.common_UniqueNumber;
@@ -484,14 +484,14 @@ namespace NorveVio
             }
         }
 
-        private ApprovalStatus _grantStatus = ApprovalStatus.Unassigned;
+        private ApprovalStatus _grantStatus = ApprovalStatus.ALL;
         public ApprovalStatus GrantStatus { get => _grantStatus; set => SetProperty(ref _grantStatus, value); }
 
         private bool _isSuyonggaDupChecked = false;
         public bool IsSuyonggaDupChecked { get => _isSuyonggaDupChecked; set => SetProperty(ref _isSuyonggaDupChecked, value); }
 
         // 작업결과 변경 작업 데이터
-        private EditModeType _editMode = EditModeType.None;
+        private EditModeType _editMode = EditModeType.VIEW;
         public EditModeType EditMode { get => _editMode; set => SetProperty(ref _editMode, value); }
 
         private bool _isEditMode;
@@ -576,7 +576,7 @@ namespace NorveVio
         private ObservableCollection<MngRst> _meterUnitWorkResultList = new ObservableCollection<MngRst>();
         public ObservableCollection<MngRst> MeterUnitWorkResultList { get => _meterUnitWorkResultList; set => SetProperty(ref _meterUnitWorkResultList, value); }
 
-        private MngRst _meterUnitWorkResultSelected = MngRst.None;
+        private MngRst _meterUnitWorkResultSelected = MngRst.NONE;
         public MngRst MeterUnitWorkResultSelected { get => _meterUnitWorkResultSelected; set => SetProperty(ref _meterUnitWorkResultSelected, value); }
 
         private ObservableCollection<UserItemInfo> _meterUnitWorkerList = new ObservableCollection<UserItemInfo>();
@@ -651,7 +651,7 @@ namespace NorveVio
             MainVM = ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;                         // 사용자 기본 정보 설정
 
-            TitleText = MenuType.계량기_작업결과_변경.GetDisplayAttributeInfo(DisplayAttrType.Display);
+            TitleText = MenuType.계량기_작업결과_변경.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
             // Setting the site here also sets all the field titles and formats through the
             // CustomerSite setter.
@@ -671,7 +671,7 @@ namespace NorveVio
             // This placeholder item is built but not stored anywhere.
             var initSel = new CommonCodeInfoDtoViewModel
             {
-                MstType = MstType.MeterUnit,
+                MstType = MstType.직접입력,
                 MstIndex = CommonIndex.BuildingUse,
                 MstName = "-----",
                 MstDisplayName = "-----",
@@ -709,7 +709,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -767,7 +767,7 @@ namespace NorveVio
 
                     if (string.IsNullOrWhiteSpace(suyPkMain))
                     {
-                        Overlay.ToastAsync($"수용가 키가 유효하지 않습니다! \r\n{suyPkMain}/{suyName}", LanvoRix.NotiLevel.Information);
+                        Overlay.ToastAsync($"수용가 키가 유효하지 않습니다! \r\n{suyPkMain}/{suyName}", LanvoRix.NotiLevel.NORMAL);
 
                         return;
                     }
@@ -802,7 +802,7 @@ namespace NorveVio
 
                             // The account filter group is found by comparing display names instead
                             // of enum values. This throws if no group has the same display name.
-                            var filterSuyongga = queryMeterUnitParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.Display) == QueryFilterGroupType.Suyongga.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.Display))?.FirstOrDefault();
+                            var filterSuyongga = queryMeterUnitParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.NAME))?.FirstOrDefault();
 
                             ArgumentNullException.ThrowIfNull(filterSuyongga, nameof(filterSuyongga));
 
@@ -814,47 +814,47 @@ namespace NorveVio
                             // This mirrors the field set-up in the CustomerSite setter.
                             switch (CustomerSite)
                             {
-                                case ServerCode.GalraLioRemote_Local:
-                                case ServerCode.GalraLioRemote_Dev:
+                                case ServerCode.인천:
+                                case ServerCode.인천_외부:
                                     filterSuyongga.SuyonggaCustomerNumber = suyonggaCustomerNumber;
                                     filterSuyongga.SuyonggaManagementNumber = suyonggaManagementNumber;
                                     break;
-                                case ServerCode.QuarelixLoRaServer_Local:               //// LoRa Non-Radio
-                                case ServerCode.QuarelixLoRaServer_Dev:
-                                case ServerCode.QuarelixLoRaServer_JK:
+                                case ServerCode.부천:               //// LoRa Non-Radio
+                                case ServerCode.부천_외부:
+                                case ServerCode.부천_운영:
                                     filterSuyongga.SuyonggaManagementNumber = suyonggaManagementNumber;
                                     break;
-                                case ServerCode.LoRaPMSSys_Local:
-                                case ServerCode.LoRaPMSSys_Dev:
+                                case ServerCode.시흥:
+                                case ServerCode.시흥_외부:
                                     filterSuyongga.SuyonggaManagementNumber = suyonggaManagementNumber;
                                     break;
-                                case ServerCode.QuarelixLoRaServerBasic_Local:
-                                case ServerCode.QuarelixLoRaServerBasic_Dev:
-                                case ServerCode.QuarelixLoRaServerBasic_JK:
+                                case ServerCode.고양:
+                                case ServerCode.고양_외부:
+                                case ServerCode.고양_DMZ:
                                     filterSuyongga.SuyonggaManagementNumber = suyonggaManagementNumber;
                                     break;
-                                case ServerCode.QuarelixLoRaServerBasic2_Local:
-                                case ServerCode.QuarelixLoRaServerBasic2_Dev:
-                                case ServerCode.QuarelixLoRaServerBasic2_JK:
+                                case ServerCode.구리:
+                                case ServerCode.구리_외부:
+                                case ServerCode.구리_DMZ:
                                     filterSuyongga.SuyonggaManagementNumber = suyonggaManagementNumber;
                                     break;
-                                case ServerCode.QuarelixLoRaServerBasic3_Local:
-                                case ServerCode.QuarelixLoRaServerBasic3_Dev:
+                                case ServerCode.충주:
+                                case ServerCode.충주_외부:
                                     filterSuyongga.SuyonggaManagementNumber = suyonggaManagementNumber;
                                     break;
-                                case ServerCode.MelleBexSys_Local:                     //// MC Net
-                                case ServerCode.MelleBexSys_Dev:
+                                case ServerCode.담양:                     //// MC Net
+                                case ServerCode.담양_외부:
                                     filterSuyongga.SuyonggaManagementNumber = suyonggaManagementNumber;
                                     break;
-                                case ServerCode.QuarelixLoRaServerMelleBex_Local:        //// MC DBMS
-                                case ServerCode.QuarelixLoRaServerMelleBex_Dev:
+                                case ServerCode.안성:        //// MC DBMS
+                                case ServerCode.안성_외부:
                                     filterSuyongga.SuyonggaManagementNumber = suyonggaManagementNumber;
                                     break;
-                                case ServerCode.QuarelixRemoteSys2_Dev:               //// RF PMS
+                                case ServerCode.시연:               //// RF PMS
                                     filterSuyongga.SuyonggaManagementNumber = suyonggaManagementNumber;
                                     break;
-                                case ServerCode.QuarelixReioct_Local:                    //// Quarelix Reioct
-                                case ServerCode.QuarelixReioct_Dev:
+                                case ServerCode.개발서버:                    //// Quarelix Reioct
+                                case ServerCode.포팅서버:
                                     filterSuyongga.SuyonggaManagementNumber = suyonggaManagementNumber;
                                     break;
                                 default:
@@ -865,7 +865,7 @@ namespace NorveVio
 
                             // Fetches only the first page of up to 500 rows. Newer rows beyond
                             // that page would not be considered.
-                            var queryPaginationQueryItemParam = new PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.First, 0, 0, 500, queryMeterUnitParam)
+                            var queryPaginationQueryItemParam = new PaginationQueryItemViewModel<MeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 0, 500, queryMeterUnitParam)
                             {
                                 AsAsync = true,
                             };
@@ -925,7 +925,7 @@ namespace NorveVio
 
                         // Only a completed work result can be swapped. Any other result status is
                         // refused.
-                        if (selectedSuyongga.HistoryBySuyonggaMaintenance.MngRst != MngRst.Rst1Done)
+                        if (selectedSuyongga.HistoryBySuyonggaMaintenance.MngRst != MngRst.완료)
                         {
                             DialogManager.Alert(Overlay, $"작업불가 항목은 변경 할 수 없습니다\r\n({selectedSuyongga.HistoryBySuyonggaMaintenance.MngRst})");
 
@@ -936,7 +936,7 @@ namespace NorveVio
                         // the swap until the work is done.
                         if (selectedSuyongga.HistoryByMeterUnitMaintenance != null
                             && !string.IsNullOrWhiteSpace(selectedSuyongga.HistoryByMeterUnitMaintenance.MeterSuyonggaMapKey)
-                            && selectedSuyongga.HistoryByMeterUnitMaintenance.MeterStatus == MeterStatus.Ms0NotYet)
+                            && selectedSuyongga.HistoryByMeterUnitMaintenance.MeterStatus == MeterStatus.할당)
                         {
                             DialogManager.Alert(Overlay, $"작업대기 중인 수용가가 있습니다.\r\n관리자에게 문의 해주세요.");
 
@@ -999,7 +999,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
             finally
             {
@@ -1025,7 +1025,7 @@ namespace NorveVio
                 if (MeterUnitWorkResultModifyQueryParameter.BaseSuyonggaInfo.SuyonggaInfo == null
                     || string.IsNullOrWhiteSpace(MeterUnitWorkResultModifyQueryParameter.BaseSuyonggaInfo.SuyonggaInfo.SuyPkMain))
                 {
-                    Overlay.ToastAsync($"기준 수용가 정보가 유효하지 않습니다!", LanvoRix.NotiLevel.Warning);
+                    Overlay.ToastAsync($"기준 수용가 정보가 유효하지 않습니다!", LanvoRix.NotiLevel.IMPORTANT);
 
                     return;
                 }
@@ -1046,23 +1046,23 @@ namespace NorveVio
 
                 var arrangedVarTexts = varTexts.ToList();
 
-                if (CustomerSite == ServerCode.GalraLioRemote_Local || CustomerSite == ServerCode.GalraLioRemote_Dev)
+                if (CustomerSite == ServerCode.인천 || CustomerSite == ServerCode.인천_외부)
                 {
                     arrangedVarTexts.Insert(0, $"고객번호:{suyonggaCustomerNumber}");
                 }
 
                 if (UtilUI.SetClipboardText(arrangedVarTexts.AggregatedPrint(true, " / ", 1, "항목")))
                 {
-                    Overlay.ToastAsync($"기준수용가 정보가 클립보드에 복사되었습니다!", LanvoRix.NotiLevel.Information);
+                    Overlay.ToastAsync($"기준수용가 정보가 클립보드에 복사되었습니다!", LanvoRix.NotiLevel.NORMAL);
                 }
                 else
                 {
-                    Overlay.ToastAsync($"기준수용가 정보 복사 실패!", LanvoRix.NotiLevel.Warning);
+                    Overlay.ToastAsync($"기준수용가 정보 복사 실패!", LanvoRix.NotiLevel.IMPORTANT);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -1113,7 +1113,7 @@ namespace NorveVio
                 else
                 {
                     LogStr = $"{FensaTia.Localization.Res.common_NoSelectedSuyongga}";
-                    LogUtil.AddLog(LogStr, type: LogType.Err);
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -1122,7 +1122,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
                 IsBusy = false;
             }
         }
@@ -1169,7 +1169,7 @@ namespace NorveVio
 
                     // The check only uses the count of returned rows. Any row at all means the
                     // number is taken.
-                    var queryPaginationViewnodelParam = new PaginationQueryItemViewModel<SuyonggaDupCheckConditionDtoViewModel>(PageMoveType.First, 0, 1, 100, queryParam)
+                    var queryPaginationViewnodelParam = new PaginationQueryItemViewModel<SuyonggaDupCheckConditionDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, queryParam)
                     {
                         AsAsync = false,
                     };
@@ -1183,7 +1183,7 @@ namespace NorveVio
                         var successList = dataQueryResult.ResultData.DataList;
 
                         var successCnt = successList.Count();
-                        LogUtil.AddLog($"successList={successCnt}", type: LogType.Dbg);
+                        LogUtil.AddLog($"successList={successCnt}", type: LogType.DEBUG);
 
                         if (successCnt > 0)
                         {
@@ -1221,7 +1221,7 @@ namespace NorveVio
                 // Step 3. 오류 처리
                 if (!string.IsNullOrWhiteSpace(errorLog))
                 {
-                    LogUtil.AddLog(errorLog, type: LogType.Err);
+                    LogUtil.AddLog(errorLog, type: LogType.ERROR);
 
                     DialogManager.Alert(Overlay, errorLog);
 
@@ -1230,7 +1230,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -1244,7 +1244,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -1258,7 +1258,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -1347,12 +1347,12 @@ namespace NorveVio
                 if (!CanShowSamplePhoto(obj)) { return; }
                 LogUtil.AddLog($"사진 예시:");
 
-                var actParam = MngTypeResult.Mt7MeterUnit;
+                var actParam = MngTypeResult.계량기_신규설치_설치완료;
                 await MainVM.RequestMenu(MenuType.유지관리_작업사진촬영예시, null, false, null, default, actParam);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -1404,7 +1404,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -1424,7 +1424,7 @@ namespace NorveVio
 
             try
             {
-                LogUtil.AddLog($" " + OkContents, type: LogType.Dbg);
+                LogUtil.AddLog($" " + OkContents, type: LogType.DEBUG);
 
                 // 계량기업무 처리 정보
                 if (MeterUnitWorkResultModifyQueryParameter == null)
@@ -1465,7 +1465,7 @@ namespace NorveVio
                 MeterUnitWorkResultModifyQueryParameter.MeterUnitWorkResultModifyItem.MeterMaintenanceId = 0;
                 // The boolean work type becomes the task type: true sends Transfer, false sends
                 // Swap.
-                MeterUnitWorkResultModifyQueryParameter.MeterUnitWorkResultModifyItem.TaskType = MeterUnitWorkResultModifyQueryParameter.IsWorkTypeTransfer ? MeterTaskType.Tt001Transfer : MeterTaskType.Tt000Swap;
+                MeterUnitWorkResultModifyQueryParameter.MeterUnitWorkResultModifyItem.TaskType = MeterUnitWorkResultModifyQueryParameter.IsWorkTypeTransfer ? MeterTaskType.작업이전 : MeterTaskType.교체등록;
                 MeterUnitWorkResultModifyQueryParameter.MeterUnitWorkResultModifyItem.OriSuyPkMain = MeterUnitWorkResultModifyQueryParameter.BaseSuyPkMain;
                 MeterUnitWorkResultModifyQueryParameter.MeterUnitWorkResultModifyItem.TgtSuyPkMain = MeterUnitWorkResultModifyQueryParameter.TargetSuyPkMain;
                 MeterUnitWorkResultModifyQueryParameter.MeterUnitWorkResultModifyItem.OriMeterMapKey = MeterUnitWorkResultModifyQueryParameter.BaseMeterSuyonggaMapKey;
@@ -1474,13 +1474,13 @@ namespace NorveVio
                 MeterUnitWorkResultModifyQueryParameter.MeterUnitWorkResultModifyItem.TgtMaintenanceKey = null;
                 // The parameter's own edit mode is set to Edit, not this view model's EditMode, so
                 // Cancel still follows the dialog's mode.
-                MeterUnitWorkResultModifyQueryParameter.EditMode = EditModeType.Edit;
+                MeterUnitWorkResultModifyQueryParameter.EditMode = EditModeType.MODIFY;
 
                 errorLog = null;
 
                 var taskTypeName = MeterUnitWorkResultModifyQueryParameter.IsWorkTypeTransfer ? "작업결과 이전" : "상호 맞교환";
 
-                if (DialogManager.ConfirmSave(Overlay, $"'{taskTypeName}' 작업결과를 변경하시겠습니까?") == DialogReturnType.Yes)
+                if (DialogManager.ConfirmSave(Overlay, $"'{taskTypeName}' 작업결과를 변경하시겠습니까?") == DialogReturnType.YES)
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
@@ -1536,7 +1536,7 @@ namespace NorveVio
                 // Step 3. 오류 처리
                 if (!string.IsNullOrWhiteSpace(errorLog))
                 {
-                    LogUtil.AddLog(errorLog, type: LogType.Err);
+                    LogUtil.AddLog(errorLog, type: LogType.ERROR);
 
                     DialogManager.Alert(Overlay, errorLog);
 
@@ -1553,7 +1553,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
 
                 LogStr = "";
                 IsBusy = false;
@@ -1572,13 +1572,13 @@ namespace NorveVio
         /// </summary>
         public override void Cancel(object obj)
         {
-            if (EditMode == EditModeType.None)                      // 입력모드
+            if (EditMode == EditModeType.VIEW)                      // 입력모드
             {
                 if (IsEditMode)                              // 작업사진 수정모드임.
                 {
                     var result = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
 
-                    if (result == DialogReturnType.Yes)
+                    if (result == DialogReturnType.YES)
                     {
                     }
                     else
@@ -1591,11 +1591,11 @@ namespace NorveVio
                     base.Cancel(obj);
                 }
             }
-            else if (EditMode == EditModeType.Edit)                        // 수정모드
+            else if (EditMode == EditModeType.MODIFY)                        // 수정모드
             {
                 var result = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
 
-                if (result == DialogReturnType.Yes)
+                if (result == DialogReturnType.YES)
                 {
                     base.Cancel(obj);
                 }
@@ -1644,13 +1644,13 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, type: LogType.Err);
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
 
                 IsBusy = false;
             }
@@ -1759,14 +1759,14 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, type: LogType.Err);
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
 
                 IsBusy = false;
             }

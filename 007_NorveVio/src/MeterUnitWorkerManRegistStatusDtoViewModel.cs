@@ -259,14 +259,14 @@ namespace NorveVio
                 {
                     // The first entry per job type is used; when a type is missing its label is
                     // reset to a blank new instance instead of keeping stale counts.
-                    var tempCloseMeter = _publicMeterJobStatusList.Where(c => c.MeterJobMngType == MeterJobMngType.계기종결).FirstOrDefault();
+                    var tempCloseMeter = _publicMeterJobStatusList.Where(c => c.MeterJobMngType == MeterJobMngType.계량기관리_폐전작업).FirstOrDefault();
                     // Summary labels carry no user or text, pass true with CompleteCnt so the
                     // completed count is shown, and use the same change direction rule as the
                     // worker rows (null at zero change).
                     CommonWorkCloseMeterUnitCountLabel = tempCloseMeter == null ? new() : new MeterUnitWorkCompleteLabelViewModel(null, string.Empty, false, tempCloseMeter.InCompleteCnt, "전", tempCloseMeter.InCompleteChangeCnt, tempCloseMeter.InCompleteChangeCnt == 0 ? null : tempCloseMeter.InCompleteChangeCnt >= 0, true, tempCloseMeter.CompleteCnt, false, "");
-                    var tempChangeMeter = _publicMeterJobStatusList.Where(c => c.MeterJobMngType == MeterJobMngType.계기교체).FirstOrDefault();
+                    var tempChangeMeter = _publicMeterJobStatusList.Where(c => c.MeterJobMngType == MeterJobMngType.계량기관리_교체설치).FirstOrDefault();
                     CommonWorkChangeMeterUnitCountLabel = tempChangeMeter == null ? new() : new MeterUnitWorkCompleteLabelViewModel(null, string.Empty, false, tempChangeMeter.InCompleteCnt, "전", tempChangeMeter.InCompleteChangeCnt, tempChangeMeter.InCompleteChangeCnt == 0 ? null : tempChangeMeter.InCompleteChangeCnt >= 0, true, tempChangeMeter.CompleteCnt, false, "");
-                    var tempNewMeter = _publicMeterJobStatusList.Where(c => c.MeterJobMngType == MeterJobMngType.신규계기).FirstOrDefault();
+                    var tempNewMeter = _publicMeterJobStatusList.Where(c => c.MeterJobMngType == MeterJobMngType.계량기관리_신규설치).FirstOrDefault();
                     CommonWorkNewMeterUnitCountLabel = tempNewMeter == null ? new() : new MeterUnitWorkCompleteLabelViewModel(null, string.Empty, false, tempNewMeter.InCompleteCnt, "전", tempNewMeter.InCompleteChangeCnt, tempNewMeter.InCompleteChangeCnt == 0 ? null : tempNewMeter.InCompleteChangeCnt >= 0, true, tempNewMeter.CompleteCnt, false, "");
                 }
             }
@@ -339,11 +339,11 @@ namespace NorveVio
                 // type gives a blank label.
                 if (!_privateMeterJobStatusList.IsNullOrEmpty())
                 {
-                    var tempCloseMeter = _privateMeterJobStatusList.Where(c => c.MeterJobMngType == MeterJobMngType.계기종결).FirstOrDefault();
+                    var tempCloseMeter = _privateMeterJobStatusList.Where(c => c.MeterJobMngType == MeterJobMngType.계량기관리_폐전작업).FirstOrDefault();
                     IndividualWorkCloseMeterUnitCountLabel = tempCloseMeter == null ? new() : new MeterUnitWorkCompleteLabelViewModel(null, string.Empty, false, tempCloseMeter.InCompleteCnt, "전", tempCloseMeter.InCompleteChangeCnt, tempCloseMeter.InCompleteChangeCnt == 0 ? null : tempCloseMeter.InCompleteChangeCnt >= 0, true, tempCloseMeter.CompleteCnt, false, "");
-                    var tempChangeMeter = _privateMeterJobStatusList.Where(c => c.MeterJobMngType == MeterJobMngType.계기교체).FirstOrDefault();
+                    var tempChangeMeter = _privateMeterJobStatusList.Where(c => c.MeterJobMngType == MeterJobMngType.계량기관리_교체설치).FirstOrDefault();
                     IndividualWorkChangeMeterUnitCountLabel = tempChangeMeter == null ? new() : new MeterUnitWorkCompleteLabelViewModel(null, string.Empty, false, tempChangeMeter.InCompleteCnt, "전", tempChangeMeter.InCompleteChangeCnt, tempChangeMeter.InCompleteChangeCnt == 0 ? null : tempChangeMeter.InCompleteChangeCnt >= 0, true, tempChangeMeter.CompleteCnt, false, "");
-                    var tempNewMeter = _privateMeterJobStatusList.Where(c => c.MeterJobMngType == MeterJobMngType.신규계기).FirstOrDefault();
+                    var tempNewMeter = _privateMeterJobStatusList.Where(c => c.MeterJobMngType == MeterJobMngType.계량기관리_신규설치).FirstOrDefault();
                     IndividualWorkNewMeterUnitCountLabel = tempNewMeter == null ? new() : new MeterUnitWorkCompleteLabelViewModel(null, string.Empty, false, tempNewMeter.InCompleteCnt, "전", tempNewMeter.InCompleteChangeCnt, tempNewMeter.InCompleteChangeCnt == 0 ? null : tempNewMeter.InCompleteChangeCnt >= 0, true, tempNewMeter.CompleteCnt, false, "");
                 }
             }

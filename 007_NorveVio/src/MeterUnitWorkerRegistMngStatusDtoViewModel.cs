@@ -70,7 +70,7 @@ namespace NorveVio
                 {
                     // FirstOrDefault keeps only the first entry of each job type, so a duplicate
                     // type in the list is ignored; a missing type leaves its label unchanged.
-                    var closeInfo = _meterJobStatusInfoPerProjectInfo.MeterJobStatusList.Where((c) => c.MeterJobMngType == MeterJobMngType.MeterUnit_Close).FirstOrDefault();
+                    var closeInfo = _meterJobStatusInfoPerProjectInfo.MeterJobStatusList.Where((c) => c.MeterJobMngType == MeterJobMngType.계량기관리_폐전작업).FirstOrDefault();
                     // The third constructor argument is a tri-state sign: null when
                     // InCompleteChangeCnt is 0, true when positive, false when negative. For
                     // example, 3 gives true, -2 gives false and 0 gives null.
@@ -81,7 +81,7 @@ namespace NorveVio
                                                                                                 , true, closeInfo.CompleteCnt);
 
                     // Same mapping as the removal label, applied to the replacement job type.
-                    var changeInfo = _meterJobStatusInfoPerProjectInfo.MeterJobStatusList.Where((c) => c.MeterJobMngType == MeterJobMngType.MeterUnit_Change).FirstOrDefault();
+                    var changeInfo = _meterJobStatusInfoPerProjectInfo.MeterJobStatusList.Where((c) => c.MeterJobMngType == MeterJobMngType.계량기관리_교체설치).FirstOrDefault();
                     if (changeInfo != null)
                         ChangeMeterUnitCountLabel = new MeterUnitWorkCompleteLabelViewModel(null, string.Empty, false
                                                                                                 , changeInfo.InCompleteCnt, "전"
@@ -89,7 +89,7 @@ namespace NorveVio
                                                                                                 , true, changeInfo.CompleteCnt);
 
                     // Same mapping again, applied to the new-install job type.
-                    var newInfo = _meterJobStatusInfoPerProjectInfo.MeterJobStatusList.Where((c) => c.MeterJobMngType == MeterJobMngType.MeterUnit_New_Install).FirstOrDefault();
+                    var newInfo = _meterJobStatusInfoPerProjectInfo.MeterJobStatusList.Where((c) => c.MeterJobMngType == MeterJobMngType.계량기관리_신규설치).FirstOrDefault();
                     if (newInfo != null)
                         NewMeterUnitCountLabel = new MeterUnitWorkCompleteLabelViewModel(null, string.Empty, false
                                                                                                 , newInfo.InCompleteCnt, "전"
@@ -150,21 +150,21 @@ namespace NorveVio
                 // figures displayed.
                 if (_selectedMeterJobStatusInfoPerCompanies != null && !_selectedMeterJobStatusInfoPerCompanies.MeterJobStatusList.IsNullOrEmpty<MeterJobMngTypeStatusInfo>())
                 {
-                    var closeInfo = _selectedMeterJobStatusInfoPerCompanies.MeterJobStatusList.Where((c) => c.MeterJobMngType == MeterJobMngType.MeterUnit_Close).FirstOrDefault();
+                    var closeInfo = _selectedMeterJobStatusInfoPerCompanies.MeterJobStatusList.Where((c) => c.MeterJobMngType == MeterJobMngType.계량기관리_폐전작업).FirstOrDefault();
                     if (closeInfo != null)
                         CloseMeterUnitCompanyCountLabel = new MeterUnitWorkCompleteLabelViewModel(null, string.Empty, false
                                                                                                 , closeInfo.InCompleteCnt, "전"
                                                                                                 , closeInfo.InCompleteChangeCnt, (closeInfo.InCompleteChangeCnt != 0) ? (closeInfo.InCompleteChangeCnt >= 0) : null
                                                                                                 , true, closeInfo.CompleteCnt);
 
-                    var changeInfo = _selectedMeterJobStatusInfoPerCompanies.MeterJobStatusList.Where((c) => c.MeterJobMngType == MeterJobMngType.MeterUnit_Change).FirstOrDefault();
+                    var changeInfo = _selectedMeterJobStatusInfoPerCompanies.MeterJobStatusList.Where((c) => c.MeterJobMngType == MeterJobMngType.계량기관리_교체설치).FirstOrDefault();
                     if (changeInfo != null)
                         ChangeMeterUnitCompanyCountLabel = new MeterUnitWorkCompleteLabelViewModel(null, string.Empty, false
                                                                                                 , changeInfo.InCompleteCnt, "전"
                                                                                                 , changeInfo.InCompleteChangeCnt, (changeInfo.InCompleteChangeCnt != 0) ? (changeInfo.InCompleteChangeCnt >= 0) : null
                                                                                                 , true, changeInfo.CompleteCnt);
 
-                    var newInfo = _selectedMeterJobStatusInfoPerCompanies.MeterJobStatusList.Where((c) => c.MeterJobMngType == MeterJobMngType.MeterUnit_New_Install).FirstOrDefault();
+                    var newInfo = _selectedMeterJobStatusInfoPerCompanies.MeterJobStatusList.Where((c) => c.MeterJobMngType == MeterJobMngType.계량기관리_신규설치).FirstOrDefault();
                     if (newInfo != null)
                         NewMeterUnitCompanyCountLabel = new MeterUnitWorkCompleteLabelViewModel(null, string.Empty, false
                                                                                                 , newInfo.InCompleteCnt, "전"

@@ -67,7 +67,7 @@ namespace NorveVio
         #endregion
 
         #region TargetFilter   <<---
-        TargetFilterType _targetFilter = TargetFilterType.OrderState;
+        TargetFilterType _targetFilter = TargetFilterType.미지정;
         public TargetFilterType TargetFilter
         {
             get { return this._targetFilter; }

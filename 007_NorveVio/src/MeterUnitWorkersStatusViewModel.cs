@@ -378,12 +378,12 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 			 {
 				 try
 				 {
-					 LogUtil.AddLog($"계량기작업자간대상관리 상세: ProjectID ={obj}", LogType.Info, LogSrcType.CSMS, true);
+					 LogUtil.AddLog($"계량기작업자간대상관리 상세: ProjectID ={obj}", LogType.INFO, LogSrcType.PC, true);
 
 				 }
 				 catch(Exception ex)
 				 {
-					 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.CSMS, true);
+					 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
 				 }
 			 }));
 		}
@@ -414,10 +414,10 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 			// export kinds even when other pages may hold data.
 			if(SuyonggaTotalInfoListVM.Items.Count == 0)
 			{
-				ToastAsync($"조회된 이력정보가 없습니다." , NotiLevel.Warn);
+				ToastAsync($"조회된 이력정보가 없습니다." , NotiLevel.IMPORTANT);
 				return;
 			}
-			LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}" , LogType.Info , LogSrcType.CSMS);
+			LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}" , LogType.INFO , LogSrcType.PC);
 
 			// 20251029 - 임시 데이터 담을 그릇.
 			dics = new List < Dictionary < string , string > > ();
@@ -430,7 +430,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 			var dialogResult = DialogManager.ConfirmAlt ( Overlay , Res.app_ExcelExportTypeQuestion , null , false , false , false , new List < string > { "현재" , "전체" , "취소" } );
 
 			// [현재]
-			if ( dialogResult.Value == DialogReturnType.Positive )
+			if ( dialogResult.Value == DialogReturnType.OK )
 			{
 				var filepath = UtilExcel.OpenExcelSaveDialog ( "계량기작업자별작업현황_현재" , false );
 				if(string.IsNullOrEmpty(filepath))
@@ -441,7 +441,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 				await RunActionInProgressAsync(async progress =>
 				{
 					//  RunActionInProgressAsync - ThreadID 확인
-					LogUtil.AddLog ( $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})" , LogType.Debug , LogSrcType.CSMS , true );
+					LogUtil.AddLog ( $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})" , LogType.DEBUG , LogSrcType.PC , true );
 
 					progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 					// 2025.11.27 - SuyonggaTotalInfoListVM를 현재 그리드에 올라온 항목 순서로 처리하기 위해서 SuyonggaTotalInfoListVM.Items를 사용해야함.
@@ -480,7 +480,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 				return;
 			}
 			// [전체]
-			else if ( dialogResult.Value == DialogReturnType.Neutral )
+			else if ( dialogResult.Value == DialogReturnType.APPLY )
 			{
 				var filepath = UtilExcel.OpenExcelSaveDialog ( "계량기작업자별작업현황_전체" , false );
 				if(string.IsNullOrEmpty(filepath))
@@ -491,7 +491,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 				await RunActionInProgressAsync (  async progress =>
 				{
 					//  RunActionInProgressAsync - ThreadID 확인
-					LogUtil.AddLog ( $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})" , LogType.Debug , LogSrcType.CSMS , true );
+					LogUtil.AddLog ( $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})" , LogType.DEBUG , LogSrcType.PC , true );
 
 					progress?.Report(Res.common_Begin);
 
@@ -520,7 +520,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 						if(resultQuery.QueryResult.IsSuccess)
 						{
 							var result = resultQuery.ResultData.Items;
-							LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")" , LogType.Error , LogSrcType.CSMS , true);
+							LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")" , LogType.ERROR , LogSrcType.PC , true);
 
 							if ( !result.IsNullOrEmpty() )
 							{
@@ -561,7 +561,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 		}
 		catch(Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}" , LogType.Error , LogSrcType.CSMS , true);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}" , LogType.ERROR , LogSrcType.PC , true);
 		}
 	}
 	#endregion
@@ -586,13 +586,13 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 				return;
 			}
 
-			LogUtil.AddLog($"조회: obj={obj}" , LogType.Info , LogSrcType.CSMS);
+			LogUtil.AddLog($"조회: obj={obj}" , LogType.INFO , LogSrcType.PC);
 
 			await QueryAsync(QueryParameterVM);
 		}
 		catch(Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}" , LogType.Error , LogSrcType.CSMS , true);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}" , LogType.ERROR , LogSrcType.PC , true);
 		}
 	}
 	#endregion
@@ -617,15 +617,15 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 				return;
 			}
 
-			LogUtil.AddLog($"{Res.common_SelectColumn}: obj={obj}" , LogType.Info , LogSrcType.CSMS);
-			LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}" , LogType.Info , LogSrcType.CSMS);
+			LogUtil.AddLog($"{Res.common_SelectColumn}: obj={obj}" , LogType.INFO , LogSrcType.PC);
+			LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}" , LogType.INFO , LogSrcType.PC);
 
 			ColumnSelectorVisible = !ColumnSelectorVisible;
 			_ = this.ColumnSelectorVM.DataGridColumnFilterListVM;
 		}
 		catch(Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}" , LogType.Error , LogSrcType.CSMS , true);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}" , LogType.ERROR , LogSrcType.PC , true);
 		}
 	}
 
@@ -656,29 +656,29 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 				return;
 			}
 
-			LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}" , LogType.Info , LogSrcType.CSMS);
+			LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}" , LogType.INFO , LogSrcType.PC);
 
 			string errorLog = null;
 
 			// 2. 목록을 순회하며 관심 수용가 등록 및 수기검침계량기 등록 처리
 			if (HasOnlyRemoveItems)
 			{
-				LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}" , LogType.Debug , LogSrcType.CSMS , true);
+				LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}" , LogType.DEBUG , LogSrcType.PC , true);
 
 				await RunActionInProgressAsync ( async progress =>
 				{
-					LogUtil.AddLog ( $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})" , LogType.Debug , LogSrcType.CSMS , true );
+					LogUtil.AddLog ( $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})" , LogType.DEBUG , LogSrcType.PC , true );
 
 					progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
-					var resultFundamental = await MainVM.FundamentalDataSaveInterestGroupItem ( SuyonggaInfoListToBookmarkRemove , SetType.Delete , true , true , false );
+					var resultFundamental = await MainVM.FundamentalDataSaveInterestGroupItem ( SuyonggaInfoListToBookmarkRemove , SetType.DELETE , true , true , false );
 
 					if ( resultFundamental.QueryResult.IsSuccess )
 					{
 						var successList = resultFundamental.ResultData.SuccessList;
 						var failList = resultFundamental.ResultData.FailList;
 
-						LogUtil.AddLog ( $"successList={successList.Count()} / failList={failList.Count()}" , LogType.Info , LogSrcType.CSMS , true );
+						LogUtil.AddLog ( $"successList={successList.Count()} / failList={failList.Count()}" , LogType.INFO , LogSrcType.PC , true );
 
 						// 관심수용가 데이터 리로드
 						MessagingService.SendMessage ( new DataReloadRequestMessageWithTarget < MenuType > ( new List < MenuType > { MenuType.계량기작업자별작업현황조회 , MenuType.관심그룹 } ) );
@@ -686,7 +686,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 					else
 					{
 						errorLog = $"{resultFundamental.ErrorLog}\r\n- {resultFundamental.QueryResult.ResultCode}({Res.common_ErrorCode}: {resultFundamental.QueryResult.ResultErrorCodeDisplay})\r\n- {resultFundamental.QueryResult.Reason}";
-						LogUtil.AddLog ( errorLog , LogType.Error , LogSrcType.CSMS , true );
+						LogUtil.AddLog ( errorLog , LogType.ERROR , LogSrcType.PC , true );
 						// The alert is dispatched with BeginInvoke because this block can run away
 						// from the UI thread.
 						BeginInvoke ( () =>
@@ -707,7 +707,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 					if ( bookmarkTargetItems.Count () <= 0 )
 						throw new TargetParameterCountException("bookmarkTargetItems count is 0");
 
-					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}" , LogType.Debug , LogSrcType.CSMS , true);
+					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}" , LogType.DEBUG , LogSrcType.PC , true);
 
 					// 관심수용가 그룹에 등록/삭제.
 					IOverlayExtension.RequestMenu(MainVM, MenuType.관심그룹, null, false, null, MenuType.계량기작업자별작업현황조회, bookmarkTargetItems, "OnApplyInterestSuyongga");
@@ -716,7 +716,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 		}
 		catch(Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}" , LogType.Error , LogSrcType.CSMS , true);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}" , LogType.ERROR , LogSrcType.PC , true);
 		}
 	}
 	#endregion
@@ -851,7 +851,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 
 	private void RunCompleted ( object? sender , RunResultEventArgs e )
 	{
-		LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.Info , LogSrcType.CSMS , true);
+		LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.INFO , LogSrcType.PC , true);
 
 		var result = e.RunResult;
 
@@ -868,7 +868,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 
 	private void ItemsLoaded ( object? sender , EventArgs e )
 	{
-		LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.Info , LogSrcType.CSMS , true);
+		LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.INFO , LogSrcType.PC , true);
 
 		if ( SuyonggaTotalInfoListVM != null )
 		{
@@ -884,12 +884,12 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 		if ( lcv == null )
 			return;
 
-		LogUtil.AddLog($"ItemCollectionChanged / Total Count: {lcv.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.Info , LogSrcType.CSMS , true);
+		LogUtil.AddLog($"ItemCollectionChanged / Total Count: {lcv.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.INFO , LogSrcType.PC , true);
 	}
 
 	private void ItemSelectionChanged ( object? sender , ItemsControlViewModel < MeterUnitWorkersStatusQueryParameterDtoViewModel , SuyonggaTotalInfoDtoViewModel >.ItemSelectionChangedEventArgs e )
 	{
-		LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count ()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.Info , LogSrcType.CSMS , true);
+		LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count ()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.INFO , LogSrcType.PC , true);
 
 		var item = e.Items.FirstOrDefault();
 		if(item != null)
@@ -912,7 +912,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 
 	private void ItemCheckedChanged ( object? sender , ItemsControlViewModel < MeterUnitWorkersStatusQueryParameterDtoViewModel , SuyonggaTotalInfoDtoViewModel >.ItemSelectionChangedEventArgs e )
 	{
-		LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count ()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.Info , LogSrcType.CSMS , true);
+		LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count ()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.INFO , LogSrcType.PC , true);
 
 		var item = e.Items.FirstOrDefault();
 		if ( item != null )
@@ -925,12 +925,12 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 
 	private void SelectedCellCollectionChanged ( object? sender , ItemsControlViewModel < MeterUnitWorkersStatusQueryParameterDtoViewModel , SuyonggaTotalInfoDtoViewModel >.CellSelectionChangedEventArgs e )
 	{
-		LogUtil.AddLog($"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count ()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.Info , LogSrcType.CSMS , true);
+		LogUtil.AddLog($"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count ()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.INFO , LogSrcType.PC , true);
 	}
 
 	private async void CellDoubleClick ( object? sender , ItemsControlViewModel < MeterUnitWorkersStatusQueryParameterDtoViewModel , SuyonggaTotalInfoDtoViewModel >.CellDoubleClickEventArgs e )
 	{
-		LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count ()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.Info , LogSrcType.CSMS , true);
+		LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count ()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.INFO , LogSrcType.PC , true);
 	}
 
 	private void BookMarkStatusChanged ( object? sender , BookMarkStatusChangedEventArgs e )
@@ -939,18 +939,18 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 		// whenever bookmark state changes.
 		var selectedItem = SuyonggaTotalInfoListVM.SelectedItem.Payload;
 		var assignBookmarkGroup = e.AssignBookmarkGroup;
-		LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.Info , LogSrcType.CSMS , true);
+		LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedItem.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedItem.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}" , LogType.INFO , LogSrcType.PC , true);
 
 		// 1. 목록 항목중 하나라도 "관심수용가낭 추가" 또는 "관심수용가 삭제예정" 상태면 일괄적용 활성화시킴
 		IsDirty = SuyonggaTotalInfoListVM.RawItems.Any ( i => i . SuyonggaInfo.BookMarkStat == BookMarkStatus . Add || i . SuyonggaInfo.BookMarkStat == BookMarkStatus . Delete );
 		if ( IsDirty )
 		{
-			var targetItems = SuyonggaTotalInfoListVM.RawItems.Count ( i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Delete );
+			var targetItems = SuyonggaTotalInfoListVM.RawItems.Count ( i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE) );
 			// Both lists are deferred Where queries over RawItems, so they reflect bookmark states
 			// as they are whenever they are enumerated later, not only when this handler ran.
-			SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where ( i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add );
+			SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where ( i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) );
 			var AddCnt = SuyonggaInfoListToBookmarkAdd.Count ();
-			SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where ( i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Delete );
+			SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where ( i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE) );
 			var DeleteCnt = SuyonggaInfoListToBookmarkRemove.Count ();
 
 			List<string> messageStrList = new ();
@@ -999,7 +999,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 			{
 				await RunActionInProgressAsync(async progress =>
 				{
-					LogUtil.AddLog ( $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})" , LogType.Debug , LogSrcType.CSMS , true );
+					LogUtil.AddLog ( $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})" , LogType.DEBUG , LogSrcType.PC , true );
 
 					progress?.Report(Res.common_Begin);
 
@@ -1043,7 +1043,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 			if(!string.IsNullOrWhiteSpace(LogStr))
 			{
 				IsBusy = false;
-				LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.CSMS, true);
+				LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC, true);
 				DialogManager.Alert(Overlay, LogStr, null, false, false);
 			}
 
@@ -1051,7 +1051,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 		}
 		catch(Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.CSMS, true);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
 			IsBusy = false;
 		}
 		finally
@@ -1122,7 +1122,7 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 				var selItemsCount = listVM.Items.Where(i => i.IsSelected).Count();
 				var notSelItemsCount = listVM.Items.Where(i => !i.IsSelected).Count();
 
-				LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}", LogType.Info, LogSrcType.CSMS, true);
+				LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}", LogType.INFO, LogSrcType.PC, true);
 
 				listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint();
 			};
@@ -1148,14 +1148,14 @@ public class MeterUnitWorkersStatusViewModel : DialogViewModel
 			}
 			else
 			{
-				LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error, LogSrcType.CSMS, true);
+				LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR, LogSrcType.PC, true);
 			}
 
 			return listVM;
 		}
 		catch(Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}" , LogType.Error , LogSrcType.CSMS , true);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}" , LogType.ERROR , LogSrcType.PC , true);
 			// On failure an empty list VM with no parent is returned, so the caller always gets a
 			// non-null column list.
 			return new(null);

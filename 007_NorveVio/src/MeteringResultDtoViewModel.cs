@@ -38,7 +38,7 @@ namespace NorveVio
         /// <summary>
         /// 검침결과 정보(데이터 유형)
         /// </summary>
-        private MeteringResultDataType _dataType = MeteringResultDataType.기본;
+        private MeteringResultDataType _dataType = MeteringResultDataType.NONE;
 
         /// <summary>
         /// 검침결과 항목 목록

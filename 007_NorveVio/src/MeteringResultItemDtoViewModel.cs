@@ -36,7 +36,7 @@ public partial class MeteringResultItemDtoViewModel : ServiceBaseViewModel
     }
 
     #region 변수
-    private MeteringResultDataType _dataType = MeteringResultDataType.MeteringResultByDay; // 타입
+    private MeteringResultDataType _dataType = MeteringResultDataType.DAY; // 타입
 
     private IEnumerable<MeteringResultItemDtoViewModel>? _dataByHour; // 타입이 Day인 경우, 하위 Hour 정보
     private int _meteringResultCountByHour; // 하위 Hour 정보의 개수
@@ -428,8 +428,8 @@ public partial class MeteringResultItemDtoViewModel : ServiceBaseViewModel
                 {
                     MeteringValueDisplay = "-----";
                 }
-                else if (DataType == MeteringResultDataType.MeteringResultByDay &&
-                         MeteringStatusByDay == DailyGumchimStatus.BaseTimeAbsent)
+                else if (DataType == MeteringResultDataType.DAY &&
+                         MeteringStatusByDay == DailyGumchimStatus.이상_2)
                 {
                     MeteringValueDisplay = "기준 시간 외";
                 }
@@ -662,7 +662,7 @@ public partial class MeteringResultItemDtoViewModel : ServiceBaseViewModel
         // becomes after Dispose. The same applies to the two list strings below. The string is
         // only cached in the field and raises no change notification of its own.
         get => _deviceAlarmListString = UtilExtensions.AggregatedPrint(
-            DeviceAlarmList.Select(i => UtilExtensions.GetDisplayAttributeInfo(i, DisplayAttrType.Name)),
+            DeviceAlarmList.Select(i => UtilExtensions.GetDisplayAttributeInfo(i, DisplayAttrType.NAME)),
             true, ",", 1, "항목");
     }
 
@@ -681,7 +681,7 @@ public partial class MeteringResultItemDtoViewModel : ServiceBaseViewModel
     public string AbnormalUsageListString
     {
         get => _abnormalUsageListString = UtilExtensions.AggregatedPrint(
-            AbnormalUsageList.Select(i => UtilExtensions.GetDisplayAttributeInfo(i, DisplayAttrType.Name)),
+            AbnormalUsageList.Select(i => UtilExtensions.GetDisplayAttributeInfo(i, DisplayAttrType.NAME)),
             true, ",", 1, "항목");
     }
 
@@ -700,7 +700,7 @@ public partial class MeteringResultItemDtoViewModel : ServiceBaseViewModel
     public string CommStatusListString
     {
         get => _commStatusListString = UtilExtensions.AggregatedPrint(
-            CommStatusList.Select(i => UtilExtensions.GetDisplayAttributeInfo(i, DisplayAttrType.Name)),
+            CommStatusList.Select(i => UtilExtensions.GetDisplayAttributeInfo(i, DisplayAttrType.NAME)),
             true, ",", 1, "항목");
     }
 
@@ -777,7 +777,7 @@ public partial class MeteringResultItemDtoViewModel : ServiceBaseViewModel
         {
             SolidColorBrush resultBrush = TransparentBrush;
 
-            if (DataType == MeteringResultDataType.MeteringResultByDay)
+            if (DataType == MeteringResultDataType.DAY)
             {
                 if (MeteringDayOfWeek == GumchimDayOfWeek.Saturday)
                 {
@@ -789,22 +789,22 @@ public partial class MeteringResultItemDtoViewModel : ServiceBaseViewModel
                 }
                 switch (MeteringStatusByDay)
                 {
-                    case DailyGumchimStatus.Valid:
+                    case DailyGumchimStatus.유효:
                         return ValidBrush;
-                    case DailyGumchimStatus.Abnormal:
+                    case DailyGumchimStatus.이상:
                     // A reading whose base time is absent is coloured the same as an abnormal
                     // reading.
-                    case DailyGumchimStatus.BaseTimeAbsent:
+                    case DailyGumchimStatus.이상_2:
                         return AbnormalBrush;
 
-                    case DailyGumchimStatus.Error:
+                    case DailyGumchimStatus.장애:
                         return ErrorBrush;
 
-                    case DailyGumchimStatus.NonTarget:
+                    case DailyGumchimStatus.대상아님:
                         return NonTargetBrush;
                 }
             }
-            else if (DataType == MeteringResultDataType.MeteringValueForChart)
+            else if (DataType == MeteringResultDataType.HOUR)
             {
                 // For chart rows, the midnight marking takes priority over the hourly status
                 // colour.
@@ -817,10 +817,10 @@ public partial class MeteringResultItemDtoViewModel : ServiceBaseViewModel
                 {
                     // A missing hourly reading shares the error colour used for failed daily
                     // readings.
-                    case HourlyGumchimStatus.Missing:
+                    case HourlyGumchimStatus.장애:
                         return ErrorBrush;
 
-                    case HourlyGumchimStatus.NonTarget:
+                    case HourlyGumchimStatus.대상아님:
                         return NonTargetBrush;
 
                     default:

@@ -402,7 +402,7 @@ public class MeteringSnsNotificationHistoryInfoDtoViewModel : ServiceBaseViewMod
                     if (원소개수 > 5)
                     {
                         // 5 넘어선 원소 제거
-                        LogUtil.AddLog($"ReceiveTargetNumberList Count is Exceed 5! -> Excess Items Removing..: {원소개수}", LogType.Debug);
+                        LogUtil.AddLog($"ReceiveTargetNumberList Count is Exceed 5! -> Excess Items Removing..: {원소개수}", LogType.DEBUG);
 
 
                         // Take is lazy, so the stored list stays a deferred view over the list

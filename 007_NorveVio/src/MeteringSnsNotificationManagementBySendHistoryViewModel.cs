@@ -186,7 +186,7 @@ namespace NorveVio
                 // modes, including the full export, which would otherwise query the server.
                 if (MeteringSnsNotiSendHistoryListVM!.Items.Count == 0)
                 {
-                    ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Warning);
+                    ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -204,7 +204,7 @@ namespace NorveVio
                 // DialogOption1 is the first button, "현재" (current page only), and DialogOption3
                 // is the third button, "전체" (every matching record). The second button, "취소", and
                 // any other result fall through and export nothing.
-                if (dialog == DialogReturnType.DialogOption1)
+                if (dialog == DialogReturnType.OK)
                 {
                     var filePath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_검침값SNS알림관리_전송이력_현재", false);
                     if (string.IsNullOrEmpty(filePath))
@@ -213,7 +213,7 @@ namespace NorveVio
                     }
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
@@ -246,7 +246,7 @@ namespace NorveVio
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
                     }, asAsync: true);
                 }
-                else if (dialog == DialogReturnType.DialogOption3)
+                else if (dialog == DialogReturnType.APPLY)
                 {
                     var filePath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_검침값SNS알림관리_전송이력_전체", false);
                     if (string.IsNullOrEmpty(filePath))
@@ -255,7 +255,7 @@ namespace NorveVio
                     }
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
                         // Pages are fetched 500 rows at a time, so the page count rounds up.
@@ -269,7 +269,7 @@ namespace NorveVio
                             // Every page request reuses the live QueryParameterVM, so the export
                             // reflects whatever filter values are on screen when each page is
                             // fetched, not a snapshot taken when the export began.
-                            var curParam = new PaginationQueryItemViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel>(PageMoveType.NoPage, 0, idx, 500, QueryParameterVM!) { AsAsync = true };
+                            var curParam = new PaginationQueryItemViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, idx, 500, QueryParameterVM!) { AsAsync = true };
 
                             progress?.Report($"엑셀 출력자료 조회중 {idx}/{totalpage}");
                             var result = await MainVM!.DataQueryMeteringSnsNotiSendHistory(curParam);
@@ -279,7 +279,7 @@ namespace NorveVio
                             if (result.QueryResult.IsSuccess)
                             {
                                 var items = result.ResultData!.Items;
-                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
                                 if (!items.IsNullOrEmpty())
                                 {
@@ -313,7 +313,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanQuery(object? obj)
@@ -335,7 +335,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -363,12 +363,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay!.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warning);
+                    Overlay!.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -402,12 +402,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay!.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warning);
+                    Overlay!.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public override void InitiaizeVM([CallerMemberName] string caller = "")
@@ -453,7 +453,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog($"FilterItem is NULL", LogType.Error);
+                    LogUtil.AddLog($"FilterItem is NULL", LogType.ERROR);
                 }
                 // The incoming loadParam is what passes the type check, but the query is built
                 // from this screen's own QueryParameterVM, which has just been filled from it.
@@ -468,7 +468,7 @@ namespace NorveVio
             // finally. In practice an alert appears here only for the mismatch case.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay!, LogStr);
             }
         }
@@ -548,11 +548,11 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
-                        var curParam = new PaginationQueryItemViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel>(PageMoveType.NoPage, 0, 1, 100, QueryParameterVM!)
+                        var curParam = new PaginationQueryItemViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM!)
                         {
                             AsAsync = false,
                         };
@@ -579,13 +579,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay!, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally

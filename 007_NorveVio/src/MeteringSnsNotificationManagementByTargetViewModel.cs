@@ -90,8 +90,8 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
             AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
             IsTitleVisible = false,
             HasUpperRoundCorner = true,
-            LayoutType = ControlLayoutType.TopMenuLeftDataGrid_Fill,
-            SearchTargetActionType = SuyonggaSearchTargetActionType.Register
+            LayoutType = ControlLayoutType.HORIZONTAL,
+            SearchTargetActionType = SuyonggaSearchTargetActionType.METERING_SNS_REGISTER_TARGET
         };
         // Weak event subscriptions keep the child search view models from holding this view model
         // alive. They are removed again in Dispose.
@@ -106,8 +106,8 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
             AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
             IsTitleVisible = false,
             HasUpperRoundCorner = true,
-            LayoutType = ControlLayoutType.TopMenuLeftDataGrid_Fill,
-            SearchTargetActionType = SuyonggaSearchTargetActionType.Unregister
+            LayoutType = ControlLayoutType.HORIZONTAL,
+            SearchTargetActionType = SuyonggaSearchTargetActionType.METERING_SNS_NOTI_TARGET
         };
         WeakEventManager<SuyonggaSearchByMeteringSnsNotiViewModel, DataItemSelectedEventArgs>.AddHandler(SuyonggaSearchByNotiTargetVM, nameof(SuyonggaSearchByNotiTargetVM.DataItemSelected), SuyonggaSearchByNotiTargetDataItemSelected);
         WeakEventManager<SuyonggaSearchByMeteringSnsNotiViewModel, DataItemCheckedEventArgs>.AddHandler(SuyonggaSearchByNotiTargetVM, nameof(SuyonggaSearchByNotiTargetVM.DataItemsChecked), SuyonggaSearchByNotiTargetDataItemsChecked);
@@ -345,7 +345,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
                 progress?.Report($"{Res.common_Register}: {Res.common_Begin}");
 
                 // 등록:
-                var messageToServer = await MainVM.DataQueryMeteringSnsNotiTargetManagementRegisterUnregister(SelectedSuyonggaByRegisterTargetList!.Select(i => i.SuyonggaInfo.SuyPkMain), SetType.Register);
+                var messageToServer = await MainVM.DataQueryMeteringSnsNotiTargetManagementRegisterUnregister(SelectedSuyonggaByRegisterTargetList!.Select(i => i.SuyonggaInfo.SuyPkMain), SetType.INSERT);
                 if (messageToServer.QueryResult.IsSuccess)
                 {
                     var successList = messageToServer.ResultData.SuccessList;
@@ -409,7 +409,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
                 progress?.Report($"{Res.common_UnRegister}: {Res.common_Begin}");
 
                 // 등록 삭제:
-                var messageToServer = await MainVM.DataQueryMeteringSnsNotiTargetManagementRegisterUnregister(SelectedSuyonggaByNotiTargetList!.Select(i => i.SuyonggaInfo.SuyPkMain), SetType.Unregister);
+                var messageToServer = await MainVM.DataQueryMeteringSnsNotiTargetManagementRegisterUnregister(SelectedSuyonggaByNotiTargetList!.Select(i => i.SuyonggaInfo.SuyPkMain), SetType.DELETE);
                 if (messageToServer.QueryResult.IsSuccess)
                 {
                     var successList = messageToServer.ResultData.SuccessList.ToList();
@@ -1357,10 +1357,10 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
             UiDispatcher.Invoke(() =>
             {
                 // 메시지 박스 출력
-                var res = DialogManager.Confirm(Overlay!, msg, iconType: MessageBoxIconType.Warning);
+                var res = DialogManager.Confirm(Overlay!, msg, iconType: MessageBoxIconType.WARN);
 
                 // Yes
-                if (res == DialogReturnType.Yes || res == DialogReturnType.NotUsed3rd)
+                if (res == DialogReturnType.YES || res == DialogReturnType.OK)
                 {
                     SelectedSuyonggaByNotiTarget = selItem;
                     InitNotiTargetConfigItem(SelectedSuyonggaByNotiTarget);

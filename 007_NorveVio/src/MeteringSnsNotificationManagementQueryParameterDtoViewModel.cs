@@ -34,8 +34,8 @@ namespace NorveVio
             // chosen, and IsDummy marks it so it can be told apart from real codes.
             var siGunGuAllCommonCodeInfoDtoVM = new CommonCodeInfoDtoViewModel(null)
             {
-                MstType = MstType.Custcode,
-                MstIndex = CommonIndex.Custcode_SiGun,
+                MstType = MstType.직접입력,
+                MstIndex = CommonIndex.CityCD,
                 MstName = "-----",
                 MstDisplayName = "-----",
                 IsDummy = true

@@ -193,7 +193,7 @@ namespace NorveVio
                 // With no rows loaded, both export choices stop here before the save dialog opens.
                 if (0 == MeteringSnsNotiHistoryListVM.Items.Count)
                 {
-                    ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Info);
+                    ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.NORMAL);
                     return;
                 }
                 LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
@@ -204,9 +204,9 @@ namespace NorveVio
 
                 // Three choices are offered: current page, all pages, and cancel. Each branch
                 // below then asks for its own file path, and an empty path ends the export.
-                var r = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" }, null, MessageBoxIconType.Question);
+                var r = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
 
-                if (r.Value == DialogReturnType.FIRST)
+                if (r.Value == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("검침값SNS알림관리_현재");
                     if (string.IsNullOrEmpty(filepath))
@@ -215,7 +215,7 @@ namespace NorveVio
                     }
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_Begin);
                         // Rows are converted on a worker thread. dics is a plain List, so it
                         // should not be touched elsewhere while this loop runs.
@@ -256,7 +256,7 @@ namespace NorveVio
                     }
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
                         // Page count for the full export, at 500 rows per page: 1,234 total items
@@ -271,7 +271,7 @@ namespace NorveVio
                             // Each page is requested with the same 500-row page size used for the
                             // page count above. If one changes without the other, rows are skipped
                             // or fetched twice.
-                            PaginationQueryItemViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel> pageQueryParam = new PaginationQueryItemViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel>(PageMoveType.MoveToPage, 0, c, 500, QueryParameterVM)
+                            PaginationQueryItemViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel> pageQueryParam = new PaginationQueryItemViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, c, 500, QueryParameterVM)
                             {
                                 AsAsync = true,
                             };
@@ -286,7 +286,7 @@ namespace NorveVio
                             {
                                 var listResult = queryResult.ResultData.Items;
 
-                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
                                 if (!listResult.IsNullOrEmpty())
                                 {
@@ -326,7 +326,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -346,7 +346,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -411,13 +411,13 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, Level: NotiLevel.Info);
+                    Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, Level: NotiLevel.NORMAL);
                 }
 
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -438,7 +438,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -459,7 +459,7 @@ namespace NorveVio
                 // last query returned nothing.
                 if (MeteringSnsNotiHistoryListVM.ItemsCount <= 0)
                 {
-                    Overlay.ToastAsync("조회결과 알림대상 수용가가 없습니다!", Level: NotiLevel.Info);
+                    Overlay.ToastAsync("조회결과 알림대상 수용가가 없습니다!", Level: NotiLevel.NORMAL);
                     return;
                 }
 
@@ -468,15 +468,15 @@ namespace NorveVio
                 IEnumerable<string> listItemPk = Enumerable.Empty<string>();
 
                 var msg = $"검침값 알림대상 전체 수용가로, \r\n일괄 재전송 하시겠습니까?";
-                var dialogResult = DialogManager.Confirm(Overlay, msg, icon: MessageBoxIconType.Question);
-                if (dialogResult == DialogReturnType.CONFIRM)
+                var dialogResult = DialogManager.Confirm(Overlay, msg, icon: MessageBoxIconType.INFO);
+                if (dialogResult == DialogReturnType.YES)
                 {
                     await ReSendSnsNoti(listItemPk);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -522,20 +522,20 @@ namespace NorveVio
                     int totalCnt = listItemPk.Count();
 
                     var msg = $"총 수용가 {totalCnt:N0} 전으로, \r\n검침값 SNS 알림을 재전송 하시겠습니까?";
-                    var dialogResult = DialogManager.Confirm(Overlay, msg, icon: MessageBoxIconType.Question);
-                    if (dialogResult == DialogReturnType.CONFIRM)
+                    var dialogResult = DialogManager.Confirm(Overlay, msg, icon: MessageBoxIconType.INFO);
+                    if (dialogResult == DialogReturnType.YES)
                     {
                         await ReSendSnsNoti(listItemPk);
                     }
                 }
                 else
                 {
-                    Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, Level: NotiLevel.Info);
+                    Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, Level: NotiLevel.NORMAL);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -563,7 +563,7 @@ namespace NorveVio
             else
             {
                 LogStr = $"loadParam type mismatch: {loadParam}";
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 LogStr = null;
             }
         }
@@ -682,11 +682,11 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
                         //전체건수 조회, 1페이지, 건수100
-                        PaginationQueryItemViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel> pageQueryParam = new PaginationQueryItemViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel>(PageMoveType.MoveToPage, 0, 1, 100, QueryParameterVM)
+                        PaginationQueryItemViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel> pageQueryParam = new PaginationQueryItemViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false,
                         };
@@ -719,13 +719,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -744,7 +744,7 @@ namespace NorveVio
             int successCount = -1, failCount = -1;
             await RunActionInProgressAsync(async (progress) =>
             { 
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 progress?.Report($"검침값 SNS 알림관리 - 전체/부분 재전송");
 
                 DataQueryResult<SetResponseBaseDTO<string>> queryResult = await MainVM.DataQueryMeteringSnsNotiReSend(itemPkList);
@@ -788,7 +788,7 @@ namespace NorveVio
             // successes falls through to the plain failure alert, and failCount is only logged.
             if (!string.IsNullOrWhiteSpace(errorLog))
             {
-                LogUtil.AddLog(errorLog, LogType.Error);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
                 DialogManager.Alert(Overlay, "재전송 요청 실패\r\n" + errorLog);
             }
             else

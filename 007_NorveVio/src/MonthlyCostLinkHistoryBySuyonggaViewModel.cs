@@ -373,9 +373,9 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"{MyRes.common_SelectColumn}: obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"{MyRes.common_SelectColumn}: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
-                LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}", LogType.DEBUG, LogSrcType.PC);
 
                 //ToggleButton's Checked 상태로 ColumnSelector Pane 의 Visible 속성을 제어함...
                 ColumnSelectorVisible = !ColumnSelectorVisible;
@@ -385,7 +385,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //ColumnSelector 처리
@@ -404,7 +404,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"{MyRes.common_ApplyFavoriteSuyongga}: obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"{MyRes.common_ApplyFavoriteSuyongga}: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 string errorLog = null;
 
@@ -412,23 +412,23 @@ namespace NorveVio
                 //수용가 관심그룹 추가/Delete Confiam...
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Info, LogSrcType.App);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.INFO, LogSrcType.PC);
                     await RunActionInProgressAsync((progress) => RunCode(), MyRes.common_BookmarkSuyongga);
                     async Task RunCode()
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, LogSrcType.App);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC);
 
                         //실행중인 메시지 출력...
                         progress?.Report($"{MyRes.common_Delete}: {MyRes.common_Begin}");
 
                         //관심 그룹 등록 요청...
-                        var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Delete, true);
+                        var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true);
                         var queryRslt = result.QueryResult;
                         if (queryRslt.IsSuccess)
                         {
                             var successList = result.ResultData.SuccessList;
                             var failList = result.ResultData.FailList;
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Info, LogSrcType.App);
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO, LogSrcType.PC);
 
                             //DataReloadRequestMessage 를 통한 초기화...
                             var reloadTargetList = new List<MenuType>()
@@ -447,7 +447,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{result.ErrorLog}\r\n- {queryRslt.ResultCode}({MyRes.common_ErrorCode}: {queryRslt.ResultErrorCodeDisplay})\r\n- {queryRslt.Reason}";
-                            LogUtil.AddLog($"{errorLog}", LogType.Error, LogSrcType.App);
+                            LogUtil.AddLog($"{errorLog}", LogType.ERROR, LogSrcType.PC);
                             // This callback may run off the UI thread inside
                             // RunActionInProgressAsync, so the alert is marshalled through
                             // BeginInvoke.
@@ -475,7 +475,7 @@ namespace NorveVio
                     }
 
                     //비즈니스 로직 수행...
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Info, LogSrcType.App);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO, LogSrcType.PC);
 
                     //수용가 관심그룹 추가창 호출...
                     MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.수용가별종합정보_월과금연계이력, bookmarkTargetItems);
@@ -483,7 +483,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //Parent ViewModel의 ApplyInterestSuyongga 실행시킴...
@@ -511,7 +511,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"{MyRes.common_MemoShow}: obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"{MyRes.common_MemoShow}: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 // A checked list takes precedence over a single selected item. The checked list
                 // passed in is used only to reach this branch; the actual count is taken from the
@@ -576,7 +576,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //ShowMemo 요청함...
@@ -599,7 +599,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"{MyRes.common_Excel} 내보내기: obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"{MyRes.common_Excel} 내보내기: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 // An empty or null path means the save dialog was cancelled, and nothing is
                 // exported.
@@ -613,7 +613,7 @@ namespace NorveVio
                 await RunActionInProgressAsync((progress) => RunCode());
                 async Task RunCode()
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, LogSrcType.App);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC);
 
                     //실행중인 메시지 출력...
                     progress?.Report($"{MyRes.common_Excel}: {MyRes.common_Begin}");
@@ -651,7 +651,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //ExcelExport 요청함...
@@ -669,13 +669,13 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"조회: obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 await QueryAsync(QueryParameterVM);
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //Query 요청함...
@@ -699,7 +699,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"메모등록: obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"메모등록: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedItems)
                 {
@@ -716,7 +716,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //RegisterMemo 처리...
@@ -738,7 +738,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"AS접수등록: obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"AS접수등록: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedItems)
                 {
@@ -754,7 +754,7 @@ namespace NorveVio
                     await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE,
                         (
                             suyonggaTotalInfoListToBookmarkAdd: checkedItems,
-                            editModeType: EditModeType.Insert
+                            editModeType: EditModeType.NEW
                         ));
                 }
                 //중단: 아래가 실행되지않아야함...
@@ -768,7 +768,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //AS 접수 등록 처리...
@@ -786,7 +786,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"설치완료관리: obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"설치완료관리: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 // When no customer is selected, this command ends after showing the toast.
                 if (SelectedSuyongga == null)
@@ -800,7 +800,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //InstallDoneManagement 요청함...
@@ -818,7 +818,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"설치변경관리: obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"설치변경관리: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 if (SelectedSuyongga == null)
                 {
@@ -831,7 +831,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //InstallChangeManagement 요청함...
@@ -853,7 +853,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"폐기처리(불용): obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"폐기처리(불용): obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedItems)
                 {
@@ -877,12 +877,12 @@ namespace NorveVio
                         //중단: Recieve Dialog OK...
                         if (vm.IsOk)
                         {
-                            LogUtil.AddLog($"ExportTargetSuyonggaList={(vm.ExportTargetSuyonggaList.Count())}", LogType.Info, LogSrcType.App);
+                            LogUtil.AddLog($"ExportTargetSuyonggaList={(vm.ExportTargetSuyonggaList.Count())}", LogType.INFO, LogSrcType.PC);
                         }
                         //중단: Cancel...
                         else
                         {
-                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.Info, LogSrcType.App);
+                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO, LogSrcType.PC);
                         }
                     }
                 }
@@ -897,7 +897,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //RemoteUnitDumpAsNotAvailable 요청함...
@@ -919,7 +919,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"폐기처리(분실): obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"폐기처리(분실): obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedItems)
                 {
@@ -938,12 +938,12 @@ namespace NorveVio
                         //중단: Recieve Dialog OK...
                         if (vm.IsOk)
                         {
-                            LogUtil.AddLog($"ExportTargetSuyonggaList={(vm.ExportTargetSuyonggaList.Count())}", LogType.Info, LogSrcType.App);
+                            LogUtil.AddLog($"ExportTargetSuyonggaList={(vm.ExportTargetSuyonggaList.Count())}", LogType.INFO, LogSrcType.PC);
                         }
                         //중단: Cancel...
                         else
                         {
-                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.Info, LogSrcType.App);
+                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO, LogSrcType.PC);
                         }
                     }
                 }
@@ -958,7 +958,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //RemoteUnitDumpAsLost 처리...
@@ -980,7 +980,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"설치취소(회수): obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"설치취소(회수): obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedItems)
                 {
@@ -999,12 +999,12 @@ namespace NorveVio
                         //중단: Recieve Dialog OK...
                         if (vm.IsOk)
                         {
-                            LogUtil.AddLog($"ExportTargetSuyonggaList={(vm.ExportTargetSuyonggaList.Count())}", LogType.Info, LogSrcType.App);
+                            LogUtil.AddLog($"ExportTargetSuyonggaList={(vm.ExportTargetSuyonggaList.Count())}", LogType.INFO, LogSrcType.PC);
                         }
                         //중단: Cancel...
                         else
                         {
-                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.Info, LogSrcType.App);
+                            LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO, LogSrcType.PC);
                         }
                     }
                 }
@@ -1019,7 +1019,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //RemoteUnitInstallCancelRetrieve 처리...
@@ -1037,7 +1037,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($" 일단위 수용가 검침이력: obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($" 일단위 수용가 검침이력: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 // Both linked-history commands act on the customer held by the query parameters,
                 // not on the grid selection. Without a customer they only show a toast.
@@ -1062,7 +1062,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //일단위 수용가 검침이력  처리...
@@ -1080,7 +1080,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.AddLog($"수기검침 내역관리: obj={obj}", LogType.Trace, LogSrcType.App);
+                LogUtil.AddLog($"수기검침 내역관리: obj={obj}", LogType.DEBUG, LogSrcType.PC);
 
                 if (QueryParameterVM?.SelectedSuyongga == null)
                 {
@@ -1110,7 +1110,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion //수기 내역관리  처리...
@@ -1162,7 +1162,7 @@ namespace NorveVio
             //logStr 가 설정된 경우 Exception 처리...
             if (string.IsNullOrWhiteSpace(LogStr) == false)
             {
-                LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.App);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -1193,7 +1193,7 @@ namespace NorveVio
                     // Messages that do not list MDM_BY_SUYONGGA among their targets are ignored.
                     if (message != null && message.TargetList.Contains(MenuType.수용가별종합정보_월과금연계이력))
                     {
-                        LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Info, LogSrcType.App);
+                        LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO, LogSrcType.PC);
 
                         //Reload...
                         await ReLoadAsync();
@@ -1268,7 +1268,7 @@ namespace NorveVio
                     await RunActionInProgressAsync((progress) => RunCode(), MyRes.common_OnQuery);
                     async Task RunCode()
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, LogSrcType.App);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC);
 
                         //실행시작 메시지 출력...
                         progress?.Report(MyRes.common_Begin + "");
@@ -1285,7 +1285,7 @@ namespace NorveVio
                         }
 
                         //첫번째 Page 에서의 쿼리 파라미터가 없음 --> 첫번째 조회 페이지에서 Paginaton 처리 VM 에 Query 실행 로직에 필요한 쿼리 파라미터 객체를 저장
-                        LastPageQueryParam = new PaginationQueryItemViewModel<MonthlyCostLinkHistoryBySuyonggaQueryParameterDtoViewModel>(PageMoveType.Current, 0, 1, 100, QueryParameterVM)
+                        LastPageQueryParam = new PaginationQueryItemViewModel<MonthlyCostLinkHistoryBySuyonggaQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false,
                         };
@@ -1311,13 +1311,13 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.App);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 IsBusy = false;
             }
             finally
@@ -1331,7 +1331,7 @@ namespace NorveVio
         #region 누진구간별 사용량 꺽은선 차트 구성...
         public SeriesChartViewModel SeriesChartInit(IEnumerable<SelectableItemViewModel<SuyonggaTotalInfoDtoViewModel>> rowItem)
         {
-            var seriesChartViewModel = new SeriesChartViewModel(this, SeriseChartDataType.MonthlyCostSalesCategory_NewColumn, SeriseChartToolTipType.HorizontalDefaultTimeSerisVerticalDefaultValue, false);
+            var seriesChartViewModel = new SeriesChartViewModel(this, SeriseChartDataType.USAGE_TREND_MONTH, SeriseChartToolTipType.USAGE_TAX, false);
             seriesChartViewModel.ChartTitle = "";
             seriesChartViewModel.ShowLegend = true;
             seriesChartViewModel.ShowCustomLegend = false;
@@ -1340,8 +1340,8 @@ namespace NorveVio
             seriesChartViewModel.ClearAxesY();
 
             seriesChartViewModel.AddXAxis(
-                ChartAxisDataType.Date_XData_In_Ymd_Hms,
-                ChartAxisType.Time,
+                ChartAxisDataType.DateTime,
+                ChartAxisType.X,
                 ChartAxisAlignment.Bottom,
                 Visibility.Visible,
                 "XDataDateTime",
@@ -1349,8 +1349,8 @@ namespace NorveVio
                 "dd일",
                 "dd일/HH시");
             seriesChartViewModel.AddYAxis(
-                ChartAxisDataType.Numeric_YData,
-                ChartAxisType.Numeric,
+                ChartAxisDataType.NumericDouble,
+                ChartAxisType.Y,
                 ChartAxisAlignment.Right,
                 "YData",
                 "",
@@ -1380,11 +1380,11 @@ namespace NorveVio
                 // Series A plots the billed amount and series B the monthly usage. Both are drawn
                 // on the same right-hand YData axis.
                 seriesChartViewModel.InsertXyDataSeries<DateTime, double?>(
-                    SeriesChartDataType.RawLineSeries,
+                    SeriesChartDataType.DateTimeDouble,
                     xValues,
                     chargedValues,
                     metadata,
-                    ChartGraphType.LineChart,
+                    ChartGraphType.Line,
                     brush1, brush1.Color,
                     "부과량",
                     "A",
@@ -1392,11 +1392,11 @@ namespace NorveVio
                     false);
 
                 seriesChartViewModel.InsertXyDataSeries<DateTime, double?>(
-                    SeriesChartDataType.RawLineSeries,
+                    SeriesChartDataType.DateTimeDouble,
                     xValues,
                     usageValues,
                     metadata,
-                    ChartGraphType.LineChart,
+                    ChartGraphType.Line,
                     brush2, brush2.Color,
                     "월사용량",
                     "B",
@@ -1409,7 +1409,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error, LogSrcType.App);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 return seriesChartViewModel;
             }
         }
@@ -1420,7 +1420,7 @@ namespace NorveVio
         private void RunCompleted(object sender, RunResultEventArgs e)
         {
             string errLog = null;
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.App);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
             var runResult = e.RunResult;
             if (runResult.IsSuccess == false)
             {
@@ -1434,7 +1434,7 @@ namespace NorveVio
         }
         private void ItemsLoaded(object sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.App);
+            LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             if (SuyonggaTotalInfoListVM != null)
             {
@@ -1491,7 +1491,7 @@ namespace NorveVio
             var lcv = SuyonggaTotalInfoListVM.ItemCollectionView;
             if (lcv != null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {lcv.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.App);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {lcv.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
                 //로딩 완료 후에 ListCollectionView 내부 아이템 (Item.Count) 이 Count 속성도 갱신됌...
                 if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Remove)
@@ -1504,7 +1504,7 @@ namespace NorveVio
         }
         private void ItemSelectionChanged(object sender, ItemsControlViewModel<MonthlyCostLinkHistoryBySuyonggaQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.App);
+            LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             var selectedItem = e.Items.FirstOrDefault();
             // Selection events that carry no items keep the previous SelectedSuyongga.
@@ -1516,7 +1516,7 @@ namespace NorveVio
         }
         private void ItemCheckedChanged(object sender, ItemsControlViewModel<MonthlyCostLinkHistoryBySuyonggaQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.App);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             var selectedItem = e.Items.FirstOrDefault();
 
@@ -1526,7 +1526,7 @@ namespace NorveVio
         }
         private void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<MonthlyCostLinkHistoryBySuyonggaQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.App);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             int displayIndex = -1;
             bool isFrozen = false;
@@ -1541,7 +1541,7 @@ namespace NorveVio
                 displayIndex = dataGridColumn.DisplayIndex;
                 displanName = dataGridColumn.Header?.ToString() ?? "TemplateCol";
 
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}", LogType.Info, LogSrcType.App);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}", LogType.INFO, LogSrcType.PC);
             }
 
             // The selected customer follows the current cell only in Cell selection mode. In row
@@ -1554,7 +1554,7 @@ namespace NorveVio
         }
         private async void CellDoubleClick(object sender, ItemsControlViewModel<MonthlyCostLinkHistoryBySuyonggaQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info, LogSrcType.App);
+            LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             var rowItem = e.RowItem;
             var dataGridCellInfo = e.Cells.FirstOrDefault();
@@ -1567,7 +1567,7 @@ namespace NorveVio
             var displayIndex = dataGridColumn.DisplayIndex;
             var displanName = dataGridColumn.Header ?? "TemplateCol";
 
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}", LogType.Info, LogSrcType.App);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}", LogType.INFO, LogSrcType.PC);
 
             {
                 MeteringResultItemDtoViewModel meteringResultItemDto = default;
@@ -1578,7 +1578,7 @@ namespace NorveVio
                     if (AttachedProperties.GetIsDynamicallyGenerated(dataGridBindingTemplateColumn))
                     {
                         //중단: 동적생성컬럼들만 처리...
-                        LogUtil.AddLog($"동적생성컬럼: {displanName}", LogType.Info, LogSrcType.App);
+                        LogUtil.AddLog($"동적생성컬럼: {displanName}", LogType.INFO, LogSrcType.PC);
 
                         //측정값 접근...
                         var bindingPath = dataGridBindingTemplateColumn.BindingPath;
@@ -1609,7 +1609,7 @@ namespace NorveVio
             //Selected row Item 접근...
             if (rowItem != null)
             {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.SuyonggaInfo.SuyName}", LogType.Info, LogSrcType.App);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.SuyonggaInfo.SuyName}", LogType.INFO, LogSrcType.PC);
             }
         }
 
@@ -1621,27 +1621,27 @@ namespace NorveVio
             var assignBookmarkGroup = e.AssignBookmarkGroup;
 
             LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaInfo.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-                LogType.Info, LogSrcType.App);
+                LogType.INFO, LogSrcType.PC);
 
             // IsDirty is true when any loaded row has a pending Added or Removed bookmark state.
             // It is recomputed over all RawItems on every change, so undoing the last pending
             // change clears it again.
             IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i =>
-                    i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added
-                    || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Removed);
+                    i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
+                    || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             if (IsDirty)
             {
                 //수용가 관심그룹 BookMark 로컬 목록에서 수정된 항목을 선출하여 서버로 저장 요청...
                 var countAll = SuyonggaTotalInfoListVM.RawItems.Count(i =>
-                    i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added
-                    || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Removed);
+                    i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
+                    || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 // The add list must be assigned before the remove list. The remove setter reads
                 // ShowBookMarkGroupPopup, which the add setter has just refreshed. Both are
                 // deferred Where queries over RawItems, so they are re-evaluated each time they
                 // are enumerated and follow later BookMarkStat changes.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var countAdd = SuyonggaInfoListToBookmarkAdd.Count();
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Removed);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var countRemove = SuyonggaInfoListToBookmarkRemove.Count();
 
                 //수용가 관심그룹 수정사항 적용메시지 갱신 및 수용가목록 화면 BookMark 컨트롤의 IsChecked="{Binding IsBookmarked}" 처리를 위한 Transaction 로 Try 처리...

@@ -65,7 +65,7 @@ namespace NorveVio
         }
         public ViewModelMain MainVM { get; init; }
 
-        private TargetFilterType _targetFilter = TargetFilterType.All;
+        private TargetFilterType _targetFilter = TargetFilterType.ALL;
         public TargetFilterType TargetFilter
         {
             // Defaults to All. TargetIdList is then empty until specific targets are chosen.

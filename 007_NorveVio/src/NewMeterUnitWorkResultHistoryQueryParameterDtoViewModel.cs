@@ -29,7 +29,7 @@ namespace NorveVio
         private NewMeterUnitWorkResultHistoryDtoViewModel _toggleFilterVM;
         private ICommand _excelExportCommand;
         private ICommand _queryCommand;
-        private TargetFilterType _targetFilter = TargetFilterType.TargetCommon;
+        private TargetFilterType _targetFilter = TargetFilterType.미지정;
         private IEnumerable<int> _targetIdList = Enumerable.Empty<int>();
         #endregion
 

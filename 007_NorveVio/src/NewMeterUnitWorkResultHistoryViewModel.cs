@@ -29,7 +29,7 @@ namespace NorveVio
         {
             WhoAmI = "계량기 작업결과이력(신설) VM";
 
-            TitleText = MenuType.계량기작업결과이력_신설.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.Name);
+            TitleText = MenuType.계량기작업결과이력_신설.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.NAME);
 
             MainVM = ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;
@@ -359,7 +359,7 @@ namespace NorveVio
                 QueryParameterVM.TargetFilter = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
                 switch (SidePanelVM.TargetFilterVM.SelectedTargetFilterType)
                 {
-                    case TargetFilterType.INCOMPANY:
+                    case TargetFilterType.사업_단말기업체:
                         var inCompanyTarget = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                         if (inCompanyTarget.IsNullOrEmpty()) break;
 
@@ -372,7 +372,7 @@ namespace NorveVio
 
                         QueryParameterVM.TargetIdList = inCompanyTarget.Select(i => i.Payload.ProjectCompanyMapId);
                         break;
-                    case TargetFilterType.SCM:
+                    case TargetFilterType.사업소_검침원:
                         var scmTarget = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByMeterManInfoViewModel>();
                         if (scmTarget.IsNullOrEmpty()) break;
 
@@ -385,7 +385,7 @@ namespace NorveVio
 
                         QueryParameterVM.TargetIdList = scmTarget.Select(i => i.Payload.MeterManId);
                         break;
-                    case TargetFilterType.BLOCK:
+                    case TargetFilterType.사업소_블록:
                         var smartMeteringBlockTarget = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByBlockInfoViewModel>();
                         if (smartMeteringBlockTarget.IsNullOrEmpty()) break;
 
@@ -398,7 +398,7 @@ namespace NorveVio
 
                         QueryParameterVM.TargetIdList = smartMeteringBlockTarget.Select(i => i.Payload.BlockId);
                         break;
-                    case TargetFilterType.SI:
+                    case TargetFilterType.사업소_행정동:
                         var siTarget = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByDistrictInfoViewModel>();
                         if (siTarget.IsNullOrEmpty()) break;
 
@@ -411,7 +411,7 @@ namespace NorveVio
 
                         QueryParameterVM.TargetIdList = siTarget.Select(i => i.Payload.LocGovId);
                         break;
-                    case TargetFilterType.GU:
+                    case TargetFilterType.사업소_법정동:
                         var guTarget = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByDistrictInfoViewModel>();
                         if (guTarget.IsNullOrEmpty()) break;
 
@@ -529,10 +529,10 @@ namespace NorveVio
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
                 dics = new List<Dictionary<string, string>>();
                 IsBusy = true;
-                var ret = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.Question);
+                var ret = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
                 // 선택1 is "현재", the page now shown, and 선택3 is "전체", every page re-queried from the
                 // server. "취소" falls through.
-                if (ret == DialogReturnType.선택1)
+                if (ret == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("계량기작업결과이력(신설)_현재", false);
                     if (string.IsNullOrEmpty(filepath)) return;
@@ -563,7 +563,7 @@ namespace NorveVio
                         ""
                     );
                 }
-                else if (ret == DialogReturnType.선택3)
+                else if (ret == DialogReturnType.APPLY)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("계량기작업결과이력(신설)_전체", false);
                     if (string.IsNullOrEmpty(filepath)) return;
@@ -583,7 +583,7 @@ namespace NorveVio
                          {
                              // Every page request uses the current QueryParameterVM, so the export
                              // reflects the filters as they are now, not those of the last query.
-                             var param = new PaginationQueryItemViewModel<NewMeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.First, 0, i, 500, QueryParameterVM) { AsAsync = true };
+                             var param = new PaginationQueryItemViewModel<NewMeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, i, 500, QueryParameterVM) { AsAsync = true };
 
                              progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                              var result = await MainVM.DataQueryNewMeterUnitWorkResultHistory(param);
@@ -591,7 +591,7 @@ namespace NorveVio
                              if (result.QueryResult.IsSuccess)
                              {
                                  var items = result.ResultData.Items;
-                                 LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                                 LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
                                  if (!items.IsNullOrEmpty())
                                  {
@@ -622,7 +622,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-                LogUtil.AddLog($"{msg}", LogType.Error);
+                LogUtil.AddLog($"{msg}", LogType.ERROR);
             }
         }
 
@@ -646,7 +646,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-                LogUtil.AddLog($"{msg}", LogType.Error);
+                LogUtil.AddLog($"{msg}", LogType.ERROR);
             }
         }
         private bool CanSelectColumn(object obj)
@@ -671,7 +671,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-                LogUtil.AddLog($"{msg}", LogType.Error);
+                LogUtil.AddLog($"{msg}", LogType.ERROR);
             }
         }
 
@@ -701,7 +701,7 @@ namespace NorveVio
 
 
                             //관심수용가 해제 처리
-                            var resultRemove = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Delete);
+                            var resultRemove = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
 
                             if (resultRemove.QueryResult.IsSuccess)
                             {
@@ -716,7 +716,7 @@ namespace NorveVio
                             else
                             {
                                 errorLog = $"{resultRemove.ErrorLog}\r\n- {resultRemove.QueryResult.ResultCode}({Res.common_ErrorCode}: {resultRemove.QueryResult.ResultErrorCodeDisplay})\r\n- {resultRemove.QueryResult.Reason}";
-                                LogUtil.AddLog($"{errorLog}", LogType.Error);
+                                LogUtil.AddLog($"{errorLog}", LogType.ERROR);
 
                                 BeginInvoke(() =>
                                 {
@@ -749,7 +749,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-                LogUtil.AddLog($"{msg}", LogType.Error);
+                LogUtil.AddLog($"{msg}", LogType.ERROR);
             }
         }
 
@@ -785,11 +785,11 @@ namespace NorveVio
                     var dataMngType = suyonggaTotalInfo.HistoryBySuyonggaMaintenance.MngType;
                     // These management types open the AS maintenance wrap view. All other types
                     // open the maintenance work-history detail.
-                    if (dataMngType == MngType.AG_신설작업_통신장비설치 ||
-                        dataMngType == MngType.AG_신설작업_계량기설치장비 ||
-                        dataMngType == MngType.AG_관리작업_단수차단 ||
-                        dataMngType == MngType.AG_관리작업_단수해제 ||
-                        dataMngType == MngType.AG_정보변경_수용가명칭_변경)
+                    if (dataMngType == MngType.AS요청 ||
+                        dataMngType == MngType.AS승인 ||
+                        dataMngType == MngType.AS거절 ||
+                        dataMngType == MngType.AS처리 ||
+                        dataMngType == MngType.AS이력)
                     {
                         IEnumerable<SuyonggaTotalInfoDtoViewModel> list = new List<SuyonggaTotalInfoDtoViewModel> { suyonggaTotalInfo };
                         var param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null) {TargetSuyonggaInfoList = list, TargetSuyonggaInfo = suyonggaTotalInfo, MaintenanceKey = maintenanceKey  };
@@ -810,7 +810,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-                LogUtil.AddLog($"{msg}", LogType.Error);
+                LogUtil.AddLog($"{msg}", LogType.ERROR);
             }
         }
 
@@ -874,7 +874,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-                LogUtil.AddLog($"{msg}", LogType.Error);
+                LogUtil.AddLog($"{msg}", LogType.ERROR);
             }
         }
 
@@ -900,13 +900,13 @@ namespace NorveVio
 
                 LogUtil.AddLog($"계량기 작업결과 등록(신규): obj={obj}");
 
-                var param = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null) { EditMode = EditModeType.Create };
+                var param = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null) { EditMode = EditModeType.NEW };
                 _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.계량기작업결과이력_신설_등록, null, false, null, default(MenuType), param);
             }
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-                LogUtil.AddLog($"{msg}", LogType.Error);
+                LogUtil.AddLog($"{msg}", LogType.ERROR);
             }
         }
 
@@ -946,7 +946,7 @@ namespace NorveVio
                     }
                     else if (historyBySuyonggaMaintenance.Any(i => i == null))
                     {
-                        Overlay.ToastAsync("이력정보가 없는 항목이  있습니다!", NotiLevel.Warning);
+                        Overlay.ToastAsync("이력정보가 없는 항목이  있습니다!", NotiLevel.IMPORTANT);
                     }
 
                     var meterSuyonggaMapKeyList = historyBySuyonggaMaintenance.Where(i => i != null).Select(i => i.MeterSuyonggaMapKey);
@@ -960,7 +960,7 @@ namespace NorveVio
 
                     int numSelectRows = meterSuyonggaMapKeyList.Count();
                     var ret = DialogManager.ConfirmSave(Overlay, $"총 {numSelectRows:N0}건에 대한 승인을 진행하시겠습니까?", null, false, false);
-                    if (ret == DialogReturnType.저장)
+                    if (ret == DialogReturnType.YES)
                     {
                         string errorLog = null;
                         await RunActionInProgressAsync(
@@ -969,7 +969,7 @@ namespace NorveVio
                                 LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
                                 progress?.Report($"{Res.common_Begin}");
 
-                                var result = await MainVM.DataQueryMeterUnitWorkResultRegisterGrant(meterSuyonggaMapKeyList, SetType.Update, true, true);
+                                var result = await MainVM.DataQueryMeterUnitWorkResultRegisterGrant(meterSuyonggaMapKeyList, SetType.UPDATE, true, true);
                                 var qr = result.QueryResult;
                                 if (qr.IsSuccess)
                                 {
@@ -1003,7 +1003,7 @@ namespace NorveVio
 
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
 
                             DialogManager.Alert(Overlay, errorLog, null, false, false);
                         }
@@ -1017,7 +1017,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-                LogUtil.AddLog($"{msg}", LogType.Error);
+                LogUtil.AddLog($"{msg}", LogType.ERROR);
             }
         }
 
@@ -1053,7 +1053,7 @@ namespace NorveVio
 
                     var targetItem = suyonggaInfoInfoList.FirstOrDefault();
 
-                    var param = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null) { EditMode = EditModeType.Read, TargetSuyonggaInfo = targetItem };
+                    var param = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null) { EditMode = EditModeType.VIEW, TargetSuyonggaInfo = targetItem };
                     _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.계량기작업결과이력_신설_등록, null, false, null, default(MenuType), param);
                 }
                 else
@@ -1064,7 +1064,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-                LogUtil.AddLog($"{msg}", LogType.Error);
+                LogUtil.AddLog($"{msg}", LogType.ERROR);
             }
         }
 
@@ -1084,7 +1084,7 @@ namespace NorveVio
                 dics = new List<Dictionary<string, string>>();
                 // The start row index given to the template writer depends on the site: 2 for the
                 // "인천" site and 1 for all others.
-                if (this.MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.Data) == "인천")
+                if (this.MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.GROUPNAME) == "인천")
                 {
                     rowindex = 2;
                 }
@@ -1096,7 +1096,7 @@ namespace NorveVio
                 filename = "(신설)작업결과반영요청자료(요금).xlsx";
                 // The template is looked up at Data\서식\신설반영결과출력\<site data name>\<filename>,
                 // relative to the working directory. If it is absent, the export stops.
-                dataFormPath = Path.Combine(@"Data\서식\신설반영결과출력\", this.MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.Data), filename);
+                dataFormPath = Path.Combine(@"Data\서식\신설반영결과출력\", this.MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.GROUPNAME), filename);
 
                 if (string.IsNullOrWhiteSpace(dataFormPath) || File.Exists(dataFormPath) == false)
                 {
@@ -1123,7 +1123,7 @@ namespace NorveVio
                 DialogReturnType? result = DialogManager.ConfirmAlt(Overlay, xaml, null, true, false, false, new List<string>() { "선택", "전체", "취소" });
                 // 선택1 is the first button, "선택", and covers checked rows only. 선택3 is "전체" and
                 // covers the whole query result. "취소" falls through and does nothing.
-                if (result == DialogReturnType.선택1)
+                if (result == DialogReturnType.OK)
                 {
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                     {
@@ -1135,7 +1135,7 @@ namespace NorveVio
                     if (string.IsNullOrEmpty(filepath)) return;
                     // Only rows that are approved and whose meter status is not 계량기오류 are
                     // exported. Checked rows that fail this test are dropped silently.
-                    IEnumerable<SuyonggaTotalInfoDtoViewModel> ExportSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where(c => c.HistoryByMeterUnitMaintenance.ApprovalStatus == ApprovalStatus.승인 && c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.계량기오류);
+                    IEnumerable<SuyonggaTotalInfoDtoViewModel> ExportSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where(c => c.HistoryByMeterUnitMaintenance.ApprovalStatus == ApprovalStatus.승인 && c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.작업불가);
                     if (!ExportSuyonggaList.Any())
                     {
                         Overlay.ToastAsync("선택한 이력중 '승인완료'된 이력이 없습니다.");
@@ -1163,7 +1163,7 @@ namespace NorveVio
                     {
                         if (ExportSuyonggaList.Any())
                         {
-                            var ret = (await MainVM.DataQueryMeterUnitWorkResultExportData(ExportSuyonggaList, MeterModNotiType.Tax, UserInfo.UserSeqId)).QueryResult;
+                            var ret = (await MainVM.DataQueryMeterUnitWorkResultExportData(ExportSuyonggaList, MeterModNotiType.요금, UserInfo.UserSeqId)).QueryResult;
                             if (ret.IsSuccess)
                             {
                                 Overlay.ToastAsync("반영일자 업데이트 성공");
@@ -1178,7 +1178,7 @@ namespace NorveVio
                         }
                     }
                 }
-                else if (result == DialogReturnType.선택3)
+                else if (result == DialogReturnType.APPLY)
                 {
                     filename = "(신설) 작업결과반영요청자료(요금)_전체";
                     var filepath = UtilExcel.OpenExcelSaveDialog(filename, false);
@@ -1193,7 +1193,7 @@ namespace NorveVio
                             var range = Enumerable.Range(1, totalpage);
                             foreach (var i in range)
                             {
-                                var param = new PaginationQueryItemViewModel<NewMeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.First, 0, i, 500, QueryParameterVM) { AsAsync = true };
+                                var param = new PaginationQueryItemViewModel<NewMeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, i, 500, QueryParameterVM) { AsAsync = true };
 
                                 progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
                                 var result = await MainVM.DataQueryNewMeterUnitWorkResultHistory(param);
@@ -1202,8 +1202,8 @@ namespace NorveVio
                                     var items = result.ResultData.Items;
                                     // This is the same approved-and-not-errored rule as the
                                     // selected-rows export, applied to each fetched page.
-                                    var temp = items.Where(c => c.HistoryByMeterUnitMaintenance.ApprovalStatus == ApprovalStatus.승인 && c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.계량기오류);
-                                    LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                                    var temp = items.Where(c => c.HistoryByMeterUnitMaintenance.ApprovalStatus == ApprovalStatus.승인 && c.HistoryByMeterUnitMaintenance.MeterStatus != MeterStatus.작업불가);
+                                    LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
                                     if (!items.IsNullOrEmpty())
                                     {
@@ -1251,7 +1251,7 @@ namespace NorveVio
                             // whole collected list is sent, whichever file each row went into.
                             if (successCt > 0 && ExportSuyonggaList.Any())
                             {
-                                var ret = (await MainVM.DataQueryMeterUnitWorkResultExportData(ExportSuyonggaList, MeterModNotiType.Tax, UserInfo.UserSeqId)).QueryResult;
+                                var ret = (await MainVM.DataQueryMeterUnitWorkResultExportData(ExportSuyonggaList, MeterModNotiType.요금, UserInfo.UserSeqId)).QueryResult;
                                 if (ret.IsSuccess)
                                 {
                                     Overlay.ToastAsync("반영일자 업데이트 성공");
@@ -1273,7 +1273,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-                LogUtil.AddLog($"{msg}", LogType.Error);
+                LogUtil.AddLog($"{msg}", LogType.ERROR);
             }
         }
         #endregion //Execution
@@ -1287,11 +1287,11 @@ namespace NorveVio
             if (SidePanelVM == null)
             {
                 var managementCategory = new List<ManagementCategoryFilterViewModel>();
-                managementCategory.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.계약업체, true));
-                managementCategory.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.체납현황_구역별, true));
-                managementCategory.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.지리정보, true));
-                managementCategory.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.주소구역, true));
-                managementCategory.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.주소항목, true));
+                managementCategory.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByCompany, true));
+                managementCategory.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByBlock, true));
+                managementCategory.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByAdminArea, true));
+                managementCategory.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByAdminArea, true));
+                managementCategory.Add(new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByAdminArea, true));
                 HierarchicalCustomerInfoDtoViewModel targetFilterItems = MainVM.HierarchicalCustomerInfoDeepCopy();
                 var panelVM = new MeterUniitManagementSidePanelViewModel(managementCategory, this)
                 {
@@ -1311,11 +1311,11 @@ namespace NorveVio
                     // filter types.
                     if (UserInfo.AsCompanyRole)
                     {
-                        list = [TargetFilterType.INCOMPANY];
+                        list = [TargetFilterType.사업_단말기업체];
                     }
                     else
                     {
-                        list = [TargetFilterType.SCM, TargetFilterType.BLOCK, TargetFilterType.SI, TargetFilterType.GU, TargetFilterType.INCOMPANY];
+                        list = [TargetFilterType.사업소_검침원, TargetFilterType.사업소_블록, TargetFilterType.사업소_행정동, TargetFilterType.사업소_법정동, TargetFilterType.사업_단말기업체];
                     }
                     SidePanelVM.TargetFilterVM.TargetFilterTypeList = list;
                     // The filter type chosen in the main view is kept if this screen offers it.
@@ -1326,7 +1326,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.INCOMPANY;
+                        SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.사업_단말기업체;
                     }
                     // Allows several contractors to be checked at once.
                     SidePanelVM.TargetFilterVM.CustomerByCompanyNode.CanOnlySingleItemCheck = false;
@@ -1442,7 +1442,7 @@ namespace NorveVio
 
                            // A new query always starts at page 1 with 100 rows. It is kept as
                            // LastPageQueryParam for later use.
-                           var param = new PaginationQueryItemViewModel<NewMeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, this.QueryParameterVM) { AsAsync = false };
+                           var param = new PaginationQueryItemViewModel<NewMeterUnitWorkResultHistoryQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, this.QueryParameterVM) { AsAsync = false };
                            LastPageQueryParam = param;
                            await Task.Run(() =>
                            {
@@ -1472,7 +1472,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog($"{LogStr}", LogType.Error);
+                    LogUtil.AddLog($"{LogStr}", LogType.ERROR);
 
                     DialogManager.Alert(Overlay, LogStr, null, false, false);
                 }
@@ -1480,7 +1480,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-                LogUtil.AddLog($"{msg}", LogType.Error);
+                LogUtil.AddLog($"{msg}", LogType.ERROR);
 
                 this.IsBusy = false;
             }
@@ -1561,7 +1561,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
@@ -1569,7 +1569,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string msg = ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
-                LogUtil.AddLog($"{msg}", LogType.Error);
+                LogUtil.AddLog($"{msg}", LogType.ERROR);
                 // On failure an empty list is returned, so the constructor can still build the
                 // column selector.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
@@ -1689,7 +1689,7 @@ namespace NorveVio
             var outerSuyongga = rowItem;
 
             // A double-click opens the selected row's detail in read-only mode.
-            var param = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null) { EditMode = EditModeType.Read, TargetSuyonggaInfo = outerSuyongga };
+            var param = new RegisterMeterUnitWorkResultQueryParameterDtoViewModel(null) { EditMode = EditModeType.VIEW, TargetSuyonggaInfo = outerSuyongga };
             _ = await IOverlayExtension.RequestMenu(Overlay, MenuType.계량기작업결과이력_신설_등록, null, false, null, default(MenuType), param);
         }
 
@@ -1703,16 +1703,16 @@ namespace NorveVio
             LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={suyonggaInfo.SuyonggaInfo.IsBookmarked} / BookMarkStat={suyonggaInfo.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
             // IsDirty gates CanApplyInterestSuyongga. It is true while any listed row is marked
             // Add or Remove.
-            base.IsDirty = SuyonggaTotalInfoListVM.RawItems.Where(i=>i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove).Any();
+            base.IsDirty = SuyonggaTotalInfoListVM.RawItems.Where(i=>i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)).Any();
 
             if (base.IsDirty)
             {
-                var dirtyTargetCount = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove).Count();
+                var dirtyTargetCount = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)).Count();
                 // Assign the Add list before the Remove list. The Remove setter reads
                 // ShowBookMarkGroupPopup, which this assignment updates.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var bookmarkAddCount = SuyonggaInfoListToBookmarkAdd.Count();
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var bookmarkRemoveCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 List<string> messageList = new List<string>();

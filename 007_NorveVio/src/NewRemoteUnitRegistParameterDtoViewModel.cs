@@ -108,7 +108,7 @@ namespace NorveVio
         /// <summary>
         /// 배달방법 선택
         /// </summary>
-        private IEnumerable<DeliveryMethod> _deliveryTypes = Enum.GetValues<DeliveryMethod>().Where(c => c != DeliveryMethod.ALL);
+        private IEnumerable<DeliveryMethod> _deliveryTypes = Enum.GetValues<DeliveryMethod>().Where(c => c != DeliveryMethod.전체);
         public IEnumerable<DeliveryMethod> DeliveryTypes
         {
             get => _deliveryTypes;
@@ -184,7 +184,7 @@ namespace NorveVio
                     {
                         // Selecting a protocol overwrites any report period the user already
                         // chose: PUCHEON gets 1 month, every other comm type gets 6.
-                        if (_selectedProtocolType.IspCommType == IspCommType.PUCHEON)
+                        if (_selectedProtocolType.IspCommType == IspCommType.영상검침)
                         {
                             //푸천만 월간
                             SelectedPeriod = 1;
@@ -197,7 +197,7 @@ namespace NorveVio
 
                         // Only CCDI protocols turn on DB-file upload. Turning it off clears the
                         // chosen DB file and its data.
-                        IsUseDBfileUpload = _selectedProtocolType.ProtocolType == ProtocolType.CCDI;
+                        IsUseDBfileUpload = _selectedProtocolType.ProtocolType == ProtocolType.레오테크_암호화_v1_5;
 
                     }
                 }
@@ -247,7 +247,7 @@ namespace NorveVio
         /// <summary>
         /// 그래프 목록
         /// </summary>
-        private IEnumerable<DisplayType> _displayTypeList = Enum.GetValues<DisplayType>().Where(c => c.GetDisplayAttributeInfo(DisplayAttrType.DisplayName) != "-----");
+        private IEnumerable<DisplayType> _displayTypeList = Enum.GetValues<DisplayType>().Where(c => c.GetDisplayAttributeInfo(DisplayAttrType.NAME) != "-----");
         public IEnumerable<DisplayType> DisplayTypeList
         {
             get => _displayTypeList;
@@ -257,7 +257,7 @@ namespace NorveVio
         /// <summary>
         /// 선택된 그래프 타입
         /// </summary>
-        private DisplayType _selectedDisplayType = DisplayType.BAR;
+        private DisplayType _selectedDisplayType = DisplayType.표시형;
         public DisplayType SelectedDisplayType
         {
             get => _selectedDisplayType;

@@ -206,19 +206,19 @@ namespace NorveVio
                 {
                     // Network types sharing a template are grouped here; a new IspCommType needs a
                     // branch here and headers in HeaderInfoInit, or it gets the no-template alert.
-                    if((IspCommType)obj == IspCommType.LORA_WOJIN || (IspCommType)obj == IspCommType.BASIC_LORA_CONFIG || (IspCommType)obj == IspCommType.API_LORA_KT)
+                    if((IspCommType)obj == IspCommType.SKT_LoRa || (IspCommType)obj == IspCommType.LGU_LoRa || (IspCommType)obj == IspCommType.KT_LoRa)
                     {
                         await DocManager.DeviceImportSampleDown_LoRa();
                     }
-                    else if((IspCommType)obj == IspCommType.API_NB_IOT || (IspCommType)obj == IspCommType.LS_NBIOT_STANDARD)
+                    else if((IspCommType)obj == IspCommType.SKT_NB_IoT || (IspCommType)obj == IspCommType.LGU_NB_IoT)
                     {
                         await DocManager.DeviceImportSampleDown_NB_IoT();
                     }
-                    else if((IspCommType)obj == IspCommType.API_NBIOT_KT)
+                    else if((IspCommType)obj == IspCommType.KT_NB_IoT)
                     {
                         await DocManager.DeviceImportSampleDown_NB_IoT_KT();
                     }
-                    else if((IspCommType)obj == IspCommType.API_CATM1_LG || (IspCommType)obj == IspCommType.LS_NBIOT_GENERAL_VALVE || (IspCommType)obj == IspCommType.CATM1_KT)
+                    else if((IspCommType)obj == IspCommType.LGU_CAT_M1 || (IspCommType)obj == IspCommType.SKT_CAT_M1 || (IspCommType)obj == IspCommType.KT_CAT_M1)
                     {
                         await DocManager.DeviceImportSampleDown_LTE_CAT_M1();
                     }
@@ -287,8 +287,8 @@ namespace NorveVio
                 if (RegistParameter.IsUseDBfileUpload && RegistParameter.IsDBfileSelect == false)
                 {
                     string msg = "암호화 프로토콜을 선택 하셨습니다.\n추가적인 복호화 DB파일 없이 등록 하시겠습니까?";
-                    var dialogRst = DialogManager.Confirm(Overlay, msg, null, false, false, false, MessageBoxIconType.Question);
-                    if (dialogRst != DialogReturnType.Yes)
+                    var dialogRst = DialogManager.Confirm(Overlay, msg, null, false, false, false, MessageBoxIconType.INFO);
+                    if (dialogRst != DialogReturnType.YES)
                     {
                         return;
                     }
@@ -360,11 +360,11 @@ namespace NorveVio
                         // The LORA mapping has no IspType branch; NBIOT splits on IspType.KT
                         // because that sheet has the IoTMaker columns instead of the
                         // EntityID/Token set.
-                        if (RegistParameter.SelectedComtype.Payload.CommType == CommType.LORA)
+                        if (RegistParameter.SelectedComtype.Payload.CommType == CommType.LoRa)
                         {
                             RegistParameter.UpLoadDataList = result.Select(c => UploadDataByLora(c));
                         }
-                        else if (RegistParameter.SelectedComtype.Payload.CommType == CommType.NBIOT)
+                        else if (RegistParameter.SelectedComtype.Payload.CommType == CommType.NB_IoT)
                         {
                             if (RegistParameter.SelectedComtype.Payload.IspType == IspType.KT)
                             {
@@ -375,7 +375,7 @@ namespace NorveVio
                                 RegistParameter.UpLoadDataList = result.Select(c => UploadDataByNBIot(c));
                             }
                         }
-                        else if (RegistParameter.SelectedComtype.Payload.CommType == CommType.CATM1)
+                        else if (RegistParameter.SelectedComtype.Payload.CommType == CommType.LTE_CAT_M1)
                         {
                             RegistParameter.UpLoadDataList = result.Select(c => UploadDataByCatM1(c));
                         }
@@ -644,9 +644,9 @@ namespace NorveVio
 
                 LogUtil.AddLog($"DB파일 선택 : obj={obj}");
 
-                // DB files are accepted only for ProtocolType.API_AsIs; other protocols stop
+                // DB files are accepted only for ProtocolType.레오테크_암호화_v1_5; other protocols stop
                 // before a file dialog opens.
-                if (RegistParameter.SelectedProtocolType.ProtocolType != ProtocolType.API_AsIs)
+                if (RegistParameter.SelectedProtocolType.ProtocolType != ProtocolType.레오테크_암호화_v1_5)
                 {
                     DialogManager.Alert("프로토콜이 올바르지 않습니다.", null, false, false);
                     return;
@@ -900,38 +900,38 @@ namespace NorveVio
 
                     switch (info.CommType)
                     {
-                        case CommType.LORA:
+                        case CommType.LoRa:
                             {
-                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.EquipSn);
+                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.단말기일련번호);
                                 IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.AppID);
                                 IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.UUID);
-                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.CommUkey);
+                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.Ukey);
                                 break;
                             }
-                        case CommType.NBIOT:
+                        case CommType.NB_IoT:
                             {
                                 // Only API_NBIOT_KT uses the IoTMaker column set; every other
                                 // NB-IoT type uses the EntityID/Token columns.
-                                if(info.IspCommType == IspCommType.API_NBIOT_KT)
+                                if(info.IspCommType == IspCommType.KT_NB_IoT)
                                 {
-                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.EquipSn);
-                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.IoTMakerID);
-                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.IoTMakerPW);
+                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.단말기일련번호);
+                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.TokenIoTMakerID);
+                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.TokenIoTMakerPW);
                                     IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.IMEI);
-                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.Basic);
-                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.DeviceIoTMakerID);
-                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.DeivceSerial);
-                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.TargetSequence);
+                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.basic);
+                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.단말기IoTMakerID);
+                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.deviceSequence);
+                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.targetSequence);
                                     IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.CTN);
                                 }
                                 else
                                 {
-                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.EquipSn);
+                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.단말기일련번호);
                                     IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.IMEI);
-                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.EntityID);
-                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.ServiceCode);
-                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.ServerEntityID);
-                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.EnrmtKey);
+                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.단말기EntitiyID);
+                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.서비스CODE);
+                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.서버EntId);
+                                    IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.enrmtKey);
                                     IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.Token);
                                     IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.EkId);
                                     IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.CTN);
@@ -939,14 +939,14 @@ namespace NorveVio
 
                                 break;
                             }
-                        case CommType.CATM1:
+                        case CommType.LTE_CAT_M1:
                             {
-                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.EquipSn);
+                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.단말기일련번호);
                                 IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.IMEI);
-                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.EntityID);
-                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.ServiceCode);
-                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.ServerEntityID);
-                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.EnrmtKey);
+                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.단말기EntitiyID);
+                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.서비스CODE);
+                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.서버EntId);
+                                IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.enrmtKey);
                                 IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.Token);
                                 IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.EkId);
                                 IstTypeFileHeaders.Add(RmUnitExcelUploadHeader.CTN);

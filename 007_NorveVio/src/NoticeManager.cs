@@ -38,7 +38,7 @@ namespace NorveVio
                     if (queryItem == null)
                     {
                         errorLog = "queryItem is NULL";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         return new DataQueryResult<PaginationQueryResultItemViewModel<SystemMessageItemViewModel>>(new RunResult(false, errorLog), null, errorLog);
                     }
 
@@ -67,14 +67,14 @@ namespace NorveVio
                     }
                     else
                     {
-                        LogUtil.AddLog($"{Res.common_NoticeQueryFailed} {Res.common_Fail}{Environment.NewLine}- {queryResult.Reason}", LogType.Error);
+                        LogUtil.AddLog($"{Res.common_NoticeQueryFailed} {Res.common_Fail}{Environment.NewLine}- {queryResult.Reason}", LogType.ERROR);
                     }
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SystemMessageItemViewModel>>(queryResult, resultData, errorLog);
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($@"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($@"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SystemMessageItemViewModel>>(new RunResult(false, $@"{ex.GetType()}{Environment.NewLine}{ex.Message}"), null, ex.Message ?? "");
                 }
             });

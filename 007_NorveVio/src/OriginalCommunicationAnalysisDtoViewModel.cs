@@ -61,7 +61,7 @@ namespace NorveVio
                 if (_selectedReveiceData?.ParseResult is not null)
                 {
                     SelectedHistoryParseItemList = _selectedReveiceData.ParseResult.ParseItemList;
-                    SelectedProtocol = _selectedReveiceData.ParseResult.ProtocolType.GetDisplayAttributeInfo(DisplayAttrType.지역화);
+                    SelectedProtocol = _selectedReveiceData.ParseResult.ProtocolType.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                 }
                 else
                 {
@@ -107,17 +107,17 @@ namespace NorveVio
                 // not listed, the note is "---" with no trailing comma and separator.
                 if (SelectedReveiceData?.ParseResult?.IspType == IspType.SKT)
                 {
-                    if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.Success)
+                    if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침성공)
                     {
                         // The SKT wording ends without "간"; the other carriers use "(계량기~원격단말기간)".
                         // Keep this difference unless the displayed text is meant to change.
                         result = "(계량기~원격단말기), ";
                     }
-                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.Error)
+                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침실패)
                     {
                         result = "(계량기~원격단말기), ";
                     }
-                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.None)
+                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침여부_확인불가)
                     {
                         result = "---, ";
                     }
@@ -126,17 +126,17 @@ namespace NorveVio
                         result = ", ";
                     }
                 }
-                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.LGT)
+                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.LG_UPlus)
                 {
-                    if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.Success)
+                    if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침성공)
                     {
                         result = "(계량기~원격단말기간), ";
                     }
-                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.Error)
+                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침실패)
                     {
                         result = "(계량기~원격단말기간), ";
                     }
-                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.None)
+                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침여부_확인불가)
                     {
                         result = "---, ";
                     }
@@ -147,15 +147,15 @@ namespace NorveVio
                 }
                 else if (SelectedReveiceData?.ParseResult?.IspType == IspType.KT)
                 {
-                    if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.Success)
+                    if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침성공)
                     {
                         result = "(계량기~원격단말기간), ";
                     }
-                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.Error)
+                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침실패)
                     {
                         result = "(계량기~원격단말기간), ";
                     }
-                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.None)
+                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침여부_확인불가)
                     {
                         result = "---, ";
                     }
@@ -164,17 +164,17 @@ namespace NorveVio
                         result = ", ";
                     }
                 }
-                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.포스코)
+                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.Company_Direct)
                 {
-                    if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.Success)
+                    if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침성공)
                     {
                         result = "(계량기~원격단말기간), ";
                     }
-                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.Error)
+                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침실패)
                     {
                         result = "(계량기~원격단말기간), ";
                     }
-                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.None)
+                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침여부_확인불가)
                     {
                         result = "---, ";
                     }
@@ -183,18 +183,18 @@ namespace NorveVio
                         result = ", ";
                     }
                 }
-                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.공공Mesh)
+                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.Company_Relay)
                 {
 
-                    if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.Success)
+                    if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침성공)
                     {
                         result = "(계량기~원격단말기간), ";
                     }
-                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.Error)
+                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침실패)
                     {
                         result = "(계량기~원격단말기간), ";
                     }
-                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.None)
+                    else if (SelectedReveiceData?.CommTestResultMeter == CommTestResultMeter.검침여부_확인불가)
                     {
                         result = "---, ";
                     }
@@ -229,7 +229,7 @@ namespace NorveVio
                 {
                     result = "(원격단말기~통신사 플랫폼), ";
                 }
-                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.LGT)
+                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.LG_UPlus)
                 {
                     result = "(원격단말기~통신사 플랫폼~수신서버), ";
                 }
@@ -237,11 +237,11 @@ namespace NorveVio
                 {
                     result = "(원격단말기~통신사 플랫폼~수신서버), ";
                 }
-                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.포스코)
+                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.Company_Direct)
                 {
                     result = "(원격단말기~단말기업체 중계서버~수신서버), ";
                 }
-                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.공공Mesh)
+                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.Company_Relay)
                 {
 
                     result = "(원격단말기~수신서버), ";
@@ -269,7 +269,7 @@ namespace NorveVio
                 {
                     result = "(데이터 파싱분석) ";
                 }
-                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.LGT)
+                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.LG_UPlus)
                 {
                     result = "(데이터 파싱분석) ";
                 }
@@ -277,11 +277,11 @@ namespace NorveVio
                 {
                     result = "(데이터 파싱분석) ";
                 }
-                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.포스코)
+                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.Company_Direct)
                 {
                     result = "(데이터 파싱분석) ";
                 }
-                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.공공Mesh)
+                else if (SelectedReveiceData?.ParseResult?.IspType == IspType.Company_Relay)
                 {
 
                     result = "(데이터 파싱분석) ";

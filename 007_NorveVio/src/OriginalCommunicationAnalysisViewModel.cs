@@ -45,7 +45,7 @@ namespace NorveVio
             MainVM = ViewModelMain.Instance;
 
             // 타이틀
-            TitleText = MenuType.통신원본분석.GetDisplayAttributeInfo(DisplayAttrType.Text);
+            TitleText = MenuType.통신원본분석.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
             // 사용자 정보 초기화
             UserInfo = MainVM.AppConfig.UserInfo;
@@ -88,7 +88,7 @@ namespace NorveVio
             SuyonggaSearchVM = new SuyonggaSearchViewModel(MainVM.CustomerInfoVM, this) {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = true,
-                LayoutType = ControlLayoutType.Horizon_2x8
+                LayoutType = ControlLayoutType.HORIZONTAL
             };
             // A failed search clears the selection. Every command that checks SelectedSuyongga
             // then treats the screen as having no customer.
@@ -100,7 +100,7 @@ namespace NorveVio
                 if (!runResult.IsSuccess)
                 {
                     SelectedSuyongga = null;
-                    LogUtil.AddLog(runResult.Reason ?? "", LogType.Error);
+                    LogUtil.AddLog(runResult.Reason ?? "", LogType.ERROR);
                 };
             };
             // Picking a customer starts the query at once. The task is not awaited, so exceptions
@@ -143,7 +143,7 @@ namespace NorveVio
             {
                 // The target-setting button is hidden only when authority is scoped by
                 // distribution line number. Every other AuthorityTarget value shows it.
-                if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.DistributionLineNumber)
+                if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.고객사)
                     return false;
                 else
                     return true;
@@ -301,7 +301,7 @@ namespace NorveVio
                 if (CanExcelExport(obj) == false)
                     return;
                 // ----------------------------------------------
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.DEBUG);
                 // ----------------------------------------------
 
                 string filepath = UtilExcel.OpenExcelSaveDialog("통신원본분석", false);
@@ -314,7 +314,7 @@ namespace NorveVio
                 // returns without showing any progress.
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     // ----------------------------------------------
                     progress?.Report($"{Res.common_Excel}: {Res.common_Begin}"); // 시작
@@ -362,7 +362,7 @@ namespace NorveVio
             } // try
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         /// <summary>
@@ -386,7 +386,7 @@ namespace NorveVio
                 if (!CanAnalyzeExcelExport(obj))
                     return;
                 // ----------------------------------------------
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.DEBUG);
                 // ----------------------------------------------
 
                 string filepath = UtilExcel.OpenExcelSaveDialog("통신시험", false);
@@ -398,7 +398,7 @@ namespace NorveVio
 
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     // ----------------------------------------------
                     progress?.Report($"{Res.common_Excel}: {Res.common_Begin}"); // 시작
@@ -435,7 +435,7 @@ namespace NorveVio
             } // try
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         /// <summary>
@@ -460,7 +460,7 @@ namespace NorveVio
                     return;
                 // ----------------------------------------------
 
-                LogUtil.AddLog($"조회:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                LogUtil.AddLog($"조회:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                 // LogStr is cleared before the query starts. The check after the progress action
                 // therefore sees only messages from this run.
@@ -471,7 +471,7 @@ namespace NorveVio
                 //수용가가 선택 되지 않았으면 알림
                 if (SelectedSuyongga == null)
                 {
-                    (ParentViewModel as IOverlay).ToastAsync("수용가가 선택되지 않았습니다.", NotiLevel.None);
+                    (ParentViewModel as IOverlay).ToastAsync("수용가가 선택되지 않았습니다.", NotiLevel.NORMAL);
                 }
                 else
                 {
@@ -484,7 +484,7 @@ namespace NorveVio
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 // IsBusy is also reset here, so an exception does not leave the screen marked
                 // busy.
@@ -513,12 +513,12 @@ namespace NorveVio
                 if (CanShowMemo(obj) == false)
                     return;
                 // ----------------------------------------------
-                LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}", LogType.DEBUG);
                 // ----------------------------------------------
 
                 if (SelectedSuyongga == null)
                 {
-                    Overlay!.ToastAsync(Res.common_NoSelectedItems, NotiLevel.None); // 선택한 목록의 항목이 없습니다!
+                    Overlay!.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL); // 선택한 목록의 항목이 없습니다!
                     return;
                 }
 
@@ -532,13 +532,13 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay!.ToastAsync("등록된 메모가 없습니다!", NotiLevel.None);
+                    Overlay!.ToastAsync("등록된 메모가 없습니다!", NotiLevel.NORMAL);
                 }
 
             } // try
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -565,12 +565,12 @@ namespace NorveVio
                     return;
 
                 // ----------------------------------------------
-                LogUtil.AddLog($"메모등록: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"메모등록: obj={obj}", LogType.DEBUG);
                 // ----------------------------------------------
 
                 if (SelectedSuyongga == null)
                 {
-                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.None); // 선택한 목록의 항목이 없습니다!
+                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL); // 선택한 목록의 항목이 없습니다!
                     return;
                 }
 
@@ -585,7 +585,7 @@ namespace NorveVio
             } // try
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -612,7 +612,7 @@ namespace NorveVio
 
                 if (SelectedSuyongga == null)
                 {
-                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.None); // 선택한 목록의 항목이 없습니다!
+                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL); // 선택한 목록의 항목이 없습니다!
                     return;
                 }
 
@@ -621,14 +621,14 @@ namespace NorveVio
                 IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems = new List<SuyonggaTotalInfoDtoViewModel>() { SelectedSuyongga };
 
                 // ----------------------------------------------
-                LogUtil.AddLog($"AS접수등록: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"AS접수등록: obj={obj}", LogType.DEBUG);
                 // ----------------------------------------------
 
                 if (targetItems is not null)
                 {
                     if (targetItems.IsNullOrEmpty())
                     {
-                        Overlay!.ToastAsync(Res.common_NoSelectedItems, NotiLevel.None); // 선택한 목록의 항목이 없습니다!
+                        Overlay!.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL); // 선택한 목록의 항목이 없습니다!
                         return;
                     }
 
@@ -636,16 +636,16 @@ namespace NorveVio
                     // Register edit mode. The receiving menu reads these names.
                     await Overlay!.RequestMenu(
                         MenuType.AS요청게시판_접수, // AS 등록 팝업 on
-                        param: (suyonggaVMs : targetItems, editModeType : EditModeType.Register) // 수용가 정보
+                        param: (suyonggaVMs : targetItems, editModeType : EditModeType.NEW) // 수용가 정보
                         );
                     return;
                 }
 
-                Overlay!.ToastAsync(Res.common_NoSelectedItems, NotiLevel.None); // 선택한 목록의 항목이 없습니다!
+                Overlay!.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL); // 선택한 목록의 항목이 없습니다!
             } // try
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -658,12 +658,12 @@ namespace NorveVio
             try
             {
                 // This command shows only a "coming soon" toast and downloads nothing.
-                Overlay.ToastAsync("준비중입니다.", NotiLevel.None);
+                Overlay.ToastAsync("준비중입니다.", NotiLevel.NORMAL);
             }
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
             }
@@ -677,7 +677,7 @@ namespace NorveVio
             try
             {
                 // ----------------------------------------------
-                LogUtil.AddLog($"통신원본 검증유틸: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"통신원본 검증유틸: obj={obj}", LogType.DEBUG);
                 // ----------------------------------------------
 
                 await Overlay!.RequestMenu(
@@ -686,7 +686,7 @@ namespace NorveVio
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
             }
@@ -711,12 +711,12 @@ namespace NorveVio
                 if (!CanCommunicationTest(obj))
                     return;
                 // ----------------------------------------------
-                LogUtil.AddLog($"통신시험: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"통신시험: obj={obj}", LogType.DEBUG);
                 // ----------------------------------------------
 
                 if (SelectedSuyongga == null)
                 {
-                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.None); // 선택한 목록의 항목이 없습니다!
+                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL); // 선택한 목록의 항목이 없습니다!
                     return;
                 }
 
@@ -727,7 +727,7 @@ namespace NorveVio
             } // try
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -746,13 +746,13 @@ namespace NorveVio
                     UtilUI.SetClipboardText(
                         this.OriginalCommunicationAnalysisDtoVM?.SelectedReveiceData?.ParseResult?.InputStr);
 
-                    Overlay.ToastAsync("복사되었습니다.", NotiLevel.None);
+                    Overlay.ToastAsync("복사되었습니다.", NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
             }
@@ -864,7 +864,7 @@ namespace NorveVio
             {
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     // ----------------------------------------------
                     progress?.Report($"{Res.common_Query}: {Res.common_Begin}"); // 조회: 시작
@@ -904,7 +904,7 @@ namespace NorveVio
                             // The error text combines the query's error log, the result code, the
                             // displayed error code and the reason, on separate lines.
                             errorLog = $"{queryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             // The alert is posted through BeginInvoke because this body runs
                             // inside the progress action and may not be on the UI thread.
                             BeginInvoke(() =>
@@ -926,13 +926,13 @@ namespace NorveVio
                     // LogStr is checked after the progress action returns, so its alert is shown
                     // outside that action.
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr, null, false, false);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -957,7 +957,7 @@ namespace NorveVio
                 // ----------------
                 await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     // ----------------------------------------------
                     progress?.Report($"{Res.common_Query}: {Res.common_Begin}"); // 조회: 시작
@@ -989,19 +989,19 @@ namespace NorveVio
                 // 쓰레드 RunActionInProgressAsync 밖에서 경고 메시지 처리
                 if (!String.IsNullOrWhiteSpace(errorLog))
                 {
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     DialogManager.Alert(Overlay, errorLog, null, false, false);
                 }
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr, null, false, false);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally

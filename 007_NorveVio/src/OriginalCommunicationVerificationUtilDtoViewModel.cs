@@ -50,7 +50,7 @@ namespace NorveVio
         /// <summary>
         /// Defaults to ReceivedWithErrors, so an unset receive result reads as an error.
         /// </summary>
-        private LanvoRix.CommTestResultRcv _commTestResultRcv = LanvoRix.CommTestResultRcv.ReceivedWithErrors;
+        private LanvoRix.CommTestResultRcv _commTestResultRcv = LanvoRix.CommTestResultRcv.수신실패;
         /// <summary>
         /// 통신시험 결과 수신
         /// 데이터 중계망 종류(원격단말기<->서버)에 의해 전달되는 메세지 결과를 나타낸다 (해석 되지 않은 결과)
@@ -84,18 +84,18 @@ namespace NorveVio
                     return note;
                 }
 
-                if (ParseResult.IspType == LanvoRix.IspType.LGU)
+                if (ParseResult.IspType == LanvoRix.IspType.LG_UPlus)
                 {
-                    if (CommTestResultMeter == LanvoRix.CommTestResultMeter.Success)
+                    if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침성공)
                     {
                         // For LGU the text has no trailing "간"; every other carrier adds it.
                         note = "(계량기~원격단말기), ";
                     }
-                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.Error)
+                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침실패)
                     {
                         note = "(계량기~원격단말기), ";
                     }
-                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.NotTry)
+                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침여부_확인불가)
                     {
                         note = ", ";
                     }
@@ -106,15 +106,15 @@ namespace NorveVio
                 }
                 else if (ParseResult.IspType == LanvoRix.IspType.SKT)
                 {
-                    if (CommTestResultMeter == LanvoRix.CommTestResultMeter.Success)
+                    if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침성공)
                     {
                         note = "(계량기~원격단말기간), ";
                     }
-                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.Error)
+                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침실패)
                     {
                         note = "(계량기~원격단말기간), ";
                     }
-                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.NotTry)
+                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침여부_확인불가)
                     {
                         note = ", ";
                     }
@@ -123,17 +123,17 @@ namespace NorveVio
                         note = ", ";
                     }
                 }
-                else if (ParseResult.IspType == LanvoRix.IspType.IGIS)
+                else if (ParseResult.IspType == LanvoRix.IspType.KT)
                 {
-                    if (CommTestResultMeter == LanvoRix.CommTestResultMeter.Success)
+                    if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침성공)
                     {
                         note = "(계량기~원격단말기간), ";
                     }
-                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.Error)
+                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침실패)
                     {
                         note = "(계량기~원격단말기간), ";
                     }
-                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.NotTry)
+                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침여부_확인불가)
                     {
                         note = ", ";
                     }
@@ -142,17 +142,17 @@ namespace NorveVio
                         note = ", ";
                     }
                 }
-                else if (ParseResult.IspType == LanvoRix.IspType.FrequencyWan)
+                else if (ParseResult.IspType == LanvoRix.IspType.Company_Relay)
                 {
-                    if (CommTestResultMeter == LanvoRix.CommTestResultMeter.Success)
+                    if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침성공)
                     {
                         note = "(계량기~원격단말기간), ";
                     }
-                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.Error)
+                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침실패)
                     {
                         note = "(계량기~원격단말기간), ";
                     }
-                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.NotTry)
+                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침여부_확인불가)
                     {
                         note = ", ";
                     }
@@ -161,17 +161,17 @@ namespace NorveVio
                         note = ", ";
                     }
                 }
-                else if (ParseResult.IspType == LanvoRix.IspType.FrequencySingle)
+                else if (ParseResult.IspType == LanvoRix.IspType.Company_Direct)
                 {
-                    if (CommTestResultMeter == LanvoRix.CommTestResultMeter.Success)
+                    if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침성공)
                     {
                         note = "(계량기~원격단말기간), ";
                     }
-                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.Error)
+                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침실패)
                     {
                         note = "(계량기~원격단말기간), ";
                     }
-                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.NotTry)
+                    else if (CommTestResultMeter == LanvoRix.CommTestResultMeter.검침여부_확인불가)
                     {
                         note = ", ";
                     }
@@ -207,7 +207,7 @@ namespace NorveVio
                     return note;
                 }
 
-                if (ParseResult.IspType == LanvoRix.IspType.LGU)
+                if (ParseResult.IspType == LanvoRix.IspType.LG_UPlus)
                 {
                     // For LGU the path ends at the carrier platform; SKT and IGIS continue to the
                     // receiving server.
@@ -217,17 +217,17 @@ namespace NorveVio
                 {
                     note = "(원격단말기~통신사 플랫폼~수신서버), ";
                 }
-                else if (ParseResult.IspType == LanvoRix.IspType.IGIS)
+                else if (ParseResult.IspType == LanvoRix.IspType.KT)
                 {
                     note = "(원격단말기~통신사 플랫폼~수신서버), ";
                 }
-                else if (ParseResult.IspType == LanvoRix.IspType.FrequencyWan)
+                else if (ParseResult.IspType == LanvoRix.IspType.Company_Relay)
                 {
                     // FrequencyWan goes through the terminal vendor's relay server, and
                     // FrequencySingle sends directly to the receiving server.
                     note = "(원격단말기~단말기업체 중계서버~수신서버), ";
                 }
-                else if (ParseResult.IspType == LanvoRix.IspType.FrequencySingle)
+                else if (ParseResult.IspType == LanvoRix.IspType.Company_Direct)
                 {
                     note = "(원격단말기~수신서버), ";
                 }
@@ -257,7 +257,7 @@ namespace NorveVio
                     return note;
                 }
 
-                if (ParseResult.IspType == LanvoRix.IspType.LGU)
+                if (ParseResult.IspType == LanvoRix.IspType.LG_UPlus)
                 {
                     note = "(데이터 파싱분석) ";
                 }
@@ -265,15 +265,15 @@ namespace NorveVio
                 {
                     note = "(데이터 파싱분석) ";
                 }
-                else if (ParseResult.IspType == LanvoRix.IspType.IGIS)
+                else if (ParseResult.IspType == LanvoRix.IspType.KT)
                 {
                     note = "(데이터 파싱분석) ";
                 }
-                else if (ParseResult.IspType == LanvoRix.IspType.FrequencyWan)
+                else if (ParseResult.IspType == LanvoRix.IspType.Company_Relay)
                 {
                     note = "(데이터 파싱분석) ";
                 }
-                else if (ParseResult.IspType == LanvoRix.IspType.FrequencySingle)
+                else if (ParseResult.IspType == LanvoRix.IspType.Company_Direct)
                 {
                     note = "(데이터 파싱분석) ";
                 }

@@ -91,7 +91,7 @@ namespace NorveVio
         {
             get
             {
-                if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.SmartMetering)
+                if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.고객사)
                 {
                     // SmartMetering-authority users get false; every other authority target gets
                     // true.
@@ -128,7 +128,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ApplicationError);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
                 IsBusy = false;
                 return;
             }
@@ -141,13 +141,13 @@ namespace NorveVio
                 // The server is only queried when a communication type, a protocol and in-range
                 // contents are all present. Each failed check alerts and returns before any busy
                 // state is set.
-                if (SelectedIspCommTypes == IspCommType.None)
+                if (SelectedIspCommTypes == IspCommType.NONE)
                 {
                     Alert(Overlay, "통신타입 미선택");
                     return;
                 }
 
-                if (SelectedProotocolTypes == ProtocolType.None)
+                if (SelectedProotocolTypes == ProtocolType.NONE)
                 {
                     Alert(Overlay, "프로토콜 타입 미선택");
                     return;
@@ -181,7 +181,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ApplicationError);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
                 IsBusy = false;
                 return;
             }
@@ -204,7 +204,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ApplicationError);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
             }
         }
 
@@ -236,7 +236,7 @@ namespace NorveVio
 
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.DEBUG);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -266,7 +266,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ApplicationError);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
             }
         }
 
@@ -303,7 +303,7 @@ namespace NorveVio
             {
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.Debug);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.DEBUG);
 
                     progress?.Report($"원본검증 유틸");
 
@@ -340,13 +340,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LanvoRix.LogType.ApplicationError);
+                    LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR);
                     Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ApplicationError);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
                 IsBusy = false;
             }
             finally

@@ -42,7 +42,7 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = null,
-                LayoutType = ControlLayoutType.MULTI_EX,
+                LayoutType = ControlLayoutType.HORIZONTAL,
                 Title = "검색대상",
                 IsBorderVisible = false,
                 IsResultViewVisible = false,
@@ -95,7 +95,7 @@ namespace NorveVio
                     TitleText = $"수용가별 종합정보         {_selectedSuyonggaInfo?.SuyonggaInfo?.SuyonggaTitle}";
                     if (_selectedSuyonggaInfo == null)
                     {
-                        (base.ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.INFO);
+                        (base.ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.NORMAL);
                         return;
                     }
                     // With no tab chosen yet there is nothing to load. The first load then waits
@@ -149,7 +149,7 @@ namespace NorveVio
                 // a null MstCode.
                 if (MainVM.CommonCodeByCalibrationCodeList
                     .Where(c =>
-                        c.MstInnerMngCodeDisplayName == UtilExtensions.GetDisplayAttributeInfo(CommonCodeInnerType.COMMON_EA, imageDisplay: DisplayAttrType.NAME))
+                        c.MstInnerMngCodeDisplayName == UtilExtensions.GetDisplayAttributeInfo(CommonCodeInnerType.GaugeSuyClosure, imageDisplay: DisplayAttrType.NAME))
                     .Select(c => c.MstCode)
                     .Contains(SelectedSuyonggaInfo.MeterUnitInfo?.CalibrationCode))
                     return true;
@@ -168,7 +168,7 @@ namespace NorveVio
                 // Note the inverted test compared with the calibration check. Any meter-type code
                 // is accepted except those whose inner-management name is the H10_AP display name.
                 if (MainVM.CommonCodeByMeterUnitTypeCodeList
-                    .Where(c => c.MstInnerMngCodeDisplayName != UtilExtensions.GetDisplayAttributeInfo(CommonCodeInnerType.H10_AP, imageDisplay: DisplayAttrType.NAME))
+                    .Where(c => c.MstInnerMngCodeDisplayName != UtilExtensions.GetDisplayAttributeInfo(CommonCodeInnerType.GaugeMeterTypeAmr, imageDisplay: DisplayAttrType.NAME))
                     .Select(c => c.MstCode)
                     .Contains(SelectedSuyonggaInfo.MeterUnitInfo?.MeterType))
                     return true;
@@ -193,7 +193,7 @@ namespace NorveVio
                     // unchanged.
                     if (_selectedSuyonggaInfoByLoadParam == null)
                     {
-                        (base.ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.INFO);
+                        (base.ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.NORMAL);
                         return;
                     }
 
@@ -655,7 +655,7 @@ namespace NorveVio
 
                 if (queryParam.SelectedSuyonggaInfo == null)
                 {
-                    (base.ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.INFO);
+                    (base.ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.NORMAL);
                 }
                 else
                 {
@@ -694,7 +694,7 @@ namespace NorveVio
 
                         SuyonggaSearchVM.SelectedSuyonggaSearchTypeItem = SuyonggaSearchVM
                             .SuyonggaSearchTypeItemList
-                            .FirstOrDefault(i => i.SuyonggaSearchType == SuyonggaSearchType.CUSTOMER_NUMBER);
+                            .FirstOrDefault(i => i.SuyonggaSearchType == SuyonggaSearchType.SUY_PK_2);
 
 
                         string suyPkMain = "";
@@ -709,8 +709,8 @@ namespace NorveVio
                         // stays that value for the log line.
                         switch (MainVM.CustomerSite)
                         {
-                            case ServerCode.JALMENEX_1:
-                            case ServerCode.JALMENEX_2:
+                            case ServerCode.인천:
+                            case ServerCode.인천_외부:
                                 suyPkMain = SelectedSuyonggaInfo.SuyonggaInfo.CustomerNumberInput;
                                 // As with the management number above, the value goes through null
                                 // first so a repeated customer number still raises a change
@@ -884,7 +884,7 @@ namespace NorveVio
                 PreviousSuyonggaInfoByLoadParam = null;
                 NextSuyonggaInfoByLoadParam = null;
 
-                base.ToastAsync(title, NotiLevel.INFO);
+                base.ToastAsync(title, NotiLevel.NORMAL);
                 return;
             }
 
@@ -895,7 +895,7 @@ namespace NorveVio
                 PreviousSuyonggaInfoByLoadParam = null;
                 NextSuyonggaInfoByLoadParam = null;
 
-                base.ToastAsync(title, NotiLevel.INFO);
+                base.ToastAsync(title, NotiLevel.NORMAL);
                 return;
             }
 
@@ -908,7 +908,7 @@ namespace NorveVio
                 PreviousSuyonggaInfoByLoadParam = null;
                 NextSuyonggaInfoByLoadParam = null;
 
-                base.ToastAsync(title, NotiLevel.INFO);
+                base.ToastAsync(title, NotiLevel.NORMAL);
                 return;
             }
 
@@ -922,7 +922,7 @@ namespace NorveVio
                 PreviousSuyonggaInfoByLoadParam = null;
                 NextSuyonggaInfoByLoadParam = null;
 
-                base.ToastAsync(title, NotiLevel.INFO);
+                base.ToastAsync(title, NotiLevel.NORMAL);
                 return;
             }
 
@@ -942,7 +942,7 @@ namespace NorveVio
                     title = "첫번째 항목입니다!";
                     LogUtil.AddLog(title);
 
-                    base.ToastAsync(title, NotiLevel.INFO);
+                    base.ToastAsync(title, NotiLevel.NORMAL);
                 }
                 return;
             }
@@ -955,7 +955,7 @@ namespace NorveVio
                     title = "마지막 항목입니다!";
                     LogUtil.AddLog(title);
 
-                    base.ToastAsync(title, NotiLevel.INFO);
+                    base.ToastAsync(title, NotiLevel.NORMAL);
                 }
                 else
                 {
@@ -1168,7 +1168,7 @@ namespace NorveVio
 
             if (selectedSuyonggaInfo == null)
             {
-                (base.ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.INFO);
+                (base.ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.NORMAL);
                 return;
             }
             var now = DateTime.Today;
@@ -1182,7 +1182,7 @@ namespace NorveVio
                     // screen is reloaded.
                     if (SuyonggaInfoVM != null && IsLoadedSuyonggaInfoVM == false)
                     {
-                        var projectSearchType = ProjectSearchType.NONE;
+                        var projectSearchType = ProjectSearchType.전체;
                         var isIncludeRawImage = false;
                         // The maintenance history is awaited before the child tab loads. The query
                         // writes thumbnail lists onto selectedSuyonggaInfo, and the child tab
@@ -1208,7 +1208,7 @@ namespace NorveVio
                 case MenuType.수용가별종합정보_단말기정보:
                     if (RemoteUnitInfoVM != null && IsLoadedRemoteUnitInfoVM == false)
                     {
-                        var projectSearchType = ProjectSearchType.NONE;
+                        var projectSearchType = ProjectSearchType.전체;
                         var isIncludeRawImage = false;
                         await QuerySuyonggaMaintenanceTotalHistoryResult(selectedSuyonggaInfo, projectSearchType, isIncludeRawImage);
                         // ---------------------------원격단위기
@@ -1302,7 +1302,7 @@ namespace NorveVio
                 // Any menu type without a case, MenuType.NONE excluded (rejected above), falls
                 // through to this toast.
                 default:
-                    (base.ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.INFO);
+                    (base.ParentViewModel as IOverlay)?.ToastAsync("대상 수용가가 없습니다!", NotiLevel.NORMAL);
                     break;
             }
         }

@@ -27,43 +27,43 @@ public class PhotoExampleByWorkViewModel : DialogViewModel {
     if (IsSamplePhotoAsOne) {
       BitmapImage bi = new BitmapImage(new Uri("pack://application:,,,/Assets/Images/작업사진예시/원격단말기/신규설치/설치완료/원격단말기설치완료.png"));
       FileInfoViewModel fi = new(null) { FileImageSource = bi };
-      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.SETUP_COMPLETED, fi);
+      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.원격단말기_신규설치_설치완료, fi);
 
       bi = new BitmapImage(new Uri("pack://application:,,,/Assets/Images/작업사진예시/원격단말기/신규설치/설치보류/설치보류.png"));
       fi = new(null) { FileImageSource = bi };
-      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.SETUP_PENDING, fi);
+      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.원격단말기_신규설치_설치보류, fi);
 
       bi = new BitmapImage(new Uri("pack://application:,,,/Assets/Images/작업사진예시/원격단말기/교체설치/설치완료/원격단말기설치완료.png"));
       fi = new(null) { FileImageSource = bi };
-      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.R_SETUP_COMPLETED, fi);
+      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.원격단말기_교체설치_설치완료, fi);
 
       bi = new BitmapImage(new Uri("pack://application:,,,/Assets/Images/작업사진예시/원격단말기/교체설치/설치보류/설치보류.png"));
       fi = new(null) { FileImageSource = bi };
-      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.R_SETUP_PENDING, fi);
+      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.원격단말기_교체설치_설치보류, fi);
 
       bi = new BitmapImage(new Uri("pack://application:,,,/Assets/Images/작업사진예시/계량기/신규설치/설치완료/계량기설치완료.png"));
       fi = new(null) { FileImageSource = bi };
-      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.INSTALL_COMPLETED, fi);
+      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.계량기_신규설치_설치완료, fi);
 
       bi = new BitmapImage(new Uri("pack://application:,,,/Assets/Images/작업사진예시/계량기/신규설치/설치보류/설치보류.png"));
       fi = new(null) { FileImageSource = bi };
-      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.INSTALL_PENDING, fi);
+      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.계량기_신규설치_설치보류, fi);
 
       bi = new BitmapImage(new Uri("pack://application:,,,/Assets/Images/작업사진예시/계량기/교체설치/설치완료/계량기교체설치및폐전완료.png"));
       fi = new(null) { FileImageSource = bi };
-      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.R_INSTALL_COMPLETED, fi);
+      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.계량기_교체설치_설치완료, fi);
 
       bi = new BitmapImage(new Uri("pack://application:,,,/Assets/Images/작업사진예시/계량기/교체설치/설치보류/설치보류.png"));
       fi = new(null) { FileImageSource = bi };
-      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.R_INSTALL_PENDING, fi);
+      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.계량기_교체설치_설치보류, fi);
 
       bi = new BitmapImage(new Uri("pack://application:,,,/Assets/Images/작업사진예시/계량기/폐전/완료/폐전완료.png"));
       fi = new(null) { FileImageSource = bi };
-      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.PC_COMPLETED, fi);
+      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.계량기_폐전_완료, fi);
 
       bi = new BitmapImage(new Uri("pack://application:,,,/Assets/Images/작업사진예시/계량기/폐전/작업불가/계량기교체설치작업불가.png"));
       fi = new(null) { FileImageSource = bi };
-      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.PC_REJECT, fi);
+      PhotoFileInfoAsOneByTypeDict.Add(MngTypeResult.계량기_폐전_작업불가, fi);
 
       // WorkMngResultType still holds its default here, so this only finds a photo if that default
       // is one of the keys added above.
@@ -136,7 +136,7 @@ public class PhotoExampleByWorkViewModel : DialogViewModel {
       if (SetProperty(ref _workMngResultType, value)) {
         switch (_workMngResultType) {
           // Completed jobs use the wide 1130 layout. Pending jobs use 460, and PC_REJECT uses 780.
-          case MngTypeResult.SETUP_COMPLETED:
+          case MngTypeResult.원격단말기_신규설치_설치완료:
             MainAreaWidth = 1130;
             // Heights are changed only in the multi-photo layout. In the single-photo layout
             // completed types keep the current height, 620 at first.
@@ -144,7 +144,7 @@ public class PhotoExampleByWorkViewModel : DialogViewModel {
               MainAreaHeight = 560;
             }
             break;
-          case MngTypeResult.SETUP_PENDING:
+          case MngTypeResult.원격단말기_신규설치_설치보류:
             MainAreaWidth = 460;
             if (!IsSamplePhotoAsOne) {
               MainAreaHeight = 534;
@@ -153,59 +153,59 @@ public class PhotoExampleByWorkViewModel : DialogViewModel {
             // is always overwritten.
             MainAreaHeight = 440;
             break;
-          case MngTypeResult.R_SETUP_COMPLETED:
+          case MngTypeResult.원격단말기_교체설치_설치완료:
             MainAreaWidth = 1130;
             if (!IsSamplePhotoAsOne) {
               MainAreaHeight = 560;
             }
             break;
-          case MngTypeResult.R_SETUP_PENDING:
+          case MngTypeResult.원격단말기_교체설치_설치보류:
             MainAreaWidth = 460;
             if (!IsSamplePhotoAsOne) {
               MainAreaHeight = 534;
             }
             MainAreaHeight = 440;
             break;
-          case MngTypeResult.INSTALL_COMPLETED:
+          case MngTypeResult.계량기_신규설치_설치완료:
             MainAreaWidth = 1130;
             if (!IsSamplePhotoAsOne) {
               MainAreaHeight = 560;
             }
             break;
-          case MngTypeResult.INSTALL_PENDING:
+          case MngTypeResult.계량기_신규설치_설치보류:
             MainAreaWidth = 460;
             if (!IsSamplePhotoAsOne) {
               MainAreaHeight = 534;
             }
             MainAreaHeight = 440;
             break;
-          case MngTypeResult.R_INSTALL_COMPLETED:
+          case MngTypeResult.계량기_교체설치_설치완료:
             MainAreaWidth = 1130;
             if (!IsSamplePhotoAsOne) {
               MainAreaHeight = 560;
             }
             break;
-          case MngTypeResult.R_INSTALL_PENDING:
+          case MngTypeResult.계량기_교체설치_설치보류:
             MainAreaWidth = 460;
             if (!IsSamplePhotoAsOne) {
               MainAreaHeight = 534;
             }
             MainAreaHeight = 440;
             break;
-          case MngTypeResult.PC_REJECT:
+          case MngTypeResult.계량기_폐전_작업불가:
             MainAreaWidth = 780;
             if (!IsSamplePhotoAsOne) {
               MainAreaHeight = 560;
             }
             break;
-          case MngTypeResult.PC_COMPLETED:
+          case MngTypeResult.계량기_폐전_완료:
             MainAreaWidth = 1130;
             if (!IsSamplePhotoAsOne) {
               MainAreaHeight = 560;
             }
             break;
           // UNKNOWN and any unlisted value keep the previous size.
-          case MngTypeResult.UNKNOWN:
+          case MngTypeResult.NONE:
           default:
             break;
         };

@@ -34,47 +34,47 @@ namespace NorveVio
                     // customer-number title was set before.
                     switch (_customerSite)
                     {
-                        case LanvoRix.ServerCode.서울:
-                        case LanvoRix.ServerCode.본사_수용가DB_서울:
+                        case LanvoRix.ServerCode.인천:
+                        case LanvoRix.ServerCode.인천_외부:
                             SuyonggaCustomerNumberTitle = FensaTia.Localization.Res.common_CustomerNumber;
                             SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                             break;
-                        case LanvoRix.ServerCode.경기본부:
-                        case LanvoRix.ServerCode.본사_수용가DB_남서울:
-                        case LanvoRix.ServerCode.본사_수용가DB_남부울산:
-                            SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
-                            break;
-                        case LanvoRix.ServerCode.부산:
-                        case LanvoRix.ServerCode.본사_수용가DB_부산:
-                            SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
-                            break;
-                        case LanvoRix.ServerCode.인천:
-                        case LanvoRix.ServerCode.본사_수용가DB_인천:
-                        case LanvoRix.ServerCode.대구:
-                            SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
-                            break;
-                        case LanvoRix.ServerCode.폰8:
-                        case LanvoRix.ServerCode.본사_수용가DB_폰8:
-                        case LanvoRix.ServerCode.광주:
-                            SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
-                            break;
-                        case LanvoRix.ServerCode.서부본부:
-                        case LanvoRix.ServerCode.본사_수용가DB_서부본부:
-                            SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
-                            break;
                         case LanvoRix.ServerCode.부천:
-                        case LanvoRix.ServerCode.본사_수용가DB_부천:
+                        case LanvoRix.ServerCode.부천_외부:
+                        case LanvoRix.ServerCode.부천_운영:
                             SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                             break;
-                        case LanvoRix.ServerCode.일산:
-                        case LanvoRix.ServerCode.본사_수용가DB_일산:
+                        case LanvoRix.ServerCode.시흥:
+                        case LanvoRix.ServerCode.시흥_외부:
+                            SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
+                            break;
+                        case LanvoRix.ServerCode.고양:
+                        case LanvoRix.ServerCode.고양_외부:
+                        case LanvoRix.ServerCode.고양_DMZ:
                             SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                             break;
-                        case LanvoRix.ServerCode.테스트:
+                        case LanvoRix.ServerCode.구리:
+                        case LanvoRix.ServerCode.구리_외부:
+                        case LanvoRix.ServerCode.구리_DMZ:
+                            SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
+                            break;
+                        case LanvoRix.ServerCode.충주:
+                        case LanvoRix.ServerCode.충주_외부:
+                            SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
+                            break;
+                        case LanvoRix.ServerCode.담양:
+                        case LanvoRix.ServerCode.담양_외부:
                             SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                             break;
-                        case LanvoRix.ServerCode.본사_수용가DB_수원:
-                        case LanvoRix.ServerCode.본사_수용가DB_울산:
+                        case LanvoRix.ServerCode.안성:
+                        case LanvoRix.ServerCode.안성_외부:
+                            SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
+                            break;
+                        case LanvoRix.ServerCode.시연:
+                            SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
+                            break;
+                        case LanvoRix.ServerCode.개발서버:
+                        case LanvoRix.ServerCode.포팅서버:
                             SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                             break;
                         // Any server code not listed falls back to the same titles as Seoul, so a

@@ -36,11 +36,11 @@ namespace NorveVio
                 // opens.
                 if (SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
-                    this.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Warning);
+                    this.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.IMPORTANT);
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Information, callerName : nameof(OnExcelExport));
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, callerName : nameof(OnExcelExport));
 
                 // dics is a shared field, reset on every export so rows from an earlier export are
                 // not written again; both the "current" and "all" branches append to it from
@@ -53,7 +53,7 @@ namespace NorveVio
                 var result = DialogManager.ConfirmAlt(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });
 
                 // Yes means "현재": only the rows already loaded in the grid are exported.
-                if (result.Value == DialogReturnType.Yes)
+                if (result.Value == DialogReturnType.OK)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("기간별사진저장_현재");
                     // An empty path means the save dialog was dismissed, and nothing is exported.
@@ -65,7 +65,7 @@ namespace NorveVio
                     await this.RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Performance, callerName : nameof(OnExcelExport));
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, callerName : nameof(OnExcelExport));
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
@@ -107,7 +107,7 @@ namespace NorveVio
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
                     }, progressShowEnable: true);
                 }
-                else if (result.Value == DialogReturnType.Cancel)
+                else if (result.Value == DialogReturnType.APPLY)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("기간별사진저장_전체");
                     if (string.IsNullOrEmpty(filepath))
@@ -118,7 +118,7 @@ namespace NorveVio
                     await this.Overlay.RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Performance, callerName : nameof(OnExcelExport));
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, callerName : nameof(OnExcelExport));
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -135,7 +135,7 @@ namespace NorveVio
                         {
 
                             // 1page씩 pagination 페이징 조회
-                            queryParameter = new PaginationQueryItemViewModel<PhotoOutputByPeriodOnMeterUnitQueryParameterDtoViewModel>(PageMoveType.Time, 0, i, 500, QueryParameterVM) { AsAsync = true };
+                            queryParameter = new PaginationQueryItemViewModel<PhotoOutputByPeriodOnMeterUnitQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, i, 500, QueryParameterVM) { AsAsync = true };
 
                             progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
 
@@ -148,7 +148,7 @@ namespace NorveVio
 
                                 var result = fillterResult.ResultData.Items;
 
-                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error, callerName : nameof(OnExcelExport));
+                                LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR, callerName : nameof(OnExcelExport));
 
                                 //조회된 결과를 하여 엑셀 출력용 데이터 변환
                                 if (!result.IsNullOrEmpty())
@@ -191,7 +191,7 @@ namespace NorveVio
             {
                 // Every failure in the export, including save and conversion errors, is only
                 // logged, so the user gets no message here.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, callerName : nameof(OnExcelExport));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, callerName : nameof(OnExcelExport));
             }
         }
         #endregion
@@ -211,7 +211,7 @@ namespace NorveVio
                 if (!CanQuery(obj))
                 { return; }
 
-                LogUtil.AddLog($"조회: obj={obj}", LogType.Information, callerName : nameof(OnQuery));
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, callerName : nameof(OnQuery));
 
                 // Company-role users must have both a project and a company mapping chosen; a zero
                 // id in either stops the query silently.
@@ -224,7 +224,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, callerName : nameof(OnQuery));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, callerName : nameof(OnQuery));
             }
         }
 
@@ -257,20 +257,20 @@ namespace NorveVio
                 if (!this.CanPhotoView(obj))
                 { return; }
 
-                LogUtil.AddLog($"사진보기: obj={obj}", LogType.Information, callerName : nameof(OnPhotoView));
+                LogUtil.AddLog($"사진보기: obj={obj}", LogType.INFO, callerName : nameof(OnPhotoView));
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedItems)
                 {
                     if (selectedItems.IsNullOrEmpty())
                     {
-                        this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warning);
+                        this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                         return;
                     }
                     // Photos are shown for exactly one meter, since the folder name and the
                     // viewer's selected item come from a single row.
                     if (selectedItems.Count() > 1)
                     {
-                        this.Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Warning);
+                        this.Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
                         return;
                     }
 
@@ -281,7 +281,7 @@ namespace NorveVio
 
                     if (targetMaintenanceKeyList.IsNullOrEmpty())
                     {
-                        this.Overlay.ToastAsync("유효한 유지관리 키가 없습니다!", NotiLevel.Warning);
+                        this.Overlay.ToastAsync("유효한 유지관리 키가 없습니다!", NotiLevel.IMPORTANT);
                         return;
                     }
 
@@ -298,13 +298,13 @@ namespace NorveVio
                         // The save folder name is built only from columns the user currently has
                         // checked in the main grid, in a fixed order: region, customer number,
                         // then meter number.
-                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.Mst))
+                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.시군구))
                         {
                             mst = true;
                         }
 
                         bool oldcustomnumber = false;
-                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SuyonggaInfoCustomerNumber))
+                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.고객번호))
                         {
                             oldcustomnumber = true;
                         }
@@ -312,7 +312,7 @@ namespace NorveVio
                         bool suyonggaNumber = false;
                         // Either the meter info column or the meter number column enables the
                         // meter number part of the folder name.
-                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SuyonggaInfo) || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SuyonggaNumber))
+                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.관리번호) || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가번호))
                         {
                             suyonggaNumber = true;
                         }
@@ -429,12 +429,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warning);
+                    this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, callerName : nameof(OnPhotoView));
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, callerName : nameof(OnPhotoView));
             }
         }
         // 기간별사진저장 : 사진저장

@@ -199,7 +199,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                 }
                 else
                 {
-                    _ = Overlay.ToastAsync($"유효하지 않은 계량기 유지관리이력 정보가 있습니다!", NotiLevel.Warn);
+                    _ = Overlay.ToastAsync($"유효하지 않은 계량기 유지관리이력 정보가 있습니다!", NotiLevel.IMPORTANT);
 
                     // 유효한 것만 뽑아옴
                     targetSuyonggaValidList = targetSuyonggaList.Where(i => i.HistoryByMeterUnitMaintenance is not null);
@@ -275,7 +275,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                     {
                         // Logs which thread runs the action, so file I/O running on or off the UI
                         // thread can be traced.
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                         // 시작
                         progress?.Report($"{Res.common_Begin}");
@@ -301,19 +301,19 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                         // These flags follow the columns the user has checked in the main grid, so
                         // the file names change with the column selection.
                         bool hasSiGunGu = false;
-                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SiGunGu) && MainVM.HasSiGunGuList == true)
+                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.시군구) && MainVM.HasSiGunGuList == true)
                         {
                             hasSiGunGu = true;
                         }
                         bool hasCustomerNum = false;
-                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.CustomerNumber))
+                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.고객번호))
                         {
                             hasCustomerNum = true;
                         }
                         bool hasSuyonggaNum = false;
                         // Checking either the customer-number-by-site column or the Address column
                         // turns on the SuyonggaNumber part of the name.
-                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SuyonggaNumber) || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.Address))
+                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가번호) || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.관리번호))
                         {
                             hasSuyonggaNum = true;
                         }
@@ -330,7 +330,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                             // known, so rows without photos still get an entry in the HTML body.
                             PhotoOutputListItemDtoViewModel insertItem = new(null);
 
-                            insertItem.MngType = item.HistoryByMeterUnitMaintenance?.MngType ?? MngType.Null;
+                            insertItem.MngType = item.HistoryByMeterUnitMaintenance?.MngType ?? MngType.NONE;
                             insertItem.SuyPkMain = item.SuyonggaInfo!.SuyPkMain;
                             insertItem.MaintenanceKey = item.HistoryBySuyonggaMaintenance!.MaintenanceKey;
 
@@ -556,18 +556,18 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                             var mngType = mngs.Key;
                             switch (mngType)
                             {
-                                case MngType.TransformerRenewal:  // 스마트미터 및 저압계량기 교체
+                                case MngType.계량기관리_교체설치:  // 스마트미터 및 저압계량기 교체
                                     root = "교체";
                                     break;
-                                case MngType.Close:    // 폐전
+                                case MngType.계량기관리_폐전작업:    // 폐전
                                     root = "폐전";
                                     break;
-                                case MngType.Construction:  // 신설
+                                case MngType.계량기관리_신규설치:  // 신설
                                     root = "신설";
                                     break;
                                 default:
                                     w = $"유효하지 않은 관리타입({mngType})";
-                                    LogUtil.AddLog(w, LogType.Warn);
+                                    LogUtil.AddLog(w, LogType.WARN);
                                     _ = Overlay.ToastAsync(w);
                                     continue;
                             }
@@ -600,7 +600,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                             if (photoOutputListItemByTypeList.IsNullOrEmpty())
                             {
                                 w = $"목록(photoOutputListItemList)에 관리타입({mngType})이 존재하지 않습니다!";
-                                LogUtil.AddLog(w, LogType.Err);
+                                LogUtil.AddLog(w, LogType.ERROR);
                                 _ = Overlay.ToastAsync(w);
                                 continue;
                             }
@@ -623,7 +623,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                 if (item is null)
                                 {
                                     w = $"목록(photoOutputListItemByTypeList)에 ({suyPkMain},{maintenanceKey}) 항목이 존재하지 않습니다!";
-                                    LogUtil.AddLog(w, LogType.Err);
+                                    LogUtil.AddLog(w, LogType.ERROR);
                                     _ = Overlay.ToastAsync(w);
                                     continue;
                                 }
@@ -675,20 +675,20 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                     // installation, slots 0 and 1 for closure.
                                     switch (mngType)
                                     {
-                                        case MngType.TransformerRenewal:  // 스마트미터 및 저압계량기 교체
+                                        case MngType.계량기관리_교체설치:  // 스마트미터 및 저압계량기 교체
                                             file1ByDb = rows.FirstOrDefault(i => i.FileIndex == 1); // FILE1
                                             file2ByDb = rows.FirstOrDefault(i => i.FileIndex == 3); // FILE3
                                             break;
-                                        case MngType.Close:    // 폐전
+                                        case MngType.계량기관리_폐전작업:    // 폐전
                                             file1ByDb = rows.FirstOrDefault(i => i.FileIndex == 0); // FILE0
                                             file2ByDb = rows.FirstOrDefault(i => i.FileIndex == 1); // FILE1
                                             break;
-                                        case MngType.Construction:  // 신설
+                                        case MngType.계량기관리_신규설치:  // 신설
                                             file1ByDb = rows.FirstOrDefault(i => i.FileIndex == 1); // FILE1
                                             file2ByDb = rows.FirstOrDefault(i => i.FileIndex == 3); // FILE3
                                             break;
                                         default:
-                                            LogUtil.AddLog($"유효하지 않은 관리타입({mngType})", LogType.Warn);
+                                            LogUtil.AddLog($"유효하지 않은 관리타입({mngType})", LogType.WARN);
                                             continue;
                                     }
 
@@ -697,7 +697,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                     {
                                         w = file1IsOnlyMetadata == true ? "파일 데이터가 없음(파일 메타데이터만 존재)" : "파일 데이터가 없음";
                                         w += $"- MngType: {mngType} / File1: {item.AttatchedPhotoFileTitleList[0]}";
-                                        LogUtil.AddLog(w, LogType.Err);
+                                        LogUtil.AddLog(w, LogType.ERROR);
                                         saveFailList.Add($"MngType: {mngType} / File1: {item.AttatchedPhotoFileTitleList[0]}");
                                     }
                                     else
@@ -722,7 +722,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                         {
                                             w = $"파일 저장 실패";
                                             w += $"- MngType: {mngType} / File1: {item.AttatchedPhotoFileTitleList[0]}";
-                                            LogUtil.AddLog(w, LogType.Err);
+                                            LogUtil.AddLog(w, LogType.ERROR);
                                             saveFailList.Add($"MngType: {mngType} / File1: {item.AttatchedPhotoFileTitleList[0]}");
                                         }
                                     }
@@ -734,7 +734,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                     {
                                         w = file2IsOnlyMetadata == true ? "파일 데이터가 없음(파일 메타데이터만 존재)" : "파일 데이터가 없음";
                                         w += $"- MngType: {mngType} / File2: {item.AttatchedPhotoFileTitleList[1]}";
-                                        LogUtil.AddLog(w, LogType.Err);
+                                        LogUtil.AddLog(w, LogType.ERROR);
                                         saveFailList.Add($"MngType: {mngType} / File2: {item.AttatchedPhotoFileTitleList[1]}");
                                     }
                                     else
@@ -755,7 +755,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                         {
                                             w = $"파일 저장 실패";
                                             w += $"- MngType: {mngType} / File2: {item.AttatchedPhotoFileTitleList[1]}";
-                                            LogUtil.AddLog(w, LogType.Err);
+                                            LogUtil.AddLog(w, LogType.ERROR);
                                             saveFailList.Add($"MngType: {mngType} / File2: {item.AttatchedPhotoFileTitleList[1]}");
                                         }
                                     }
@@ -766,11 +766,11 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
                                     // recorded as missing.
                                     w = $"파일 데이터가 없음";
                                     w += $"- MngType: {mngType} / File1: {item.AttatchedPhotoFileTitleList[0]}";
-                                    LogUtil.AddLog(w, LogType.Err);
+                                    LogUtil.AddLog(w, LogType.ERROR);
                                     saveFailList.Add($"MngType: {mngType} / File1: {item.AttatchedPhotoFileTitleList[0]}");
                                     w = $"파일 데이터가 없음";
                                     w += $"- MngType: {mngType} / File2: {item.AttatchedPhotoFileTitleList[1]}";
-                                    LogUtil.AddLog(w, LogType.Err);
+                                    LogUtil.AddLog(w, LogType.ERROR);
                                     saveFailList.Add($"MngType: {mngType} / File1: {item.AttatchedPhotoFileTitleList[1]}");
                                 }
                                 // Reset so the next item's message does not carry over this item's
@@ -854,7 +854,7 @@ public partial class PhotoOutputByPeriodByMeterUnitViewModel : DialogViewModel
         {
             // Exceptions from the progress action and from file I/O end here. They are logged with
             // type, message and stack.
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Err);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
         finally
         {

@@ -39,7 +39,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"사진저장: obj={obj}", type: LogType.Information);
+                LogUtil.AddLog($"사진저장: obj={obj}", type: LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList)
                 {
@@ -57,10 +57,10 @@ namespace NorveVio
                                                                 isUseYesNo: false,
                                                                 isUseCancelButton: false,
                                                                 isMarkupText: false,
-                                                                iconType: MessageBoxIconType.Question);
+                                                                iconType: MessageBoxIconType.INFO);
                     // Both Yes and OK count as consent because the dialog is shown with OK-style
                     // buttons rather than Yes/No.
-                    if (result == DialogReturnType.Yes || result == DialogReturnType.OK)
+                    if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                     {
                         // This reads the history of every selected row; a row whose history is
                         // null throws here and ends in the catch block, which only logs.
@@ -99,7 +99,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
         #endregion
@@ -126,7 +126,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"전체사진저장: obj={obj}", type: LogType.Information);
+                LogUtil.AddLog($"전체사진저장: obj={obj}", type: LogType.INFO);
 
                 if (!SuyonggaTotalInfoListVM.Items.IsNullOrEmpty())
                 {
@@ -163,7 +163,7 @@ namespace NorveVio
                     var noSuyonggaInfo = suyonggaTotalInfoList.Where(i => i.SuyonggaInfo is null || string.IsNullOrWhiteSpace(i.SuyonggaInfo.SuyPkMain));
                     if (!noSuyonggaInfo.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"수용가정보 오류 항목 존재{noSuyonggaInfo.Count():N0}!", notiLevel: NotiLevel.Warning);
+                        Overlay.ToastAsync($"수용가정보 오류 항목 존재{noSuyonggaInfo.Count():N0}!", notiLevel: NotiLevel.IMPORTANT);
                     }
 
                     // Rows whose maintenance key is blank are reported here, yet the filter below
@@ -172,7 +172,7 @@ namespace NorveVio
                     var noHistoryBySuyonggaMaintenance = suyonggaTotalInfoList.Where(i => i.HistoryBySuyonggaMaintenance is null || string.IsNullOrWhiteSpace(i.HistoryBySuyonggaMaintenance.MaintenanceKey));
                     if (!noHistoryBySuyonggaMaintenance.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"유지관리이력 오류 항목 존재{noHistoryBySuyonggaMaintenance.Count():N0}!", notiLevel: NotiLevel.Warning);
+                        Overlay.ToastAsync($"유지관리이력 오류 항목 존재{noHistoryBySuyonggaMaintenance.Count():N0}!", notiLevel: NotiLevel.IMPORTANT);
                     }
 
                     // Rows with a null customer or null history are removed so the key selection
@@ -180,7 +180,7 @@ namespace NorveVio
                     var filteredSuyonggaList = suyonggaTotalInfoList.Where(i => i.SuyonggaInfo is not null && i.HistoryBySuyonggaMaintenance is not null);
                     if (filteredSuyonggaList.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"유효한 수용가정보가 없습니다!", notiLevel: NotiLevel.Error);
+                        Overlay.ToastAsync($"유효한 수용가정보가 없습니다!", notiLevel: NotiLevel.URGENT);
                         return;
                     }
 
@@ -199,8 +199,8 @@ namespace NorveVio
                                                                 isUseYesNo: false,
                                                                 isUseCancelButton: false,
                                                                 isMarkupText: false,
-                                                                iconType: MessageBoxIconType.Question);
-                    if (result == DialogReturnType.Yes || result == DialogReturnType.OK)
+                                                                iconType: MessageBoxIconType.INFO);
+                    if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                     {
                         var maintenanceKeyList = suyonggaList.Select(i => i.HistoryBySuyonggaMaintenance.MaintenanceKey);
                         if (maintenanceKeyList.IsNullOrEmpty())
@@ -252,7 +252,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
             finally
             {
@@ -282,7 +282,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"수용가별이력: obj={obj}", type: LogType.Information);
+                LogUtil.AddLog($"수용가별이력: obj={obj}", type: LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList)
                 {
@@ -319,7 +319,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
         #endregion
@@ -343,7 +343,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"유지관리상세보기: obj={obj}", type: LogType.Information);
+                LogUtil.AddLog($"유지관리상세보기: obj={obj}", type: LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaList)
                 {
@@ -370,7 +370,7 @@ namespace NorveVio
 
                         // These maintenance types open the A/S item detail screen; all other types
                         // open the maintenance board detail screen.
-                        if (mngType == MngType.계량기기타 || mngType == MngType.통신모듈 || mngType == MngType.하이브리드 || mngType == MngType.계량기개통 || mngType == MngType.하이브리드EDGE교체)
+                        if (mngType == MngType.AS요청 || mngType == MngType.AS승인 || mngType == MngType.AS거절 || mngType == MngType.AS처리 || mngType == MngType.AS이력)
                         {
                             var param = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null) { TargetSuyonggaInfoList = suyonggaList, TargetSuyonggaInfo = suyonggaInfo, MaintenanceKey = maintenanceKey, };
                             await Overlay.RequestMenu(menu: MenuType.AS요청게시판_상세, loadParam: param);
@@ -393,7 +393,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
         #endregion
@@ -421,7 +421,7 @@ namespace NorveVio
             //한꺼번에 변경 요청건
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", type: LogType.Information);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", type: LogType.INFO);
 
                 // Only reload requests that list the maintenance board trigger a reload; other
                 // targets are ignored.
@@ -434,7 +434,7 @@ namespace NorveVio
             //수용가선택VM에서 수용가 선택시 수신
             MessagingService.RegisterMessage<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", type: LogType.Information);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", type: LogType.INFO);
 
                 if (message is not null)
                 {

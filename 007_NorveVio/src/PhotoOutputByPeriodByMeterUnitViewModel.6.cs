@@ -118,7 +118,7 @@ namespace NorveVio
                         // Paged query always restarts at page 1 with 100 rows; the same object is
                         // kept in LastPageQueryParam so later page moves reuse these query
                         // parameters.
-                        var pageQueryParam = LastPageQueryParam = new PaginationQueryItemViewModel<PhotoOutputByPeriodOnMeterUnitQueryParameterDtoViewModel>(PageMoveType.NONE, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+                        var pageQueryParam = LastPageQueryParam = new PaginationQueryItemViewModel<PhotoOutputByPeriodOnMeterUnitQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
                         // AsAsync is false here, so the command runs synchronously; Task.Run keeps
                         // that work off the calling thread while the progress overlay stays
                         // responsive.
@@ -182,7 +182,7 @@ namespace NorveVio
                     // int.MaxValue as the page size with page 1 asks for every matching row in one
                     // request; IsAllSearch is set just before so the query parameter carries the
                     // all-search flag with it.
-                    var pageQueryParam = new PaginationQueryItemViewModel<PhotoOutputByPeriodOnMeterUnitQueryParameterDtoViewModel>(PageMoveType.NONE, 0, 1, int.MaxValue, QueryParameterVM) { AsAsync = true };
+                    var pageQueryParam = new PaginationQueryItemViewModel<PhotoOutputByPeriodOnMeterUnitQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, int.MaxValue, QueryParameterVM) { AsAsync = true };
                     var dataResult = await MainVM.DataQueryCompletionPhotoOutputByPeriodByMeterUnit(pageQueryParam);
 
                     var queryResult = dataResult.QueryResult;

@@ -59,7 +59,7 @@ namespace NorveVio
             // also needs the district list to exist, so a checked district column with no list
             // leaves it out of the name.
             var useSiGunGu = false;
-            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.CityCdInfoMstDisplayName))
+            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.시군구))
             {
                 if (MainVM.HasSiGunGuList)
                 {
@@ -68,14 +68,14 @@ namespace NorveVio
             }
 
             var useCustomerNumber = false;
-            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SuyonggaInfoCustomerNumber))
+            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.고객번호))
             {
                 useCustomerNumber = true;
             }
 
             var useSuyonggaNumber = false;
-            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SuyonggaInfoSuyonggaNumber) ||
-                MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SuyonggaInfoSuyonggaNumberDisplayName))
+            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가번호) ||
+                MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.관리번호))
             {
                 useSuyonggaNumber = true;
             }
@@ -406,7 +406,7 @@ namespace NorveVio
             // carries the real outcome.
             LogStr = $"파일저장이 완료되었습니다!";
 
-            Overlay.ToastAsync(LogStr, NotiLevel.INFO);
+            Overlay.ToastAsync(LogStr, NotiLevel.NORMAL);
 
             if (!isAllFileSaved)
             {

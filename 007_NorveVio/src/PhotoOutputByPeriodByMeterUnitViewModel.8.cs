@@ -112,18 +112,18 @@ namespace NorveVio
 
             // 이미 BookmarkGroup에 할당된 할당된 항목 × (추가 or 삭제한 경우에 한하여 작동)
             // 추가된 즐겨찾기가 있으면 IsDirty 상태로 변경
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.MarkToAdd || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.MarkToDelete);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             // IsDirty 메시지 작성
             if (IsDirty == true)
             {
                 // 즐겨찾기할 항목 수/삭제할 항목 수/총 저장해야할 항목 수 ("즐겨찾기 그룹(~/~/~))
-                var allCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.MarkToAdd || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.MarkToDelete);
+                var allCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 // These are deferred LINQ queries; each Count or later enumeration re-reads the
                 // current BookMarkStat values.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.MarkToAdd);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 int addCount = SuyonggaInfoListToBookmarkAdd.Count();
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.MarkToDelete);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 int removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 List<string> isDirtyMessageList = new List<string>();

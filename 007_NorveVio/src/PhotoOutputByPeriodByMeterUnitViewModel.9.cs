@@ -78,11 +78,11 @@ namespace NorveVio
 
 
                 var qryFilterItems_11 = QueryParameterVM.QueryFilterVM.QueryFilterItems
-                    .Where(i => i.QueryFilterGroup == QueryFilterGroupType.단말종류);
+                    .Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_PHOTO_OUTPUT_BY_PERIOD_ON_METER_UNIT);
                 // The date group is matched by its display resource key rather than by enum value,
                 // so any group sharing that key counts as a date filter.
                 var qryFilterItems_12 = QueryParameterVM.QueryFilterVM.QueryFilterItems
-                    .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.ResourceKey) == QueryFilterGroupType.일자.GetDisplayAttributeInfo(DisplayAttrType.ResourceKey));
+                    .Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_PHOTO_OUTPUT_BY_PERIOD_ON_METER_UNIT.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
                 // Both the device-type and the date filter groups must exist before querying;
                 // otherwise the load stops with an exception.
@@ -107,7 +107,7 @@ namespace NorveVio
             // alert as well as logged.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -155,7 +155,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -216,7 +216,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
 
         }

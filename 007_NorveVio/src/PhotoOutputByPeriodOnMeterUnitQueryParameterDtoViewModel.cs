@@ -30,7 +30,7 @@ namespace NorveVio
 
 		private ICommand _queryCommand;
 
-		private TargetFilterType _targetFilter = TargetFilterType.SearchWard;
+		private TargetFilterType _targetFilter = TargetFilterType.미지정;
 
 		private IEnumerable<int> _targetIdList = Enumerable.Empty<int>();
 
@@ -149,8 +149,8 @@ namespace NorveVio
 			// reason. It comes first, so it is the default choice.
 			CommonCodeInfoDtoViewModel item = new CommonCodeInfoDtoViewModel
 			{
-				MstType = MstType.MCD,
-				MstIndex = CommonIndex.CI_MCD_MSTIDX__UNITCHANGE_REASON,
+				MstType = MstType.직접입력,
+				MstIndex = CommonIndex.MeterReplaceReason,
 				MstName = "-----",
 				MstDisplayName = "-----",
 				IsDummy = true

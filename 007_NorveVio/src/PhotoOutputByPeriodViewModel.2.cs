@@ -76,7 +76,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -111,7 +111,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
             // popup is never opened.
             if (HasOnlyRemoveItems == true)
             {
-                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
                 await RunActionInProgressAsync(async progress =>
                 {
@@ -160,14 +160,14 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                     throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                 }
 
-                LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
+                LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
                 MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.준공사진저장_기간별, listParam: bookmarkTargetItems, methodCallerName: nameof(OnApplyInterestSuyongga));
             }
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -208,13 +208,13 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                 // the argument, and exactly one must be checked.
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty() == true)
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                     return;
                 }
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Info);
+                    Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
                     return;
                 }
 
@@ -228,7 +228,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                 }
                 else
                 {
-                    Overlay.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Info);
+                    Overlay.ToastAsync("등록된 메모가 없습니다!", NotiLevel.NORMAL);
                 }
 
                 return;
@@ -245,18 +245,18 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                 }
                 else
                 {
-                    Overlay.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Info);
+                    Overlay.ToastAsync("등록된 메모가 없습니다!", NotiLevel.NORMAL);
                 }
 
                 return;
             }
 
-            Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+            Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
             return;
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -279,7 +279,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
             // dialog opens.
             if (SuyonggaTotalInfoListVM.Items.Count == 0 )
             {
-                base.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Info);
+                base.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.NORMAL);
                 return;
             }
 
@@ -296,7 +296,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
             // The dialog offers "current", "all" and "cancel"; SelectOne is "current" (the rows
             // already loaded) and SelectThree is "all" (every page fetched again from the server).
             // Anything else, cancel included, falls to the final return.
-            if (isResult == DialogReturnType.SelectOne)
+            if (isResult == DialogReturnType.OK)
             {
                 string filepath = UtilExcel.OpenExcelSaveDialog("기간별사진저장_현재");
                 // An empty path means the save dialog was cancelled, so nothing is written.
@@ -307,7 +307,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -348,7 +348,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                 }, "", true, false, false, true);
                 return;
             }
-            else if (isResult == DialogReturnType.SelectThree)
+            else if (isResult == DialogReturnType.APPLY)
             {
                 string filepath = UtilExcel.OpenExcelSaveDialog("기간별사진저장_전체");
                 if (string.IsNullOrEmpty(filepath))
@@ -358,7 +358,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
 
                 await Overlay.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin ?? "");
 
@@ -371,7 +371,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                     {
                         // The page size here must stay equal to the 500 used in the page count
                         // above, or rows are skipped or fetched twice.
-                        var _queryFilter = new PaginationQueryItemViewModel<PhotoOutputByPeriodQueryParameterDtoViewModel>(PageMoveType.None, 0, page, 500, QueryParameterVM)
+                        var _queryFilter = new PaginationQueryItemViewModel<PhotoOutputByPeriodQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, page, 500, QueryParameterVM)
                         {
                             AsAsync = true
                         };
@@ -383,7 +383,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
                         if (_result.QueryResult.IsSuccess)
                         {
                             var result = _result.ResultData.Items;
-                            LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now:HH:mm:ss})", LogType.Error);
+                            LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now:HH:mm:ss})", LogType.ERROR);
 
                             if (result.IsNullOrEmpty() == false)
                             {
@@ -427,7 +427,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -466,7 +466,7 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion

@@ -70,19 +70,19 @@ namespace NorveVio
                         bool isCustIdList = false;
                         bool isSuyIdList = false;
 
-                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.포트IDList))
+                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.시군구))
                         {
                             isPoleId = true;
                         }
 
-                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가번호List))
+                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.고객번호))
                         {
                             isCustIdList = true;
                         }
 
                         // The ID column and the name column both add the same part, the suyongga
                         // number.
-                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가IDList) || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가명List))
+                        if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가번호) || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.관리번호))
                         {
                             isSuyIdList = true;
                         }
@@ -321,14 +321,14 @@ namespace NorveVio
                     var invalidSuyongga = suyonggaItems.Where(i => i.SuyonggaInfo == null || string.IsNullOrWhiteSpace(i.SuyonggaInfo.SuyPkMain));
                     if (!invalidSuyongga.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"수용가정보 오류 항목 존재{invalidSuyongga.Count():N0}!", NotiLevel.WARNING);
+                        Overlay.ToastAsync($"수용가정보 오류 항목 존재{invalidSuyongga.Count():N0}!", NotiLevel.IMPORTANT);
                     }
 
                     // 오류 유지관리이력키 존재 안내메시지
                     var invalidmmntKey = suyonggaItems.Where(i => i.HistoryBySuyonggaMaintenance == null || string.IsNullOrWhiteSpace(i.HistoryBySuyonggaMaintenance.MaintenanceKey));
                     if (!invalidmmntKey.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"유지관리이력 오류 항목 존재{invalidmmntKey.Count():N0}!", NotiLevel.WARNING);
+                        Overlay.ToastAsync($"유지관리이력 오류 항목 존재{invalidmmntKey.Count():N0}!", NotiLevel.IMPORTANT);
                     }
 
                     // Filters out null objects so the key projection below cannot throw on a
@@ -336,7 +336,7 @@ namespace NorveVio
                     var targetItems = suyonggaItems.Where(i => i.SuyonggaInfo != null && i.HistoryBySuyonggaMaintenance != null);
                     if (targetItems.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync("유효한 수용가정보가 없습니다!", NotiLevel.INFO);
+                        Overlay.ToastAsync("유효한 수용가정보가 없습니다!", NotiLevel.NORMAL);
                         return;
                     }
 

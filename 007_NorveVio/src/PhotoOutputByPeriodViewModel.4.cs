@@ -55,10 +55,10 @@ namespace NorveVio
 
                         // These five management types open the after-service detail menu. Every
                         // other type opens the maintenance board detail.
-                        if (mngType == MngType.CheckingMetter
-                            || mngType == MngType.InitialDisplaySet
-                            || mngType == MngType.CriticalConsumptionSetting || mngType == MngType.BypassingSetting
-                            || mngType == MngType.ResettingMinimumFlowSetting)
+                        if (mngType == MngType.AS요청
+                            || mngType == MngType.AS승인
+                            || mngType == MngType.AS거절 || mngType == MngType.AS처리
+                            || mngType == MngType.AS이력)
                         {
                             // At this point the list holds exactly one item, so the after-service
                             // view gets a single-element list.
@@ -94,7 +94,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -272,7 +272,7 @@ namespace NorveVio
 
                         // The page request is also stored in LastPageQueryParam, and Execute is
                         // called with that stored instance.
-                        var pageParam = LastPageQueryParam = new PaginationQueryItemViewModel<PhotoOutputByPeriodQueryParameterDtoViewModel>(PageMoveType.CurrentPage, 0, 1, 100, QueryParameterVM);
+                        var pageParam = LastPageQueryParam = new PaginationQueryItemViewModel<PhotoOutputByPeriodQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM);
                         pageParam.AsAsync = false;
 
 
@@ -306,13 +306,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -343,7 +343,7 @@ namespace NorveVio
                     // returning.
                     QueryParameterVM.IsAllSearch = true;
                     // A page size of int.MaxValue makes the single page hold the whole result.
-                    var pageParam = new PaginationQueryItemViewModel<PhotoOutputByPeriodQueryParameterDtoViewModel>(PageMoveType.CurrentPage, 0, 1, int.MaxValue, QueryParameterVM);
+                    var pageParam = new PaginationQueryItemViewModel<PhotoOutputByPeriodQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, int.MaxValue, QueryParameterVM);
                     pageParam.AsAsync = true;
 
                     var runResult = await MainVM.DataQueryCompletionPhotoOutputByPeriod(pageParam, false);
@@ -495,7 +495,7 @@ namespace NorveVio
             // RunResult.
             if (!string.IsNullOrWhiteSpace(errorLog))
             {
-                LogUtil.AddLog(errorLog, LogType.Error);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
             }
 
             return queryResult;

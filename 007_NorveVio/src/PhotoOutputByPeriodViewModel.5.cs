@@ -36,7 +36,7 @@ namespace NorveVio
             if (attatchedFileList.IsNullOrEmpty())
             {
                 failMsg = $"{nameof(attatchedFileList)} is NULL";
-                LogUtil.AddLog(failMsg, LogType.Error);
+                LogUtil.AddLog(failMsg, LogType.ERROR);
                 DialogManager.Alert(this.Overlay, failMsg);
                 return;
             }
@@ -45,7 +45,7 @@ namespace NorveVio
             if (suyonggaList.IsNullOrEmpty())
             {
                 failMsg = $"{nameof(suyonggaList)} is NULL";
-                LogUtil.AddLog(failMsg, LogType.Error);
+                LogUtil.AddLog(failMsg, LogType.ERROR);
                 DialogManager.Alert(this.Overlay, failMsg);
                 return;
             }
@@ -67,7 +67,7 @@ namespace NorveVio
             bool useSiGunGu = false;
             // The district part is used only when its column is checked and a district list is
             // present.
-            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SiGunGu))
+            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.시군구))
             {
                 if (MainVM.HasSiGunGuList)
                 {
@@ -77,7 +77,7 @@ namespace NorveVio
 
             // 고객번호
             bool useCustomerNumber = false;
-            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.CustomerNumber))
+            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.고객번호))
             {
                 useCustomerNumber = true;
             }
@@ -86,7 +86,7 @@ namespace NorveVio
             bool useSuyonggaNumber = false;
             // Either the account number column or the meter number column being checked puts the
             // account number into the folder name.
-            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SuyonggaNumber) || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.MeterNumber))
+            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가번호) || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.관리번호))
             {
                 useSuyonggaNumber = true;
             }
@@ -102,7 +102,7 @@ namespace NorveVio
             // only after this await returns, when that work has finished.
             await RunActionInProgressAsync(action: async (progress) =>
             {
-                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Verbose);
+                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                 progress?.Report(Res.common_Begin ?? "");
 
@@ -136,7 +136,7 @@ namespace NorveVio
                                 if (string.IsNullOrWhiteSpace(suyPkMain))
                                 {
                                     LogStr = "suyPkMain" + suyPkMain + " is NULL";
-                                    LogUtil.AddLog(LogStr, LogType.Error);
+                                    LogUtil.AddLog(LogStr, LogType.ERROR);
                                     isAllFileSaved = false;
                                     saveFailList.Add(LogStr);
                                     continue;
@@ -232,7 +232,7 @@ namespace NorveVio
                                 if (string.IsNullOrWhiteSpace(maintenanceKey))
                                 {
                                     LogStr = "maintenanceKey" + maintenanceKey + " is NULL";
-                                    LogUtil.AddLog(LogStr, LogType.Error);
+                                    LogUtil.AddLog(LogStr, LogType.ERROR);
                                     isAllFileSaved = false;
                                     saveFailList.Add(LogStr);
 
@@ -252,7 +252,7 @@ namespace NorveVio
                                         else
                                         {
                                             LogStr = "subFolderName is INVALID! = " + subFolderName;
-                                            LogUtil.AddLog(LogStr, LogType.Error);
+                                            LogUtil.AddLog(LogStr, LogType.ERROR);
                                         }
                                     }
                                     continue;
@@ -276,7 +276,7 @@ namespace NorveVio
                                         else
                                         {
                                             LogStr = "targetFileName is INVALID! = " + subFolderName;
-                                            LogUtil.AddLog(LogStr, LogType.Error);
+                                            LogUtil.AddLog(LogStr, LogType.ERROR);
                                         }
                                     }
 
@@ -288,7 +288,7 @@ namespace NorveVio
                                         if (fileItem == null)
                                         {
                                             LogStr = "fileItem is NULL";
-                                            LogUtil.AddLog(LogStr, LogType.Error);
+                                            LogUtil.AddLog(LogStr, LogType.ERROR);
                                             isAllFileSaved = false;
                                             saveFailList.Add($"{fileItem}");
                                             continue;
@@ -296,7 +296,7 @@ namespace NorveVio
                                         else if (fileItem.IsFileMetaDataExistsOnly)
                                         {
                                             LogStr = $"실제 파일 데이터가 없습니다(파일 메타데이터만 존재)! fileItem={fileItem}";
-                                            LogUtil.AddLog(LogStr, LogType.Error);
+                                            LogUtil.AddLog(LogStr, LogType.ERROR);
                                             isAllFileSaved = false;
                                             saveFailList.Add($"{fileItem}");
                                             continue;
@@ -304,7 +304,7 @@ namespace NorveVio
                                         else if (fileItem.FileData.IsNullOrEmpty())
                                         {
                                             LogStr = $"fileItem is NULL or EMPTY! fileItem={fileItem}";
-                                            LogUtil.AddLog(LogStr, LogType.Error);
+                                            LogUtil.AddLog(LogStr, LogType.ERROR);
                                             isAllFileSaved = false;
                                             saveFailList.Add($"{fileItem}");
                                             continue;
@@ -363,7 +363,7 @@ namespace NorveVio
                                         else
                                         {
                                             LogStr = "subFolderName is INVALID! = " + subFolderName;
-                                            LogUtil.AddLog(LogStr, LogType.Error);
+                                            LogUtil.AddLog(LogStr, LogType.ERROR);
                                         }
                                     }
                                     continue;
@@ -397,7 +397,7 @@ namespace NorveVio
                 var successCount = targetFileCount - failCount;
                 LogStr = $"{Res.common_FileSaveFailed} \r\n- 성공:{successCount}개 \r\n- 실패:{failCount}개 \r\n- {failListLog}";
 
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(this.Overlay, LogStr);
             }
             else
@@ -451,7 +451,7 @@ namespace NorveVio
                 {
                     if (MainVM.SiGunGuSearchValue == Res.common_NoTotal)
                     {
-                        if (item.ColumnType == DataColumnType.SiGunGu)
+                        if (item.ColumnType == DataColumnType.시군구)
                             return false; // 표시하지 않음
                     }
                     return true; // 표시함
@@ -496,7 +496,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
@@ -504,7 +504,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string logStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(logStr, LogType.Error);
+                LogUtil.AddLog(logStr, LogType.ERROR);
                 // On failure the caller still gets an empty, non-null list view model. The
                 // exception is only logged.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);

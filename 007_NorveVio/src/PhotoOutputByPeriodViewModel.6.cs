@@ -96,15 +96,15 @@ public partial class PhotoOutputByPeriodViewModel : DialogViewModel
         // The dirty state is derived again from all raw items on every change, not tracked step by
         // step. It follows the current Added/Removed state even when a toggle undoes an earlier
         // one.
-        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Removed);
+        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
         if (IsDirty)
         {
-            var changeCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Removed);
+            var changeCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             // These are deferred LINQ queries, so the stored add/remove sequences are evaluated
             // again each time they are enumerated.
-            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added);
+            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             var idCountAdd = SuyonggaInfoListToBookmarkAdd.Count();
-            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Removed);
+            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             var idCountRemove = SuyonggaInfoListToBookmarkRemove.Count();
 
             // Example: 3 added and 1 removed gives "(All: 4 / Add: 3 / Delete: 1)". A count of

@@ -27,7 +27,7 @@ namespace NorveVio
         {
             // Calls coming from OnCompanySelectionChanged are logged as Trace and every other
             // caller as Action, so the name passed through CallerMemberName decides the log level.
-            LogUtil.AddLog($"{AppConfig.ApiUrl} / {ActionName} / {caller} / loadParam={loadParam}", caller.Contains("OnCompanySelectionChanged") == false ? LogType.Action : LogType.Trace);
+            LogUtil.AddLog($"{AppConfig.ApiUrl} / {ActionName} / {caller} / loadParam={loadParam}", caller.Contains("OnCompanySelectionChanged") == false ? LogType.INFO : LogType.DEBUG);
 
             // With no parameter, the first project and its first company become the default; a
             // project without companies yields map id 0, which below means "take the first
@@ -75,11 +75,11 @@ namespace NorveVio
                     SelectedCompany = CompanyList.Where(i => i.Payload is not null).FirstOrDefault(i => i.Payload.ProjectCompanyMapId == selectedProjectCompanyMapId);
                 }
 
-                var reportPeriodQueryItems = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.ReportPeriod);
+                var reportPeriodQueryItems = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_PHOTO_OUTPUT_BY_PERIOD);
 
                 // The target group is matched by display name rather than by enum value, so any
                 // group sharing that name counts as a target filter.
-                var reportPeriodQueryTargetItems = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name) == QueryFilterGroupType.AsStateChangeHistoryTarget.GetDisplayAttributeInfo(DisplayAttrType.Name));
+                var reportPeriodQueryTargetItems = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
                 // The query needs both a period filter and a target filter; missing either aborts
                 // the load with an exception.
@@ -99,7 +99,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -168,7 +168,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -211,7 +211,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         /// <summary>
@@ -220,7 +220,7 @@ namespace NorveVio
         /// </summary>
         private void CreateDataGridColumnFilterListViewModel()
         {
-            var filterTarget = DataGridColumnFilterTarget.PhotoOutputByPeriodList;
+            var filterTarget = DataGridColumnFilterTarget.준공사진저장_기간별;
 
             data订单 = Order.GenericConstant<object>(filterTarget, TotalCnt, MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget]);
 

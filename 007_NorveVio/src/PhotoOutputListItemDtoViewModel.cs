@@ -20,15 +20,15 @@ namespace NorveVio
         /// </summary>
         private readonly Dictionary<MngType, List<string>> fileTitleByMngTypeDict = new() {
             {
-                MngType.신설_배관_미조사, 
+                MngType.계량기관리_신규설치, 
                 ["계량기 정보(설치지침_기물번호)", "계량기 전경(설치환경 전경)"]
             },
             {
-                MngType.교체_배관_미조사,
+                MngType.계량기관리_교체설치,
                 ["작업 전(철거지침_기물번호)", "작업 후(설치지침_기물번호) "]
             },
             {
-                MngType.폐전_배관_미조사, 
+                MngType.계량기관리_폐전작업, 
                 ["철거 전(철거 계량기)", "철거 후(철거지침_기물번호)"]
             }
         };
@@ -48,7 +48,7 @@ namespace NorveVio
 
         #endregion
         #region MngType   <<---
-        private MngType _mngType = MngType.None;
+        private MngType _mngType = MngType.NONE;
         public MngType MngType
         {
             get { return _mngType; }
@@ -73,9 +73,9 @@ namespace NorveVio
                     // branch is a fallback that normal values never hit.
                     var title = _mngType switch
                     {
-                        MngType.신설_배관_미조사 => "사진대지(신설)",
-                        MngType.교체_배관_미조사 => "사진대지(교체)",
-                        MngType.폐전_배관_미조사 => "사진대지(폐전)",
+                        MngType.계량기관리_신규설치 => "사진대지(신설)",
+                        MngType.계량기관리_교체설치 => "사진대지(교체)",
+                        MngType.계량기관리_폐전작업 => "사진대지(폐전)",
                         _ => "사진대지"
                     };
 

@@ -143,10 +143,10 @@ public class ProductInfoViewModel : ViewModelBase
             {
                 // ProductName has a private setter; it is derived only from ProductCode, so
                 // assigning a code is the one way to change it from outside.
-                ProductName = _productCode.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                ProductName = _productCode.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                 // ProductDescription stays publicly settable, so a value assigned after
                 // ProductCode is overwritten the next time the code changes.
-                ProductDescription = _productCode.GetDisplayAttributeInfo(DisplayAttrType.Comment);
+                ProductDescription = _productCode.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
             }
         }
     }

@@ -57,7 +57,7 @@ public class ProjectContentDtoViewModel : ServiceBaseViewModel
     {
         // A new label object is built on every read. Bindings show a changed count only when they
         // read this property again.
-        get => new(title: Res.common_ContractCount, value: ContractCount, valueSuffix: "전", isValueNumericInteger: true) { DataColorType = DataColorType.Text, LabelWidth = 64 };
+        get => new(title: Res.common_ContractCount, value: ContractCount, valueSuffix: "전", isValueNumericInteger: true) { DataColorType = DataColorType.Default, LabelWidth = 64 };
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ public class ProjectContentDtoViewModel : ServiceBaseViewModel
     /// </summary>
     public LabelValueItemViewModel? InstalledCountLabel
     {
-        get => new(title: Res.common_InstallCount, value: InstalledCount, valueSuffix: "전", isValueNumericInteger: true) { DataColorType = DataColorType.Text, LabelWidth = 64 };
+        get => new(title: Res.common_InstallCount, value: InstalledCount, valueSuffix: "전", isValueNumericInteger: true) { DataColorType = DataColorType.Default, LabelWidth = 64 };
     }
 
 
@@ -97,7 +97,7 @@ public class ProjectContentDtoViewModel : ServiceBaseViewModel
     {
         // compareValue is null when the difference is zero, true when more units are installed
         // than contracted, and false when fewer are installed.
-        get => new(title: Res.common_ErrorDiff, value: CountDiff, valueSuffix: "전", compareValue: CountDiff != 0 ? CountDiff > 0 : null, isValueNumericInteger: true) { DataColorType = DataColorType.Text, LabelWidth = 64, IsValueNumericInteger = true };
+        get => new(title: Res.common_ErrorDiff, value: CountDiff, valueSuffix: "전", compareValue: CountDiff != 0 ? CountDiff > 0 : null, isValueNumericInteger: true) { DataColorType = DataColorType.Default, LabelWidth = 64, IsValueNumericInteger = true };
     }
 
     /// <summary>
@@ -180,23 +180,23 @@ public class ProjectContentDtoViewModel : ServiceBaseViewModel
             if (!contractCount.HasValue ||
                 !installCount.HasValue)
             {
-                return _successByInstallCount = EqualType.Unknown;
+                return _successByInstallCount = EqualType.LESS;
             }
             else if (contractCount == installCount)
             {
-                return _successByInstallCount = EqualType.Equal;
+                return _successByInstallCount = EqualType.EQUAL;
             }
             else if (contractCount > installCount)
             {
-                return _successByInstallCount = EqualType.Unknown;
+                return _successByInstallCount = EqualType.LESS;
             }
             else if (contractCount < installCount)
             {
-                return _successByInstallCount = EqualType.NotEqual;
+                return _successByInstallCount = EqualType.GREATER;
             }
             else
             {
-                return _successByInstallCount = EqualType.Unknown;
+                return _successByInstallCount = EqualType.LESS;
             }
         }
         set => SetProperty(ref _successByInstallCount, value);

@@ -35,7 +35,7 @@ namespace NorveVio
                 SaveTime = DateTime.Now,
                 ModifyUserID = UserInfo.UserID,
                 ModifyTime = DateTime.Now,
-                ProjectType = ProjectType.MeteringProject,
+                ProjectType = ProjectType.원격단말_신규,
             };
 
             RemoteUnitCompanyInfo ??= new ProjectCompanyInfoDtoViewModel(MainVM?.IsFileSizeShrinkDisabled ?? false, this)
@@ -74,7 +74,7 @@ namespace NorveVio
             // recomputed so they no longer include the removed entry.
             RemoteUnitCompanyInfoListVM.DataItemRemoved += (sender, e) =>
             {
-                LogUtil.AddLog($"DataItemRemoved / {RemoteUnitCompanyInfoListVM.SelectionMode} / IsRemoved={e.IsRemoved} / RemovedItemsCount={e.RemovedItemsCount}", LogType.Debug);
+                LogUtil.AddLog($"DataItemRemoved / {RemoteUnitCompanyInfoListVM.SelectionMode} / IsRemoved={e.IsRemoved} / RemovedItemsCount={e.RemovedItemsCount}", LogType.DEBUG);
                 if (e.IsRemoved)
                 {
                     InitRemoteUnitCompanyInfo();
@@ -89,7 +89,7 @@ namespace NorveVio
             {
                 if (RemoteUnitCompanyInfoListVM.ItemCollectionView is { } itemCollectionView)
                 {
-                    LogUtil.AddLog($"ItemCollectionChanged / Total Count: {itemCollectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count}", LogType.Debug);
+                    LogUtil.AddLog($"ItemCollectionChanged / Total Count: {itemCollectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count}", LogType.DEBUG);
 
                     // Only removals trigger a recompute here; adds and replacements call
                     // UpdateProjectInfo themselves.
@@ -102,7 +102,7 @@ namespace NorveVio
 
             RemoteUnitCompanyInfoListVM.ItemSelectionChanged += (sender, e) =>
             {
-                LogUtil.AddLog($"ItemSelectionChanged / {RemoteUnitCompanyInfoListVM.SelectionMode} / {e.Items.Count()}", LogType.Debug);
+                LogUtil.AddLog($"ItemSelectionChanged / {RemoteUnitCompanyInfoListVM.SelectionMode} / {e.Items.Count()}", LogType.DEBUG);
             };
         }
 
@@ -249,12 +249,12 @@ namespace NorveVio
             // on OK.
             if (IsDirty)
             {
-                LogUtil.AddLog("Dirty Item Exists!", LogType.Info);
+                LogUtil.AddLog("Dirty Item Exists!", LogType.INFO);
 
                 var result = DialogManager.Confirm(Overlay, "저장하지 않을 경우 정보수정이 되지 않습니다.\r\n취소하시겠습니까?");
                 if (result == DialogReturnType.OK)
                 {
-                    LogUtil.AddLog("Data Save Cancel...", LogType.Info);
+                    LogUtil.AddLog("Data Save Cancel...", LogType.INFO);
                     base.Cancel(obj);
                 }
                 else
@@ -298,7 +298,7 @@ namespace NorveVio
                 if (!CanRegisterCompanyInfo(obj))
                     return;
 
-                LogUtil.AddLog($"단말기업체등록: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"단말기업체등록: obj={obj}", LogType.DEBUG);
 
                 if (obj is ProjectCompanyInfoDtoViewModel companyInfo)
                 {
@@ -346,7 +346,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -364,7 +364,7 @@ namespace NorveVio
                 if (!CanModifyCompanyInfo(obj))
                     return;
 
-                LogUtil.AddLog($"단말기업체정보 수정: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"단말기업체정보 수정: obj={obj}", LogType.DEBUG);
 
                 if (obj is ProjectCompanyInfoDtoViewModel modifyingCompanyInfo)
                 {
@@ -416,7 +416,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -434,7 +434,7 @@ namespace NorveVio
                 if (!CanModifyCompanyInfoCancel(obj))
                     return;
 
-                LogUtil.AddLog($"단말기업체정보 수정 취소: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"단말기업체정보 수정 취소: obj={obj}", LogType.DEBUG);
 
                 var result = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk);
                 if (result == DialogReturnType.OK)
@@ -446,7 +446,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -461,7 +461,7 @@ namespace NorveVio
                 if (!CanRemoveRegisteredCompanyInfo(obj))
                     return;
 
-                LogUtil.AddLog($"등록된 단말기업체 삭제: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"등록된 단말기업체 삭제: obj={obj}", LogType.DEBUG);
 
                 if (obj is ProjectCompanyInfoDtoViewModel removingCompanyInfo)
                 {
@@ -473,7 +473,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion 단말기업체 등록/수정
@@ -492,7 +492,7 @@ namespace NorveVio
                 if (!CanCompanySelectionChanged(obj))
                     return;
 
-                LogUtil.AddLog($"사업자(구축사)선택: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"사업자(구축사)선택: obj={obj}", LogType.DEBUG);
 
                 if (obj is CompanyInfoDtoViewModel companyInfo)
                 {
@@ -505,7 +505,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion 사업자(구축사) 선택 변경
@@ -524,7 +524,7 @@ namespace NorveVio
                 if (!CanManufacturerCompanySelectionChanged(obj))
                     return;
 
-                LogUtil.AddLog($"제조사선택: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"제조사선택: obj={obj}", LogType.DEBUG);
 
                 if (obj is CompanyInfoDtoViewModel companyInfo)
                 {
@@ -537,7 +537,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion 제조사 선택 변경
@@ -556,7 +556,7 @@ namespace NorveVio
                 if (!CanCompanyItemEdit(obj))
                     return;
 
-                LogUtil.AddLog($"업체 정보 수정: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"업체 정보 수정: obj={obj}", LogType.DEBUG);
 
                 if (obj is ProjectCompanyInfoDtoViewModel projectCompanyInfo)
                 {
@@ -594,7 +594,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion 기업체들 대상 지정 (ex. 삭제, 편집 등)
@@ -617,15 +617,15 @@ namespace NorveVio
 
             await Overlay.RunActionInProgressAsync(async (progress) =>
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                 progress?.Report($"조회 시작");
 
                 // 사업자(구축사), 제조사
                 List<DeviceType> downList = new()
                 {
-                    DeviceType.DCU,
-                    DeviceType.MCU,
+                    DeviceType.단말기,
+                    DeviceType.계량기_단말기,
                 };
                 #region 업체목록: 기업체(사업자(구축사), 제조사)
                 {
@@ -747,7 +747,7 @@ namespace NorveVio
                 // step has run.
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -841,7 +841,7 @@ namespace NorveVio
                     SaveTime = DateTime.Now,
                     ModifyUserID = UserInfo.UserID,
                     ModifyTime = DateTime.Now,
-                    ProjectType = ProjectType.MeteringProject,
+                    ProjectType = ProjectType.원격단말_신규,
                 };
             }
 
@@ -872,7 +872,7 @@ namespace NorveVio
 
         private async Task<bool> SaveData()
         {
-            LogUtil.AddLog($"Data Save...", LogType.Info);
+            LogUtil.AddLog($"Data Save...", LogType.INFO);
 
             if (!ValidateProjectInfo(ProjectInfo))
                 return false;
@@ -893,7 +893,7 @@ namespace NorveVio
             DataQueryResult<SetResponseBaseDTO<ProjectCompanyInfoDtoViewModel>>? saveResult = null;
             await Overlay.RunActionInProgressAsync(async (progress) =>
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                 progress?.Report($"조회 시작");
 
@@ -916,7 +916,7 @@ namespace NorveVio
                 var goodCount = responseResult.SuccessCount;
                 var badCount = responseResult.FailCount;
 
-                LogUtil.AddLog($"GoodCount={goodCount} / BadCount={badCount}", LogType.Debug);
+                LogUtil.AddLog($"GoodCount={goodCount} / BadCount={badCount}", LogType.DEBUG);
 
                 // Only a successful save sends the reload request; per-item failures are logged
                 // but still count as success.
@@ -929,7 +929,7 @@ namespace NorveVio
                 var errorStr = saveResult.ErrorLog;
 
                 LogStr = $"{errorStr}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
 
                 DialogManager.Alert(Overlay, LogStr);
 
@@ -942,7 +942,7 @@ namespace NorveVio
         /// </summary>
         private async Task RefreshFromView()
         {
-            LogUtil.AddLog($"ParentViewModel={ParentViewModel}", LogType.Debug);
+            LogUtil.AddLog($"ParentViewModel={ParentViewModel}", LogType.DEBUG);
 
             if (FromMenuType != MenuType.NONE)
             {

@@ -307,7 +307,7 @@ namespace NorveVio
                 await Overlay.RequestMenu(MenuType.사업별준공관리, param: SelectedProjectId);
 
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             } finally { }
         }
         private bool CanProjectInfoDetailLink(object? obj)
@@ -332,7 +332,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
             finally { }
 
@@ -370,7 +370,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
             finally { }
 
@@ -397,7 +397,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
             finally { }
 
@@ -407,7 +407,7 @@ namespace NorveVio
             // Field authority blocks the work board. The message is also stored in LogStr, and
             // LoadAsync shows any non-empty LogStr as an error alert, so a denial here can come
             // back as a popup on the next load.
-            if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.Field)
+            if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.업체)
             {
                 LogStr = $"{Res.common_Error_Authority} / 사용불가 => {MainVM.AppConfig.AuthorityTarget}";
                 LogUtil.AddLog(LogStr);
@@ -435,7 +435,7 @@ namespace NorveVio
                 await Overlay.RequestMenu(MenuType.사업관리업무게시판, param: SelectedProjectId);
 
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
             finally { }
         }
@@ -457,10 +457,10 @@ namespace NorveVio
 
                 string xfMessage = $"'교체대기/설치가능/설치보류'건을 사업에서 등록해지 하시겠습니까? \r\n등록해지 후 원상복구가 되지않습니다.";
 
-                var confirm = DialogManager.Confirm(Overlay, xfMessage, iconType: MessageBoxIconType.Warning);
+                var confirm = DialogManager.Confirm(Overlay, xfMessage, iconType: MessageBoxIconType.WARN);
                 // Only OK or Yes continues. No, Cancel or closing the dialog leaves the project
                 // untouched, because the server call comes after this check.
-                if (confirm != DialogReturnType.OK && confirm != DialogReturnType.Yes)
+                if (confirm != DialogReturnType.OK && confirm != DialogReturnType.YES)
                 {
                     return;
                 }
@@ -479,7 +479,7 @@ namespace NorveVio
                 {
                     // Logs which thread runs the action. Dialogs and SendMessage are called from
                     // inside it, so this helps when tracing threading issues.
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                     // progress may be null when the overlay does not supply a reporter. Every
                     // Report call is null-conditional for that reason.
@@ -541,7 +541,7 @@ namespace NorveVio
                 }, message: Res.common_OnQuery, enableCancellation: true);
 
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
             finally { }
         }
@@ -570,7 +570,7 @@ namespace NorveVio
             // and shown to the user.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, type: LogType.Error);
+                LogUtil.AddLog(LogStr, type: LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }

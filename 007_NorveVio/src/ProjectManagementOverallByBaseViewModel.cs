@@ -50,28 +50,28 @@ public class ProjectManagementOverallByBaseViewModel : DialogViewModel
     /// </summary>
     LabelValueItemViewModel _projectBudgetSubtotalItem = new LabelValueItemViewModel(Res.common_ProjectBudget, "0", 0, null, "백만", true, false, false, true)
     {
-        BulletType = HeadingBulletType.White,
+        BulletType = HeadingBulletType.CIRCLE,
     };
     /// <summary>
     /// 계약건수 소계
     /// </summary>
     LabelValueItemViewModel _contractCountSubtotalItem = new LabelValueItemViewModel(Res.common_ContractCount, "0", 0, null, "전", true, false, false, true)
     {
-        BulletType = HeadingBulletType.White,
+        BulletType = HeadingBulletType.CIRCLE,
     };
     /// <summary>
     /// 설치건수 소계
     /// </summary>
     LabelValueItemViewModel _installCountSubtotalItem = new LabelValueItemViewModel(Res.common_InstallCount, "0", 0, null, "전", true, false, false, true)
     {
-        BulletType = HeadingBulletType.White,
+        BulletType = HeadingBulletType.CIRCLE,
     };
     /// <summary>
     /// 운영건수 소계
     /// </summary>
     LabelValueItemViewModel _operationCountSubtotalItem = new LabelValueItemViewModel(Res.common_OperationCount, "0", 0, null, "전", true, false, false, true)
     {
-        BulletType = HeadingBulletType.White,
+        BulletType = HeadingBulletType.CIRCLE,
         IsValueNumericInteger = true
     };
     /// <summary>
@@ -79,7 +79,7 @@ public class ProjectManagementOverallByBaseViewModel : DialogViewModel
     /// </summary>
     LabelValueItemViewModel _totalRemoteUnitCountSubtotalItem = new LabelValueItemViewModel(Res.common_RemoteUnitAsset, "0", 0, null, "EA", true, false, false, true)
     {
-        BulletType = HeadingBulletType.White,
+        BulletType = HeadingBulletType.CIRCLE,
         IsValueNumericInteger = true
     };
     /// <summary>
@@ -87,7 +87,7 @@ public class ProjectManagementOverallByBaseViewModel : DialogViewModel
     /// </summary>
     LabelValueRatioItemViewModel _reserveRemoteUnitCountSubtotalItem = new LabelValueRatioItemViewModel(Res.common_DeviceReserved, "0", 0, 0, null, "EA", "%", true, false, false, true)
     {
-        BulletType = HeadingBulletType.White,
+        BulletType = HeadingBulletType.CIRCLE,
         IsValueNumericInteger = true
     };
     /// <summary>
@@ -95,7 +95,7 @@ public class ProjectManagementOverallByBaseViewModel : DialogViewModel
     /// </summary>
     LabelValueRatioItemViewModel _operationRemoteUnitCountSubtotalItem = new LabelValueRatioItemViewModel(Res.common_DeviceOnRunning, "0", 0, 0, null, "EA", "%", true, false, false, true)
     {
-        BulletType = HeadingBulletType.White,
+        BulletType = HeadingBulletType.CIRCLE,
         IsValueNumericInteger = true
     };
     /// <summary>
@@ -103,7 +103,7 @@ public class ProjectManagementOverallByBaseViewModel : DialogViewModel
     /// </summary>
     LabelValueItemViewModel _communicationCostTargetCountSubtotalItem = new LabelValueItemViewModel(Res.common_TargetCountOnCommunicationCost, "0", 0, null, "EA", true, false, false, true)
     {
-        BulletType = HeadingBulletType.White,
+        BulletType = HeadingBulletType.CIRCLE,
         IsValueNumericInteger = true
     };
     /// <summary>
@@ -111,7 +111,7 @@ public class ProjectManagementOverallByBaseViewModel : DialogViewModel
     /// </summary>
     LabelValueItemViewModel _communicationCostExpectedForThisMonthSubtotalItem = new LabelValueItemViewModel(Res.common_CommunicationCostExpectedForThisMonthByThousandWon, "0", 0, null, "천원", true, false, false, true)
     {
-        BulletType = HeadingBulletType.White,
+        BulletType = HeadingBulletType.CIRCLE,
         IsValueNumericInteger = true
     };
     /// <summary>

@@ -41,7 +41,7 @@ namespace NorveVio
                 false,
                 false,
                 suppressFormating: true)
-            { BulletType = HeadingBulletType.Sphere };
+            { BulletType = HeadingBulletType.CIRCLE };
 
         /// <summary>
         /// The expected monthly cost is shown with the 천 unit label and suppressed formatting.
@@ -57,7 +57,7 @@ namespace NorveVio
             false,
             false,
             suppressFormating: true)
-        { BulletType = HeadingBulletType.Sphere };
+        { BulletType = HeadingBulletType.CIRCLE };
 
         #endregion
 
@@ -72,9 +72,9 @@ namespace NorveVio
                 {
                     IsTitleVisible = false,
                     IsPaginationEnabled = false,
-                    GetItemDisplayNameDelegate = item => item.IspCommType.GetDisplayAttributeInfo<IspCommType>(DisplayAttrType.Name),
+                    GetItemDisplayNameDelegate = item => item.IspCommType.GetDisplayAttributeInfo<IspCommType>(DisplayAttrType.NAME),
 
-                    GetItemCategoryDelegate = item => item.IspType.GetDisplayAttributeInfo<IspType>(DisplayAttrType.Name) ?? string.Empty,
+                    GetItemCategoryDelegate = item => item.IspType.GetDisplayAttributeInfo<IspType>(DisplayAttrType.NAME) ?? string.Empty,
                 };
 
                 ItemsVM.InitiaizeVM();
@@ -89,8 +89,8 @@ namespace NorveVio
                         // shown as its communication type and project type names.
                         if (e.Items.FirstOrDefault() is SelectableItemViewModel<ProjectManagementOverallByCommunicationTypeDtoViewModel> item)
                         {
-                            ItemsVM.PaginationInfo = item.Payload.IspCommType.GetDisplayAttributeInfo<IspCommType>(DisplayAttrType.Name) + "/" +
-                                                     item.Payload.IspType.GetDisplayAttributeInfo<IspType>(DisplayAttrType.Name);
+                            ItemsVM.PaginationInfo = item.Payload.IspCommType.GetDisplayAttributeInfo<IspCommType>(DisplayAttrType.NAME) + "/" +
+                                                     item.Payload.IspType.GetDisplayAttributeInfo<IspType>(DisplayAttrType.NAME);
                         }
                     });
                 };
@@ -190,7 +190,7 @@ namespace NorveVio
             // The communication-status panel uses the GabSubscript data type and shows change
             // direction without a graph form. Its four column labels are receive, reading,
             // communication and ratio.
-            item = new ChartItemPanelViewModel(false, this, SeriseChartDataType.GabSubscript)
+            item = new ChartItemPanelViewModel(false, this, SeriseChartDataType.COMM_STATUS_OLDNEW)
             {
                 Title = Res.common_CommunicationStatus,
                 ChartItemColumnLabelList = chartItemColumnLabelList,
@@ -289,7 +289,7 @@ namespace NorveVio
                     {
                         #region 로그
 
-                        LogUtil.AddLog($"ChartItemList has Null Item", LogType.Error);
+                        LogUtil.AddLog($"ChartItemList has Null Item", LogType.ERROR);
 
                         #endregion
 
@@ -688,7 +688,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 LogUtil.AddLog(
-                    $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 

@@ -83,7 +83,7 @@ namespace NorveVio
 
                     if (project_ChartiItemViewModel is null || communicationType_ChartItemViewModel is null || protocolType_ChartItemViewModel is null || communicationRate_ChartItemViewModel is null)
                     {
-                        LogUtil.AddLog("ChartItemList has Null Item", LogType.Exception);
+                        LogUtil.AddLog("ChartItemList has Null Item", LogType.ERROR);
                         return;
                     }
 
@@ -295,7 +295,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -364,7 +364,7 @@ namespace NorveVio
 
             List<string> columnLables = new() { Res.common_ProjectName, Res.common_OperationCount ?? "", Res.common_ContractCount ?? "" };
 
-            var project_ChartiItemViewModel = new ChartItemPanelViewModel(false, this, SeriseChartDataType.Num)
+            var project_ChartiItemViewModel = new ChartItemPanelViewModel(false, this, SeriseChartDataType.NONE)
             {
                 Title = Res.common_Project,
                 ChartItemColumnLabelList = columnLables,
@@ -378,7 +378,7 @@ namespace NorveVio
                 Res.common_OperationCount ?? "",
                 Res.common_ContractCount ?? ""
             };
-            var communicationType_ChartItemViewModel = new ChartItemPanelViewModel(false, this, SeriseChartDataType.Num)
+            var communicationType_ChartItemViewModel = new ChartItemPanelViewModel(false, this, SeriseChartDataType.NONE)
             {
                 Title = Res.common_CommunicationType,
                 ChartItemColumnLabelList = columnLables,
@@ -393,7 +393,7 @@ namespace NorveVio
                 Res.common_ContractCount ?? ""
             };
 
-            var protocolType_ChartItemViewModel = new ChartItemPanelViewModel(false, this, SeriseChartDataType.Num)
+            var protocolType_ChartItemViewModel = new ChartItemPanelViewModel(false, this, SeriseChartDataType.NONE)
             {
                 Title = Res.common_Protocol,
                 ChartItemColumnLabelList = columnLables,
@@ -410,7 +410,7 @@ namespace NorveVio
             };
             // The rate panel uses the NumDiff type and the change-diff layout because its rows
             // carry a direction and magnitude, not counts.
-            var communicationRate_ChartItemViewModel = new ChartItemPanelViewModel(false, this, SeriseChartDataType.NumDiff)
+            var communicationRate_ChartItemViewModel = new ChartItemPanelViewModel(false, this, SeriseChartDataType.COMM_STATUS_OLDNEW)
             {
                 Title = Res.common_CommunicationStatus,
                 ChartItemColumnLabelList = columnLables,

@@ -173,7 +173,7 @@ namespace NorveVio;
 
                 // This panel uses the pie-and-bar series type and diff display, because it shows
                 // period-over-period changes rather than counts.
-                var _chartItemPanelViewModel = new ChartItemPanelViewModel(false, this, SeriseChartDataType.SeriesPieAndBar)
+                var _chartItemPanelViewModel = new ChartItemPanelViewModel(false, this, SeriseChartDataType.COMM_STATUS_OLDNEW)
                 {
                     Title = Res.common_CommunicationStatus,
                     ChartItemColumnLabelList = chartItemColumnLabelList,
@@ -256,7 +256,7 @@ namespace NorveVio;
 
                     if ((one_ChartItemPanelViewModel == null) || (two_ChartItemPanelViewModel == null) || (three_ChartItemPanelViewModel == null) || (four_ChartItemPanelViewModel == null))
                     {
-                        LogUtil.AddLog("ChartItemList has Null Item", LogType.Error);
+                        LogUtil.AddLog("ChartItemList has Null Item", LogType.ERROR);
                         return;
                     }
 
@@ -501,7 +501,7 @@ namespace NorveVio;
 			{
                 // Any failure is logged and swallowed. The subtotals and charts already assigned
                 // before the failure stay as they are.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
         }
 

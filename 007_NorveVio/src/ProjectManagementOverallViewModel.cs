@@ -72,10 +72,10 @@ namespace NorveVio
                     // OverallSelected setter then skips the load, since its target is null too.
                     OverallSelected = SelectedCategory?.Category switch
                     {
-                        ManagementCategoryFillter.사업별 => OverallByProject,
-                        ManagementCategoryFillter.원격검침사별 => OverallByCompany,
-                        ManagementCategoryFillter.통신유형별 => OverallByCommunicationType,
-                        ManagementCategoryFillter.프로토콜별 => OverallByProtocol,
+                        ManagementCategoryFillter.ByProject => OverallByProject,
+                        ManagementCategoryFillter.ByCompany => OverallByCompany,
+                        ManagementCategoryFillter.ByCommunicationType => OverallByCommunicationType,
+                        ManagementCategoryFillter.ByProtocol => OverallByProtocol,
                         _ => null
                     };
                 }
@@ -98,20 +98,20 @@ namespace NorveVio
                     // grouping than the one shown.
                     ProjectStatusOverviewTarget? target = SelectedCategory?.Category switch
                     {
-                        ManagementCategoryFillter.사업별 => ProjectStatusOverviewTarget.Project,
-                        ManagementCategoryFillter.원격검침사별 => ProjectStatusOverviewTarget.RemoteUnitCompany,
-                        ManagementCategoryFillter.통신유형별 => ProjectStatusOverviewTarget.CommunicationType,
-                        ManagementCategoryFillter.프로토콜별 => ProjectStatusOverviewTarget.ProtocolType,
+                        ManagementCategoryFillter.ByProject => ProjectStatusOverviewTarget.사업구분,
+                        ManagementCategoryFillter.ByCompany => ProjectStatusOverviewTarget.단말기업체,
+                        ManagementCategoryFillter.ByCommunicationType => ProjectStatusOverviewTarget.통신타입,
+                        ManagementCategoryFillter.ByProtocol => ProjectStatusOverviewTarget.프로토콜,
                         _ => null
                     };
                     // The fallback value is never used for loading, because a null target skips
                     // the block below.
                     MenuType menuType = SelectedCategory?.Category switch
                     {
-                        ManagementCategoryFillter.사업별 => MenuType.사업관리종합정보_사업구분,
-                        ManagementCategoryFillter.원격검침사별 => MenuType.사업관리종합정보_업체구분,
-                        ManagementCategoryFillter.통신유형별 => MenuType.사업관리종합정보_통신타입구분,
-                        ManagementCategoryFillter.프로토콜별 => MenuType.사업관리종합정보_프로토콜구분,
+                        ManagementCategoryFillter.ByProject => MenuType.사업관리종합정보_사업구분,
+                        ManagementCategoryFillter.ByCompany => MenuType.사업관리종합정보_업체구분,
+                        ManagementCategoryFillter.ByCommunicationType => MenuType.사업관리종합정보_통신타입구분,
+                        ManagementCategoryFillter.ByProtocol => MenuType.사업관리종합정보_프로토콜구분,
                         _ => MenuType.사업관리종합정보_사업구분
                     };
                     // While SelectedCategory is null, as it is during construction, the grouping
@@ -165,7 +165,7 @@ namespace NorveVio
                         _overallByProject.MapVM.OnChangeDisplayItems(null);
                         // The legend type is what distinguishes the four maps. Here it is the node
                         // legend for the by-project grouping.
-                        _overallByProject.MapVM.MapFunctionInit(MapBaseFunction.데이터지도, MapLayerLegendType.노드, true);
+                        _overallByProject.MapVM.MapFunctionInit(MapBaseFunction.FunctionsType2, MapLayerLegendType.PROJECT, true);
                     }
                 }
             }
@@ -194,7 +194,7 @@ namespace NorveVio
 
                         _overallByCompany.MapVM.OnChangeDisplayItems(null);
                         // The legend is keyed by meter unit company for this grouping.
-                        _overallByCompany.MapVM.MapFunctionInit(MapBaseFunction.데이터지도, MapLayerLegendType.단말기회사, true);
+                        _overallByCompany.MapVM.MapFunctionInit(MapBaseFunction.FunctionsType2, MapLayerLegendType.VENDOR, true);
                     }
                 }
             }
@@ -227,7 +227,7 @@ namespace NorveVio
 
                         _overallByCommunicationType.MapVM.OnChangeDisplayItems(null);
                         // The legend is keyed by communication type for this grouping.
-                        _overallByCommunicationType.MapVM.MapFunctionInit(MapBaseFunction.데이터지도, MapLayerLegendType.통신유형, true);
+                        _overallByCommunicationType.MapVM.MapFunctionInit(MapBaseFunction.FunctionsType2, MapLayerLegendType.COM_TYPE, true);
                     }
                 }
             }
@@ -255,7 +255,7 @@ namespace NorveVio
 
                         _overallByProtocol.MapVM.OnChangeDisplayItems(null);
                         // The legend is keyed by protocol for this grouping.
-                        _overallByProtocol.MapVM.MapFunctionInit(MapBaseFunction.데이터지도, MapLayerLegendType.프로토콜, true);
+                        _overallByProtocol.MapVM.MapFunctionInit(MapBaseFunction.FunctionsType2, MapLayerLegendType.PROTOCOL_TYPE, true);
                     }
                 }
             }
@@ -391,27 +391,27 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"엑셀 내보내기: obj={obj}", LogType.디버깅);
+                LogUtil.AddLog($"엑셀 내보내기: obj={obj}", LogType.DEBUG);
 
                 // SelectedCategory is assumed to be set. A null value throws here and ends up only
                 // in the error log.
                 switch (SelectedCategory!.Category)
                 {
-                    case ManagementCategoryFillter.사업별:
+                    case ManagementCategoryFillter.ByProject:
                         // This exports the grouping's raw items rather than the current view, so
                         // the file ignores on-screen filtering or sorting, if any.
                         IEnumerable<ProjectManagementOverallByProjectDtoViewModel> overallItemsByProject = _overallByProject.ItemsVM.RawItems;
                         UtilExcel.ProjectManagementExcelExport<ProjectManagementOverallByProjectDtoViewModel>(SelectedCategory.Category, overallItemsByProject);
                         break;
-                    case ManagementCategoryFillter.원격검침사별:
+                    case ManagementCategoryFillter.ByCompany:
                         IEnumerable<ProjectManagementOverallByCompanyDtoViewModel> overallItemsByCompany = _overallByCompany.ItemsVM.RawItems;
                         UtilExcel.ProjectManagementExcelExport<ProjectManagementOverallByCompanyDtoViewModel>(SelectedCategory.Category, overallItemsByCompany);
                         break;
-                    case ManagementCategoryFillter.통신유형별:
+                    case ManagementCategoryFillter.ByCommunicationType:
                         IEnumerable<ProjectManagementOverallByCommunicationTypeDtoViewModel> overallItemsByCommType = _overallByCommunicationType.ItemsVM.RawItems;
                         UtilExcel.ProjectManagementExcelExport<ProjectManagementOverallByCommunicationTypeDtoViewModel>(SelectedCategory.Category, overallItemsByCommType);
                         break;
-                    case ManagementCategoryFillter.프로토콜별:
+                    case ManagementCategoryFillter.ByProtocol:
                         IEnumerable<ProjectManagementOverallByProtocolDtoViewModel> overallItemsByProtocolType = _overallByProtocol.ItemsVM.RawItems;
                         UtilExcel.ProjectManagementExcelExport<ProjectManagementOverallByProtocolDtoViewModel>(SelectedCategory.Category, overallItemsByProtocolType);
                         break;
@@ -419,7 +419,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.오류);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -436,27 +436,27 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"신규사업정보등록 링크: obj={obj}", LogType.디버깅);
+                LogUtil.AddLog($"신규사업정보등록 링크: obj={obj}", LogType.DEBUG);
 
                 // 사업별-신규사업정보등록 > 신규사업정보등록 화면으로 이동
                 switch (SelectedCategory!.Category)
                 {
-                    case ManagementCategoryFillter.사업별:
+                    case ManagementCategoryFillter.ByProject:
                         // Only the by-project grouping offers registration. In the other
                         // categories the command does nothing.
                         await Overlay.RequestMenu(MenuType.사업정보등록관리, null, true, null, MenuType.사업관리종합정보, obj, caller: nameof(OnRegisterNewProjectInfoLink));
                         break;
-                    case ManagementCategoryFillter.원격검침사별:
+                    case ManagementCategoryFillter.ByCompany:
                         break;
-                    case ManagementCategoryFillter.통신유형별:
+                    case ManagementCategoryFillter.ByCommunicationType:
                         break;
-                    case ManagementCategoryFillter.프로토콜별:
+                    case ManagementCategoryFillter.ByProtocol:
                         break;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.오류);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -480,27 +480,27 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"준공관리 링크: obj={obj}", LogType.디버깅);
+                LogUtil.AddLog($"준공관리 링크: obj={obj}", LogType.DEBUG);
                 
                 // 사업별-준공관리 > 준공정보관리 화면으로 이동
                 switch (SelectedCategory!.Category)
                 {
-                    case ManagementCategoryFillter.사업별:
+                    case ManagementCategoryFillter.ByProject:
                         //obj : 클릭한 DTO Item
                         if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject)
                             await Overlay.RequestMenu(MenuType.사업별준공관리, obj: overallByProject.ProjectId);
                         break;
-                    case ManagementCategoryFillter.원격검침사별:
+                    case ManagementCategoryFillter.ByCompany:
                         break;
-                    case ManagementCategoryFillter.통신유형별:
+                    case ManagementCategoryFillter.ByCommunicationType:
                         break;
-                    case ManagementCategoryFillter.프로토콜별:
+                    case ManagementCategoryFillter.ByProtocol:
                         break;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.오류);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -521,27 +521,27 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"사업정보상세 링크: obj={obj}", LogType.디버깅);
+                LogUtil.AddLog($"사업정보상세 링크: obj={obj}", LogType.DEBUG);
 
                 // 사업별-사업정보상세 > 사업정보상세조회 화면으로 이동
                 switch (SelectedCategory!.Category)
                 {
-                    case ManagementCategoryFillter.사업별:
+                    case ManagementCategoryFillter.ByProject:
                         //obj : 클릭한 DTO Item
                         if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject)
                             await Overlay.RequestMenu(MenuType.사업정보등록관리_상세보기, obj: overallByProject.ProjectId);
                         break;
-                    case ManagementCategoryFillter.원격검침사별:
+                    case ManagementCategoryFillter.ByCompany:
                         break;
-                    case ManagementCategoryFillter.통신유형별:
+                    case ManagementCategoryFillter.ByCommunicationType:
                         break;
-                    case ManagementCategoryFillter.프로토콜별:
+                    case ManagementCategoryFillter.ByProtocol:
                         break;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.오류);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -562,12 +562,12 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"설치 현황 링크: obj={obj}", LogType.디버깅);
+                LogUtil.AddLog($"설치 현황 링크: obj={obj}", LogType.DEBUG);
 
                 // 사업별-설치현황 > 설치현황상세이력 화면으로 이동
                 switch (SelectedCategory!.Category)
                 {
-                    case ManagementCategoryFillter.사업별:
+                    case ManagementCategoryFillter.ByProject:
                         if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject)
                         {
                             // The install status screen expects a query parameter object, unlike
@@ -581,17 +581,17 @@ namespace NorveVio
                         }
 
                         break;
-                    case ManagementCategoryFillter.원격검침사별:
+                    case ManagementCategoryFillter.ByCompany:
                         break;
-                    case ManagementCategoryFillter.통신유형별:
+                    case ManagementCategoryFillter.ByCommunicationType:
                         break;
-                    case ManagementCategoryFillter.프로토콜별:
+                    case ManagementCategoryFillter.ByProtocol:
                         break;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.오류);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -605,7 +605,7 @@ namespace NorveVio
             if (UserInfo.AsCompanyRole)
             {
                 LogStr = $"{Res.common_Error_Authority} / 사용불가 => {MainVM.AppConfig.AuthorityTarget}";
-                LogUtil.AddLog(LogStr, LogType.디버깅);
+                LogUtil.AddLog(LogStr, LogType.DEBUG);
                 return false;
             }
 
@@ -625,27 +625,27 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"업무게시판 링크: obj={obj}", LogType.디버깅);
+                LogUtil.AddLog($"업무게시판 링크: obj={obj}", LogType.DEBUG);
 
                 // 사업별-업무게시판 > 사업별업무게시판화면으로 이동
                 switch (SelectedCategory!.Category)
                 {
-                    case ManagementCategoryFillter.사업별:
+                    case ManagementCategoryFillter.ByProject:
                         //obj : 클릭한 DTO Item
                         if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject)
                             await Overlay.RequestMenu(MenuType.사업관리업무게시판, obj: overallByProject.ProjectId);
                         break;
-                    case ManagementCategoryFillter.원격검침사별:
+                    case ManagementCategoryFillter.ByCompany:
                         break;
-                    case ManagementCategoryFillter.통신유형별:
+                    case ManagementCategoryFillter.ByCommunicationType:
                         break;
-                    case ManagementCategoryFillter.프로토콜별:
+                    case ManagementCategoryFillter.ByProtocol:
                         break;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.오류);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         /// <summary>
@@ -666,14 +666,14 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"단말기 자산 관리 링크: obj={obj}", LogType.디버깅);
+                LogUtil.AddLog($"단말기 자산 관리 링크: obj={obj}", LogType.DEBUG);
 
                 // 각 자산관리화면으로 이동
                 switch (SelectedCategory!.Category)
                 {
-                    case ManagementCategoryFillter.사업별:
+                    case ManagementCategoryFillter.ByProject:
                         break;
-                    case ManagementCategoryFillter.원격검침사별:
+                    case ManagementCategoryFillter.ByCompany:
                         // The company filter identifies the company by ItemCode, its id as a
                         // string. The two enum-based filters below use ItemId instead.
                         if (obj is ProjectManagementOverallByCompanyDtoViewModel overallByCompany)
@@ -693,10 +693,10 @@ namespace NorveVio
                             await Overlay.RequestMenu(MenuType.계량기자산관리, obj: queryParameterDto);
                         }
                         else
-                            LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.오류);
+                            LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);
 
                         break;
-                    case ManagementCategoryFillter.통신유형별:
+                    case ManagementCategoryFillter.ByCommunicationType:
                         if (obj is ProjectManagementOverallByCommunicationTypeDtoViewModel overallByCommType)
                         {
                             RemoteUnitAssetManagementQueryParameterDtoViewModel queryParameterDto = new(null)
@@ -714,10 +714,10 @@ namespace NorveVio
                             await Overlay.RequestMenu(MenuType.계량기자산관리, obj: queryParameterDto);
                         }
                         else
-                            LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.오류);
+                            LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);
 
                         break;
-                    case ManagementCategoryFillter.프로토콜별:
+                    case ManagementCategoryFillter.ByProtocol:
 
                         if (obj is ProjectManagementOverallByProtocolDtoViewModel overallByProtocol)
                         {
@@ -736,14 +736,14 @@ namespace NorveVio
                             await Overlay.RequestMenu(MenuType.계량기자산관리, obj: queryParameterDto);
                         }
                         else
-                            LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.오류);
+                            LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);
 
                         break;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.오류);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -761,16 +761,16 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"단가 관리 링크: obj={obj}", LogType.디버깅);
+                LogUtil.AddLog($"단가 관리 링크: obj={obj}", LogType.DEBUG);
 
                 // 단가관리 관리화면으로 이동
                 switch (SelectedCategory!.Category)
                 {
-                    case ManagementCategoryFillter.사업별:
+                    case ManagementCategoryFillter.ByProject:
                         break;
-                    case ManagementCategoryFillter.원격검침사별:
+                    case ManagementCategoryFillter.ByCompany:
                         break;
-                    case ManagementCategoryFillter.통신유형별:
+                    case ManagementCategoryFillter.ByCommunicationType:
                         if (obj is ProjectManagementOverallByCommunicationTypeDtoViewModel overallByCommType)
                         {
                             //단가 관리 이동 시 통신유형 List 전달
@@ -778,15 +778,15 @@ namespace NorveVio
                             await Overlay.RequestMenu(MenuType.통신비단가관리, obj: param);
                         }
                         else
-                            LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.오류);
+                            LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);
                         break;
-                    case ManagementCategoryFillter.프로토콜별:
+                    case ManagementCategoryFillter.ByProtocol:
                         break;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.오류);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -804,16 +804,16 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"해지관리 링크: obj={obj}", LogType.디버깅);
+                LogUtil.AddLog($"해지관리 링크: obj={obj}", LogType.DEBUG);
 
                 // 해지관리 관리화면으로 이동
                 switch (SelectedCategory!.Category)
                 {
-                    case ManagementCategoryFillter.사업별:
+                    case ManagementCategoryFillter.ByProject:
                         break;
-                    case ManagementCategoryFillter.원격검침사별:
+                    case ManagementCategoryFillter.ByCompany:
                         break;
-                    case ManagementCategoryFillter.통신유형별:
+                    case ManagementCategoryFillter.ByCommunicationType:
                         if (obj is ProjectManagementOverallByCommunicationTypeDtoViewModel overallByCommType)
                         {
                             //해지관리 이동 시 통신유형 Tuple 전달
@@ -821,15 +821,15 @@ namespace NorveVio
                             await Overlay.RequestMenu(MenuType.관리필요단말기현황, obj: param);
                         }
                        else
-                            LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.오류);
+                            LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);
                         break;
-                    case ManagementCategoryFillter.프로토콜별:
+                    case ManagementCategoryFillter.ByProtocol:
                         break;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.오류);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanParsingUtilLink(object? obj)
@@ -846,18 +846,18 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"파싱 유틸 링크: obj={obj}", LogType.디버깅);
+                LogUtil.AddLog($"파싱 유틸 링크: obj={obj}", LogType.DEBUG);
 
                 // 파싱 유틸 화면으로 이동
                 switch (SelectedCategory!.Category)
                 {
-                    case ManagementCategoryFillter.사업별:
+                    case ManagementCategoryFillter.ByProject:
                         break;
-                    case ManagementCategoryFillter.원격검침사별:
+                    case ManagementCategoryFillter.ByCompany:
                         break;
-                    case ManagementCategoryFillter.통신유형별:
+                    case ManagementCategoryFillter.ByCommunicationType:
                         break;
-                    case ManagementCategoryFillter.프로토콜별:
+                    case ManagementCategoryFillter.ByProtocol:
                         if (obj is ProjectManagementOverallByProtocolDtoViewModel overallByProtocol)
                         {
                             ProtocolType protocolType = overallByProtocol.ProtocolType;
@@ -889,13 +889,13 @@ namespace NorveVio
                             await Overlay.RequestMenu(MenuType.통신원본검증유틸, parameter);
                         }
                         else
-                            LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.오류);
+                            LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);
                         break;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.오류);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -936,17 +936,17 @@ namespace NorveVio
                     {
                         switch (queryParam)
                         {
-                            case ProjectStatusOverviewTarget.Project:
+                            case ProjectStatusOverviewTarget.사업구분:
                                 OverallQueryResult.DataByProject = queryResult.ResultData.DataByProject;
                                 break;
-                            case ProjectStatusOverviewTarget.RemoteUnitCompany:
+                            case ProjectStatusOverviewTarget.단말기업체:
                                 OverallQueryResult.DataByRemoteUnitCompany = queryResult.ResultData.DataByRemoteUnitCompany;
                                 break;
-                            case ProjectStatusOverviewTarget.CommunicationType:
+                            case ProjectStatusOverviewTarget.통신타입:
                                 OverallQueryResult.DataByCommunicationType = queryResult.ResultData.DataByCommunicationType;
 
                                 break;
-                            case ProjectStatusOverviewTarget.ProtocolType:
+                            case ProjectStatusOverviewTarget.프로토콜:
                                 OverallQueryResult.DataByProtocolType = queryResult.ResultData.DataByProtocolType;
                                 break;
                         }
@@ -959,7 +959,7 @@ namespace NorveVio
                     LogStr = $"{queryResult.ErrorLog}\r\n" +
                         $"- {queryResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.QueryResult.ResultErrorCodeDisplay})\r\n" +
                         $"- {queryResult.QueryResult.Reason}";
-                    LogUtil.AddLog(LogStr, LogType.오류);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -969,7 +969,7 @@ namespace NorveVio
                 // previously stored slice.
                 switch (queryParam)
                 {
-                    case ProjectStatusOverviewTarget.Project:
+                    case ProjectStatusOverviewTarget.사업구분:
                         OverallByProject.ItemsVM.LoadData(OverallQueryResult.DataByProject);
                         // A pending selection change is re-applied after the new items are loaded,
                         // so the map reflects the fresh rows.
@@ -980,7 +980,7 @@ namespace NorveVio
                         // Clearing the display items makes the map redraw from the reloaded data.
                         OverallByProject.MapVM.OnChangeDisplayItems(null);
                         break;
-                    case ProjectStatusOverviewTarget.RemoteUnitCompany:
+                    case ProjectStatusOverviewTarget.단말기업체:
                         OverallByCompany.ItemsVM.LoadData(OverallQueryResult.DataByRemoteUnitCompany);
                         if (OverallByCompany.IsSelectedItemsChanged)
                         {
@@ -988,7 +988,7 @@ namespace NorveVio
                         }
                         OverallByCompany.MapVM.OnChangeDisplayItems(null);
                         break;
-                    case ProjectStatusOverviewTarget.CommunicationType:
+                    case ProjectStatusOverviewTarget.통신타입:
                         OverallByCommunicationType.ItemsVM.LoadData(OverallQueryResult.DataByCommunicationType);
                         if (OverallByCommunicationType.IsSelectedItemsChanged)
                         {
@@ -996,7 +996,7 @@ namespace NorveVio
                         }
                         OverallByCommunicationType.MapVM.OnChangeDisplayItems(null);
                         break;
-                    case ProjectStatusOverviewTarget.ProtocolType:
+                    case ProjectStatusOverviewTarget.프로토콜:
                         OverallByProtocol.ItemsVM.LoadData(OverallQueryResult.DataByProtocolType);
                         if (OverallByProtocol.IsSelectedItemsChanged)
                         {
@@ -1009,7 +1009,7 @@ namespace NorveVio
             else
             {
                 LogStr = $"targetViewModel is Null or Type Mismatch! targetViewModel={loadParam}";
-                LogUtil.AddLog(LogStr, LogType.오류);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
             #endregion <하위 VM 데이터 조회 ㅁ>
@@ -1069,7 +1069,7 @@ namespace NorveVio
             //2. reference RadOutOfLicenseInfoViewModel
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.디버깅);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.DEBUG);
 
 
 
@@ -1080,28 +1080,28 @@ namespace NorveVio
                 {
                     switch (SelectedCategory.Category)
                     {
-                        case ManagementCategoryFillter.사업별:
+                        case ManagementCategoryFillter.ByProject:
                             if (this.LoadParam is not null
                                 && message.TargetList.Contains(MenuType.사업관리종합정보_사업구분))
                             {
                                 await ReLoadAsync();
                             }
                             break;
-                        case ManagementCategoryFillter.원격검침사별:
+                        case ManagementCategoryFillter.ByCompany:
                             if (this.LoadParam is not null
                                 && message.TargetList.Contains(MenuType.사업관리종합정보_업체구분))
                             {
                                 await ReLoadAsync();
                             }
                             break;
-                        case ManagementCategoryFillter.통신유형별:
+                        case ManagementCategoryFillter.ByCommunicationType:
                             if (this.LoadParam is not null
                                 && message.TargetList.Contains(MenuType.사업관리종합정보_통신타입구분))
                             {
                                 await ReLoadAsync();
                             }
                             break;
-                        case ManagementCategoryFillter.프로토콜별:
+                        case ManagementCategoryFillter.ByProtocol:
                             if (this.LoadParam is not null
                                 && message.TargetList.Contains(MenuType.사업관리종합정보_프로토콜구분))
                             {

@@ -30,7 +30,7 @@ namespace NorveVio
 
         private ProjectWorkBoardItemDtoViewModel _projectWorkBoardItemInfo = new ProjectWorkBoardItemDtoViewModel(null);
         private IEnumerable<WorkBoardType> _workBoardTypeList;
-        private WorkBoardType _workBoardTypeSelect = WorkBoardType.None;
+        private WorkBoardType _workBoardTypeSelect = WorkBoardType.전체;
         private TextContentsInputViewModel _contentsInputSectionVM;
         private FileItemsViewModel _attatchedInputSectionVM;
         private RelayCommand<object> _excelExportCommand;
@@ -45,7 +45,7 @@ namespace NorveVio
             UserInfo = MainVM.AppConfig.UserInfo;
 
             WorkBoardTypeList = Enum.GetValues<WorkBoardType>()
-                                                .Where(i => i != WorkBoardType.None);
+                                                .Where(i => i != WorkBoardType.전체);
 
             var _selectViewTimeBase = DateTime.Now;
             var _selecteViewNextDayTimeBase = _selectViewTimeBase.EndOfDay();
@@ -108,19 +108,19 @@ namespace NorveVio
                 SetProperty(ref _editMode, value);
                 switch (_editMode)
                 {
-                    case EditModeType.READONLY:
+                    case EditModeType.VIEW:
                         AttatchedInputSectionVM.IsReadOnly = true;
                         AttatchedInputSectionVM.IsPositional = true;
                         AttatchedInputSectionVM.IsFileDeleteEnabled = false;
                         AttatchedInputSectionVM.IsConstraintGuideEnabled = false;
                         AttatchedInputSectionVM.AddButtonTitle = null;
                         break;
-                    case EditModeType.INSERT:
+                    case EditModeType.NEW:
                         AttatchedInputSectionVM.IsReadOnly = false;
                         AttatchedInputSectionVM.IsPositional = true;
                         AttatchedInputSectionVM.IsFileDeleteEnabled = true;
                         break;
-                    case EditModeType.UPDATE:
+                    case EditModeType.MODIFY:
                         AttatchedInputSectionVM.IsReadOnly = false;
                         AttatchedInputSectionVM.IsPositional = true;
                         AttatchedInputSectionVM.IsFileDeleteEnabled = true;
@@ -191,11 +191,11 @@ namespace NorveVio
         {
             switch (EditMode)
             {
-                case EditModeType.READONLY:
+                case EditModeType.VIEW:
                     base.Ok(obj);
                     break;
 
-                case EditModeType.INSERT:
+                case EditModeType.NEW:
                     // The local function is declared inside the INSERT case but is reachable from
                     // the UPDATE case too, because local functions are scoped to the whole switch
                     // block. INSERT and UPDATE share one validation and save path.
@@ -248,7 +248,7 @@ namespace NorveVio
                             // spaces passes the length checks above but is still whitespace.
                             if (string.IsNullOrWhiteSpace(ContentsInputSectionVM.Contents))
                             {
-                                ToastAsync("입력 내용이 없습니다!", NotiLevel.Warn);
+                                ToastAsync("입력 내용이 없습니다!", NotiLevel.IMPORTANT);
                             }
 
                             ProjectWorkBoardItemInfo.Content = ContentsInputSectionVM.Contents;
@@ -328,7 +328,7 @@ namespace NorveVio
                     await SaveProjectWorkBoardItem(EditMode);
                     break;
 
-                case EditModeType.UPDATE:
+                case EditModeType.MODIFY:
                     await SaveProjectWorkBoardItem(EditMode);
                     break;
 
@@ -422,7 +422,7 @@ namespace NorveVio
                 // caller's instance until a save succeeds and the reload runs.
                 ProjectWorkBoardItemInfo = ProjectWorkBoardItemDtoViewModel.From(loadVM);
 
-                if (EditMode == EditModeType.READONLY)
+                if (EditMode == EditModeType.VIEW)
                 {
                     AttatchedInputSectionVM.IsFileDownloadEnabled = true;
                     await QueryProjectWorkBoardItemDetail(this.EditMode);
@@ -450,7 +450,7 @@ namespace NorveVio
                     // before editing, so a later save records who made the change.
                     UpdateUserInfo();
 
-                    if (EditMode == EditModeType.INSERT)
+                    if (EditMode == EditModeType.NEW)
                     {
                         if (ProjectWorkBoardItemInfo.ItemSetType != SetType.INSERT)
                         {
@@ -463,7 +463,7 @@ namespace NorveVio
                         ProjectWorkBoardItemInfo.WorkBoardKey = Util.CreateUniqueKeyOnUUID();
                     }
 
-                    if (EditMode == EditModeType.UPDATE)
+                    if (EditMode == EditModeType.MODIFY)
                     {
                         if (ProjectWorkBoardItemInfo.ItemSetType != SetType.UPDATE)
                         {
@@ -581,10 +581,10 @@ namespace NorveVio
                     // This keeps the INSERT/UPDATE check in the save path working.
                     ProjectWorkBoardItemInfo.ItemSetType = editMode switch
                     {
-                        EditModeType.INSERT => SetType.INSERT,
-                        EditModeType.UPDATE => SetType.UPDATE,
+                        EditModeType.NEW => SetType.INSERT,
+                        EditModeType.MODIFY => SetType.UPDATE,
                         EditModeType.DELETE => SetType.DELETE,
-                        EditModeType.READONLY => SetType.NONE,
+                        EditModeType.VIEW => SetType.NONE,
                         _ => SetType.NONE,
                     };
 
@@ -604,13 +604,13 @@ namespace NorveVio
                     // the same for the calls in LoadAsync.
                     switch (EditMode)
                     {
-                        case EditModeType.READONLY:
+                        case EditModeType.VIEW:
                             foreach (var item in ProjectWorkBoardItemInfo.AttachedFileInfoList)
                             {
                                 AttatchedInputSectionVM.AddFileItem(item);
                             }
                             break;
-                        case EditModeType.UPDATE:
+                        case EditModeType.MODIFY:
                             foreach (var item in ProjectWorkBoardItemInfo.AttachedFileInfoList)
                             {
                                 // In UPDATE, each server file is matched to the existing slot with

@@ -21,7 +21,7 @@ public class ProjectManagementWorkBoardQueryParameterDtoViewModel : ServiceBaseV
     #region private field members
 
     private QueryFilterViewModel _queryFilterVM;
-    private TargetFilterType _targetFilter = TargetFilterType.All;
+    private TargetFilterType _targetFilter = TargetFilterType.ALL;
     /// <summary>
     /// Starts as an empty sequence, not null, so readers can enumerate it without a null check.
     /// </summary>

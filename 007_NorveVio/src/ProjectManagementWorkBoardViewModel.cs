@@ -308,7 +308,7 @@ namespace NorveVio
                 //
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.NETWORK);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
@@ -344,7 +344,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
 
@@ -383,7 +383,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
 
@@ -451,7 +451,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -511,14 +511,14 @@ namespace NorveVio
                     ProjectId = projectId,
                     ProjectName = projectName,
 
-                    ItemSetType = SetType.Add,
+                    ItemSetType = SetType.INSERT,
                 };
 
                 await Overlay.RequestMenu(MenuType.사업관리업무게시판_추가수정, isDialog: true, header: null, dialogCloseButtonType: MenuType.NONE, loadParam: projectWorkBoardItem);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -571,13 +571,13 @@ namespace NorveVio
                 ProjectWorkBoardItemDtoViewModel? projectWorkBoardItem = WorkBoardItemListVM.CheckedRawItems.FirstOrDefault();
 
                 // 수정항목
-                projectWorkBoardItem.ItemSetType = SetType.Edit;
+                projectWorkBoardItem.ItemSetType = SetType.UPDATE;
 
                 await Overlay.RequestMenu(MenuType.사업관리업무게시판_추가수정, isDialog: true, header: null, dialogCloseButtonType: MenuType.NONE, loadParam: projectWorkBoardItem);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -635,10 +635,10 @@ namespace NorveVio
                 // These title and category strings are shown in the delete confirmation, so the
                 // user sees which post will go.
                 string? titleString = workBoardItemList.Select(i => i.Title).AggregatedPrint(false, ",");
-                string? itemTypeString = workBoardItemList.Select(i => i.WorkBoardItemType.GetDisplayAttributeInfo(DisplayAttrType.Name)).AggregatedPrint(false, ",");
+                string? itemTypeString = workBoardItemList.Select(i => i.WorkBoardItemType.GetDisplayAttributeInfo(DisplayAttrType.NAME)).AggregatedPrint(false, ",");
 
                 string? msgText = $"{Res.common_DeleteAsk}\r\n- 제목: {titleString}\r\n- 분류: {itemTypeString}";
-                if (DialogManager.ConfirmDelete(Overlay, msgText) == DialogReturnType.Yes)
+                if (DialogManager.ConfirmDelete(Overlay, msgText) == DialogReturnType.DELETE)
                 {
 
                     await MainVM.RunActionInProgressAsync(async (progress) =>
@@ -647,7 +647,7 @@ namespace NorveVio
 
                         // Items are marked Delete before the call; the delete query receives the
                         // marked items.
-                        workBoardItemList.ForEach(i => i.ItemSetType = SetType.Delete);
+                        workBoardItemList.ForEach(i => i.ItemSetType = SetType.DELETE);
 
                         DataQueryResult<IEnumerable<ProjectWorkBoardItemDtoViewModel>?> deleteResult = await MainVM.FundamentalDataQueryDeleteProjectWorkBoardItems(workBoardItemList, true, true);
                         if (deleteResult.QueryResult.IsSuccess)
@@ -665,7 +665,7 @@ namespace NorveVio
                                 // 목록에서 제거처리되지 않음
                                 string errMsg = $"결과는 성공!. 실패 목록이 비어있지 않음! failList.Count={failList.Count()}";
 
-                                ToastAsync(errMsg, NotiLevel.Warning);
+                                ToastAsync(errMsg, NotiLevel.IMPORTANT);
                             }
 
                             // 필요시 메뉴 리프레쉬 
@@ -695,7 +695,7 @@ namespace NorveVio
                         // scope ends.
                         if (!string.IsNullOrWhiteSpace(LogStr))
                         {
-                            LogUtil.AddLog(LogStr, LogType.ERR);
+                            LogUtil.AddLog(LogStr, LogType.ERROR);
 
                             DialogManager.Alert(Overlay, LogStr);
                         }
@@ -707,7 +707,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -750,7 +750,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.NETWORK);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin);
 
@@ -777,7 +777,7 @@ namespace NorveVio
                             if (reportfileCnt != existsFileCnt)
                             {
                                 LogStr = $"File Count Mismatch! ProjectWorkBoardItemInfo.AttachedFileCount != ProjectWorkBoardItemInfo.AttachedFileInfoList.Count!: AttachedFileCount={reportfileCnt} / AttachedFileInfoList.Count ={existsFileCnt}";
-                                LogUtil.AddLog(LogStr, LogType.ERR);
+                                LogUtil.AddLog(LogStr, LogType.ERROR);
                             }
 
                             // 리스트 항목 파일 카운트 변경 확인용
@@ -831,7 +831,7 @@ namespace NorveVio
                             if (string.IsNullOrWhiteSpace(fileName) || fileName == "." || fileName == "..")
                             {
                                 LogStr += $"{Res.common_FileSaveFailed}\r\n - {fileInfo.FileName}\r\n";
-                                LogUtil.AddLog(LogStr, LogType.ERR);
+                                LogUtil.AddLog(LogStr, LogType.ERROR);
                                 isAllFileSaved = false;
                                 continue;
                             }
@@ -844,7 +844,7 @@ namespace NorveVio
                             if (checkFile == null)
                             {
                                 LogStr += $"{Res.common_FileSaveFailed}\r\n - fileInfo is NULL\r\n - {saveFilePath}\r\n";
-                                LogUtil.AddLog(LogStr, LogType.ERR);
+                                LogUtil.AddLog(LogStr, LogType.ERROR);
                                 isAllFileSaved = false;
                             }
                             else
@@ -880,7 +880,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -906,7 +906,7 @@ namespace NorveVio
             if (UserInfo.AsCompanyRole)
             {
                 LogStr = $"{Res.common_Error_Authority} / 사용불가 => {MainVM.AppConfig.AuthorityTarget}";
-                LogUtil.AddLog(LogStr, LogType.ERR);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
 
                 BeginInvoke(async () =>
@@ -926,7 +926,7 @@ namespace NorveVio
 
                 // The list filter of group ProjectManagementWorkBoard_ListFilter must exist. Its
                 // ProjectId limits the board query to this project, and a missing filter throws.
-                var filterVM = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.ProjectManagementWorkBoard_ListFilter).FirstOrDefault() as QueryFilterByWorkBoardDtoViewModel;
+                var filterVM = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.사업관리업무게시판).FirstOrDefault() as QueryFilterByWorkBoardDtoViewModel;
                 if (filterVM == null)
                 {
                     throw new ArgumentNullException($"사업관리업무게시판 필터  NULL");
@@ -973,7 +973,7 @@ namespace NorveVio
                     // Old segments are cleared first so that a reload does not stack a second set
                     // of columns.
                     ProjectInfoSummaryVM.BuildStatusChartVM.ClearPieChartSegmentVM();
-                    ProjectInfoSummaryVM.BuildStatusChartVM.InsertPieChartData(category, listOfValues, categoryColors, graphType: ChartGraphType.ColumnStack);
+                    ProjectInfoSummaryVM.BuildStatusChartVM.InsertPieChartData(category, listOfValues, categoryColors, graphType: ChartGraphType.Pie);
 
                     // 원격단위
                     ProjectInfoSummaryVM.RemoteUnitCompanyInfoListVM.LoadData(ProjectInfoSummaryVM.ProjectContentInfo.ProjectCompayInfoList);
@@ -997,7 +997,7 @@ namespace NorveVio
                 // queried afterwards.
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
-                    LogUtil.AddLog(LogStr, LogType.ERR);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                     LogStr = null;
                 }
@@ -1024,7 +1024,7 @@ namespace NorveVio
 
             if (string.IsNullOrWhiteSpace(LogStr) == false)
             {
-                LogUtil.AddLog(LogStr, LogType.ERR);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
 
                 DialogManager.Alert(Overlay, LogStr);
             }
@@ -1117,7 +1117,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.NETWORK);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         //初期化
                         progress?.Report(Res.common_Begin);
@@ -1125,7 +1125,7 @@ namespace NorveVio
                         // Every query restarts from page index 0 with the current
                         // QueryParameterVM. ItemsLoaded later overwrites this value with the
                         // parameter the list actually used.
-                        LastPageQueryParam = new PaginationQueryItemViewModel<ProjectManagementWorkBoardQueryParameterDtoViewModel>(PageMoveType.ToIndex, pageIndex:0, 1, 100, QueryParameterVM) { AsAsync=false};
+                        LastPageQueryParam = new PaginationQueryItemViewModel<ProjectManagementWorkBoardQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, pageIndex:0, 1, 100, QueryParameterVM) { AsAsync=false};
 
                         //
                         await Task.Run(() =>
@@ -1160,14 +1160,14 @@ namespace NorveVio
                     // IsBusy is cleared before the alert so the alert is not covered by the busy
                     // overlay.
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.ERR);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
 
             }
@@ -1191,7 +1191,7 @@ namespace NorveVio
 
             await RunActionInProgressAsync(async (progress) =>
             {
-                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.NETWORK);
+                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                 progress?.Report(Res.common_Begin);
 
@@ -1213,7 +1213,7 @@ namespace NorveVio
                     if (reportfileCnt != existsFileCnt)
                     {
                         LogStr = $"File Count Mismatch! ProjectWorkBoardItemInfo.AttachedFileCount != ProjectWorkBoardItemInfo.AttachedFileInfoList.Count!: AttachedFileCount={reportfileCnt} / AttachedFileInfoList.Count ={existsFileCnt}";
-                        LogUtil.AddLog(LogStr, LogType.ERR);
+                        LogUtil.AddLog(LogStr, LogType.ERROR);
                     }
                 }
                 else

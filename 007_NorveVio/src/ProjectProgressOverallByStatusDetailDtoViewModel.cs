@@ -23,7 +23,7 @@ namespace NorveVio
             // Default filter choices leave out None; the customer sites listed in CustomerSite
             // swap in the full set, None included.
             StatusDetailFilterList = Enum.GetValues<ProjectProgressDetailItem>()
-                .Where(i => i != ProjectProgressDetailItem.None);
+                .Where(i => i != ProjectProgressDetailItem.사업소);
 
             // The constructor is the only place that builds the items control, so this check
             // always passes here and the setup below runs once per instance.
@@ -128,7 +128,7 @@ namespace NorveVio
                         case ServerCode.KOS_SWC:
                         case ServerCode.KOS_NEWBIZ:
                         case ServerCode.KEPCO_NIS_UNKNOWN:
-                        case ServerCode.DEBUG:
+                        case ServerCode.로컬:
                             // Unlike the constructor default, this list keeps None as a choice.
                             StatusDetailFilterList = Enum.GetValues<ProjectProgressDetailItem>();
                             IsDivisionVisible = true;
@@ -187,7 +187,7 @@ namespace NorveVio
         /// <summary>
         /// Starts at Total, so the first view is not narrowed before the user picks a filter.
         /// </summary>
-        private ProjectProgressDetailItem _statusDetailFilter = ProjectProgressDetailItem.Total;
+        private ProjectProgressDetailItem _statusDetailFilter = ProjectProgressDetailItem.블록;
         public ProjectProgressDetailItem StatusDetailFilter
         {
             get => _statusDetailFilter;

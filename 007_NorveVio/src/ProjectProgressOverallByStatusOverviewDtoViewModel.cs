@@ -94,7 +94,7 @@ namespace NorveVio
             get => new LabelValueRatioItemViewModel(Res.common_ProjectTarget, $"{TargetSuyonggaCount}", TargetSuyonggaRatio, TargetSuyonggaCount, unit: "전", ratioUnit: "%")
             {
                 LabelWidth = 80,
-                DataColorType = DataColorType.Blue,
+                DataColorType = DataColorType.ProjectTarget,
                 LabelForegroundBrush = Brushes.White,
             };
             set => SetProperty(ref _projectTargetLabelVM, value);
@@ -131,7 +131,7 @@ namespace NorveVio
             get => new LabelValueRatioItemViewModel(Res.common_ProjectNonTarget, $"{NonTargetSuyonggaCount}", NonTargetSuyonggaRatio, NonTargetSuyonggaCount, unit: "전", ratioUnit: "%")
             {
                 LabelWidth = 80,
-                DataColorType = DataColorType.CYAN,
+                DataColorType = DataColorType.ProjectNonTarget,
                 LabelForegroundBrush = Brushes.White,
             };
             set => SetProperty(ref _projectNonTargetLabelVM, value);
@@ -161,7 +161,7 @@ namespace NorveVio
                 // empty donut, and an error is logged each time it is read.
                 if (TargetSuyonggaCount == 0 && NonTargetSuyonggaCount == 0)
                 {
-                    LogUtil.AddLog($"TargetSuyonggaRatio and NonTargetSuyonggaRatio is All ZERO! Not Display Chart!", LogType.ERROR, LogSrcType.VMDiag);
+                    LogUtil.AddLog($"TargetSuyonggaRatio and NonTargetSuyonggaRatio is All ZERO! Not Display Chart!", LogType.ERROR, LogSrcType.PC);
                     return _suyonggaCountChartVM;
                 }
 
@@ -375,7 +375,7 @@ namespace NorveVio
         {
             get
             {
-                _commStatusAnalysisByDayChartVM ??= new(this, useDateType: SeriseChartDataType.XYCAATAR, toolTipType: SeriseChartToolTipType.NAYYRAY)
+                _commStatusAnalysisByDayChartVM ??= new(this, useDateType: SeriseChartDataType.COMM_STATUS, toolTipType: SeriseChartToolTipType.BASE_KEYVALUE)
                 {
                     ChartTitle = ""
                 };
@@ -383,8 +383,8 @@ namespace NorveVio
                 // reads do not pile up duplicate axes or lines.
                 _commStatusAnalysisByDayChartVM.ClearAxesX();
                 _commStatusAnalysisByDayChartVM.ClearAxesY();
-                var XAxis = _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.Date, ChartAxisType.Date, position: ChartAxisAlignment.BOTTOM, visibility: Visibility.Visible, dataBindingPath: "XDataDateTime", axisTitle: "", visibleDateRepresentation: "dd일", cursorValueFormat: "HH시mm분");
-                var YAxis = _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.Double, ChartAxisType.Double, position: ChartAxisAlignment.LEFT, dataBindingPath: "YDataRxMeterRate", axisTitle: "", visibleDateRepresentation: "###0'%'", cursorValueFormat: "HH시mm분ss초");
+                var XAxis = _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, position: ChartAxisAlignment.Bottom, visibility: Visibility.Visible, dataBindingPath: "XDataDateTime", axisTitle: "", visibleDateRepresentation: "dd일", cursorValueFormat: "HH시mm분");
+                var YAxis = _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, position: ChartAxisAlignment.Left, dataBindingPath: "YDataRxMeterRate", axisTitle: "", visibleDateRepresentation: "###0'%'", cursorValueFormat: "HH시mm분ss초");
 
                 _commStatusAnalysisByDayChartVM.ClearRenderableSeriesVM();
 
@@ -409,7 +409,7 @@ namespace NorveVio
                 SolidColorBrush solidColorBrushMeterRate = (SolidColorBrush)App.Current.FindResource("MeterRateItemNormalBackgroundBrush");
                 SolidColorBrush solidColorBrushCommRate = (SolidColorBrush)App.Current.FindResource("CommunicationRateItemNormalBackgroundBrush");
 
-                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.CommStatus2Days,
+                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent,
                                                                     dateTimeSeries,
                                                                     rcvRateSeries,
                                                                     commRateLabelSeries,
@@ -417,7 +417,7 @@ namespace NorveVio
                                                                     strokeBrush: solidColorBrushRcvRate,
                                                                     labelColor: solidColorBrushRcvRate.Color,
                                                                     Res.common_ReceiveRate);
-                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.CommStatus2Days,
+                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent,
                                                                     dateTimeSeries,
                                                                     meterRateSeries,
                                                                     commRateLabelSeries,
@@ -427,11 +427,11 @@ namespace NorveVio
                                                                     Res.common_MeterRate);
                 // Communication rate is drawn as scatter points, while receive rate and meter rate
                 // are drawn as lines.
-                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.CommStatus2Days,
+                _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent,
                                                                     dateTimeSeries,
                                                                     commRateSeries,
                                                                     commRateLabelSeries,
-                                                                    ChartGraphType.Scatter,
+                                                                    ChartGraphType.Line,
                                                                     strokeBrush: solidColorBrushCommRate,
                                                                     labelColor: solidColorBrushCommRate.Color,
                                                                     Res.common_CommunicationRate);
@@ -528,7 +528,7 @@ namespace NorveVio
                     for (int i = 0; i < count; i++)
                     {
                         var item = _commChargeByIspCommTypeList.ElementAt(i);
-                        string label = item.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.PieChartLegendLabel);
+                        string label = item.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                         // The brush key is chosen by position, so the first item uses
                         // PieChartPortion1Brush and so on. There must be one brush resource for
                         // each entry, or FindResource throws.
@@ -549,7 +549,7 @@ namespace NorveVio
                 // nothing is filtered out, so zero-ratio entries still reach the label list.
                 if (valueTotal <= 0)
                 {
-                    LogUtil.AddLog($"valueTotal is ZERO! Not Display! -> valueTotal={valueTotal}", LogType.ERROR, LogSrcType.VMDiag);
+                    LogUtil.AddLog($"valueTotal is ZERO! Not Display! -> valueTotal={valueTotal}", LogType.ERROR, LogSrcType.PC);
                 }
                 else
                 {
@@ -559,7 +559,7 @@ namespace NorveVio
                     // 100 give 75% and 25%, whatever ratios were supplied.
                     if (ratioTotal < 100)
                     {
-                        LogUtil.AddLog($"ratioTotal is less than 100! ReCalc using Value Numeric! -> ratioTotal={ratioTotal}", LogType.INFO, LogSrcType.VMDiag);
+                        LogUtil.AddLog($"ratioTotal is less than 100! ReCalc using Value Numeric! -> ratioTotal={ratioTotal}", LogType.INFO, LogSrcType.PC);
                         foreach (LabelValueRatioItemViewModel item in dataValuesList)
                         {
                             item.Ratio = ((item.ValueNumeric.GetValueOrDefault() / (double)valueTotal) * 100);
@@ -567,7 +567,7 @@ namespace NorveVio
                     }
                     else if (100.005 <= ratioTotal)
                     {
-                        LogUtil.AddLog($"ratioTotal is greater than 100! ReCalc using Value Numeric! -> ratioTotal={ratioTotal}", LogType.INFO, LogSrcType.VMDiag);
+                        LogUtil.AddLog($"ratioTotal is greater than 100! ReCalc using Value Numeric! -> ratioTotal={ratioTotal}", LogType.INFO, LogSrcType.PC);
                         foreach (LabelValueRatioItemViewModel item in dataValuesList)
                         {
                             item.Ratio = ((item.ValueNumeric.GetValueOrDefault() / (double)valueTotal) * 100);

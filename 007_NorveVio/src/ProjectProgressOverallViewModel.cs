@@ -71,7 +71,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         
         // Chart order here decides which data series each chart receives in QueryAsync: company,
         // protocol, project, communication type.
-        var chartItemVM = new ChartItemPanelViewModel(isHeader: false, parentViewModel: this, dataType: SeriseChartDataType.LabelValueRatio)
+        var chartItemVM = new ChartItemPanelViewModel(isHeader: false, parentViewModel: this, dataType: SeriseChartDataType.NONE)
                           {
                               Title = Res.common_RemoteUnitCompany,
                               ChartItemColumnLabelList = headerColumLabels
@@ -79,7 +79,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         
         ChartItemList.Add(chartItemVM); 
         
-        chartItemVM = new ChartItemPanelViewModel(isHeader: false, parentViewModel: this, dataType: SeriseChartDataType.LabelValueRatio)
+        chartItemVM = new ChartItemPanelViewModel(isHeader: false, parentViewModel: this, dataType: SeriseChartDataType.NONE)
         {
             Title = Res.common_Protocol,
             ChartItemColumnLabelList = headerColumLabels
@@ -87,7 +87,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         
         ChartItemList.Add(chartItemVM); 
         
-        chartItemVM = new ChartItemPanelViewModel(isHeader: false, parentViewModel: this, dataType: SeriseChartDataType.LabelValueRatio)
+        chartItemVM = new ChartItemPanelViewModel(isHeader: false, parentViewModel: this, dataType: SeriseChartDataType.NONE)
         {
             Title = Res.common_Project,
             ChartItemColumnLabelList = headerColumLabels
@@ -95,7 +95,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         
         ChartItemList.Add(chartItemVM); 
         
-        chartItemVM = new ChartItemPanelViewModel(isHeader: false, parentViewModel: this, dataType: SeriseChartDataType.LabelValueRatio)
+        chartItemVM = new ChartItemPanelViewModel(isHeader: false, parentViewModel: this, dataType: SeriseChartDataType.NONE)
         {
             Title = Res.common_CommunicationType,
             ChartItemColumnLabelList = headerColumLabels
@@ -108,7 +108,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         MapVM = MainVM.CreateMapViewModel();
         // The map function and legend are set before the GeoServer connection, and display items
         // are then reset with no checkable layers.
-        MapVM.MapFunctionInit(MapBaseFunction.LocalGovDistrictMap, MapLayerLegendType.LocalGovDistrictMap, true);
+        MapVM.MapFunctionInit(MapBaseFunction.FunctionsType2, MapLayerLegendType.PROJECT_TARGET, true);
         MapVM.GeoServerConnectionInfoSet(serverAddr: MainVM.CustomerInfoVM.GeoServerUrl, serverPort: MainVM.CustomerInfoVM.GeoServerPort);
         MapVM.OnChangeDisplayItems(checkableItems: null);
         
@@ -337,8 +337,8 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
             }
 
             LogUtil.AddLog($"필터콤보박스 변경: {nameof(obj)}={obj}",
-                           LogType.Diag,
-                           LogSrcType.Domain);
+                           LogType.DEBUG,
+                           LogSrcType.PC);
 
             // A null selection (for example while the combo is cleared) is logged but triggers no
             // query.
@@ -384,8 +384,8 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
             }
 
             LogUtil.AddLog($"탭선택 변경: {nameof(obj)}={obj}",
-                           LogType.Diag,
-                           LogSrcType.Domain);
+                           LogType.DEBUG,
+                           LogSrcType.PC);
 
             // Only SelectionChangedEventArgs are acted on; any other parameter is logged and
             // ignored.
@@ -394,8 +394,8 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                 if (e.AddedItems is { Count: > 0 })
                 {
                     LogUtil.AddLog($"탭={e.AddedItems[index: 0]}",
-                                   LogType.Diag,
-                                   LogSrcType.Domain);
+                                   LogType.DEBUG,
+                                   LogSrcType.PC);
                 }
              
                 // Tab changes requery the detail grid with the current filter only while the
@@ -444,8 +444,8 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
             }
 
             LogUtil.AddLog($"엑셀 내보내기: {nameof(obj)}={obj}",
-                           LogType.Diag,
-                           LogSrcType.Domain);
+                           LogType.DEBUG,
+                           LogSrcType.PC);
 
             #region without Grid Control
             // 파일 경로를 가져옵니다.
@@ -460,8 +460,8 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
             await MainVM.RunActionInProgressAsync(action: async (IProgress<string> progress) =>
                                                            {
                                                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                                                                              LogType.Info,
-                                                                              LogSrcType.Domain);
+                                                                              LogType.INFO,
+                                                                              LogSrcType.PC);
 
                                                                progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -545,8 +545,8 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
             }
 
             LogUtil.AddLog($"신규사업정보등록: {nameof(obj)}={obj}",
-                           LogType.Diag,
-                           LogSrcType.Domain);
+                           LogType.DEBUG,
+                           LogSrcType.PC);
 
             // The menu is requested with this screen as its origin, and the command parameter is
             // passed through unchanged.
@@ -589,8 +589,8 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
             }
 
             LogUtil.AddLog($"수용가등록관리: {nameof(obj)}={obj}",
-                           LogType.Diag,
-                           LogSrcType.Domain);
+                           LogType.DEBUG,
+                           LogSrcType.PC);
             
             // The list is built here but not read later in this method.
             List<ProjectProgressDetailItem> detailItemTypeList = [OverallByStatusDetail.StatusDetailFilter];
@@ -609,7 +609,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                     new SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel(parentVM: this)
                     {
                         BySuyongga           = true,
-                        SearchTargetSuyonggaRange = SuyonggaProjectSearchOption.All
+                        SearchTargetSuyonggaRange = SuyonggaProjectSearchOption.전체
                     };
                 loadParam.IsSmartMeterUnitTypeOnlyBySuyongga = true;
                 loadParam.IsExcludeDisposedFaucetBySuyongga  = true;
@@ -625,7 +625,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                 {
                     //(사업구분)수용가 : 내부번호 기준 항목 (사업소/블록/검침원/행정동/법정동/구경)
                     IEnumerable<ProjectProgressStatusDetailInfo> targetRowsById
-                        = targetRows.Where(predicate: i => i.ItemType == ItemType.Id);
+                        = targetRows.Where(predicate: i => i.ItemType == ItemType.ID);
 
                     //(사업구분)수용가 : 코드 기준 항목 (업종/계량기형식)
                     IEnumerable<ProjectProgressStatusDetailInfo> targetRowsByCode
@@ -633,7 +633,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
 
                     //(사업구분)수용가 : 계량기내구연한연차관리
                     IEnumerable<ProjectProgressStatusDetailInfo> targetRowsMeterDurabilityYear
-                        = targetRows.Where(predicate: i => i.ItemType == ItemType.MeterDurability);
+                        = targetRows.Where(predicate: i => i.ItemType == ItemType.Enum);
                     
                     // 기준정보를 제외한 나머지 데이터 초기화
                     ResetFiltersExcpet(remainFilter: OverallByStatusDetail.StatusDetailFilter,
@@ -960,7 +960,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                             break;
                         }
                         //(사업구분)수용가 : 계량기내구연한연차관리
-                        case ProjectProgressDetailItem.계량기내구연한연차관리:
+                        case ProjectProgressDetailItem.계량기잔여내구연한:
                         {
                             // Meter durability bands are sorted ascending so the blocks below run
                             // from the nearest band to the furthest. Each selected band pushes the
@@ -995,7 +995,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                             // The before-1-year band starts at DateTime.UnixEpoch and ends at the
                             // end of yesterday. That start is not below UnixEpoch, so a later band
                             // never moves the start, and the range stays open back to the epoch.
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.e_BEFORE_1_YEAR))
+                            if (meterDurabilitySelect.Contains(item: MeterDurability.EXCEED))
                             {
                                 startDateTime = DateTime.UnixEpoch;
                                 endDateTime   = todayEndPoint.AddDays(-1);
@@ -1004,56 +1004,56 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                             // Band N starts at today 00:00 plus N-1 years and ends at the end of
                             // today plus N years minus one day. Example: the 1-year band covers
                             // today through the day before the same date next year.
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.e_RIGHT_1_YEAR))
+                            if (meterDurabilitySelect.Contains(item: MeterDurability.UNDER_1YEAR))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint;  
                                 endDateTime = todayEndPoint.AddYears(1).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.e_RIGHT_2_YEAR))
+                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_1TO2))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(1);  
                                 endDateTime = todayEndPoint.AddYears(2).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.e_RIGHT_3_YEAR))
+                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_2TO3))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(2);  
                                 endDateTime = todayEndPoint.AddYears(3).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.e_RIGHT_4_YEAR))
+                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_3TO4))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(3);  
                                 endDateTime = todayEndPoint.AddYears(4).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.e_RIGHT_5_YEAR))
+                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_4TO5))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(4);  
                                 endDateTime = todayEndPoint.AddYears(5).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.e_RIGHT_6_YEAR))
+                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_5TO6))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(5);  
                                 endDateTime = todayEndPoint.AddYears(6).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.e_RIGHT_7_YEAR))
+                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_6TO7))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(6);  
                                 endDateTime = todayEndPoint.AddYears(7).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.e_RIGHT_8_YEAR))
+                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_7TO8))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(7);  
@@ -1163,11 +1163,11 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
             }
 
             LogUtil.AddLog($"통신운영현황분석(일) 링크: {nameof(obj)}={obj}",
-                           LogType.Diag,
-                           LogSrcType.Domain);
+                           LogType.DEBUG,
+                           LogSrcType.PC);
             
             // The daily analysis screen opens with the project filter type preselected.
-            await MainVM.RequestMenu(menuType: MenuType.통신현황분석, parameter: TargetFilterType.TWGPrj);
+            await MainVM.RequestMenu(menuType: MenuType.통신현황분석, parameter: TargetFilterType.사업_단말기업체);
         }
         catch (Exception ex)
         {
@@ -1198,8 +1198,8 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
             }
 
             LogUtil.AddLog($"통신비분석 링크: {nameof(obj)}={obj}",
-                           LogType.Diag,
-                           LogSrcType.Domain);
+                           LogType.DEBUG,
+                           LogSrcType.PC);
             
             await MainVM.RequestMenu(menuType: MenuType.통신비트렌드분석);
         }
@@ -1232,8 +1232,8 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
             }
 
             LogUtil.AddLog($"단가 관리 링크: {nameof(obj)}={obj}",
-                           LogType.Diag,
-                           LogSrcType.Domain);
+                           LogType.DEBUG,
+                           LogSrcType.PC);
 
             await Overlay.RequestMenu(menuType: MenuType.통신비단가관리);
         }
@@ -1477,7 +1477,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                                                                            // because the target VM is missing. The successful
                                                                            // result is then dropped.
                                                                            errorLog = $"Query Success But, {nameof(OverallByStatusDetail)}.{nameof(OverallByStatusDetail.ProgressStatusDetailInfoList)} is NULL or EMPTY";
-                                                                           LogUtil.AddLog(errorLog, type: LogType.Error, logsrctype: LogSrcType.Domain);
+                                                                           LogUtil.AddLog(errorLog, type: LogType.ERROR, logsrctype: LogSrcType.PC);
                                                                            hasError = true;
                                                                        }
                                                                        else
@@ -1785,7 +1785,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                 break;
             }
             //(사업구분)수용가 : 계량기내구연한연차관리
-            case ProjectProgressDetailItem.계량기내구연한연차관리:
+            case ProjectProgressDetailItem.계량기잔여내구연한:
             {
                 // 블록 목록 선택값 초기화
                 if (targetParam.QueryFilterBySuyonggaVM.BlockList.IsNullOrEmpty() == false)

@@ -31,7 +31,7 @@ namespace NorveVio
         /// <summary>
         /// By default the list shows prohibited entries only.
         /// </summary>
-        RmProhibitFlag _projectProhibitStatus = RmProhibitFlag.Prohibited;
+        RmProhibitFlag _projectProhibitStatus = RmProhibitFlag.원격사업지정금지;
         public RmProhibitFlag ProjectProhibitStatus
         {
             get => _projectProhibitStatus;

@@ -544,7 +544,7 @@ namespace NorveVio
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
-                        var queryResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Delete, true, true, false);
+                        var queryResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true, false);
                         var runResult = queryResult.QueryResult;
                         if (runResult.IsSuccess)
                         {
@@ -698,7 +698,7 @@ namespace NorveVio
                 // never carried into the new file.
                 dics = new List<Dictionary<string, string>>();
 
-                var answer = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.Question);
+                var answer = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
 
                 // The button labels are current, all, and cancel. Here OK runs the current-page
                 // export and No runs the full export. Any other answer exports nothing.
@@ -740,7 +740,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     }, "", updateUI: true);
                 }
-                else if (answer.Value == DialogReturnType.No)
+                else if (answer.Value == DialogReturnType.APPLY)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("원격사업_지정금지_목록관리_전체", false);
                     if (string.IsNullOrEmpty(filepath))
@@ -758,7 +758,7 @@ namespace NorveVio
                             // The page number runs from 1, and each request reuses the current
                             // QueryParameterVM, so the export follows the filter on screen at the
                             // moment of export.
-                            var pQueryParam = new PaginationQueryItemViewModel<ProjectProhibitListManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, pagenum, 500, QueryParameterVM) { AsAsync = true };
+                            var pQueryParam = new PaginationQueryItemViewModel<ProjectProhibitListManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, pagenum, 500, QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {pagenum}/{totalpage}");
                             var result = await MainVM.DataQueryProjectProhibitList(pQueryParam);
                             // A failed page is skipped silently. The file is still written with
@@ -932,9 +932,9 @@ namespace NorveVio
                         var queryParam = new ProjectProhibitSuyonggaQueryParameterDtoViewModel()
                         {
                             SuyonggaTotalInfoList = items,
-                            ProjectProhibitStatus = RmProhibitFlag.RESET,//해제
+                            ProjectProhibitStatus = RmProhibitFlag.원격사업지정금지해제,//해제
                             SelectedMenuType = MenuType.원격사업_지정금지_목록관리,
-                            EditMode = EditModeType.Reset
+                            EditMode = EditModeType.DELETE
                         };
                         #endregion
 
@@ -1113,7 +1113,7 @@ namespace NorveVio
 
                         // The listed Sck maintenance types open the after-service detail. Every
                         // other type opens the maintenance board detail.
-                        if(mtngType == MngType.PreventSck || mtngType == MngType.SckReplace || mtngType == MngType.Sck_ToggleOn || mtngType == MngType.Sck_ToggleOff || mtngType == MngType.Sck_Reissue)
+                        if(mtngType == MngType.AS요청 || mtngType == MngType.AS승인 || mtngType == MngType.AS거절 || mtngType == MngType.AS처리 || mtngType == MngType.AS이력)
                         {
                             var param1 = new AfterServiceItemDetailViewQueryParameterDtoViewModel()
                             {
@@ -1172,10 +1172,10 @@ namespace NorveVio
             // before any query runs.
             if (loadParam is ProjectProhibitListManagementQueryParameterDtoViewModel Param)
             {
-                var periodFilterStartEndDates = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.PeriodYMDH);
+                var periodFilterStartEndDates = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_REASON);
                 // Filters are matched by their Group1 display attribute, not by exact enum value,
                 // so any filter sharing Supplier1's group satisfies the check.
-                var supplier1FilterStartEndDates = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Group1) == QueryFilterGroupType.Supplier1.GetDisplayAttributeInfo(DisplayAttrType.Group1));
+                var supplier1FilterStartEndDates = QueryParameterVM.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                 if (periodFilterStartEndDates.IsNullOrEmpty() || supplier1FilterStartEndDates.IsNullOrEmpty())
                 {
                     throw new ArgumentNullException("기간, 수용가,  NULL");
@@ -1313,7 +1313,7 @@ namespace NorveVio
                             var oldParameter = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
                         }
                         // 재조회를 위해 최초의 1페이지를 기억하여, 재조회 시 이를 호출하도록 Command 실행 매개변수 설정.
-                        var parameter = new PaginationQueryItemViewModel<ProjectProhibitListManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+                        var parameter = new PaginationQueryItemViewModel<ProjectProhibitListManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
                         LastPageQueryParam = parameter;
                         await Task.Run(() =>
                         {
@@ -1472,17 +1472,17 @@ namespace NorveVio
             bool useSiGunGu = false;
             // The sub-folder layout follows the columns checked on the main view model. The
             // SensorNo column also switches on the customer-number part.
-            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SiGunGu))
+            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.시군구))
             {
                 useSiGunGu = true;
             }
             bool useCustomerNumber = false;
-            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.CustomerNumber))
+            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.고객번호))
             {
                 useCustomerNumber = true;
             }
             bool useSuyonggaNumber = false;
-            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SuyonggaNumber) || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.SensorNo))
+            if (MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.수용가번호) || MainVM.CheckedDataGridColumnTypeList.Contains(DataColumnType.관리번호))
             {
                 useSuyonggaNumber = true;
             }
@@ -1888,16 +1888,16 @@ namespace NorveVio
 
             // Dirty means at least one loaded row still carries a pending Add or Remove bookmark
             // mark. The apply command is enabled only while this holds.
-            this.IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            this.IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             if (this.IsDirty == true)
             {
                 //지정선택항목만 dirty msg 추가.
-                var selCountAll = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                var selCountAll = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 // This must be assigned before SuyonggaInfoListToBookmarkRemove, because the
                 // remove setter reads ShowBookMarkGroupPopup, which this setter updates.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var selCountAdd = SuyonggaInfoListToBookmarkAdd.Count();
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var selCountRemove = SuyonggaInfoListToBookmarkRemove.Count();
 
                 List<string> tmpList = new List<string>();

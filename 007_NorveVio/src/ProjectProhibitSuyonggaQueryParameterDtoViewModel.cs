@@ -21,7 +21,7 @@ namespace NorveVio
 
         public ViewModelMain MainVM { get; init; }
 
-        TargetFilterType _targetFilter = TargetFilterType.BeginMonth;
+        TargetFilterType _targetFilter = TargetFilterType.미지정;
         public TargetFilterType TargetFilter
         {
             get => _targetFilter;

@@ -157,11 +157,11 @@ namespace NorveVio
                     {
                         // An attachment without a usable file name falls back to the short display
                         // name of its FileType.
-                        AttachedFileNameListDisplay = _attachedFileInfoList.Select(i => String.IsNullOrWhiteSpace(i.FileName) ? i.FileType.GetDisplayAttributeInfo(DisplayAttrType.Short) : i.FileName).First();
+                        AttachedFileNameListDisplay = _attachedFileInfoList.Select(i => String.IsNullOrWhiteSpace(i.FileName) ? i.FileType.GetDisplayAttributeInfo(DisplayAttrType.NAME) : i.FileName).First();
                     }
                     else
                     {
-                        var joinedText = _attachedFileInfoList.Select(i => String.IsNullOrWhiteSpace(i.FileName) ? i.FileType.GetDisplayAttributeInfo(DisplayAttrType.Short) : i.FileName);
+                        var joinedText = _attachedFileInfoList.Select(i => String.IsNullOrWhiteSpace(i.FileName) ? i.FileType.GetDisplayAttributeInfo(DisplayAttrType.NAME) : i.FileName);
                         // Several names are shown one per line; for example, files "a.pdf" and
                         // "b.jpg" give "a.pdf" and "b.jpg" on separate lines.
                         AttachedFileNameListDisplay = String.Join($"{Environment.NewLine}", joinedText);

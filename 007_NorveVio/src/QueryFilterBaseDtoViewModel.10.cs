@@ -436,7 +436,7 @@ namespace NorveVio
                 if (SetProperty(ref _selectedRmAssetDateType, value))
                 {
                     // 참조 데이터 유형이 미사용인 경우, 상세 필터의 기간을 사용하지 않음.
-                    if (_selectedRmAssetDateType == RmAssetDateType.NotUsing)
+                    if (_selectedRmAssetDateType == RmAssetDateType.NONE)
                     {
                         UseDate = false;
                     }
@@ -468,7 +468,7 @@ namespace NorveVio
                 SetProperty(ref _selectedRmAssetItemType, value);
 
 
-                if (_selectedRmAssetItemType == RmAssetItemType.NotUsing)
+                if (_selectedRmAssetItemType == RmAssetItemType.NONE)
                 {
                     RemoteUnitUniqueId = null;
                 }
@@ -637,7 +637,7 @@ namespace NorveVio
                         {
                             IsDirtyBySelectedSiGunGu = false;
                         }
-                        else if (_selectedSiGunGu.MstIndex == CommonIndex.Idx_000)
+                        else if (_selectedSiGunGu.MstIndex == CommonIndex.NONE)
                         {
                             IsDirtyBySelectedSiGunGu = false;
                         }
@@ -1172,7 +1172,7 @@ namespace NorveVio
                     // The Idx_000 item named "-----" acts as an "all types" choice. Picking it
                     // unselects every type and drops both the smart-meter-only mode and the type
                     // filter.
-                    if (_selectedMeterUnitType != null && _selectedMeterUnitType.MstIndex == CommonIndex.Idx_000 && _selectedMeterUnitType.MstName == "-----")
+                    if (_selectedMeterUnitType != null && _selectedMeterUnitType.MstIndex == CommonIndex.NONE && _selectedMeterUnitType.MstName == "-----")
                     {
                         // Unselecting everything here means the rebuild below finds no selection.
                         // The summary then ends up empty and the flag false.

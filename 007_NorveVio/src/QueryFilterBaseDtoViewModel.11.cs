@@ -130,9 +130,9 @@ namespace NorveVio
             {
                 if( SetProperty( ref _isNotSmartMeterUnitTypeOnly, value ) )
                 {
-                    var eMeterUnitType = CommonCodeInnerType.MTR_UNIT;
+                    var eMeterUnitType = CommonCodeInnerType.Meter;
 
-                    UtilExtensions.GetDisplayAttributeInfo( eMeterUnitType, DisplayAttrType.Name );
+                    UtilExtensions.GetDisplayAttributeInfo( eMeterUnitType, DisplayAttrType.NAME );
 
                     // The summary, the count and the dirty flag are rebuilt on every pass of this
                     // loop. After the last pass they match the final selection.
@@ -259,10 +259,10 @@ namespace NorveVio
             {
                 if( SetProperty( ref _selectedMeterCategory, value ) && _selectedMeterCategory != null )
                 {
-                    // A "-----" entry that also has CommonIndex.None acts as a "clear all" choice.
+                    // A "-----" entry that also has CommonIndex.NONE acts as a "clear all" choice.
                     // Picking it deselects every category, so the rebuild that follows yields
                     // count 0 and clears the dirty flag.
-                    if( _selectedMeterCategory.MstIndex == CommonIndex.None && _selectedMeterCategory.MstName == "-----" )
+                    if( _selectedMeterCategory.MstIndex == CommonIndex.NONE && _selectedMeterCategory.MstName == "-----" )
                         MeterCategoryList.ForEach( i => i.IsSelected = false );
                 }
 
@@ -550,7 +550,7 @@ namespace NorveVio
         }
 
         /// <summary>
-        /// Setting this to true selects only calibers of type MeterGuBigType.MetersE3000Above and
+        /// Setting this to true selects only calibers of type MeterGuBigType.대구경 and
         /// deselects all the others. Setting it to false deselects those large calibers and leaves
         /// the others as they are.
         /// </summary>
@@ -563,7 +563,7 @@ namespace NorveVio
                 {
                     foreach( var i in CaliberTypeList)
                     {
-                       if( i.MeterCaliberType == MeterGuBigType.MetersE3000Above )
+                       if( i.MeterCaliberType == MeterGuBigType.대구경 )
                             i.IsSelected = _isMeterCaliberBigTypeOnly;
                         else
                         {
@@ -642,9 +642,9 @@ namespace NorveVio
             {
                 if( SetProperty( ref _selectedFaucetStatus, value ) && _selectedFaucetStatus != null ) 
                 {
-                    // The "-----" entry with CommonIndex.None clears every valve state and also
+                    // The "-----" entry with CommonIndex.NONE clears every valve state and also
                     // turns off IsExcludeDisposedFaucet, so no valve filter remains active.
-                    if( _selectedFaucetStatus.MstIndex == CommonIndex.None && _selectedFaucetStatus.MstName == "-----" )
+                    if( _selectedFaucetStatus.MstIndex == CommonIndex.NONE && _selectedFaucetStatus.MstName == "-----" )
                     {
                         FaucetStatusList.ForEach( i => i.IsSelected = false );
                         IsExcludeDisposedFaucet = false;

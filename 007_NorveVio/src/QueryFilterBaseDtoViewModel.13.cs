@@ -392,8 +392,8 @@ namespace NorveVio
 		/// replacing the collection goes through the setter and raises change notification.
 		/// </summary>
 		private ObservableCollection<SelectableItemViewModel<ReqTaskStatus>> _requestResultList = new ObservableCollection<SelectableItemViewModel<ReqTaskStatus>>(
-			UtilExtensions.GetEnumAllValueFromDisplayAttr<ReqTaskStatus>(DisplayAttrType.DisplayName)
-			.Where(i => i != ReqTaskStatus.UnDefined)
+			UtilExtensions.GetEnumAllValueFromDisplayAttr<ReqTaskStatus>(DisplayAttrType.NAME)
+			.Where(i => i != ReqTaskStatus.NONE)
 			.Select(i => new SelectableItemViewModel<ReqTaskStatus>(i))
 		);
 		public ObservableCollection<SelectableItemViewModel<ReqTaskStatus>> RequestResultList
@@ -434,7 +434,7 @@ namespace NorveVio
 				// the summary text.
 				SetProperty(ref _selectedRequestResult, value);
 
-				SelectedRequestResultListDisplayName = SelectedRequestResultList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.DisplayName)).AggregatedPrint();
+				SelectedRequestResultListDisplayName = SelectedRequestResultList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME)).AggregatedPrint();
 			}
 		}
 
@@ -471,8 +471,8 @@ namespace NorveVio
 		}
 
 		private ObservableCollection<SelectableItemViewModel<TaskType>> _requestTypeList = new ObservableCollection<SelectableItemViewModel<TaskType>>(
-			UtilExtensions.GetEnumAllValueFromDisplayAttr<TaskType>(DisplayAttrType.DisplayName)
-			.Where(i => i != TaskType.UnDefined)
+			UtilExtensions.GetEnumAllValueFromDisplayAttr<TaskType>(DisplayAttrType.NAME)
+			.Where(i => i != TaskType.NONE)
 			.Select(i => new SelectableItemViewModel<TaskType>(i))
 		);
 		public ObservableCollection<SelectableItemViewModel<TaskType>> RequestTypeList
@@ -506,7 +506,7 @@ namespace NorveVio
 			{
 				SetProperty(ref _selectedRequestType, value);
 
-				SelectedRequestTypeListDisplayName = SelectedRequestTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.DisplayName)).AggregatedPrint();
+				SelectedRequestTypeListDisplayName = SelectedRequestTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME)).AggregatedPrint();
 			}
 		}
 
@@ -542,8 +542,8 @@ namespace NorveVio
 		}
 
 		private ObservableCollection<SelectableItemViewModel<ReqDateType>> _requestDateTypeList = new ObservableCollection<SelectableItemViewModel<ReqDateType>>(
-			UtilExtensions.GetEnumAllValueFromDisplayAttr<ReqDateType>(DisplayAttrType.DisplayName)
-			.Where(i => i != ReqDateType.UnDefined)
+			UtilExtensions.GetEnumAllValueFromDisplayAttr<ReqDateType>(DisplayAttrType.NAME)
+			.Where(i => i != ReqDateType.NONE)
 			.Select(i => new SelectableItemViewModel<ReqDateType>(i))
 		);
 		public ObservableCollection<SelectableItemViewModel<ReqDateType>> RequestDateTypeList
@@ -577,7 +577,7 @@ namespace NorveVio
 			{
 				SetProperty(ref _selectedRequestDateType, value);
 
-				SelectedRequestDateTypeListDisplayName = SelectedRequestDateTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.DisplayName)).AggregatedPrint();
+				SelectedRequestDateTypeListDisplayName = SelectedRequestDateTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME)).AggregatedPrint();
 			}
 		}
 
@@ -794,7 +794,7 @@ namespace NorveVio
 
 		#endregion  -    공통 요청진행상태     - 
 
-		private AuthorityType _authorityType = AuthorityType.UnDefined;
+		private AuthorityType _authorityType = AuthorityType.Unknown;
 
 		public AuthorityType AuthorityType
 		{
@@ -1140,7 +1140,7 @@ namespace NorveVio
 
 		#region -    공통 금심통신테스트결과(gumChimTestResultType)     -        
 
-		private List<GumChimFaultConditionType> _faucetByCommTestResultTypeList = Enum.GetValues<GumChimFaultConditionType>().Where(i => i != GumChimFaultConditionType.UnDefined).ToList();
+		private List<GumChimFaultConditionType> _faucetByCommTestResultTypeList = Enum.GetValues<GumChimFaultConditionType>().Where(i => i != GumChimFaultConditionType.ALL).ToList();
 		public List<GumChimFaultConditionType> FaucetByCommTestResultTypeList
 		{
 			get
@@ -1153,7 +1153,7 @@ namespace NorveVio
 			}
 		}
 
-		private GumChimFaultConditionType _faucetByCommTestResultType = GumChimFaultConditionType.UnDefined;
+		private GumChimFaultConditionType _faucetByCommTestResultType = GumChimFaultConditionType.ALL;
 		public GumChimFaultConditionType FaucetByCommTestResultType
 		{
 			get
@@ -1168,14 +1168,14 @@ namespace NorveVio
 					// its upper bound is. UnDefined and any unlisted value hide the input and lift
 					// the bound to Int32.MaxValue, so a later clamp against the max never cuts a
 					// stored count.
-					if (_faucetByCommTestResultType == GumChimFaultConditionType.UnDefined)
+					if (_faucetByCommTestResultType == GumChimFaultConditionType.ALL)
 					{
 						IsFaucetByCommTestResultTypeDayCount = false;
 						FaucetByCommTestResultTypeDayMaxCount = Int32.MaxValue;
 						FaucetByCommTestResultTypeDayCountDisplay = null;
 						FaucetByCommTestResultTypeDayCountTooltip = null;
 					}
-					else if (_faucetByCommTestResultType == GumChimFaultConditionType.UnDefault)
+					else if (_faucetByCommTestResultType == GumChimFaultConditionType.정상수전)
 					{
 						IsFaucetByCommTestResultTypeDayCount = true;
 						FaucetByCommTestResultTypeDayMaxCount = 30;
@@ -1198,7 +1198,7 @@ namespace NorveVio
 						FaucetByCommTestResultTypeDayCountDisplay = " 일 이내 검침성공(1~30일)";
 						FaucetByCommTestResultTypeDayCountTooltip = "최근 지정일 이내, 검침성공 수전\r\n 예시)\r\n - 1일이내: 오늘 지침값 있음\r\n - 3일이내: 오늘 포함, 최근 3일 중 지침값 있음";
 					}
-					else if (_faucetByCommTestResultType == GumChimFaultConditionType.UnDLSuccess)
+					else if (_faucetByCommTestResultType == GumChimFaultConditionType.장애수전)
 					{
 						IsFaucetByCommTestResultTypeDayCount = true;
 						FaucetByCommTestResultTypeDayMaxCount = 90;
@@ -1390,7 +1390,7 @@ namespace NorveVio
 		/// UnDefined is excluded from the choices and serves as the unset default of
 		/// SnsNotiSendResult.
 		/// </summary>
-		private List<SnsSendResult> _snsNotiSendResultList = Enum.GetValues<SnsSendResult>().Where(i => i != SnsSendResult.UnDefined).ToList();
+		private List<SnsSendResult> _snsNotiSendResultList = Enum.GetValues<SnsSendResult>().Where(i => i != SnsSendResult.NONE).ToList();
 		public List<SnsSendResult> SnsNotiSendResultList
 		{
 			get
@@ -1403,7 +1403,7 @@ namespace NorveVio
 			}
 		}
 
-		private SnsSendResult _snsNotiSendResult = SnsSendResult.UnDefined;
+		private SnsSendResult _snsNotiSendResult = SnsSendResult.NONE;
 		public SnsSendResult SnsNotiSendResult
 		{
 			get

@@ -46,7 +46,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
                 {
                     IsDirtyBySelectedManagementType = false;
                 }
-                else if (_selectedManagementType.Payload == MngType.공백 || _selectedManagementType.Payload == MngType.전체)
+                else if (_selectedManagementType.Payload == MngType.NONE || _selectedManagementType.Payload == MngType.전체)
                 {
                     // Choosing the 공백 or 전체 item clears every checkbox, so
                     // SelectedManagementTypeList becomes empty and the block below also ends with
@@ -62,7 +62,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
             SelectedManagementTypeListDisplayNameList.Clear();
             if (SelectedManagementTypeList != null)
             {
-                var items = SelectedManagementTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.Name));
+                var items = SelectedManagementTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                 // CommTypeTitle always comes first, so the list has one more entry than
                 // SelectedManagementTypeListCount; with two types selected it holds three strings.
                 SelectedManagementTypeListDisplayNameList.Add(CommTypeTitle);
@@ -162,7 +162,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
                 // not change.
                 if (SelectedManagementTypeList != null)
                 {
-                    var items = SelectedManagementTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.Name));
+                    var items = SelectedManagementTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     SelectedManagementTypeListDisplayNameList.Add(CommTypeTitle);
                     SelectedManagementTypeListDisplayNameList.AddRange(items);
 
@@ -257,7 +257,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
             {
                 if (_selectedASRequestDateType != null)
                 {
-                    if (_selectedASRequestDateType.Payload == AsReqDateType.공백)
+                    if (_selectedASRequestDateType.Payload == AsReqDateType.NONE)
                     {
                         ASRequestDateTypeList.ForEach(i => i.IsSelected = false);
                     }
@@ -287,7 +287,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
                 {
                     // 공백 and 전체 both clear every checkbox, leaving SelectedASRequestTypeList empty
                     // and the display name below built from nothing.
-                    if (_selectedASRequestType.Payload == AsType.공백 || _selectedASRequestType.Payload == AsType.전체)
+                    if (_selectedASRequestType.Payload == AsType.NONE || _selectedASRequestType.Payload == AsType.전체)
                     {
                         ASRequestTypeList.ForEach(i => i.IsSelected = false);
                     }
@@ -390,7 +390,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
                 {
                     // Only 공백 clears the checkboxes, and no dirty flag is kept for work request
                     // date types.
-                    if (_selectedWorkRequestDateType.Payload == WorkReqDateType.공백)
+                    if (_selectedWorkRequestDateType.Payload == WorkReqDateType.NONE)
                     {
                         WorkRequestDateTypeList.ForEach(i => i.IsSelected = false);
                     }
@@ -414,7 +414,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
                 {
                     // Only 공백 clears the checkboxes, and no dirty flag is kept for work request
                     // types.
-                    if (_selectedWorkRequestType.Payload == WorkItemType.공백)
+                    if (_selectedWorkRequestType.Payload == WorkItemType.전체)
                     {
                         WorkRequestTypeList.ForEach(i => i.IsSelected = false);
                     }

@@ -28,7 +28,7 @@ namespace NorveVio
                 {
                     // ALL acts as "no specific category": the individual checkboxes are reset so
                     // ALL is not combined with specific types.
-                    if (_selectedComplaintManagementType.Payload == ComplaintItemType.ALL)
+                    if (_selectedComplaintManagementType.Payload == ComplaintItemType.전체)
                         ComplaintManagementTypeList.ForEach(i => i.IsSelected = false);
                 }
 

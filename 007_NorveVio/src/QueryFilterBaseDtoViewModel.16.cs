@@ -71,7 +71,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
             SelectedSiGunGu = SiGunGuList?.FirstOrDefault()
                               ?? new CommonCodeInfoDtoViewModel(null)
                               {
-                                  MstType = MstType.UNKNOWN,
+                                  MstType = MstType.직접입력,
                                   MstIndex = CommonIndex.UNKNOWN,
                                   MstName = "-----",
                                   MstDisplayName = "-----",
@@ -90,7 +90,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
             MeterManByDivisionList?.ForEach(i => i.IsSelected = false);
             SelectedMeterManByDivision = MeterManByDivisionList.FirstOrDefault();
 
-            SelectedAbnormalSign = AbnormalUsedType.ALL;
+            SelectedAbnormalSign = AbnormalUsedType.NONE;
             AbnormalSignContent = null;
 
             // 원가정보 필터
@@ -105,7 +105,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
             ProtocolTypeList?.ForEach(i => i.IsSelected = false);
             SelectedProtocolType = ProtocolTypeList.FirstOrDefault();
 
-            SelectedRemoteUnitUniqueIdType = RemoteUnitUniqueIdType.ALL;
+            SelectedRemoteUnitUniqueIdType = RemoteUnitUniqueIdType.NONE;
             RemoteUnitUniqueId = null;
             RemoteUnitUniqueIdEnd = null;
 
@@ -169,18 +169,18 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
             // Other Info.
             UseChargeBaseDay = false;
 
-            MeterPeriod = GumchimPeriod.ALL;
+            MeterPeriod = GumchimPeriod.전체;
 
             ManagementTypeList?.ForEach(i => i.IsSelected = false);
             SelectedManagementType = ManagementTypeList.FirstOrDefault();
 
-            ProcessResult = MngRst.ALL;
+            ProcessResult = MngRst.전체;
 
             ASRequestTypeList?.ForEach(i => i.IsSelected = false);
             SelectedASRequestType = ASRequestTypeList.FirstOrDefault();
             
-            // Falls back to AsStatus.ALL when the result list is null or empty.
-            ASProcessResult = ASProcessResultList?.FirstOrDefault() ?? AsStatus.ALL;
+            // Falls back to AsStatus.전체 when the result list is null or empty.
+            ASProcessResult = ASProcessResultList?.FirstOrDefault() ?? AsStatus.전체;
             
             IsASRequestTypeByRemoteUnitOnly = false;
 
@@ -190,12 +190,12 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
             WorkRequestTypeList?.ForEach(i => i.IsSelected = false);
             SelectedWorkRequestType = WorkRequestTypeList.FirstOrDefault();
 
-            WorkProcessResult = WorkStatus.ALL;
+            WorkProcessResult = WorkStatus.전체;
 
             ComplaintManagementTypeList?.ForEach(i => i.IsSelected = false);
             SelectedComplaintManagementType = ComplaintManagementTypeList.FirstOrDefault();
 
-            ComplaintProcessResult = ComplaintStatus.ALL;
+            ComplaintProcessResult = ComplaintStatus.전체;
 
             // Alarm Info.
             DeviceStatusAlarm = null;
@@ -212,7 +212,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
             RequestResultList?.ForEach(i => i.IsSelected = false);
             SelectedRequestResult = RequestResultList.FirstOrDefault();
 
-            SelectedMeterStatus = MeterStatus.ALL;
+            SelectedMeterStatus = MeterStatus.전체;
 
             Worker = null;
             // Unlike the other lists, a null DivisionList is tolerated here and leaves the
@@ -233,7 +233,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
         catch (Exception e)
         {
             LogUtil.AddLog(message: $"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.ERROR,
-                srcType: LogSrcType.BIBET);
+                srcType: LogSrcType.PC);
         }
     }
 }

@@ -73,7 +73,7 @@ namespace NorveVio
             }
 			catch(Exception ex) 
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 	}
@@ -86,7 +86,7 @@ namespace NorveVio
 		public QueryFilterByDateTimeBeginEndByDateTimeTypeWithStatusAlarmAndAbnormalUsagedAndComunicationStatusDtoViewModel(ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             WhoAmI = "수신/검침일시 구분 + 시작/종료일(DateTime) + 포함 이전/이후 구분 + 기기상태경보 + 이상사용량 + 통신현황 조회필터 DTO  VM";
-			QueryFilterGroup = QueryFilterGroupType.DateTimeBeginEndByDateTimeTypeWithStatusAlarmAndAbnormalUsagedAndComunicationStatus;
+			QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_GUMCHIM_BY_DATETIME_TYPE;
 			UseDateFixed = true;
             // Both range ends are taken from the end of today, so the range covers whole days.
             DateTime nDate = DateTime.Now.EndOfDay();
@@ -140,7 +140,7 @@ namespace NorveVio
 		public QueryFilterByDateTimeBeginEndDtoViewModel(ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             WhoAmI = "시작/종료일(DateTime) 조회필터 DTO  VM";
-			QueryFilterGroup = QueryFilterGroupType.DateTimeBeginEnd;
+			QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END;
 			DateTime nDate = DateTime.Now.StartOfDay();
         }
 

@@ -39,7 +39,7 @@ namespace NorveVio
             {
                 if (SetProperty(ref _queryFilterGroup, value, nameof(QueryFilterGroup)))
                 {
-                    QueryFilterGroupTitle = UtilExtensions.GetDisplayAttributeInfo(_queryFilterGroup, DisplayAttrType.Text);
+                    QueryFilterGroupTitle = UtilExtensions.GetDisplayAttributeInfo(_queryFilterGroup, DisplayAttrType.NAME);
                 }
             }
         }

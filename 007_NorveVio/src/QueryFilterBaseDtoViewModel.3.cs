@@ -1059,7 +1059,7 @@ namespace NorveVio
 
                     // Flags combine, so Week1 | Week3 fills periods 1 and 3 and leaves period 2 at
                     // default.
-                    if ((_comparePeriodType & QueryFilterDateTimeWithPeriod.Week1) == QueryFilterDateTimeWithPeriod.Week1)
+                    if ((_comparePeriodType & QueryFilterDateTimeWithPeriod.비교군1주기) == QueryFilterDateTimeWithPeriod.비교군1주기)
                     {
                         // End is set before start because the start setter clamps against the
                         // current end; reversing the order would pull the start to a stale end.
@@ -1067,13 +1067,13 @@ namespace NorveVio
                         StartDateComparePeriod1 = StartDate.AddDays(-7) < DateTimeRangeStart ? DateTimeRangeStart : StartDate.AddDays(-7);
                     }
 
-                    if ((_comparePeriodType & QueryFilterDateTimeWithPeriod.Week2) == QueryFilterDateTimeWithPeriod.Week2)
+                    if ((_comparePeriodType & QueryFilterDateTimeWithPeriod.비교군2주기) == QueryFilterDateTimeWithPeriod.비교군2주기)
                     {
                         EndDateComparePeriod2 = EndDate.AddDays(-14) < DateTimeRangeStart ? DateTimeRangeStart : EndDate.AddDays(-14);
                         StartDateComparePeriod2 = StartDate.AddDays(-14) < DateTimeRangeStart ? DateTimeRangeStart : StartDate.AddDays(-14);
                     }
 
-                    if ((_comparePeriodType & QueryFilterDateTimeWithPeriod.Week3) == QueryFilterDateTimeWithPeriod.Week3)
+                    if ((_comparePeriodType & QueryFilterDateTimeWithPeriod.비교군3주기) == QueryFilterDateTimeWithPeriod.비교군3주기)
                     {
                         EndDateComparePeriod3 = EndDate.AddDays(-21) < DateTimeRangeStart ? DateTimeRangeStart : EndDate.AddDays(-21);
                         StartDateComparePeriod3 = StartDate.AddDays(-21) < DateTimeRangeStart ? DateTimeRangeStart : StartDate.AddDays(-21);

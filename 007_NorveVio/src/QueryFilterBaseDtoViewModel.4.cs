@@ -34,8 +34,8 @@ namespace NorveVio
                         // The format strings are input masks. Each "A" is one input position and
                         // each "-" is a fixed separator. For example, "AAA-AAAAAA" takes 3 + 6 = 9
                         // positions.
-                        case ServerCode.SD:   //대구
-                        case ServerCode.SSD:  //대구 SSD
+                        case ServerCode.인천:   //대구
+                        case ServerCode.인천_외부:  //대구 SSD
                             // Only this group and the default branch set IsDivisionVisible, the
                             // customer-number title and the customer-number format. The other
                             // sites keep whatever values were last assigned.
@@ -46,56 +46,56 @@ namespace NorveVio
                             SuyonggaCustomerNumberFormat = "AAA-AAAAAA";
                             SuyonggaManagementNumberFormat = "AA-AAAAA-AAA-AAA-AAAA-AA-A";
                             break;
-                        case ServerCode.SG:   //광주
-                        case ServerCode.SSO:  //광주에스
-                        case ServerCode.SSG:  //광주에스
+                        case ServerCode.부천:   //광주
+                        case ServerCode.부천_외부:  //광주에스
+                        case ServerCode.부천_운영:  //광주에스
                             // This group and SK turn IsLegalDistrictEnabled off. Only this group,
                             // the first group and the default branch write the flag at all.
                             IsLegalDistrictEnabled = false;
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A";
                             break;
-                        case ServerCode.SB:   //부산
-                        case ServerCode.SSB:  //부산
+                        case ServerCode.시흥:   //부산
+                        case ServerCode.시흥_외부:  //부산
                             // SB, SI, SJ, SN, SU, SR and SH leave IsLegalDistrictEnabled
                             // untouched, so the flag stays at its previous value.
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AA";
                             break;
-                        case ServerCode.SI:   //인천
-                        case ServerCode.SI1:  //인천
-                        case ServerCode.SI2:  //인천
+                        case ServerCode.고양:   //인천
+                        case ServerCode.고양_외부:  //인천
+                        case ServerCode.고양_DMZ:  //인천
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA";
                             break;
-                        case ServerCode.SJ:   //대전
-                        case ServerCode.SJ1:  //대전
-                        case ServerCode.SJ2:  //대전
+                        case ServerCode.구리:   //대전
+                        case ServerCode.구리_외부:  //대전
+                        case ServerCode.구리_DMZ:  //대전
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA";
                             break;
-                        case ServerCode.SN:   //전남
-                        case ServerCode.SN1:  //전남
+                        case ServerCode.충주:   //전남
+                        case ServerCode.충주_외부:  //전남
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-A-AAAAA-AAAAA";
                             break;
-                        case ServerCode.SU:   //울산
-                        case ServerCode.SU1:  //울산
+                        case ServerCode.담양:   //울산
+                        case ServerCode.담양_외부:  //울산
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AAAA-A";
                             break;
-                        case ServerCode.SR:   //원주
-                        case ServerCode.SR1:  //원주
+                        case ServerCode.안성:   //원주
+                        case ServerCode.안성_외부:  //원주
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA";
                             break;
-                        case ServerCode.SK:   //창원
+                        case ServerCode.시연:   //창원
                             IsLegalDistrictEnabled = false;
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A";
                             break;
-                        case ServerCode.SH:   //전주
-                        case ServerCode.SH1:  //전주
+                        case ServerCode.개발서버:   //전주
+                        case ServerCode.포팅서버:  //전주
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA";
                             break;
@@ -168,14 +168,14 @@ namespace NorveVio
                 {
                     // Choosing any type other than UserInput clears the free-text content. That in
                     // turn clears its dirty flag through the AbnormalSignContent setter.
-                    if (_selectedAbnormalSign != AbnormalUsedType.UserInput)
+                    if (_selectedAbnormalSign != AbnormalUsedType.WRITE)
                     {
                         AbnormalSignContent = "";
                     }
 
                     // All and UserInput do not mark this filter as active. UserInput counts as
                     // active only once AbnormalSignContent holds non-blank text.
-                    if (_selectedAbnormalSign != AbnormalUsedType.All && _selectedAbnormalSign != AbnormalUsedType.UserInput)
+                    if (_selectedAbnormalSign != AbnormalUsedType.NONE && _selectedAbnormalSign != AbnormalUsedType.WRITE)
                     {
                         IsDirtyBySelectedAbnormalSign = true;
                     }
@@ -555,8 +555,8 @@ namespace NorveVio
                     // a real code.
                     var emptyRemoteUnitRemarkType = new CommonCodeInfoDtoViewModel(null)
                     {
-                        MstType = MstType.Base,
-                        MstIndex = CommonIndex.Other,
+                        MstType = MstType.직접입력,
+                        MstIndex = CommonIndex.NONE,
                         MstName = "-----",
                         MstDisplayName = "-----",
                         IsDummy = true
@@ -972,7 +972,7 @@ namespace NorveVio
                 {
                     // Each communication type is shown by its localized display attribute, and the
                     // tooltip list starts with the column title.
-                    var ispCommTypeList = SelectedIspCommTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.LocalizationInfo));
+                    var ispCommTypeList = SelectedIspCommTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
                     SelectedIspCommTypeListDisplayNameList.Add(CommTypeTitle);
                     SelectedIspCommTypeListDisplayNameList.AddRange(ispCommTypeList);

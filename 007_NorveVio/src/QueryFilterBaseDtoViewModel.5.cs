@@ -70,7 +70,7 @@ namespace NorveVio
                     SelectedIspCommTypeListDisplayNameList.Clear();
                     if (SelectedIspCommTypeList != null)
                     {
-                        var resultNames = SelectedIspCommTypeList.Select(i => i.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.Name));
+                        var resultNames = SelectedIspCommTypeList.Select(i => i.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.NAME));
 
                         // The heading comes first, followed by one display name per selected item.
                         SelectedIspCommTypeListDisplayNameList.Add(CommTypeTitle);
@@ -145,7 +145,7 @@ namespace NorveVio
                 if (SelectedProtocolTypeList != null)
                 {
                     // protocol type list
-                    var resultNames = SelectedProtocolTypeList.Select(i => i.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.Name));
+                    var resultNames = SelectedProtocolTypeList.Select(i => i.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.NAME));
 
                     // The title goes first so the list reads as a heading followed by the selected
                     // names, e.g. title, "A", "B" for two picks.
@@ -269,7 +269,7 @@ namespace NorveVio
                     SelectedProtocolTypeListDisplayNameList.Clear();
                     if (SelectedProtocolTypeList != null)
                     {
-                        var resultNames = SelectedProtocolTypeList.Select(i => i.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.Name));
+                        var resultNames = SelectedProtocolTypeList.Select(i => i.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.NAME));
 
                         SelectedProtocolTypeListDisplayNameList.Add(ProtocolTypeTitle);
                         SelectedProtocolTypeListDisplayNameList.AddRange(resultNames);
@@ -318,9 +318,9 @@ namespace NorveVio
             get => _selectedBuildStatus;
             set
             {
-                // BuildStatus.None plays the "all" role here: selecting it clears every status
+                // BuildStatus.NONE plays the "all" role here: selecting it clears every status
                 // checkbox and the filter flag.
-                if (SetProperty(ref _selectedBuildStatus, value) && _selectedBuildStatus != null && _selectedBuildStatus.Payload == BuildStatus.None)
+                if (SetProperty(ref _selectedBuildStatus, value) && _selectedBuildStatus != null && _selectedBuildStatus.Payload == BuildStatus.NONE)
                 {
                     BuildStatusList.ForEach(i => i.IsSelected = false);
                     IsDirtyBySelectedBuildStatus = false;
@@ -334,7 +334,7 @@ namespace NorveVio
                 // selection takes the first branch with a count of 0.
                 if (SelectedBuildStatusList != null)
                 {
-                    var resultNames = SelectedBuildStatusList.Select(i => i.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.Name));
+                    var resultNames = SelectedBuildStatusList.Select(i => i.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.NAME));
 
                     SelectedBuildStatusListDisplayNameList.Add(BuildStatusTitle);
                     SelectedBuildStatusListDisplayNameList.AddRange(resultNames);
@@ -436,7 +436,7 @@ namespace NorveVio
                     SelectedBuildStatusListDisplayNameList.Clear();
                     if (SelectedBuildStatusList != null)
                     {
-                        var resultNames = SelectedBuildStatusList.Select(i => i.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.Name));
+                        var resultNames = SelectedBuildStatusList.Select(i => i.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.NAME));
 
                         SelectedBuildStatusListDisplayNameList.Add(BuildStatusTitle);
                         SelectedBuildStatusListDisplayNameList.AddRange(resultNames);

@@ -144,7 +144,7 @@ namespace NorveVio
                 {
                     // LastMonth is the default period, so only other periods count as an active
                     // filter.
-                    if (_meterPeriod == GumchimPeriod.LastMonth)
+                    if (_meterPeriod == GumchimPeriod.전체)
                     {
                         IsDirtyByMeterPeriod = false;
                     }

@@ -144,7 +144,7 @@ namespace NorveVio
                     // recomputes it from the items that are ticked.
                     if (_selectedRemoteUnitType == null)
                         IsDirtyBySelectedRemoteUnitType = false;
-                    else if (_selectedRemoteUnitType.Payload == DisplayType.Total || _selectedRemoteUnitType.Payload == DisplayType.Regist)
+                    else if (_selectedRemoteUnitType.Payload == DisplayType.전체 || _selectedRemoteUnitType.Payload == DisplayType.NONE)
                     {
                         //전체,미확정
                         RemoteUnitTypeList.ForEach(i => i.IsSelected = false);
@@ -167,7 +167,7 @@ namespace NorveVio
                     // SelectedRemoteUnitTypeList is evaluated lazily from the IsSelected flags.
                     // Each use below (the name list, Count and IsNullOrEmpty) enumerates it again
                     // against the current ticks.
-                    var displayNameList = SelectedRemoteUnitTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.Name));
+                    var displayNameList = SelectedRemoteUnitTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     SelectedRemoteUnitTypeListDisplayNameList.Add(RemoteUnitTypeTitle);
                     SelectedRemoteUnitTypeListDisplayNameList.AddRange(displayNameList);
                     SelectedRemoteUnitTypeListDisplayName = displayNameList!.AggregatedPrint( true, ",", 1, "항목")!;
@@ -257,7 +257,7 @@ namespace NorveVio
                         SelectedRemoteUnitTypeListDisplayNameList.Clear();
                         if (SelectedRemoteUnitTypeList != null)
                         {
-                            var displayNameList = SelectedRemoteUnitTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.Name));
+                            var displayNameList = SelectedRemoteUnitTypeList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                             SelectedRemoteUnitTypeListDisplayNameList.Add(RemoteUnitTypeTitle);
                             SelectedRemoteUnitTypeListDisplayNameList.AddRange(displayNameList);
                             SelectedRemoteUnitTypeListDisplayName = displayNameList!.AggregatedPrint( true, ",", 1, "항목")!;
@@ -293,7 +293,7 @@ namespace NorveVio
                 // id type is assigned again. The type is stored before RemoteUnitUniqueId is
                 // cleared, so the id's dirty handler sees the new type.
                 SetProperty(ref _selectedRemoteUnitUniqueIdType, value);
-                if (_selectedRemoteUnitUniqueIdType == RemoteUnitUniqueIdType.None)
+                if (_selectedRemoteUnitUniqueIdType == RemoteUnitUniqueIdType.NONE)
                 {
                     // Choosing None also empties the typed id. That clears
                     // IsDirtyByRemoteUnitUniqueId and reports the removal of the id filter item.
@@ -369,7 +369,7 @@ namespace NorveVio
                     // SelectedRemoteUnitUniqueIdType setter stores the new type before it clears
                     // RemoteUnitUniqueId. The label would then no longer match the one registered
                     // earlier.
-                    var displayName = "단말기 고유ID:"+SelectedRemoteUnitUniqueIdType.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                    var displayName = "단말기 고유ID:"+SelectedRemoteUnitUniqueIdType.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                     if (isDirty)
                     {
                         //화면에서 키보드 엔터칠때 방어코드
@@ -585,7 +585,7 @@ namespace NorveVio
                     {
                         // Because && binds tighter than ||, this reads: dummy, or (Deselect index
                         // and the name "-----"). Either case unticks every remark code.
-                        if (_selectedRemoteUnitRemarkType.IsDummy == true || _selectedRemoteUnitRemarkType.MstIndex == CommonIndex.Deselect && _selectedRemoteUnitRemarkType.MstName == "-----")
+                        if (_selectedRemoteUnitRemarkType.IsDummy == true || _selectedRemoteUnitRemarkType.MstIndex == CommonIndex.NONE && _selectedRemoteUnitRemarkType.MstName == "-----")
                         {
                             RemoteUnitRemarkTypeList.ForEach(i => i.IsSelected = false);
                             IsDirtyBySelectedRemoteUnitRemarkType = false;

@@ -297,7 +297,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     string _meterPeriodTitle = Res.common_MeterPeriod;
 
     // MeterPeriod: the copy built is in QueryFilterBaseDtoViewModel.8.cs
-    GumchimPeriod _meterPeriod = GumchimPeriod.ArchitecturalArea;
+    GumchimPeriod _meterPeriod = GumchimPeriod.전체;
     #endregion
 
     #region 관심그룹
@@ -342,7 +342,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     // RemoteUnitUniqueIdTypeList: the copy built is in QueryFilterBaseDtoViewModel.9.cs
     IEnumerable<RemoteUnitUniqueIdType> _remoteUnitUniqueIdTypeList = [];
 
-    RemoteUnitUniqueIdType _selectedRemoteUnitUniqueIdType = RemoteUnitUniqueIdType.NULL;
+    RemoteUnitUniqueIdType _selectedRemoteUnitUniqueIdType = RemoteUnitUniqueIdType.NONE;
 
     string FinalRemoteUnitUniqueIdItemName { get; set; } = string.Empty;
     #endregion
@@ -624,7 +624,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     List<MngRst> _processResultList = [];
 
     // ProcessResult: the copy built is in QueryFilterBaseDtoViewModel.14.cs
-    MngRst _processResult = MngRst.NULL;
+    MngRst _processResult = MngRst.전체;
     #endregion
     #endregion
     #region AS요청
@@ -651,7 +651,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     List<AsStatus> _aSProcessResultList = [];
 
     // ASProcessResult: the copy built is in QueryFilterBaseDtoViewModel.14.cs
-    AsStatus _aSProcessResult = AsStatus.NULL;
+    AsStatus _aSProcessResult = AsStatus.전체;
     #endregion
     #endregion
     #region 작업
@@ -668,7 +668,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     List<WorkStatus> _workProcessResultList = [];
 
     // WorkProcessResult: the copy built is in QueryFilterBaseDtoViewModel.14.cs
-    WorkStatus _workProcessResult = WorkStatus.NULL;
+    WorkStatus _workProcessResult = WorkStatus.NONE;
     #endregion
     #endregion
     #region 민원
@@ -681,7 +681,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     List<ComplaintStatus> _complaintProcessResultList = [];
 
     // ComplaintProcessResult: the copy built is in QueryFilterBaseDtoViewModel.15.cs
-    ComplaintStatus _complaintProcessResult = ComplaintStatus.NULL;
+    ComplaintStatus _complaintProcessResult = ComplaintStatus.NONE;
     #endregion
     #endregion
     #region 일괄사진 저장타입
@@ -689,14 +689,14 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     string _suyonggaPhotoSaveTypeTitle = "저장여부";
 
     // SuyonggaPhotoSaveTypeSelected: the copy built is in QueryFilterBaseDtoViewModel.15.cs
-    ImgOutStatus _suyonggaPhotoSaveTypeSelected = ImgOutStatus.NULL;
+    ImgOutStatus _suyonggaPhotoSaveTypeSelected = ImgOutStatus.NONE;
     #endregion
     #region 사진대지 검색타입
     // PhotoListExportTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     string _photoListExportTypeTitle = "사진대지";
 
     // PhotoListExportTypeSelected: the copy built is in QueryFilterBaseDtoViewModel.15.cs
-    ImgOutStatus _photoListExportTypeSelected = ImgOutStatus.NULL;
+    ImgOutStatus _photoListExportTypeSelected = ImgOutStatus.NONE;
     #endregion
 
     #region 단말인 경우
@@ -704,7 +704,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     IEnumerable<DeviceAlarmStatus> _deviceAlarmStatusList = [];
 
     // SelectedDeviceAlarmStatus: the copy built is in QueryFilterBaseDtoViewModel.15.cs
-    DeviceAlarmStatus _selectedDeviceAlarmStatus = DeviceAlarmStatus.ALL;
+    DeviceAlarmStatus _selectedDeviceAlarmStatus = DeviceAlarmStatus.전체;
 
     // WorkTypeTitle: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     string _workTypeTitle = Res.common_WorkType;
@@ -717,7 +717,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     IEnumerable<MeterStatus> _meterStatusList = Enum.GetValues<MeterStatus>();
 
     // SelectedMeterStatus: the copy built is in QueryFilterBaseDtoViewModel.15.cs
-    MeterStatus _selectedMeterStatus = MeterStatus.ALL;
+    MeterStatus _selectedMeterStatus = MeterStatus.전체;
 
     // DeliveryTypes: the copy built is in QueryFilterBaseDtoViewModel.15.cs
     /// <summary>
@@ -727,7 +727,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     IEnumerable<DeliveryMethod> _deliveryTypes = Enum.GetValues<DeliveryMethod>().OrderDescending();
 
     // SelectedDeliveryType: the copy built is in QueryFilterBaseDtoViewModel.15.cs
-    DeliveryMethod _selectedDeliveryType = DeliveryMethod.DEFAULT;
+    DeliveryMethod _selectedDeliveryType = DeliveryMethod.전체;
     #endregion
 
     // WorkReasonByRemoteUnitList: the copy built is in QueryFilterBaseDtoViewModel.15.cs
@@ -821,16 +821,16 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
         IEnumerable<SelectableItemViewModel<BuildStatus>> aa =
             [.. Enum.GetValues<BuildStatus>().Order().Select(i =>
              new SelectableItemViewModel<BuildStatus>
-                 (i.GetDisplayAttributeInfo(DisplayAttrType.Title_Short), false, i))];
+                 (i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         BuildStatusList.AddRange(aa);
         SelectedBuildStatus = BuildStatusList.FirstOrDefault();
 
         MeterPeriodList = Enum.GetValues<GumchimPeriod>();
 
         IEnumerable<SelectableItemViewModel<DisplayType>> bb =
-            [.. Enum.GetValues<DisplayType>().Where(i => i != DisplayType.NULL).OrderDescending().Select(i =>
+            [.. Enum.GetValues<DisplayType>().Where(i => i != DisplayType.NONE).OrderDescending().Select(i =>
                 new SelectableItemViewModel<DisplayType>
-                    (i.GetDisplayAttributeInfo(DisplayAttrType.Title_Short), false, i))];
+                    (i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         RemoteUnitTypeList.AddRange(bb);
         SelectedRemoteUnitType = RemoteUnitTypeList.FirstOrDefault();
 
@@ -839,25 +839,25 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
         RemoteUnitUniqueIdTypeList = Enum.GetValues<RemoteUnitUniqueIdType>().Order();
 
         IEnumerable<SelectableItemViewModel<MngType>> cc =
-            [.. Enum.GetValues<MngType>().Where(i => i != MngType.UncheckedValue && i != MngType.IGNORED).OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.Title_Short)).Select(i =>
+            [.. Enum.GetValues<MngType>().Where(i => i != MngType.NONE && i != MngType.전체).OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME)).Select(i =>
                 new SelectableItemViewModel<MngType>
-                    (i.GetDisplayAttributeInfo(DisplayAttrType.Title_Short), false, i))];
+                    (i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         // A new collection with IGNORED as its only item. The sorted rest are appended after it.
         // This keeps IGNORED first no matter how the titles sort.
-        ManagementTypeList = [new SelectableItemViewModel<MngType>(MngType.IGNORED.GetDisplayAttributeInfo(DisplayAttrType.Title_Short), false, MngType.IGNORED)];
+        ManagementTypeList = [new SelectableItemViewModel<MngType>(MngType.전체.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, MngType.전체)];
         ManagementTypeList.AddRange(cc);
         // First() cannot throw, because IGNORED is always in the list.
         SelectedManagementType = ManagementTypeList.First();
 
         // NULL comes first in the fixed order, ahead of Reject and Accept.
-        ProcessResultList = [MngRst.NULL, MngRst.Reject, MngRst.Accept];
+        ProcessResultList = [MngRst.전체, MngRst.작업불가, MngRst.완료];
 
         #region AS정보
         RequestResponseRegisterTypeList = Enum.GetValues<BoardDmlType>();
 
         IEnumerable<SelectableItemViewModel<AsReqDateType>> dd =
-            [.. Enum.GetValues<AsReqDateType>().Where(i => i != AsReqDateType.NULL).Order().Select(i =>
-                new SelectableItemViewModel<AsReqDateType>(i.GetDisplayAttributeInfo(DisplayAttrType.Title_Short), false, i))];
+            [.. Enum.GetValues<AsReqDateType>().Where(i => i != AsReqDateType.NONE).Order().Select(i =>
+                new SelectableItemViewModel<AsReqDateType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         // Each list is replaced with a fresh collection before filling. Items from an earlier
         // assignment therefore do not carry over.
         ASRequestDateTypeList = [];
@@ -865,42 +865,42 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
         SelectedASRequestDateType = ASRequestDateTypeList.FirstOrDefault();
 
         IEnumerable<SelectableItemViewModel<AsType>> ee =
-            [.. new List<AsType> { AsType.NULL, AsType.REMOTEUNIT, AsType.METERUNIT, AsType.ETC }.Select(i =>
-                new SelectableItemViewModel<AsType>(i.GetDisplayAttributeInfo(DisplayAttrType.Title_Short), false, i))];
+            [.. new List<AsType> { AsType.NONE, AsType.수신실패, AsType.검침실패, AsType.기타 }.Select(i =>
+                new SelectableItemViewModel<AsType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         ASRequestTypeList = [];
         ASRequestTypeList.AddRange(ee);
         SelectedASRequestType = ASRequestTypeList.FirstOrDefault();
 
         // Fixed order with NULL first. The same pattern is used for work and complaint results
         // below.
-        ASProcessResultList = [AsStatus.NULL, AsStatus.Waiting, AsStatus.Accept, AsStatus.Completion, AsStatus.Cancellation];
+        ASProcessResultList = [AsStatus.전체, AsStatus.대기, AsStatus.처리중, AsStatus.완료, AsStatus.처리불가];
         #endregion
         #region 작업완료
         IEnumerable<SelectableItemViewModel<WorkReqDateType>> ff =
-            [.. Enum.GetValues<WorkReqDateType>().Where(i => i != WorkReqDateType.NULL).Order().Select(i =>
-                new SelectableItemViewModel<WorkReqDateType>(i.GetDisplayAttributeInfo(DisplayAttrType.Title_Short), false, i))];
+            [.. Enum.GetValues<WorkReqDateType>().Where(i => i != WorkReqDateType.NONE).Order().Select(i =>
+                new SelectableItemViewModel<WorkReqDateType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         WorkRequestDateTypeList = [];
         WorkRequestDateTypeList.AddRange(ff);
         SelectedWorkRequestDateType = WorkRequestDateTypeList.FirstOrDefault();
 
         IEnumerable<SelectableItemViewModel<WorkItemType>> gg =
-            [.. Enum.GetValues<WorkItemType>().Where(i => i != WorkItemType.NULL).Order().Select(i =>
-                new SelectableItemViewModel<WorkItemType>(i.GetDisplayAttributeInfo(DisplayAttrType.Title_Short), false, i))];
+            [.. Enum.GetValues<WorkItemType>().Where(i => i != WorkItemType.NONE).Order().Select(i =>
+                new SelectableItemViewModel<WorkItemType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         WorkRequestTypeList = [];
         WorkRequestTypeList.AddRange(gg);
         SelectedWorkRequestType = WorkRequestTypeList.FirstOrDefault();
 
-        WorkProcessResultList = [WorkStatus.NULL, WorkStatus.Waiting, WorkStatus.Accept, WorkStatus.Completion, WorkStatus.Cancellation];
+        WorkProcessResultList = [WorkStatus.NONE, WorkStatus.대기, WorkStatus.처리중, WorkStatus.완료, WorkStatus.처리불가];
         #endregion
         #region 민원
         IEnumerable<SelectableItemViewModel<ComplaintItemType>> hh =
-            [.. Enum.GetValues<ComplaintItemType>().Where(i => i != ComplaintItemType.NULL).Order().Select(
+            [.. Enum.GetValues<ComplaintItemType>().Where(i => i != ComplaintItemType.NONE).Order().Select(
                 i => new SelectableItemViewModel<ComplaintItemType>(
-                    i.GetDisplayAttributeInfo(DisplayAttrType.Title_Short), false, i))];
+                    i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         ComplaintManagementTypeList = [];
         ComplaintManagementTypeList.AddRange(hh);
 
-        ComplaintProcessResultList = [ComplaintStatus.NULL, ComplaintStatus.Waiting, ComplaintStatus.Accept, ComplaintStatus.Completion, ComplaintStatus.Cancellation];
+        ComplaintProcessResultList = [ComplaintStatus.NONE, ComplaintStatus.대기, ComplaintStatus.처리중, ComplaintStatus.완료, ComplaintStatus.처리불가];
         #endregion
         #region 장치경보
         // ALL is put first by hand, and both ALL and NULL are filtered from the rest. This keeps
@@ -908,8 +908,8 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
         // therefore ALL, the same as the field default.
         List<DeviceAlarmStatus> DeviceAlarmStatusList_ =
         [
-            DeviceAlarmStatus.ALL,
-            .. Enum.GetValues<DeviceAlarmStatus>().Where(i => i != DeviceAlarmStatus.ALL && i != DeviceAlarmStatus.NULL)
+            DeviceAlarmStatus.전체,
+            .. Enum.GetValues<DeviceAlarmStatus>().Where(i => i != DeviceAlarmStatus.전체 && i != DeviceAlarmStatus.NONE)
         ];
         DeviceAlarmStatusList = DeviceAlarmStatusList_;
         SelectedDeviceAlarmStatus = DeviceAlarmStatusList.FirstOrDefault();
@@ -917,22 +917,22 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
 
         #region 요청/대응
         IEnumerable<SelectableItemViewModel<ReqDateType>> rr =
-            [.. Enum.GetValues<ReqDateType>().Where(i => i != ReqDateType.NULL).Order().Select(i =>
-                new SelectableItemViewModel<ReqDateType>(i.GetDisplayAttributeInfo(DisplayAttrType.Title_Short), false, i))];
+            [.. Enum.GetValues<ReqDateType>().Where(i => i != ReqDateType.NONE).Order().Select(i =>
+                new SelectableItemViewModel<ReqDateType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         RequestDateTypeList = [];
         RequestDateTypeList.AddRange(rr);
         SelectedRequestDateType = RequestDateTypeList.FirstOrDefault();
 
         IEnumerable<SelectableItemViewModel<TaskType>> tt =
-            [.. new List<TaskType>{TaskType.RemoteUnit, TaskType.Gumchim, TaskType.Etc, TaskType.AMI}.Select(i =>
-                new SelectableItemViewModel<TaskType>(i.GetDisplayAttributeInfo(DisplayAttrType.Title_Short), false, i))];
+            [.. new List<TaskType>{TaskType.설치맞교환, TaskType.설치이전, TaskType.설치취소, TaskType.일괄등록}.Select(i =>
+                new SelectableItemViewModel<TaskType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         RequestTypeList = [];
         RequestTypeList.AddRange(tt);
         SelectedRequestType = RequestTypeList.FirstOrDefault();
 
         IEnumerable<SelectableItemViewModel<ReqTaskStatus>> vv =
-            [.. new List<ReqTaskStatus> {ReqTaskStatus.Waiting, ReqTaskStatus.InProgress, ReqTaskStatus.Completed}.Select(i =>
-                new SelectableItemViewModel<ReqTaskStatus>(i.GetDisplayAttributeInfo(DisplayAttrType.Title_Short), false, i))];
+            [.. new List<ReqTaskStatus> {ReqTaskStatus.요청, ReqTaskStatus.거절, ReqTaskStatus.승인}.Select(i =>
+                new SelectableItemViewModel<ReqTaskStatus>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))];
         RequestResultList = [];
         RequestResultList.AddRange(vv);
         SelectedRequestResult = RequestResultList.FirstOrDefault();

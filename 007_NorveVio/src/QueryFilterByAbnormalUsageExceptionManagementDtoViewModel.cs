@@ -16,7 +16,7 @@ namespace NorveVio
         {
             WhoAmI = "이상 사용량 감지 예외관리  조회필터 DTO VM";
 
-            QueryFilterGroup = QueryFilterGroupType.AbnormalUsageExceptionManagement;
+            QueryFilterGroup = QueryFilterGroupType.이상사용량감지예외관리;
 
 
             //---------------------------------------------------------------------------------------

@@ -15,7 +15,7 @@ namespace NorveVio
         {
             WhoAmI = "경보감지대상관리 조회필터 DTO  VM";
 
-            QueryFilterGroup = QueryFilterGroupType.AlarmDetectTargetManagement;
+            QueryFilterGroup = QueryFilterGroupType.경보감지대상관리;
 
 
             //---------------------------------------------------------------------------------------

@@ -22,7 +22,7 @@ public class QueryFilterByAnalysisByCommunicationStatusPeriodGridWindowDtoViewMo
 
         UserInfo = MainVM.AppConfig.UserInfo;
 
-        QueryFilterGroup = QueryFilterGroupType.Date | QueryFilterGroupType.CommunicationAbnormalType | QueryFilterGroupType.Project | QueryFilterGroupType.RemoteUnitUniqueIdType;
+        QueryFilterGroup = QueryFilterGroupType.통신현황분석 | QueryFilterGroupType.통신현황분석 | QueryFilterGroupType.통신현황분석 | QueryFilterGroupType.통신현황분석;
 
         // Both dummy and select-all dummy entries are dropped, so only real projects remain.
         var projectlist = MainVM.QueryFilterByRemoteUnitVM.TargetProjectList.Where(i => !i.IsDummy && !i.IsSelectAllDummy);

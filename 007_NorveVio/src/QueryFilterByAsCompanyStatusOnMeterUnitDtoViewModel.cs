@@ -16,7 +16,7 @@ namespace NorveVio
         {
             WhoAmI = "AS업체설정현황(계량기) 조회필터 Base DTO  VM";
 
-            QueryFilterGroup = QueryFilterGroupType.AsWorkOnMeterUnit;
+            QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_계량기;
             QueryFilterGroupTitle       = "조회조건";
 
             //---------------------------------------------------------------------------------------
@@ -57,7 +57,7 @@ namespace NorveVio
 
             // None is left out and values run in descending order, so the first entry selected
             // below is the highest value.
-            var remoteUnitTypeList = Enum.GetValues<DisplayType>().Where(i => i != DisplayType.None).OrderDescending().Select(i => new SelectableItemViewModel<DisplayType>(i.GetDisplayAttributeInfo(), false, i));
+            var remoteUnitTypeList = Enum.GetValues<DisplayType>().Where(i => i != DisplayType.NONE).OrderDescending().Select(i => new SelectableItemViewModel<DisplayType>(i.GetDisplayAttributeInfo(), false, i));
             RemoteUnitTypeList.AddRange(remoteUnitTypeList);
             SelectedRemoteUnitType = RemoteUnitTypeList.FirstOrDefault();
             RemoteUnitPeriodFilterTypeList = Enum.GetValues<RmPeriodFilterType>();

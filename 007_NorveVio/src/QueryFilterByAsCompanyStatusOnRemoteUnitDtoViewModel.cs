@@ -16,7 +16,7 @@ namespace NorveVio
         {
             WhoAmI = "AS업체설정현황(단말기) 조회필터 Base DTO  VM";
 
-            QueryFilterGroup = QueryFilterGroupType.AsWorkOnRemoteEquipment;
+            QueryFilterGroup = QueryFilterGroupType.AS업체설정현황_단말기;
             QueryFilterGroupTitle       = "조회조건";
 
             //---------------------------------------------------------------------------------------
@@ -42,7 +42,7 @@ namespace NorveVio
 
             // None is left out and values run in descending order, so the first entry selected
             // below is the highest value.
-            var remoteUnitTypeList = Enum.GetValues<DisplayType>().Where(i => i != DisplayType.None).OrderDescending().Select(i => new SelectableItemViewModel<DisplayType>(i.GetDisplayAttributeInfo(), false, i));
+            var remoteUnitTypeList = Enum.GetValues<DisplayType>().Where(i => i != DisplayType.NONE).OrderDescending().Select(i => new SelectableItemViewModel<DisplayType>(i.GetDisplayAttributeInfo(), false, i));
             RemoteUnitTypeList.AddRange(remoteUnitTypeList);
             SelectedRemoteUnitType = RemoteUnitTypeList.FirstOrDefault();
             RemoteUnitPeriodFilterTypeList = Enum.GetValues<RmPeriodFilterType>();

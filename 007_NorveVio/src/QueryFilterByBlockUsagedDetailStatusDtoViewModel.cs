@@ -52,10 +52,10 @@ namespace NorveVio
             2020, 2035, 1, 12, true, parentViewModel)
         {
             WhoAmI = "유수율연계분석 상세조회 필터 DTO  VM";
-            QueryFilterGroup = QueryFilterGroupType._4_유수율;
+            QueryFilterGroup = QueryFilterGroupType.유수율연계분석;
 
             _dayFilterTypes = Enum.GetValues<PeriodType>();
-            _selectedDayFileter = PeriodType.Range;
+            _selectedDayFileter = PeriodType.일별;
 
             _rangeTypes = Enum.GetValues<BlockUsageDetailQueryType>();
             // Written to the fields directly so AdjustRange does not run before the dates and hour
@@ -230,8 +230,8 @@ namespace NorveVio
             {
                 var now = DateTime.Now;
                 SelectedDayFileter = dayOrigin.SelectedDayFileter;
-                SelectedRangeType = BlockUsageDetailQueryType.HourlyFlowrate;
-                if (dayOrigin.SelectedDayFileter == PeriodType.Period)
+                SelectedRangeType = BlockUsageDetailQueryType.기간선택;
+                if (dayOrigin.SelectedDayFileter == PeriodType.연별)
                 {
                     ResultStartDate = new DateTime(dayOrigin.StartYear, 1, 1);
                     ResultEndDate = new DateTime(dayOrigin.EndYear, 12, 31);
@@ -256,7 +256,7 @@ namespace NorveVio
                         EndMonth = months.Last();
                     }
                 }
-                else if (dayOrigin.SelectedDayFileter == PeriodType.Month)
+                else if (dayOrigin.SelectedDayFileter == PeriodType.월별)
                 {
                     ResultStartDate = new DateTime(dayOrigin.StartYear, dayOrigin.StartMonth, 1);
                     // The last day of the end month, so a February 2024 end gives the 29th.
@@ -270,7 +270,7 @@ namespace NorveVio
                     DateTimeRangeEnd = new DateTime(dayOrigin.EndYear, dayOrigin.EndMonth, day).EndOfDay();
                     EndDate = DateTimeRangeEnd;
                 }
-                else if (dayOrigin.SelectedDayFileter == PeriodType.Range)
+                else if (dayOrigin.SelectedDayFileter == PeriodType.일별)
                 {
                     ResultStartDate = dayOrigin.StartDate;
                     ResultEndDate = dayOrigin.EndDate;
@@ -299,7 +299,7 @@ namespace NorveVio
             {
                 switch (SelectedDayFileter)
                 {
-                    case PeriodType.Period:
+                    case PeriodType.연별:
                         {
                             // Year and month are packed into one month index so they compare as
                             // one number. For example, 2024-03 becomes 2024*12+2 = 24290.
@@ -322,7 +322,7 @@ namespace NorveVio
                             EndMonth = end % 12 + 1;
                         }
                         break;
-                    case PeriodType.Month:
+                    case PeriodType.월별:
                         {
                             if (anchorIsStart)
                             {
@@ -340,7 +340,7 @@ namespace NorveVio
                             }
                         }
                         break;
-                    case PeriodType.Range:
+                    case PeriodType.일별:
                         {
                             if (anchorIsStart)
                             {

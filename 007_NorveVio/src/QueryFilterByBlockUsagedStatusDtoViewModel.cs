@@ -19,8 +19,8 @@ namespace NorveVio
         /// <summary>
         /// Only the Period, Month and Range types are offered for selection.
         /// </summary>
-        private IEnumerable<PeriodType> _dayFilterTypes = Enum.GetValues<PeriodType>().Where(c => c == PeriodType.Period || c == PeriodType.Month || c == PeriodType.Range);
-        private PeriodType _selectedDayFileter = PeriodType.Range;
+        private IEnumerable<PeriodType> _dayFilterTypes = Enum.GetValues<PeriodType>().Where(c => c == PeriodType.연별 || c == PeriodType.월별 || c == PeriodType.일별);
+        private PeriodType _selectedDayFileter = PeriodType.일별;
 
         private int _startYear;
         private int _startMonth = 1;
@@ -35,7 +35,7 @@ namespace NorveVio
             2020, 2035, 1, 12, true, parentViewModel)
         {
             WhoAmI = "유수율연계분석 조회필터 DTO  VM";
-            QueryFilterGroup = QueryFilterGroupType._4_유수율;
+            QueryFilterGroup = QueryFilterGroupType.유수율연계분석;
 
             var now = DateTime.Now;
 
@@ -83,7 +83,7 @@ namespace NorveVio
                 SetProperty(ref _selectedDayFileter, value);
                 // Switching to Month trims spans over 180 days back to six months before the end
                 // month.
-                if (SelectedDayFileter == PeriodType.Month)
+                if (SelectedDayFileter == PeriodType.월별)
                 {
                     var pivotStart = new DateTime(StartYear, StartMonth, 1);
                     var pivotEnd = new DateTime(EndYear, EndMonth, 1).EndOfDay();
@@ -98,7 +98,7 @@ namespace NorveVio
                         return;
                     }
                 }
-                else if (SelectedDayFileter == PeriodType.Range)
+                else if (SelectedDayFileter == PeriodType.일별)
                 {
                     SelectableDayRangeMaxOrg = SelectableDayRangeMax = 90;
                     var pivotStart = new DateTime(StartYear, StartMonth, 1);
@@ -119,7 +119,7 @@ namespace NorveVio
                     StartDate = pivotStart;
                     EndDate = pivotEnd;
                 }
-                else if (SelectedDayFileter == PeriodType.Period)
+                else if (SelectedDayFileter == PeriodType.연별)
                 {
                     var yearLength = EndYear - StartYear;
                     // At most 5 years apart here, while AdjustRange allows only YearRangeMax-1 =
@@ -347,7 +347,7 @@ namespace NorveVio
             {
                 switch (SelectedDayFileter)
                 {
-                    case PeriodType.Period:
+                    case PeriodType.연별:
                         {
                             // max is the allowed difference, one less than the count. A
                             // YearRangeMax of 5 allows 2021 to 2025.
@@ -380,7 +380,7 @@ namespace NorveVio
                             }
                         }
                         break;
-                    case PeriodType.Month:
+                    case PeriodType.월별:
                         {
                             // Months are packed into one index, as with years. A MonthRangeMax of
                             // 6 allows offsets 0 to 5, so March to August.
@@ -413,7 +413,7 @@ namespace NorveVio
                             }
                         }
                         break;
-                    case PeriodType.Range:
+                    case PeriodType.일별:
                         {
                             StartYear = StartDate.Year;
                             StartMonth = StartDate.Month;

@@ -20,7 +20,7 @@ public class QueryFilterByChangeListBatchRegisterUploadHistoryDtoViewModel : Que
     {
         WhoAmI = $"교체목록일괄등록업로드이력  조회필터 DTO  VM";
 
-        this.QueryFilterGroup = QueryFilterGroupType.ChangeListBatchRegisterUploadHistory;
+        this.QueryFilterGroup = QueryFilterGroupType.교체목록일괄등록업로드이력;
 
         // Unlike the other filters, now keeps the time of day, so the default start is exactly 30
         // days before the current moment rather than before midnight.

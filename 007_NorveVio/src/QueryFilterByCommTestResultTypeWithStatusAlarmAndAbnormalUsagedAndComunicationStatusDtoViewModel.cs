@@ -15,14 +15,14 @@ namespace NorveVio {
         public QueryFilterByCommTestResultTypeWithStatusAlarmAndAbnormalUsagedAndComunicationStatusDtoViewModel(FensaTia.ViewModelBase parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel) {
             WhoAmI = "통신현황 상태(전체/정상/장애) 수전 구분 + 지정일 일수 범위 + 기기상태경보 + 사용량지침이상 + 통신현황알람 DTO VM";
             // Event board group, with a fixed-date mode enabled just below.
-            QueryFilterGroup = QueryFilterGroupType.EventBoard;
+            QueryFilterGroup = QueryFilterGroupType.검침관리종합정보_실시간검침조회;
             UseDateFixed = true;
 
             DateTime.Now.EndOfDay();
 
             // Order matters: the first entry, All, becomes the initial selection through
             // FirstOrDefault on the next line.
-            FaucetByCommTestResultTypeList = new List<GumChimFaultConditionType>() { GumChimFaultConditionType.All, GumChimFaultConditionType.CommunicationFailure, GumChimFaultConditionType.Reception };
+            FaucetByCommTestResultTypeList = new List<GumChimFaultConditionType>() { GumChimFaultConditionType.ALL, GumChimFaultConditionType.장애수전, GumChimFaultConditionType.정상수전 };
             FaucetByCommTestResultType = FaucetByCommTestResultTypeList.FirstOrDefault();
         }
 

@@ -22,7 +22,7 @@ public class QueryFilterByCommunicationCloseListExportHistoryDtoViewModel : Quer
         WhoAmI = $"단말기자산관리 통신해지 목록 출력이력 조회필터 DTO  VM";
         MainVM = ViewModelMain.Instance;
 
-        this.QueryFilterGroup = QueryFilterGroupType.RemoteUnitAssetManagement;
+        this.QueryFilterGroup = QueryFilterGroupType.원격단말기자산현황;
         // Only the range limit is set here; default start and end dates are left to the base
         // class.
         this.DayRangeMax = 186;

@@ -22,7 +22,7 @@ public class QueryFilterByCommunicationStatusAnalyzeDtoViewModel : QueryFilterBa
         UserInfo = MainVM.AppConfig.UserInfo;
 
         // The flags are OR-ed, so this filter enables all four groups at once.
-        QueryFilterGroup = QueryFilterGroupType.Date | QueryFilterGroupType.CommunicationAbnormalType | QueryFilterGroupType.Project | QueryFilterGroupType.RemoteUnitUniqueIdType;
+        QueryFilterGroup = QueryFilterGroupType.통신현황분석 | QueryFilterGroupType.통신현황분석 | QueryFilterGroupType.통신현황분석 | QueryFilterGroupType.통신현황분석;
 
         IsUseRecovery = isRecovery;
         // The list is built before the selection below, because the selection reads its first
@@ -96,7 +96,7 @@ public class QueryFilterByCommunicationStatusAnalyzeDtoViewModel : QueryFilterBa
         {
             // RmText is cleared only when the value actually changes to None, so an old identifier
             // text is not kept without a type.
-            if (SetProperty(ref _selectedRemoteUnitUniqueIdType, value) && _selectedRemoteUnitUniqueIdType == RemoteUnitUniqueIdType.None)
+            if (SetProperty(ref _selectedRemoteUnitUniqueIdType, value) && _selectedRemoteUnitUniqueIdType == RemoteUnitUniqueIdType.NONE)
                 RmText = "";
         }
     }

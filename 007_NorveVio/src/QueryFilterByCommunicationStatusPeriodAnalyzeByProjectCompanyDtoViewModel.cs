@@ -22,7 +22,7 @@ public class QueryFilterByCommunicationStatusPeriodAnalyzeByProjectCompanyDtoVie
 
         UserInfo = MainVM.AppConfig.UserInfo;
 
-        QueryFilterGroup = QueryFilterGroupType.Date | QueryFilterGroupType.CommunicationAbnormalType | QueryFilterGroupType.Project | QueryFilterGroupType.RemoteUnitUniqueIdType;
+        QueryFilterGroup = QueryFilterGroupType.통신현황분석 | QueryFilterGroupType.통신현황분석 | QueryFilterGroupType.통신현황분석 | QueryFilterGroupType.통신현황분석;
 
         // Keeps dummy entries and drops select-all dummies; a select-all dummy that is also marked
         // dummy still passes because of the OR.

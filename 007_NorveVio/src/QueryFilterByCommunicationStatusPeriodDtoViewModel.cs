@@ -20,7 +20,7 @@ public class QueryFilterByCommunicationStatusPeriodDtoViewModel : QueryFilterBas
         MainVM = ViewModelMain.Instance;
         UserInfo = MainVM.AppConfig.UserInfo;
 
-        QueryFilterGroup = QueryFilterGroupType.Date | QueryFilterGroupType.CommunicationAbnormalType | QueryFilterGroupType.Project | QueryFilterGroupType.RemoteUnitUniqueIdType;
+        QueryFilterGroup = QueryFilterGroupType.통신현황분석 | QueryFilterGroupType.통신현황분석 | QueryFilterGroupType.통신현황분석 | QueryFilterGroupType.통신현황분석;
 
         // Fixes the date selection in the base filter for this screen.
         UseDateFixed = true;
@@ -62,10 +62,10 @@ public class QueryFilterByCommunicationStatusPeriodDtoViewModel : QueryFilterBas
     /// falls back to Day.
     /// </summary>
     public TrendType FilterTrendType =>
-    IsDayChecked ? TrendType.Day :
-    IsWeekChecked ? TrendType.Week :
-    IsMonthChecked ? TrendType.Month :
-    TrendType.Day;
+    IsDayChecked ? TrendType.일별 :
+    IsWeekChecked ? TrendType.주별 :
+    IsMonthChecked ? TrendType.월별 :
+    TrendType.일별;
 
     #region 비교연산자 타입
     /// <summary>

@@ -15,7 +15,7 @@ namespace NorveVio
             : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "시작/종료일(DateTime)  + 이상징후 목록 및 내용 조회필터 DTO  VM";
-            this.QueryFilterGroup = QueryFilterGroupType.QUERY_FILTER_DATETIMEBEGINEND_WITH_ABNORMAL_SIGN_DTO;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_ABNORMAL_SIGN;
             this.UseDateFixed = true;
 
             // Despite the name, this holds the end of today, so every date derived from it carries
@@ -37,25 +37,25 @@ namespace NorveVio
             this.EndDate = InitDateTimeEnd.AddDays(-1).EndOfDay();
 
             // _NONE is added first, so it becomes the default selection further down.
-            AbnormalSignList.Add(AbnormalUsedType._NONE);
+            AbnormalSignList.Add(AbnormalUsedType.NONE);
             // Leak-suspect signs come first and are ordered by their sort key, so the list order
             // does not follow enum order.
             var abnormalSignPoints = Enum.GetValues<AbnormalUsedType>()
-                .Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.GroupToSelection) == "누수추정 이상")
-                .OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.SortKey));
+                .Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "누수추정 이상")
+                .OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
             if (!abnormalSignPoints.IsNullOrEmpty())
             {
                 AbnormalSignList.AddRange(abnormalSignPoints);
             }
             var abnormalSignFlux = Enum.GetValues<AbnormalUsedType>()
-                .Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.GroupToSelection) == "사용량/지침 이상")
-                .OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.SortKey));
+                .Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "사용량/지침 이상")
+                .OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
             if (!abnormalSignFlux.IsNullOrEmpty())
             {
                 AbnormalSignList.AddRange(abnormalSignFlux);
             }
             // _ALL always goes last, after both groups, whether or not either group was empty.
-            AbnormalSignList.Add(AbnormalUsedType._ALL);
+            AbnormalSignList.Add(AbnormalUsedType.WRITE);
             SelectedAbnormalSign = AbnormalSignList.FirstOrDefault();
 
         }

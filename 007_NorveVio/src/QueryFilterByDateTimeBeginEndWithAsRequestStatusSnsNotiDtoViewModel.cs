@@ -15,7 +15,7 @@ namespace NorveVio
             : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "전송기간(DateTime) + AS업체 + 알람수신번호 + 전송결과 조회필터 DTO VM";
-            this.QueryFilterGroup = QueryFilterGroupType.QUERY_FILTER_DATETIMEBEGINEND_WITH_AS_REQUESTS_SNS_NOTI_DTO;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_AS_REQUEST_SNS_NOTI;
 
 
             var currEnd = DateTime.Now.EndOfDay();
@@ -38,10 +38,10 @@ namespace NorveVio
 
             // _ALL is listed first and is therefore the default send-result choice.
             SnsNotiSendResultList = [
-                SnsSendResult._ALL,
-                SnsSendResult.YES,
-                SnsSendResult.NO,
-                SnsSendResult._NONE,
+                SnsSendResult.ALL,
+                SnsSendResult.SendSuccess,
+                SnsSendResult.SendFail,
+                SnsSendResult.NONE,
                 ];
             SnsNotiSendResult = SnsNotiSendResultList.FirstOrDefault();
         }

@@ -14,7 +14,7 @@ namespace NorveVio
             : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "시작/종료일(DateTime)  +  수신율, 검침율, 통신율 조회필터 DTO  VM";
-            this.QueryFilterGroup = QueryFilterGroupType.QUERY_FILTER_DATETIMEBEGINEND_WITH_COMMUNICATING_RATE_DTO;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_COMM_RATE;
 
             var currDayStart = DateTime.Now.StartOfDay();
             this.DayRangeMax = 31 + 31 + 31;

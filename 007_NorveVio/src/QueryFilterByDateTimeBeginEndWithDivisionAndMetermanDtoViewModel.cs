@@ -15,7 +15,7 @@ namespace NorveVio
             : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "시작/종료일(DateTime)  +  사업소 목록, 검침원 목록 조회필터 DTO  VM";
-            this.QueryFilterGroup = QueryFilterGroupType.QUERY_FILTER_DATETIMEBEGINEND_WITH_DIVISION_AND_METERMAN_LIST_DTO;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_DIVISION_AND_METERMAN;
 
 
             var currDayStart = DateTime.Now.StartOfDay();

@@ -15,7 +15,7 @@ namespace NorveVio
             : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "AS승인관리 조회필터(시간기준구분 + 시작/종료일(DateTime)  + 처리결과 + 기준항목구분 + 등록자 + 내용/사유) DTO VM";
-            this.QueryFilterGroup = QueryFilterGroupType.QUERY_FILTER_DATETIMEBEGINEND_WITH_GRANT_MANAGEMENT_AS_DTO;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_GRANT_MANAGEMENT_AS;
 
             var currDayStart = DateTime.Now.StartOfDay();
             DayRangeMax = 31 + 31 + 31;
@@ -32,7 +32,7 @@ namespace NorveVio
             this.MemoTitle = "내용/사유";
 
             // Only these two statuses can be chosen, and the list has no all option.
-            ASProcessResultList = new List<AsStatus> { AsStatus.ACCEPTED, AsStatus.REJECTED };
+            ASProcessResultList = new List<AsStatus> { AsStatus.대기, AsStatus.승인거절 };
         }
 
         public override void InitiaizeVM([CallerMemberName] string caller = "")

@@ -14,7 +14,7 @@ namespace NorveVio
             : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "설치변경요청관리 조회필터(시간기준구분 + 시작/종료일(DateTime) + 등록항목구분 + 등록자 + 내용/사유 + 처리결과) DTO VM";
-            this.QueryFilterGroup = QueryFilterGroupType.QUERY_FILTER_DATETIMEBEGINEND_WITH_INSTALL_CHANGE_MANAGEMENT_DTO;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_INSTALL_CHANGE_MANAGEMENT;
 
             var currDayStart = DateTime.Now.StartOfDay();
             DayRangeMax = 31 + 31 + 31 + 31 + 31 + 31;

@@ -14,7 +14,7 @@ namespace NorveVio
             : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "유지관리 조회필터(관리구분 + 시작/종료일(DateTime) + 등록자 + 관리내용 + 처리결과) DTO VM";
-            this.QueryFilterGroup = QueryFilterGroupType.QUERY_FILTER_DATETIMEBEGINEND_WITH_MAINTENANCE_DTO;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_MAINTENANCE;
 
 
             var now = DateTime.Now.StartOfDay();

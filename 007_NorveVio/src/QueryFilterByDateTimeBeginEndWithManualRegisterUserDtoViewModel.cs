@@ -13,7 +13,7 @@ namespace NorveVio
         {
             WhoAmI = "수기검침 등록관리 DTO VM";
             // This filter shows only the registering-member group.
-            QueryFilterGroup = LanvoRix.QueryFilterGroupType.RegisterMemberId;
+            QueryFilterGroup = LanvoRix.QueryFilterGroupType.DATETIME_BEGIN_END;
             UseDateFixed = true;
         }
        

@@ -14,7 +14,7 @@ namespace NorveVio
             : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "시작/종료일(DateTime) + 고객번호/수용가관리번호 + 수용가명 + 알람수신번호 + 전송결과 조회필터 DTO  VM";
-            this.QueryFilterGroup = QueryFilterGroupType.QUERY_FILTER_DATETIMEBEGINEND_WITH_METERING_SNS_NOTI_DTO;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_METERING_SNS_NOTI;
 
 
             var currEnd = DateTime.Now.EndOfDay();
@@ -37,10 +37,10 @@ namespace NorveVio
 
             // _ALL is first and becomes the default send result.
             SnsNotiSendResultList = [
-                SnsSendResult._ALL,
-                SnsSendResult.YES,
-                SnsSendResult.NO,
-                SnsSendResult._NONE,
+                SnsSendResult.ALL,
+                SnsSendResult.SendSuccess,
+                SnsSendResult.SendFail,
+                SnsSendResult.NONE,
                 ];
             SnsNotiSendResult = SnsNotiSendResultList.FirstOrDefault();
         }

@@ -14,7 +14,7 @@ namespace NorveVio
             : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "시작/종료일(DateTime)  + 비교군주기 조회필터 DTO  VM";
-            this.QueryFilterGroup = QueryFilterGroupType.QUERY_FILTER_DATETIMEBEGINEND_WITH_PERIODS_DTO;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_PERIOD;
 
             var currDayStart = DateTime.Now.StartOfDay();
             this.DayRangeMax = 31;
@@ -28,7 +28,7 @@ namespace NorveVio
             this.EndDate = InitDateTimeEnd;
 
             // The comparison period defaults to three months.
-            this.ComparePeriodType = QueryFilterDateTimeWithPeriod.MONTHS3;
+            this.ComparePeriodType = QueryFilterDateTimeWithPeriod.비교군3주기;
         }
 
 

@@ -14,7 +14,7 @@ namespace NorveVio
             : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "시작/종료일(DateTime)  +  저장여부 목록  + (사업, 단말기업체 정보) 조회필터 DTO  VM";
-            this.QueryFilterGroup = QueryFilterGroupType.QUERY_FILTER_DATETIMEBEGINEND_WITH_PHOTO_OUTPUT_BY_PERIOD_DTO;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_PHOTO_OUTPUT_BY_PERIOD;
 
             var currDayStart = DateTime.Now.StartOfDay();
             var currDayEnd = DateTime.Now.EndOfDay();
@@ -36,8 +36,8 @@ namespace NorveVio
             // The saved-photo choice defaults to ALL.
             SuyonggaPhotoSaveTypeList = [
                 ImgOutStatus.ALL,
-                ImgOutStatus.YES,
-                ImgOutStatus.NO
+                ImgOutStatus.완료,
+                ImgOutStatus.미완료
                 ];
 
             SuyonggaPhotoSaveTypeSelected = ImgOutStatus.ALL;

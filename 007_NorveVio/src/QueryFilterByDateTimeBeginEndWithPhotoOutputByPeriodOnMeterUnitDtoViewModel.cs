@@ -15,7 +15,7 @@ namespace NorveVio
             : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "시작/종료일(DateTime)  +  저장여부 목록  + (사업, 단말기업체 정보) 조회필터 DTO  VM";
-            this.QueryFilterGroup = QueryFilterGroupType.QUERY_FILTER_DATETIMEBEGINEND_WITH_PHOTO_OUTPUT_BY_PERIOD_ON_METERUNIT_DTO;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_PHOTO_OUTPUT_BY_PERIOD_ON_METER_UNIT;
 
 
             var currDayStart = DateTime.Now.StartOfDay();
@@ -37,8 +37,8 @@ namespace NorveVio
 
             SuyonggaPhotoSaveTypeList = [
                 ImgOutStatus.ALL,
-                ImgOutStatus.YES,
-                ImgOutStatus.NO
+                ImgOutStatus.완료,
+                ImgOutStatus.미완료
                 ];
 
             SuyonggaPhotoSaveTypeSelected = ImgOutStatus.ALL;
@@ -50,8 +50,8 @@ namespace NorveVio
             // defaults to ALL.
             PhotoListExportTypeList = [
                 ImgOutStatus.ALL,
-                ImgOutStatus.YES,
-                ImgOutStatus.NO
+                ImgOutStatus.완료,
+                ImgOutStatus.미완료
                 ];
 
             PhotoListExportTypeSelected = ImgOutStatus.ALL;

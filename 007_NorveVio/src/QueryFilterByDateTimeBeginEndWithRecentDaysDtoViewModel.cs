@@ -15,7 +15,7 @@ namespace NorveVio
             : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "시작/종료일(DateTime)  + 최근 N 일 조회필터 DTO  VM";
-            this.QueryFilterGroup = QueryFilterGroupType.QUERY_FILTER_DATETIMEBEGINEND_WITH_RECENTDAYS_DTO;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_RECENT_DAYS;
 
             // The default is the last 3 days.
             this.RecentDaysCount = 3;

@@ -16,7 +16,7 @@ public class QueryFilterByDisposeAndCommCloseRmUnitManagementDtoViewModel : Quer
         WhoAmI = "단말기자산관리 관리필요 - 폐기처리/통신해지 단말관리 조회필터 DTO  VM";
         MainVM = ViewModelMain.Instance;
 
-        QueryFilterGroup = QueryFilterGroupType.DisposeAndCommCloseStatus;
+        QueryFilterGroup = QueryFilterGroupType.원격단말기자산현황;
 
         // The query period can span at most 186 days. SelectableDayRangeMax is not set here,
         // unlike the GIS board and remote unit screens.

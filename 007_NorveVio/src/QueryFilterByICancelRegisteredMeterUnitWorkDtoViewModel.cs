@@ -34,7 +34,7 @@ namespace NorveVio
 
             MainVM = ViewModelMain.Instance;
 
-            QueryFilterGroup = QueryFilterGroupType.StartAndEndDate_AND_MeterWorker;
+            QueryFilterGroup = QueryFilterGroupType.계량기작업등록관리_작업취소;
 
             var now = DateTime.Now.StartOfDay();
 
@@ -75,73 +75,73 @@ namespace NorveVio
             // MeterCategoryTitle unset, so that caption keeps whatever the base holds.
             switch (customerInfo.CustomerSite)
             {
-                case ServerCode.대구:
-                case ServerCode.대구_임시:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = Res.common_Type2;
                     MeterCategoryTitle = Res.common_MeterUnitCategory;
                     FaucetStatusTitle = Res.common_FaucetStatus;
                     break;
 
-                case ServerCode.대구율하:
-                case ServerCode.대구율하_임시:
-                case ServerCode.대구율하_개발:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = Res.common_Type2;
                     MeterCategoryTitle = Res.common_MeterUnitCategory;
                     FaucetStatusTitle = Res.common_ControlCode;
                     break;
-                case ServerCode.초전:
-                case ServerCode.초전_임시:
-                    MeterUnitNumberTitle = Res.common_MeterUnitNumber;
-                    MeterUnitTypeTitle = Res.common_Type2;
-                    MeterCategoryTitle = Res.common_MeterUnitCategory;
-                    FaucetStatusTitle = Res.common_ControlCode;
-                    break;
-
-                case ServerCode.braledor:
-                case ServerCode.braledor_임시:
-                case ServerCode.braledor_개발:
-                    MeterUnitNumberTitle = Res.common_UniqueNumber;
-                    MeterUnitTypeTitle = Res.common_Type;
-                    FaucetStatusTitle = Res.common_ControlCode;
-                    break;
-
-                case ServerCode.광양목성:
-                case ServerCode.광양목성_임시:
-                case ServerCode.광양목성_개발:
-                    MeterUnitNumberTitle = Res.common_UniqueNumber;
-                    MeterUnitTypeTitle = Res.common_Type;
-                    FaucetStatusTitle = Res.common_ControlCode;
-                    break;
-
-                case ServerCode.alratro:
-                case ServerCode.alratro_임시:
-                    MeterUnitNumberTitle = Res.common_UniqueNumber;
-                    MeterUnitTypeTitle = Res.common_Type;
-                    FaucetStatusTitle = Res.common_ControlCode;
-                    break;
-                case ServerCode.포항:
-                case ServerCode.포항_임시:
-                    MeterUnitNumberTitle = Res.common_MeterUnitNumber;
-                    MeterUnitTypeTitle = Res.common_Type;
-                    FaucetStatusTitle = Res.common_ControlCode;
-                    break;
-                case ServerCode.selvevik_RF:
-                case ServerCode.selvevik_RF_임시:
-                    MeterUnitNumberTitle = Res.common_UniqueNumber;
-                    MeterUnitTypeTitle = Res.common_Type;
-                    FaucetStatusTitle = Res.common_ControlCode;
-                    break;
-                case ServerCode.하운드BOX:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = Res.common_Type2;
                     MeterCategoryTitle = Res.common_MeterUnitCategory;
                     FaucetStatusTitle = Res.common_ControlCode;
                     break;
 
-                case ServerCode.selvitec:
-                case ServerCode.selvitec_임시:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
+                    MeterUnitNumberTitle = Res.common_UniqueNumber;
+                    MeterUnitTypeTitle = Res.common_Type;
+                    FaucetStatusTitle = Res.common_ControlCode;
+                    break;
+
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
+                    MeterUnitNumberTitle = Res.common_UniqueNumber;
+                    MeterUnitTypeTitle = Res.common_Type;
+                    FaucetStatusTitle = Res.common_ControlCode;
+                    break;
+
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
+                    MeterUnitNumberTitle = Res.common_UniqueNumber;
+                    MeterUnitTypeTitle = Res.common_Type;
+                    FaucetStatusTitle = Res.common_ControlCode;
+                    break;
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
+                    MeterUnitNumberTitle = Res.common_MeterUnitNumber;
+                    MeterUnitTypeTitle = Res.common_Type;
+                    FaucetStatusTitle = Res.common_ControlCode;
+                    break;
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
+                    MeterUnitNumberTitle = Res.common_UniqueNumber;
+                    MeterUnitTypeTitle = Res.common_Type;
+                    FaucetStatusTitle = Res.common_ControlCode;
+                    break;
+                case ServerCode.시연:
+                    MeterUnitNumberTitle = Res.common_MeterUnitNumber;
+                    MeterUnitTypeTitle = Res.common_Type2;
+                    MeterCategoryTitle = Res.common_MeterUnitCategory;
+                    FaucetStatusTitle = Res.common_ControlCode;
+                    break;
+
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
                     MeterUnitTypeTitle = Res.common_Type;
                     FaucetStatusTitle = Res.common_ControlCode;
@@ -158,7 +158,7 @@ namespace NorveVio
             // unselected; the first one becomes the default.
             var remoteUnitTypeSelList = Enum
                                             .GetValues<DisplayType>()
-                                            .Where(i => i != DisplayType.None)
+                                            .Where(i => i != DisplayType.NONE)
                                             .OrderDescending()
                                             .Select(i => new SelectableItemViewModel<DisplayType>(i.GetDisplayAttributeInfo(), false, i));
             RemoteUnitTypeList.AddRange(remoteUnitTypeSelList);

@@ -27,7 +27,7 @@ public class QueryFilterByIRegisterSuyonggaWithProjectDtoViewModel : QueryFilter
     {
         WhoAmI = $"사업별수용가등록관리-신규등록관리-사업별 조회 필터 DTO VM";
 
-        this.QueryFilterGroup = QueryFilterGroupType.ManagementRegistration;
+        this.QueryFilterGroup = QueryFilterGroupType.사업별수용가등록관리_신규등록_사업별;
 
 
         var now = DateTime.Now.StartOfDay();
@@ -94,77 +94,77 @@ public class QueryFilterByIRegisterSuyonggaWithProjectDtoViewModel : QueryFilter
         // labels for a site. Unlisted sites use the S10 and S11 titles.
         switch (customerInfo.CustomerSite)
         {
-            case ServerCode.S10_Bridania_DEV:
-            case ServerCode.S11_Bridania_DEMO:
+            case ServerCode.인천:
+            case ServerCode.인천_외부:
                 MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                 MeterUnitTypeTitle = Res.common_Type2;
                 MeterCategoryTitle = Res.common_MeterUnitCategory;
                 FaucetStatusTitle = Res.common_FaucetStatus;
                 break;
 
-            case ServerCode.S20_Zalroza_DEV:
-            case ServerCode.S21_Zalroza_DEMO:
-            case ServerCode.S22_Zalroza_REAL:
+            case ServerCode.부천:
+            case ServerCode.부천_외부:
+            case ServerCode.부천_운영:
                 MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                 MeterUnitTypeTitle = Res.common_Type2;
                 MeterCategoryTitle = Res.common_MeterUnitCategory;
                 FaucetStatusTitle = Res.common_ControlCode;
                 break;
 
-            case ServerCode.S70_Dorbelor_DEV:
-            case ServerCode.S71_Dorbelor_DEMO:
+            case ServerCode.시흥:
+            case ServerCode.시흥_외부:
                 MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                 MeterUnitTypeTitle = Res.common_Type2;
                 MeterCategoryTitle = Res.common_MeterUnitCategory;
                 FaucetStatusTitle = Res.common_ControlCode;
                 break;
 
-            case ServerCode.S50_Melrotor_DEV:
-            case ServerCode.S51_Melrotor_DEMO:
-            case ServerCode.S52_Melrotor_REAL:
+            case ServerCode.고양:
+            case ServerCode.고양_외부:
+            case ServerCode.고양_DMZ:
                 MeterUnitNumberTitle = Res.common_UniqueNumber;
                 MeterUnitTypeTitle = Res.common_Type;
                 FaucetStatusTitle = Res.common_ControlCode;
                 break;
 
-            case ServerCode.S60_Obbeto_DEV:
-            case ServerCode.S61_Obbeto_DEMO:
-            case ServerCode.S62_Obbeto_REAL:
+            case ServerCode.구리:
+            case ServerCode.구리_외부:
+            case ServerCode.구리_DMZ:
                 MeterUnitNumberTitle = Res.common_UniqueNumber;
                 MeterUnitTypeTitle = Res.common_Type;
                 FaucetStatusTitle = Res.common_ControlCode;
                 break;
 
-            case ServerCode.S120_Soldalin_DEV:
-            case ServerCode.S121_Soldalin_DEMO:
+            case ServerCode.충주:
+            case ServerCode.충주_외부:
                 MeterUnitNumberTitle = Res.common_UniqueNumber;
                 MeterUnitTypeTitle = Res.common_Type;
                 FaucetStatusTitle = Res.common_ControlCode;
                 break;
 
-            case ServerCode.S40_Elvador_DEV:
-            case ServerCode.S41_Elvador_DEMO:
+            case ServerCode.담양:
+            case ServerCode.담양_외부:
                 MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                 MeterUnitTypeTitle = Res.common_Type;
                 FaucetStatusTitle = Res.common_ControlCode;
                 break;
 
-            case ServerCode.S130_Ralsato_DEV:
-            case ServerCode.S131_Ralsato_DEMO:
+            case ServerCode.안성:
+            case ServerCode.안성_외부:
                 MeterUnitNumberTitle = Res.common_UniqueNumber;
                 MeterUnitTypeTitle = Res.common_Type;
                 FaucetStatusTitle = Res.common_ControlCode;
                 break;
 
-            case ServerCode.S901_Telratro_REAL:
+            case ServerCode.시연:
                 MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                 MeterUnitTypeTitle = Res.common_Type2;
                 MeterCategoryTitle = Res.common_MeterUnitCategory;
                 FaucetStatusTitle = Res.common_ControlCode;
                 break;
 
-            case ServerCode.S920_Qualaren_DEV:
-            case ServerCode.S921_Qualaren_DEMO:
+            case ServerCode.개발서버:
+            case ServerCode.포팅서버:
                 MeterUnitNumberTitle = Res.common_UniqueNumber;
                 MeterUnitTypeTitle = Res.common_Type;
                 FaucetStatusTitle = Res.common_ControlCode;
@@ -191,11 +191,11 @@ public class QueryFilterByIRegisterSuyonggaWithProjectDtoViewModel : QueryFilter
         IEnumerable<SelectableItemViewModel<DisplayType>> items =
 
         Enum.GetValues<DisplayType>()
-        .Where(i => i != DisplayType.C000_None_NS5003)
+        .Where(i => i != DisplayType.NONE)
         .OrderByDescending(i => i)
         .Select(i => new SelectableItemViewModel<DisplayType>(
 
-            i.GetDisplayAttributeInfo(DisplayAttrType.DescriptionForUI),
+            i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION),
             false, i, true, false, false, 0, 0, null, null, false, null, null));
 
         RemoteUnitTypeList.AddRange(items);

@@ -41,7 +41,7 @@ public class QueryFilterByIRegisterSuyonggaWithSuyonggaDtoViewModel : QueryFilte
 
         // This filter uses the install-status factory group, not a group of its own. Filters built
         // by that group must accept this view model.
-        QueryFilterGroup = QueryFilterGroupType.ByInstallStatusFilter;  // 조회 필터 factory type 지정
+        QueryFilterGroup = QueryFilterGroupType.사업별수용가등록관리_신규등록_수용가별;  // 조회 필터 factory type 지정
 
         var sdt = DateTime.Now.StartOfDay();
         YearRangeStart = 2024;
@@ -109,69 +109,69 @@ public class QueryFilterByIRegisterSuyonggaWithSuyonggaDtoViewModel : QueryFilte
         {
             // Obrora and the default branch are the only ones that title the status field as
             // faucet status. Every other site uses the control code title.
-            case ServerCode.Obrora:
-            case ServerCode.Obrora_Release:
+            case ServerCode.인천:
+            case ServerCode.인천_외부:
                 this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                 this.MeterUnitTypeTitle = Res.common_Type2;
                 this.MeterCategoryTitle = Res.common_MeterUnitCategory;
                 this.FaucetStatusTitle = Res.common_FaucetStatus;
                 
                 break;
-            case ServerCode.ObtaRix:
-            case ServerCode.ObtaRix_Release:
-            case ServerCode.ObtaRix_Edu:
+            case ServerCode.부천:
+            case ServerCode.부천_외부:
+            case ServerCode.부천_운영:
                 this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                 this.MeterUnitTypeTitle = Res.common_Type2;
                 this.MeterCategoryTitle = Res.common_MeterUnitCategory;
                 this.FaucetStatusTitle = Res.common_ControlCode;
                 break;
-            case ServerCode.Dradarel:
-            case ServerCode.Dradarel_Release:
+            case ServerCode.시흥:
+            case ServerCode.시흥_외부:
                 this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                 this.MeterUnitTypeTitle = Res.common_Type2;
                 this.MeterCategoryTitle = Res.common_MeterUnitCategory;
                 this.FaucetStatusTitle = Res.common_ControlCode;
                 break;
-            case ServerCode.PeldaRelinterphoneL:
-            case ServerCode.PeldaRelinterphoneL_Restore:
-            case ServerCode.PeldaRelinterphoneL_Release:
+            case ServerCode.고양:
+            case ServerCode.고양_외부:
+            case ServerCode.고양_DMZ:
                 this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                 this.MeterUnitTypeTitle = Res.common_Type;
                 this.FaucetStatusTitle = Res.common_ControlCode;
                 break;
-            case ServerCode.Belvono:
-            case ServerCode.Belvono_Release:
-            case ServerCode.Belvono_Edu:
+            case ServerCode.구리:
+            case ServerCode.구리_외부:
+            case ServerCode.구리_DMZ:
                 this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                 this.MeterUnitTypeTitle = Res.common_Type;
                 this.FaucetStatusTitle = Res.common_ControlCode;
                 break;
-            case ServerCode.Obbeto:
-            case ServerCode.Obbeto_Release2:
+            case ServerCode.충주:
+            case ServerCode.충주_외부:
                 this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                 this.MeterUnitTypeTitle = Res.common_Type;
                 this.FaucetStatusTitle = Res.common_ControlCode;
                 break;
-            case ServerCode.Belvono2:
-            case ServerCode.Belvono2_Release:
+            case ServerCode.담양:
+            case ServerCode.담양_외부:
                 this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                 this.MeterUnitTypeTitle = Res.common_Type;
                 this.FaucetStatusTitle = Res.common_ControlCode;
                 break;
-            case ServerCode.PELTEDOR:
-            case ServerCode.PELTEDOR_Release:
+            case ServerCode.안성:
+            case ServerCode.안성_외부:
                 this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                 this.MeterUnitTypeTitle = Res.common_Type;
                 this.FaucetStatusTitle = Res.common_ControlCode;
                 break;
-            case ServerCode.SELMERA:
+            case ServerCode.시연:
                 this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                 this.MeterUnitTypeTitle = Res.common_Type2;
                 this.MeterCategoryTitle = Res.common_MeterUnitCategory;
                 this.FaucetStatusTitle = Res.common_ControlCode;
                 break;
-            case ServerCode.IxdaRen:
-            case ServerCode.IxdaRen_Release:
+            case ServerCode.개발서버:
+            case ServerCode.포팅서버:
                 this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                 this.MeterUnitTypeTitle = Res.common_Type;
                 this.FaucetStatusTitle = Res.common_ControlCode;

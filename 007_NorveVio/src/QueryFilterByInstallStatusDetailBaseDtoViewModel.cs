@@ -39,7 +39,7 @@ public class QueryFilterByInstallStatusDetailBaseDtoViewModel : QueryFilterBaseD
 
         #region default 값 설정
 
-        QueryFilterGroup = QueryFilterGroupType.ByInstallStatusDetailFilter;  // 설치대수 ,재고 , 설치 현황 조회 factory type 지정
+        QueryFilterGroup = QueryFilterGroupType.설치상세정보;  // 설치대수 ,재고 , 설치 현황 조회 factory type 지정
         var sdt = DateTime.Now.StartOfDay();
 
 

@@ -36,7 +36,7 @@ public class QueryFilterByInstallTransferRequestManagementDtoViewModel : QueryFi
 
         #region default 값 설정
 
-        QueryFilterGroup = QueryFilterGroupType.ByInstallTransferRequestManagementFilter;  // 설치변경요청관리 조회 factory type 지정
+        QueryFilterGroup = QueryFilterGroupType.설치변경요청관리;  // 설치변경요청관리 조회 factory type 지정
         var now = DateTime.Now;
 
         // Each option list has one unselected entry per enum value, in ascending order of value.

@@ -136,17 +136,17 @@ namespace NorveVio
             // a MeterCategoryTitle assignment keep whatever the base holds for it.
             switch (customerInfo.CustomerSite)
             {
-                case ServerCode.JA01_SWSONG:
-                case ServerCode.JA02_DANYANG:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitBradevexSwsongDanyangGc;
                     this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     this.MeterUnitTypeTitle = Res.common_Type2; 
                     this.MeterCategoryTitle = Res.common_MeterUnitCategory; 
                     this.FaucetStatusTitle = Res.common_FaucetStatus; 
                     break;
-                case ServerCode.MR01_BN_CHANGWON:
-                case ServerCode.MR02_BN_GIMHAE:
-                case ServerCode.MR03_BN_YANGSAN:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitPridarenGc;
                     this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     this.MeterUnitTypeTitle = Res.common_Type2;
@@ -154,8 +154,8 @@ namespace NorveVio
                     this.FaucetStatusTitle = Res.common_ControlCode;
                     break;
 
-                case ServerCode.JW01_SS_PYEONGTAEK:
-                case ServerCode.JW02_SS_ANSUNG:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitJalrezaGc;
                     this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     this.MeterUnitTypeTitle = Res.common_Type2;
@@ -163,42 +163,42 @@ namespace NorveVio
                     this.FaucetStatusTitle = Res.common_ControlCode;
                     break;
 
-                case ServerCode.BB01_BU:
-                case ServerCode.BB02_WEOLSEONG:
-                case ServerCode.BB03_YECHEON:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
                     this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitDorvariaAmrGc;
                     this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                     this.MeterUnitTypeTitle = Res.common_Type;
                     this.FaucetStatusTitle = Res.common_ControlCode;
                     break; ;
 
-                case ServerCode.EK01_PAJU:
-                case ServerCode.EK02_YANGJU_DOSAN:
-                case ServerCode.EK03_DORBELOR:
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
                     this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitGarvavexNwGc;
                     this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                     this.MeterUnitTypeTitle = Res.common_Type;
                     this.FaucetStatusTitle = Res.common_ControlCode;
                     break; ;
 
-                case ServerCode.DH01_DAEJEON:
-                case ServerCode.DH02_DAEJEON_EDU:
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
                     this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitDh;
                     this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                     this.MeterUnitTypeTitle = Res.common_Type;
                     this.FaucetStatusTitle = Res.common_ControlCode;
                     break;
 
-                case ServerCode.YE01_HC_GURYE_NW:
-                case ServerCode.YE02_HC_GANGJIN_CITY:
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
                     this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitYeHcGc;
                     this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     this.MeterUnitTypeTitle = Res.common_Type;
                     this.FaucetStatusTitle = Res.common_ControlCode;
                     break;
 
-                case ServerCode.DT01_DT_JEONGSEONG:
-                case ServerCode.DT02_DT_HADONG:
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
                     this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitGaldelorGc;
                     this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                     this.MeterUnitTypeTitle = Res.common_Type;
@@ -206,7 +206,7 @@ namespace NorveVio
                     break;
 
                 // TEST uses the same group and titles as the MR sites.
-                case ServerCode.TEST:    
+                case ServerCode.시연:    
                     this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitPridarenGc;
                     this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     this.MeterUnitTypeTitle = Res.common_Type2;
@@ -215,8 +215,8 @@ namespace NorveVio
                     break;
 
                 // GJ03 and GJ04 share the BB sites' filter group and titles.
-                case ServerCode.GJ03_DUAL:
-                case ServerCode.GJ04_ZENTEMEX:                        
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:                        
                     this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitDorvariaAmrGc;
                     this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                     this.MeterUnitTypeTitle = Res.common_Type;

@@ -14,7 +14,7 @@ namespace NorveVio
         public QueryFilterByMeterUnitFacilityWorkHistoryDtoViewModel(ViewModelBase parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             WhoAmI = "계량기 설비작업이력 조회필터 DTO  VM";
-            QueryFilterGroup = QueryFilterGroupType._3_계량기;
+            QueryFilterGroup = QueryFilterGroupType.계량기;
             UseDateFixed = true;
             // MainVM is read from the shared ViewModelMain.Instance at construction.
             MainVM = ViewModelMain.Instance;

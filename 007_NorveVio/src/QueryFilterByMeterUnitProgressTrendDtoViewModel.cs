@@ -19,7 +19,7 @@ public class QueryFilterByMeterUnitProgressTrendDtoViewModel : QueryFilterBaseDt
         WhoAmI = "계량기자산관리 작업진행트렌드화면 목록용  조회필터 DTO  VM";
         this.MainVM = ViewModelMain.Instance;
 
-        QueryFilterGroup = QueryFilterGroupType.QuantitylVsServicesTrends;
+        QueryFilterGroup = QueryFilterGroupType.작업진행트렌드화면;
 
         UseDateFixed = true;
 

@@ -18,7 +18,7 @@ namespace NorveVio
         public QueryFilterByMeterUnitRegistAndExportManagementDtoViewModel(ViewModelBase parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             WhoAmI = "계량기 반입반출 조회필터 DTO  VM";
-            QueryFilterGroup = QueryFilterGroupType._M_계량기_데이터_관리;
+            QueryFilterGroup = QueryFilterGroupType.계량기반입반출관리;
             // UseDateFixed is set to true, with the date filter managed by the base class.
             UseDateFixed = true;
             // Every asset type value is offered as a choice.

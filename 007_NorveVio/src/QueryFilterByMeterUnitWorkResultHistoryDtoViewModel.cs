@@ -31,12 +31,12 @@ namespace NorveVio
                 parentViewModel)
         {
             this.WhoAmI = "계량기 작업결과이력 조회필터 DTO  VM";
-            QueryFilterGroup = QueryFilterGroupType.ByRegistUser_AND_FaultReason_AND_WorkResult_AND_Date;
+            QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_WORKTYPE_DATE_AND_WORKER;
 
-            // ReqDateType.None is left out so the user can only pick a real date kind; the default
+            // ReqDateType.NONE is left out so the user can only pick a real date kind; the default
             // below must be one of the remaining values.
-            ReqDateTypeList = Enum.GetValues<ReqDateType>().Where(c => c != ReqDateType.None);
-            SelectedReqDateType = ReqDateType.InstallationDate;
+            ReqDateTypeList = Enum.GetValues<ReqDateType>().Where(c => c != ReqDateType.NONE);
+            SelectedReqDateType = ReqDateType.처리일;
 
             // The date filter is always applied for this screen rather than left to an on/off
             // toggle.
@@ -48,8 +48,8 @@ namespace NorveVio
             // reason filter"; IsDummy lets the query side tell it apart from a real code.
             CommonCodeInfoDtoViewModel CommonCodeDummyItem = new CommonCodeInfoDtoViewModel()
             {
-                MstType = (int)MstType.MstGroup,
-                MstIndex = CommonIndex.None,
+                MstType = (int)MstType.직접입력,
+                MstIndex = CommonIndex.NONE,
                 MstName = "-----",
                 MstDisplayName = "-----",
                 IsDummy = true,

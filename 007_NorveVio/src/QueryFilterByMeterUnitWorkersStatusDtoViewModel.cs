@@ -22,7 +22,7 @@ namespace NorveVio
 
             MainVM = ViewModelMain.Instance;
 
-            QueryFilterGroup = QueryFilterGroupType.AmiMonitoring;
+            QueryFilterGroup = QueryFilterGroupType.계량기작업자별작업현황;
 
             var now = DateTime.Now.StartOfDay();
 
@@ -61,7 +61,7 @@ namespace NorveVio
             TargetProjectList = new ObservableCollection<TreeViewItemByProjectInfoViewModel>(tmpTgtProjects);
             SelectedTargetProject = TargetProjectList.FirstOrDefault();
 
-            SelectedMeterStatus = MeterStatus.HhuDefault;
+            SelectedMeterStatus = MeterStatus.전체;
 
             #endregion 미터기사 리스트 드롭다운 선택 설정 항목들
 
@@ -369,7 +369,7 @@ namespace NorveVio
                         targetItemInfos.Add(new MeterUnitWorkManTargetManagementLabelViewModel()
                         {
                             IsPublicWorker = true,
-                            WorkManInfo = MeterWorkerType.NotAssigned.GetDisplayAttributeInfo(DisplayAttrType.Name),
+                            WorkManInfo = MeterWorkerType.미지정작업자.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                             UserSeqId = -1,
                             AuthorityName = string.Empty
                         });
@@ -377,7 +377,7 @@ namespace NorveVio
                         targetItemInfos.Add(new MeterUnitWorkManTargetManagementLabelViewModel()
                         {
                             IsPublicWorker = true,
-                            WorkManInfo = MeterWorkerType.Company.GetDisplayAttributeInfo(DisplayAttrType.Name),
+                            WorkManInfo = MeterWorkerType.공동작업자.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                             UserSeqId = 0,
                             CompletedCount = (double)MeterUnitWorkerManRegistStatusDtoVM.PublicMeterJobStatusList.Sum(c => c.CompleteCnt),
                             NotCompletedCount = (double)MeterUnitWorkerManRegistStatusDtoVM.PublicMeterJobStatusList.Sum(c => c.InCompleteCnt),
@@ -444,7 +444,7 @@ namespace NorveVio
                 DisplayTargetMeterJobWorkerStatusInfos = new ObservableCollection<MeterUnitWorkManTargetManagementLabelViewModel>();
                 SelectedDisplayTargetMeterJobWorkerStatusInfos = null;
 
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {

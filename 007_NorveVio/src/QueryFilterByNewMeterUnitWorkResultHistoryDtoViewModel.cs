@@ -16,7 +16,7 @@ namespace NorveVio
             2020, 2035, 1, 12, true, parentViewModel)
         {
             WhoAmI = "계량기 작업결과이력(신설) 조회필터 DTO  VM";
-            QueryFilterGroup = QueryFilterGroupType._3_계량기;
+            QueryFilterGroup = QueryFilterGroupType.계량기;
             UseDateFixed = true;
             // MainVM is read from the shared ViewModelMain.Instance at construction.
             MainVM = ViewModelMain.Instance;

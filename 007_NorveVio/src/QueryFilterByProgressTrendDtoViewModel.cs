@@ -17,7 +17,7 @@ namespace NorveVio
 
             MainVM = ViewModelMain.Instance;
 
-            QueryFilterGroup = QueryFilterGroupType.ProductionWorkTreeMap;
+            QueryFilterGroup = QueryFilterGroupType.작업진행트렌드화면;
 
 
             //---------------------------------------------------------------------------------------

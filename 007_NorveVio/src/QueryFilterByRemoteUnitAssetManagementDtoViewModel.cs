@@ -25,7 +25,7 @@ public class QueryFilterByRemoteUnitAssetManagementDtoViewModel : QueryFilterBas
         MainVM = ViewModelMain.Instance;
 
 
-        this.QueryFilterGroup = QueryFilterGroupType.RemoteUnitAssetManagement;
+        this.QueryFilterGroup = QueryFilterGroupType.원격단말기자산현황;
         UseDateFixed = true;
 
         // Ranges are counted from midnight today, so a range start lands on a day boundary while
@@ -68,8 +68,8 @@ public class QueryFilterByRemoteUnitAssetManagementDtoViewModel : QueryFilterBas
         // 시군구 + 전체
         var cdi = new CommonCodeInfoDtoViewModel(null)
         {
-            MstType = MstType.CommonCode,
-            MstIndex = CommonIndex.SuyonggaSiGunGu,
+            MstType = MstType.직접입력,
+            MstIndex = CommonIndex.CityCD,
             MstName = "-----",
             MstDisplayName = "-----",
             IsDummy = true,

@@ -23,7 +23,7 @@ public class QueryFilterByRemoteUnitRegistManagementDtoViewModel : QueryFilterBa
     /// The All value is left out, so this filter always names one specific display type. The field
     /// starts at the enum value zero, which may be All even though All is not in the list.
     /// </summary>
-    private IEnumerable<DisplayType> _displayTypeList = Enum.GetValues<DisplayType>().Where(c => c != DisplayType.All);
+    private IEnumerable<DisplayType> _displayTypeList = Enum.GetValues<DisplayType>().Where(c => c != DisplayType.전체);
     /// <summary>
     /// 표출 유무
     /// </summary>
@@ -49,7 +49,7 @@ public class QueryFilterByRemoteUnitRegistManagementDtoViewModel : QueryFilterBa
         WhoAmI = "원격단말기 등록관리 조회필터 DTO  VM";
         MainVM = ViewModelMain.Instance;
 
-        QueryFilterGroup = QueryFilterGroupType.RemoteUnitRegistManagement;
+        QueryFilterGroup = QueryFilterGroupType.원격단말기등록현황;
 
         DateTitle = "등록기간";
 

@@ -101,9 +101,9 @@ public class QueryFilterByRemoteUnitWorkersStatusDtoViewModel : QueryFilterBaseD
         MainVM = ViewModelMain.Instance;
 
         QueryFilterGroup =
-            QueryFilterGroupType.Installation |
-            QueryFilterGroupType.Response |
-            QueryFilterGroupType.Business;
+            QueryFilterGroupType.DATETIME_BEGIN_END_WITH_WORKTYPE_DATE_AND_WORKER |
+            QueryFilterGroupType.DATETIME_BEGIN_END_WITH_WORKTYPE_DATE_AND_WORKER |
+            QueryFilterGroupType.DATETIME_BEGIN_END_WITH_WORKTYPE_DATE_AND_WORKER;
 
         // Both date pairs hang off midnight today: the first runs from today to the end of the
         // same day one year on, the second from one month back to the end of today.
@@ -183,7 +183,7 @@ public class QueryFilterByRemoteUnitWorkersStatusDtoViewModel : QueryFilterBaseD
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
         finally
         {
@@ -222,7 +222,7 @@ public class QueryFilterByRemoteUnitWorkersStatusDtoViewModel : QueryFilterBaseD
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
         finally
         {

@@ -22,7 +22,7 @@ public class QueryFilterBySiteInfoReRegistHistoryDtoViewModel : QueryFilterBaseD
         set => SetProperty(ref _exportStatusList, value);
     }
 
-    private DataOutStatus _exportStatusSelected = DataOutStatus.All;
+    private DataOutStatus _exportStatusSelected = DataOutStatus.ALL;
 
     /// <summary>
     /// 인터페이스 송신 상태 목록 - 현재 선택중인 항목
@@ -44,7 +44,7 @@ public class QueryFilterBySiteInfoReRegistHistoryDtoViewModel : QueryFilterBaseD
         set => SetProperty(ref _grantList, value);
     }
 
-    private ApprovalStatus _grantSelected = ApprovalStatus.All;
+    private ApprovalStatus _grantSelected = ApprovalStatus.ALL;
 
     /// <summary>
     /// 수용여부 목록 - 현재 선택한 항목
@@ -76,7 +76,7 @@ public class QueryFilterBySiteInfoReRegistHistoryDtoViewModel : QueryFilterBaseD
     public QueryFilterBySiteInfoReRegistHistoryDtoViewModel(ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel)
     {
         WhoAmI = "현장정보재등록이력 조회필터 DTO  VM";
-        QueryFilterGroup = QueryFilterGroupType.ExecuteEvent;
+        QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END;
 
         UseDateFixed = true;
 

@@ -75,8 +75,8 @@ namespace NorveVio
             // above.
             switch (this.CustomerSite)
             {
-                case ServerCode.JA01_SWSONG:
-                case ServerCode.JA02_DANYANG:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoBradevexSwsongDanyangGc;
                     // Only these sites and the default set a customer number title; the others
                     // keep the base value.
@@ -84,60 +84,60 @@ namespace NorveVio
                     this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     break;
 
-                case ServerCode.DH01_DAEJEON:
-                case ServerCode.DH02_DAEJEON_EDU:
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
                     this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoDh;                    
                     this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     break;
 
-                case ServerCode.MR01_BN_CHANGWON:
-                case ServerCode.MR02_BN_GIMHAE:
-                case ServerCode.MR03_BN_YANGSAN:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoPridarenGc;                    
                     this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     break;
 
-                case ServerCode.JW01_SS_PYEONGTAEK:
-                case ServerCode.JW02_SS_ANSUNG:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoJwSsGc;                    
                     this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     break;
 
-                case ServerCode.BB01_BU:
-                case ServerCode.BB02_WEOLSEONG:
-                case ServerCode.BB03_YECHEON:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
                     this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoDorvariaAmrGc;
                     this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     break;
 
-                case ServerCode.EK01_PAJU:
-                case ServerCode.EK02_YANGJU_DOSAN:
-                case ServerCode.EK03_DORBELOR:
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
                     this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoGarvavexNwGc;
                     this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     break;
 
                 // GJ03 and GJ04 reuse the BB sites' filter group.
-                case ServerCode.GJ03_DUAL:
-                case ServerCode.GJ04_ZENTEMEX:                   
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:                   
                     this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoDorvariaAmrGc;
                     this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     break;
 
-                case ServerCode.DT01_DT_JEONGSEONG:
-                case ServerCode.DT02_DT_HADONG:
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
                     this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoGaldelorGc;
                     this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     break;
 
-                case ServerCode.YE01_HC_GURYE_NW:
-                case ServerCode.YE02_HC_GANGJIN_CITY:
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
                     this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoYeHcGc;
                     this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     break;
 
                 // TEST uses the MR sites' group and title.
-                case ServerCode.TEST:
+                case ServerCode.시연:
                     this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoPridarenGc;
                     this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     break;

@@ -25,7 +25,7 @@ public class QueryFilterBySuyonggaLinkDtoViewModel : QueryFilterBaseDtoViewModel
             // again does not reset StartDate after a manual edit.
             if (SetProperty(ref _datePeriodTypeSelected, value))
             {
-                if (_datePeriodTypeSelected == DatePeriodType.Reset)
+                if (_datePeriodTypeSelected == DatePeriodType.NONE)
                 {
                     // Reset and any period not listed below both fall back to EndDate minus
                     // DayRangeMax days, keeping EndDate fixed.
@@ -35,15 +35,15 @@ public class QueryFilterBySuyonggaLinkDtoViewModel : QueryFilterBaseDtoViewModel
 
                 switch (_datePeriodTypeSelected)
                 {
-                    case DatePeriodType.Week_1:
+                    case DatePeriodType.WEEK_1:
                         StartDate = EndDate.AddDays(-7);
                         break;
-                    case DatePeriodType.Month_1:
+                    case DatePeriodType.MONTH_1:
                         // AddMonths clamps to the month's last day, e.g. 31 May minus one month
                         // gives 30 April.
                         StartDate = EndDate.AddMonths(-1);
                         break;
-                    case DatePeriodType.Month_3:
+                    case DatePeriodType.MONTH_3:
                         StartDate = EndDate.AddMonths(-3);
                         break;
                     default:
@@ -66,7 +66,7 @@ public class QueryFilterBySuyonggaLinkDtoViewModel : QueryFilterBaseDtoViewModel
             if (SetProperty(ref _kewordTypeSelected, value))
             {
                 // Choosing None clears the search text rather than tidying it.
-                if (_kewordTypeSelected == KeywordType.None)
+                if (_kewordTypeSelected == KeywordType.NONE)
                 {
                     Text = null;
                     return;
@@ -82,27 +82,27 @@ public class QueryFilterBySuyonggaLinkDtoViewModel : QueryFilterBaseDtoViewModel
                     Text = Text?.Trim();
                     switch (_kewordTypeSelected)
                     {
-                        case KeywordType.ControlCode:
-                        case KeywordType.MachineCode:
-                        case KeywordType.CustomerId:
-                        case KeywordType.SiteId:
-                        case KeywordType.CmpCustomerId:
-                        case KeywordType.RetelmSuyongaId:
+                        case KeywordType.관리번호:
+                        case KeywordType.고유번호:
+                        case KeywordType.고객번호:
+                        case KeywordType.수용가번호:
+                        case KeywordType.실고객번호:
+                        case KeywordType.실수용가번호:
                             // Numeric identifier types keep digits only, e.g. "AB-12_3" becomes
                             // "123".
                             Text = Text.ExtractDigitsOnly();
                             Text = Text.Replace(und, "").Replace(hyph, "");
                             break;
-                        case KeywordType.MachineNo:
-                        case KeywordType.CustomerName:
-                        case KeywordType.CmpCode:
+                        case KeywordType.일련번호:
+                        case KeywordType.수용가명:
+                        case KeywordType.제조사:
                             // Name and code types keep letters but drop every underscore and
                             // hyphen, not just leading or trailing ones.
                             Text = Text.Replace(und, "").Replace(hyph, "");
                             break;
                         // CmpMachineCode keeps the trimmed text unchanged; types not listed also
                         // keep it.
-                        case KeywordType.CmpMachineCode:
+                        case KeywordType.종류:
                             break;
                     }
                 }

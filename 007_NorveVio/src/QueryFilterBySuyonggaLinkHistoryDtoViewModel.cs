@@ -24,7 +24,7 @@ public class QueryFilterBySuyonggaLinkHistoryDtoViewModel : QueryFilterBaseDtoVi
             // re-selecting the same period.
             if (SetProperty(ref _datePeriodTypeSelected, value))
             {
-                if (_datePeriodTypeSelected == DatePeriodType.Reset)
+                if (_datePeriodTypeSelected == DatePeriodType.NONE)
                 {
                     // Reset and unlisted periods go back DayRangeMax days from EndDate.
                     StartDate = EndDate.AddDays(-DayRangeMax);
@@ -33,13 +33,13 @@ public class QueryFilterBySuyonggaLinkHistoryDtoViewModel : QueryFilterBaseDtoVi
 
                 switch (_datePeriodTypeSelected)
                 {
-                    case DatePeriodType.Week_1:
+                    case DatePeriodType.WEEK_1:
                         StartDate = EndDate.AddDays(-7);
                         break;
-                    case DatePeriodType.Month_1:
+                    case DatePeriodType.MONTH_1:
                         StartDate = EndDate.AddMonths(-1);
                         break;
-                    case DatePeriodType.Month_3:
+                    case DatePeriodType.MONTH_3:
                         StartDate = EndDate.AddMonths(-3);
                         break;
                     default:
@@ -62,7 +62,7 @@ public class QueryFilterBySuyonggaLinkHistoryDtoViewModel : QueryFilterBaseDtoVi
             if (SetProperty(ref _kewordTypeSelected, value)) 
             {
                 // No digit or separator cleanup here, so history searches use the text as typed.
-                if (_kewordTypeSelected == KeywordType.None) 
+                if (_kewordTypeSelected == KeywordType.NONE) 
                 {
                     Text = null;
                     return; 

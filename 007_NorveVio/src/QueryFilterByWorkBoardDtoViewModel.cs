@@ -17,7 +17,7 @@ public class QueryFilterByWorkBoardDtoViewModel : QueryFilterBaseDtoViewModel
     {
         WhoAmI = $"업무게시판 목록용  조회필터 DTO  VM";
 
-        this.QueryFilterGroup = QueryFilterGroupType.WorkBoard;
+        this.QueryFilterGroup = QueryFilterGroupType.사업관리업무게시판;
 
         var now = DateTime.Now.StartOfDay();
 
@@ -64,7 +64,7 @@ public class QueryFilterByWorkBoardDtoViewModel : QueryFilterBaseDtoViewModel
         get { return _workBoardType; }
         set { SetProperty(ref _workBoardType, value); }
     }
-    private WorkBoardType _workBoardType = WorkBoardType.NoticeAll;
+    private WorkBoardType _workBoardType = WorkBoardType.전체;
 
 
     #endregion [ Property ]

@@ -23,7 +23,7 @@ namespace NorveVio
 
             // The filter group value tells the shared base and views which controls this filter
             // uses, so each subclass must set its own matching value.
-            this.QueryFilterGroup = QueryFilterGroupType.ByDateTimeBeginEndWithRecentWeeksAndAbnormalSign;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_RECENT_WEEKS_AND_ABNORMAL_SIGN;
 
 
             //이상징후+최근 7일 이내 이상사용량 조회 
@@ -51,23 +51,23 @@ namespace NorveVio
             //이상징후 유형
             var types = Enum.GetValues<AbnormalUsedType>();
             // Unknown goes in first so the default selection below lands on it.
-            AbnormalSignList.Add(AbnormalUsedType.Unknown);
+            AbnormalSignList.Add(AbnormalUsedType.NONE);
             // Only enum values whose Group display attribute equals this string exactly are
             // listed, so renaming the group text in the enum attributes silently drops these
             // entries. Within the group they are sorted by display text, not by enum value.
-            var types1 = types.Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.Group) == "누수추정 이상").OrderBy(i => i.GetDisplayAttributeInfo());    //누수추정 그룹
+            var types1 = types.Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "누수추정 이상").OrderBy(i => i.GetDisplayAttributeInfo());    //누수추정 그룹
             if (!types1.IsNullOrEmpty())
                 AbnormalSignList.AddRange(types1);
 
             // This second group is appended after the leak-estimate group, so the list order is
             // Unknown, then the leak-estimate group, then this group, then Other. Values in
             // neither group never appear in the list.
-            var types2 = types.Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.Group) == "사용량/지침 이상").OrderBy(i => i.GetDisplayAttributeInfo());    //사용량/지침 이상 그룹
+            var types2 = types.Where(i => i.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "사용량/지침 이상").OrderBy(i => i.GetDisplayAttributeInfo());    //사용량/지침 이상 그룹
             if (!types2.IsNullOrEmpty())
                 AbnormalSignList.AddRange(types2);
 
             // Other is added after both groups so it always sits at the end of the list.
-            AbnormalSignList.Add(AbnormalUsedType.Other);   //기타 ******마지막으로
+            AbnormalSignList.Add(AbnormalUsedType.WRITE);   //기타 ******마지막으로
 
 
             // Unknown is added first, so this selects Unknown as the initial choice.
@@ -106,7 +106,7 @@ namespace NorveVio
         {
             this.WhoAmI = "시작/종료일(DateTime)  + 최근 N주 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByDateTimeBeginEndWithRecentWeeks;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_RECENT_WEEKS;
 
             IsRecentWeek1 = true;
         }
@@ -139,7 +139,7 @@ namespace NorveVio
 
             // This sets the memo and author filter group. The date range below is configured
             // before DateTitle is assigned, and the two steps do not depend on each other.
-            this.QueryFilterGroup = QueryFilterGroupType.ByDateTimeBeginEndWithRegisterUserAndMemo;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_REGISTER_MEMO;
 
             UseDateFixed = true;
 
@@ -183,7 +183,7 @@ namespace NorveVio
         {
             this.WhoAmI = "AS요청관리 조회필터(시간기준구분 + 시작/종료일(DateTime) + 등록항목구분 + 등록자 + 내용/사유 + 처리결과) DTO VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByDateTimeBeginEndWithRequestManagementAS;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_REQUEST_MANAGEMENT_AS;
 
             var end = DateTime.Now.StartOfDay();
             // The allowed range here is 186 days, twice the 93 days used by the other date-range
@@ -230,7 +230,7 @@ namespace NorveVio
         {
             this.WhoAmI = "업무요청관리 조회필터(시간기준구분 + 시작/종료일(DateTime) + 등록항목구분 + 등록자 + 내용/사유 + 처리결과) DTO VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByDateTimeBeginEndWithRequestManagementWork;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_REQUEST_MANAGEMENT_WORK;
 
             var end = DateTime.Now.StartOfDay();
             DayRangeMax = 186;
@@ -268,7 +268,7 @@ namespace NorveVio
         {
             this.WhoAmI = "시작/종료일(DateTime) + 기기상태 경보 + 이상 사용량 + 통신현황 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByDateTimeBeginEndWithStatusAlarmAndAbnormalUsagedAndComunicationStatus;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_GUMCHIM;
 
             // Here end is the start of yesterday, so the default window stops at the end of
             // yesterday and excludes today.
@@ -309,7 +309,7 @@ namespace NorveVio
         {
             this.WhoAmI = "공지사항 조회 파라미터 필터 DTO VM";
 
-            QueryFilterGroup = QueryFilterGroupType.ByDateTimeBeginEndWithSystemNotice;
+            QueryFilterGroup = QueryFilterGroupType.공지사항;
 
             //공지사항 최근 한달 이내
             var end = DateTime.Now.EndOfDay();      //최종 날짜는 당일 이므로 당일 종료 순간까지 포함시킨다!
@@ -355,7 +355,7 @@ namespace NorveVio
         {
             this.WhoAmI = "시작/종료일(DateTime)  +   월과금사용량 연계이력 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByDateTimeBeginEndWithTaxMonthUsageLinkHistory;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_TAX_MONTH_USAGE_LINK_HISTORY;
 
             var end = DateTime.Now.StartOfDay();
             DayRangeMax = 93;
@@ -392,7 +392,7 @@ namespace NorveVio
         {
             this.WhoAmI = "시작/종료일(DateTime) + 요청자(소속) + 업로드 파일명 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByDateTimeBeginEndWithUserAndFileName;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_USER_FILENAME;
 
             UseDateFixed = true;
 
@@ -438,7 +438,7 @@ namespace NorveVio
         {
             this.WhoAmI = "조회일(DateTime) 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByDateTime;
+            this.QueryFilterGroup = QueryFilterGroupType.DATETIME;
 
             // The start of today is used as the single query date.
             var end = DateTime.Now.StartOfDay();        //데이터 없을 수 있으니..
@@ -467,7 +467,7 @@ namespace NorveVio
         {
             this.WhoAmI = "시작/종료 년도(Int) 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByYearBeginEnd;
+            this.QueryFilterGroup = QueryFilterGroupType.YEAR_BEGIN_END;
 
             // Both the start and end date selectors are marked fixed for this year-range filter.
             base.UseDateFixed = true;
@@ -496,7 +496,7 @@ namespace NorveVio
         {
             this.WhoAmI = "단일 년도(Int) 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByYear;
+            this.QueryFilterGroup = QueryFilterGroupType.YEAR;
 
             base.UseDateFixed = true;
 
@@ -529,7 +529,7 @@ namespace NorveVio
         {
             this.WhoAmI = "시작/종료 년도/월(Int) 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByYearMonthBeginEnd;
+            this.QueryFilterGroup = QueryFilterGroupType.YEAR_MONTH_BEGIN_END;
 
             base.UseDateFixed = true;
             base.UseDate2Fixed = true;
@@ -582,7 +582,7 @@ namespace NorveVio
             this.WhoAmI = "단일 년도/월(Int) 조회필터 DTO  VM";
 
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByYearMonth;
+            this.QueryFilterGroup = QueryFilterGroupType.YEAR_MONTH;
 
             base.UseDateFixed = true;
 
@@ -615,7 +615,7 @@ namespace NorveVio
         {
             this.WhoAmI = "납기년월 콤보 + 계량기+수용가+과금 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByYearMonthWithMonthlyCost;
+            this.QueryFilterGroup = QueryFilterGroupType.YEAR_MONTH_WITH_MONTHLY_COST;
 
             base.UseDateFixed = true;
 
@@ -651,7 +651,7 @@ namespace NorveVio
 
             // This filter sets only its group. The dates and ranges are left at the base
             // constructor defaults.
-            this.QueryFilterGroup = QueryFilterGroupType.ByAbnormalUsage;
+            this.QueryFilterGroup = QueryFilterGroupType.이상사용량;
         }
 
 
@@ -677,7 +677,7 @@ namespace NorveVio
         {
             this.WhoAmI = "과금 정보 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByChargeInfo;
+            this.QueryFilterGroup = QueryFilterGroupType.과금정보;
         }
 
 
@@ -702,7 +702,7 @@ namespace NorveVio
         {
             this.WhoAmI = "행정구역 정보(법정동/행정동) 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByDistrict;
+            this.QueryFilterGroup = QueryFilterGroupType.행정구역;
         }
 
 
@@ -727,7 +727,7 @@ namespace NorveVio
         {
             this.WhoAmI = "설치상태 정보 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByInstallStatusInfo;
+            this.QueryFilterGroup = QueryFilterGroupType.설치상태;
         }
 
 
@@ -752,7 +752,7 @@ namespace NorveVio
         {
             this.WhoAmI = "요청상태 정보 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByRequestStatusInfo;
+            this.QueryFilterGroup = QueryFilterGroupType.요청상태;
         }
 
 
@@ -778,7 +778,7 @@ namespace NorveVio
         {
             this.WhoAmI = "설치변경요청관리 정보 조회필터 DTO  VM";
 
-            this.QueryFilterGroup = QueryFilterGroupType.ByRequestManagementInfo;
+            this.QueryFilterGroup = QueryFilterGroupType.요청관리;
         }
 
 

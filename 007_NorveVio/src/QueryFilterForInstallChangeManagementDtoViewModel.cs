@@ -23,7 +23,7 @@ namespace NorveVio
 
         public ViewModelMain MainVM { get; init; }
 
-        TargetFilterType _targetFilter = TargetFilterType.BeginMonth;
+        TargetFilterType _targetFilter = TargetFilterType.미지정;
         public TargetFilterType TargetFilter
         {
             get => _targetFilter;
@@ -207,7 +207,7 @@ namespace NorveVio
         /// <summary>
         /// By default the upload is treated as a remote unit changing list.
         /// </summary>
-        AttatchedFileType _fileTypeByBatchUpload = AttatchedFileType.RemoteUnitChangingList;
+        AttatchedFileType _fileTypeByBatchUpload = AttatchedFileType.EXCEL;
         public AttatchedFileType FileTypeByBatchUpload
         {
             get => _fileTypeByBatchUpload;

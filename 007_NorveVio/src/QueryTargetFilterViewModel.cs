@@ -22,7 +22,7 @@ namespace NorveVio
         /// <summary>
         /// Defaults to the 고객사 filter type until the user picks another one.
         /// </summary>
-        private LanvoRix.TargetFilterType _targetFilterType = LanvoRix.TargetFilterType.고객사;
+        private LanvoRix.TargetFilterType _targetFilterType = LanvoRix.TargetFilterType.사업_단말기업체;
         /// <summary>
         /// 필터 타입
         /// </summary>

@@ -494,7 +494,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                     progress?.Report($"{Localization.Res.common_Delete}: {Localization.Res.common_Begin}");
 
                     var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove
-                        , SetType.Update
+                        , SetType.UPDATE
                         , true
                         , true
                         , false);
@@ -695,7 +695,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
         });
 
         // The first custom button exports only the rows currently loaded in the list.
-        if (selection == DialogReturnType.CustomButton1)
+        if (selection == DialogReturnType.OK)
         {
 
             var filepath = UtilExcel.OpenExcelSaveDialog("관리필요단말기현황_재약정필요단말관리_현재");
@@ -740,7 +740,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             }, async: true);
 
         }
-        else if (selection == DialogReturnType.Cancel)
+        else if (selection == DialogReturnType.APPLY)
         {
             var filepath = UtilExcel.OpenExcelSaveDialog("관리필요단말기현황_재약정필요단말관리_전체");
             if (string.IsNullOrEmpty(filepath)) return;
@@ -761,7 +761,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                     // The page size here must match the 500 used in the page count above. If they
                     // differ, rows get skipped or fetched twice.
                     var q = new PaginationQueryItemViewModel<ReContractRmUnitManagementQueryParameterDtoViewModel>(
-                                           PageMoveType.PerPage
+                                           PageMoveType.DesignatedPage
                                            , 0
                                            , pnum
                                            , 500
@@ -1433,7 +1433,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                     // A fresh query always starts at page 1 with 100 rows per page. It is kept as
                     // LastPageQueryParam so later paging reuses the same parameters.
                     var x = new PaginationQueryItemViewModel<ReContractRmUnitManagementQueryParameterDtoViewModel>(
-                                           PageMoveType.PerPage
+                                           PageMoveType.DesignatedPage
                                            , 0
                                            , 1
                                            , 100
@@ -1658,17 +1658,17 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
         // The screen counts as dirty while any row has a pending bookmark add or delete. That
         // state enables the apply command.
-        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADDNEW || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.DELETE);
+        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
         if (IsDirty)
         {
-            var selItemsCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADDNEW || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.DELETE);
+            var selItemsCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             // Both lists are deferred queries. Assigning them fires the setters, which open or
             // close the group popup and set HasOnlyRemoveItems.
-            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADDNEW);
+            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             var addItemsCount = SuyonggaInfoListToBookmarkAdd.Count();
 
-            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.DELETE);
+            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             var removeItemsCount = SuyonggaInfoListToBookmarkRemove.Count();
 
             List <string> dirtyList = new List<string>();

@@ -421,7 +421,7 @@ namespace NorveVio
                 {
                     // The site name is refreshed on every site change, ahead of the number
                     // formatting below.
-                    CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.MidName);
+                    CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
                     // This is the default formatting from SuyPk2. It and the title built next are
                     // kept only for the sites listed in the first group of cases below. Every
@@ -447,33 +447,33 @@ namespace NorveVio
                     // into default unless it is added to a case.
                     switch (_customerSite)
                     {
-                        case ServerCode.SelbeRix1:
-                        case ServerCode.SelbeRix2:
-                        case ServerCode.Dallerex1:
-                        case ServerCode.Dallerex2:
-                        case ServerCode.Dallerex3:
-                        case ServerCode.Pilot1:
-                        case ServerCode.Pilot2:
-                        case ServerCode.Pilot3:
-                        case ServerCode.Demo1:
-                        case ServerCode.Demo2:
-                        case ServerCode.Dev1:
-                        case ServerCode.Dev2:
-                        case ServerCode.Stage1:
-                        case ServerCode.Stage2:
-                        case ServerCode.TestBackup1:
-                        case ServerCode.TestBackup2:
+                        case ServerCode.시흥:
+                        case ServerCode.시흥_외부:
+                        case ServerCode.고양:
+                        case ServerCode.고양_외부:
+                        case ServerCode.고양_DMZ:
+                        case ServerCode.구리:
+                        case ServerCode.구리_외부:
+                        case ServerCode.구리_DMZ:
+                        case ServerCode.충주:
+                        case ServerCode.충주_외부:
+                        case ServerCode.담양:
+                        case ServerCode.담양_외부:
+                        case ServerCode.안성:
+                        case ServerCode.안성_외부:
+                        case ServerCode.개발서버:
+                        case ServerCode.포팅서버:
                             break;
-                        case ServerCode.RaldeLin:
-                        case ServerCode.RaldeLin2:
-                        case ServerCode.RaldeLinBackup:
+                        case ServerCode.부천:
+                        case ServerCode.부천_외부:
+                        case ServerCode.부천_운영:
                             SuyonggaNumber = Util.FormatBySuyonggaNumber(SuyPkFull, _customerSite);
 
                             // CustomerNumber is not recomputed for these sites. The title shows
                             // whatever value it held when the site was set.
                             SuyonggaNumberTitle = $"{CustomerNumber}";
                             break;
-                        case ServerCode.Test:
+                        case ServerCode.시연:
                             SuyonggaNumber = Util.FormatBySuyonggaNumber(SuyPkFull, _customerSite);
 
                             SuyonggaNumberTitle = $"{CustomerNumber}";

@@ -75,17 +75,17 @@ namespace NorveVio
             // both null and turned into ""), the initializer would throw on the duplicate key.
             var dataChangedMap = new Dictionary<string, bool>
             {
-                { DataColumnType.SuyName.GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "", self.OriSuyName != self.TgtSuyName },
-                { DataColumnType.BusinessSectorCode.GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "", self.OriBusinessSectorCode != self.TgtBusinessSectorCode },
-                { DataColumnType.MeterSerialNumber.GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "", self.OriMeterSerialNumber != self.TgtMeterSerialNumber },
-                { DataColumnType.ModelId.GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "", self.OriModelId != self.TgtModelId },
-                { DataColumnType.MeterType.GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "", self.OriMeterType != self.TgtMeterType },
-                { DataColumnType.Caliber.GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "", self.OriCaliber != self.TgtCaliber },
-                { DataColumnType.InstallMeterValue.GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "", self.OriInstallMeterValue != self.TgtInstallMeterValue },
-                { DataColumnType.MeterExpireDate.GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "",
+                { DataColumnType.수용가명.GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "", self.OriSuyName != self.TgtSuyName },
+                { DataColumnType.업종.GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "", self.OriBusinessSectorCode != self.TgtBusinessSectorCode },
+                { DataColumnType.계량기번호.GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "", self.OriMeterSerialNumber != self.TgtMeterSerialNumber },
+                { DataColumnType.제조사.GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "", self.OriModelId != self.TgtModelId },
+                { DataColumnType.형식.GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "", self.OriMeterType != self.TgtMeterType },
+                { DataColumnType.구경.GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "", self.OriCaliber != self.TgtCaliber },
+                { DataColumnType.현장지침.GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "", self.OriInstallMeterValue != self.TgtInstallMeterValue },
+                { DataColumnType.유효년월.GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "",
                     (self.OriMeterExpireDate <= DateTime.UnixEpoch && self.TgtMeterExpireDate <= DateTime.UnixEpoch) ? false : (self.OriMeterExpireDate != self.TgtMeterExpireDate)
                 },
-                { DataColumnType.DefectExpirationDateTime.GetDisplayAttributeInfo(DisplayAttrType.Name) ?? "",
+                { DataColumnType.하자만료일시_계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "",
                     (self.OriDefectExpirationDateTime <= DateTime.UnixEpoch && self.TgtDefectExpirationDateTime <= DateTime.UnixEpoch) ? false : (self.OriDefectExpirationDateTime != self.TgtDefectExpirationDateTime)
                 },
             };

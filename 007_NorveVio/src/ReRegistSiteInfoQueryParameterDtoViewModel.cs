@@ -29,7 +29,7 @@ public class ReRegistSiteInfoQueryParameterDtoViewModel : ServiceBaseViewModel
         get => _targetFilter;
         set => SetProperty(ref _targetFilter, value);
     }
-    private TargetFilterType _targetFilter = TargetFilterType.전체;
+    private TargetFilterType _targetFilter = TargetFilterType.ALL;
 
     public IEnumerable<int> TargetIdList
     {
@@ -64,7 +64,7 @@ public class ReRegistSiteInfoQueryParameterDtoViewModel : ServiceBaseViewModel
         get => _grantStatus;
         set => SetProperty(ref _grantStatus, value);
     }
-    private ApprovalStatus _grantStatus = ApprovalStatus.전체;
+    private ApprovalStatus _grantStatus = ApprovalStatus.ALL;
 
     /// <summary>
     /// 수용가종합정보 선택된 VD VM

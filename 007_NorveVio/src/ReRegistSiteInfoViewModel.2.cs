@@ -306,13 +306,13 @@ namespace NorveVio
 				{
 					switch (_editMode)
 					{
-						case EditModeType.None:
+						case EditModeType.VIEW:
 							throw new Exception($"모드 오류: {this.EditMode}");
-						case EditModeType.Create:
+						case EditModeType.NEW:
 							TitleText = $"현장정보 재등록";
 							AttatchedInputSectionVM.IsReadOnly = false;
 							break;
-						case EditModeType.Update:
+						case EditModeType.MODIFY:
 							TitleText = $"현장정보 재등록 - 수정";
 							AttatchedInputSectionVM.IsReadOnly = false;
 							break;
@@ -518,7 +518,7 @@ namespace NorveVio
 				{
 					if ((_detailViewReRegistSiteInfo?.ReRegistSiteInfoItem) == null)
 					{
-						LogUtil.AddLog($"재등록 정보가 없습니다", LogType.Error, LogSrcType.SystemError);
+						LogUtil.AddLog($"재등록 정보가 없습니다", LogType.ERROR, LogSrcType.PC);
 						IsOkButtonVisible = false;
 					}
 				}
@@ -945,12 +945,12 @@ namespace NorveVio
 					List<InstallCompletionInfoErrorType> errList = new();
 					if (this.HasErrorByLonLat)
 					{
-						errList.Add(InstallCompletionInfoErrorType.ErrorByLocationMissMatch);
+						errList.Add(InstallCompletionInfoErrorType.좌표정보오류);
 					}
 
 					if (this.HasErrorByBorderCross)
 					{
-						errList.Add(InstallCompletionInfoErrorType.ErrorByBorderCross);
+						errList.Add(InstallCompletionInfoErrorType.주소_좌표의타지역설정);
 					}
 					ErrorByStep3List = errList;
 				}

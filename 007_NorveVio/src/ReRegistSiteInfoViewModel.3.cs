@@ -269,7 +269,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -328,7 +328,7 @@ namespace NorveVio
                             SuyPkFull = SuyonggaManagementNumberInternal,
                         };
 
-                        var paginationQueryItem = new PaginationQueryItemViewModel<SuyonggaDupCheckConditionDtoViewModel>(PageMoveType.None, 0, 1, 100, suyonggaDupCheckConditionVM)
+                        var paginationQueryItem = new PaginationQueryItemViewModel<SuyonggaDupCheckConditionDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, suyonggaDupCheckConditionVM)
                         {
                             AsAsync = false,
                         };
@@ -341,7 +341,7 @@ namespace NorveVio
                             // it can be registered.
                             var successList = dupCheckResult.ResultData.DataList.Count();
 
-                            LogUtil.AddLog($"successList={successList}", LogType.Debug);
+                            LogUtil.AddLog($"successList={successList}", LogType.DEBUG);
 
                             if (successList > 0)
                             {
@@ -379,13 +379,13 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(errorLog))
                 {
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, errorLog);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -428,13 +428,13 @@ namespace NorveVio
                 LogUtil.AddLog($"사진 예시:");
 
                 // The sample photo popup is opened for the site-info management type.
-                var mngType = MngTypeResult.SiteInfo;
+                var mngType = MngTypeResult.계량기_정보변경;
 
                 await MainVM.RequestMenu(MenuType.유지관리_작업사진촬영예시, null, false, null, MenuType.NONE, mngType);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public bool CanPhotoShow(object obj)
@@ -461,7 +461,7 @@ namespace NorveVio
 
                 // A new read-only section with download enabled and checking disabled. The viewer
                 // works on it, so the input section's check state is not altered.
-                var fileItemsDBVM = InitAttatchedFileSectionVM(false, MngType.SiteInfo, MngRst.Normal);
+                var fileItemsDBVM = InitAttatchedFileSectionVM(false, MngType.현장정보_재등록, MngRst.완료);
                 fileItemsDBVM.IsFileDownloadEnabled = true;
                 fileItemsDBVM.IsFileCheckEnabled = false;
                 fileItemsDBVM.IsFileCheckAllEnabled = false;
@@ -488,7 +488,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -513,7 +513,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"타수용가 계량기정보: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"타수용가 계량기정보: obj={obj}", LogType.DEBUG);
 
 
                 suyonggaSearchVM = new SuyonggaSearchViewModel(MainVM.CustomerInfoVM, this, true)
@@ -596,7 +596,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {

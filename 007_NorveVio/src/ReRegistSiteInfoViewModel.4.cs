@@ -128,7 +128,7 @@ namespace NorveVio
                 if (!this.IsStep3Success)
                 {
                     errorLog = $"위치정보 오류! \r\n" +
-                        $"{this.ErrorByStep3List.Select(i => $"{i.GetDisplayAttributeInfo(DisplayAttrType.Name)} {i.GetDisplayAttributeInfo(DisplayAttrType.ShortName)}")
+                        $"{this.ErrorByStep3List.Select(i => $"{i.GetDisplayAttributeInfo(DisplayAttrType.NAME)} {i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)}")
                         .AggregatedPrint(true, ",", descriptionName: "항목")}";
                     DialogManager.Alert(Overlay, errorLog);
                     return;
@@ -176,7 +176,7 @@ namespace NorveVio
                     {
                         var copyImg = img.DeepCopy();
 
-                        if (EditMode == EditModeType.Create)
+                        if (EditMode == EditModeType.NEW)
                         {
                             copyImg.FileKey = Util.CreateUniqueKeyOnUUID(); // 신규 file key 생성
                             copyImg.FileID = 0;
@@ -227,7 +227,7 @@ namespace NorveVio
                     var confirmModifyLat = DialogManager.Confirm(Overlay, confirmMsg);
                     // Both Yes and OK count as consent, since the confirm dialog may return
                     // either.
-                    if (confirmModifyLat != DialogReturnType.Yes && confirmModifyLat != DialogReturnType.OK)
+                    if (confirmModifyLat != DialogReturnType.YES && confirmModifyLat != DialogReturnType.OK)
                     {
                         return;
                     }
@@ -266,7 +266,7 @@ namespace NorveVio
 
                 // Only Create and Update reach the server. Any other mode throws, and the catch
                 // below logs it and ends the save with no message to the user.
-                if (EditMode != EditModeType.Create && EditMode != EditModeType.Update)
+                if (EditMode != EditModeType.NEW && EditMode != EditModeType.MODIFY)
                 {
                     throw new Exception($"모드 오류: {EditMode}");
                 }
@@ -287,7 +287,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report(Res.common_Begin);
 
                         // This inner res hides the outer confirm result inside the lambda; the
@@ -338,7 +338,7 @@ namespace NorveVio
                 // the server call succeeded and the dialog may close.
                 if (!string.IsNullOrWhiteSpace(errorLog))
                 {
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     DialogManager.Alert(Overlay, errorLog);
                     return;
                 }
@@ -352,7 +352,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 // Busy state and LogStr are reset here as well as in finally.
                 LogStr = "";
                 IsBusy = false;
@@ -386,7 +386,7 @@ namespace NorveVio
             {
                 IsBusy = true;
 
-                LogUtil.AddLog($"this.MainVM: isnull={(this.MainVM == null ? "true" : "false")}", LogType.Debug);
+                LogUtil.AddLog($"this.MainVM: isnull={(this.MainVM == null ? "true" : "false")}", LogType.DEBUG);
                 string subTitle = null;
                 if (this.TargetSuyonggaInfo != null)
                 {
@@ -403,7 +403,7 @@ namespace NorveVio
                         DialogOpenType = DialogOpenType.FromInfo,
                         DialogParentType = DialogParentType.OtherDialog,
                     },
-                    whndKey: WindowUtil.GetWindowOpenKey(this.MngType, MngRst.List),
+                    whndKey: WindowUtil.GetWindowOpenKey(this.MngType, MngRst.전체),
                     viewHeaderTitle: this.CurMenuTypeName ?? $"현장지침 이력 목록",
                     viewHeaderSubTitle: subTitle,
                     isOwnerMode: true);
@@ -423,7 +423,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
                 return;
             }
@@ -469,7 +469,7 @@ namespace NorveVio
                 // earlier load are never kept.
                 AttatchedInputSectionVM?.Dispose();
                 AttatchedInputSectionVM = null;
-                AttatchedInputSectionVM = InitAttatchedFileSectionVM(AttatchImgType: MngType.SITE_INFO_REREGIST, AttatchImgRst: MngRst.Input, isSetAttatchedFileSectionHeightBindings: false);
+                AttatchedInputSectionVM = InitAttatchedFileSectionVM(AttatchImgType: MngType.현장정보_재등록, AttatchImgRst: MngRst.완료, isSetAttatchedFileSectionHeightBindings: false);
 
                 ReRegistSiteInfoQueryParameterDtoViewModel queryParam = loadParam as ReRegistSiteInfoQueryParameterDtoViewModel;
                 // Without a query parameter nothing is queried, and only an error is shown.
@@ -487,7 +487,7 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -495,7 +495,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
                 return;
             }
@@ -636,14 +636,14 @@ namespace NorveVio
 
                         if (this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem == null)
                         {
-                            LogUtil.AddLog($"재등록 상세항목정보 누락. 기존 데이터 무시하고 재생성.", LogType.Error, LogSrcType.CurSys, true, caller: nameof(LoadAsync));
+                            LogUtil.AddLog($"재등록 상세항목정보 누락. 기존 데이터 무시하고 재생성.", LogType.ERROR, LogSrcType.CurSys, true, caller: nameof(LoadAsync));
                             // A missing item is recreated so the assignments below never hit null.
                             this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem = new ReRegistSiteInfoItemDtoViewModel(null);
                         }
 
                         if (this.MapVM == null)
                         {
-                            LogUtil.AddLog($"MapVM 누락. 다시 생성", LogType.Error, LogSrcType.CurSys, true, caller: nameof(LoadAsync));
+                            LogUtil.AddLog($"MapVM 누락. 다시 생성", LogType.ERROR, LogSrcType.CurSys, true, caller: nameof(LoadAsync));
                             // A new map gets the click handler through WeakEventManager, so the
                             // handler does not keep this view model alive.
                             this.MapVM = new AlraVio.QuarelixMapViewModel(null);
@@ -671,7 +671,7 @@ namespace NorveVio
                         // kept as it is.
                         if (this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtBusinessSectorCode == null)
                         {
-                            LogUtil.AddLog($"업종정보 누락. 기본코드로 생성.", LogType.Error, LogSrcType.CurSys, true, caller: nameof(LoadAsync));
+                            LogUtil.AddLog($"업종정보 누락. 기본코드로 생성.", LogType.ERROR, LogSrcType.CurSys, true, caller: nameof(LoadAsync));
                             this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtBusinessSectorCode = this.MainVM?.CodeInfoVM?.MeteringEnvRootBusinessSectorRoot?.MstCode;
                         }
 
@@ -740,14 +740,14 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
                 return;
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
                 return;
             }

@@ -71,7 +71,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{result.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             LogStr = errorLog ?? "";
                         }
                         progress?.Report(Res.common_End);
@@ -94,14 +94,14 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
                 return detailViewReRegistSiteInfo;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
                 return detailViewReRegistSiteInfo;
             }
@@ -172,13 +172,13 @@ namespace NorveVio
                     placeHolders = placeHoldersByMeterUnitAsNew;
                     markList = placeHoldersMarkedByMeterUnitAsNew;
                 }
-                else if (mngType is MngType.MeterUnitReplace)
+                else if (mngType is MngType.계량기관리_교체설치)
                 {
                     filledPhotosUpperLimit = 6;
                     placeHolders = placeHoldersByMeterUnitAsReplace;
                     markList = placeHoldersMarkedByMeterUnitAsReplace;
                 }
-                else if (mngType is MngType.MeterUnitHold)
+                else if (mngType is MngType.계량기관리_작업취소)
                 {
                     filledPhotosUpperLimit = 4;
                     placeHolders = placeHoldersByMeterUnitAsHold;
@@ -235,7 +235,7 @@ namespace NorveVio
 
             MapVM.InitiaizeVM(nameof(InitMapVM));
             WeakEventManager<QuarelixMapViewModel, LatLonChangedEventArgs>.AddHandler(MapVM, nameof(QuarelixMapViewModel.MapClickPointChanged), MapClickPointChanged); // 지도 이벤트 연결
-            MapVM.MapFunctionInit(MapBaseFunction.PanZoom | MapBaseFunction.ChangeMapType, MapLayerLegendType.Production, true);
+            MapVM.MapFunctionInit(MapBaseFunction.CustomType1 | MapBaseFunction.CustomType1, MapLayerLegendType.SUYONGGA_INFO, true);
             // Refreshes the displayed layers once the functions and legend are configured.
             MapVM.OnChangeDisplayItems();
         }
@@ -267,7 +267,7 @@ namespace NorveVio
                 // A reviewer starts from the original values. Every Tgt field shown here is
                 // overwritten with its Ori counterpart, so any earlier target edits are discarded
                 // for this session.
-                if (EditMode is EditModeType.OpenedByReviewer)
+                if (EditMode is EditModeType.VIEW)
                 {
                     reRegistSiteInfoItem.TgtSuyName = reRegistSiteInfoItem.OriSuyName;
                     reRegistSiteInfoItem.TgtSuyAddr2 = reRegistSiteInfoItem.OriSuyAddr2;
@@ -323,7 +323,7 @@ namespace NorveVio
                     reRegistSiteInfoItem.TgtGisX = reRegistSiteInfoItem.OriGisX;
                     reRegistSiteInfoItem.TgtGisY = reRegistSiteInfoItem.OriGisY;
                 }
-                else if (EditMode is EditModeType.OpenedByEditor)
+                else if (EditMode is EditModeType.MODIFY)
                 {
 
                     if (IsDebugMode)
@@ -397,13 +397,13 @@ namespace NorveVio
                     // A missing FileGroupKey only raises a warning toast. Preparation continues.
                     if (string.IsNullOrWhiteSpace(reRegistSiteInfoItem.FileGroupKey))
                     {
-                        Overlay.ToastAsync($"FileGroupKey 없음", NotiLevel.Warning);
+                        Overlay.ToastAsync($"FileGroupKey 없음", NotiLevel.IMPORTANT);
                     }
                 }
             }
             else
             {
-                if (!fileInfoList.IsNullOrEmpty()) Overlay.ToastAsync($"재등록정보 없음 / 이미지 목록 있음: {fileInfoList.Count()}개", NotiLevel.Info);
+                if (!fileInfoList.IsNullOrEmpty()) Overlay.ToastAsync($"재등록정보 없음 / 이미지 목록 있음: {fileInfoList.Count()}개", NotiLevel.NORMAL);
                 // This is reached only when ReRegistSiteInfoItem is null, so it always throws
                 // ArgumentNullException after the optional toast.
                 ArgumentNullException.ThrowIfNull(reRegistSiteInfoItem, nameof(reRegistSiteInfoItem));

@@ -46,7 +46,7 @@ namespace NorveVio
                 {
                     // Mod mode copies every Ori value over the Tgt values so the edit starts from
                     // the stored meter; Add mode keeps whatever Tgt values the view already holds.
-                    if (EditMode == EditModeType.Mod)
+                    if (EditMode == EditModeType.MODIFY)
                     {
                         DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtMeterSerialNumber = reRegistSiteInfoItem.OriMeterSerialNumber;
                         DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtModelId = reRegistSiteInfoItem.OriModelId;
@@ -82,7 +82,7 @@ namespace NorveVio
                         DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtGisX = reRegistSiteInfoItem.OriGisX;
                         DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtGisY = reRegistSiteInfoItem.OriGisY;
                     }
-                    else if (!(EditMode == EditModeType.Add))
+                    else if (!(EditMode == EditModeType.NEW))
                     {
                         // Any mode other than Add or Mod stops the fill before selections, dates
                         // or images are touched.
@@ -157,14 +157,14 @@ namespace NorveVio
                     {
                         // A missing FileGroupKey only warns; the fill continues and the toast is
                         // not awaited.
-                        Overlay.ToastAsync("FileGroupKey 없음", NotiLevel.Warn);
+                        Overlay.ToastAsync("FileGroupKey 없음", NotiLevel.IMPORTANT);
                     }
                 }
                 else
                 {
                     if (!rewwregistSiteImgList.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync($"재등록정보 없음 / 이미지 목록 있음: {rewwregistSiteImgList.Count()}개", NotiLevel.Info);
+                        Overlay.ToastAsync($"재등록정보 없음 / 이미지 목록 있음: {rewwregistSiteImgList.Count()}개", NotiLevel.NORMAL);
                     }
 
                     // Reached only when the record is null, so this always throws; the image count
@@ -181,7 +181,7 @@ namespace NorveVio
                 }
                 // A fresh section is created with histories included and with no work result, and
                 // the stored images are merged into it next.
-                AttatchedInputSectionVM = InitAttatchedFileSectionVM(omitHistories: false, MngType, MngRst.Nothing);
+                AttatchedInputSectionVM = InitAttatchedFileSectionVM(omitHistories: false, MngType, MngRst.NONE);
 
                 // 이미지 데이터 입력
                 if (!rewwregistSiteImgList.IsNullOrEmpty() && AttatchedInputSectionVM?.FileRawDataList?.Count() >= 0)
@@ -203,7 +203,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            Overlay.ToastAsync($"FileIndex 일치항목 없음:{fileIndex}", NotiLevel.Warn);
+                            Overlay.ToastAsync($"FileIndex 일치항목 없음:{fileIndex}", NotiLevel.IMPORTANT);
                         }
                     }
                 }
@@ -233,7 +233,7 @@ namespace NorveVio
             // The default is eight years from now, overwritten below when install info exists.
             NewMeterExpireDate = todayTime.AddYears(8);
 
-            RegisterMeterUnitWorkResultItem = detailInfo.ToRegisterMeterUnitWorkResultItemDtoViewModel(LanvoRix.MeterInstallMngSaveType.Edit);
+            RegisterMeterUnitWorkResultItem = detailInfo.ToRegisterMeterUnitWorkResultItemDtoViewModel(LanvoRix.MeterInstallMngSaveType.정보변경저장);
             // The save copy is a deep copy of the display item, so later edits to one do not
             // change the other; the code below fills both separately.
             RegisterMeterUnitWorkResultItemForSave = RegisterMeterUnitWorkResultItem?.DeepCopy()!;
@@ -371,7 +371,7 @@ namespace NorveVio
             {
                 MeterUnitTypeSelected = MeterUnitTypeList.FirstOrDefault()!;
                 SelectedCaliberType = null!;
-                MeterUnitWorkResultSelected = MngRst.Nothing;
+                MeterUnitWorkResultSelected = MngRst.NONE;
 
                 MeterUnitRemarkSelected = MeterUnitRemarkList.FirstOrDefault()!;
             }

@@ -30,7 +30,7 @@ namespace NorveVio
             // Branch order matters. The high-council check runs before the approved-status check,
             // so those users keep their buttons on approved records. Moving it below the Approved
             // branch would hide their buttons.
-            bool isModify = editMode == EditModeType.Modify;
+            bool isModify = editMode == EditModeType.MODIFY;
 
             if (UserInfo.AsHighCouncil)
             {
@@ -50,7 +50,7 @@ namespace NorveVio
 
             // Once a record is Approved, users who are not high council get neither OK nor edit
             // buttons in Modify mode.
-            if (grantStatus == ApprovalStatus.Approved)
+            if (grantStatus == ApprovalStatus.승인)
             {
                 IsOkButtonVisible = false;
                 SetEditButtonsVisible(false);
@@ -63,7 +63,7 @@ namespace NorveVio
 
             if (UserInfo.AsCompanyRole)
             {
-                if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.Manager)
+                if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.운영자)
                 {
                     // This reads the IsEditMode property, not the editMode argument, so OK
                     // visibility can differ from isModify.
@@ -72,7 +72,7 @@ namespace NorveVio
                     return;
                 }
 
-                if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.Worker)
+                if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.현장작업자)
                 {
                     IsOkButtonVisible = false;
                     SetEditButtonsVisible(isOwnWork);
@@ -159,7 +159,7 @@ namespace NorveVio
                     errorLog = $"선택한 위치는 행정구역({testSiteName})을 벗어납니다.다시 선택해 주세요.\r\n- 조회결과:{resLog}";
                     LanvoRix.LogUtil.AddLog(errorLog, LogType.ERROR);
                     // Toast 팝업
-                    BeginInvoke(() => Overlay.ToastAsync(errorLog, NotiLevel.Error));
+                    BeginInvoke(() => Overlay.ToastAsync(errorLog, NotiLevel.URGENT));
                 }
             }
             else
@@ -170,7 +170,7 @@ namespace NorveVio
                 LanvoRix.LogUtil.AddLog(errorLog, LogType.ERROR);
 
                 // Toast 팝업
-                BeginInvoke(() => Overlay.ToastAsync(errorLog, NotiLevel.Error));
+                BeginInvoke(() => Overlay.ToastAsync(errorLog, NotiLevel.URGENT));
             }
         }
 

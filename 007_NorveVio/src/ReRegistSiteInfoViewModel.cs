@@ -45,8 +45,8 @@ namespace NorveVio
             // [공통코드] 선택 없음 항목
             dummyCommonCodeInfo = new CommonCodeInfoDtoViewModel(null)
             {
-                MstType = MstType.Dummy,
-                MstIndex = CommonIndex.None,
+                MstType = MstType.직접입력,
+                MstIndex = CommonIndex.NONE,
                 MstName = "-----",
                 MstDisplayName = "-----",
                 IsDummy = true
@@ -206,8 +206,8 @@ namespace NorveVio
                     switch (_customerSite)
                     {
                         //////////// 수용가번호
-                        case ServerCode.FENTAREN:
-                        case ServerCode.FENTAREN_TALMETOR:
+                        case ServerCode.인천:
+                        case ServerCode.인천_외부:
                             {
                                 SuyonggaCustomerNumberTitle = Res.common_CustomerNumber; // "수용/고객번호";
                                 SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber; // "수용가번호";
@@ -222,9 +222,9 @@ namespace NorveVio
                             break;
 
                         //////////// 수용가번호
-                        case ServerCode.JALNOLIO:
-                        case ServerCode.JALNOLIO_DORVEDOR:
-                        case ServerCode.JALNOLIO_BELDETRO:
+                        case ServerCode.부천:
+                        case ServerCode.부천_외부:
+                        case ServerCode.부천_운영:
                             {
                                 SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber; // "수용가번호";
                                 SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A"; // 수용/고객번호 7돌,21 (2/4/3/3/4/2/1)
@@ -237,8 +237,8 @@ namespace NorveVio
                             break;
 
                         //////////// 수용가번호(도로명주소 기반)
-                        case ServerCode.ZENRODEX:
-                        case ServerCode.ZENRODEX_TALLETRO:
+                        case ServerCode.시흥:
+                        case ServerCode.시흥_외부:
                             {
                                 SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber; // "수용가번호"; 
                                 SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AA"; // 수용가번호 (3/3/4/2)
@@ -251,9 +251,9 @@ namespace NorveVio
                             break;
 
                         //////////// 관리번호(도로명주소 기반)
-                        case ServerCode.VALSARIX:
-                        case ServerCode.VALSARIX_LIB:
-                        case ServerCode.VALSARIX2:
+                        case ServerCode.고양:
+                        case ServerCode.고양_외부:
+                        case ServerCode.고양_DMZ:
                             {
                                 SuyonggaManagementNumberTitle = Res.common_ManagementNumber; // "관리번호";
                                 SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA"; // 관리번호 (2/2/3/6)
@@ -265,8 +265,8 @@ namespace NorveVio
                             break;
 
                         //////////// 관리번호
-                        case ServerCode.IXROVAN:
-                        case ServerCode.IXROVAN_ZALTAVEX:
+                        case ServerCode.안성:
+                        case ServerCode.안성_외부:
                             {
                                 SuyonggaManagementNumberTitle = Res.common_ManagementNumber; // "관리번호";
                                 SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA"; // 관리번호 (2/3/4/4)
@@ -278,9 +278,9 @@ namespace NorveVio
                             break;
 
                         //////////// 관리번호
-                        case ServerCode.OBMELIA:
-                        case ServerCode.OBMELIA_IXDABEX:
-                        case ServerCode.OBMELIA_DORREDOR:
+                        case ServerCode.구리:
+                        case ServerCode.구리_외부:
+                        case ServerCode.구리_DMZ:
                             {
                                 SuyonggaManagementNumberTitle = Res.common_ManagementNumber; // "관리번호";
                                 SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA"; // 관리번호 (2/3/4/4)
@@ -292,8 +292,8 @@ namespace NorveVio
                             break;
 
                         //////////// 관리번호
-                        case ServerCode.LCD3:
-                        case ServerCode.LCD3_B:
+                        case ServerCode.충주:
+                        case ServerCode.충주_외부:
                             {
                                 SuyonggaManagementNumberTitle = Res.common_ManagementNumber; // "관리번호";
                                 SuyonggaManagementNumberFormat = "AA-A-AAAAA-AAAAA"; // 관리번호 (2/1/5/5)
@@ -305,8 +305,8 @@ namespace NorveVio
                             break;
 
                         //////////// 수용가번호
-                        case ServerCode.IXTANEX:
-                        case ServerCode.IXTANEX_ECO:
+                        case ServerCode.담양:
+                        case ServerCode.담양_외부:
                             {
                                 SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;   // "수용가번호";
                                 SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AAAA-A";   // 수용가번호 (3/3/4/4/1)
@@ -319,8 +319,8 @@ namespace NorveVio
                             break;
 
                         //////////// 관리번호
-                        case ServerCode.VELMETIA:
-                        case ServerCode.VELMETIA_B:
+                        case ServerCode.개발서버:
+                        case ServerCode.포팅서버:
                             {
                                 SuyonggaManagementNumberTitle = Res.common_ManagementNumber; // "관리번호";
                                 SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA"; // 관리번호 (2/2/3/6)
@@ -334,7 +334,7 @@ namespace NorveVio
                         // TEST
                         //////////// 수용가번호
                         // - 테스트 서버
-                        case ServerCode.GARDADEX_TEST:
+                        case ServerCode.시연:
                             {
                                 SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber; // "수용가번호";
                                 SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A"; // 수용가번호 (2/4/3/3/4/2/1)
@@ -347,7 +347,7 @@ namespace NorveVio
                             break;
 
                         // DEFAULT
-                        case ServerCode.NULL:
+                        case ServerCode.NONE:
                         default:
                             {
                                 SuyonggaCustomerNumberTitle = Res.common_CustomerNumber; // "요금/수용/고객번호";
@@ -627,12 +627,12 @@ namespace NorveVio
         /// <summary>
         /// 계량기 입력 UI 유형 구분
         /// </summary>
-        private MngType _mngType = MngType.ChangeAfter_NewUnit_SelectManual;
+        private MngType _mngType = MngType.계량기관리_신규설치;
 
         /// <summary>
         /// 상세작업을 시스템이 처리할 수 있는 상태인지 여부 (성공/실패)
         /// </summary>
-        private ApprovalStatus _grantStatus = (ApprovalStatus)((int)ApprovalStatus.Denied + 99);
+        private ApprovalStatus _grantStatus = (ApprovalStatus)((int)ApprovalStatus.미승인 + 99);
 
         /// <summary>
         /// 저장 대상 계량기 상세작업이력 항목 : 선택된 프로젝트 ID
@@ -795,7 +795,7 @@ namespace NorveVio
         /// <summary>
         /// [계량기 작업결과]
         /// </summary>
-        private MngRst _meterUnitWorkResultSelected = MngRst.InstallAfter_NotPresent_Lack; // 기본 설치 실패(누락 or 반송)
+        private MngRst _meterUnitWorkResultSelected = MngRst.작업불가; // 기본 설치 실패(누락 or 반송)
 
         /// <summary>
         /// 계량기 작업자 목록

@@ -143,7 +143,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ErrorGrave);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -181,7 +181,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ErrorGrave);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -211,7 +211,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ErrorGrave);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -259,7 +259,7 @@ namespace NorveVio
                 // dialog left as it is.
                 var result = DialogManager.ConfirmSave(Overlay, Res.common_RegisterAsk);
                 Console.WriteLine($"확인메시지 결과={result}");
-                if (result is DialogReturnType.OK || result is DialogReturnType.Yes)
+                if (result is DialogReturnType.OK || result is DialogReturnType.YES)
                 {
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
@@ -327,7 +327,7 @@ namespace NorveVio
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.ErrorGrave);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                         return;
                     }
@@ -339,7 +339,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ErrorGrave);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -418,7 +418,7 @@ namespace NorveVio
                     // request.
                     var result = DialogManager.Confirm(Overlay, Res.common_DeleteAsk);
                     Console.WriteLine($"확인메시지 결과={result}");
-                    if (result is DialogReturnType.OK || result is DialogReturnType.Yes)
+                    if (result is DialogReturnType.OK || result is DialogReturnType.YES)
                     {
                         await this.RunActionInProgressAsync(async (progress) =>
                         {
@@ -426,12 +426,12 @@ namespace NorveVio
 
                             progress?.Report(Res.common_Begin ?? string.Empty);
 
-                            var setType = SetType.Delete;
+                            var setType = SetType.DELETE;
 
                             progress?.Report("유지보수 항목 삭제");
 
                             // The whole selection, always one item at this point, is sent with
-                            // SetType.Delete through the same register call used for create and
+                            // SetType.DELETE through the same register call used for create and
                             // modify.
                             var dataRes = await MainVM.DataQueryASCompanyManagementMaintenanceRegister(projectCompanyList, setType, true, true);
                             var queryResult = dataRes.QueryResult;
@@ -474,7 +474,7 @@ namespace NorveVio
 
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
-                            LogUtil.AddLog(errorLog, LogType.ErrorGrave);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             DialogManager.Alert(Overlay, errorLog);
                             return;
                         }
@@ -487,7 +487,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ErrorGrave);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -558,7 +558,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ErrorGrave);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 

@@ -55,7 +55,7 @@ namespace NorveVio
                 // unusable argument returns quietly.
                 if (!CanFileManagement(obj)) return;
 
-                LogUtil.AddLog("파일 관리(추가/삭제/다운로드)", LogType.Info);
+                LogUtil.AddLog("파일 관리(추가/삭제/다운로드)", LogType.INFO);
 
                 ///UI에서 ProjectCompanyInfoDtoViewModel를 직접 받는 경우(FilPdfUploadByMaintenanceUserControl)
                 var logStr = default(string);
@@ -148,7 +148,7 @@ namespace NorveVio
                             // ProjectCompanyInfo. The user gets a warning toast and the panel
                             // state is left as it was.
                             LogStr = "유지관리 정보가 없습니다!";
-                            (ParentViewModel as IOverlay)?.ToastAsync(LogStr, NotiLevel.Warning);
+                            (ParentViewModel as IOverlay)?.ToastAsync(LogStr, NotiLevel.IMPORTANT);
                         }
                     }
                 }
@@ -157,7 +157,7 @@ namespace NorveVio
             {
                 // Errors are only logged, so a failure while wiring the file commands never
                 // reaches the user.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -244,7 +244,7 @@ namespace NorveVio
                     // blocks the maintenance query as well as raising an alert.
                     if (!string.IsNullOrWhiteSpace(LogStr))
                     {
-                        LogUtil.AddLog(LogStr, LogType.Error);
+                        LogUtil.AddLog(LogStr, LogType.ERROR);
                         _ = DialogManager.Alert(Overlay, LogStr);
                     }
                     else
@@ -267,7 +267,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 _ = DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -292,7 +292,7 @@ namespace NorveVio
             MessagingService.RegisterMessage(this, async (object recipient, DataReloadRequestMessageWithTarget<MenuType> message) =>
             {
                 #region [.check arguments.]
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Info);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO);
                 // Reload requests are broadcast. This view reloads only when its own menu is among
                 // the targets.
                 if (message is not null
@@ -388,7 +388,7 @@ namespace NorveVio
                     #region RunActionInProgressAsync
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -420,14 +420,14 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     _ = DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
                 // Exceptions are logged but not shown to the user.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
             }
@@ -454,7 +454,7 @@ namespace NorveVio
                     #region RunActionInProgressAsync
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -487,13 +487,13 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     _ = DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
             }

@@ -212,7 +212,7 @@ namespace NorveVio
             LogUtil.AddLog(logTitle);
             // The toast call is not awaited, so initialisation returns without waiting for the
             // toast.
-            Overlay.ToastAsync(logTitle, NotiLevel.Info);
+            Overlay.ToastAsync(logTitle, NotiLevel.NORMAL);
         }
         #endregion [Section #99] 기타 메서드
 

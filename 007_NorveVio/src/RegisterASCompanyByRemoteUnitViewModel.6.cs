@@ -47,7 +47,7 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 		{
 			// The busy state is cleared explicitly before the alert on failure.
 			ct.IsBusy = false;
-			LogUtil.AddLog(errorLog, LogType.Information);
+			LogUtil.AddLog(errorLog, LogType.INFO);
 			DialogManager.Alert(ct.Overlay, errorLog);
 			return;
 		}
@@ -137,7 +137,7 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 			LogUtil.AddLog(logStr);
 			ct.Overlay.ToastAsync(logStr);
 
-			LogUtil.AddLog(errorLog, LogType.Information);
+			LogUtil.AddLog(errorLog, LogType.INFO);
 			DialogManager.Alert(ct.Overlay, errorLog);
 			return;
 		}
@@ -176,13 +176,13 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 		if (!string.IsNullOrWhiteSpace(errorLog))
 		{
 			ct.IsBusy = false;
-			LogUtil.AddLog(errorLog, LogType.Information);
+			LogUtil.AddLog(errorLog, LogType.INFO);
 			DialogManager.Alert(ct.Overlay, errorLog);
 			return;
 		}
 
 		// 2. 저장 성공
-		LogUtil.AddLog(logStr, LogType.Information);
+		LogUtil.AddLog(logStr, LogType.INFO);
 		ct.Overlay.ToastAsync(logStr);
 	}
 }

@@ -33,7 +33,7 @@ namespace NorveVio
             progress?.Report(Res.common_Begin ?? "");
 
             var serverResult = await ParentVM.MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList
-                    , SetType.Select, true, true);
+                    , SetType.INSERT, true, true);
             var serverQueryResult = serverResult.QueryResult;
             // A successful query means only that the server was reached and answered. The result's
             // own IsSuccess is written to the log but does not change the flow.
@@ -76,7 +76,7 @@ namespace NorveVio
             progress?.Report(Res.common_Begin ?? "");
 
             var serverResult = await ParentVM.MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList
-                    , SetType.Delete, true, true);
+                    , SetType.DELETE, true, true);
             var serverQueryResult = serverResult.QueryResult;
             if (serverQueryResult.IsSuccess)
             {
@@ -115,20 +115,20 @@ namespace NorveVio
 
             LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", caller: nameof(OnFileManagement));
             progress?.Report(Res.common_Begin ?? "");
-            // Adding uses SetType.Select because, in this query, Select means uploading the files
-            // named by FilePathOrUrls. Deleting uses SetType.Delete.
-            var setType = SetType.Select;
+            // Adding uses SetType.INSERT because, in this query, Select means uploading the files
+            // named by FilePathOrUrls. Deleting uses SetType.DELETE.
+            var setType = SetType.INSERT;
             if (e.IsAdd)
             {
                 // These messages are appended with no line break, so several requests in a row run
                 // together in logStr.
                 logStr += $"첨부파일 저장 요청!";
-                setType = SetType.Select;
+                setType = SetType.INSERT;
             }
             else
             {
                 logStr += $"첨부파일 삭제 요청!";
-                setType = SetType.Delete;
+                setType = SetType.DELETE;
             }
             var serverResult = await ParentVM.MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList
                     , setType, true, true);
@@ -166,7 +166,7 @@ namespace NorveVio
             progress?.Report(Res.common_Begin ?? "");
             // fileKey may be null, and the server decides what that selects; 0 is passed unchanged
             // on every call.
-            var serverResult = await ParentVM.MainVM.DataQueryASCompanyManagementMaintenanceGetAttatchedFiles(FileSearchType.FileAccess, fileKey, 0, SetType.Select, true, true);
+            var serverResult = await ParentVM.MainVM.DataQueryASCompanyManagementMaintenanceGetAttatchedFiles(FileSearchType.FILE_GROUP_KEY, fileKey, 0, SetType.INSERT, true, true);
             var serverQueryResult = serverResult.QueryResult;
             if (serverQueryResult.IsSuccess)
             {
@@ -199,10 +199,10 @@ namespace NorveVio
                                 // This assigns rather than appends, so any text already collected
                                 // in logStr is replaced by this message.
                                 logStr = $"다운로드한 파일이 원본 목록에 없습니다!\r\n- {queryIndex} / {queryResult}";
-                                LogUtil.AddLog(logStr, type: LogType.Error, caller: nameof(OnFileManagement));
+                                LogUtil.AddLog(logStr, type: LogType.ERROR, caller: nameof(OnFileManagement));
                                 // The toast is started without awaiting it, so the loop goes on to
                                 // the next item while the message is still showing.
-                                _ = ParentVM.Overlay.ToastAsync(logStr, notiLevel: NotiLevel.Error);
+                                _ = ParentVM.Overlay.ToastAsync(logStr, notiLevel: NotiLevel.URGENT);
                             }
                             else
                             {
@@ -216,8 +216,8 @@ namespace NorveVio
                             // An item with no matching FileKey is reported and skipped, and it is
                             // never added to the list.
                             logStr = $"다운로드한 파일이 원본 목록에 없습니다!\r\n- {queryResult}";
-                            LogUtil.AddLog(logStr, type: LogType.Error, caller: nameof(OnFileManagement));
-                            _ = ParentVM.Overlay.ToastAsync(logStr, notiLevel: NotiLevel.Error);
+                            LogUtil.AddLog(logStr, type: LogType.ERROR, caller: nameof(OnFileManagement));
+                            _ = ParentVM.Overlay.ToastAsync(logStr, notiLevel: NotiLevel.URGENT);
                         }
                     }
                 }

@@ -24,18 +24,18 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
         {
             if (this.CanMaintenanceItemModify(obj))
             {
-                LogUtil.AddLog($"유지보수 업체 현황 항목 수정: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"유지보수 업체 현황 항목 수정: obj={obj}", LogType.DEBUG);
 
                 // 전달받은 선택된 Item 들 검사
                 if (obj is IEnumerable<ASCompanyProjectCompanyInfoDtoViewModel> selectedItems)
                 {
                     if (selectedItems.IsNullOrEmpty())
                     {
-                        this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warn);
+                        this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                     }
                     else if (selectedItems.Count() > 1)
                     {
-                        this.MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Warn);
+                        this.MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
                     }
                     else // 선택된 항목 수정 처리
                     {
@@ -53,13 +53,13 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
                 {
                     // A parameter that is not a sequence of company info items is reported as "no
                     // selection", the same as an empty list.
-                    this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warn);
+                    this.Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 }
             }
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -75,7 +75,7 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
         {
             if (this.CanRegisterCancelASCompany(obj))
             {
-                LogUtil.AddLog($"AS업체 등록 취소: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"AS업체 등록 취소: obj={obj}", LogType.DEBUG);
 
                 // Cancelling uses the same initializer as editing, but passes no entry.
                 this.InitTargetASCompanyInfo(null);
@@ -83,7 +83,7 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     
@@ -101,10 +101,10 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
         this.logStr += $"\r\n첨부파일 조회!";
         // - 데이터 검색
         var result = await this.MainVM
-            .DataQueryASCompanyManagementMaintenanceGetAttatchedFiles(FileSearchType.MaintenanceStatusASCompany | FileSearchType.MaintenanceStatusRemoteunit,
+            .DataQueryASCompanyManagementMaintenanceGetAttatchedFiles(FileSearchType.FILE_GROUP_KEY | FileSearchType.FILE_GROUP_KEY,
                                                                       fileKey: this.fileKey,
                                                                       serviceItemCode: 0,
-                                                                      setType: SetType.AllByUser | SetType.ProjectByUser | SetType.CompanyByUser,
+                                                                      setType: SetType.NONE | SetType.NONE | SetType.NONE,
                                                                       isNeedEveryCompany: true,
                                                                       forExcel: true);
         if (result.QueryResult.IsSuccess)

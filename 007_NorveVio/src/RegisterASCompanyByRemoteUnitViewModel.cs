@@ -378,7 +378,7 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 
         // This one list instance is shared by both query parameter view models, so both offer only
         // these two project types.
-        var projectTypeList = new List<ProjectType>() { ProjectType.MiscellaneousCategory, ProjectType.MeteringCategory };
+        var projectTypeList = new List<ProjectType>() { ProjectType.원격단말_유지보수, ProjectType.원격단말_신규 };
 
         // QueryCommand and ExcelExportCommand are read here, which creates them and binds this
         // VM's handlers to the query panel.

@@ -27,7 +27,7 @@ namespace NorveVio
     {
         private bool _isMultiTarget = false;
 
-        private EditModeType _editMode = EditModeType.None;
+        private EditModeType _editMode = EditModeType.VIEW;
 
 
         //---------------------
@@ -139,7 +139,7 @@ namespace NorveVio
             {
                 if (SetProperty(ref _editMode, value))
                 {
-                    if (_editMode == EditModeType.Edit)
+                    if (_editMode == EditModeType.MODIFY)
                         TitleText = "AS 요청 게시판 - AS결과등록 (수정)";
                     else
                         TitleText = "AS 요청 게시판 - AS결과등록";
@@ -383,12 +383,12 @@ namespace NorveVio
                         if (missAsCompanyInfoList.IsNullOrEmpty() == false)
                         {
                             string msg = $"[유지보수 업체 정보 없음]\r\n" + missAsCompanyInfoList.AggregatedPrint(maxCount: 5, name: "항목");
-                            Overlay.ToastAsync(msg, notiLevel: NotiLevel.Warning);
+                            Overlay.ToastAsync(msg, notiLevel: NotiLevel.IMPORTANT);
                         }
                     }
                     else
                     {
-                        Overlay.ToastAsync(message: $"AS목록과 대상수용가 목록 수 불일치: AS={AfterServiceRequestListCount:N0}/SUY={TargetSuyonggaInfoListCount:N0}", notiLevel: NotiLevel.Info);
+                        Overlay.ToastAsync(message: $"AS목록과 대상수용가 목록 수 불일치: AS={AfterServiceRequestListCount:N0}/SUY={TargetSuyonggaInfoListCount:N0}", notiLevel: NotiLevel.NORMAL);
                     }
                 }
             }
@@ -427,7 +427,7 @@ namespace NorveVio
                 // Changing the status rebuilds AsFaultReasonList and selects its first entry.
                 // Setting AsFaultReasonSelected in turn rebuilds the handle list, so one status
                 // change cascades through all three combo boxes.
-                if (_asStatusSelected == AsStatus.Done)
+                if (_asStatusSelected == AsStatus.완료)
                 {
                     // AS 처리완료
                     if (MainVM.CommonCodeByAsFaultReasonList.IsNullOrEmpty() == false)
@@ -452,7 +452,7 @@ namespace NorveVio
                         AsFaultReasonSelected = AsFaultReasonList.FirstOrDefault();
                     }
                 }
-                else if (_asStatusSelected == AsStatus.ReRegister)
+                else if (_asStatusSelected == AsStatus.처리불가)
                 {
                     // AS 재요청
                     if (MainVM.CommonCodeByAsFaultReasonList.IsNullOrEmpty() == false)
@@ -464,7 +464,7 @@ namespace NorveVio
                         AsFaultReasonSelected = AsFaultReasonList.FirstOrDefault();
                     }
                 }
-                else    // AsStatus.Register
+                else    // AsStatus.처리중
                 {
                     // AS 접수
                     if (MainVM.CommonCodeByAsFaultReasonList.IsNullOrEmpty() == false)
@@ -526,7 +526,7 @@ namespace NorveVio
 
 
                 // 재요청의 경우
-                if (AsStatusSelected == AsStatus.ReRegister && _asFaultReasonSelected != null && _asFaultReasonSelected.IsDummy == false)
+                if (AsStatusSelected == AsStatus.처리불가 && _asFaultReasonSelected != null && _asFaultReasonSelected.IsDummy == false)
                 {
                     // 단말기 문제
                     if (_asFaultReasonSelected.IsAsReqTypeRemoteUnit == true)
@@ -603,7 +603,7 @@ namespace NorveVio
                 else
                 {
                     // AS재요청
-                    if (AsStatusSelected == AsStatus.ReRegister &&
+                    if (AsStatusSelected == AsStatus.처리불가 &&
                         AsFaultReasonSelected.IsAsReqTypeRemoteUnit.HasValue == true)
                         _needRegisterAS = IsAsReqTypeRemoteUnit != AsFaultReasonSelected.IsAsReqTypeRemoteUnit;
                     else
@@ -664,17 +664,17 @@ namespace NorveVio
                 // that section.
                 if (AfterServiceItem == null)
                 {
-                    Overlay.ToastAsync(message: "요청 객체가 없습니다!", notiLevel: NotiLevel.Info);
+                    Overlay.ToastAsync(message: "요청 객체가 없습니다!", notiLevel: NotiLevel.NORMAL);
                     return;
                 }
                 if (RequestTitleSectionVM == null)
                 {
-                    Overlay.ToastAsync(message: "요청 객체가 없습니다! -> 불가", notiLevel: NotiLevel.Info);
+                    Overlay.ToastAsync(message: "요청 객체가 없습니다! -> 불가", notiLevel: NotiLevel.NORMAL);
                     return;
                 }
                 if (RequestTitleSectionVM.ContentsSectionAttatchedList.IsNullOrEmpty() == true)
                 {
-                    Overlay.ToastAsync(message: "요청 첨부 파일이 없습니다!", notiLevel: NotiLevel.Info);
+                    Overlay.ToastAsync(message: "요청 첨부 파일이 없습니다!", notiLevel: NotiLevel.NORMAL);
                     return;
                 }
 
@@ -826,7 +826,7 @@ namespace NorveVio
                 // If both the fallback and the query leave no files, the viewer is not opened.
                 if (attatchedFilesVM.FileRawDataList.IsNullOrEmpty() == true)
                 {
-                    Overlay.ToastAsync(message: "파일 목록이 없습니다!", notiLevel: NotiLevel.Info);
+                    Overlay.ToastAsync(message: "파일 목록이 없습니다!", notiLevel: NotiLevel.NORMAL);
                     return;
                 }
 
@@ -870,19 +870,19 @@ namespace NorveVio
 
                 if (AfterServiceItem == null)
                 {
-                    Overlay.ToastAsync(message: "처리 객체가 없습니다!", notiLevel: NotiLevel.Info);
+                    Overlay.ToastAsync(message: "처리 객체가 없습니다!", notiLevel: NotiLevel.NORMAL);
                     return;
                 }
                 if (ProcessTitleSectionVM == null)
                 {
-                    Overlay.ToastAsync(message: "처리 객체가 없습니다! -> 불가", notiLevel: NotiLevel.Info);
+                    Overlay.ToastAsync(message: "처리 객체가 없습니다! -> 불가", notiLevel: NotiLevel.NORMAL);
                     return;
                 }
                 // The guard reads the dialog's current reply attachments before the property is
                 // replaced below, so an empty editor blocks the viewer.
                 if (AttatchedFilesVM == null || AttatchedFilesVM.FileRawDataList.IsNullOrEmpty() == true)
                 {
-                    Overlay.ToastAsync(message: "처리 첨부 파일이 없습니다!", notiLevel: NotiLevel.Info);
+                    Overlay.ToastAsync(message: "처리 첨부 파일이 없습니다!", notiLevel: NotiLevel.NORMAL);
                     return;
                 }
 
@@ -1024,7 +1024,7 @@ namespace NorveVio
 
                 if (AttatchedFilesVM.FileRawDataList.IsNullOrEmpty() == true)
                 {
-                    Overlay.ToastAsync(message: "파일 목록이 없습니다!", notiLevel: NotiLevel.Info);
+                    Overlay.ToastAsync(message: "파일 목록이 없습니다!", notiLevel: NotiLevel.NORMAL);
                     return;
                 }
 
@@ -1118,9 +1118,9 @@ namespace NorveVio
                 // 처리요청
                 //-----------
                 // AS 상태
-                if (AsStatusSelected == AsStatus.None ||
-                    AsStatusSelected == AsStatus.NameOf ||
-                    AsStatusSelected == AsStatus.Start)
+                if (AsStatusSelected == AsStatus.대기 ||
+                    AsStatusSelected == AsStatus.NONE ||
+                    AsStatusSelected == AsStatus.전체)
                 {
                     DialogManager.Alert(Overlay, "결과가 선택되지 않았습니다.");
                     return;
@@ -1148,7 +1148,7 @@ namespace NorveVio
 
 
                 // 장애사유 항목 필수
-                if (AsStatusSelected == AsStatus.Done || AsStatusSelected == AsStatus.ReRegister)
+                if (AsStatusSelected == AsStatus.완료 || AsStatusSelected == AsStatus.처리불가)
                 {
                     if (AsFaultReasonList.IsNullOrEmpty() == true)
                     {
@@ -1164,7 +1164,7 @@ namespace NorveVio
                     AfterServiceItem.ReplyReasonCode = AsFaultReasonSelected.MstCode;
                     AfterServiceItem.ReplyReasonInfo = AsFaultReasonSelected.MstDisplayName;
                 }
-                if (AsStatusSelected == AsStatus.Done || AsStatusSelected == AsStatus.ReRegister)
+                if (AsStatusSelected == AsStatus.완료 || AsStatusSelected == AsStatus.처리불가)
                 {
                     // 처리항목 항목 필수
                     if (AsFaultHandleList.IsNullOrEmpty() == true)
@@ -1226,7 +1226,7 @@ namespace NorveVio
                     AttatchedFilesVM.FileRawDataList.IsNullOrEmpty() == true ||
                     AttatchedFilesVM.FileItemCount <= 0)
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedPhotos ?? "", NotiLevel.Info);
+                    Overlay.ToastAsync(Res.common_NoSelectedPhotos ?? "", NotiLevel.NORMAL);
                 }
 
 
@@ -1312,7 +1312,7 @@ namespace NorveVio
                     msg += $"\r\n- AS이력등록 사용자 업체로 지정됩니다";
                     msg += $"\r\n- 대상 항목: {missAsCompanyInfoListStr}";
                     msg += $"\r\n- 할당 업체: {UserInfo.CompanyName}({UserInfo.CompanyID})";
-                    Overlay.ToastAsync(msg, notiLevel: NotiLevel.Warning);
+                    Overlay.ToastAsync(msg, notiLevel: NotiLevel.IMPORTANT);
                 }
 
                 // Nothing is sent unless the user confirms. If they decline, the items keep their
@@ -1332,8 +1332,8 @@ namespace NorveVio
 
 
                         {
-                            SetType setType = SetType.InsertServiceWithReturn;
-                            BoardDmlDetailType boardDetailType = BoardDmlDetailType.Handle;
+                            SetType setType = SetType.INSERT;
+                            BoardDmlDetailType boardDetailType = BoardDmlDetailType.처리_추가;
 
                             progress?.Report("AS이력 등록");
                             var queryResult = await MainVM.DataQueryMaintenanceManagementAfterServiceRegister(
@@ -1746,7 +1746,7 @@ namespace NorveVio
 
                             if (AfterServiceItem == null)
                             {
-                                Overlay.ToastAsync(message: "응답 AS 객체가 NULL입니다.", notiLevel: NotiLevel.Info);
+                                Overlay.ToastAsync(message: "응답 AS 객체가 NULL입니다.", notiLevel: NotiLevel.NORMAL);
                             }
                             else
                             {
@@ -1946,7 +1946,7 @@ namespace NorveVio
 
                 errorMsg = "수용가 정보가 없습니다.";
                 LogUtil.AddLog(errorMsg, sender, LogType.ERROR);
-                Overlay.ToastAsync(errorMsg, notiLevel: NotiLevel.Warning);
+                Overlay.ToastAsync(errorMsg, notiLevel: NotiLevel.IMPORTANT);
             }
             else
             {
@@ -2030,7 +2030,7 @@ namespace NorveVio
 
                     if (asRegisterCompanyId < 0)
                     {
-                        Overlay.ToastAsync(message: $"유지보수 업체 정보 없음(수용가:{target?.SuyonggaInfo?.SuyName})", notiLevel: NotiLevel.Warning);
+                        Overlay.ToastAsync(message: $"유지보수 업체 정보 없음(수용가:{target?.SuyonggaInfo?.SuyName})", notiLevel: NotiLevel.IMPORTANT);
                         AfterServiceItem.CompanyId = 0;
                     }
                     else
@@ -2040,7 +2040,7 @@ namespace NorveVio
 
 
                     // 1-a. 편집모드: 새등록
-                    if (editMode != EditModeType.Edit)
+                    if (editMode != EditModeType.MODIFY)
                     {
                         // - 처리
                         ProcessTitleSectionVM.RegisterDate = now;
@@ -2145,7 +2145,7 @@ namespace NorveVio
 
 
                     // AS 완료 및 AS이력 상태(AsStatus) 초기화
-                    if (AfterServiceItem.AsStatus == AsStatus.Done || AfterServiceItem.AsStatus == AsStatus.ReRegister)
+                    if (AfterServiceItem.AsStatus == AsStatus.완료 || AfterServiceItem.AsStatus == AsStatus.처리불가)
                     {
                         // Setting the status first rebuilds the reason and handle lists, so the
                         // saved codes are looked up in the rebuilt lists. If a code is not in
@@ -2171,14 +2171,14 @@ namespace NorveVio
                         AsFaultHandleSelected = null;
 
                         // AS 완료 및 AS이력 상태(AsStatus)
-                        AsStatusSelected = AsStatus.Register;
+                        AsStatusSelected = AsStatus.처리중;
                     }
                 }
                 else
                 {
                     errorMsg = "대상 수용가가 1개 초과임!";
                     LogUtil.AddLog(errorMsg, sender, LogType.ERROR);
-                    Overlay.ToastAsync(errorMsg, notiLevel: NotiLevel.Warning);
+                    Overlay.ToastAsync(errorMsg, notiLevel: NotiLevel.IMPORTANT);
                 }
             }
 
@@ -2191,7 +2191,7 @@ namespace NorveVio
             {
                 RequestTitleSectionVM.TitleTooltip = AfterServiceItemList
                     .Where(i => i != null)
-                    .Select(i => i.AsStatus.GetDisplayAttributeInfo<AsStatus>(DisplayAttrType.ShortNm))
+                    .Select(i => i.AsStatus.GetDisplayAttributeInfo<AsStatus>(DisplayAttrType.NAME))
                     .AggregatedPrint(true, ",", 1, "항목");
             }
         }
@@ -2227,12 +2227,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    AsStatusSelected = AsStatusList.FirstOrDefault(i => i == AsStatus.Register);
+                    AsStatusSelected = AsStatusList.FirstOrDefault(i => i == AsStatus.처리중);
                 }
             }
             else
             {
-                Overlay?.ToastAsync(message: "수용가정보가 없습니다! selectedSuyongga is NULL!", notiLevel: NotiLevel.Info);
+                Overlay?.ToastAsync(message: "수용가정보가 없습니다! selectedSuyongga is NULL!", notiLevel: NotiLevel.NORMAL);
             }
         }
 

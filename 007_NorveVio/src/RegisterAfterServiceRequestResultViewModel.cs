@@ -127,7 +127,7 @@ namespace NorveVio
                 // leaves TitleText untouched.
                 if (SetProperty(ref _editMode, value))
                 {
-                    if (_editMode == EditModeType.Edit)
+                    if (_editMode == EditModeType.MODIFY)
                     {
                         TitleText = "AS 요청 게시판 - AS결과등록 (수정)";
                     }
@@ -321,7 +321,7 @@ namespace NorveVio
                 SetProperty(ref _asStatusSelected, value);
 
                 // 장애유형 갱신
-                if (_asStatusSelected == AsStatus.Done)
+                if (_asStatusSelected == AsStatus.완료)
                 {
                     if (!MainVM.CommonCodeByAsFaultReasonList.IsNullOrEmpty())
                     {
@@ -345,7 +345,7 @@ namespace NorveVio
                         AsFaultReasonSelected = AsFaultReasonList.FirstOrDefault();
                     }
                 }
-                else if (_asStatusSelected == AsStatus.ReRegister)
+                else if (_asStatusSelected == AsStatus.처리불가)
                 {
                     // Re-registration hides reasons flagged IsAsReqTypeMeterTime. The first
                     // remaining entry is preselected, and that in turn rebuilds the handling list
@@ -373,10 +373,10 @@ namespace NorveVio
 
 
                 // 단말기 설치처리 팝업 화면 이동
-                if ((_asStatusSelected == AsStatus.Done)
+                if ((_asStatusSelected == AsStatus.완료)
                     && (!TargetSuyonggaInfoList.IsNullOrEmpty())
                     && (TargetSuyonggaInfo != null) && (TargetSuyonggaInfo.SuyonggaInfo != null) && !string.IsNullOrWhiteSpace(TargetSuyonggaInfo.SuyonggaInfo.SuyPkMain)
-                    && (TargetSuyonggaInfo.SuyonggaInfo.BuildStatus == BuildStatus.Supplied) // 급전처리된 수용가만 {급전(4)}
+                    && (TargetSuyonggaInfo.SuyonggaInfo.BuildStatus == BuildStatus.AS점검) // 급전처리된 수용가만 {급전(4)}
                     )
                 {
                     // The prompt is queued with BeginInvoke so this setter and its change
@@ -448,7 +448,7 @@ namespace NorveVio
                 }
 
                 // 재접수 등록인 경우 {목록에서: 장애사유-전파장애, 처리항목-AS재접수}
-                if (AsStatusSelected == AsStatus.ReRegister)
+                if (AsStatusSelected == AsStatus.처리불가)
                 {
                     if ((_asFaultReasonSelected != null) && !_asFaultReasonSelected.IsDummy)
                     {
@@ -531,7 +531,7 @@ namespace NorveVio
                 {
                     _needRegisterAS = false;
                 }
-                else if ((AsStatusSelected == AsStatus.ReRegister) && (AsFaultReasonSelected.IsAsReqTypeRemoteUnit != null))
+                else if ((AsStatusSelected == AsStatus.처리불가) && (AsFaultReasonSelected.IsAsReqTypeRemoteUnit != null))
                 {
                     _needRegisterAS = AfterServiceItem.AsTypeCodeInfo.IsAsReqTypeRemoteUnit != AsFaultReasonSelected.IsAsReqTypeRemoteUnit;
                 }
@@ -707,14 +707,14 @@ namespace NorveVio
 
                         if ((originAsItem == null) || (AfterServiceItem == null))
                         {
-                            this.Overlay!.ToastAsync(content: $"원본 AS 객체가 없습니다! -> 불가: asItem={originAsItem} / AfterServiceItem={AfterServiceItem}", notiLevel: NotiLevel.Error);
+                            this.Overlay!.ToastAsync(content: $"원본 AS 객체가 없습니다! -> 불가: asItem={originAsItem} / AfterServiceItem={AfterServiceItem}", notiLevel: NotiLevel.URGENT);
                             // Without the original item or the dialog's item there is nothing to
                             // copy, so the edit stops here.
                             return;
                         }
                         else if (originAsItem == AfterServiceItem)
                         {
-                            this.Overlay!.ToastAsync(content: $"asItem == AfterServiceItem", notiLevel: NotiLevel.Error);
+                            this.Overlay!.ToastAsync(content: $"asItem == AfterServiceItem", notiLevel: NotiLevel.URGENT);
                         }
 
                         if (AfterServiceItem != null)
@@ -726,26 +726,26 @@ namespace NorveVio
                         {
                             targetItem.AfterServiceItemEdit = AfterServiceItemDtoViewModel.From(originAsItem);
                         }
-                        targetItem.AfterServiceItemEdit!.EditMode = EditModeType.Edit;
+                        targetItem.AfterServiceItemEdit!.EditMode = EditModeType.MODIFY;
 
 
 
                         // 새로고침은 팝업이 닫히며, 현재 화면에서 수행함.
-                        await this.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (TargetSuyonggaInfoList, EditModeType.Edit));
+                        await this.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (TargetSuyonggaInfoList, EditModeType.MODIFY));
                     }
                     else
                     {
-                        this.Overlay!.ToastAsync(content: $"수용가 정보가 없습니다!", notiLevel: NotiLevel.Error);
+                        this.Overlay!.ToastAsync(content: $"수용가 정보가 없습니다!", notiLevel: NotiLevel.URGENT);
                     }
                 }
                 else
                 {
-                    this.Overlay!.ToastAsync(content: Res.common_NoSelectedItems, notiLevel: NotiLevel.Error);
+                    this.Overlay!.ToastAsync(content: Res.common_NoSelectedItems, notiLevel: NotiLevel.URGENT);
                 }
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -775,18 +775,18 @@ namespace NorveVio
 
 
 
-                    var confirmResult = DialogManager.ConfirmSave(this.Overlay, Res.common_DeleteAsk, iconType: MessageBoxIconType.Question);
+                    var confirmResult = DialogManager.ConfirmSave(this.Overlay, Res.common_DeleteAsk, iconType: MessageBoxIconType.INFO);
                     System.Console.WriteLine($"확인메시지 결과={confirmResult}");
 
-                    if (confirmResult == DialogReturnType.Yes)
+                    if (confirmResult == DialogReturnType.YES)
                     {
                         await this.RunActionInProgressAsync(progress: async progress =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
                             progress?.Report(Res.common_Begin ?? "");
 
                             // AS요청 등록(삭제)
-                            var dmlSetType = SetType.Delete;
+                            var dmlSetType = SetType.DELETE;
                             var asBoardType = BoardDmlDetailType.RequestDelete;
 
                             progress?.Report($"AS요청 삭제");
@@ -828,7 +828,7 @@ namespace NorveVio
 
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
-                            LogUtil.AddLog(errorLog, type: LogType.Error);
+                            LogUtil.AddLog(errorLog, type: LogType.ERROR);
                             DialogManager.Alert(this.Overlay, errorLog);
                             
                             return;
@@ -842,12 +842,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    this.Overlay!.ToastAsync(content: Res.common_NoSelectedItems, notiLevel: NotiLevel.Error);
+                    this.Overlay!.ToastAsync(content: Res.common_NoSelectedItems, notiLevel: NotiLevel.URGENT);
                 }
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -872,17 +872,17 @@ namespace NorveVio
             string? errorLog = null;
             if (AfterServiceItem == null)
             {
-                this.Overlay!.ToastAsync(content: $"요청 객체가 없습니다!", notiLevel: NotiLevel.Error);
+                this.Overlay!.ToastAsync(content: $"요청 객체가 없습니다!", notiLevel: NotiLevel.URGENT);
                 return;
             }
             else if (RequestTitleSectionVM == null)
             {
-                this.Overlay!.ToastAsync(content: $"요청 객체가 없습니다! -> 불가", notiLevel: NotiLevel.Error);
+                this.Overlay!.ToastAsync(content: $"요청 객체가 없습니다! -> 불가", notiLevel: NotiLevel.URGENT);
                 return;
             }
             else if (RequestTitleSectionVM.ContentsSectionAttatchedList.IsNullOrEmpty())
             {
-                this.Overlay!.ToastAsync(content: $"요청 첨부 파일이 없습니다!", notiLevel: NotiLevel.Error);
+                this.Overlay!.ToastAsync(content: $"요청 첨부 파일이 없습니다!", notiLevel: NotiLevel.URGENT);
                 return;
             }
             else
@@ -939,7 +939,7 @@ namespace NorveVio
                     
                     await this.RunActionInProgressAsync(progress: async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
                         progress?.Report(Res.common_Begin ?? "");
 
                         DataQueryResult<GetResponseBaseDTO<FileInfoViewModel>> retrieveResult = null;
@@ -964,7 +964,7 @@ namespace NorveVio
                                     int listCount = dataList.Count();
                                     int totalCount = retrieveResult.ResultData.TotalCount;
 
-                                    LogUtil.AddLog($"totalCount={totalCount} / fileCount={listCount}", type: LogType.Debug);
+                                    LogUtil.AddLog($"totalCount={totalCount} / fileCount={listCount}", type: LogType.DEBUG);
 
                                     attatchedFilesVM.FileRawDataList.Clear();
                                     // Capacity is set to the number of files returned, so the
@@ -1000,14 +1000,14 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(LogStr))
                     {
                         this.IsBusy = false;
-                        LogUtil.AddLog(LogStr, type: LogType.Error);
+                        LogUtil.AddLog(LogStr, type: LogType.ERROR);
                         DialogManager.Alert(this.Overlay, LogStr);
                     }
                     else
                     {
                         if (attatchedFilesVM.FileRawDataList.IsNullOrEmpty())
                         {
-                            this.Overlay!.ToastAsync(content: $"파일 목록이 없습니다!", notiLevel: NotiLevel.Error);
+                            this.Overlay!.ToastAsync(content: $"파일 목록이 없습니다!", notiLevel: NotiLevel.URGENT);
                             return;
                         }
                         else
@@ -1023,7 +1023,7 @@ namespace NorveVio
                 }
                 catch (Exception exc)
                 {
-                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.Error);
+                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
                 }
             }
         }
@@ -1049,17 +1049,17 @@ namespace NorveVio
             string? errorLog = null;
             if (AfterServiceItem == null)
             {
-                this.Overlay!.ToastAsync(content: $"처리 객체가 없습니다!", notiLevel: NotiLevel.Error);
+                this.Overlay!.ToastAsync(content: $"처리 객체가 없습니다!", notiLevel: NotiLevel.URGENT);
                 return;
             }
             else if (ProcessTitleSectionVM == null)
             {
-                this.Overlay!.ToastAsync(content: $"처리 객체가 없습니다! -> 불가", notiLevel: NotiLevel.Error);
+                this.Overlay!.ToastAsync(content: $"처리 객체가 없습니다! -> 불가", notiLevel: NotiLevel.URGENT);
                 return;
             }
             else if ((AttatchedFilesVM == null) || AttatchedFilesVM.FileRawDataList.IsNullOrEmpty())
             {
-                this.Overlay!.ToastAsync(content: $"처리 첨부 파일이 없습니다!", notiLevel: NotiLevel.Error);
+                this.Overlay!.ToastAsync(content: $"처리 첨부 파일이 없습니다!", notiLevel: NotiLevel.URGENT);
                 return;
             }
             else
@@ -1119,7 +1119,7 @@ namespace NorveVio
 
                     await this.RunActionInProgressAsync(progress: async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
                         progress?.Report(Res.common_Begin ?? "");
 
                         DataQueryResult<GetResponseBaseDTO<FileInfoViewModel>> retrieveResult = null;
@@ -1142,7 +1142,7 @@ namespace NorveVio
                                     int listCount = dataList.Count();
                                     int totalCount = retrieveResult.ResultData.TotalCount;
 
-                                    LogUtil.AddLog($"totalCount={totalCount} / fileCount={listCount}", type: LogType.Debug);
+                                    LogUtil.AddLog($"totalCount={totalCount} / fileCount={listCount}", type: LogType.DEBUG);
 
                                     AttatchedFilesVM.FileRawDataList.Clear();
                                     AttatchedFilesVM.MaxFileItemsCapacity = listCount;
@@ -1176,13 +1176,13 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(LogStr))
                     {
                         this.IsBusy = false;
-                        LogUtil.AddLog(LogStr, type: LogType.Error);
+                        LogUtil.AddLog(LogStr, type: LogType.ERROR);
                         DialogManager.Alert(this.Overlay, LogStr);
                     }
                     
                     if (AttatchedFilesVM.FileRawDataList.IsNullOrEmpty())
                     {
-                        this.Overlay!.ToastAsync(content: $"파일 목록이 없습니다!", notiLevel: NotiLevel.Error);
+                        this.Overlay!.ToastAsync(content: $"파일 목록이 없습니다!", notiLevel: NotiLevel.URGENT);
                         return;
                     }
                     else
@@ -1192,7 +1192,7 @@ namespace NorveVio
                 }
                 catch (Exception exc)
                 {
-                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.Error);
+                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
                 }
             }
         }
@@ -1229,7 +1229,7 @@ namespace NorveVio
                     DialogManager.Alert(this.Overlay, "AfterServiceItemList is EMPTY!");
                     return;
                 }
-                else if ((AsStatusSelected == AsStatus.None) || (AsStatusSelected == AsStatus.Empty) || (AsStatusSelected == AsStatus.Deleted)) // None(0), Empty(-1), Deleted(999) 불가(선택 없음)
+                else if ((AsStatusSelected == AsStatus.대기) || (AsStatusSelected == AsStatus.NONE) || (AsStatusSelected == AsStatus.전체)) // None(0), Empty(-1), Deleted(999) 불가(선택 없음)
                 {
                     DialogManager.Alert(this.Overlay, "결과가 선택되지 않았습니다.");
                     return;
@@ -1243,7 +1243,7 @@ namespace NorveVio
 
                 // Only Done and ReRegister carry a fault reason and a handling. Any other result
                 // clears both, so codes from an earlier selection are not saved.
-                if ((AsStatusSelected == AsStatus.Done) || (AsStatusSelected == AsStatus.ReRegister))
+                if ((AsStatusSelected == AsStatus.완료) || (AsStatusSelected == AsStatus.처리불가))
                 {
                     if (AsFaultReasonList.IsNullOrEmpty())
                     {
@@ -1329,7 +1329,7 @@ namespace NorveVio
                 // the form was filled. An edit uses the current time and keeps the original reply
                 // author's info for the stamps below.
                 AfterServiceItem.ModifyTime = ProcessTitleSectionVM.RegisterDate;
-                if (EditMode == EditModeType.Edit)
+                if (EditMode == EditModeType.MODIFY)
                 {
                     AfterServiceItem.ModifyTime = now;
                     currentUserInfo = AfterServiceItem.ReplyUserInfo;
@@ -1341,7 +1341,7 @@ namespace NorveVio
                 // Missing photos only raise a toast and do not block saving.
                 if ((AttatchedFilesVM == null) || AttatchedFilesVM.FileRawDataList.IsNullOrEmpty() || (AttatchedFilesVM.FileItemCount <= 0))
                 {
-                    this.Overlay!.ToastAsync(content: Res.common_NoSelectedPhotos ?? "", notiLevel: NotiLevel.Error);
+                    this.Overlay!.ToastAsync(content: Res.common_NoSelectedPhotos ?? "", notiLevel: NotiLevel.URGENT);
                 }
 
                 if (!AttatchedFilesVM.FileRawDataList.IsNullOrEmpty())
@@ -1361,7 +1361,7 @@ namespace NorveVio
 
                     var item = AfterServiceItemList.ElementAtOrDefault(i);
 
-                    if (mode != EditModeType.Edit)
+                    if (mode != EditModeType.MODIFY)
                     {
                         item.ReplyKey = Util.CreateUniqueKeyOnUUID();
                     }
@@ -1379,7 +1379,7 @@ namespace NorveVio
                             itemCopy.FileKey = Util.CreateUniqueKeyOnUUID();
                             // On a new reply, FileID is reset to 0 so the copy is stored as a new
                             // file row. An edit keeps the existing id.
-                            if (EditMode != EditModeType.Edit)
+                            if (EditMode != EditModeType.MODIFY)
                             {
                                 itemCopy.FileID = 0;
                             }
@@ -1394,23 +1394,23 @@ namespace NorveVio
 
 
 
-                var confirmResult = DialogManager.ConfirmSave(this.Overlay, Res.common_SaveAsk, iconType: MessageBoxIconType.Question);
+                var confirmResult = DialogManager.ConfirmSave(this.Overlay, Res.common_SaveAsk, iconType: MessageBoxIconType.INFO);
                 System.Console.WriteLine($"확인메시지 결과={confirmResult}");
 
-                if (confirmResult == DialogReturnType.Yes)
+                if (confirmResult == DialogReturnType.YES)
                 {
                     string? errorLog = null;
                     await this.RunActionInProgressAsync(progress: async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
                         progress?.Report(Res.common_Begin ?? "");
 
                         // AS요청 등록
-                        SetType dmlSetType = SetType.Insert;
+                        SetType dmlSetType = SetType.INSERT;
                         BoardDmlDetailType asBoardType = BoardDmlDetailType.ReplyNew;
                         // A new reply uses ReplyNew and an edit uses ReplyModify; both go through
-                        // SetType.Insert.
-                        if (mode == EditModeType.Edit)
+                        // SetType.INSERT.
+                        if (mode == EditModeType.MODIFY)
                         {
                             asBoardType = BoardDmlDetailType.ReplyModify;
                         }
@@ -1456,7 +1456,7 @@ namespace NorveVio
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, type: LogType.Error);
+                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
                         DialogManager.Alert(this.Overlay, errorLog);
 
                         return;
@@ -1489,7 +1489,7 @@ namespace NorveVio
 
                             afterServiceItemForRegister.AsBoardId = 0;
                             afterServiceItemForRegister.AsBoardKey =  Util.CreateUniqueKeyOnUUID();
-                            afterServiceItemForRegister.AsStatus = AsStatus.Request;
+                            afterServiceItemForRegister.AsStatus = AsStatus.대기;
                             afterServiceItemForRegister.AsTypeCode = AsTypeByCommonCodeSelected.MstCode;
                             afterServiceItemForRegister.ReqKey = Util.CreateUniqueKeyOnUUID();
                             afterServiceItemForRegister.ReqUserSeqId = currentUserInfo.UserSeqId;
@@ -1540,11 +1540,11 @@ namespace NorveVio
 
                             await this.RunActionInProgressAsync(progress: async progress =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
                                 progress?.Report(Res.common_Begin ?? "");
 
                                 // 신규 AS요청 등록
-                                SetType dmlSetType = SetType.Save;
+                                SetType dmlSetType = SetType.INSERT;
                                 BoardDmlDetailType asBoardType = BoardDmlDetailType.RequestNew;
 
 
@@ -1587,7 +1587,7 @@ namespace NorveVio
                             // because the reply itself has already been saved.
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog, type: LogType.Error);
+                                LogUtil.AddLog(errorLog, type: LogType.ERROR);
                                 DialogManager.Alert(this.Overlay, errorLog);
                             }
                         }
@@ -1599,7 +1599,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
                 LogStr = "";
                 IsBusy = false;
             }
@@ -1617,10 +1617,10 @@ namespace NorveVio
         public override void Cancel(object? obj)
         {
             // Closing without saving also discards the edit copies prepared for the customers.
-            var result = DialogManager.Confirm(this.Overlay, $"{Res.common_ExitNoSaveAsk2}", iconType: MessageBoxIconType.Warning);
+            var result = DialogManager.Confirm(this.Overlay, $"{Res.common_ExitNoSaveAsk2}", iconType: MessageBoxIconType.WARN);
             System.Console.WriteLine($"확인메시지 결과={result}");
 
-            if (result == DialogReturnType.Yes)
+            if (result == DialogReturnType.YES)
             {
                 ResetAfterServiceItemEditInfo(TargetSuyonggaInfoList);
                 base.Cancel(obj);
@@ -1683,7 +1683,7 @@ namespace NorveVio
                     TargetSuyonggaInfo = TargetSuyonggaInfoList.FirstOrDefault();
                     EditMode = selectedMode;
 
-                    if (selectedMode == EditModeType.Edit)
+                    if (selectedMode == EditModeType.MODIFY)
                     {
                         // In Edit mode the working copies come from AfterServiceItemEdit, which
                         // the caller prepares beforehand; OnModifyASRequest does this. Otherwise
@@ -1702,7 +1702,7 @@ namespace NorveVio
                         // AS요청 단건조회(최신정보 갱신)
                         await this.RunActionInProgressAsync(progress: async progress =>
                         {
-                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin ?? "");
                             {
@@ -1718,7 +1718,7 @@ namespace NorveVio
                                         if (item2 == null)
                                         {
                                             errorLog = $"응답 AS 객체가 NULL입니다";
-                                            this.Overlay!.ToastAsync(content: errorLog, notiLevel: NotiLevel.Error);
+                                            this.Overlay!.ToastAsync(content: errorLog, notiLevel: NotiLevel.URGENT);
                                             LogStr = errorLog;
                                         }
                                         else
@@ -1752,9 +1752,9 @@ namespace NorveVio
 
 
                         // 원본 AS 상태가 변경되지 않아야, 처리결과 선택 및 선택된 처리항목에 따른 재접수 의사 판단함.
-                        if ((AfterServiceItem.AsStatus == AsStatus.New) || (AfterServiceItem.AsStatus == AsStatus.ReRegister) || (AfterServiceItem.AsStatus == AsStatus.Done))
+                        if ((AfterServiceItem.AsStatus == AsStatus.처리중) || (AfterServiceItem.AsStatus == AsStatus.처리불가) || (AfterServiceItem.AsStatus == AsStatus.완료))
                         {
-                            EditMode = EditModeType.Edit;
+                            EditMode = EditModeType.MODIFY;
                         }
 
                         // This must run after the detail query, because it reads the refreshed
@@ -1764,7 +1764,7 @@ namespace NorveVio
 
                         if (AttatchedFilesVM.FileRawDataList.IsNullOrEmpty())
                         {
-                            this.Overlay!.ToastAsync(content: $"처리 첨부 파일 목록이 없습니다!", notiLevel: NotiLevel.Error);
+                            this.Overlay!.ToastAsync(content: $"처리 첨부 파일 목록이 없습니다!", notiLevel: NotiLevel.URGENT);
                         }
                     }
                     else
@@ -1782,13 +1782,13 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, type: LogType.Error);
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR);
                     DialogManager.Alert(this.Overlay, LogStr);
                 }
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1834,7 +1834,7 @@ namespace NorveVio
                     // AS
                     await this.RunActionInProgressAsync(progress: async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
                         {
@@ -1847,7 +1847,7 @@ namespace NorveVio
                                 AfterServiceItem = retrieveResult.ResultData;
                                 if (AfterServiceItem == null)
                                 {
-                                    this.Overlay!.ToastAsync(content: $"응답 AS 객체가 NULL입니다.", notiLevel: NotiLevel.Error);
+                                    this.Overlay!.ToastAsync(content: $"응답 AS 객체가 NULL입니다.", notiLevel: NotiLevel.URGENT);
                                 }
                                 else
                                 {
@@ -1991,14 +1991,14 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(LogStr, type: LogType.Error);
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR);
                     DialogManager.Alert(this.Overlay, LogStr);
                     return;
                 }
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -2026,8 +2026,8 @@ namespace NorveVio
             {
                 IsMultiTarget = false;
                 errorLog = $"수용가 정보가 없습니다.";
-                LogUtil.AddLog(errorLog, type: LogType.Error);
-                this.Overlay!.ToastAsync(content: errorLog, notiLevel: NotiLevel.Warning);
+                LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                this.Overlay!.ToastAsync(content: errorLog, notiLevel: NotiLevel.IMPORTANT);
             }
             else if (suyonggaInfoList.Count() == 1)
             {
@@ -2044,7 +2044,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    RequestTitleSectionVM.TitleSectionItem2 = $"{AfterServiceItem.CompanyInfo.DeviceType.GetDisplayAttributeInfo(DisplayAttrType.PropOrder15)}({AfterServiceItem.CompanyInfo.CompanyName})";
+                    RequestTitleSectionVM.TitleSectionItem2 = $"{AfterServiceItem.CompanyInfo.DeviceType.GetDisplayAttributeInfo(DisplayAttrType.NAME)}({AfterServiceItem.CompanyInfo.CompanyName})";
                 }
 
                 RequestTitleSectionVM.TargetSectionItem1 = suyonggaInfo?.SuyonggaInfo?.SuyName;
@@ -2115,7 +2115,7 @@ namespace NorveVio
                 // Despite the name, this flag is true once a reply exists: a valid status, a reply
                 // user id above 0, a reply time after the Unix epoch and non-empty reply content.
                 // Once a reply exists, the requester may still modify but no longer delete.
-                bool isAsReqCancelled = (AfterServiceItem.AsStatus != AsStatus.None) && (AfterServiceItem.AsStatus != AsStatus.Empty) && (AfterServiceItem.AsStatus != AsStatus.Deleted)
+                bool isAsReqCancelled = (AfterServiceItem.AsStatus != AsStatus.대기) && (AfterServiceItem.AsStatus != AsStatus.NONE) && (AfterServiceItem.AsStatus != AsStatus.전체)
                                                              && AfterServiceItem.ReplyUserSeqId > 0 && AfterServiceItem.ReplyDateTime > DateTime.UnixEpoch && !string.IsNullOrWhiteSpace(AfterServiceItem.ReplyContent);
 
                 // An AS-company user, or a plain user, gets modify and delete rights only on their
@@ -2172,7 +2172,7 @@ namespace NorveVio
                 // For a new reply, the reply author and time are stamped with the current user and
                 // the current time. In Edit mode the original reply time is kept, but the author
                 // is replaced by the current user.
-                if (editMode != EditModeType.Edit)
+                if (editMode != EditModeType.MODIFY)
                 {
                     ProcessTitleSectionVM.RegisterDate = now;
                     ProcessTitleSectionVM.User = $"{currentUserInfo.Organization} / {currentUserInfo.OrganizationSub} / {currentUserInfo.UserName} ({currentUserInfo.UserID}) / ({currentUserInfo.DepartmentPhoneNumber})";
@@ -2260,7 +2260,7 @@ namespace NorveVio
 
 
                 // AfterServiceItem.AsStatus 에 따른 "처리 결과" 및 "처리 결과에 따른 장애사유" 선택
-                if ((AfterServiceItem.AsStatus == AsStatus.Done) || (AfterServiceItem.AsStatus == AsStatus.ReRegister))
+                if ((AfterServiceItem.AsStatus == AsStatus.완료) || (AfterServiceItem.AsStatus == AsStatus.처리불가))
                 {
                     AsStatusSelected = AfterServiceItem.AsStatus;
 
@@ -2275,21 +2275,21 @@ namespace NorveVio
 
                     // Anything other than Done or ReRegister starts the form at New, which offers
                     // the full reason list and no handling.
-                    AsStatusSelected = AsStatus.New; // 접수됨(*삭제상태=999, 미접수 상태=0, 공백 처리=-1)
+                    AsStatusSelected = AsStatus.처리중; // 접수됨(*삭제상태=999, 미접수 상태=0, 공백 처리=-1)
                 }
             }
             else
             {
                 errorLog = $"대상 수용가가 1개 초과임!";
-                LogUtil.AddLog(errorLog, type: LogType.Error);
-                this.Overlay!.ToastAsync(content: errorLog, notiLevel: NotiLevel.Warning);
+                LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                this.Overlay!.ToastAsync(content: errorLog, notiLevel: NotiLevel.IMPORTANT);
             }
 
 
 
             // Runs on every path, including the empty and multi-customer warnings, so the tooltip
             // reflects the item's current status.
-            RequestTitleSectionVM.TitleTooltip = AfterServiceItem?.AsStatus.GetDisplayAttributeInfo(DisplayAttrType.PropOrder10);
+            RequestTitleSectionVM.TitleTooltip = AfterServiceItem?.AsStatus.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
         }
 
         /// <summary>
@@ -2304,10 +2304,10 @@ namespace NorveVio
                 // 단말기/계량기 설치 진행 안내 문구:
                 // - 급전처리완료된 상태면,
                 // - 단말기/계량기 설치화면 바로 실행해도 되겠죠?^^이 상태는, 급전처리(빌드상태:4) 완료된 상태입니다. 급전처리와 설치가 동시에 되는 프로세스가 되는 경우는, 최초 설치 시에만 해당됩니다.
-                var result = DialogManager.Confirm(this.Overlay, "단말기 설치현황 변경을 위해 단말기 설치정보 화면으로 이동합니다.", iconType: MessageBoxIconType.Warning);
+                var result = DialogManager.Confirm(this.Overlay, "단말기 설치현황 변경을 위해 단말기 설치정보 화면으로 이동합니다.", iconType: MessageBoxIconType.WARN);
                 // On Yes, this navigates to the install screen and closes this dialog. On No, the
                 // status falls back to New, which does not trigger this prompt again.
-                if (result == DialogReturnType.Yes)
+                if (result == DialogReturnType.YES)
                 {
                     RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel input = new()
                     {
@@ -2319,12 +2319,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    AsStatusSelected = AsStatusList.FirstOrDefault(i => i == AsStatus.New);
+                    AsStatusSelected = AsStatusList.FirstOrDefault(i => i == AsStatus.처리중);
                 }
             }
             else
             {
-                this.Overlay?.ToastAsync(content: $"수용가정보가 없습니다! selectedSuyongga is NULL!", notiLevel: NotiLevel.Error);
+                this.Overlay?.ToastAsync(content: $"수용가정보가 없습니다! selectedSuyongga is NULL!", notiLevel: NotiLevel.URGENT);
             }
         }
 

@@ -24,7 +24,7 @@ namespace NorveVio
         #endregion
 
         #region <<FIELDS/PROPERTIES>>
-        private EditModeType _editMode = EditModeType.Create;
+        private EditModeType _editMode = EditModeType.NEW;
         public EditModeType EditMode
         {
             get => _editMode;
@@ -32,7 +32,7 @@ namespace NorveVio
             {
                 if (SetProperty(ref _editMode, value))
                 {
-                    if (_editMode == EditModeType.Edit)
+                    if (_editMode == EditModeType.MODIFY)
                     {
                         this.TitleText = "AS 요청 게시판 - AS접수 (수정)";
                     }
@@ -229,12 +229,12 @@ namespace NorveVio
                         {
                             var companyIdMessage = "[유지보수 업체 정보 없음]" + "\r\n"
                             + noDefineCompanyIdList.AggregatedPrint(false, ",", 5);
-                            Overlay.ToastAsync(companyIdMessage, NotiLevel.Warning);
+                            Overlay.ToastAsync(companyIdMessage, NotiLevel.IMPORTANT);
                         }
                     }
                     else
                     {
-                        Overlay.ToastAsync($"AS목록과 대상수용가 목록 수 불일치: AS={AfterServiceRequestListCount:N0}/SUY={TargetSuyonggaInfoListCount:N0}", NotiLevel.Info);
+                        Overlay.ToastAsync($"AS목록과 대상수용가 목록 수 불일치: AS={AfterServiceRequestListCount:N0}/SUY={TargetSuyonggaInfoListCount:N0}", NotiLevel.NORMAL);
                     }
                 }
             }
@@ -374,7 +374,7 @@ namespace NorveVio
         }
         public async void OnShowSuyonggaList(object obj)
         {
-            LogUtil.AddLog($"수용가 목록 보기:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Information);
+            LogUtil.AddLog($"수용가 목록 보기:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
             if (!this.CanShowSuyonggaList(obj)) return;
 
@@ -384,7 +384,7 @@ namespace NorveVio
             if (obj is not IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoList)
             {
                 LogStr = Localization.Res.common_NoSelectedSuyongga;
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(this.Overlay, LogStr);
                 IsBusy = false;
                 return;
@@ -455,7 +455,7 @@ namespace NorveVio
                 // replaced with now, and the original requester becomes the user stamped on the
                 // files and requests.
                 AfterServiceRequest.ModifyTime = this.RequestTitleSectionVM.RegisterDate;
-                if (editMode == EditModeType.Edit)
+                if (editMode == EditModeType.MODIFY)
                 {
                     AfterServiceRequest.ModifyTime = registerDate;
                     userInfo = AfterServiceRequest.RequestUserInfo;
@@ -470,7 +470,7 @@ namespace NorveVio
                 // AttatchedInputSectionVM is not null.
                 if ((AttatchedInputSectionVM == null) || AttatchedInputSectionVM.FileRawDataList.IsNullOrEmpty() || (AttatchedInputSectionVM.FileItemCount <= 0))
                 {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedPhotos, LanvoRix.NotiLevel.Info);
+                    Overlay.ToastAsync(Localization.Res.common_NoSelectedPhotos, LanvoRix.NotiLevel.NORMAL);
                 }
                 if (!AttatchedInputSectionVM.FileRawDataList.IsNullOrEmpty())
                 {
@@ -496,7 +496,7 @@ namespace NorveVio
                     var asReqItem = AfterServiceRequestList.ElementAtOrDefault(i);
                     // Only new requests get fresh board and request keys; edited requests keep
                     // their keys so the server updates the same records.
-                    if (editMode != EditModeType.Edit)
+                    if (editMode != EditModeType.MODIFY)
                     {
                         asReqItem.AsBoardKey = CreateUniqueKeyOnUUID();
                         asReqItem.ReqKey = CreateUniqueKeyOnUUID();
@@ -527,7 +527,7 @@ namespace NorveVio
                             var newFileInfoItem = item.DeepCopy();
                             newFileInfoItem.CustomKey = asReqItem.ReqKey;
                             newFileInfoItem.FileKey = CreateUniqueKeyOnUUID();
-                            if (EditMode != EditModeType.Edit) newFileInfoItem.FileID = 0;
+                            if (EditMode != EditModeType.MODIFY) newFileInfoItem.FileID = 0;
                             attatchedPhotoFileInfoByRequestSepList.Add(newFileInfoItem);
                         }
                     }
@@ -541,39 +541,39 @@ namespace NorveVio
                     var content = "[유지보수 업체 정보가 없습니다]";
                     content += $"\r\n- AS접수 승인 시에 관리자가 지정합니다";
                     content += $"\r\n- 대상 항목: {companyIdMessage}";
-                    Overlay.ToastAsync(content, NotiLevel.Warning);
+                    Overlay.ToastAsync(content, NotiLevel.IMPORTANT);
                 }
 
                 var result = DialogManager.ConfirmSave(Overlay, Localization.Res.common_SaveAsk);
                 System.Console.WriteLine($"확인메시지 결과={result}");
                 // Only an explicit Yes saves; any other answer leaves the dialog open with its
                 // input kept.
-                if (result != DialogReturnType.Yes) return;
+                if (result != DialogReturnType.YES) return;
 
                 string errorLog = null;
                 await this.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report(Localization.Res.common_Begin);
 
                     // The board action follows the edit mode, and Insert is the default; Delete is
                     // mapped here as well.
-                    var setMode = SetType.Insert;
-                    var dmlDetail = BoardDmlDetailType.Insert;
+                    var setMode = SetType.INSERT;
+                    var dmlDetail = BoardDmlDetailType.요청_추가;
                     switch (editMode)
                     {
-                        case EditModeType.Edit:
-                            setMode = SetType.Update;
-                            dmlDetail = BoardDmlDetailType.Update;
+                        case EditModeType.MODIFY:
+                            setMode = SetType.UPDATE;
+                            dmlDetail = BoardDmlDetailType.요청_수정;
                             break;
-                        case EditModeType.Delete:
-                            setMode = SetType.Delete;
-                            dmlDetail = BoardDmlDetailType.Delete;
+                        case EditModeType.DELETE:
+                            setMode = SetType.DELETE;
+                            dmlDetail = BoardDmlDetailType.요청_삭제;
                             break;
                         default:
-                            setMode = SetType.Insert;
-                            dmlDetail = BoardDmlDetailType.Insert;
+                            setMode = SetType.INSERT;
+                            dmlDetail = BoardDmlDetailType.요청_추가;
                             break;
                     }
                     progress?.Report("AS요청 등록");
@@ -628,7 +628,7 @@ namespace NorveVio
                 // save left no error log; on failure the dialog stays open so the user can retry.
                 if (!String.IsNullOrWhiteSpace(errorLog))
                 {
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     DialogManager.Alert(Overlay, errorLog);
                 }
                 else
@@ -641,7 +641,7 @@ namespace NorveVio
             }
             catch (Exception xe)
             {
-                LogUtil.AddLog($"{xe.GetType()}\r\n{xe.Message}\r\n{xe.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{xe.GetType()}\r\n{xe.Message}\r\n{xe.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -659,7 +659,7 @@ namespace NorveVio
             // is reset only if the user confirms.
             var result = DialogManager.Confirm(Overlay, Localization.Res.common_ExitNoSaveAsk2);
             System.Console.WriteLine($"확인메시지 결과={result}");
-            if (result != DialogReturnType.Yes) return;
+            if (result != DialogReturnType.YES) return;
 
             // Reset after-service item edit info.
             ResetAfterServiceItemEditInfo(TargetSuyonggaInfoList);
@@ -744,13 +744,13 @@ namespace NorveVio
 
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -822,8 +822,8 @@ namespace NorveVio
             {
                 this.IsMultiTarget = false;
                 logStr = "수용가 정보가 없습니다.";
-                LogUtil.AddLog(logStr, LogType.Error);
-                Overlay.ToastAsync(logStr, LanvoRix.NotiLevel.Warning);
+                LogUtil.AddLog(logStr, LogType.ERROR);
+                Overlay.ToastAsync(logStr, LanvoRix.NotiLevel.IMPORTANT);
             }
             else
             {
@@ -874,7 +874,7 @@ namespace NorveVio
 
                     // A single target in Create mode starts a blank request tied to that customer
                     // through SuyPkMain.
-                    if (editMode != EditModeType.Edit) // 신규
+                    if (editMode != EditModeType.MODIFY) // 신규
                     {
                         AfterServiceRequest = new AfterServiceItemDtoViewModel(null)
                         {
@@ -890,7 +890,7 @@ namespace NorveVio
                         // shows its original requester and request time instead of the current
                         // user and now.
                         AfterServiceRequest = AfterServiceItemDtoViewModel.From(suyonggaInfo.AfterServiceItemEdit);
-                        AfterServiceRequest.EditMode = EditModeType.Edit;
+                        AfterServiceRequest.EditMode = EditModeType.MODIFY;
 
                         RequestTitleSectionVM.RegisterDate = AfterServiceRequest.RequestDateTime;
 
@@ -940,7 +940,7 @@ namespace NorveVio
 
                     if (assignAsCompanyId < 0)
                     {
-                        Overlay.ToastAsync($"유지보수 업체 정보 없음(수용가:{suyonggaInfo?.SuyonggaInfo?.SuyName})", NotiLevel.Warning);    
+                        Overlay.ToastAsync($"유지보수 업체 정보 없음(수용가:{suyonggaInfo?.SuyonggaInfo?.SuyName})", NotiLevel.IMPORTANT);    
                         AfterServiceRequest.CompanyId = 0;
                     }
                     else
@@ -970,7 +970,7 @@ namespace NorveVio
                         // With several targets in Edit mode, each existing request gets new board
                         // and request keys and the current user as requester. Ok saves them under
                         // the edit mode's board action.
-                        if (editMode == EditModeType.Edit) // 수정
+                        if (editMode == EditModeType.MODIFY) // 수정
                         {
                             AfterServiceRequest = AfterServiceItemDtoViewModel.From(suyonggaInfo.AfterServiceItemEdit);
                             AfterServiceRequest.AsBoardKey = CreateUniqueKeyOnUUID(); // AS요청게시판 고유키
@@ -1009,7 +1009,7 @@ namespace NorveVio
                     {
                         var companyIdMessage = "[유지보수 업체 정보 없음]" + "\r\n"
                         + noDefineCompanyIdList.AggregatedPrint(false, ",", 5);
-                        Overlay.ToastAsync(companyIdMessage, NotiLevel.Warning);
+                        Overlay.ToastAsync(companyIdMessage, NotiLevel.IMPORTANT);
                     }
                 }
             }
@@ -1019,14 +1019,14 @@ namespace NorveVio
             if (AfterServiceRequestListCount <= 0)
             {
                 logStr = "AfterServiceRequestList is EMPTY!";
-                LogUtil.AddLog(logStr, LogType.Error);
-                Overlay.ToastAsync(logStr, LanvoRix.NotiLevel.Warning);
+                LogUtil.AddLog(logStr, LogType.ERROR);
+                Overlay.ToastAsync(logStr, LanvoRix.NotiLevel.IMPORTANT);
                 return;
             }
             // The tooltip lists the distinct display names of the requests' AS statuses.
             RequestTitleSectionVM.TitleTooltip = AfterServiceRequestList.
                 Where(i=>i != null).
-                Select(i => i.AsStatus.GetDisplayAttributeInfo(DisplayAttrType.Update)).
+                Select(i => i.AsStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME)).
                 AggregatedPrint(true, ",", 1);
         }
 

@@ -43,7 +43,7 @@ public class RegisterCoverPhotoQueryParameterDtoViewModel
     /// <summary>
     /// Starts as Overall, so no specific targets are selected.
     /// </summary>
-    private TargetFilterType _targetFilter = TargetFilterType.Overall;
+    private TargetFilterType _targetFilter = TargetFilterType.ALL;
     public TargetFilterType TargetFilter
     {
         get => _targetFilter;

@@ -44,9 +44,9 @@ namespace NorveVio
         List<bool> placeHoldersMarkedByMeterUnit = new List<bool> { true, true, true, true, true };
 
         ProjectSearchType _projectSearchType = ProjectSearchType.SearchByRemoteUnit;
-        MngType _workMngType = MngType.None;
-        MngRst _workMngRst = MngRst.None;
-        MngTypeResult _workMngTypeResult = MngTypeResult.SearchByRemoteUnit;
+        MngType _workMngType = MngType.NONE;
+        MngRst _workMngRst = MngRst.NONE;
+        MngTypeResult _workMngTypeResult = MngTypeResult.원격단말기_신규설치_설치완료;
 
         AsyncRelayCommand<object> _showSamplePhotoCommand;
         AsyncRelayCommand<object> _photoShowCommand;
@@ -79,15 +79,15 @@ namespace NorveVio
                 {
                     if (_projectSearchType == ProjectSearchType.SearchByRemoteUnit)
                     {
-                        WorkMngTypeResult = MngTypeResult.SearchByRemoteUnit;
+                        WorkMngTypeResult = MngTypeResult.원격단말기_신규설치_설치완료;
                     }
                     else if (_projectSearchType == ProjectSearchType.SearchByMeterUnit)
                     {
-                        WorkMngTypeResult = MngTypeResult.SearchByMeterUnit;
+                        WorkMngTypeResult = MngTypeResult.계량기_신규설치_설치완료;
                     }
                     else
                     {
-                        WorkMngTypeResult = MngTypeResult.SearchByRemoteUnit;
+                        WorkMngTypeResult = MngTypeResult.원격단말기_신규설치_설치완료;
                     }
                 }
             }
@@ -208,7 +208,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"수용가 목록 보기:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"수용가 목록 보기:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                 LogStr = null;
                 IsBusy = true;
@@ -244,7 +244,7 @@ namespace NorveVio
                 else
                 {
                     LogStr = Localization.Res.common_NoSelectedSuyongga;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -252,7 +252,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
         }
@@ -280,14 +280,14 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"사진 예시: {ProjectSearchType}", LogType.Debug);
+                LogUtil.AddLog($"사진 예시: {ProjectSearchType}", LogType.DEBUG);
 
                 // 사진 예시 화면 출력
                 IOverlayExtension.RequestMenu(MainVM, MenuType.유지관리_작업사진촬영예시, null, false, null, MenuType.NONE, WorkMngTypeResult, nameof(OnShowSamplePhoto));
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -314,7 +314,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"사진 보기: {ProjectSearchType}", LogType.Debug);
+                LogUtil.AddLog($"사진 보기: {ProjectSearchType}", LogType.DEBUG);
 
                 // SelectedFileItem is dereferenced here, so a missing selection throws. The catch
                 // below then logs it.
@@ -347,7 +347,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -359,7 +359,7 @@ namespace NorveVio
         {
             try
             {
-                LogUtil.AddLog($" {OkContents}", LogType.Information);
+                LogUtil.AddLog($" {OkContents}", LogType.INFO);
 
                 // 선택 수용가 체크
                 if (SelectedSuyonggaInfo == null || string.IsNullOrWhiteSpace(SelectedSuyonggaInfo?.SuyonggaInfo?.SuyPkMain))
@@ -434,7 +434,7 @@ namespace NorveVio
 
                     var askSaveResult = DialogManager.ConfirmSave(Overlay, Localization.Res.common_SaveAsk);
                     // Only Yes starts the upload.
-                    if (askSaveResult == DialogReturnType.Yes)
+                    if (askSaveResult == DialogReturnType.YES)
                     {
                         string errorLog = null;
 
@@ -443,7 +443,7 @@ namespace NorveVio
                         // and only a blank one reaches base.Ok.
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                             progress?.Report(Localization.Res.common_Begin);
 
                             var queryResult = await MainVM.DataQueryMaintenanceManagementRegisterCoverPhoto(ProjectSearchType, suyPkMain, mapKey, attatchedFileInfoList, true, true, false);
@@ -454,7 +454,7 @@ namespace NorveVio
                                 var successList = queryResult.ResultData.SuccessList;
                                 var failList = queryResult.ResultData.FailList;
 
-                                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Information);
+                                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
 
                                 var currentMenu = MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE;
                                 var lastMenu = MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE;
@@ -495,7 +495,7 @@ namespace NorveVio
                         {
                             // An error keeps the pop-up open so the user can retry, and the
                             // attached photos stay in place.
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             DialogManager.Alert(Overlay, errorLog);
                             return;
                         }
@@ -512,7 +512,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
                 LogStr = "";
                 IsBusy = false;
             }
@@ -534,7 +534,7 @@ namespace NorveVio
             var result = DialogManager.Confirm(Overlay, Localization.Res.common_ExitNoSaveAsk2);
             Console.WriteLine($"확인메시지 결과={result}");
 
-            if (result == DialogReturnType.Yes)
+            if (result == DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }
@@ -594,7 +594,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            LogUtil.AddLog($"loadParam type mismatch: {loadParam}", LogType.Error);
+                            LogUtil.AddLog($"loadParam type mismatch: {loadParam}", LogType.ERROR);
                         }
 
                         // The section is built after ProjectSearchType is set, so its placeholders
@@ -613,13 +613,13 @@ namespace NorveVio
                 // 메시지 표시
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally

@@ -119,7 +119,7 @@ namespace NorveVio
             {
                 SetProperty(ref _editMode, value);
 
-                if (_editMode == EditModeType.ReadOnly)
+                if (_editMode == EditModeType.VIEW)
                 {
                     TitleText = "수기검침 내역등록 - 상세보기";
                     IsOkButtonVisible = false;
@@ -152,7 +152,7 @@ namespace NorveVio
                     // This throws away any unsaved changes made in Modify mode.
                     UpdateMeteringResult(SelectedManualMeteringResultItem);
                 }
-                else if (_editMode == EditModeType.Add)
+                else if (_editMode == EditModeType.NEW)
                 {
                     TitleText = "수기검침 내역등록";
                     IsOkButtonVisible = true;
@@ -167,7 +167,7 @@ namespace NorveVio
                         AttatchedInputSectionVM.IsFileShowEnabled = false;
                     }
                 }
-                else if (_editMode == EditModeType.Modify)
+                else if (_editMode == EditModeType.MODIFY)
                 {
                     TitleText = "수기검침 내역등록 - 수정";
                     IsOkButtonVisible = true;
@@ -257,9 +257,9 @@ namespace NorveVio
                 if (SetProperty(ref _meterDate, value)
                     && QueryParameterVM != null
                     && IsLoaded
-                    && EditMode != EditModeType.ReadOnly)
+                    && EditMode != EditModeType.VIEW)
                 {
-                    if (EditMode != EditModeType.ReadOnly)
+                    if (EditMode != EditModeType.VIEW)
                     {
                         QueryParameterVM.MeteringDateTime = _meterDate;
                         // The query is fire-and-forget through the debounce wrapper, so rapid date
@@ -514,12 +514,12 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"정보수정 토글 : (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
-                    EditMode = EditModeType.Modify;
+                    EditMode = EditModeType.MODIFY;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -562,7 +562,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public override async void Ok(object obj)
@@ -570,7 +570,7 @@ namespace NorveVio
             string errorLog = null;
             try
             {
-                LogUtil.AddLog($" {OkContents}", LogType.Debug);
+                LogUtil.AddLog($" {OkContents}", LogType.DEBUG);
 
                 var regiDateTime = DateTime.Now;
                 if (MeteringResultItem == null)
@@ -602,7 +602,7 @@ namespace NorveVio
                     return;
                 }
 
-                if (this.EditMode == EditModeType.Add)
+                if (this.EditMode == EditModeType.NEW)
                 {
                     // The registration time, not the meter date, must fall within the allowed
                     // window, and only new entries are held to it. Modifying an existing entry is
@@ -669,7 +669,7 @@ namespace NorveVio
                     MeteringResultItem.EditMode = EditMode;
                     long onsiteGumchimId = MeteringResultItem.OnsiteGumchimId;
                     RequestTitleSectionVM.RegisterDate = regiDateTime;
-                    if (EditMode == EditModeType.Add)
+                    if (EditMode == EditModeType.NEW)
                     {
                         // The register time is set only on Add. A modified entry keeps the
                         // original register time copied in during LoadAsync.
@@ -694,7 +694,7 @@ namespace NorveVio
                     {
                         MeteringResultItem.EvidenceRegisterPhotoFileInfo.CustomKey = MeteringResultItem.OnsiteGumchimKey;
 
-                        if (EditMode == EditModeType.Add)
+                        if (EditMode == EditModeType.NEW)
                         {
                             // FileID 0 on Add marks the photo as a new record, even when the file
                             // was copied from an existing one.
@@ -747,7 +747,7 @@ namespace NorveVio
                     // is sent.
                     if (string.IsNullOrWhiteSpace(errorLog) == false)
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                         return;
                     }
@@ -766,7 +766,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 this.LogStr = "";
                 this.IsBusy = false;
             }
@@ -778,7 +778,7 @@ namespace NorveVio
         }
         public override void Cancel(object obj)
         {
-            if (EditMode == EditModeType.ReadOnly)
+            if (EditMode == EditModeType.VIEW)
             {
                 base.Cancel(obj);
             }
@@ -790,9 +790,9 @@ namespace NorveVio
                     // Cancel from Modify only drops back to read-only view, which restores the
                     // saved values through the EditMode setter. Cancel from Add closes the dialog.
                     // Both cases ask for confirmation first, because entered data would be lost.
-                    if (EditMode == EditModeType.Modify)
+                    if (EditMode == EditModeType.MODIFY)
                     {
-                        this.EditMode = EditModeType.ReadOnly;
+                        this.EditMode = EditModeType.VIEW;
                     }
                     else
                     {
@@ -873,7 +873,7 @@ namespace NorveVio
                     MeteringResultItem.OnsiteGumchimKey = selectedItem.OnsiteGumchimKey;
 
                     QueryParameterVM.SuyPkMain = SelectedManualMeteringResultItem.SuyPkMain;
-                    if (selectedItem.EditMode == EditModeType.Add)
+                    if (selectedItem.EditMode == EditModeType.NEW)
                     {
                         // A new entry gets a fresh UUID key and Id 0, replacing any key copied
                         // from the selected item just above.
@@ -911,7 +911,7 @@ namespace NorveVio
                 // 최종결과 보고
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -920,7 +920,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 this.IsBusy = false;
             }
             finally
@@ -1046,7 +1046,7 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -1062,7 +1062,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
             finally
@@ -1102,7 +1102,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1149,7 +1149,7 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(errorLog) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     DialogManager.Alert(Overlay, errorLog);
                 }
 
@@ -1157,7 +1157,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally

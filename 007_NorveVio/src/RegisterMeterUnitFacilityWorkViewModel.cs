@@ -100,7 +100,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 
 	private bool _isVisibleMeterUnitBox;
 
-	private MngType? _facilityType = MngType.None;
+	private MngType? _facilityType = MngType.NONE;
 
 	private bool _isDataOut;
 
@@ -134,7 +134,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 
 	private ObservableCollection<MngRst> _meterUnitWorkResultList = new ObservableCollection<MngRst>();
 
-	private MngRst _meterUnitWorkResultSelected = MngRst.None;
+	private MngRst _meterUnitWorkResultSelected = MngRst.NONE;
 
 	private ObservableCollection<UserItemInfo> _meterUnitWorkerList = new ObservableCollection<UserItemInfo>();
 
@@ -209,8 +209,8 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			// Only this branch and the default branch set the customer-number title and format.
 			// Every other branch leaves them as they were, and some branches also leave
 			// MeterCategoryTitle untouched.
-			case ServerCode.동부수도_아산:
-			case ServerCode.동부수도_천안:
+			case ServerCode.인천:
+			case ServerCode.인천_외부:
 				SuyonggaCustomerNumberTitle = Res.common_CustomerNumber;
 				SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 				SuyonggaCustomerNumberFormat = "AAA-AAAAAA";
@@ -220,9 +220,9 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				MeterCategoryTitle = Res.common_MeterUnitCategory;
 				FaucetStatusTitle = Res.common_FaucetStatus;
 				break;
-			case ServerCode.아산서부_당진:
-			case ServerCode.아산서부_아산:
-			case ServerCode.아산서부_평택:
+			case ServerCode.부천:
+			case ServerCode.부천_외부:
+			case ServerCode.부천_운영:
 				SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 				SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A";
 				MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -230,8 +230,8 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				MeterCategoryTitle = Res.common_MeterUnitCategory;
 				FaucetStatusTitle = Res.common_ControlCode;
 				break;
-			case ServerCode.동작구:
-			case ServerCode.동작구_종로구:
+			case ServerCode.시흥:
+			case ServerCode.시흥_외부:
 				SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 				SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AA";
 				MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -239,49 +239,49 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				MeterCategoryTitle = Res.common_MeterUnitCategory;
 				FaucetStatusTitle = Res.common_ControlCode;
 				break;
-			case ServerCode.동남권광역_울산말림:
-			case ServerCode.동남권광역_울산외동:
-			case ServerCode.동남권광역_울산강동:
+			case ServerCode.고양:
+			case ServerCode.고양_외부:
+			case ServerCode.고양_DMZ:
 				SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 				SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA";
 				MeterUnitNumberTitle = Res.common_UniqueNumber;
 				MeterUnitTypeTitle = Res.common_Type;
 				FaucetStatusTitle = Res.common_ControlCode;
 				break;
-			case ServerCode.달성군:
-			case ServerCode.달성군_영천:
-			case ServerCode.달성군_칠곡:
+			case ServerCode.구리:
+			case ServerCode.구리_외부:
+			case ServerCode.구리_DMZ:
 				SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 				SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA";
 				MeterUnitNumberTitle = Res.common_UniqueNumber;
 				MeterUnitTypeTitle = Res.common_Type;
 				FaucetStatusTitle = Res.common_ControlCode;
 				break;
-			case ServerCode.안양시_양주:
-			case ServerCode.안양시:
+			case ServerCode.충주_외부:
+			case ServerCode.충주:
 				SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 				SuyonggaManagementNumberFormat = "AA-A-AAAAA-AAAAA";
 				MeterUnitNumberTitle = Res.common_UniqueNumber;
 				MeterUnitTypeTitle = Res.common_Type;
 				FaucetStatusTitle = Res.common_ControlCode;
 				break;
-			case ServerCode.부산강서구_부산강서구2:
-			case ServerCode.부산강서구_부산강서구2_양산권:
+			case ServerCode.담양:
+			case ServerCode.담양_외부:
 				SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 				SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AAAA-A";
 				MeterUnitNumberTitle = Res.common_MeterUnitNumber;
 				MeterUnitTypeTitle = Res.common_Type;
 				FaucetStatusTitle = Res.common_ControlCode;
 				break;
-			case ServerCode.부산강서구3:
-			case ServerCode.부산강서구3_양산권:
+			case ServerCode.안성:
+			case ServerCode.안성_외부:
 				SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 				SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA";
 				MeterUnitNumberTitle = Res.common_UniqueNumber;
 				MeterUnitTypeTitle = Res.common_Type;
 				FaucetStatusTitle = Res.common_ControlCode;
 				break;
-			case ServerCode.DebuggingSubServer_IR_KIA_NEW_강서:
+			case ServerCode.시연:
 				SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 				SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A";
 				MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -289,8 +289,8 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				MeterCategoryTitle = Res.common_MeterUnitCategory;
 				FaucetStatusTitle = Res.common_ControlCode;
 				break;
-			case ServerCode.DebuggingSubServer_IR_KIA_NEW_안양:
-			case ServerCode.DebuggingSubServer_IR_KIA_NEW_울산말림:
+			case ServerCode.개발서버:
+			case ServerCode.포팅서버:
 				SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 				SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA";
 				MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -901,7 +901,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				IsEnabledMeterUnitBox = true;
 				return;
 			}
-			if (_facilityType == MngType.AngleValve)
+			if (_facilityType == MngType.설비_밸브_교체)
 			{
 				IsVisibledMeterUnitAngleValve = true;
 				IsEnabledMeterUnitAngleValve = true;
@@ -911,7 +911,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				IsVisibledMeterUnitAngleValve = false;
 				IsEnabledMeterUnitAngleValve = false;
 			}
-			if (_facilityType == MngType.Box)
+			if (_facilityType == MngType.설비_함_교체)
 			{
 				IsVisibleMeterUnitBox = true;
 				IsEnabledMeterUnitBox = true;
@@ -1379,7 +1379,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			{
 				return;
 			}
-			LogUtil.AddLog("수용가 목록 보기: " + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INF, LogSrcType.WPF, isWriteLine: true, "OnShowSuyonggaList");
+			LogUtil.AddLog("수용가 목록 보기: " + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, isWriteLine: true, "OnShowSuyonggaList");
 			base.LogStr = null;
 			base.IsBusy = true;
 			// Only a list of customer summaries is accepted. Anything else is reported as no
@@ -1409,14 +1409,14 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			else
 			{
 				base.LogStr = Res.common_NoSelectedSuyongga;
-				LogUtil.AddLog(base.LogStr, LogType.ERR, LogSrcType.WPF, isWriteLine: true, "OnShowSuyonggaList");
+				LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnShowSuyonggaList");
 				DialogManager.Alert(base.Overlay, base.LogStr);
 			}
 			base.IsBusy = false;
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.WPF, isWriteLine: true, "OnShowSuyonggaList");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnShowSuyonggaList");
 			base.IsBusy = false;
 		}
 	}
@@ -1455,7 +1455,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				progress?.Report(Res.common_Begin ?? "");
 				// Asks for the first page of up to 100 records that match the full digits-only
 				// number.
-				PaginationQueryItemViewModel<SuyonggaDupCheckConditionDtoViewModel> param = new PaginationQueryItemViewModel<SuyonggaDupCheckConditionDtoViewModel>(PageMoveType.None, 0, 1, 100, new SuyonggaDupCheckConditionDtoViewModel
+				PaginationQueryItemViewModel<SuyonggaDupCheckConditionDtoViewModel> param = new PaginationQueryItemViewModel<SuyonggaDupCheckConditionDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, new SuyonggaDupCheckConditionDtoViewModel
 				{
 					SuyPkFull = SuyonggaManagementNumberInternal
 				})
@@ -1483,7 +1483,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 					// Zero matching records means the number is free. Any match means it is
 					// already in use.
 					int num = res.ResultData.DataList.Count();
-					LogUtil.AddLog($"successList={num}", LogType.TRC, LogSrcType.WPF, isWriteLine: true, "OnSuyonggaNumDupCheck");
+					LogUtil.AddLog($"successList={num}", LogType.DEBUG, LogSrcType.PC, isWriteLine: true, "OnSuyonggaNumDupCheck");
 					// The "in use" message shows the number as entered with its mask, not the
 					// digits-only form that was queried.
 					errorLog = ((num <= 0) ? "등록 가능한 수용가 번호 입니다." : ("[" + SuyonggaManagementNumber + "]은(는) \r\n이미 사용중인 수용가 번호입니다."));
@@ -1492,13 +1492,13 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			}, Res.common_OnQuery);
 			if (!string.IsNullOrWhiteSpace(errorLog))
 			{
-				LogUtil.AddLog(errorLog, LogType.ERR, LogSrcType.WPF, isWriteLine: true, "OnSuyonggaNumDupCheck");
+				LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnSuyonggaNumDupCheck");
 				DialogManager.Alert(base.Overlay, errorLog);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.WPF, isWriteLine: true, "OnSuyonggaNumDupCheck");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnSuyonggaNumDupCheck");
 		}
 	}
 
@@ -1515,7 +1515,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			{
 				return;
 			}
-			LogUtil.AddLog($"정보수정 (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INF, LogSrcType.WPF, isWriteLine: true, "OnEditInfo");
+			LogUtil.AddLog($"정보수정 (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC, isWriteLine: true, "OnEditInfo");
 			if (EditMode == EditModeType.VIEW)
 			{
 				// Once the photo sheet has been printed out, the record can no longer be edited.
@@ -1523,7 +1523,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				{
 					DialogManager.Alert(base.Overlay, "사진대지 출력이 완료되어 수정이 불가능합니다");
 				}
-				else if (UserInfo.AsCompanyRole && UserInfo.AuthorityItemInfo.AuthorityType != AuthorityType.SystemAdmin && UserInfo.UserSeqId <= 0)
+				else if (UserInfo.AsCompanyRole && UserInfo.AuthorityItemInfo.AuthorityType != AuthorityType.슈퍼관리자 && UserInfo.UserSeqId <= 0)
 				{
 					DialogManager.Alert(base.Overlay, "수정 권한이 없습니다");
 				}
@@ -1537,7 +1537,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.WPF, isWriteLine: true, "OnEditInfo");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnEditInfo");
 		}
 	}
 
@@ -1554,13 +1554,13 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			{
 				return;
 			}
-			LogUtil.AddLog("사진 예시:", LogType.INF, LogSrcType.WPF, isWriteLine: true, "OnShowSamplePhoto");
-			MngTypeResult photoType = MngTypeResult.OnFacilityWorkPhotoSample_A;
+			LogUtil.AddLog("사진 예시:", LogType.INFO, LogSrcType.PC, isWriteLine: true, "OnShowSamplePhoto");
+			MngTypeResult photoType = MngTypeResult.NONE;
 			await MainVM.RequestMenu(MenuType.유지관리_작업사진촬영예시, null, isBackNavigation: false, null, MenuType.NONE, photoType);
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.WPF, isWriteLine: true, "OnShowSamplePhoto");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnShowSamplePhoto");
 		}
 	}
 
@@ -1577,7 +1577,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			{
 				return;
 			}
-			LogUtil.AddLog("사진 보기: 앵글밸브", LogType.INF, LogSrcType.WPF, isWriteLine: true, "OnPhotoShow");
+			LogUtil.AddLog("사진 보기: 앵글밸브", LogType.INFO, LogSrcType.PC, isWriteLine: true, "OnPhotoShow");
 			bool isBox = false;
 			// The photo viewer gets its own freshly built section. The dialog's section is not
 			// handed over, so what the viewer does with it does not touch the dialog's files.
@@ -1617,7 +1617,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.WPF, isWriteLine: true, "OnPhotoShow");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnPhotoShow");
 		}
 	}
 
@@ -1634,7 +1634,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			{
 				return;
 			}
-			LogUtil.AddLog("사진 보기: 계량기함", LogType.INF, LogSrcType.WPF, isWriteLine: true, "OnPhotoShowByBox");
+			LogUtil.AddLog("사진 보기: 계량기함", LogType.INFO, LogSrcType.PC, isWriteLine: true, "OnPhotoShowByBox");
 			// Box photos are shown only when the target has a customer main key and a maintenance
 			// key.
 			if (TargetSuyonggaTotalInfo == null || TargetSuyonggaTotalInfo.SuyonggaInfo == null || string.IsNullOrWhiteSpace(TargetSuyonggaTotalInfo.SuyonggaInfo.SuyPkMain))
@@ -1681,7 +1681,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.WPF, isWriteLine: true, "OnPhotoShowByBox");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "OnPhotoShowByBox");
 		}
 	}
 
@@ -1689,7 +1689,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 	{
 		try
 		{
-			LogUtil.AddLog(" " + base.OkContents, LogType.TRC, LogSrcType.WPF, isWriteLine: true, "Ok");
+			LogUtil.AddLog(" " + base.OkContents, LogType.DEBUG, LogSrcType.PC, isWriteLine: true, "Ok");
 			DateTime nowDateTime = DateTime.Now;
 			UserItemInfo userInfo = UserInfo;
 			string errorLog = null;
@@ -1775,7 +1775,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			string text2 = $"[{text}] 설비작업을 {base.OkContents} 하시겠습니까? ";
 			DialogReturnType? dialogReturnType = DialogManager.ConfirmSave(base.Overlay, text2);
 			// A dismissed dialog, which returns null, is treated the same as declining.
-			if (!dialogReturnType.HasValue || dialogReturnType != DialogReturnType.CONFIRM)
+			if (!dialogReturnType.HasValue || dialogReturnType != DialogReturnType.YES)
 			{
 				return;
 			}
@@ -1803,7 +1803,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				RunResult queryResult = res.QueryResult;
 				if (queryResult.IsSuccess)
 				{
-					LogUtil.AddLog($"IsSuccess={res.ResultData?.IsSuccess} / Data={res.ResultData?.Data}", LogType.TRC, LogSrcType.WPF, isWriteLine: true, "Ok");
+					LogUtil.AddLog($"IsSuccess={res.ResultData?.IsSuccess} / Data={res.ResultData?.Data}", LogType.DEBUG, LogSrcType.PC, isWriteLine: true, "Ok");
 					// On success, other screens are asked to reload their meter-unit history list
 					// so that the new work shows up there.
 					DataReloadRequestMessageWithTarget<MenuType> message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
@@ -1830,7 +1830,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			// delegate has been awaited.
 			if (!string.IsNullOrWhiteSpace(errorLog))
 			{
-				LogUtil.AddLog(errorLog, LogType.ERR, LogSrcType.WPF, isWriteLine: true, "Ok");
+				LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "Ok");
 				DialogManager.Alert(base.Overlay, errorLog);
 				return;
 			}
@@ -1841,7 +1841,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.WPF, isWriteLine: true, "Ok");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "Ok");
 			base.LogStr = "";
 			base.IsBusy = false;
 		}
@@ -1916,7 +1916,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				if (!string.IsNullOrWhiteSpace(base.LogStr))
 				{
 					base.IsBusy = false;
-					LogUtil.AddLog(base.LogStr, LogType.ERR, LogSrcType.WPF, isWriteLine: true, "QueryAsync");
+					LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryAsync");
 					DialogManager.Alert(base.Overlay, base.LogStr);
 				}
 				return;
@@ -1985,12 +1985,12 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				return;
 			}
 			base.IsBusy = false;
-			LogUtil.AddLog(base.LogStr, LogType.ERR, LogSrcType.WPF, isWriteLine: true, "QueryAsync");
+			LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryAsync");
 			DialogManager.Alert(base.Overlay, base.LogStr);
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.WPF, isWriteLine: true, "QueryAsync");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryAsync");
 			base.IsBusy = false;
 		}
 		finally
@@ -2168,7 +2168,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				if (!string.IsNullOrWhiteSpace(base.LogStr))
 				{
 					base.IsBusy = false;
-					LogUtil.AddLog(base.LogStr, LogType.ERR, LogSrcType.WPF, isWriteLine: true, "QueryPhotoAsync");
+					LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
 					DialogManager.Alert(base.Overlay, base.LogStr);
 				}
 				return;
@@ -2200,15 +2200,15 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 							// Images go to the valve section or the box section depending on
 							// FacilityType alone. With any other type, a successful result changes
 							// nothing and reports no error.
-							if (FacilityType == MngType.AngleValve)
+							if (FacilityType == MngType.설비_밸브_교체)
 							{
 								for (int j = 0; j < num3; j++)
 								{
-									LogUtil.AddLog($"i={j}", LogType.TRC, LogSrcType.WPF, isWriteLine: true, "QueryPhotoAsync");
+									LogUtil.AddLog($"i={j}", LogType.DEBUG, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
 									FileInfoViewModel fileInfoViewModel = source.ElementAt(j);
 									if (fileInfoViewModel == null)
 									{
-										LogUtil.AddLog($"newItem({j}) is NULL!", LogType.ERR, LogSrcType.WPF, isWriteLine: true, "QueryPhotoAsync");
+										LogUtil.AddLog($"newItem({j}) is NULL!", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
 										continue;
 									}
 									// A server image replaces the slot with the same FileIndex. An
@@ -2220,15 +2220,15 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 									}
 								}
 							}
-							else if (FacilityType == MngType.Box)
+							else if (FacilityType == MngType.설비_함_교체)
 							{
 								for (int k = 0; k < num3; k++)
 								{
-									LogUtil.AddLog($"i={k}", LogType.TRC, LogSrcType.WPF, isWriteLine: true, "QueryPhotoAsync");
+									LogUtil.AddLog($"i={k}", LogType.DEBUG, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
 									FileInfoViewModel fileInfoViewModel3 = source.ElementAt(k);
 									if (fileInfoViewModel3 == null)
 									{
-										LogUtil.AddLog($"newItem({k}) is NULL!", LogType.ERR, LogSrcType.WPF, isWriteLine: true, "QueryPhotoAsync");
+										LogUtil.AddLog($"newItem({k}) is NULL!", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
 										continue;
 									}
 									FileInfoViewModel fileInfoViewModel4 = AttatchedInputSectionByBoxVM.FileRawDataList.FirstOrDefault((FileInfoViewModel i) => i != null && i.FileIndex == fileInfoViewModel3.FileIndex);
@@ -2271,12 +2271,12 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 				return;
 			}
 			base.IsBusy = false;
-			LogUtil.AddLog(base.LogStr, LogType.ERR, LogSrcType.WPF, isWriteLine: true, "QueryPhotoAsync");
+			LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
 			DialogManager.Alert(base.Overlay, base.LogStr);
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.WPF, isWriteLine: true, "QueryPhotoAsync");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "QueryPhotoAsync");
 			base.IsBusy = false;
 		}
 		finally
@@ -2344,7 +2344,7 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			return;
 		}
 		DialogReturnType? dialogReturnType = DialogManager.Confirm(base.Overlay, Res.common_ExitNoSaveAsk2);
-		if (dialogReturnType.HasValue && dialogReturnType == DialogReturnType.CONFIRM)
+		if (dialogReturnType.HasValue && dialogReturnType == DialogReturnType.YES)
 		{
 			base.Cancel(obj);
 		}
@@ -2398,12 +2398,12 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 					Memo = meterUnitFacilityWorkQueryParameterDtoViewModel.Memo;
 					if (FacilityType.HasValue)
 					{
-						await QueryPhotoAsync(maintenanceKey, SuyonggaMaintenanceImgSearchType.ByMaintenance);
+						await QueryPhotoAsync(maintenanceKey, SuyonggaMaintenanceImgSearchType.MAINTENANCE_KEY);
 					}
 					else
 					{
 						text = "FacilityType == null, EditMode != NEW";
-						LogUtil.AddLog(text, LogType.ERR, LogSrcType.WPF, isWriteLine: true, "LoadAsync");
+						LogUtil.AddLog(text, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "LoadAsync");
 						base.Overlay.ToastAsync(text);
 					}
 				}
@@ -2415,13 +2415,13 @@ public class RegisterMeterUnitFacilityWorkViewModel : DialogViewModel
 			}
 			if (!string.IsNullOrWhiteSpace(base.LogStr))
 			{
-				LogUtil.AddLog(base.LogStr, LogType.ERR, LogSrcType.WPF, isWriteLine: true, "LoadAsync");
+				LogUtil.AddLog(base.LogStr, LogType.ERROR, LogSrcType.PC, isWriteLine: true, "LoadAsync");
 				DialogManager.Alert(base.Overlay, base.LogStr);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.WPF, isWriteLine: true, "LoadAsync");
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, isWriteLine: true, "LoadAsync");
 			base.IsBusy = false;
 		}
 		finally

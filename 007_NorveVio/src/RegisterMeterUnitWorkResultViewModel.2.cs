@@ -481,7 +481,7 @@ namespace NorveVio
                 {
                     // Review turns off all three section flags. Through the section setters this
                     // sets IsEditMode to false, and the OK button text becomes "승인".
-                    if (this._editMode == EditModeType.Review)
+                    if (this._editMode == EditModeType.VIEW)
                     {
                         this.IsEditModeOnSuyonggaInfo = false;
 
@@ -495,7 +495,7 @@ namespace NorveVio
                         this.AttatchedInputSectionVM.IsReadOnly = true;
 
                     }
-                    else if (this._editMode == EditModeType.New)
+                    else if (this._editMode == EditModeType.NEW)
                     {
                         this.IsEditModeOnSuyonggaInfo = true;
 
@@ -508,7 +508,7 @@ namespace NorveVio
                         /// 첨부파일 관리 영역 컨트롤 활성화!
                         this.AttatchedInputSectionVM.IsReadOnly = false;
                     }
-                    else if (this._editMode == EditModeType.Edit)
+                    else if (this._editMode == EditModeType.MODIFY)
                     {
                         // Edit changes only the title. The section flags keep their current
                         // values, and each section is switched on through its own flag.

@@ -174,11 +174,11 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 				List<InstallCompletionInfoErrorType> errorTypes = new();
 				if (HasErrorByLonLat)
 				{
-					errorTypes.Add(InstallCompletionInfoErrorType.LocationNoData);
+					errorTypes.Add(InstallCompletionInfoErrorType.좌표정보오류);
 				}
 				if (HasErrorByBorderCross)
 				{
-					errorTypes.Add(InstallCompletionInfoErrorType.BorderCross);
+					errorTypes.Add(InstallCompletionInfoErrorType.주소_좌표의타지역설정);
 				}
 				ErrorByStep3List = errorTypes;
 			}
@@ -392,14 +392,14 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 	{
 		// In Edit mode outside active editing, the base modal cancel runs without asking for
 		// confirmation.
-		if (EditMode == EditModeType.Edit)
+		if (EditMode == EditModeType.MODIFY)
 		{
 			// 수정 모드에 활성화 되어 있을 때에만 뷰 모드 전환 동작
 			if (IsEditMode)
 			{
 				// Only a Close answer switches back to view mode. Any other answer leaves the
 				// dialog in edit mode with its unsaved input.
-				if (DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, null, false, false, false, MessageBoxIconType.Question) == DialogReturnType.Close)
+				if (DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, null, false, false, false, MessageBoxIconType.INFO) == DialogReturnType.YES)
 				{
 					// 뷰 모드 전환
 					MoveToViewMode();
@@ -412,10 +412,10 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 				base.Cancel(obj);
 			}
 		}
-		else if (EditMode == EditModeType.Inactive)
+		else if (EditMode == EditModeType.NEW)
 		{
 			// 취소 확인
-			if (DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, null, false, false, false, MessageBoxIconType.Question) == DialogReturnType.Close)
+			if (DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, null, false, false, false, MessageBoxIconType.INFO) == DialogReturnType.YES)
 			{
 				// base의 모달 취소가 작동하도록 유도
 				base.Cancel(obj);
@@ -482,12 +482,12 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 				var condition = new SuyonggaDupCheckConditionDtoViewModel(null) { SuyPkFull = SuyonggaManagementNumberInternal };
 				// Only the number of rows returned matters here. Any row means the number is
 				// already in use.
-				var query = await MainVM.FundamentalDataQuerySuyonggaDupCheck(new PaginationQueryItemViewModel<SuyonggaDupCheckConditionDtoViewModel>(PageMoveType.End, 0, 1, 100, condition) { AsAsync = false }, false);
+				var query = await MainVM.FundamentalDataQuerySuyonggaDupCheck(new PaginationQueryItemViewModel<SuyonggaDupCheckConditionDtoViewModel>(PageMoveType.LastPage, 0, 1, 100, condition) { AsAsync = false }, false);
 
 				if (query.QueryResult.IsSuccess)
 				{
 					int successList = query.ResultData.DataList.Count();
-					LogUtil.AddLog($"successList={successList}", LogType.Debug);
+					LogUtil.AddLog($"successList={successList}", LogType.DEBUG);
 
 					// 결과 유무
 					if (successList > 0)
@@ -526,14 +526,14 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 			// 오류일 경우 에러 로그
 			if (!string.IsNullOrWhiteSpace(errorLog))
 			{
-				LogUtil.AddLog(errorLog, LogType.Exception);
+				LogUtil.AddLog(errorLog, LogType.ERROR);
 				DialogManager.Alert(Overlay, errorLog, null, false);
 				return;
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -562,11 +562,11 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 			LogUtil.AddLog($"사진 예시:");
 
 			// 보여주기
-			await MainVM.RequestMenu(MenuType.유지관리_작업사진촬영예시, null, false, null, MenuType.NONE, MngTypeResult.MeterRegisterPhoto);
+			await MainVM.RequestMenu(MenuType.유지관리_작업사진촬영예시, null, false, null, MenuType.NONE, MngTypeResult.계량기_신규설치_설치완료);
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -593,7 +593,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 			var tId = selectedItem.CustomKey;
 
 			// 프레젠터 VM 초기화
-			var presenterVM = InitAttatchedFileSectionVM(false, MngType.Inactive);
+			var presenterVM = InitAttatchedFileSectionVM(false, MngType.NONE);
 			presenterVM.IsFileDownloadEnabled = true;
 			presenterVM.IsFileCheckEnabled = false;
 			presenterVM.IsFileCheckAllEnabled = false;
@@ -614,7 +614,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 

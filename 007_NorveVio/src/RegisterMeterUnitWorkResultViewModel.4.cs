@@ -76,14 +76,14 @@ namespace NorveVio {
                     TargetSuyonggaInfo = registerQueryParam.TargetSuyonggaInfo;
 
                     EditMode = registerQueryParam.EditMode;
-                    if (EditMode != EditModeType.New && EditMode != EditModeType.ViewDetail)
+                    if (EditMode != EditModeType.NEW && EditMode != EditModeType.VIEW)
                     {
                         DialogManager.Alert(this.Overlay, $"진입모드 오류({EditMode}): 신규/상세보기 모드만 가능합니다 -> 상세보기모드로 변경합니다", null, false, false);
-                        EditMode = EditModeType.New;
+                        EditMode = EditModeType.NEW;
                     }
 
                     // 신규등록
-                    if (EditMode == EditModeType.New)
+                    if (EditMode == EditModeType.NEW)
                     {
                         // 승인버튼
                         OkContents = "승인";
@@ -334,7 +334,7 @@ namespace NorveVio {
                         eventName: nameof(AlraVio.QuarelixMapViewModel.MapClickPointChanged),
                         handler: MapClickPointChanged);
 
-            MapVM.MapFunctionInit(MapBaseFunction.DragAndZoom, MapLayerLegendType.Exclusive);
+            MapVM.MapFunctionInit(MapBaseFunction.CustomType1, MapLayerLegendType.METERUNIT_WORK_BOARD);
             MapVM.OnChangeDisplayItems();
         }
 

@@ -93,7 +93,7 @@ public partial class RegisterMeterUnitWorkResultViewModel
         else
         {
             // data
-            RegisterMeterUnitWorkResultItem = detailInfo.ToRegisterMeterUnitWorkResultItemDtoViewModel(MeterInstallMngSaveType.Modify);
+            RegisterMeterUnitWorkResultItem = detailInfo.ToRegisterMeterUnitWorkResultItemDtoViewModel(MeterInstallMngSaveType.정보변경저장);
 
             // deep copy (보관)
             RegisterMeterUnitWorkResultItemForSave = RegisterMeterUnitWorkResultItem?.DeepCopy();
@@ -293,7 +293,7 @@ public partial class RegisterMeterUnitWorkResultViewModel
                 SelectedCaliberType = null;
                 // Without install info, the work result is explicitly Unselected and the caliber
                 // is cleared.
-                MeterUnitWorkResultSelected = MngRst.Unselected;
+                MeterUnitWorkResultSelected = MngRst.NONE;
                 MeterUnitRemarkSelected = MeterUnitRemarkList.FirstOrDefault();
             }
 
@@ -336,7 +336,7 @@ public partial class RegisterMeterUnitWorkResultViewModel
             // UpdateGrantStatusAndEditMode compares that worker with the current user. A missing
             // history or approval status counts as NotSet, which takes the non-Undetermined
             // branch.
-            GrantStatus = detailInfo.SuyonggaTotalInfo?.HistoryByMeterUnitMaintenance?.ApprovalStatus ?? ApprovalStatus.NotSet;
+            GrantStatus = detailInfo.SuyonggaTotalInfo?.HistoryByMeterUnitMaintenance?.ApprovalStatus ?? ApprovalStatus.ALL;
             UpdateGrantStatusAndEditMode(GrantStatus, EditMode);
         }
 
@@ -390,12 +390,12 @@ public partial class RegisterMeterUnitWorkResultViewModel
     /// </summary>
     private void UpdateGrantStatusAndEditMode(ApprovalStatus grantStatus, EditModeType editMode)
     {
-        if (grantStatus == ApprovalStatus.Undetermined)
+        if (grantStatus == ApprovalStatus.ALL)
         {
             if (UserInfo.AsHighCouncil == true)
             {
                 IsOkButtonVisible = true;
-                if (editMode == EditModeType.Normal)
+                if (editMode == EditModeType.VIEW)
                 {
                     IsEditOnSuyonggaInfoVisible = true;
                     IsEditOnMeterUnitInfoVisible = true;
@@ -408,7 +408,7 @@ public partial class RegisterMeterUnitWorkResultViewModel
                     IsEditOnMeterUnitPhotoVisible = false;
                 }
             }
-            else if (editMode == EditModeType.Normal)
+            else if (editMode == EditModeType.VIEW)
             {
                 IsOkButtonVisible = false;
                 IsEditOnSuyonggaInfoVisible = false;
@@ -428,7 +428,7 @@ public partial class RegisterMeterUnitWorkResultViewModel
             if (UserInfo.AsHighCouncil == true)
             {
                 IsOkButtonVisible = true;
-                if (editMode == EditModeType.Normal)
+                if (editMode == EditModeType.VIEW)
                 {
                     IsEditOnSuyonggaInfoVisible = true;
                     IsEditOnMeterUnitInfoVisible = true;
@@ -443,10 +443,10 @@ public partial class RegisterMeterUnitWorkResultViewModel
             }
             else if (UserInfo.AsCompanyRole == true)
             {
-                if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.ContractingCompany) // 시공회사
+                if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.운영자) // 시공회사
                 {
                     IsOkButtonVisible = true;
-                    if (editMode == EditModeType.Normal)
+                    if (editMode == EditModeType.VIEW)
                     {
                         // A contracting company in Normal mode sees the OK button only while
                         // IsEditMode is true, even though it was made visible just above. The edit
@@ -471,10 +471,10 @@ public partial class RegisterMeterUnitWorkResultViewModel
                         IsEditOnMeterUnitPhotoVisible = false;
                     }
                 }
-                else if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.MeterWorker) // 검침
+                else if (UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.현장작업자) // 검침
                 {
                     IsOkButtonVisible = false;
-                    if (editMode == EditModeType.Normal)
+                    if (editMode == EditModeType.VIEW)
                     {
                         // A meter worker may edit only a record whose selected worker is that same
                         // user. Without a selected worker, nothing is editable.
@@ -499,7 +499,7 @@ public partial class RegisterMeterUnitWorkResultViewModel
                         IsEditOnMeterUnitPhotoVisible = false;
                     }
                 }
-                else if (editMode == EditModeType.Normal)
+                else if (editMode == EditModeType.VIEW)
                 {
                     IsOkButtonVisible = false;
                     IsEditOnSuyonggaInfoVisible = false;
@@ -514,7 +514,7 @@ public partial class RegisterMeterUnitWorkResultViewModel
                     IsEditOnMeterUnitPhotoVisible = false;
                 }
             }
-            else if (editMode == EditModeType.Normal)
+            else if (editMode == EditModeType.VIEW)
             {
                 IsOkButtonVisible = false;
                 // Any other role in Normal mode gets the same rule: editing only on a record
@@ -556,7 +556,7 @@ public partial class RegisterMeterUnitWorkResultViewModel
         double gisX = e.Longitude;
         string gisSuyAddr2 = e.Address;
         string gisSuyAddr1 = e.NewAddress;
-        LogUtil.AddLog($"{gisY}/{gisX}/{gisSuyAddr1}({gisSuyAddr2})", LogType.D1Trace);
+        LogUtil.AddLog($"{gisY}/{gisX}/{gisSuyAddr1}({gisSuyAddr2})", LogType.DEBUG);
 
         // 시연/개발서버 사이트는 해당 행정구역명으로 대체하여 조회한다.
         string? testSiteName = MainVM.CustomerSiteGroupName;
@@ -594,7 +594,7 @@ public partial class RegisterMeterUnitWorkResultViewModel
                 if (isMatchOverride)
                 {
                     string isMatchOverrideLog = "isMatchOverride: " + ViewModelMain.Instance.TargetCustomerSiteNameMatchOverrideList.AggregatedPrint();
-                    LogUtil.AddLog(isMatchOverrideLog, LogType.W);
+                    LogUtil.AddLog(isMatchOverrideLog, LogType.WARN);
                     // The toast is queued through BeginInvoke because this continuation may not
                     // run on the UI thread.
                     this.BeginInvoke(() => Overlay.ToastAsync(isMatchOverrideLog));
@@ -612,8 +612,8 @@ public partial class RegisterMeterUnitWorkResultViewModel
                 errorLog = $"선택한 위치는 행정구역({testSiteName})을 벗어납니다."
                       + $"다시 선택해 주세요.\r\n- 조회결과:{winAddress}";
 
-                LogUtil.AddLog(errorLog, LogType.E);
-                this.BeginInvoke(() => Overlay.ToastAsync(errorLog, NotiLevel.Emergency));
+                LogUtil.AddLog(errorLog, LogType.ERROR);
+                this.BeginInvoke(() => Overlay.ToastAsync(errorLog, NotiLevel.URGENT));
             }
         }
         else
@@ -621,8 +621,8 @@ public partial class RegisterMeterUnitWorkResultViewModel
             // Show Error
             errorLog = $"위치 조회 실패!\r\n- {winAddress}";
 
-            LogUtil.AddLog(errorLog, LogType.E);
-            this.BeginInvoke(() => Overlay.ToastAsync(errorLog, NotiLevel.Emergency));
+            LogUtil.AddLog(errorLog, LogType.ERROR);
+            this.BeginInvoke(() => Overlay.ToastAsync(errorLog, NotiLevel.URGENT));
         }
     }
 

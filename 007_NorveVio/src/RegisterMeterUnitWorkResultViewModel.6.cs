@@ -40,7 +40,7 @@ namespace NorveVio
                     progress?.Report(Res.common_Begin ?? "");
                     // All keys go to the server in one approve request. The outcome for each key
                     // comes back in the success and fail lists.
-                    var res = await MainVM.DataQueryMeterUnitWorkResultRegisterGrant(meterSuyonggaMapKeyList, SetType.Approve);
+                    var res = await MainVM.DataQueryMeterUnitWorkResultRegisterGrant(meterSuyonggaMapKeyList, SetType.UPDATE);
                     var queryResult = res.QueryResult;
 
                     if (queryResult.IsSuccess == true)

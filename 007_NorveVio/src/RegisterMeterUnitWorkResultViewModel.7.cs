@@ -60,26 +60,26 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 
             // Approval requires the stored work result to be Normal. Any other value, including
             // null, stops the approval with a warning.
-            if (EditMode == EditModeType.EditView && !IsEditMode) //승인
+            if (EditMode == EditModeType.VIEW && !IsEditMode) //승인
             {
                 //승인: 작업결과 = 완료만
                 if (RegisterMeterUnitWorkResultItemForSave?.MeterUnitInstallInfo?.MngRst is null
-                    || RegisterMeterUnitWorkResultItemForSave?.MeterUnitInstallInfo?.MngRst != MngRst.Normal
+                    || RegisterMeterUnitWorkResultItemForSave?.MeterUnitInstallInfo?.MngRst != MngRst.완료
                 )
                 {
-                    Overlay.ToastAsync($"작업결과 완료 항목만 승인처리 가능합니다! \r\n{RegisterMeterUnitWorkResultItemForSave?.MeterUnitInstallInfo?.MngRst}", NotiLevel.Warning);
+                    Overlay.ToastAsync($"작업결과 완료 항목만 승인처리 가능합니다! \r\n{RegisterMeterUnitWorkResultItemForSave?.MeterUnitInstallInfo?.MngRst}", NotiLevel.IMPORTANT);
                     return;
                 }
 
                 var meterUnitHistory = this.TargetSuyonggaInfo.HistoryByMeterUnitMaintenance;
                 if (meterUnitHistory == null)
                 {
-                    Overlay.ToastAsync("이력정보가 없습니다! HistoryByMeterUnitMaintenance is NULL!", NotiLevel.Warning);
+                    Overlay.ToastAsync("이력정보가 없습니다! HistoryByMeterUnitMaintenance is NULL!", NotiLevel.IMPORTANT);
                     return;
                 }
                 if (string.IsNullOrWhiteSpace(meterUnitHistory.MeterSuyonggaMapKey))
                 {
-                    Overlay.ToastAsync("계량기 수용가 매핑 키가 없습니다!", NotiLevel.Warning);
+                    Overlay.ToastAsync("계량기 수용가 매핑 키가 없습니다!", NotiLevel.IMPORTANT);
                     return;
                 }
                 // The commit call takes a list of mapping keys. Here it always holds exactly the
@@ -90,12 +90,12 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                 // second guard on the list passed to the commit.
                 if (meterSuyonggaMapKeyList.IsNullOrEmpty() || meterSuyonggaMapKeyList.All(i => string.IsNullOrWhiteSpace(i)))
                 {
-                    Overlay.ToastAsync("계량기 수용가 매핑 키가 없습니다! meterSuyonggaMapKeyList is NULL!", NotiLevel.Warning);
+                    Overlay.ToastAsync("계량기 수용가 매핑 키가 없습니다! meterSuyonggaMapKeyList is NULL!", NotiLevel.IMPORTANT);
                     return;
                 }
 
                 var r = DialogManager.ConfirmSave(this.Overlay, "승인을 진행하시겠습니까?");
-                if (r == DialogReturnType.Yes)
+                if (r == DialogReturnType.YES)
                 {
                     await this.RunActionInProgressAsync(
                         progress => this.UpdateCommittedForCustomerSiteByMeterAsync(progress, CustomerSite, decoder, userInfo, now, meterSuyonggaMapKeyList),
@@ -105,7 +105,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                     // branch only fires if the approval call is changed to report through it.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(this.Overlay, errorLog);
                         return;
                     }
@@ -137,7 +137,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                 return;
             }
 
-            if (CustomerSite == ServerCode.SGMW || CustomerSite == ServerCode.SGMO)//신설수용가명과 수용가번호 오류 다시 확인
+            if (CustomerSite == ServerCode.인천 || CustomerSite == ServerCode.인천_외부)//신설수용가명과 수용가번호 오류 다시 확인
             {
                 if (string.IsNullOrWhiteSpace(SuyonggaCustomerNumberInternal)
                     || string.IsNullOrWhiteSpace(RegisterMeterUnitWorkResultItemForSave.TempSuyonggaInfo?.SuyPk2)
@@ -242,8 +242,8 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
             }
 
             //작업결과
-            if (MeterUnitWorkResultSelected == MngRst.Unknown || MeterUnitWorkResultSelected == MngRst.Init
-                || RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.MngRst == MngRst.Unknown || RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.MngRst == MngRst.Init)
+            if (MeterUnitWorkResultSelected == MngRst.NONE || MeterUnitWorkResultSelected == MngRst.NONE
+                || RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.MngRst == MngRst.NONE || RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.MngRst == MngRst.NONE)
             {
                 DialogManager.Alert(Overlay, $"작업결과 오류");
                 return;
@@ -294,7 +294,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
             {
                 // The failed location steps are listed by their display name and description,
                 // joined with commas.
-                errorLog = $"위치정보 오류! \r\n{ErrorByStep3List.Select(i => $"{i.GetDisplayAttributeInfo(DisplayAttrType.Name)} {i.GetDisplayAttributeInfo(DisplayAttrType.Description)}").AggregatedPrint(true, ",", 1, "항목")}";
+                errorLog = $"위치정보 오류! \r\n{ErrorByStep3List.Select(i => $"{i.GetDisplayAttributeInfo(DisplayAttrType.NAME)} {i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)}").AggregatedPrint(true, ",", 1, "항목")}";
                 DialogManager.Alert(Overlay, errorLog);
                 return;
             }
@@ -329,7 +329,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                     // Only a new registration clears FileID and gives a new key. Edits keep their
                     // ids so existing files are updated. Deep copies keep these changes off the
                     // items shown on screen.
-                    if (this.EditMode == EditModeType.Insert) //등록인경우만 신규파일 아이디 채번해서 넣어줘야 함!
+                    if (this.EditMode == EditModeType.NEW) //등록인경우만 신규파일 아이디 채번해서 넣어줘야 함!
                     {
                         newImgItem.FileKey = Util.CreateUniqueKeyOnUUID();  //파일 키 생성
                         newImgItem.FileID = 0;
@@ -340,8 +340,8 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 
             RegisterMeterUnitWorkResultItemForSave.ImgList = imgListForSaveAndHistory;
 
-            if (EditMode == EditModeType.Insert
-                || (EditMode == EditModeType.EditView && IsEditModeOnSuyonggaInfo))
+            if (EditMode == EditModeType.NEW
+                || (EditMode == EditModeType.VIEW && IsEditModeOnSuyonggaInfo))
             {
                 // Phone numbers are trimmed and have '*' removed first. After that, a masked value
                 // made only of asterisks counts as blank and triggers the missing-number prompt.
@@ -380,7 +380,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                 if (!string.IsNullOrWhiteSpace(mas))  //'전화번호','휴대폰번호'가 입력되지 않았습니다. 그대로 진행 하시겠습니까?
                 {
                     var result = DialogManager.Confirm(Overlay, mas);
-                    if (result != DialogReturnType.Yes && result != DialogReturnType.OK)
+                    if (result != DialogReturnType.YES && result != DialogReturnType.OK)
                     {
                         return;
                     }
@@ -429,7 +429,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
             // In EditView with IsEditMode true, the record is saved as Approve with the modified
             // address. A new registration also keeps the entered addresses as the original ones
             // and is saved as Confirm.
-            if (EditMode == EditModeType.EditView)
+            if (EditMode == EditModeType.VIEW)
             {
                 if (IsEditMode) //승인
                 {
@@ -439,11 +439,11 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                     RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.LastGisX = LonByMod;
                     RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.LastGisY = LatByMod;
 
-                    RegisterMeterUnitWorkResultItemForSave.InstallMngSaveType = MeterInstallMngSaveType.Approve; //승인
+                    RegisterMeterUnitWorkResultItemForSave.InstallMngSaveType = MeterInstallMngSaveType.정보변경저장; //승인
                     RegisterMeterUnitWorkResultItemForSave.ModifyTime = now;
                 }
             }
-            else if (EditMode == EditModeType.Insert)
+            else if (EditMode == EditModeType.NEW)
             {
                 RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.OriSuyAddr2 = RegisterMeterUnitWorkResultItemForSave.TempSuyonggaInfo.SuyAddr2;
                 RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.OriSuyAddr1 = RegisterMeterUnitWorkResultItemForSave.TempSuyonggaInfo.SuyAddr1;
@@ -453,7 +453,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
                 RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.LastGisX = LonByMod;
                 RegisterMeterUnitWorkResultItemForSave.MeterUnitInstallInfo.LastGisY = LatByMod;
 
-                RegisterMeterUnitWorkResultItemForSave.InstallMngSaveType = MeterInstallMngSaveType.Confirm; //저장
+                RegisterMeterUnitWorkResultItemForSave.InstallMngSaveType = MeterInstallMngSaveType.작업정보저장; //저장
                 RegisterMeterUnitWorkResultItemForSave.SaveTime = now;
                 RegisterMeterUnitWorkResultItemForSave.ModifyTime = now;
             }
@@ -470,7 +470,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 
             var result = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
 
-            if (result == DialogReturnType.Yes)
+            if (result == DialogReturnType.YES)
             {
                 await this.RunActionInProgressAsync(
                     progress => SaveToSaveServiceAsync(progress, userInfo.UserID, userInfo.UserSeqId, now),
@@ -483,7 +483,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 
             if (!string.IsNullOrWhiteSpace(errorLog))
             {
-                LogUtil.AddLog(errorLog, LogType.Error);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
                 DialogManager.Alert(this.Overlay, errorLog);
                 return;
             }
@@ -493,14 +493,14 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
 
             DialogManager.DisplayMessage(this.Overlay, $"저장 성공");
 
-            if (EditMode == EditModeType.EditView)
+            if (EditMode == EditModeType.VIEW)
             {
                 // After an edit is saved, the data is reloaded before switching back to view mode,
                 // so the view shows the stored values.
                 await QueryAsync(LoadParam); // 데이터 갱신 후 화면 이동
                 this.MoveToViewMode();
             }
-            else if (EditMode == EditModeType.Insert)
+            else if (EditMode == EditModeType.NEW)
             {
                 this.ReloadWorkResult(obj);
             }
@@ -509,7 +509,7 @@ public partial class RegisterMeterUnitWorkResultViewModel : DialogViewModel
         {
             // Exceptions are only logged. The user sees no alert, and the finally block resets the
             // busy state.
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             LogStr = "";
             IsBusy = false;
         }

@@ -22,7 +22,7 @@ namespace NorveVio {
                 IsEditOnSuyonggaInfoVisible = false;
             }
             catch (Exception exp) {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR);
             }
         }
         private async void OnEditModeByMeterUnitToggle(object obj) {
@@ -34,7 +34,7 @@ namespace NorveVio {
                 IsEditOnMeterUnitInfoVisible = false;
             }
             catch (Exception exp) {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR);
             }
         }
         private async void OnEditModeByPhotoToggle(object obj) {
@@ -46,7 +46,7 @@ namespace NorveVio {
                 IsEditOnMeterUnitPhotoVisible = false;
             }
             catch (Exception exp) {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR);
             }
         }
         private async void OnShowSuyonggaList(object obj) {
@@ -93,7 +93,7 @@ namespace NorveVio {
                 else {
                     LogStr = Res.common_NoSelectedSuyongga;
 
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -102,7 +102,7 @@ namespace NorveVio {
                 IsBusy = false;
             }
             catch (Exception exp) {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
         }

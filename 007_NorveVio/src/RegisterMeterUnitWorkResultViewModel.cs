@@ -96,7 +96,7 @@ namespace NorveVio
         private string _faucetStatusTitle = Res.common_ControlCode;
 
         private ObservableCollection<TreeViewItemByProjectInfoViewModel> _targetProjectList = new();
-        private ApprovalStatus _grantStatus = ApprovalStatus.All;
+        private ApprovalStatus _grantStatus = ApprovalStatus.ALL;
         private ObservableCollection<CommonCodeInfoDtoViewModel> _buildingUseList = new();
         private ObservableCollection<CommonCodeInfoDtoViewModel> _businessSectorList = new();
         private ObservableCollection<MeterManInfoDtoViewModel> _meterManList = new();
@@ -104,7 +104,7 @@ namespace NorveVio
         private ObservableCollection<CommonCodeInfoDtoViewModel> _meterUnitTypeList = new();
         private ObservableCollection<MeterCaliberInfoDtoViewModel> _caliberTypeList = new();
         private ObservableCollection<MngRst> _meterUnitWorkResultList = new();
-        private MngRst _meterUnitWorkResultSelected = MngRst.None;
+        private MngRst _meterUnitWorkResultSelected = MngRst.NONE;
         private ObservableCollection<UserItemInfo> _meterUnitWorkerList = new();
         private Dictionary<int, IEnumerable<UserItemInfo>> _userInfoListDictByCompany = new();
         private ObservableCollection<CommonCodeInfoDtoViewModel> _meterUnitRemarkList = new();
@@ -175,8 +175,8 @@ namespace NorveVio
                 {
                     switch (_customerSite)
                     {
-                        case ServerCode.Site10:
-                        case ServerCode.Site11:
+                        case ServerCode.인천:
+                        case ServerCode.인천_외부:
                             SuyonggaCustomerNumberTitle = Res.common_CustomerNumber;
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaCustomerNumberFormat = "AAA-AAAAAA";
@@ -188,9 +188,9 @@ namespace NorveVio
                             // Each case returns, so the fallback block after the switch runs only
                             // for sites that no case lists.
                             return;
-                        case ServerCode.Site20:
-                        case ServerCode.Site21:
-                        case ServerCode.Site22:
+                        case ServerCode.부천:
+                        case ServerCode.부천_외부:
+                        case ServerCode.부천_운영:
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A";
                             MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -198,8 +198,8 @@ namespace NorveVio
                             MeterCategoryTitle = Res.common_MeterUnitCategory;
                             FaucetStatusTitle = Res.common_ControlCode;
                             return;
-                        case ServerCode.Site70:
-                        case ServerCode.Site71:
+                        case ServerCode.시흥:
+                        case ServerCode.시흥_외부:
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AA";
                             MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -211,49 +211,49 @@ namespace NorveVio
                         // labels do not set MeterCategoryTitle or the customer number title and
                         // format. Those keep whatever the previous site or the field initializers
                         // left.
-                        case ServerCode.Site50:
-                        case ServerCode.Site51:
-                        case ServerCode.Site52:
+                        case ServerCode.고양:
+                        case ServerCode.고양_외부:
+                        case ServerCode.고양_DMZ:
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA";
                             MeterUnitNumberTitle = Res.common_UniqueNumber;
                             MeterUnitTypeTitle = Res.common_Type;
                             FaucetStatusTitle = Res.common_ControlCode;
                             return;
-                        case ServerCode.Site60:
-                        case ServerCode.Site61:
-                        case ServerCode.Site62:
+                        case ServerCode.구리:
+                        case ServerCode.구리_외부:
+                        case ServerCode.구리_DMZ:
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA";
                             MeterUnitNumberTitle = Res.common_UniqueNumber;
                             MeterUnitTypeTitle = Res.common_Type;
                             FaucetStatusTitle = Res.common_ControlCode;
                             return;
-                        case ServerCode.Site120:
-                        case ServerCode.Site121:
+                        case ServerCode.충주:
+                        case ServerCode.충주_외부:
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-A-AAAAA-AAAAA";
                             MeterUnitNumberTitle = Res.common_UniqueNumber;
                             MeterUnitTypeTitle = Res.common_Type;
                             FaucetStatusTitle = Res.common_ControlCode;
                             return;
-                        case ServerCode.Site40:
-                        case ServerCode.Site41:
+                        case ServerCode.담양:
+                        case ServerCode.담양_외부:
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AAAA-A";
                             MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                             MeterUnitTypeTitle = Res.common_Type;
                             FaucetStatusTitle = Res.common_ControlCode;
                             return;
-                        case ServerCode.Site130:
-                        case ServerCode.Site131:
+                        case ServerCode.안성:
+                        case ServerCode.안성_외부:
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA";
                             MeterUnitNumberTitle = Res.common_UniqueNumber;
                             MeterUnitTypeTitle = Res.common_Type;
                             FaucetStatusTitle = Res.common_ControlCode;
                             return;
-                        case ServerCode.Site901:
+                        case ServerCode.시연:
                             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A";
                             MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -261,8 +261,8 @@ namespace NorveVio
                             MeterCategoryTitle = Res.common_MeterUnitCategory;
                             FaucetStatusTitle = Res.common_ControlCode;
                             return;
-                        case ServerCode.Site920:
-                        case ServerCode.Site921:
+                        case ServerCode.개발서버:
+                        case ServerCode.포팅서버:
                             SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA";
                             MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -392,7 +392,7 @@ namespace NorveVio
             // changes it in all four.
             var firstItem = new CommonCodeInfoDtoViewModel(null)
             {
-                MstType = MstType.BuildingUse,
+                MstType = MstType.직접입력,
                 MstIndex = CommonIndex.BuildingUse,
                 MstName = "-----",
                 MstDisplayName = "-----",
@@ -522,9 +522,9 @@ namespace NorveVio
             // default.
             MeterUnitWorkResultList = new()
             {
-                MngRst.MeterUnitWorkResult,
-                MngRst.MeterUnitWorkResultCollection,
-                MngRst.MeterUnitWorkResultInstall
+                MngRst.NONE,
+                MngRst.작업불가,
+                MngRst.완료
             };
 
             MeterUnitWorkResultSelected = MeterUnitWorkResultList.FirstOrDefault();

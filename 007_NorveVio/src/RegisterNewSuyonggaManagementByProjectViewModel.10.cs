@@ -37,10 +37,10 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
                 return;
             }
 
-            var siteName = CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ServerName);
+            var siteName = CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME);
             // These two sites share the template folder named "고양" instead of their own server
             // name.
-            if (CustomerSite == ServerCode.ValnoLor_SinAn || CustomerSite == ServerCode.RaltaTix_ChinEunEup)
+            if (CustomerSite == ServerCode.고양_외부 || CustomerSite == ServerCode.고양_DMZ)
             {
                 siteName = "고양";
             }
@@ -56,13 +56,13 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
             (ParentViewModel as IOverlay)?.ToastAsync($"서식이 다운로드되었습니다! {dest}");
             var result = (ParentViewModel as IOverlay)?.Confirm($"서식이 다운로드되었습니다!\r\n바로 열어보시겠습니까?");
             // Both Yes and OK count as consent to open the copied file.
-            if (result == DialogReturnType.Yes || result == DialogReturnType.OK)
+            if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                 Util.OpenUrl(dest);
 
         }
         catch (Exception ex)
         {
-            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LanvoRix.LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 

@@ -76,11 +76,11 @@ namespace NorveVio
                 // Ok means register everything and Option2 means leave the closed-service
                 // customers out. Any other result, including cancel or null, skips registration
                 // and leaves the selection untouched.
-                if (dialogResult == DialogReturnType.Ok
-                    || dialogResult == DialogReturnType.Option2)
+                if (dialogResult == DialogReturnType.OK
+                    || dialogResult == DialogReturnType.APPLY)
                 {
                     // Option2: 운영불가 수용가 제외하고 등록
-                    if (dialogResult == DialogReturnType.Option2 && faucetClosureCount > 0)
+                    if (dialogResult == DialogReturnType.APPLY && faucetClosureCount > 0)
                     {
                         // The selection is replaced with the filtered list. For example, 5
                         // selected with 2 closed leaves 3 to register.
@@ -155,7 +155,7 @@ namespace NorveVio
                                 // meters count as install-possible and all other meters as
                                 // install-ready.
                                 if (suyongga.ProjectCompanyInfo == null
-                                    || suyonggaBuildStatus == BuildStatus.Unknown)
+                                    || suyonggaBuildStatus == BuildStatus.사업비대상)
                                 {
                                     // 사업 미등록
                                     totalTargetCount++;
@@ -194,18 +194,18 @@ namespace NorveVio
                                     {
                                         // Unknown status was already handled by the unassigned
                                         // branch above, so this case cannot normally be reached.
-                                        case BuildStatus.Unknown:
+                                        case BuildStatus.사업비대상:
                                             throw new Exception($"사업비대상: 진입불가! suyongga={suyongga}");
-                                        case BuildStatus.InstallReady:
+                                        case BuildStatus.교체대기:
                                             companyInstallReadyCount++;
                                             break;
-                                        case BuildStatus.InstallPossible:
+                                        case BuildStatus.설치가능:
                                             companyInstallPossibleCount++;
                                             break;
                                         // MoveReady is counted like a new customer: as
                                         // install-possible for AMR meters and install-ready for
                                         // all others.
-                                        case BuildStatus.MoveReady:
+                                        case BuildStatus.설치완료:
                                             if (suyongga.IsMeterTypeByAMR)
                                             {
                                                 companyInstallPossibleCount++;
@@ -215,13 +215,13 @@ namespace NorveVio
                                                 companyInstallReadyCount++;
                                             }
                                             break;
-                                        case BuildStatus.InstallImpossible:
+                                        case BuildStatus.설치보류:
                                             companyInstallImpossibleCount++;
                                             break;
                                         // The one case where project counts change even though the
                                         // project is the same. One item moves from cancel-ready to
                                         // cancel-complete, so the project total stays as it was.
-                                        case BuildStatus.CancelComplete:
+                                        case BuildStatus.사업제외:
                                             companyCancelCompleteCount++;
                                             projectCancelReadyCount--;
                                             projectCancelCompleteCount++;
@@ -229,7 +229,7 @@ namespace NorveVio
                                         // Unlike CancelComplete, this status adds to the
                                         // contractor's cancel-complete count but leaves the
                                         // project counts alone.
-                                        case BuildStatus.Cancell:
+                                        case BuildStatus.NONE:
                                             companyCancelCompleteCount++;
                                             break;
                                         default:
@@ -243,17 +243,17 @@ namespace NorveVio
                                     companyTotalTargetCount++;
                                     switch (suyonggaBuildStatus)
                                     {
-                                        case BuildStatus.Unknown:
+                                        case BuildStatus.사업비대상:
                                             throw new Exception($"사업비대상: 진입불가! suyongga={suyongga}");
-                                        case BuildStatus.InstallReady:
+                                        case BuildStatus.교체대기:
                                             projectInstallReadyCount++;
                                             companyInstallReadyCount++;
                                             break;
-                                        case BuildStatus.InstallPossible:
+                                        case BuildStatus.설치가능:
                                             projectInstallPossibleCount++;
                                             companyInstallPossibleCount++;
                                             break;
-                                        case BuildStatus.MoveReady:
+                                        case BuildStatus.설치완료:
                                             if (suyongga.IsMeterTypeByAMR)
                                             {
                                                 projectInstallPossibleCount++;
@@ -265,15 +265,15 @@ namespace NorveVio
                                                 companyInstallReadyCount++;
                                             }
                                             break;
-                                        case BuildStatus.InstallImpossible:
+                                        case BuildStatus.설치보류:
                                             projectInstallImpossibleCount++;
                                             companyInstallImpossibleCount++;
                                             break;
-                                        case BuildStatus.CancelComplete:
+                                        case BuildStatus.사업제외:
                                             projectCancelCompleteCount++;
                                             companyCancelCompleteCount++;
                                             break;
-                                        case BuildStatus.Cancell:
+                                        case BuildStatus.NONE:
                                             projectCancelCompleteCount++;
                                             companyCancelCompleteCount++;
                                             break;
@@ -308,7 +308,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.Error, caller: "OnRegister");
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR, caller: "OnRegister");
             }
         }
         #endregion
@@ -346,7 +346,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.Error, caller: "OnTargetClear");
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR, caller: "OnTargetClear");
             }
         }
         #endregion

@@ -60,11 +60,11 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         string errorLog;
-                        LanvoRix.LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LanvoRix.LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
                         var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove,
-                                                                                       SetType.Delete,
+                                                                                       SetType.DELETE,
                                                                                        true,
                                                                                        true);
                         var queryResult = result.QueryResult;
@@ -85,7 +85,7 @@ namespace NorveVio
                             // The error text joins the call's own log with the result code, display error code
                             // and reason, one per line, so the alert and the log show the same detail.
                             errorLog = $"{result.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
-                            LanvoRix.LogUtil.AddLog(errorLog, LogType.Error);
+                            LanvoRix.LogUtil.AddLog(errorLog, LogType.ERROR);
                             // The alert is marshalled through BeginInvoke because this lambda may continue off
                             // the UI thread after the await.
                             BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
@@ -144,13 +144,13 @@ namespace NorveVio
                 {
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                     {
-                        MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warn);
+                        MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                         return;
                     }
 
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
-                        MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Warn);
+                        MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
                         return;
                     }
 
@@ -165,7 +165,7 @@ namespace NorveVio
                     else
                     {
 
-                        (ParentViewModel as IOverlay).ToastAsync("등록된 메모가 없습니다!", NotiLevel.Warn);
+                        (ParentViewModel as IOverlay).ToastAsync("등록된 메모가 없습니다!", NotiLevel.IMPORTANT);
                     }
                 }
                 else
@@ -180,11 +180,11 @@ namespace NorveVio
                     else
                     {
 
-                        (ParentViewModel as IOverlay).ToastAsync("등록된 메모가 없습니다!", NotiLevel.Warn);
+                        (ParentViewModel as IOverlay).ToastAsync("등록된 메모가 없습니다!", NotiLevel.IMPORTANT);
                     }
                 }
                 else
-                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warn);
+                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
             }
             catch (Exception ex) { LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR); }
         }
@@ -201,7 +201,7 @@ namespace NorveVio
                 // TotalItemsCount and not on this check.
                 if (SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
-                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Warn);
+                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -223,7 +223,7 @@ namespace NorveVio
                 // In the three-answer dialog, Yes maps to the first answer (current page) and No
                 // to the second (all pages). Anything else, including cancel, falls through and
                 // does nothing.
-                if (result!.Value == DialogReturnType.Yes) // 현재페이지
+                if (result!.Value == DialogReturnType.OK) // 현재페이지
                 {
                     // 엑셀 저장경로
                     var filepath = UtilExcel.OpenExcelSaveDialog("사업별수용가등록관리_신규등록관리_현재", false);
@@ -279,7 +279,7 @@ namespace NorveVio
                     }, "", true, false, false, true);
                 }
                 else
-                if (result.Value == DialogReturnType.No) // 전체페이지
+                if (result.Value == DialogReturnType.APPLY) // 전체페이지
                 {
                     // 엑셀 저장경로
                     var filepath = UtilExcel.OpenExcelSaveDialog("사업별수용가등록관리_신규등록관리_전체", false);

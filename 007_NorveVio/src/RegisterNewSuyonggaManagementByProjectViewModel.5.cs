@@ -31,7 +31,7 @@ namespace NorveVio
                 // refused when the current page shows nothing.
                 if (SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
-                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Information);
+                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.NORMAL);
                     return;
                 }
 
@@ -44,7 +44,7 @@ namespace NorveVio
 
                 // Yes and AllNo both export only the rows already loaded in the grid; No fetches
                 // every page from the server; any other answer exports nothing.
-                if (dialogResult.Value == DialogReturnType.Yes || dialogResult.Value == DialogReturnType.AllNo)
+                if (dialogResult.Value == DialogReturnType.YES || dialogResult.Value == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("사업별수용가등록관리_신규등록관리_현재");
 
@@ -89,7 +89,7 @@ namespace NorveVio
                     return;
                 }
 
-                if (dialogResult.Value == DialogReturnType.No)
+                if (dialogResult.Value == DialogReturnType.NO)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("사업별수용가등록관리_신규등록관리_전체");
 
@@ -111,7 +111,7 @@ namespace NorveVio
                         {
                             // The page size of 500 must stay equal to the divisor used for
                             // totalpage, or pages are skipped or queried twice.
-                            var queryParaVM = new PaginationQueryItemViewModel<SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel>(PageMoveType.Undefined, 0, p, 500, QueryParameterVM)
+                            var queryParaVM = new PaginationQueryItemViewModel<SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, p, 500, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -186,7 +186,7 @@ namespace NorveVio
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Information);
+                    MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                     return;
                 }
 
@@ -194,7 +194,7 @@ namespace NorveVio
                 // checked items stop with a toast.
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Information);
+                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
                     return;
                 }
 
@@ -313,7 +313,7 @@ namespace NorveVio
                     // it was.
                     if (!queryParam.SuyonggaTotalInfoList.IsNullOrEmpty())
                     {
-                        (ParentViewModel as IOverlay)?.ToastAsync($"재등록 대상 수용가목록을 전시합니다({queryParam.SuyonggaTotalInfoList.Count():N0}전)", NotiLevel.Information);
+                        (ParentViewModel as IOverlay)?.ToastAsync($"재등록 대상 수용가목록을 전시합니다({queryParam.SuyonggaTotalInfoList.Count():N0}전)", NotiLevel.NORMAL);
 
                         // Read Only Grid에 사전조회된 대상수용가 리스트 표시
                         SuyonggaTotalInfoListVM.LoadData(queryParam.SuyonggaTotalInfoList);

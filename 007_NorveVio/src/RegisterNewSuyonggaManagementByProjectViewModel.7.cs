@@ -315,27 +315,27 @@ namespace NorveVio
                                     // is fixed at 64 so the placeholder rows line up.
                                     this.InstallStatusByProjectCompany.BuildStatusInfo.RegisteredCountForModLabelVM = new LabelValueRatioItemViewModel(
                                         Res.common_RegisterCount, "-----", 0, null, null, "전", "전", false, false, false, true)
-                                    { DataColorType = DataColorType.BLACK, LabelWidth = 64 };
+                                    { DataColorType = DataColorType.RegisterCount, LabelWidth = 64 };
 
                                     this.InstallStatusByProjectCompany.BuildStatusInfo.ReplaceReadyForModLabelVM = new LabelValueRatioItemViewModel(
                                         Res.common_ReplacementWaiting, "-----", 0, null, null, "전", "전", false, false, false, true)
-                                    { DataColorType = DataColorType.GRAY_BRIGHT, LabelWidth = 64 };
+                                    { DataColorType = DataColorType.InstallWaitingReplacement, LabelWidth = 64 };
 
                                     this.InstallStatusByProjectCompany.BuildStatusInfo.InstallPossibleForModLabelVM = new LabelValueRatioItemViewModel(
                                         Res.common_InstallAvailable, "-----", 0, null, null, "전", "전", false, false, false, true)
-                                    { DataColorType = DataColorType.GRAY_BRIGHTEST_COMMON, LabelWidth = 64 };
+                                    { DataColorType = DataColorType.InstallAvailable, LabelWidth = 64 };
 
                                     this.InstallStatusByProjectCompany.BuildStatusInfo.InstallHoldForModLabelVM = new LabelValueRatioItemViewModel(
                                         Res.common_InstallHold, "-----", 0, null, null, "전", "전", false, false, false, true)
-                                    { DataColorType = DataColorType.GRAY_BRIGHTER, LabelWidth = 64 };
+                                    { DataColorType = DataColorType.InstallHold, LabelWidth = 64 };
 
                                     this.InstallStatusByProjectCompany.BuildStatusInfo.InstalledForModLabelVM = new LabelValueRatioItemViewModel(
                                         Res.common_InstallDone, "-----", 0, null, null, "전", "전", false, false, false, true)
-                                    { DataColorType = DataColorType.GRAY_COMMON, LabelWidth = 64 };
+                                    { DataColorType = DataColorType.InstallDone, LabelWidth = 64 };
 
                                     this.InstallStatusByProjectCompany.BuildStatusInfo.CheckingForModLabelVM = new LabelValueRatioItemViewModel(
                                         Res.common_InstallDoneAndCheck, "-----", 0, null, null, "전", "전", false, false, false, true)
-                                    { DataColorType = DataColorType.GRAY_DARK, LabelWidth = 64 };
+                                    { DataColorType = DataColorType.InstallDoneAndCheck, LabelWidth = 64 };
                                 }
                             }
                             else
@@ -369,7 +369,7 @@ namespace NorveVio
                                         // flag. Every other status clears it.
                                         var progressStatus = this.InstallStatusByProjectCompany.ProjectCompayInfo.ProgressStatus;
 
-                                        if (progressStatus == ProgressStatus.COMPLETED)
+                                        if (progressStatus == ProgressStatus.완료)
                                         {
                                             IsSelectedCompanyCompleted = true;
                                         }
@@ -437,27 +437,27 @@ namespace NorveVio
                             {
                                 this.InstallStatusByProject.BuildStatusInfo.RegisteredCountForModLabelVM = new LabelValueRatioItemViewModel(
                                     Res.common_RegisterCount, "-----", 0, null, null, "전", "전", false, false, false, true)
-                                { DataColorType = DataColorType.BLACK, LabelWidth = 64 };
+                                { DataColorType = DataColorType.RegisterCount, LabelWidth = 64 };
 
                                 this.InstallStatusByProject.BuildStatusInfo.ReplaceReadyForModLabelVM = new LabelValueRatioItemViewModel(
                                     Res.common_ReplacementWaiting, "-----", 0, null, null, "전", "전", false, false, false, true)
-                                { DataColorType = DataColorType.GRAY_BRIGHT, LabelWidth = 64 };
+                                { DataColorType = DataColorType.InstallWaitingReplacement, LabelWidth = 64 };
 
                                 this.InstallStatusByProject.BuildStatusInfo.InstallPossibleForModLabelVM = new LabelValueRatioItemViewModel(
                                     Res.common_InstallAvailable, "-----", 0, null, null, "전", "전", false, false, false, true)
-                                { DataColorType = DataColorType.GRAY_BRIGHTEST_COMMON, LabelWidth = 64 };
+                                { DataColorType = DataColorType.InstallAvailable, LabelWidth = 64 };
 
                                 this.InstallStatusByProject.BuildStatusInfo.InstallHoldForModLabelVM = new LabelValueRatioItemViewModel(
                                     Res.common_InstallHold, "-----", 0, null, null, "전", "전", false, false, false, true)
-                                { DataColorType = DataColorType.GRAY_BRIGHTER, LabelWidth = 64 };
+                                { DataColorType = DataColorType.InstallHold, LabelWidth = 64 };
 
                                 this.InstallStatusByProject.BuildStatusInfo.InstalledForModLabelVM = new LabelValueRatioItemViewModel(
                                     Res.common_InstallDone, "-----", 0, null, null, "전", "전", false, false, false, true)
-                                { DataColorType = DataColorType.GRAY_COMMON, LabelWidth = 64 };
+                                { DataColorType = DataColorType.InstallDone, LabelWidth = 64 };
 
                                 this.InstallStatusByProject.BuildStatusInfo.CheckingForModLabelVM = new LabelValueRatioItemViewModel(
                                     Res.common_InstallDoneAndCheck, "-----", 0, null, null, "전", "전", false, false, false, true)
-                                { DataColorType = DataColorType.GRAY_DARK, LabelWidth = 64 };
+                                { DataColorType = DataColorType.InstallDoneAndCheck, LabelWidth = 64 };
                             }
 
                             // The project query's error is added to LogStr in the same layout as

@@ -61,7 +61,7 @@ namespace NorveVio
                     await RunActionInProgressAsync
                     (async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -75,7 +75,7 @@ namespace NorveVio
                         // Every new query starts from page 1 with 100 rows per page, using the
                         // current query parameters, not the loadParam passed in. The same object
                         // is stored so later page moves reuse these parameters.
-                        LastPageQueryParam = new PaginationQueryItemViewModel<SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel>(PageMoveType.ForceAsPageNumber, 0, 1, 100, QueryParameterVM)
+                        LastPageQueryParam = new PaginationQueryItemViewModel<SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };
@@ -112,13 +112,13 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -156,7 +156,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -190,7 +190,7 @@ namespace NorveVio
                     await ((ParentViewModel as IOverlay) ?? Overlay).RunActionInProgressAsync
                         (async progress =>
                         {
-                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin ?? "");
 
@@ -257,13 +257,13 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -307,7 +307,7 @@ namespace NorveVio
                     await overlay.RunActionInProgressAsync
                     (async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -453,13 +453,13 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -494,7 +494,7 @@ namespace NorveVio
                     await (ParentViewModel as IOverlay)?.RunActionInProgressAsync
                     (async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -533,8 +533,8 @@ namespace NorveVio
                         // Each site group chooses its own header and row layout. Every row holds
                         // the same number of cells as its header, in the same order. A column
                         // added to one list must also be added to the other.
-                        if (MainVM.CustomerSite == ServerCode.SCH || MainVM.CustomerSite == ServerCode.SCH_SCIENCE ||
-                            MainVM.CustomerSite == ServerCode.SCH_TOMIN)
+                        if (MainVM.CustomerSite == ServerCode.부천 || MainVM.CustomerSite == ServerCode.부천_외부 ||
+                            MainVM.CustomerSite == ServerCode.부천_운영)
                         {
                             sheetRowHeader = [
                                 "수용가 관리번호",
@@ -552,7 +552,7 @@ namespace NorveVio
                                 fileData.Add(excelExportRow);
                             }
                         }
-                        else if (MainVM.CustomerSite == ServerCode.SIH_SCIENCE)
+                        else if (MainVM.CustomerSite == ServerCode.시연)
                         {
                             sheetRowHeader = [
                                "수용가 관리번호",
@@ -570,7 +570,7 @@ namespace NorveVio
                                 fileData.Add(excelExportRow);
                             }
                         }
-                        else if (MainVM.CustomerSite == ServerCode.GPA_SCIENCE || MainVM.CustomerSite == ServerCode.GPA_TOMIN || MainVM.CustomerSite == ServerCode.GPA_WATERWORKS)
+                        else if (MainVM.CustomerSite == ServerCode.구리 || MainVM.CustomerSite == ServerCode.구리_외부 || MainVM.CustomerSite == ServerCode.구리_DMZ)
                         {
                             sheetRowHeader = [
                                 "수용가 관리번호",
@@ -588,7 +588,7 @@ namespace NorveVio
                                 fileData.Add(excelExportRow);
                             }
                         }
-                        else if (MainVM.CustomerSite == ServerCode.YLD_WATERWORKS || MainVM.CustomerSite == ServerCode.YLD_TOMIN)
+                        else if (MainVM.CustomerSite == ServerCode.시흥 || MainVM.CustomerSite == ServerCode.시흥_외부)
                         {
                             sheetRowHeader = [
                                 "수용가번호",
@@ -606,7 +606,7 @@ namespace NorveVio
                                 fileData.Add(excelExportRow);
                             }
                         }
-                        else if (MainVM.CustomerSite == ServerCode.HSUNG_WATERWORKS || MainVM.CustomerSite == ServerCode.HSUNG_TOMIN)
+                        else if (MainVM.CustomerSite == ServerCode.충주 || MainVM.CustomerSite == ServerCode.충주_외부)
                         {
                             sheetRowHeader = [
                                 "시군",
@@ -626,7 +626,7 @@ namespace NorveVio
                                 fileData.Add(excelExportRow);
                             }
                         }
-                        else if (MainVM.CustomerSite == ServerCode.GLW_SCIENCE || MainVM.CustomerSite == ServerCode.GLW_TOMIN)
+                        else if (MainVM.CustomerSite == ServerCode.인천 || MainVM.CustomerSite == ServerCode.인천_외부)
                         {
                             // The header's first column is filled from SiGunGuCode, so that column
                             // holds whatever that field contains for these sites.
@@ -700,13 +700,13 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally

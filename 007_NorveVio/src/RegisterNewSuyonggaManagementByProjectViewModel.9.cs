@@ -30,9 +30,9 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
             // and display name differs from the CSV name; portal install mode and the names match;
             // or a portal snapshot replacement column whose names differ. The GIS X/Y columns and
             // the install job code are never excluded by any case, so they always stay listed.
-            listVM.Filter = item => !((!item.IsForCreateuData && item.ColumnName != item.ColumnNameCsv && item.ColumnType is not (DataColumnType.PROP_MeterUnitInfo_OriginGisX or DataColumnType.PROP_MeterUnitInfo_OriginGisY or DataColumnType.PROP_MeterUnitInfo_GisX or DataColumnType.PROP_MeterUnitInfo_GisY or DataColumnType.PROP_MeterManInfoInstlJobGbCode))
-                                    ||(IsForPortalInstl && item.ColumnName == item.ColumnNameCsv && item.ColumnType is not (DataColumnType.PROP_MeterUnitInfo_OriginGisX or DataColumnType.PROP_MeterUnitInfo_OriginGisY or DataColumnType.PROP_MeterUnitInfo_GisX or DataColumnType.PROP_MeterUnitInfo_GisY or DataColumnType.PROP_MeterManInfoInstlJobGbCode ))
-                                    || (item.IsForPortalSnapshotReplacement && item.ColumnName != item.ColumnNameCsv && item.ColumnType is not (DataColumnType.PROP_MeterUnitInfo_OriginGisX or DataColumnType.PROP_MeterUnitInfo_OriginGisY or DataColumnType.PROP_MeterUnitInfo_GisX or DataColumnType.PROP_MeterUnitInfo_GisY or DataColumnType.PROP_MeterManInfoInstlJobGbCode))
+            listVM.Filter = item => !((!item.IsForCreateuData && item.ColumnName != item.ColumnNameCsv && item.ColumnType is not (DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE))
+                                    ||(IsForPortalInstl && item.ColumnName == item.ColumnNameCsv && item.ColumnType is not (DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE ))
+                                    || (item.IsForPortalSnapshotReplacement && item.ColumnName != item.ColumnNameCsv && item.ColumnType is not (DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE or DataColumnType.NONE))
                                 );
 
             listVM.InitiaizeVM();
@@ -152,7 +152,7 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
                     {
                         string log = $"MeterUnitInfo is NULL";
                         LogUtil.AddLog(log, LogType.ERROR);
-                        (ParentViewModel as IOverlay)?.ToastAsync(log, NotiLevel.WARNING);
+                        (ParentViewModel as IOverlay)?.ToastAsync(log, NotiLevel.IMPORTANT);
 
                     }
 
@@ -307,18 +307,18 @@ public partial class RegisterNewSuyonggaManagementByProjectViewModel : DialogVie
 
         // Dirty means at least one row has a pending interest-group add or remove across all raw
         // rows, not only the filtered ones.
-        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat is BookMarkStatus.ADD or BookMarkStatus.REMOVE);
+        IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat is (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) or (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
         if(IsDirty)
         {
 
-            int dirtyCnt = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat is BookMarkStatus.ADD or BookMarkStatus.REMOVE);
+            int dirtyCnt = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat is (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) or (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             // These queries are lazy, so they reflect bookmark states at the time they are
             // enumerated, not at this point.
-            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat is BookMarkStatus.ADD);
+            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat is (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
             int listToBookmarkAddCount = SuyonggaInfoListToBookmarkAdd.Count();
             
-            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat is BookMarkStatus.REMOVE);
+            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat is (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             int listToBookmarkRemove = SuyonggaInfoListToBookmarkRemove.Count();
 
             List<string> dirtyMessageList = new();

@@ -50,10 +50,10 @@ namespace NorveVio;
             // other tab's query.
             if (SetProperty(ref _isSuyonggaInfoTabSelected, value))
             {
-                QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.조회조건);
-                QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.조회조건);
-                QueryParameterVM.QueryFilterByRemoteUnitVM.ResetFilter(QueryFilterGroupType.조회조건);
-                QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.조회조건);
+                QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.NONE);
+                QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.NONE);
+                QueryParameterVM.QueryFilterByRemoteUnitVM.ResetFilter(QueryFilterGroupType.NONE);
+                QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.NONE);
                 
                 if (QueryParameterVM != null)
                 {
@@ -250,7 +250,7 @@ namespace NorveVio;
             // 지도 Viewmodel
             MapVM = MainVM.CreateMapViewModel();
             // 지도 기능 Option(이벤트)
-            MapVM.MapFunctionInit(MapBaseFunction.None, MapLayerLegendType.SuyonggaWithinRemote3);
+            MapVM.MapFunctionInit(MapBaseFunction.None, MapLayerLegendType.SUYONGGA_INFO);
             
             // 지도 영역 조정 이벤트
             MapVM.MapViewportItemDisplayChanged += (sender, e) =>
@@ -279,10 +279,10 @@ namespace NorveVio;
             QueryParameterVM = new SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel(this);
             // All four filter groups start out at the query-condition group, the same state the
             // tab switch resets them to.
-            QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.조회조건);
-            QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.조회조건);
-            QueryParameterVM.QueryFilterByRemoteUnitVM.ResetFilter(QueryFilterGroupType.조회조건);
-            QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.조회조건);
+            QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.NONE);
+            QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.NONE);
+            QueryParameterVM.QueryFilterByRemoteUnitVM.ResetFilter(QueryFilterGroupType.NONE);
+            QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.NONE);
             
             // 나의 소속 프로젝트 목록
             TargetProjectList = QueryParameterVM.QueryFilterByRemoteUnitVM.TargetProjectList.Where(i => !i.IsDummy && !i.IsSelectAllDummy);
@@ -501,7 +501,7 @@ namespace NorveVio;
                     // completed state.
                     if(_selectedCompany != null && _selectedCompany.Payload != null )
                     {
-                        if(_selectedCompany.Payload.ProgressStatus == ProgressStatus.Completed)
+                        if(_selectedCompany.Payload.ProgressStatus == ProgressStatus.완료)
                         {
                             IsSelectedCompanyCompleted = true;
                         }

@@ -240,7 +240,7 @@ namespace NorveVio
                 {
                     var filterNontarget = selected.Where(c => c.HistoryByMeterUnitMaintenance != null &&
                          c.ProjectCompanyInfo?.ProjectId == SelectedProjectId &&
-                         c.HistoryByMeterUnitMaintenance.MeterStatus == MeterStatus.Manufactured).ToList();
+                         c.HistoryByMeterUnitMaintenance.MeterStatus == MeterStatus.작업불가).ToList();
                     // Removal matches by reference against the filtered copy. Duplicate references
                     // in the input are therefore all removed together.
                     selected.RemoveAll(item => filterNontarget.Contains(item)); /// 계량기 현재상태가 제조사출고의 경우 원격 설치 작업 불가능함.
@@ -526,7 +526,7 @@ namespace NorveVio
                 // The two views are mutually exclusive. TypeMore shows the all-work view, and
                 // every other value, including the default, shows the per-worker view. The
                 // visibility flags are set even when SetProperty reports no change.
-                if (_selectedMeterWorkerType == MeterWorkerType.TypeMore)
+                if (_selectedMeterWorkerType == MeterWorkerType.공동작업자)
                 {
                     IsAllWorkViewVisible = true;
                     IsWorkManViewVisible = false;

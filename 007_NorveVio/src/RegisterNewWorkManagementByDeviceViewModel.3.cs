@@ -139,7 +139,7 @@ namespace NorveVio
                     // always taken from the checked rows of the grid, not from the passed items.
                     if (this.SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty()) 
                     {
-                        (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Warning);
+                        (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                         return;
                     }
 
@@ -147,7 +147,7 @@ namespace NorveVio
                     // rejected before any menu opens.
                     if (this.SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
-                        (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.Warning);
+                        (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
                         return;
                     }
 
@@ -159,7 +159,7 @@ namespace NorveVio
                         await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetType: MenuType.NONE, payload: targetItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
                         return;
                     }
-                    (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Warning);
+                    (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.IMPORTANT);
                 }
                 else if (commandParameter is SuyonggaTotalInfoDtoViewModel singleItem)
                 {
@@ -168,12 +168,12 @@ namespace NorveVio
                         await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetType: MenuType.NONE, payload: singleItem, caller: nameof(RegisterNewWorkManagementByDeviceViewModel.OnShowMemo));
                         return;
                     }
-                    (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Warning);
+                    (this.ParentViewModel as IOverlay)?.ToastAsync("등록된 메모가 없습니다!", NotiLevel.IMPORTANT);
                     return;
                 }
                 else
                 {
-                    (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Warning);
+                    (this.ParentViewModel as IOverlay)?.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                     return;
                 }
             }
@@ -192,7 +192,7 @@ namespace NorveVio
                 // the current page is empty.
                 if (SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
-                    (this.ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.",NotiLevel.Warning);
+                    (this.ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.",NotiLevel.IMPORTANT);
                     return;
                 }
                
@@ -212,7 +212,7 @@ namespace NorveVio
                 // The dialog buttons map in order to the return values checked below: "현재" gives
                 // No (current page), "전체" gives ExtendOne (all results). "취소" matches neither
                 // branch, so nothing is exported.
-                if (exportType.Value == DialogReturnType.No)
+                if (exportType.Value == DialogReturnType.OK)
                 {
                    
                     var filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("계량기작업등록관리_신규등록_현재", false);
@@ -262,7 +262,7 @@ namespace NorveVio
                     return;
 
                 }
-                else if (exportType.Value == DialogReturnType.ExtendOne)
+                else if (exportType.Value == DialogReturnType.APPLY)
                 {
                     var filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("계량기작업등록관리_신규등록_전체", false);
 
@@ -284,7 +284,7 @@ namespace NorveVio
                             // Page indices are 1-based here, matching Enumerable.Range(1,
                             // totalpage). The row count must stay 500 to agree with the page count
                             // computed above, or rows are skipped or fetched twice.
-                            var param = new PaginationQueryItemViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel>(PageMoveType.NumericPageIndex, totalPage: 0, pageIndexNumber: pageindex, rowCountPerPage: 500, targetItem: this.QueryParameterVM) { AsAsync = true };
+                            var param = new PaginationQueryItemViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, totalPage: 0, pageIndexNumber: pageindex, rowCountPerPage: 500, targetItem: this.QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {pageindex}/{totalpage}");
                             
                             var res = await this.MainVM.DataQueryMeterUnitWorkRegisterManagementAsNew(param);                        

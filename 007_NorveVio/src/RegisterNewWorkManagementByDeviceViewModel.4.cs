@@ -68,9 +68,9 @@ namespace NorveVio
 
                 // All needs no worker choice. Individual needs at least one checked worker. Any
                 // other type is rejected with a toast.
-                if (this.SelectedMeterWorkerType != MeterWorkerType.All)
+                if (this.SelectedMeterWorkerType != MeterWorkerType.공동작업자)
                 {
-                    if (this.SelectedMeterWorkerType == MeterWorkerType.Individual)
+                    if (this.SelectedMeterWorkerType == MeterWorkerType.현장작업자)
                     {
                         // 개인 : 작업자 선택 체크
                         var selectedCount = this.MeterUnitWorkerManRegistStatusDtoVM.MeterJobWorkerStatusInfoLabels.Where(c => c.IsChecked == true).ToList().Count;
@@ -130,13 +130,13 @@ namespace NorveVio
                         // The reason code picks which counter family to adjust: close, new, or
                         // change (the fallback for any other reason). Each branch bumps both the
                         // company-level labels and the individual or common worker label.
-                        if (this.SelectedWorkerReason.MstInnerMngCode == UtilExtensions.GetDisplayAttributeInfo<CommonCodeInnerType>(CommonCodeInnerType.WorkReasonSuspensionClose, DisplayAttrType.DisplayAttrValue1))
+                        if (this.SelectedWorkerReason.MstInnerMngCode == UtilExtensions.GetDisplayAttributeInfo<CommonCodeInnerType>(CommonCodeInnerType.MeterClose, DisplayAttrType.NAME))
                         {
                             MeterUnitWorkerRegistMngStatusDtoVM.CloseMeterUnitCountLabel.ChangeCount += countJobTarget;
                             MeterUnitWorkerRegistMngStatusDtoVM.CloseMeterUnitCompanyCountLabel.ChangeCount += countJobTarget;
                             // Any worker type other than Individual lands on the Common counters
                             // here, including All.
-                            if (this.SelectedMeterWorkerType == MeterWorkerType.Individual)
+                            if (this.SelectedMeterWorkerType == MeterWorkerType.현장작업자)
                             {
                                 MeterUnitWorkerManRegistStatusDtoVM.IndividualWorkCloseMeterUnitCountLabel.ChangeCount += countJobTarget;
                             }
@@ -145,12 +145,12 @@ namespace NorveVio
                                 MeterUnitWorkerManRegistStatusDtoVM.CommonWorkCloseMeterUnitCountLabel.ChangeCount += countJobTarget;
                             }
                         }
-                        else if (this.SelectedWorkerReason.MstInnerMngCode == UtilExtensions.GetDisplayAttributeInfo<CommonCodeInnerType>(CommonCodeInnerType.WorkReasonMspension, DisplayAttrType.DisplayAttrValue1))
+                        else if (this.SelectedWorkerReason.MstInnerMngCode == UtilExtensions.GetDisplayAttributeInfo<CommonCodeInnerType>(CommonCodeInnerType.MeterNew, DisplayAttrType.NAME))
                         {
                             this.MeterUnitWorkerRegistMngStatusDtoVM.NewMeterUnitCountLabel.ChangeCount += countJobTarget;
                             this.MeterUnitWorkerRegistMngStatusDtoVM.NewMeterUnitCompanyCountLabel.ChangeCount += countJobTarget;
 
-                            if (this.SelectedMeterWorkerType == MeterWorkerType.Individual)
+                            if (this.SelectedMeterWorkerType == MeterWorkerType.현장작업자)
                             {
                                 MeterUnitWorkerManRegistStatusDtoVM.IndividualWorkNewMeterUnitCountLabel.ChangeCount += countJobTarget;
                             }
@@ -163,7 +163,7 @@ namespace NorveVio
                         {
                             this.MeterUnitWorkerRegistMngStatusDtoVM.ChangeMeterUnitCountLabel.ChangeCount += countJobTarget;
                             this.MeterUnitWorkerRegistMngStatusDtoVM.ChangeMeterUnitCompanyCountLabel.ChangeCount += countJobTarget;
-                            if (this.SelectedMeterWorkerType == MeterWorkerType.Individual)
+                            if (this.SelectedMeterWorkerType == MeterWorkerType.현장작업자)
                             {
                                 MeterUnitWorkerManRegistStatusDtoVM.IndividualWorkChangeMeterUnitCountLabel.ChangeCount += countJobTarget;
                             }
@@ -175,7 +175,7 @@ namespace NorveVio
 
                         // Only checked workers get the batch count added. With 3 workers checked
                         // and 40 targets, each of the three gains 40.
-                        if (this.SelectedMeterWorkerType == MeterWorkerType.Individual)
+                        if (this.SelectedMeterWorkerType == MeterWorkerType.현장작업자)
                         {
                             // 선택된 작업자 별 : 목표량 증가
                             var tt = this.MeterUnitWorkerManRegistStatusDtoVM.MeterJobWorkerStatusInfoLabels.Where(c => c.IsChecked == true);
@@ -255,7 +255,7 @@ namespace NorveVio
             }
             catch (Exception err)
             {
-                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -323,7 +323,7 @@ namespace NorveVio
             }
             catch (Exception err)
             {
-                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -397,7 +397,7 @@ namespace NorveVio
             }
             catch (Exception err)
             {
-                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -477,7 +477,7 @@ namespace NorveVio
             }
             catch (Exception err)
             {
-                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -508,7 +508,7 @@ namespace NorveVio
             }
             catch (Exception err)
             {
-                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -533,7 +533,7 @@ namespace NorveVio
             }
             catch (Exception err)
             {
-                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -567,7 +567,7 @@ namespace NorveVio
             }
             catch (Exception err)
             {
-                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
             }
         }
 

@@ -42,7 +42,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                     // selection is set only while it is still empty or a placeholder. So the first
                     // matching row in list order becomes the shown selection, and later matches
                     // are only checked.
-                    case MeterRemainingDurabilityItem.BlockName:
+                    case MeterRemainingDurabilityItem.블록:
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
@@ -62,7 +62,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                             QueryParameterVM.QueryFilterBySuyonggaVM.SelectedBlockListCount = QueryParameterVM.QueryFilterBySuyonggaVM.SelectedBlockList.Count();
                         }
                         break;
-                    case MeterRemainingDurabilityItem.CaliberType:
+                    case MeterRemainingDurabilityItem.구경:
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
@@ -82,7 +82,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                             QueryParameterVM.QueryFilterBySuyonggaVM.SelectedCaliberTypeListCount = param.DurabilityItemsList.Count();
                         }
                         break;
-                    case MeterRemainingDurabilityItem.MeterUnitType:
+                    case MeterRemainingDurabilityItem.계량기형식:
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
@@ -100,7 +100,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                             QueryParameterVM.QueryFilterBySuyonggaVM.SelectedMeterUnitTypeListCount = param.DurabilityItemsList.Count();
                         }
                         break;
-                    case MeterRemainingDurabilityItem.FaucetStatus:
+                    case MeterRemainingDurabilityItem.조정코드:
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
@@ -118,7 +118,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
 
                         QueryParameterVM.QueryFilterBySuyonggaVM.SelectedFaucetStatusListCount = param.DurabilityItemsList.Count();
                         break;
-                    case MeterRemainingDurabilityItem.BusinessSector:
+                    case MeterRemainingDurabilityItem.업종:
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
@@ -136,7 +136,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
 
                         QueryParameterVM.QueryFilterBySuyonggaVM.SelectedBusinessSectorListCount = param.DurabilityItemsList.Count();
                         break;
-                    case MeterRemainingDurabilityItem.MeterMan:
+                    case MeterRemainingDurabilityItem.검침원:
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
@@ -156,7 +156,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
 
                         QueryParameterVM.QueryFilterBySuyonggaVM.SelectedMeterManListCount = param.DurabilityItemsList.Count();
                         break;
-                    case MeterRemainingDurabilityItem.Division:
+                    case MeterRemainingDurabilityItem.사업소:
                         {
                             foreach (var row in param.DurabilityItemsList)
                             {
@@ -236,7 +236,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
         // clears it on exit.
         if (!LogStr.IsNullOrWhiteSpace())
         {
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
             DialogManager.Alert(this.Overlay, LogStr);
         }
     }
@@ -316,7 +316,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
             {
                 await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report($"{Res.common_Begin}");
 
                     // The first page is requested with 100 rows per page. Later paging starts from
@@ -324,7 +324,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                     var toFetchItemsPerPage = 100;
                     var pageNo = 1;
                     var pageQueryParam = new PaginationQueryItemViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel>
-                        (PageMoveType.LinkMove, 0, pageNo, toFetchItemsPerPage, QueryParameterVM)
+                        (PageMoveType.DesignatedPage, 0, pageNo, toFetchItemsPerPage, QueryParameterVM)
                     { AsAsync = false };
 
                     LastPageQueryParam = pageQueryParam;
@@ -354,7 +354,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                 // busy behind it.
                 IsBusy = false;
 
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(this.Overlay, LogStr);
             }
         }
@@ -362,7 +362,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
         {
             // Exceptions are logged only and not alerted. LogStr is still cleared in the finally
             // block, so any error text waiting at that point is dropped without being shown.
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
         finally
@@ -388,7 +388,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 }

@@ -215,14 +215,14 @@ namespace NorveVio
                     // and every other site uses 2.
                     int column = 0;
                     // Comparison is exact string equality on the short description.
-                    if (this.MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortDescript) == "부천" || 
-                        this.MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortDescript) == "구리" ||
-                        this.MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortDescript) == "시흥"
+                    if (this.MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "부천" || 
+                        this.MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "구리" ||
+                        this.MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "시흥"
                     )
                     {
                         column = 1;
                     }
-                    else if (this.MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortDescript) == "인천")
+                    else if (this.MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME) == "인천")
                     {
                         column = 3;
                     }
@@ -430,9 +430,9 @@ namespace NorveVio
 
                     // Columns depend on the site. Each row must have the same number of cells as
                     // sheetHeader.
-                    if (this.MainVM.CustomerSite == ServerCode.Zalroza1 ||
-                        this.MainVM.CustomerSite == ServerCode.Zalroza2 ||
-                        this.MainVM.CustomerSite == ServerCode.Zalroza3
+                    if (this.MainVM.CustomerSite == ServerCode.부천 ||
+                        this.MainVM.CustomerSite == ServerCode.부천_외부 ||
+                        this.MainVM.CustomerSite == ServerCode.부천_운영
                         )
                     {
                         sheetHeader = new List<string>
@@ -451,7 +451,7 @@ namespace NorveVio
                             rows.Add(row);
                         }
                     }
-                    else if (this.MainVM.CustomerSite == ServerCode.Branevel)
+                    else if (this.MainVM.CustomerSite == ServerCode.시연)
                     {
                         sheetHeader = new List<string>
                         {
@@ -469,9 +469,9 @@ namespace NorveVio
                             rows.Add(row);
                         }
                     }
-                    else if (this.MainVM.CustomerSite == ServerCode.Allaro1 ||
-                        this.MainVM.CustomerSite == ServerCode.Allaro2 ||
-                        this.MainVM.CustomerSite == ServerCode.Allaro3
+                    else if (this.MainVM.CustomerSite == ServerCode.구리 ||
+                        this.MainVM.CustomerSite == ServerCode.구리_외부 ||
+                        this.MainVM.CustomerSite == ServerCode.구리_DMZ
                         )
                     {
                         sheetHeader = new List<string>
@@ -490,8 +490,8 @@ namespace NorveVio
                             rows.Add(row);
                         }
                     }
-                    else if (this.MainVM.CustomerSite == ServerCode.Agc ||
-                        this.MainVM.CustomerSite == ServerCode.Solrivan )
+                    else if (this.MainVM.CustomerSite == ServerCode.시흥 ||
+                        this.MainVM.CustomerSite == ServerCode.시흥_외부 )
                     {
                         // Same two cells as the sites above; only the first header text differs.
                         sheetHeader = new List<string>
@@ -510,8 +510,8 @@ namespace NorveVio
                             rows.Add(row);
                         }
                     }
-                    else if (this.MainVM.CustomerSite == ServerCode.Galnetra1 ||
-                        this.MainVM.CustomerSite == ServerCode.Galnetra2
+                    else if (this.MainVM.CustomerSite == ServerCode.충주 ||
+                        this.MainVM.CustomerSite == ServerCode.충주_외부
                         )
                     {
                         sheetHeader = new List<string>
@@ -531,8 +531,8 @@ namespace NorveVio
                             rows.Add(row);
                         }
                     }
-                    else if (this.MainVM.CustomerSite == ServerCode.Welrotra1 ||
-                        this.MainVM.CustomerSite == ServerCode.Welrotra2
+                    else if (this.MainVM.CustomerSite == ServerCode.인천 ||
+                        this.MainVM.CustomerSite == ServerCode.인천_외부
                         )
                     {
                         // Five columns. The first column is filled from SiGunGuCode under the 고객번호

@@ -77,11 +77,11 @@ namespace NorveVio
                                     // their own company's contractor entry. Every other user, or a
                                     // user whose company has no entry, gets the first entry in the
                                     // list.
-                                    if (UserInfo.AuthorityItemInfo.AuthorityTarget == LanvoRix.AuthorityTarget.사용자기관 ||
-                                        UserInfo.AuthorityItemInfo.AuthorityTarget == LanvoRix.AuthorityTarget.전체)
+                                    if (UserInfo.AuthorityItemInfo.AuthorityTarget == LanvoRix.AuthorityTarget.고객사 ||
+                                        UserInfo.AuthorityItemInfo.AuthorityTarget == LanvoRix.AuthorityTarget.ALL)
                                     {
-                                        if (UserInfo.AuthorityItemInfo.AuthorityType == LanvoRix.AuthorityType.사용자기관프로젝트 ||
-                                            UserInfo.AuthorityItemInfo.AuthorityType == LanvoRix.AuthorityType.프로젝트조합)
+                                        if (UserInfo.AuthorityItemInfo.AuthorityType == LanvoRix.AuthorityType.운영자 ||
+                                            UserInfo.AuthorityItemInfo.AuthorityType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             var v = this.MeterUnitWorkerRegistMngStatusDtoVM.MeterJobStatusInfoPerCompanies
                                                 .Where(c => c.HisProjectCompanyMap.ConsCompanyId == UserInfo.CompanyID).FirstOrDefault();
@@ -155,12 +155,12 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(this.LogStr) == false)
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(this.LogStr, LogType.Error);
+                    LogUtil.AddLog(this.LogStr, LogType.ERROR);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 this.IsBusy = false;
             }
             finally
@@ -224,12 +224,12 @@ namespace NorveVio
 
                 if (string.IsNullOrWhiteSpace(this.LogStr) == false)
                 {
-                    LogUtil.AddLog(this.LogStr, LogType.Error);
+                    LogUtil.AddLog(this.LogStr, LogType.ERROR);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -244,7 +244,7 @@ namespace NorveVio
         /// </summary>
         private void RunCompleted(object sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Verbose);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             var result = e.RunResult;
 
@@ -270,7 +270,7 @@ namespace NorveVio
         {
             // This line reads SelectionMode before the null check below, so it throws if
             // SuyonggaTotalInfoListVM is null.
-            LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Verbose);
+            LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             if (this.SuyonggaTotalInfoListVM != null)
             {
@@ -320,7 +320,7 @@ namespace NorveVio
                             // An item without meter unit information gets no map data and raises
                             // an error toast, once for each such item.
                             var errLog = "MeterUnitInfo is NULL";
-                            LogUtil.AddLog(errLog, LogType.Error);
+                            LogUtil.AddLog(errLog, LogType.ERROR);
 
                             (this.ParentViewModel as IOverlay)?.ToastAsync(errLog);
                         }
@@ -339,13 +339,13 @@ namespace NorveVio
 
             if (collectionView != null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {collectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Verbose);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {collectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
             }
         }
 
         private void ItemSelectionChanged(object sender, ItemsControlViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Verbose);
+            LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             // Only the first item in the event is used as the selected customer. An empty
             // selection leaves SelectedSuyongga unchanged.
@@ -359,7 +359,7 @@ namespace NorveVio
 
         private void ItemCheckedChanged(object sender, ItemsControlViewModel<MeterUnitWorkRegisterManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Verbose);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
             // Both branches rebuild the checked list from CheckedRawItems, so an uncheck that
             // leaves nothing checked gives an empty list.
@@ -430,14 +430,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
             }
         }
@@ -463,7 +463,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {

@@ -118,26 +118,26 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
         // other status leaves the screen clean, so the dirty flag clears once every change is
         // undone.
         IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(
-            i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Selected ||
-            i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Unselected);
+            i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) ||
+            i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
         if (IsDirty)
         {
             var modifiedCount = SuyonggaTotalInfoListVM.RawItems.Count(
-                i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Selected ||
-                i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Unselected);
+                i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) ||
+                i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             // Where is lazy, so these sequences re-read the row statuses each time they are
             // enumerated, including later in the delete step.
             this.SuyonggaInfoListToBookmarkAdd =
             SuyonggaTotalInfoListVM.RawItems.Where(
-                i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Selected);
+                i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
 
             var addedCount = SuyonggaInfoListToBookmarkAdd.Count();
 
             this.SuyonggaInfoListToBookmarkRemove =
             SuyonggaTotalInfoListVM.RawItems.Where(
-                i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Unselected);
+                i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             var removedCount = SuyonggaInfoListToBookmarkRemove.Count();
 
@@ -170,7 +170,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
     {
         string errorLog = null;
 
-        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
         // 즐겨찾기 해제된 수용가 일괄 삭제(DB 즐겨찾기테이블)
         if (true)
@@ -211,7 +211,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
                     + $"- {jobResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {jobResult.QueryResult.ResultErrorCodeDisplay})\r\n"
                     + $"- {jobResult.QueryResult.Reason}";
 
-                LogUtil.AddLog(errorLog, LogType.Error);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
 
                 // The alert is marshalled onto the UI thread because this method runs inside a
                 // progress action.

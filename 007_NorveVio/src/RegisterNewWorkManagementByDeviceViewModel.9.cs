@@ -52,7 +52,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
 
             // The template is picked per site: the folder name comes from the value attribute of
             // CustomerSite, under a relative path resolved against the working directory.
-            string formFilePath = Path.Combine(@"Data\서식\수용가등록\", CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.값), "수용가등록.xlsx");
+            string formFilePath = Path.Combine(@"Data\서식\수용가등록\", CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME), "수용가등록.xlsx");
             if (formFilePath.IsNullOrWhiteSpace() is true ||
                 File.Exists(formFilePath) is false)
             {
@@ -67,14 +67,14 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
             (ParentViewModel as IOverlay)?.ToastAsync($"서식이 다운로드되었습니다! {saveFileName}");
             // Only a Yes or OK answer opens the copied file; a null parent or any other answer
             // leaves it closed.
-            if ((ParentViewModel as IOverlay)?.Confirm($"서식이 다운로드되었습니다!\r\n바로 열어보시겠습니까?") is DialogReturnType.Yes or DialogReturnType.OK)
+            if ((ParentViewModel as IOverlay)?.Confirm($"서식이 다운로드되었습니다!\r\n바로 열어보시겠습니까?") is DialogReturnType.YES or DialogReturnType.OK)
             {
                 Util.OpenUrl(saveFileName);
             }
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -106,7 +106,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -115,7 +115,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
     /// </summary>
     public async Task AsSuyonggaSearch(IProgress<string> progress)
     {
-        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
         progress?.Report("수용가검색 진행중");
 
         List<SuyonggaUploadInfoDtoViewModel> suyonggaUpdateInfoList = [];

@@ -91,11 +91,11 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
         // Project narrowing applies only when the site's short display name matches this value.
         // Within it, only company or administrator targets with the assist or construct authority
         // type are narrowed; every other user keeps the full project list.
-        if (MainVM.CustomerInfoVM.CustomerSite.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.ShortName) == "melvazo")
+        if (MainVM.CustomerInfoVM.CustomerSite.GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.GROUPNAME) == "melvazo")
         {
-            if (this.UserInfo.AuthorityItemInfo.AuthorityTarget == LanvoRix.AuthorityTarget.Company || this.UserInfo.AuthorityItemInfo.AuthorityTarget == LanvoRix.AuthorityTarget.Administrator)
+            if (this.UserInfo.AuthorityItemInfo.AuthorityTarget == LanvoRix.AuthorityTarget.업체 || this.UserInfo.AuthorityItemInfo.AuthorityTarget == LanvoRix.AuthorityTarget.개발사)
             {
-                if (this.UserInfo.AuthorityItemInfo.AuthorityType == LanvoRix.AuthorityType.Assist || this.UserInfo.AuthorityItemInfo.AuthorityType == LanvoRix.AuthorityType.Construct)
+                if (this.UserInfo.AuthorityItemInfo.AuthorityType == LanvoRix.AuthorityType.운영자 || this.UserInfo.AuthorityItemInfo.AuthorityType == LanvoRix.AuthorityType.현장작업자)
                 {
                     // Keeps only the company-project mappings for the user's own company. The
                     // project ids from these rows are the ones allowed in the project list.
@@ -132,9 +132,9 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
         // A preselected project depends on the user's division. Company users with a nonzero
         // division at the two listed sites get the first project whose name contains their
         // division name. If none matches, they get the first project.
-        if (UserInfo.DivisionID != 0 && UserInfo.AuthorityItemInfo.AuthorityTarget == LanvoRix.AuthorityTarget.Company)
+        if (UserInfo.DivisionID != 0 && UserInfo.AuthorityItemInfo.AuthorityTarget == LanvoRix.AuthorityTarget.업체)
         {
-            if (MainVM.CustomerInfoVM.CustomerSite == ServerCode.selvevik || MainVM.CustomerInfoVM.CustomerSite == ServerCode.sylemex)
+            if (MainVM.CustomerInfoVM.CustomerSite == ServerCode.인천 || MainVM.CustomerInfoVM.CustomerSite == ServerCode.인천_외부)
             {
                 var targetProject = TargetProjectList.Where(c => c.Payload.ProjectName.Contains(UserInfo.DivisionName)).FirstOrDefault();
                 if (targetProject != null)
@@ -547,7 +547,7 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
     }
 
     private bool _columnSelectorVisible;
-    private MeterJobType _targetMeterJobType = MeterJobType.미지정;
+    private MeterJobType _targetMeterJobType = MeterJobType.전체;
     private SuyonggaUploadResultInfoDtoViewModel _uploadResultInfo = new SuyonggaUploadResultInfoDtoViewModel(null);
     private bool _isExcludeDisposedFaucet = true;
     public bool IsExcludeDisposedFaucet
@@ -672,11 +672,11 @@ public partial class RegisterNewWorkManagementByDeviceViewModel : DialogViewMode
     private TreeViewItemByProjectInfoViewModel _selectedTargetProject;
 
     // 상세 뷰용
-    private IEnumerable<MeterWorkerType> _meterWorkerTypes = Enum.GetValues<MeterWorkerType>().Where(c => c != MeterWorkerType.미지정);
+    private IEnumerable<MeterWorkerType> _meterWorkerTypes = Enum.GetValues<MeterWorkerType>().Where(c => c != MeterWorkerType.전체);
     /// <summary>
     /// The detail view opens on this worker type, and the all-work view is shown by default.
     /// </summary>
-    private MeterWorkerType _selectedMeterWorkerType = MeterWorkerType.상수공사;
+    private MeterWorkerType _selectedMeterWorkerType = MeterWorkerType.공동작업자;
     private bool _isWorkManViewVisible;
     private bool _isAllWorkViewVisible = true;
 

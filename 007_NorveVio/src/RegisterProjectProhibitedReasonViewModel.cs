@@ -24,7 +24,7 @@ namespace NorveVio
         private bool _isMultiTarget = false;   // 복수 타겟여부
         private bool _isRequestExists = false; // 요청 존재여부
 
-        private EditModeType _editMode = EditModeType.AddNew;   // 편집, 신규(EditModeType.Edit)
+        private EditModeType _editMode = EditModeType.NEW;   // 편집, 신규(EditModeType.MODIFY)
         private IEnumerable<SuyonggaTotalInfoDtoViewModel> _targetSuyonggaInfoList; // 데이터 작업 대상 수용가 목록
         private RequestTitleSectionViewModel _requestTitleSectionVM;    // 요청대상 및 목적 섹션 VM
         private TextContentsInputViewModel _contentsInputSectionVM; // 작업지시 내용 섹션 VM
@@ -118,7 +118,7 @@ namespace NorveVio
                 // returns false for an equal value.
                 if (SetProperty(ref _editMode, value))
                 {
-                    if (_editMode == EditModeType.Edit)
+                    if (_editMode == EditModeType.MODIFY)
                     {
                         // 타이틀 텍스트
                         base.TitleText = "AS 요청 게시판 - AS접수 (수정)";
@@ -231,7 +231,7 @@ namespace NorveVio
             try
             {
                 LogUtil.AddLog($"수용가 목록 보기:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                        LogType.DBG);
+                        LogType.DEBUG);
 
                 LogStr = null;
                 IsBusy = true;
@@ -327,16 +327,16 @@ namespace NorveVio
 
                 var result = DialogManager.ConfirmSave(Overlay);
                 Console.WriteLine($"확인메시지 결과={result}");
-                if (result == DialogReturnType.CONFIRM_2)
+                if (result == DialogReturnType.YES)
                 {
                     // 수용가 프로젝트 지정 금지 사유 등록 후 프로젝트 재지정 처리( 원격사업금지(RESET) - 원격사업금지(SET) 순서)
                     var queryParam = new ProjectProhibitSuyonggaQueryParameterDtoViewModel(null)
                     {
                         SuyonggaTotalInfoList = TargetSuyonggaInfoList,
-                        ProjectProhibitStatus = RmProhibitFlag.PROHIBIT,
+                        ProjectProhibitStatus = RmProhibitFlag.원격사업지정금지,
                         Reason = ContentsInputSectionVM.Contents,
                         SelectedMenuType = MenuType.원격사업_지정금지_사유등록,
-                        EditMode = EditModeType.AddNew,
+                        EditMode = EditModeType.NEW,
                     };
 
                     string errorLog = null;
@@ -345,7 +345,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                                LogType.DBG);
+                                LogType.DEBUG);
 
                         progress?.Report(Localization.Res.common_Begin ?? "");
 
@@ -426,7 +426,7 @@ namespace NorveVio
         {
             var result = DialogManager.Confirm(Overlay, Localization.Res.common_ExitNoSaveAsk2); //계속 작업 하시겠습니까? 저장하지 않고 작업 창을 종료합니다.
             Console.WriteLine($"확인메시지 결과={result}");
-            if (result == DialogReturnType.CONFIRM_2)
+            if (result == DialogReturnType.YES)
             {
                 // Cancelling clears the AS edit state on each target customer so that screens
                 // sharing these objects do not keep half-edited data; null entries are skipped.
@@ -570,7 +570,7 @@ namespace NorveVio
                 IsMultiTarget = false;
                 errStr = $"수용가 정보가 없습니다.";
                 LogUtil.AddLog(errStr, LogType.ERROR);
-                Overlay.ToastAsync(errStr, NotiLevel.WARN);
+                Overlay.ToastAsync(errStr, NotiLevel.IMPORTANT);
                 return;
             }
 

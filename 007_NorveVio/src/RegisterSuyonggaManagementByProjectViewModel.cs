@@ -145,11 +145,11 @@ namespace NorveVio
                     // with it.
                     if (loadParamVM.SelectedProjectId <= 0)
                     {
-                        LogUtil.AddLog($"Invalid SelectedProjectId: {loadParamVM.SelectedProjectId}", type: LogType.Warning, caller: caller);
+                        LogUtil.AddLog($"Invalid SelectedProjectId: {loadParamVM.SelectedProjectId}", type: LogType.WARN, caller: caller);
                     }
                     if (loadParamVM.SelectedProjectCompanyMapId <= 0)
                     {
-                        LogUtil.AddLog($"Invalid SelectedProjectCompanyMapId: {loadParamVM.SelectedProjectCompanyMapId}", type: LogType.Warning, caller: caller);
+                        LogUtil.AddLog($"Invalid SelectedProjectCompanyMapId: {loadParamVM.SelectedProjectCompanyMapId}", type: LogType.WARN, caller: caller);
                     }
                     if (IsRegisterNewSuyonggaTabSelected)
                     {
@@ -176,7 +176,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, type: LogType.Error);
+                LogUtil.AddLog(LogStr, type: LogType.ERROR);
             }
 
             base.LoadAsync(loadParam, caller);

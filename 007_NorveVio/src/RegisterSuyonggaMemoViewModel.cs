@@ -76,7 +76,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 		set => SetProperty(ref _isMultiTarget, value);
 	}
 
-	private EditModeType _editMode = EditModeType.ADD;
+	private EditModeType _editMode = EditModeType.NEW;
 	public EditModeType EditMode
 	{
 		get => _editMode;
@@ -86,7 +86,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 			// EDIT_FINAL included, shows the register title.
 			if (SetProperty(ref _editMode, value))
 			{
-				if (_editMode == EditModeType.EDIT)
+				if (_editMode == EditModeType.MODIFY)
 				{
 					this.TitleText = "수용가 메모관리 게시판 - 수정";
 				}
@@ -278,7 +278,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 
 			// A new memo takes the register date as its save time. In EDIT the stored save time is
 			// kept and only ModifyTime moves.
-			if (mode != EditModeType.EDIT)
+			if (mode != EditModeType.MODIFY)
 			{
 				SuyonggaMemo.SaveTime = RequestSectionVM.RequestTitleSectionVM.RegisterDate;
 			}
@@ -287,7 +287,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 			// No photos only shows a notice and does not block the save.
 			if (RequestSectionVM.AttatchedInputSectionVM == null || RequestSectionVM.AttatchedInputSectionVM.FileRawDataList.IsNullOrEmpty() || RequestSectionVM.AttatchedInputSectionVM.FileItemCount <= 0)
 			{
-				this.Overlay.ToastAsync(Res.common_NoSelectedPhotos ?? "", NotiLevel.NONE);
+				this.Overlay.ToastAsync(Res.common_NoSelectedPhotos ?? "", NotiLevel.NORMAL);
 			}
 
 			if (RequestSectionVM.AttatchedInputSectionVM.FileRawDataList.IsNullOrEmpty() == false)
@@ -324,7 +324,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 
 				// Outside EDIT, each memo gets a new key and save time on every save. In EDIT the
 				// key loaded from the server is kept so the existing memo is updated.
-				if (mode != EditModeType.EDIT)
+				if (mode != EditModeType.MODIFY)
 				{
 					suyonggaMemo.SuyNoteKey = LanvoRix.Util.CreateUniqueKeyOnUUID();
 					suyonggaMemo.SaveTime = RequestSectionVM.RequestTitleSectionVM.RegisterDate;
@@ -371,17 +371,17 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 
 					// The edit mode picks the server operation. EDIT and EDIT_FINAL map to their
 					// own edit types, and anything else, including ADD, registers a new entry.
-					SetType serverSetType = SetType.AS_REGISTER;
+					SetType serverSetType = SetType.INSERT;
 					switch (mode)
 					{
-						case EditModeType.EDIT:
-							serverSetType = SetType.AS_PROCESS_AS_EDIT;
+						case EditModeType.MODIFY:
+							serverSetType = SetType.UPDATE;
 							break;
-						case EditModeType.EDIT_FINAL:
-							serverSetType = SetType.AS_PROCESS_AS_EDIT_FINAL;
+						case EditModeType.DELETE:
+							serverSetType = SetType.UPDATE;
 							break;
 						default:
-							serverSetType = SetType.AS_REGISTER;
+							serverSetType = SetType.INSERT;
 							break;
 					}
 
@@ -527,7 +527,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 
 				this.RequestSectionVM.RequestTitleSectionVM.TargetSectionActionItem1CommandParam = this.TargetSuyonggaInfoList; // ChangeSuyonggaInfoViewer를 위한 수용가리스트 전달
 
-				EditMode = EditModeType.ADD;
+				EditMode = EditModeType.NEW;
 			}
 			else
 			{
@@ -633,7 +633,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 			IsMultiTarget = false;
 			errorLog = "수용가 정보가 없습니다.";
 			LogUtil.AddLog(errorLog, LogType.ERROR);
-			Overlay.ToastAsync(errorLog, NotiLevel.WARN);
+			Overlay.ToastAsync(errorLog, NotiLevel.IMPORTANT);
 		}
 		else
 		{
@@ -685,7 +685,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 
 				#region 등록/수정 모드별 메모 세팅
 
-				if (editMode != EditModeType.EDIT)
+				if (editMode != EditModeType.MODIFY)
 				{
 					SuyonggaMemo = new SuyonggaMemoDtoViewModel();
 					SuyonggaMemo.SuyNoteKey = Util.CreateUniqueKeyOnUUID();
@@ -694,7 +694,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 				else
 				{
 					SuyonggaMemo = SuyonggaMemoDtoViewModel.From(suyonggaInfo.SuyonggaInfo.SuyonggaMemoEdit);
-					SuyonggaMemo.EditMode = EditModeType.EDIT;
+					SuyonggaMemo.EditMode = EditModeType.MODIFY;
 					// Starts the loaded note with a line break. That break counts toward the 5 to
 					// 200 character limit checked in Ok.
 					RequestSectionVM.ContentsInputSectionVM.Contents = "\r\n" + SuyonggaMemo.Note;
@@ -809,7 +809,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 			{
 				errorLog = "SuyonggaMemoList is EMPTY!";
 				LogUtil.AddLog(errorLog, LogType.ERROR);
-				Overlay.ToastAsync(errorLog, NotiLevel.WARN);
+				Overlay.ToastAsync(errorLog, NotiLevel.IMPORTANT);
 			}
 		}
 

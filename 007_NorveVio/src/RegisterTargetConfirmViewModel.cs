@@ -102,17 +102,17 @@ namespace NorveVio
 					// no label selected, an empty list is exported and the dialog still closes.
 					var tempList = new List<SuyonggaTotalInfoDtoViewModel>();
                     if (TargetDataVM.IsBuildStatusProjectNonTargetLabelSelected)
-                        tempList.AddRange(TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.NowProject_Non_Target));
+                        tempList.AddRange(TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.사업비대상));
 					if (TargetDataVM.IsBuildStatusReplaceReadyLabelSelected)
-                        tempList.AddRange(TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.ReplaceReady));
+                        tempList.AddRange(TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.교체대기));
 					if (TargetDataVM.IsBuildStatusInstallPossibleLabelSelected)
-                        tempList.AddRange(TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.InstallPossible));
+                        tempList.AddRange(TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.설치가능));
 					if (TargetDataVM.IsBuildStatusInstallHoldLabelSelected)
-                        tempList.AddRange(TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.InstallOnHold));
+                        tempList.AddRange(TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.설치보류));
 					if (TargetDataVM.IsBuildStatusInstalledLabelSelected)
-                        tempList.AddRange(TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.Installed));
+                        tempList.AddRange(TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.설치완료));
 					if (TargetDataVM.IsBuildStatusInstalledAndCheckLabelSelected)
-                        tempList.AddRange(TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.ExistingCheck));
+                        tempList.AddRange(TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.AS점검));
                     // The export list is filled before base.Ok so the caller can read it once the
                     // dialog closes.
                     TargetDataVM.ExportTargetSuyonggaList = tempList;

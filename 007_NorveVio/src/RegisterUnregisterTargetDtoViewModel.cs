@@ -51,7 +51,7 @@ namespace NorveVio
             {
                 // None and All are left out, so the list holds only concrete display types the
                 // user can pick one at a time.
-                if (tmpDeviceDataDivision == DisplayType.None || tmpDeviceDataDivision == DisplayType.All)
+                if (tmpDeviceDataDivision == DisplayType.NONE || tmpDeviceDataDivision == DisplayType.전체)
                 {
                     continue;
                 }
@@ -184,7 +184,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -241,25 +241,25 @@ namespace NorveVio
                         // For example, a list of 10 with 3 items in ProjectNonTarget and 7 in
                         // Installed gives 3 here, 7 for Installed and 0 for the other five.
                         BuildStatusProjectNonTargetCount = _importTargetSuyonggaList.Count(x =>
-                            x.SuyonggaInfo.BuildStatus == BuildStatus.ProjectNonTarget);
+                            x.SuyonggaInfo.BuildStatus == BuildStatus.사업비대상);
 
                         BuildStatusReplaceReadyCount = _importTargetSuyonggaList.Count(x=>
-                            x.SuyonggaInfo.BuildStatus == BuildStatus.ReplacementReady);
+                            x.SuyonggaInfo.BuildStatus == BuildStatus.교체대기);
 
                         BuildStatusInstallPossibleCount = _importTargetSuyonggaList.Count(x =>
-                            x.SuyonggaInfo.BuildStatus == BuildStatus.InstallationPossible);
+                            x.SuyonggaInfo.BuildStatus == BuildStatus.설치가능);
 
                         BuildStatusInstallHoldCount = _importTargetSuyonggaList.Count(x =>
-                            x.SuyonggaInfo.BuildStatus == BuildStatus.InstallationHold);
+                            x.SuyonggaInfo.BuildStatus == BuildStatus.설치보류);
 
                         BuildStatusInstalledCount = _importTargetSuyonggaList.Count(x =>
-                            x.SuyonggaInfo.BuildStatus == BuildStatus.Installed);
+                            x.SuyonggaInfo.BuildStatus == BuildStatus.설치완료);
 
                         BuildStatusInstalledAndCheckCount = _importTargetSuyonggaList.Count(x =>
-                            x.SuyonggaInfo.BuildStatus == BuildStatus.InstallChecked);
+                            x.SuyonggaInfo.BuildStatus == BuildStatus.AS점검);
 
                         BuildStatusProjectExcludedCount = _importTargetSuyonggaList.Count(x =>
-                            x.SuyonggaInfo.BuildStatus == BuildStatus.ProjectExcluded);
+                            x.SuyonggaInfo.BuildStatus == BuildStatus.사업제외);
                     }
 
                     // The labels are built after the counts because they read them, and they are
@@ -281,7 +281,7 @@ namespace NorveVio
                             , IsIncDecIconVisible = true
                             , HasSeparator = true
                             , SeparatorString = "▶️"
-                            , DataColorType = DataColorType.ContentLight
+                            , DataColorType = DataColorType.ProjectNonTarget
                         };
 
 
@@ -306,7 +306,7 @@ namespace NorveVio
                             , IsIncDecIconVisible = true
                             , HasSeparator = true
                             , SeparatorString = "▶️"
-                            , DataColorType = DataColorType.LightBlue
+                            , DataColorType = DataColorType.InstallWaitingReplacement
                         };
 
 
@@ -329,7 +329,7 @@ namespace NorveVio
                             , IsIncDecIconVisible = true
                             , HasSeparator = true
                             , SeparatorString = "▶️"
-                            , DataColorType = DataColorType.LightYelllow
+                            , DataColorType = DataColorType.InstallAvailable
                         };
 
 
@@ -352,7 +352,7 @@ namespace NorveVio
                             , IsIncDecIconVisible = true
                             , HasSeparator = true
                             , SeparatorString = "▶️"
-                            , DataColorType = DataColorType.LightOrange
+                            , DataColorType = DataColorType.InstallHold
                         };
 
 
@@ -375,7 +375,7 @@ namespace NorveVio
                             , IsIncDecIconVisible = true
                             , HasSeparator = true
                             , SeparatorString = "▶️"
-                            , DataColorType = DataColorType.LightMagenta
+                            , DataColorType = DataColorType.InstallDone
                         };
 
                     BuildStatusInstalledAndCheckLabel =
@@ -397,7 +397,7 @@ namespace NorveVio
                             , IsIncDecIconVisible = true
                             , HasSeparator = true
                             , SeparatorString = "▶️"
-                            , DataColorType = DataColorType.LightPurple
+                            , DataColorType = DataColorType.InstallDoneAndCheck
                         };
 
                     // This uses the same ContentLight colour as the ProjectNonTarget label, so
@@ -421,7 +421,7 @@ namespace NorveVio
                             , IsIncDecIconVisible = true
                             , HasSeparator = true
                             , SeparatorString = "▶️"
-                            , DataColorType = DataColorType.ContentLight
+                            , DataColorType = DataColorType.ProjectNonTarget
                         };
                 }
             }

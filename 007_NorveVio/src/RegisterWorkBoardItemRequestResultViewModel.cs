@@ -85,9 +85,9 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
         // Lists every WorkStatus except ALL and the member whose value is 0, ordered by enum value
         // and turned into display names. The resulting names fill the status combo.
         var workStatusNames = Enum.GetValues<WorkStatus>()
-        .Where(i => i != WorkStatus.ALL && (int)i != 0)
+        .Where(i => i != WorkStatus.전체 && (int)i != 0)
         .OrderBy(i => i)
-        .Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.DisplayName))
+        .Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME))
         .ToList();
 
         // The reply text must be 5 to 200 characters long. Ok checks both bounds before saving.
@@ -103,7 +103,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
             IsSubContentsNumberTextBoxEnabled = false,
             IsSubContentsComboBoxEnabled = true,
             SubContentsItemList = workStatusNames,
-            SubContents = WorkStatus.PROCESSING.GetDisplayAttributeInfo(DisplayAttrType.DisplayName),
+            SubContents = WorkStatus.처리중.GetDisplayAttributeInfo(DisplayAttrType.NAME),
         };
         // The reply attachment input is capped at 5 files, with delete enabled and download
         // disabled.
@@ -354,12 +354,12 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     // The editor works on a copy made with From and marked Update, so changes
                     // there do not touch the loaded item until it is saved.
                     suyonggaInfo.WorkBoardItemEdit = WorkBoardItemDtoViewModel.From(workItem);
-                    suyonggaInfo.WorkBoardItemEdit.EditMode = EditModeType.Update;
+                    suyonggaInfo.WorkBoardItemEdit.EditMode = EditModeType.MODIFY;
 
                     // The editing menu receives the whole target list together with Register as
                     // its mode.
                     await Overlay.RequestMenu(MenuType.업무관리게시판_문의_요청등록,
-                        selectedItemByTypeCast: (TargetSuyonggaInfoList, EditModeType.Register));
+                        selectedItemByTypeCast: (TargetSuyonggaInfoList, EditModeType.NEW));
                 }
                 else
                 {
@@ -373,7 +373,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -413,7 +413,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     var confirmResult = DialogManager.Confirm(Overlay, Res.common_DeleteAsk);
 
                     Console.WriteLine($"확인메시지 결과={confirmResult}");
-                    if (confirmResult == DialogReturnType.Yes)
+                    if (confirmResult == DialogReturnType.YES)
                     {
                         var workItem = suyonggaInfo.WorkBoardItemLoadaram;
 
@@ -434,7 +434,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                         // The edit copy is marked Delete, while the list built below holds the
                         // loaded item itself rather than the copy.
                         suyonggaInfo.WorkBoardItemEdit = WorkBoardItemDtoViewModel.From(workItem);
-                        suyonggaInfo.WorkBoardItemEdit.EditMode = EditModeType.Delete;
+                        suyonggaInfo.WorkBoardItemEdit.EditMode = EditModeType.DELETE;
                         var submitWorkBoardList = new List<WorkBoardItemDtoViewModel>();
                         submitWorkBoardList.Add(workItem);
 
@@ -442,7 +442,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                         await RunActionInProgressAsync(
                         actionAsync: async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                             progress?.Report(Res.common_Begin ?? "");
 
                             progress?.Report("업무요청 삭제");
@@ -454,7 +454,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
 
                         if (string.IsNullOrWhiteSpace(errorLog) == false)
                         {
-                            LogUtil.AddLog(errorLog, logType: LogType.Error);
+                            LogUtil.AddLog(errorLog, logType: LogType.ERROR);
 
                             DialogManager.Alert(Overlay, errorLog);
                             return;
@@ -491,7 +491,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -646,7 +646,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
             if (string.IsNullOrWhiteSpace(LogStr) == false)
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, logType: LogType.Error);
+                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
 
@@ -663,7 +663,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -809,7 +809,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
             if (string.IsNullOrWhiteSpace(LogStr) == false)
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, logType: LogType.Error);
+                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
 
@@ -824,7 +824,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -956,13 +956,13 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
             // Stamping and re-keying happen before this confirmation, so answering No still leaves
             // the modified items in memory. Only the reload message and closing the dialog depend
             // on Yes.
-            if (confirmBeforeSaveResult == DialogReturnType.Yes)
+            if (confirmBeforeSaveResult == DialogReturnType.YES)
             {
                 string? errorLog = null;
                 await RunActionInProgressAsync(
                 actionAsync: async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                     progress?.Report(Res.common_Begin ?? "");
 
                     _ = WorkBoardItemList.FirstOrDefault().EditMode;
@@ -976,7 +976,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
 
                 if (string.IsNullOrWhiteSpace(errorLog) == false)
                 {
-                    LogUtil.AddLog(errorLog, logType: LogType.Error);
+                    LogUtil.AddLog(errorLog, logType: LogType.ERROR);
 
                     DialogManager.Alert(Overlay, errorLog);
                     return;
@@ -1008,7 +1008,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);                
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);                
             LogStr = "";
             IsBusy = false;
         }
@@ -1032,7 +1032,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
         var confirmNoSaveResult = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
 
         Console.WriteLine($"확인메시지 결과={confirmNoSaveResult}");
-        if (confirmNoSaveResult == DialogReturnType.Yes)
+        if (confirmNoSaveResult == DialogReturnType.YES)
         {
             ResetWorkBoardItemEditInfo(TargetSuyonggaInfoList);
             base.Cancel(obj);
@@ -1083,7 +1083,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     await RunActionInProgressAsync(
                     actionAsync: async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                         progress?.Report(Res.common_Begin ?? "");
 
                         // Reply attachments are looked up by ReplyKey. The query asks for photo
@@ -1103,7 +1103,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                             var attatchedFilesData = attatchedFilesResult.ResultData.DataList;
                             var attatchedFilesDataCount = attatchedFilesData.Count();
                             var attatchedFilesDataTotalCount = attatchedFilesResult.ResultData.TotalCount;
-                            LogUtil.AddLog($"totalCount={attatchedFilesDataTotalCount} / fileCount={attatchedFilesDataCount}", logType: LogType.Debug);
+                            LogUtil.AddLog($"totalCount={attatchedFilesDataTotalCount} / fileCount={attatchedFilesDataCount}", logType: LogType.DEBUG);
 
                             // The list is cleared before filling, so a failed or empty query
                             // leaves no files behind from an earlier load.
@@ -1134,7 +1134,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     if (string.IsNullOrWhiteSpace(LogStr) == false)
                     {
                         IsBusy = false;
-                        LogUtil.AddLog(LogStr, logType: LogType.Error);
+                        LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                         DialogManager.Alert(Overlay, LogStr);
                     }
 
@@ -1159,14 +1159,14 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
 
             if (string.IsNullOrWhiteSpace(LogStr) == false)
             {
-                LogUtil.AddLog(LogStr, logType: LogType.Error);
+                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
                 // 조회가 실패되어도 화면을 바로 닫지 않는다
             }
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             IsBusy = false;
         }
         finally
@@ -1306,7 +1306,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                 await RunActionInProgressAsync(
                 actionAsync: async (progress) =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.Debug);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                     progress?.Report(Res.common_Begin ?? "");
 
                     progress?.Report(Res.common_End ?? "");
@@ -1318,13 +1318,13 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
             if (string.IsNullOrWhiteSpace(LogStr) == false)
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, logType: LogType.Error);
+                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             IsBusy = false;
         }
         finally
@@ -1402,7 +1402,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                 if (WorkBoardItem != null)
                 {
                     //===필수 항목===
-                    RequestTitleSectionVM.TitleSectionItem1 = WorkBoardItem.WorkItemType.GetDisplayAttributeInfo(DisplayAttrType.DisplayName); //작업구분
+                    RequestTitleSectionVM.TitleSectionItem1 = WorkBoardItem.WorkItemType.GetDisplayAttributeInfo(DisplayAttrType.NAME); //작업구분
 
                     string? companyInfoString = null!;
 
@@ -1416,27 +1416,27 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     // A missing project company only warns; filling the title section continues.
                     if (suyonggaInfo.ProjectCompanyInfo == null)
                     {
-                        Overlay.ToastAsync("구축사 ID 획득 실패 -> ProjectCompanyInfo is NULL", NotiLevel.Warning);
+                        Overlay.ToastAsync("구축사 ID 획득 실패 -> ProjectCompanyInfo is NULL", NotiLevel.IMPORTANT);
                     }
 
                     // The request target label depends on the device type. Any type not handled
                     // explicitly uses its display name, so the result reads as "<type
                     // name>(<company>)".
-                    if (WorkBoardItem.CompanyInfo.DeviceType == DeviceType.RemoteMeter)
+                    if (WorkBoardItem.CompanyInfo.DeviceType == DeviceType.단말기)
                     {
                         companyInfoString = $"단말기업체({WorkBoardItem.CompanyInfo.CompanyName})";
                     }
-                    else if(WorkBoardItem.CompanyInfo.DeviceType == DeviceType.Meter)
+                    else if(WorkBoardItem.CompanyInfo.DeviceType == DeviceType.계량기)
                     {
                         companyInfoString = $"계량기업체({WorkBoardItem.CompanyInfo.CompanyName})";
                     }
-                    else if (WorkBoardItem.CompanyInfo.DeviceType == DeviceType.MeterAndRemoteMeter)
+                    else if (WorkBoardItem.CompanyInfo.DeviceType == DeviceType.계량기_단말기)
                     {
                         companyInfoString = $"계량기/단말기업체({WorkBoardItem.CompanyInfo.CompanyName})";
                     }
                     else
                     {
-                        companyInfoString = $"{WorkBoardItem.CompanyInfo.DeviceType.GetDisplayAttributeInfo(DisplayAttrType.DisplayName)}({WorkBoardItem.CompanyInfo.CompanyName})";
+                        companyInfoString = $"{WorkBoardItem.CompanyInfo.DeviceType.GetDisplayAttributeInfo(DisplayAttrType.NAME)}({WorkBoardItem.CompanyInfo.CompanyName})";
                     }
                     
                     RequestTitleSectionVM.TitleSectionItem2 = companyInfoString;

@@ -34,7 +34,7 @@ namespace NorveVio
 
 			// Undefined is left out so that it cannot be chosen as a work item type.
 			WorkItemTypeList =	Enum.GetValues<WorkItemType>()
-									.Where( i => i != WorkItemType.Undefined )
+									.Where( i => i != WorkItemType.NONE )
 									.Order();
 
 			// Duplicates are removed by CompanyId and then sorted by name. The software list is
@@ -48,7 +48,7 @@ namespace NorveVio
 			CompanyList					= CompanyByRemoteUnitList;			
 			CompanySelected				= CompanyList.FirstOrDefault();
 
-            CompanyDeviceTypeList		= [ DeviceType.Undefined, DeviceType.MeterUnit, DeviceType.RemoteUnit, DeviceType.Software ];
+            CompanyDeviceTypeList		= [ DeviceType.미지정, DeviceType.계량기, DeviceType.단말기, DeviceType.운영SW ];
 			// Undefined comes first, so this setter matches no branch and CompanyList stays the
 			// remote unit list chosen above.
 			SelectedCompanyDeviceType	= CompanyDeviceTypeList.First();
@@ -144,7 +144,7 @@ namespace NorveVio
                                                                         // This flag follows the target type only when the
                                                                         // value actually changes. Its initial value is true,
                                                                         // to match the default Company.
-                                                                        IsRequestTargetCompany = _selectedRequestTargetType == RequestTargetType.Company;
+                                                                        IsRequestTargetCompany = _selectedRequestTargetType == RequestTargetType.업체;
                                                                     }
                                                                 }
             }
@@ -188,19 +188,19 @@ namespace NorveVio
                                                                 {
                                                                     // The company list is swapped even when the value is
                                                                     // unchanged, because the SetProperty result is not
-                                                                    // checked. DeviceType.Undefined matches no branch,
+                                                                    // checked. DeviceType.미지정 matches no branch,
                                                                     // so it keeps whatever list was shown last.
                                                                     SetProperty(ref _selectedCompanyDeviceType, value);
 
-                                                                    if ( _selectedCompanyDeviceType == DeviceType.RemoteUnit )
+                                                                    if ( _selectedCompanyDeviceType == DeviceType.단말기 )
                                                                     {
                                                                         CompanyList = CompanyByRemoteUnitList;
                                                                     }
-                                                                    else if ( _selectedCompanyDeviceType == DeviceType.MeterUnit )
+                                                                    else if ( _selectedCompanyDeviceType == DeviceType.계량기 )
                                                                     {
                                                                         CompanyList = CompanyByMeterUnitList;
                                                                     }
-                                                                    else if ( _selectedCompanyDeviceType == DeviceType.Software )
+                                                                    else if ( _selectedCompanyDeviceType == DeviceType.운영SW )
                                                                     {
                                                                         CompanyList = CompanyBySWList;
                                                                     }
@@ -302,7 +302,7 @@ namespace NorveVio
 
                 // The thread id is logged because async void handlers may resume on a different
                 // thread.
-                LogUtil.AddLog($"수용가 목록 보기:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                LogUtil.AddLog($"수용가 목록 보기:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
                 LogStr = null;
                 IsBusy = true;
 
@@ -339,14 +339,14 @@ namespace NorveVio
 				else
 				{
 					LogStr = Res.common_NoSelectedSuyongga; // "선택된 수용가가 없습니다.\r\n수용가를 선택해주세요!";
-					LogUtil.AddLog (LogStr, type: LogType.Error);
+					LogUtil.AddLog (LogStr, type: LogType.ERROR);
 
 					DialogManager.Alert(this.Overlay, LogStr);
 				}
 			}
 			catch (Exception e)
 			{
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.Error);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.ERROR);
 			}
 			finally
 			{
@@ -369,7 +369,7 @@ namespace NorveVio
 			{
 				if (!CanRequestTargetAutoInputToggle(obj)) return;
 
-                LogUtil.AddLog($"요청 대상 자동입력 토글 :  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+                LogUtil.AddLog($"요청 대상 자동입력 토글 :  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
                 LogStr = null;
 				IsBusy = true;
 
@@ -379,7 +379,7 @@ namespace NorveVio
 			}
 			catch (Exception e)
 			{
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.Error);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.ERROR);
 
 				IsBusy = false;
 			}
@@ -532,7 +532,7 @@ namespace NorveVio
                 // Confirmation is asked only after every validation has passed and all items have
                 // been stamped. Cancelling here leaves those stamps on the items.
                 var result = DialogManager.ConfirmSave(this.Overlay, Res.common_SaveAsk,
-                                                                        isVisibleVoiceButton: false, isVisibleCloseButton: false, messageBoxIcon: MessageBoxIconType.Question);
+                                                                        isVisibleVoiceButton: false, isVisibleCloseButton: false, messageBoxIcon: MessageBoxIconType.INFO);
 
                 Console.WriteLine($"확인메시지 결과={result}");
                 // A null result, such as a dialog closed without choosing, counts as declining.
@@ -547,7 +547,7 @@ namespace NorveVio
 
 				await RunActionInProgressAsync(async (progress) =>
                 {					
-					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.Debug);
+					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
 					
 					progress?.Report(Res.common_Begin ?? "");
 
@@ -564,7 +564,7 @@ namespace NorveVio
 
 				if (!string.IsNullOrWhiteSpace(errorLog))
 				{
-					LogUtil.AddLog(errorLog, type: LogType.Error);
+					LogUtil.AddLog(errorLog, type: LogType.ERROR);
 
 					DialogManager.Alert(this.Overlay, errorLog);
 				}
@@ -595,7 +595,7 @@ namespace NorveVio
 			}
             catch (Exception e)
             {
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.Error);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.ERROR);
 
 				LogStr = "";
 				IsBusy = false;
@@ -656,14 +656,14 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
 				{
-					LogUtil.AddLog(LogStr, type: LogType.Error);
+					LogUtil.AddLog(LogStr, type: LogType.ERROR);
 
 					DialogManager.Alert(Overlay, LogStr);
 				}
 			}
 			catch (Exception e)
 			{
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.Error);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.ERROR);
 				IsBusy = false;
 			}
 			finally
@@ -761,14 +761,14 @@ namespace NorveVio
 		FileItemsViewModel					_attatchedInputSectionVM;
 
         IEnumerable<WorkItemType>		_workItemTypeList;
-		WorkItemType					_workItemTypeSelected	= WorkItemType.Undefined;
+		WorkItemType					_workItemTypeSelected	= WorkItemType.NONE;
 
 		bool						_isRequestTargetCompany = true;
 		IEnumerable<RequestTargetType>	_requestTargetTypeList;
-		RequestTargetType				_selectedRequestTargetType= RequestTargetType.Company;
+		RequestTargetType				_selectedRequestTargetType= RequestTargetType.업체;
 
 		IEnumerable<DeviceType>			_deviceTypeList;
-		DeviceType						_deviceTypeSelected	= DeviceType.Undefined;
+		DeviceType						_deviceTypeSelected	= DeviceType.미지정;
 
         IEnumerable<DivisionInfoDtoViewModel>	_divisionList;
 		DivisionInfoDtoViewModel				_divisionSelected;

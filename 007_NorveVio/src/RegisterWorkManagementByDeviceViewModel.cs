@@ -26,7 +26,7 @@ public class RegisterWorkManagementByDeviceViewModel : DialogViewModel
     public RegisterWorkManagementByDeviceViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
     {
         WhoAmI = "계량기작업등록관리 VM";
-        TitleText = MenuType.계량기작업등록관리.GetDisplayAttributeInfo(DisplayAttrType.이름);
+        TitleText = MenuType.계량기작업등록관리.GetDisplayAttributeInfo(DisplayAttrType.NAME);
         MainVM = ViewModelMain.Instance;
         UserInfo = MainVM.AppConfig.UserInfo;
         // Both child VMs are created before SelectedMenuType is set, because its setter reads
@@ -128,9 +128,9 @@ public class RegisterWorkManagementByDeviceViewModel : DialogViewModel
                                 {
                                     // Filters are reset without searching; the load or status
                                     // refresh below does the querying.
-                                    RegisterNewWorkVM.QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.기본, isClickSearch: false);
-                                    RegisterNewWorkVM.QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.기본, isClickSearch: false);
-                                    RegisterNewWorkVM.QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.기본, isClickSearch: false);
+                                    RegisterNewWorkVM.QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.NONE, isClickSearch: false);
+                                    RegisterNewWorkVM.QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.NONE, isClickSearch: false);
+                                    RegisterNewWorkVM.QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.NONE, isClickSearch: false);
                                 }
 
                                 // The first visit runs the full load; later visits only refresh
@@ -158,9 +158,9 @@ public class RegisterWorkManagementByDeviceViewModel : DialogViewModel
                             {
                                 if (CancelRegisteredWorkVM is not null && CancelRegisteredWorkVM.QueryParameterVM is not null)
                                 {
-                                    CancelRegisteredWorkVM.QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.기본, isClickSearch: false);
-                                    CancelRegisteredWorkVM.QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.기본, isClickSearch: false);
-                                    CancelRegisteredWorkVM.QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.기본, isClickSearch: false);
+                                    CancelRegisteredWorkVM.QueryParameterVM.QueryFilterBySuyonggaVM.ResetFilter(QueryFilterGroupType.NONE, isClickSearch: false);
+                                    CancelRegisteredWorkVM.QueryParameterVM.QueryFilterByProjectVM.ResetFilter(QueryFilterGroupType.NONE, isClickSearch: false);
+                                    CancelRegisteredWorkVM.QueryParameterVM.QueryFilterByCancelVM.ResetFilter(QueryFilterGroupType.NONE, isClickSearch: false);
                                 }
 
                                 // Same first-load versus refresh rule as the new-registration tab,

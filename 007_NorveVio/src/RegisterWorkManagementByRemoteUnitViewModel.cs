@@ -105,8 +105,8 @@ namespace NorveVio
         /// <summary>
         /// Every job type except 인력관리 is offered, and 미설치 is the initial choice.
         /// </summary>
-        private IEnumerable<MeterJobType> _meterJobTypeList = Enum.GetValues<MeterJobType>().Where(c => c != MeterJobType.인력관리);
-        private MeterJobType _selectedMeterJobType = MeterJobType.미설치;
+        private IEnumerable<MeterJobType> _meterJobTypeList = Enum.GetValues<MeterJobType>().Where(c => c != MeterJobType.전체);
+        private MeterJobType _selectedMeterJobType = MeterJobType.신설;
         private ServerCode _customerSite;
         private string _customerSiteName;
         private bool _asCompanyRole;
@@ -573,7 +573,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public System.Windows.Input.ICommand ApplyInterestSuyonggaCommand => _applyInterestSuyonggaCommand ?? (_applyInterestSuyonggaCommand = new RelayCommand<object>(OnApplyInterestSuyongga, CanApplyInterestSuyongga));
@@ -602,12 +602,12 @@ namespace NorveVio
                     // group-setting menu.
                     if (HasOnlyRemoveItems)
                     {
-                        LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Info);
+                        LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.INFO);
                         await RunActionInProgressAsync(async progress =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                             progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
-                            var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Delete);
+                            var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
                             RunResult runResult = result.QueryResult;
                             if (runResult.IsSuccess)
                             {
@@ -625,7 +625,7 @@ namespace NorveVio
                             else
                             {
                                 errorLog = $"{result.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                                LogUtil.AddLog(errorLog, LogType.Exception);
+                                LogUtil.AddLog(errorLog, LogType.ERROR);
                                 BeginInvoke(() => DialogManager.Alert(this.Overlay, errorLog));
                             }
                             progress?.Report($"{Res.common_Delete}: {Res.common_End}");
@@ -644,14 +644,14 @@ namespace NorveVio
                         {
                             throw new System.Reflection.TargetParameterCountException($"bookmarkTargetItems count is 0");
                         }
-                        LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Info);
+                        LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
                         MainVM.RequestMenu(MenuType.관심그룹, null, targetVM: MenuType.원격단말기작업자별등록관리, sourceSelectedItems: bookmarkTargetItems);
                     }
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public System.Windows.Input.ICommand ShowMemoCommand => _showMemoCommand ?? (_showMemoCommand = new RelayCommand<object>(OnShowMemo, CanShowMemo));
@@ -727,7 +727,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public System.Windows.Input.ICommand ExcelExportCommand => _excelExportCommand ?? (_excelExportCommand = new RelayCommand<object>(OnExcelExport, CanExcelExport));
@@ -749,7 +749,7 @@ namespace NorveVio
                 // Three choices: PositiveFirst exports the rows currently loaded into one file,
                 // Negative exports all rows page by page, and anything else cancels.
                 var excelRequestType = DialogManager.ConfirmAlt(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion, ["현재", "전체", "취소"]);
-                if (excelRequestType == DialogReturnType.PositiveFirst)
+                if (excelRequestType == DialogReturnType.OK)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("계량기작업관리등록_신규등록");
                     if (string.IsNullOrEmpty(filepath))
@@ -758,7 +758,7 @@ namespace NorveVio
                     }
                     await (this.ParentViewModel as IOverlay).RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
                         List<Dictionary<string, string>> dics = [];
@@ -784,7 +784,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     });
                 }
-                else if (excelRequestType == DialogReturnType.Negative)
+                else if (excelRequestType == DialogReturnType.NO)
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("계량기작업관리등록_신규등록");
                     if (string.IsNullOrEmpty(filepath))
@@ -794,7 +794,7 @@ namespace NorveVio
 
                     await (this.ParentViewModel as IOverlay).RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Begin}");
 
                         // The full export is split into server pages of 10,000 rows, one file per
@@ -807,7 +807,7 @@ namespace NorveVio
                         foreach (int i in loopCount)
                         {
                             PaginationQueryItemViewModel<RemoteUnitWorkRegisterManagementQueryParameterDtoViewModel>
-                                loadParam = new PaginationQueryItemViewModel<RemoteUnitWorkRegisterManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, i, 10000, QueryParameterVM)
+                                loadParam = new PaginationQueryItemViewModel<RemoteUnitWorkRegisterManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, i, 10000, QueryParameterVM)
                                 {
                                     AsAsync = true
                                 };
@@ -820,7 +820,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public async Task ExcelQueryAsync(string path, object loadParam, ColumnSelectorViewModel colvm = null)
@@ -833,11 +833,11 @@ namespace NorveVio
                 {
                     await (this.ParentViewModel as IOverlay).RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Exception);
+                        LogUtil.AddLog($"RunActionInProgressAsync: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.ERROR);
                         progress?.Report($"{Res.common_Begin}");
                         progress?.Report($"엑셀 {param.TargetPageIndex}페이지 출력");
 
-                        LogUtil.AddLog("Start Excel Export 서버조회시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Exception);
+                        LogUtil.AddLog("Start Excel Export 서버조회시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                         // The second argument is false here, unlike the list's own paging
                         // delegate, which is called through PageQueryCommand.
                         var result = await MainVM.DataQueryRemoteUnitWorkRegisterManagementBySuyongga(param, false);
@@ -845,7 +845,7 @@ namespace NorveVio
                         if (result.QueryResult.IsSuccess)
                         {
                             var items = result.ResultData.Items;
-                            LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Exception);
+                            LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                             if (!items.IsNullOrEmpty())
                             {
                                 List<Dictionary<string, string>> dics = [];
@@ -868,13 +868,13 @@ namespace NorveVio
                                 // This only works if the chosen path ends in a five-character
                                 // extension.
                                 string noExt = path[..^5];
-                                LogUtil.AddLog("End Excel Export 가공종료/엑셀출력시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Exception);
+                                LogUtil.AddLog("End Excel Export 가공종료/엑셀출력시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                                 UtilExcel.PagingExcelExport(noExt + $"_{param.TargetPageIndex}.xlsx", "계량기작업관리등록_신규등록", null, resultDt, false);
-                                LogUtil.AddLog("End Excel Export 엑셀출력종료: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Exception);
+                                LogUtil.AddLog("End Excel Export 엑셀출력종료: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                             }
                             else
                             {
-                                LogUtil.AddLog("Excel Export 서버조회종료 RowCount = 0 ; " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Exception);
+                                LogUtil.AddLog("Excel Export 서버조회종료 RowCount = 0 ; " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                             }
                         }
                     });
@@ -882,7 +882,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 this.IsBusy = false;
             }
             finally
@@ -911,7 +911,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanRegisterMemo(object obj)
@@ -953,7 +953,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public System.Windows.Input.ICommand CompanySelectionChangedCommand => _companySelectionChangedCommand ?? (_companySelectionChangedCommand = new RelayCommand<object>(OnCompanySelectionChanged, CanCompanySelectionChanged));
@@ -979,7 +979,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public System.Windows.Input.ICommand SaveCommand => _saveCommand ?? (_saveCommand = new RelayCommand<object>(OnSave, CanSave));
@@ -1005,7 +1005,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public System.Windows.Input.ICommand TargetClearCommand => _targetClearCommand ?? (_targetClearCommand = new RelayCommand<object>(OnTargetClear, CanTargetClear));
@@ -1030,7 +1030,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public System.Windows.Input.ICommand RegisterCommand => _registerCommand ?? (_registerCommand = new RelayCommand<object>(OnRegister, CanRegister));
@@ -1063,7 +1063,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public System.Windows.Input.ICommand WorkersTargetManagementCommand => _workersTargetManagementCommand ?? (_workersTargetManagementCommand = new RelayCommand<object>(OnWorkersTargetManagement));
@@ -1075,7 +1075,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public System.Windows.Input.ICommand WorkersByHistorytStatusCommand => _workersByHistorytStatusCommand ?? (_workersByHistorytStatusCommand = new RelayCommand<object>(OnWorkersByHistorytStatus));
@@ -1089,7 +1089,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private async void OnFormDownload(object obj)
@@ -1114,7 +1114,7 @@ namespace NorveVio
 
                 // Each site has its own template under Data\서식\수용가등록, selected by the site's short
                 // display name.
-                string sitePath = Path.Combine("Data\\서식\\수용가등록\\", CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.ShortDisplayName), "수용가등록.xlsx");
+                string sitePath = Path.Combine("Data\\서식\\수용가등록\\", CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME), "수용가등록.xlsx");
                 if (string.IsNullOrWhiteSpace(sitePath) || !File.Exists(sitePath))
                 {
                     DialogManager.Alert(this.Overlay, "서식이 없습니다: " + sitePath);
@@ -1127,14 +1127,14 @@ namespace NorveVio
                 // Without a parent overlay there is no prompt, so the file is never opened
                 // automatically.
                 var result = (this.ParentViewModel as IOverlay) is IOverlay parentOverlay ? DialogManager.Confirm(parentOverlay, "서식이 다운로드되었습니다!\r\n바로 열어보시겠습니까?") : null;
-                if (result == DialogReturnType.Positive || result == DialogReturnType.PositiveFirst)
+                if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                 {
                     Util.OpenUrl(filePath);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion Command
@@ -1172,7 +1172,7 @@ namespace NorveVio
             }
             if (!String.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Exception);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(this.Overlay, this.LogStr);
             }
         }
@@ -1250,12 +1250,12 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Begin}");
                         // A normal query loads page 1 with 100 rows. AsAsync is false because the
                         // call already runs inside Task.Run below.
                         PaginationQueryItemViewModel<RemoteUnitWorkRegisterManagementQueryParameterDtoViewModel>
-                            lastPageQueryParam = new PaginationQueryItemViewModel<RemoteUnitWorkRegisterManagementQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, QueryParameterVM)
+                            lastPageQueryParam = new PaginationQueryItemViewModel<RemoteUnitWorkRegisterManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM)
                             {
                                 AsAsync = false
                             };
@@ -1289,14 +1289,14 @@ namespace NorveVio
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Exception);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, this.LogStr);
                 }
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1331,7 +1331,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         public async Task RegisterAsync(object loadParam = null)
@@ -1358,7 +1358,7 @@ namespace NorveVio
                 {
                     var result = DialogManager.Confirm("선택한 수용가를 작업자에게 등록하시겠습니까?");
                     // Only an explicit Negative answer cancels; any other result proceeds.
-                    if (result == DialogReturnType.Negative)
+                    if (result == DialogReturnType.NO)
                     {
                         return;
                     }
@@ -1368,7 +1368,7 @@ namespace NorveVio
                     var parent = this.ParentViewModel as IOverlay ?? this.Overlay;
                     await parent.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Begin}");
 
                         LogStr = errorLog;
@@ -1379,14 +1379,14 @@ namespace NorveVio
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Exception);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, this.LogStr);
                 }
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1416,7 +1416,7 @@ namespace NorveVio
                     // it throws. The exception is caught and logged below.
                     await (this.ParentViewModel as IOverlay)?.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Begin}");
 
                         // Check failures and duplicates are merged into one sheet, each with its
@@ -1462,14 +1462,14 @@ namespace NorveVio
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Exception);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, this.LogStr);
                 }
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1492,7 +1492,7 @@ namespace NorveVio
                     IsBusy = true;
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Begin}");
 
                         // Reads the project id from the selected project node, so a project must
@@ -1521,12 +1521,12 @@ namespace NorveVio
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Exception);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1542,7 +1542,7 @@ namespace NorveVio
             {
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                     progress?.Report($"{Res.common_Begin}");
                     // Queries by the current company mapping id, so that id must be set before
                     // calling. OnCompanySelectionChanged and LoadAsync set it first.
@@ -1567,12 +1567,12 @@ namespace NorveVio
                 // here.
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Exception);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1662,7 +1662,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Exception);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 #endregion
@@ -1670,7 +1670,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 // On failure, an empty list with no owner is returned so the column selector can
                 // still bind.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
@@ -1734,8 +1734,8 @@ namespace NorveVio
                     else
                     {
                         var log = $"MeterUnitInfo is NULL";
-                        LogUtil.AddLog(log, LogType.Exception);
-                        (this.ParentViewModel as IOverlay)?.ToastAsync(log, NotiLevel.Alert);
+                        LogUtil.AddLog(log, LogType.ERROR);
+                        (this.ParentViewModel as IOverlay)?.ToastAsync(log, NotiLevel.IMPORTANT);
                     }
                 }
                 SuyonggaTotalInfoListVM.PaginationInfo = $"신규 데이터 로드: {count}항목 / {(SuyonggaTotalInfoListVM.AttachedData != null ? "AttachedData" : null)} ";
@@ -1824,15 +1824,15 @@ namespace NorveVio
             LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={row.SuyonggaInfo.IsBookmarked} / BookMarkStat={row.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
             // Dirty state is recomputed from every raw row, not only the changed one. Any pending
             // Add or Remove mark keeps the screen dirty and enables ApplyInterestSuyonggaCommand.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             if (IsDirty)
             {
-                var count = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                var count = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 // Add is set before Remove on purpose: the Remove setter reads
                 // ShowBookMarkGroupPopup, which the Add setter updates.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var addCount = SuyonggaInfoListToBookmarkAdd.Count();
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 List<string> messages = [];

@@ -50,7 +50,7 @@ namespace NorveVio
         public RemoteUnitAssetManagementViewModel(ViewModelBase parentViewModel=null) : base(parentViewModel)
         {
             WhoAmI = "원격단말기 자산관리 VM";
-            TitleText = MenuType.원격단말기자산관리.GetDisplayAttributeInfo(DisplayAttrType.Name);
+            TitleText = MenuType.원격단말기자산관리.GetDisplayAttributeInfo(DisplayAttrType.NAME);
             MainVM = ViewModelMain.Instance;
             UserInfo = MainVM.AppConfig.UserInfo;
 
@@ -155,7 +155,7 @@ namespace NorveVio
         {
             get
             {
-                if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.기준검침원)
+                if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.고객사)
                 {
                     return false;
                 }
@@ -454,7 +454,7 @@ namespace NorveVio
                 // In this dialog, Yes means the current rows, OK means all rows, and any other
                 // result, including the third button, exports nothing.
                 var result = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });
-                if (result == DialogReturnType.Yes) //현재.
+                if (result == DialogReturnType.OK) //현재.
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("원격단말기자산관리_현재", false);
                     if(string.IsNullOrEmpty(filepath))
@@ -842,9 +842,9 @@ namespace NorveVio
                         // the catch below only logs, so the filter stays unchanged.
                         if ((bool)obj!)
                         {
-                            if ((item.Payload as ItemStatusInfo)!.ItemId == (int)AssetStatus.설치취소 ||
-                                (item.Payload as ItemStatusInfo)!.ItemId == (int)AssetStatus.자산등록취소 ||
-                                (item.Payload as ItemStatusInfo)!.ItemId == (int)AssetStatus.폐기처리)
+                            if ((item.Payload as ItemStatusInfo)!.ItemId == (int)AssetStatus.취소기기 ||
+                                (item.Payload as ItemStatusInfo)!.ItemId == (int)AssetStatus.해지기기 ||
+                                (item.Payload as ItemStatusInfo)!.ItemId == (int)AssetStatus.폐기기기_불용)
                             {
                                 item.Payload.IsChecked = true;
                             }
@@ -1013,7 +1013,7 @@ namespace NorveVio
                     var tmpMsg = $"선택하신 항목 {totalCount:N0}건 중, 유효 항목 {validItemCount:N0}건에 대한 하자 만료일 변경 작업을 수행합니다";
                     // A warning-level toast signals that some selected rows were dropped. For
                     // example, 10 selected with 7 valid gives "10건 중 7건" at warning level.
-                    var msgType = (totalCount == validItemCount) ? NotiLevel.Information : NotiLevel.Warning;
+                    var msgType = (totalCount == validItemCount) ? NotiLevel.NORMAL : NotiLevel.IMPORTANT;
                     Overlay.ToastAsync(tmpMsg, msgType);                    
                     await this.Overlay.RequestMenu(MenuType.하자만료일변경_단말기, null, false, null, MenuType.NONE, validitems.ToList());                    
                 }
@@ -1026,7 +1026,7 @@ namespace NorveVio
             {
                 string tmpStr = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
                 LogUtil.AddLog(tmpStr);
-                Overlay.ToastAsync(tmpStr, NotiLevel.Warning);
+                Overlay.ToastAsync(tmpStr, NotiLevel.IMPORTANT);
             }
         }
         #endregion
@@ -1699,15 +1699,15 @@ namespace NorveVio
                    // list but still queries.
                    var statusList = new List<SelectableItemViewModel<FilterStatusInfo>>();
                    statusList.Add(new SelectableItemViewModel<FilterStatusInfo>(vm.FilterStatusInfo!.ItemName, true, vm.FilterStatusInfo,true));
-                    if (vm.ManagementCategoryFillterType == ManagementCategoryFillter.제조사)
+                    if (vm.ManagementCategoryFillterType == ManagementCategoryFillter.ByCompany)
                     {
                         this.QueryParameterVM.ToggleFilterVM.CompanyList = statusList;
                     }
-                    else if (vm.ManagementCategoryFillterType == ManagementCategoryFillter.통신방식)
+                    else if (vm.ManagementCategoryFillterType == ManagementCategoryFillter.ByCommunicationType)
                     {
                         this.QueryParameterVM.ToggleFilterVM.CommTypeList = statusList;
                     }
-                    else if (vm.ManagementCategoryFillterType == ManagementCategoryFillter.통신프로토콜)
+                    else if (vm.ManagementCategoryFillterType == ManagementCategoryFillter.ByProtocol)
                     {
                         this.QueryParameterVM.ToggleFilterVM.ProtocolList = statusList;
                     }
@@ -1717,7 +1717,7 @@ namespace NorveVio
                 else if(vm.FilterSidePanel is not null)
                 {
                     #region 통신형태(ISP코드이용)
-                    if(vm.FilterSidePanel.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.통신형태)
+                    if(vm.FilterSidePanel.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.업체_통신타입)
                     {
                         var ispList = new List<SelectableItemViewModel<FilterStatusInfo>>();
                         // Every checked ISP node under every company becomes one
@@ -1743,7 +1743,7 @@ namespace NorveVio
                     }
                     #endregion
                     #region 담당사
-                    if (vm.FilterSidePanel.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.담당업체)
+                    if (vm.FilterSidePanel.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.사업_단말기업체)
                     {                      
                         foreach (var row in vm.FilterSidePanel.TargetFilterVM.CustomerByCompanyNode.ChildrenNodeItems)
                         {

@@ -52,12 +52,12 @@ namespace NorveVio
                         // Only terminals awaiting registration or awaiting return count as spare
                         // cancellation targets. The filter in Ok must use the same two statuses,
                         // or the count shown and the list sent will disagree.
-                        RmUnitSpareTargetCount = _importTargetList.Count(x => x.RemoteUnitInfo.AssetStatus == AssetStatus.AwaitRegister || x.RemoteUnitInfo.AssetStatus == AssetStatus.AwaitReturn);
+                        RmUnitSpareTargetCount = _importTargetList.Count(x => x.RemoteUnitInfo.AssetStatus == AssetStatus.예비기기 || x.RemoteUnitInfo.AssetStatus == AssetStatus.예비기기_회수완료);
                     }
 
                     // The label is rebuilt on every list change, so any selection made on the
                     // previous label is dropped and the user has to select again.
-                    RmUnitSpareTargetLabel = new LabelValueChangedViewModel("예비기기", RmUnitSpareTargetCount, 222, null, true, "", "%", IsLimitMaxValue: false, IsLimitMinValue: false) { IsValueNumericInteger = true, DataColorType = DataColorType.RmUnitTypeSpareValue };
+                    RmUnitSpareTargetLabel = new LabelValueChangedViewModel("예비기기", RmUnitSpareTargetCount, 222, null, true, "", "%", IsLimitMaxValue: false, IsLimitMinValue: false) { IsValueNumericInteger = true, DataColorType = DataColorType.RmUnitSpare };
                 }
             }
         }
@@ -140,7 +140,7 @@ namespace NorveVio
                 if (!CanItemToggleNoti(obj))
                     return;
 
-                LogUtil.AddLog($"아이템 토글: obj={obj}", LogType.FormDebug, LogSrcType.Page);
+                LogUtil.AddLog($"아이템 토글: obj={obj}", LogType.DEBUG, LogSrcType.PC);
                 
                 // The toggle itself changes nothing here. Raising the change makes bindings
                 // re-read SelectedItemCount, which recomputes from the label's selection.
@@ -149,7 +149,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 // 에러 로깅
-                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error, LogSrcType.Page);
+                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion
@@ -162,7 +162,7 @@ namespace NorveVio
         {
             try
             {
-                LogUtil.AddLog($" {OkContents}", LogType.FormDebug, LogSrcType.Page);
+                LogUtil.AddLog($" {OkContents}", LogType.DEBUG, LogSrcType.PC);
 
                 // This check reads the getter, so it sees the label's current selection even if no
                 // toggle notification was raised.
@@ -194,7 +194,7 @@ namespace NorveVio
 
                 Console.WriteLine($"확인메시지 결과={confirmResult}");
 
-                if (confirmResult == DialogReturnType.Yes)
+                if (confirmResult == DialogReturnType.YES)
                 {
                     List<SuyonggaTotalInfoDtoViewModel> exportTargetTempList = new();
                     if (IsRmUnitSpareTargetLabelSelected)
@@ -202,7 +202,7 @@ namespace NorveVio
                         // This is the same status filter as the count in ImportTargetList.
                         // ImportTargetList is non-null whenever the label exists, because the
                         // label is only created in that setter.
-                        var filterItems = ImportTargetList!.Where(i => i.RemoteUnitInfo.AssetStatus == AssetStatus.AwaitRegister || i.RemoteUnitInfo.AssetStatus == AssetStatus.AwaitReturn);
+                        var filterItems = ImportTargetList!.Where(i => i.RemoteUnitInfo.AssetStatus == AssetStatus.예비기기 || i.RemoteUnitInfo.AssetStatus == AssetStatus.예비기기_회수완료);
                         exportTargetTempList.AddRange(filterItems);
                     }
 
@@ -214,7 +214,7 @@ namespace NorveVio
                     string? errorLog = null;
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.Page);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -228,7 +228,7 @@ namespace NorveVio
                             // errorLog, so a partial failure still reloads the parent and closes.
                             IEnumerable<SuyonggaTotalInfoDtoViewModel>? successList = dataResult.ResultData!.SuccessList;
                             IEnumerable<SuyonggaTotalInfoDtoViewModel>? failList = dataResult.ResultData!.FailList;
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.FormDebug, LogSrcType.Page);
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.DEBUG, LogSrcType.PC);
                         }
                         else
                         {
@@ -255,7 +255,7 @@ namespace NorveVio
                     //// 에러 로그가 있으면 Alert 경고 메시지 표시
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog($"{errorLog}", LogType.Error, LogSrcType.Page);
+                        LogUtil.AddLog($"{errorLog}", LogType.ERROR, LogSrcType.PC);
 
                         _ = DialogManager.Alert(Overlay, errorLog);
                         return;
@@ -271,7 +271,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 // 에러 로깅
-                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error, LogSrcType.Page);
+                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
 
                 // 로그 창 클리어
                 LogStr = "";
@@ -311,7 +311,7 @@ namespace NorveVio
 
                 await MainVM.RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.Page);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                     progress?.Report(Res.common_Begin ?? "");
 
@@ -339,7 +339,7 @@ namespace NorveVio
                         // stays open with no targets.
                         LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
 
-                        LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.Page);
+                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
 
                         // The alert is posted via BeginInvoke so it runs after the current
                         // progress action rather than inside it.
@@ -352,7 +352,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 // 에러 로깅
-                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error, LogSrcType.Page);
+                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
 
                 // 처리 상태 웨이팅 Off
                 IsBusy = false;

@@ -40,7 +40,7 @@ namespace NorveVio
         /// Starts at ReceivedWithErrors rather than the enum default, so an unset receive result
         /// shows as an error.
         /// </summary>
-        private CommTestResultRcv _commTestResultRcv = CommTestResultRcv.ReceivedWithErrors;
+        private CommTestResultRcv _commTestResultRcv = CommTestResultRcv.수신실패;
         public CommTestResultRcv CommTestResultRcv { get => _commTestResultRcv; set => SetProperty(ref _commTestResultRcv, value); }
 
         private CommTestResultMeter _commTestResultMeter;
@@ -85,14 +85,14 @@ namespace NorveVio
                 if (ParseResult.ParseItemList.Count() > 0)
                 {
                     // 1-2) 모든 아이템의 에러타입이 None일 때
-                    if (ParseResult.ParseItemList.Count() == ParseResult.ParseItemList.Where(c => c.CommTestResultError == CommTestResultError.None).Count())
+                    if (ParseResult.ParseItemList.Count() == ParseResult.ParseItemList.Where(c => c.CommTestResultError == CommTestResultError.NONE).Count())
                     {
                         return false;
                     }
                 }
 
                 // 2. A) 기기번호 에러 발생 여부, B) 검침일자 에러 발생 여부
-                if (ParseResult.ParseItemList.Where(c => c.CommTestResultError == CommTestResultError.NotEqualDeviceNumber).Count() > 0)
+                if (ParseResult.ParseItemList.Where(c => c.CommTestResultError == CommTestResultError.기물번호불일치).Count() > 0)
                 {
                     // Each flag is rewritten on every abnormal read, so a flag clears again once
                     // its error type is gone from the list.
@@ -103,7 +103,7 @@ namespace NorveVio
                     IsAbnormalDeviceNumber = false;
                 }
 
-                if (ParseResult.ParseItemList.Where(c => c.CommTestResultError == CommTestResultError.NotEqualMeteringDate).Count() > 0)
+                if (ParseResult.ParseItemList.Where(c => c.CommTestResultError == CommTestResultError.검침수신시간이상).Count() > 0)
                 {
                     IsAbnormalGumchinDate = true;
                 }

@@ -90,8 +90,8 @@ namespace NorveVio
                         // Units in 정상 or 장애 status count as spare, and units in 보류 status count as
                         // on hold. Everything else is non-target: with 10 units, 6 spare and 3 on
                         // hold leave 1 non-target.
-                        RmUnitSpareTargetCount = _importTargetList.Where(x => x.RemoteUnitInfo.AssetStatus == AssetStatus.정상 || x.RemoteUnitInfo.AssetStatus == AssetStatus.장애).Count();
-                        RmUnitHoldTargetCount = _importTargetList.Where(x => x.RemoteUnitInfo.AssetStatus == AssetStatus.보류).Count();
+                        RmUnitSpareTargetCount = _importTargetList.Where(x => x.RemoteUnitInfo.AssetStatus == AssetStatus.예비기기 || x.RemoteUnitInfo.AssetStatus == AssetStatus.예비기기_회수완료).Count();
+                        RmUnitHoldTargetCount = _importTargetList.Where(x => x.RemoteUnitInfo.AssetStatus == AssetStatus.보류기기).Count();
                         // This is the remainder after the two groups, so the three counts always
                         // add up to the size of the list.
                         RmUnitNonTargetCount = _importTargetList.Count() - RmUnitSpareTargetCount - RmUnitHoldTargetCount;
@@ -102,7 +102,7 @@ namespace NorveVio
                     RmUnitSpareTargetLabel = new LabelValueChangedViewModel("예비기기", RmUnitSpareTargetCount, 222, null, true, "", "%", false, false, false, true)
                     {
                         IsValueNumericInteger = true,
-                        DataColorType = DorleZo.DataColorType.회색
+                        DataColorType = DorleZo.DataColorType.RmUnitSpare
                     };
 
                     // Same pattern as the spare label. The Ok path selects units by this label's
@@ -111,7 +111,7 @@ namespace NorveVio
                     {
                         LabelWidth = 70,
                         IsValueNumericInteger = true,
-                        DataColorType = DorleZo.DataColorType.분홍,
+                        DataColorType = DorleZo.DataColorType.RmUnitHold,
                     };
                 }
             }
@@ -311,7 +311,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
             }
         }
         #endregion
@@ -359,7 +359,7 @@ namespace NorveVio
                                     $"폐기처리 목록은 '메뉴: 관리필요 단말기 현황' 에서 확인 가능하나, 현장설치 및 활용이 불가능합니다. \n" +
                                     $"통신비 절감을 위해, 해지처리 필요합니다.";
 
-                DialogReturnType? result = DialogManager.Confirm(Overlay, confirmMsg, dialogIcon: MessageBoxIconType.Project);
+                DialogReturnType? result = DialogManager.Confirm(Overlay, confirmMsg, dialogIcon: MessageBoxIconType.INFO);
 
                 Console.WriteLine($"확인메시지 결과={result}");
 
@@ -373,7 +373,7 @@ namespace NorveVio
                         // Uses the same status filter as the spare count, so the units sent match
                         // the number the user saw on the label.
                         IEnumerable<SuyonggaTotalInfoDtoViewModel> tempList = ImportTargetList.Where(
-                            i => i.RemoteUnitInfo.AssetStatus == AssetStatus.정상 || i.RemoteUnitInfo.AssetStatus == AssetStatus.장애
+                            i => i.RemoteUnitInfo.AssetStatus == AssetStatus.예비기기 || i.RemoteUnitInfo.AssetStatus == AssetStatus.예비기기_회수완료
                             );
 
                         totalTargetList.AddRange(tempList);
@@ -385,7 +385,7 @@ namespace NorveVio
                         // Same filter as the hold count. The two filters do not overlap, so no
                         // unit is added twice.
                         IEnumerable<SuyonggaTotalInfoDtoViewModel> tempList = ImportTargetList.Where(
-                            i => i.RemoteUnitInfo.AssetStatus == AssetStatus.보류
+                            i => i.RemoteUnitInfo.AssetStatus == AssetStatus.보류기기
                             );
 
                         totalTargetList.AddRange(tempList);
@@ -402,7 +402,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async (IProgress<string> progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -454,7 +454,7 @@ namespace NorveVio
                     // other screens or closing the window.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Err);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
 
                         return;
@@ -473,7 +473,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
                 // The finally block runs after this as well, so the busy flag and log text are
                 // reset on every path.
                 LogStr = "";
@@ -522,7 +522,7 @@ namespace NorveVio
 
                 await MainVM.RunActionInProgressAsync(async (IProgress<string> progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LanvoRix.LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin ?? "");
 
@@ -555,7 +555,7 @@ namespace NorveVio
                     else
                     {
                         LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
-                        LogUtil.AddLog(LogStr, LogType.Err);
+                        LogUtil.AddLog(LogStr, LogType.ERROR);
 
                         // The alert is queued with BeginInvoke because this lambda may not run on
                         // the UI thread.
@@ -570,7 +570,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
                 IsBusy = false;
             }
             finally

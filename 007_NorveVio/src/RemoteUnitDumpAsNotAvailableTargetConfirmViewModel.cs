@@ -91,10 +91,10 @@ namespace NorveVio
                         // Spare covers both InService and OutOfService units, and this predicate
                         // must match the filter Ok uses for the spare group, or the shown count
                         // and the units sent would differ.
-                        RmUnitSpareTargetCount = _importTargetList.Count(x => x.RemoteUnitInfo.AssetStatus == AssetStatus.InService || x.RemoteUnitInfo.AssetStatus == AssetStatus.OutOfService);
+                        RmUnitSpareTargetCount = _importTargetList.Count(x => x.RemoteUnitInfo.AssetStatus == AssetStatus.예비기기 || x.RemoteUnitInfo.AssetStatus == AssetStatus.예비기기_회수완료);
                         // Only Onhold units form the held group; this predicate must match the
                         // held filter in Ok.
-                        RmUnitHoldTargetCount = _importTargetList.Count(x => x.RemoteUnitInfo.AssetStatus == AssetStatus.Onhold);
+                        RmUnitHoldTargetCount = _importTargetList.Count(x => x.RemoteUnitInfo.AssetStatus == AssetStatus.보류기기);
                         // Whatever is neither spare nor held is counted here and is never sent.
                         // Example: 10 units with 6 spare and 3 held leaves 1.
                         RmUnitNonTargetCount = _importTargetList.Count() - RmUnitSpareTargetCount - RmUnitHoldTargetCount;
@@ -108,7 +108,7 @@ namespace NorveVio
                                                              isValueShadow: false, isUnitAppend: false, isReverseColumn: true)
                     {
                         IsValueNumericInteger = true,
-                        DataColorType = DataColorType.LightSkyBlue
+                        DataColorType = DataColorType.RmUnitSpare
                     };
 
                     RmUnitHoldTargetLabel = new LabelValueChangedViewModel("보류기기", RmUnitHoldTargetCount,
@@ -118,7 +118,7 @@ namespace NorveVio
                     {
                         LabelWidth = 70,
                         IsValueNumericInteger = true,
-                        DataColorType = DataColorType.MediumSeaGreen
+                        DataColorType = DataColorType.RmUnitHold
                     };
                 }
             }
@@ -257,7 +257,7 @@ namespace NorveVio
                 if (CanItemToggleNoti(obj))
                 {
                     // Any toggle, whatever obj is, triggers the refresh of SelectedItemCount.
-                    LogUtil.AddLog($"아이템 토글: obj={obj}", LogType.General, LogSrcType.VM);
+                    LogUtil.AddLog($"아이템 토글: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                     // 체크 수용가 카운트
                     OnPropertiesChanged(nameof(SelectedItemCount));
@@ -265,7 +265,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.VM);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -277,7 +277,7 @@ namespace NorveVio
         {
             try
             {
-                LogUtil.AddLog($" {OkContents}", LogType.General, LogSrcType.VM);
+                LogUtil.AddLog($" {OkContents}", LogType.INFO, LogSrcType.PC);
 
                 #region << 선택 항목 없을 시: 선택항목 없습니다. -> Alert 후 강제 리턴 >>
                 // Nothing is sent when neither group is selected or the selected groups count zero
@@ -330,13 +330,13 @@ namespace NorveVio
                     List<SuyonggaTotalInfoDtoViewModel> tempTargetList = new List<SuyonggaTotalInfoDtoViewModel>();
                     if (IsRmUnitSpareTargetLabelSelected == true)
                     {
-                        var items = ImportTargetList.Where(i => i.RemoteUnitInfo.AssetStatus == AssetStatus.InService
-                                                                     || i.RemoteUnitInfo.AssetStatus == AssetStatus.OutOfService);
+                        var items = ImportTargetList.Where(i => i.RemoteUnitInfo.AssetStatus == AssetStatus.예비기기
+                                                                     || i.RemoteUnitInfo.AssetStatus == AssetStatus.예비기기_회수완료);
                         tempTargetList.AddRange(items);
                     }
                     if (IsRmUnitHoldTargetLabelSelected == true)
                     {
-                        var items = ImportTargetList.Where(i => i.RemoteUnitInfo.AssetStatus == AssetStatus.Onhold);
+                        var items = ImportTargetList.Where(i => i.RemoteUnitInfo.AssetStatus == AssetStatus.보류기기);
                         tempTargetList.AddRange(items);
                     }
                     ExportTargetSuyonggaList = tempTargetList;
@@ -348,7 +348,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(
                         async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Information, LogSrcType.VM);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC);
                             progress?.Report(Localization.Res.common_Begin ?? "");
                             #region << 작업처리 >>
                             progress?.Report("폐기처리(불용) 처리 요청");
@@ -359,7 +359,7 @@ namespace NorveVio
                             {
                                 var successList = processResult.ResultData.SuccessList;
                                 var failList = processResult.ResultData.FailList;
-                                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.General, LogSrcType.VM);
+                                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO, LogSrcType.PC);
                                 // Success is reported from the overall query result; success and
                                 // fail list counts are only logged, not shown.
                                 DialogManager.Alert(Overlay, "정상처리되었습니다.");
@@ -389,7 +389,7 @@ namespace NorveVio
                     // screens keep their current data.
                     if (string.IsNullOrWhiteSpace(errorLog) == false)
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.VM);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
                         DialogManager.Alert(Overlay, errorLog);
                         return;
                     }
@@ -408,7 +408,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.VM);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 LogStr = "";
                 IsBusy = false;
             }
@@ -448,7 +448,7 @@ namespace NorveVio
                 await MainVM.RunActionInProgressAsync(
                     async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Information, LogSrcType.VM);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC);
                         progress?.Report(Localization.Res.common_Begin ?? "");
                         #region << 특수 로직 구현부 >>
                         // The load parameter must be a sequence of SuyonggaTotalInfoDtoViewModel;
@@ -482,7 +482,7 @@ namespace NorveVio
                         else
                         {
                             LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
-                            LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.VM);
+                            LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                             // The alert is queued through BeginInvoke rather than shown directly
                             // from inside the progress action.
                             BeginInvoke(() => { DialogManager.Alert(Overlay, LogStr ?? ""); });
@@ -497,7 +497,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.VM);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 IsBusy = false;
             }
             finally

@@ -532,7 +532,7 @@ namespace NorveVio
 
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Information);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -563,12 +563,12 @@ namespace NorveVio
                         { "수용가명", QueryParameterVM!.SelectedSuyongga!.SuyonggaInfo.SuyName ?? "" },
                         { "수용가번호", QueryParameterVM!.SelectedSuyongga!.SuyonggaInfo.SuyonggaNumber ?? "" },  // 수용가번호
                         { "사업", QueryParameterVM!.SelectedSuyongga!.ProjectInfo?.ProjectName ?? "" },  // 사업
-                        { "설치현황", $"{QueryParameterVM!.SelectedSuyongga!.SuyonggaInfo?.BuildStatus.GetDisplayAttributeInfo(DisplayAttrType.Name)}" },  // 설치현황
+                        { "설치현황", $"{QueryParameterVM!.SelectedSuyongga!.SuyonggaInfo?.BuildStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME)}" },  // 설치현황
                         { "회사", QueryParameterVM!.SelectedSuyongga!.ProjectCompanyInfo?.ManufacturerCompanyName ?? "" },  // 회사
                         { "단말기타입", $"{QueryParameterVM!.SelectedSuyongga!.RemoteUnitInfo?.DisplayType}" },  // 단말기타입
-                        { "통신타입", $"{QueryParameterVM!.SelectedSuyongga!.CompanyInfoDtoInfo?.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.Name)}" },  // 통신타입
+                        { "통신타입", $"{QueryParameterVM!.SelectedSuyongga!.CompanyInfoDtoInfo?.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.NAME)}" },  // 통신타입
                         { "일련번호", QueryParameterVM!.SelectedSuyongga!.RemoteUnitInfo?.SerialNumber ?? "" },  // 일련번호
-                        { "프로토콜", $"{QueryParameterVM!.SelectedSuyongga!.CompanyInfoDtoInfo?.ProtocolType.GetDisplayAttributeInfo(DisplayAttrType.Name)}" },  // 프로토콜
+                        { "프로토콜", $"{QueryParameterVM!.SelectedSuyongga!.CompanyInfoDtoInfo?.ProtocolType.GetDisplayAttributeInfo(DisplayAttrType.NAME)}" },  // 프로토콜
                         { "UUID/IMEI", QueryParameterVM!.SelectedSuyongga!.RemoteUnitInfo?.ImeiUuid ?? "" },  // UUID/IMEI
                         { "설치일시", $"{QueryParameterVM!.SelectedSuyongga!.SuyonggaInfo?.RemoteUnitInstallDate.ToString("yyyy-MM-dd")}" }
                     };
@@ -666,15 +666,15 @@ namespace NorveVio
                 // through the interest group screen instead.
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove!.Count()}", LogType.Information);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove!.Count()}", LogType.INFO);
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Information);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
-                        var bookmarkRemoveResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove!, SetType.Delete);
+                        var bookmarkRemoveResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove!, SetType.DELETE);
 
                         var rRemove = bookmarkRemoveResult.QueryResult;
                         if (rRemove.IsSuccess)
@@ -693,7 +693,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{bookmarkRemoveResult!.ErrorLog}\r\n- {rRemove.ResultCode}({Res.common_ErrorCode}: {rRemove.ResultErrorCodeDisplay})\r\n- {rRemove.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             // The alert is posted to the UI thread because this block runs inside
                             // the progress action.
                             BeginInvoke(() =>
@@ -718,7 +718,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Information);
+                        LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
                         MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.수용가별종합정보_단말기정보, bookmarkTargetItems);
                     }
                 }
@@ -828,7 +828,7 @@ namespace NorveVio
                     // The service request always targets the one customer currently loaded, not
                     // the grid rows.
                     var items = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (items, EditModeType.Edit));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, (items, EditModeType.MODIFY));
                 }
                 else
                 {
@@ -862,7 +862,7 @@ namespace NorveVio
                 if (QueryParameterVM!.SelectedSuyongga != null)
                 {
                     var items = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (items, EditModeType.Edit));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, (items, EditModeType.MODIFY));
                 }
                 else
                 {
@@ -938,12 +938,12 @@ namespace NorveVio
                         // sequence id. Any other status is rejected with a toast.
                         switch (buildStatus)
                         {
-                            case BuildStatus.Reception:
-                            case BuildStatus.Buildable:
+                            case BuildStatus.교체대기:
+                            case BuildStatus.설치가능:
                                 InstallInfoManagementPopUpStatusAsNew = true;
                                 break;
-                            case BuildStatus.Builded:
-                            case BuildStatus.Holdon:
+                            case BuildStatus.설치완료:
+                            case BuildStatus.설치보류:
                                 if (projectRmUnitUesrSeqId > 0)
                                 {
                                     InstallInfoManagementPopUpStatusAsNew = false;
@@ -959,7 +959,7 @@ namespace NorveVio
                                 goto EXIT;
                         }
 
-                        var mngType = MngType.Empty;
+                        var mngType = MngType.조회;
                         var q = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
                         {
                             SuyonggaTotalInfo = selectedSuyongga,
@@ -1020,7 +1020,7 @@ namespace NorveVio
                         var projectRmUnitUesrSeqId = selectedSuyongga.ProjectSuyonggaInfo?.RmUnitUesrSeqId ?? -1;
                         var projectRmUnitUserInfo = selectedSuyongga.ProjectSuyonggaInfo?.RmUnitUserInfo;
 
-                        var mngType = MngType.RemoteUnitInstall;
+                        var mngType = MngType.원격단말기_신규설치;
                         var q = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
                         {
                             SuyonggaTotalInfo = selectedSuyongga,
@@ -1079,13 +1079,13 @@ namespace NorveVio
                         var projectRmUnitUesrSeqId = selectedSuyongga.ProjectSuyonggaInfo?.RmUnitUesrSeqId ?? -1;
                         var projectRmUnitUserInfo = selectedSuyongga.ProjectSuyonggaInfo?.RmUnitUserInfo;
 
-                        var mngType = MngType.Empty;
+                        var mngType = MngType.조회;
                         // Normal edit mode opens the install details as read-only detail.
                         var q = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
                         {
                             SuyonggaTotalInfo = selectedSuyongga,
                             MngType = mngType,
-                            EditMode = EditModeType.Normal
+                            EditMode = EditModeType.VIEW
                         };
                         await Overlay.RequestMenu(MenuType.단말기설치정보, null, false, null, MenuType.NONE, q);
                         ShowInstallInfoManagementPopUp = false;
@@ -1147,7 +1147,7 @@ namespace NorveVio
 
                         // Service processing (replacement or reinstall) uses the maintenance
                         // management type.
-                        var mngType = MngType.Maintenance;
+                        var mngType = MngType.AS처리;
                         var q = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
                         {
                             SuyonggaTotalInfo = selectedSuyongga,
@@ -1274,7 +1274,7 @@ namespace NorveVio
                     // SuyonggaInfo, unlike the other install actions.
                     if (selectedSuyongga != null)
                     {
-                        var mngType = MngType.InstallInfoChange;
+                        var mngType = MngType.원격단말기_정보변경;
                         var q = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
                         {
                             SuyonggaTotalInfo = selectedSuyongga,
@@ -1441,11 +1441,11 @@ namespace NorveVio
                         // board detail. CellDoubleClick repeats this mapping.
                         switch (qp_mngType)
                         {
-                            case MngType.RmPowerOffMalfuction:
-                            case MngType.Maintenance:
-                            case MngType.RmCommMalfuction:
-                            case MngType.WrongInstall:
-                            case MngType.RemoteUnitPowerSupply:
+                            case MngType.AS요청:
+                            case MngType.AS처리:
+                            case MngType.AS승인:
+                            case MngType.AS거절:
+                            case MngType.AS이력:
                                 {
                                     var targetSuyongga = new List<SuyonggaTotalInfoDtoViewModel> { st! };
 
@@ -1569,12 +1569,12 @@ namespace NorveVio
 
                         await overlay?.RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Information);
+                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                             progress?.Report($"{Res.common_Begin}");
                             // Fetches the full images for the selected file's group key. On
                             // success they replace the thumbnail copies.
-                            var r = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.Single, selectedFileGroupKey);
+                            var r = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY, selectedFileGroupKey);
 
                             var result = r.QueryResult;
                             if (result.IsSuccess)
@@ -1589,7 +1589,7 @@ namespace NorveVio
                                     var thumbCount = thumbList?.Count() ?? 0;
                                     var fileCount = fileList?.Count() ?? 0;
 
-                                    LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.Information);
+                                    LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.INFO);
 
                                     attatchedFilesVM.FileRawDataList.Clear();
                                     // Capacity is set to the number of returned images. When none
@@ -1628,7 +1628,7 @@ namespace NorveVio
                         if (!string.IsNullOrWhiteSpace(LogStr))
                         {
                             IsBusy = false;
-                            LogUtil.AddLog(LogStr, LogType.Error);
+                            LogUtil.AddLog(LogStr, LogType.ERROR);
                             if (overlay != null)
                             {
                                 DialogManager.Alert(overlay, LogStr, doNotShowAgain: false);
@@ -1723,7 +1723,7 @@ namespace NorveVio
                 // from a previous customer do not remain.
                 if (remoteUnitDtoInfo == null || string.IsNullOrWhiteSpace(remoteUnitDtoInfo.RemoteUnitKey))
                 {
-                    var buildStatusName = suyonggaBuildStatus.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                    var buildStatusName = suyonggaBuildStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                     IOverlay? mainMenuOverlay = (ParentViewModel as IOverlay) ?? Overlay;
                     mainMenuOverlay?.ToastAsync("원격 단말기 정보가 없습니다: 설치현황 " + buildStatusName);
                     SuyonggaMaintenanceHistoryListVM!.ClearData();
@@ -1743,7 +1743,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr, doNotShowAgain: false);
             }
         }
@@ -1901,7 +1901,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Information);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -1918,7 +1918,7 @@ namespace NorveVio
 
                         // Every query restarts from the first page, built from the current query
                         // parameters.
-                        LastPageQueryParam = new PaginationQueryItemViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100, QueryParameterVM)
+                        LastPageQueryParam = new PaginationQueryItemViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };
@@ -1944,7 +1944,7 @@ namespace NorveVio
                     // An accumulated error is shown once. LogStr is cleared in the finally so the
                     // next query starts clean.
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr, doNotShowAgain: false);
                 }
             }
@@ -2066,7 +2066,7 @@ namespace NorveVio
                 displayIndex = col.DisplayIndex;
                 displayName = col.Header?.ToString() ?? "TemplateCol";
 
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.Information);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.INFO);
             }
 
             // The current cell's row becomes the selection only in cell selection mode. Row mode
@@ -2093,13 +2093,13 @@ namespace NorveVio
                 var displayIndex = clmn.DisplayIndex;
                 var displayName = clmn.Header ?? "TemplateCol";
 
-                LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.Information);
+                LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.INFO);
 
                 // Double clicks on template columns are ignored, so controls inside those cells do
                 // not also open a detail view.
                 if (!(clmn is DataGridBindingTemplateColumn) && rowItem != null)
                 {
-                    LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName=" + rowItem?.MaintenanceKey, LogType.Information);
+                    LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName=" + rowItem?.MaintenanceKey, LogType.INFO);
 
                     var shm = rowItem;
                     var st = QueryParameterVM!.SelectedSuyongga;
@@ -2110,11 +2110,11 @@ namespace NorveVio
                         var qp_mngType = shm.MngType;
                         switch (qp_mngType)
                         {
-                            case MngType.RmPowerOffMalfuction:
-                            case MngType.Maintenance:
-                            case MngType.RmCommMalfuction:
-                            case MngType.WrongInstall:
-                            case MngType.RemoteUnitPowerSupply:
+                            case MngType.AS요청:
+                            case MngType.AS처리:
+                            case MngType.AS승인:
+                            case MngType.AS거절:
+                            case MngType.AS이력:
                                 {
                                     var targetSuyongga = new List<SuyonggaTotalInfoDtoViewModel> { st! };
                                     var q = new AfterServiceItemDetailViewQueryParameterDtoViewModel()

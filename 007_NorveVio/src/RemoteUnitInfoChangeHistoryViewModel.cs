@@ -50,7 +50,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 			,
 			HasUpperRoundCorner = default
 			,
-			LayoutType = ControlLayoutType.HorizontalStackPanel
+			LayoutType = ControlLayoutType.HORIZONTAL
 			,
 			Title = "검색대상"
 			,
@@ -197,7 +197,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 				{
 					BeginInvoke(() =>
 					{
-						Overlay.ToastAsync("대상 수용가가 없습니다!", NotiLevel.Information);
+						Overlay.ToastAsync("대상 수용가가 없습니다!", NotiLevel.NORMAL);
 					});
 				}
 
@@ -393,7 +393,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -443,7 +443,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 					string? errorLog = default;
 					await RunActionInProgressAsync(async (progress) =>
 					{
-						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 						progress?.Report(Res.common_Begin);
 
@@ -486,7 +486,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 					// context, so it is not raised inside the progress overlay.
 					if (!string.IsNullOrWhiteSpace(errorLog))
 					{
-						LogUtil.AddLog(errorLog, LogType.Error);
+						LogUtil.AddLog(errorLog, LogType.ERROR);
 
 						DialogManager.Alert(Overlay, errorLog);
 						return;
@@ -499,12 +499,12 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 			}
 			else
 			{
-				Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Information);
+				Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -544,11 +544,11 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 					// Only these after-service processing types open the after-service detail menu
 					// with a one-item customer list. Every other type opens the general
 					// maintenance detail with the same maintenance key.
-					if (MngType == MngType.수용가_관리정보_A_S_BS_완료
-						|| MngType == MngType.수용가_관리정보_A_S_BS_접수
-						|| MngType == MngType.원격단말기_관리정보_A_S_완료
-						|| MngType == MngType.계량기_관리정보_A_S_완료
-						|| MngType == MngType.원격단말기_관리정보_A_S_BS_완료
+					if (MngType == MngType.AS요청
+						|| MngType == MngType.AS승인
+						|| MngType == MngType.AS거절
+						|| MngType == MngType.AS처리
+						|| MngType == MngType.AS이력
 					)
 					{
 						IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoList = new List<SuyonggaTotalInfoDtoViewModel>() { suyonggaTotalInfo };
@@ -583,12 +583,12 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 			}
 			else
 			{
-				Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Information);
+				Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -690,7 +690,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 					await RunActionInProgressAsync(async (progress) =>
 					{
-						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 						progress?.Report(Res.common_Begin);
 
@@ -708,7 +708,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 								var thumbCount = thumbList != null ? thumbList.Count() : 0;
 								var fileCount = fileList != null ? fileList.Count() : 0;
 
-								LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.Debug);
+								LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.DEBUG);
 
 								// A successful query replaces the thumbnail copies with the
 								// server's image list, and the file limit is set to the number of
@@ -749,7 +749,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 					{
 						IsBusy = false;
 
-						LogUtil.AddLog(LogStr, LogType.Error);
+						LogUtil.AddLog(LogStr, LogType.ERROR);
 
 						DialogManager.Alert(Overlay, LogStr);
 						return;
@@ -759,7 +759,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 					// present before the query.
 					if (attatchedFilesVM.FileRawDataList.IsNullOrEmpty())
 					{
-						Overlay.ToastAsync("파일 목록이 없습니다!", NotiLevel.Information);
+						Overlay.ToastAsync("파일 목록이 없습니다!", NotiLevel.NORMAL);
 						return;
 					}
 
@@ -771,17 +771,17 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 				}
 				else
 				{
-					Overlay.ToastAsync("파일 목록이 없습니다!", NotiLevel.Information);
+					Overlay.ToastAsync("파일 목록이 없습니다!", NotiLevel.NORMAL);
 				}
 			}
 			else
 			{
-				Overlay.ToastAsync("첨부 파일이 없습니다!", NotiLevel.Information);
+				Overlay.ToastAsync("첨부 파일이 없습니다!", NotiLevel.NORMAL);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -817,7 +817,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 			//조회 결과 항목 정의
 			if (vm.SuyonggaTotalInfo == null)
 			{
-				Overlay.ToastAsync("대상 수용가가 없습니다!", NotiLevel.Information);
+				Overlay.ToastAsync("대상 수용가가 없습니다!", NotiLevel.NORMAL);
 			}
 			else
 			{
@@ -832,7 +832,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 		if (!string.IsNullOrWhiteSpace(LogStr))
 		{
-			LogUtil.AddLog(LogStr, LogType.Error);
+			LogUtil.AddLog(LogStr, LogType.ERROR);
 			DialogManager.Alert(Overlay, LogStr);
 		}
 
@@ -994,14 +994,14 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 			{
 				await RunActionInProgressAsync(async (progress) =>
 				{
-					LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+					LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 					progress?.Report(Res.common_Begin);
 
 					// Every new query starts again on the first page, with 100 rows per page.
 					// AsAsync is false so the page query runs synchronously inside Task.Run, and
 					// the progress overlay stays up until it finishes.
-					PaginationQueryItemViewModel<MaintenanceManagementChangeHistoryQueryParameterDtoViewModel> Qparam = new(PageMoveType.First, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+					PaginationQueryItemViewModel<MaintenanceManagementChangeHistoryQueryParameterDtoViewModel> Qparam = new(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
 					LastPageQueryParam = Qparam;
 
 					// The page command runs on a worker thread so the UI thread stays free while
@@ -1029,14 +1029,14 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 			{
 				IsBusy = false;
 
-				LogUtil.AddLog(LogStr, LogType.Error);
+				LogUtil.AddLog(LogStr, LogType.ERROR);
 
 				DialogManager.Alert(Overlay, LogStr);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			IsBusy = false;
 		}
 		finally
@@ -1123,7 +1123,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 					{
 						if (item.IsChangedByCityCdInfo)
 						{
-							targetDataColumnType = DataColumnType.지자체코드;
+							targetDataColumnType = DataColumnType.시군구;
 							// A changed field only becomes visible if its column is also in
 							// ListRowTypeList, the column set loaded from the saved grid filter
 							// for this screen. A column the user has not picked stays hidden even
@@ -1142,7 +1142,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							// meter, remote unit, project, company and history groups below.
 							if (item.SuyonggaInfo == null)
 							{
-								targetDataColumnType = DataColumnType.수용가;
+								targetDataColumnType = DataColumnType.고객번호;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1154,7 +1154,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.수용가코드;
+								targetDataColumnType = DataColumnType.관리번호;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1166,31 +1166,31 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.주소2;
+								targetDataColumnType = DataColumnType.주소_지번;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.주소1;
+								targetDataColumnType = DataColumnType.주소_도로명;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.전화번호;
+								targetDataColumnType = DataColumnType.전화_집;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.핸드폰번호;
+								targetDataColumnType = DataColumnType.전화_휴대폰;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.수용가메모;
+								targetDataColumnType = DataColumnType.메모;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1202,25 +1202,25 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.점검일;
+								targetDataColumnType = DataColumnType.정례일;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.점검주기;
+								targetDataColumnType = DataColumnType.검침주기;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.건물현황;
+								targetDataColumnType = DataColumnType.설치현황;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.단말기설치일;
+								targetDataColumnType = DataColumnType.단말기설치일시;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1230,7 +1230,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							{
 								if (item.SuyonggaInfo.IsChangedByCustomerNumber)
 								{
-									targetDataColumnType = DataColumnType.수용가;
+									targetDataColumnType = DataColumnType.고객번호;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1247,7 +1247,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 										listRowTypeVisibleList.Add(targetDataColumnType);
 									}
 
-									targetDataColumnType = DataColumnType.수용가코드;
+									targetDataColumnType = DataColumnType.관리번호;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1265,7 +1265,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.SuyonggaInfo.IsChangedBySuyAddr2)	//주소2
 								{
-									targetDataColumnType = DataColumnType.주소2;
+									targetDataColumnType = DataColumnType.주소_지번;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1274,7 +1274,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.SuyonggaInfo.IsChangedBySuyAddr1)	//주소1
 								{
-									targetDataColumnType = DataColumnType.주소1;
+									targetDataColumnType = DataColumnType.주소_도로명;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1283,7 +1283,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.SuyonggaInfo.IsChangedBySuyTelNo)	//전화번호
 								{
-									targetDataColumnType = DataColumnType.전화번호;
+									targetDataColumnType = DataColumnType.전화_집;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1292,7 +1292,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.SuyonggaInfo.IsChangedBySuyPhoneNo)	//핸드폰번호
 								{
-									targetDataColumnType = DataColumnType.핸드폰번호;
+									targetDataColumnType = DataColumnType.전화_휴대폰;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1301,7 +1301,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.SuyonggaInfo.IsChangedBySuyonggaMemo)	//메모
 								{
-									targetDataColumnType = DataColumnType.수용가메모;
+									targetDataColumnType = DataColumnType.메모;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1319,7 +1319,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.SuyonggaInfo.IsChangedByMeteringDay)	//검침일
 								{
-									targetDataColumnType = DataColumnType.점검일;
+									targetDataColumnType = DataColumnType.정례일;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1328,7 +1328,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.SuyonggaInfo.IsChangedByMeterPeriod)	//검침주기
 								{
-									targetDataColumnType = DataColumnType.점검주기;
+									targetDataColumnType = DataColumnType.검침주기;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1337,7 +1337,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.SuyonggaInfo.IsChangedByBuildStatus)	//건물현황
 								{
-									targetDataColumnType = DataColumnType.건물현황;
+									targetDataColumnType = DataColumnType.설치현황;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1346,7 +1346,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.SuyonggaInfo.IsChangedByRemoteUnitInstallDate)	//설치일
 								{
-									targetDataColumnType = DataColumnType.단말기설치일;
+									targetDataColumnType = DataColumnType.단말기설치일시;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1357,7 +1357,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 						if (item.IsChangedByMeterManInfo)
 						{
-							targetDataColumnType = DataColumnType.계기번호;
+							targetDataColumnType = DataColumnType.검침원;
 							if (ListRowTypeList.Contains(targetDataColumnType))
 							{
 								listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1366,7 +1366,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 						if (item.IsChangedByLocGovCodeInfo)
 						{
-							targetDataColumnType = DataColumnType.지자체;
+							targetDataColumnType = DataColumnType.구역;
 							if (ListRowTypeList.Contains(targetDataColumnType))
 							{
 								listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1384,7 +1384,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 						if (item.IsChangedBySmallBlockInfo)
 						{
-							targetDataColumnType = DataColumnType.소블록;
+							targetDataColumnType = DataColumnType.소규모구역;
 							if (ListRowTypeList.Contains(targetDataColumnType))
 							{
 								listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1395,7 +1395,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 						{
 							if (item.ProjectCompanyInfoByMeterUnit == null)
 							{
-								targetDataColumnType = DataColumnType.현장;
+								targetDataColumnType = DataColumnType.사업_계량기;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1405,7 +1405,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							{
 								if (item.ProjectCompanyInfoByMeterUnit.IsChangedByProjectName)
 								{
-									targetDataColumnType = DataColumnType.현장;
+									targetDataColumnType = DataColumnType.사업_계량기;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1424,91 +1424,91 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.계량기_S_N;
+								targetDataColumnType = DataColumnType.고유번호;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.개폐전_수도번호;
+								targetDataColumnType = DataColumnType.수전번호;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.계량기종_제조사;
+								targetDataColumnType = DataColumnType.형식;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.계량기종_모델명;
+								targetDataColumnType = DataColumnType.종류;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.계량기종_용량;
+								targetDataColumnType = DataColumnType.계량기구분;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.계량기종_종류;
+								targetDataColumnType = DataColumnType.계량기타입;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.계량기종_구경;
+								targetDataColumnType = DataColumnType.구경;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.계량기종_검교정;
+								targetDataColumnType = DataColumnType.급수전상태;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.계량기_관리번호;
+								targetDataColumnType = DataColumnType.조정코드;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.계량기종_업종;
+								targetDataColumnType = DataColumnType.업종;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.계량기_만료일자;
+								targetDataColumnType = DataColumnType.유효년월;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.계량기_이설_설치일자;
+								targetDataColumnType = DataColumnType.계량기교체일_죄종_최초;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.하자만료일;
+								targetDataColumnType = DataColumnType.하자만료일시_계량기;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.비고;
+								targetDataColumnType = DataColumnType.계량기위치;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.품목번호;
+								targetDataColumnType = DataColumnType.물건번호;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1524,7 +1524,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 										listRowTypeVisibleList.Add(targetDataColumnType);
 									}
 
-									targetDataColumnType = DataColumnType.계량기_S_N;
+									targetDataColumnType = DataColumnType.고유번호;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1533,7 +1533,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.MeterUnitInfo.IsChangedByFaucetNumber)
 								{
-									targetDataColumnType = DataColumnType.개폐전_수도번호;
+									targetDataColumnType = DataColumnType.수전번호;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1542,13 +1542,13 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.MeterUnitInfo.IsChangedByMeterType)
 								{
-									targetDataColumnType = DataColumnType.계량기종_제조사;
+									targetDataColumnType = DataColumnType.형식;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
 									}
 
-									targetDataColumnType = DataColumnType.계량기종_모델명;
+									targetDataColumnType = DataColumnType.종류;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1557,13 +1557,13 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.MeterUnitInfo.IsChangedByMeterKind)
 								{
-									targetDataColumnType = DataColumnType.계량기종_용량;
+									targetDataColumnType = DataColumnType.계량기구분;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
 									}
 
-									targetDataColumnType = DataColumnType.계량기종_종류;
+									targetDataColumnType = DataColumnType.계량기타입;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1572,7 +1572,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.MeterUnitInfo.IsChangedByCaliber)
 								{
-									targetDataColumnType = DataColumnType.계량기종_구경;
+									targetDataColumnType = DataColumnType.구경;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1581,13 +1581,13 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.MeterUnitInfo.IsChangedByCalibrationCode)
 								{
-									targetDataColumnType = DataColumnType.계량기종_검교정;
+									targetDataColumnType = DataColumnType.급수전상태;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
 									}
 
-									targetDataColumnType = DataColumnType.계량기_관리번호;
+									targetDataColumnType = DataColumnType.조정코드;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1596,7 +1596,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.MeterUnitInfo.IsChangedByBusinessSectorCode)
 								{
-									targetDataColumnType = DataColumnType.계량기종_업종;
+									targetDataColumnType = DataColumnType.업종;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1605,7 +1605,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.MeterUnitInfo.IsChangedByMeterExpireDate)
 								{
-									targetDataColumnType = DataColumnType.계량기_만료일자;
+									targetDataColumnType = DataColumnType.유효년월;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1618,7 +1618,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 									|| item.MeterUnitInfo.IsChangedByMeterInstallDate
 								)
 								{
-									targetDataColumnType = DataColumnType.계량기_이설_설치일자;
+									targetDataColumnType = DataColumnType.계량기교체일_죄종_최초;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1627,7 +1627,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.MeterUnitInfo.IsChangedByDefectExpirationDate)
 								{
-									targetDataColumnType = DataColumnType.하자만료일;
+									targetDataColumnType = DataColumnType.하자만료일시_계량기;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1636,7 +1636,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.MeterUnitInfo.IsChangedByNote)
 								{
-									targetDataColumnType = DataColumnType.비고;
+									targetDataColumnType = DataColumnType.계량기위치;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1645,7 +1645,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.MeterUnitInfo.IsChangedByItemNumber)
 								{
-									targetDataColumnType = DataColumnType.품목번호;
+									targetDataColumnType = DataColumnType.물건번호;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1656,7 +1656,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 						if (item.IsChangedByMeterModelInfo)
 						{
-							targetDataColumnType = DataColumnType.계량기종;
+							targetDataColumnType = DataColumnType.제조사;
 							if (ListRowTypeList.Contains(targetDataColumnType))
 							{
 								listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1665,7 +1665,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 						if (item.IsChangedByMeterUnitAsCompanyInfo)
 						{
-							targetDataColumnType = DataColumnType.계량기_AS업체;
+							targetDataColumnType = DataColumnType.계량기업체_AS;
 							if (ListRowTypeList.Contains(targetDataColumnType))
 							{
 								listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1676,13 +1676,13 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 						{
 							if (item.ProjectCompanyInfo == null)
 							{
-								targetDataColumnType = DataColumnType.현장_명;
+								targetDataColumnType = DataColumnType.사업;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.현장_시공사;
+								targetDataColumnType = DataColumnType.단말기업체_구축사;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1692,7 +1692,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							{
 								if (item.ProjectCompanyInfo.IsChangedByProjectName)
 								{
-									targetDataColumnType = DataColumnType.현장_명;
+									targetDataColumnType = DataColumnType.사업;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1701,7 +1701,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.ProjectCompanyInfo.IsChangedByBuildCompanyName)
 								{
-									targetDataColumnType = DataColumnType.현장_시공사;
+									targetDataColumnType = DataColumnType.단말기업체_구축사;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1714,7 +1714,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 						{
 							if (item.CompanyTypeDtoInfo == null)
 							{
-								targetDataColumnType = DataColumnType.회사;
+								targetDataColumnType = DataColumnType.단말기업체_제조사;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1724,7 +1724,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							{
 								if (item.CompanyTypeDtoInfo.IsChangedByCompanyName)
 								{
-									targetDataColumnType = DataColumnType.회사;
+									targetDataColumnType = DataColumnType.단말기업체_제조사;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1737,13 +1737,13 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 						{
 							if (item.RemoteUnitInfo == null)
 							{
-								targetDataColumnType = DataColumnType.단말기_유형;
+								targetDataColumnType = DataColumnType.단말기타입;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.원격단말기_S_N;
+								targetDataColumnType = DataColumnType.일련번호;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1758,31 +1758,31 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 								// The management-number column can be added both here and from the
 								// calibration branch of the meter group. The Distinct step
 								// afterwards removes the repeat.
-								targetDataColumnType = DataColumnType.계량기_관리번호;
+								targetDataColumnType = DataColumnType.조정코드;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.기계식_구분;
+								targetDataColumnType = DataColumnType.DEVICE_LOGGER_KEY;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.CTN_번호;
+								targetDataColumnType = DataColumnType.CTN;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.원격단말기_하자만료일;
+								targetDataColumnType = DataColumnType.하자만료일시_단말기;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.하자만료일_적용일자;
+								targetDataColumnType = DataColumnType.하자만료일시_단말기_적용;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1792,7 +1792,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							{
 								if (item.RemoteUnitInfo.IsChangedByDisplayType)
 								{
-									targetDataColumnType = DataColumnType.단말기_유형;
+									targetDataColumnType = DataColumnType.단말기타입;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1801,7 +1801,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.RemoteUnitInfo.IsChangedBySerialNumber)
 								{
-									targetDataColumnType = DataColumnType.원격단말기_S_N;
+									targetDataColumnType = DataColumnType.일련번호;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1816,7 +1816,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 										listRowTypeVisibleList.Add(targetDataColumnType);
 									}
 
-									targetDataColumnType = DataColumnType.계량기_관리번호;
+									targetDataColumnType = DataColumnType.조정코드;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1827,7 +1827,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 								// this column, so a single display-type change shows two columns.
 								if (item.RemoteUnitInfo.IsChangedByDisplayType)
 								{
-									targetDataColumnType = DataColumnType.기계식_구분;
+									targetDataColumnType = DataColumnType.DEVICE_LOGGER_KEY;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1836,7 +1836,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.RemoteUnitInfo.IsChangedByCtn)
 								{
-									targetDataColumnType = DataColumnType.CTN_번호;
+									targetDataColumnType = DataColumnType.CTN;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1845,7 +1845,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.RemoteUnitInfo.IsChangedByDefectExpirationDate)
 								{
-									targetDataColumnType = DataColumnType.원격단말기_하자만료일;
+									targetDataColumnType = DataColumnType.하자만료일시_단말기;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1854,7 +1854,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.RemoteUnitInfo.IsChangedByDefectExpirationDateByApply)
 								{
-									targetDataColumnType = DataColumnType.하자만료일_적용일자;
+									targetDataColumnType = DataColumnType.하자만료일시_단말기_적용;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1867,13 +1867,13 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 						{
 							if (item.CompanyInfoDtoInfo == null)
 							{
-								targetDataColumnType = DataColumnType.ISP_통신사;
+								targetDataColumnType = DataColumnType.통신타입;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.통신방식;
+								targetDataColumnType = DataColumnType.프로토콜;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1883,7 +1883,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							{
 								if (item.CompanyInfoDtoInfo.IsChangedByIspCommType)
 								{
-									targetDataColumnType = DataColumnType.ISP_통신사;
+									targetDataColumnType = DataColumnType.통신타입;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1892,7 +1892,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.CompanyInfoDtoInfo.IsChangedByProtocolType)
 								{
-									targetDataColumnType = DataColumnType.통신방식;
+									targetDataColumnType = DataColumnType.프로토콜;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1906,13 +1906,13 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 						{
 							if (item.HistoryBySuyonggaMaintenance == null)
 							{
-								targetDataColumnType = DataColumnType.변동시각;
+								targetDataColumnType = DataColumnType.특이사항;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.유지관리_사유;
+								targetDataColumnType = DataColumnType.특이내용;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1922,7 +1922,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							{
 								if (item.HistoryBySuyonggaMaintenance.IsChangedByMngNoteIndexDisplayName)
 								{
-									targetDataColumnType = DataColumnType.변동시각;
+									targetDataColumnType = DataColumnType.특이사항;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1931,7 +1931,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.HistoryBySuyonggaMaintenance.IsChangedByMngNote)
 								{
-									targetDataColumnType = DataColumnType.유지관리_사유;
+									targetDataColumnType = DataColumnType.특이내용;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1944,13 +1944,13 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 						{
 							if (item.ProjectSuyonggaInfo == null)
 							{
-								targetDataColumnType = DataColumnType.AS_회사;
+								targetDataColumnType = DataColumnType.단말기업체_AS;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
 								}
 
-								targetDataColumnType = DataColumnType.관리자_담당자;
+								targetDataColumnType = DataColumnType.단말기작업자;
 								if (ListRowTypeList.Contains(targetDataColumnType))
 								{
 									listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1960,7 +1960,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							{
 								if (item.ProjectSuyonggaInfo.IsChangedByAsCompanyName)
 								{
-									targetDataColumnType = DataColumnType.AS_회사;
+									targetDataColumnType = DataColumnType.단말기업체_AS;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -1969,7 +1969,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 
 								if (item.ProjectSuyonggaInfo.IsChangedByRmUnitUserInfo)
 								{
-									targetDataColumnType = DataColumnType.관리자_담당자;
+									targetDataColumnType = DataColumnType.단말기작업자;
 									if (ListRowTypeList.Contains(targetDataColumnType))
 									{
 										listRowTypeVisibleList.Add(targetDataColumnType);
@@ -2063,7 +2063,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 			// Uses the detailed error log when there is one and falls back to the reason, then
 			// shows it as a toast on the dispatcher.
 			var errLog = ret.ErrorLog ?? ret.Reason;
-			LogUtil.AddLog(errLog, LogType.Error);
+			LogUtil.AddLog(errLog, LogType.ERROR);
 
 			BeginInvoke(() =>
 			{

@@ -40,7 +40,7 @@ namespace NorveVio
                     // CustomerSiteName is derived from the enum's extended display attribute;
                     // setting CustomerSiteName directly afterwards can make it disagree with
                     // CustomerSite.
-                    CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.extended);
+                    CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.NAME);
                 }
             }
         }
@@ -317,7 +317,7 @@ namespace NorveVio
         public bool IsChangedByNote { get => _isChangedByNote; set => SetProperty(ref _isChangedByNote, value); }
 
         /// <summary> 검침 종료일자</summary>
-        public string EndDateToPeriod => RemoteUnitContractEndDate == DateTime.UnixEpoch ? "" : EnumCastUtil.EndDateToPeriod(RemoteUnitContractEndDate.ToString("yyyyMMdd")).GetDisplayAttributeInfo(DisplayAttrType.extended);
+        public string EndDateToPeriod => RemoteUnitContractEndDate == DateTime.UnixEpoch ? "" : EnumCastUtil.EndDateToPeriod(RemoteUnitContractEndDate.ToString("yyyyMMdd")).GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
         /// <summary> 납품방식(의뢰처)</summary>
         private DeliveryMethod _deliveryMethod;

@@ -671,9 +671,9 @@ namespace NorveVio
 
                         // isTargetList is a lazy query. Every Count() and Select below enumerates
                         // _importTargetSuyonggaList again.
-                        BuildStatusInstallHoldCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.InstallHold).Count();
-                        BuildStatusInstalledCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.Installed).Count();
-                        BuildStatusInstalledAndCheckCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.InstalledAndCheck).Count();
+                        BuildStatusInstallHoldCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치보류).Count();
+                        BuildStatusInstalledCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치완료).Count();
+                        BuildStatusInstalledAndCheckCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.AS점검).Count();
                         // NonTargetCount is the whole list minus the three build-status counts, so
                         // it covers items with no SuyonggaInfo and items whose BuildStatus is none
                         // of the three. Example: 10 items, 2 with null SuyonggaInfo, 3
@@ -684,8 +684,8 @@ namespace NorveVio
                         // 설치대기 분석
                         {
                             // 전개/설치대기 상태에서 이상값인 화목 목록
-                            AbnormalByCalibrationCodeOnInstallHoldCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.InstallHold && x.IsCalibrationCodeByFaucetClosure == true).Count();
-                            AbnormalByMeterUnitTypeOnInstallHoldCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.InstallHold && x.IsMeterTypeByAMR == false).Count();
+                            AbnormalByCalibrationCodeOnInstallHoldCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치보류 && x.IsCalibrationCodeByFaucetClosure == true).Count();
+                            AbnormalByMeterUnitTypeOnInstallHoldCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치보류 && x.IsMeterTypeByAMR == false).Count();
                             // The "etc" count is derived by subtraction, not counted by its own
                             // filter. Example: 7 InstallHold items, 2 flagged by calibration code
                             // and 3 by meter type give 7 - 2 - 3 = 2. An item that matches both
@@ -698,8 +698,8 @@ namespace NorveVio
                         // 설치완료 분석
                         {
                             // 전개/설치완료 상태에서 이상값인 화목 목록
-                            AbnormalByCalibrationCodeOnInstallDoneCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.Installed && x.IsCalibrationCodeByFaucetClosure == true).Count();
-                            AbnormalByMeterUnitTypeOnInstallDoneCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.Installed && x.IsMeterTypeByAMR == false).Count();
+                            AbnormalByCalibrationCodeOnInstallDoneCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치완료 && x.IsCalibrationCodeByFaucetClosure == true).Count();
+                            AbnormalByMeterUnitTypeOnInstallDoneCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치완료 && x.IsMeterTypeByAMR == false).Count();
                             // Same subtraction rule as the InstallHold group, applied to Installed
                             // items.
                             AbnormalByEtcOnInstallDoneCount = BuildStatusInstalledCount - AbnormalByCalibrationCodeOnInstallDoneCount - AbnormalByMeterUnitTypeOnInstallDoneCount;
@@ -709,8 +709,8 @@ namespace NorveVio
                         {
 
                             // 전개/설치확인 상태에서 이상값인 화목 목록
-                            AbnormalByCalibrationCodeOnInstalledAndCheckCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.InstalledAndCheck && x.IsCalibrationCodeByFaucetClosure == true).Count();
-                            AbnormalByMeterUnitTypeOnInstalledAndCheckCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.InstalledAndCheck && x.IsMeterTypeByAMR == false).Count();
+                            AbnormalByCalibrationCodeOnInstalledAndCheckCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.AS점검 && x.IsCalibrationCodeByFaucetClosure == true).Count();
+                            AbnormalByMeterUnitTypeOnInstalledAndCheckCount = isTargetList.Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.AS점검 && x.IsMeterTypeByAMR == false).Count();
                             // Same subtraction rule as the InstallHold group, applied to
                             // InstalledAndCheck items.
                             AbnormalByEtcOnInstalledAndCheckCount = BuildStatusInstalledAndCheckCount - AbnormalByCalibrationCodeOnInstalledAndCheckCount - AbnormalByMeterUnitTypeOnInstalledAndCheckCount;
@@ -722,13 +722,13 @@ namespace NorveVio
                             // only the abnormal ones. It is a deferred query over isTargetList, so
                             // it is re-evaluated each time it is enumerated.
                             AbnormalByCalibrationCodeOnInstallHoldList = isTargetList
-                            .Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.InstallHold)
+                            .Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치보류)
                             .Select(i => i.MeterUnitInfo.CalibrationCode);
 
                             // This list holds the meter types of every InstallHold item,
                             // regardless of the IsMeterTypeByAMR flag.
                             AbnormalByMeterUnitTypeOnInstallHoldList = isTargetList
-                            .Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.InstallHold)
+                            .Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치보류)
                             .Select(i => i.MeterUnitInfo.MeterType);
 
                             // The detail string is empty when no item is abnormal. Otherwise it
@@ -748,11 +748,11 @@ namespace NorveVio
 
                             // Built like the InstallHold lists, but filtered to Installed items.
                             AbnormalByCalibrationCodeOnInstallDoneList = isTargetList
-                                                                          .Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.Installed)
+                                                                          .Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치완료)
                                                                           .Select(i => i.MeterUnitInfo.CalibrationCode);
 
                             AbnormalByMeterUnitTypeOnInstallDoneList = isTargetList
-                                                                          .Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.Installed)
+                                                                          .Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.설치완료)
                                                                           .Select(i => i.MeterUnitInfo.MeterType);
 
                             AbnormalByCalibrationCodeOnInstallDoneDetail = AbnormalByCalibrationCodeOnInstallDoneCount == 0 ? string.Empty : string.Join(",", AbnormalByCalibrationCodeOnInstallDoneList.Distinct().ToList());
@@ -767,11 +767,11 @@ namespace NorveVio
                             // Built like the InstallHold lists, but filtered to InstalledAndCheck
                             // items.
                             AbnormalByCalibrationCodeOnInstalledAndCheckList = isTargetList
-                                                                          .Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.InstalledAndCheck)
+                                                                          .Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.AS점검)
                                                                           .Select(i => i.MeterUnitInfo.CalibrationCode);
 
                             AbnormalByMeterUnitTypeOnInstalledAndCheckList = isTargetList
-                                                                          .Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.InstalledAndCheck)
+                                                                          .Where(x => x.SuyonggaInfo.BuildStatus == BuildStatus.AS점검)
                                                                           .Select(i => i.MeterUnitInfo.MeterType);
 
                             AbnormalByCalibrationCodeOnInstalledAndCheckDetail = AbnormalByCalibrationCodeOnInstalledAndCheckCount == 0 ? string.Empty : string.Join(",", AbnormalByCalibrationCodeOnInstalledAndCheckList.Distinct().ToList());
@@ -792,7 +792,7 @@ namespace NorveVio
                     // The non-target label has no separator or change icon and is not part of
                     // SelectedItemCount.
                     NonTargetCountLabel = new("대상지정 불가", NonTargetCount)
-                    { LabelWidth = 100, IsValueNumericInteger = true, DataColorType = DataColorType.Red };
+                    { LabelWidth = 100, IsValueNumericInteger = true, DataColorType = DataColorType.ProjectNonTarget };
 
                     // The fourth argument is three-state: null when the count is 0, true when it
                     // is positive. The false branch of "> 0" is reached only for a negative count,
@@ -1502,7 +1502,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
 
             return;
@@ -1528,7 +1528,7 @@ namespace NorveVio
             // Where() is deferred, so this list reflects MainVM.CommonCodeList each time it is
             // enumerated. Assigning the first entry goes through the setter and sets
             // IsReasonInsertMode.
-            CommonCodeByInstallCancelReasonList = MainVM.CommonCodeList.Where(i => i.MstIndex == CommonIndex.RmUnitRecallReasonByField);
+            CommonCodeByInstallCancelReasonList = MainVM.CommonCodeList.Where(i => i.MstIndex == CommonIndex.InstallCancelReason);
             // With no matching codes, no reason is selected and
             // SelectedCommonCodeByInstallCancelReason stays null. Ok() dereferences it when it
             // builds the request.
@@ -1615,7 +1615,7 @@ namespace NorveVio
 
                 // Any answer other than Yes ends Ok() without a request. The finally block still
                 // clears LogStr and IsBusy.
-                if (messageBoxResult == DialogReturnType.Yes)
+                if (messageBoxResult == DialogReturnType.YES)
                 {
                     // The filters below mirror the counting in the ImportTargetSuyonggaList
                     // setter, with a null-conditional on SuyonggaInfo so that non-target items
@@ -1625,13 +1625,13 @@ namespace NorveVio
 
                     if (IsAbnormalByCalibrationCodeOnInstallHoldLabelSelected == true)
                     {
-                        var suyonggaListByCalibrationCodeOnInstallHold = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.InstallHold && x.IsCalibrationCodeByFaucetClosure == true);
+                        var suyonggaListByCalibrationCodeOnInstallHold = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.설치보류 && x.IsCalibrationCodeByFaucetClosure == true);
                         importTargetSuyonggaListbyCondition.AddRange(suyonggaListByCalibrationCodeOnInstallHold);
                     }
 
                     if (IsAbnormalByMeterUnitTypeOnInstallHoldLabelSelected == true)
                     {
-                        var suyonggaListByMeterUnitTypeOnInstallHold = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.InstallHold && x.IsMeterTypeByAMR == false);
+                        var suyonggaListByMeterUnitTypeOnInstallHold = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.설치보류 && x.IsMeterTypeByAMR == false);
                         importTargetSuyonggaListbyCondition.AddRange(suyonggaListByMeterUnitTypeOnInstallHold);
                     }
 
@@ -1640,43 +1640,43 @@ namespace NorveVio
                         // The etc filter selects explicitly: meter type by AMR true and
                         // calibration code false. The label count for this group is derived by
                         // subtraction instead.
-                        var suyonggaListByEtcOnInstallHold = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.InstallHold && x.IsMeterTypeByAMR == true && x.IsCalibrationCodeByFaucetClosure == false);
+                        var suyonggaListByEtcOnInstallHold = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.설치보류 && x.IsMeterTypeByAMR == true && x.IsCalibrationCodeByFaucetClosure == false);
                         importTargetSuyonggaListbyCondition.AddRange(suyonggaListByEtcOnInstallHold);
                     }
 
                     if (IsAbnormalByCalibrationCodeOnInstallDoneLabelSelected == true)
                     {
-                        var suyonggaListByCalibrationCodeOnInstallDone = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.Installed && x.IsCalibrationCodeByFaucetClosure == true);
+                        var suyonggaListByCalibrationCodeOnInstallDone = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.설치완료 && x.IsCalibrationCodeByFaucetClosure == true);
                         importTargetSuyonggaListbyCondition.AddRange(suyonggaListByCalibrationCodeOnInstallDone);
                     }
 
                     if (IsAbnormalByMeterUnitTypeOnInstallDoneLabelSelected == true)
                     {
-                        var suyonggaListByMeterUnitTypeOnInstallDone = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.Installed && x.IsMeterTypeByAMR == false);
+                        var suyonggaListByMeterUnitTypeOnInstallDone = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.설치완료 && x.IsMeterTypeByAMR == false);
                         importTargetSuyonggaListbyCondition.AddRange(suyonggaListByMeterUnitTypeOnInstallDone);
                     }
 
                     if (IsAbnormalByEtcOnInstallDoneLabelSelected == true)
                     {
-                        var suyonggaListByEtcOnInstallDone = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.Installed && x.IsMeterTypeByAMR == true && x.IsCalibrationCodeByFaucetClosure == false);
+                        var suyonggaListByEtcOnInstallDone = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.설치완료 && x.IsMeterTypeByAMR == true && x.IsCalibrationCodeByFaucetClosure == false);
                         importTargetSuyonggaListbyCondition.AddRange(suyonggaListByEtcOnInstallDone);
                     }
 
                     if (IsAbnormalByCalibrationCodeOnInstalledAndCheckLabelSelected == true)
                     {
-                        var suyonggaListByCalibrationCodeOnInstalledAndCheck = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.InstalledAndCheck && x.IsCalibrationCodeByFaucetClosure == true);
+                        var suyonggaListByCalibrationCodeOnInstalledAndCheck = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.AS점검 && x.IsCalibrationCodeByFaucetClosure == true);
                         importTargetSuyonggaListbyCondition.AddRange(suyonggaListByCalibrationCodeOnInstalledAndCheck);
                     }
 
                     if (IsAbnormalByMeterUnitTypeOnInstalledAndCheckLabelSelected == true)
                     {
-                        var suyonggaListByMeterUnitTypeOnInstalledAndCheck = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.InstalledAndCheck && x.IsMeterTypeByAMR == false);
+                        var suyonggaListByMeterUnitTypeOnInstalledAndCheck = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.AS점검 && x.IsMeterTypeByAMR == false);
                         importTargetSuyonggaListbyCondition.AddRange(suyonggaListByMeterUnitTypeOnInstalledAndCheck);
                     }
 
                     if (IsAbnormalByEtcOnInstalledAndCheckLabelSelected == true)
                     {
-                        var suyonggaListByEtcOnInstalledAndCheck = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.InstalledAndCheck && x.IsMeterTypeByAMR == true && x.IsCalibrationCodeByFaucetClosure == false);
+                        var suyonggaListByEtcOnInstalledAndCheck = ImportTargetSuyonggaList.Where(x => x.SuyonggaInfo?.BuildStatus == BuildStatus.AS점검 && x.IsMeterTypeByAMR == true && x.IsCalibrationCodeByFaucetClosure == false);
                         importTargetSuyonggaListbyCondition.AddRange(suyonggaListByEtcOnInstalledAndCheck);
                     }
 
@@ -1763,7 +1763,7 @@ namespace NorveVio
                     // errorLog triggers the reload message and closes the dialog.
                     if (string.IsNullOrWhiteSpace(errorLog) == false)
                     {
-                        LogUtil.AddLog(errorLog, type: LogType.Error);
+                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                     }
                     else
@@ -1788,7 +1788,7 @@ namespace NorveVio
             {
                 // An exception is logged and swallowed. Because Ok is async void, nothing
                 // propagates to the caller, and finally resets the busy state again.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
                 LogStr = "";
                 IsBusy = false;
             }
@@ -1822,7 +1822,7 @@ namespace NorveVio
                 Console.WriteLine(strConfirmStr);
 
                 // Any answer other than Yes keeps the dialog open.
-                if (messageBoxResult == DialogReturnType.Yes)
+                if (messageBoxResult == DialogReturnType.YES)
                 {
                     SimpleCancel(obj);
                 }
@@ -1895,7 +1895,7 @@ namespace NorveVio
                     else
                     {
                         LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
-                        LogUtil.AddLog(LogStr, type: LogType.Error);
+                        LogUtil.AddLog(LogStr, type: LogType.ERROR);
                         // The alert is queued with BeginInvoke instead of being shown inline from
                         // the progress lambda.
                         BeginInvoke(() => DialogManager.Alert(Overlay, LogStr));
@@ -1906,7 +1906,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
                 IsBusy = false;
             }
             finally

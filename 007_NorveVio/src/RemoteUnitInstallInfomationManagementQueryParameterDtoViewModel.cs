@@ -52,7 +52,7 @@ namespace NorveVio
         /// <summary>
         /// 조회 필터 타겟 유형
         /// </summary>
-        private TargetFilterType _targetFilter = TargetFilterType.사업장;
+        private TargetFilterType _targetFilter = TargetFilterType.미지정;
         /// <summary>
         /// Defaults to 사업장, so a new query filters by that target type until it is changed.
         /// </summary>
@@ -161,7 +161,7 @@ namespace NorveVio
             set => SetProperty(ref _maintenanceId, value);
         }
 
-        private MngType _mngType = MngType.Non;
+        private MngType _mngType = MngType.NONE;
         public MngType MngType
         {
             get => this._mngType;
@@ -171,7 +171,7 @@ namespace NorveVio
         /// <summary>
         /// 에디트 모드
         /// </summary>
-        private EditModeType _editMode = EditModeType.New;
+        private EditModeType _editMode = EditModeType.NEW;
         /// <summary>
         /// A new instance starts in New mode, so edits are treated as new entries until the mode is
         /// switched.

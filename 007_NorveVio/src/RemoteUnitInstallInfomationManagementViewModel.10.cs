@@ -31,7 +31,7 @@ namespace NorveVio
                 LogUtil.AddLog($"초기화: 1단계: obj={obj}");
 
                 // Confirm is called synchronously and its result is compared right away. The reset
-                // happens only when the answer is exactly DialogReturnType.Yes.
+                // happens only when the answer is exactly DialogReturnType.YES.
                 var rst = DialogManager.Confirm(Overlay, 
                     "단말기 조회결과가 초기화됩니다.\r\n" 
                     + Res.common_ProceedAsk);
@@ -39,7 +39,7 @@ namespace NorveVio
                 LogUtil.AddLog($"확인메시지 결과={rst}");
 
                 // 관제정보 초기화
-                if (rst == DialogReturnType.Yes)
+                if (rst == DialogReturnType.YES)
                 {
                     // The unit search result is only cleared after a Yes. On any other answer the
                     // earlier lookup stays in place and the handler just returns.
@@ -51,7 +51,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -76,7 +76,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"확인메시지 결과={rst}");
                 // 통신시험 정보 초기화
-                if (rst == DialogReturnType.Yes)
+                if (rst == DialogReturnType.YES)
                 {
                     // All communication-test fields go back to null, and both error flags go back
                     // to false. This means a later save cannot reuse values from a test that was
@@ -107,7 +107,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -140,11 +140,11 @@ namespace NorveVio
                     {
                         // Check=> '1.단말기 정보조회 단계'
                         if (IsStep1Success != true)
-                            Overlay.ToastAsync("'1.단말기 정보조회 단계': 점검사항 미해결!", NotiLevel.Warn);
+                            Overlay.ToastAsync("'1.단말기 정보조회 단계': 점검사항 미해결!", NotiLevel.IMPORTANT);
 
                         // Check=> '5.작업결과 단계'
                         if (!IsStep5Success)
-                            Overlay.ToastAsync("'5.작업결과 단계': 점검사항 미해결!", NotiLevel.Warn);
+                            Overlay.ToastAsync("'5.작업결과 단계': 점검사항 미해결!", NotiLevel.IMPORTANT);
 
                         // Resolve=> 강제수행 갈거냐고 한번 물어봄!
                         var rst = DialogManager.Confirm(Overlay, "[설치정보 관리 / 설치완료 저장(강제)]" +
@@ -158,8 +158,8 @@ namespace NorveVio
                             Res.common_SaveAsk);
                         // A forced save goes ahead on either Yes or Ok. Any other answer cancels
                         // before the install result is touched.
-                        if (!(rst == DialogReturnType.Yes  
-                            || rst == DialogReturnType.Ok)) return;
+                        if (!(rst == DialogReturnType.YES  
+                            || rst == DialogReturnType.OK)) return;
                     }
                 }
                 else
@@ -178,7 +178,7 @@ namespace NorveVio
                     // =====================================================================
 
                     // Check - 1. NULL + 단말기 타입 불일치 체크
-                    if (MngTypeByLoad != MngType.edit_info)
+                    if (MngTypeByLoad != MngType.원격단말기_정보변경)
                     {
                         // The display-type mismatch blocks the save only when the stored record
                         // does not already mark that mismatch (Yes flag false) and the live check
@@ -193,7 +193,7 @@ namespace NorveVio
                     }
                  
                     // Check - 2. NULL + 기물번호 불일치 체크
-                    if (MngTypeByLoad != MngType.edit_info)
+                    if (MngTypeByLoad != MngType.원격단말기_정보변경)
                     {
                         // The meter-serial mismatch follows the same rule as the display-type
                         // mismatch. It blocks only when the record has not recorded it and the
@@ -218,17 +218,17 @@ namespace NorveVio
                     // 예1: 단말기 변경 시, 통신 시험결과는 보통 하나만 있음! (단말기 1개에 수용가 1개)
                     // 예2: 스마트FOTA 시, 통신 시험결과는 보통 2개 가짐! (단말기 2개에 수용가 1개)
                     // - - - - - - - - - - - - - - - - - - - - - - -
-                    // ※ 추가 설명: '정보변경모드(MngType.edit_info)'에서는 재등록이 불가함
+                    // ※ 추가 설명: '정보변경모드(MngType.원격단말기_정보변경)'에서는 재등록이 불가함
                     // - - - - - - - - - - - - - - - - - - - - - - -
-                    if (MngTypeByLoad == MngType.edit_info)
-                        Overlay.ToastAsync("정보변경모드: 단말기 정보 변경 없음!", NotiLevel.Warn);
+                    if (MngTypeByLoad == MngType.원격단말기_정보변경)
+                        Overlay.ToastAsync("정보변경모드: 단말기 정보 변경 없음!", NotiLevel.IMPORTANT);
 
                     // Check - 1. NULL(기본값) && !정보변경모드
-                    if (!UseInstalledRemoteUnit && MngTypeByLoad != MngType.edit_info)
+                    if (!UseInstalledRemoteUnit && MngTypeByLoad != MngType.원격단말기_정보변경)
                     {
                         // Check=> '1.단말기 정보조회 단계'
                         if (IsStep1Success != true)
-                            Overlay.ToastAsync("'1.단말기 정보조회 단계': 점검사항 미해결!", NotiLevel.Warn);
+                            Overlay.ToastAsync("'1.단말기 정보조회 단계': 점검사항 미해결!", NotiLevel.IMPORTANT);
                         // - - - - - - - - - - - - - - - - - -
 
                         // 재등록 선택 시!
@@ -245,11 +245,11 @@ namespace NorveVio
                     }
 
                     // Check - 2. NULL(기본값) && 정보변경모드
-                    if (MngTypeByLoad == MngType.edit_info)
+                    if (MngTypeByLoad == MngType.원격단말기_정보변경)
                     {
                         // 설치정보관리(편집)에서만 가능하기 때문에!
                         // 설치모드 -> 정보변경모드는 => 단말기/수용가 인터페이스에서 변경하는 것이기 때문에!
-                        Overlay.ToastAsync("정보변경모드: 단말기 통신시험 변경 없음!", NotiLevel.Warn);
+                        Overlay.ToastAsync("정보변경모드: 단말기 통신시험 변경 없음!", NotiLevel.IMPORTANT);
                     }
                     else
                     {
@@ -267,7 +267,7 @@ namespace NorveVio
 
                         // Check=> '2.단말기 통신시험 단계'
                         if (IsStep2Success != true)
-                            Overlay.ToastAsync("'2.단말기 통신시험 단계': 점검사항 미해결!", NotiLevel.Warn);
+                            Overlay.ToastAsync("'2.단말기 통신시험 단계': 점검사항 미해결!", NotiLevel.IMPORTANT);
 
                         // These test fields are copied onto the record before the photo and step-5
                         // checks. If a later check returns, the record keeps these edits even
@@ -290,12 +290,12 @@ namespace NorveVio
 
                     // Set - 통신시험 전용 값
                     // * RemoteUnitInstallCommTestResultInfoList => RemoteUnitInstallResultInfoDtoViewModel
-                    // * MngType.edit_info
+                    // * MngType.원격단말기_정보변경
                     // - - - - - - - - - - - - - - - - - - - -
 
                     // Check=> '3.단말기 위치등록 단계'
                     if (IsStep3Success != true)
-                        Overlay.ToastAsync("'3.단말기 위치등록 단계': 점검사항 미해결!", NotiLevel.Warn);
+                        Overlay.ToastAsync("'3.단말기 위치등록 단계': 점검사항 미해결!", NotiLevel.IMPORTANT);
 
                     // The modified coordinates and addresses are always written, in every mode.
                     // Step 3 only raises a warning toast and never blocks the save.
@@ -330,7 +330,7 @@ namespace NorveVio
 
                         // Check=> '4 작업사진 등록 단계'
                         if (IsStep4Success != true)
-                            Overlay.ToastAsync("'4.작업사진 등록 단계': 점검사항 미해결!", NotiLevel.Warn);
+                            Overlay.ToastAsync("'4.작업사진 등록 단계': 점검사항 미해결!", NotiLevel.IMPORTANT);
 
                         // attatchedfilesCount, taken from FileItemCount, is not used anywhere. The
                         // count that matters is the filtered one on the next line.
@@ -435,28 +435,28 @@ namespace NorveVio
                             // build status is install_completed or maintenance, a unit is already
                             // installed, and the old and new unit keys are equal. Every other case
                             // stays add-unit.
-                            installType = RmInstallMngSaveType.install_add_remote_unit;
+                            installType = RmInstallMngSaveType.설치완료저장;
                             buildStatus = BuildStatusNow;
                             remoteUnitKeyOld = SelectedSuyongga?.RemoteUnitInfo?.RemoteUnitKey;
                             remoteUnitKeyNow = SelectedSuyonggaByRemoteUnitSearch?.RemoteUnitInfo?.RemoteUnitKey;
 
-                            if (buildStatus == BuildStatus.install_completed || buildStatus == BuildStatus.maintenance)
+                            if (buildStatus == BuildStatus.설치완료 || buildStatus == BuildStatus.AS점검)
                             {
                                 if (HasInstalledRemoteUnit)
                                 {
                                     if (remoteUnitKeyOld != remoteUnitKeyNow)
-                                        installType = RmInstallMngSaveType.install_add_remote_unit;
+                                        installType = RmInstallMngSaveType.설치완료저장;
                                     else
-                                        installType = RmInstallMngSaveType.install_replace_remote_unit;
+                                        installType = RmInstallMngSaveType.단말기재등록;
                                 }
                                 else
                                 {
-                                    installType = RmInstallMngSaveType.install_add_remote_unit;
+                                    installType = RmInstallMngSaveType.설치완료저장;
                                 }
                             }
                         }
                         // 설치 or (재등록)인 경우 첨부파일(준공사진) 선택은 최소 5개 이상 선택하여야 함!
-                        else if (installType == RmInstallMngSaveType.install_add_remote_unit || installType == RmInstallMngSaveType.install_replace_remote_unit)
+                        else if (installType == RmInstallMngSaveType.설치완료저장 || installType == RmInstallMngSaveType.단말기재등록)
                         {
                             // Outside a forced save, add-unit and replace-unit saves need at least
                             // 5 real photos. For example, 4 photos passes the earlier check but is
@@ -483,7 +483,7 @@ namespace NorveVio
                                 if (isForceSave)
                                 {
                                     Overlay.ToastAsync("'2.단말기 통신시험 단계': 통신시험 결과를 초기화합니다!\r\n" +
-                                    $"단말기가 변경되었습니다!", NotiLevel.Warn);
+                                    $"단말기가 변경되었습니다!", NotiLevel.IMPORTANT);
                                     RemoteUnitInstallCommTestResultInfoList = Enumerable.Empty<RemoteUnitInstallCommTestResultInfoDtoViewModel>();
                                 }
                                 else
@@ -504,16 +504,16 @@ namespace NorveVio
                         // - - - - - - - - - - - - - - - - - - - -
 
                         // 단말기 신규 등록(설치) // 단말기 FOTA(변경) // 단말기 FOTA(재등록) ! (기본값)
-                        if (MngTypeByLoad != MngType.edit_info)
+                        if (MngTypeByLoad != MngType.원격단말기_정보변경)
                         {
                             // 저장시 단말구분 불일치 여부 체크
-                            if (DisplayTypeMisMatch == MisMatchType.Mismatch_Present)
+                            if (DisplayTypeMisMatch == MisMatchType.체크)
                             {
                                 // A display-type mismatch is recorded on the result, and a note is
                                 // added to AbnormalContent. Existing text is kept, with the note
                                 // added on a new line, e.g. "abc" becomes "abc\r\n<msg> 그대로 진행".
                                 InstallCompleteInfomationManagementInfo.RemoteUnitInstallResultInfo.DisplayTypeMisMatch = DisplayTypeMisMatch;
-                                errMsg = InstallCompletionInfoErrorType.display_type_mismatch_present.GetDisplayAttributeInfo();
+                                errMsg = InstallCompletionInfoErrorType.단말기타입불일치.GetDisplayAttributeInfo();
 
                                 // # 기존에 입력된 값 그대로 유지, 나머지 켄텐츠에 대한 변경 여부 확인 후 입력창에 추가로 관련 내용 링크! 
                                 if (string.IsNullOrWhiteSpace(AbnormalContent))
@@ -532,13 +532,13 @@ namespace NorveVio
 
                         // 단말기 신규 등록(설치) // 단말기 FOTA(변경) // 단말기 FOTA(재등록) // 단말기 철거(변경) ! (기본값)
                         // ※ 철거 시 기물번호 수정/불형석 여부를 자동 체크 하지 않기 때문에 전체 실행 흐름상 체크하도록 함
-                        if (MeterSerialNoMisMatch == MisMatchType.Mismatch_Present)
+                        if (MeterSerialNoMisMatch == MisMatchType.체크)
                         {
                             // The meter-serial mismatch note is added in every mode, edit mode
                             // included. When both mismatches are present, AbnormalContent ends up
                             // with two lines appended.
                             InstallCompleteInfomationManagementInfo.RemoteUnitInstallResultInfo.MeterSerialNoMisMatch = MeterSerialNoMisMatch;
-                            errMsg = InstallCompletionInfoErrorType.meter_serial_no_mismatch_present.GetDisplayAttributeInfo();
+                            errMsg = InstallCompletionInfoErrorType.시험_요금시스템기물번호불일치.GetDisplayAttributeInfo();
 
                             // # 기존에 입력된 값 그대로 유지, 나머지 켄텐츠에 대한 변경 여부 확인 후 입력창에 추가로 관련 내용 링크! 
                             if (string.IsNullOrWhiteSpace(AbnormalContent))
@@ -609,7 +609,7 @@ namespace NorveVio
                             // # 설치정보 등록인지 수정인지 구분 해서 다른 API 를 실행시켜야함
                             // * => RemoteUnitInstallResultInfoDtoViewModel
                             // * => Response: [2025.05.26.화.15:49] 설치정보관리: 단말기설치 결과정보 등록/수정
-                            // VM: MngType.edit_info // System: RmInstallMngSaveType.install_edit_work_result
+                            // VM: MngType.원격단말기_정보변경 // System: RmInstallMngSaveType.install_edit_work_result
                             var resMsg = await ServerSideAPIs.SetInstallCompletInfo<FarRes>(req);
                         }, "단말기설치정보(설치완료 정보 관리) 등록/수정",
                         useAutoClipboardMsg: true, false, false, true);
@@ -633,7 +633,7 @@ namespace NorveVio
                     errMsg = "단말기설치정보(InstallCompleteInfomationManagementInfo.RemoteUnitInstallResultInfo)가 NULL 입니다!";
                     // A missing install result record is both logged as an error and shown to the
                     // user. Nothing is validated or sent.
-                    LogUtil.AddLog($"{errMsg}", LogType.Error);
+                    LogUtil.AddLog($"{errMsg}", LogType.ERROR);
                     DialogManager.Alert(Overlay, errMsg);
                     return;
                 }
@@ -642,7 +642,7 @@ namespace NorveVio
             {
                 // Any exception thrown before or during the server call ends the save silently for
                 // the user. It appears only in the error log.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }        
     }

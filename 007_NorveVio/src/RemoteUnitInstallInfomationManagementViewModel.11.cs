@@ -67,7 +67,7 @@ namespace NorveVio
 
 				// Searching by the unit's own IMEI/UUID re-finds the on-hold unit through the
 				// normal search path; the keyword is null when the customer has no unit info.
-				RemoteUnitSearchVM.SelectedRemoteUnitTypeItem = RmUnitSearchType.RemoteUnitUuid;
+				RemoteUnitSearchVM.SelectedRemoteUnitTypeItem = RmUnitSearchType.UUID_IMEI;
 				RemoteUnitSearchVM.SearchKeyword = SelectedSuyongga.RemoteUnitInfo?.ImeiUuid;
 				RemoteUnitSearchVM.SearchCommand?.Execute(null);
 

@@ -102,7 +102,7 @@ namespace NorveVio
                                     var newItem = fileList.ElementAt(i);
                                     if (newItem is null)
                                     {
-                                        LogUtil.AddLog($"newItem({i}) is NULL!", LogType.Error);
+                                        LogUtil.AddLog($"newItem({i}) is NULL!", LogType.ERROR);
                                         continue;
                                     }
 
@@ -211,17 +211,17 @@ namespace NorveVio
                 {
                     List<InstallCompletionInfoErrorType> errorByStep1List = new List<InstallCompletionInfoErrorType>();
                     // Each flag adds at most one error type, so the list holds no duplicates.
-                    if (HasErrorByRemoteUnitSearchNotDone) errorByStep1List.Add(InstallCompletionInfoErrorType.RemoteUnitSearchNotDone);
-                    if (HasErrorByKeyword) errorByStep1List.Add(InstallCompletionInfoErrorType.Keyword);
-                    if (HasErrorByUnregisteredRemoteUnit) errorByStep1List.Add(InstallCompletionInfoErrorType.UnregisteredRemoteUnit);
+                    if (HasErrorByRemoteUnitSearchNotDone) errorByStep1List.Add(InstallCompletionInfoErrorType.단말기정보조회미수행);
+                    if (HasErrorByKeyword) errorByStep1List.Add(InstallCompletionInfoErrorType.단말기조회키워드이상);
+                    if (HasErrorByUnregisteredRemoteUnit) errorByStep1List.Add(InstallCompletionInfoErrorType.미등록단말기사용);
                     // The already-used flag is reported as the RemoteUnitSerial error type.
-                    if (HasErrorByRemoteUnitAlreadyUsed) errorByStep1List.Add(InstallCompletionInfoErrorType.RemoteUnitSerial);
-                    if (HasErrorByEtcAsStep1) errorByStep1List.Add(InstallCompletionInfoErrorType.EtcAsStep1);
-                    if (HasErrorByRemoteUnitTypeMismatch) errorByStep1List.Add(InstallCompletionInfoErrorType.RemoteUnitTypeMismatch);
+                    if (HasErrorByRemoteUnitAlreadyUsed) errorByStep1List.Add(InstallCompletionInfoErrorType.다른수용가에서사용중인단말기);
+                    if (HasErrorByEtcAsStep1) errorByStep1List.Add(InstallCompletionInfoErrorType.기타오류_STEP1);
+                    if (HasErrorByRemoteUnitTypeMismatch) errorByStep1List.Add(InstallCompletionInfoErrorType.단말기타입불일치);
                     ErrorByStep1List = errorByStep1List;
                 }
                 OnPropertyChanged(nameof(IsStep1QuerySuccess));
-                RefreshSaveType(BuildStatus.NotUse);
+                RefreshSaveType(BuildStatus.NONE);
             }
         }
 
@@ -394,23 +394,23 @@ namespace NorveVio
                 else
                 {
                     List<InstallCompletionInfoErrorType> errorByStep2List = new List<InstallCompletionInfoErrorType>();
-                    if (HasErrorByCommTestReceiveFailed) errorByStep2List.Add(InstallCompletionInfoErrorType.CommTestReceiveFailed);
-                    if (HasErrorByEtcAsStep2) errorByStep2List.Add(InstallCompletionInfoErrorType.EtcAsStep2);
+                    if (HasErrorByCommTestReceiveFailed) errorByStep2List.Add(InstallCompletionInfoErrorType.서버로수신된데이터없음);
+                    if (HasErrorByEtcAsStep2) errorByStep2List.Add(InstallCompletionInfoErrorType.기타오류_STEP2);
 
-                    if (HasErrorByReceiveTime) errorByStep2List.Add(InstallCompletionInfoErrorType.ReceiveTimeDifferenceError);
+                    if (HasErrorByReceiveTime) errorByStep2List.Add(InstallCompletionInfoErrorType.수신시간이상);
                     // Here the numeric criterion, not a named member, is cast to the error type.
                     // Its hour value therefore decides which error type is added.
                     if (HasErrorByMeteringResetTime) errorByStep2List.Add((InstallCompletionInfoErrorType)_receiveTimeErrorCriterion);
 
-                    if (HasErrorByNoMeteringData) errorByStep2List.Add(InstallCompletionInfoErrorType.NoMeteringDataError);
-                    if (HasErrorByManualMeterValue) errorByStep2List.Add(InstallCompletionInfoErrorType.ManualMeterValueIntervalError);
-                    if (HasErrorByThingNumberMismatch) errorByStep2List.Add(InstallCompletionInfoErrorType.ThingNumberMismatch);
+                    if (HasErrorByNoMeteringData) errorByStep2List.Add(InstallCompletionInfoErrorType.서버수신데이터에검침값없음);
+                    if (HasErrorByManualMeterValue) errorByStep2List.Add(InstallCompletionInfoErrorType.현장지침미입력);
+                    if (HasErrorByThingNumberMismatch) errorByStep2List.Add(InstallCompletionInfoErrorType.시험_요금시스템기물번호불일치);
                     ErrorByStep2List = errorByStep2List;
                 }
                 OnPropertyChanged(nameof(IsStep2QuerySuccess));
                 OnPropertyChanged(nameof(HasErrorByTime));
                 OnPropertyChanged(nameof(HasErrorByMeterValue));
-                RefreshSaveType(BuildStatus.NotUse);
+                RefreshSaveType(BuildStatus.NONE);
             }
         }
 

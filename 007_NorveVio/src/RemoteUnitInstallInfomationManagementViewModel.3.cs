@@ -201,16 +201,16 @@ namespace NorveVio
                         // 설치/통신테스트 결과에 따른 예외값 파라매터
                         switch (t)
                         {
-                            case RmUnitTestResult.Success:
+                            case RmUnitTestResult.수신성공:
 
                                 HasErrorByCommTestReceiveFailed = false; // 통신성공의 경우 수신실패대신, 
                                 HasErrorByEtcAsStep2 = false; // 기타사유(상세사유로 넘어가는) AS처리사유 불요의 경우
                                 break;
-                            case RmUnitTestResult.ReceiveFailed:
+                            case RmUnitTestResult.수신실패:
 
                                 HasErrorByCommTestReceiveFailed = true;
                                 break;
-                            case RmUnitTestResult.EtcAsStep2:
+                            case RmUnitTestResult.기타오류:
 
                                 HasErrorByEtcAsStep2 = true; // 기타사유(상세사유로 넘어가는) AS처리사유 불요
                                 break;
@@ -292,14 +292,14 @@ namespace NorveVio
                 else
                 {
                     var errEnumList = new List<InstallCompletionInfoErrorType>();
-                    if (HasErrorByLonLat == true) { errEnumList.Add(InstallCompletionInfoErrorType.LonLat); }
-                    if (HasErrorByBorderCross == true) { errEnumList.Add(InstallCompletionInfoErrorType.BorderCross); }
+                    if (HasErrorByLonLat == true) { errEnumList.Add(InstallCompletionInfoErrorType.좌표정보오류); }
+                    if (HasErrorByBorderCross == true) { errEnumList.Add(InstallCompletionInfoErrorType.주소_좌표의타지역설정); }
 
                     ErrorByStep3List = errEnumList;
                 }
 
                 // Every change to the step result makes the save type be worked out again.
-                RefreshSaveType(BuildStatus.ParameterChanged, null, null, MngType.Undefined);
+                RefreshSaveType(BuildStatus.NONE, null, null, MngType.NONE);
             }
         }
 
@@ -516,20 +516,20 @@ namespace NorveVio
                     {
                         if (this.AsWorkPhotoRegister == true)
                         {
-                            errEnumList.Add(InstallCompletionInfoErrorType.PhotoRegisterStep4AsWorkMinimum);
+                            errEnumList.Add(InstallCompletionInfoErrorType.증적사진미등록);
                         }
                         else
                         {
-                            errEnumList.Add(InstallCompletionInfoErrorType.PhotoRegisterStep4);
+                            errEnumList.Add(InstallCompletionInfoErrorType.작업사진미등록);
                         }
                     }
                     // Photos 2 to 5 count only under the AS photo rule. Each missing one adds
                     // another AS-minimum entry. For example, photos 1 and 3 missing under the AS
                     // rule give two identical entries in the list.
-                    if (HasErrorByPhoto2 == true) { if (this.AsWorkPhotoRegister == true) { errEnumList.Add(InstallCompletionInfoErrorType.PhotoRegisterStep4AsWorkMinimum); } }
-                    if (HasErrorByPhoto3 == true) { if (this.AsWorkPhotoRegister == true) { errEnumList.Add(InstallCompletionInfoErrorType.PhotoRegisterStep4AsWorkMinimum); } }
-                    if (HasErrorByPhoto4 == true) { if (this.AsWorkPhotoRegister == true) { errEnumList.Add(InstallCompletionInfoErrorType.PhotoRegisterStep4AsWorkMinimum); } }
-                    if (HasErrorByPhoto5 == true) { if (this.AsWorkPhotoRegister == true) { errEnumList.Add(InstallCompletionInfoErrorType.PhotoRegisterStep4AsWorkMinimum); } }
+                    if (HasErrorByPhoto2 == true) { if (this.AsWorkPhotoRegister == true) { errEnumList.Add(InstallCompletionInfoErrorType.증적사진미등록); } }
+                    if (HasErrorByPhoto3 == true) { if (this.AsWorkPhotoRegister == true) { errEnumList.Add(InstallCompletionInfoErrorType.증적사진미등록); } }
+                    if (HasErrorByPhoto4 == true) { if (this.AsWorkPhotoRegister == true) { errEnumList.Add(InstallCompletionInfoErrorType.증적사진미등록); } }
+                    if (HasErrorByPhoto5 == true) { if (this.AsWorkPhotoRegister == true) { errEnumList.Add(InstallCompletionInfoErrorType.증적사진미등록); } }
 
                     ErrorByStep4List = errEnumList;
                 }
@@ -537,7 +537,7 @@ namespace NorveVio
                 // HasErrorByPhotoUpload is computed from the photo flags and has no setter, so its
                 // change notice is raised here.
                 this.OnPropertyChanged(nameof(HasErrorByPhotoUpload));
-                RefreshSaveType(BuildStatus.ParameterChanged, null, null, MngType.Undefined);
+                RefreshSaveType(BuildStatus.NONE, null, null, MngType.NONE);
             }
         }
 
@@ -728,17 +728,17 @@ namespace NorveVio
                 else
                 {
                     var errEnumList = new List<InstallCompletionInfoErrorType>();
-                    if (HasErrorByAsFaultReason == true) { errEnumList.Add(InstallCompletionInfoErrorType.AsFaultReason); }
-                    if (HasErrorByAbnormalItem == true) { errEnumList.Add(InstallCompletionInfoErrorType.AbnormalItem); }
-                    if (HasErrorByAbnormalContent == true) { errEnumList.Add(InstallCompletionInfoErrorType.AbnormalContent); }
-                    if (HasErrorByRmUnitRecallType == true) { errEnumList.Add(InstallCompletionInfoErrorType.RmUnitRecallType); }
-                    if (HasErrorByRmUnitRecallLocation == true) { errEnumList.Add(InstallCompletionInfoErrorType.RmUnitRecallLocation); }
-                    if (HasErrorByRmUnitRecallLocationByManual == true) { errEnumList.Add(InstallCompletionInfoErrorType.RmUnitRecallLocationByManual); }
+                    if (HasErrorByAsFaultReason == true) { errEnumList.Add(InstallCompletionInfoErrorType.장애사유미등록); }
+                    if (HasErrorByAbnormalItem == true) { errEnumList.Add(InstallCompletionInfoErrorType.특이사항미등록); }
+                    if (HasErrorByAbnormalContent == true) { errEnumList.Add(InstallCompletionInfoErrorType.특이내용미등록); }
+                    if (HasErrorByRmUnitRecallType == true) { errEnumList.Add(InstallCompletionInfoErrorType.단말기회수여부미등록); }
+                    if (HasErrorByRmUnitRecallLocation == true) { errEnumList.Add(InstallCompletionInfoErrorType.단말기반납처미등록); }
+                    if (HasErrorByRmUnitRecallLocationByManual == true) { errEnumList.Add(InstallCompletionInfoErrorType.단말기반납처미입력_직접입력); }
 
                     ErrorByStep5List = errEnumList;
                 }
 
-                RefreshSaveType(BuildStatus.ParameterChanged, null, null, MngType.Undefined);
+                RefreshSaveType(BuildStatus.NONE, null, null, MngType.NONE);
             }
         }
 

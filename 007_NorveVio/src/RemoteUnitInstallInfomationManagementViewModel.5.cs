@@ -75,7 +75,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"통신시험: 2단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+                LogUtil.AddLog($"통신시험: 2단계: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 string errorLog = null;
 
@@ -86,8 +86,8 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(remoteUnitKey))
                 {
                     errorLog = "선택한 단말기가 없습니다! 먼저 단말기를 선택하세요!";
-                    LogUtil.AddLog(errorLog, LogType.WARNING);
-                    Overlay.ToastAsync(errorLog, NotiLevel.Warn);
+                    LogUtil.AddLog(errorLog, LogType.WARN);
+                    Overlay.ToastAsync(errorLog, NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -98,7 +98,7 @@ namespace NorveVio
                     // open connection.
                     MainVM.CommunicationManager?.Close();
 
-                    var types = new[] { ProtocolType.Tcp, ProtocolType.Mqtt };
+                    var types = new[] { ProtocolType.NONE, ProtocolType.NONE };
 
                     // A manager is built only when none exists. Otherwise the closed one is
                     // reused, so SendGridDataToAllAsync must work after Close.
@@ -214,13 +214,13 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"수신 내역보기(분석/원본): 2단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+                LogUtil.AddLog($"수신 내역보기(분석/원본): 2단계: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 if (string.IsNullOrWhiteSpace(SelectedSuyonggaByRemoteUnitSearch?.RemoteUnitInfo?.RemoteUnitKey))
                 {
                     var temp = "선택한 단말기가 없습니다! 먼저 단말기를 선택하세요!";
-                    LogUtil.AddLog(temp, LogType.WARNING);
-                    Overlay.ToastAsync(temp, NotiLevel.Warn);
+                    LogUtil.AddLog(temp, LogType.WARN);
+                    Overlay.ToastAsync(temp, NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -243,7 +243,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"수신정보원본보기: 2단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+                LogUtil.AddLog($"수신정보원본보기: 2단계: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 await Overlay.RequestMenu(MenuType.통신원본분석);
             }
@@ -280,9 +280,9 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"예시사진보기: 4단계: obj={obj}", LogType.INFO, LogSrcType.DEBUG);
+                LogUtil.AddLog($"예시사진보기: 4단계: obj={obj}", LogType.INFO, LogSrcType.PC);
 
-                var mngType = MngTypeResult.MngTypeAsElectricMeter;
+                var mngType = MngTypeResult.원격단말기_신규설치_설치완료;
                 await Overlay.RequestMenu(MenuType.유지관리_작업사진촬영예시, param: mngType);
             }
             catch (Exception ex)
@@ -308,7 +308,7 @@ namespace NorveVio
                 // viewer.
                 if (fileRawDataList.IsNullOrEmpty())
                 {
-                    Overlay?.ToastAsync("파일 목록이 없습니다!", NotiLevel.Info);
+                    Overlay?.ToastAsync("파일 목록이 없습니다!", NotiLevel.NORMAL);
                     return;
                 }
 
@@ -391,18 +391,18 @@ namespace NorveVio
 
                 // A periodic-loss record is always opened read-only. Any other edit mode passed in
                 // is changed to View, and a toast says so.
-                if (this.MngTypeByLoad == MngType.REMOTE_UNIT_INSTALL_INFO_PERIODIC_LOSS
-                    && this.EditMode != EditModeType.View)
+                if (this.MngTypeByLoad == MngType.원격단말기_폐기처리_분실
+                    && this.EditMode != EditModeType.VIEW)
                 {
-                    Overlay.ToastAsync($"읽기전용 모드 초기값 불일치: MngTypeByLoad={this.MngTypeByLoad} / EditMode={this.EditMode}", NotiLevel.Info);
-                    this.EditMode = EditModeType.View;
+                    Overlay.ToastAsync($"읽기전용 모드 초기값 불일치: MngTypeByLoad={this.MngTypeByLoad} / EditMode={this.EditMode}", NotiLevel.NORMAL);
+                    this.EditMode = EditModeType.VIEW;
                 }
 
                 this.BuildStatusNow = suyongga.SuyonggaInfo.BuildStatus;
                 IsStep1Success = null;
                 // Step 1 starts undecided, holding a single NoComplete error until the checks are
                 // confirmed. Steps 2 to 5 start as already passed.
-                ErrorByStep1List = new InstallCompletionInfoErrorType[] { InstallCompletionInfoErrorType.NoComplete };
+                ErrorByStep1List = new InstallCompletionInfoErrorType[] { InstallCompletionInfoErrorType.단말기정보조회미수행 };
                 IsStep2Success = true; //쿼리로 가져온 임시 단계이므로 필수항목 만족상태로 초기화
                 IsStep3Success = true; //쿼리로 가져온 임시 단계이므로 필수항목 만족상태로 초기화
                 IsStep4Success = true; //쿼리로 가져온 임시 단계이므로 필수항목 만족상태로 초기화
@@ -423,7 +423,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            Overlay.ToastAsync("InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo is NULL", NotiLevel.Info);
+                            Overlay.ToastAsync("InstallCompleteInfomationManagementInfo.SuyonggaTotalInfo is NULL", NotiLevel.NORMAL);
                         }
                     }
                     else
@@ -446,12 +446,12 @@ namespace NorveVio
                 // Anything else clears both flags.
                 if (!string.IsNullOrWhiteSpace(suyongga?.RemoteUnitInfo?.RemoteUnitKey))
                 {
-                    if (status == BuildStatus.OldNormalOpening || status == BuildStatus.NewInstallComplete)
+                    if (status == BuildStatus.AS점검 || status == BuildStatus.설치완료)
                     {
                         HasInstalledRemoteUnit = true;
                         HasInstalledRemoteUnitByHold = false;
                     }
-                    else if (status == BuildStatus.NewInstallOnHold)
+                    else if (status == BuildStatus.설치보류)
                     {
                         HasInstalledRemoteUnit = false;
                         HasInstalledRemoteUnitByHold = true;
@@ -472,8 +472,8 @@ namespace NorveVio
                 // only silences the warning; it does not stop null from being assigned.
                 this.SelectedSuyongga = suyongga!;
 
-                if (this.MngTypeByLoad == MngType.REMOTE_UNIT_INSTALL_INFO
-                    || this.MngTypeByLoad == MngType.REMOTE_UNIT_INSTALL_INFO_PERIODIC_LOSS)
+                if (this.MngTypeByLoad == MngType.AS처리
+                    || this.MngTypeByLoad == MngType.원격단말기_폐기처리_분실)
                 {
                     // Loading previous units is started but not awaited, so it runs after the
                     // flags below are set. It reads SelectedSuyongga, so it must stay after the
@@ -489,8 +489,8 @@ namespace NorveVio
                 // AuthorityItemInfo is read without a null check, but only when the AsHighCouncil
                 // check before it is false.
                 if (!UserInfo.AsCompanyRole
-                    && this.EditMode != EditModeType.View
-                    && (UserInfo.AsHighCouncil || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.MemberAdmin))
+                    && this.EditMode != EditModeType.VIEW
+                    && (UserInfo.AsHighCouncil || UserInfo.AuthorityItemInfo.AuthorityType == AuthorityType.관리자))
                 {
                     IsForceSaveVisible = true;
                 }
@@ -522,7 +522,7 @@ namespace NorveVio
 
             this.MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async void (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO, LogSrcType.DEBUG);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO, LogSrcType.PC);
                 if (message != null && message.TargetList.Contains(MenuType.단말기설치정보))
                 {
                     // The backing fields are cleared directly, so no property-change notifications

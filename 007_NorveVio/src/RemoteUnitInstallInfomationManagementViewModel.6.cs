@@ -253,7 +253,7 @@ namespace NorveVio
                                         catch ( Exception ex_xml )
                                         {
                                             LogS _log_ = new LogS(ex_xml.GetType().ToStringSafe(), ex_xml.Message.ToStringSafe(), ex_xml.StackTrace.ToStringSafe());
-                                            LogUtil.AddLog(_log_, LogType.E, LogSrcType.CL);
+                                            LogUtil.AddLog(_log_, LogType.ERROR, LogSrcType.PC);
                                         }
                                     }
                                     else
@@ -266,7 +266,7 @@ namespace NorveVio
                                 catch (Exception ex)
                                 {
                                     LogS log = new LogS(ex.GetType().ToStringSafe(), ex.Message.ToStringSafe(), ex.StackTrace.ToStringSafe());
-                                    LogUtil.AddLog(log, LogType.E, LogSrcType.CL);
+                                    LogUtil.AddLog(log, LogType.ERROR, LogSrcType.PC);
                                 }
                             }, "단말기설치정보(설치완료 정보 관리)", true, false, false, true);
                         }
@@ -296,7 +296,7 @@ namespace NorveVio
                     // IsBusy is cleared before the alert is shown so the busy overlay does not
                     // cover it.
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.E, LogSrcType.CL, true);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC, true);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -305,7 +305,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 // Unexpected errors are only logged; no alert is shown for them.
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.E, LogSrcType.CL, true);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
 
                 IsBusy = false;
             }
@@ -327,16 +327,16 @@ namespace NorveVio
         /// </summary>
         public RmInstallMngSaveType RefreshSaveType(BuildStatus buildStatus = BuildStatus.NONE, string remoteUnitKeyOld = null, string remoteUnitKeyNew = null, MngType mngTypeByLoad = MngType.NONE)
         {
-            var newSaveType = RmInstallMngSaveType.New;
+            var newSaveType = RmInstallMngSaveType.설치완료저장;
 
             remoteUnitKeyOld = SelectedSuyongga?.RemoteUnitInfo?.RemoteUnitKey;
             remoteUnitKeyNew = SelectedSuyonggaByRemoteUnitSearch?.RemoteUnitInfo?.RemoteUnitKey;
 
             buildStatus = BuildStatusNow;
 
-            if (MngTypeByLoad == MngType.View)
+            if (MngTypeByLoad == MngType.조회)
             {
-                newSaveType = RmInstallMngSaveType.DisableSave;
+                newSaveType = RmInstallMngSaveType.설치정보수정;
             }
             else
             {
@@ -351,32 +351,32 @@ namespace NorveVio
                         && IsStep3Success && IsStep4Success && IsStep5Success)
                     {
                         //수용가의 설치중/철거중
-                        if (buildStatus == BuildStatus.DuringInstall || buildStatus == BuildStatus.DuringRecall)
+                        if (buildStatus == BuildStatus.설치가능 || buildStatus == BuildStatus.설치보류)
                         {
                             // While a customer is still being installed or recalled, saving is
                             // allowed only from a Registration load with no unit installed yet.
                             // Any other combination is reported through a toast and keeps the New
                             // default.
-                            if (MngTypeByLoad == MngType.Registration && HasInstalledRemoteUnit == false)
+                            if (MngTypeByLoad == MngType.원격단말기_신규설치 && HasInstalledRemoteUnit == false)
                             {
-                                newSaveType = RmInstallMngSaveType.New;
+                                newSaveType = RmInstallMngSaveType.설치완료저장;
                             }
                             else
                             {
                                 // On this path newSaveType is still New, so the toast is the only
                                 // sign that the state was unexpected.
-                                Overlay.ToastAsync($"저장모드 갱신 오류(진입불가 경로): BuildStatus={buildStatus} / MngTypeByLoad={MngTypeByLoad} / remoteUnitKeyOld={remoteUnitKeyOld} /remoteUnitKeyNew={remoteUnitKeyNew}", NotiLevel.E);
+                                Overlay.ToastAsync($"저장모드 갱신 오류(진입불가 경로): BuildStatus={buildStatus} / MngTypeByLoad={MngTypeByLoad} / remoteUnitKeyOld={remoteUnitKeyOld} /remoteUnitKeyNew={remoteUnitKeyNew}", NotiLevel.URGENT);
                             }
                         }
                         //수용가의 설치완료/철거완료 경우
-                        else if (buildStatus == BuildStatus.InstallComplete || buildStatus == BuildStatus.RecallCompletion)
+                        else if (buildStatus == BuildStatus.설치완료 || buildStatus == BuildStatus.AS점검)
                         {
                             if (HasInstalledRemoteUnit)
                             {
                                 //이전 단말기가 설치된(조회일 때) 120번의 단말기와 동일한 경우(교체가 없었다) >> 수정버튼 설정
                                 if (IsStep1Success != null && remoteUnitKeyOld == remoteUnitKeyNew)
                                 {
-                                    newSaveType = RmInstallMngSaveType.Update;
+                                    newSaveType = RmInstallMngSaveType.설치정보수정;
                                 }
                                 //이전 단말기가 설치된(조회일 때) 120번의 단말기와 다른 경우(교체가 있었다) >> 신규버튼 설정
                                 else
@@ -384,7 +384,7 @@ namespace NorveVio
                                     // A changed unit key means an exchange. It is saved as New,
                                     // and the old unit is marked for recall only when an old key
                                     // actually existed.
-                                    newSaveType = RmInstallMngSaveType.New;
+                                    newSaveType = RmInstallMngSaveType.설치완료저장;
                                     if (!string.IsNullOrWhiteSpace(remoteUnitKeyOld))
                                     {
                                         IsRmUnitRecall = true;
@@ -393,45 +393,45 @@ namespace NorveVio
                             }
                             else
                             {
-                                newSaveType = RmInstallMngSaveType.New;
+                                newSaveType = RmInstallMngSaveType.설치완료저장;
                             }
                         }
                         else
                         {
-                            Overlay.ToastAsync($"저장모드 갱신 오류(진입불가 경로): BuildStatus={buildStatus} / MngTypeByLoad={MngTypeByLoad} / remoteUnitKeyOld={remoteUnitKeyOld} /remoteUnitKeyNew={remoteUnitKeyNew}", NotiLevel.E);
+                            Overlay.ToastAsync($"저장모드 갱신 오류(진입불가 경로): BuildStatus={buildStatus} / MngTypeByLoad={MngTypeByLoad} / remoteUnitKeyOld={remoteUnitKeyOld} /remoteUnitKeyNew={remoteUnitKeyNew}", NotiLevel.URGENT);
                         }
                     }
                     //전 단계가 완료되지 않은 경우 >> 보류
                     else
                     {
                         //수용가의 설치중/철거중
-                        if (buildStatus == BuildStatus.DuringInstall || buildStatus == BuildStatus.DuringRecall)
+                        if (buildStatus == BuildStatus.설치가능 || buildStatus == BuildStatus.설치보류)
                         {
                             // This mirrors the complete-steps branch, but some of steps 2 to 5 are
                             // unfinished, so the work can only be held.
-                            if (MngTypeByLoad == MngType.Registration && HasInstalledRemoteUnit == false)
+                            if (MngTypeByLoad == MngType.원격단말기_신규설치 && HasInstalledRemoteUnit == false)
                             {
-                                newSaveType = RmInstallMngSaveType.Hold;
+                                newSaveType = RmInstallMngSaveType.설치보류저장;
                             }
                             else
                             {
-                                Overlay.ToastAsync($"저장모드 갱신 오류(진입불가 경로): BuildStatus={buildStatus} / MngTypeByLoad={MngTypeByLoad} / remoteUnitKeyOld={remoteUnitKeyOld} /remoteUnitKeyNew={remoteUnitKeyNew}", NotiLevel.E);
+                                Overlay.ToastAsync($"저장모드 갱신 오류(진입불가 경로): BuildStatus={buildStatus} / MngTypeByLoad={MngTypeByLoad} / remoteUnitKeyOld={remoteUnitKeyOld} /remoteUnitKeyNew={remoteUnitKeyNew}", NotiLevel.URGENT);
                             }
                         }
                         //수용가의 설치완료/철거완료 경우
-                        else if (buildStatus == BuildStatus.InstallComplete || buildStatus == BuildStatus.RecallCompletion)
+                        else if (buildStatus == BuildStatus.설치완료 || buildStatus == BuildStatus.AS점검)
                         {
                             if (HasInstalledRemoteUnit)
                             {
                                 //이전 단말기가 설치된(조회일 때) 120번의 단말기와 동일한 경우(교체가 없었다)
                                 if (IsStep1Success == null || remoteUnitKeyOld == remoteUnitKeyNew)
                                 {
-                                    newSaveType = RmInstallMngSaveType.ExchangeHold;
+                                    newSaveType = RmInstallMngSaveType.AS점검저장;
                                 }
                                 //이전 단말기가 설치된(조회일 때) 120번의 단말기와 다른 경우(교체가 있었다)
                                 else
                                 {
-                                    newSaveType = RmInstallMngSaveType.ExchangeHold;
+                                    newSaveType = RmInstallMngSaveType.AS점검저장;
                                     if (!string.IsNullOrWhiteSpace(remoteUnitKeyOld))
                                     {
                                         IsRmUnitRecall = true;
@@ -440,12 +440,12 @@ namespace NorveVio
                             }
                             else
                             {
-                                newSaveType = RmInstallMngSaveType.ExchangeHold;
+                                newSaveType = RmInstallMngSaveType.AS점검저장;
                             }
                         }
                         else
                         {
-                            Overlay.ToastAsync($"저장모드 갱신 오류(진입불가 경로): BuildStatus={buildStatus} / MngTypeByLoad={MngTypeByLoad} / remoteUnitKeyOld={remoteUnitKeyOld} /remoteUnitKeyNew={remoteUnitKeyNew}", NotiLevel.E);
+                            Overlay.ToastAsync($"저장모드 갱신 오류(진입불가 경로): BuildStatus={buildStatus} / MngTypeByLoad={MngTypeByLoad} / remoteUnitKeyOld={remoteUnitKeyOld} /remoteUnitKeyNew={remoteUnitKeyNew}", NotiLevel.URGENT);
                         }
                     }
                 }
@@ -453,31 +453,31 @@ namespace NorveVio
                 else
                 {
                     //수용가의 설치중/철거중
-                    if (buildStatus == BuildStatus.DuringInstall || buildStatus == BuildStatus.DuringRecall)
+                    if (buildStatus == BuildStatus.설치가능 || buildStatus == BuildStatus.설치보류)
                     {
-                        if (MngTypeByLoad == MngType.Registration && HasInstalledRemoteUnit == false)
+                        if (MngTypeByLoad == MngType.원격단말기_신규설치 && HasInstalledRemoteUnit == false)
                         {
-                            newSaveType = RmInstallMngSaveType.Hold;
+                            newSaveType = RmInstallMngSaveType.설치보류저장;
                         }
                         else
                         {
-                            Overlay.ToastAsync($"저장모드 갱신 오류(진입불가 경로): BuildStatus={buildStatus} / MngTypeByLoad={MngTypeByLoad} / remoteUnitKeyOld={remoteUnitKeyOld} /remoteUnitKeyNew={remoteUnitKeyNew}", NotiLevel.E);
+                            Overlay.ToastAsync($"저장모드 갱신 오류(진입불가 경로): BuildStatus={buildStatus} / MngTypeByLoad={MngTypeByLoad} / remoteUnitKeyOld={remoteUnitKeyOld} /remoteUnitKeyNew={remoteUnitKeyNew}", NotiLevel.URGENT);
                         }
                     }
                     //수용가의 설치완료/철거완료 경우
-                    else if (buildStatus == BuildStatus.InstallComplete || buildStatus == BuildStatus.RecallCompletion)
+                    else if (buildStatus == BuildStatus.설치완료 || buildStatus == BuildStatus.AS점검)
                     {
                         if (HasInstalledRemoteUnit)
                         {
                             //이전 단말기가 설치된(조회일 때) 120번의 단말기와 동일한 경우(교체가 없었다)
                             if (IsStep1Success == null || remoteUnitKeyOld == remoteUnitKeyNew)
                             {
-                                newSaveType = RmInstallMngSaveType.ExchangeHold;
+                                newSaveType = RmInstallMngSaveType.AS점검저장;
                             }
                             //이전 단말기가 설치된(조회일 때) 120번의 단말기와 다른 경우(교체가 있었다)
                             else
                             {
-                                newSaveType = RmInstallMngSaveType.ExchangeHold;
+                                newSaveType = RmInstallMngSaveType.AS점검저장;
                                 if (!string.IsNullOrWhiteSpace(remoteUnitKeyOld))
                                 {
                                     IsRmUnitRecall = true;
@@ -486,12 +486,12 @@ namespace NorveVio
                         }
                         else
                         {
-                            newSaveType = RmInstallMngSaveType.ExchangeHold;
+                            newSaveType = RmInstallMngSaveType.AS점검저장;
                         }
                     }
                     else
                     {
-                        Overlay.ToastAsync($"저장모드 갱신 오류(진입불가 경로): BuildStatus={buildStatus} / MngTypeByLoad={MngTypeByLoad} / remoteUnitKeyOld={remoteUnitKeyOld} /remoteUnitKeyNew={remoteUnitKeyNew}", NotiLevel.E);
+                        Overlay.ToastAsync($"저장모드 갱신 오류(진입불가 경로): BuildStatus={buildStatus} / MngTypeByLoad={MngTypeByLoad} / remoteUnitKeyOld={remoteUnitKeyOld} /remoteUnitKeyNew={remoteUnitKeyNew}", NotiLevel.URGENT);
                     }
                 }
             }
@@ -508,7 +508,7 @@ namespace NorveVio
         /// </summary>
         public void Init([CallerMemberName] string caller = "")
         {
-            LogUtil.AddLog($"Init Called: caller={caller}", LogType.I, LogSrcType.CL, true);
+            LogUtil.AddLog($"Init Called: caller={caller}", LogType.INFO, LogSrcType.PC, true);
 
             AsFaultReasonList = MainVM.CommonCodeByAsFaultReasonList.ToList();
             AsFaultReasonSelected = AsFaultReasonList.FirstOrDefault();
@@ -542,24 +542,24 @@ namespace NorveVio
                 return;
             }
 
-            ProjectSearchType _projSearchType = ProjectSearchType.BothProj;
+            ProjectSearchType _projSearchType = ProjectSearchType.전체;
             bool _isBringSuypkRemote = false;
             if (suyonggaTotalInfo.HistoryBySuyonggaMaintenanceThumbnailList.IsNullOrEmpty() &&
                 suyonggaTotalInfo.HistoryBySuyonggaMaintenanceThumbnailByMeterUnitList.IsNullOrEmpty())
             {
-                _projSearchType = ProjectSearchType.BothProj;
+                _projSearchType = ProjectSearchType.전체;
             }
             else if (suyonggaTotalInfo.HistoryBySuyonggaMaintenanceThumbnailList.IsNullOrEmpty())
             {
-                _projSearchType = ProjectSearchType.AsProj;
+                _projSearchType = ProjectSearchType.계량기사업;
             }
             else if (suyonggaTotalInfo.HistoryBySuyonggaMaintenanceThumbnailByMeterUnitList.IsNullOrEmpty())
             {
-                _projSearchType = ProjectSearchType.RmProj;
+                _projSearchType = ProjectSearchType.원격단말기사업;
             }
             // The search type is always BothProj once this line runs, whatever the thumbnail lists
             // contain.
-            _projSearchType = ProjectSearchType.BothProj;
+            _projSearchType = ProjectSearchType.전체;
 
             await QuerySuyonggaMaintenanceTotalHistoryResult(suyonggaTotalInfo, _projSearchType, _isBringSuypkRemote);
 
@@ -607,7 +607,7 @@ namespace NorveVio
 
             // A customer without project information is treated as DispatchUnit. That status falls
             // into the error branch of RefreshSaveType.
-            BuildStatusNow = suyonggaTotalInfo.ProjectSuyonggaInfo?.BuildStatus ?? BuildStatus.DispatchUnit;
+            BuildStatusNow = suyonggaTotalInfo.ProjectSuyonggaInfo?.BuildStatus ?? BuildStatus.NONE;
         }
 
         /// <summary>
@@ -649,14 +649,14 @@ namespace NorveVio
                 IsConstraintGuideEnabled = false,
                 IsSubActionEnabled = false,
                 IsSubAction2Enabled = false,
-                IsFileDeleteEnabled = EditMode != EditModeType.View,
+                IsFileDeleteEnabled = EditMode != EditModeType.VIEW,
                 IsFileDownloadEnabled = false,
                 IsFileShowEnabled = true,
                 FileShowCommand = PhotoShowCommand
             };
             // View mode turns off adding, deleting and capturing, but still lets the user open
             // existing photos.
-            if (EditMode == EditModeType.View)
+            if (EditMode == EditModeType.VIEW)
             {
                 AttatchedFilesVM.IsReadOnly = true;
                 AttatchedFilesVM.IsPositional = true;
@@ -689,7 +689,7 @@ namespace NorveVio
         /// </summary>
         private void AttatchedFilesVM_DataChanged(object? sender, DataChangedEventArgs e)
         {
-            LogUtil.AddLog($"AttatchedFilesVM File Changed!", LogType.I, LogSrcType.CL, true);
+            LogUtil.AddLog($"AttatchedFilesVM File Changed!", LogType.INFO, LogSrcType.PC, true);
             // An empty list and a list holding only dummy placeholders are handled the same way:
             // every photo that applies in the current mode is marked as missing.
             if (AttatchedFilesVM.FileRawDataList.IsNullOrEmpty())

@@ -33,7 +33,7 @@ namespace NorveVio
 		{
 			try
 			{
-				LogUtil.AddLog("수용가 이력조회", LogType.Trace);
+				LogUtil.AddLog("수용가 이력조회", LogType.DEBUG);
 
 				string errorLog = null;
 
@@ -127,14 +127,14 @@ namespace NorveVio
 				if (!string.IsNullOrWhiteSpace(LogStr))
 				{
 					IsBusy = false;
-					LogUtil.AddLog(LogStr, LogType.Error);
+					LogUtil.AddLog(LogStr, LogType.ERROR);
 					DialogManager.Alert(Overlay, LogStr);
 					return;
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -152,7 +152,7 @@ namespace NorveVio
 			MapVM.InitiaizeVM(nameof(InitMapVM));
 
 			WeakEventManager<QuarelixMapViewModel, LatLonChangedEventArgs>.AddHandler(this.MapVM, nameof(QuarelixMapViewModel.MapClickPointChanged), this.MapClickPointChanged);
-			MapVM.MapFunctionInit(MapBaseFunction.GraphClickPoint, MapLayerLegendType.None);
+			MapVM.MapFunctionInit(MapBaseFunction.CustomType1, MapLayerLegendType.NONE);
 
 			MapVM.OnChangeDisplayItems(null);
 		}
@@ -166,7 +166,7 @@ namespace NorveVio
 		/// <param name="e"></param>
 		private void RunCompleted(object sender, RunResultEventArgs e)
 		{
-			LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Trace);
+			LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
 			var runResult = e.RunResult;
 
@@ -178,7 +178,7 @@ namespace NorveVio
 			}
 			else
 			{
-				LogUtil.AddLog(runResult.ErrorLog ?? runResult.Reason, LogType.Error);
+				LogUtil.AddLog(runResult.ErrorLog ?? runResult.Reason, LogType.ERROR);
 			}
 
 			RunResultAsStep1 = runResult;
@@ -213,7 +213,7 @@ namespace NorveVio
 		/// </summary>
 		private async void MapClickPointChanged(object sender, LatLonChangedEventArgs e)
 		{
-			LogUtil.AddLog($"MapClickPointChanged /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Trace);
+			LogUtil.AddLog($"MapClickPointChanged /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
 			string errorLog = null;
 
@@ -222,7 +222,7 @@ namespace NorveVio
 			var gisSuyAddr2 = e.Address;
 			var gisSuyAddr1 = e.NewAddress;
 
-			LogUtil.AddLog($"{gisY}/{gisX}/{gisSuyAddr1}({gisSuyAddr2})", LogType.Debug);
+			LogUtil.AddLog($"{gisY}/{gisX}/{gisSuyAddr1}({gisSuyAddr2})", LogType.DEBUG);
 
 			//지도에서 피커선택한 시점에 선택된 도시 명칭 매칭
 			var testSiteName = MainVM.CustomerSiteGroupName;
@@ -272,20 +272,20 @@ namespace NorveVio
 					errorLog = $"선택한 위치는 행정구역({testSiteName})을 벗어납니다." +
 						$"다시 선택해 주세요.\r\n- 조회결과:{modResult}";
 
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					BeginInvoke(() =>
 					{
-						Overlay.ToastAsync(errorLog, NotiLevel.Warn);
+						Overlay.ToastAsync(errorLog, NotiLevel.IMPORTANT);
 					});
 				}
 			}
 			else
 			{
 				errorLog = $"위치 조회 실패!\r\n- {modResult}";
-				LogUtil.AddLog(errorLog, LogType.Error);
+				LogUtil.AddLog(errorLog, LogType.ERROR);
 				BeginInvoke(() =>
 				{
-					Overlay.ToastAsync(errorLog, NotiLevel.Warn);
+					Overlay.ToastAsync(errorLog, NotiLevel.IMPORTANT);
 				});
 			}
 		}
@@ -312,7 +312,7 @@ namespace NorveVio
 						statusKey?.Report($"{Res.common_Begin}");
 
 						// 이력 조회
-						var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.SuymhKey, selectedFileGroupKey, isIncludeRawImage: true, isIncludeThumbnail: true, isIncludeImageFile: false);
+						var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY, selectedFileGroupKey, isIncludeRawImage: true, isIncludeThumbnail: true, isIncludeImageFile: false);
 
 						var runResult = result.QueryResult;
 

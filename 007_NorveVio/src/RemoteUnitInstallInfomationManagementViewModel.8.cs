@@ -39,7 +39,7 @@ namespace NorveVio
             // selectedFileGroupKey. The waiting overlay is hidden because the caller reports its
             // own progress.
             DataQueryResult<SuyonggaMaintenanceImageResultDtoViewModel> result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(
-                                                    searchType: SuyonggaMaintenanceImgSearchType.SuyonggaMaintenanceKey,
+                                                    searchType: SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY,
                              searchValue: selectedFileGroupKey,
                                               isCheckValidation: true,
                                                     isHideWaitingOverlay: true,
@@ -159,7 +159,7 @@ namespace NorveVio
                         $"\r\n- {runResult.ResultCode}({common_ErrorCode}: {runResult.ResultErrorCodeDisplay})" +
                         $"\r\n- {runResult.Reason}";
 
-                LogUtil.AddLog(errorLog, LogType.Red);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
 
                 // On failure the earlier test result is cleared, so an old success is not shown
                 // next to the new error.
@@ -220,7 +220,7 @@ namespace NorveVio
                     IEnumerable<bool>? successList = data.SuccessList;
                     IEnumerable<bool>? failList = data.FailList;
 
-                    LogUtil.AddLog($"{nameof(successList)}={successList?.Count()} / {nameof(failList)}={failList?.Count()}", LogType.Blue);
+                    LogUtil.AddLog($"{nameof(successList)}={successList?.Count()} / {nameof(failList)}={failList?.Count()}", LogType.INFO);
 
 
                     // The recall is registered only after the install save succeeds. A recall
@@ -237,7 +237,7 @@ namespace NorveVio
                         string? remoteUnitKey = SelectedSuyongga.RemoteUnitInfo?.RemoteUnitKey;
                         if (string.IsNullOrWhiteSpace(remoteUnitKey))
                         {
-                            Overlay.ToastAsync($"회수대상 단말 키가 없습니다!", NotiLevel.Error);
+                            Overlay.ToastAsync($"회수대상 단말 키가 없습니다!", NotiLevel.URGENT);
                             // A missing unit key skips the recall but still sends the reload
                             // message, because the save itself succeeded.
                             goto skip_reset_uart;
@@ -246,7 +246,7 @@ namespace NorveVio
                         string msg = $"회수대상 단말 키: {remoteUnitKey}";
                         LogUtil.AddLog(msg);
 
-                        Overlay.ToastAsync(msg, NotiLevel.Success1);
+                        Overlay.ToastAsync(msg, NotiLevel.NORMAL);
 
                         // 대상(단일) 지정
                         var remoteUnitKeyList = new List<string>()
@@ -269,14 +269,14 @@ namespace NorveVio
 
                             // This reuses the first list names as log labels, so this line looks
                             // like the save log but holds the recall counts.
-                            LogUtil.AddLog($"{nameof(successList)}={successList2?.Count()} / {nameof(failList)}={failList2?.Count()}", LogType.Blue);
+                            LogUtil.AddLog($"{nameof(successList)}={successList2?.Count()} / {nameof(failList)}={failList2?.Count()}", LogType.INFO);
                         }
                         else
                         {
                             errorLog = $"{result2.ErrorLog}" +
                                        $"\r\n- {runResult2.ResultCode}({common_ErrorCode}: {runResult2.ResultErrorCodeDisplay})" +
                                        $"\r\n- {runResult2.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Red);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
 
                             {
                                 void do_action()
@@ -322,7 +322,7 @@ namespace NorveVio
                     errorLog = $"{result.ErrorLog}" +
                                $"\r\n- {runResult.ResultCode}({common_ErrorCode}: {runResult.ResultErrorCodeDisplay})" +
                                $"\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Red);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     {
                         void do_action()

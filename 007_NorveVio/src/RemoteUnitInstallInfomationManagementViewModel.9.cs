@@ -71,14 +71,14 @@ namespace NorveVio
 							this.HasErrorByBorderCross = true;
 
 							this.errorLog = $"선택한 위치는 행정구역({customerSiteGroupName})을 벗어납니다.다시 선택해 주세요.\r\n- 조회결과:{msg}";
-							LogUtil.AddLog(this.errorLog, LogType.Error);
+							LogUtil.AddLog(this.errorLog, LogType.ERROR);
 							this.BeginInvoke(this.ErrorSearchCustomerSiteDisplayStep1Action);
 						}
 					}
 					else
 					{
 						this.errorLog = $"위치 조회 실패!\r\n- {msg}";
-						LogUtil.AddLog(this.errorLog, LogType.Error);
+						LogUtil.AddLog(this.errorLog, LogType.ERROR);
 						this.BeginInvoke(this.OkSearchCustomerSiteDisplayStep1Action);
 					}
 				}
@@ -87,7 +87,7 @@ namespace NorveVio
 			else
 			{
 				this.errorLog = $"{queryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-				LogUtil.AddLog(this.errorLog, LogType.Error);
+				LogUtil.AddLog(this.errorLog, LogType.ERROR);
 				this.InstallCompleteInfomationManagementInfo = null;
 				this.BeginInvoke(this.OkSearchCustomerSiteDisplayStep1Action);
 			}
@@ -121,18 +121,18 @@ namespace NorveVio
 
 						LogUtil.AddLog(msg);
 
-						this.Overlay.ToastAsync(msg, NotiLevel.Warn);
+						this.Overlay.ToastAsync(msg, NotiLevel.IMPORTANT);
 					}
 					else
 					{
 						this.HasErrorByRemoteUnitTypeMismatch = false;
-						this.DisplayTypeMisMatch = MisMatchType.Ignore;
+						this.DisplayTypeMisMatch = MisMatchType.미체크;
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -166,18 +166,18 @@ namespace NorveVio
 
 						LogUtil.AddLog(msg);
 
-						this.Overlay.ToastAsync(msg, NotiLevel.Warn);
+						this.Overlay.ToastAsync(msg, NotiLevel.IMPORTANT);
 					}
 					else
 					{
 						this.HasErrorByThingNumberMismatch = false;
-						this.MeterSerialNoMisMatch = MisMatchType.Ignore;
+						this.MeterSerialNoMisMatch = MisMatchType.미체크;
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -205,7 +205,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -240,7 +240,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -261,7 +261,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 	}

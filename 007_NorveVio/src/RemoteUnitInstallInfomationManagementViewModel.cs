@@ -382,16 +382,16 @@ public partial class RemoteUnitInstallInfomationManagementViewModel : DialogView
     private IEnumerable<CommonCodeInfoDtoViewModel> _asFaultReasonList = Enumerable.Empty<CommonCodeInfoDtoViewModel>();
     private IEnumerable<CommonCodeInfoDtoViewModel> _abnormalItemList = Enumerable.Empty<CommonCodeInfoDtoViewModel>();
 
-    private MngType _mngTypeByLoad = MngType.NotDefined;
+    private MngType _mngTypeByLoad = MngType.NONE;
 
-    private RmInstallMngSaveType _mngTypeBySave = RmInstallMngSaveType.Normal_Installed;
+    private RmInstallMngSaveType _mngTypeBySave = RmInstallMngSaveType.설치완료저장;
 
-    private EditModeType _editMode = EditModeType.Idle;
+    private EditModeType _editMode = EditModeType.VIEW;
     /// <summary>
     /// Unknown = -3
     /// </summary>
-    private BuildStatus _buildStatusNow = BuildStatus.Unknown;
-    private MngType _mngTypeNow = MngType.Unknown;
+    private BuildStatus _buildStatusNow = BuildStatus.NONE;
+    private MngType _mngTypeNow = MngType.NONE;
 
     private bool _isStep1QuerySuccess = true;
     private bool _isStep2QuerySuccess = true;
@@ -432,7 +432,7 @@ public partial class RemoteUnitInstallInfomationManagementViewModel : DialogView
         {
             AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
             HasUpperRoundCorner = true,
-            LayoutType = ControlLayoutType.VerticalByLabel,
+            LayoutType = ControlLayoutType.VERTICAL,
             ComboMaxWidth = 80,
             TextBoxMaxWidth = 240
         };
@@ -511,17 +511,17 @@ public partial class RemoteUnitInstallInfomationManagementViewModel : DialogView
                 switch (_mngTypeBySave)
                 {
                     //  현장설치정보 관리 : 정상 설치
-                    case RmInstallMngSaveType.DoesNotExist:
+                    case RmInstallMngSaveType.설치정보수정:
                         {
                             //  [계량기 및 판넬류 점검] 계량기 및 판넬류 작업 사항 및 작업 내용표시하지 않음.
                             IsAbnormalItemNeeded = false;
                             break;
                         }
                     //  단말기관리 : 정상 설치
-                    case RmInstallMngSaveType.Normal_Installed:
+                    case RmInstallMngSaveType.설치완료저장:
                         {
                             //  [원격단말기 점검] 원격단말기 보류 사유
-                            if (MngTypeByLoad == MngType.Remodeling)
+                            if (MngTypeByLoad == MngType.AS처리)
                             {
                                 IsAsFaultReasonNeeded = true;
                             }
@@ -531,20 +531,20 @@ public partial class RemoteUnitInstallInfomationManagementViewModel : DialogView
                             break;
                         }
                     //  단말기관리 : 정상 철거
-                    case RmInstallMngSaveType.Normal_Uninstalled:
+                    case RmInstallMngSaveType.단말기재등록:
                         {
                             //  [계량기 및 판넬류 점검] 계량기 및 판넬류 작업 사항 및 작업 내용표시하지 않음.
                             IsAbnormalItemNeeded = false;
                             break;
                         }
                     // 장비점검
-                    case RmInstallMngSaveType.MeterInstallOnStop:
+                    case RmInstallMngSaveType.설치보류저장:
                         {
                             //  [계량기 및 판넬류 점검] 계량기 및 판넬류 작업 사항 및 작업 내용표시함.
                             IsAbnormalItemNeeded = true;
                             break;
                         }
-                    case RmInstallMngSaveType.MeterInstallNormalUsed:
+                    case RmInstallMngSaveType.AS점검저장:
                         {
                             //  [계량기 및 판넬류 점검] 계량기 및 판넬류 작업 사항 및 작업 내용표시함.
                             IsAbnormalItemNeeded = true;
@@ -571,7 +571,7 @@ public partial class RemoteUnitInstallInfomationManagementViewModel : DialogView
             // InitAttatchedFilesVM runs.
             SetProperty(ref _editMode, value);
 
-            if (_editMode == EditModeType.ReadOnly)
+            if (_editMode == EditModeType.VIEW)
             {
                 AttatchedFilesVM.IsReadOnly = true;
                 AttatchedFilesVM.IsPositional = true;
@@ -800,7 +800,7 @@ public partial class RemoteUnitInstallInfomationManagementViewModel : DialogView
                         // only when its asset status is something other than Undefined,
                         // InstalledNormalUsed or InstalledOnHold. A null status (no
                         // RemoteUnitInfo) also lands here as an error.
-                        if (!(rmUnitAssetStatus == AssetStatus.Undefined || rmUnitAssetStatus == AssetStatus.InstalledNormalUsed || rmUnitAssetStatus == AssetStatus.InstalledOnHold))
+                        if (!(rmUnitAssetStatus == AssetStatus.예비기기 || rmUnitAssetStatus == AssetStatus.운영기기 || rmUnitAssetStatus == AssetStatus.보류기기))
                         {
                             HasErrorByEtcAsStep1 = true;
                         }
@@ -825,7 +825,7 @@ public partial class RemoteUnitInstallInfomationManagementViewModel : DialogView
                 }
                 else
                 {
-                    if (remoteUnitTypeByUsedSuyongga == DisplayType.Undefined || remoteUnitTypeByUsedSuyongga == DisplayType.NotDefined)
+                    if (remoteUnitTypeByUsedSuyongga == DisplayType.NONE || remoteUnitTypeByUsedSuyongga == DisplayType.NONE)
                     {
                         HasErrorByRemoteUnitTypeMismatch = false;
                     }

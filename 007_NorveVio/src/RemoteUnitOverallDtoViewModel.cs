@@ -165,42 +165,42 @@ namespace NorveVio
                         // ignored.
                         switch (item.AssetStatus)
                         {
-                            case AssetStatus.예비:
+                            case AssetStatus.예비기기:
                                 NewRemoteUnitCount = item.Count;
                                 NewRemoteUnitBy1WeekCount = item.WeeklyChangeCount;
                                 NewRemoteUnitBy1MonthCount = item.MonthlyChangeCount;
                                 break;
-                            case AssetStatus.보류:
+                            case AssetStatus.보류기기:
                                 RecallRemoteUnitCount = item.Count;
                                 RecallRemoteUnit1WeekCount = item.WeeklyChangeCount;
                                 RecallRemoteUnit1MonthCount = item.MonthlyChangeCount;
                                 break;
-                            case AssetStatus.운영:
+                            case AssetStatus.운영기기:
                                 OperationRemoteUnitCount = item.Count;
                                 OperationRemoteUnit1WeekCount = item.WeeklyChangeCount;
                                 OperationRemoteUnit1MonthCount = item.MonthlyChangeCount;
                                 break;
-                            case AssetStatus.실사:
+                            case AssetStatus.예비기기_회수완료:
                                 DeferRemoteUnitCount = item.Count;
                                 DeferRemoteUnit1WeekCount = item.WeeklyChangeCount;
                                 DeferRemoteUnit1MonthCount = item.MonthlyChangeCount;
                                 break;
-                            case AssetStatus.폐기:
+                            case AssetStatus.폐기기기_불용:
                                 DisuseRemoteUnitCount = item.Count;
                                 DisuseRemoteUnit1WeekCount = item.WeeklyChangeCount;
                                 DisuseRemoteUnit1MonthCount = item.MonthlyChangeCount;
                                 break;
-                            case AssetStatus.주탐:
+                            case AssetStatus.폐기기기_분실:
                                 LossRemoteUnitCount = item.Count;
                                 LossRemoteUnit1WeekCount = item.WeeklyChangeCount;
                                 LossRemoteUnit1MonthCount = item.MonthlyChangeCount;
                                 break;
-                            case AssetStatus.부탐:
+                            case AssetStatus.취소기기:
                                 CloseRemoteUnitCount = item.Count;
                                 CloseRemoteUnit1WeekCount = item.WeeklyChangeCount;
                                 CloseRemoteUnit1MonthCount = item.MonthlyChangeCount;
                                 break;
-                            case AssetStatus.해지:
+                            case AssetStatus.해지기기:
                                 CancelRemoteUnitCount = item.Count;
                                 CancelRemoteUnit1WeekCount = item.WeeklyChangeCount;
                                 CancelRemoteUnit1MonthCount = item.MonthlyChangeCount;

@@ -42,7 +42,7 @@ namespace NorveVio
                 // enum must stay in line.
                 RmUnitStatus = Enum.GetValues<CommFailTimePeriod>().Select(c => new FilterStatusInfo
                 {
-                    ItemName = c.GetDisplayAttributeInfo(DisplayAttrType.H_MULTI_EXPR_NO_FRAME), ItemCode = c.ToString(), ItemType = ItemType.CHECK, ItemId = (int)c
+                    ItemName = c.GetDisplayAttributeInfo(DisplayAttrType.NAME), ItemCode = c.ToString(), ItemType = ItemType.Enum, ItemId = (int)c
                 }).ToList();
                 
                 // The first period is checked by default. This assumes the enum has at least one
@@ -103,7 +103,7 @@ namespace NorveVio
             {
                 switch (SidePanelVM.TargetFilterVM.SelectedTargetFilterType)
                 {
-                    case TargetFilterType.PROJECT_COMPANY:
+                    case TargetFilterType.사업_단말기업체:
                         {
                             IEnumerable<TreeViewItemByProjectCompanyInfoViewModel> selItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                             if (selItems.Count() != 0)
@@ -120,7 +120,7 @@ namespace NorveVio
                             }
                             break;
                         }
-                    case TargetFilterType.CUSTOMER_IN_ISP_COMM_TYPE:
+                    case TargetFilterType.업체_통신타입:
                         {
                             IEnumerable<TreeViewItemByIspCommTypeInfoViewModel> selItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
                             if (selItems.Count() != 0)
@@ -474,7 +474,7 @@ namespace NorveVio
                 {
                     switch (SidePanelVM.TargetFilterVM.SelectedTargetFilterType)
                     {
-                        case TargetFilterType.PROJECT_COMPANY:
+                        case TargetFilterType.사업_단말기업체:
                             {
                                 IEnumerable<TreeViewItemByProjectCompanyInfoViewModel> selItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                                 if (!selItems.IsNullOrEmpty())
@@ -491,7 +491,7 @@ namespace NorveVio
                                 loadParam.TargetDisplayTooltipText = loadParam.TargetIdList.Count() == 0 ? string.Empty : string.Join(",", selItems.Select(i => i.Payload.CompanyName).Distinct().ToList());
                                 break;
                             }
-                        case TargetFilterType.CUSTOMER_IN_ISP_COMM_TYPE:
+                        case TargetFilterType.업체_통신타입:
                             {
                                 IEnumerable<TreeViewItemByIspCommTypeInfoViewModel> selItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
                                 if (!selItems.IsNullOrEmpty())
@@ -598,11 +598,11 @@ namespace NorveVio
 
                 List<TargetFilterType> targetFilterTypeList = new List<TargetFilterType>
                 {
-                    TargetFilterType.CUSTOMER_IN_ISP_COMM_TYPE,
-                    TargetFilterType.PROJECT_COMPANY
+                    TargetFilterType.업체_통신타입,
+                    TargetFilterType.사업_단말기업체
                 };
                 SidePanelVM.TargetFilterVM.TargetFilterTypeList = targetFilterTypeList;
-                SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.CUSTOMER_IN_ISP_COMM_TYPE;
+                SidePanelVM.TargetFilterVM.SelectedTargetFilterType = TargetFilterType.업체_통신타입;
                 
                 // Several customers may be checked together, and each checked item adds an ID to
                 // the query.

@@ -98,7 +98,7 @@ public class RemoteUnitRecallRegisterViewModel : CommonTextContentsInputViewMode
 		ContentsVM.ContentsMaxLength = 200;
 		ContentsVM.ContentsMinLength = 5;
 
-		CommonCodeByRmUnitRecallLocationList = MainVM.CommonCodeList.Where(i => i.MstIndex.Equals(CommonIndex.Idx71_RecoveryRepositoryName));
+		CommonCodeByRmUnitRecallLocationList = MainVM.CommonCodeList.Where(i => i.MstIndex.Equals(CommonIndex.RmUnitRecallLocation));
 		// The first recall-location code is preselected, which also sets insert mode from its note
 		// flag. An empty list leaves the selection null.
 		SelectedCommonCodeByRmUnitRecallLocation = CommonCodeByRmUnitRecallLocationList.FirstOrDefault();
@@ -141,7 +141,7 @@ public class RemoteUnitRecallRegisterViewModel : CommonTextContentsInputViewMode
 			}
 			var confirmT = DialogManager.Confirm(Overlay, $"해당 단말기를 회수등록 처리합니다.");
 			Console.WriteLine($"확인메시지 결과={confirmT}");
-			if (confirmT == DialogReturnType.Confirm)
+			if (confirmT == DialogReturnType.YES)
 			{
 				var RmKey = new List<string>();
 				RmKey.Add(TargetDtoVM.RemoteUnitInfo.RemoteUnitKey);
@@ -150,7 +150,7 @@ public class RemoteUnitRecallRegisterViewModel : CommonTextContentsInputViewMode
 				string errorLog = null;
 				await RunActionInProgressAsync(async progress =>
 				{
-					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 					progress?.Report(Res.common_Begin ?? "");
 					progress?.Report($"설치취소(회수) 처리 요청");
@@ -189,7 +189,7 @@ public class RemoteUnitRecallRegisterViewModel : CommonTextContentsInputViewMode
 				// message or closing the dialog.
 				if (!string.IsNullOrWhiteSpace(errorLog))
 				{
-					LogUtil.AddLog(errorLog, LogType.Error, hasPrefixLogString: true);
+					LogUtil.AddLog(errorLog, LogType.ERROR, hasPrefixLogString: true);
 					DialogManager.Alert(Overlay, errorLog);
 					return;
 				}
@@ -205,7 +205,7 @@ public class RemoteUnitRecallRegisterViewModel : CommonTextContentsInputViewMode
 		{
 			// Exceptions are logged here and not shown to the user. The busy state and log text
 			// are reset again in finally.
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, hasPrefixLogString: true);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, hasPrefixLogString: true);
 			LogStr = "";
 			IsBusy = false;
 		}

@@ -79,7 +79,7 @@ namespace NorveVio
 
 				await RunActionInProgressAsync(async (progress) =>		// 프로그래스 로딩 표시
 				{
-					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 					progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -91,7 +91,7 @@ namespace NorveVio
 						Dictionary<string, string> row = new Dictionary<string, string>();
 						// Times use a 24-hour clock with seconds, so rows sort correctly as text.
 						row.Add("일시", item.BaseDateTime.ToString("yyyy-MM-dd HH:mm:ss"));
-						row.Add("타입", item.CommunicationType.GetDisplayAttributeInfo(DisplayAttrType.Name));
+						row.Add("타입", item.CommunicationType.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 						row.Add("내용", item.Data);
 
 						exportQueryDatas.Add(row);
@@ -111,7 +111,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -178,7 +178,7 @@ namespace NorveVio
 				// the progress display has closed.
 				await (this.ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>		// Progress 로딩 표시
 				{
-					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 					// SuyonggaTotalInfo must already be set, as LoadAsync does. If it is null this
 					// throws, and the catch below only logs it.
@@ -200,7 +200,7 @@ namespace NorveVio
 						else
 						{
 							errorLog = $"{resultData.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
-							LogUtil.AddLog(errorLog, LogType.Error);
+							LogUtil.AddLog(errorLog, LogType.ERROR);
 							this.BeginInvoke(() =>
 							{
 								DialogManager.Alert(this.Overlay, errorLog);
@@ -218,20 +218,20 @@ namespace NorveVio
 				// whitespace message shows nothing.
 				if (!string.IsNullOrWhiteSpace(errorLog))
 				{
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					DialogManager.Alert(this.Overlay, errorLog);
 				}
 
 				if (!string.IsNullOrWhiteSpace(this.LogStr))
 				{
 					this.IsBusy = false;
-					LogUtil.AddLog(this.LogStr, LogType.Error);
+					LogUtil.AddLog(this.LogStr, LogType.ERROR);
 					DialogManager.Alert(this.Overlay, this.LogStr);
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				this.IsBusy = false;
 			}
 			finally

@@ -70,12 +70,12 @@ namespace NorveVio
                 // new value.
                 if (IsAnalyzeInfoViewChecked)
                 {
-                    if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultVerify == CommTestResultVerify.OkSucceed)
+                    if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultVerify == CommTestResultVerify.검증성공)
                     {
                         IsUseExcelExport = true;
                         IsUseResultCopy = false;
                     }
-                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultVerify == CommTestResultVerify.NoResult)
+                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultVerify == CommTestResultVerify.검증여부_확인불가)
                     {
                         IsUseExcelExport = false;
                         IsUseResultCopy = true;
@@ -117,17 +117,17 @@ namespace NorveVio
             {
                 string retStr = string.Empty;
 
-                if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.KEPCO)
+                if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.Company_Direct)
                 {
-                    if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.OkSucceed)
+                    if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침성공)
                     {
                         retStr = "(계량기~원격단말기), ";
                     }
-                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.Fail)
+                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침실패)
                     {
                         retStr = "(계량기~원격단말기), ";
                     }
-                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.NotUse)
+                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침여부_확인불가)
                     {
                         retStr = "---, ";
                     }
@@ -138,15 +138,15 @@ namespace NorveVio
                 }
                 else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.SKT)
                 {
-                    if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.OkSucceed)
+                    if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침성공)
                     {
                         retStr = "(계량기~원격단말기간), ";
                     }
-                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.Fail)
+                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침실패)
                     {
                         retStr = "(계량기~원격단말기간), ";
                     }
-                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.NotUse)
+                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침여부_확인불가)
                     {
                         retStr = "---, ";
                     }
@@ -157,15 +157,15 @@ namespace NorveVio
                 }
                 else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.KT)
                 {
-                    if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.OkSucceed)
+                    if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침성공)
                     {
                         retStr = "(계량기~원격단말기간), ";
                     }
-                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.Fail)
+                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침실패)
                     {
                         retStr = "(계량기~원격단말기간), ";
                     }
-                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.NotUse)
+                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침여부_확인불가)
                     {
                         retStr = "---, ";
                     }
@@ -174,17 +174,17 @@ namespace NorveVio
                         retStr = ", ";
                     }
                 }
-                else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.LGU)
+                else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.LG_UPlus)
                 {
-                    if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.OkSucceed)
+                    if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침성공)
                     {
                         retStr = "(계량기~원격단말기간), ";
                     }
-                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.Fail)
+                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침실패)
                     {
                         retStr = "(계량기~원격단말기간), ";
                     }
-                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.NotUse)
+                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침여부_확인불가)
                     {
                         retStr = "---, ";
                     }
@@ -193,17 +193,17 @@ namespace NorveVio
                         retStr = ", ";
                     }
                 }
-                else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.MNO)
+                else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.Company_Relay)
                 {
-                    if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.OkSucceed)
+                    if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침성공)
                     {
                         retStr = "(계량기~원격단말기간), ";
                     }
-                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.Fail)
+                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침실패)
                     {
                         retStr = "(계량기~원격단말기간), ";
                     }
-                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.NotUse)
+                    else if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultMeter == CommTestResultMeter.검침여부_확인불가)
                     {
                         retStr = "---, ";
                     }
@@ -231,7 +231,7 @@ namespace NorveVio
             {
                 string retStr = string.Empty;
 
-                if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.KEPCO)
+                if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.Company_Direct)
                 {
                     retStr = "(원격단말기~통신사 플랫폼), ";
                 }
@@ -243,11 +243,11 @@ namespace NorveVio
                 {
                     retStr = "(원격단말기~통신사 플랫폼~수신서버), ";
                 }
-                else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.LGU)
+                else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.LG_UPlus)
                 {
                     retStr = "(원격단말기~단말기업체 중계서버~수신서버), ";
                 }
-                else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.MNO)
+                else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.Company_Relay)
                 {
                     retStr = "(원격단말기~수신서버), ";
                 }
@@ -270,7 +270,7 @@ namespace NorveVio
             {
                 string retStr = string.Empty;
 
-                if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.KEPCO)
+                if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.Company_Direct)
                 {
                     retStr = "(데이터 파싱분석) ";
                 }
@@ -282,11 +282,11 @@ namespace NorveVio
                 {
                     retStr = "(데이터 파싱분석) ";
                 }
-                else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.LGU)
+                else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.LG_UPlus)
                 {
                     retStr = "(데이터 파싱분석) ";
                 }
-                else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.MNO)
+                else if (SuyonggaTotalInfo?.CompanyInfoDtoInfo?.IspType == IspType.Company_Relay)
                 {
                     retStr = "(데이터 파싱분석) ";
                 }
@@ -307,7 +307,7 @@ namespace NorveVio
         {
             get
             {
-                if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.사용자)
+                if (MainVM.AppConfig.AuthorityTarget == AuthorityTarget.고객사)
                 {
                     return false;
                 }
@@ -368,7 +368,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string log = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(log, LogType.Exception);
+                LogUtil.AddLog(log, LogType.ERROR);
                 IsBusy = false;
             }
         }
@@ -385,7 +385,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string log = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(log, LogType.Exception);
+                LogUtil.AddLog(log, LogType.ERROR);
                 IsBusy = false;
             }
         }
@@ -403,7 +403,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string log = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(log, LogType.Exception);
+                LogUtil.AddLog(log, LogType.ERROR);
                 IsBusy = false;
             }
         }
@@ -432,7 +432,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string log = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(log, LogType.Exception);
+                LogUtil.AddLog(log, LogType.ERROR);
                 IsBusy = false;
             }
         }
@@ -454,7 +454,7 @@ namespace NorveVio
                 // export.
                 if (!CanExcelExport(obj)) return;
                 
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Debug);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.DEBUG);
 
                 if (RmUnitRcvSendDataVerificationDtoVM.ParseResult == null)
                 {
@@ -470,7 +470,7 @@ namespace NorveVio
                 await RunActionInProgressAsync(async progress =>
                 {
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                        LogType.MultiThread);
+                        LogType.DEBUG);
                     progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
                 
                     List<Dictionary<string, string>> dics = new();
@@ -503,7 +503,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 string log = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(log, LogType.Exception);
+                LogUtil.AddLog(log, LogType.ERROR);
             }
         }
 
@@ -578,7 +578,7 @@ namespace NorveVio
                 await (ParentViewModel as IOverlay).RunActionInProgressAsync(async progress =>
                 {
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                        LogType.MultiThread);
+                        LogType.DEBUG);
                     progress?.Report(Res.common_Query + ": " + Res.common_Begin);
                 
                     // The key comes from the registered remote unit first and falls back to the
@@ -610,7 +610,7 @@ namespace NorveVio
                             // Both branches set the same flags, so after any successful query
                             // export is enabled and copy is disabled, whatever the verify result
                             // is.
-                            if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultVerify == CommTestResultVerify.OkSucceed)
+                            if (RmUnitRcvSendDataVerificationDtoVM?.CommTestResultVerify == CommTestResultVerify.검증성공)
                             {
                                 IsUseExcelExport = true;
                                 IsUseResultCopy = false;
@@ -624,7 +624,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = retInfo.ErrorLog ?? "";
-                            LogUtil.AddLog(errorLog, LogType.Exception);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
 
                             // On failure the result is reset to an empty instance instead of null,
                             // so the bindings and the null check in the Excel export still see an
@@ -643,14 +643,14 @@ namespace NorveVio
                 // second time here before the alert.
                 if (!string.IsNullOrWhiteSpace(errorLog))
                 {
-                    LogUtil.AddLog(errorLog, LogType.Exception);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     DialogManager.Alert(Overlay, errorLog);
                 }
             }
             catch (Exception ex)
             {
                 string log = $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}";
-                LogUtil.AddLog(log, LogType.Exception);
+                LogUtil.AddLog(log, LogType.ERROR);
                 IsBusy = false;
             }
             finally

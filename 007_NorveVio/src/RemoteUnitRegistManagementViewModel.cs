@@ -173,7 +173,7 @@ namespace NorveVio
 
                 if (this.SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
-                    this.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Info);
+                    this.ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.NORMAL);
                     return;
                 }
 
@@ -186,7 +186,7 @@ namespace NorveVio
                 // current page, and the Cancel result branch below exports all records. Any other
                 // result writes nothing.
                 var yeOrNoTypeResult = DialogManager.ConfirmAlt(this.Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
-                if (yeOrNoTypeResult.Value == DialogReturnType.Yes)
+                if (yeOrNoTypeResult.Value == DialogReturnType.OK)
                     {
                    
                     // Returning on an empty path means the user closed the save dialog, and no
@@ -221,7 +221,7 @@ namespace NorveVio
 
                     return;
                 }
-                else if (yeOrNoTypeResult.Value == DialogReturnType.Cancel)
+                else if (yeOrNoTypeResult.Value == DialogReturnType.APPLY)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("원격단말기등록관리_전체");
                     if (string.IsNullOrEmpty(filepath))
@@ -242,7 +242,7 @@ namespace NorveVio
                             // Page numbers start at 1 and match pagelist. The page size of 500
                             // here must stay the same as the divisor above, or pages get skipped
                             // or repeated.
-                            var param = new PaginationQueryItemViewModel<RemoteUnitRegistManagementQueryParameterDtoViewModel>(PageMoveType.SearchNumber, 0, num, 500, QueryParameterVM) { AsAsync = true };
+                            var param = new PaginationQueryItemViewModel<RemoteUnitRegistManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, num, 500, QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {num}/{totalpage}");
                             var resultData = await this.MainVM.DataQueryRemoteUnitRegistManagement(param, false);
                             // A failed page is skipped without a message, and the loop goes on to
@@ -440,12 +440,12 @@ namespace NorveVio
                 // toast.
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    this.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+                    this.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                     return;
                 }
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    this.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Info);
+                    this.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
                     return;
                 }
 
@@ -505,7 +505,7 @@ namespace NorveVio
                 {
                     // The toast says the data was saved, because the sender raises this message
                     // after a save.
-                    this.Overlay.ToastAsync("저장되었습니다.", NotiLevel.Info);
+                    this.Overlay.ToastAsync("저장되었습니다.", NotiLevel.NORMAL);
                     await QueryAsync(QueryParameterVM);
                 }
             });
@@ -576,7 +576,7 @@ namespace NorveVio
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
                         progress?.Report(Res.common_Begin ?? "");
 
-                        var param = new PaginationQueryItemViewModel<RemoteUnitRegistManagementQueryParameterDtoViewModel>(PageMoveType.SearchNumber, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+                        var param = new PaginationQueryItemViewModel<RemoteUnitRegistManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
                         // Kept so that later page moves can reuse the same filter.
                         LastPageQueryParam = param;
 
@@ -655,12 +655,12 @@ namespace NorveVio
                 // As with the settings command, exactly one checked row is needed.
                 if (this.SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    this.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+                    this.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                     return;
                 }
                 if (this.SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    this.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Info);
+                    this.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
                     return;
                 }
 

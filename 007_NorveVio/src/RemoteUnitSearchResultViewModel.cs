@@ -158,9 +158,9 @@ namespace NorveVio
             // the management number column.
             switch (CustomerSite)
             {
-                case ServerCode.MELDEBEX:
-                case ServerCode.MELDEBEX_CYBER:
-                    QueryFilterGroup = QueryFilterGroupType.원격단말기검색결과_대산;
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
+                    QueryFilterGroup = QueryFilterGroupType.원격단말기;
                     CustomerNumberTitle = FensaTia.Localization.Res.common_CustomerNumber;
                     SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = FensaTia.Localization.Res.common_MeterUnitNumber;
@@ -169,10 +169,10 @@ namespace NorveVio
                     FaucetStatusTitle = FensaTia.Localization.Res.common_FaucetStatus;
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 6;
                     break;
-                case ServerCode.LANBEFEN:
-                case ServerCode.LANBEFEN_CYBER:
-                case ServerCode.LANBEFEN_LIVE:
-                    QueryFilterGroup = QueryFilterGroupType.원격단말기검색결과_율촌;
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
+                    QueryFilterGroup = QueryFilterGroupType.원격단말기;
                     SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = FensaTia.Localization.Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = FensaTia.Localization.Res.common_Type2;
@@ -180,9 +180,9 @@ namespace NorveVio
                     FaucetStatusTitle = FensaTia.Localization.Res.common_ControlCode;
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.ELNELIO:
-                case ServerCode.ELNELIO_LIVE:
-                    QueryFilterGroup = QueryFilterGroupType.원격단말기검색결과_SH;
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
+                    QueryFilterGroup = QueryFilterGroupType.원격단말기;
                     SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = FensaTia.Localization.Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = FensaTia.Localization.Res.common_Type2;
@@ -191,10 +191,10 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.DORDALIN:
-                case ServerCode.SOLDARIO:
-                case ServerCode.OBDELIN_CYBER:
-                    QueryFilterGroup = QueryFilterGroupType.원격단말기검색결과_OBDELIN;
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
+                    QueryFilterGroup = QueryFilterGroupType.원격단말기;
                     SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                     MeterUnitNumberTitle = FensaTia.Localization.Res.common_UniqueNumber;
                     MeterUnitTypeTitle = FensaTia.Localization.Res.common_Type;
@@ -203,10 +203,10 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.FENDALOR:
-                case ServerCode.FENDALOR_CYBER:
-                case ServerCode.FENDALOR_LIVE:
-                    QueryFilterGroup = QueryFilterGroupType.원격단말기검색결과_PUG;
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
+                    QueryFilterGroup = QueryFilterGroupType.원격단말기;
                     SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                     MeterUnitNumberTitle = FensaTia.Localization.Res.common_UniqueNumber;
                     MeterUnitTypeTitle = FensaTia.Localization.Res.common_Type;
@@ -215,9 +215,9 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.MELNODOR:
-                case ServerCode.MELNODOR_LIVE:
-                    QueryFilterGroup = QueryFilterGroupType.원격단말기검색결과_SOLMETOR;
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
+                    QueryFilterGroup = QueryFilterGroupType.원격단말기;
                     SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                     MeterUnitNumberTitle = FensaTia.Localization.Res.common_UniqueNumber;
                     MeterUnitTypeTitle = FensaTia.Localization.Res.common_Type;
@@ -226,9 +226,9 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.INER_ZENVITEC:
-                case ServerCode.INER_ZENVITEC_LIVE:
-                    QueryFilterGroup = QueryFilterGroupType.원격단말기검색결과_INER_ZENVITEC;
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
+                    QueryFilterGroup = QueryFilterGroupType.원격단말기;
                     SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = FensaTia.Localization.Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = FensaTia.Localization.Res.common_Type;
@@ -237,9 +237,9 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.DORDAVIO_LIVE:
-                case ServerCode.DORDAVIO:
-                    QueryFilterGroup = QueryFilterGroupType.원격단말기검색결과_DORDAVIO;
+                case ServerCode.안성_외부:
+                case ServerCode.안성:
+                    QueryFilterGroup = QueryFilterGroupType.원격단말기;
                     SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                     MeterUnitNumberTitle = FensaTia.Localization.Res.common_UniqueNumber;
                     MeterUnitTypeTitle = FensaTia.Localization.Res.common_Type;
@@ -248,8 +248,8 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.AMTS:
-                    QueryFilterGroup = QueryFilterGroupType.원격단말기검색결과_율촌;
+                case ServerCode.시연:
+                    QueryFilterGroup = QueryFilterGroupType.원격단말기;
                     SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = FensaTia.Localization.Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = FensaTia.Localization.Res.common_Type2;
@@ -258,9 +258,9 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.ZALVADEX:
-                case ServerCode.ZALVADEX_LIVE:
-                    QueryFilterGroup = QueryFilterGroupType.원격단말기검색결과_OBDELIN;
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
+                    QueryFilterGroup = QueryFilterGroupType.원격단말기;
                     SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_ManagementNumber;
                     MeterUnitNumberTitle = FensaTia.Localization.Res.common_UniqueNumber;
                     MeterUnitTypeTitle = FensaTia.Localization.Res.common_Type;
@@ -270,7 +270,7 @@ namespace NorveVio
                     break;
 
                 default:
-                    QueryFilterGroup = QueryFilterGroupType.원격단말기검색결과;
+                    QueryFilterGroup = QueryFilterGroupType.원격단말기;
                     SuyonggaManagementNumberTitle = FensaTia.Localization.Res.common_CustomerNumber;
                     MeterUnitNumberTitle = FensaTia.Localization.Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = FensaTia.Localization.Res.common_Type2;
@@ -803,9 +803,9 @@ namespace NorveVio
                     return;
                 }
 
-                LanvoRix.LogUtil.AddLog($"{FensaTia.Localization.Res.common_SelectColumn}: obj={obj}", LanvoRix.LogType.Information, LanvoRix.LogSrcType.APP);
+                LanvoRix.LogUtil.AddLog($"{FensaTia.Localization.Res.common_SelectColumn}: obj={obj}", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC);
 
-                LanvoRix.LogUtil.AddLog($"ColumnSelectorVisible={this.ColumnSelectorVisible}", LanvoRix.LogType.Information, LanvoRix.LogSrcType.APP);
+                LanvoRix.LogUtil.AddLog($"ColumnSelectorVisible={this.ColumnSelectorVisible}", LanvoRix.LogType.INFO, LanvoRix.LogSrcType.PC);
                 this.ColumnSelectorVisible = !(this.ColumnSelectorVisible);
 
 
@@ -815,7 +815,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -841,8 +841,8 @@ namespace NorveVio
                 }
 
                 LanvoRix.LogUtil.AddLog($"{FensaTia.Localization.Res.common_ApplyFavoriteSuyongga}: obj={obj}",
-                    LanvoRix.LogType.Information,
-                    LanvoRix.LogSrcType.APP);
+                    LanvoRix.LogType.INFO,
+                    LanvoRix.LogSrcType.PC);
 
                 string? errorLog = null;
 
@@ -852,12 +852,12 @@ namespace NorveVio
                 {
 
                     LogUtil.AddLog($"BookMark Remove Process...: Target Items = {this.SuyonggaInfoListToBookmarkRemove.Count()}",
-                                LogType.Debug, LogSrcType.APP);
+                                LogType.DEBUG, LogSrcType.PC);
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                                        LogType.Debug, LogSrcType.APP);
+                                        LogType.DEBUG, LogSrcType.PC);
 
                         progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_Begin}");
 
@@ -865,7 +865,7 @@ namespace NorveVio
                         // Deletion is sent with both sync and apply-to-all flags set, so the
                         // removal is not limited to this screen's customer rows.
                         var interestGroupResult = await MainVM.FundamentalDataSaveInterestGroupItem(this.SuyonggaInfoListToBookmarkRemove,
-                                                                           EldaVio.SetType.Delete,
+                                                                           EldaVio.SetType.DELETE,
                                                                            syncSuyonggaOrSahngga: true,
                                                                            applyToAllCustomerSuyonggaAndSahngga: true);
 
@@ -874,7 +874,7 @@ namespace NorveVio
                         {
                             var successList = interestGroupResult.ResultData.SuccessList;
                             var failList = interestGroupResult.ResultData.FailList;
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Information, LogSrcType.APP);
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO, LogSrcType.PC);
 
                             List<LanvoRix.MenuType> targetTypeList = new List<LanvoRix.MenuType>() {
                             LanvoRix.MenuType.원격단말기검색결과,
@@ -894,7 +894,7 @@ namespace NorveVio
                         {
                             errorLog = $"{interestGroupResult.ErrorLog}\r\n- {queryResult.ResultCode}" +
                                             $"({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.APP);
+                            LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
                             // The alert is marshalled with BeginInvoke because this lambda runs
                             // inside the progress runner, which may not be on the UI thread.
                             this.BeginInvoke(() => DialogManager.Alert(this.Overlay, errorLog));
@@ -920,7 +920,7 @@ namespace NorveVio
                     }
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}",
-                                LogType.Debug, LogSrcType.APP);
+                                LogType.DEBUG, LogSrcType.PC);
 
                     // The combined add and remove rows are handed to the group SMS type menu,
                     // which takes over the save. The result is not awaited.
@@ -930,7 +930,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -964,8 +964,8 @@ namespace NorveVio
                 }
 
                 LanvoRix.LogUtil.AddLog($"{FensaTia.Localization.Res.common_MemoShow}: obj={obj}",
-                    LanvoRix.LogType.Information,
-                    LanvoRix.LogSrcType.APP);
+                    LanvoRix.LogType.INFO,
+                    LanvoRix.LogSrcType.PC);
 
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
@@ -976,13 +976,13 @@ namespace NorveVio
                         // argument. Exactly one row must be checked.
                         if (this.SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                         {
-                            this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Information);
+                            this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                             return;
                         }
 
                         if (this.SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                         {
-                            this.Overlay.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.Information);
+                            this.Overlay.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
                             return;
                         }
 
@@ -1000,7 +1000,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            this.Overlay.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Information);
+                            this.Overlay.ToastAsync("등록된 메모가 없습니다!", NotiLevel.NORMAL);
                         }
 
                         return;
@@ -1019,19 +1019,19 @@ namespace NorveVio
                     }
                     else
                     {
-                        this.Overlay.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Information);
+                        this.Overlay.ToastAsync("등록된 메모가 없습니다!", NotiLevel.NORMAL);
                     }
 
 
                     return;
                 }
 
-                this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Information);
+                this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1057,8 +1057,8 @@ namespace NorveVio
                 }
 
                 LanvoRix.LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}",
-                    LanvoRix.LogType.Information,
-                    LanvoRix.LogSrcType.APP);
+                    LanvoRix.LogType.INFO,
+                    LanvoRix.LogSrcType.PC);
 
                 // The export runs only when the argument is a list of this exact generic type. Any
                 // other non-null argument is ignored without a message.
@@ -1067,7 +1067,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                                        LogType.Debug, LogSrcType.APP);
+                                        LogType.DEBUG, LogSrcType.PC);
 
                         progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_Begin}");
 
@@ -1080,7 +1080,7 @@ namespace NorveVio
 
                         foreach (DataColumnType colType in checkedTypes)
                         {
-                            colHeaders.Add(colType.GetDisplayAttributeInfo(DisplayAttrType.Name));
+                            colHeaders.Add(colType.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                             //forDebuging
                             await Task.Delay(300);
 
@@ -1109,7 +1109,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1137,8 +1137,8 @@ namespace NorveVio
                 }
 
                 LanvoRix.LogUtil.AddLog($"{FensaTia.Localization.Res.common_MemoRegister}: obj={obj}",
-                    LanvoRix.LogType.Information,
-                    LanvoRix.LogSrcType.APP);
+                    LanvoRix.LogType.INFO,
+                    LanvoRix.LogSrcType.PC);
 
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
@@ -1147,13 +1147,13 @@ namespace NorveVio
                     {
                         if (this.SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                         {
-                            this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Information);
+                            this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                             return;
                         }
 
                         if (this.SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                         {
-                            this.Overlay.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.Information);
+                            this.Overlay.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.NORMAL);
                             return;
                         }
 
@@ -1165,13 +1165,13 @@ namespace NorveVio
                         return;
                     }
 
-                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Information);
+                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1199,8 +1199,8 @@ namespace NorveVio
                 }
 
                 LanvoRix.LogUtil.AddLog($"{FensaTia.Localization.Res.common_RegisterASReceipt}: obj={obj}",
-                    LanvoRix.LogType.Information,
-                    LanvoRix.LogSrcType.APP);
+                    LanvoRix.LogType.INFO,
+                    LanvoRix.LogSrcType.PC);
 
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
@@ -1209,13 +1209,13 @@ namespace NorveVio
                 }
                 else
                 {
-                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Information);
+                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1235,15 +1235,15 @@ namespace NorveVio
                 }
 
                 LanvoRix.LogUtil.AddLog($"{FensaTia.Localization.Res.common_InstallDoneManagement}: obj={obj}",
-                    LanvoRix.LogType.Information,
-                    LanvoRix.LogSrcType.APP);
+                    LanvoRix.LogType.INFO,
+                    LanvoRix.LogSrcType.PC);
 
 
                 // This menu works on the confirmed selection SelectedSuyongga, not the checked
                 // rows.
                 if (SelectedSuyongga == null)
                 {
-                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Information);
+                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                     return;
                 }
 
@@ -1255,7 +1255,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1275,19 +1275,19 @@ namespace NorveVio
                 }
 
                 LanvoRix.LogUtil.AddLog($"{FensaTia.Localization.Res.common_InstallChangeManagement}: obj={obj}",
-                    LanvoRix.LogType.Information,
-                    LanvoRix.LogSrcType.APP);
+                    LanvoRix.LogType.INFO,
+                    LanvoRix.LogSrcType.PC);
 
                 if (SelectedSuyongga == null)
                 {
-                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Information);
+                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                     return;
                 }
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1316,8 +1316,8 @@ namespace NorveVio
                 }
 
                 LanvoRix.LogUtil.AddLog($"폐기처리(불용): obj={obj}",
-                    LanvoRix.LogType.Information,
-                    LanvoRix.LogSrcType.APP);
+                    LanvoRix.LogType.INFO,
+                    LanvoRix.LogSrcType.PC);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
                 {
@@ -1340,27 +1340,27 @@ namespace NorveVio
                         if (vm.IsOk)
                         {
                             LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}",
-                                                        LogType.Information, LogSrcType.APP);
+                                                        LogType.INFO, LogSrcType.PC);
 
                             return;
                         }
                         else
                         {
                             LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}",
-                                LogType.Information, LogSrcType.APP);
+                                LogType.INFO, LogSrcType.PC);
                             return;
                         }
                     }
                 }
                 else
                 {
-                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Information);
+                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1389,8 +1389,8 @@ namespace NorveVio
                 }
 
                 LanvoRix.LogUtil.AddLog($"폐기처리(분실): obj={obj}",
-                    LanvoRix.LogType.Information,
-                    LanvoRix.LogSrcType.APP);
+                    LanvoRix.LogType.INFO,
+                    LanvoRix.LogSrcType.PC);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
                 {
@@ -1412,27 +1412,27 @@ namespace NorveVio
                         if (vm.IsOk)
                         {
                             LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}",
-                                                        LogType.Information, LogSrcType.APP);
+                                                        LogType.INFO, LogSrcType.PC);
 
                             return;
                         }
                         else
                         {
                             LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}",
-                                LogType.Information, LogSrcType.APP);
+                                LogType.INFO, LogSrcType.PC);
                             return;
                         }
                     }
                 }
                 else
                 {
-                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Information);
+                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1461,8 +1461,8 @@ namespace NorveVio
                 }
 
                 LanvoRix.LogUtil.AddLog($"설치취소(회수): obj={obj}",
-                    LanvoRix.LogType.Information,
-                    LanvoRix.LogSrcType.APP);
+                    LanvoRix.LogType.INFO,
+                    LanvoRix.LogSrcType.PC);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
                 {
@@ -1484,27 +1484,27 @@ namespace NorveVio
                         if (vm.IsOk)
                         {
                             LogUtil.AddLog($"ExportTargetSuyonggaList={vm.ExportTargetSuyonggaList.Count()}",
-                                                        LogType.Information, LogSrcType.APP);
+                                                        LogType.INFO, LogSrcType.PC);
 
                             return;
                         }
                         else
                         {
                             LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}",
-                                LogType.Information, LogSrcType.APP);
+                                LogType.INFO, LogSrcType.PC);
                             return;
                         }
                     }
                 }
                 else
                 {
-                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Information);
+                    this.Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1517,7 +1517,7 @@ namespace NorveVio
         {
             try
             {
-                LanvoRix.LogUtil.AddLog($" {base.OkContents}", LogType.Information, LogSrcType.APP);
+                LanvoRix.LogUtil.AddLog($" {base.OkContents}", LogType.INFO, LogSrcType.PC);
                 // CheckIsDirty returns true only when the user answers Yes to the unsaved-changes
                 // prompt. In that case the dialog stays open and Ok stops here.
                 if (CheckIsDirty() == true)
@@ -1540,8 +1540,8 @@ namespace NorveVio
                     if (this.SelectedSuyonggaOnList == null)
                     {
                         var ret = DialogManager.Confirm(this.Overlay, FensaTia.Localization.Res.common_NoSelectedItems + "\r\n" + FensaTia.Localization.Res.common_ProceedAsk);
-                        LanvoRix.LogUtil.AddLog($"확인메시지 결과={ret}", LogType.Information, LogSrcType.APP);
-                        if (ret == DialogReturnType.Yes)
+                        LanvoRix.LogUtil.AddLog($"확인메시지 결과={ret}", LogType.INFO, LogSrcType.PC);
+                        if (ret == DialogReturnType.YES)
                         {
                             base.Ok(obj);
                         }
@@ -1566,7 +1566,7 @@ namespace NorveVio
                         // SuyonggaInfo is null.
                         if (this.SelectedSuyonggaOnList.SuyonggaInfo == null || string.IsNullOrWhiteSpace(this.SelectedSuyonggaOnList.SuyonggaInfo.SuyPkMain))
                         {
-                            this.Overlay.ToastAsync($"수용가 정보가 유효하지 않습니다!", NotiLevel.Information);
+                            this.Overlay.ToastAsync($"수용가 정보가 유효하지 않습니다!", NotiLevel.NORMAL);
                         }
 
                         var remoteUnitKey = this.SelectedSuyonggaOnList.RemoteUnitInfo?.RemoteUnitKey;
@@ -1602,79 +1602,79 @@ namespace NorveVio
                             // show the customer number; several sites add the city name.
                             switch (this.CustomerSite)
                             {
-                                case ServerCode.MELDEBEX:
-                                case ServerCode.MELDEBEX_CYBER:
+                                case ServerCode.인천:
+                                case ServerCode.인천_외부:
                                     {
                                         confirmMsg += $"-{CustomerNumberTitle}: {customerNumber}\r\n" +
                                                       $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n";
 
                                         break;
                                     }
-                                case ServerCode.LANBEFEN:
-                                case ServerCode.LANBEFEN_CYBER:
-                                case ServerCode.LANBEFEN_LIVE:
+                                case ServerCode.부천:
+                                case ServerCode.부천_외부:
+                                case ServerCode.부천_운영:
                                     {
                                         confirmMsg += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n";
 
                                         break;
                                     }
-                                case ServerCode.ELNELIO:
-                                case ServerCode.ELNELIO_LIVE:
+                                case ServerCode.시흥:
+                                case ServerCode.시흥_외부:
                                     {
                                         confirmMsg += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n" +
                                                       $"-{SiGunGuTitle}: {cityName}\r\n";
 
                                         break;
                                     }
-                                case ServerCode.DORDALIN:
-                                case ServerCode.SOLDARIO:
-                                case ServerCode.OBDELIN_CYBER:
+                                case ServerCode.고양:
+                                case ServerCode.고양_외부:
+                                case ServerCode.고양_DMZ:
                                     {
                                         confirmMsg += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n" +
                                                       $"-{SiGunGuTitle}: {cityName}\r\n";
 
                                         break;
                                     }
-                                case ServerCode.FENDALOR:
-                                case ServerCode.FENDALOR_CYBER:
-                                case ServerCode.FENDALOR_LIVE:
+                                case ServerCode.구리:
+                                case ServerCode.구리_외부:
+                                case ServerCode.구리_DMZ:
                                     {
                                         confirmMsg += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n" +
                                                       $"-{SiGunGuTitle}: {cityName}\r\n";
 
                                         break;
                                     }
-                                case ServerCode.MELNODOR:
-                                case ServerCode.MELNODOR_LIVE:
+                                case ServerCode.충주:
+                                case ServerCode.충주_외부:
                                     {
                                         confirmMsg += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n" +
                                                       $"-{SiGunGuTitle}: {cityName}\r\n";
 
                                         break;
                                     }
-                                case ServerCode.INER_ZENVITEC:
-                                case ServerCode.INER_ZENVITEC_LIVE:
+                                case ServerCode.담양:
+                                case ServerCode.담양_외부:
                                     {
                                         confirmMsg += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n";
 
                                         break;
                                     }
-                                case ServerCode.DORDAVIO:
-                                case ServerCode.DORDAVIO_LIVE:
+                                case ServerCode.안성:
+                                case ServerCode.안성_외부:
                                     {
                                         confirmMsg += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n" +
                                                       $"-{SiGunGuTitle}: {cityName}\r\n";
 
                                         break;
                                     }
-                                case ServerCode.AMTS:
+                                case ServerCode.시연:
                                     {
                                         confirmMsg += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n";
 
                                         break;
                                     }
-                                case ServerCode.ZALVADEX:
-                                case ServerCode.ZALVADEX_LIVE:
+                                case ServerCode.개발서버:
+                                case ServerCode.포팅서버:
                                     {
                                         confirmMsg += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n" +
                                                       $"-{SiGunGuTitle}: {cityName}\r\n";
@@ -1692,8 +1692,8 @@ namespace NorveVio
                         }
 
                         var ret = DialogManager.Confirm(this.Overlay, confirmMsg + $"\r\n{FensaTia.Localization.Res.common_ProceedAsk}");
-                        LanvoRix.LogUtil.AddLog($"확인메시지 결과={ret}", LogType.Information, LogSrcType.APP);
-                        if (ret == DialogReturnType.Yes)
+                        LanvoRix.LogUtil.AddLog($"확인메시지 결과={ret}", LogType.INFO, LogSrcType.PC);
+                        if (ret == DialogReturnType.YES)
                         {
                             // The list highlight is copied into SelectedSuyongga only after
                             // confirmation. That assignment raises the data-item-selected event
@@ -1709,7 +1709,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -1748,7 +1748,7 @@ namespace NorveVio
             _ = base.OverlayByParent.RunActionInProgressAsync(async (progress) =>
             {
                 LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                                LogType.Debug, LogSrcType.APP);
+                                LogType.DEBUG, LogSrcType.PC);
 
                 if (this.SuyonggaTotalInfoListVM != null)
                 {
@@ -1775,7 +1775,7 @@ namespace NorveVio
             MessagingService.RegisterMessage<FensaTia.DataReloadRequestMessageWithTarget<LanvoRix.MenuType>>(
                 this, async (recipient, message) =>
                 {
-                    LanvoRix.LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={base.ClassInstanceID}", LogType.Information, LogSrcType.APP);
+                    LanvoRix.LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={base.ClassInstanceID}", LogType.INFO, LogSrcType.PC);
                     //수신된 메시지의 대상 목록에 관심그룹목록 포함 여부 체크
                     if (message != null && message.TargetList.Contains(LanvoRix.MenuType.원격단말기검색결과))
                     {
@@ -1874,8 +1874,8 @@ namespace NorveVio
             }
 
             var ret = DialogManager.ConfirmSaveIsDirty(this.Overlay, this.IsDirtyMessageList);
-            LanvoRix.LogUtil.AddLog($"확인메시지 결과={ret}", LogType.Information, LogSrcType.APP);
-            if (ret == DialogReturnType.Yes)
+            LanvoRix.LogUtil.AddLog($"확인메시지 결과={ret}", LogType.INFO, LogSrcType.PC);
+            if (ret == DialogReturnType.YES)
             {
                 return true;
             }
@@ -1952,7 +1952,7 @@ namespace NorveVio
                         int notSelItemsCount = listVM.Items.Where(i => i.IsSelected == false).Count();
 
                         LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}",
-                                    LogType.Information, LogSrcType.APP);
+                                    LogType.INFO, LogSrcType.PC);
 
                         listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint();
                     };
@@ -1976,7 +1976,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error, LogSrcType.APP);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR, LogSrcType.PC);
                 }
 
                 return listVM;
@@ -1984,7 +1984,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                   LogType.Error, LogSrcType.APP);
+                   LogType.ERROR, LogSrcType.PC);
 
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
             }
@@ -1997,14 +1997,14 @@ namespace NorveVio
         private void RunCompleted(object? sender, RunResultEventArgs e)
         {
             LanvoRix.LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-                      LogType.Information, LogSrcType.APP);
+                      LogType.INFO, LogSrcType.PC);
 
             var runResult = e.RunResult;
             if (runResult.IsSuccess == false)
             {
                 this.SelectedSuyongga = null;
                 LanvoRix.LogUtil.AddLog($"{runResult.ErrorLog ?? runResult.Reason ?? ""}",
-                     LogType.Error, LogSrcType.APP);
+                     LogType.ERROR, LogSrcType.PC);
             }
             else
             {
@@ -2027,7 +2027,7 @@ namespace NorveVio
         private void ItemsLoaded(object? sender, System.EventArgs e)
         {
             LanvoRix.LogUtil.AddLog($"ItemsLoaded / {this.SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-                      LogType.Information, LogSrcType.APP);
+                      LogType.INFO, LogSrcType.PC);
 
             //ItemCount컨텍스트 정보를 위해...
             if (this.SuyonggaTotalInfoListVM != null)
@@ -2049,7 +2049,7 @@ namespace NorveVio
             if (cv != null)
             {
                 LanvoRix.LogUtil.AddLog($"ItemCollectionChanged / Total Count: {cv.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-                            LogType.Information, LogSrcType.APP);
+                            LogType.INFO, LogSrcType.PC);
 
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
@@ -2061,7 +2061,7 @@ namespace NorveVio
         private void ItemSelectionChanged(object? sender, ItemsControlViewModel<RemoteUnitSearchRequestConditionDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
             LanvoRix.LogUtil.AddLog($"ItemSelectionChanged / {this.SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-                       LogType.Information, LogSrcType.APP);
+                       LogType.INFO, LogSrcType.PC);
 
             var item = e.Items.FirstOrDefault();
             if (item != null)
@@ -2081,7 +2081,7 @@ namespace NorveVio
         private void ItemCheckedChanged(object? sender, ItemsControlViewModel<RemoteUnitSearchRequestConditionDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
             LanvoRix.LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}",
-                      LogType.Information, LogSrcType.APP);
+                      LogType.INFO, LogSrcType.PC);
 
             var item = e.Items.FirstOrDefault();
 
@@ -2097,7 +2097,7 @@ namespace NorveVio
         private void SelectedCellCollectionChanged(object? sender, ItemsControlViewModel<RemoteUnitSearchRequestConditionDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellSelectionChangedEventArgs e)
         {
             LanvoRix.LogUtil.AddLog($"SelectedCellCollectionChanged / {this.SuyonggaTotalInfoListVM.SelectionMode} / {this.SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-                       LogType.Information, LogSrcType.APP);
+                       LogType.INFO, LogSrcType.PC);
 
             var displayIndex = -1;
             string? displayName = null;
@@ -2113,7 +2113,7 @@ namespace NorveVio
                 displayName = col.Header?.ToString() ?? "TemplateCol";
 
                 LanvoRix.LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}",
-                                        LogType.Information, LogSrcType.APP);
+                                        LogType.INFO, LogSrcType.PC);
             }
 
             // Cell clicks change SelectedSuyongga directly only when the grid is in cell selection
@@ -2128,7 +2128,7 @@ namespace NorveVio
         private void CellDoubleClick(object? sender, ItemsControlViewModel<RemoteUnitSearchRequestConditionDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellDoubleClickEventArgs e)
         {
             LanvoRix.LogUtil.AddLog($"CellDoubleClick / {this.SuyonggaTotalInfoListVM.SelectionMode} / {this.SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-                      LogType.Information, LogSrcType.APP);
+                      LogType.INFO, LogSrcType.PC);
 
             var rowItem = e.RowItem;
             var currCell = e.Cells.FirstOrDefault();
@@ -2140,7 +2140,7 @@ namespace NorveVio
             var displayName = col.Header ?? "TemplateCol";
 
             LanvoRix.LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}",
-                                    LogType.Information, LogSrcType.APP);
+                                    LogType.INFO, LogSrcType.PC);
 
             // A double-click confirms the clicked row through the same Ok path, with its prompts.
             // The dialog may therefore stay open if the user declines.
@@ -2151,7 +2151,7 @@ namespace NorveVio
             if (rowItem != null)
             {
                 LanvoRix.LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName=" + rowItem?.RemoteUnitInfo.ImeiUuid,
-                                           LogType.Information, LogSrcType.APP);
+                                           LogType.INFO, LogSrcType.PC);
             }
         }
 
@@ -2163,27 +2163,27 @@ namespace NorveVio
             bool assignBookmarkGroup = e.AssignBookmarkGroup;
 
             LanvoRix.LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}",
-                                    LogType.Information, LogSrcType.APP);
+                                    LogType.INFO, LogSrcType.PC);
 
             // IsDirty is true whenever any loaded row carries a pending Bookmark or NoBookmark
             // state, so it is recomputed from the whole list on every change rather than toggled
             // per event. Unchecking a row back to its stored state clears it again.
-            IsDirty = this.SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Bookmark |
-                                                                     i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NoBookmark);
+            IsDirty = this.SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) |
+                                                                     i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty)
             {
-                int dirtyCount = this.SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Bookmark |
-                                                                                  i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NoBookmark);
+                int dirtyCount = this.SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) |
+                                                                                  i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 // Both lists are lazy Where queries over RawItems, so their contents follow later
                 // bookmark changes and any reload of the rows. Add is assigned before Remove
                 // because the Remove setter reads ShowBookMarkGroupPopup, which the Add setter
                 // updates.
-                SuyonggaInfoListToBookmarkAdd = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Bookmark);
+                SuyonggaInfoListToBookmarkAdd = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var addItemsCount = SuyonggaInfoListToBookmarkAdd.Count();
 
-                SuyonggaInfoListToBookmarkRemove = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.NoBookmark);
+                SuyonggaInfoListToBookmarkRemove = this.SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var removedItemsCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 List<string> messageList = new();

@@ -58,8 +58,8 @@ namespace NorveVio
 
             // Only serial number and IUnit are offered, and selecting SN afterwards sets the
             // minimum keyword length to 5 through the property setter.
-            RemoteUnitSearchTypeItemList = new List<RmUnitSearchType>() { RmUnitSearchType.SN, RmUnitSearchType.IUnit };
-            SelectedRemoteUnitTypeItem = RmUnitSearchType.SN;
+            RemoteUnitSearchTypeItemList = new List<RmUnitSearchType>() { RmUnitSearchType.SERIAL_NO, RmUnitSearchType.UUID_IMEI };
+            SelectedRemoteUnitTypeItem = RmUnitSearchType.SERIAL_NO;
         }
 
         #region 메인 ViewModels
@@ -242,7 +242,7 @@ namespace NorveVio
                 // view.
                 if (SetProperty(ref _layoutType, value))
                 {
-                    if (_layoutType == ControlLayoutType.Window)
+                    if (_layoutType == ControlLayoutType.HORIZONTALL_NARROW)
                     {
                         HasUpperRoundCorner = null;
                         IsBorderVisible = false;
@@ -340,12 +340,12 @@ namespace NorveVio
                 {
                     // Each search type sets its own minimum keyword length, used by the search
                     // command. ALL clears the keyword and leaves the previous minimum as it was.
-                    if (SelectedRemoteUnitTypeItem == RmUnitSearchType.ALL) SearchKeyword= "";
-                    else if (SelectedRemoteUnitTypeItem == RmUnitSearchType.SN) SearchKeywordMinLength = 5;
-                    else if (SelectedRemoteUnitTypeItem == RmUnitSearchType.IUnit) SearchKeywordMinLength = 5;
-                    else if (SelectedRemoteUnitTypeItem == RmUnitSearchType.Keyword) SearchKeywordMinLength = 3;
-                    else if (SelectedRemoteUnitTypeItem == RmUnitSearchType.Address) SearchKeywordMinLength = 5;
-                    else if (SelectedRemoteUnitTypeItem == RmUnitSearchType.Phone) SearchKeywordMinLength = 5;
+                    if (SelectedRemoteUnitTypeItem == RmUnitSearchType.NONE) SearchKeyword= "";
+                    else if (SelectedRemoteUnitTypeItem == RmUnitSearchType.SERIAL_NO) SearchKeywordMinLength = 5;
+                    else if (SelectedRemoteUnitTypeItem == RmUnitSearchType.UUID_IMEI) SearchKeywordMinLength = 5;
+                    else if (SelectedRemoteUnitTypeItem == RmUnitSearchType.DEVICE_LOGGER_KEY) SearchKeywordMinLength = 3;
+                    else if (SelectedRemoteUnitTypeItem == RmUnitSearchType.NONE) SearchKeywordMinLength = 5;
+                    else if (SelectedRemoteUnitTypeItem == RmUnitSearchType.CTN) SearchKeywordMinLength = 5;
                 }
             }
         }
@@ -566,7 +566,7 @@ namespace NorveVio
                     //@
                     //@ 쿼리 진행
                     //@
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.디버그);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     SearchCondition = new RemoteUnitSearchRequestConditionDtoViewModel()
                     {
@@ -576,7 +576,7 @@ namespace NorveVio
 
                     // GoPage with the numbers 0, 1 and 100 starts a fresh paged query; AsAsync is
                     // false so the command runs synchronously inside the Task.Run below.
-                    LastPageQueryParam = new PaginationQueryItemViewModel<RemoteUnitSearchRequestConditionDtoViewModel>(PageMoveType.GoPage, 0, 1, 100, SearchCondition)
+                    LastPageQueryParam = new PaginationQueryItemViewModel<RemoteUnitSearchRequestConditionDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, SearchCondition)
                     {
                         AsAsync = false
                     };
@@ -665,7 +665,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.오류, LogSrcType.일반로깅);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -763,7 +763,7 @@ namespace NorveVio
                 SelectedSuyongga = null;
                 // ErrorLog is preferred over Reason, and an empty string is logged when both are
                 // null.
-                LogUtil.AddLog(((res.ErrorLog == null) ? res.Reason : res.ErrorLog) ?? "", LogType.오류);
+                LogUtil.AddLog(((res.ErrorLog == null) ? res.Reason : res.ErrorLog) ?? "", LogType.ERROR);
             }
             else
             {

@@ -47,34 +47,34 @@ namespace NorveVio
                 // before the field checks.
                 if (RegistParameter.RmunitUploadRegisterCount == 0)
                 {
-                    Overlay.ToastAsync("등록건수가 0인 항목은 설정을 변경할 수 없습니다.", NotiLevel.Warning);
+                    Overlay.ToastAsync("등록건수가 0인 항목은 설정을 변경할 수 없습니다.", NotiLevel.IMPORTANT);
                     return;
                 }
                 // 필수 입력값 체크
                 if (RegistParameter.SelectedCompany == null)
                 {
-                    Overlay.ToastAsync("단말기업체 미선택", NotiLevel.Warning);
+                    Overlay.ToastAsync("단말기업체 미선택", NotiLevel.IMPORTANT);
                     return;
                 }
                 if (RegistParameter.SelectedComtype == null)
                 {
-                    Overlay.ToastAsync("통신타입 미선택", NotiLevel.Warning);
+                    Overlay.ToastAsync("통신타입 미선택", NotiLevel.IMPORTANT);
                     return;
                 }
                 if (RegistParameter.SelectedProtocolType == null)
                 {
-                    Overlay.ToastAsync("프로토콜 미선택", NotiLevel.Warning);
+                    Overlay.ToastAsync("프로토콜 미선택", NotiLevel.IMPORTANT);
                     return;
                 }
                 if (RegistParameter.SelectedCommCharge == null)
                 {
-                    Overlay.ToastAsync("단가품목 미선택", NotiLevel.Warning);
+                    Overlay.ToastAsync("단가품목 미선택", NotiLevel.IMPORTANT);
                     return;
                 }
                 // 약정기간 체크
                 if (RegistParameter.DateTimeRangeCheck == false)
                 {
-                    Overlay.ToastAsync("약정기간 선택이 잘못되었습니다.", NotiLevel.Warning);
+                    Overlay.ToastAsync("약정기간 선택이 잘못되었습니다.", NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -88,7 +88,7 @@ namespace NorveVio
                 // shown.
                 if (companyInfo.IsNullOrEmpty())
                 {
-                    Overlay.ToastAsync("업체타입 정보가 없습니다." + $"\n통신/프로토콜 타입을 확인해주세요", NotiLevel.Warning);
+                    Overlay.ToastAsync("업체타입 정보가 없습니다." + $"\n통신/프로토콜 타입을 확인해주세요", NotiLevel.IMPORTANT);
                     return;
                 }
                 // 일괄 설정 변경 데이터 확인
@@ -104,7 +104,7 @@ namespace NorveVio
                     // 암호화 통신 시 DB파일 선택하지 않았을 경우 경고문 출력
                     if (rmUploadinfo.CompanyTypeId != companyInfo.FirstOrDefault().CompanyTypeId)
                     {
-                        if (RegistParameter.SelectedProtocolType.ProtocolType == ProtocolType.인핸스_ENOCEA
+                        if (RegistParameter.SelectedProtocolType.ProtocolType == ProtocolType.레오테크_암호화_v1_5
                             && RegistParameter.IsUseDBfileUpload == true
                             && RegistParameter.IsDBfileSelect == false)
                         {
@@ -125,7 +125,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.APP);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
 
         }
@@ -166,11 +166,11 @@ namespace NorveVio
                 if (!CanDBFileSelected(obj))
                     return;
 
-                LogUtil.AddLog($"DB파일 선택 : obj={obj}", LogType.IMP, LogSrcType.APP);
+                LogUtil.AddLog($"DB파일 선택 : obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 // A decryption DB file only applies to the encrypted protocol, so file selection
                 // is refused for any other protocol.
-                if (RegistParameter.SelectedProtocolType.ProtocolType != ProtocolType.인핸스_ENOCEA)
+                if (RegistParameter.SelectedProtocolType.ProtocolType != ProtocolType.레오테크_암호화_v1_5)
                 {
                     DialogManager.Alert("프로토콜이 올바르지 않습니다.");
                     return;
@@ -210,7 +210,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.APP);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -299,7 +299,7 @@ namespace NorveVio
                     if (loadParam is RmUnitUploadInfo rmUploadinfo)
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync: " +
-                            $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DBG, LogSrcType.APP);
+                            $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                         progress?.Report($"단말기 일괄 설정변경");
                         var queryResult = await MainVM.DataQueryRemoteUnitSettingChange(rmUploadinfo,RegistParameter,false);
@@ -347,7 +347,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR, LogSrcType.APP);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 IsBusy = false;
             }
             finally

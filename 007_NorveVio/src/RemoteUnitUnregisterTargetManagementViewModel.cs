@@ -53,11 +53,11 @@ namespace NorveVio
             // 차트 패널 초기화
             ChartItemList = new List<ChartItemPanelViewModel>()
             {
-                new ChartItemPanelViewModel(false, null, SeriseChartDataType.ScatterPlotMultiChart){Title = "차트1", SubTitle = "서브1"},
-                new ChartItemPanelViewModel(false, null, SeriseChartDataType.ScatterPlotMultiChart){Title = "차트2", SubTitle = "서브2"},
-                new ChartItemPanelViewModel(false, null, SeriseChartDataType.ScatterPlotMultiChart){Title = "차트3", SubTitle = "서브3"},
-                new ChartItemPanelViewModel(false, null, SeriseChartDataType.ScatterPlotMultiChart){Title = "차트4", SubTitle = "서브4"},
-                new ChartItemPanelViewModel(false, null, SeriseChartDataType.ScatterPlotMultiChart){Title = "차트5", SubTitle = "서브5"},
+                new ChartItemPanelViewModel(false, null, SeriseChartDataType.NONE){Title = "차트1", SubTitle = "서브1"},
+                new ChartItemPanelViewModel(false, null, SeriseChartDataType.NONE){Title = "차트2", SubTitle = "서브2"},
+                new ChartItemPanelViewModel(false, null, SeriseChartDataType.NONE){Title = "차트3", SubTitle = "서브3"},
+                new ChartItemPanelViewModel(false, null, SeriseChartDataType.NONE){Title = "차트4", SubTitle = "서브4"},
+                new ChartItemPanelViewModel(false, null, SeriseChartDataType.NONE){Title = "차트5", SubTitle = "서브5"},
             };
         }
         #endregion // 생성자 / 소멸자
@@ -90,10 +90,10 @@ namespace NorveVio
                     // the previous one.
                     var selectedTabMenu = _selectedCategory?.Category switch
                     {
-                        ManagementCategoryFillter.Project => this.OverallByProject,
-                        ManagementCategoryFillter.Company => this.OverallByCompany,
-                        ManagementCategoryFillter.CommunicationType => this.OverallByCommunicationType,
-                        ManagementCategoryFillter.Protocol => this.OverallByProtocol,
+                        ManagementCategoryFillter.ByProject => this.OverallByProject,
+                        ManagementCategoryFillter.ByCompany => this.OverallByCompany,
+                        ManagementCategoryFillter.ByCommunicationType => this.OverallByCommunicationType,
+                        ManagementCategoryFillter.ByProtocol => this.OverallByProtocol,
                         _ => (ProjectManagementOverallBaseDtoViewModel?)null
                     };
 

@@ -188,7 +188,7 @@ namespace NorveVio
             {
                 if (CanProjectSelectionChanged(obj) == false) return;
 
-                LogUtil.AddLog($"사업선택 변경: obj={obj} ", LogType.System);
+                LogUtil.AddLog($"사업선택 변경: obj={obj} ", LogType.INFO);
                 if (obj is null)
                 {
                     // A null argument is stored as -1, which keeps a cleared selection apart from
@@ -204,7 +204,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -296,14 +296,14 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                 }
 
                 return;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
                 return;
             }

@@ -50,7 +50,7 @@ namespace NorveVio
         {
             try
             {
-                LogUtil.AddLog("작업자간 대상관리 적용", LogType.System);
+                LogUtil.AddLog("작업자간 대상관리 적용", LogType.INFO);
                 
                 // The parent view model is passed on as the query parameter, so this child works
                 // against the dialog's state.
@@ -58,7 +58,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -128,7 +128,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally

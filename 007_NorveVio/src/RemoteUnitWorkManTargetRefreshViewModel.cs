@@ -46,17 +46,17 @@ public class RemoteUnitWorkManTargetRefreshViewModel : DialogViewModel
     {
         try
         {
-            LogUtil.AddLog($"작업자간 대상관리 적용", LogType.Info, LogSrcType.App, true, nameof(OnRefreshClick));
+            LogUtil.AddLog($"작업자간 대상관리 적용", LogType.INFO, LogSrcType.PC, true, nameof(OnRefreshClick));
 
             var confirmResult = DialogManager.Confirm("선택한 작업자에게 할당된 수용가목록을 초기화하시겠습니까?");
-            if (confirmResult.Value == DialogReturnType.No) return;
+            if (confirmResult.Value == DialogReturnType.NO) return;
             // ParentViewModel is passed as the load parameter, so the query always acts on
             // whatever screen opened this dialog.
             await QueryAsync(ParentViewModel, nameof(OnRefreshClick));
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.App, true, nameof(OnRefreshClick));
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true, nameof(OnRefreshClick));
         }
     }
 
@@ -103,7 +103,7 @@ public class RemoteUnitWorkManTargetRefreshViewModel : DialogViewModel
             IsBusy = true;
             await RunActionInProgressAsync(async progress =>
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.App, true, nameof(QueryAsync));
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC, true, nameof(QueryAsync));
 
                 progress?.Report(Res.common_Begin ?? "");
 
@@ -176,7 +176,7 @@ public class RemoteUnitWorkManTargetRefreshViewModel : DialogViewModel
                     else
                     {
                         LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
-                        LogUtil.AddLog(LogStr, LogType.Error, LogSrcType.App, true, nameof(QueryAsync));
+                        LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC, true, nameof(QueryAsync));
                         // The alert is dispatched through BeginInvoke because this callback may
                         // run off the UI thread, as the thread log above records.
                         BeginInvoke(() => DialogManager.Alert(Overlay, LogStr));
@@ -190,7 +190,7 @@ public class RemoteUnitWorkManTargetRefreshViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.App, true, nameof(QueryAsync));
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true, nameof(QueryAsync));
             IsBusy = false;
         }
         finally

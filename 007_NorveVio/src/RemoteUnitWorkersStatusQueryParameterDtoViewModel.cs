@@ -67,7 +67,7 @@ namespace NorveVio
         /// <summary>
         /// 필터 대상 타입입니다.
         /// </summary>
-        private TargetFilterType _targetFilter = TargetFilterType.MasterTree;
+        private TargetFilterType _targetFilter = TargetFilterType.미지정;
         public TargetFilterType TargetFilter
         {
             get => _targetFilter;

@@ -107,7 +107,7 @@ namespace NorveVio
                 // cancel option. Cancel, or closing the dialog, matches neither branch, so nothing
                 // is exported.
                 DialogReturnType? ret = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });
-                if (ret == DialogReturnType.option1) //현재페이지 전체조회
+                if (ret == DialogReturnType.OK) //현재페이지 전체조회
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("계량기작업자별작업현황", false);
                     // An empty or null path means the user cancelled the save dialog, so the
@@ -143,7 +143,7 @@ namespace NorveVio
                         progress?.Report($"{common_Excel}: {common_End}");
                     });
                 }
-                else if (ret == DialogReturnType.option2)
+                else if (ret == DialogReturnType.APPLY)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("계량기작업자별작업현황", false);
                     if (string.IsNullOrEmpty(filepath))
@@ -169,7 +169,7 @@ namespace NorveVio
                             // export share the same filter. The page size is excelDownloadPageSize
                             // rather than the 100 rows used on screen.
                             var queryParam = new PaginationQueryItemViewModel<RemoteUnitWorkersStatusQueryParameterDtoViewModel>
-                                (PageMoveType.ToSpecificPage, 0, pageNumber, excelDownloadPageSize, QueryParameterVM)
+                                (PageMoveType.DesignatedPage, 0, pageNumber, excelDownloadPageSize, QueryParameterVM)
                             { AsAsync = true };
                             await ExcelQueryAsync(filepath, queryParam, ColumnSelectorVM);
                         }
@@ -178,7 +178,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -194,15 +194,15 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Error);
+                        LogUtil.AddLog($"RunActionInProgressAsync: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.ERROR);
                         progress?.Report(common_Begin ?? "");
                         progress?.Report($"엑셀 {param.TargetPageIndex}페이지 출력");
-                        LogUtil.AddLog("Start Excel Export 서버조회시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                        LogUtil.AddLog("Start Excel Export 서버조회시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                         var dqr = await MainVM.DataQueryMeterUnitWorkersStatus(param);
                         if (dqr.QueryResult.IsSuccess)
                         {
                             var result = dqr.ResultData.Items;
-                            LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                            LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
                             // An empty page writes no file and only logs a zero row count, so a
                             // full export can end up with fewer files than pages.
@@ -222,18 +222,18 @@ namespace NorveVio
                                     }
                                 });
                                 DataTable excelData = UtilExcel.ConvertToDataTable(excelItemSource);
-                                LogUtil.AddLog("End Excel Export 가공종료/엑셀출력시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                                LogUtil.AddLog("End Excel Export 가공종료/엑셀출력시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                                 // Drops the last five characters, which assumes the chosen path
                                 // ends in ".xlsx". For example "report.xlsx" becomes "report", and
                                 // page 3 is then written to "report_3.xlsx", so each page of a
                                 // full export goes to its own workbook.
                                 string newPath = path.Substring(0, path.Length - 5);
                                 UtilExcel.PagingExcelExport($"{newPath}_{param.TargetPageIndex}.xlsx", "계량기작업자별작업현황", null, excelData, false, false, false, "");
-                                LogUtil.AddLog("End Excel Export 엑셀출력종료: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                                LogUtil.AddLog("End Excel Export 엑셀출력종료: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                             }
                             else
                             {
-                                LogUtil.AddLog("Excel Export 서버조회종료 RowCount = 0 ; " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                                LogUtil.AddLog("Excel Export 서버조회종료 RowCount = 0 ; " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
                             }
                         }
                     });
@@ -241,7 +241,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -270,7 +270,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -295,7 +295,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -330,7 +330,7 @@ namespace NorveVio
                         // Removal is sent as a complete delete. On success, a reload request is
                         // broadcast so the remote-terminal work history screen refreshes its
                         // bookmark state.
-                        var ret = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DeleteComplately, true, true);
+                        var ret = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true);
                         if (ret.QueryResult.IsSuccess)
                         {
                             var successList = ret.ResultData.SuccessList;
@@ -346,7 +346,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{ret.ErrorLog}\r\n- {ret.QueryResult.ResultCode}({common_ErrorCode}: {ret.QueryResult.ResultErrorCodeDisplay})\r\n- {ret.QueryResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             // The alert is posted through BeginInvoke because this lambda may be
                             // running off the UI thread.
                             BeginInvoke(new Action(() => DialogManager.Alert(Overlay, errorLog)));
@@ -372,7 +372,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -391,7 +391,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -741,7 +741,7 @@ namespace NorveVio
                         // This local variable hides the LastPageQueryParam property of the same
                         // name, so the next line must use "this." to store it. The query always
                         // starts at page 1 with 100 rows per page.
-                        var LastPageQueryParam = new PaginationQueryItemViewModel<RemoteUnitWorkersStatusQueryParameterDtoViewModel>(PageMoveType.ToSpecificPage, 0, 1, 100, QueryParameterVM);
+                        var LastPageQueryParam = new PaginationQueryItemViewModel<RemoteUnitWorkersStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM);
                         // AsAsync is false here, while the export paths set it to true. The page
                         // query command therefore runs synchronously inside the Task.Run below
                         // rather than starting its own asynchronous work.
@@ -770,13 +770,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -874,13 +874,13 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
                 return listVM;
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 var ret = new ItemsControlViewModel<object, DataColumnItem>(null);
                 return ret;
             }

@@ -77,7 +77,7 @@ namespace NorveVio
                 ExcelExportCommand = this.ExcelExportCommand,
             };
             // The filter is reset, excluding the search period. isInit is false.
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.ExcludeSearchPeriod, isInit: false);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, isInit: false);
             IsMeterHistoryByDayEnabled = true;
             IsRegisterMemoEnabled= true;
             IsShowMemoEnabled=true;
@@ -382,7 +382,7 @@ namespace NorveVio
                                                              // clicked row's pattern range. That range is applied
                                                              // to every row that gets hourly data, not only to
                                                              // the clicked row.
-                                                             meteringResultSubInfo.DataType = MeteringResultDataType.MINUTE;
+                                                             meteringResultSubInfo.DataType = MeteringResultDataType.HOUR;
                                                              meteringResultSubInfo.PatternValidRange = rowItem.MeteringResultInfo.PatternValidRange;
                                                              meteringResultSubInfo.MeteringResultItemList = dataMeteringByHourList.ToList();
                                                              // newCount is overwritten by each matching row, so
@@ -462,25 +462,25 @@ namespace NorveVio
                        // The screen is dirty while any row has a pending bookmark add or remove.
                        // This flag controls whether the apply command can run.
                        this.IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i =>
-                           i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookMarkAdd
-                           || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                           i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
+                           || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                        if (this.IsDirty)
                        {
-                           var modifiedItemCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookMarkAdd
-                           || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                           var modifiedItemCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)
+                           || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
 
                            // These are deferred LINQ queries over RawItems. They are evaluated
                            // again each time they are enumerated, so they reflect later bookmark
                            // changes as well.
                            SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems
-                                     .Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookMarkAdd);
+                                     .Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
 
                            int SuyonggaInfoListToBookmarkAddCount = SuyonggaInfoListToBookmarkAdd.Count();
 
                            SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems
-                                     .Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                                     .Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                            int SuyonggaInfoListToBookmarkRemoveCount = SuyonggaInfoListToBookmarkRemove.Count();
 
 
@@ -888,7 +888,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -915,18 +915,18 @@ namespace NorveVio
                 // of added and removed items.
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Info);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.INFO);
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
                         //1. 저장
                         //관심그룹 해제는 여러 항목 가능
                         var queryResultContainer = await MainVM.FundamentalDataSaveInterestGroupItem(
                               this.SuyonggaInfoListToBookmarkRemove,
-                          SetType.Update
+                          SetType.UPDATE
                             , isShowToastMessage: true
                             , paginationQueryResult: true
                             , isIndivisual: false);
@@ -952,7 +952,7 @@ namespace NorveVio
                             errorLog = $"{queryResultContainer.ErrorLog}\r\n- {queryResult.ResultCode}" +
                                 $"({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n" +
                              $"- {queryResult.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             BeginInvoke(() =>
                             {
                                 DialogManager.Alert(Overlay, errorLog);
@@ -971,13 +971,13 @@ namespace NorveVio
                     var bookmarkTargetItems = SuyonggaInfoListToBookmarkAdd.Union(SuyonggaInfoListToBookmarkRemove);
                     if (bookmarkTargetItems.Count() <= 0)
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Info);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
                     MainVM.RequestMenu(MenuType.관심그룹, caller: MenuType.구역사용량조회_일, queryParamVM: bookmarkTargetItems);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1041,7 +1041,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1071,11 +1071,11 @@ namespace NorveVio
                     , buttonLabels: new List<string>() { "현재", "전체", "취소" });
 
 
-                // DialogReturnType.First is the first button ("현재"), which exports only the rows
+                // DialogReturnType.OK is the first button ("현재"), which exports only the rows
                 // already loaded in the grid. ButtonX, checked below, is the "전체" branch that
                 // queries every page again. Any other answer, including "취소", falls through and
                 // does nothing.
-                if (excelType.Value == DialogReturnType.First)
+                if (excelType.Value == DialogReturnType.OK)
                 {
                     //현재페이지만 내보내기
                     await RunActionInProgressAsync(async progress =>
@@ -1086,7 +1086,7 @@ namespace NorveVio
                         // the progress action before any row is converted.
                         if (string.IsNullOrEmpty(filepath))
                             return;
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -1130,12 +1130,12 @@ namespace NorveVio
                     }, "", true, false, false, true);
                     return;
                 }
-                else if (excelType.Value == DialogReturnType.ButtonX)
+                else if (excelType.Value == DialogReturnType.APPLY)
                 {
                     //전체 검침이력을 내보낸다.
                     await MainVM.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                         progress?.Report($"{Res.common_Begin ?? ""}");
                         //파일저장위치
                         string filepath = UtilExcel.OpenExcelSaveDialog($"구역사용량조회_일_전체");
@@ -1151,7 +1151,7 @@ namespace NorveVio
                         {
                             //500개씩 몇 페이지
                             var queryParam = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(
-                                        PageMoveType.New, 0, tp, 500, QueryParameterVM)
+                                        PageMoveType.InitPage, 0, tp, 500, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -1165,7 +1165,7 @@ namespace NorveVio
                                 var items = allExportItems.ResultData.Items;
 
                                 LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: "
-                                    + $"{(DateTime.Now).ToString("HH:mm:ss")})", LogType.Error);
+                                    + $"{(DateTime.Now).ToString("HH:mm:ss")})", LogType.ERROR);
 
                                 //3. 데이터 처리 -> Excel 스트링으로 데이터 만들어서 저장
                                 if (!items.IsNullOrEmpty())
@@ -1205,7 +1205,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1228,7 +1228,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1238,7 +1238,7 @@ namespace NorveVio
             {
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
                     progress?.Report($"{Res.common_Begin ?? ""}");
 
                     //tp에 의해서 데이터 조회(항목을 sql에 포함, 정렬x)
@@ -1256,7 +1256,7 @@ namespace NorveVio
                     // Every new query starts again at page 1 with 100 rows per page. The full
                     // Excel export uses its own page size of 500.
                     PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel> queryParam =
-                     new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.New, 0, 1, 100
+                     new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100
                      , queryParamVM: QueryParameterVM)
                     {
                         AsAsync = false
@@ -1283,13 +1283,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1355,7 +1355,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1381,7 +1381,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1441,8 +1441,8 @@ namespace NorveVio
         public SeriesChartViewModel SeriesDayChartInit(SelectableItemViewModel<SuyonggaTotalInfoDtoViewModel> rowItem)
         {
             var scDayViewModel = new SeriesChartViewModel(this
-                , SeriseChartDataType.DateTime_Integer_XyDataSeries
-                , SeriseChartToolTipType.Usage
+                , SeriseChartDataType.USAGE_TREND_DAY
+                , SeriseChartToolTipType.USAGE_TREND_DAY
                 , false)
             {
                 ChartTitle = "", //컨텐츠 타이틀
@@ -1456,10 +1456,10 @@ namespace NorveVio
 
             // 1. X축/Y축 추가
             {
-                scDayViewModel.AddXAxis(ChartAxisDataType.DateTimeData, ChartAxisType.Axis, ChartAxisAlignment.Default
+                scDayViewModel.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Default
                     , Visibility.Visible, "XDataDateTime", "", "MM-dd", "HH시mm분");
 
-                scDayViewModel.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.NumericAxis, ChartAxisAlignment.Left, "YDataRxMeterRate", ""
+                scDayViewModel.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", ""
                     , "###0", "HH시mm분ss초", Visibility.Visible);
             }
 
@@ -1486,8 +1486,8 @@ namespace NorveVio
                 // missing pattern value places the marker at Y=0.
                 IEnumerable<MarkerAnnotation> abnormalMarkers =
                     rowItem.Payload.MeteringResultInfo.MeteringResultItemList
-                    .Where(c => c.DeviceAlarmList?.Contains(DeviceAlarmStatus.MTR_AlarmIsAbnormalUsedData) == true
-                    || c.AbnormalUsageList?.Contains(AbnormalUsedType.자동검침_미사용_사용량0) == true)
+                    .Where(c => c.DeviceAlarmList?.Contains(DeviceAlarmStatus.계량기_누수이상) == true
+                    || c.AbnormalUsageList?.Contains(AbnormalUsedType.ZERO_USE) == true)
                     .Select(i => new MarkerAnnotation()
                     {
                         X1 = i.MeteringDateTime, // X 위치
@@ -1501,11 +1501,11 @@ namespace NorveVio
                 scDayViewModel.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "검침값", usageColor));
                 scDayViewModel.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "사용량", (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush")));
 
-                scDayViewModel.InsertXyDataSeries(SeriesChartDataType.DateTime_Integer_XyDataSeries, meteringDateTimeValue
+                scDayViewModel.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, meteringDateTimeValue
                      , meteringUsageValues, markerValuesY, ChartGraphType.Line, usageColor, usageColor.Color, "사용량");
 
-                scDayViewModel.InsertXyDataSeries(SeriesChartDataType.DateTime_Integer_XyDataSeries, meteringDateTimeValue
-                     , meteringPatternValues, markerValuesY, ChartGraphType.Scatter, patternColor, patternColor.Color, "사용량 패턴");
+                scDayViewModel.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, meteringDateTimeValue
+                     , meteringPatternValues, markerValuesY, ChartGraphType.Line, patternColor, patternColor.Color, "사용량 패턴");
 
 
                 scDayViewModel.InsertAnnotaionData(abnormalMarkers);
@@ -1516,7 +1516,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
 
             return scDayViewModel;
@@ -1603,7 +1603,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                        LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                     }
 
                 }
@@ -1611,7 +1611,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 // On failure an empty list without a parent is returned, so the screen still has a
                 // column filter to bind to.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);

@@ -323,7 +323,7 @@ namespace NorveVio
             };
             // The current filter group is reset when the screen is built, so every new instance
             // starts from the default query period.
-            this.QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.Current, false);
+            this.QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, false);
 
 
 
@@ -584,7 +584,7 @@ namespace NorveVio
                                     if (matchedItem != null && matchedItem.DataType == MeteringResultDataType.HOUR && matchedItem.DataByHour.IsNullOrEmpty() == false)
                                     {
                                         var dataByHour = matchedItem.DataByHour;
-                                        meteringResultSubInfo.DataType = MeteringResultDataType.HOUR_DETAIL;
+                                        meteringResultSubInfo.DataType = MeteringResultDataType.HOUR;
                                         // The pattern range is copied from the clicked row, not
                                         // from each row, so every row's detail uses the clicked
                                         // row's range.
@@ -643,15 +643,15 @@ namespace NorveVio
                     // The screen counts as dirty while any row has a pending bookmark set or
                     // remove. The add list is assigned before the remove list because the remove
                     // setter reads ShowBookMarkGroupPopup.
-                    this.IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat is BookMarkStatus.BookMarkSet or BookMarkStatus.BookMarkRemove);
+                    this.IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat is (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) or (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                     if (this.IsDirty)
                     {
 
-                        int cnt_1 = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat is BookMarkStatus.BookMarkSet or BookMarkStatus.BookMarkRemove);
-                        this.SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat is BookMarkStatus.BookMarkSet);
+                        int cnt_1 = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat is (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) or (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
+                        this.SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat is (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                         int cnt_2 = SuyonggaInfoListToBookmarkAdd.Count();
-                        this.SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat is BookMarkStatus.BookMarkRemove);
+                        this.SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat is (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                         int cnt_3 = SuyonggaInfoListToBookmarkRemove.Count();
 
                         List<string> dirtyMessage = new();
@@ -738,7 +738,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -779,16 +779,16 @@ namespace NorveVio
                 if (HasOnlyRemoveItems)
                 {
                     // SAVE 후 ReLoad 까지!!!
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_Begin}");
 
                         // Only the query's success is checked here. Rows listed in failList are
                         // logged by count and are not reported to the user.
-                        var result = await this.MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Delete);
+                        var result = await this.MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
 
                         if (result.QueryResult.IsSuccess)
                         {
@@ -806,7 +806,7 @@ namespace NorveVio
                             // 요청된 작업에 실패한 경우
                             var rs = result.QueryResult;
                             errorLog = $"{result.ErrorLog}\r\n- {rs.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {rs.ResultErrorCodeDisplay})\r\n- {rs.Reason}";
-                            LogUtil.AddLog(errorLog, LogType.Error);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             // 요청된 작업이 실패하였을 때 수용가 로드를 실행하면 조회가 실패하므로 "수용가 재조회"는 하지 않고 메시지팝업 후에 변경전 상태값으로 되돌려야 함!
                             this.BeginInvoke(new Action(() =>
                             {
@@ -833,14 +833,14 @@ namespace NorveVio
                         throw new TargetParameterCountException($"bookmarkTargetItems count is 0");
                     }
 
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
                     IOverlayExtension.RequestMenu(this.MainVM, MenuType.관심그룹, null, false, null, MenuType.구역사용량조회_시, bookmarkTargetItems,
                         nameof(this.OnApplyInterestSuyongga));
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -922,7 +922,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -973,7 +973,7 @@ namespace NorveVio
                 // pages). The third button falls through both branches and exports nothing.
                 var hlr_1 = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, buttons: new List<string> { "현재", "전체", "취소" });
 
-                if (hlr_1 == DialogReturnType.Lhs)
+                if (hlr_1 == DialogReturnType.OK)
                 {
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
@@ -981,7 +981,7 @@ namespace NorveVio
                         if (string.IsNullOrEmpty(filepath))
                             return;
 
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_Begin}");
 
                         // row : 행 단위 출력
@@ -1017,11 +1017,11 @@ namespace NorveVio
 
                     }, ""/* 메시지에 이미 {0} 포함됨*/, isHardCancellationEnabled: true);
                 }
-                else if (hlr_1 == DialogReturnType.Cancel)
+                else if (hlr_1 == DialogReturnType.APPLY)
                 {
                     await MainVM.RunActionInProgressAsync(async (IProgress<string> progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{FensaTia.Localization.Res.common_Begin ?? ""}");
 
@@ -1035,12 +1035,12 @@ namespace NorveVio
                         var totalpage = (int)Math.Ceiling((double)SuyonggaTotalInfoListVM.TotalItemsCount / 500);
 
                         // Pages are numbered from 1 here, and each request is built fresh with
-                        // PageMoveType.Init, so every page is asked for directly rather than by
+                        // PageMoveType.InitPage, so every page is asked for directly rather than by
                         // moving on from the previous one.
                         foreach (var i in Enumerable.Range(1, totalpage))
                         {
                             PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel> pqparam = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(
-                                pageMoveKind: PageMoveType.Init,
+                                pageMoveKind: PageMoveType.InitPage,
                                 pageIndex: 0,
                                 page: i,
                                 pagSize: 500,
@@ -1057,7 +1057,7 @@ namespace NorveVio
                             if (result.QueryResult.IsSuccess)
                             {
                                 var temp = result.ResultData.Items;
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                                 // row : 행 단위 출력
                                 if (temp.IsNullOrEmpty() == false)
                                 {
@@ -1106,7 +1106,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1136,7 +1136,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1201,7 +1201,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1245,7 +1245,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -1309,7 +1309,7 @@ namespace NorveVio
         {
             // Builds a new chart for one row. The X axis is the metering time; two series share
             // it, one for usage and one for usage pattern, plus markers for anomaly readings.
-            var usageTrendByDayChartVM = new SeriesChartViewModel(this, SeriseChartDataType.CountByHour, SeriseChartToolTipType.MeterRate)
+            var usageTrendByDayChartVM = new SeriesChartViewModel(this, SeriseChartDataType.USAGE_TREND_HOUR, SeriseChartToolTipType.USAGE_TREND_HOUR)
             {
                 ChartTitle = "",
                 ShowLegend = false,
@@ -1319,8 +1319,8 @@ namespace NorveVio
             usageTrendByDayChartVM.ClearAxesX();
             usageTrendByDayChartVM.ClearAxesY();
 
-            usageTrendByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.DateTimeAxis, ChartAxisAlignment.Bottom, Visibility.Visible, dataSeriesName: "XDataDateTime", axisTitle: "", strFormatMajor: "MM-dd", strFormatMinor: "HH시mm분");
-            usageTrendByDayChartVM.AddYAxis(ChartAxisDataType.Double, ChartAxisType.NumericAxis, ChartAxisAlignment.Left, "YDataRxMeterRate", "", strFormatMajor: "###0", strFormatMinor: "HH시mm분ss초", Visibility.Visible);
+            usageTrendByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, dataSeriesName: "XDataDateTime", axisTitle: "", strFormatMajor: "MM-dd", strFormatMinor: "HH시mm분");
+            usageTrendByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", strFormatMajor: "###0", strFormatMinor: "HH시mm분ss초", Visibility.Visible);
 
             try
             {
@@ -1335,7 +1335,7 @@ namespace NorveVio
                 IEnumerable<ToolTipMetadata> pointMatedataArray = rowItem.Payload.MeteringResultInfo.MeteringResultItemList.Select(c => new ToolTipMetadata(string.IsNullOrEmpty(c.AbnormalUsageListString) ? null : c.AbnormalUsageListString));
 
                 // 에러 마커 동적생성.
-                var markerAnnotationArray = rowItem.Payload.MeteringResultInfo.MeteringResultItemList.Where(c => c.DeviceAlarmList?.Contains(DeviceAlarmStatus.이상치_검침_오류) == true || c.AbnormalUsageList?.Contains(AbnormalUsedType.이상치_검침) == true)
+                var markerAnnotationArray = rowItem.Payload.MeteringResultInfo.MeteringResultItemList.Where(c => c.DeviceAlarmList?.Contains(DeviceAlarmStatus.원격단말기_수신데이터오류이상) == true || c.AbnormalUsageList?.Contains(AbnormalUsedType.OVER_USE_HOUR) == true)
                     .Select(i => new MarkerAnnotation
                     {
                         X1 = i.MeteringDateTime,
@@ -1351,10 +1351,10 @@ namespace NorveVio
                 usageTrendByDayChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "검침값", brushHmNo));
                 usageTrendByDayChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "사용량", (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush")));
 
-                usageTrendByDayChartVM.InsertXyDataSeries(SeriesChartDataType.CountByHour, nullableDateTimeOrder1stArray: hmNullableDateTimeOrder, nullableDoubleYArray: nullableDoubleHmNoArray,
+                usageTrendByDayChartVM.InsertXyDataSeries(SeriesChartDataType.HourDouble, nullableDateTimeOrder1stArray: hmNullableDateTimeOrder, nullableDoubleYArray: nullableDoubleHmNoArray,
                     pointMetadata: pointMatedataArray, ChartGraphType.Line, brushHmNo, brushHmNo.Color, legendName: "사용량");
-                usageTrendByDayChartVM.InsertXyDataSeries(SeriesChartDataType.CountByHour, nullableDateTimeOrder1stArray: hmNullableDateTimeOrder, nullableDoubleYArray: nullableDoubleDailyMeterNoArray,
-                    pointMetadata: pointMatedataArray, ChartGraphType.LinePoint, brushDailyMeterNo, brushDailyMeterNo.Color, legendName: "사용량 패턴");
+                usageTrendByDayChartVM.InsertXyDataSeries(SeriesChartDataType.HourDouble, nullableDateTimeOrder1stArray: hmNullableDateTimeOrder, nullableDoubleYArray: nullableDoubleDailyMeterNoArray,
+                    pointMetadata: pointMatedataArray, ChartGraphType.Line, brushDailyMeterNo, brushDailyMeterNo.Color, legendName: "사용량 패턴");
 
                 usageTrendByDayChartVM.InsertAnnotaionData(markerAnnotationArray);
 
@@ -1362,7 +1362,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 // On error the chart that has been partly built is returned, so the caller never
                 // gets null.
                 return usageTrendByDayChartVM;
@@ -1463,14 +1463,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
             }
         }

@@ -44,7 +44,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             ExcelExportCommand = ExcelExportCommand,
         };
         // The date filter starts at today, so the first load covers only the current day.
-        QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.Today, false);
+        QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.DATETIME, false);
         IsMeterHistoryByDayEnabled = true;
         IsRegisterMemoEnabled = true;
         IsShowMemoEnabled = true;
@@ -358,7 +358,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                                                 {
                                                     var dynHourResult = hourResult.DataByHour;
 
-                                                    meteringResultSubInfo.DataType = MeteringResultDataType.HOUR_REAL;
+                                                    meteringResultSubInfo.DataType = MeteringResultDataType.HOUR;
                                                     // The valid pattern range is taken from the clicked
                                                     // row, not from the row being filled, so every row
                                                     // shares one range.
@@ -435,20 +435,20 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                 var assign = e.AssignBookmarkGroup;
                 LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assign} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
-                IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 if (IsDirty)
                 {
-                    var count = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                    var count = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                     // Setting the add list first decides ShowBookMarkGroupPopup. Setting the
                     // remove list next reads that flag to decide HasOnlyRemoveItems, so the two
                     // assignments must stay in this order.
-                    SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Add);
+                    SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                     // Both lists are deferred LINQ queries over RawItems. They reflect bookmark
                     // state at the time they are enumerated, not at the time they are assigned.
                     var addCount = SuyonggaInfoListToBookmarkAdd.Count();
-                    SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+                    SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                     var removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                     List<string> dirtyMessageList = new();
@@ -1037,7 +1037,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             showCancel: false,
             showAccept: false,
             showOptOut: false);
-            if (isOK.Value == DialogReturnType.BTN1)
+            if (isOK.Value == DialogReturnType.OK)
             {
 
                 await RunActionInProgressAsync(async progress =>
@@ -1077,7 +1077,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                     progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_End}");
                 });
             }
-            else if (isOK.Value == DialogReturnType.BTN3)
+            else if (isOK.Value == DialogReturnType.APPLY)
             {
                 await MainVM.RunActionInProgressAsync(async progress =>
                 {
@@ -1172,7 +1172,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             #region MeterHistoryByDay
             // Before each query, the extra filter group is set to the client metering start-month
             // grouping, using the arguments 1 and 3.
-            QueryParameterVM.QueryFilterVM.ExtraFilterGroupItem = new QueryFilterGroupDtoViewModel(1, 3, QueryFilterGroupType.MeteringDateTimeByClient_StartYm);
+            QueryParameterVM.QueryFilterVM.ExtraFilterGroupItem = new QueryFilterGroupDtoViewModel(1, 3, QueryFilterGroupType.YEAR_MONTH);
             #endregion
 
             await QueryAsync(null);
@@ -1373,7 +1373,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             {
                 // The service-request dialog gets the items and create mode as a tuple, and
                 // several customers are allowed.
-                var tupelData = (_selectedItems, EditModeType.Create);
+                var tupelData = (_selectedItems, EditModeType.NEW);
                 if (_selectedItems.IsNullOrEmpty()) { Overlay.ToastAsync(Res.common_NoSelectedItems); return; }
 
                 await Overlay.RequestMenu(MenuType.AS요청게시판_접수, data: tupelData);
@@ -1414,7 +1414,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
 
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> _selectedItems)
             {
-                var tupelData = (_selectedItems, EditModeType.Create);
+                var tupelData = (_selectedItems, EditModeType.NEW);
                 if (_selectedItems.IsNullOrEmpty()) { Overlay.ToastAsync(Res.common_NoSelectedItems); return; }
                 // A history entry takes exactly one customer, so a selection of two or more is
                 // rejected.
@@ -1495,7 +1495,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
     /// </summary>
     public SeriesChartViewModel SeriesDayChartInit(SelectableItemViewModel<SuyonggaTotalInfoDtoViewModel> rowItem)
     {
-        var lineAreaSeriesChartVM = new SeriesChartViewModel(this, SeriseChartDataType.EventData_InspectionResultSummaryByCollector, SeriseChartToolTipType.RemoteUsagedbyDay)
+        var lineAreaSeriesChartVM = new SeriesChartViewModel(this, SeriseChartDataType.USAGE_TREND_MONTH, SeriseChartToolTipType.USAGE_TREND_DAY)
         {
             ChartTitle = "",
             ShowLegend = false,
@@ -1505,8 +1505,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
         lineAreaSeriesChartVM.ClearAxesX("");
         lineAreaSeriesChartVM.ClearAxesY("");
 
-        lineAreaSeriesChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.Category, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", "", "MM-dd", "HH시mm분");
-        lineAreaSeriesChartVM.AddYAxis(ChartAxisDataType.Number, ChartAxisType.Numeric, ChartAxisAlignment.Right, "YDataRxMeterRate", "", "###0", "HH시mm분ss초");
+        lineAreaSeriesChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", "", "MM-dd", "HH시mm분");
+        lineAreaSeriesChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRxMeterRate", "", "###0", "HH시mm분ss초");
 
         try
         {
@@ -1528,7 +1528,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             // Only readings flagged as a missing timeslot, by either the device alarm list or the
             // abnormal usage list, get a marker; a reading flagged by both still yields one
             // marker.
-            var marker = rowItem.Payload.MeteringResultInfo.MeteringResultItemList.Where(c => (c.DeviceAlarmList != null && c.DeviceAlarmList.Contains(DeviceAlarmStatus.MISSING_TIMESLOT)) || (c.AbnormalUsageList != null && c.AbnormalUsageList.Contains(AbnormalUsedType.MISSING_TIMESLOT)))
+            var marker = rowItem.Payload.MeteringResultInfo.MeteringResultItemList.Where(c => (c.DeviceAlarmList != null && c.DeviceAlarmList.Contains(DeviceAlarmStatus.원격단말기_검침시간이상)) || (c.AbnormalUsageList != null && c.AbnormalUsageList.Contains(AbnormalUsedType.NONE)))
                 .Select(i => new MarkerAnnotation()
                 {
                     X1 = i.MeteringDateTime,
@@ -1543,14 +1543,14 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             var rxRateValue = (SolidColorBrush)App.Current.FindResource("ReceiveRateItemNormalBackgroundBrush");
             var meterRateValue = (SolidColorBrush)App.Current.FindResource("MeterRateItemNormalBackgroundBrush");
 
-            lineAreaSeriesChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.LineSeries, "지침값", rxRateValue));
-            lineAreaSeriesChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.LineSeries, "월사용량", (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush")));
+            lineAreaSeriesChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "지침값", rxRateValue));
+            lineAreaSeriesChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "월사용량", (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush")));
 
-            lineAreaSeriesChartVM.InsertXyDataSeries(SeriesChartDataType.EventData_InspectionResultSummaryByCollector, XDataDateTime, YDataRxMeterRate, toolTipDatas, ChartGraphType.LineSeries, rxRateValue, rxRateValue.Color, "사용량");
+            lineAreaSeriesChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, XDataDateTime, YDataRxMeterRate, toolTipDatas, ChartGraphType.Line, rxRateValue, rxRateValue.Color, "사용량");
 
             // The pattern series is added with graph type None, so it carries data for tooltips
             // and legend without a drawn line of its own.
-            lineAreaSeriesChartVM.InsertXyDataSeries(SeriesChartDataType.EventData_InspectionResultSummaryByCollector, XDataDateTime, YDataRxMeterRate2, toolTipDatas, ChartGraphType.None, meterRateValue, meterRateValue.Color, "사용량 패턴");
+            lineAreaSeriesChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, XDataDateTime, YDataRxMeterRate2, toolTipDatas, ChartGraphType.Line, meterRateValue, meterRateValue.Color, "사용량 패턴");
 
             lineAreaSeriesChartVM.InsertAnnotaionData(marker);
 

@@ -45,7 +45,7 @@ namespace NorveVio
         {
             this.WhoAmI = "현장정보 재등록이력 VM";
 
-            this.TitleText = MenuType.현장정보_재등록_이력.GetDisplayAttributeInfo(DisplayAttrType.Description);
+            this.TitleText = MenuType.현장정보_재등록_이력.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
 
             this.MainVM = ViewModelMain.Instance;
             this.UserInfo = this.MainVM.AppConfig.UserInfo;
@@ -316,7 +316,7 @@ namespace NorveVio
                 // the server). Any other result, including cancel, ends the method without
                 // exporting.
                 var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, Buttons: new List<string>() { "현재", "전체", "취소" });
-                if (result.Value == DialogReturnType.Y)
+                if (result.Value == DialogReturnType.OK)
                 {
                     //단건
                     string? filepath = UtilExcel.OpenExcelSaveDialog("현장정보재등록이력_현재");
@@ -358,7 +358,7 @@ namespace NorveVio
                     return;
                 }
 
-                if (result.Value == DialogReturnType.N)
+                if (result.Value == DialogReturnType.APPLY)
                 {
                     //버튼이 '전체'임에도 서버에서 데이터를 가져오는 과정은 내부 처리 결과에 따라 '현재 페이지'만 출력될수도 있음
                     string? filepath = UtilExcel.OpenExcelSaveDialog("현장정보재등록이력_전체");
@@ -384,7 +384,7 @@ namespace NorveVio
                             // requested by number from a fresh query built on the current
                             // QueryParameterVM.
                             var param = new PaginationQueryItemViewModel<SiteInfoReRegistHistoryQueryParameterDtoViewModel>(
-                                PageMoveType.FIRST, 0, page, pageSize: 500,
+                                PageMoveType.FirstPage, 0, page, pageSize: 500,
                                 this.QueryParameterVM)
                                 { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
@@ -594,7 +594,7 @@ namespace NorveVio
                     // Items from these maintenance kinds (reinstall, meter type or carrier change)
                     // open the A/S history screen. Every other kind opens the general maintenance
                     // detail view.
-                    if (kind == MngType.AS타입미터또는통신사변경 || kind == MngType.AS통신사또는타입변경 || kind == MngType.철거후재설치 || kind == MngType.이설후재설치 || kind == MngType.재설치)
+                    if (kind == MngType.AS요청 || kind == MngType.AS승인 || kind == MngType.AS거절 || kind == MngType.AS처리 || kind == MngType.AS이력)
                     {
                         var sudList = new List<SuyonggaTotalInfoDtoViewModel>() { selected };
                         var queryParameter = new AfterServiceItemDetailViewQueryParameterDtoViewModel(null)
@@ -796,7 +796,7 @@ namespace NorveVio
 
                         var showParam = new ReRegistSiteInfoQueryParameterDtoViewModel(null)
                         {
-                            EditMode = EditModeType.None,
+                            EditMode = EditModeType.VIEW,
                             SuyPkMain = suyPkMain,
                             ReRegistKey = reRegistKey,
                             GrantStatus = approvalStatus,
@@ -810,15 +810,15 @@ namespace NorveVio
                         {
                             var r = DialogManager.Confirm(Overlay, $"선택 된 수용가에 대한 재등록 정보 이력이 있습니다. 변경을 원하시면 수정화면에서 변경해주세요.",
                                 ["수정 바로가기", "취소"]);
-                            if(r == DialogReturnType.Y)
+                            if(r == DialogReturnType.OK)
                             {
-                                showParam.EditMode = EditModeType.Edit;
+                                showParam.EditMode = EditModeType.MODIFY;
                                 await Overlay.RequestMenu(MenuType.현장정보_재등록, parameter: showParam);
                             }
                            
                             return;
                         }
-                        showParam.EditMode = EditModeType.Create;
+                        showParam.EditMode = EditModeType.NEW;
                         await Overlay.RequestMenu(MenuType.현장정보_재등록, parameter: showParam);
                     }
                     else
@@ -889,7 +889,7 @@ namespace NorveVio
                     
                     if (reRegistKeyList.Any(i => i == null))
                     {
-                        Overlay.ToastAsync("재등록 키 정보가 없는 항목이  있습니다!", enNotiLevel: NotiLevel.WARN);
+                        Overlay.ToastAsync("재등록 키 정보가 없는 항목이  있습니다!", enNotiLevel: NotiLevel.IMPORTANT);
                     }
 
                     // The count in the confirmation includes the rows without a key.
@@ -911,7 +911,7 @@ namespace NorveVio
 
                             progress?.Report(Res.common_Begin);
 
-                            var queryResult = await MainVM.DataQueryMeterUnitReRegisterGrant(reRegistKeyList, SetType.GRANT, true, true);
+                            var queryResult = await MainVM.DataQueryMeterUnitReRegisterGrant(reRegistKeyList, SetType.UPDATE, true, true);
                             var runResult = queryResult.QueryResult;
                             if (runResult.IsSuccess)
                             {
@@ -1002,7 +1002,7 @@ namespace NorveVio
 
                     var param = new ReRegistSiteInfoQueryParameterDtoViewModel(null)
                     {
-                        EditMode = EditModeType.Create,
+                        EditMode = EditModeType.NEW,
                         TargetSuyonggaInfo = sudInfo,
                         SuyPkMain = suyPkMain,
                         ReRegistKey = reRegistKey,
@@ -1054,7 +1054,7 @@ namespace NorveVio
                 // The form template is looked up per customer site, under the folder keyed by the
                 // site's DataTypeKey. If the file is missing, the export stops before any dialog
                 // is shown.
-                var dataFormPath = Path.Combine("Data\\서식\\계량기현장정보재등록출력\\", MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.DataTypeKey), filename);
+                var dataFormPath = Path.Combine("Data\\서식\\계량기현장정보재등록출력\\", MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME), filename);
                 if (string.IsNullOrWhiteSpace(dataFormPath) || File.Exists(dataFormPath) == false)
                 {
                     DialogManager.Alert(Overlay, "서식정보가 없거나 준비중입니다.");
@@ -1076,12 +1076,12 @@ namespace NorveVio
                 var moveResult = DialogManager.ConfirmAlt(Overlay, warnmsg, null, true, Buttons: new List<string>() { "예", "아니오", "취소" });
                 // Y opens the meter replacement history screen and ends the export, N continues to
                 // the form export, and any other answer cancels.
-                if (moveResult.Value == DialogReturnType.Y) // 예: 메뉴이동 - > 계량기 교체결과 이력
+                if (moveResult.Value == DialogReturnType.OK) // 예: 메뉴이동 - > 계량기 교체결과 이력
                 {
                     await Overlay.RequestMenu(MenuType.계량기작업결과이력);
                     return;
                 }
-                else if (moveResult.Value == DialogReturnType.N)
+                else if (moveResult.Value == DialogReturnType.APPLY)
                 {
                     var s = "<StackPanel xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' \r\n" +
                                                  "xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' Orientation='Vertical' Margin='8' \r\n" +
@@ -1102,7 +1102,7 @@ namespace NorveVio
                     var dcre = DialogManager.ConfirmAlt(Overlay, s, null, true, Buttons: new List<string>() { "선택", "전체", "취소" });
                     // Y exports the checked rows and N exports every page of the current query.
                     // Any other answer does nothing.
-                    if (dcre.Value == DialogReturnType.Y) // 선택: 선택된 수용가 Export
+                    if (dcre.Value == DialogReturnType.OK) // 선택: 선택된 수용가 Export
                     {
                         if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                         {
@@ -1117,7 +1117,7 @@ namespace NorveVio
 
                         // Only rows with ApprovalStatus 승인완료 are written. Checked rows in any
                         // other status are dropped without a message.
-                        var ExportSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where(c => c.ReRegistSiteInfo.ApprovalStatus == ApprovalStatus.승인완료);
+                        var ExportSuyonggaList = SuyonggaTotalInfoListVM.CheckedRawItems.Where(c => c.ReRegistSiteInfo.ApprovalStatus == ApprovalStatus.승인);
 
                         if (!ExportSuyonggaList.Any())
                         {
@@ -1154,7 +1154,7 @@ namespace NorveVio
                         if (result && ExportSuyonggaList.Any())
                         {
                             // 다운로드 성공 시 업데이트 치기
-                            var runResult = (await MainVM.DataQueryMeterUnitReRegistResultExportData(ExportSuyonggaList, MeterModNotiType.CHANGE, UserInfo.UserSeqId)).QueryResult;
+                            var runResult = (await MainVM.DataQueryMeterUnitReRegistResultExportData(ExportSuyonggaList, MeterModNotiType.요금, UserInfo.UserSeqId)).QueryResult;
                             if (runResult.IsSuccess)
                             {
                                 Overlay.ToastAsync("반영일자 업데이트 성공");
@@ -1169,7 +1169,7 @@ namespace NorveVio
                         }
 
                     }
-                    else if (dcre.Value == DialogReturnType.N) // 전체: 조회결과 전체 Export
+                    else if (dcre.Value == DialogReturnType.APPLY) // 전체: 조회결과 전체 Export
                     {
                         filename = $"재등록반영요청자료(요금)_전체";
                         string? filepath = UtilExcel.OpenExcelSaveDialog(filename);
@@ -1187,7 +1187,7 @@ namespace NorveVio
                             foreach (var page in pages)
                             {
                                 var param = new PaginationQueryItemViewModel<SiteInfoReRegistHistoryQueryParameterDtoViewModel>(
-                                    PageMoveType.FIRST, 0, page, pageSize: 500,
+                                    PageMoveType.FirstPage, 0, page, pageSize: 500,
                                     this.QueryParameterVM)
                                 { AsAsync = true };
                                 progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
@@ -1198,7 +1198,7 @@ namespace NorveVio
                                     // The approval filter is applied page by page. Only approved
                                     // rows from successful pages are gathered, so the files can be
                                     // fewer rows than the query total.
-                                    var wait = exp.Where(c => c.ReRegistSiteInfo.ApprovalStatus == ApprovalStatus.승인완료);
+                                    var wait = exp.Where(c => c.ReRegistSiteInfo.ApprovalStatus == ApprovalStatus.승인);
                                     LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", enLogType: LanvoRix.LogType.ERROR);
 
                                     if (!exp.IsNullOrEmpty())
@@ -1262,7 +1262,7 @@ namespace NorveVio
                             if (successCt > 0 && ExportSuyonggaList.Any())
                             {
                                 // 다운로드 성공 시 업데이트 치기
-                                var runResult = (await MainVM.DataQueryMeterUnitReRegistResultExportData(ExportSuyonggaList, MeterModNotiType.CHANGE, UserInfo.UserSeqId)).QueryResult;
+                                var runResult = (await MainVM.DataQueryMeterUnitReRegistResultExportData(ExportSuyonggaList, MeterModNotiType.요금, UserInfo.UserSeqId)).QueryResult;
                                 if (runResult.IsSuccess)
                                 {
                                     Overlay.ToastAsync("반영일자 업데이트 성공");
@@ -1394,7 +1394,7 @@ namespace NorveVio
 
                         // 전체페이지가 갱신되지 않은 상태에서 마지막 페이지를 요청해서 추가 요청이 발생하지 않도록 print count 조회가 필요함 
                         LastPageQueryParam = new PaginationQueryItemViewModel<SiteInfoReRegistHistoryQueryParameterDtoViewModel>(
-                                PageMoveType.FIRST, 0, 1, pageSize: 100,
+                                PageMoveType.FirstPage, 0, 1, pageSize: 100,
                                 QueryParameterVM)
                         { AsAsync = false };
                         // The page command runs on a worker thread. AsAsync is false, so the call
@@ -1722,18 +1722,18 @@ namespace NorveVio
 
             // Pending changes are rows marked ADD or CANCEL. The flag is recomputed over all raw
             // items, not only the row that changed.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADD || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.CANCEL);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
             if (IsDirty)
             {
-                var checkedCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADD || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.CANCEL);
+                var checkedCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
                 // The add list is assigned before the remove list, because the remove setter reads
                 // ShowBookMarkGroupPopup, which is set by the add setter.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.ADD);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var newAdd = SuyonggaInfoListToBookmarkAdd.Count();
 
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.CANCEL);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var newDel = SuyonggaInfoListToBookmarkRemove.Count();
 
                 var changeCount = new List<string>();

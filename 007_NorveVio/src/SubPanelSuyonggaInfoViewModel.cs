@@ -472,7 +472,7 @@ namespace NorveVio
             {
                 if (!CanTabSelectionChanged(obj)) return;
 
-                LogUtil.AddLog($" 탭 선택: 수용가정보 / 사업정보: obj={obj} / IsDetailInfoSelected={IsDetailInfoSelected} / IsManagementHistoryNotSelected={IsManagementHistoryNotSelected}", LogType.VERBOSE);
+                LogUtil.AddLog($" 탭 선택: 수용가정보 / 사업정보: obj={obj} / IsDetailInfoSelected={IsDetailInfoSelected} / IsManagementHistoryNotSelected={IsManagementHistoryNotSelected}", LogType.DEBUG);
 
                 // Only the non-detail tab starts the query, so switching back to detail costs
                 // nothing.
@@ -529,7 +529,7 @@ namespace NorveVio
             {
                 if (!CanBasicInfo(obj)) return;
 
-                LogUtil.AddLog($" 기본정보 토글 버튼 클릭: obj={obj} / IsDetailInfoSelected={IsDetailInfoSelected} / IsManagementHistoryNotSelected={IsManagementHistoryNotSelected}", LogType.VERBOSE);
+                LogUtil.AddLog($" 기본정보 토글 버튼 클릭: obj={obj} / IsDetailInfoSelected={IsDetailInfoSelected} / IsManagementHistoryNotSelected={IsManagementHistoryNotSelected}", LogType.DEBUG);
 
                 // When the detail tab is already selected there is nothing to do. Otherwise the
                 // method also does nothing further, so this command only logs.
@@ -568,7 +568,7 @@ namespace NorveVio
             {
                 if (!CanHistoryInfo(obj)) return;
 
-                LogUtil.AddLog($" 관리이력 토글 버튼 클릭: obj={obj} / IsDetailInfoSelected={IsDetailInfoSelected} / IsManagementHistoryNotSelected={IsManagementHistoryNotSelected}", LogType.VERBOSE);
+                LogUtil.AddLog($" 관리이력 토글 버튼 클릭: obj={obj} / IsDetailInfoSelected={IsDetailInfoSelected} / IsManagementHistoryNotSelected={IsManagementHistoryNotSelected}", LogType.DEBUG);
 
                 if (SuyonggaTotalInfo == null)
                 {
@@ -674,7 +674,7 @@ namespace NorveVio
 
                 if (ParentViewModel is SuyonggaInfoBySuyonggaViewModel)
                 {
-                    (ParentViewModel as IOverlay)?.ToastAsync("수용가별 종합정보 화면입니다!", NotiLevel.Warn);
+                    (ParentViewModel as IOverlay)?.ToastAsync("수용가별 종합정보 화면입니다!", NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -766,7 +766,7 @@ namespace NorveVio
 
                 if (ParentViewModel is RemoteUnitInfoBySuyonggaViewModel)
                 {
-                    (ParentViewModel as IOverlay)?.ToastAsync("수용가별 종합정보 화면입니다!", NotiLevel.Warn);
+                    (ParentViewModel as IOverlay)?.ToastAsync("수용가별 종합정보 화면입니다!", NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -951,7 +951,7 @@ namespace NorveVio
                 // the location map uses a dialog.
                 if (meterUnitInfo == null || meterUnitInfo.GisX == 0 || meterUnitInfo.GisY == 0)
                 {
-                    (ParentViewModel as IOverlay)?.ToastAsync("계량기 좌표정보가 없습니다.!", NotiLevel.Warn);
+                    (ParentViewModel as IOverlay)?.ToastAsync("계량기 좌표정보가 없습니다.!", NotiLevel.IMPORTANT);
                     return;
                 }
 

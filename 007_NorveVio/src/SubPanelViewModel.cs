@@ -80,7 +80,7 @@ namespace NorveVio
                 // changed since.
                 if (SetProperty(ref _customerSite, value))
                 {
-                    CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                    CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
                     // With no main VM the titles keep their Res defaults; only seven of the titles
                     // are copied here, the others (SiGunGu, MeterMan, Caliber, BusinessSector,
@@ -288,7 +288,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog("서브패널  토글", LogType.Information);
+                LogUtil.AddLog("서브패널  토글", LogType.INFO);
 
                 // Each call flips the open state, so two calls in a row bring the panel back to
                 // where it started.
@@ -305,7 +305,7 @@ namespace NorveVio
             {
                 // Any exception is logged and swallowed, so a failing toggle never reaches the UI
                 // thread's handler; the open state may already have flipped by then.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 

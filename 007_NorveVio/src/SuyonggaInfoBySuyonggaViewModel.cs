@@ -650,7 +650,7 @@ namespace NorveVio
 
 				await RunActionInProgressAsync(async (progress) => {
 					
-					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 					progress?.Report($"{Res.common_Excel}: " + Res.common_Begin);
 
 					List<Dictionary<string, string>> dics = new List<Dictionary<string, string>>();
@@ -687,7 +687,7 @@ namespace NorveVio
 					progress?.Report($"{Res.common_Excel}: " + Res.common_End);
 				}, "", true, false, false, true);
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 				return;
 			}
 		}
@@ -711,7 +711,7 @@ namespace NorveVio
 
 				await QueryAsync(QueryParameterVM);
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -739,7 +739,7 @@ namespace NorveVio
 
 				var Tmp = ColumnSelectorVM.DataGridColumnFilterListVM;
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -772,14 +772,14 @@ namespace NorveVio
 				// When only removals are pending, they are saved straight away. Otherwise, when
 				// the popup is showing, the combined set opens the interest-group form.
 				if(HasOnlyRemoveItems) {
-					LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+					LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
 					// 관심그룹 삭제
 					await RunActionInProgressAsync(async (progress) => {
-						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 						progress?.Report($"{Res.common_Delete}: " + Res.common_Begin);
 						var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove,
-							SetType.REMOVE, true, true, false);
+							SetType.DELETE, true, true, false);
 
 						if(result.QueryResult.IsSuccess) {
 							var successList = result.ResultData.SuccessList;
@@ -796,7 +796,7 @@ namespace NorveVio
 								+ "- " + result.QueryResult.ResultCode + $"({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})" + Environment.NewLine
 								+ "- " + result.QueryResult.Reason;
 
-							LogUtil.AddLog(errorLog, LogType.Error);
+							LogUtil.AddLog(errorLog, LogType.ERROR);
 							// The alert is posted to the UI thread because this lambda may run
 							// elsewhere.
 							BeginInvoke(() => {
@@ -814,13 +814,13 @@ namespace NorveVio
 						throw new System.Reflection.TargetParameterCountException("bookmarkTargetItems count is 0");
 					}
 
-					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
+					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
 					var uctrl = MainVM.RequestMenu(MenuType.관심그룹,
 						null, false, null, MenuType.수용가별종합정보_수용가정보, bookmarkTargetItems);
 				}
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -853,7 +853,7 @@ namespace NorveVio
 				var overlay = ParentViewModel as IOverlay ?? this.Overlay;
 
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -892,7 +892,7 @@ namespace NorveVio
 					overlay?.ToastAsync(Res.common_NoSelectedItems);
 				}
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -927,7 +927,7 @@ namespace NorveVio
 					// The tuple carries the target list and the create-new mode that the AS
 					// registration screen expects.
 					var uctrl = await this.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null,
-						MenuType.NONE, (NeedCheck: selectedItems, NeedEditMode: EditModeType.CreateNew));
+						MenuType.NONE, (NeedCheck: selectedItems, NeedEditMode: EditModeType.NEW));
 
 				}
 				else {
@@ -936,7 +936,7 @@ namespace NorveVio
 				}
 
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -967,7 +967,7 @@ namespace NorveVio
 					var selectedItems = new List<SuyonggaTotalInfoDtoViewModel> { this.QueryParameterVM.SelectedSuyongga };
 
 					var uctrl = await this.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null,
-						MenuType.NONE, (NeedCheck: selectedItems, NeedEditMode: EditModeType.CreateNew));
+						MenuType.NONE, (NeedCheck: selectedItems, NeedEditMode: EditModeType.NEW));
 				}
 				else {
 					// AS이력 등록 선택건이 없다고 표시
@@ -975,7 +975,7 @@ namespace NorveVio
 				}
 
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -999,7 +999,7 @@ namespace NorveVio
 				}
 				LogUtil.AddLog($" 일단위 수용가 검침이력: obj={obj}");
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1030,7 +1030,7 @@ namespace NorveVio
 					BuildStatus buildStatus = this.QueryParameterVM.SelectedSuyongga.SuyonggaInfo.BuildStatus;
 					// Customers whose install status is removed or lost cannot be excluded here.
 					// The user is told to cancel the installation first.
-					if(buildStatus != BuildStatus.REMOVE && buildStatus != BuildStatus.LOSS) {
+					if(buildStatus != BuildStatus.설치완료 && buildStatus != BuildStatus.AS점검) {
 						var selectedItems = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
 
 						// The screen opens in create-new mode with the exclusion flag set to YES
@@ -1038,9 +1038,9 @@ namespace NorveVio
 						ProjectProhibitSuyonggaQueryParameterDtoViewModel projectProhibitSuyonggaQueryParameterDtoViewModel
 						= new(null) {
 							SuyonggaTotalInfoList = selectedItems,
-							ProjectProhibitStatus = RmProhibitFlag.YES,
+							ProjectProhibitStatus = RmProhibitFlag.원격사업지정금지,
 							SelectedMenuType = MenuType.수용가별종합정보_수용가정보,
-							EditMode = EditModeType.CreateNew
+							EditMode = EditModeType.NEW
 						};
 						
 						await this.Overlay.RequestMenu(MenuType.원격사업_지정금지_사유등록, null, false, null,
@@ -1061,7 +1061,7 @@ namespace NorveVio
 					overlay?.ToastAsync(Res.common_NoSelectedItems);
 				}
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1100,7 +1100,7 @@ namespace NorveVio
 				}
 
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1146,7 +1146,7 @@ namespace NorveVio
 				}
 
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1201,11 +1201,11 @@ namespace NorveVio
 						var reregistKey = selectedSuyongga?.ReRegistSiteInfo?.ReRegistKey;
 
 						//'설치(계량기+단말기) 완료', '유지관리 - 설치 완료', '수용가 정보 등록'
-						if(dataType == MngType.FULLSET_INSTALLED_COMPLETE ||
-							dataType == MngType.FULLSET_INSTALLED_COMPLETE_FOR_MANAGEMENT ||
-							dataType == MngType.MANAGEMENT_COMPLETE ||
-							dataType == MngType.MANAGEMENT_COMPLETE_FOR_MANAGEMENT ||
-							dataType == MngType.NEW_SUYONGGA_REGIST) {
+						if(dataType == MngType.AS요청 ||
+							dataType == MngType.AS승인 ||
+							dataType == MngType.AS거절 ||
+							dataType == MngType.AS처리 ||
+							dataType == MngType.AS이력) {
 
 							var suyonggaList = new List<SuyonggaTotalInfoDtoViewModel> { selectedSuyongga };
 							AfterServiceItemDetailViewQueryParameterDtoViewModel asParam = new(null) {
@@ -1218,7 +1218,7 @@ namespace NorveVio
 							return;
 						}
 						//철거 완료, 멸실 완료
-						else if(dataType == MngType.METER_REMOVE_COMPLETE || dataType == MngType.METER_LOSS_COMPLETE) {
+						else if(dataType == MngType.설비_함_교체 || dataType == MngType.설비_밸브_교체) {
 
 							var mngUnitStr = selectedSuyongga.SuyonggaInfo?.SuyName + "/" + selectedSuyongga.MeterUnitInfo?.MeterUnitId + "/" + selectedSuyongga.MeterUnitInfo?.MeterUnitKey;
 							SuyonggaTotalInfoDtoViewModel tmpSuyonggaTotalInfoDtoViewModel =
@@ -1239,8 +1239,8 @@ namespace NorveVio
 							// Image data counts as output only when the second photo item's save
 							// status is DONE. WAIT, other values or a missing item give false.
 							bool IsDataOut = tmpSuyonggaTotalInfoDtoViewModel.SuyonggaPhotoOutputItem2?.SaveStatus switch {
-								ImgOutStatus.WAIT => (false),
-								ImgOutStatus.DONE => (true),
+								ImgOutStatus.미완료 => (false),
+								ImgOutStatus.완료 => (true),
 								_ => (false)
 							};
 							// A history object is created when the copy has none, so the key, type
@@ -1258,14 +1258,14 @@ namespace NorveVio
 								FacilityType = tmpSuyonggaTotalInfoDtoViewModel.HistoryBySuyonggaMaintenance?.MngType,
 								IsDataOut = IsDataOut,
 								Memo = tmpSuyonggaTotalInfoDtoViewModel.HistoryBySuyonggaMaintenance?.MngNote,
-								EditMode = EditModeType.EditMode
+								EditMode = EditModeType.MODIFY
 							};
 							await this.Overlay.RequestMenu(MenuType.계량기_설비작업_등록, null, false, null,
 								MenuType.NONE, muParam);
 
 						}
 						//민원(해소)접수
-						else if(dataType == MngType.METER_CUSTOMER_COMPLETE_ON_RESOLVING_MIN) {
+						else if(dataType == MngType.현장정보_재등록) {
 							// Resolved-complaint entries use the history's own customer key and
 							// its maintenance key as the re-registration key. They replace the
 							// values taken from the customer.
@@ -1273,7 +1273,7 @@ namespace NorveVio
 							reregistKey = selectedHistory.MaintenanceKey;
 
 							var reReigstSiteInfoQueryParameterDtoViewModel = new ReRegistSiteInfoQueryParameterDtoViewModel(null) {
-								EditMode = EditModeType.CreateNew,
+								EditMode = EditModeType.NEW,
 								TargetSuyonggaInfo = selectedSuyongga,
 								SuyPkMain = suyongKey,
 								ReRegistKey = reregistKey,
@@ -1306,7 +1306,7 @@ namespace NorveVio
 				}
 
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1368,14 +1368,14 @@ namespace NorveVio
 
 						attatchedFilesVM.FileRawDataList.AddRange(cloneThumbList);
 						await overlay?.RunActionInProgressAsync(async (progress) => {
-							LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+							LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 							progress?.Report($"{Res.common_OnQuery}" + ": " + Res.common_Begin);
 
 							// The lookup is by the file group key (CustomKey), so one request
 							// fetches every image in that group.
 							var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(
-										SuyonggaMaintenanceImgSearchType.IMG_RESOURCE, // 이미지 파일
+										SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY, // 이미지 파일
 										selectedFileGroupKey,
 										withHistData: true,
 										needExecuteCommand: true,
@@ -1391,7 +1391,7 @@ namespace NorveVio
 
 									var thumbCount = thumbnailList?.Count() ?? 0;
 									var fileCount = imgList?.Count() ?? 0;
-									LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.Debug);
+									LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.DEBUG);
 
 									// Clearing first means that after a successful query the
 									// viewer holds only the server's images, never a mix with the
@@ -1427,7 +1427,7 @@ namespace NorveVio
 
 						if(!string.IsNullOrWhiteSpace(LogStr)) {
 							IsBusy = false;
-							LogUtil.AddLog(LogStr, LogType.Error);
+							LogUtil.AddLog(LogStr, LogType.ERROR);
 							DialogManager.Alert(Overlay, LogStr);
 						}
 						else {
@@ -1451,7 +1451,7 @@ namespace NorveVio
 					return;
 				}
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1513,7 +1513,7 @@ namespace NorveVio
 
 						attatchedFilesVM.FileRawDataList.AddRange(cloneThumbList);
 						await overlay?.RunActionInProgressAsync(async (progress) => {
-							LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+							LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 							progress?.Report($"{Res.common_OnQuery}" + ": " + Res.common_Begin);
 
@@ -1521,7 +1521,7 @@ namespace NorveVio
 							// groups the files. Its FileKey is only used afterwards to find the
 							// same file again among the results.
 							var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(
-										SuyonggaMaintenanceImgSearchType.IMG_RESOURCE, // 이미지 파일
+										SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY, // 이미지 파일
 										selectedFileGroupKey,
 										withHistData: true,
 										needExecuteCommand: true,
@@ -1537,7 +1537,7 @@ namespace NorveVio
 
 									var thumbCount = thumbnailList?.Count() ?? 0;
 									var fileCount = imgList?.Count() ?? 0;
-									LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.Debug);
+									LogUtil.AddLog($"thumbCount={thumbCount} / fileCount={fileCount}", LogType.DEBUG);
 
 									// On success the thumbnail copies are replaced by the full
 									// image list. The capacity is set to the number returned, so
@@ -1573,7 +1573,7 @@ namespace NorveVio
 
 						if(!string.IsNullOrWhiteSpace(LogStr)) {
 							IsBusy = false;
-							LogUtil.AddLog(LogStr, LogType.Error);
+							LogUtil.AddLog(LogStr, LogType.ERROR);
 							DialogManager.Alert(Overlay, LogStr);
 						}
 						else {
@@ -1598,7 +1598,7 @@ namespace NorveVio
 					return;
 				}
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1671,7 +1671,7 @@ namespace NorveVio
 			}
 
 			if(!string.IsNullOrWhiteSpace(LogStr)) {
-				LogUtil.AddLog(LogStr, LogType.Error);
+				LogUtil.AddLog(LogStr, LogType.ERROR);
 				DialogManager.Alert(Overlay, LogStr);
 			}
 		}
@@ -1829,14 +1829,14 @@ namespace NorveVio
 				}
 				else {
 					await RunActionInProgressAsync(async (progress) => {
-						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 						progress?.Report(Res.common_Begin ?? string.Empty);
 
 						// This always asks for the first page (index 0, page 1) with 100 rows per
 						// page, using the current query parameters. AsAsync is false, so the page
 						// command runs synchronously inside the Task.Run below.
-						this.LastPageQueryParam = new PaginationQueryItemViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel>(PageMoveType.CurrentPage, 0, 1, 100, QueryParameterVM) {
+						this.LastPageQueryParam = new PaginationQueryItemViewModel<SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM) {
 							AsAsync = false
 						};
 						// The page command is pushed onto a worker thread so the progress overlay
@@ -1853,12 +1853,12 @@ namespace NorveVio
 
 				if(!string.IsNullOrWhiteSpace(LogStr)) {
 					IsBusy = false;
-					LogUtil.AddLog(LogStr, LogType.Error);
+					LogUtil.AddLog(LogStr, LogType.ERROR);
 					DialogManager.Alert(Overlay, LogStr);
 				}
 
 			} catch(Exception ex) {
-				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
 				IsBusy = false;
 			} finally {
 				// LogStr is cleared on every exit. Messages collected earlier, including those

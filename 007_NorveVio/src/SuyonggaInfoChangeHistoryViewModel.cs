@@ -60,7 +60,7 @@ namespace NorveVio {
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = null,
-                LayoutType = ControlLayoutType.Horizontal,
+                LayoutType = ControlLayoutType.HORIZONTAL,
                 Title = "검색대상",
                 IsTitleVisible = false,
                 IsBorderVisible = false,
@@ -193,7 +193,7 @@ namespace NorveVio {
                         // Dispose clears a non-null target.
                         this.BeginInvoke(() =>
                         {
-                            Overlay.ToastAsync("대상 수용가가 없습니다!", NotiLevel.Info);
+                            Overlay.ToastAsync("대상 수용가가 없습니다!", NotiLevel.NORMAL);
                         });
                     }
 
@@ -398,7 +398,7 @@ namespace NorveVio {
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -459,7 +459,7 @@ namespace NorveVio {
                         string? errorLog = null;
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                             progress?.Report($"{Res.common_Begin ?? ""}");
 
                             progress?.Report($"유지관리 상세내역 조회");
@@ -494,7 +494,7 @@ namespace NorveVio {
                         // empty message shows nothing.
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
-                            LogUtil.AddLog(errorLog, LogType.Exception);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             DialogManager.Alert(Overlay, errorLog);
                         }
                     }
@@ -505,12 +505,12 @@ namespace NorveVio {
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -556,11 +556,11 @@ namespace NorveVio {
                         // maintenance board detail view.
                         switch (mngType)
                         {
-                            case MngType.철거:
-                            case MngType.변경:
-                            case MngType.회수:
-                            case MngType.재설치:
-                            case MngType.신규설치:
+                            case MngType.AS거절:
+                            case MngType.AS승인:
+                            case MngType.AS처리:
+                            case MngType.AS이력:
+                            case MngType.AS요청:
                                 {
                                     // The after-service view takes a list of targets. Here it is a
                                     // one-element list holding the same customer as
@@ -603,13 +603,13 @@ namespace NorveVio {
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
                 }
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -646,7 +646,7 @@ namespace NorveVio {
                 // shows a toast.
                 if (param.SuyonggaTotalInfo is null)
                 {
-                    Overlay.ToastAsync("대상 수용가가 없습니다!", NotiLevel.Info);
+                    Overlay.ToastAsync("대상 수용가가 없습니다!", NotiLevel.NORMAL);
                 }
                 else
                 {
@@ -666,7 +666,7 @@ namespace NorveVio {
             // block.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Exception);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
 
                 DialogManager.Alert(Overlay, LogStr);
             }
@@ -830,13 +830,13 @@ namespace NorveVio {
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"" +
-                            $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Begin ?? ""}");
 
                         // The page query asks for the total-page mode over pages 1 to 100 of the
                         // current parameters. AsAsync = false makes the list VM run the query
                         // inline on the Task.Run thread below.
-                        var queryVM = new PaginationQueryItemViewModel<MaintenanceManagementChangeHistoryQueryParameterDtoViewModel>(PageMoveType.TotalPage, 0,firstPage: 1, lastPage:100, queryVM: QueryParameterVM)
+                        var queryVM = new PaginationQueryItemViewModel<MaintenanceManagementChangeHistoryQueryParameterDtoViewModel>(PageMoveType.InitPage, 0,firstPage: 1, lastPage:100, queryVM: QueryParameterVM)
                         {
                             AsAsync = false,
                         };
@@ -874,14 +874,14 @@ namespace NorveVio {
                     //다른 조회를 누르기 전에 이미 수행 중인 조회에 대해서만 원상 복구하도록 함
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Exception);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 //다른 조회를 누르기 전에 이미 수행 중인 조회에 대해서만 원상 복구하도록 함
                 IsBusy = false;
@@ -956,7 +956,7 @@ namespace NorveVio {
                     // Column types are collected with repeats and de-duplicated after the scan. A
                     // type is added only when it is both changed and present in ListRowTypeList.
                     var tmpDataList = new List<DataColumnType>();
-                    var targetDataColumnType = DataColumnType.None;
+                    var targetDataColumnType = DataColumnType.NONE;
                     // The scan runs on a pool thread. Only that thread writes tmpDataList, and it
                     // is read only after the await, so no locking is needed.
                     await Task.Run(() =>
@@ -969,7 +969,7 @@ namespace NorveVio {
                             // columns whose own change flags are set count.
                             if (item.IsChangedByCityCdInfo)
                             {
-                                targetDataColumnType = DataColumnType.섹션;
+                                targetDataColumnType = DataColumnType.시군구;
                                 if (ListRowTypeList.Contains(targetDataColumnType))
                                 {
                                     tmpDataList.Add(targetDataColumnType);
@@ -985,68 +985,68 @@ namespace NorveVio {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
 
-                                    targetDataColumnType = DataColumnType.수용가_수용가번호;
+                                    targetDataColumnType = DataColumnType.수용가번호;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
 
-                                    targetDataColumnType = DataColumnType.수용가_수용가명;
+                                    targetDataColumnType = DataColumnType.관리번호;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.수용가_주소_동;
+                                    targetDataColumnType = DataColumnType.수용가명;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.수용가_주소_상세;
+                                    targetDataColumnType = DataColumnType.주소_지번;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.수용가_주소_지번;
+                                    targetDataColumnType = DataColumnType.주소_도로명;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.수용가_전화번호;
+                                    targetDataColumnType = DataColumnType.전화_집;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.수용가_핸드폰번호;
+                                    targetDataColumnType = DataColumnType.전화_휴대폰;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.수용가_메모;
+                                    targetDataColumnType = DataColumnType.메모;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.세대수;
+                                    targetDataColumnType = DataColumnType.가구수;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.검침일자;
+                                    targetDataColumnType = DataColumnType.정례일;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.요금계수;
+                                    targetDataColumnType = DataColumnType.검침주기;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.건물형태;
+                                    targetDataColumnType = DataColumnType.설치현황;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.원격장비설치일자;
+                                    targetDataColumnType = DataColumnType.단말기설치일시;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
@@ -1064,12 +1064,12 @@ namespace NorveVio {
                                     }
                                     if (item.SuyonggaInfo.IsChangedBySuyonggaNumber)
                                     {
-                                        targetDataColumnType = DataColumnType.수용가_수용가번호;
+                                        targetDataColumnType = DataColumnType.수용가번호;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
                                         }
-                                        targetDataColumnType = DataColumnType.수용가_수용가명;
+                                        targetDataColumnType = DataColumnType.관리번호;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1077,7 +1077,7 @@ namespace NorveVio {
                                     }
                                     if (item.SuyonggaInfo.IsChangedBySuyName)
                                     {
-                                        targetDataColumnType = DataColumnType.수용가_주소_동;
+                                        targetDataColumnType = DataColumnType.수용가명;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1085,7 +1085,7 @@ namespace NorveVio {
                                     }
                                     if (item.SuyonggaInfo.IsChangedBySuyAddr2)
                                     {
-                                        targetDataColumnType = DataColumnType.수용가_주소_상세;
+                                        targetDataColumnType = DataColumnType.주소_지번;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1093,7 +1093,7 @@ namespace NorveVio {
                                     }
                                     if (item.SuyonggaInfo.IsChangedBySuyAddr1)
                                     {
-                                        targetDataColumnType = DataColumnType.수용가_주소_지번;
+                                        targetDataColumnType = DataColumnType.주소_도로명;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1101,7 +1101,7 @@ namespace NorveVio {
                                     }
                                     if (item.SuyonggaInfo.IsChangedBySuyTelNo)
                                     {
-                                        targetDataColumnType = DataColumnType.수용가_전화번호;
+                                        targetDataColumnType = DataColumnType.전화_집;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1109,7 +1109,7 @@ namespace NorveVio {
                                     }
                                     if (item.SuyonggaInfo.IsChangedBySuyPhoneNo)
                                     {
-                                        targetDataColumnType = DataColumnType.수용가_핸드폰번호;
+                                        targetDataColumnType = DataColumnType.전화_휴대폰;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1117,7 +1117,7 @@ namespace NorveVio {
                                     }
                                     if (item.SuyonggaInfo.IsChangedBySuyonggaMemo)
                                     {
-                                        targetDataColumnType = DataColumnType.수용가_메모;
+                                        targetDataColumnType = DataColumnType.메모;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1125,7 +1125,7 @@ namespace NorveVio {
                                     }
                                     if (item.SuyonggaInfo.IsChangedByHouseholdCount)
                                     {
-                                        targetDataColumnType = DataColumnType.세대수;
+                                        targetDataColumnType = DataColumnType.가구수;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1133,7 +1133,7 @@ namespace NorveVio {
                                     }
                                     if (item.SuyonggaInfo.IsChangedByMeteringDay)
                                     {
-                                        targetDataColumnType = DataColumnType.검침일자;
+                                        targetDataColumnType = DataColumnType.정례일;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1141,7 +1141,7 @@ namespace NorveVio {
                                     }
                                     if (item.SuyonggaInfo.IsChangedByMeterPeriod)
                                     {
-                                        targetDataColumnType = DataColumnType.요금계수;
+                                        targetDataColumnType = DataColumnType.검침주기;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1149,7 +1149,7 @@ namespace NorveVio {
                                     }
                                     if (item.SuyonggaInfo.IsChangedByBuildStatus)
                                     {
-                                        targetDataColumnType = DataColumnType.건물형태;
+                                        targetDataColumnType = DataColumnType.설치현황;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1157,7 +1157,7 @@ namespace NorveVio {
                                     }
                                     if (item.SuyonggaInfo.IsChangedByRemoteUnitInstallDate)
                                     {
-                                        targetDataColumnType = DataColumnType.원격장비설치일자;
+                                        targetDataColumnType = DataColumnType.단말기설치일시;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1167,7 +1167,7 @@ namespace NorveVio {
                             }
                             if (item.IsChangedByMeterManInfo)
                             {
-                                targetDataColumnType = DataColumnType.검침원ID;
+                                targetDataColumnType = DataColumnType.검침원;
                                 if (ListRowTypeList.Contains(targetDataColumnType))
                                 {
                                     tmpDataList.Add(targetDataColumnType);
@@ -1175,7 +1175,7 @@ namespace NorveVio {
                             }
                             if (item.IsChangedByLocGovCodeInfo)
                             {
-                                targetDataColumnType = DataColumnType.단지;
+                                targetDataColumnType = DataColumnType.구역;
                                 if (ListRowTypeList.Contains(targetDataColumnType))
                                 {
                                     tmpDataList.Add(targetDataColumnType);
@@ -1183,7 +1183,7 @@ namespace NorveVio {
                             }
                             if (item.IsChangedByBlockInfo)
                             {
-                                targetDataColumnType = DataColumnType.동;
+                                targetDataColumnType = DataColumnType.블록;
                                 if (ListRowTypeList.Contains(targetDataColumnType))
                                 {
                                     tmpDataList.Add(targetDataColumnType);
@@ -1191,7 +1191,7 @@ namespace NorveVio {
                             }
                             if (item.IsChangedBySmallBlockInfo)
                             {
-                                targetDataColumnType = DataColumnType.소블록;
+                                targetDataColumnType = DataColumnType.소규모구역;
                                 if (ListRowTypeList.Contains(targetDataColumnType))
                                 {
                                     tmpDataList.Add(targetDataColumnType);
@@ -1201,7 +1201,7 @@ namespace NorveVio {
                             {
                                 if (item.ProjectCompanyInfoByMeterUnit is null)
                                 {
-                                    targetDataColumnType = DataColumnType.상수도_사업_명;
+                                    targetDataColumnType = DataColumnType.사업_계량기;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
@@ -1211,7 +1211,7 @@ namespace NorveVio {
                                 {
                                     if (item.ProjectCompanyInfoByMeterUnit.IsChangedByProjectName)
                                     {
-                                        targetDataColumnType = DataColumnType.상수도_사업_명;
+                                        targetDataColumnType = DataColumnType.사업_계량기;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1223,82 +1223,82 @@ namespace NorveVio {
                             {
                                 if (item.MeterUnitInfo is null)
                                 {
-                                    targetDataColumnType = DataColumnType.계량기_기물번호;
+                                    targetDataColumnType = DataColumnType.계량기번호;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_제조번호;
+                                    targetDataColumnType = DataColumnType.고유번호;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_수전번호;
+                                    targetDataColumnType = DataColumnType.수전번호;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_계기종류;
+                                    targetDataColumnType = DataColumnType.형식;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_계기형태;
+                                    targetDataColumnType = DataColumnType.종류;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_마개번호;
+                                    targetDataColumnType = DataColumnType.계량기구분;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_전기사양;
+                                    targetDataColumnType = DataColumnType.계량기타입;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_계량기구경;
+                                    targetDataColumnType = DataColumnType.구경;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_정도등계기;
+                                    targetDataColumnType = DataColumnType.급수전상태;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_정도재검사년월일;
+                                    targetDataColumnType = DataColumnType.조정코드;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_공급일자;
+                                    targetDataColumnType = DataColumnType.업종;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_사용시작일시;
+                                    targetDataColumnType = DataColumnType.유효년월;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_납품시_불량계량기_유효기간;
+                                    targetDataColumnType = DataColumnType.계량기교체일_죄종_최초;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_교차시_불량계량기_유효기간;
+                                    targetDataColumnType = DataColumnType.하자만료일시_계량기;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_메모;
+                                    targetDataColumnType = DataColumnType.계량기위치;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.고지서_품번;
+                                    targetDataColumnType = DataColumnType.물건번호;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
@@ -1309,13 +1309,13 @@ namespace NorveVio {
                                 {
                                     if (item.MeterUnitInfo.IsChangedByMeterSerialNumber)
                                     {
-                                        targetDataColumnType = DataColumnType.계량기_기물번호;
+                                        targetDataColumnType = DataColumnType.계량기번호;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
                                         }
 
-                                        targetDataColumnType = DataColumnType.계량기_제조번호;
+                                        targetDataColumnType = DataColumnType.고유번호;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1323,7 +1323,7 @@ namespace NorveVio {
                                     }
                                     if (item.MeterUnitInfo.IsChangedByFaucetNumber)
                                     {
-                                        targetDataColumnType = DataColumnType.계량기_수전번호;
+                                        targetDataColumnType = DataColumnType.수전번호;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1331,13 +1331,13 @@ namespace NorveVio {
                                     }
                                     if (item.MeterUnitInfo.IsChangedByMeterType)
                                     {
-                                        targetDataColumnType = DataColumnType.계량기_계기종류;
+                                        targetDataColumnType = DataColumnType.형식;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
                                         }
 
-                                        targetDataColumnType = DataColumnType.계량기_계기형태;
+                                        targetDataColumnType = DataColumnType.종류;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1346,12 +1346,12 @@ namespace NorveVio {
                                     }
                                     if (item.MeterUnitInfo.IsChangedByMeterKind)
                                     {
-                                        targetDataColumnType = DataColumnType.계량기_마개번호;
+                                        targetDataColumnType = DataColumnType.계량기구분;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
                                         }
-                                        targetDataColumnType = DataColumnType.계량기_전기사양;
+                                        targetDataColumnType = DataColumnType.계량기타입;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1359,7 +1359,7 @@ namespace NorveVio {
                                     }
                                     if (item.MeterUnitInfo.IsChangedByCaliber)
                                     {
-                                        targetDataColumnType = DataColumnType.계량기_계량기구경;
+                                        targetDataColumnType = DataColumnType.구경;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1367,12 +1367,12 @@ namespace NorveVio {
                                     }
                                     if (item.MeterUnitInfo.IsChangedByCalibrationCode)
                                     {
-                                        targetDataColumnType = DataColumnType.계량기_정도등계기;
+                                        targetDataColumnType = DataColumnType.급수전상태;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
                                         }
-                                        targetDataColumnType = DataColumnType.계량기_정도재검사년월일;
+                                        targetDataColumnType = DataColumnType.조정코드;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1380,7 +1380,7 @@ namespace NorveVio {
                                     }
                                     if (item.MeterUnitInfo.IsChangedByBusinessSectorCode)
                                     {
-                                        targetDataColumnType = DataColumnType.계량기_공급일자;
+                                        targetDataColumnType = DataColumnType.업종;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1388,7 +1388,7 @@ namespace NorveVio {
                                     }
                                     if (item.MeterUnitInfo.IsChangedByMeterExpireDate)
                                     {
-                                        targetDataColumnType = DataColumnType.계량기_사용시작일시;
+                                        targetDataColumnType = DataColumnType.유효년월;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1398,7 +1398,7 @@ namespace NorveVio {
                                     // marks the same column.
                                     if (item.MeterUnitInfo.IsChangedByMeterTransferDate || item.MeterUnitInfo.IsChangedByMeterInstallDate)
                                     {
-                                        targetDataColumnType = DataColumnType.계량기_납품시_불량계량기_유효기간;
+                                        targetDataColumnType = DataColumnType.계량기교체일_죄종_최초;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1406,7 +1406,7 @@ namespace NorveVio {
                                     }
                                     if (item.MeterUnitInfo.IsChangedByDefectExpirationDate)
                                     {
-                                        targetDataColumnType = DataColumnType.계량기_교차시_불량계량기_유효기간;
+                                        targetDataColumnType = DataColumnType.하자만료일시_계량기;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1414,7 +1414,7 @@ namespace NorveVio {
                                     }
                                     if (item.MeterUnitInfo.IsChangedByNote)
                                     {
-                                        targetDataColumnType = DataColumnType.계량기_메모;
+                                        targetDataColumnType = DataColumnType.계량기위치;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1422,7 +1422,7 @@ namespace NorveVio {
                                     }
                                     if (item.MeterUnitInfo.IsChangedByItemNumber)
                                     {
-                                        targetDataColumnType = DataColumnType.고지서_품번;
+                                        targetDataColumnType = DataColumnType.물건번호;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1432,7 +1432,7 @@ namespace NorveVio {
                             }
                             if (item.IsChangedByMeterModelInfo)
                             {
-                                targetDataColumnType = DataColumnType.계량기형식_적용시작일;
+                                targetDataColumnType = DataColumnType.제조사;
                                 if (ListRowTypeList.Contains(targetDataColumnType))
                                 {
                                     tmpDataList.Add(targetDataColumnType);
@@ -1440,7 +1440,7 @@ namespace NorveVio {
                             }
                             if (item.IsChangedByMeterUnitAsCompanyInfo)
                             {
-                                targetDataColumnType = DataColumnType.계량기_AS_사업_명;
+                                targetDataColumnType = DataColumnType.계량기업체_AS;
                                 if (ListRowTypeList.Contains(targetDataColumnType))
                                 {
                                     tmpDataList.Add(targetDataColumnType);
@@ -1450,13 +1450,13 @@ namespace NorveVio {
                             {
                                 if (item.ProjectCompanyInfo is null)
                                 {
-                                    targetDataColumnType = DataColumnType.사업명;
+                                    targetDataColumnType = DataColumnType.사업;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
 
-                                    targetDataColumnType = DataColumnType.건설회사_명;
+                                    targetDataColumnType = DataColumnType.단말기업체_구축사;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
@@ -1466,7 +1466,7 @@ namespace NorveVio {
                                 {
                                     if (item.ProjectCompanyInfo.IsChangedByProjectName)
                                     {
-                                        targetDataColumnType = DataColumnType.사업명;
+                                        targetDataColumnType = DataColumnType.사업;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1474,7 +1474,7 @@ namespace NorveVio {
                                     }
                                     if (item.ProjectCompanyInfo.IsChangedByBuildCompanyName)
                                     {
-                                        targetDataColumnType = DataColumnType.건설회사_명;
+                                        targetDataColumnType = DataColumnType.단말기업체_구축사;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1486,7 +1486,7 @@ namespace NorveVio {
                             {
                                 if (item.CompanyTypeDtoInfo is null)
                                 {
-                                    targetDataColumnType = DataColumnType.회사_유형_명;
+                                    targetDataColumnType = DataColumnType.단말기업체_제조사;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
@@ -1497,7 +1497,7 @@ namespace NorveVio {
                                 {
                                     if (item.CompanyTypeDtoInfo.IsChangedByCompanyName)
                                     {
-                                        targetDataColumnType = DataColumnType.회사_유형_명;
+                                        targetDataColumnType = DataColumnType.단말기업체_제조사;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1509,42 +1509,42 @@ namespace NorveVio {
                             {
                                 if (item.RemoteUnitInfo is null)
                                 {
-                                    targetDataColumnType = DataColumnType.원격장비_디스플레이_유형;
+                                    targetDataColumnType = DataColumnType.단말기타입;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.원격장비_AIMIR_ID;
+                                    targetDataColumnType = DataColumnType.일련번호;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.원격장비_통신_모뎀_IMEI_UUID_번호;
+                                    targetDataColumnType = DataColumnType.IMEI_UUID;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.계량기_정도재검사년월일;
+                                    targetDataColumnType = DataColumnType.조정코드;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.원격장비_USIM_전화번호;
+                                    targetDataColumnType = DataColumnType.DEVICE_LOGGER_KEY;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.원격장비_CTN_전화번호;
+                                    targetDataColumnType = DataColumnType.CTN;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.원격장비_불량기기_유효기간;
+                                    targetDataColumnType = DataColumnType.하자만료일시_단말기;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.원격장비_불량기기_사유;
+                                    targetDataColumnType = DataColumnType.하자만료일시_단말기_적용;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
@@ -1555,7 +1555,7 @@ namespace NorveVio {
                                 {
                                     if (item.RemoteUnitInfo.IsChangedByDisplayType)
                                     {
-                                        targetDataColumnType = DataColumnType.원격장비_디스플레이_유형;
+                                        targetDataColumnType = DataColumnType.단말기타입;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1563,7 +1563,7 @@ namespace NorveVio {
                                     }
                                     if (item.RemoteUnitInfo.IsChangedBySerialNumber)
                                     {
-                                        targetDataColumnType = DataColumnType.원격장비_AIMIR_ID;
+                                        targetDataColumnType = DataColumnType.일련번호;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1571,14 +1571,14 @@ namespace NorveVio {
                                     }
                                     if (item.RemoteUnitInfo.IsChangedByImeiUuid)
                                     {
-                                        targetDataColumnType = DataColumnType.원격장비_통신_모뎀_IMEI_UUID_번호;
+                                        targetDataColumnType = DataColumnType.IMEI_UUID;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
                                         }
 
 
-                                        targetDataColumnType = DataColumnType.계량기_정도재검사년월일;
+                                        targetDataColumnType = DataColumnType.조정코드;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1586,7 +1586,7 @@ namespace NorveVio {
                                     }
                                     if (item.RemoteUnitInfo.IsChangedByDisplayType)
                                     {
-                                        targetDataColumnType = DataColumnType.원격장비_USIM_전화번호;
+                                        targetDataColumnType = DataColumnType.DEVICE_LOGGER_KEY;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1594,7 +1594,7 @@ namespace NorveVio {
                                     }
                                     if (item.RemoteUnitInfo.IsChangedByCtn)
                                     {
-                                        targetDataColumnType = DataColumnType.원격장비_CTN_전화번호;
+                                        targetDataColumnType = DataColumnType.CTN;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1602,7 +1602,7 @@ namespace NorveVio {
                                     }
                                     if (item.RemoteUnitInfo.IsChangedByDefectExpirationDate)
                                     {
-                                        targetDataColumnType = DataColumnType.원격장비_불량기기_유효기간;
+                                        targetDataColumnType = DataColumnType.하자만료일시_단말기;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1610,7 +1610,7 @@ namespace NorveVio {
                                     }
                                     if (item.RemoteUnitInfo.IsChangedByDefectExpirationDateByApply)
                                     {
-                                        targetDataColumnType = DataColumnType.원격장비_불량기기_사유;
+                                        targetDataColumnType = DataColumnType.하자만료일시_단말기_적용;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1622,7 +1622,7 @@ namespace NorveVio {
                             {
                                 if (item.CompanyInfoDtoInfo is null)
                                 {
-                                    targetDataColumnType = DataColumnType.통신사;
+                                    targetDataColumnType = DataColumnType.통신타입;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
@@ -1637,7 +1637,7 @@ namespace NorveVio {
                                 {
                                     if (item.CompanyInfoDtoInfo.IsChangedByIspCommType)
                                     {
-                                        targetDataColumnType = DataColumnType.통신사;
+                                        targetDataColumnType = DataColumnType.통신타입;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1657,12 +1657,12 @@ namespace NorveVio {
                             {
                                 if (item.HistoryBySuyonggaMaintenance is null)
                                 {
-                                    targetDataColumnType = DataColumnType.관리_노트_INDEX_명;
+                                    targetDataColumnType = DataColumnType.특이사항;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
-                                    targetDataColumnType = DataColumnType.관리_노트;
+                                    targetDataColumnType = DataColumnType.특이내용;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
@@ -1672,7 +1672,7 @@ namespace NorveVio {
                                 {
                                 if (item.HistoryBySuyonggaMaintenance.IsChangedByMngNoteIndexDisplayName)
                                     {
-                                        targetDataColumnType = DataColumnType.관리_노트_INDEX_명;
+                                        targetDataColumnType = DataColumnType.특이사항;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1680,7 +1680,7 @@ namespace NorveVio {
                                     }
                                     if (item.HistoryBySuyonggaMaintenance.IsChangedByMngNote)
                                     {
-                                        targetDataColumnType = DataColumnType.관리_노트;
+                                        targetDataColumnType = DataColumnType.특이내용;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1692,13 +1692,13 @@ namespace NorveVio {
                             {
                                 if (item.ProjectSuyonggaInfo is null)
                                 {
-                                    targetDataColumnType = DataColumnType.AS_회사_유형_명;
+                                    targetDataColumnType = DataColumnType.단말기업체_AS;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
                                     }
 
-                                    targetDataColumnType = DataColumnType.원격장비사용자ID;
+                                    targetDataColumnType = DataColumnType.단말기작업자;
                                     if (ListRowTypeList.Contains(targetDataColumnType))
                                     {
                                         tmpDataList.Add(targetDataColumnType);
@@ -1708,7 +1708,7 @@ namespace NorveVio {
                                 {
                                     if (item.ProjectSuyonggaInfo.IsChangedByAsCompanyName)
                                     {
-                                        targetDataColumnType = DataColumnType.AS_회사_유형_명;
+                                        targetDataColumnType = DataColumnType.단말기업체_AS;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1716,7 +1716,7 @@ namespace NorveVio {
                                     }
                                     if (item.ProjectSuyonggaInfo.IsChangedByRmUnitUserInfo)
                                     {
-                                        targetDataColumnType = DataColumnType.원격장비사용자ID;
+                                        targetDataColumnType = DataColumnType.단말기작업자;
                                         if (ListRowTypeList.Contains(targetDataColumnType))
                                         {
                                             tmpDataList.Add(targetDataColumnType);
@@ -1816,7 +1816,7 @@ namespace NorveVio {
             {
                 TargetSuyonggaInfo = null;
 
-                LogUtil.AddLog(result.Reason ?? "", LogType.Exception);
+                LogUtil.AddLog(result.Reason ?? "", LogType.ERROR);
             }
         }
 
@@ -1839,7 +1839,7 @@ namespace NorveVio {
             }
             else
             {
-                Overlay.ToastAsync("선택 수용가 정보가 없습니다!", NotiLevel.Info);
+                Overlay.ToastAsync("선택 수용가 정보가 없습니다!", NotiLevel.NORMAL);
             }
         }
         #endregion Events

@@ -57,7 +57,7 @@ namespace NorveVio
                 if (this.SetProperty(ref _customerSite, value))
                 {
                     // 수용가 사이트 명
-                    this.CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.Name);
+                    this.CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
                     // 21.09.28 - 현대화 사업소번호 추가
                     this.SuyonggaNumber = Util.FormatBySuyonggaNumber(this.SuyPk2, this._customerSite, true);
@@ -87,7 +87,7 @@ namespace NorveVio
                         // This case is identical to the default branch. It re-derives every number
                         // from SuyPkFull and SuyPk2, and it is the only explicit case that also
                         // sets ThingNumber, FaucetNumber and the customer-number caption.
-                        case ServerCode._110000 or ServerCode._119999:   // 현대화 사업소(021...)
+                        case ServerCode.인천 or ServerCode.인천_외부:   // 현대화 사업소(021...)
                             this.SuyonggaNumber = Util.FormatBySuyonggaNumber(this.SuyPkFull, this._customerSite, true);
                             this.CustomerNumber = Util.FormatByCustomerNumber(this.SuyPk2, this._customerSite);
                             this.SuyonggaNumberInput = Util.FormatBySuyonggaNumber(this.SuyPkFull, this._customerSite, false);
@@ -109,7 +109,7 @@ namespace NorveVio
                         // CustomerNumber is not recomputed in this case. The title therefore shows
                         // whatever CustomerNumber already held, which may be empty or left over
                         // from an earlier site.
-                        case ServerCode._200000 or ServerCode._229999 or ServerCode._279999:   // RM 사업소(022...)
+                        case ServerCode.부천 or ServerCode.부천_외부 or ServerCode.부천_운영:   // RM 사업소(022...)
                             this.SuyonggaNumber = Util.FormatBySuyonggaNumber(this.SuyPkFull, this._customerSite, true);
                             // This must stay after any CustomerNumber assignment you add, because
                             // the title copies the current value at this point.
@@ -124,7 +124,7 @@ namespace NorveVio
                             break;
                         // This case changes only captions. SuyonggaNumber and SuyonggaNumberTitle
                         // keep the SuyPk2-based values set before the switch.
-                        case ServerCode._700000 or ServerCode._719999:   // 한강유역(032...)
+                        case ServerCode.시흥 or ServerCode.시흥_외부:   // 한강유역(032...)
                             this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                             this.MeterUnitTypeTitle = Res.common_Type2;
@@ -134,7 +134,7 @@ namespace NorveVio
                             break;
                         // This case changes captions only, and the number fields keep the
                         // SuyPk2-based formatting.
-                        case ServerCode._500000 or ServerCode._519999 or ServerCode._599999:
+                        case ServerCode.고양 or ServerCode.고양_외부 or ServerCode.고양_DMZ:
                             this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                             this.MeterUnitTypeTitle = Res.common_Type;
@@ -143,7 +143,7 @@ namespace NorveVio
 
                             break;
                         // This case changes captions only. The caption set matches the case above.
-                        case ServerCode._600000 or ServerCode._619999 or ServerCode._699999:   // 팔당유역(062...)
+                        case ServerCode.구리 or ServerCode.구리_외부 or ServerCode.구리_DMZ:   // 팔당유역(062...)
                             this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                             this.MeterUnitTypeTitle = Res.common_Type;
@@ -152,7 +152,7 @@ namespace NorveVio
 
                             break;
                         // This case changes captions only.
-                        case ServerCode._1200000 or ServerCode._1299999:   // 춘천권(065...)
+                        case ServerCode.충주 or ServerCode.충주_외부:   // 춘천권(065...)
                             this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                             this.MeterUnitTypeTitle = Res.common_Type;
@@ -163,7 +163,7 @@ namespace NorveVio
                         // This is the only case that uses the common_Type and
                         // common_MeterUnitCategory captions together with the suyongga-number
                         // caption.
-                        case ServerCode._400000 or ServerCode._449999:   // 수도권서부(036...) : 대곡정수장
+                        case ServerCode.담양 or ServerCode.담양_외부:   // 수도권서부(036...) : 대곡정수장
                             this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                             this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                             this.MeterUnitTypeTitle = Res.common_Type;
@@ -172,7 +172,7 @@ namespace NorveVio
 
                             break;
                         // This case changes captions only.
-                        case ServerCode._1300000 or ServerCode._1399999:
+                        case ServerCode.안성 or ServerCode.안성_외부:
                             this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                             this.MeterUnitTypeTitle = Res.common_Type;
@@ -182,7 +182,7 @@ namespace NorveVio
                             break;
                         // Like the RM case, this reformats from SuyPkFull and copies the existing
                         // CustomerNumber into the title without recomputing it.
-                        case ServerCode._90100:  // 삼송배수지(009010...)
+                        case ServerCode.시연:  // 삼송배수지(009010...)
                             this.SuyonggaNumber = Util.FormatBySuyonggaNumber(this.SuyPkFull, this._customerSite, true);
                             this.SuyonggaNumberTitle = this.CustomerNumber;
                             this.SuyonggaNumberInput = Util.FormatBySuyonggaNumber(this.SuyPkFull, this._customerSite, false);
@@ -194,7 +194,7 @@ namespace NorveVio
 
                             break;
                         // This case changes captions only.
-                        case ServerCode._92000 or ServerCode._92999:   // 송포권(053...)
+                        case ServerCode.개발서버 or ServerCode.포팅서버:   // 송포권(053...)
                             this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                             this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                             this.MeterUnitTypeTitle = Res.common_Type;
@@ -2002,7 +2002,7 @@ namespace NorveVio
                         // BookMarkStat on a change. The explicit assignment covers the case where
                         // IsBookmarked was already false.
                         this.IsBookmarked = false;
-                        this.BookMarkStat = BookMarkStatus.Removed;
+                        this.BookMarkStat = BookMarkStatus.NO;
                         // This return skips the copying below, so a null group never touches the
                         // other bookmark fields.
                         return;
@@ -2012,7 +2012,7 @@ namespace NorveVio
                     // If IsBookmarked was already true, its setter does nothing. The next line is
                     // what sets the status to Changed.
                     this.IsBookmarked = true;
-                    this.BookMarkStat = BookMarkStatus.Changed;
+                    this.BookMarkStat = BookMarkStatus.YES;
                     this.BookmarkGroupID = this._bookMarkGroup.BookmarkGroupID;
                     this.BookmarkGroupName = this._bookMarkGroup.BookmarkGroupName;
                 }
@@ -2069,13 +2069,13 @@ namespace NorveVio
                 {
                     // Toggling the flag drives the status: true gives Changed and false gives
                     // Removed. Setting the same value leaves the status untouched.
-                    this.BookMarkStat = _isBookmarked ? BookMarkStatus.Changed : BookMarkStatus.Removed;
+                    this.BookMarkStat = _isBookmarked ? BookMarkStatus.YES : BookMarkStatus.NO;
                 }
 
             }
         }
 
-        private BookMarkStatus _bookMarkStat = BookMarkStatus.Removed;
+        private BookMarkStatus _bookMarkStat = BookMarkStatus.NO;
         /// <summary>
         /// 북마크 설정/해제 상태
         /// </summary>
@@ -2253,13 +2253,13 @@ namespace NorveVio
             if (from == null)
             {
                 this.IsBookmarked = false;
-                this.BookMarkStat = BookMarkStatus.Removed;
+                this.BookMarkStat = BookMarkStatus.NO;
             }
             else
             {
                 this.UserSeqenceID = from.UserSeqenceID;
                 this.IsBookmarked = true;
-                this.BookMarkStat = BookMarkStatus.Changed;
+                this.BookMarkStat = BookMarkStatus.YES;
                 this.BookmarkGroupID = from.BookmarkGroupID;
                 this.BookmarkGroupName = from.BookmarkGroupName;
             }

@@ -44,7 +44,7 @@ namespace NorveVio
             QueryParameterVM.ExcelExportCommand = this.ExcelExportCommand;
             // notify: false resets the filter without raising change notifications during
             // construction.
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.InCharge, notify: false);
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, notify: false);
 
             // The property is always null at this point in the constructor, so this block always
             // runs.
@@ -110,7 +110,7 @@ namespace NorveVio
             }
             else
             {
-                LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR, LogSrcType.NOTI);
+                LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR, LogSrcType.PC);
             }
 
 
@@ -119,13 +119,13 @@ namespace NorveVio
             // customer number first, then suyongga number.
             switch (_customerSite)
             {
-                case ServerCode.VENUS_CENTER_SERVER:
-                case ServerCode.VENUS_CENTER_SERVER_REAL:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     if (CheckedDataGridColumnTypeList is not null)
                     {
                         // The order here sets the column order in exported files. The key columns
                         // always come before the configured ones.
-                        List<DataColumnType> newColumnType = [DataColumnType.CustomerNumber, DataColumnType.SuyonggaNumber];
+                        List<DataColumnType> newColumnType = [DataColumnType.고객번호, DataColumnType.수용가번호];
                         newColumnType.AddRange(CheckedDataGridColumnTypeList);
                         CheckedDataGridColumnTypeList = new List<DataColumnType>(newColumnType);
                     }
@@ -139,12 +139,12 @@ namespace NorveVio
                     FaucetStatusTitle = Res.common_FaucetStatus;
                     break;
 
-                case ServerCode.OBBETO_CENTER_SERVER:
-                case ServerCode.OBBETO_CENTER_SERVER_A:
-                case ServerCode.OBBETO_CENTER_SERVER_B:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     if (CheckedDataGridColumnTypeList is not null)
                     {
-                        List<DataColumnType> newColumnType = [DataColumnType.SuyonggaNumber];
+                        List<DataColumnType> newColumnType = [DataColumnType.수용가번호];
                         newColumnType.AddRange(CheckedDataGridColumnTypeList);
                         CheckedDataGridColumnTypeList = new List<DataColumnType>(newColumnType);
                     }
@@ -154,11 +154,11 @@ namespace NorveVio
                     MeterCategoryTitle = Res.common_MeterUnitCategory;
                     FaucetStatusTitle = Res.common_ControlCode;
                     break;
-                case ServerCode.WATERWORKS_CENTER_SERVER_DALTENO:
-                case ServerCode.WATERWORKS_CENTER_SERVER_DALTENO_REAL:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     if (CheckedDataGridColumnTypeList is not null)
                     {
-                        List<DataColumnType> newColumnType = [DataColumnType.SuyonggaNumber];
+                        List<DataColumnType> newColumnType = [DataColumnType.수용가번호];
                         newColumnType.AddRange(CheckedDataGridColumnTypeList);
                         CheckedDataGridColumnTypeList = new List<DataColumnType>(newColumnType);
                     }
@@ -168,12 +168,12 @@ namespace NorveVio
                     MeterCategoryTitle = Res.common_MeterUnitCategory;
                     FaucetStatusTitle = Res.common_ControlCode;
                     break;
-                case ServerCode.MITAREL_CENTER_SERVER:
-                case ServerCode.MITAREL_CENTER_SERVER_A:
-                case ServerCode.MITAREL_CENTER_SERVER_B:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
                     if (CheckedDataGridColumnTypeList is not null)
                     {
-                        List<DataColumnType> newColumnType = [DataColumnType.ManagementNumber];
+                        List<DataColumnType> newColumnType = [DataColumnType.관리번호];
                         newColumnType.AddRange(CheckedDataGridColumnTypeList);
                         CheckedDataGridColumnTypeList = new List<DataColumnType>(newColumnType);
                     }
@@ -182,12 +182,12 @@ namespace NorveVio
                     MeterUnitTypeTitle = Res.common_Type;
                     FaucetStatusTitle = Res.common_ControlCode;
                     break;
-                case ServerCode.MITAREL_CENTER_SERVER_DEV:
-                case ServerCode.MITAREL_CENTER_SERVER_DEV_A:
-                case ServerCode.MITAREL_CENTER_SERVER_DEV_B:
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
                     if (CheckedDataGridColumnTypeList is not null)
                     {
-                        List<DataColumnType> newColumnType = [DataColumnType.ManagementNumber];
+                        List<DataColumnType> newColumnType = [DataColumnType.관리번호];
                         newColumnType.AddRange(CheckedDataGridColumnTypeList);
                         CheckedDataGridColumnTypeList = new List<DataColumnType>(newColumnType);
                     }
@@ -196,11 +196,11 @@ namespace NorveVio
                     MeterUnitTypeTitle = Res.common_Type;
                     FaucetStatusTitle = Res.common_ControlCode;
                     break;
-                case ServerCode.GALDERIA_TELTELIX_CENTER_SERVER:
-                case ServerCode.GALDERIA_TELTELIX_CENTER_SERVER_A:
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
                     if (CheckedDataGridColumnTypeList is not null)
                     {
-                        List<DataColumnType> newColumnType = [DataColumnType.ManagementNumber];
+                        List<DataColumnType> newColumnType = [DataColumnType.관리번호];
                         newColumnType.AddRange(CheckedDataGridColumnTypeList);
                         CheckedDataGridColumnTypeList = new List<DataColumnType>(newColumnType);
                     }
@@ -210,11 +210,11 @@ namespace NorveVio
                     MeterUnitTypeTitle = Res.common_Type;
                     FaucetStatusTitle = Res.common_ControlCode;
                     break;
-                case ServerCode.ZALNERIO_CENTER_SERVER:
-                case ServerCode.ZALNERIO_CENTER_SERVER_A:
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
                     if (CheckedDataGridColumnTypeList is not null)
                     {
-                        List<DataColumnType> newColumnType = [DataColumnType.SuyonggaNumber];
+                        List<DataColumnType> newColumnType = [DataColumnType.수용가번호];
                         newColumnType.AddRange(CheckedDataGridColumnTypeList);
                         CheckedDataGridColumnTypeList = new List<DataColumnType>(newColumnType);
                     }
@@ -224,11 +224,11 @@ namespace NorveVio
                     MeterUnitTypeTitle = Res.common_Type;
                     FaucetStatusTitle = Res.common_ControlCode;
                     break;
-                case ServerCode.TELRATRO_CENTER_SERVER:
-                case ServerCode.TELRATRO_CENTER_SERVER_A:
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
                     if (CheckedDataGridColumnTypeList is not null)
                     {
-                        List<DataColumnType> newColumnType = [DataColumnType.ManagementNumber];
+                        List<DataColumnType> newColumnType = [DataColumnType.관리번호];
                         newColumnType.AddRange(CheckedDataGridColumnTypeList);
                         CheckedDataGridColumnTypeList = new List<DataColumnType>(newColumnType);
                     }
@@ -238,10 +238,10 @@ namespace NorveVio
                     MeterUnitTypeTitle = Res.common_Type;
                     FaucetStatusTitle = Res.common_ControlCode;
                     break;
-                case ServerCode.VENUS_GALNOVO_DEV_SERVER:
+                case ServerCode.시연:
                     if (CheckedDataGridColumnTypeList is not null)
                     {
-                        List<DataColumnType> newColumnType = [DataColumnType.SuyonggaNumber];
+                        List<DataColumnType> newColumnType = [DataColumnType.수용가번호];
                         newColumnType.AddRange(CheckedDataGridColumnTypeList);
                         CheckedDataGridColumnTypeList = new List<DataColumnType>(newColumnType);
                     }
@@ -252,11 +252,11 @@ namespace NorveVio
                     MeterCategoryTitle = Res.common_MeterUnitCategory;
                     FaucetStatusTitle = Res.common_ControlCode;
                     break;
-                case ServerCode.OBBETO_TORNENEX_CENTER_SERVER_REAL:
-                case ServerCode.OBBETO_TORNENEX_CENTER_SERVER_REAL_A:
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
                     if (CheckedDataGridColumnTypeList is not null)
                     {
-                        List<DataColumnType> newColumnType = [DataColumnType.ManagementNumber];
+                        List<DataColumnType> newColumnType = [DataColumnType.관리번호];
                         newColumnType.AddRange(CheckedDataGridColumnTypeList);
                         CheckedDataGridColumnTypeList = new List<DataColumnType>(newColumnType);
                     }
@@ -269,7 +269,7 @@ namespace NorveVio
                 default:
                     if (CheckedDataGridColumnTypeList is not null)
                     {
-                        List<DataColumnType> newColumnType = [DataColumnType.CustomerNumber, DataColumnType.SuyonggaNumber];
+                        List<DataColumnType> newColumnType = [DataColumnType.고객번호, DataColumnType.수용가번호];
                         newColumnType.AddRange(CheckedDataGridColumnTypeList);
                         CheckedDataGridColumnTypeList = new List<DataColumnType>(newColumnType);
                     }
@@ -531,12 +531,12 @@ namespace NorveVio
             try
             {
                 if (!CanQuery(obj)) return;
-                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, LogSrcType.NOTI);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, LogSrcType.PC);
                 await QueryAsync(QueryParameterVM);
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.NOTI);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         private bool CanExcelExport(object obj)
@@ -556,7 +556,7 @@ namespace NorveVio
                     _ = (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.");
                     return;
                 }
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.NOTI);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC);
                 // dics is replaced on each export, so rows from an earlier export never carry
                 // over. Both branches write into this same list.
                 dics = new List<Dictionary<string, string>>();
@@ -576,7 +576,7 @@ namespace NorveVio
 
                     async (IProgress<string> progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.VERBOSE, LogSrcType.NOTI);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
                         progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
                         await Task.Run(() =>
@@ -629,7 +629,7 @@ namespace NorveVio
 
                         async (IProgress<string> progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.VERBOSE, LogSrcType.NOTI);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
                             progress?.Report(Res.common_Begin ?? "");
 
                             // Page count for the "all" export at 500 rows per page: 1,234 total
@@ -641,7 +641,7 @@ namespace NorveVio
                                 // Page size 500 must match the divisor on the line above,
                                 // otherwise rows are skipped or fetched twice. AsAsync is true
                                 // here, while the on-screen query uses false.
-                                var pageQueryParam = new PaginationQueryItemViewModel<SuyonggaLinkHistoryQueryParameterDtoViewModel>(PageMoveType.PAGE, 0, i, 500, QueryParameterVM) { AsAsync = true, };
+                                var pageQueryParam = new PaginationQueryItemViewModel<SuyonggaLinkHistoryQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, i, 500, QueryParameterVM) { AsAsync = true, };
                                 progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
 
                                 // Each page is fetched separately from the server and is not read
@@ -655,7 +655,7 @@ namespace NorveVio
                                 if (result.QueryResult.IsSuccess)
                                 {
                                     var readRawList = result.ResultData.Items;
-                                    LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR, LogSrcType.NOTI);
+                                    LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR, LogSrcType.PC);
                                     if (!readRawList.IsNullOrEmpty())
                                     {
                                         await Task.Run(() =>
@@ -700,7 +700,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.NOTI);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         /// <summary>
@@ -724,7 +724,7 @@ namespace NorveVio
             try
             {
                 if (!CanSuyonggaUnLink(obj)) return;
-                LogUtil.AddLog($"수용가 연결 해제: obj={obj}", LogType.INFO, LogSrcType.NOTI);
+                LogUtil.AddLog($"수용가 연결 해제: obj={obj}", LogType.INFO, LogSrcType.PC);
 
                 if (obj is SuyonggaLinkDtoViewModel suyonggaLink)
                 {
@@ -741,7 +741,7 @@ namespace NorveVio
                     {
                         await RunActionInProgressAsync(async (IProgress<string> progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.VERBOSE, LogSrcType.NOTI);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
                             progress?.Report(Res.common_Query + ": " + Res.common_Begin);
 
                             // The service takes a sequence, so the single chosen link is wrapped
@@ -764,7 +764,7 @@ namespace NorveVio
                             {
                                 var runResult = unlinkResult.QueryResult;
                                 errorLog = $"{unlinkResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                                LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.NOTI);
+                                LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
                                 // The error dialog is posted back through BeginInvoke because this
                                 // callback may run away from the UI thread.
                                 BeginInvoke(() =>
@@ -779,7 +779,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.NOTI);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         public override void InitiaizeVM([CallerMemberName] string caller = "")
@@ -800,7 +800,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.NOTI);
+                LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -815,7 +815,7 @@ namespace NorveVio
             MessagingService = MessagingManager.Instance;
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO, LogSrcType.NOTI);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO, LogSrcType.PC);
                 // Reloads only when the message's targets include this menu, which is the case for
                 // the message sent after an unlink.
                 if (message is not null && message.TargetList.Contains(MenuType.계량기수용가연결관리_수용가연결이력))
@@ -867,7 +867,7 @@ namespace NorveVio
                     // this VM's own overlay.
                     await ((ParentViewModel as IOverlay) ?? Overlay).RunActionInProgressAsync(async (IProgress<string> progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.VERBOSE, LogSrcType.NOTI);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
                         progress?.Report(Res.common_Begin ?? "");
                         if (SuyonggaTotalInfoListVM is not null)
                         {
@@ -877,7 +877,7 @@ namespace NorveVio
                         }
                         // The on-screen query always restarts at page 1 with 100 rows per page,
                         // unlike the 500-row pages of the full export.
-                        LastPageQueryParam = new PaginationQueryItemViewModel<SuyonggaLinkHistoryQueryParameterDtoViewModel>(PageMoveType.PAGE, 0, 1, 100, QueryParameterVM) { AsAsync = false, };
+                        LastPageQueryParam = new PaginationQueryItemViewModel<SuyonggaLinkHistoryQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM) { AsAsync = false, };
                         await Task.Run(() =>
                         {
                             // The page query runs on a pool thread, so the UI stays responsive
@@ -905,20 +905,20 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.NOTI);
+                    LogUtil.AddLog(LogStr, LogType.ERROR, LogSrcType.PC);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.NOTI);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 IsBusy = false;
             }
             finally { LogStr = ""; IsBusy = false; }
         }
         private void ItemsLoaded(object sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.NOTI);
+            LogUtil.AddLog($"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             if (SuyonggaTotalInfoListVM is not null)
             {
@@ -937,7 +937,7 @@ namespace NorveVio
             var itemsCollectionview = SuyonggaTotalInfoListVM.ItemCollectionView;
             if (itemsCollectionview is not null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {itemsCollectionview.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.NOTI);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {itemsCollectionview.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
                 if (e.Action == NotifyCollectionChangedAction.Remove && SuyonggaTotalInfoListVM.IsLoaded)
                 {
 
@@ -946,7 +946,7 @@ namespace NorveVio
         }
         private void ItemSelectionChanged(object sender, ItemsControlViewModel<SuyonggaLinkHistoryQueryParameterDtoViewModel, SuyonggaLinkDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.NOTI);
+            LogUtil.AddLog($"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             var generalObj = e.Items.FirstOrDefault();
 
@@ -963,7 +963,7 @@ namespace NorveVio
 
         private void ItemCheckedChanged(object sender, ItemsControlViewModel<SuyonggaLinkHistoryQueryParameterDtoViewModel, SuyonggaLinkDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.NOTI);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             var generalObj = e.Items.FirstOrDefault();
             if (generalObj != null)
@@ -982,7 +982,7 @@ namespace NorveVio
         }
         private void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<SuyonggaLinkHistoryQueryParameterDtoViewModel, SuyonggaLinkDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.NOTI);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
 
             int displayIndex = -1;
@@ -1001,7 +1001,7 @@ namespace NorveVio
 
                 displayIndex = column.DisplayIndex;
                 displayName = column.Header?.ToString() ?? "TemplateCol";
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.INFO, LogSrcType.NOTI);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.INFO, LogSrcType.PC);
 
             }
             if (SuyonggaTotalInfoListVM.SelectionUnit == DataGridSelectionUnit.Cell)
@@ -1011,7 +1011,7 @@ namespace NorveVio
         }
         private void CellDoubleClick(object sender, ItemsControlViewModel<SuyonggaLinkHistoryQueryParameterDtoViewModel, SuyonggaLinkDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.NOTI);
+            LogUtil.AddLog($"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO, LogSrcType.PC);
 
             var rowItem = e.RowItem;
             // FirstOrDefault on an empty collection gives a default cell, and Column may then be
@@ -1024,11 +1024,11 @@ namespace NorveVio
 
             var displayIndex = generalObj.DisplayIndex;
             var displayName = generalObj.Header ?? "TemplateCol";
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.INFO, LogSrcType.NOTI);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.INFO, LogSrcType.PC);
 
             if (rowItem != null)
             {
-                LogUtil.AddLog("Selected RowItem By DoubleClick:  " + rowItem?.TempSuyonggaTotalInfo.SuyonggaInfo.SuyonggaTitle + "/" + rowItem?.RealSuyonggaTotalInfo.SuyonggaInfo.SuyonggaTitle, LogType.INFO, LogSrcType.NOTI);
+                LogUtil.AddLog("Selected RowItem By DoubleClick:  " + rowItem?.TempSuyonggaTotalInfo.SuyonggaInfo.SuyonggaTitle + "/" + rowItem?.RealSuyonggaTotalInfo.SuyonggaInfo.SuyonggaTitle, LogType.INFO, LogSrcType.PC);
             }
         }
     }

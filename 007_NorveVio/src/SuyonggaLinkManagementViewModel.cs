@@ -56,8 +56,8 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 					// SP_5000 run.
 					if (SuyonggaLinkVM is not null && SuyonggaLinkVM.QueryParameterVM is not null) //불필요한 SP_5000 실행 방지
 					{
-						SuyonggaLinkVM.QueryParameterVM.QueryFilterByTempVM.ResetFilter(QueryFilterGroupType.A, false);
-						SuyonggaLinkVM.QueryParameterVM.QueryFilterByTempVM.ResetFilter(QueryFilterGroupType.A, false);
+						SuyonggaLinkVM.QueryParameterVM.QueryFilterByTempVM.ResetFilter(QueryFilterGroupType.NONE, false);
+						SuyonggaLinkVM.QueryParameterVM.QueryFilterByTempVM.ResetFilter(QueryFilterGroupType.NONE, false);
 					}
 				}
 				else //수용가연결변경이력 Tab
@@ -68,7 +68,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 
 					if (SuyonggaLinkHistoryVM is not null && SuyonggaLinkHistoryVM.QueryParameterVM is not null) //불필요한 SP_5000 실행 방지
 					{
-						SuyonggaLinkHistoryVM.QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.A, false);
+						SuyonggaLinkHistoryVM.QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, false);
 					}
 				}
 				// The setter only gets here when the value actually changed, so re-selecting the
@@ -185,7 +185,7 @@ public class SuyonggaLinkManagementViewModel : DialogViewModel
 
 		if (!string.IsNullOrWhiteSpace(LogStr))
 		{
-			LogUtil.AddLog(LogStr, LanvoRix.LogType.Worker);
+			LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR);
 		}
 
 		base.LoadAsync(loadParam, caller);

@@ -18,7 +18,7 @@ namespace NorveVio
         /// <summary>
         /// Searches by customer number unless changed.
         /// </summary>
-        SuyonggaLinkSearchMode _queryTypeBy = SuyonggaLinkSearchMode.SuyonggaNumber;
+        SuyonggaLinkSearchMode _queryTypeBy = SuyonggaLinkSearchMode.ALL;
         public SuyonggaLinkSearchMode QueryTypeBy
         {
             get { return _queryTypeBy; }

@@ -195,24 +195,24 @@ namespace NorveVio
             }
             else
             {
-                LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.error);
+                LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
             }
 
             // Each site group adds its own extra columns to the checked list and sets its own
             // header titles. Titles not set in a case keep their field initializers.
             switch (_customerSite)
             {
-                case ServerCode.pmerp:
-                case ServerCode.pmftp:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     if (CheckedDataGridColumnTypeList != null)
                     {
                         // A new list is built instead of modifying the configured sequence, so the
                         // shared configuration is left unchanged.
                         List<DataColumnType> newCheckedList = new List<DataColumnType>();
                         newCheckedList.AddRange(CheckedDataGridColumnTypeList);
-                        newCheckedList.Add(DataColumnType.PostalCode1);
-                        newCheckedList.Add(DataColumnType.PostalCode2);
-                        newCheckedList.Add(DataColumnType.BaseCharge);
+                        newCheckedList.Add(DataColumnType.임시_수용가번호);
+                        newCheckedList.Add(DataColumnType.임시_고객번호);
+                        newCheckedList.Add(DataColumnType.임시_물건번호);
 
                         CheckedDataGridColumnTypeList = newCheckedList;
                     }
@@ -226,14 +226,14 @@ namespace NorveVio
 
                     break;
 
-                case ServerCode.pmwas:
-                case ServerCode.pmws:
-                case ServerCode.pmwis:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     if (CheckedDataGridColumnTypeList != null)
                     {
                         List<DataColumnType> newCheckedList = new List<DataColumnType>();
                         newCheckedList.AddRange(CheckedDataGridColumnTypeList);
-                        newCheckedList.Add(DataColumnType.PostalCode1);
+                        newCheckedList.Add(DataColumnType.임시_수용가번호);
 
                         CheckedDataGridColumnTypeList = newCheckedList;
                     }
@@ -246,13 +246,13 @@ namespace NorveVio
 
                     break;
 
-                case ServerCode.cjws:
-                case ServerCode.cjip:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     if (CheckedDataGridColumnTypeList != null)
                     {
                         List<DataColumnType> newCheckedList = new List<DataColumnType>();
                         newCheckedList.AddRange(CheckedDataGridColumnTypeList);
-                        newCheckedList.Add(DataColumnType.PostalCode1);
+                        newCheckedList.Add(DataColumnType.임시_수용가번호);
 
                         CheckedDataGridColumnTypeList = newCheckedList;
                     }
@@ -266,14 +266,14 @@ namespace NorveVio
                     break;
 
 
-                case ServerCode.anmswas:
-                case ServerCode.anmswridc:
-                case ServerCode.anmswis:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
                     if (CheckedDataGridColumnTypeList != null)
                     {
                         List<DataColumnType> newCheckedList = new List<DataColumnType>();
                         newCheckedList.AddRange(CheckedDataGridColumnTypeList);
-                        newCheckedList.Add(DataColumnType.PostalCode3);
+                        newCheckedList.Add(DataColumnType.임시_관리번호);
 
                         CheckedDataGridColumnTypeList = newCheckedList;
                     }
@@ -287,14 +287,14 @@ namespace NorveVio
 
                     break;
 
-                case ServerCode.asnmwas:
-                case ServerCode.asnmws:
-                case ServerCode.asnmis:
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
                     if (CheckedDataGridColumnTypeList != null)
                     {
                         List<DataColumnType> newCheckedList = new List<DataColumnType>();
                         newCheckedList.AddRange(CheckedDataGridColumnTypeList);
-                        newCheckedList.Add(DataColumnType.PostalCode3);
+                        newCheckedList.Add(DataColumnType.임시_관리번호);
 
                         CheckedDataGridColumnTypeList = newCheckedList;
                     }
@@ -306,13 +306,13 @@ namespace NorveVio
 
                     break;
 
-                case ServerCode.asanridc:
-                case ServerCode.asanwas:
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
                     if (CheckedDataGridColumnTypeList != null)
                     {
                         List<DataColumnType> newCheckedList = new List<DataColumnType>();
                         newCheckedList.AddRange(CheckedDataGridColumnTypeList);
-                        newCheckedList.Add(DataColumnType.PostalCode3);
+                        newCheckedList.Add(DataColumnType.임시_관리번호);
 
                         CheckedDataGridColumnTypeList = newCheckedList;
                     }
@@ -325,13 +325,13 @@ namespace NorveVio
                     break;
 
 
-                case ServerCode.ixrolia1:
-                case ServerCode.ixrolia23:
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
                     if (CheckedDataGridColumnTypeList != null)
                     {
                         List<DataColumnType> newCheckedList = new List<DataColumnType>();
                         newCheckedList.AddRange(CheckedDataGridColumnTypeList);
-                        newCheckedList.Add(DataColumnType.PostalCode1);
+                        newCheckedList.Add(DataColumnType.임시_수용가번호);
 
                         CheckedDataGridColumnTypeList = newCheckedList;
                     }
@@ -343,13 +343,13 @@ namespace NorveVio
 
                     break;
 
-                case ServerCode.jnuw:
-                case ServerCode.raltatix:
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
                     if (CheckedDataGridColumnTypeList != null)
                     {
                         List<DataColumnType> newCheckedList = new List<DataColumnType>();
                         newCheckedList.AddRange(CheckedDataGridColumnTypeList);
-                        newCheckedList.Add(DataColumnType.PostalCode3);
+                        newCheckedList.Add(DataColumnType.임시_관리번호);
 
                         CheckedDataGridColumnTypeList = newCheckedList;
                     }
@@ -361,12 +361,12 @@ namespace NorveVio
 
                     break;
 
-                case ServerCode.ddwms:
+                case ServerCode.시연:
                     if (CheckedDataGridColumnTypeList != null)
                     {
                         List<DataColumnType> newCheckedList = new List<DataColumnType>();
                         newCheckedList.AddRange(CheckedDataGridColumnTypeList);
-                        newCheckedList.Add(DataColumnType.PostalCode1);
+                        newCheckedList.Add(DataColumnType.임시_수용가번호);
 
                         CheckedDataGridColumnTypeList = newCheckedList;
                     }
@@ -379,13 +379,13 @@ namespace NorveVio
 
                     break;
 
-                case ServerCode.chinte:
-                case ServerCode.quarelix:
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
                     if (CheckedDataGridColumnTypeList != null)
                     {
                         List<DataColumnType> newCheckedList = new List<DataColumnType>();
                         newCheckedList.AddRange(CheckedDataGridColumnTypeList);
-                        newCheckedList.Add(DataColumnType.PostalCode3);
+                        newCheckedList.Add(DataColumnType.임시_관리번호);
 
                         CheckedDataGridColumnTypeList = newCheckedList;
                     }
@@ -399,7 +399,7 @@ namespace NorveVio
 
 
                 //local
-                case ServerCode.none:
+                case ServerCode.로컬:
                 // Sites without a case of their own, and the none code, get the same columns and
                 // titles as the first group.
                 default:
@@ -407,9 +407,9 @@ namespace NorveVio
                     {
                         List<DataColumnType> newCheckedList = new List<DataColumnType>();
                         newCheckedList.AddRange(CheckedDataGridColumnTypeList);
-                        newCheckedList.Add(DataColumnType.PostalCode1);
-                        newCheckedList.Add(DataColumnType.PostalCode2);
-                        newCheckedList.Add(DataColumnType.BaseCharge);
+                        newCheckedList.Add(DataColumnType.임시_수용가번호);
+                        newCheckedList.Add(DataColumnType.임시_고객번호);
+                        newCheckedList.Add(DataColumnType.임시_물건번호);
 
                         CheckedDataGridColumnTypeList = newCheckedList;
                     }
@@ -654,7 +654,7 @@ namespace NorveVio
                 {
                     if (IsMismatchByCustomerNumber)
                     {
-                        VerifyMismatchItemList.Add(DataColumnType.HyoungtaeCode);
+                        VerifyMismatchItemList.Add(DataColumnType.고객번호);
                     }
                     if (IsMismatchBySuyonggaNumber)
                     {
@@ -665,69 +665,69 @@ namespace NorveVio
                         // checked, SuyonggaNumber2 is reported. If neither SuyonggaNumber1 nor
                         // SuyonggaNumber2 is checked, SuyonggaNumber1 is reported. This relies on
                         // CheckedDataGridColumnTypeList having been set in the constructor.
-                        var item = CheckedDataGridColumnTypeList.Where(i => { return i == DataColumnType.SuyonggaNumber1 || i == DataColumnType.SuyonggaNumber2; })?.DefaultIfEmpty(DataColumnType.SuyonggaNumber1).First();
+                        var item = CheckedDataGridColumnTypeList.Where(i => { return i == DataColumnType.수용가번호 || i == DataColumnType.관리번호; })?.DefaultIfEmpty(DataColumnType.수용가번호).First();
                         VerifyMismatchItemList.Add(item.GetValueOrDefault());
                     }
                     if (IsMismatchBySuyonggaName)
                     {
-                        VerifyMismatchItemList.Add(DataColumnType.SuyonggaInfo);
+                        VerifyMismatchItemList.Add(DataColumnType.수용가명);
                     }
                     if (IsMismatchBySiGunGu)
                     {
-                        VerifyMismatchItemList.Add(DataColumnType.CityCode);
+                        VerifyMismatchItemList.Add(DataColumnType.시군구);
                     }
                     if (IsMismatchBySuyAddr2)
                     {
-                        VerifyMismatchItemList.Add(DataColumnType.SuyonggaAddress2);
+                        VerifyMismatchItemList.Add(DataColumnType.주소_지번);
                     }
                     if (IsMismatchBySuyAddr1)
                     {
-                        VerifyMismatchItemList.Add(DataColumnType.SuyonggaAddress1);
+                        VerifyMismatchItemList.Add(DataColumnType.주소_도로명);
                     }
                     if (IsMismatchByInstallWorker)
                     {
-                        VerifyMismatchItemList.Add(DataColumnType.InstallerName);
+                        VerifyMismatchItemList.Add(DataColumnType.단말기작업자);
                     }
                     if (IsMismatchByMeterUnitNumber)
                     {
-                        var item = CheckedDataGridColumnTypeList.Where(i => { return i == DataColumnType.MeterNumber || i == DataColumnType.GasMeterNumber; })?.DefaultIfEmpty(DataColumnType.MeterNumber).First();
+                        var item = CheckedDataGridColumnTypeList.Where(i => { return i == DataColumnType.계량기번호 || i == DataColumnType.고유번호; })?.DefaultIfEmpty(DataColumnType.계량기번호).First();
                         VerifyMismatchItemList.Add(item.GetValueOrDefault());
                     }
                     if (IsMismatchByFaucetNumber)
                     {
-                        VerifyMismatchItemList.Add(DataColumnType.FaucetSerial);
+                        VerifyMismatchItemList.Add(DataColumnType.수전번호);
                     }
                     if (IsMismatchByMeterUnitType)
                     {
-                        var item = CheckedDataGridColumnTypeList.Where(i => { return i == DataColumnType.MeterType || i == DataColumnType.GasMeterType; })?.DefaultIfEmpty(DataColumnType.MeterType).First();
+                        var item = CheckedDataGridColumnTypeList.Where(i => { return i == DataColumnType.형식 || i == DataColumnType.종류; })?.DefaultIfEmpty(DataColumnType.형식).First();
                         VerifyMismatchItemList.Add(item.GetValueOrDefault());
                     }
                     if (IsMismatchByFaucetStatus)
                     {
-                        var item = CheckedDataGridColumnTypeList.Where(i => { return i == DataColumnType.HyoungtaejeOption1 || i == DataColumnType.HyoungtaejeOption2; })?.DefaultIfEmpty(DataColumnType.HyoungtaejeOption1).First();
+                        var item = CheckedDataGridColumnTypeList.Where(i => { return i == DataColumnType.급수전상태 || i == DataColumnType.조정코드; })?.DefaultIfEmpty(DataColumnType.급수전상태).First();
                         VerifyMismatchItemList.Add(item.GetValueOrDefault());
                     }
                     if (IsMismatchByMeterCategory)
                     {
-                        var item = CheckedDataGridColumnTypeList.Where(i => { return i == DataColumnType.LifeMeter || i == DataColumnType.FloorserMeter; })?.DefaultIfEmpty(DataColumnType.LifeMeter).First();
+                        var item = CheckedDataGridColumnTypeList.Where(i => { return i == DataColumnType.계량기구분 || i == DataColumnType.계량기타입; })?.DefaultIfEmpty(DataColumnType.계량기구분).First();
                         VerifyMismatchItemList.Add(item.GetValueOrDefault());
                     }
                     if (IsMismatchByCaliber)
                     {
-                        VerifyMismatchItemList.Add(DataColumnType.Caliber);
+                        VerifyMismatchItemList.Add(DataColumnType.구경);
                     }
                     if (IsMismatchByBusinessSector)
                     {
-                        VerifyMismatchItemList.Add(DataColumnType.BusinessSectorCode);
+                        VerifyMismatchItemList.Add(DataColumnType.업종);
                     }
                     if (IsMismatchByManufacturer)
                     {
-                        var item = CheckedDataGridColumnTypeList.Where(i => { return i == DataColumnType.ManufacturerModel || i == DataColumnType.GasMeterModel; })?.DefaultIfEmpty(DataColumnType.ManufacturerModel).First();
+                        var item = CheckedDataGridColumnTypeList.Where(i => { return i == DataColumnType.제조사 || i == DataColumnType.제작회사; })?.DefaultIfEmpty(DataColumnType.제조사).First();
                         VerifyMismatchItemList.Add(item.GetValueOrDefault());
                     }
                     if (IsMismatchByInstallDate)
                     {
-                        VerifyMismatchItemList.Add(DataColumnType.MeterTransferDate);
+                        VerifyMismatchItemList.Add(DataColumnType.계량기교체일_죄종_최초);
                     }
 
                     // The description is built only when at least one column was collected. It
@@ -736,7 +736,7 @@ namespace NorveVio
                     // confirmation message.
                     if (VerifyMismatchItemList.IsNullOrEmpty() == false)
                     {
-                        VerifyMismatchDesc = VerifyMismatchItemList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.KorDesc)).AggregatedPrint(true, suffix: "항목");
+                        VerifyMismatchDesc = VerifyMismatchItemList.Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)).AggregatedPrint(true, suffix: "항목");
                     }
                 }
 
@@ -926,14 +926,14 @@ namespace NorveVio
                     msg += "\r\n" + "수용가 연결을 진행 하시겠습니까?";
                 }
 
-                if (DialogManager.Confirm(Overlay, msg) == DialogReturnType.Yes)
+                if (DialogManager.Confirm(Overlay, msg) == DialogReturnType.YES)
                 {
                     string logErrorStr = null;
                     // Runs on this view model's progress host. QueryAsync instead prefers the
                     // parent overlay.
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Query + ": " + Res.common_Begin);
 
@@ -948,7 +948,7 @@ namespace NorveVio
                         suyonggaLink.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, now, UserInfo, true);
 
                         //Server에 질의하여 Query 결과를 가져온다.
-                        var r_dqrT = await MainVM.DataQueryMeterAssetManagementSetSuyonggaLink(suyonggaLink, SetType.Update, useSuspensionMode: true, useClientPacketWrapper: true);
+                        var r_dqrT = await MainVM.DataQueryMeterAssetManagementSetSuyonggaLink(suyonggaLink, SetType.UPDATE, useSuspensionMode: true, useClientPacketWrapper: true);
 
                         RunResult runResult = r_dqrT.QueryResult;
                         if (runResult.IsSuccess)
@@ -963,7 +963,7 @@ namespace NorveVio
                         else
                         {
                             logErrorStr = $"{r_dqrT.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                            LogUtil.AddLog(logErrorStr, LogType.error);
+                            LogUtil.AddLog(logErrorStr, LogType.ERROR);
 
                             // The failure alert is posted with BeginInvoke instead of being shown
                             // directly inside the progress action.
@@ -981,7 +981,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1040,11 +1040,11 @@ namespace NorveVio
 
                     string logErrorStr = null;
 
-                    if (DialogManager.Confirm(owner, "수용가 연결을 해제 하시겠습니까?") == DialogReturnType.Yes)
+                    if (DialogManager.Confirm(owner, "수용가 연결을 해제 하시겠습니까?") == DialogReturnType.YES)
                     {
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report(Res.common_Query + ": " + Res.common_Begin);
 
@@ -1053,7 +1053,7 @@ namespace NorveVio
                             IEnumerable<SuyonggaLinkDtoViewModel> suyonggaLinkList = [suyonggaLink];
 
                             //Server에 질의하여 Query 결과를 가져온다.
-                            var r_dqrT = await MainVM.DataQueryMeterAssetManagementSetSuyonggaUnLink(suyonggaLinkList, SetType.Delete, useSuspensionMode: true, useClientPacketWrapper: true);
+                            var r_dqrT = await MainVM.DataQueryMeterAssetManagementSetSuyonggaUnLink(suyonggaLinkList, SetType.DELETE, useSuspensionMode: true, useClientPacketWrapper: true);
 
                             RunResult runResult = r_dqrT.QueryResult;
                             if (runResult.IsSuccess)
@@ -1068,7 +1068,7 @@ namespace NorveVio
                             else
                             {
                                 logErrorStr = $"{r_dqrT.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                                LogUtil.AddLog(logErrorStr, LogType.error);
+                                LogUtil.AddLog(logErrorStr, LogType.ERROR);
                                 var act = new Action(() => DialogManager.Alert(Overlay, logErrorStr));
                                 BeginInvoke(act);
                             }
@@ -1084,7 +1084,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1113,7 +1113,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1137,7 +1137,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1158,12 +1158,12 @@ namespace NorveVio
 
             // Defaults to the All search mode. A SuyonggaLinkQueryParameterDtoViewModel passed as
             // loadParam overrides the mode only; its other fields are not copied.
-            QueryParameterVM.QueryTypeBy = SuyonggaLinkSearchMode.All;
+            QueryParameterVM.QueryTypeBy = SuyonggaLinkSearchMode.ALL;
 
             var param = loadParam as SuyonggaLinkQueryParameterDtoViewModel;
             if (param is not null)
             {
-                QueryParameterVM.QueryTypeBy = param?.QueryTypeBy ?? SuyonggaLinkSearchMode.All;
+                QueryParameterVM.QueryTypeBy = param?.QueryTypeBy ?? SuyonggaLinkSearchMode.ALL;
             }
 
             await QueryAsync(QueryParameterVM);
@@ -1173,7 +1173,7 @@ namespace NorveVio
             // holds only text written after that.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
             }
         }
 
@@ -1294,15 +1294,15 @@ namespace NorveVio
 
                     // Search modes are combined as flags, and All is tested first. The action name
                     // therefore only changes when All is not included.
-                    if (searchMode.HasFlag(SuyonggaLinkSearchMode.All))
+                    if (searchMode.HasFlag(SuyonggaLinkSearchMode.ALL))
                     {
                         queryActionName = "계량기 수용가 연결 정보 조회";
                     }
-                    else if (searchMode.HasFlag(SuyonggaLinkSearchMode.Real))
+                    else if (searchMode.HasFlag(SuyonggaLinkSearchMode.실수용가목록))
                     {
                         queryActionName = "실 수용가 정보 조회";
                     }
-                    else if (searchMode.HasFlag(SuyonggaLinkSearchMode.Temp))
+                    else if (searchMode.HasFlag(SuyonggaLinkSearchMode.임시수용가목록))
                     {
                         queryActionName = "임시 수용가 정보 조회";
                     }
@@ -1317,7 +1317,7 @@ namespace NorveVio
 
                     await owner.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Query + ": " + Res.common_Begin);
 
@@ -1333,11 +1333,11 @@ namespace NorveVio
                             // result leaves all three grids unchanged.
                             if (itemList is not null)
                             {
-                                if (searchMode.HasFlag(SuyonggaLinkSearchMode.Temp))
+                                if (searchMode.HasFlag(SuyonggaLinkSearchMode.임시수용가목록))
                                 {
                                     SuyonggaTotalInfoByTempListVM.LoadData(itemList.TempSuyonggaLinkList);
                                 }
-                                if (searchMode.HasFlag(SuyonggaLinkSearchMode.Real))
+                                if (searchMode.HasFlag(SuyonggaLinkSearchMode.실수용가목록))
                                 {
                                     SuyonggaTotalInfoByRealListVM.LoadData(itemList.RealSuyonggaLinkList);
                                 }
@@ -1352,7 +1352,7 @@ namespace NorveVio
                         else
                         {
                             logErrorStr = $"{r_dqrT.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                            LogUtil.AddLog(logErrorStr, LogType.error);
+                            LogUtil.AddLog(logErrorStr, LogType.ERROR);
 
                             var act = new Action(() => DialogManager.Alert(Overlay, logErrorStr));
                             BeginInvoke(act);
@@ -1388,13 +1388,13 @@ namespace NorveVio
                     // 종료시 IsBusy false로 해서 로딩바 표시 수동 off
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally

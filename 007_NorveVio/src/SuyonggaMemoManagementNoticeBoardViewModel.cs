@@ -79,7 +79,7 @@ namespace NorveVio
 			QueryParameterVM.QueryFilterVM.MoreFilterHeight = 515;
 			// The filter starts with a start/end date range. Both exports read it for the period
 			// header.
-			QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.StartEndDate);
+			QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.DATETIME_BEGIN_END);
 			IsRegisterMemoEnabled = true;
 			IsShowMemoEnabled = true;
 			IsRegisterASEnabled = true;
@@ -481,7 +481,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -518,10 +518,10 @@ namespace NorveVio
 				if (HasOnlyRemoveItems)
 				{
 					// 관심수용가 해제
-					AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+					AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 					await RunActionInProgressAsync(async progress =>
 					{
-						AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+						AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 						progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 						var response = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true);
@@ -542,7 +542,7 @@ namespace NorveVio
 						else
 						{
 							errorLog = $"{response.ErrorLog}\r\n- {response.QueryResult.ResultCode}({Res.common_ErrorCode}: {response.QueryResult.ResultErrorCodeDisplay})\r\n- {response.QueryResult.Reason}";
-							AddLog(errorLog, LogType.Error);
+							AddLog(errorLog, LogType.ERROR);
 							// The alert is marshalled through BeginInvoke because this body runs
 							// inside the progress action rather than directly on the UI thread.
 							BeginInvoke(() =>
@@ -570,14 +570,14 @@ namespace NorveVio
 						throw new System.Reflection.TargetParameterCountException("bookmarkTargetItems count is 0");
 					}
 
-					AddLog($"BookMark Add/Remove Process...: Target Items = {items.Count()}", LogType.Debug);
+					AddLog($"BookMark Add/Remove Process...: Target Items = {items.Count()}", LogType.DEBUG);
 
 					_ = MainVM.RequestMenu(MenuType.관심그룹, isPopup: false, mainMenu: MenuType.유지관리종합정보_수용가메모관리게시판, subMenu: items);
 				}
 			}
 			catch (Exception ex)
 			{
-				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -663,7 +663,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -704,7 +704,7 @@ namespace NorveVio
 				var dialogResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, currButton: new List<string>() { $"현재", $"전체", $"취소" });
 
 				//현재 or 전체 선택
-				if (dialogResult.Value == DialogReturnType.HasText1)
+				if (dialogResult.Value == DialogReturnType.OK)
 				{
 					// 현재조회
 					string? filepath = UtilExcel.OpenExcelSaveDialog("유지관리종합정보_수용가메모관리게시판_현재");
@@ -713,7 +713,7 @@ namespace NorveVio
 					await MainVM.RunActionInProgressAsync(async progress =>
 					{
 
-						AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+						AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 						progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -758,7 +758,7 @@ namespace NorveVio
 					});
 
 				}//전체
-				else if (dialogResult.Value == DialogReturnType.HasText2)
+				else if (dialogResult.Value == DialogReturnType.APPLY)
 				{
 
 					string? filepath = UtilExcel.OpenExcelSaveDialog("유지관리종합정보_수용가메모관리게시판_전체");
@@ -768,7 +768,7 @@ namespace NorveVio
 
 					await MainVM.RunActionInProgressAsync(async progress =>
 					{
-						AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+						AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 						progress?.Report($"{Res.common_Begin}");
 						
@@ -781,7 +781,7 @@ namespace NorveVio
 							// parameters. Rows are not taken from the grid, so every page beyond
 							// the first shown one is included.
 							var paramItem = new PaginationQueryItemViewModel<NoticeBoardBySuyonggaMemoManagementQueryParameterDtoViewModel>(
-								PageMoveType.Page,
+								PageMoveType.DesignatedPage,
 								0,
 								page,
 								500,
@@ -797,7 +797,7 @@ namespace NorveVio
 							if (result.QueryResult.IsSuccess)
 							{
 								var Items = result.ResultData.Items;
-								AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+								AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 								// A failed or empty page adds nothing, and the export continues
 								// with the next page.
 								if (!Items.IsNullOrEmpty())
@@ -848,7 +848,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -879,7 +879,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -925,7 +925,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -968,7 +968,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, subMenu: (param, EditModeType.Add));
+					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, subMenu: (param, EditModeType.NEW));
 				}
 				else
 				{
@@ -977,7 +977,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1026,7 +1026,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, subMenu: (param, EditModeType.Add));
+					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, subMenu: (param, EditModeType.NEW));
 				}
 				else
 				{
@@ -1035,7 +1035,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 		#endregion RegisterASHistoryCommand
@@ -1101,7 +1101,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1153,12 +1153,12 @@ namespace NorveVio
 			// something sets it after the query.
 			if (!string.IsNullOrWhiteSpace(LogStr))
 			{
-				AddLog(LogStr, LogType.Error);
+				AddLog(LogStr, LogType.ERROR);
 				DialogManager.Alert(Overlay, LogStr);
 			}
 			if (!string.IsNullOrWhiteSpace(LogStr))
 			{
-				AddLog(LogStr, LogType.Error);
+				AddLog(LogStr, LogType.ERROR);
 				DialogManager.Alert(Overlay, LogStr);
 			}
 		}
@@ -1247,13 +1247,13 @@ namespace NorveVio
 				{
 					await RunActionInProgressAsync(async progress =>
 					{
-						AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+						AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 						progress?.Report($"{Res.common_Begin}");
 
 						// view의 listviewcontrol에 데이터 로드
 						var paramItem = new PaginationQueryItemViewModel<NoticeBoardBySuyonggaMemoManagementQueryParameterDtoViewModel>(
-							PageMoveType.Page,
+							PageMoveType.DesignatedPage,
 							0,
 							1,
 							100,
@@ -1292,13 +1292,13 @@ namespace NorveVio
 				if (!string.IsNullOrWhiteSpace(LogStr))
 				{
 					IsBusy = false;
-					AddLog(LogStr, LogType.Error);
+					AddLog(LogStr, LogType.ERROR);
 					DialogManager.Alert(Overlay, LogStr);
 				}
 			}
 			catch (Exception ex)
 			{
-				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				IsBusy = false;
 			}
 			finally
@@ -1395,13 +1395,13 @@ namespace NorveVio
 				}
 				else
 				{
-					AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+					AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
 				}
 				return listVM;
 			}
 			catch (Exception ex)
 			{
-				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				// A list with no owner is returned, so callers never get null.
 				return new(null);
 			}
@@ -1552,18 +1552,18 @@ namespace NorveVio
 
 			// The screen counts as dirty while any loaded row is marked for regrouping or for
 			// removal. That flag gates the apply command.
-			IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.RegroupAdd || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+			IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
 			if (IsDirty)
 			{
 				// This counts both statuses together and becomes the "All" figure in the change
 				// message. For example, 2 adds and 1 removal show as All: 3 / Add: 2 / Delete: 1.
-				var regroupAddCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.RegroupAdd || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+				var regroupAddCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 				// The add list must be assigned before the remove list. The remove setter reads
 				// the popup flag that this assignment sets.
-				SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.RegroupAdd);
+				SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
 				var regroupAddItems = SuyonggaInfoListToBookmarkAdd.Count();
-				SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Remove);
+				SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 				var removeItems = SuyonggaInfoListToBookmarkRemove.Count();
 
 				List<string> changes = new();

@@ -373,7 +373,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }
@@ -407,7 +407,7 @@ namespace NorveVio
                 // throws; the catch below logs the error.
                 await (this.ParentViewModel as IOverlay).RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Performance);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
                     var dics = new List<Dictionary<string, string>>();
@@ -443,7 +443,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }
@@ -517,7 +517,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }
@@ -556,7 +556,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }
@@ -589,7 +589,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }
@@ -627,7 +627,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }
@@ -652,14 +652,14 @@ namespace NorveVio
                     // as a tuple.
                     await this.Overlay.RequestMenu(
                         MenuType.AS요청게시판_접수,
-                        menuParam: (param, EditModeType.Edit)
+                        menuParam: (param, EditModeType.MODIFY)
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }
@@ -683,14 +683,14 @@ namespace NorveVio
                     var param = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
                     await this.Overlay.RequestMenu(
                         MenuType.AS요청게시판_이력등록,
-                        menuParam: (param, EditModeType.Edit)
+                        menuParam: (param, EditModeType.MODIFY)
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }
@@ -722,7 +722,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }
@@ -753,7 +753,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return;
             }
         }
@@ -797,7 +797,7 @@ namespace NorveVio
 
             if (!String.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
 
                 DialogManager.Alert(Overlay, LogStr);
             }
@@ -922,13 +922,13 @@ namespace NorveVio
                     {
                         await RunActionInProgressAsync(async progress =>
                         {
-                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Performance);
+                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin ?? "");
 
                             // This always queries the first page with 100 rows per page, using
                             // QueryParameterVM rather than the param that was checked above.
-                            LastPageQueryParam = new PaginationQueryItemViewModel<MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel>(PageMoveType.First, 0, 1, 100,
+                            LastPageQueryParam = new PaginationQueryItemViewModel<MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100,
                                 QueryParameterVM)
                             {
                                 AsAsync = false,
@@ -955,14 +955,14 @@ namespace NorveVio
                 if (!String.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -980,7 +980,7 @@ namespace NorveVio
         public SeriesChartViewModel SeriesDayChartInit(IEnumerable<SelectableItemViewModel<MeteringResultItemDtoViewModel>> rowItem)
         {
             // Legends are drawn through CustomLegends because the built-in legend is turned off.
-            var parentGraph = new SeriesChartViewModel(this, SeriseChartDataType.StayTime, SeriseChartToolTipType.DeliveryDatetime, true)
+            var parentGraph = new SeriesChartViewModel(this, SeriseChartDataType.USAGE_TREND_DAY, SeriseChartToolTipType.USAGE_TREND_DAY, true)
             {
                 ChartTitle = "",
                 ShowLegend = false,
@@ -993,11 +993,11 @@ namespace NorveVio
             parentGraph.ClearAxesY();
 
             // 시간 데이터를 가지고 있는 X축 정의
-            parentGraph.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.Axes, ChartAxisAlignment.Bottom
+            parentGraph.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom
                 , Visibility.Visible, "XDataDateTime",
                 stringFormat: "MM-dd", stringFormat2: "HH시mm분");
 
-            parentGraph.AddYAxis(ChartAxisDataType.Double, ChartAxisType.AxesLeft, ChartAxisAlignment.Left, "YDataRxMeterRate", stringFormat: "###0", stringFormat2: "HH시mm분ss초");
+            parentGraph.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", stringFormat: "###0", stringFormat2: "HH시mm분ss초");
 
             // The chart is fed in ascending date order even though the list may be shown in a
             // different order.
@@ -1016,7 +1016,7 @@ namespace NorveVio
 
                 // Days with no metering or with zero usage get a marker. A marker is placed at the
                 // pattern value, or at 0 when the pattern is null.
-                var abnormalType1 = sortedItems.Where(c => c.Payload.DeviceAlarmList?.Contains(DeviceAlarmStatus.NoMetering) == true || c.Payload.AbnormalUsageList?.Contains(AbnormalUsedType.Zero) == true)
+                var abnormalType1 = sortedItems.Where(c => c.Payload.DeviceAlarmList?.Contains(DeviceAlarmStatus.계량기_누수이상) == true || c.Payload.AbnormalUsageList?.Contains(AbnormalUsedType.ZERO_USE) == true)
                                                     .Select(i => new MarkerAnnotation()
                                                     {
                                                         X1 = i.Payload.MeteringDateTime,
@@ -1034,20 +1034,20 @@ namespace NorveVio
                 // those days is added in this method.
                 parentGraph.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "일단위 사용량(토요일)", (Brush)App.Current.FindResource("SaturdayNormalBackgroundBrush"), false));
                 parentGraph.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "일단위 사용량(일요일)", (Brush)App.Current.FindResource("SundayNormalBackgroundBrush"), false));
-                parentGraph.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.PointLine, "사용량패턴", meterColor, false));
+                parentGraph.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "사용량패턴", meterColor, false));
                 // Data 그리기
-                parentGraph.InsertXyDataSeries(SeriesChartDataType.DoubleArray, date, /* values */ usage, /* labels */ toolTipData,
+                parentGraph.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, date, /* values */ usage, /* labels */ toolTipData,
                     ChartGraphType.Line, /* strokeBrush: */ recieColor, /* strokeColor: */ recieColor.Color, /*legend: */ "사용량");
 
-                parentGraph.InsertXyDataSeries(SeriesChartDataType.DoubleArray, date, /* values */ pattern, /* labels */ toolTipData,
-                    ChartGraphType.PointLine, /* strokeBrush: */ meterColor, /* strokeColor: */ meterColor.Color, /*legend: */ "사용량 패턴");
+                parentGraph.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, date, /* values */ pattern, /* labels */ toolTipData,
+                    ChartGraphType.Line, /* strokeBrush: */ meterColor, /* strokeColor: */ meterColor.Color, /*legend: */ "사용량 패턴");
 
                 // 미검침/무사용 Annotation 데이터
                 parentGraph.InsertAnnotaionData(abnormalType1);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
 
             return parentGraph;
@@ -1127,7 +1127,7 @@ namespace NorveVio
             if (selectedRow is not null)
             {
                 // This assumes the selected row has a MeteringDateTime; a null date throws here.
-                this.SuyonggaMeteringResultItemListVM.PaginationInfo = $"{selectedRow.Payload.MeteringDateTime.Value.ToString("yyyy-MM-dd")}/{selectedRow.Payload.MeteringStatusByDay.GetDisplayAttributeInfo(DisplayAttrType.Name)}";
+                this.SuyonggaMeteringResultItemListVM.PaginationInfo = $"{selectedRow.Payload.MeteringDateTime.Value.ToString("yyyy-MM-dd")}/{selectedRow.Payload.MeteringStatusByDay.GetDisplayAttributeInfo(DisplayAttrType.NAME)}";
 
                 this.SelectedSuyonggaMeteringResultItem = selectedRow.Payload;
             }

@@ -101,7 +101,7 @@ namespace NorveVio
 				e.Cells.Count<DataGridCellInfo>(),
 				Thread.CurrentThread.ManagedThreadId,
 				Thread.CurrentThread.IsBackground
-			}), LogType.Trace, LogSrcType.UI, true, "CellDoubleClick");
+			}), LogType.DEBUG, LogSrcType.PC, true, "CellDoubleClick");
 			MeteringResultItemDtoViewModel rowItem = e.RowItem;
 			DataGridCellInfo dataGridCellInfo = e.Cells.FirstOrDefault<DataGridCellInfo>();
 			bool isValid = dataGridCellInfo.IsValid;
@@ -110,11 +110,11 @@ namespace NorveVio
 			bool isFrozen = column.IsFrozen;
 			int displayIndex = column.DisplayIndex;
 			object obj = column.Header ?? "TemplateCol";
-			LogUtil.AddLog(string.Format("Selected Cell By DoubleClick:  displayIndex={0} / displanName={1} / isFrozen={2}", displayIndex, obj, isFrozen), LogType.Trace, LogSrcType.UI, true, "CellDoubleClick");
+			LogUtil.AddLog(string.Format("Selected Cell By DoubleClick:  displayIndex={0} / displanName={1} / isFrozen={2}", displayIndex, obj, isFrozen), LogType.DEBUG, LogSrcType.PC, true, "CellDoubleClick");
 			if (rowItem != null)
 			{
 				string text = "Selected RowItem By DoubleClick:  SuyName=";
-				LogUtil.AddLog(text + rowItem.MeteringDateTime.Value.ToString("HH:mm"), LogType.Trace, LogSrcType.UI, true, "CellDoubleClick");
+				LogUtil.AddLog(text + rowItem.MeteringDateTime.Value.ToString("HH:mm"), LogType.DEBUG, LogSrcType.PC, true, "CellDoubleClick");
 			}
 		}
 
@@ -491,13 +491,13 @@ namespace NorveVio
 			{
 				if (this.CanQuery(obj))
 				{
-					LogUtil.AddLog(string.Format("조회: obj={0}", obj), LogType.Trace, LogSrcType.UI, true, "OnQuery");
+					LogUtil.AddLog(string.Format("조회: obj={0}", obj), LogType.DEBUG, LogSrcType.PC, true, "OnQuery");
 					await this.QueryAsync(this.QueryParameterVM);
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.Exception, LogSrcType.UI, true, "OnQuery");
+				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.ERROR, LogSrcType.PC, true, "OnQuery");
 			}
 		}
 
@@ -521,14 +521,14 @@ namespace NorveVio
 			{
 				if (this.CanExcelExport(obj))
 				{
-					LogUtil.AddLog(string.Format("{0} 내보내기: obj={1}", Res.common_Excel, obj), LogType.Trace, LogSrcType.UI, true, "OnExcelExport");
+					LogUtil.AddLog(string.Format("{0} 내보내기: obj={1}", Res.common_Excel, obj), LogType.DEBUG, LogSrcType.PC, true, "OnExcelExport");
 					string filepath = UtilExcel.OpenExcelSaveDialog("수용가별종합정보_검침이력_시", false);
 					// An empty path means the save dialog was cancelled, so nothing is exported.
 					if (!string.IsNullOrEmpty(filepath))
 					{
 						await base.RunActionInProgressAsync(async delegate(IProgress<string> progress)
 						{
-							LogUtil.AddLog(string.Format("RunActionInProgressAsync:  (ThreadId: {0} / IsBackground: {1})", Thread.CurrentThread.ManagedThreadId, Thread.CurrentThread.IsBackground), LogType.Debug, LogSrcType.UI, true, "OnExcelExport");
+							LogUtil.AddLog(string.Format("RunActionInProgressAsync:  (ThreadId: {0} / IsBackground: {1})", Thread.CurrentThread.ManagedThreadId, Thread.CurrentThread.IsBackground), LogType.DEBUG, LogSrcType.PC, true, "OnExcelExport");
 							IProgress<string> progress2 = progress;
 							if (progress2 != null)
 							{
@@ -579,7 +579,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.Exception, LogSrcType.UI, true, "OnExcelExport");
+				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.ERROR, LogSrcType.PC, true, "OnExcelExport");
 			}
 		}
 
@@ -606,7 +606,7 @@ namespace NorveVio
 			{
 				if (this.CanRegisterAlertException(obj))
 				{
-					LogUtil.AddLog(string.Format("{0}: obj={1}", Res.common_RegisterAlertException, obj), LogType.Trace, LogSrcType.UI, true, "OnRegisterAlertException");
+					LogUtil.AddLog(string.Format("{0}: obj={1}", Res.common_RegisterAlertException, obj), LogType.DEBUG, LogSrcType.PC, true, "OnRegisterAlertException");
 					IEnumerable<MeteringResultItemDtoViewModel> enumerable = obj as IEnumerable<MeteringResultItemDtoViewModel>;
 					if (enumerable != null && !enumerable.IsNullOrEmpty<MeteringResultItemDtoViewModel>())
 					{
@@ -617,7 +617,7 @@ namespace NorveVio
 							IOverlay overlay = base.ParentViewModel as IOverlay;
 							if (overlay != null)
 							{
-								overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+								overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
 							}
 						}
 						else
@@ -632,7 +632,7 @@ namespace NorveVio
 								IOverlay overlay = base.ParentViewModel as IOverlay;
 								if (overlay != null)
 								{
-									overlay.ToastAsync("경보 항목이 없습니다!", NotiLevel.Info);
+									overlay.ToastAsync("경보 항목이 없습니다!", NotiLevel.NORMAL);
 								}
 							}
 							else if (this.QueryParameterVM.SelectedSuyongga != null)
@@ -655,7 +655,7 @@ namespace NorveVio
 								IOverlay overlay = base.ParentViewModel as IOverlay;
 								if (overlay != null)
 								{
-									overlay.ToastAsync("수용가 정보가 없습니다!", NotiLevel.Info);
+									overlay.ToastAsync("수용가 정보가 없습니다!", NotiLevel.NORMAL);
 								}
 							}
 						}
@@ -664,7 +664,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.Exception, LogSrcType.UI, true, "OnRegisterAlertException");
+				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.ERROR, LogSrcType.PC, true, "OnRegisterAlertException");
 			}
 		}
 
@@ -687,7 +687,7 @@ namespace NorveVio
 			{
 				if (this.CanRegisterAbnormalException(obj))
 				{
-					LogUtil.AddLog(string.Format("{0}: obj={1}", Res.common_RegisterAbnormalException, obj), LogType.Trace, LogSrcType.UI, true, "OnRegisterAbnormalException");
+					LogUtil.AddLog(string.Format("{0}: obj={1}", Res.common_RegisterAbnormalException, obj), LogType.DEBUG, LogSrcType.PC, true, "OnRegisterAbnormalException");
 					if (this.QueryParameterVM.SelectedSuyongga != null)
 					{
 						List<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoList = new List<SuyonggaTotalInfoDtoViewModel>
@@ -705,14 +705,14 @@ namespace NorveVio
 						IOverlay overlay = base.ParentViewModel as IOverlay;
 						if (overlay != null)
 						{
-							overlay.ToastAsync("수용가 정보가 없습니다!", NotiLevel.Info);
+							overlay.ToastAsync("수용가 정보가 없습니다!", NotiLevel.NORMAL);
 						}
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.Exception, LogSrcType.UI, true, "OnRegisterAbnormalException");
+				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.ERROR, LogSrcType.PC, true, "OnRegisterAbnormalException");
 			}
 		}
 
@@ -735,7 +735,7 @@ namespace NorveVio
 			{
 				if (this.CanRegisterMemo(obj))
 				{
-					LogUtil.AddLog(string.Format("메모등록: obj={0}", obj), LogType.Trace, LogSrcType.UI, true, "OnRegisterMemo");
+					LogUtil.AddLog(string.Format("메모등록: obj={0}", obj), LogType.DEBUG, LogSrcType.PC, true, "OnRegisterMemo");
 					if (this.QueryParameterVM.SelectedSuyongga != null)
 					{
 						List<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoDtoViewModelList = new List<SuyonggaTotalInfoDtoViewModel>
@@ -749,14 +749,14 @@ namespace NorveVio
 						IOverlay overlay = base.ParentViewModel as IOverlay;
 						if (overlay != null)
 						{
-							overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+							overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
 						}
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.Exception, LogSrcType.UI, true, "OnRegisterMemo");
+				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.ERROR, LogSrcType.PC, true, "OnRegisterMemo");
 			}
 		}
 
@@ -779,7 +779,7 @@ namespace NorveVio
 			{
 				if (this.CanShowMemo(obj))
 				{
-					LogUtil.AddLog(string.Format("{0}: obj={1}", Res.common_MemoShow, obj), LogType.Trace, LogSrcType.UI, true, "OnShowMemo");
+					LogUtil.AddLog(string.Format("{0}: obj={1}", Res.common_MemoShow, obj), LogType.DEBUG, LogSrcType.PC, true, "OnShowMemo");
 					if (this.QueryParameterVM.SelectedSuyongga != null)
 					{
 						SuyonggaTotalInfoDtoViewModel selected = this.QueryParameterVM.SelectedSuyongga;
@@ -794,7 +794,7 @@ namespace NorveVio
 							IOverlay overlay = base.ParentViewModel as IOverlay;
 							if (overlay != null)
 							{
-								overlay.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Info);
+								overlay.ToastAsync("등록된 메모가 없습니다!", NotiLevel.NORMAL);
 							}
 						}
 					}
@@ -803,14 +803,14 @@ namespace NorveVio
 						IOverlay overlay = base.ParentViewModel as IOverlay;
 						if (overlay != null)
 						{
-							overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+							overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
 						}
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.Exception, LogSrcType.UI, true, "OnShowMemo");
+				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.ERROR, LogSrcType.PC, true, "OnShowMemo");
 			}
 		}
 
@@ -833,7 +833,7 @@ namespace NorveVio
 			{
 				if (this.CanRegisterAS(obj))
 				{
-					LogUtil.AddLog(string.Format("AS접수: obj={0}", obj), LogType.Trace, LogSrcType.UI, true, "OnRegisterAS");
+					LogUtil.AddLog(string.Format("AS접수: obj={0}", obj), LogType.DEBUG, LogSrcType.PC, true, "OnRegisterAS");
 					if (this.QueryParameterVM.SelectedSuyongga != null)
 					{
 						List<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoList = new List<SuyonggaTotalInfoDtoViewModel>
@@ -841,21 +841,21 @@ namespace NorveVio
 							this.QueryParameterVM.SelectedSuyongga
 						};
 						// The AS menu opens in NewCreate mode with a one-customer list.
-						await base.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, new ValueTuple<List<SuyonggaTotalInfoDtoViewModel>, EditModeType>(suyonggaTotalInfoList, EditModeType.NewCreate), "OnRegisterAS");
+						await base.Overlay.RequestMenu(MenuType.AS요청게시판_접수, null, false, null, MenuType.NONE, new ValueTuple<List<SuyonggaTotalInfoDtoViewModel>, EditModeType>(suyonggaTotalInfoList, EditModeType.NEW), "OnRegisterAS");
 					}
 					else
 					{
 						IOverlay overlay = base.ParentViewModel as IOverlay;
 						if (overlay != null)
 						{
-							overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+							overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
 						}
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.Exception, LogSrcType.UI, true, "OnRegisterAS");
+				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.ERROR, LogSrcType.PC, true, "OnRegisterAS");
 			}
 		}
 
@@ -878,28 +878,28 @@ namespace NorveVio
 			{
 				if (this.CanRegisterASHistory(obj))
 				{
-					LogUtil.AddLog(string.Format("AS이력등록: obj={0}", obj), LogType.Trace, LogSrcType.UI, true, "OnRegisterASHistory");
+					LogUtil.AddLog(string.Format("AS이력등록: obj={0}", obj), LogType.DEBUG, LogSrcType.PC, true, "OnRegisterASHistory");
 					if (this.QueryParameterVM.SelectedSuyongga != null)
 					{
 						List<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoList = new List<SuyonggaTotalInfoDtoViewModel>
 						{
 							this.QueryParameterVM.SelectedSuyongga
 						};
-						await base.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, new ValueTuple<List<SuyonggaTotalInfoDtoViewModel>, EditModeType>(suyonggaTotalInfoList, EditModeType.NewCreate), "OnRegisterASHistory");
+						await base.Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, null, false, null, MenuType.NONE, new ValueTuple<List<SuyonggaTotalInfoDtoViewModel>, EditModeType>(suyonggaTotalInfoList, EditModeType.NEW), "OnRegisterASHistory");
 					}
 					else
 					{
 						IOverlay overlay = base.ParentViewModel as IOverlay;
 						if (overlay != null)
 						{
-							overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+							overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
 						}
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.Exception, LogSrcType.UI, true, "OnRegisterASHistory");
+				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.ERROR, LogSrcType.PC, true, "OnRegisterASHistory");
 			}
 		}
 
@@ -922,7 +922,7 @@ namespace NorveVio
 			{
 				if (this.CanOriginalCommunicationAnalysis(obj))
 				{
-					LogUtil.AddLog(string.Format("통신 원본 분석: obj={0}", obj), LogType.Trace, LogSrcType.UI, true, "OnOriginalCommunicationAnalysis");
+					LogUtil.AddLog(string.Format("통신 원본 분석: obj={0}", obj), LogType.DEBUG, LogSrcType.PC, true, "OnOriginalCommunicationAnalysis");
 					if (this.QueryParameterVM.SelectedSuyongga != null)
 					{
 						SuyonggaTotalInfoDtoViewModel suyonggaTotalInfoDtoViewModel = this.QueryParameterVM.SelectedSuyongga;
@@ -935,14 +935,14 @@ namespace NorveVio
 						IOverlay overlay = base.ParentViewModel as IOverlay;
 						if (overlay != null)
 						{
-							overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+							overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
 						}
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.Exception, LogSrcType.UI, true, "OnOriginalCommunicationAnalysis");
+				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.ERROR, LogSrcType.PC, true, "OnOriginalCommunicationAnalysis");
 			}
 		}
 
@@ -965,7 +965,7 @@ namespace NorveVio
 			{
 				if (this.CanCommunicationTest(obj))
 				{
-					LogUtil.AddLog(string.Format("통신시험: obj={0}", obj), LogType.Trace, LogSrcType.UI, true, "OnCommunicationTest");
+					LogUtil.AddLog(string.Format("통신시험: obj={0}", obj), LogType.DEBUG, LogSrcType.PC, true, "OnCommunicationTest");
 					if (this.QueryParameterVM.SelectedSuyongga != null)
 					{
 						SuyonggaTotalInfoDtoViewModel suyonggaTotalInfoDtoViewModel = this.QueryParameterVM.SelectedSuyongga;
@@ -976,14 +976,14 @@ namespace NorveVio
 						IOverlay overlay = base.ParentViewModel as IOverlay;
 						if (overlay != null)
 						{
-							overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Info);
+							overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.NORMAL);
 						}
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.Exception, LogSrcType.UI, true, "OnCommunicationTest");
+				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.ERROR, LogSrcType.PC, true, "OnCommunicationTest");
 			}
 		}
 
@@ -1026,7 +1026,7 @@ namespace NorveVio
 			}
 			if (!string.IsNullOrWhiteSpace(this.LogStr))
 			{
-				LogUtil.AddLog(this.LogStr, LogType.Exception, LogSrcType.UI, true, "LoadAsync");
+				LogUtil.AddLog(this.LogStr, LogType.ERROR, LogSrcType.PC, true, "LoadAsync");
 				DialogManager.Alert(base.Overlay, this.LogStr, null, false, false);
 			}
 		}
@@ -1054,7 +1054,7 @@ namespace NorveVio
 						message.Sender,
 						message,
 						this.ClassInstanceID
-					}), LogType.Trace, LogSrcType.UI, true, "InitMessaging");
+					}), LogType.DEBUG, LogSrcType.PC, true, "InitMessaging");
 					await this.ReLoadAsync(null, "InitMessaging");
 				}
 			});
@@ -1074,7 +1074,7 @@ namespace NorveVio
 							message.Sender,
 							message,
 							this.ClassInstanceID
-						}), LogType.Trace, LogSrcType.UI, true, "InitMessaging");
+						}), LogType.DEBUG, LogSrcType.PC, true, "InitMessaging");
 					}
 				}
 			});
@@ -1151,7 +1151,7 @@ namespace NorveVio
 					{
 						await base.RunActionInProgressAsync(async delegate(IProgress<string> progress)
 						{
-							LogUtil.AddLog(string.Format(" (ThreadId: {0} / IsBackground: {1})", Thread.CurrentThread.ManagedThreadId, Thread.CurrentThread.IsBackground), LogType.Debug, LogSrcType.UI, true, "QueryAsync");
+							LogUtil.AddLog(string.Format(" (ThreadId: {0} / IsBackground: {1})", Thread.CurrentThread.ManagedThreadId, Thread.CurrentThread.IsBackground), LogType.DEBUG, LogSrcType.PC, true, "QueryAsync");
 							if (progress != null)
 							{
 								progress.Report(Res.common_Begin ?? "");
@@ -1159,7 +1159,7 @@ namespace NorveVio
 							// This builds a new Search query from QueryParameterVM, not from
 							// loadParam. When called from LoadAsync, the customer was copied into
 							// QueryParameterVM beforehand.
-							PaginationQueryItemViewModel<MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel> pageQueryParam = new PaginationQueryItemViewModel<MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel>(PageMoveType.Search, 0, 1, 100, this.QueryParameterVM);
+							PaginationQueryItemViewModel<MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel> pageQueryParam = new PaginationQueryItemViewModel<MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, this.QueryParameterVM);
 							pageQueryParam.AsAsync = false;
 							// Stored before the Task.Run below, because the worker reads the
 							// parameter back through LastPageQueryParam.
@@ -1195,13 +1195,13 @@ namespace NorveVio
 				if (!string.IsNullOrWhiteSpace(this.LogStr))
 				{
 					base.IsBusy = false;
-					LogUtil.AddLog(this.LogStr, LogType.Exception, LogSrcType.UI, true, "QueryAsync");
+					LogUtil.AddLog(this.LogStr, LogType.ERROR, LogSrcType.PC, true, "QueryAsync");
 					DialogManager.Alert(base.Overlay, this.LogStr, null, false, false);
 				}
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.Exception, LogSrcType.UI, true, "QueryAsync");
+				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.ERROR, LogSrcType.PC, true, "QueryAsync");
 				base.IsBusy = false;
 			}
 			finally
@@ -1215,7 +1215,7 @@ namespace NorveVio
 
 		public SeriesChartViewModel SeriesHourChartInit(IEnumerable<SelectableItemViewModel<MeteringResultItemDtoViewModel>> rowItem)
 		{
-			SeriesChartViewModel seriesChartViewModel = new SeriesChartViewModel(this, SeriseChartDataType.Datetimes, SeriseChartToolTipType.GroupArea, true)
+			SeriesChartViewModel seriesChartViewModel = new SeriesChartViewModel(this, SeriseChartDataType.USAGE_TREND_HOUR, SeriseChartToolTipType.USAGE_TREND_HOUR, true)
 			{
 				ChartTitle = ""
 			};
@@ -1225,8 +1225,8 @@ namespace NorveVio
 			seriesChartViewModel.ClearAxesY("");
 			// X labels show day and hour. Y values are formatted as whole numbers on a
 			// right-aligned axis.
-			seriesChartViewModel.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.Default, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일/HH시", "dd일/HH시");
-			seriesChartViewModel.AddYAxis(ChartAxisDataType.Double, ChartAxisType.Primary, ChartAxisAlignment.Right, "YDataRxMeterRate", "", "###0", "HH시mm분ss초", Visibility.Visible, 0.0);
+			seriesChartViewModel.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일/HH시", "dd일/HH시");
+			seriesChartViewModel.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRxMeterRate", "", "###0", "HH시mm분ss초", Visibility.Visible, 0.0);
 			try
 			{
 				// All four sequences sort by MeteringDateTime on their own, so element i of the X
@@ -1248,23 +1248,23 @@ namespace NorveVio
 				// chart with its axes but without the series.
 				SolidColorBrush normalBrush = (SolidColorBrush)App.Current.FindResource("ReceiveRateItemNormalBackgroundBrush");
 				SolidColorBrush patternBrush = (SolidColorBrush)App.Current.FindResource("MeterRateItemNormalBackgroundBrush");
-				seriesChartViewModel.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.VerticalBar, "시단위 사용량", normalBrush, false));
-				seriesChartViewModel.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.VerticalBar, "시단위 사용량(01~05시)", (SolidColorBrush)App.Current.FindResource("MidnightNormalBackgroundBrush"), false));
+				seriesChartViewModel.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, "시단위 사용량", normalBrush, false));
+				seriesChartViewModel.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, "시단위 사용량(01~05시)", (SolidColorBrush)App.Current.FindResource("MidnightNormalBackgroundBrush"), false));
 				seriesChartViewModel.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "사용량패턴", patternBrush, false));
-				seriesChartViewModel.InsertXyDataSeries<DateTime?, double?>(SeriesChartDataType.LineValue, xAxisXaxis, meterRateValue, toolTip, ChartGraphType.VerticalBar, normalBrush, normalBrush.Color, "사용량", "", "", false);
-				seriesChartViewModel.InsertXyDataSeries<DateTime?, double?>(SeriesChartDataType.LineValue, xAxisXaxis, plotLinesValue, toolTip, ChartGraphType.Line, patternBrush, patternBrush.Color, "사용량 패턴", "", "", false);
+				seriesChartViewModel.InsertXyDataSeries<DateTime?, double?>(SeriesChartDataType.HourDouble, xAxisXaxis, meterRateValue, toolTip, ChartGraphType.Bar, normalBrush, normalBrush.Color, "사용량", "", "", false);
+				seriesChartViewModel.InsertXyDataSeries<DateTime?, double?>(SeriesChartDataType.HourDouble, xAxisXaxis, plotLinesValue, toolTip, ChartGraphType.Line, patternBrush, patternBrush.Color, "사용량 패턴", "", "", false);
 				return seriesChartViewModel;
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.Exception, LogSrcType.UI, true, "SeriesHourChartInit");
+				LogUtil.AddLog(string.Format("{0}\r\n{1}\r\n{2}", ex.GetType(), ex.Message, ex.StackTrace), LogType.ERROR, LogSrcType.PC, true, "SeriesHourChartInit");
 				return seriesChartViewModel;
 			}
 		}
 
 		private void RunCompleted(object sender, RunResultEventArgs e)
 		{
-			LogUtil.AddLog(string.Format("RunCompleted /  ThreadId={0} / IsBackground={1}", Thread.CurrentThread.ManagedThreadId, Thread.CurrentThread.IsBackground), LogType.Trace, LogSrcType.UI, true, "RunCompleted");
+			LogUtil.AddLog(string.Format("RunCompleted /  ThreadId={0} / IsBackground={1}", Thread.CurrentThread.ManagedThreadId, Thread.CurrentThread.IsBackground), LogType.DEBUG, LogSrcType.PC, true, "RunCompleted");
 			RunResult runResult = e.RunResult;
 			// The failure alert is posted through BeginInvoke because the query runs on a pool
 			// thread and this event may arrive there.
@@ -1281,7 +1281,7 @@ namespace NorveVio
 
 		private void ItemsLoaded(object sender, EventArgs e)
 		{
-			LogUtil.AddLog(string.Format("ItemsLoaded / {0} /  ThreadId={1} / IsBackground={2}", this.SuyonggaMeteringResultItemListVM.SelectionMode, Thread.CurrentThread.ManagedThreadId, Thread.CurrentThread.IsBackground), LogType.Trace, LogSrcType.UI, true, "ItemsLoaded");
+			LogUtil.AddLog(string.Format("ItemsLoaded / {0} /  ThreadId={1} / IsBackground={2}", this.SuyonggaMeteringResultItemListVM.SelectionMode, Thread.CurrentThread.ManagedThreadId, Thread.CurrentThread.IsBackground), LogType.DEBUG, LogSrcType.PC, true, "ItemsLoaded");
 			if (this.SuyonggaMeteringResultItemListVM != null)
 			{
 				int count = this.SuyonggaMeteringResultItemListVM.Items.Count<SelectableItemViewModel<MeteringResultItemDtoViewModel>>();
@@ -1323,7 +1323,7 @@ namespace NorveVio
 					e.NewItems?.Count,
 					Thread.CurrentThread.ManagedThreadId,
 					Thread.CurrentThread.IsBackground
-				}), LogType.Trace, LogSrcType.UI, true, "ItemCollectionChanged");
+				}), LogType.DEBUG, LogSrcType.PC, true, "ItemCollectionChanged");
 			}
 		}
 
@@ -1335,20 +1335,20 @@ namespace NorveVio
 				e.Items.Count<SelectableItemViewModel<MeteringResultItemDtoViewModel>>(),
 				Thread.CurrentThread.ManagedThreadId,
 				Thread.CurrentThread.IsBackground
-			}), LogType.Trace, LogSrcType.UI, true, "ItemSelectionChanged");
+			}), LogType.DEBUG, LogSrcType.PC, true, "ItemSelectionChanged");
 			SelectableItemViewModel<MeteringResultItemDtoViewModel> selectableItemViewModel = e.Items.FirstOrDefault<SelectableItemViewModel<MeteringResultItemDtoViewModel>>();
 			if (selectableItemViewModel != null)
 			{
 				// The pagination text becomes the row's date plus the display name of its daily
 				// status, for example "2024-01-05/" followed by that name.
-				this.SuyonggaMeteringResultItemListVM.PaginationInfo = selectableItemViewModel.Payload.MeteringDateTime.Value.ToString("yyyy-MM-dd") + "/" + selectableItemViewModel.Payload.MeteringStatusByDay.GetDisplayAttributeInfo(DisplayAttrType.Name);
+				this.SuyonggaMeteringResultItemListVM.PaginationInfo = selectableItemViewModel.Payload.MeteringDateTime.Value.ToString("yyyy-MM-dd") + "/" + selectableItemViewModel.Payload.MeteringStatusByDay.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 				this.SelectedSuyonggaMeteringResultItem = selectableItemViewModel.Payload;
 			}
 		}
 
 		private void ItemCheckedChanged(object sender, ItemsControlViewModel<MeterHistoryPerSuyonggaByDayHourQueryParameterDtoViewModel, MeteringResultItemDtoViewModel>.ItemSelectionChangedEventArgs e)
 		{
-			LogUtil.AddLog(string.Format("ItemCheckedChanged / {0} / ManagedThreadId={1}  / IsBackground={2}", e.Items.Count<SelectableItemViewModel<MeteringResultItemDtoViewModel>>(), Thread.CurrentThread.ManagedThreadId, Thread.CurrentThread.IsBackground), LogType.Trace, LogSrcType.UI, true, "ItemCheckedChanged");
+			LogUtil.AddLog(string.Format("ItemCheckedChanged / {0} / ManagedThreadId={1}  / IsBackground={2}", e.Items.Count<SelectableItemViewModel<MeteringResultItemDtoViewModel>>(), Thread.CurrentThread.ManagedThreadId, Thread.CurrentThread.IsBackground), LogType.DEBUG, LogSrcType.PC, true, "ItemCheckedChanged");
 			// Lists the dates of all checked rows, joined with commas, in the pagination text.
 			this.SuyonggaMeteringResultItemListVM.PaginationInfo = (from i in this.SuyonggaMeteringResultItemListVM.CheckedItems
 			select i.Payload.MeteringDateTime.Value.ToString("yyyy-MM-dd")).AggregatedPrint(false, ",", 1, "항목");
@@ -1363,7 +1363,7 @@ namespace NorveVio
 				e.Cells.Count<DataGridCellInfo>(),
 				Thread.CurrentThread.ManagedThreadId,
 				Thread.CurrentThread.IsBackground
-			}), LogType.Trace, LogSrcType.UI, true, "SelectedCellCollectionChanged");
+			}), LogType.DEBUG, LogSrcType.PC, true, "SelectedCellCollectionChanged");
 			int num = -1;
 			bool flag = false;
 			string text = null;
@@ -1377,7 +1377,7 @@ namespace NorveVio
 				num = column.DisplayIndex;
 				object header = column.Header;
 				text = (((header != null) ? header.ToString() : null) ?? "TemplateCol");
-				LogUtil.AddLog(string.Format("Selected DataGridCell:  displayIndex={0} / displanName={1} / isFrozen={2}", num, text, flag), LogType.Trace, LogSrcType.UI, true, "SelectedCellCollectionChanged");
+				LogUtil.AddLog(string.Format("Selected DataGridCell:  displayIndex={0} / displanName={1} / isFrozen={2}", num, text, flag), LogType.DEBUG, LogSrcType.PC, true, "SelectedCellCollectionChanged");
 			}
 			// In cell-selection mode, the selected reading follows the current cell. It becomes
 			// null when there is no valid current cell.

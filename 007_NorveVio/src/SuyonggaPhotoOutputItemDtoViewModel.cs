@@ -32,7 +32,7 @@ public class SuyonggaPhotoOutputItemDtoViewModel : ServiceBaseViewModel, IClonea
     /// <summary>
     /// Starts at None, so a row counts as not yet output until SaveStatus is set.
     /// </summary>
-    private ImgOutStatus _saveStatus = ImgOutStatus.None;
+    private ImgOutStatus _saveStatus = ImgOutStatus.NONE;
 
     #endregion    
 

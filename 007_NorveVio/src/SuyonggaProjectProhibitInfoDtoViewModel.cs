@@ -32,7 +32,7 @@ namespace NorveVio
         /// Defaults to the not-prohibited value, so a new instance allows the project until the
         /// flag is set.
         /// </summary>
-        private RmProhibitFlag _projectProhibitStatus = RmProhibitFlag.NoneProhited;
+        private RmProhibitFlag _projectProhibitStatus = RmProhibitFlag.원격사업지정금지해제;
         public RmProhibitFlag ProjectProhibitStatus
         {
             get => _projectProhibitStatus;

@@ -246,7 +246,7 @@ namespace NorveVio
         /// <summary>
         /// Defaults to IdEitherOf until a user picks another range.
         /// </summary>
-        SuyonggaProjectSearchOption _searchTargetSuyonggaRange = SuyonggaProjectSearchOption.IdEitherOf;
+        SuyonggaProjectSearchOption _searchTargetSuyonggaRange = SuyonggaProjectSearchOption.사업대상;
         public SuyonggaProjectSearchOption SearchTargetSuyonggaRange
         {
             get => _searchTargetSuyonggaRange;

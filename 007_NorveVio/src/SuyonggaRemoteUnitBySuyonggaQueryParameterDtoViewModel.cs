@@ -34,14 +34,14 @@ public class SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel : MeterHisto
             // enum value.
             var mngList = Enum.GetValues<MngType>()
                 .Where(i => i.ToString().StartsWith("원격단말기_") || i.ToString().StartsWith("사업관리_"))
-                .OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.Name))
+                .OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME))
                 .Select(i => new SelectableItemViewModel<MngType>(i.GetDisplayAttributeInfo(), false, i));
 
             // The list is replaced, not appended to, so defaults set by the filter DTO constructor
             // are discarded. The ToHaveValue entry is put first, and First() then selects it as
             // the default.
             queryFilterDto.ManagementTypeList = [];
-            queryFilterDto.ManagementTypeList.Add(new SelectableItemViewModel<MngType>(MngType.ToHaveValue.GetDisplayAttributeInfo(), false, MngType.ToHaveValue));
+            queryFilterDto.ManagementTypeList.Add(new SelectableItemViewModel<MngType>(MngType.전체.GetDisplayAttributeInfo(), false, MngType.전체));
             queryFilterDto.ManagementTypeList.AddRange(mngList);
             queryFilterDto.SelectedManagementType = queryFilterDto.ManagementTypeList.First();
         }
@@ -58,7 +58,7 @@ public class SuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel : MeterHisto
         get => _targetFilter;
         set => SetProperty(ref _targetFilter, value);
     }
-    private TargetFilterType _targetFilter = TargetFilterType.전체;
+    private TargetFilterType _targetFilter = TargetFilterType.ALL;
 
     public IEnumerable<int> TargetIdList
     {

@@ -255,7 +255,7 @@ namespace NorveVio
 				{
 					// A horizontal-line layout always hides the border, the title and the corner
 					// rounding. Other layouts leave those flags as they are.
-					if (this._layoutType == ControlLayoutType.HorizontalLine)
+					if (this._layoutType == ControlLayoutType.HORIZONTALL_NARROW)
 					{
 						this.HasUpperRoundCorner = null;
 						this.IsBorderVisible = false;
@@ -319,7 +319,7 @@ namespace NorveVio
 				{
 					// Switching to the None type clears the keyword. Any type change resets the
 					// region to the first entry, which is the dummy entry once the list is filled.
-					if (this._selectedSuyonggaSearchTypeItem.SuyonggaSearchType == SuyonggaSearchType.None)
+					if (this._selectedSuyonggaSearchTypeItem.SuyonggaSearchType == SuyonggaSearchType.NONE)
 					{
 						this.SearchKeyword = "";
 					}
@@ -415,7 +415,7 @@ namespace NorveVio
 					}
 					// The keyword is only overwritten while the number search type is selected. In
 					// any other mode the normalized value is kept without touching the keyword.
-					if (this.SelectedSuyonggaSearchTypeItem.SuyonggaSearchType == SuyonggaSearchType.SuyonggaNumber)
+					if (this.SelectedSuyonggaSearchTypeItem.SuyonggaSearchType == SuyonggaSearchType.SUY_PK_2)
 					{
 						this.SearchKeyword = this._suyonggaManagementNumberInternal;
 					}
@@ -461,7 +461,7 @@ namespace NorveVio
 						string pattern2 = "_";
 						this._customerNumberInternal = this._customerNumberInternal.Replace(pattern2, "").Replace(pattern, "");
 					}
-					if (this.SelectedSuyonggaSearchTypeItem.SuyonggaSearchType == SuyonggaSearchType.SuyonggaNumber)
+					if (this.SelectedSuyonggaSearchTypeItem.SuyonggaSearchType == SuyonggaSearchType.SUY_PK_2)
 					{
 						this.SearchKeyword = this._customerNumberInternal;
 					}
@@ -675,81 +675,81 @@ namespace NorveVio
 			// are built.
 			switch (this.CustomerSite)
 			{
-			case ServerCode.QuarelixStage:
-			case ServerCode.QuarelixLive:
-				this.QueryFilterGroup = QueryFilterGroupType.QuarelixMetering;
+			case ServerCode.인천:
+			case ServerCode.인천_외부:
+				this.QueryFilterGroup = QueryFilterGroupType.수용가;
 				this.SuyonggaManagementNumberTitle = Res.common_CustomerNumber;
 				this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
 				this.SuyonggaCustomerNumberFormat = "AAA-AAAAAA";
 				this.SuyonggaManagementNumberFormat = "AA-AAAAA-AAA-AAA-AAAA-AA-A";
 				break;
-			case ServerCode.ValrenorLive:
-			case ServerCode.ValrenorLive2:
-			case ServerCode.ValrenorTest:
-				this.QueryFilterGroup = QueryFilterGroupType.ValrenorMetering;
+			case ServerCode.부천:
+			case ServerCode.부천_외부:
+			case ServerCode.부천_운영:
+				this.QueryFilterGroup = QueryFilterGroupType.수용가;
 				this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 				this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
 				this.SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A";
 				break;
-			case ServerCode.PrinoDexStage:
-			case ServerCode.PrinoDexLive:
-				this.QueryFilterGroup = QueryFilterGroupType.WellMetering;
+			case ServerCode.시흥:
+			case ServerCode.시흥_외부:
+				this.QueryFilterGroup = QueryFilterGroupType.수용가;
 				this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 				this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
 				this.SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AA";
 				break;
-			case ServerCode.DorredexWelfareSupportStage:
-			case ServerCode.DorredexWelfareSupportLive:
-			case ServerCode.DorredexWelfareSupportUBLive:
-				this.QueryFilterGroup = QueryFilterGroupType.DorredexWelfareSupportMetering;
+			case ServerCode.고양:
+			case ServerCode.고양_외부:
+			case ServerCode.고양_DMZ:
+				this.QueryFilterGroup = QueryFilterGroupType.수용가;
 				this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 				this.MeterUnitNumberTitle = Res.common_UniqueNumber;
 				this.SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA";
 				break;
-			case ServerCode.WelbeNixStage:
-			case ServerCode.WelbeNixLive:
-			case ServerCode.WelbeNixLive2:
-				this.QueryFilterGroup = QueryFilterGroupType.OstMetering;
+			case ServerCode.구리:
+			case ServerCode.구리_외부:
+			case ServerCode.구리_DMZ:
+				this.QueryFilterGroup = QueryFilterGroupType.수용가;
 				this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 				this.MeterUnitNumberTitle = Res.common_UniqueNumber;
 				this.SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA";
 				break;
-			case ServerCode.BrivaNorStage:
-			case ServerCode.BrivaNorLive:
-				this.QueryFilterGroup = QueryFilterGroupType.SyviZaMetering;
+			case ServerCode.충주:
+			case ServerCode.충주_외부:
+				this.QueryFilterGroup = QueryFilterGroupType.수용가;
 				this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 				this.MeterUnitNumberTitle = Res.common_UniqueNumber;
 				this.SuyonggaManagementNumberFormat = "AA-A-AAAAA-AAAAA";
 				break;
-			case ServerCode.PelleVanStage:
-			case ServerCode.PelleVanLive:
-				this.QueryFilterGroup = QueryFilterGroupType.DorredexInfoMetering;
+			case ServerCode.담양:
+			case ServerCode.담양_외부:
+				this.QueryFilterGroup = QueryFilterGroupType.수용가;
 				this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 				this.MeterUnitNumberTitle = Res.common_UniqueNumber;
 				this.SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AAAA-A";
 				break;
-			case ServerCode.ObdaLiaStage:
-			case ServerCode.ObdaLiaLive:
-				this.QueryFilterGroup = QueryFilterGroupType.PrileNoMetering;
+			case ServerCode.안성:
+			case ServerCode.안성_외부:
+				this.QueryFilterGroup = QueryFilterGroupType.수용가;
 				this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 				this.MeterUnitNumberTitle = Res.common_UniqueNumber;
 				this.SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA";
 				break;
-			case ServerCode.ValrenorTechAdminStage:
-				this.QueryFilterGroup = QueryFilterGroupType.ValrenorMetering;
+			case ServerCode.시연:
+				this.QueryFilterGroup = QueryFilterGroupType.수용가;
 				this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 				this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
 				this.SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A";
 				break;
-			case ServerCode.ValvitraStage:
-			case ServerCode.ValvitraLive:
-				this.QueryFilterGroup = QueryFilterGroupType.DorredexWelfareSupportMetering;
+			case ServerCode.개발서버:
+			case ServerCode.포팅서버:
+				this.QueryFilterGroup = QueryFilterGroupType.수용가;
 				this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 				this.MeterUnitNumberTitle = Res.common_UniqueNumber;
 				this.SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA";
 				break;
 			default:
-				this.QueryFilterGroup = QueryFilterGroupType.WelrotroMetering;
+				this.QueryFilterGroup = QueryFilterGroupType.수용가;
 				this.SuyonggaManagementNumberTitle = Res.common_CustomerNumber;
 				this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
 				this.SuyonggaCustomerNumberFormat = "AAA-AAAAAA";
@@ -759,49 +759,49 @@ namespace NorveVio
 			// The BunGu item is created for every site but is only added to the list for the site
 			// groups that list it in the next switch. Those are the Quarelix and Valrenor groups
 			// and the default branch.
-			SuyonggaSearchTypeItem suyonggaSearchTypeItem = new SuyonggaSearchTypeItem(SuyonggaSearchType.SuyonggaNumber, this.SuyonggaManagementNumberTitle);
-			SuyonggaSearchTypeItem suyonggaSearchTypeItem2 = new SuyonggaSearchTypeItem(SuyonggaSearchType.ConsumerName, this.SuyonggaNameTitle);
-			SuyonggaSearchTypeItem suyonggaSearchTypeItem3 = new SuyonggaSearchTypeItem(SuyonggaSearchType.BunGu, this.BunGuTitle);
-			SuyonggaSearchTypeItem suyonggaSearchTypeItem4 = new SuyonggaSearchTypeItem(SuyonggaSearchType.Address, this.AddressTitle);
-			SuyonggaSearchTypeItem suyonggaSearchTypeItem5 = new SuyonggaSearchTypeItem(SuyonggaSearchType.Meter, this.MeterUnitNumberTitle);
+			SuyonggaSearchTypeItem suyonggaSearchTypeItem = new SuyonggaSearchTypeItem(SuyonggaSearchType.SUY_PK_2, this.SuyonggaManagementNumberTitle);
+			SuyonggaSearchTypeItem suyonggaSearchTypeItem2 = new SuyonggaSearchTypeItem(SuyonggaSearchType.SUY_NM, this.SuyonggaNameTitle);
+			SuyonggaSearchTypeItem suyonggaSearchTypeItem3 = new SuyonggaSearchTypeItem(SuyonggaSearchType.SUY_PK_5, this.BunGuTitle);
+			SuyonggaSearchTypeItem suyonggaSearchTypeItem4 = new SuyonggaSearchTypeItem(SuyonggaSearchType.SUY_ADDR, this.AddressTitle);
+			SuyonggaSearchTypeItem suyonggaSearchTypeItem5 = new SuyonggaSearchTypeItem(SuyonggaSearchType.METER_SERIAL_NO, this.MeterUnitNumberTitle);
 			// Base order is number, name, address, meter. BunGu, when added, always comes last.
 			this.SuyonggaSearchTypeItemList = new ObservableCollection<SuyonggaSearchTypeItem> { suyonggaSearchTypeItem, suyonggaSearchTypeItem2, suyonggaSearchTypeItem4, suyonggaSearchTypeItem5 };
 			switch (this.CustomerSite)
 			{
-			case ServerCode.QuarelixStage:
-			case ServerCode.QuarelixLive:
+			case ServerCode.인천:
+			case ServerCode.인천_외부:
 				this.SuyonggaSearchTypeItemList.Add(suyonggaSearchTypeItem3);
 				break;
-			case ServerCode.ValrenorLive:
-			case ServerCode.ValrenorLive2:
-			case ServerCode.ValrenorTest:
+			case ServerCode.부천:
+			case ServerCode.부천_외부:
+			case ServerCode.부천_운영:
 				this.SuyonggaSearchTypeItemList.Add(suyonggaSearchTypeItem3);
 				break;
-			case ServerCode.ValrenorTechAdminStage:
+			case ServerCode.시연:
 				this.SuyonggaSearchTypeItemList.Add(suyonggaSearchTypeItem3);
 				break;
-			case ServerCode.PrinoDexStage:
-			case ServerCode.PrinoDexLive:
+			case ServerCode.시흥:
+			case ServerCode.시흥_외부:
 				break;
-			case ServerCode.DorredexWelfareSupportStage:
-			case ServerCode.DorredexWelfareSupportLive:
-			case ServerCode.DorredexWelfareSupportUBLive:
+			case ServerCode.고양:
+			case ServerCode.고양_외부:
+			case ServerCode.고양_DMZ:
 				break;
-			case ServerCode.WelbeNixStage:
-			case ServerCode.WelbeNixLive:
-			case ServerCode.WelbeNixLive2:
+			case ServerCode.구리:
+			case ServerCode.구리_외부:
+			case ServerCode.구리_DMZ:
 				break;
-			case ServerCode.BrivaNorStage:
-			case ServerCode.BrivaNorLive:
+			case ServerCode.충주:
+			case ServerCode.충주_외부:
 				break;
-			case ServerCode.PelleVanStage:
-			case ServerCode.PelleVanLive:
+			case ServerCode.담양:
+			case ServerCode.담양_외부:
 				break;
-			case ServerCode.ObdaLiaStage:
-			case ServerCode.ObdaLiaLive:
+			case ServerCode.안성:
+			case ServerCode.안성_외부:
 				break;
-			case ServerCode.ValvitraStage:
-			case ServerCode.ValvitraLive:
+			case ServerCode.개발서버:
+			case ServerCode.포팅서버:
 				break;
 			default:
 				this.SuyonggaSearchTypeItemList.Add(suyonggaSearchTypeItem3);
@@ -817,8 +817,8 @@ namespace NorveVio
 			{
 				CommonCodeInfoDtoViewModel commonCodeInfoDtoViewModel = new CommonCodeInfoDtoViewModel(null)
 				{
-					MstType = MstType.None,
-					MstIndex = CommonIndex.None,
+					MstType = MstType.직접입력,
+					MstIndex = CommonIndex.NONE,
 					MstName = "-----",
 					MstDisplayName = "-----",
 					IsDummy = true
@@ -862,14 +862,14 @@ namespace NorveVio
 					{
 						switch (this.SelectedSuyonggaSearchTypeItem.SuyonggaSearchType)
 						{
-						case SuyonggaSearchType.SuyonggaNumber:
+						case SuyonggaSearchType.SUY_PK_2:
 							minCount = 3;
 							if (selKeywordLength < minCount)
 							{
 								isKeywordCountLess = true;
 							}
 							break;
-						case SuyonggaSearchType.BunGu:
+						case SuyonggaSearchType.SUY_PK_5:
 							minCount = 3;
 							if (selKeywordLength < minCount)
 							{
@@ -879,21 +879,21 @@ namespace NorveVio
 						// Names need 2 characters and every other type needs 3. For example, a
 						// one-letter name (length 1 < 2) is rejected with an alert and no query
 						// runs. The None type and a null type item skip the check.
-						case SuyonggaSearchType.ConsumerName:
+						case SuyonggaSearchType.SUY_NM:
 							minCount = 2;
 							if (selKeywordLength < minCount)
 							{
 								isKeywordCountLess = true;
 							}
 							break;
-						case SuyonggaSearchType.Address:
+						case SuyonggaSearchType.SUY_ADDR:
 							minCount = 3;
 							if (selKeywordLength < minCount)
 							{
 								isKeywordCountLess = true;
 							}
 							break;
-						case SuyonggaSearchType.Meter:
+						case SuyonggaSearchType.METER_SERIAL_NO:
 							minCount = 3;
 							if (selKeywordLength < minCount)
 							{
@@ -915,7 +915,7 @@ namespace NorveVio
 					await Task.Delay(100);
 					await ((base.ParentViewModel as IOverlay) ?? base.Overlay).RunActionInProgressAsync(async delegate (IProgress<string> progress)
 					{
-						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 						this.SearchCondition = new SuyonggaSearchRequestConditionDtoViewModel(null)
 						{
 							SearchTargetActionType = this.SearchTargetActionType,
@@ -985,13 +985,13 @@ namespace NorveVio
 					await Task.Delay(100);
 					await ((base.ParentViewModel as IOverlay) ?? base.Overlay).RunActionInProgressAsync(async delegate (IProgress<string> progress)
 					{
-						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 						this.SearchCondition = new SuyonggaSearchRequestConditionDtoViewModel(null)
 						{
 							SearchTargetActionType = this.SearchTargetActionType,
 							ProjectId = this.ProjectId,
 							ProjectCompanyMapId = this.ProjectCompanyMapId,
-							SearchType = SuyonggaSearchType.ConsumerName,
+							SearchType = SuyonggaSearchType.SUY_NM,
 							SearchKeyword = null,
 							SiGunGu = this.SiGunGuList?.FirstOrDefault()
 						};
@@ -1036,7 +1036,7 @@ namespace NorveVio
 			{
 				LogUtil.AddLog(" " + base.OkContents);
 				// Asks for confirmation before closing.
-				DialogReturnType? num = DialogManager.Confirm(base.Overlay, Res.common_ExitNoSaveAsk2, null, false, false, false, MessageBoxIconType.Question);
+				DialogReturnType? num = DialogManager.Confirm(base.Overlay, Res.common_ExitNoSaveAsk2, null, false, false, false, MessageBoxIconType.INFO);
 				Console.WriteLine($"확인메시지 결과={num}");
 				if (num.HasValue)
 				{
@@ -1046,7 +1046,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -1143,7 +1143,7 @@ namespace NorveVio
 				// back.
 				this.SelectedSuyongga = null;
 				string text = runResult.Reason;
-				LogUtil.AddLog(text ?? "", LogType.Error);
+				LogUtil.AddLog(text ?? "", LogType.ERROR);
 				base.BeginInvoke(delegate
 				{
 					DialogManager.Alert(base.Overlay, text);

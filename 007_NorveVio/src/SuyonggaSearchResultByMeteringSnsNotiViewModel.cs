@@ -114,9 +114,9 @@ namespace NorveVio
             // 프로젝트별 기본 차단/잠금 컬럼을 여기서 처리해보자.
             switch (CustomerSite)
             {
-                case ServerCode.Belvorix1:
-                case ServerCode.Belvorix2:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaByMeteringSnsBelvorix;
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     CustomerNumberTitle = Res.common_CustomerNumber;
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
@@ -130,10 +130,10 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 6;
                     break;
 
-                case ServerCode.Jaltavex1:
-                case ServerCode.Jaltavex2:
-                case ServerCode.Jaltavex3:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaByMeteringSnsJaltavex;
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -144,9 +144,9 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.Beltetia1:
-                case ServerCode.Beltetia2:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaByMeteringSnsBeltetia;
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -157,10 +157,10 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.Dalrara1:
-                case ServerCode.Dalrara2:
-                case ServerCode.Jaltenix1:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaByMeteringSnsZallanex;
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -171,10 +171,10 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.Landenia1:
-                case ServerCode.Landenia2:
-                case ServerCode.Landenia3:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaByMeteringSnsLandenia;
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -185,9 +185,9 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.Garnetor1:
-                case ServerCode.Garnetor2:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaByMeteringSnsGartevel;
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -198,9 +198,9 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.Valnolor1:
-                case ServerCode.Valnolor2:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaByMeteringSnsValnolor;
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
 
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -211,9 +211,9 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.Belvolio1:
-                case ServerCode.Belvolio2:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaByMeteringSnsBelvolio;
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
 
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -226,9 +226,9 @@ namespace NorveVio
 
                 // The test environment shares the Jaltavex filter group but uses its own title
                 // set.
-                case ServerCode.test:
+                case ServerCode.시연:
                     // 개발/테스트 Env
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaByMeteringSnsJaltavex;
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -239,9 +239,9 @@ namespace NorveVio
                     SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
 
-                case ServerCode.d20200731:
-                case ServerCode.QuarelixDemo1:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaByMeteringSnsZallanex;
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
                     MeterUnitTypeTitle = Res.common_Type;
@@ -253,7 +253,7 @@ namespace NorveVio
 
                 // Unlisted sites fall back to the default filter group and freeze 6 columns.
                 default:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaByMeteringSnsDefault;
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
                     SuyonggaManagementNumberTitle = Res.common_CustomerNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     MeterUnitTypeTitle = Res.common_Type2;
@@ -677,7 +677,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -709,7 +709,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -722,7 +722,7 @@ namespace NorveVio
                         double targetColumnCount = checkedColumns.Count();
                         foreach (var item in checkedColumns)
                         {
-                            colHeaders.Add(item.GetDisplayAttributeInfo(DisplayAttrType.DisplayName));
+                            colHeaders.Add(item.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
                             // Each column waits 300 ms, so 10 checked columns take about 3
                             // seconds.
@@ -742,7 +742,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -770,7 +770,7 @@ namespace NorveVio
                 {
                     var dr = DialogManager.Confirm(Overlay, Res.common_NoSelectedItems + "\r\n" + Res.common_ProceedAsk);
                     LogUtil.AddLog($"확인메시지 결과={dr}");
-                    if (dr == DialogReturnType.Yes)
+                    if (dr == DialogReturnType.YES)
                     {
                         base.Ok(obj);
                     }
@@ -797,61 +797,61 @@ namespace NorveVio
                     // line.
                     switch (CustomerSite)
                     {
-                        case ServerCode.Belvorix1:
-                        case ServerCode.Belvorix2:
+                        case ServerCode.인천:
+                        case ServerCode.인천_외부:
                             summaryText += $"-{CustomerNumberTitle}: {customerNumber}\r\n-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n";
                             break;
 
-                        case ServerCode.Jaltavex1:
-                        case ServerCode.Jaltavex2:
-                        case ServerCode.Jaltavex3:
+                        case ServerCode.부천:
+                        case ServerCode.부천_외부:
+                        case ServerCode.부천_운영:
                             summaryText += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n";
 
                             break;
 
-                        case ServerCode.Beltetia1:
-                        case ServerCode.Beltetia2:
+                        case ServerCode.시흥:
+                        case ServerCode.시흥_외부:
                             summaryText += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n-{SiGunGuTitle}: {siGunGu}\r\n";
 
                             break;
 
-                        case ServerCode.Dalrara1:
-                        case ServerCode.Dalrara2:
-                        case ServerCode.Jaltenix1:
+                        case ServerCode.고양:
+                        case ServerCode.고양_외부:
+                        case ServerCode.고양_DMZ:
                             summaryText += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n-{SiGunGuTitle}: {siGunGu}\r\n";
                             break;
 
-                        case ServerCode.Landenia1:
-                        case ServerCode.Landenia2:
-                        case ServerCode.Landenia3:
+                        case ServerCode.구리:
+                        case ServerCode.구리_외부:
+                        case ServerCode.구리_DMZ:
                             summaryText += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n-{SiGunGuTitle}: {siGunGu}\r\n";
                             break;
 
-                        case ServerCode.Garnetor1:
-                        case ServerCode.Garnetor2:
+                        case ServerCode.충주:
+                        case ServerCode.충주_외부:
                             summaryText += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n-{SiGunGuTitle}: {siGunGu}\r\n";
 
                             break;
 
-                        case ServerCode.Valnolor1:
-                        case ServerCode.Valnolor2:
+                        case ServerCode.담양:
+                        case ServerCode.담양_외부:
                             summaryText += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n";
 
                             break;
 
-                        case ServerCode.Belvolio1:
-                        case ServerCode.Belvolio2:
+                        case ServerCode.안성:
+                        case ServerCode.안성_외부:
                             summaryText += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n-{SiGunGuTitle}: {siGunGu}\r\n";
 
                             break;
 
-                        case ServerCode.test:
+                        case ServerCode.시연:
                             summaryText += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n";
 
                             break;
 
-                        case ServerCode.d20200731:
-                        case ServerCode.QuarelixDemo1:
+                        case ServerCode.개발서버:
+                        case ServerCode.포팅서버:
                             summaryText += $"-{SuyonggaManagementNumberTitle}: {suyonggaNumber}\r\n-{SiGunGuTitle}: {siGunGu}\r\n";
 
                             break;
@@ -864,7 +864,7 @@ namespace NorveVio
 
                     var dr = DialogManager.Confirm(Overlay, summaryText + "\r\n" + Res.common_ProceedAsk);
                     LogUtil.AddLog($"확인메시지 결과={dr}");
-                    if (dr == DialogReturnType.Yes)
+                    if (dr == DialogReturnType.YES)
                     {
                         base.Ok(obj);
                     }
@@ -877,7 +877,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -910,7 +910,7 @@ namespace NorveVio
             // back.
             OverlayByParent.RunActionInProgressAsync(async (progress) =>
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                 if (SuyonggaTotalInfoListVM != null)
                 {
@@ -1030,7 +1030,7 @@ namespace NorveVio
 
             var dr = DialogManager.ConfirmSaveIsDirty(Overlay, IsDirtyMessageList);
             LogUtil.AddLog($"확인메시지 결과={dr}");
-            if (dr == DialogReturnType.Yes)
+            if (dr == DialogReturnType.YES)
             {
                 return true;
             }
@@ -1128,14 +1128,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Exception);
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Exception);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 // The fallback list has no parent, delegates or filter.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
             }
@@ -1271,7 +1271,7 @@ namespace NorveVio
             // The dialog counts as dirty while any loaded row has a bookmark marked Added or
             // Removed. The whole list is re-scanned on each change, so undoing the last change
             // clears the flag.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Added || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.Removed);
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
             // When clean, the stored prompt messages are dropped so a later dirty prompt does not
             // reuse them.
             if (!IsDirty)

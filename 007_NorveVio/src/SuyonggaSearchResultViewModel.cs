@@ -48,7 +48,7 @@ namespace NorveVio
                     // installation view relabels the project, company, manufacturer, service
                     // company and status columns, and the install result view renames only the
                     // status column.
-                    if (_suyonggaSearchResultViewType == SuyonggaSearchResultViewType.수용가검색)
+                    if (_suyonggaSearchResultViewType == SuyonggaSearchResultViewType.METER_UNIT_INFO)
                     {
                         ProjectNameTitle = Res.common_Project;
                         CompanyTitle = "구축사";
@@ -56,7 +56,7 @@ namespace NorveVio
                         ASCompanyTitle = "AS 업체";
                         BuildStatusTitle = Res.common_BuildStatus;
                     }
-                    else if (_suyonggaSearchResultViewType == SuyonggaSearchResultViewType.작업결과_설치)
+                    else if (_suyonggaSearchResultViewType == SuyonggaSearchResultViewType.METER_UNIT_PROJECT)
                     {
                         ProjectNameTitle = Res.common_Project;
                         CompanyTitle = "구축사";
@@ -64,7 +64,7 @@ namespace NorveVio
                         ASCompanyTitle = "AS 업체";
                         BuildStatusTitle = "작업결과";
                     }
-                    else if (_suyonggaSearchResultViewType == SuyonggaSearchResultViewType.원격검침단말기_설치현황)
+                    else if (_suyonggaSearchResultViewType == SuyonggaSearchResultViewType.REMOTE_UNIT_PROJECT)
                     {
                         ProjectNameTitle = "단말기 사업";
                         CompanyTitle = "단말기 구축사";
@@ -696,7 +696,7 @@ namespace NorveVio
                                 var chkCnt = (double)checkedItems.Count();
                                 foreach (var item in checkedItems)
                                 {
-                                    colHeaders.Add(item.GetDisplayAttributeInfo(DisplayAttrType.Name));
+                                    colHeaders.Add(item.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                                     // The delay makes each column step last at least 300 ms. With
                                     // 10 checked columns, the header phase takes about 3 seconds.
                                     await Task.Delay(300);
@@ -1163,9 +1163,9 @@ namespace NorveVio
             // frozen columns.
             switch (CustomerSite)
             {
-                case ServerCode.Galrivan:
-                case ServerCode.Galrivan_Local:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaSearchResultView_유니온;
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     CustomerNumberTitle = Res.common_CustomerNumber;
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
@@ -1178,10 +1178,10 @@ namespace NorveVio
                     // other sites freeze 8.
                     this.SuyonggaTotalInfoListVM.FrozenColumnCount = 6;
                     break;
-                case ServerCode.SolleVel:
-                case ServerCode.SolleVel_Local:
-                case ServerCode.SolleVel_Dev:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaSearchResultView_추가;
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -1191,9 +1191,9 @@ namespace NorveVio
 
                     this.SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.온수도:
-                case ServerCode.온수도_Local:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaSearchResultView_온수도;
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -1203,10 +1203,10 @@ namespace NorveVio
 
                     this.SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.M2M:
-                case ServerCode.M2M_Local:
-                case ServerCode.M2M_Dev:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaSearchResultView_엠투엠;
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -1216,10 +1216,10 @@ namespace NorveVio
 
                     this.SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.조달청:
-                case ServerCode.조달청_Local:
-                case ServerCode.조달청_Dev:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaSearchResultView_노유자_조달청;
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -1229,9 +1229,9 @@ namespace NorveVio
 
                     this.SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.K_Smart_Water:
-                case ServerCode.K_Smart_Water_Local:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaSearchResultView_KSmartWater;
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -1241,9 +1241,9 @@ namespace NorveVio
 
                     this.SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.OBIS_BADGER:
-                case ServerCode.OBIS_BADGER_Local:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaSearchResultView_OBIS_BADGER;
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -1253,9 +1253,9 @@ namespace NorveVio
 
                     this.SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.STANDARD:
-                case ServerCode.STANDARD_Local:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaSearchResultView_Standard;
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -1265,8 +1265,8 @@ namespace NorveVio
 
                     this.SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.반디:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaSearchResultView_추가;
+                case ServerCode.시연:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -1276,9 +1276,9 @@ namespace NorveVio
 
                     this.SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
-                case ServerCode.Galritec:
-                case ServerCode.Galritec_Local:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaSearchResultView_엠투엠;
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     MeterUnitNumberTitle = Res.common_UniqueNumber;
@@ -1289,7 +1289,7 @@ namespace NorveVio
                     this.SuyonggaTotalInfoListVM.FrozenColumnCount = 8;
                     break;
                 default:
-                    QueryFilterGroup = QueryFilterGroupType.SuyonggaSearchResultView_기타;
+                    QueryFilterGroup = QueryFilterGroupType.수용가;
 
                     SuyonggaManagementNumberTitle = Res.common_CustomerNumber;
                     MeterUnitNumberTitle = Res.common_MeterUnitNumber;
@@ -1351,46 +1351,46 @@ namespace NorveVio
                     // properties used here are the per-site labels chosen in the constructor.
                     switch (CustomerSite)
                     {
-                        case ServerCode.Galrivan:
-                        case ServerCode.Galrivan_Local:
+                        case ServerCode.인천:
+                        case ServerCode.인천_외부:
                             msg += $"-{CustomerNumberTitle}: {customerNumber}\r\n-{SuyonggaManagementNumberTitle}: {managementNumber}\r\n";
                             break;
-                        case ServerCode.SolleVel:
-                        case ServerCode.SolleVel_Local:
-                        case ServerCode.SolleVel_Dev:
+                        case ServerCode.부천:
+                        case ServerCode.부천_외부:
+                        case ServerCode.부천_운영:
                             msg += $"-{SuyonggaManagementNumberTitle}: {managementNumber}\r\n";
                             break;
-                        case ServerCode.온수도:
-                        case ServerCode.온수도_Local:
+                        case ServerCode.시흥:
+                        case ServerCode.시흥_외부:
                             msg += $"-{SuyonggaManagementNumberTitle}: {managementNumber}\r\n-{SiGunGuTitle}: {siGunGuName}\r\n";
                             break;
-                        case ServerCode.M2M:
-                        case ServerCode.M2M_Local:
-                        case ServerCode.M2M_Dev:
+                        case ServerCode.고양:
+                        case ServerCode.고양_외부:
+                        case ServerCode.고양_DMZ:
                             msg += $"-{SuyonggaManagementNumberTitle}: {managementNumber}\r\n-{SiGunGuTitle}: {siGunGuName}\r\n";
                             break;
-                        case ServerCode.조달청:
-                        case ServerCode.조달청_Local:
-                        case ServerCode.조달청_Dev:
+                        case ServerCode.구리:
+                        case ServerCode.구리_외부:
+                        case ServerCode.구리_DMZ:
                             msg += $"-{SuyonggaManagementNumberTitle}: {managementNumber}\r\n-{SiGunGuTitle}: {siGunGuName}\r\n";
                             break;
-                        case ServerCode.K_Smart_Water:
-                        case ServerCode.K_Smart_Water_Local:
+                        case ServerCode.충주:
+                        case ServerCode.충주_외부:
                             msg += $"-{SuyonggaManagementNumberTitle}: {managementNumber}\r\n-{SiGunGuTitle}: {siGunGuName}\r\n";
                             break;
-                        case ServerCode.OBIS_BADGER:
-                        case ServerCode.OBIS_BADGER_Local:
+                        case ServerCode.담양:
+                        case ServerCode.담양_외부:
                             msg += $"-{SuyonggaManagementNumberTitle}: {managementNumber}\r\n";
                             break;
-                        case ServerCode.STANDARD:
-                        case ServerCode.STANDARD_Local:
+                        case ServerCode.안성:
+                        case ServerCode.안성_외부:
                             msg += $"-{SuyonggaManagementNumberTitle}: {managementNumber}\r\n-{SiGunGuTitle}: {siGunGuName}\r\n";
                             break;
-                        case ServerCode.반디:
+                        case ServerCode.시연:
                             msg += $"-{SuyonggaManagementNumberTitle}: {managementNumber}\r\n";
                             break;
-                        case ServerCode.Galritec:
-                        case ServerCode.Galritec_Local:
+                        case ServerCode.개발서버:
+                        case ServerCode.포팅서버:
                             msg += $"-{SuyonggaManagementNumberTitle}: {managementNumber}\r\n-{SiGunGuTitle}: {siGunGuName}\r\n";
                             break;
                         default:
@@ -1826,21 +1826,21 @@ namespace NorveVio
             // A record counts as a pending change only while its bookmark state is BookmarkAdded
             // or BookmarkRemoved. When no record is in either state, the screen is clean and the
             // message list is emptied.
-            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookmarkAdded) ||
-                                                                (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookmarkRemoved));
+            IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)) ||
+                                                                (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)));
             if (IsDirty)
             {
-                var allCnt = SuyonggaTotalInfoListVM.RawItems.Count(i => (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookmarkAdded) ||
-                                                                        (i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookmarkRemoved));
+                var allCnt = SuyonggaTotalInfoListVM.RawItems.Count(i => (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD)) ||
+                                                                        (i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE)));
                 // The add set must be assigned before the remove set. The remove setter reads
                 // ShowBookMarkGroupPopup, and that value is set by the add setter. If the order
                 // were reversed, HasOnlyRemoveItems would be based on the previous add set.
-                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookmarkAdded);
+                SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
                 var addCnt = SuyonggaInfoListToBookmarkAdd.Count();
                 // Both sets are deferred Where queries over RawItems, not snapshots. Every later
                 // Count or Union runs the filter again, so it reflects the bookmark states at the
                 // time of that call.
-                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.BookmarkRemoved);
+                SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
                 var delCnt = SuyonggaInfoListToBookmarkRemove.Count();
 
 

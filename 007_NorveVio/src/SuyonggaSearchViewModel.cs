@@ -74,10 +74,10 @@ namespace NorveVio
             // 공용기능 사용 메뉴에 따라 적용할 검색대상 정책 등록!
             switch (CustomerSite)
             {
-                    case ServerCode.QuarelixSeongnam:
-                    case ServerCode.QuarelixDevSeongnam:
+                    case ServerCode.인천:
+                    case ServerCode.인천_외부:
 
-                        QueryFilterGroup = QueryFilterGroupType.gKPSGAC_Common_String; // KPSGAC_Common_String
+                        QueryFilterGroup = QueryFilterGroupType.수용가; // KPSGAC_Common_String
 
                         SuyonggaManagementNumberTitle = common_CustomerNumber; // 고객번호
                         MeterUnitNumberTitle = common_MeterUnitNumber; // 계량기번호
@@ -88,11 +88,11 @@ namespace NorveVio
                         SuyonggaManagementNumberFormat = "AA-AAAAA-AAA-AAA-AAAA-AA-A"; // 관리번호 포맷 지정
 
                         break;
-                    case ServerCode.QuarelixYangsan:
-                    case ServerCode.QuarelixDevYangsan:
-                    case ServerCode.QuarelixDevYangsan2:
+                    case ServerCode.부천:
+                    case ServerCode.부천_외부:
+                    case ServerCode.부천_운영:
 
-                        QueryFilterGroup = QueryFilterGroupType.gPKYCYC_Common_String; // PKYCYC_Common_String
+                        QueryFilterGroup = QueryFilterGroupType.수용가; // PKYCYC_Common_String
                         
                         SuyonggaManagementNumberTitle = common_SuyonggaNumber; // 수용가번호
                         MeterUnitNumberTitle = common_MeterUnitNumber; // 계량기번호
@@ -100,10 +100,10 @@ namespace NorveVio
                         SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A";  // 관리번호 포맷 지정
                         break;
 
-                    case ServerCode.QuarelixUlsan:
-                    case ServerCode.QuarelixDevUlsan:
+                    case ServerCode.시흥:
+                    case ServerCode.시흥_외부:
 
-                        QueryFilterGroup = QueryFilterGroupType.gUSNSWC_Common_String; // USNSWC_Common_String
+                        QueryFilterGroup = QueryFilterGroupType.수용가; // USNSWC_Common_String
 
                         SuyonggaManagementNumberTitle = common_SuyonggaNumber; // 수용가번호
                         MeterUnitNumberTitle = common_MeterUnitNumber; // 계량기번호
@@ -111,11 +111,11 @@ namespace NorveVio
                         SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AA"; // 관리번호 포맷 지정
                         break;
 
-                    case ServerCode.QuarelixGimhae:
-                    case ServerCode.QuarelixDevGimhae:
-                    case ServerCode.QuarelixDevGimhae2:
+                    case ServerCode.고양:
+                    case ServerCode.고양_외부:
+                    case ServerCode.고양_DMZ:
 
-                        QueryFilterGroup = QueryFilterGroupType.gGHSCMC_Common_String; // GHSCMC_Common_String
+                        QueryFilterGroup = QueryFilterGroupType.수용가; // GHSCMC_Common_String
 
                         SuyonggaManagementNumberTitle = common_ManagementNumber; // 관리번호
                         MeterUnitNumberTitle = common_UniqueNumber; // 고유번호
@@ -123,11 +123,11 @@ namespace NorveVio
                         SuyonggaManagementNumberFormat = "AA-AA-AAA-AAAAAA"; // 관리번호 포맷 지정
                         break;
 
-                    case ServerCode.QuarelixSejong:
-                    case ServerCode.QuarelixDevSejong:
-                    case ServerCode.QuarelixDevSejong2:
+                    case ServerCode.구리:
+                    case ServerCode.구리_외부:
+                    case ServerCode.구리_DMZ:
 
-                        QueryFilterGroup = QueryFilterGroupType.gSEJSAC_Common_String; // SEJSAC_Common_String
+                        QueryFilterGroup = QueryFilterGroupType.수용가; // SEJSAC_Common_String
 
                         SuyonggaManagementNumberTitle = common_ManagementNumber; // 관리번호
                         MeterUnitNumberTitle = common_UniqueNumber; // 고유번호
@@ -135,10 +135,10 @@ namespace NorveVio
                         SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA";  // 관리번호 포맷 지정
                         break;
 
-                    case ServerCode.QuarelixDaejeon:
-                    case ServerCode.QuarelixDevDaejeon:
+                    case ServerCode.충주:
+                    case ServerCode.충주_외부:
 
-                        QueryFilterGroup = QueryFilterGroupType.gDTNLAC_Common_String; // DTNLAC_Common_String
+                        QueryFilterGroup = QueryFilterGroupType.수용가; // DTNLAC_Common_String
 
                         SuyonggaManagementNumberTitle = common_ManagementNumber; // 관리번호
                         MeterUnitNumberTitle = common_UniqueNumber; // 고유번호
@@ -146,10 +146,10 @@ namespace NorveVio
                         SuyonggaManagementNumberFormat = "AA-A-AAAAA-AAAAA";  // 관리번호 포맷 지정
                         break;
 
-                    case ServerCode.QuarelixGwangju:
-                    case ServerCode.QuarelixDevGwangju:
+                    case ServerCode.담양:
+                    case ServerCode.담양_외부:
 
-                        QueryFilterGroup = QueryFilterGroupType.gGJMGAC_Common_String; // GJMGAC_Common_String
+                        QueryFilterGroup = QueryFilterGroupType.수용가; // GJMGAC_Common_String
 
                         SuyonggaManagementNumberTitle = common_SuyonggaNumber; // 수용가번호
                         MeterUnitNumberTitle = common_UniqueNumber; // 고유번호
@@ -157,10 +157,10 @@ namespace NorveVio
                         SuyonggaManagementNumberFormat = "AAA-AAA-AAAA-AAAA-A"; // 관리번호 포맷 지정
                         break;
 
-                    case ServerCode.QuarelixCheongju:
-                    case ServerCode.QuarelixDevCheongju:
+                    case ServerCode.안성:
+                    case ServerCode.안성_외부:
 
-                        QueryFilterGroup = QueryFilterGroupType.gCJSCHC_Common_String; // CJSCHC_Common_String
+                        QueryFilterGroup = QueryFilterGroupType.수용가; // CJSCHC_Common_String
 
                         SuyonggaManagementNumberTitle = common_ManagementNumber; // 관리번호
                         MeterUnitNumberTitle = common_UniqueNumber; // 고유번호
@@ -168,8 +168,8 @@ namespace NorveVio
                         SuyonggaManagementNumberFormat = "AA-AAA-AAAA-AAAA"; // 관리번호 포맷 지정
                         break;
 
-                    case ServerCode.QuarelixDevVeldeLin:
-                        QueryFilterGroup = QueryFilterGroupType.gPKYCYC_Common_String; // gPKYCYC_Common_String
+                    case ServerCode.시연:
+                        QueryFilterGroup = QueryFilterGroupType.수용가; // gPKYCYC_Common_String
 
                         SuyonggaManagementNumberTitle = common_SuyonggaNumber; // 수용가번호
                         MeterUnitNumberTitle = common_MeterUnitNumber; // 계량기번호
@@ -177,10 +177,10 @@ namespace NorveVio
                         SuyonggaManagementNumberFormat = "AA-AAAA-AAA-AAA-AAAA-AA-A";  // 관리번호 포맷 지정
                         break;
 
-                    case ServerCode.QuarelixGimhaeTest:
-                    case ServerCode.QuarelixDevGimhaeTest:
+                    case ServerCode.개발서버:
+                    case ServerCode.포팅서버:
 
-                        QueryFilterGroup = QueryFilterGroupType.gGHSCMC_Common_String; // GHSCMC_Common_String
+                        QueryFilterGroup = QueryFilterGroupType.수용가; // GHSCMC_Common_String
 
                         SuyonggaManagementNumberTitle = common_ManagementNumber; // 관리번호
                         MeterUnitNumberTitle = common_UniqueNumber; // 고유번호
@@ -191,7 +191,7 @@ namespace NorveVio
                     default:
 
                         // 산업용 공용 기능 테스트 및 결과 확인(default)
-                        QueryFilterGroup = QueryFilterGroupType.gDefault_Common_String;
+                        QueryFilterGroup = QueryFilterGroupType.수용가;
 
                         SuyonggaManagementNumberTitle = common_CustomerNumber; // 고객번호
                         MeterUnitNumberTitle = common_MeterUnitNumber; // 계량기번호
@@ -205,11 +205,11 @@ namespace NorveVio
             ////=============================================
 
             // 검색 대상 구분
-            var customerNumber = new SuyonggaSearchTypeItem(SuyonggaSearchType.SuyonggaNumber, SuyonggaManagementNumberTitle); // 수용가번호
-            var suyonggaName = new SuyonggaSearchTypeItem(SuyonggaSearchType.SuyonggaName, SuyonggaNameTitle); // 수용가명
-            var bungu = new SuyonggaSearchTypeItem(SuyonggaSearchType.BunGu, BunGuTitle); //분구
-            var address = new SuyonggaSearchTypeItem(SuyonggaSearchType.Address, AddressTitle); // 주소
-            var meterSerialNumber = new SuyonggaSearchTypeItem(SuyonggaSearchType.MeterUnitNumber, MeterUnitNumberTitle); // 계량기번호
+            var customerNumber = new SuyonggaSearchTypeItem(SuyonggaSearchType.SUY_PK_2, SuyonggaManagementNumberTitle); // 수용가번호
+            var suyonggaName = new SuyonggaSearchTypeItem(SuyonggaSearchType.SUY_NM, SuyonggaNameTitle); // 수용가명
+            var bungu = new SuyonggaSearchTypeItem(SuyonggaSearchType.SUY_PK_5, BunGuTitle); //분구
+            var address = new SuyonggaSearchTypeItem(SuyonggaSearchType.SUY_ADDR, AddressTitle); // 주소
+            var meterSerialNumber = new SuyonggaSearchTypeItem(SuyonggaSearchType.METER_SERIAL_NO, MeterUnitNumberTitle); // 계량기번호
 
             SuyonggaSearchTypeItemList = new ObservableCollection<SuyonggaSearchTypeItem>
             {
@@ -224,48 +224,48 @@ namespace NorveVio
             // it appears at the end of the list.
             switch (CustomerSite)
             {
-                case ServerCode.QuarelixSeongnam:
-                case ServerCode.QuarelixDevSeongnam:
+                case ServerCode.인천:
+                case ServerCode.인천_외부:
                     SuyonggaSearchTypeItemList.Add(bungu);
                     break;
-                case ServerCode.QuarelixYangsan:
-                case ServerCode.QuarelixDevYangsan:
-                case ServerCode.QuarelixDevYangsan2:
-                    SuyonggaSearchTypeItemList.Add(bungu);
-                    break;
-
-                case ServerCode.QuarelixDevVeldeLin:
+                case ServerCode.부천:
+                case ServerCode.부천_외부:
+                case ServerCode.부천_운영:
                     SuyonggaSearchTypeItemList.Add(bungu);
                     break;
 
-                case ServerCode.QuarelixGwangju:
-                case ServerCode.QuarelixDevGwangju:
+                case ServerCode.시연:
+                    SuyonggaSearchTypeItemList.Add(bungu);
                     break;
 
-                case ServerCode.QuarelixGimhae:
-                case ServerCode.QuarelixDevGimhae:
-                case ServerCode.QuarelixDevGimhae2:
+                case ServerCode.담양:
+                case ServerCode.담양_외부:
                     break;
 
-                case ServerCode.QuarelixSejong:
-                case ServerCode.QuarelixDevSejong:
-                case ServerCode.QuarelixDevSejong2:
+                case ServerCode.고양:
+                case ServerCode.고양_외부:
+                case ServerCode.고양_DMZ:
                     break;
 
-                case ServerCode.QuarelixUlsan:
-                case ServerCode.QuarelixDevUlsan:
+                case ServerCode.구리:
+                case ServerCode.구리_외부:
+                case ServerCode.구리_DMZ:
                     break;
 
-                case ServerCode.QuarelixDaejeon:
-                case ServerCode.QuarelixDevDaejeon:
+                case ServerCode.시흥:
+                case ServerCode.시흥_외부:
                     break;
 
-                case ServerCode.QuarelixCheongju:
-                case ServerCode.QuarelixDevCheongju:
+                case ServerCode.충주:
+                case ServerCode.충주_외부:
                     break;
 
-                case ServerCode.QuarelixGimhaeTest:
-                case ServerCode.QuarelixDevGimhaeTest:
+                case ServerCode.안성:
+                case ServerCode.안성_외부:
+                    break;
+
+                case ServerCode.개발서버:
+                case ServerCode.포팅서버:
                     break;
 
                 default:
@@ -283,7 +283,7 @@ namespace NorveVio
                 // is first so FirstOrDefault elsewhere resolves to it.
                 var noDummy = new CommonCodeInfoDtoViewModel(null)
                 {
-                    MstType = MstType.Device,
+                    MstType = MstType.직접입력,
                     MstIndex = 0, // CommonIndex
                     MstName = "-----",
                     MstDisplayName = "-----",
@@ -318,7 +318,7 @@ namespace NorveVio
                     {
 
                         HasUpperRoundCorner = null;
-                        LayoutType = ControlLayoutType.Column;
+                        LayoutType = ControlLayoutType.VERTICAL_NARROW;
                         Title = "검색대상";
                         IsBorderVisible = false;
                         IsResultViewVisible = false;
@@ -438,7 +438,7 @@ namespace NorveVio
                 {
                     // Expanded layout drops border, title and rounded corners, since the control
                     // fills its host.
-                    if (_layoutType == ControlLayoutType.Expanded)
+                    if (_layoutType == ControlLayoutType.HORIZONTALL_NARROW)
                     {
                         HasUpperRoundCorner = null;
                         IsBorderVisible = false;
@@ -484,7 +484,7 @@ namespace NorveVio
                 {
                     // A null or None selection clears the keyword and the shown history so no
                     // stale keywords remain for an undefined search type.
-                    if (_selectedSuyonggaSearchTypeItem is null || _selectedSuyonggaSearchTypeItem.SuyonggaSearchType == SuyonggaSearchType.None)
+                    if (_selectedSuyonggaSearchTypeItem is null || _selectedSuyonggaSearchTypeItem.SuyonggaSearchType == SuyonggaSearchType.NONE)
                     {
                         SearchKeyword = "";
                         SearchKeywordHistoryList = new List<string>();
@@ -587,14 +587,14 @@ namespace NorveVio
         //메시지 상자 구분을 위해 Dictionary로 변경
         private Dictionary<SuyonggaSearchType, HashSet<string>> _searchKeywordHistoryListDict = new Dictionary<SuyonggaSearchType, HashSet<string>>
         {
-            {SuyonggaSearchType.CustomerNumber, new HashSet<string>() },
-            {SuyonggaSearchType.SuyonggaNumber, new HashSet<string>() },
-            {SuyonggaSearchType.Bun001, new HashSet<string>() },
-            {SuyonggaSearchType.Bun010, new HashSet<string>() },
-            {SuyonggaSearchType.BunGu, new HashSet<string>() },
-            {SuyonggaSearchType.SuyonggaName, new HashSet<string>() },
-            {SuyonggaSearchType.Address, new HashSet<string>() },
-            {SuyonggaSearchType.MeterUnitNumber, new HashSet<string>() }
+            {SuyonggaSearchType.SUY_PK_3, new HashSet<string>() },
+            {SuyonggaSearchType.SUY_PK_2, new HashSet<string>() },
+            {SuyonggaSearchType.SUY_PK_1, new HashSet<string>() },
+            {SuyonggaSearchType.SUY_PK_4, new HashSet<string>() },
+            {SuyonggaSearchType.SUY_PK_5, new HashSet<string>() },
+            {SuyonggaSearchType.SUY_NM, new HashSet<string>() },
+            {SuyonggaSearchType.SUY_ADDR, new HashSet<string>() },
+            {SuyonggaSearchType.METER_SERIAL_NO, new HashSet<string>() }
         };
         public Dictionary<SuyonggaSearchType, HashSet<string>> SearchKeywordHistoryListDict => _searchKeywordHistoryListDict;
 
@@ -649,7 +649,7 @@ namespace NorveVio
                     }
 
                     // 파라미터 변경
-                    if (SelectedSuyonggaSearchTypeItem?.SuyonggaSearchType == SuyonggaSearchType.SuyonggaNumber)
+                    if (SelectedSuyonggaSearchTypeItem?.SuyonggaSearchType == SuyonggaSearchType.SUY_PK_2)
                         SearchKeyword = _suyonggaManagementNumberInternal;
                 }
             }
@@ -690,7 +690,7 @@ namespace NorveVio
                     }
 
                     // 파라미터 변경
-                    if (SelectedSuyonggaSearchTypeItem?.SuyonggaSearchType == SuyonggaSearchType.SuyonggaNumber)
+                    if (SelectedSuyonggaSearchTypeItem?.SuyonggaSearchType == SuyonggaSearchType.SUY_PK_2)
                         SearchKeyword = _customerNumberInternal;
                 }
             }
@@ -926,23 +926,23 @@ namespace NorveVio
                 {
                     switch (SelectedSuyonggaSearchTypeItem.SuyonggaSearchType)
                     {
-                        case SuyonggaSearchType.SuyonggaNumber:// 수용가번호
+                        case SuyonggaSearchType.SUY_PK_2:// 수용가번호
                             minLength = 3;
                             if (keyLength < minLength) isInvalidInputLength = true;
                             break;
-                        case SuyonggaSearchType.BunGu: // 분구
+                        case SuyonggaSearchType.SUY_PK_5: // 분구
                             minLength = 3;
                             if (keyLength < minLength) isInvalidInputLength = true;
                             break;
-                        case SuyonggaSearchType.SuyonggaName:// 수용가명
+                        case SuyonggaSearchType.SUY_NM:// 수용가명
                             minLength = 2;
                             if (keyLength < minLength) isInvalidInputLength = true;
                             break;
-                        case SuyonggaSearchType.Address: // 주소
+                        case SuyonggaSearchType.SUY_ADDR: // 주소
                             minLength = 2;
                             if (keyLength < minLength) isInvalidInputLength = true;
                             break;
-                        case SuyonggaSearchType.MeterUnitNumber: // 계량기번호
+                        case SuyonggaSearchType.METER_SERIAL_NO: // 계량기번호
                             minLength = 3;
                             if (keyLength < minLength) isInvalidInputLength = true;
                             break;
@@ -974,7 +974,7 @@ namespace NorveVio
                 }
                 await ioverlay.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     SearchCondition = new SuyonggaSearchRequestConditionDtoViewModel(null)
                     {
@@ -988,7 +988,7 @@ namespace NorveVio
 
                     // The keyword is recorded in history before the query runs, so failed or empty
                     // searches are remembered too.
-                    if (SearchKeywordHistoryListDict is not null && SelectedSuyonggaSearchTypeItem is not null && SelectedSuyonggaSearchTypeItem.SuyonggaSearchType != SuyonggaSearchType.None)
+                    if (SearchKeywordHistoryListDict is not null && SelectedSuyonggaSearchTypeItem is not null && SelectedSuyonggaSearchTypeItem.SuyonggaSearchType != SuyonggaSearchType.NONE)
                     {
                         var searchType = SelectedSuyonggaSearchTypeItem.SuyonggaSearchType;
                         if (SearchKeywordHistoryListDict[searchType] is HashSet<string> hashSet)
@@ -1010,7 +1010,7 @@ namespace NorveVio
                     // The query starts at the first page with 100 rows per page; the parameter is
                     // kept in LastPageQueryParam so paging and re-queries reuse the same
                     // condition.
-                    var pageQueryParam = new PaginationQueryItemViewModel<SuyonggaSearchRequestConditionDtoViewModel>(PageMoveType.First, 0, 1, 100, SearchCondition) { AsAsync = false };
+                    var pageQueryParam = new PaginationQueryItemViewModel<SuyonggaSearchRequestConditionDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, SearchCondition) { AsAsync = false };
                     LastPageQueryParam = pageQueryParam;
 
                     SuyonggaSearchResultVM.IsRunCompleted = false;
@@ -1111,14 +1111,14 @@ namespace NorveVio
                 }
                 await ioverlay.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     SearchCondition = new SuyonggaSearchRequestConditionDtoViewModel(null)
                     {
                         SearchTargetActionType = this.SearchTargetActionType,
                         ProjectId = ProjectId,
                         ProjectCompanyMapId = ProjectCompanyMapId,
-                        SearchType = SuyonggaSearchType.SuyonggaName, // 수용가명
+                        SearchType = SuyonggaSearchType.SUY_NM, // 수용가명
                         SearchKeyword = null,
                         SiGunGu = SiGunGuList?.FirstOrDefault(),
                     };
@@ -1131,7 +1131,7 @@ namespace NorveVio
 
                     // This parameter is not stored in LastPageQueryParam, so that field keeps the
                     // previous search's condition.
-                    var pageQueryParam = new PaginationQueryItemViewModel<SuyonggaSearchRequestConditionDtoViewModel>(PageMoveType.First, 0, 1, 100, SearchCondition) { AsAsync = false };
+                    var pageQueryParam = new PaginationQueryItemViewModel<SuyonggaSearchRequestConditionDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, SearchCondition) { AsAsync = false };
 
                     SuyonggaSearchResultVM.IsRunCompleted = false;
 
@@ -1208,7 +1208,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1298,11 +1298,11 @@ namespace NorveVio
 
                 // This changes the search type on the shared selected item object rather than
                 // selecting another item, so the keyword-reset logic in the setter does not run.
-                SelectedSuyonggaSearchTypeItem.SuyonggaSearchType = SuyonggaSearchType.SuyonggaName; // 수용가명
+                SelectedSuyonggaSearchTypeItem.SuyonggaSearchType = SuyonggaSearchType.SUY_NM; // 수용가명
 
                 await Overlay.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     SearchCondition = new SuyonggaSearchRequestConditionDtoViewModel(null)
                     {
@@ -1333,7 +1333,7 @@ namespace NorveVio
                     }
                     if (LastPageQueryParam is null)
                     {
-                        var pageQueryParam = new PaginationQueryItemViewModel<SuyonggaSearchRequestConditionDtoViewModel>(PageMoveType.First, 0, 1, 100, SearchCondition) { AsAsync = false };
+                        var pageQueryParam = new PaginationQueryItemViewModel<SuyonggaSearchRequestConditionDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, SearchCondition) { AsAsync = false };
                         LastPageQueryParam = pageQueryParam;
                     }
 
@@ -1351,7 +1351,7 @@ namespace NorveVio
                 {
                     SuyonggaSearchResultVM.SelectedSuyongga = null;
 
-                    (ParentViewModel as IOverlay)?.ToastAsync("검색 결과가 없습니다!", NotiLevel.Info);
+                    (ParentViewModel as IOverlay)?.ToastAsync("검색 결과가 없습니다!", NotiLevel.NORMAL);
                 }
                 else if (SuyonggaSearchResultVM.HasSingleSuyongga)
                 {
@@ -1365,7 +1365,7 @@ namespace NorveVio
                     if (firstLike is not null)
                         SuyonggaSearchResultVM.SelectedSuyongga = firstLike.Payload;
                     else
-                        (ParentViewModel as IOverlay)?.ToastAsync("검색 결과가 없습니다!", NotiLevel.Info);
+                        (ParentViewModel as IOverlay)?.ToastAsync("검색 결과가 없습니다!", NotiLevel.NORMAL);
                 }
             }
             finally
@@ -1389,7 +1389,7 @@ namespace NorveVio
                 SelectedSuyongga = null;
 
                 errLog = result.Reason;
-                LogUtil.AddLog(errLog, LogType.Error);
+                LogUtil.AddLog(errLog, LogType.ERROR);
 
                 BeginInvoke(() =>
                 {

@@ -36,7 +36,7 @@ namespace NorveVio
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = true,
-                LayoutType = ControlLayoutType.Stacked,
+                LayoutType = ControlLayoutType.VERTICAL,
             };
 
             // Copies the customer picked in the search panel into the query parameters, so the
@@ -219,7 +219,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -245,7 +245,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -277,7 +277,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -314,7 +314,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                         progress?.Report($"{Res.common_Begin}");
 
@@ -351,7 +351,7 @@ namespace NorveVio
                     // overlay is released.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                     }
                     else
@@ -376,7 +376,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -404,7 +404,7 @@ namespace NorveVio
             {
                 LogStr = $"loadParam type mismatch: {loadParam}";
 
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
             }
         }
 
@@ -428,7 +428,7 @@ namespace NorveVio
             {
                 if (message != null && message.TargetList.Contains(MenuType.수용가별종합정보_월과금연계이력))
                 {
-                    LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Info);
+                    LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO);
 
                     await ReLoadAsync(caller: "InitMessaging");
                 }
@@ -445,7 +445,7 @@ namespace NorveVio
 
                     if (targets.Contains(MenuType.수용가별종합정보_월과금연계이력))
                     {
-                        LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Info);
+                        LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO);
 
                     }
                 }
@@ -522,7 +522,7 @@ namespace NorveVio
                             // isBusyTurnOff clears the busy state when the action ends.
                             await RunActionInProgressAsync(async progress =>
                             {
-                                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+                                LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                                 progress?.Report($"{Res.common_Begin}");
 
@@ -540,7 +540,7 @@ namespace NorveVio
                                 // so a new search never keeps the page the user was on before. The
                                 // current query parameter VM is passed in, so the page query reads
                                 // the customer selected at the time it runs.
-                                LastPageQueryParam = new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.Move, 0, 1, 100,
+                                LastPageQueryParam = new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100,
                                                                                                                                              QueryParameterVM)
                                 {
                                     AsAsync = false,
@@ -577,14 +577,14 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
             }
@@ -681,7 +681,7 @@ namespace NorveVio
             var selectedItem = e.Items.FirstOrDefault();
             if (selectedItem != null)
             {
-                ManualMeteringResultItemListVM.PaginationInfo = $"{selectedItem.Payload.MeteringDateTime!.Value.ToString("yyyy-MM-dd")}/{selectedItem.Payload.MeteringStatusByDay.GetDisplayAttributeInfo(DisplayAttrType.DisplayNameAttribute)}";
+                ManualMeteringResultItemListVM.PaginationInfo = $"{selectedItem.Payload.MeteringDateTime!.Value.ToString("yyyy-MM-dd")}/{selectedItem.Payload.MeteringStatusByDay.GetDisplayAttributeInfo(DisplayAttrType.NAME)}";
 
                 SelectedManualMeteringResultItem = selectedItem.Payload;
             }

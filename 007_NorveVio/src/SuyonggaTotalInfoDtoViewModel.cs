@@ -86,7 +86,7 @@ namespace NorveVio
         private String _bookmarkID;
 
         private bool _isBookmarked;
-        private BookMarkStatus _bookMarkStat = BookMarkStatus.UnBookMarked;
+        private BookMarkStatus _bookMarkStat = BookMarkStatus.NO;
 
         private string _displayName;
         private string _bookmarkType;
@@ -240,16 +240,16 @@ namespace NorveVio
 
         //  시스템 로그 - 지침 통신 결과에 대한 정보
         private MeteringResultDtoViewModel _meteringResultInfo 
-            = new MeteringResultDtoViewModel(){DataType = MeteringResultDataType.ByBasic };  // 1 
+            = new MeteringResultDtoViewModel(){DataType = MeteringResultDataType.DAY };  // 1 
 
         private MeteringResultDtoViewModel _meteringResultSubInfo
-            = new MeteringResultDtoViewModel() { DataType = MeteringResultDataType.ByExtra }; // 2 
+            = new MeteringResultDtoViewModel() { DataType = MeteringResultDataType.HOUR }; // 2 
 
         private MeteringResultItemDtoViewModel _meteringResultItemInfoBySuyongga
-            = new MeteringResultItemDtoViewModel() { DataType = MeteringResultDataType.ByBasic }; // 1 
+            = new MeteringResultItemDtoViewModel() { DataType = MeteringResultDataType.DAY }; // 1 
 
         private MeteringResultItemDtoViewModel _meteringResultItemInfoByRealTime
-           = new MeteringResultItemDtoViewModel() { DataType = MeteringResultDataType.ByRealTime }; // 3 
+           = new MeteringResultItemDtoViewModel() { DataType = MeteringResultDataType.REALTIME }; // 3 
 
 
         private UsageByPeriodExtraItemDtoViewModel _usageByPeriodExtraInfo;
@@ -567,7 +567,7 @@ namespace NorveVio
 			// Setting BookMarkStat directly does not update IsBookmarked.
 			set { if ( SetProperty(ref _isBookmarked, value))
 				{
-                    BookMarkStat = _isBookmarked ? BookMarkStatus.BookMarked : BookMarkStatus.UnBookMarked;
+                    BookMarkStat = _isBookmarked ? BookMarkStatus.YES : BookMarkStatus.NO;
 				} }
 			get => _isBookmarked;
 		}

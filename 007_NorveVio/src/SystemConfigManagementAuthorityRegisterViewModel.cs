@@ -29,14 +29,14 @@ namespace NorveVio
         private const int _authorityNameMaxLength = 32;
 
         private bool _isNotReadOnlyMode;
-        private EditModeType _editMode = EditModeType.Create;
+        private EditModeType _editMode = EditModeType.NEW;
         private SystemConfigQueryParameterDtoViewModel _queryParameterVM;
         private SystemConfigAuthorityInfoResultDtoViewModel _systemConfigAuthorityInfoResultItem;
 
         private IEnumerable<AuthorityTarget> _authorityTargetList;
-        private AuthorityTarget _authorityTargetSelected = AuthorityTarget.NULL;
+        private AuthorityTarget _authorityTargetSelected = AuthorityTarget.Unknown;
         private IEnumerable<AuthorityType> _authorityTypeList;
-        private AuthorityType _authorityTypeSelected = AuthorityType.NULL;
+        private AuthorityType _authorityTypeSelected = AuthorityType.Unknown;
         private string? _authorityName;
         private string? _note;
         private bool _isDuplicationCheckPassed;
@@ -97,11 +97,11 @@ namespace NorveVio
             AllMenuByMobileList = MainVM.AllMenuByMobileList;
 
             if (UserInfo.AsDeveloperRole)
-                AuthorityTargetList = [AuthorityTarget.ALL, AuthorityTarget.SITE, AuthorityTarget.DEVELOPER];
+                AuthorityTargetList = [AuthorityTarget.ALL, AuthorityTarget.고객사, AuthorityTarget.개발사];
             else
-                AuthorityTargetList = [AuthorityTarget.ALL, AuthorityTarget.SITE];
+                AuthorityTargetList = [AuthorityTarget.ALL, AuthorityTarget.고객사];
 
-            AuthorityTypeList = [AuthorityType.OBSERVER, AuthorityType.USER, AuthorityType.MANAGER, AuthorityType.ADMIN];
+            AuthorityTypeList = [AuthorityType.현장작업자, AuthorityType.운영자, AuthorityType.관리자, AuthorityType.슈퍼관리자];
 
             SystemConfigAuthorityInfoResultItem = new(this)
             {
@@ -126,12 +126,12 @@ namespace NorveVio
                 {
                     IsNotReadOnlyMode = true;
 
-                    if (_editMode == EditModeType.Update)
+                    if (_editMode == EditModeType.MODIFY)
                     {
                         TitleText = "권한 관리 (수정)";
                         OkContents = FensaTia.Localization.Res.common_Save;
                     }
-                    else if (_editMode == EditModeType.ReadOnly)
+                    else if (_editMode == EditModeType.VIEW)
                     {
                         TitleText = "권한 관리";
                         OkContents = FensaTia.Localization.Res.common_Modify;
@@ -184,14 +184,14 @@ namespace NorveVio
 
                     switch (_authorityTargetSelected)
                     {
-                        case AuthorityTarget.DEVELOPER:
-                            AuthorityTypeList = [AuthorityType.ADMIN];
+                        case AuthorityTarget.개발사:
+                            AuthorityTypeList = [AuthorityType.슈퍼관리자];
                             break;
-                        case AuthorityTarget.SITE:
-                            AuthorityTypeList = [AuthorityType.OBSERVER, AuthorityType.USER, AuthorityType.MANAGER, AuthorityType.ADMIN];
+                        case AuthorityTarget.고객사:
+                            AuthorityTypeList = [AuthorityType.현장작업자, AuthorityType.운영자, AuthorityType.관리자, AuthorityType.슈퍼관리자];
                             break;
                         case AuthorityTarget.ALL:
-                            AuthorityTypeList = [AuthorityType.OBSERVER, AuthorityType.USER];
+                            AuthorityTypeList = [AuthorityType.현장작업자, AuthorityType.운영자];
                             break;
                     }
                     AuthorityTypeSelected = AuthorityTypeList.FirstOrDefault();
@@ -220,13 +220,13 @@ namespace NorveVio
 
                     switch (_authorityTypeSelected)
                     {
-                        case AuthorityType.USER:
+                        case AuthorityType.운영자:
                             break;
-                        case AuthorityType.MANAGER:
+                        case AuthorityType.관리자:
                             break;
-                        case AuthorityType.ADMIN:
+                        case AuthorityType.슈퍼관리자:
                             break;
-                        case AuthorityType.OBSERVER:
+                        case AuthorityType.현장작업자:
                             break;
                     }
 
@@ -269,7 +269,7 @@ namespace NorveVio
             {
                 if (SetProperty(ref _isPcShowPrivateInfo, value) && _isPcShowPrivateInfo)
                 {
-                    Overlay.ToastAsync("모든 수용가의 전화번호, 휴대폰번호가 표시 됩니다!", NotiLevel.Info);
+                    Overlay.ToastAsync("모든 수용가의 전화번호, 휴대폰번호가 표시 됩니다!", NotiLevel.NORMAL);
                 }
             }
         }
@@ -281,7 +281,7 @@ namespace NorveVio
             {
                 if (SetProperty(ref _usePcMenu, value) && !_usePcMenu)
                 {
-                    Overlay.ToastAsync("PC 메뉴 사용권한 체크 해제 시 메뉴 목록 항목 선택 상태를 변경할 수 없습니다!", NotiLevel.Info);
+                    Overlay.ToastAsync("PC 메뉴 사용권한 체크 해제 시 메뉴 목록 항목 선택 상태를 변경할 수 없습니다!", NotiLevel.NORMAL);
                 }
             }
         }
@@ -317,7 +317,7 @@ namespace NorveVio
             {
                 if (SetProperty(ref _isMobileShowPrivateInfo, value) && _isMobileShowPrivateInfo)
                 {
-                    Overlay.ToastAsync("모든 수용가의 전화번호, 휴대폰번호가 표시 됩니다!", NotiLevel.Info);
+                    Overlay.ToastAsync("모든 수용가의 전화번호, 휴대폰번호가 표시 됩니다!", NotiLevel.NORMAL);
                 }
             }
         }
@@ -329,7 +329,7 @@ namespace NorveVio
             {
                 if (SetProperty(ref _useMobileMenu, value) && !_useMobileMenu)
                 {
-                    Overlay.ToastAsync("Mobile 메뉴 사용권한 체크 해제 시 메뉴 목록 항목 선택 상태를 변경할 수 없습니다!", NotiLevel.Info);
+                    Overlay.ToastAsync("Mobile 메뉴 사용권한 체크 해제 시 메뉴 목록 항목 선택 상태를 변경할 수 없습니다!", NotiLevel.NORMAL);
                 }
             }
         }
@@ -596,7 +596,7 @@ namespace NorveVio
 
                 var asConfirm = DialogManager.Confirm(Overlay, "비활성 상태를 해제(복구) 하시겠습니까?");
                 Console.WriteLine($"확인메시지 결과={asConfirm}");
-                if (asConfirm == DialogReturnType.Positive)
+                if (asConfirm == DialogReturnType.YES)
                 {
                     await RunActionInProgressAsync
                     (
@@ -638,7 +638,7 @@ namespace NorveVio
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                     }
                     else
@@ -651,7 +651,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -679,13 +679,13 @@ namespace NorveVio
                     return;
                 }
 
-                if (AuthorityTargetSelected == AuthorityTarget.NULL)
+                if (AuthorityTargetSelected == AuthorityTarget.Unknown)
                 {
                     DialogManager.Alert(Overlay, "권한대상이 선택되지 않았습니다.");
                     return;
                 }
 
-                if (AuthorityTypeSelected == AuthorityType.NULL)
+                if (AuthorityTypeSelected == AuthorityType.Unknown)
                 {
                     DialogManager.Alert(Overlay, "권한타입이 선택되지 않았습니다.");
                     return;
@@ -764,13 +764,13 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(errorLog))
                 {
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     DialogManager.Alert(Overlay, errorLog);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -806,7 +806,7 @@ namespace NorveVio
                 }
                 catch (Exception e)
                 {
-                    LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 }
             }
         }
@@ -817,7 +817,7 @@ namespace NorveVio
 
             if (obj is TreeViewItemByMenuTypeViewModel item)
             {
-                if (EditMode == EditModeType.ReadOnly)
+                if (EditMode == EditModeType.VIEW)
                 {
                     return;
                 }
@@ -879,7 +879,7 @@ namespace NorveVio
                 }
                 catch (Exception e)
                 {
-                    LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 }
             }
         }
@@ -890,7 +890,7 @@ namespace NorveVio
 
             if (obj is TreeViewItemByMenuTypeMobileViewModel item)
             {
-                if (EditMode == EditModeType.ReadOnly)
+                if (EditMode == EditModeType.VIEW)
                 {
                     return;
                 }
@@ -925,9 +925,9 @@ namespace NorveVio
                 var nowDate = DateTime.Now;
 
                 //조회모드
-                if (EditMode == EditModeType.ReadOnly)
+                if (EditMode == EditModeType.VIEW)
                 {
-                    EditMode = EditModeType.Update;
+                    EditMode = EditModeType.MODIFY;
                     return;
                 }
 
@@ -937,13 +937,13 @@ namespace NorveVio
                     return;
                 }
 
-                if (AuthorityTargetSelected == AuthorityTarget.NULL)
+                if (AuthorityTargetSelected == AuthorityTarget.Unknown)
                 {
                     DialogManager.Alert(Overlay, "권한대상이 선택되지 않았습니다.");
                     return;
                 }
 
-                if (AuthorityTypeSelected == AuthorityType.NULL)
+                if (AuthorityTypeSelected == AuthorityType.Unknown)
                 {
                     DialogManager.Alert(Overlay, "권한타입이 선택되지 않았습니다.");
                     return;
@@ -976,7 +976,7 @@ namespace NorveVio
                     return;
                 }
 
-                if (EditMode != EditModeType.Update && !IsDuplicationCheckPassed)
+                if (EditMode != EditModeType.MODIFY && !IsDuplicationCheckPassed)
                 {
                     DialogManager.Alert(Overlay, "중복 검사를 수행하세요!");
                     return;
@@ -1002,7 +1002,7 @@ namespace NorveVio
 
                 var asConfirm = DialogManager.ConfirmSave(Overlay, FensaTia.Localization.Res.common_SaveAsk);
                 Console.WriteLine($"확인메시지 결과={asConfirm}");
-                if (asConfirm == DialogReturnType.Positive)
+                if (asConfirm == DialogReturnType.YES)
                 {
                     await RunActionInProgressAsync
                     (
@@ -1012,8 +1012,8 @@ namespace NorveVio
 
                             progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
-                            var setType = SetType.CREATE;
-                            if (EditMode == EditModeType.Update)
+                            var setType = SetType.INSERT;
+                            if (EditMode == EditModeType.MODIFY)
                             {
                                 setType = SetType.UPDATE;
                             }
@@ -1178,7 +1178,7 @@ namespace NorveVio
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                     }
                     else
@@ -1189,7 +1189,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -1201,7 +1201,7 @@ namespace NorveVio
         {
             var asConfirm = DialogManager.Confirm(Overlay, FensaTia.Localization.Res.common_ExitNoSaveAsk2);
             Console.WriteLine($"확인메시지 결과={asConfirm}");
-            if (asConfirm == DialogReturnType.Positive)
+            if (asConfirm == DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }
@@ -1236,20 +1236,20 @@ namespace NorveVio
                 }
 
                 //수정모드 or 조회 모드(읽기전용)
-                if (EditMode == EditModeType.Update || EditMode == EditModeType.ReadOnly)
+                if (EditMode == EditModeType.MODIFY || EditMode == EditModeType.VIEW)
                 {
                     await QueryAsync(QueryParameterVM);
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr!, LogType.Error);
+                    LogUtil.AddLog(LogStr!, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr!);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1316,7 +1316,7 @@ namespace NorveVio
 
                                 if (SystemConfigAuthorityInfoResultItem == null)
                                 {
-                                    Overlay.ToastAsync("응답 권한정보 객체가 NULL입니다.", NotiLevel.Info);
+                                    Overlay.ToastAsync("응답 권한정보 객체가 NULL입니다.", NotiLevel.NORMAL);
                                 }
                                 else
                                 {
@@ -1372,13 +1372,13 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr!, LogType.Error);
+                    LogUtil.AddLog(LogStr!, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr!);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1409,9 +1409,9 @@ namespace NorveVio
                 }
 
                 //그룹
-                var menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuGroup.MenuGroupID, DisplayAttrType.LocalizationResKey);
-                var menuItemGroupDesc = UtilExtensions.GetDisplayAttributeInfo(menuGroup.MenuGroupID, DisplayAttrType.LocalizationResDescKey);
-                var menuItemGroupType = UtilExtensions.GetDisplayAttributeInfo(menuGroup.MenuGroupID, DisplayAttrType.LocalizationResGroupKey);
+                var menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuGroup.MenuGroupID, DisplayAttrType.NAME);
+                var menuItemGroupDesc = UtilExtensions.GetDisplayAttributeInfo(menuGroup.MenuGroupID, DisplayAttrType.DESCRIPTION);
+                var menuItemGroupType = UtilExtensions.GetDisplayAttributeInfo(menuGroup.MenuGroupID, DisplayAttrType.GROUPNAME);
 
                 if (authorityTargetSelected == AuthorityTarget.ALL)
                 {
@@ -1448,9 +1448,9 @@ namespace NorveVio
                         }
 
                         //그룹
-                        menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.LocalizationResKey);
-                        menuItemGroupDesc = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.LocalizationResDescKey);
-                        menuItemGroupType = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.LocalizationResGroupKey);
+                        menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.NAME);
+                        menuItemGroupDesc = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.DESCRIPTION);
+                        menuItemGroupType = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.GROUPNAME);
 
                         if (authorityTargetSelected == AuthorityTarget.ALL)
                         {
@@ -1490,9 +1490,9 @@ namespace NorveVio
             foreach (var menuGroup in AllMenuGroupByMobileList)
             {
                 //그룹
-                var menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuGroup.MenuGroupID, DisplayAttrType.LocalizationResKey);
-                var menuItemGroupDesc = UtilExtensions.GetDisplayAttributeInfo(menuGroup.MenuGroupID, DisplayAttrType.LocalizationResDescKey);
-                var menuItemGroupType = UtilExtensions.GetDisplayAttributeInfo(menuGroup.MenuGroupID, DisplayAttrType.LocalizationResGroupKey);
+                var menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuGroup.MenuGroupID, DisplayAttrType.NAME);
+                var menuItemGroupDesc = UtilExtensions.GetDisplayAttributeInfo(menuGroup.MenuGroupID, DisplayAttrType.DESCRIPTION);
+                var menuItemGroupType = UtilExtensions.GetDisplayAttributeInfo(menuGroup.MenuGroupID, DisplayAttrType.GROUPNAME);
 
                 if (authorityTargetSelected == AuthorityTarget.ALL)
                 {
@@ -1524,9 +1524,9 @@ namespace NorveVio
                     foreach (var menuItem in menuList)
                     {
                         //그룹
-                        menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.LocalizationResKey);
-                        menuItemGroupDesc = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.LocalizationResDescKey);
-                        menuItemGroupType = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.LocalizationResGroupKey);
+                        menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.NAME);
+                        menuItemGroupDesc = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.DESCRIPTION);
+                        menuItemGroupType = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.GROUPNAME);
 
                         if (authorityTargetSelected == AuthorityTarget.ALL)
                         {
@@ -1564,7 +1564,7 @@ namespace NorveVio
             var selectedMenusList = SystemConfigAuthorityInfoResultItem?.MenuTemplateInfoList?.Select(i => i.MenuType).ToList();
             var selectedMenusListByMobile = SystemConfigAuthorityInfoResultItem?.MenuTemplateInfoByMobileList?.Select(i => i.MenuType).ToList();
 
-            if (authorityTargetSelected == AuthorityTarget.DEVELOPER)
+            if (authorityTargetSelected == AuthorityTarget.개발사)
             {
                 UsePcMenuEnabled = false;
                 UsePcMenu = true;
@@ -1575,7 +1575,7 @@ namespace NorveVio
                 if (menuGroupRoot != null)
                 {
                     //그룹
-                    var menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuGroupRoot.MenuGroupID, DisplayAttrType.LocalizationResKey);
+                    var menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuGroupRoot.MenuGroupID, DisplayAttrType.NAME);
 
                     tree1Item = new(new MenuTemplateItemInfo()
                     {
@@ -1598,7 +1598,7 @@ namespace NorveVio
                         foreach (var menuItem in menuList)
                         {
                             //그룹
-                            menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.LocalizationResKey);
+                            menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.NAME);
 
                             tree2Item = new(new MenuTemplateItemInfo()
                             {
@@ -1677,11 +1677,11 @@ namespace NorveVio
             }
             else
             {
-                if (authorityTargetSelected == AuthorityTarget.SITE)
+                if (authorityTargetSelected == AuthorityTarget.고객사)
                 {
                     switch (authorityTypeSelected)
                     {
-                        case AuthorityType.ADMIN:
+                        case AuthorityType.슈퍼관리자:
                             {
                                 UsePcMenuEnabled = false;
                                 UsePcMenu = true;
@@ -1692,7 +1692,7 @@ namespace NorveVio
                                 if (menuGroupRoot != null)
                                 {
                                     //그룹
-                                    var menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuGroupRoot.MenuGroupID, DisplayAttrType.LocalizationResKey);
+                                    var menuItemGroupName = UtilExtensions.GetDisplayAttributeInfo(menuGroupRoot.MenuGroupID, DisplayAttrType.NAME);
 
                                     tree1Item = new(new MenuTemplateItemInfo()
                                     {
@@ -1720,7 +1720,7 @@ namespace NorveVio
                                             }
 
                                             //그룹
-                                            var menuItemGroupName2 = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.LocalizationResKey);
+                                            var menuItemGroupName2 = UtilExtensions.GetDisplayAttributeInfo(menuItem.MenuID, DisplayAttrType.NAME);
 
                                             tree2Item = new(new MenuTemplateItemInfo()
                                             {
@@ -1798,7 +1798,7 @@ namespace NorveVio
                                 ToggleMobileMenuItemsCommand?.Execute(true);
                             }
                             break;
-                        case AuthorityType.MANAGER:
+                        case AuthorityType.관리자:
                             {
                                 UsePcMenuEnabled = false;
                                 UsePcMenu = true;
@@ -1855,7 +1855,7 @@ namespace NorveVio
                                 ToggleMobileMenuItemsCommand?.Execute(true);
                             }
                             break;
-                        case AuthorityType.USER:
+                        case AuthorityType.운영자:
                             {
                                 UsePcMenuEnabled = true;
                                 UsePcMenu = true;
@@ -1925,7 +1925,7 @@ namespace NorveVio
                                 #endregion
                             }
                             break;
-                        case AuthorityType.OBSERVER:
+                        case AuthorityType.현장작업자:
                             {
                                 UsePcMenuEnabled = true;
                                 UsePcMenu = false;
@@ -2002,13 +2002,13 @@ namespace NorveVio
                 {
                     switch (authorityTypeSelected)
                     {
-                        case AuthorityType.USER:
+                        case AuthorityType.운영자:
                             UsePcMenuEnabled = true;
                             UsePcMenu = true;
                             UseMobileMenuEnabled = false;
                             UseMobileMenu = false;
                             break;
-                        case AuthorityType.OBSERVER:
+                        case AuthorityType.현장작업자:
                             UsePcMenuEnabled = false;
                             UsePcMenu = false;
                             UseMobileMenuEnabled = true;

@@ -46,11 +46,11 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
         // SMARTMETERING_SYSTEM only.
         if (UserInfo.AsDeveloperRole)
         {
-            AuthorityTargetList = new List<AuthorityTarget>() { AuthorityTarget.PORTAL, AuthorityTarget.SMARTMETERING_SYSTEM, AuthorityTarget.MASTER };
+            AuthorityTargetList = new List<AuthorityTarget>() { AuthorityTarget.ALL, AuthorityTarget.고객사, AuthorityTarget.개발사 };
         }
         else
         {
-            AuthorityTargetList = new List<AuthorityTarget>() { AuthorityTarget.PORTAL, AuthorityTarget.SMARTMETERING_SYSTEM };
+            AuthorityTargetList = new List<AuthorityTarget>() { AuthorityTarget.ALL, AuthorityTarget.고객사 };
         }
 
         #region 콤보박스용
@@ -58,7 +58,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
         AuthorityTargetSelected = AuthorityTargetList.FirstOrDefault();
 
         // 권한유형
-        AuthorityTypeList = new List<AuthorityType>() { AuthorityType.STANDARD, AuthorityType.CUSTOMER, AuthorityType.AS, AuthorityType.AS_CENTER };
+        AuthorityTypeList = new List<AuthorityType>() { AuthorityType.슈퍼관리자, AuthorityType.관리자, AuthorityType.운영자, AuthorityType.현장작업자 };
         // Same as the target combo: QueryParameterVM is still null, so this only sets the backing
         // field.
         AuthorityTypeSelected = AuthorityTypeList.FirstOrDefault();
@@ -67,8 +67,8 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
         AuthoritySearchTypeList = new List<AuthoritySearchType>()
         {
             AuthoritySearchType.ALL,
-            AuthoritySearchType.AUTHORITY_TARGET,
-            AuthoritySearchType.AUTHORITY_TYPE,
+            AuthoritySearchType.권한대상,
+            AuthoritySearchType.권한타입,
         };
         // The field starts as UNKNOWN, so assigning ALL counts as a change and runs the setter,
         // which clears SearchText. QueryParameterVM is still null, so nothing reaches it yet.
@@ -204,11 +204,11 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                 SearchText = null;
                 switch (_authoritySearchTypeSelected)
                 {
-                    case AuthoritySearchType.AUTHORITY_TARGET:
+                    case AuthoritySearchType.권한대상:
                         type = (int)AuthorityTargetSelected;
                         break;
 
-                    case AuthoritySearchType.AUTHORITY_TYPE:
+                    case AuthoritySearchType.권한타입:
                         type = (int)AuthorityTypeSelected;
                         break;
 
@@ -229,7 +229,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
         }
     }
 
-    private AuthoritySearchType _authoritySearchTypeSelected = AuthoritySearchType.UNKNOWN;
+    private AuthoritySearchType _authoritySearchTypeSelected = AuthoritySearchType.권한명;
     /// <summary>
     /// 대상 시스템 콤보박스 항목(리스트)
     /// </summary>
@@ -261,7 +261,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
             }
         }
     }
-    private AuthorityTarget _authorityTargetSelected = AuthorityTarget.UNKNOWN;
+    private AuthorityTarget _authorityTargetSelected = AuthorityTarget.Unknown;
 
     /// <summary>
     /// 권한유형
@@ -294,22 +294,22 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
 
                 switch (_authorityTypeSelected)
                 {
-                    case AuthorityType.STANDARD:
+                    case AuthorityType.슈퍼관리자:
                         break;
 
-                    case AuthorityType.CUSTOMER:
+                    case AuthorityType.관리자:
                         break;
 
-                    case AuthorityType.AS:
+                    case AuthorityType.운영자:
                         break;
 
-                    case AuthorityType.AS_CENTER:
+                    case AuthorityType.현장작업자:
                         break;
                 }
             }
         }
     }
-    private AuthorityType _authorityTypeSelected = AuthorityType.UNKNOWN;
+    private AuthorityType _authorityTypeSelected = AuthorityType.Unknown;
 
     public string SearchText
     {
@@ -458,7 +458,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
 
             // BTN1 is the first button ("현재"). It exports only the rows currently loaded in the
             // grid, which is one page.
-            if (ret.Value == DialogReturnType.BTN1)
+            if (ret.Value == DialogReturnType.OK)
             {
                 await (ParentViewModel as IOverlay).RunActionInProgressAsync(
                 async (progress) =>
@@ -500,7 +500,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                     "",
                     true);
             }
-            else if (ret.Value == DialogReturnType.BTN_CANCEL)
+            else if (ret.Value == DialogReturnType.APPLY)
             {
                 await (ParentViewModel as IOverlay).RunActionInProgressAsync(
                 async (progress) =>
@@ -515,7 +515,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                     int totalpage = (int)Math.Ceiling((double)SystemConfigItemByAuthorityListVM.TotalItemsCount / 500);
                     foreach (int cur_page in Enumerable.Range(1, totalpage))
                     {
-                        var lp = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.PAGE_NO, 0, cur_page, 500, QueryParameterVM)
+                        var lp = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, cur_page, 500, QueryParameterVM)
                         {
                             AsAsync = true // 비동기로 처리한다.
                         };
@@ -666,7 +666,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
             // Registration opens with an empty parameter object, so there is no AuthorityId.
             var vm = new SystemConfigQueryParameterDtoViewModel(this);
 
-            await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, parentMenuType: MenuType.NONE, loadParam: (vm, EditModeType.Register), caller: nameof(OnRegisterConfig));
+            await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, parentMenuType: MenuType.NONE, loadParam: (vm, EditModeType.NEW), caller: nameof(OnRegisterConfig));
         }
         catch (Exception ex)
         {
@@ -725,7 +725,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                 {
                     AuthorityId = authInfo.AuthorityId
                 };
-                await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, parentMenuType: MenuType.NONE, loadParam: (vm, EditModeType.Modify), caller: nameof(OnModifyConfig));
+                await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, parentMenuType: MenuType.NONE, loadParam: (vm, EditModeType.MODIFY), caller: nameof(OnModifyConfig));
             }
         }
         catch (Exception ex)
@@ -767,7 +767,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                 {
                     AuthorityId = authInfo.AuthorityId,
                 };
-                await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, parentMenuType: MenuType.NONE, loadParam: (vm, EditModeType.View), caller: nameof(OnShowConfig));
+                await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, parentMenuType: MenuType.NONE, loadParam: (vm, EditModeType.VIEW), caller: nameof(OnShowConfig));
 
             }
         }
@@ -818,7 +818,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
 
                 Console.WriteLine($"확인메시지 결과={ret}");
                 // BTN4 is the confirm button. Any other result leaves everything unchanged.
-                if (ret == DialogReturnType.BTN4)
+                if (ret == DialogReturnType.YES)
                 {
                     // 직접변수(클로져)
                     string? errorLog = null;
@@ -833,8 +833,8 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                         var authIdList = (from i in authorityItemList select i.AuthorityId).ToList();
 
                         progress?.Report($"비활성");
-                        // Deactivation uses SetType.Delete with the activation flag false.
-                        var qr = await MainVM.DataQueryConfigSetAuthorityActivation(authIdList, false, SetType.Delete);
+                        // Deactivation uses SetType.DELETE with the activation flag false.
+                        var qr = await MainVM.DataQueryConfigSetAuthorityActivation(authIdList, false, SetType.DELETE);
                         var rr = qr.QueryResult;
                         if (rr.IsSuccess)
                         {
@@ -1035,7 +1035,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
 
                         // Always starts at page 1 with 100 rows per page. This is separate from
                         // the 500-row pages used by the full export.
-                        var qpvm = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.PAGE_NO, 0, 1, 100, QueryParameterVM)
+                        var qpvm = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false // 비동기로 처리하지 않고 UI Dispatcher 사용
                         };

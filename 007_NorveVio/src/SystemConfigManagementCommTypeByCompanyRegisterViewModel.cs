@@ -42,7 +42,7 @@ namespace NorveVio
 
             // Unknown is left out of the protocol choices, so the default selection is the first
             // real protocol and Unknown can never be picked here.
-            ProtocolTypeList = Enum.GetValues<ProtocolType>().Where(i => i != ProtocolType.Unknown);
+            ProtocolTypeList = Enum.GetValues<ProtocolType>().Where(i => i != ProtocolType.ALL);
             ProtocolTypeSelected = ProtocolTypeList.FirstOrDefault();
 
 
@@ -57,7 +57,7 @@ namespace NorveVio
         public UserItemInfo UserInfo { get; set; }
 
 
-        EditModeType _editMode = EditModeType.Create;
+        EditModeType _editMode = EditModeType.NEW;
         /// <summary>
         /// The title and the OK label follow the mode: View offers Modify, while Create and Modify
         /// offer Save.
@@ -69,12 +69,12 @@ namespace NorveVio
             {
                 if (SetProperty(ref _editMode, value))
                 {
-                    if (_editMode == EditModeType.Modify)
+                    if (_editMode == EditModeType.MODIFY)
                     {
                         TitleText = "업체별 통신타입 관리 (수정)";
                         OkContents = FensaTia.Localization.Res.common_Save;
                     }
-                    else if (_editMode == EditModeType.View)
+                    else if (_editMode == EditModeType.VIEW)
                     {
                         TitleText = $"업체별 통신타입 관리";
                         OkContents = FensaTia.Localization.Res.common_Modify;
@@ -312,7 +312,7 @@ namespace NorveVio
                         }
                         catch (Exception ex)
                         {
-                            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                         }
                     }
                 }
@@ -341,7 +341,7 @@ namespace NorveVio
                 }
 
                 // A carrier must be chosen before anything is sent; None is rejected here.
-                if (IspTypeSelected == IspType.None)
+                if (IspTypeSelected == IspType.NONE)
                 {
                     DialogManager.Alert(Overlay, $"통신사가 선택되지 않았습니다.");
                     return;
@@ -352,7 +352,7 @@ namespace NorveVio
                 var dialogResult = DialogManager.ConfirmSave(Overlay, $"{FensaTia.Localization.Res.common_SaveAsk}");
                 Console.WriteLine($"확인메시지 결과={dialogResult}");
 
-                if (dialogResult != null && dialogResult == DialogReturnType.Yes)
+                if (dialogResult != null && dialogResult == DialogReturnType.YES)
                 {
                     string? errorLog = null;
 
@@ -366,7 +366,7 @@ namespace NorveVio
 
                         // A new entry is inserted unless the dialog was opened in Modify mode,
                         // which updates the existing one.
-                        SetType setType = SetType.Insert;
+                        SetType setType = SetType.INSERT;
                         SystemConfigItemByCompanyInfo.CompanyId = CompanyId;
                         SystemConfigItemByCompanyInfo.CompanyName = CompanyName;
                         SystemConfigItemByCompanyInfo.IspType = IspType;
@@ -374,9 +374,9 @@ namespace NorveVio
                         SystemConfigItemByCompanyInfo.ProtocolType = ProtocolType;
                         SystemConfigItemByCompanyInfo.IspCommType = IspCommType;
 
-                        if (this.EditMode == EditModeType.Modify)
+                        if (this.EditMode == EditModeType.MODIFY)
                         {
-                            setType = SetType.Update;
+                            setType = SetType.UPDATE;
                         }
 
                         // The user and time stamps are applied after the fields are copied, just
@@ -418,7 +418,7 @@ namespace NorveVio
                     // ends. On failure the dialog stays open with the values the user entered.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                         return;
                     }
@@ -431,7 +431,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 LogStr = "";
                 IsBusy = false;
@@ -453,7 +453,7 @@ namespace NorveVio
 
             // Leaving discards unsaved input, so the dialog closes only after the user answers
             // Yes.
-            if (dialogResult != null && dialogResult == DialogReturnType.Yes)
+            if (dialogResult != null && dialogResult == DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }
@@ -490,7 +490,7 @@ namespace NorveVio
                     // In Modify and View the fields are filled from the passed parameters first,
                     // so the dialog shows the entry before the server answer arrives. Setting the
                     // selectors afterwards also pushes these values back into QueryParameterVM.
-                    if (EditMode == EditModeType.Modify || EditMode == EditModeType.View)
+                    if (EditMode == EditModeType.MODIFY || EditMode == EditModeType.VIEW)
                     {
                         CompanyId = QueryParameterVM.CompanyId;
                         CompanyName = QueryParameterVM.CompanyName;
@@ -514,8 +514,8 @@ namespace NorveVio
                 // These filters are reset before the company list query so it returns every active
                 // company by name. Setting SearchInt to 0 here overrides whatever the selectors
                 // wrote into it just above.
-                QueryParameterVM.CompanySearchType = CompanySearchType.CompanyName;
-                QueryParameterVM.CompanyTypeSearchType = CompanyTypeSearchType.All;
+                QueryParameterVM.CompanySearchType = CompanySearchType.업체명;
+                QueryParameterVM.CompanyTypeSearchType = CompanyTypeSearchType.업체명;
                 QueryParameterVM.SearchInt = 0;
                 QueryParameterVM.SearchText = null;
                 QueryParameterVM.IsContainInActive = false;
@@ -525,7 +525,7 @@ namespace NorveVio
 
                 // Only an existing entry is fetched from the server; Create mode keeps the
                 // defaults set in the constructor.
-                if (EditMode == EditModeType.Modify || EditMode == EditModeType.View)
+                if (EditMode == EditModeType.MODIFY || EditMode == EditModeType.VIEW)
                 {
                     await QueryAsync(QueryParameterVM);
                 }
@@ -534,7 +534,7 @@ namespace NorveVio
                 // 조회 완료 후 로그가 있을 경우 알림 표시
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -542,7 +542,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
 
@@ -677,13 +677,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
 
@@ -723,7 +723,7 @@ namespace NorveVio
 
                         // Only the first page of up to 100 companies is requested, built from
                         // QueryParameterVM rather than the queryParam argument.
-                        var filterPagination = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.None, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+                        var filterPagination = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
 
                         var dataQueryResult = await MainVM.DataQueryConfigGetCompanyInfoList(filterPagination);
                         var result = dataQueryResult.QueryResult;
@@ -740,7 +740,7 @@ namespace NorveVio
                                 // Only smart meter and logger suppliers can be chosen. Selecting
                                 // the first one also overwrites the company fields, which is why
                                 // QueryAsync reselects the stored company after this query.
-                                CompanyInfoList = dataQueryResult.ResultData.Items?.Where(i => i.DeviceType == DeviceType.SmartMeter || i.DeviceType == DeviceType.Logger)?.ToList();
+                                CompanyInfoList = dataQueryResult.ResultData.Items?.Where(i => i.DeviceType == DeviceType.계량기_단말기 || i.DeviceType == DeviceType.단말기)?.ToList();
                                 CompanyInfoSelected = CompanyInfoList?.FirstOrDefault();
                             }
                         }
@@ -765,13 +765,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
 

@@ -47,8 +47,8 @@ namespace NorveVio
 
             //--------------------------------------
             CommonCodeInnerTypeList = Enum.GetValues<CommonCodeInnerType>()
-                .Where(i => i != CommonCodeInnerType.UnDefine)
-                .Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.Description))
+                .Where(i => i != CommonCodeInnerType.NONE)
+                .Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION))
                 .Distinct()
                 .Order();
             // Goes through the CommonCodeInnerTypeSelected setter, so the description is looked up
@@ -57,7 +57,7 @@ namespace NorveVio
             //--------------------------------------
 
             CommonIndexList = MainVM.CommonIndexCommonCodeInnerTypeDict.Keys
-                .OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.GroupDisplayName)).ToList();
+                .OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME)).ToList();
             // Assigning here runs the CommonIndexSelected setter. That setter rebuilds
             // CommonCodeInnerTypeList for the first index in the list, which is ordered by group
             // display name.
@@ -71,7 +71,7 @@ namespace NorveVio
         public ViewModelMain MainVM { get; init; }
         public UserItemInfo UserInfo { get; set; }
 
-        EditModeType _editMode = EditModeType.Add;
+        EditModeType _editMode = EditModeType.NEW;
         /// <summary>
         /// ReadOnly labels the OK button "Modify", while Add and Modify both show "Save". Titles
         /// and labels change only when the value actually changes, so the default Add labels come
@@ -84,12 +84,12 @@ namespace NorveVio
             {
                 if (SetProperty(ref _editMode, value))
                 {
-                    if (_editMode == EditModeType.Modify)
+                    if (_editMode == EditModeType.MODIFY)
                     {
                         TitleText = "공통코드 관리 (수정)";
                         OkContents = Res.common_Save;
                     }
-                    else if (_editMode == EditModeType.ReadOnly)
+                    else if (_editMode == EditModeType.VIEW)
                     {
                         TitleText = "공통코드 관리";
                         OkContents = Res.common_Modify;
@@ -125,7 +125,7 @@ namespace NorveVio
             set => SetProperty(ref _commonIndexList, value);
         }
 
-        CommonIndex _commonIndexSelected = CommonIndex.Undefined;
+        CommonIndex _commonIndexSelected = CommonIndex.NONE;
         public CommonIndex CommonIndexSelected
         {
             get => _commonIndexSelected;
@@ -138,8 +138,8 @@ namespace NorveVio
                     // CommonCodeInnerTypeList keeps whatever it held before.
                     Dictionary<string, string> foundDict = null;
                     var foundValue = MainVM.CommonIndexCommonCodeInnerTypeDict?.Any() == true
-                        && _commonIndexSelected != CommonIndex.Undefined
-                        && _commonIndexSelected != CommonIndex.NotFound
+                        && _commonIndexSelected != CommonIndex.NONE
+                        && _commonIndexSelected != CommonIndex.NONE
                         && MainVM.CommonIndexCommonCodeInnerTypeDict.TryGetValue(_commonIndexSelected, out foundDict);
                     if (foundValue)
                     {
@@ -425,7 +425,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion ==============================================================
@@ -452,7 +452,7 @@ namespace NorveVio
                 }
                 // Undefined and NotFound are sentinels, not real indexes, so nothing can be saved
                 // under them.
-                if (CommonIndexSelected == CommonIndex.NotFound || CommonIndexSelected == CommonIndex.Undefined)
+                if (CommonIndexSelected == CommonIndex.NONE || CommonIndexSelected == CommonIndex.NONE)
                 {
                     DialogManager.Alert(Overlay, "인덱스가 선택되지 않았습니다.");
                     return;
@@ -485,7 +485,7 @@ namespace NorveVio
                     // Duplicates are checked only in Add mode. In Modify mode, the record's own
                     // existing code would otherwise always match itself. The check uses exact,
                     // case-sensitive string equality.
-                    if (EditMode == EditModeType.Add)
+                    if (EditMode == EditModeType.NEW)
                     {
                         if (!itemList.IsNullOrEmpty() && itemList.Select(i => i.MstCode).Contains(Code))
                         {
@@ -514,7 +514,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    if (EditMode == EditModeType.Add)
+                    if (EditMode == EditModeType.NEW)
                     {
                         if (!itemList.IsNullOrEmpty() && itemList.Select(i => i.MstName).Contains(CodeName))
                         {
@@ -545,7 +545,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    if (EditMode == EditModeType.Add)
+                    if (EditMode == EditModeType.NEW)
                     {
                         if (!itemList.IsNullOrEmpty() && itemList.Select(i => i.MstDisplayName).Contains(CodeDisplayName))
                         {
@@ -575,14 +575,14 @@ namespace NorveVio
 
                 // Nothing is sent unless the user answers OK. Any other answer leaves the dialog
                 // open with its entries intact.
-                var resultDialog = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk, status: MessageBoxIconType.Question);
+                var resultDialog = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk, status: MessageBoxIconType.INFO);
                 Console.WriteLine($"확인메시지 결과={resultDialog}");
                 if (resultDialog == DialogReturnType.OK)
                 {
                     string errorLog = null;
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -590,7 +590,7 @@ namespace NorveVio
 
 
                         //===[RPC 서버에게 명령 요청] @@Set-CommonCode
-                        var setType = SetType.Add;
+                        var setType = SetType.INSERT;
                         // All entry fields are copied into the DTO before UpdateBaseDmlData stamps
                         // user and time, so the DTO is complete when it is sent.
                         SystemConfigItemByCommonCode.MstIndex = CommonIndexSelected;
@@ -605,7 +605,7 @@ namespace NorveVio
                             : CommonCodeInnerTypeSelected; 
                         SystemConfigItemByCommonCode.MstType = CodeMstType;
                         SystemConfigItemByCommonCode.IsReadOnly = IsCodeReadOnly;
-                        if (this.EditMode == EditModeType.Modify)
+                        if (this.EditMode == EditModeType.MODIFY)
                         {
                             setType = SetType.Modify;
                         }
@@ -621,7 +621,7 @@ namespace NorveVio
                             var isSuccess = result.ResultData.IsSuccess;
                             var userItem = result.ResultData.Data;
 
-                            LogUtil.AddLog($"isSuccess={isSuccess} / userItem={userItem}", LogType.Debug);
+                            LogUtil.AddLog($"isSuccess={isSuccess} / userItem={userItem}", LogType.DEBUG);
 
                             // Only the common code management list is told to reload. This dialog
                             // listens for SystemConfigCommonCodeRegAdjust, not for that target.
@@ -652,7 +652,7 @@ namespace NorveVio
                     // retry. Only a clean run closes it through base.Ok.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog($"{errorLog}", LogType.Error);
+                        LogUtil.AddLog($"{errorLog}", LogType.ERROR);
                         DialogManager.Alert(Overlay, $"{errorLog}");
                     }
                     else
@@ -663,7 +663,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 // The finally block resets the same fields again, so both paths end with the
                 // dialog not busy.
                 LogStr = "";
@@ -682,7 +682,7 @@ namespace NorveVio
         /// </summary>
         public override void Cancel(object obj)
         {
-            var resultDialog = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, status: MessageBoxIconType.Warning);
+            var resultDialog = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, status: MessageBoxIconType.WARN);
             Console.WriteLine($"확인메시지 결과={resultDialog}");
             if (resultDialog == DialogReturnType.OK)
             {
@@ -722,7 +722,7 @@ namespace NorveVio
                 }
 
                 //===[조회조건 세팅]=================================
-                QueryParameterVM.CommonCodeSearchType = CommonCodeSearchType.SameCodeAnchor;
+                QueryParameterVM.CommonCodeSearchType = CommonCodeSearchType.항목코드;
                QueryParameterVM.SearchInt = 0;
                 QueryParameterVM.SearchText = null;
                 QueryParameterVM.IsContainInActive = false; //- 비활성화 항목도 포함
@@ -732,7 +732,7 @@ namespace NorveVio
 
                 // The full list must be loaded before QueryAsync, because QueryAsync picks
                 // SelectedCommonCodeInfoByMstIndex out of that list.
-                if (EditMode == EditModeType.Modify || EditMode == EditModeType.ReadOnly)
+                if (EditMode == EditModeType.MODIFY || EditMode == EditModeType.VIEW)
                 {
                     await QueryAsync(QueryParameterVM);
                 }
@@ -741,13 +741,13 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -806,7 +806,7 @@ namespace NorveVio
                     string errorLog = null;
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -878,13 +878,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -913,11 +913,11 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
-                        var queryParamX = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.GoTo, currentPageIndex: 0, delta: 1, pageSize: 1000, param: QueryParameterVM)
+                        var queryParamX = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, currentPageIndex: 0, delta: 1, pageSize: 1000, param: QueryParameterVM)
                         { AsAsync = false };
 
                         var result = await MainVM.DataQueryConfigGetCommonCodeInfoList(queryParamX);
@@ -960,13 +960,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally

@@ -35,7 +35,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         set => SetProperty(ref _CommonCodeSearchTypeList, value);
     }
 
-    private CommonCodeSearchType _CommonCodeSearchTypeSelectedSelected = CommonCodeSearchType.MstName;
+    private CommonCodeSearchType _CommonCodeSearchTypeSelectedSelected = CommonCodeSearchType.항목명;
     public CommonCodeSearchType CommonCodeSearchTypeSelected
     {
         get => _CommonCodeSearchTypeSelectedSelected;
@@ -52,27 +52,27 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 SearchText = null;
                 switch (_CommonCodeSearchTypeSelectedSelected)
                 {
-                    case CommonCodeSearchType.MstIndex:
+                    case CommonCodeSearchType.인덱스:
                         // Index search sends the selected index as a number in SearchInt, not as
                         // text.
                         searchInt = (int)CommonIndexSelected;
                         PlaceholderText = "항목명(표시명)을 입력하세요";
                         break;
 
-                    case CommonCodeSearchType.MstName:
+                    case CommonCodeSearchType.항목명:
                         PlaceholderText = "항목명(표시명)을 입력하세요";
                         break;
 
-                    case CommonCodeSearchType.MstCode:
+                    case CommonCodeSearchType.항목코드:
                         PlaceholderText = "항목코드를 입력하세요";
                         break;
 
-                    case CommonCodeSearchType.MstDesc:
+                    case CommonCodeSearchType.항목설명:
                         PlaceholderText = "항목설명을 입력하세요";
                         break;
                     // For internal-code search the current inner-type selection becomes the search
                     // text. The "-----" entry means no filter and is sent as an empty string.
-                    case CommonCodeSearchType.DetailIndex:
+                    case CommonCodeSearchType.내부관리코드:
                         if (CommonCodeInnerTypeSelected == "-----")
                         {
                             SearchText = "";
@@ -116,7 +116,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         get => _commonIndexList;
         set => SetProperty(ref _commonIndexList, value);
     }
-    private CommonIndex _commonIndexSelected = CommonIndex.undefined;
+    private CommonIndex _commonIndexSelected = CommonIndex.NONE;
     public CommonIndex CommonIndexSelected
     {
         get => _commonIndexSelected;
@@ -160,7 +160,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                     {
                         QueryParameterVM.SearchText = "";
                     }    
-                    else if (_commonCodeInnerTypeSelected == CommonCodeInnerType.suguGroupCode.GetDisplayAttributeInfo(DisplayAttrType.Title))
+                    else if (_commonCodeInnerTypeSelected == CommonCodeInnerType.Amr.GetDisplayAttributeInfo(DisplayAttrType.NAME))
                     {
                         QueryParameterVM.SearchText = "AMR";
                     }    
@@ -237,13 +237,13 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
 
         // Indexes are listed in order of their display title, and the first one is preselected. If
         // the dictionary is empty the selection is the enum default.
-        CommonIndexList = MainVM.CommonIndexCommonCodeInnerTypeDict.Keys.OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.Title)).ToList();
+        CommonIndexList = MainVM.CommonIndexCommonCodeInnerTypeDict.Keys.OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME)).ToList();
         CommonIndexSelected = CommonIndexList.FirstOrDefault();
 
         // The inner-type choices combine three sources: enum display names except undefined, all
         // keys found in the dictionary values, and the suguGroupCode title. They are then
         // de-duplicated and sorted, so the first entry after sorting is the default selection.
-        IEnumerable<string> innerTypeList1 = Enum.GetValues<CommonCodeInnerType>().Where(i => i != CommonCodeInnerType.undefined).Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.Name));
+        IEnumerable<string> innerTypeList1 = Enum.GetValues<CommonCodeInnerType>().Where(i => i != CommonCodeInnerType.NONE).Select(i => i.GetDisplayAttributeInfo(DisplayAttrType.NAME));
         IEnumerable<string> innerTypeList2 = Enumerable.Empty<string>();
         if (MainVM.CommonIndexCommonCodeInnerTypeDict?.Any() == true)
         {
@@ -252,13 +252,13 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         List<string> innerTypeList3 = [];
         innerTypeList3.AddRange(innerTypeList1 ?? []);
         innerTypeList3.AddRange(innerTypeList2 ?? []);
-        innerTypeList3.Add(CommonCodeInnerType.suguGroupCode.GetDisplayAttributeInfo(DisplayAttrType.Title));
+        innerTypeList3.Add(CommonCodeInnerType.Amr.GetDisplayAttributeInfo(DisplayAttrType.NAME));
         IEnumerable<string> innerTypeList4 = innerTypeList3;
         CommonCodeInnerTypeList = innerTypeList4.Distinct().Order().ToList();
         CommonCodeInnerTypeSelected = CommonCodeInnerTypeList.FirstOrDefault();
 
         CommonCodeSearchTypeList = Enum.GetValues<CommonCodeSearchType>();
-        CommonCodeSearchTypeSelected = CommonCodeSearchType.MstName;
+        CommonCodeSearchTypeSelected = CommonCodeSearchType.항목명;
 
         // The shared Query and Excel commands are handed to the parameter view model so its filter
         // bar triggers this screen's handlers.
@@ -345,7 +345,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}", LogType.DEBUG);
             // dics is reset before the dialog so rows from an earlier export never leak into this
             // one, since both export branches only append to it.
             dics = [];
@@ -357,7 +357,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
             // Primary is the first button title ("현재"), which exports the loaded page. The branch
             // below for Cancel maps to the second title ("전체"), which exports everything; the
             // third button falls through and does nothing.
-            if (dialogRes == DialogReturnType.Primary)
+            if (dialogRes == DialogReturnType.OK)
             {
                 await ((IOverlay)ParentViewModel).RunActionInProgressAsync(async (progress) =>
                {
@@ -365,7 +365,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                    if (string.IsNullOrEmpty(filepath))
                        return;
 
-                   LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Information);
+                   LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                    progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_Begin);
 
@@ -393,11 +393,11 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                    progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
                });
             }
-            else if (dialogRes == DialogReturnType.Cancel)
+            else if (dialogRes == DialogReturnType.APPLY)
             {
                 await ((IOverlay)ParentViewModel).RunActionInProgressAsync(async (progress) =>
                {
-                   LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Information);
+                   LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                    progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
@@ -415,7 +415,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                    var pageList = Enumerable.Range(1, totalpage);
                    foreach (var page in pageList)
                    {
-                       var param1 = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.None, 0, page, 500, QueryParameterVM)
+                       var param1 = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, page, 500, QueryParameterVM)
                        {
                            AsAsync = true,
                        };
@@ -429,7 +429,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                        {
                            var payloadList = result.ResultData.Items;
 
-                           LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.Error);
+                           LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
                            if (!payloadList.IsNullOrEmpty())
                            {
@@ -466,7 +466,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
 
     }
@@ -483,14 +483,14 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         {
             if (!CanQuery(obj)) { return; }
 
-            LogUtil.AddLog($"조회: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"조회: obj={obj}", LogType.DEBUG);
 
             await QueryAsync(QueryParameterVM);
 
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -508,15 +508,15 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         {
             if (!CanQuery(obj)) { return; }
 
-            LogUtil.AddLog($"전체 조회: obj={obj}", LogType.Debug);
-            CommonCodeSearchTypeSelected = CommonCodeSearchType.MstName;
+            LogUtil.AddLog($"전체 조회: obj={obj}", LogType.DEBUG);
+            CommonCodeSearchTypeSelected = CommonCodeSearchType.항목명;
             SearchText = null;
             await QueryAsync(QueryParameterVM);
 
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -530,7 +530,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         {
             if (!CanRegisterConfig(obj)) { return; }
 
-            LogUtil.AddLog($"등록: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"등록: obj={obj}", LogType.DEBUG);
 
 
             SystemConfigQueryParameterDtoViewModel param = new(this);
@@ -543,7 +543,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
             _ = await Overlay.RequestMenu(MenuType.환경설정_공통코드관리_등록수정
                                         , vm: vm
                                         , isPopup: true
-                                        , loadParam: (param, EditModeType.Insert));
+                                        , loadParam: (param, EditModeType.NEW));
 
 
             // IsOk is set by the popup; only a confirmed save marks the parent dirty and asks it
@@ -560,7 +560,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 }
                 else
                 {
-                    LogUtil.AddLog($"{vm.IsOk}", LogType.Debug);
+                    LogUtil.AddLog($"{vm.IsOk}", LogType.DEBUG);
                 }
             }
 
@@ -568,7 +568,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -594,7 +594,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         {
             if (!CanModifyConfig(obj)) { return; }
 
-            LogUtil.AddLog($"수정: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"수정: obj={obj}", LogType.DEBUG);
 
 
             if (obj is IEnumerable<CommonCodeInfoDtoViewModel> list)
@@ -602,7 +602,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 if (list.IsNullOrEmpty())
                 {
                     if (ParentViewModel is not IOverlay ov) return;
-                    _ = ov.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Warning);
+                    _ = ov.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -610,7 +610,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 if (list.Count() > 1)
                 {
                     if (ParentViewModel is not IOverlay ov) return;
-                    _ = ov.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.Warning);
+                    _ = ov.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -632,7 +632,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 _ = await Overlay.RequestMenu(MenuType.환경설정_공통코드관리_등록수정
                                             , vm: vm
                                             , isPopup: true
-                                            , loadParam: (param, EditModeType.Update));
+                                            , loadParam: (param, EditModeType.MODIFY));
 
 
 
@@ -649,7 +649,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                     }
                     else
                     {
-                        LogUtil.AddLog($"{vm.IsOk}", LogType.Debug);
+                        LogUtil.AddLog($"{vm.IsOk}", LogType.DEBUG);
                     }
                 }
             }
@@ -657,7 +657,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -678,7 +678,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         {
             if (!CanShowConfig(obj)) { return; }
 
-            LogUtil.AddLog($"보기: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"보기: obj={obj}", LogType.DEBUG);
 
             if (obj is CommonCodeInfoDtoViewModel item)
             {
@@ -689,14 +689,14 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
 
                 _ = await Overlay.RequestMenu(MenuType.환경설정_공통코드관리_등록수정
                                             , isPopup: false
-                                            , loadParam: (param, EditModeType.Single));
+                                            , loadParam: (param, EditModeType.VIEW));
 
 
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -717,28 +717,28 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         {
             if (!CanRemove(obj)) { return; }
 
-            LogUtil.AddLog($"삭제: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"삭제: obj={obj}", LogType.DEBUG);
 
             if (obj is IEnumerable<CommonCodeInfoDtoViewModel> commonCodeItemList)
             {
                 if (commonCodeItemList.IsNullOrEmpty())
                 {
                     if (ParentViewModel is not IOverlay ov) return;
-                    _ = ov.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Warning);
+                    _ = ov.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                     return;
                 }
 
                 string msg = $"선택 {commonCodeItemList.Count()}건을 ‘삭제’처리 하시겠습니까?";
-                var confirmRet = DialogManager.ConfirmSave(Overlay, msg, isBusy: false, isCancelAvailable: false, iconType: MessageBoxIconType.Question);
+                var confirmRet = DialogManager.ConfirmSave(Overlay, msg, isBusy: false, isCancelAvailable: false, iconType: MessageBoxIconType.INFO);
                 System.Console.WriteLine($"확인메시지 결과={confirmRet}");
                 // The confirm dialog's Secondary result means go ahead; any other answer, or none,
                 // does nothing.
-                if (confirmRet.HasValue && confirmRet.Value == DialogReturnType.Secondary)
+                if (confirmRet.HasValue && confirmRet.Value == DialogReturnType.YES)
                 {
                     string errorLog = null;
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Information);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                         progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
@@ -752,7 +752,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                         {
                             var successList = ret.ResultData.SuccessList;
                             var failList = ret.ResultData.FailList;
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.Debug);
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.DEBUG);
 
                             // On success this screen asks every listener for SystemCommonCode to
                             // reload, including itself through InitMessaging. Partial failures in
@@ -786,7 +786,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                     // covered by the progress overlay.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                     }
 
@@ -796,7 +796,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -817,7 +817,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         IsDirtyMessageList = [];
         IsDirty = false;
 
-        CommonCodeSearchTypeSelected = CommonCodeSearchType.MstName;
+        CommonCodeSearchTypeSelected = CommonCodeSearchType.항목명;
         SearchText = null;
 
 
@@ -863,7 +863,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
 
         if (!string.IsNullOrWhiteSpace(LogStr))
         {
-            LogUtil.AddLog(LogStr, LogType.Error);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
             (ParentViewModel as IOverlay)?.ToastAsync(LogStr);
         }
         #endregion
@@ -882,7 +882,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         MessagingService = MessagingManager.Instance;
         MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
         {
-            LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Debug);
+            LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.DEBUG);
 
             if (message != null)
             {
@@ -897,7 +897,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
 
         MessagingService.RegisterMessage<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType>>(this, (recipient, message) =>
         {
-            LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Debug);
+            LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.DEBUG);
         });
     }
 
@@ -951,13 +951,13 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
             {
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Information);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
                     // Every explicit query restarts at page 1 with 100 rows per page, while the
                     // full export uses 500; changing one does not change the other.
-                    var param1 = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.None, 0, 1, 100, QueryParameterVM)
+                    var param1 = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                     {
                         AsAsync = false,
                     };
@@ -992,13 +992,13 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 // IsBusy is cleared before the alert so the modal error is not hidden behind the
                 // busy overlay.
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
         finally
@@ -1022,7 +1022,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
     /// </summary>
     private void RunCompleted(object sender, RunResultEventArgs e)
     {
-        LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+        LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
         RunResult runResult = e.RunResult;
         if (!runResult.IsSuccess)
@@ -1034,7 +1034,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
     }
     private void ItemsLoaded(object sender, EventArgs e)
     {
-        LogUtil.AddLog($"ItemsLoaded / {SystemConfigItemByCommonCodeListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+        LogUtil.AddLog($"ItemsLoaded / {SystemConfigItemByCommonCodeListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
         if (SystemConfigItemByCommonCodeListVM != null)
         {
@@ -1055,12 +1055,12 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         var collection = SystemConfigItemByCommonCodeListVM.ItemCollectionView;
         if (collection != null)
         {
-            LogUtil.AddLog($"ItemCollectionChanged / Total Count: {collection.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+            LogUtil.AddLog($"ItemCollectionChanged / Total Count: {collection.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
         }
     }
     private void ItemSelectionChanged(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, CommonCodeInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
     {
-        LogUtil.AddLog($"ItemSelectionChanged / {SystemConfigItemByCommonCodeListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+        LogUtil.AddLog($"ItemSelectionChanged / {SystemConfigItemByCommonCodeListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
         var firstItem = e.Items.FirstOrDefault();
         if (firstItem != null)
@@ -1072,7 +1072,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
 
     private void ItemCheckedChanged(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, CommonCodeInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
     {
-        LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+        LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
         // The pager text lists the internal codes of all checked rows joined with commas.
         SystemConfigItemByCommonCodeListVM.PaginationInfo = SystemConfigItemByCommonCodeListVM.CheckedItems.Select(i => i.Payload.MstInnerMngCode).AggregatedPrint(delimiter: ",", prefixDelimiter: 1, countUnit: "항목");
@@ -1080,7 +1080,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
 
     private void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, CommonCodeInfoDtoViewModel>.CellSelectionChangedEventArgs e)
     {
-        LogUtil.AddLog($"SelectedCellCollectionChanged / {SystemConfigItemByCommonCodeListVM.SelectionMode} / {SystemConfigItemByCommonCodeListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+        LogUtil.AddLog($"SelectedCellCollectionChanged / {SystemConfigItemByCommonCodeListVM.SelectionMode} / {SystemConfigItemByCommonCodeListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
         int displayIndex = -1;
         bool isFrozen = false;
@@ -1096,7 +1096,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
             isFrozen = column.IsFrozen;
             displayIndex = column.DisplayIndex;
             displanName = column.Header?.ToString() ?? "TemplateCol";
-            LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}", LogType.Debug);
+            LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}", LogType.DEBUG);
         }
 
 
@@ -1112,7 +1112,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
 
     private async void CellDoubleClick(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, CommonCodeInfoDtoViewModel>.CellDoubleClickEventArgs e)
     {
-        LogUtil.AddLog($"CellDoubleClick / {SystemConfigItemByCommonCodeListVM.SelectionMode} / {SystemConfigItemByCommonCodeListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Debug);
+        LogUtil.AddLog($"CellDoubleClick / {SystemConfigItemByCommonCodeListVM.SelectionMode} / {SystemConfigItemByCommonCodeListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
         CommonCodeInfoDtoViewModel rowItem = e.RowItem as CommonCodeInfoDtoViewModel;
         var cell = e.Cells.FirstOrDefault();
@@ -1123,11 +1123,11 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
             int displayIndex = column.DisplayIndex;
             var displanName = column.Header ?? "TemplateCol";
 
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}", LogType.Debug);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}", LogType.DEBUG);
 
             if (rowItem != null)
             {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.MstInnerMngCode}", LogType.Debug);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.MstInnerMngCode}", LogType.DEBUG);
             }
 
         }

@@ -29,12 +29,12 @@ namespace NorveVio
         /// </summary>
         public EditModeType EditMode { get => _editMode; set { if (SetProperty(ref _editMode, value))
                 {
-                    if(_editMode == EditModeType.EDIT)
+                    if(_editMode == EditModeType.MODIFY)
                     {
                         TitleText = $"업체 관리 ({Res.common_Edit})";
                         OkContents = Res.common_Save;
                     }
-                    else if(_editMode == EditModeType.NULL)
+                    else if(_editMode == EditModeType.VIEW)
                     {
                         TitleText = $"업체 관리";
                         OkContents = Res.common_Modify;
@@ -202,7 +202,7 @@ namespace NorveVio
             // The device type choices are every DeviceType value except NONE, UNKNOWN and ALL, and
             // the first remaining value becomes the default. The list is a lazy query, so it is
             // evaluated again each time it is enumerated.
-            DeviceTypeList = Enum.GetValues<DeviceType>().Where(i => i != DeviceType.NONE && i != DeviceType.UNKNOWN && i != DeviceType.ALL);
+            DeviceTypeList = Enum.GetValues<DeviceType>().Where(i => i != DeviceType.NONE && i != DeviceType.미지정 && i != DeviceType.ALL);
             DeviceTypeSelected = DeviceTypeList.FirstOrDefault();
 
             // A placeholder entry flagged IsDummy is always placed first, so the agency list is
@@ -368,7 +368,7 @@ namespace NorveVio
                 // ALL is not rejected here. The constructor already removes NONE, UNKNOWN and ALL
                 // from the choices, so a rejected value can arrive only through a value loaded
                 // from the server.
-                if (DeviceTypeSelected == DeviceType.NONE || DeviceTypeSelected == DeviceType.UNKNOWN)
+                if (DeviceTypeSelected == DeviceType.NONE || DeviceTypeSelected == DeviceType.미지정)
                 {
                     DialogManager.Alert(Overlay, "장비타입이 선택되지 않았습니다.");
                     return;
@@ -559,7 +559,7 @@ namespace NorveVio
                         SystemConfigItemByCompanyInfo.AffiliationAuthenticationCode = AffiliationAuthenticationCode;
                         SystemConfigItemByCompanyInfo.AgencyCode = AgencyCode;
 
-                        if (EditMode == EditModeType.EDIT)
+                        if (EditMode == EditModeType.MODIFY)
                         {
                             setValid = EldaVio.SetType.EDIT;
                         }
@@ -675,14 +675,14 @@ namespace NorveVio
                 // The query parameters are reset to a number search with no text and without
                 // inactive companies before the single-company fetch. This overrides what
                 // DeviceTypeSelected wrote into SearchInt during construction.
-                QueryParameterVM.CompanySearchType = CompanySearchType.NUMBER;
+                QueryParameterVM.CompanySearchType = CompanySearchType.장비타입;
                 QueryParameterVM.SearchInt = 0;
                 QueryParameterVM.SearchText = null;
                 QueryParameterVM.IsContainInActive = false;
                 // NULL mode is the read-only view, and it loads the company just like EDIT does.
                 // NEW mode skips the query and keeps the empty CompanyInfoDtoViewModel created in
                 // the constructor.
-                if (EditMode == EditModeType.EDIT || EditMode == EditModeType.NULL)
+                if (EditMode == EditModeType.MODIFY || EditMode == EditModeType.VIEW)
                 {
                     await QueryAsync(QueryParameterVM);
                 }

@@ -28,8 +28,8 @@ namespace NorveVio
     {
         #region 속성
 
-        private CompanySearchType _companySearchTypeSelected = CompanySearchType.CompanyName;
-        private DeviceType _deviceTypeSelected = DeviceType.All;
+        private CompanySearchType _companySearchTypeSelected = CompanySearchType.업체명;
+        private DeviceType _deviceTypeSelected = DeviceType.ALL;
         #endregion
 
         public SystemConfigManagementCompanyViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
@@ -41,16 +41,16 @@ namespace NorveVio
 
             // The device list leaves out All, None and DCU. All and None are compared as ints
             // while DCU is compared as an enum.
-            DeviceTypeList = Enum.GetValues<DeviceType>().Where(i => (int)i != (int)DeviceType.All && (int)i != (int)DeviceType.None && i != DeviceType.DCU);
+            DeviceTypeList = Enum.GetValues<DeviceType>().Where(i => (int)i != (int)DeviceType.ALL && (int)i != (int)DeviceType.NONE && i != DeviceType.미지정);
 
             // If the filter leaves nothing, FirstOrDefault returns the enum default.
             DeviceTypeSelected = DeviceTypeList.FirstOrDefault();
-            CompanySearchTypeList = new List<CompanySearchType>() {  CompanySearchType.CompanyName, CompanySearchType.DeviceType };
+            CompanySearchTypeList = new List<CompanySearchType>() {  CompanySearchType.업체명, CompanySearchType.장비타입 };
             // This runs before QueryParameterVM is created, so none of these selections reaches
             // the query parameters through their setters. The name search is also the field's
             // initial value, so SetProperty sees no change here. The initializer below is what
             // creates the parameter object.
-            CompanySearchTypeSelected = CompanySearchType.CompanyName;
+            CompanySearchTypeSelected = CompanySearchType.업체명;
             QueryParameterVM = new SystemConfigQueryParameterDtoViewModel(this)
             {
                 QueryCommand = QueryCommand,
@@ -155,7 +155,7 @@ namespace NorveVio
 
                     switch (_companySearchTypeSelected)
                     {
-                        case CompanySearchType.DeviceType:
+                        case CompanySearchType.장비타입:
                             // For a device-type search the selected device is sent as SearchInt.
                             // For a name search SearchInt is 0.
                             searchInt = (int)DeviceTypeSelected;
@@ -317,7 +317,7 @@ namespace NorveVio
                 DialogReturnType? result = DorleZo.DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" });
 
                 #region 선택페이지
-                if (result.Value == DialogReturnType.FirstButton)
+                if (result.Value == DialogReturnType.OK)
                 {
                     await ((IOverlay)ParentViewModel).RunActionInProgressAsync(async progress =>
                     {
@@ -330,7 +330,7 @@ namespace NorveVio
                             return;
                         }
 
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Excel + @": " + Res.common_Begin);
 
@@ -359,11 +359,11 @@ namespace NorveVio
                 }
                 #endregion
                 #region 전체페이지
-                else if (result.Value == DialogReturnType.ThirdButton)
+                else if (result.Value == DialogReturnType.APPLY)
                 {
                     await ((IOverlay)ParentViewModel).RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 
                         progress?.Report(Res.common_Begin ?? "");
@@ -391,7 +391,7 @@ namespace NorveVio
                             // the divisor in totalpage, otherwise rows are skipped or fetched
                             // twice. Each request carries the same QueryParameterVM, so the export
                             // follows the search filter currently set on screen.
-                            PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel> param = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.SetPageIndex, 0, ipage, 500, QueryParameterVM)
+                            PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel> param = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, ipage, 500, QueryParameterVM)
                             {
                                 AsAsync = true //중요(본문을 백그라운드에서 수행하고 쿼리는 UI핸들로 수행함
                             };
@@ -406,7 +406,7 @@ namespace NorveVio
                             {
                                 var agentList = res.ResultData.Items;
 
-                                LogUtil.AddLog(@"End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString(@"HH:mm:ss") + ")", LogType.Error);
+                                LogUtil.AddLog(@"End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString(@"HH:mm:ss") + ")", LogType.ERROR);
 
                                 if (!agentList.IsNullOrEmpty())
                                 {
@@ -447,7 +447,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         /// <summary>
@@ -466,12 +466,12 @@ namespace NorveVio
 
                 await ((IOverlay)ParentViewModel).RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Error);
+                    LogUtil.AddLog($"RunActionInProgressAsync: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.ERROR);
 
                     progress?.Report(Res.common_Begin ?? "");
                     progress?.Report($"엑셀 {param.TargetPageIndex}페이지 출력");
 
-                    LogUtil.AddLog("Start Excel Export 서버조회시작: " + DateTime.Now.ToString(@"HH:mm:ss") + ")", LogType.Error);
+                    LogUtil.AddLog("Start Excel Export 서버조회시작: " + DateTime.Now.ToString(@"HH:mm:ss") + ")", LogType.ERROR);
 
                     var res = await MainVM.DataQueryConfigGetCompanyInfoList(param);
 
@@ -479,7 +479,7 @@ namespace NorveVio
                     {
                         var agentList = res.ResultData.Items;
 
-                        LogUtil.AddLog(@"End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString(@"HH:mm:ss") + ")", LogType.Error);
+                        LogUtil.AddLog(@"End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString(@"HH:mm:ss") + ")", LogType.ERROR);
 
                         if (!agentList.IsNullOrEmpty())
                         {
@@ -505,22 +505,22 @@ namespace NorveVio
                             // Substring throw, which lands in the catch block.
                             var P = path.Substring(0, path.Length - 5);
 
-                            LogUtil.AddLog(@"End Excel Export 가공종료/엑셀출력시작: " + DateTime.Now.ToString(@"HH:mm:ss") + ")", LogType.Error);
+                            LogUtil.AddLog(@"End Excel Export 가공종료/엑셀출력시작: " + DateTime.Now.ToString(@"HH:mm:ss") + ")", LogType.ERROR);
 
                             UtilExcel.PagingExcelExport($"{P}_{param.TargetPageIndex}.xlsx", "업체관리", null, dt, false, false, IsLast, P + "_1.xlsx");
 
-                            LogUtil.AddLog(@"End Excel Export 엑셀출력종료: " + DateTime.Now.ToString(@"HH:mm:ss") + ")", LogType.Error);
+                            LogUtil.AddLog(@"End Excel Export 엑셀출력종료: " + DateTime.Now.ToString(@"HH:mm:ss") + ")", LogType.ERROR);
                         }
                         else
                         {
-                            LogUtil.AddLog(@"Excel Export 서버조회종료 RowCount = 0 ; " + DateTime.Now.ToString(@"HH:mm:ss") + ")", LogType.Error);
+                            LogUtil.AddLog(@"Excel Export 서버조회종료 RowCount = 0 ; " + DateTime.Now.ToString(@"HH:mm:ss") + ")", LogType.ERROR);
                         }
                     }
                 }, "");
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -547,7 +547,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         private bool CanQueryAll(object obj)
@@ -567,14 +567,14 @@ namespace NorveVio
                 // Changing the search type clears SearchText and resets SearchInt. SearchText is
                 // also cleared here in case the type was already CompanyName, because then the
                 // setter above changes nothing. The IsContainInActive setting is kept as it is.
-                CompanySearchTypeSelected = CompanySearchType.CompanyName;
+                CompanySearchTypeSelected = CompanySearchType.업체명;
                 SearchText = null;
 
                 await QueryAsync(QueryParameterVM);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -601,7 +601,7 @@ namespace NorveVio
                 // The edit dialog opens in Edit mode with a new, empty parameter object, which
                 // makes it a registration. The parent is marked dirty only when the dialog is
                 // confirmed, and LoadAsync then refreshes the common data.
-                await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, vm, true, parameters: (NewItem: newQueryParam, Mode: EditModeType.Edit));
+                await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, vm, true, parameters: (NewItem: newQueryParam, Mode: EditModeType.MODIFY));
 
                 if (vm != null)
                 {
@@ -621,7 +621,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -677,7 +677,7 @@ namespace NorveVio
 
                     // The same register dialog opens in Modify mode and loads the company from
                     // CompanyId.
-                    await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, vm, true, parameters: (NewItem: newQueryParam, Mode: EditModeType.Modify));
+                    await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, vm, true, parameters: (NewItem: newQueryParam, Mode: EditModeType.MODIFY));
 
                     if (vm != null)
                     {
@@ -698,7 +698,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -725,12 +725,12 @@ namespace NorveVio
 
                     // View mode is read-only, so nothing is changed and no dirty flag is set
                     // afterwards.
-                    await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, parameters: (NewItem: newQueryParam, Mode: EditModeType.View));
+                    await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, parameters: (NewItem: newQueryParam, Mode: EditModeType.VIEW));
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -778,13 +778,13 @@ namespace NorveVio
                     Console.WriteLine($"확인메시지 결과={result}");
 
                     // Only an explicit OK goes ahead. Any other result cancels without a message.
-                    if (result == DialogReturnType.Ok)
+                    if (result == DialogReturnType.YES)
                     {
                         string errorLog = null;
 
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin ?? "");
 
@@ -794,7 +794,7 @@ namespace NorveVio
                             // A single batch call deactivates every selected ID. A successful call
                             // can still report some IDs as failed in FailList; those are only
                             // logged.
-                            DataQueryResult<SetResponseBaseDTO<int>> res = await MainVM.DataQueryConfigSetCompanyInfoActivation(listIdList, false, SetType.DeleteCompanyInfo);
+                            DataQueryResult<SetResponseBaseDTO<int>> res = await MainVM.DataQueryConfigSetCompanyInfoActivation(listIdList, false, SetType.PART_UPDATE);
                             RunResult rr = res.QueryResult;
                             if (rr.IsSuccess)
                             {
@@ -837,7 +837,7 @@ namespace NorveVio
                         // does not appear on top of the progress overlay.
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
-                            LogUtil.AddLog($"{errorLog}", LogType.Error, LogSrcType.LogFile, true);
+                            LogUtil.AddLog($"{errorLog}", LogType.ERROR, LogSrcType.PC, true);
                             DorleZo.DialogManager.Alert(Overlay, errorLog);
                         }
                     }
@@ -845,7 +845,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -868,7 +868,7 @@ namespace NorveVio
             // Reset at every load. The values from loadParam are then written straight into
             // QueryParameterVM below, so the screen's own SearchText and selections may differ
             // from what is actually queried.
-            CompanySearchTypeSelected = CompanySearchType.CompanyName;
+            CompanySearchTypeSelected = CompanySearchType.업체명;
             SearchText = null;
 
             if (loadParam is SystemConfigQueryParameterDtoViewModel queryParam)
@@ -880,7 +880,7 @@ namespace NorveVio
                 {
                     await (ParentViewModel as IOverlay ?? Overlay).RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         await MainVM.RefreshCommonData(MainVM.QueryDivisionId, MainVM.AppConfig?.UserInfo, MainVM.CustomerInfoVM);
 
@@ -913,7 +913,7 @@ namespace NorveVio
             // QueryAsync's finally block.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog($"{LogStr}", LogType.Error);
+                LogUtil.AddLog($"{LogStr}", LogType.ERROR);
 
                 (ParentViewModel as IOverlay)?.ToastAsync(LogStr);
             }
@@ -1010,14 +1010,14 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
                         // A fresh search always starts at page 1 with 100 rows per page. This page
                         // size is separate from the 500 used by the all-pages export. AsAsync is
                         // false here, unlike in the export.
-                        PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel> param = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.SetPageIndex, 0, 1, 100, QueryParameterVM)
+                        PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel> param = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };
@@ -1050,13 +1050,13 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog($"{LogStr}", LogType.Error, LogSrcType.LogFile, true);
+                    LogUtil.AddLog($"{LogStr}", LogType.ERROR, LogSrcType.PC, true);
                     DorleZo.DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally

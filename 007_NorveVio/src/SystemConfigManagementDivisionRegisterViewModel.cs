@@ -61,7 +61,7 @@ namespace NorveVio
 
         #region - EditMode 속성 -
 
-        private EditModeType _editMode = EditModeType.Insert;
+        private EditModeType _editMode = EditModeType.NEW;
         public EditModeType EditMode
         {
             get => _editMode;
@@ -71,12 +71,12 @@ namespace NorveVio
                 // reads "Modify".
                 if (SetProperty(ref _editMode, value, nameof(EditMode)))
                 {
-                    if (_editMode == EditModeType.Update)
+                    if (_editMode == EditModeType.MODIFY)
                     {
                         TitleText = "사업소 관리 (수정)";
                         OkContents = Res.common_Save;
                     }
-                    else if (_editMode == EditModeType.Delete)
+                    else if (_editMode == EditModeType.DELETE)
                     {
                         TitleText = "사업소 관리";
                         OkContents = Res.common_Modify;
@@ -841,7 +841,7 @@ namespace NorveVio
 
                 Console.WriteLine($"확인메시지 결과={result}");
 
-                if (result is DialogReturnType.Yes) // Yes/No 스타일
+                if (result is DialogReturnType.YES) // Yes/No 스타일
                 {
                     string? errorLog = null;
 
@@ -850,7 +850,7 @@ namespace NorveVio
                         {
                             LogUtil.AddLog(
                                 $"{nameof(RunActionInProgressAsync)}:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                                LogType.단순한정보추가);
+                                LogType.INFO);
 
                             progress?.Report(Res.common_Begin ?? "");
 
@@ -898,7 +898,7 @@ namespace NorveVio
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.에러정보추가);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         DialogManager.Alert(Overlay, errorLog);
 
@@ -922,7 +922,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
             }
         }
 
@@ -958,7 +958,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
             }
         }
 
@@ -1011,7 +1011,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
             }
         }
 
@@ -1065,7 +1065,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
             }
         }
 
@@ -1113,7 +1113,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
             }
         }
 
@@ -1163,7 +1163,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
             }
         }
 
@@ -1212,7 +1212,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
             }
         }
 
@@ -1262,7 +1262,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
             }
         }
 
@@ -1311,7 +1311,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
             }
         }
 
@@ -1361,7 +1361,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
             }
         }
 
@@ -1466,7 +1466,7 @@ namespace NorveVio
 
                 Console.WriteLine($"확인메시지 결과={resultSave}");
 
-                if (resultSave is DialogReturnType.Yes) // Yes/No 스타일
+                if (resultSave is DialogReturnType.YES) // Yes/No 스타일
                 {
                     string? errorLog = null;
 
@@ -1475,7 +1475,7 @@ namespace NorveVio
                         {
                             LogUtil.AddLog(
                                 $"{nameof(RunActionInProgressAsync)}:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                                LogType.단순한정보추가);
+                                LogType.INFO);
 
                             progress?.Report(Res.common_Begin ?? "");
 
@@ -1483,7 +1483,7 @@ namespace NorveVio
 
                             progress?.Report("사업소정보설정");
 
-                            var setType = SetType.Insert;
+                            var setType = SetType.INSERT;
 
                             // The edited header fields are copied onto the DTO before the lists
                             // are built, because the DTO is the payload sent to the server.
@@ -1492,9 +1492,9 @@ namespace NorveVio
                             SystemConfigItemByDivisionInfo.DivisionDesc = DivisionDesc;
                             SystemConfigItemByDivisionInfo.IsUse = IsUse;
 
-                            if (EditMode == EditModeType.Insert)
+                            if (EditMode == EditModeType.NEW)
                             {
-                                setType = SetType.Insert;
+                                setType = SetType.INSERT;
 
                                 // On insert, only the selected rows are sent, each stamped with
                                 // this DivisionId. Unselected rows are left out and are not reset
@@ -1563,9 +1563,9 @@ namespace NorveVio
                                      selectedDistrictAsAdminItemList);
                                 }
                             }
-                            else if (EditMode == EditModeType.Update)
+                            else if (EditMode == EditModeType.MODIFY)
                             {
-                                setType = SetType.Update;
+                                setType = SetType.UPDATE;
 
                                 // On update only rows touched after the last load are sent:
                                 // QueryAsync stamps every row with LoadDataTouchTime, and
@@ -1694,7 +1694,7 @@ namespace NorveVio
                                 var userItem = getDataResult.ResultData!.Data;
 
                                 LogUtil.AddLog($"isSuccess={isSuccess} / userItem={userItem}",
-                                               LogType.단순한정보추가);
+                                               LogType.INFO);
 
                                 // After a save, only the office list is asked to reload. This
                                 // dialog does not reload itself.
@@ -1730,7 +1730,7 @@ namespace NorveVio
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, LogType.에러정보추가);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         DialogManager.Alert(Overlay, errorLog);
 
@@ -1747,7 +1747,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
 
                 LogStr = "";
                 IsBusy = false;
@@ -1773,7 +1773,7 @@ namespace NorveVio
 
             Console.WriteLine($"확인메시지 결과={result}");
 
-            if (result is DialogReturnType.Yes) // Yes/No 스타일
+            if (result is DialogReturnType.YES) // Yes/No 스타일
             {
                 base.Cancel(obj);
             }
@@ -1818,7 +1818,7 @@ namespace NorveVio
 
                 // The search filters are reset so that the query returns the full lists for this
                 // office, with inactive items excluded.
-                QueryParameterVM.DivisionSearchType = DivisionSearchType.All;
+                QueryParameterVM.DivisionSearchType = DivisionSearchType.사업소명;
                 QueryParameterVM.SearchInt = 0;
                 QueryParameterVM.SearchText = null;
                 QueryParameterVM.IsContainInActive = false;
@@ -1827,7 +1827,7 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, LogType.에러정보추가);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -1835,7 +1835,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
 
                 IsBusy = false;
             }
@@ -1930,7 +1930,7 @@ namespace NorveVio
                         {
                             LogUtil.AddLog(
                                 $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                                LogType.단순한정보추가);
+                                LogType.INFO);
 
                             progress?.Report(Res.common_Begin ?? "");
 
@@ -1951,7 +1951,7 @@ namespace NorveVio
                                     // A successful response with no data ends the load with a
                                     // warning toast and leaves the current lists untouched.
                                     Overlay.ToastAsync("응답 사업소정보 객체가 NULL입니다.",
-                                                       NotiLevel.Warning);
+                                                       NotiLevel.IMPORTANT);
 
                                     progress?.Report(Res.common_End ?? "");
 
@@ -2181,7 +2181,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, LogType.에러정보추가);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -2191,7 +2191,7 @@ namespace NorveVio
             catch (Exception e)
             {
                 LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}",
-                               LogType.에러정보추가);
+                               LogType.ERROR);
 
                 IsBusy = false;
             }

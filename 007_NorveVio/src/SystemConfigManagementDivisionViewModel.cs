@@ -423,10 +423,10 @@ namespace NorveVio
                 // The three buttons map, in order, to First (current page), Second (all pages) and
                 // Third (cancel). The branches below follow that order, so changing the button
                 // list means changing the DialogReturnType checks as well.
-                var result = DorleZo.DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.Question);
+                var result = DorleZo.DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
                 // This branch exports only the rows already in the grid (Items), so it does not go
                 // back to the server.
-                if (result == DialogReturnType.First)
+                if (result == DialogReturnType.OK)
                 {
                     await ((ParentViewModel as DorleZo.IOverlay)!).RunActionInProgressAsync(async (progress) =>
                     {
@@ -458,7 +458,7 @@ namespace NorveVio
                     });
 
                 }
-                else if (result == DialogReturnType.Third)
+                else if (result == DialogReturnType.APPLY)
                 {
                     // This is the branch for the third result.
                     await ((ParentViewModel as DorleZo.IOverlay)!).RunActionInProgressAsync(async (progress) =>
@@ -480,7 +480,7 @@ namespace NorveVio
                             // Each page reuses the live QueryParameterVM, so any change to the
                             // search type, search text or inactive flag made while the export runs
                             // affects the later pages.
-                            var query = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.None, 0, page, 500, QueryParameterVM)
+                            var query = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, page, 500, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -584,7 +584,7 @@ namespace NorveVio
                 LogUtil.Info($"전체 조회: obj={obj}");
                 // Clearing the search type and the text first makes the query below run against
                 // every office, through the property setters that write to QueryParameterVM.
-                DivisionSearchTypeSelected = DivisionSearchType.NONE;
+                DivisionSearchTypeSelected = DivisionSearchType.사업소명;
                 SearchText = null;
                 await QueryAsync(QueryParameterVM!);
             }
@@ -729,7 +729,7 @@ namespace NorveVio
                 };
                 // The edit view is shown in add mode. The office id passed in is the user's own
                 // DivisionID, not the selected row.
-                await Overlay.RequestMenu(MenuType.환경설정_사업소관리_등록수정, vm, true, null, MenuType.NONE, (qparam, LanvoRix.EditModeType.Add), nameof(OnRegisterConfig));
+                await Overlay.RequestMenu(MenuType.환경설정_사업소관리_등록수정, vm, true, null, MenuType.NONE, (qparam, LanvoRix.EditModeType.NEW), nameof(OnRegisterConfig));
                 if (vm is not null)
                 {
                     // The parent is marked dirty only after a save. On its next load it then
@@ -805,7 +805,7 @@ namespace NorveVio
                     {
                         OkContents = Res.common_Save,
                     };
-                    await Overlay.RequestMenu(MenuType.환경설정_사업소관리_등록수정, vm, true, null, MenuType.NONE, (qparam, LanvoRix.EditModeType.Modify), nameof(OnModifyConfig));
+                    await Overlay.RequestMenu(MenuType.환경설정_사업소관리_등록수정, vm, true, null, MenuType.NONE, (qparam, LanvoRix.EditModeType.MODIFY), nameof(OnModifyConfig));
                     if (vm is not null)
                     {
                         if (vm.IsOk)
@@ -861,7 +861,7 @@ namespace NorveVio
                         DivisionId = item.DivisionId
                     };
                     // Set an object Parameter.
-                    await Overlay.RequestMenu(MenuType.환경설정_사업소관리_등록수정, null, false, null, MenuType.NONE, (qparam, LanvoRix.EditModeType.ReadOnly), nameof(OnShowConfig));
+                    await Overlay.RequestMenu(MenuType.환경설정_사업소관리_등록수정, null, false, null, MenuType.NONE, (qparam, LanvoRix.EditModeType.VIEW), nameof(OnShowConfig));
                 }
             } catch (Exception e) { LogUtil.Error($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}"); }
         }
@@ -910,10 +910,10 @@ namespace NorveVio
                         return;
                     }
                     var message = $"선택 {useList.Count()}건을 ‘비활성’처리 하시겠습니까? \r\n(비활성 복구는 ‘수정’ 화면에서 가능합니다)";
-                    var result = DorleZo.DialogManager.ConfirmSave(Overlay, message, null, false, false, MessageBoxIconType.Warning);
+                    var result = DorleZo.DialogManager.ConfirmSave(Overlay, message, null, false, false, MessageBoxIconType.WARN);
                     Console.WriteLine($"확인메시지 결과={result}");
                     // A null result, or any answer other than Yes, leaves everything unchanged.
-                    if (result.HasValue && result.Value == LanvoRix.DialogReturnType.Yes) //비활성화 확인창 결과가 yes
+                    if (result.HasValue && result.Value == LanvoRix.DialogReturnType.YES) //비활성화 확인창 결과가 yes
                     {
                         string? errorLog = null;
                         await RunActionInProgressAsync(async (progress) =>
@@ -1122,7 +1122,7 @@ namespace NorveVio
 
                         // A new query always starts at page 1 with 100 rows per page, so a search
                         // never stays on the page the user was viewing.
-                        var pageQueryParam2 = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.None, 0, 1, 100, QueryParameterVM)
+                        var pageQueryParam2 = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };

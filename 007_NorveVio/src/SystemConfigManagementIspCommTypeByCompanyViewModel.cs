@@ -13,13 +13,13 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
         MainVM = ViewModelMain.Instance;
         UserInfo = MainVM.AppConfig.UserInfo;
 
-        // IspType.None is left out so the provider filter can never select "none"; the first
+        // IspType.NONE is left out so the provider filter can never select "none"; the first
         // remaining value becomes the default.
-        IspTypeList = Enum.GetValues<IspType>().Where(i => i != IspType.None);
+        IspTypeList = Enum.GetValues<IspType>().Where(i => i != IspType.NONE);
         IspTypeSelected = IspTypeList.FirstOrDefault();
 
         CompanyTypeSearchTypeList = Enum.GetValues<CompanyTypeSearchType>();
-        CompanyTypeSearchTypeSelected = CompanyTypeSearchType.All;
+        CompanyTypeSearchTypeSelected = CompanyTypeSearchType.업체명;
 
         // The query and export commands are handed to the search bar so its buttons run this
         // view's handlers.
@@ -124,7 +124,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                 SearchText = null;
                 switch(_companyTypeSearchTypeSelectedSelected)
                 {
-                    case CompanyTypeSearchType.Tag:
+                    case CompanyTypeSearchType.통신사:
                         searchInt = (int)IspTypeSelected;
                         break;
                 }
@@ -272,7 +272,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
             // and Three (all); any other result exports nothing.
             var excelType = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { $"현재", "전체", "취소" });
 
-            if (excelType == DialogReturnType.One)
+            if (excelType == DialogReturnType.OK)
             {
                 await ((IOverlay)ParentViewModel).RunActionInProgressAsync(async progress =>
                 {
@@ -281,7 +281,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                     if (string.IsNullOrEmpty(filepath))
                         return;
 
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
                     List<Dictionary<string, string>> dics = new List<Dictionary<string, string>>();
@@ -306,11 +306,11 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                     progress?.Report(Res.common_Excel + ": " + Res.common_End);
                 });
             }
-            else if (excelType == DialogReturnType.Three)
+            else if (excelType == DialogReturnType.APPLY)
             {
                 await ((IOverlay)ParentViewModel).RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report(Res.common_Begin);
 
                     string filepath = UtilExcel.OpenExcelSaveDialog("환경설정_업체별통신타입관리_전체");
@@ -331,7 +331,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                         // Each page is fetched with the current QueryParameterVM, so the full
                         // export follows the active search condition rather than the rows on
                         // screen.
-                        PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel> queryParam = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.SkipCount, 0, page, 500, QueryParameterVM) { AsAsync = true };
+                        PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel> queryParam = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, page, 500, QueryParameterVM) { AsAsync = true };
 
                         progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
 
@@ -343,7 +343,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                         {
                             var results = queryResult.ResultData.Items;
 
-                            LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                            LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                             if(results.IsNullOrEmpty() == false)
                             {
@@ -380,7 +380,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion #4-1. Excel 내보내기
@@ -399,7 +399,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -417,13 +417,13 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
             LogUtil.AddLog($"전체 조회: obj={obj}");
 
             // 필터 기본값 세팅
-            CompanyTypeSearchTypeSelected = CompanyTypeSearchType.All;
+            CompanyTypeSearchTypeSelected = CompanyTypeSearchType.업체명;
             SearchText = null;
             await QueryAsync(QueryParameterVM!);
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion #전체 조회
@@ -447,9 +447,9 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
 
             var vm = new SystemConfigManagementCommTypeByCompanyRegisterViewModel(this) { OkContents = Res.common_Save};
 
-            // An empty parameter together with EditModeType.Add opens the same dialog in register
+            // An empty parameter together with EditModeType.NEW opens the same dialog in register
             // mode.
-            await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, vm, isModal: true, extraInfo: (emptyParam, EditModeType.Add), callerFilePath: nameof(OnRegisterConfig));
+            await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, vm, isModal: true, extraInfo: (emptyParam, EditModeType.NEW), callerFilePath: nameof(OnRegisterConfig));
             // The modal dialog has closed here; IsOk tells whether it saved. On save the parent is
             // marked dirty so the next load refreshes shared base data first.
             if(vm is not null)
@@ -470,7 +470,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
         }
         catch ( Exception e )
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion #등록
@@ -498,7 +498,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                     if ( ParentViewModel is not IOverlay overlay )
                         return;
 
-                    overlay.ToastAsync( Res.common_NoSelectedItems , NotiLevel.Warning );
+                    overlay.ToastAsync( Res.common_NoSelectedItems , NotiLevel.IMPORTANT );
                     return;
                 }
                 // 다항목 선택시
@@ -507,7 +507,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                     if ( ParentViewModel is not IOverlay overlay )
                         return;
 
-                    overlay.ToastAsync( Res.common_SelectSingleItemOnly , NotiLevel.Warning );
+                    overlay.ToastAsync( Res.common_SelectSingleItemOnly , NotiLevel.IMPORTANT );
                     return;
                 }
 
@@ -528,7 +528,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
 
                 var vm = new SystemConfigManagementCommTypeByCompanyRegisterViewModel(this) { OkContents = Res.common_Save };
 
-                await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, vm, isModal: true, extraInfo: (modifyParam, EditModeType.Edit), callerFilePath: "OnModifyConfig");
+                await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, vm, isModal: true, extraInfo: (modifyParam, EditModeType.MODIFY), callerFilePath: "OnModifyConfig");
                 if ( vm is not null )
                 {
                     if ( vm.IsOk )
@@ -548,7 +548,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
         }
         catch ( Exception e )
         {
-            LogUtil.AddLog( $"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error );
+            LogUtil.AddLog( $"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR );
         }
     }
     #endregion #수정
@@ -577,12 +577,12 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
 
                 // View mode passes no view model and is not modal, so nothing is read back and no
                 // refresh is marked.
-                await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, null, isModal: false, extraInfo: (showParam, EditModeType.Show), callerFilePath: "OnShowConfig");
+                await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, null, isModal: false, extraInfo: (showParam, EditModeType.VIEW), callerFilePath: "OnShowConfig");
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion #보기
@@ -610,7 +610,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                     if (ParentViewModel is not IOverlay overlay)
                         return;
 
-                    overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Warning);
+                    overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
 
                     return;
                 }
@@ -623,20 +623,20 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                 var result = DialogManager.ConfirmSave(Overlay, message);
 
                 Console.WriteLine($"확인메시지 결과={result}");
-                if (result == DialogReturnType.Four)
+                if (result == DialogReturnType.YES)
                 {
                     string? errorLog = null;
 
                     //삭제
                     await RunActionInProgressAsync(async (progress) => {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
                         progress?.Report("삭제");
 
                         // All selected entries are sent in one request; success and fail counts
                         // are only logged.
-                        DataQueryResult<SetResponseBaseDTO<int>> queryResult = await MainVM.DataQueryConfigRemoveCompanyTypeInfo(companyList, SetType.Delete);
+                        DataQueryResult<SetResponseBaseDTO<int>> queryResult = await MainVM.DataQueryConfigRemoveCompanyTypeInfo(companyList, SetType.DELETE);
 
                         var result = queryResult.QueryResult;
 
@@ -681,7 +681,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                     // delete failed.
                     if (String.IsNullOrWhiteSpace(errorLog) == false)
                     {
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog, null, false, false);
                     }
                 }
@@ -689,7 +689,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion #삭제
@@ -726,7 +726,7 @@ partial class SystemConfigManagementIspCommTypeByCompanyViewModel
 
         // Each load resets the search mode and text before copying the passed condition, so stale
         // input from a previous load is not kept.
-        CompanyTypeSearchTypeSelected = CompanyTypeSearchType.All;
+        CompanyTypeSearchTypeSelected = CompanyTypeSearchType.업체명;
         SearchText = null;
 
         if ( loadParam is SystemConfigQueryParameterDtoViewModel queryParam )
@@ -738,7 +738,7 @@ partial class SystemConfigManagementIspCommTypeByCompanyViewModel
                 await ( ParentViewModel as IOverlay ?? Overlay )!.RunActionInProgressAsync(
                     async (progress) =>
                     {
-                        LogUtil.AddLog( $"RunActionInProgressAsync:  (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug );
+                        LogUtil.AddLog( $"RunActionInProgressAsync:  (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG );
 
                         // 전역 기초정보 갱신 
                         await MainVM.RefreshCommonData( MainVM.QueryDivisionId , MainVM.AppConfig?.UserInfo , MainVM.CustomerInfoVM );
@@ -781,8 +781,8 @@ partial class SystemConfigManagementIspCommTypeByCompanyViewModel
 
         if (string.IsNullOrWhiteSpace(LogStr) == false)
         {
-            LogUtil.AddLog(LogStr, LogType.Error);
-            (ParentViewModel as IOverlay)?.ToastAsync(LogStr, NotiLevel.Warning);
+            LogUtil.AddLog(LogStr, LogType.ERROR);
+            (ParentViewModel as IOverlay)?.ToastAsync(LogStr, NotiLevel.IMPORTANT);
         }
 
         // 조회
@@ -867,13 +867,13 @@ partial class SystemConfigManagementIspCommTypeByCompanyViewModel
             {
                 await RunActionInProgressAsync( async ( progress ) =>
                 {
-                    LogUtil.AddLog( $" (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug );
+                    LogUtil.AddLog( $" (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG );
 
                     //검색시작
                     progress?.Report( Res.common_Begin ?? "" );
 
                     // 조회 Command 실행                     
-                    PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel> queryParam = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.SkipCount, 0, 1, 100, QueryParameterVM) { AsAsync = false };
+                    PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel> queryParam = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
                     LastPageQueryParam = queryParam;
 
                     // The page command runs on a worker thread so the progress overlay stays
@@ -900,13 +900,13 @@ partial class SystemConfigManagementIspCommTypeByCompanyViewModel
             if ( string.IsNullOrWhiteSpace( LogStr ) == false )
             {
                 IsBusy = false;
-                LogUtil.AddLog( LogStr , LogType.Error );
+                LogUtil.AddLog( LogStr , LogType.ERROR );
                 DialogManager.Alert( Overlay , LogStr );
             }
         }
         catch ( Exception e )
         {
-            LogUtil.AddLog( $"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error );
+            LogUtil.AddLog( $"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR );
             IsBusy = false;
         }
         finally

@@ -80,7 +80,7 @@ namespace NorveVio
             var today = DateTime.Now.StartOfDay();
 
             //검색기간 분류
-            SearchPeriodTypeList = new[] { LicenseSearchType.Total, LicenseSearchType.YearRange };
+            SearchPeriodTypeList = new[] { LicenseSearchType.전체, LicenseSearchType.기간선택 };
 
             //기본 선택
             SearchPeriodTypeSelected = SearchPeriodTypeList.LastOrDefault();
@@ -184,7 +184,7 @@ namespace NorveVio
                 {
                     // Choosing Total widens the chosen years to the full list range. Choosing
                     // YearRange leaves them as they are.
-                    if (_searchPeriodTypeSelected == LicenseSearchType.Total)
+                    if (_searchPeriodTypeSelected == LicenseSearchType.전체)
                     {
                         StartYear = YearRangeStart;
                         EndYear = YearRangeEnd;
@@ -415,7 +415,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO);
                 // dics is replaced on every export, so rows from an earlier export never carry
                 // over into this one.
                 dics = new List<Dictionary<string, string>>();
@@ -427,11 +427,11 @@ namespace NorveVio
                        , isDebugMode: false
                        , isYesOrNo: false
                        , buttonLabels: new List<string>() { "현재", "전체", "취소" }
-                       , iconType: MessageBoxIconType.Question);
+                       , iconType: MessageBoxIconType.INFO);
 
-                if (ret == DialogReturnType.First)
+                if (ret == DialogReturnType.OK)
                 {
-                    // In the export dialog, "현재" maps to DialogReturnType.First and "전체" maps to
+                    // In the export dialog, "현재" maps to DialogReturnType.OK and "전체" maps to
                     // Third. "취소" and any other result fall through and do nothing.
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                     {
@@ -442,7 +442,7 @@ namespace NorveVio
                             return;
                         }
 
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
                         //환경설치_라이선스관리 엑셀, 현재 데이터를 출력
@@ -466,11 +466,11 @@ namespace NorveVio
                     }, progressKey: "", isDelay: true, isAutoProgressComplete: false);
 
                 }
-                else if (ret == DialogReturnType.Third)//전체 다운로드
+                else if (ret == DialogReturnType.APPLY)//전체 다운로드
                 {
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Begin}");
 
                         var filepath = UtilExcel.OpenExcelSaveDialog($"환경설정_라이선스관리_전체");
@@ -490,7 +490,7 @@ namespace NorveVio
                             // divisor. With 1,234 items, 1234 / 500 = 2.468 rounds up to 3 pages.
                             // If TotalItemsCount is 0, the range is empty and only the header-less
                             // table is written.
-                            var param = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.Target, 0, pageIndex, 500, QueryParameterVM)
+                            var param = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, pageIndex, 500, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -503,7 +503,7 @@ namespace NorveVio
                             {
                                 var list = response.ResultData.Items;
 
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                                 if (!list.IsNullOrEmpty())
                                 {
@@ -557,12 +557,12 @@ namespace NorveVio
                 {
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Error);
+                        LogUtil.AddLog($"RunActionInProgressAsync: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.ERROR);
                         progress?.Report($"{Res.common_Begin}");
 
                         progress?.Report($"엑셀 {param.TargetPageIndex}페이지 출력");
 
-                        LogUtil.AddLog($"Start Excel Export 서버조회시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                        LogUtil.AddLog($"Start Excel Export 서버조회시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                         // This export path queries company info and writes company-info columns
                         // under the "라이선스관리" sheet name. Output is split into files named by page
@@ -573,7 +573,7 @@ namespace NorveVio
                         {
                             var list = response.ResultData.Items;
 
-                            LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                            LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                             if (!list.IsNullOrEmpty())
                             {
@@ -598,15 +598,15 @@ namespace NorveVio
                                 // becomes "a_2.xlsx".
                                 var basepath = path.Substring(0, path.Length - 5);
 
-                                LogUtil.AddLog($"End Excel Export 가공종료/엑셀출력시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 가공종료/엑셀출력시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                                 UtilExcel.PagingExcelExport($"{basepath}_{param.TargetPageIndex}.xlsx", "라이선스관리", null, dt, isLast: IsLast, summarySheetPath: $"{basepath}_1.xlsx");
 
-                                LogUtil.AddLog($"End Excel Export 엑셀출력종료: {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 엑셀출력종료: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                             }
                             else
                             {
-                                LogUtil.AddLog($"Excel Export 서버조회종료 RowCount = 0 ; {DateTime.Now.ToString("HH:mm:ss")})", LogType.Error);
+                                LogUtil.AddLog($"Excel Export 서버조회종료 RowCount = 0 ; {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
                             }
                         }
 
@@ -615,7 +615,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -643,7 +643,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"조회: obj={obj} / SearchPeriodTypeSelected={SearchPeriodTypeSelected}, StartYear={StartYear}, EndYear={EndYear}", LogType.Info);
+                LogUtil.AddLog($"조회: obj={obj} / SearchPeriodTypeSelected={SearchPeriodTypeSelected}, StartYear={StartYear}, EndYear={EndYear}", LogType.INFO);
 
                 await QueryAsync(QueryParameterVM);
             }
@@ -671,10 +671,10 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"전체 조회: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"전체 조회: obj={obj}", LogType.INFO);
 
                 //전체기간조회
-                SearchPeriodTypeSelected = LicenseSearchType.Total;
+                SearchPeriodTypeSelected = LicenseSearchType.전체;
 
                 await QueryAsync(QueryParameterVM);
             }
@@ -702,7 +702,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"업로드: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"업로드: obj={obj}", LogType.INFO);
 
                 string filePath = "";
 
@@ -722,7 +722,7 @@ namespace NorveVio
 
                 await (ParentViewModel as IOverlay ?? Overlay).RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report("엑셀 업로드");
 
@@ -768,7 +768,7 @@ namespace NorveVio
 
                         if (runResult.IsSuccess)
                         {
-                            LogUtil.AddLog($"isSuccess={uploadResult.ResultData.IsSuccess} / userItem={uploadResult.ResultData.SuccessCount}", LogType.Debug);
+                            LogUtil.AddLog($"isSuccess={uploadResult.ResultData.IsSuccess} / userItem={uploadResult.ResultData.SuccessCount}", LogType.DEBUG);
 
                             //다른 메뉴가 동시에 열려있는 경우 최신화된 상태를 유지하기 위해 메세지를 보냄
                             MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_라이선스관리 }));
@@ -795,7 +795,7 @@ namespace NorveVio
                 // outside the progress overlay.
                 if (!string.IsNullOrWhiteSpace(errorLog))
                 {
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     DialogManager.Alert(Overlay, errorLog);
                 }
             }
@@ -823,12 +823,12 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"등록: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"등록: obj={obj}", LogType.INFO);
 
                 var queryParam = new SystemConfigQueryParameterDtoViewModel(this);
 
                 var vm = new SystemConfigManagementCompanyRegisterViewModel(this) { OkContents = Res.common_Save };
-                await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, vm, true, param: (queryParam, EditModeType.Add));
+                await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, vm, true, param: (queryParam, EditModeType.NEW));
 
                 // RequestMenu is awaited, so vm.IsOk reflects how the register form was closed.
                 if (vm != null)
@@ -844,7 +844,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        LogUtil.AddLog($"{vm.IsOk}", LogType.Info);
+                        LogUtil.AddLog($"{vm.IsOk}", LogType.INFO);
                     }
                 }
             }
@@ -880,16 +880,16 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"보기: obj={obj}", LogType.Info);
+                LogUtil.AddLog($"보기: obj={obj}", LogType.INFO);
 
                 if (obj is LicenseInfoDtoViewModel)
                 {
                     var queryParam = new SystemConfigQueryParameterDtoViewModel(this)
                     {
-                        SearchPeriodType = LicenseSearchType.Total
+                        SearchPeriodType = LicenseSearchType.전체
                     };
 
-                    await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, param: (queryParam, EditModeType.Read));
+                    await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, param: (queryParam, EditModeType.VIEW));
 
                 }
             }
@@ -925,7 +925,7 @@ namespace NorveVio
                     //기초 정보 갱신
                     await (ParentViewModel as IOverlay ?? Overlay).RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         await MainVM.RefreshCommonData(MainVM.QueryDivisionId, MainVM.AppConfig?.UserInfo, MainVM.CustomerInfoVM);
 
                     }, progressKey: "기초 정보 갱신", isDelay: true, isAutoProgressComplete: false);
@@ -959,7 +959,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 (ParentViewModel as IOverlay)?.ToastAsync(LogStr);
             }
 
@@ -989,7 +989,7 @@ namespace NorveVio
             // including reloads sent by this screen's own upload.
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Info);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO);
 
                 if (message != null && message.TargetList.Contains(MenuType.환경설정_라이선스관리))
                 {
@@ -999,7 +999,7 @@ namespace NorveVio
 
             MessagingService.RegisterMessage<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.Info);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO);
             });
         }
 
@@ -1050,13 +1050,13 @@ namespace NorveVio
                 {
                     await base.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report($"{Res.common_Begin}");
 
                         // The on-screen query always restarts at page 1 with 100 rows per page.
                         // The Excel export pages through 500 rows at a time, so the two page
                         // numbers do not line up.
-                        LastPageQueryParam = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.Target, 0, 1, 100, QueryParameterVM)
+                        LastPageQueryParam = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };
@@ -1090,7 +1090,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                     return;
                 }
@@ -1135,7 +1135,7 @@ namespace NorveVio
                     new SettingCardItem("오차", deviceStatus.DiffLicenseCount, "단말기", deviceStatus.DiffDeviceCount, "개", "개", true),
 
                     //여유량이 마이너스인경우 [추가필요]표시로 보내면서 여유 대신 추가필요로 바꿈
-                    isOver ? new SettingCardItem("추가필요", -deviceStatus.DiffLicenseCount, "단말기", -deviceStatus.DiffDeviceCount, "개", "개", false, false, CardValueColorType.ErrorColor, CardValueColorType.ErrorColor) : new SettingCardItem("여유", deviceStatus.DiffLicenseCount, "단말기", deviceStatus.DiffDeviceCount, "개", "개", false, false, CardValueColorType.WarningColor),
+                    isOver ? new SettingCardItem("추가필요", -deviceStatus.DiffLicenseCount, "단말기", -deviceStatus.DiffDeviceCount, "개", "개", false, false, CardValueColorType.Positive, CardValueColorType.Positive) : new SettingCardItem("여유", deviceStatus.DiffLicenseCount, "단말기", deviceStatus.DiffDeviceCount, "개", "개", false, false, CardValueColorType.Negative),
                 };
 
                 //계산된 사용률
@@ -1168,7 +1168,7 @@ namespace NorveVio
                 .Where(i => i != null)
                 .Select(i =>
                 {
-                    var ret = new AccountLicenseItem(i.LicenseAccountType.GetDisplayAttributeInfo(DisplayAttrType.Name), i.AvailableCount, i.UsingCount, i.UsageRate ?? 0.0, i.DiffCount);
+                    var ret = new AccountLicenseItem(i.LicenseAccountType.GetDisplayAttributeInfo(DisplayAttrType.NAME), i.AvailableCount, i.UsingCount, i.UsageRate ?? 0.0, i.DiffCount);
 
                     //백엔드 계산값이 없으면 프론트 계산값을 사용
                     if (i.UsageRate == null)
@@ -1191,7 +1191,7 @@ namespace NorveVio
 
         void RunCompleted(object sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             var runResult = e.RunResult;
 
@@ -1212,7 +1212,7 @@ namespace NorveVio
         //表示外データロード→ItemsChanged
         void ItemsLoaded(object sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {SystemConfigItemByLicenseListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+            LogUtil.AddLog($"ItemsLoaded / {SystemConfigItemByLicenseListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             if (SystemConfigItemByLicenseListVM != null)
             {
@@ -1245,14 +1245,14 @@ namespace NorveVio
 
             if (itemCollectionView != null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {itemCollectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {itemCollectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
             }
         }
 
         //アイテム選択状態変更
         void ItemSelectionChanged(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, LicenseInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {SystemConfigItemByLicenseListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+            LogUtil.AddLog($"ItemSelectionChanged / {SystemConfigItemByLicenseListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             var item = e.Items.FirstOrDefault();
             if (item != null)
@@ -1265,7 +1265,7 @@ namespace NorveVio
         //アイテムのチェック状態変更
         void ItemCheckedChanged(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, LicenseInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             //체크된 항목의 프로젝트명을 나열
             SystemConfigItemByLicenseListVM.PaginationInfo = SystemConfigItemByLicenseListVM.CheckedItems.Select(i => i.Payload.ProjectName).AggregatedPrint();
@@ -1275,7 +1275,7 @@ namespace NorveVio
         //テーブル紐づけなしのフリーなセル選択状態変更
         void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, LicenseInfoDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {SystemConfigItemByLicenseListVM.SelectionMode} / {SystemConfigItemByLicenseListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {SystemConfigItemByLicenseListVM.SelectionMode} / {SystemConfigItemByLicenseListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
             int displayIndex = -1;
             bool isFrozen = false;
             string displayName = default;
@@ -1292,7 +1292,7 @@ namespace NorveVio
                 displayIndex = column.DisplayIndex;
                 displayName = column.Header?.ToString() ?? "TemplateCol";
 
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.Info);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.INFO);
             }
 
             // In cell selection mode, the selected license follows the current cell's row. It
@@ -1306,7 +1306,7 @@ namespace NorveVio
         //テーブル紐づけなしのフリーなセルダブルクリック(SelectedCellCollectionChanged -> CellDoubleClick)
         async void CellDoubleClick(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, LicenseInfoDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {SystemConfigItemByLicenseListVM.SelectionMode} / {SystemConfigItemByLicenseListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.Info);
+            LogUtil.AddLog($"CellDoubleClick / {SystemConfigItemByLicenseListVM.SelectionMode} / {SystemConfigItemByLicenseListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
 
             var rowItem = e.RowItem;
@@ -1319,11 +1319,11 @@ namespace NorveVio
             var displayIndex = column.DisplayIndex;
             var displayName = column.Header ?? "TemplateCol";
 
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.Info);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displayName} / isFrozen={isFrozen}", LogType.INFO);
 
             if (rowItem != null)
             {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  ProjectName={rowItem?.ProjectName}", LogType.Info);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  ProjectName={rowItem?.ProjectName}", LogType.INFO);
 
             }
         }

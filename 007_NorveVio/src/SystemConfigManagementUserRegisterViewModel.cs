@@ -55,9 +55,9 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
         // External is listed first, so new accounts start as External with Mobile type.
         AuthorityTargetList = new List<AuthorityTarget>
-            { AuthorityTarget.External, AuthorityTarget.Division, AuthorityTarget.All };
+            { AuthorityTarget.업체, AuthorityTarget.고객사, AuthorityTarget.ALL };
         AuthorityTypeList = new List<AuthorityType>
-            { AuthorityType.Mobile, AuthorityType.Viewer, AuthorityType.Operator, AuthorityType.Administrator };
+            { AuthorityType.현장작업자, AuthorityType.운영자, AuthorityType.관리자, AuthorityType.슈퍼관리자 };
 
         // The fields start at Null, so these assignments run the setters and fill the type list
         // and the pattern-password visibility. QueryParameterVM is still null, so nothing is
@@ -87,7 +87,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
     public UserItemInfo UserInfo { get; set; }
 
-    private EditModeType _editMode = EditModeType.Create;
+    private EditModeType _editMode = EditModeType.NEW;
 
     public EditModeType EditMode
     {
@@ -98,12 +98,12 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             // again leaves them as they are.
             if (SetProperty(ref _editMode, value))
             {
-                if (_editMode == EditModeType.Modify)
+                if (_editMode == EditModeType.MODIFY)
                 {
                     TitleText = "사용자 관리 (수정)";
                     OkContents = Res.common_Save;
                 }
-                else if (_editMode == EditModeType.View)
+                else if (_editMode == EditModeType.VIEW)
                 {
                     TitleText = "사용자 관리";
                     OkContents = Res.common_Modify;
@@ -141,7 +141,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         set => SetProperty(ref _authorityTargetList, value);
     }
 
-    private AuthorityTarget _authorityTargetSelected = AuthorityTarget.Null;
+    private AuthorityTarget _authorityTargetSelected = AuthorityTarget.Unknown;
 
     public AuthorityTarget AuthorityTargetSelected
     {
@@ -157,19 +157,19 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                 switch (_authorityTargetSelected)
                 {
-                    case AuthorityTarget.All:
+                    case AuthorityTarget.ALL:
                         AuthorityTypeList = new List<AuthorityType>
-                            { AuthorityType.Administrator };
+                            { AuthorityType.슈퍼관리자 };
                         break;
-                    case AuthorityTarget.Division:
+                    case AuthorityTarget.고객사:
                         AuthorityTypeList = new List<AuthorityType>
                         {
-                            AuthorityType.Mobile, AuthorityType.Viewer, AuthorityType.Operator, AuthorityType.Administrator
+                            AuthorityType.현장작업자, AuthorityType.운영자, AuthorityType.관리자, AuthorityType.슈퍼관리자
                         };
                         break;
-                    case AuthorityTarget.External:
+                    case AuthorityTarget.업체:
                         AuthorityTypeList = new List<AuthorityType>
-                            { AuthorityType.Mobile, AuthorityType.Viewer };
+                            { AuthorityType.현장작업자, AuthorityType.운영자 };
                         break;
                 }
 
@@ -195,7 +195,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         set => SetProperty(ref _authorityTypeList, value);
     }
 
-    private AuthorityType _authorityTypeSelected = AuthorityType.Null;
+    private AuthorityType _authorityTypeSelected = AuthorityType.Unknown;
 
     public AuthorityType AuthorityTypeSelected
     {
@@ -587,9 +587,9 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                     SelectedMeterManInfo = null;
                 }
 
-                if (AuthorityTargetSelected == AuthorityTarget.Division && AuthorityTypeSelected == AuthorityType.Mobile)
+                if (AuthorityTargetSelected == AuthorityTarget.고객사 && AuthorityTypeSelected == AuthorityType.현장작업자)
                 {
-                    if (EditMode == EditModeType.Modify)
+                    if (EditMode == EditModeType.MODIFY)
                     {
                         if (AsMeterMan)
                         {
@@ -795,9 +795,9 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                     }
                 }
 
-                if (AuthorityTargetSelected == AuthorityTarget.Division && AuthorityTypeSelected == AuthorityType.Mobile)
+                if (AuthorityTargetSelected == AuthorityTarget.고객사 && AuthorityTypeSelected == AuthorityType.현장작업자)
                 {
-                    if (EditMode == EditModeType.Modify)
+                    if (EditMode == EditModeType.MODIFY)
                     {
                         if (AsMeterMan)
                         {
@@ -1091,7 +1091,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"비활성 해제(복구): obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"비활성 해제(복구): obj={obj}", LogType.DEBUG);
 
             if (SystemConfigUserInfoResultItem.UserItem.IsUse)
             {
@@ -1107,7 +1107,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, caller: "OnResetInActiveStatus");
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, caller: "OnResetInActiveStatus");
 
                     progress?.Report($"{Res.common_Begin}");
 
@@ -1117,7 +1117,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                     //사용자 활성화 설정
                     progress?.Report($"비활성 해제(복구)");
-                    var x = await MainVM.DataQueryConfigSetUserInfoActivation(UserIdSeqList, true, SetType.Update,
+                    var x = await MainVM.DataQueryConfigSetUserInfoActivation(UserIdSeqList, true, SetType.UPDATE,
                         logViewUpdate: true, reportMessengingService: false);
                     if (x.QueryResult.IsSuccess)
                     {
@@ -1145,7 +1145,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                 if (!string.IsNullOrWhiteSpace(errorLog))
                 {
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     DialogManager.Alert(Overlay, errorLog);
                     return;
                 }
@@ -1158,7 +1158,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1180,7 +1180,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"중복 체크: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"중복 체크: obj={obj}", LogType.DEBUG);
 
             if (SystemConfigUserInfoResultItem == null)
             {
@@ -1218,7 +1218,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             string errorLog = null;
             await RunActionInProgressAsync(async progress =>
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, caller: "OnCheckDuplication");
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, caller: "OnCheckDuplication");
 
                 progress?.Report($"{Res.common_Begin}");
 
@@ -1261,14 +1261,14 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
             if (!string.IsNullOrWhiteSpace(errorLog))
             {
-                LogUtil.AddLog(errorLog, LogType.Error);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
                 DialogManager.Alert(Overlay, errorLog);
                 return;
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1289,7 +1289,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"비밀번호 수정: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"비밀번호 수정: obj={obj}", LogType.DEBUG);
 
             // The password fields are unlocked before the server call, so they stay editable even
             // if the change fails.
@@ -1299,7 +1299,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             string errorLog = null;
             await RunActionInProgressAsync(async progress =>
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, caller: "OnPasswordChange");
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, caller: "OnPasswordChange");
 
                 progress?.Report($"{Res.common_Begin}");
 
@@ -1307,7 +1307,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 progress?.Report($"비밀번호 변경");
                 // The request sends QueryParameterVM, which the password setters fill with the
                 // plain text, not UserPasswordEncrypted.
-                var x = await MainVM.DataQueryConfigChangeUserPassword(QueryParameterVM, SetType.Update,
+                var x = await MainVM.DataQueryConfigChangeUserPassword(QueryParameterVM, SetType.UPDATE,
                     logViewUpdate: true, reportMessengingService: false);
                 if (x.QueryResult.IsSuccess)
                 {
@@ -1335,7 +1335,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
             if (!string.IsNullOrWhiteSpace(errorLog))
             {
-                LogUtil.AddLog(errorLog, LogType.Error);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
                 DialogManager.Alert(Overlay, errorLog);
                 return;
             }
@@ -1343,7 +1343,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion
@@ -1364,7 +1364,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"비밀번호 패턴 생성: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"비밀번호 패턴 생성: obj={obj}", LogType.DEBUG);
 
 
             if (string.IsNullOrWhiteSpace(CellPhoneNumber))
@@ -1385,7 +1385,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             string errorLog = null;
             if (!string.IsNullOrWhiteSpace(errorLog))
             {
-                LogUtil.AddLog(errorLog, LogType.Error);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
                 DialogManager.Alert(Overlay, errorLog);
                 return;
             }
@@ -1394,7 +1394,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1420,7 +1420,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"모바일 패턴 비밀번호 처리 사용: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"모바일 패턴 비밀번호 처리 사용: obj={obj}", LogType.DEBUG);
 
 
             if (UseMobilePatternPassword)
@@ -1439,7 +1439,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                     return;
                 }
 
-                if (EditMode == EditModeType.Create)
+                if (EditMode == EditModeType.NEW)
                 {
                     // The user id is derived from the number only for new users; in Modify and
                     // View the existing id is kept.
@@ -1451,7 +1451,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                 // In Modify mode the pattern password is applied only after PasswordChangeCommand
                 // has unlocked the password fields. Otherwise only a warning is shown.
-                if (EditMode == EditModeType.Create || (EditMode == EditModeType.Modify && IsUserPasswordEnabled))
+                if (EditMode == EditModeType.NEW || (EditMode == EditModeType.MODIFY && IsUserPasswordEnabled))
                 {
                     UserPassword = UserPasswordPatternByCellPhoneNumber;
                     UserPasswordConfirm = UserPasswordPatternByCellPhoneNumber;
@@ -1479,7 +1479,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                 UseMobilePatternPassword = false;
 
-                if (EditMode == EditModeType.Create)
+                if (EditMode == EditModeType.NEW)
                 {
                     IsUserPasswordEnabled = true;
                 }
@@ -1489,7 +1489,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1511,7 +1511,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"모바일 패턴 비밀번호 복사: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"모바일 패턴 비밀번호 복사: obj={obj}", LogType.DEBUG);
 
 
             if (string.IsNullOrWhiteSpace(UserPasswordPatternByCellPhoneNumber))
@@ -1525,7 +1525,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1547,7 +1547,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"알람수신항목 선택: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"알람수신항목 선택: obj={obj}", LogType.DEBUG);
 
             if (obj is UserAlarmReceiveItemInfoDtoViewModel selectedItem)
             {
@@ -1564,7 +1564,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1586,7 +1586,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"검침원 선택: obj={obj}", LogType.Debug);
+            LogUtil.AddLog($"검침원 선택: obj={obj}", LogType.DEBUG);
 
             if (obj is MeterManInfoDtoViewModel selectedItem)
             {
@@ -1615,7 +1615,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -1640,13 +1640,13 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             }
 
             //권한 항목 유효성 검사
-            if (AuthorityTargetSelected == AuthorityTarget.Null)
+            if (AuthorityTargetSelected == AuthorityTarget.Unknown)
             {
                 DialogManager.Alert(Overlay, $"권한대상이 선택되지 않았습니다.");
                 return;
             }
 
-            if (AuthorityTypeSelected == AuthorityType.Null)
+            if (AuthorityTypeSelected == AuthorityType.Unknown)
             {
                 DialogManager.Alert(Overlay, $"권한타입이 선택되지 않았습니다.");
                 return;
@@ -1682,7 +1682,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
             // The duplicate-id check is skipped only in Modify mode, where the id already exists.
             // Both Create and View require a passed check.
-            if (EditMode != EditModeType.Modify && IsDuplicationCheckPassed == false)
+            if (EditMode != EditModeType.MODIFY && IsDuplicationCheckPassed == false)
             {
                 DialogManager.Alert(Overlay, $"중복 검사를 수행하세요!");
                 return;
@@ -1711,8 +1711,8 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             }
 
             //수정모드에서는 비밀번호 수정이 허용된 경우에만 비밀번호를 검사한다
-            if (EditMode == EditModeType.Create ||
-                (EditMode == EditModeType.Modify && IsUserPasswordEnabled))
+            if (EditMode == EditModeType.NEW ||
+                (EditMode == EditModeType.MODIFY && IsUserPasswordEnabled))
             {
                 UserPassword = UserPassword?.Trim();
 
@@ -1820,13 +1820,13 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 return;
             }
 
-            if (AuthorityTargetSelected == AuthorityTarget.Division && DivisionSelected == null)
+            if (AuthorityTargetSelected == AuthorityTarget.고객사 && DivisionSelected == null)
             {
                 DialogManager.Alert(Overlay, $"사업소를 선택하세요!");
                 return;
             }
 
-            if (AuthorityTargetSelected == AuthorityTarget.External && CompanySelected == null)
+            if (AuthorityTargetSelected == AuthorityTarget.업체 && CompanySelected == null)
             {
                 DialogManager.Alert(Overlay, $"업체를 선택하세요!");
                 return;
@@ -1875,7 +1875,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             }
 
             //외부사용자에게만 유효기간 처리함
-            if (AuthorityTargetSelected == AuthorityTarget.External)
+            if (AuthorityTargetSelected == AuthorityTarget.업체)
             {
                 // UnixEpoch or earlier is treated as "no date chosen".
                 if (ExpirationDate <= DateTime.UnixEpoch)
@@ -1888,7 +1888,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             // For a Division Mobile user linked as a meter reader, the save is blocked until a
             // reader is picked. That is why the save step below can assume SelectedMeterManInfo is
             // set.
-            if (AuthorityTargetSelected == AuthorityTarget.Division && AuthorityTypeSelected == AuthorityType.Mobile &&
+            if (AuthorityTargetSelected == AuthorityTarget.고객사 && AuthorityTypeSelected == AuthorityType.현장작업자 &&
                 AsMeterMan)
             {
                 if (SelectedMeterManInfo == null)
@@ -1908,13 +1908,13 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, caller: "Ok");
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, caller: "Ok");
 
                     progress?.Report($"{Res.common_Begin}");
 
                     //사용자설정
                     progress?.Report($"사용자설정");
-                    var setType = SetType.Insert;
+                    var setType = SetType.INSERT;
 
                     SystemConfigUserInfoResultItem.UserItem.AuthorityItemInfo = AuthorityInfoSelected;
                     SystemConfigUserInfoResultItem.UserItem.UserID = UserId;
@@ -1928,7 +1928,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                     // DivisionID from this view model is the default; Division users then take the
                     // id and name of the selected division.
                     SystemConfigUserInfoResultItem.UserItem.DivisionID = DivisionID;
-                    if (AuthorityTargetSelected == AuthorityTarget.Division)
+                    if (AuthorityTargetSelected == AuthorityTarget.고객사)
                     {
                         SystemConfigUserInfoResultItem.UserItem.DivisionID = DivisionSelected.Payload.DivisionId;
                         SystemConfigUserInfoResultItem.UserItem.DivisionName = DivisionSelected.Payload.DivisionName;
@@ -1945,7 +1945,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                     SystemConfigUserInfoResultItem.UserItem.ExpirationDate = ExpirationDate;
 
                     //검침원
-                    if (AuthorityTargetSelected == AuthorityTarget.Division && AuthorityTypeSelected == AuthorityType.Mobile)
+                    if (AuthorityTargetSelected == AuthorityTarget.고객사 && AuthorityTypeSelected == AuthorityType.현장작업자)
                     {
                         if (AsMeterMan)
                         {
@@ -2006,9 +2006,9 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                     }
 
                     //수정모드인 경우
-                    if (EditMode == EditModeType.Modify)
+                    if (EditMode == EditModeType.MODIFY)
                     {
-                        setType = SetType.Update;
+                        setType = SetType.UPDATE;
                     } //신규 등록인 경우
                     else
                     {
@@ -2081,7 +2081,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                         logViewUpdate: true, reportMessengingService: false);
                     if (x.QueryResult.IsSuccess)
                     {
-                        LogUtil.AddLog($"isSuccess={x.ResultData.IsSuccess} / userItem={x.ResultData.Data}", LogType.Info);
+                        LogUtil.AddLog($"isSuccess={x.ResultData.IsSuccess} / userItem={x.ResultData.Data}", LogType.INFO);
 
                         // Only the list screen is told to reload, since this dialog closes right
                         // after.
@@ -2109,7 +2109,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                 if (!string.IsNullOrWhiteSpace(errorLog))
                 {
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     DialogManager.Alert(Overlay, errorLog);
                     return;
                 }
@@ -2121,7 +2121,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             LogStr = "";
             IsBusy = false;
         }
@@ -2162,7 +2162,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
             // The default alarm items are one per AlarmRcvItemType except Null, created
             // unselected. In Create mode they carry the current administrator's sequence id.
-            var userAlarmReceiveInfoItemList = Enum.GetValues<AlarmRcvItemType>().Where(i => i != AlarmRcvItemType.Null)
+            var userAlarmReceiveInfoItemList = Enum.GetValues<AlarmRcvItemType>().Where(i => i != AlarmRcvItemType.NONE)
                 .Select(i => new UserAlarmReceiveItemInfoDtoViewModel
                 {
                     UserSeqId = UserInfo.UserSeqId, AlarmRcvItemType = i
@@ -2180,12 +2180,12 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 // In View and Modify the password fields start locked; PasswordChangeCommand or
                 // the pattern-password flow unlocks them. The alarm items are keyed to the queried
                 // user's sequence id rather than the logged-in administrator's.
-                if (EditMode != EditModeType.Create)
+                if (EditMode != EditModeType.NEW)
                 {
                     IsUserPasswordEnabled = false;
 
                     userAlarmReceiveInfoItemList = Enum.GetValues<AlarmRcvItemType>()
-                        .Where(i => i != AlarmRcvItemType.Null)
+                        .Where(i => i != AlarmRcvItemType.NONE)
                         .Select(i => new UserAlarmReceiveItemInfoDtoViewModel()
                         {
                             UserSeqId = queryParam.UserSeqId, AlarmRcvItemType = i
@@ -2200,7 +2200,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             // These search fields are cleared so that leftovers from the list screen do not narrow
             // the authority query. If loadParam was not the expected tuple, QueryParameterVM is
             // still null here and the exception goes to the catch below.
-            QueryParameterVM!.AuthoritySearchType = AuthoritySearchType.Null;
+            QueryParameterVM!.AuthoritySearchType = AuthoritySearchType.ALL;
             QueryParameterVM!.SearchInt = 0;
             QueryParameterVM!.SearchText = null;
             QueryParameterVM!.IsContainInActive = false;
@@ -2217,21 +2217,21 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             UserAlarmReceiveInfoItemTotalCount = UserAlarmReceiveInfoItemList.Count();
 
 
-            if (EditMode == EditModeType.View || EditMode == EditModeType.Modify)
+            if (EditMode == EditModeType.VIEW || EditMode == EditModeType.MODIFY)
             {
                 await QueryAsync(QueryParameterVM);
             }
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
                 return;
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
         finally
@@ -2293,7 +2293,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, caller: "QueryAsync");
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, caller: "QueryAsync");
 
                     progress?.Report($"{Res.common_Begin}");
 
@@ -2320,14 +2320,14 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                                 var authName = SystemConfigUserInfoResultItem.UserItem.AuthorityItemInfo!.AuthorityName;
 
                                 errorLog = $"사용자조회결과:AuthorityKey={authKey} / AuthorityId={authId} / AuthorityName={authName}";
-                                LogUtil.AddLog(errorLog, LogType.Info);
+                                LogUtil.AddLog(errorLog, LogType.INFO);
                                 Overlay.ToastAsync(errorLog);
 
                                 var authorityInfoSelected = AuthorityInfoList.Where(i => i.AuthorityKey == authKey && i.AuthorityId == authId && i.AuthorityName == authName).FirstOrDefault();
                                 if (authorityInfoSelected == null)
                                 {
                                     errorLog = $"유효한 사용자 권한 항목이 없습니다!:AuthorityKey={authKey} / AuthorityId={authId} / AuthorityName={authName}"; 
-                                    LogUtil.AddLog(errorLog, LogType.Info);
+                                    LogUtil.AddLog(errorLog, LogType.INFO);
                                     Overlay.ToastAsync(errorLog);
                                     // When the stored authority is no longer in the list, the
                                     // first item of the filtered view becomes current, and the
@@ -2420,13 +2420,13 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                                 // The division is looked up only for Division users. Setting
                                 // DivisionSelected also refills MeterManList, which the
                                 // meter-reader matching further down depends on.
-                                if (AuthorityTargetSelected == AuthorityTarget.Division)
+                                if (AuthorityTargetSelected == AuthorityTarget.고객사)
                                 {
                                     var divisionSelected = DivisionList.Where(i => i.Payload.DivisionId == divisionID).FirstOrDefault();
                                     if (divisionSelected == null)
                                     {
                                         errorLog = $"유효한 사업소 항목이 없습니다!:DivisionId={divisionID}";
-                                        LogUtil.AddLog(errorLog, LogType.Info);
+                                        LogUtil.AddLog(errorLog, LogType.INFO);
                                         Overlay.ToastAsync(errorLog);
                                         DivisionSelected = null;
                                     }
@@ -2443,10 +2443,10 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                                 var companySelected = CompanyList.Where(i => i.CompanyId == companyID).FirstOrDefault();
                                 if (companySelected == null)
                                 {
-                                    if (AuthorityTargetSelected == AuthorityTarget.External)
+                                    if (AuthorityTargetSelected == AuthorityTarget.업체)
                                     {
                                         errorLog = $"유효한 업체 항목이 없습니다!:CompanyId={companyID}";
-                                        LogUtil.AddLog(errorLog, LogType.Info);
+                                        LogUtil.AddLog(errorLog, LogType.INFO);
                                         Overlay.ToastAsync(errorLog);    
                                     }
                                     CompanySelected = null;
@@ -2462,7 +2462,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                             // The stored expiration date is shown only for External users. Other
                             // users keep the one-year default from the constructor.
-                            if (AuthorityTargetSelected == AuthorityTarget.External)
+                            if (AuthorityTargetSelected == AuthorityTarget.업체)
                             {
                                 ExpirationDate = SystemConfigUserInfoResultItem.UserItem.ExpirationDate;
                             }
@@ -2481,9 +2481,9 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                             // The meter reader is reselected only for a Division Mobile user in
                             // Modify mode with a division found. In View mode it stays unselected.
-                            if (AuthorityTargetSelected == AuthorityTarget.Division && AuthorityTypeSelected == AuthorityType.Mobile)
+                            if (AuthorityTargetSelected == AuthorityTarget.고객사 && AuthorityTypeSelected == AuthorityType.현장작업자)
                             {
-                                if (EditMode == EditModeType.Modify)
+                                if (EditMode == EditModeType.MODIFY)
                                 {
                                     if (AsMeterMan)
                                     {
@@ -2530,13 +2530,13 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
         finally
@@ -2562,12 +2562,12 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             {
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info, caller: "QueryAuthorityInfoListAsync");
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, caller: "QueryAuthorityInfoListAsync");
 
                     progress?.Report($"{Res.common_Begin}");
 
                     var paginationQuery = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(
-                        PageMoveType.CurrentPage, 0, 1, 100, QueryParameterVM)
+                        PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                     {
                         AsAsync = false
                     };
@@ -2610,13 +2610,13 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
         finally
@@ -2688,9 +2688,9 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
         var site = MainVM.CustomerSite;
         // The pattern-password option appears only for Mobile users on the TELRATRO sites, or on
         // QUARELIX_LOCAL while IsDebugMode is set.
-        if (authorityTypeSelected == AuthorityType.Mobile && (site == ServerCode.TELRATRO ||
+        if (authorityTypeSelected == AuthorityType.현장작업자 && (site == ServerCode.TELRATRO ||
                                                               site == ServerCode.TELRATRO_DEV ||
-                                                              (IsDebugMode && site == ServerCode.QUARELIX_LOCAL)))
+                                                              (IsDebugMode && site == ServerCode.로컬)))
         {
             IsMobilePatternPasswordVisible = true;
         }

@@ -40,11 +40,11 @@ namespace NorveVio
             // see only Comp and SolmeRex.
             if (UserInfo.AsDeveloperRole)
             {
-                AuthorityTargetList = new List<AuthorityTarget>() { AuthorityTarget.Comp, AuthorityTarget.SolmeRex, AuthorityTarget.EndUser };
+                AuthorityTargetList = new List<AuthorityTarget>() { AuthorityTarget.업체, AuthorityTarget.고객사, AuthorityTarget.개발사 };
             }
             else
             {
-                AuthorityTargetList = new List<AuthorityTarget>() { AuthorityTarget.Comp, AuthorityTarget.SolmeRex };
+                AuthorityTargetList = new List<AuthorityTarget>() { AuthorityTarget.업체, AuthorityTarget.고객사 };
             }
             // Selecting the first entry runs OnAuthorityTargetSelectedChanged, but
             // QueryParameterVM is still null at this point, so nothing is pushed to the query
@@ -52,15 +52,15 @@ namespace NorveVio
             AuthorityTargetSelected = AuthorityTargetList.FirstOrDefault();
 
 
-            AuthorityTypeList = new List<AuthorityType>() { AuthorityType.ItemExamine, AuthorityType.Menu, AuthorityType.SiteType, AuthorityType.Location };
+            AuthorityTypeList = new List<AuthorityType>() { AuthorityType.슈퍼관리자, AuthorityType.관리자, AuthorityType.운영자, AuthorityType.현장작업자 };
             AuthorityTypeSelected = AuthorityTypeList.FirstOrDefault();
 
 
             IsMeterManList = new List<bool>() { true, false };
-            UserSearchTypeList = Enum.GetValues<UserSearchType>().Where(i => i != UserSearchType.NA);
+            UserSearchTypeList = Enum.GetValues<UserSearchType>().Where(i => i != UserSearchType.NONE);
             // Setting UserName here, once QueryParameterVM exists, is what first copies the search
             // type into it.
-            UserSearchTypeSelected = UserSearchType.UserName;
+            UserSearchTypeSelected = UserSearchType.사용자명;
             // The query parameter view model is created after the selection lists, so the change
             // handlers above skip it; the values set below are the ones it actually starts with.
             QueryParameterVM = new SystemConfigQueryParameterDtoViewModel(this)
@@ -270,7 +270,7 @@ namespace NorveVio
         public partial IEnumerable<UserSearchType> UserSearchTypeList { get; set; }
 
         [ObservableProperty]
-        public partial UserSearchType UserSearchTypeSelected { get; set; } = UserSearchType.NA;
+        public partial UserSearchType UserSearchTypeSelected { get; set; } = UserSearchType.NONE;
 
         /// <summary>
         /// Changing the search type clears the search text and recomputes SearchInt from the filter
@@ -284,15 +284,15 @@ namespace NorveVio
             PlaceholderText = "값을 입력하세요";
             switch (value)
             {
-                case UserSearchType.AuthorityTarget:
+                case UserSearchType.권한대상:
                     searchInt = (int)AuthorityTargetSelected;
                     PlaceholderText = "사용자명을 입력하세요";
                     break;
-                case UserSearchType.AuthorityName:
+                case UserSearchType.권한타입:
                     searchInt = (int)AuthorityTypeSelected;
                     PlaceholderText = "사용자명을 입력하세요";
                     break;
-                case UserSearchType.MeterMan:
+                case UserSearchType.검침원여부:
                     // The meter reader filter is encoded as 1 for true and 0 for false.
                     searchInt = IsMeterManSelected == true ? 1 : 0;
                     PlaceholderText = "필요시 검침원명을 입력하세요";
@@ -315,7 +315,7 @@ namespace NorveVio
         [ObservableProperty]
         public partial IEnumerable<AuthorityTarget> AuthorityTargetList { get; set; }
         [ObservableProperty]
-        private AuthorityTarget _authorityTargetSelected = AuthorityTarget.NA;
+        private AuthorityTarget _authorityTargetSelected = AuthorityTarget.Unknown;
         partial void OnAuthorityTargetSelectedChanged(AuthorityTarget value)
         {
             if (QueryParameterVM is not null)
@@ -330,7 +330,7 @@ namespace NorveVio
         [ObservableProperty]
         public partial IEnumerable<AuthorityType> AuthorityTypeList { get; set; }
         [ObservableProperty]
-        private AuthorityType _authorityTypeSelected = AuthorityType.NA;
+        private AuthorityType _authorityTypeSelected = AuthorityType.Unknown;
         partial void OnAuthorityTypeSelectedChanged(AuthorityType value)
         {
             if (QueryParameterVM is not null)
@@ -340,13 +340,13 @@ namespace NorveVio
             }
             switch (value)
             {
-                case AuthorityType.ItemExamine:
+                case AuthorityType.슈퍼관리자:
                     break;
-                case AuthorityType.Menu:
+                case AuthorityType.관리자:
                     break;
-                case AuthorityType.SiteType:
+                case AuthorityType.운영자:
                     break;
-                case AuthorityType.Location:
+                case AuthorityType.현장작업자:
                     break;
                 default:
                     break;
@@ -628,7 +628,7 @@ namespace NorveVio
                 var resultType =
                     DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion,
                         null, false, false, false, ["현재", "전체", "취소"]);
-                if (resultType == DialogReturnType.Yes)
+                if (resultType == DialogReturnType.OK)
                 {
                     await (ParentViewModel as IOverlay)
                         .RunActionInProgressAsync(async progress =>
@@ -638,7 +638,7 @@ namespace NorveVio
                             {
                                 return;
                             }
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.Debug);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.DEBUG);
                             progress?.Report(Text.common_Excel + ": " + Text.common_Begin);
 
 
@@ -672,7 +672,7 @@ namespace NorveVio
                             progress?.Report(Text.common_Excel + ": " + Text.common_End);
                         });
                 }
-                else if (resultType == DialogReturnType.Cancel)
+                else if (resultType == DialogReturnType.APPLY)
                 {
                     // The full export is chosen through the Cancel result because it is the second
                     // button of the custom dialog.
@@ -680,7 +680,7 @@ namespace NorveVio
                     .RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.DEBUG);
 
                         progress?.Report(Text.common_Begin);
 
@@ -700,7 +700,7 @@ namespace NorveVio
                         foreach (int item in range)
                         {
                             // 페이지 번호와 페이지 크기를 지정한 조회 조건을 넘겨주기
-                            var payload = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.None, 0, item, 500, QueryParameterVM)
+                            var payload = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, item, 500, QueryParameterVM)
                             {
                                 AsAsync = true,
                             };
@@ -715,7 +715,7 @@ namespace NorveVio
                             {
                                 // payload를 반환하는 경우 RunCompleted이벤트가 다른 스레드로 호출되므로 이벤트는 사용하지 않고 바로 반영
                                 var endResult = queryResult.ResultData.Items;
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", logLevelType: LogType.Error);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", logLevelType: LogType.ERROR);
                                 if (endResult.IsNotNullOrEmpty())
                                 {
                                     // 실제 엑셀데이터에 들어갈 행 데이터 생성
@@ -755,7 +755,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
             } // End try/catch
         } // End ExcelExportCommand
 
@@ -780,7 +780,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
             } // End try/catch
         } // End QueryCommand
 
@@ -799,13 +799,13 @@ namespace NorveVio
                     return;
                 }
                 LogUtil.AddLog($"전체 조회: obj={obj}");
-                UserSearchTypeSelected = UserSearchType.All;
+                UserSearchTypeSelected = UserSearchType.ALL;
                 SearchText = null;
                 await QueryAsync(QueryParameterVM);
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
             } // End try/catch
         } // End OnQueryAll
 
@@ -846,7 +846,7 @@ namespace NorveVio
                     else
                     {
                         //업체 권한의 사용자만 변경 가능
-                        var isAnyAuthority = userItemList.Any(i => i.UserItem.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.Comp);
+                        var isAnyAuthority = userItemList.Any(i => i.UserItem.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.업체);
                         if (isAnyAuthority == false)
                         {
                             if (overlay is not null)
@@ -866,7 +866,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
             } // End try/catch
         } // End OnChangeExpiration
 
@@ -905,7 +905,7 @@ namespace NorveVio
                     else
                     {
                         //업체 권한의 사용자만 변경 가능
-                        userItemList = userItemList.Where(i => i.UserItem.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.Comp);
+                        userItemList = userItemList.Where(i => i.UserItem.AuthorityItemInfo.AuthorityTarget == AuthorityTarget.업체);
                         if (userItemList.IsNullOrEmpty())
                         {
                             if (ParentViewModel is not IOverlay p)
@@ -919,19 +919,19 @@ namespace NorveVio
                                                 $"\r\n(기한:{TargetExpirationDate.Date.ToString("yyyy년MM월dd일")})";
                         var result = DialogManager.ConfirmSave(Overlay, confirmMessage);
                         Console.WriteLine($"확인메시지 결과={result}");
-                        if (result != null && result == DialogReturnType.Save)
+                        if (result != null && result == DialogReturnType.YES)
                         {
                             string? errorLog = null;
                             await RunActionInProgressAsync(async progress =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.Debug);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.DEBUG);
 
                                 progress?.Report(Text.common_Begin);
                                 List<int> userSeqIdList = userItemList.Select(i => i.UserItem.UserSeqId).ToList();
                                 progress?.Report($"비활성");
 
                                 // 사용자 유효기간 변경
-                                var queryResult = await MainVM.DataQueryConfigChangeUserExpirationDaten(userSeqIdList, TargetExpirationDate, SetType.Update, true, true);
+                                var queryResult = await MainVM.DataQueryConfigChangeUserExpirationDaten(userSeqIdList, TargetExpirationDate, SetType.UPDATE, true, true);
                                 var basicResponse1 = queryResult.QueryResult;
 
                                 if (basicResponse1.IsSuccess)
@@ -960,7 +960,7 @@ namespace NorveVio
                             // is not refreshed and the popup stays open for another try.
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog, logLevelType: LogType.Error);
+                                LogUtil.AddLog(errorLog, logLevelType: LogType.ERROR);
                                 DialogManager.Alert(Overlay, errorLog);
                                 return;
                             }
@@ -971,13 +971,13 @@ namespace NorveVio
                             //유효기간 변경 팝업창 닫아주기
                             ShowChangeExpirationPopUp = false;
 
-                        } // End if (result != null && result == DialogReturnType.Save)
+                        } // End if (result != null && result == DialogReturnType.YES)
                     }
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
             } // End try/catch
         } // End OnChangeExpirationSave
 
@@ -1005,7 +1005,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
             } // End try/catch
         } // End OnChangeExpirationCancel
 
@@ -1034,7 +1034,7 @@ namespace NorveVio
                     OkContents = Text.common_Save,
                 };
 
-                await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, managementUserRegisterVM, true, param: (queryParam, EditModeType.Create));
+                await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, managementUserRegisterVM, true, param: (queryParam, EditModeType.NEW));
                 if (managementUserRegisterVM is not null)
                 {
                     // The parent is marked dirty only when the form reports IsOk, so a cancelled
@@ -1056,7 +1056,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
             } // End try/catch
         } // End OnRegisterConfig
 
@@ -1117,7 +1117,7 @@ namespace NorveVio
                         };
                         // The edit form receives only the user's sequence id and loads that user's
                         // details itself in Edit mode.
-                        await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, managementUserRegisterVM, true, param: (queryParam, EditModeType.Edit));
+                        await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, managementUserRegisterVM, true, param: (queryParam, EditModeType.MODIFY));
                         if (managementUserRegisterVM is not null)
                         {
                             if (managementUserRegisterVM.IsOk)
@@ -1139,7 +1139,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
             } // End try/catch
         } // End ModifyConfigCommand
 
@@ -1174,14 +1174,14 @@ namespace NorveVio
                     };
                     // View mode opens the same register form in Read mode, with no result handling
                     // afterwards.
-                    await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, param: (queryParam, EditModeType.Read));
+                    await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, param: (queryParam, EditModeType.VIEW));
 
                 }
 
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
             } // End try/catch
         } // End OnShowConfigCommand
 
@@ -1232,19 +1232,19 @@ namespace NorveVio
                                              $"\r\n(비활성 복구는 ‘수정’ 화면에서 가능합니다)";
                         var result = DialogManager.ConfirmSave(Overlay, confirmMessage);
                         Console.WriteLine($"확인메시지 결과={result}");
-                        if (result != null && result == DialogReturnType.Save)
+                        if (result != null && result == DialogReturnType.YES)
                         {
                             string errorLog = null;
                             await RunActionInProgressAsync(async progress =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.Debug);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.DEBUG);
 
                                 progress?.Report(Text.common_Begin);
                                 List<int> userSeqIdList = useList.Select(i => i.UserItem.UserSeqId).ToList();
                                 progress?.Report($"비활성");
 
                                 // 사용자 비활성 처리
-                                var queryResult = await MainVM.DataQueryConfigSetUserInfoActivation(userSeqIdList, false, SetType.Update, true, true);
+                                var queryResult = await MainVM.DataQueryConfigSetUserInfoActivation(userSeqIdList, false, SetType.UPDATE, true, true);
                                 var basicResponse1 = queryResult.QueryResult;
 
                                 if (basicResponse1.IsSuccess)
@@ -1274,11 +1274,11 @@ namespace NorveVio
                             }, title: Text.common_OnQuery);
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog, logLevelType: LogType.Error);
+                                LogUtil.AddLog(errorLog, logLevelType: LogType.ERROR);
                                 DialogManager.Alert(Overlay, errorLog);
                             }
 
-                        } // End if (result != null && result == DialogReturnType.Save)
+                        } // End if (result != null && result == DialogReturnType.YES)
 
 
                     }
@@ -1286,7 +1286,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
             } // End try/catch
         } // End SetInActiveStatusCommand
 
@@ -1335,7 +1335,7 @@ namespace NorveVio
                         var confirmMessage = $"선택 {useList.Count()}건을 ‘비밀번호 잠금 해제’처리 하시겠습니까?";
                         var result = DialogManager.ConfirmSave(Overlay, confirmMessage);
                         Console.WriteLine($"확인메시지 결과={result}");
-                        if (result != null && result == DialogReturnType.Save)
+                        if (result != null && result == DialogReturnType.YES)
                         {
                             // errorLog starts out non-empty and is never cleared, so after
                             // confirmation this command always ends in an alert and no server call
@@ -1344,7 +1344,7 @@ namespace NorveVio
                             await RunActionInProgressAsync(async progress =>
                             {
                                 LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                                    logLevelType: LanvoRix.LogType.Debug);
+                                    logLevelType: LanvoRix.LogType.DEBUG);
                                     
                                 progress?.Report(Text.common_Begin);
                                     
@@ -1352,16 +1352,16 @@ namespace NorveVio
                             }, title: Text.common_OnQuery);
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog, logLevelType: LogType.Error);
+                                LogUtil.AddLog(errorLog, logLevelType: LogType.ERROR);
                                 DialogManager.Alert(Overlay, errorLog);
                             }
-                        } // End if (result != null && result == DialogReturnType.Save)
+                        } // End if (result != null && result == DialogReturnType.YES)
                     }
                 }
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
             } // End try/catch
         } // End PasswordLockReleaseCommand
 
@@ -1391,7 +1391,7 @@ namespace NorveVio
             // ahead, based on today.
             TargetExpirationDate = now.AddMonths(3).ToLastDayOfMonth();
 
-            UserSearchTypeSelected = UserSearchType.UserName;
+            UserSearchTypeSelected = UserSearchType.사용자명;
             SearchText = null;
 
             // 로드되어 들어온 파라미터를 체크
@@ -1402,7 +1402,7 @@ namespace NorveVio
                 {
                     await (ParentViewModel as IOverlay ?? Overlay).RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.DEBUG);
                         //기초정보 업데이트
                         await MainVM.RefreshCommonData(MainVM.QueryDivisionId, MainVM.AppConfig?.UserInfo, MainVM.CustomerInfoVM);
                     }, title: "기초 정보 갱신");
@@ -1443,7 +1443,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, logLevelType: LogType.Error);
+                LogUtil.AddLog(LogStr, logLevelType: LogType.ERROR);
                 (ParentViewModel as IOverlay)?.ToastAsync(LogStr);
             }
 
@@ -1509,13 +1509,13 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.DEBUG);
 
                         progress?.Report(Text.common_Begin);
 
                         // Every explicit query restarts at page 1 with 100 rows per page, whatever
                         // page was shown before.
-                        var queryParam = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.None, 0, 1, 100, QueryParameterVM)
+                        var queryParam = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false,
                         };
@@ -1547,7 +1547,7 @@ namespace NorveVio
                     // IsBusy is reset on every exit path so the busy state never stays on after a
                     // failed or mismatched query.
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, logLevelType: LogType.Error);
+                    LogUtil.AddLog(LogStr, logLevelType: LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -1555,7 +1555,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.Error);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
                 IsBusy = false;
             } // End try/catch
             finally

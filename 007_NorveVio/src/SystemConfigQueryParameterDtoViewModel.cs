@@ -41,7 +41,7 @@ public class SystemConfigQueryParameterDtoViewModel: ServiceBaseViewModel
     /// Starts as multi-select, so TargetIdList is read as a set of targets rather than a single
     /// one.
     /// </summary>
-    private TargetFilterType _targetFilter = TargetFilterType.MultiSelect;
+    private TargetFilterType _targetFilter = TargetFilterType.미지정;
 
     /// <summary>
     /// 조회 Target(Center, Area, District, Install) 목록
@@ -839,14 +839,14 @@ public class SystemConfigQueryParameterDtoViewModel: ServiceBaseViewModel
     /// Authority searches start with Center as the target and AllMenu as the type.
     /// </summary>
     private AuthorityTarget _authorityTarget = AuthorityTarget.Center;
-    private AuthorityType _authorityType = AuthorityType.AllMenu;
+    private AuthorityType _authorityType = AuthorityType.ALL;
     /// <summary>
     /// The default search kinds decide which key field a query reads first: UserId for users,
     /// CompanyId for companies and MstCode for common codes.
     /// </summary>
-    private UserSearchType _userSearchType = UserSearchType.UserId;
-    private CompanySearchType _companySearchType = CompanySearchType.CompanyId;
-    private CommonCodeSearchType _commonCodeSearchType = CommonCodeSearchType.MstCode;
+    private UserSearchType _userSearchType = UserSearchType.사용자ID;
+    private CompanySearchType _companySearchType = CompanySearchType.장비타입;
+    private CommonCodeSearchType _commonCodeSearchType = CommonCodeSearchType.항목코드;
     /// <summary>
     /// Default index for common code lookups.
     /// </summary>
@@ -869,13 +869,13 @@ public class SystemConfigQueryParameterDtoViewModel: ServiceBaseViewModel
     /// <summary>
     /// Log searches start by text, so LogFileNameText is the field that applies.
     /// </summary>
-    private LogSelectType _selectedLogSelectType = LogSelectType.LogText;
+    private LogSelectType _selectedLogSelectType = LogSelectType.LOG_MAIN;
     private string? _logFileNameText;
     /// <summary>
     /// Every CachingDataType value is offered, in declaration order.
     /// </summary>
     private IEnumerable<CachingDataType> _cachingDataTypeList = Enum.GetValues<CachingDataType>();
-    private CachingDataType _selectedCachingDataType = CachingDataType.BaceMapCenterInfo;
+    private CachingDataType _selectedCachingDataType = CachingDataType.Setting_GisLayerMap;
 
     private ICommand? _excelExportCommand;
     private ICommand? _queryCommand;

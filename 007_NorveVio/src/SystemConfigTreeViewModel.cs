@@ -690,47 +690,47 @@ namespace NorveVio
             {
                 // With an explicit list, only the named views change and CheckedItems is not
                 // touched. Duplicate entries in the list only repeat the same operation.
-                if (targetFilterTypeList.Contains(TargetFilterType.Meterman))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업소_검침원))
                 {
                     CustomerByMeterManNode?.AllNodeIsChecked(isChecked);
                 }
-                if (targetFilterTypeList.Contains(TargetFilterType.Block))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업소_블록))
                 {
                     CustomerByBlockNode?.AllNodeIsChecked(isChecked);
                 }
-                if (targetFilterTypeList.Contains(TargetFilterType.DistrictAsAdmin))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업소_행정동))
                 {
                     CustomerByDistrictAsAdminNode?.AllNodeIsChecked(isChecked);
                 }
-                if (targetFilterTypeList.Contains(TargetFilterType.DistrictAsLegal))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업소_법정동))
                 {
                     CustomerByDistrictAsLegalNode?.AllNodeIsChecked(isChecked);
                 }
-                if (targetFilterTypeList.Contains(TargetFilterType.User))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업소_사용자))
                 {
                     CustomerByUserNode?.AllNodeIsChecked(isChecked);
                 }
-                if (targetFilterTypeList.Contains(TargetFilterType.Company))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업_단말기업체))
                 {
                     CustomerByCompanyNode?.AllNodeIsChecked(isChecked);
                 }
-                if (targetFilterTypeList.Contains(TargetFilterType.CompanyByMeterUnit))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업_계량기업체))
                 {
                     CustomerByCompanyByMeterUnitNode?.AllNodeIsChecked(isChecked);
                 }
-                if (targetFilterTypeList.Contains(TargetFilterType.CompanyUser))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업_단말기업체_사용자))
                 {
                     CustomerByCompanyUserNode?.AllNodeIsChecked(isChecked);
                 }
-                if (targetFilterTypeList.Contains(TargetFilterType.CompanyByMeterUnitUser))
+                if (targetFilterTypeList.Contains(TargetFilterType.사업_계량기업체_사용자))
                 {
                     CustomerByCompanyByMeterUnitUserNode?.AllNodeIsChecked(isChecked);
                 }
-                if (targetFilterTypeList.Contains(TargetFilterType.CommType))
+                if (targetFilterTypeList.Contains(TargetFilterType.업체_통신타입))
                 {
                     CustomerByCommTypeNode?.AllNodeIsChecked(isChecked);
                 }
-                if (targetFilterTypeList.Contains(TargetFilterType.ProtocolType))
+                if (targetFilterTypeList.Contains(TargetFilterType.업체_프로토콜타입))
                 {
                     CustomerByProtocolTypeNode?.AllNodeIsChecked(isChecked);
                 }
@@ -797,7 +797,7 @@ namespace NorveVio
                 throw new ArgumentNullException(nameof(mainVM));
             }
 
-            var tempTargetFilterType = TargetFilterType.None;
+            var tempTargetFilterType = TargetFilterType.미지정;
             var tempSelectedItems = Enumerable.Empty<TreeViewItemViewModel>();
             var tempTargetItemIds = Enumerable.Empty<int>();
             if (mainVM.SideFilterSelectionStateDict.TryGetValue(selectedMenuType, out Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> dict) == true)
@@ -809,7 +809,7 @@ namespace NorveVio
                     // hold one filter type at a time. Dictionary key order is not a defined
                     // ordering, so storing several keys makes the choice unpredictable.
                     tempTargetFilterType = dict.Keys.FirstOrDefault();
-                    if (tempTargetFilterType != TargetFilterType.None)
+                    if (tempTargetFilterType != TargetFilterType.미지정)
                     {
                         // TryGetValue writes default (null) into the out variable on a miss. The
                         // reset to an empty sequence keeps the later OfType and IsNullOrEmpty
@@ -863,7 +863,7 @@ namespace NorveVio
             // cannot drive the switch below. They fall back to the first type offered by the side
             // panel. TargetFilterTypeList must therefore be non-empty, or First() throws
             // InvalidOperationException.
-            if (tempTargetFilterType == TargetFilterType.None || tempTargetFilterType == (TargetFilterType.Customer | TargetFilterType.CustomerByCompanyRestrictionExclusions))
+            if (tempTargetFilterType == TargetFilterType.미지정 || tempTargetFilterType == (TargetFilterType.ALL | TargetFilterType.ALL))
             {
                 // The saved items are not filtered again for the fallback type. Each case below
                 // keeps only the node types it understands through OfType, so items saved under
@@ -873,7 +873,7 @@ namespace NorveVio
 
             switch (tempTargetFilterType)
             {
-                case TargetFilterType.Meterman:
+                case TargetFilterType.사업소_검침원:
                     var tempFinalSelectedMeterMans = tempSelectedItems.OfType<TreeViewItemByMeterManInfoViewModel>();
                     if (tempFinalSelectedMeterMans.IsNullOrEmpty() == false)
                     {
@@ -902,7 +902,7 @@ namespace NorveVio
                         tempTargetItemIds = tempFinalSelectedMeterMans.Select(i => i.Payload.MeterManId);
                     }
                     break;
-                case TargetFilterType.Block:
+                case TargetFilterType.사업소_블록:
                     var tempFinalSelectedBlocks = tempSelectedItems.OfType<TreeViewItemByBlockInfoViewModel>();
                     if (tempFinalSelectedBlocks.IsNullOrEmpty() == false)
                     {
@@ -923,7 +923,7 @@ namespace NorveVio
                         tempTargetItemIds = tempFinalSelectedBlocks.Select(i => i.Payload.BlockId);
                     }
                     break;
-                case TargetFilterType.DistrictAsLegal:
+                case TargetFilterType.사업소_법정동:
                     var tempFinalSelectedDistrictLegals = tempSelectedItems.OfType<TreeViewItemByDistrictInfoViewModel>();
                     if (tempFinalSelectedDistrictLegals.IsNullOrEmpty() == false)
                     {
@@ -944,7 +944,7 @@ namespace NorveVio
                         tempTargetItemIds = tempFinalSelectedDistrictLegals.Select(i => i.Payload.LocGovId);
                     }
                     break;
-                case TargetFilterType.DistrictAsAdmin:
+                case TargetFilterType.사업소_행정동:
                     var tempFinalSelectedDistrictAdmins = tempSelectedItems.OfType<TreeViewItemByDistrictInfoViewModel>();
                     if (tempFinalSelectedDistrictAdmins.IsNullOrEmpty() == false)
                     {
@@ -965,7 +965,7 @@ namespace NorveVio
                         tempTargetItemIds = tempFinalSelectedDistrictAdmins.Select(i => i.Payload.LocGovId);
                     }
                     break;
-                case TargetFilterType.User:
+                case TargetFilterType.사업소_사용자:
                     var tempFinalSelectedUsers = tempSelectedItems.OfType<TreeViewItemByUserInfoViewModel>();
                     if (tempFinalSelectedUsers.IsNullOrEmpty() == false)
                     {
@@ -990,7 +990,7 @@ namespace NorveVio
                         tempTargetItemIds = tempFinalSelectedUsers.Select(i => i.Payload.UserSeqId);
                     }
                     break;
-                case TargetFilterType.Company:
+                case TargetFilterType.사업_단말기업체:
                     var tempFinalSelectedComapanys = tempSelectedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                     if (tempFinalSelectedComapanys.IsNullOrEmpty() == false)
                     {
@@ -1011,7 +1011,7 @@ namespace NorveVio
                         tempTargetItemIds = tempFinalSelectedComapanys.Select(i => i.Payload.ProjectCompanyMapId);
                     }
                     break;
-                case TargetFilterType.CompanyByMeterUnit:
+                case TargetFilterType.사업_계량기업체:
                     var tempFinalSelectedComapanyByMeterUnits = tempSelectedItems.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                     if (tempFinalSelectedComapanyByMeterUnits.IsNullOrEmpty() == false)
                     {
@@ -1032,7 +1032,7 @@ namespace NorveVio
                         tempTargetItemIds = tempFinalSelectedComapanyByMeterUnits.Select(i => i.Payload.ProjectCompanyMapId);
                     }
                     break;
-                case TargetFilterType.CompanyUser:
+                case TargetFilterType.사업_단말기업체_사용자:
                     var tempFinalSelectedComapanyUsers = tempSelectedItems.OfType<TreeViewItemByUserInfoViewModel>();
                     if (tempFinalSelectedComapanyUsers.IsNullOrEmpty() == false)
                     {
@@ -1055,7 +1055,7 @@ namespace NorveVio
                         tempTargetItemIds = tempFinalSelectedComapanyUsers.Select(i => i.Payload.UserSeqId);
                     }
                     break;
-                case TargetFilterType.CompanyByMeterUnitUser:
+                case TargetFilterType.사업_계량기업체_사용자:
                     var tempFinalSelectedComapanyByMeterUnitUsers = tempSelectedItems.OfType<TreeViewItemByUserInfoViewModel>();
                     if (tempFinalSelectedComapanyByMeterUnitUsers.IsNullOrEmpty() == false)
                     {
@@ -1076,7 +1076,7 @@ namespace NorveVio
                         tempTargetItemIds = tempFinalSelectedComapanyByMeterUnitUsers.Select(i => i.Payload.UserSeqId);
                     }
                     break;
-                case TargetFilterType.CommType:
+                case TargetFilterType.업체_통신타입:
                     var tempFinalSelectedCommTypes = tempSelectedItems.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
                     if (tempFinalSelectedCommTypes.IsNullOrEmpty() == false)
                     {
@@ -1099,7 +1099,7 @@ namespace NorveVio
                         tempTargetItemIds = tempFinalSelectedCommTypes.Select(i => i.Payload.CompanyId);
                     }
                     break;
-                case TargetFilterType.ProtocolType:
+                case TargetFilterType.업체_프로토콜타입:
                     var tempFinalSelectedProtocolTypes = tempSelectedItems.OfType<TreeViewItemByProtocolTypeInfoViewModel>();
                     if (tempFinalSelectedProtocolTypes.IsNullOrEmpty() == false)
                     {
@@ -1167,7 +1167,7 @@ namespace NorveVio
 
             // The invalid types are rejected up front. The same test after the single-mode step
             // can therefore never be true, and the First() fallback there is not reached.
-            if (targetFilterType == TargetFilterType.None || targetFilterType == (TargetFilterType.Customer | TargetFilterType.CustomerByCompanyRestrictionExclusions))
+            if (targetFilterType == TargetFilterType.미지정 || targetFilterType == (TargetFilterType.ALL | TargetFilterType.ALL))
             {
                 throw new ArgumentException("유효하지 않은 TargetFilterType");
             }
@@ -1192,7 +1192,7 @@ namespace NorveVio
                 }
             }
 
-            if (targetFilterType == TargetFilterType.None || targetFilterType == (TargetFilterType.Customer | TargetFilterType.CustomerByCompanyRestrictionExclusions))
+            if (targetFilterType == TargetFilterType.미지정 || targetFilterType == (TargetFilterType.ALL | TargetFilterType.ALL))
             {
                 targetFilterType = sidePanelVM.TargetFilterVM.TargetFilterTypeList.First();
             }
@@ -1201,7 +1201,7 @@ namespace NorveVio
             // whatever is already checked in the target tree.
             switch (targetFilterType)
             {
-                case TargetFilterType.Meterman:
+                case TargetFilterType.사업소_검침원:
                     var tempMeterMans = targetItemList.OfType<TreeViewItemByMeterManInfoViewModel>();
                     if (tempMeterMans.IsNullOrEmpty() == false)
                     {
@@ -1224,7 +1224,7 @@ namespace NorveVio
                         tempTargetItemIds = tempMeterMans.Select(i => i.Payload.MeterManId);
                     }
                     break;
-                case TargetFilterType.Block:
+                case TargetFilterType.사업소_블록:
                     var tempBlocks = targetItemList.OfType<TreeViewItemByBlockInfoViewModel>();
                     if (tempBlocks.IsNullOrEmpty() == false)
                     {
@@ -1245,7 +1245,7 @@ namespace NorveVio
                         tempTargetItemIds = tempBlocks.Select(i => i.Payload.BlockId);
                     }
                     break;
-                case TargetFilterType.DistrictAsLegal:
+                case TargetFilterType.사업소_법정동:
                     var tempDistrictLegals = targetItemList.OfType<TreeViewItemByDistrictInfoViewModel>();
                     if (tempDistrictLegals.IsNullOrEmpty() == false)
                     {
@@ -1266,7 +1266,7 @@ namespace NorveVio
                         tempTargetItemIds = tempDistrictLegals.Select(i => i.Payload.LocGovId);
                     }
                     break;
-                case TargetFilterType.DistrictAsAdmin:
+                case TargetFilterType.사업소_행정동:
                     var tempDistrictAdmins = targetItemList.OfType<TreeViewItemByDistrictInfoViewModel>();
                     if (tempDistrictAdmins.IsNullOrEmpty() == false)
                     {
@@ -1287,7 +1287,7 @@ namespace NorveVio
                         tempTargetItemIds = tempDistrictAdmins.Select(i => i.Payload.LocGovId);
                     }
                     break;
-                case TargetFilterType.User:
+                case TargetFilterType.사업소_사용자:
                     var tempUsers = targetItemList.OfType<TreeViewItemByUserInfoViewModel>();
                     if (tempUsers.IsNullOrEmpty() == false)
                     {
@@ -1308,7 +1308,7 @@ namespace NorveVio
                         tempTargetItemIds = tempUsers.Select(i => i.Payload.UserSeqId);
                     }
                     break;
-                case TargetFilterType.Company:
+                case TargetFilterType.사업_단말기업체:
                     var tempComapanys = targetItemList.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                     if (tempComapanys.IsNullOrEmpty() == false)
                     {
@@ -1329,7 +1329,7 @@ namespace NorveVio
                         tempTargetItemIds = tempComapanys.Select(i => i.Payload.ProjectCompanyMapId);
                     }
                     break;
-                case TargetFilterType.CompanyByMeterUnit:
+                case TargetFilterType.사업_계량기업체:
                     var tempComapanyByMeterUnits = targetItemList.OfType<TreeViewItemByProjectCompanyInfoViewModel>();
                     if (tempComapanyByMeterUnits.IsNullOrEmpty() == false)
                     {
@@ -1350,7 +1350,7 @@ namespace NorveVio
                         tempTargetItemIds = tempComapanyByMeterUnits.Select(i => i.Payload.ProjectCompanyMapId);
                     }
                     break;
-                case TargetFilterType.CompanyUser:
+                case TargetFilterType.사업_단말기업체_사용자:
                     var tempComapanyUsers = targetItemList.OfType<TreeViewItemByUserInfoViewModel>();
                     if (tempComapanyUsers.IsNullOrEmpty() == false)
                     {
@@ -1371,7 +1371,7 @@ namespace NorveVio
                         tempTargetItemIds = tempComapanyUsers.Select(i => i.Payload.UserSeqId);
                     }
                     break;
-                case TargetFilterType.CompanyByMeterUnitUser:
+                case TargetFilterType.사업_계량기업체_사용자:
                     var tempComapanyByMeterUnitUsers = targetItemList.OfType<TreeViewItemByUserInfoViewModel>();
                     if (tempComapanyByMeterUnitUsers.IsNullOrEmpty() == false)
                     {
@@ -1392,7 +1392,7 @@ namespace NorveVio
                         tempTargetItemIds = tempComapanyByMeterUnitUsers.Select(i => i.Payload.UserSeqId);
                     }
                     break;
-                case TargetFilterType.CommType:
+                case TargetFilterType.업체_통신타입:
                     var tempCommTypes = targetItemList.OfType<TreeViewItemByIspCommTypeInfoViewModel>();
                     if (tempCommTypes.IsNullOrEmpty() == false)
                     {
@@ -1415,7 +1415,7 @@ namespace NorveVio
                         tempTargetItemIds = tempCommTypes.Select(i => i.Payload.CompanyId);
                     }
                     break;
-                case TargetFilterType.ProtocolType:
+                case TargetFilterType.업체_프로토콜타입:
                     var tempProtocolTypes = targetItemList.OfType<TreeViewItemByProtocolTypeInfoViewModel>();
                     if (tempProtocolTypes.IsNullOrEmpty() == false)
                     {

@@ -207,7 +207,7 @@ namespace NorveVio
                 // The condition is checked again because Execute can be invoked without going
                 // through CanExecute.
                 if (!CanQuery(obj)) return;
-                LogUtil.AddLog($"조회: obj={obj}", LogType.Info, LogSrcType.ViewModel);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, LogSrcType.PC);
                 await QueryAsync(QueryParameterVM);
             }
             catch (Exception ex)
@@ -224,7 +224,7 @@ namespace NorveVio
         public override async Task LoadAsync(object loadParam = null, [CallerMemberName] string caller = "")
         {
             base.LoadAsync(loadParam, caller);
-            LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}", LogType.Info, LogSrcType.ViewModel);
+            LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}", LogType.INFO, LogSrcType.PC);
 
             // Only a SystemConfigQueryParameterDtoViewModel is accepted. Any other value,
             // including null, only produces a logged alert.
@@ -312,7 +312,7 @@ namespace NorveVio
                         await RunActionInProgressAsync(
                            async (progress) =>
                             {
-                                LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.ViewModel);
+                                LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
                                 progress?.Report(Localization.Res.common_Begin ?? "");
                                 progress?.Report(Localization.Res.common_End ?? "");
                                 return;

@@ -243,7 +243,7 @@ namespace NorveVio
             LogUtil.AddLog("TargetFilterVM_CheckedItemCollectionChanged");
             if (!SidePanelVM.TargetFilterVM.CheckedItems.IsNullOrEmpty())
             {
-                if (SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.MeterManInfo)
+                if (SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.사업소_검침원)
                 {
                     var targetItems = SidePanelVM.TargetFilterVM.CheckedItems.OfType<TreeViewItemByMeterManInfoViewModel>();
                     if (!targetItems.IsNullOrEmpty())
@@ -259,7 +259,7 @@ namespace NorveVio
             {
                 // When every check is cleared, the target list becomes empty instead of keeping
                 // the previous selection.
-                if (SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.MeterManInfo)
+                if (SidePanelVM.TargetFilterVM.SelectedTargetFilterType == TargetFilterType.사업소_검침원)
                 {
                     QueryParameterVM.TargetFilter = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;
                     QueryParameterVM.TargetIdList = Enumerable.Empty<int>();
@@ -315,7 +315,7 @@ namespace NorveVio
 
                 // Only the YES2 answer leads to an export. Every other answer, and cancelling the
                 // file dialog, ends without writing anything.
-                if ((DialogReturnType.YES2 == confirmResultType))
+                if ((DialogReturnType.YES == confirmResultType))
                 {
                     var filepath = UtilExcel.OpenExcelSaveDialog("월과금 정례일 지침출력");
                     if (string.IsNullOrEmpty(filepath))
@@ -375,7 +375,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -397,7 +397,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -467,7 +467,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
             }
         }
 
@@ -479,7 +479,7 @@ namespace NorveVio
 
             var managementCategoryVM = new List<ManagementCategoryFilterViewModel>
             {
-                new ManagementCategoryFilterViewModel(ManagementCategoryFillter.MeteringEquipmentManagement),
+                new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByMeterUnitCompany),
             };
 
             var targetFilterVM = MainVM.HierarchicalCustomerInfoDeepCopy();
@@ -508,7 +508,7 @@ namespace NorveVio
                 {
                     list = new List<TargetFilterType>()
                     {
-                        TargetFilterType.MeterManInfo,
+                        TargetFilterType.사업소_검침원,
                     };
                 }
 
@@ -554,7 +554,7 @@ namespace NorveVio
                     frQueryFilter.StartYear = startVM.StartYear;
                     frQueryFilter.StartMonth = startVM.StartMonth;
                 
-                    if(loadParamVM.TargetFilter == TargetFilterType.MeterManInfo)
+                    if(loadParamVM.TargetFilter == TargetFilterType.사업소_검침원)
                     {
                         foreach (var parentSearchCodeNode in SidePanelVM.TargetFilterVM.CustomerByMeterManNode.ChildrenNodeItems)
                         {
@@ -689,7 +689,7 @@ namespace NorveVio
                             // The query is stored in LastPageQueryParam because the data file
                             // export later reads the year and month back from it. The page query
                             // is built from this view model's QueryParameterVM.
-                            PaginationQueryItemViewModel<TaxMonthUsageHistoryByVelsanixQueryParameterDtoViewModel> param = new(PageMoveType.Last, 0, 1, 40000, QueryParameterVM);
+                            PaginationQueryItemViewModel<TaxMonthUsageHistoryByVelsanixQueryParameterDtoViewModel> param = new(PageMoveType.LastPage, 0, 1, 40000, QueryParameterVM);
                             param.AsAsync = false;
                             LastPageQueryParam = param;
 
@@ -726,13 +726,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, type: LogType.Err);
+                    LogUtil.AddLog(LogStr, type: LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -847,7 +847,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Err);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
                 if(ParentViewModel is not IOverlay parentVM) return;
                 DialogManager.Alert(
                     parentVM,

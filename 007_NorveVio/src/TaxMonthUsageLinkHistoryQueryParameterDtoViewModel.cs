@@ -47,7 +47,7 @@ namespace NorveVio
         }
         public ViewModelMain MainVM { get; init; }
 
-        private TargetFilterType _targetFilter = TargetFilterType.All;
+        private TargetFilterType _targetFilter = TargetFilterType.ALL;
         public TargetFilterType TargetFilter
         {
             get => _targetFilter; set => SetProperty(ref _targetFilter, value);

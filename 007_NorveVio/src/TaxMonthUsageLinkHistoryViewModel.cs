@@ -75,7 +75,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					prefix = prefix.ToLower();
 
 					// Matches against the display name of the send status, not its enum name.
-					var itemName = item.TaxMeteringSendStatus.GetDisplayAttributeInfo(DisplayAttrType.Name).ToLower();
+					var itemName = item.TaxMeteringSendStatus.GetDisplayAttributeInfo(DisplayAttrType.NAME).ToLower();
 					return itemName.Contains(prefix);
 				}
 				return true;
@@ -635,7 +635,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				await RunActionInProgressAsync(async progress =>
 				{
-					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 					progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -648,7 +648,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					foreach (var ct in selectedColTypes)
 					{
 						// 1) Excel 파일의 Header Name 찾기 - by Attribute
-						string colHeader = ct.GetDisplayAttributeInfo(DisplayAttrType.Name);
+						string colHeader = ct.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 						colHeaders.Add(colHeader);
 
 						await Task.Delay(300);
@@ -676,7 +676,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -707,7 +707,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -742,7 +742,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -787,16 +787,16 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			// instead.
 			if (HasOnlyRemoveItems)
 			{
-				LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.Debug);
+				LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
 				await RunActionInProgressAsync(async progress =>
 				{
-					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 					progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
 					// 관심항목 해제 대상 수용가를 서버에 반영한다.
-					var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.Remove);
+					var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
 					if (result.QueryResult.IsSuccess)
 					{
 						var successList = result.ResultData.SuccessList; // 성공 응답한 데이터
@@ -813,7 +813,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					else
 					{
 						errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
-						LogUtil.AddLog(errorLog, LogType.Error);
+						LogUtil.AddLog(errorLog, LogType.ERROR);
 
 						// The alert is marshalled through BeginInvoke because this code runs
 						// inside the progress action rather than directly on the UI thread.
@@ -840,7 +840,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					throw new TargetParameterCountException($"{nameof(bookmarkTargetItems)} count is 0");
 				}
 
-				LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.Debug);
+				LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
 				_ = MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.월과금사용량연계이력, bookmarkTargetItems);
 			}
@@ -849,7 +849,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -894,13 +894,13 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 				// detail list, not from the parameter itself. Exactly one row must be checked.
 				if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
 				{
-					MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Alert);
+					MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
 					return;
 				}
 
 				if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
 				{
-					MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Alert);
+					MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
 					return;
 				}
 
@@ -913,7 +913,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 				}
 				else
 				{
-					MainVM.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Alert);
+					MainVM.ToastAsync("등록된 메모가 없습니다!", NotiLevel.IMPORTANT);
 				}
 			}
 			else if (obj is SuyonggaTotalInfoDtoViewModel suyongga)
@@ -924,17 +924,17 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 				}
 				else
 				{
-					MainVM.ToastAsync("등록된 메모가 없습니다!", NotiLevel.Alert);
+					MainVM.ToastAsync("등록된 메모가 없습니다!", NotiLevel.IMPORTANT);
 				}
 			}
 			else
 			{
-				MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Alert);
+				MainVM.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -976,7 +976,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				await RunActionInProgressAsync(async progress =>
 				{
-					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 					progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -989,7 +989,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					foreach (var ct in selectedColTypes)
 					{
 						// 1) Excel 파일의 Header Name 찾기 - by Attribute
-						string colHeader = ct.GetDisplayAttributeInfo(DisplayAttrType.Name);
+						string colHeader = ct.GetDisplayAttributeInfo(DisplayAttrType.NAME);
 						colHeaders.Add(colHeader);
 
 						await Task.Delay(300);
@@ -1016,7 +1016,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -1047,7 +1047,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -1084,7 +1084,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				if (suyonggaItems.IsNullOrEmpty())
 				{
-					Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Alert);
+					Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
 					return;
 				}
 
@@ -1092,22 +1092,22 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 				// gives a toast and stops.
 				if (suyonggaItems.Count() > 1)
 				{
-					MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Alert);
+					MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
 					return;
 				}
 
 				// The popup receives the list together with the edit mode as one tuple.
-				await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param: (suyonggaItems, EditModeType.ReadonlyAnyNewable));
+				await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param: (suyonggaItems, EditModeType.NEW));
 			}
 			else
 			{
-				Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Alert);
+				Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
 				return;
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -1144,13 +1144,13 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				if (suyonggaItems.IsNullOrEmpty())
 				{
-					Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Alert);
+					Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
 					return;
 				}
 
 				if (suyonggaItems.Count() > 1)
 				{
-					MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Alert);
+					MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
 					return;
 				}
 
@@ -1177,12 +1177,12 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			}
 			else
 			{
-				Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Alert);
+				Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -1219,13 +1219,13 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				if (suyonggaItems.IsNullOrEmpty())
 				{
-					Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Alert);
+					Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
 					return;
 				}
 
 				if (suyonggaItems.Count() > 1)
 				{
-					MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Alert);
+					MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
 					return;
 				}
 
@@ -1251,12 +1251,12 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			}
 			else
 			{
-				Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Alert);
+				Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -1292,13 +1292,13 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				if (suyonggaItems.IsNullOrEmpty())
 				{
-					Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Alert);
+					Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
 					return;
 				}
 
 				if (suyonggaItems.Count() > 1)
 				{
-					MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.Alert);
+					MainVM.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
 					return;
 				}
 
@@ -1320,12 +1320,12 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			}
 			else
 			{
-				Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.Alert);
+				Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 		}
 	}
 
@@ -1370,7 +1370,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 		// 로딩시 오류 표시
 		if (!string.IsNullOrWhiteSpace(LogStr))
 		{
-			LogUtil.AddLog(LogStr, LogType.Error);
+			LogUtil.AddLog(LogStr, LogType.ERROR);
 			DialogManager.Alert(Overlay, LogStr);
 		}
 	}
@@ -1508,12 +1508,12 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				await RunActionInProgressAsync(async progress =>
 				{
-					LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+					LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 					progress?.Report($"{Res.common_Begin}");
 
 					// 첫 페이지부터 실행
-					LastPageQueryParam = new(PageMoveType.First, 0, 1, 100, QueryParameterVM)
+					LastPageQueryParam = new(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM)
 					{
 						AsAsync = false,
 					};
@@ -1540,13 +1540,13 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				IsBusy = false;
 
-				LogUtil.AddLog(LogStr, LogType.Error);
+				LogUtil.AddLog(LogStr, LogType.ERROR);
 				DialogManager.Alert(Overlay, LogStr);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			IsBusy = false;
 		}
 		finally
@@ -1575,12 +1575,12 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				await RunActionInProgressAsync(async progress =>
 				{
-					LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+					LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
 					progress?.Report($"{Res.common_Begin}");
 
 					// 첫 페이지부터 실행
-					LastPageQueryByDetailParam = new(PageMoveType.First, 0, 1, 100, QueryParameterByDetailVM)
+					LastPageQueryByDetailParam = new(PageMoveType.FirstPage, 0, 1, 100, QueryParameterByDetailVM)
 					{
 						AsAsync = false,
 					};
@@ -1605,13 +1605,13 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				IsBusy = false;
 
-				LogUtil.AddLog(LogStr, LogType.Error);
+				LogUtil.AddLog(LogStr, LogType.ERROR);
 				DialogManager.Alert(Overlay, LogStr);
 			}
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			IsBusy = false;
 		}
 		finally
@@ -1709,14 +1709,14 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			}
 			else
 			{
-				LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.Error);
+				LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
 			}
 
 			return listVM;
 		}
 		catch (Exception ex)
 		{
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			// On any failure, a parentless empty list is returned, so the screen still builds.
 			return new(null);
 		}
@@ -2096,18 +2096,18 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 		LogUtil.AddLog($"BookMarkStatusChanged:  IsBookmarked={selectedSuyongga.SuyonggaInfo.IsBookmarked} / BookMarkStat={selectedSuyongga.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignBookmarkGroup} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
 		// Save 대상 데이터가 있으면 활성화...
-		IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.HasAdd || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.HasRemove);
+		IsDirty = SuyonggaTotalInfoListVM.RawItems.Any(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 		if (IsDirty)
 		{
-			var dirtyDataCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.HasAdd || i.SuyonggaInfo.BookMarkStat == BookMarkStatus.HasRemove);
+			var dirtyDataCount = SuyonggaTotalInfoListVM.RawItems.Count(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD) || i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 
 			// Must run before the remove list is assigned, because that setter reads
 			// ShowBookMarkGroupPopup, which this setter updates.
-			SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.HasAdd);
+			SuyonggaInfoListToBookmarkAdd = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.NO | BookMarkStatus.INTERIM_ADD));
 			var addCount = SuyonggaInfoListToBookmarkAdd.Count();
 			// Assigned second so that HasOnlyRemoveItems sees the popup state produced by the add
 			// list above.
-			SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == BookMarkStatus.HasRemove);
+			SuyonggaInfoListToBookmarkRemove = SuyonggaTotalInfoListVM.RawItems.Where(i => i.SuyonggaInfo.BookMarkStat == (BookMarkStatus.YES | BookMarkStatus.INTERIM_REMOVE));
 			var removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
 			List<string>? result = [];

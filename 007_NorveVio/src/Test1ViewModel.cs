@@ -108,10 +108,10 @@ namespace NorveVio
             // One entry is written per log level, plus a mixed-case keyword line, so log filtering
             // can be checked in one close.
             LogUtil.AddLog("debug test");
-            LogUtil.AddLog("info test", LogType.Info);
-            LogUtil.AddLog("warning test", LogType.Warn);
-            LogUtil.AddLog("error test", LogType.Error);
-            LogUtil.AddLog("fatal test", LogType.Fatal);
+            LogUtil.AddLog("info test", LogType.INFO);
+            LogUtil.AddLog("warning test", LogType.WARN);
+            LogUtil.AddLog("error test", LogType.ERROR);
+            LogUtil.AddLog("fatal test", LogType.FATAL);
             LogUtil.AddLog("keyword test: yapsap and YapSap and YAPSAP");
             // The message goes out before OnCloseRequested, so recipients see it while the dialog
             // is still open.

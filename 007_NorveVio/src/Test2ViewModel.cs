@@ -122,10 +122,10 @@ namespace NorveVio
             // One entry is written per log level, plus a keyword line in three letter cases, so
             // filtering and highlighting can be checked in a single close.
             LogUtil.AddLog("debug test");
-            LogUtil.AddLog("info test", LogType.Info);
-            LogUtil.AddLog("warning test", LogType.Warn);
-            LogUtil.AddLog("error test", LogType.Error);
-            LogUtil.AddLog("fatal test", LogType.Fatal);
+            LogUtil.AddLog("info test", LogType.INFO);
+            LogUtil.AddLog("warning test", LogType.WARN);
+            LogUtil.AddLog("error test", LogType.ERROR);
+            LogUtil.AddLog("fatal test", LogType.FATAL);
             LogUtil.AddLog("keyword test: yapsap and YapSap and YAPSAP");
             // The message is sent before OnCloseRequested, so recipients handle it while this
             // dialog is still open.
@@ -219,7 +219,7 @@ namespace NorveVio
         {
             // Interpolating e.NewItems writes the collection's type name rather than its elements,
             // and writes an empty string for removals, where NewItems is null.
-            LogUtil.AddLog($"{e.NewItems}", LogType.Info);
+            LogUtil.AddLog($"{e.NewItems}", LogType.INFO);
         }
 
         public override string ToString()
@@ -276,7 +276,7 @@ namespace NorveVio
             if (!result.IsSuccess)
             {
                 SelectedSuyonggaInfo = null;
-                LogUtil.AddLog(result.Reason ?? "", LogType.Error);
+                LogUtil.AddLog(result.Reason ?? "", LogType.ERROR);
             }
         }
 

@@ -65,7 +65,7 @@ namespace NorveVio
             for (int i = 0; i < 21; i++)
             {
                 await Task.Delay(600);
-                ViewModelMain.Instance.ToastAsync("aaaaaaaaaaaaaaaaa", NotiLevel.Debug);
+                ViewModelMain.Instance.ToastAsync("aaaaaaaaaaaaaaaaa", NotiLevel.NORMAL);
             }
 
 

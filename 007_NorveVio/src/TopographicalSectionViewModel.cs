@@ -158,13 +158,13 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace, LogType.Error, LogSrcType.UserUi);
+                LogUtil.AddLog(ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace, LogType.ERROR, LogSrcType.PC);
             }
         }
 
         public SeriesChartViewModel SeriesChartInit(IEnumerable<TopographysectionModel> list)
         {
-            SeriesChartViewModel chartVM = new SeriesChartViewModel(this, SeriseChartDataType.Topographysection, SeriseChartToolTipType.cESU_Date)
+            SeriesChartViewModel chartVM = new SeriesChartViewModel(this, SeriseChartDataType.TOPOGRAPHYSECTION, SeriseChartToolTipType.TOPOGRAPHYSECTION)
             {
                 ChartTitle = ""
             };
@@ -179,20 +179,20 @@ namespace NorveVio
                 // the chart comes back unconfigured.
                 double maxAltitude = list.Max(c => c.Altitude);
 
-                chartVM.AddXAxis(ChartAxisDataType.Double, ChartAxisType.CategoryAxis, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일/HH시", "dd일/HH시");
-                chartVM.AddYAxis(ChartAxisDataType.Double, ChartAxisType.NumericAxis, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0", "HH시mm분ss초", Visibility.Visible, maxAltitude);
+                chartVM.AddXAxis(ChartAxisDataType.NumericDouble, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일/HH시", "dd일/HH시");
+                chartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0", "HH시mm분ss초", Visibility.Visible, maxAltitude);
 
                 IEnumerable<double> xdata_cesu_id = list.Select(c => c.Distance);
                 IEnumerable<double> ydata_cesu_area = list.Select(c => c.Altitude);
 
                 SolidColorBrush stroke = (SolidColorBrush)App.Current.FindResource("ReceiveRateItemNormalBackgroundBrush");
-                chartVM.InsertXyDataSeries(SeriesChartDataType.Normal, xdata_cesu_id, ydata_cesu_area, null, ChartGraphType.Line, stroke, stroke.Color, "표고", "", "");
+                chartVM.InsertXyDataSeries(SeriesChartDataType.DoubleDouble, xdata_cesu_id, ydata_cesu_area, null, ChartGraphType.Line, stroke, stroke.Color, "표고", "", "");
 
                 return chartVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace, LogType.Error, LogSrcType.UserUi);
+                LogUtil.AddLog(ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace, LogType.ERROR, LogSrcType.PC);
             }
             return chartVM;
         }
@@ -262,7 +262,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace, LogType.Error, LogSrcType.UserUi);
+                LogUtil.AddLog(ex.GetType() + "\r\n" + ex.Message + "\r\n" + ex.StackTrace, LogType.ERROR, LogSrcType.PC);
                 return 0;
             }
         }

@@ -95,7 +95,7 @@ namespace NorveVio
                 var dr = DialogManager.ConfirmSave(Overlay, Res.common_UnRegisterAsk);
                 Console.WriteLine($"확인메시지 결과={dr}");
 
-                if (dr == DialogReturnType.Yes)
+                if (dr == DialogReturnType.YES)
                 {
                     var newItems = new List<SuyonggaTotalInfoDtoViewModel>();
 
@@ -105,37 +105,37 @@ namespace NorveVio
                         // ProjectNonTarget, ReplaceReady, InstallPossible, InstallHold, Installed,
                         // InstalledAndCheck, ProjectExcluded. Items whose status matches no
                         // selected option are dropped from the result.
-                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.ProjectNonTarget);
+                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.사업비대상);
                         newItems.AddRange(items);
                     }
                     if (TargetDataVM.IsBuildStatusReplaceReadyLabelSelected)
                     {
-                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.ReplaceReady);
+                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.교체대기);
                         newItems.AddRange(items);
                     }
                     if (TargetDataVM.IsBuildStatusInstallPossibleLabelSelected)
                     {
-                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.InstallPossible);
+                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.설치가능);
                         newItems.AddRange(items);
                     }
                     if (TargetDataVM.IsBuildStatusInstallHoldLabelSelected)
                     {
-                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.InstallHold);
+                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.설치보류);
                         newItems.AddRange(items);
                     }
                     if (TargetDataVM.IsBuildStatusInstalledLabelSelected)
                     {
-                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.Installed);
+                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.설치완료);
                         newItems.AddRange(items);
                     }
                     if (TargetDataVM.IsBuildStatusInstalledAndCheckLabelSelected)
                     {
-                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.InstalledAndCheck);
+                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.AS점검);
                         newItems.AddRange(items);
                     }
                     if (TargetDataVM.IsBuildStatusProjectExcludedLabelSelected)
                     {
-                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.ProjectExcluded);
+                        var items = TargetDataVM.ImportTargetSuyonggaList.Where(i => i.SuyonggaInfo.BuildStatus == BuildStatus.사업제외);
                         newItems.AddRange(items);
                     }
 
@@ -148,7 +148,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -159,7 +159,7 @@ namespace NorveVio
             var dr = DialogManager.Confirm(Overlay, Res.common_ExitDiscardAsk);
             Console.WriteLine($"확인메시지 결과={dr}");
 
-            if (dr == DialogReturnType.Yes)
+            if (dr == DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }
@@ -185,7 +185,7 @@ namespace NorveVio
 
                 await MainVM.RunActionInProgressAsync(async (IProgress<string> progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin ?? "");
 
@@ -235,7 +235,7 @@ namespace NorveVio
                     else
                     {
                         LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
-                        LogUtil.AddLog(LogStr, LogType.Error);
+                        LogUtil.AddLog(LogStr, LogType.ERROR);
 
                         // The alert is posted through BeginInvoke because this lambda can run off
                         // the UI thread, as the thread log above records.
@@ -249,7 +249,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 // IsBusy is also cleared in finally, so it ends false whether loading succeeds or
                 // fails.

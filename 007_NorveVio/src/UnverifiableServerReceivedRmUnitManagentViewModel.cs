@@ -273,7 +273,7 @@ namespace NorveVio
                 // so an unloaded list blocks even the full export.
                 if (SuyonggaTotalInfoListVM.Items.Count == 0)
                 {
-                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.Error);
+                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.", NotiLevel.URGENT);
                     return;
                 }
 
@@ -288,7 +288,7 @@ namespace NorveVio
                     // only the rows already loaded. A Cancel result starts the full export that
                     // queries every page from the server.
                     DialogReturnType? dialogReturnType = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string> { "현재", "전체", "취소" });
-                    if (dialogReturnType == DialogReturnType.Yes)
+                    if (dialogReturnType == DialogReturnType.OK)
                     {
                         string? filepath = UtilExcel.OpenExcelSaveDialog($"관리필요단말기현황_확인불가서버수신단말관리_현재");
                         if (string.IsNullOrEmpty(filepath)) return;
@@ -315,7 +315,7 @@ namespace NorveVio
                             progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
                         }, haveCancel: true);
                     }
-                    else if (dialogReturnType == DialogReturnType.Cancel)
+                    else if (dialogReturnType == DialogReturnType.APPLY)
                     {
                         string? filepath = UtilExcel.OpenExcelSaveDialog($"관리필요단말기현황_확인불가서버수신단말관리_전체");
                         if (string.IsNullOrEmpty(filepath)) return;
@@ -337,7 +337,7 @@ namespace NorveVio
                                 // Each page is a fresh NEW query using the current
                                 // QueryParameterVM. Filters changed after the screen query would
                                 // therefore apply to the export.
-                                PaginationQueryItemViewModel<UnverifiableServerReceivedRmUnitManagentQueryParameterDtoViewModel> param = new(PageMoveType.NEW, 0, a, 500, QueryParameterVM)
+                                PaginationQueryItemViewModel<UnverifiableServerReceivedRmUnitManagentQueryParameterDtoViewModel> param = new(PageMoveType.InitPage, 0, a, 500, QueryParameterVM)
                                 {
                                     AsAsync = true // for Async
                                 };
@@ -433,7 +433,7 @@ namespace NorveVio
                 // selection is required before it opens.
                 if (SelectedRmUnit == null)
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.Error);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.URGENT);
                     return;
                 }
 
@@ -589,7 +589,7 @@ namespace NorveVio
                         // A screen query always starts a NEW request for page 1 with 100 rows. It
                         // is stored in LastPageQueryParam so the list's later page moves can reuse
                         // the same conditions.
-                        PaginationQueryItemViewModel<UnverifiableServerReceivedRmUnitManagentQueryParameterDtoViewModel> param = new(PageMoveType.NEW, 0, 1, 100, QueryParameterVM)
+                        PaginationQueryItemViewModel<UnverifiableServerReceivedRmUnitManagentQueryParameterDtoViewModel> param = new(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };

@@ -171,12 +171,12 @@ namespace NorveVio
                     }
                     else
                     {
-                        LogUtil.AddLog("Application.Current.MainWindow is NULL", LogType.WARNING, LogSrcType.CLIENT);
+                        LogUtil.AddLog("Application.Current.MainWindow is NULL", LogType.WARN, LogSrcType.CLIENT);
                     }
                 }
                 else
                 {
-                    LogUtil.AddLog("UpdateInfoUrl is NULL", LogType.WARNING, LogSrcType.CLIENT);
+                    LogUtil.AddLog("UpdateInfoUrl is NULL", LogType.WARN, LogSrcType.CLIENT);
                 }
             }
             catch (Exception ex)
@@ -244,7 +244,7 @@ namespace NorveVio
             if (args.IsUpdateAvailable)
             {
                 MainVM.BlinkNoti(10);
-                LogUtil.AddLog($"새 버전 발견: {args.CurrentVersion}", LogType.WARNING, LogSrcType.CLIENT);
+                LogUtil.AddLog($"새 버전 발견: {args.CurrentVersion}", LogType.WARN, LogSrcType.CLIENT);
 
                 // 변경사항 기타 정보 표시
                 UpdateInfoViewModel uvm = new UpdateInfoViewModel(args, null)
@@ -263,14 +263,14 @@ namespace NorveVio
             else
             {
                 // 3-2) 최신 버전일 때 (UpdateInfoEventArgs 가 null이 아니지만 업데이트 없음)
-                LogUtil.AddLog($"현재 최신 버전입니다.", LogType.INFORMATION, LogSrcType.CLIENT);
+                LogUtil.AddLog($"현재 최신 버전입니다.", LogType.INFO, LogSrcType.CLIENT);
             }
 
         }
 
         public async void AutoUpdater_CheckForUpdateEvent(UpdateInfoEventArgs args)
         {
-            LogUtil.AddLog("AutoUpdater Event Handler", LogType.INFORMATION, LogSrcType.CLIENT);
+            LogUtil.AddLog("AutoUpdater Event Handler", LogType.INFO, LogSrcType.CLIENT);
             if (args.IsUpdateAvailable == false)
             {
                 return;
@@ -287,7 +287,7 @@ You are using version {args.InstalledVersion}.
 Update required. 
 Press Ok to begin updating the application.";
 
-                    LogUtil.AddLog(message, LogType.INFORMATION, LogSrcType.CLIENT);
+                    LogUtil.AddLog(message, LogType.INFO, LogSrcType.CLIENT);
 
                     // 변경사항 기타 정보 표시
                     UpdateInfoViewModel uvm = new UpdateInfoViewModel(args, null);
@@ -308,7 +308,7 @@ Press Ok to begin updating the application.";
                     $@"There is new version {args.CurrentVersion} available. 
 You are using version {args.InstalledVersion}. 
 Do you want to update the application now?";
-                    LogUtil.AddLog(message, LogType.INFORMATION, LogSrcType.CLIENT);
+                    LogUtil.AddLog(message, LogType.INFO, LogSrcType.CLIENT);
 
                     dialogResult =
                         System.Windows.MessageBox.Show(message, "Update Available", MessageBoxButton.YesNo, MessageBoxImage.Information);
@@ -318,7 +318,7 @@ Do you want to update the application now?";
                 {
                     try
                     {
-                        LogUtil.AddLog($"Begin Update...", LogType.INFORMATION, LogSrcType.CLIENT);
+                        LogUtil.AddLog($"Begin Update...", LogType.INFO, LogSrcType.CLIENT);
 
                         if (DownloadUpdate(args))
                         {

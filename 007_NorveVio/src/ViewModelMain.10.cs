@@ -26,11 +26,11 @@ namespace NorveVio
             if (!CanExcuteKakaoTalkQueryCommand(obj)) return;
             try
             {
-                LogUtil.AddLog("카카오톡 문의 버튼 클릭", LogType.Debug, LogSrcType.Main, true);
+                LogUtil.AddLog("카카오톡 문의 버튼 클릭", LogType.DEBUG, LogSrcType.PC, true);
             }
             catch (Exception ddd)
             {
-                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.Exception, LogSrcType.Main,
+                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.ERROR, LogSrcType.PC,
                     true, "OnExcuteKakaoTalkQueryCommand");
             }
         }
@@ -50,11 +50,11 @@ namespace NorveVio
             if (!CanOpenLink(obj)) return;
             try
             {
-                LogUtil.AddLog($"OnOpenLink Start: target={obj}", LogType.Debug, LogSrcType.Main, true);
+                LogUtil.AddLog($"OnOpenLink Start: target={obj}", LogType.DEBUG, LogSrcType.PC, true);
                 // Already excluded by CanOpenLink, so this branch only runs if that guard changes.
                 if (obj == null)
                 {
-                    LogUtil.AddLog("obj is NULL", LogType.Debug, LogSrcType.Main, true);
+                    LogUtil.AddLog("obj is NULL", LogType.DEBUG, LogSrcType.PC, true);
                     return;
                 }
 
@@ -66,7 +66,7 @@ namespace NorveVio
             }
             catch (Exception ddd)
             {
-                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.Exception, LogSrcType.Main,
+                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.ERROR, LogSrcType.PC,
                     true, "OnOpenLink");
             }
         }

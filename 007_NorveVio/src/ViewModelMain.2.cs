@@ -82,7 +82,7 @@ public sealed partial class ViewModelMain : WindowViewModel
           if (SetProperty(ref _productCode, value))
           {
              ProductName = _productCode.GetDisplayAttributeInfo();
-             ProductDescription = _productCode.GetDisplayAttributeInfo(DisplayAttrType.SHORT_NAME);
+             ProductDescription = _productCode.GetDisplayAttributeInfo(DisplayAttrType.NAME);
           }
        }
     }

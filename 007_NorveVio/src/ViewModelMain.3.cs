@@ -310,8 +310,8 @@ namespace NorveVio
                 if (SetProperty(ref _customerSite, value))
                 {
                     // Server Name도 함께 처리
-                    CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.Name);
-                    CustomerSiteGroupName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.Group);
+                    CustomerSiteName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.NAME);
+                    CustomerSiteGroupName = _customerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME);
 
                     // The override list is cleared on every real change so a site that sets no
                     // list of its own (Gumi, Daegu, Ulsan and the others without an assignment) is
@@ -324,8 +324,8 @@ namespace NorveVio
                 // above only when the value actually changes.
                 switch (_customerSite)
                 {
-                    case ServerCode.SuwonGwangyo:
-                    case ServerCode.SuwonGwangyoAfterWorking:
+                    case ServerCode.인천:
+                    case ServerCode.인천_외부:
                         // Only this group and the default branch assign CustomerNumberTitle and
                         // SuyonggaThingNumberTitle; every other branch leaves them holding
                         // whatever an earlier site set, or null if none was ever set.
@@ -342,9 +342,9 @@ namespace NorveVio
                         // not an array.
                         TargetCustomerSiteNameMatchOverrideList = Array.Empty<string>().Append("김포");
                         break;
-                    case ServerCode.Gumi:
-                    case ServerCode.Changwon:
-                    case ServerCode.Hwacheon:
+                    case ServerCode.부천:
+                    case ServerCode.부천_외부:
+                    case ServerCode.부천_운영:
                         // Branches from here on set five titles only; SiGunGuTitle,
                         // CaliberTypeTitle and BusinessSectorTitle are never assigned by this
                         // setter for any site.
@@ -355,17 +355,17 @@ namespace NorveVio
                         FaucetStatusTitle = common_ControlCode;
 
                         break;
-                    case ServerCode.Daegu:
-                    case ServerCode.DaeguAfterWorking:
+                    case ServerCode.시흥:
+                    case ServerCode.시흥_외부:
                         SuyonggaManagementNumberTitle = common_SuyonggaNumber;
                         MeterUnitNumberTitle = common_MeterUnitNumber;
                         MeterUnitTypeTitle = common_Type2;
                         MeterCategoryTitle = common_Classification;
                         FaucetStatusTitle = common_ControlCode;
                         break;
-                    case ServerCode.Ulsan:
-                    case ServerCode.UlsanAfterWorking:
-                    case ServerCode.Ingye:
+                    case ServerCode.고양:
+                    case ServerCode.고양_외부:
+                    case ServerCode.고양_DMZ:
                         // Ulsan, Geoje, Integrated, Wonju and KMeter share this title set:
                         // management number, unique number, Type, MeterUnitType2 and ControlCode.
                         SuyonggaManagementNumberTitle = common_ManagementNumber;
@@ -374,25 +374,25 @@ namespace NorveVio
                         MeterCategoryTitle = common_MeterUnitType2;
                         FaucetStatusTitle = common_ControlCode;
                         break;
-                    case ServerCode.Geoje:
-                    case ServerCode.GeojeAfterWorking:
-                    case ServerCode.Yangsan:
+                    case ServerCode.구리:
+                    case ServerCode.구리_외부:
+                    case ServerCode.구리_DMZ:
                         SuyonggaManagementNumberTitle = common_ManagementNumber;
                         MeterUnitNumberTitle = common_UniqueNumber;
                         MeterUnitTypeTitle = common_Type;
                         MeterCategoryTitle = common_MeterUnitType2;
                         FaucetStatusTitle = common_ControlCode;
                         break;
-                    case ServerCode.Integrated:
-                    case ServerCode.IntegratedAfterWorking:
+                    case ServerCode.충주:
+                    case ServerCode.충주_외부:
                         SuyonggaManagementNumberTitle = common_ManagementNumber;
                         MeterUnitNumberTitle = common_UniqueNumber;
                         MeterUnitTypeTitle = common_Type;
                         MeterCategoryTitle = common_MeterUnitType2;
                         FaucetStatusTitle = common_ControlCode;
                         break;
-                    case ServerCode.Yecheon:
-                    case ServerCode.YecheonAfterWorking:
+                    case ServerCode.담양:
+                    case ServerCode.담양_외부:
                         // Yecheon differs from the Gumi group only in using Type and
                         // MeterUnitCategory for the type and category titles.
                         SuyonggaManagementNumberTitle = common_SuyonggaNumber;
@@ -401,8 +401,8 @@ namespace NorveVio
                         MeterCategoryTitle = common_MeterUnitCategory;
                         FaucetStatusTitle = common_ControlCode;
                         break;
-                    case ServerCode.Wonju:
-                    case ServerCode.WonjuAfterWorking:
+                    case ServerCode.안성:
+                    case ServerCode.안성_외부:
                         SuyonggaManagementNumberTitle = common_ManagementNumber;
                         MeterUnitNumberTitle = common_UniqueNumber;
                         MeterUnitTypeTitle = common_Type;
@@ -411,15 +411,15 @@ namespace NorveVio
                         break;
                     // KplusUlsan takes the Gumi-style titles, not the Ulsan ones, despite the
                     // similar site code name.
-                    case ServerCode.KplusUlsan:
+                    case ServerCode.시연:
                         SuyonggaManagementNumberTitle = common_SuyonggaNumber;
                         MeterUnitNumberTitle = common_MeterUnitNumber;
                         MeterUnitTypeTitle = common_Type2;
                         MeterCategoryTitle = common_Classification;
                         FaucetStatusTitle = common_ControlCode;
                         break;
-                    case ServerCode.KMeter:
-                    case ServerCode.KMeterAfterWorking:
+                    case ServerCode.개발서버:
+                    case ServerCode.포팅서버:
                         SuyonggaManagementNumberTitle = common_ManagementNumber;
                         MeterUnitNumberTitle = common_UniqueNumber;
                         MeterUnitTypeTitle = common_Type;

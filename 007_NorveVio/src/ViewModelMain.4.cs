@@ -424,7 +424,7 @@ namespace NorveVio
         /// <summary>
         /// 공통코드 모델의 구분자 목록
         /// </summary>
-        public IEnumerable<CommonIndex> MstIndexList => CommonCodeList.Select(i => i.MstIndex).Distinct().OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.Desc));
+        public IEnumerable<CommonIndex> MstIndexList => CommonCodeList.Select(i => i.MstIndex).Distinct().OrderBy(i => i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
 
         /// <summary>
         /// 공통코드 모델 구분자 원본 목록
@@ -504,7 +504,7 @@ namespace NorveVio
         /// <summary>
         /// 공통코드 모델 수량계(검침기) 비고 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByMeterUnitRemarkList => CommonCodeList.Where(i => i.MstIndex == CommonIndex.AnyOfMeterNote).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByMeterUnitRemarkList => CommonCodeList.Where(i => i.MstIndex == CommonIndex.MeterNote).OrderBy(i => i.MstDisplayName);
 
         /// <summary>
         /// 공통코드 As원인 목록

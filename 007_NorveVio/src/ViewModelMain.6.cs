@@ -117,7 +117,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"App Shutdown Try...from MainVM", LogType.NORMAL); // [[[240924_#372]]] 
+                LogUtil.AddLog($"App Shutdown Try...from MainVM", LogType.INFO); // [[[240924_#372]]] 
 
                 // The confirmation dialog is queued through BeginInvoke and runs later, so this
                 // try block covers only the queuing. Exceptions raised inside the dialog code are
@@ -135,7 +135,7 @@ namespace NorveVio
 
                     // Only an explicit Yes closes the app. Any other dialog result leaves the
                     // window open and the times unchanged.
-                    if (rt == DialogReturnType.Yes) // [[230626_#282]]
+                    if (rt == DialogReturnType.YES) // [[230626_#282]]
                     {
                         // [230525_#207] - 종료시간 및 업타임계산
                         MachineOffTime = DateTime.Now;
@@ -177,7 +177,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"로그아웃: obj={obj}", LogType.NORMAL); // [[[271188-3316]]] [[[[[[271333-0623_후속]]]]]] 
+                LogUtil.AddLog($"로그아웃: obj={obj}", LogType.INFO); // [[[271188-3316]]] [[[[[[271333-0623_후속]]]]]] 
 
                 // The same layout as on exit: any extra logout message sits on the line above the
                 // standard logout question.
@@ -188,7 +188,7 @@ namespace NorveVio
                 Console.WriteLine($"확인메시지 결과={rt}");
 
                 // Only Yes proceeds. Otherwise the session continues untouched.
-                if (rt == DialogReturnType.Yes) // [[230626_#282]]
+                if (rt == DialogReturnType.YES) // [[230626_#282]]
                 {
                     // [230525_#207] - 종료시간 및 업타임계산
                     MachineOffTime = DateTime.Now;
@@ -208,7 +208,7 @@ namespace NorveVio
                         UseShellExecute = true,
                         FileName = AppModuleName, // [[[[271190-2029_codev4]]]]
                         WorkingDirectory = Environment.CurrentDirectory,
-                        Arguments = $"{Start.LOGIN_PAGE}"
+                        Arguments = $"{Start.RESTART_NORMAL}"
                     };
                     // The new instance is started with the login page argument before this one
                     // shuts down. If Start throws, the catch below logs it and the current process
@@ -239,7 +239,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"미니뷰 토글", LogType.GOOD); // [[[[271188_3173]]]]
+                LogUtil.AddLog($"미니뷰 토글", LogType.INFO); // [[[[271188_3173]]]]
 
                 // The flag is flipped first, and the branch below follows its new value.
                 IsMiniViewVisible = !IsMiniViewVisible; // [[[[271194_3212]]]]
@@ -292,7 +292,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"스크린 이동 obj = {obj}", LogType.GOOD); // [[[[271188_3173]]]]
+                LogUtil.AddLog($"스크린 이동 obj = {obj}", LogType.INFO); // [[[[271188_3173]]]]
 
                 // This works on the shared instance rather than this object. A null main window
                 // throws here, and the catch below logs it.

@@ -61,7 +61,7 @@ namespace NorveVio
                         if (IsDebugMode)
                         {
                             LogUtil.AddLog(_dataRefreshRequestLog);
-                            Overlay.ToastAsync(_dataRefreshRequestLog, NotiLevel.NOTICE);
+                            Overlay.ToastAsync(_dataRefreshRequestLog, NotiLevel.NORMAL);
                         }
                     }
                 }
@@ -458,7 +458,7 @@ namespace NorveVio
                     if (string.IsNullOrWhiteSpace(uriPath))
                     {
                         LogUtil.AddLog("WebManual url is NULL: ", LogType.ERROR);
-                        Overlay.ToastAsync("WebManual url is NULL", NotiLevel.NOTICE);
+                        Overlay.ToastAsync("WebManual url is NULL", NotiLevel.NORMAL);
                         return;
                     }
                 }
@@ -559,26 +559,26 @@ namespace NorveVio
         /// </summary>
         private void OnExcuteTestCommand(object obj)
         {
-            var xxx1 = XXXType.XXX_02;
-            var xxx2 = XXXType.XXX_03;
+            var xxx1 = XXXType.BBB;
+            var xxx2 = XXXType.CCC;
 
             var str1 = xxx1.GetDisplayAttributeInfo(DisplayAttrType.NAME);
-            var str2 = xxx1.GetDisplayAttributeInfo(DisplayAttrType.DESC);
-            var str3 = xxx1.GetDisplayAttributeInfo(DisplayAttrType.DISPLAY);
-            var str4 = xxx1.GetDisplayAttributeInfo(DisplayAttrType.REGION);
+            var str2 = xxx1.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
+            var str3 = xxx1.GetDisplayAttributeInfo(DisplayAttrType.PROMPT);
+            var str4 = xxx1.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME);
             LogUtil.AddLog($"111) {str1} / {str2} / {str3} / {str4}");
 
             str1 = xxx2.GetDisplayAttributeInfo(DisplayAttrType.NAME);
-            str2 = xxx2.GetDisplayAttributeInfo(DisplayAttrType.DESC);
-            str3 = xxx2.GetDisplayAttributeInfo(DisplayAttrType.DISPLAY);
-            str4 = xxx2.GetDisplayAttributeInfo(DisplayAttrType.REGION);
+            str2 = xxx2.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION);
+            str3 = xxx2.GetDisplayAttributeInfo(DisplayAttrType.PROMPT);
+            str4 = xxx2.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME);
             LogUtil.AddLog($"222) {str1} / {str2} / {str3} / {str4}");
 
             Console.WriteLine($"aWnd Ret = {Application.Current.Windows.Count}");
             for (int i = 0; i < 30; i++)
             {
-                ToastAsync($"ToastAsync Test ---> {i}", NotiLevel.NOTICE);
-                Overlay?.ToastAsync($"Overlay.ToastAsync Test ---> {i}", NotiLevel.NOTICE);
+                ToastAsync($"ToastAsync Test ---> {i}", NotiLevel.NORMAL);
+                Overlay?.ToastAsync($"Overlay.ToastAsync Test ---> {i}", NotiLevel.NORMAL);
             }
         }
 

@@ -96,7 +96,7 @@ namespace NorveVio
                     {
                         // Sorted by the type's display caption, the text the user sees, not by the
                         // enum value.
-                        tmpData = tmpData.OrderBy(i => i.Payload.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.Caption));
+                        tmpData = tmpData.OrderBy(i => i.Payload.IspCommType.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
                         // The source list holds only real types. IspCommTypeList below holds the
                         // dummy plus the same types. When no type is found, neither list is
@@ -126,7 +126,7 @@ namespace NorveVio
                     tmpData = tmpData?.DistinctBy(i => i.Payload.ProtocolType);
                     if (tmpData.IsNullOrEmpty() is false)
                     {
-                        tmpData = tmpData.OrderBy(i => i.Payload.ProtocolType.GetDisplayAttributeInfo(DisplayAttrType.Caption));
+                        tmpData = tmpData.OrderBy(i => i.Payload.ProtocolType.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
                         // The source list excludes the dummy. ProtocolTypeList below is the dummy
                         // plus the same sorted items. When empty, both keep their previous
@@ -205,9 +205,9 @@ namespace NorveVio
                     // CommonCodeByRemoteUnitRemarkList, not a copy.
                     QueryFilterByRemoteUnitVM.RemoteUnitRemarkTypeListSource = CommonCodeByRemoteUnitRemarkList;
 
-                    // The dummy uses MstType.NotSelected and CommonIndex.NotSelected, so it can be
+                    // The dummy uses MstType.직접입력 and CommonIndex.NONE, so it can be
                     // told apart from a real common code by its fields as well as by IsDummy.
-                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.NotSelected, MstIndex = CommonIndex.NotSelected, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
+                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
                     QueryFilterByRemoteUnitVM.RemoteUnitRemarkTypeList.Clear();
                     QueryFilterByRemoteUnitVM.RemoteUnitRemarkTypeList.Add(addElements);
                     // When there are no remark codes, the list still holds the dummy and the
@@ -297,7 +297,7 @@ namespace NorveVio
                     // Each code list below follows one pattern: clear, add the dummy at index 0,
                     // append the codes if any, then select index 0. The result is never empty, and
                     // the selection always ends on the dummy.
-                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.NotSelected, MstIndex = CommonIndex.NotSelected, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
+                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
                     QueryFilterByMeterUnitVM.MeterUnitTypeList.Clear();
                     QueryFilterByMeterUnitVM.MeterUnitTypeList.Add(addElements);
 
@@ -311,7 +311,7 @@ namespace NorveVio
 
                 // 계량기구분 리스트
                 {
-                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.NotSelected, MstIndex = CommonIndex.NotSelected, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
+                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
                     QueryFilterByMeterUnitVM.MeterCategoryList.Clear();
                     QueryFilterByMeterUnitVM.MeterCategoryList.Add(addElements);
 
@@ -338,7 +338,7 @@ namespace NorveVio
 
                 // 계량기 교정 리스트
                 {
-                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.NotSelected, MstIndex = CommonIndex.NotSelected, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
+                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
                     QueryFilterByMeterUnitVM.FaucetStatusList.Clear();
                     QueryFilterByMeterUnitVM.FaucetStatusList.Add(addElements);
                     // FaucetStatusList is filled from the calibration code list.
@@ -352,7 +352,7 @@ namespace NorveVio
 
                 // 계량기업종 리스트
                 {
-                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.NotSelected, MstIndex = CommonIndex.NotSelected, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
+                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
                     QueryFilterByMeterUnitVM.BusinessSectorList.Clear();
                     QueryFilterByMeterUnitVM.BusinessSectorList.Add(addElements);
                     var tmpData = CommonCodeByBusinessSectorCodeList;

@@ -83,7 +83,7 @@ namespace NorveVio
             {
                 // Only the message is logged. The type name goes into the returned result alone.
                 errLog = err.Message;
-                LogUtil.AddLog(errLog, LogType.Error, LogSrcType.SmartMeteringSystem_UiThread, toFile: true);
+                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, toFile: true);
 
                 // Failures are returned, not thrown. The text is the exception type and message
                 // joined by a CRLF, for example "System.NullReferenceException\r\nObject reference
@@ -124,7 +124,7 @@ namespace NorveVio
             catch (Exception err)
             {
                 errLog = err.Message;
-                LogUtil.AddLog(errLog, LogType.Error, LogSrcType.SmartMeteringSystem_UiThread, toFile: true);
+                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, toFile: true);
 
                 var newResult = new RunResult(false, $"{err.GetType().ToString()}\r\n{err.Message}")
                 {
@@ -160,7 +160,7 @@ namespace NorveVio
             catch (Exception err)
             {
                 errLog = err.Message;
-                LogUtil.AddLog(errLog, LogType.Error, LogSrcType.SmartMeteringSystem_UiThread, toFile: true);
+                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, toFile: true);
 
                 var newResult = new RunResult(false, $"{err.GetType().ToString()}\r\n{err.Message}")
                 {
@@ -255,12 +255,12 @@ namespace NorveVio
                 this.QueryFilterByInstallStatusDetailVM.SelectedRemoteUnitRemarkType = this.QueryFilterByInstallStatusDetailVM.RemoteUnitRemarkTypeList.FirstOrDefault();
 
                 //바인딩할 조회조건GroupType설정
-                this.QueryFilterByInstallStatusDetailVM.QueryFilterGroup = QueryFilterGroupType.Suyongga |
-                                                                       QueryFilterGroupType.RemoteUnitBasic |
-                                                                       QueryFilterGroupType.RemoteUnitWorker |
-                                                                       QueryFilterGroupType.RemoteUnitRemark |
-                                                                       QueryFilterGroupType.SiteDate |
-                                                                       QueryFilterGroupType.Options;
+                this.QueryFilterByInstallStatusDetailVM.QueryFilterGroup = QueryFilterGroupType.수용가 |
+                                                                       QueryFilterGroupType.원격단말기 |
+                                                                       QueryFilterGroupType.원격단말기 |
+                                                                       QueryFilterGroupType.원격단말기 |
+                                                                       QueryFilterGroupType.DATETIME_BEGIN_END |
+                                                                       QueryFilterGroupType.NONE;
 
                
 
@@ -272,7 +272,7 @@ namespace NorveVio
             catch (Exception err)
             {
                 errLog = err.Message;
-                LogUtil.AddLog(errLog, LogType.Error, LogSrcType.SmartMeteringSystem_UiThread, toFile: true);
+                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, toFile: true);
 
                 var newResult = new RunResult(false, $"{err.GetType().ToString()}\r\n{err.Message}")
                 {
@@ -358,9 +358,9 @@ namespace NorveVio
                 this.QueryFilterByAsCompanyStatusOnRemoteUnitVM.SelectedRemoteUnitRemarkType = this.QueryFilterByAsCompanyStatusOnRemoteUnitVM.RemoteUnitRemarkTypeList.FirstOrDefault();
 
                 //바인딩할 조회조건GroupType설정
-                this.QueryFilterByAsCompanyStatusOnRemoteUnitVM.QueryFilterGroup = QueryFilterGroupType.RemoteUnitBasic |
-                                                                       QueryFilterGroupType.RemoteUnitRemark |
-                                                                       QueryFilterGroupType.ByPeriodSet;
+                this.QueryFilterByAsCompanyStatusOnRemoteUnitVM.QueryFilterGroup = QueryFilterGroupType.원격단말기 |
+                                                                       QueryFilterGroupType.원격단말기 |
+                                                                       QueryFilterGroupType.DATETIME_BEGIN_END;
 
                 // The group flags leave out the customer group, although the customer lists were
                 // still copied above.
@@ -370,7 +370,7 @@ namespace NorveVio
             catch (Exception err)
             {
                 errLog = err.Message;
-                LogUtil.AddLog(errLog, LogType.Error, LogSrcType.SmartMeteringSystem_UiThread, toFile: true);
+                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, toFile: true);
 
                 var newResult = new RunResult(false, $"{err.GetType().ToString()}\r\n{err.Message}")
                 {
@@ -454,10 +454,10 @@ namespace NorveVio
                 this.QueryFilterByAsCompanyStatusOnMeterUnitVM.SelectedRemoteUnitRemarkType = this.QueryFilterByAsCompanyStatusOnMeterUnitVM.RemoteUnitRemarkTypeList.FirstOrDefault();
 
                 //바인딩할 조회조건GroupType설정
-                this.QueryFilterByAsCompanyStatusOnMeterUnitVM.QueryFilterGroup = QueryFilterGroupType.Suyongga |
-                                                                       QueryFilterGroupType.RemoteUnitBasic |
-                                                                       QueryFilterGroupType.RemoteUnitRemark |
-                                                                       QueryFilterGroupType.ByPeriodSet;
+                this.QueryFilterByAsCompanyStatusOnMeterUnitVM.QueryFilterGroup = QueryFilterGroupType.수용가 |
+                                                                       QueryFilterGroupType.원격단말기 |
+                                                                       QueryFilterGroupType.원격단말기 |
+                                                                       QueryFilterGroupType.DATETIME_BEGIN_END;
 
                 // The flags here are customer, remote unit basics, remark and period set.
                 return (result);
@@ -466,7 +466,7 @@ namespace NorveVio
             catch (Exception err)
             {
                 errLog = err.Message;
-                LogUtil.AddLog(errLog, LogType.Error, LogSrcType.SmartMeteringSystem_UiThread, toFile: true);
+                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, toFile: true);
 
                 var newResult = new RunResult(false, $"{err.GetType().ToString()}\r\n{err.Message}")
                 {

@@ -166,7 +166,7 @@ public partial class ViewModelMain
             // Only the exception message is logged. The returned message also carries the
             // exception type name on its own line.
             errorLog = ex.Message;
-            LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.WPF);
+            LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
             return new RunResult(false, $"{ex.GetType().ToString()}\r\n{ex.Message}", null)
             { ErrorLog = errorLog };
         }

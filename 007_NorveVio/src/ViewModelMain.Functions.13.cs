@@ -185,7 +185,7 @@ namespace NorveVio
                 // Only the message is logged. The returned text also carries the exception type,
                 // separated by CRLF.
                 errorLog = ex.Message;
-                LogUtil.AddLog(errorLog, LogType.Exception, LogSrcType.Client, true);
+                LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
                 // A failure is reported through the result instead of being rethrown, so callers
                 // must check it.
                 return new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = errorLog };
@@ -224,7 +224,7 @@ namespace NorveVio
                 // Same error path as the meter-work refresh: the message is logged and a failed
                 // result is returned.
                 errorLog = ex.Message;
-                LogUtil.AddLog(errorLog, LogType.Exception, LogSrcType.Client, true);
+                LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
                 return new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = errorLog };
             }
         }

@@ -210,7 +210,7 @@ public sealed partial class ViewModelMain
             }
             else
             {
-                LogUtil.AddLog("Load UI Text OK! " + Instance.CurLangSet + " -> " + langCode, LogType.Info);
+                LogUtil.AddLog("Load UI Text OK! " + Instance.CurLangSet + " -> " + langCode, LogType.INFO);
                 // The text is assigned before CurLangSet, so CurLangSet only ever names a language
                 // whose text has already loaded.
                 UiLangVM = uiTextDto;

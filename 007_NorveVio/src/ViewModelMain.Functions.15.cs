@@ -16,7 +16,7 @@ namespace NorveVio
         /// </summary>
         private void OnNoticeMessagesItemsLoaded(object sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {NoticeMessagesVM.SelectionMode} /  ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG, LogSrcType.APP, true);
+            LogUtil.AddLog($"ItemsLoaded / {NoticeMessagesVM.SelectionMode} /  ThreadId={System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground={System.Threading.Thread.CurrentThread.IsBackground}", LogType.DEBUG, LogSrcType.PC, true);
 
             // This null check comes after the log line above has already read
             // NoticeMessagesVM.SelectionMode.
@@ -41,7 +41,7 @@ namespace NorveVio
         /// </summary>
         private void OnNoticeMessagesItemSelectionChanged(object sender, ItemsControlViewModel<QueryFilterByDateTimeBeginEndWithSystemNoticeDtoViewModel, SystemMessageItemViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {NoticeMessagesVM.SelectionMode} / {e.Items.Count()}", LogType.DEBUG, LogSrcType.APP, true);
+            LogUtil.AddLog($"ItemSelectionChanged / {NoticeMessagesVM.SelectionMode} / {e.Items.Count()}", LogType.DEBUG, LogSrcType.PC, true);
 
             // Only the first item of the event is used; an event carrying no items changes neither
             // PaginationInfo nor NoticeMessageSelected.
@@ -58,7 +58,7 @@ namespace NorveVio
         /// </summary>
         private void OnNoticeMessagesItemCheckedChanged(object sender, ItemsControlViewModel<QueryFilterByDateTimeBeginEndWithSystemNoticeDtoViewModel, SystemMessageItemViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()}", LogType.DEBUG, LogSrcType.APP, true);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()}", LogType.DEBUG, LogSrcType.PC, true);
 
             // Rebuilds the summary from every checked item, not only the items in this event, so
             // it always reflects the full checked set.
@@ -69,7 +69,7 @@ namespace NorveVio
         /// </summary>
         private void OnNoticeMessagesSelectedCellCollectionChanged(object sender, ItemsControlViewModel<QueryFilterByDateTimeBeginEndWithSystemNoticeDtoViewModel, SystemMessageItemViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {NoticeMessagesVM.SelectionMode} / {e.Cells.Count()}", LogType.DEBUG, LogSrcType.APP, true);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {NoticeMessagesVM.SelectionMode} / {e.Cells.Count()}", LogType.DEBUG, LogSrcType.PC, true);
         }
 
         // DataGrid 컬럼 필터 출력용 함수
@@ -135,7 +135,7 @@ namespace NorveVio
             var selItemsCount = DataGridColumnFilterListVM.Items.Where(i => i.IsSelected).Count();
             var notSelItemsCount = DataGridColumnFilterListVM.Items.Where(i => !i.IsSelected).Count();
 
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}", LogType.DEBUG, LogSrcType.APP, true);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}", LogType.DEBUG, LogSrcType.PC, true);
 
             DataGridColumnFilterListVM.PaginationInfo = DataGridColumnFilterListVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint();
         }

@@ -79,11 +79,11 @@ namespace NorveVio
 				// Every category starts enabled.
 				var categoryList = new List<ManagementCategoryFilterViewModel>()
 				{
-					new(ManagementCategoryFillter.Time, true),
-					new(ManagementCategoryFillter.Data, true),
-					new(ManagementCategoryFillter.Target, true),
-					new(ManagementCategoryFillter.MessageType, true),
-					new(ManagementCategoryFillter.Result, true),
+					new(ManagementCategoryFillter.ByProgress, true),
+					new(ManagementCategoryFillter.ByProtocol, true),
+					new(ManagementCategoryFillter.ByProject, true),
+					new(ManagementCategoryFillter.ByCommunicationType, true),
+					new(ManagementCategoryFillter.ByProjectStatus, true),
 				};
 
 				// A passed-in view model is used as is, so categoryList and the TargetFilterVM

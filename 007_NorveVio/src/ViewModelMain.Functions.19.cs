@@ -44,7 +44,7 @@ namespace NorveVio
                 AuthorityItemInfo? authorityItem = AppConfig.UserInfo?.AuthorityItemInfo;
                 if (authorityItem is null)
                 {
-                    LogUtil.AddLog($"UserInfo.AuthorityItemInfo is null", LogType.Fatal);
+                    LogUtil.AddLog($"UserInfo.AuthorityItemInfo is null", LogType.FATAL);
                     // This throw is caught by the method's own catch block, so the caller sees no
                     // exception; it only ends up with empty menus and a Fatal log entry.
                     throw new ArgumentNullException($"AppConfig.UserInfo.AuthorityItemInfo is NULL");
@@ -79,8 +79,8 @@ namespace NorveVio
                         // The GroupName display attribute names the group an item belongs to;
                         // later, items are attached to a group whose MenuGroupID.ToString() equals
                         // this text.
-                        string funcName = item.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.GroupName);
-                        string prompt = item.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.Prompt);
+                        string funcName = item.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.GROUPNAME);
+                        string prompt = item.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.PROMPT);
                         // Entries whose prompt does not start with one of the three prefixes are
                         // skipped silently and never appear in any menu list.
                         if (prompt.StartsWith("GROUP_MENU") || prompt.StartsWith("TOTAL_MENU") || prompt.StartsWith("MENU"))
@@ -114,7 +114,7 @@ namespace NorveVio
 
                             // The Name attribute is required for every accepted entry; a blank
                             // name throws and stops the build the same way as a malformed prompt.
-                            string name = item.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.Name);
+                            string name = item.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.NAME);
                             // The GROUP_MENU check has to come before the MENU check, because a
                             // prompt starting with "GROUP_MENU" would not match "MENU", but the
                             // three branches are still written as an exclusive chain.
@@ -131,12 +131,12 @@ namespace NorveVio
                                 IsConfigurationMenu = name == "환경설정" ? true : false;
                                 // Admin sees every group regardless of the prompt's access
                                 // segments.
-                                if (userAuthTarget == AuthorityTarget.Admin) // 관리자
+                                if (userAuthTarget == AuthorityTarget.개발사) // 관리자
                                 {
                                     groupVM = new BaseFunctionMenuItemGroupViewModel<MenuType>(item, false, false, IsConfigurationMenu, this);
                                     AllMenuGroupList.Add(groupVM);
                                 }
-                                else if (userAuthTarget == AuthorityTarget.Customer) // 고객사
+                                else if (userAuthTarget == AuthorityTarget.고객사) // 고객사
                                 {
                                     // For customer users, a group is visible only if its group
                                     // segment is "ALL" or "고객사"; entries for "업체" are never shown
@@ -145,7 +145,7 @@ namespace NorveVio
                                     {
                                         // SuperAdmin sees every entry that passed the group check,
                                         // whatever the level segment says.
-                                        if (userAuthType == AuthorityType.SuperAdmin)
+                                        if (userAuthType == AuthorityType.슈퍼관리자)
                                         {
                                             groupVM = new BaseFunctionMenuItemGroupViewModel<MenuType>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupList.Add(groupVM);
@@ -155,7 +155,7 @@ namespace NorveVio
                                             groupVM = new BaseFunctionMenuItemGroupViewModel<MenuType>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupList.Add(groupVM);
                                         }
-                                        else if (userAuthType == AuthorityType.Master)
+                                        else if (userAuthType == AuthorityType.관리자)
                                         {
                                             // The "ALL" test here repeats the branch above and
                                             // never decides the result at this point.
@@ -165,7 +165,7 @@ namespace NorveVio
                                                 AllMenuGroupList.Add(groupVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.Supporter)
+                                        else if (userAuthType == AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -173,7 +173,7 @@ namespace NorveVio
                                                 AllMenuGroupList.Add(groupVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.User)
+                                        else if (userAuthType == AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -183,13 +183,13 @@ namespace NorveVio
                                         }
                                     }
                                 }
-                                else if (userAuthTarget == AuthorityTarget.Business) // 업체
+                                else if (userAuthTarget == AuthorityTarget.업체) // 업체
                                 {
                                     // The Business branch repeats the Customer rules, except that
                                     // the group segment has to be "ALL" or "업체".
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "업체")
                                     {
-                                        if (userAuthType == AuthorityType.SuperAdmin)
+                                        if (userAuthType == AuthorityType.슈퍼관리자)
                                         {
                                             groupVM = new BaseFunctionMenuItemGroupViewModel<MenuType>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupList.Add(groupVM);
@@ -199,7 +199,7 @@ namespace NorveVio
                                             groupVM = new BaseFunctionMenuItemGroupViewModel<MenuType>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupList.Add(groupVM);
                                         }
-                                        else if (userAuthType == AuthorityType.Master)
+                                        else if (userAuthType == AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -207,7 +207,7 @@ namespace NorveVio
                                                 AllMenuGroupList.Add(groupVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.Supporter)
+                                        else if (userAuthType == AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -215,7 +215,7 @@ namespace NorveVio
                                                 AllMenuGroupList.Add(groupVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.User)
+                                        else if (userAuthType == AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -237,16 +237,16 @@ namespace NorveVio
                                 // groups. An item only shows if its own prompt passes the checks
                                 // and its group is also kept, because grouping attaches items to
                                 // the groups in AllMenuGroupList.
-                                if (userAuthTarget == AuthorityTarget.Admin) // 관리자
+                                if (userAuthTarget == AuthorityTarget.개발사) // 관리자
                                 {
                                     accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                     AllMenuList.Add(accessVM);
                                 }
-                                else if (userAuthTarget == AuthorityTarget.Customer) // 고객사
+                                else if (userAuthTarget == AuthorityTarget.고객사) // 고객사
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "고객사")
                                     {
-                                        if (userAuthType == AuthorityType.SuperAdmin)
+                                        if (userAuthType == AuthorityType.슈퍼관리자)
                                         {
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
@@ -256,7 +256,7 @@ namespace NorveVio
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
                                         }
-                                        else if (userAuthType == AuthorityType.Master)
+                                        else if (userAuthType == AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -264,7 +264,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.Supporter)
+                                        else if (userAuthType == AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -272,7 +272,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.User)
+                                        else if (userAuthType == AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -282,11 +282,11 @@ namespace NorveVio
                                         }
                                     }
                                 }
-                                else if (userAuthTarget == AuthorityTarget.Business) // 업체
+                                else if (userAuthTarget == AuthorityTarget.업체) // 업체
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "업체")
                                     {
-                                        if (userAuthType == AuthorityType.SuperAdmin)
+                                        if (userAuthType == AuthorityType.슈퍼관리자)
                                         {
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
@@ -296,7 +296,7 @@ namespace NorveVio
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
                                         }
-                                        else if (userAuthType == AuthorityType.Master)
+                                        else if (userAuthType == AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -304,7 +304,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.Supporter)
+                                        else if (userAuthType == AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -312,7 +312,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.User)
+                                        else if (userAuthType == AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -330,16 +330,16 @@ namespace NorveVio
                                     throw new Exception($"MenuType={item} Name is empty");
                                 }
 
-                                if (userAuthTarget == AuthorityTarget.Admin) // 관리자
+                                if (userAuthTarget == AuthorityTarget.개발사) // 관리자
                                 {
                                     accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                     AllMenuList.Add(accessVM);
                                 }
-                                else if (userAuthTarget == AuthorityTarget.Customer) // 고객사
+                                else if (userAuthTarget == AuthorityTarget.고객사) // 고객사
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "고객사")
                                     {
-                                        if (userAuthType == AuthorityType.SuperAdmin)
+                                        if (userAuthType == AuthorityType.슈퍼관리자)
                                         {
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
@@ -349,7 +349,7 @@ namespace NorveVio
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
                                         }
-                                        else if (userAuthType == AuthorityType.Master)
+                                        else if (userAuthType == AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -357,7 +357,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.Supporter)
+                                        else if (userAuthType == AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -365,7 +365,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.User)
+                                        else if (userAuthType == AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -375,11 +375,11 @@ namespace NorveVio
                                         }
                                     }
                                 }
-                                else if (userAuthTarget == AuthorityTarget.Business) // 업체
+                                else if (userAuthTarget == AuthorityTarget.업체) // 업체
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "업체")
                                     {
-                                        if (userAuthType == AuthorityType.SuperAdmin)
+                                        if (userAuthType == AuthorityType.슈퍼관리자)
                                         {
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
@@ -389,7 +389,7 @@ namespace NorveVio
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
                                         }
-                                        else if (userAuthType == AuthorityType.Master)
+                                        else if (userAuthType == AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -397,7 +397,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.Supporter)
+                                        else if (userAuthType == AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -405,7 +405,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.User)
+                                        else if (userAuthType == AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -428,8 +428,8 @@ namespace NorveVio
                     IEnumerable<MenuTypeMobile> menuTypeList = Enum.GetValues<MenuTypeMobile>();
                     foreach (var item in menuTypeList)
                     {
-                        string funcName = item.GetDisplayAttributeInfo<MenuTypeMobile>(DisplayAttrType.GroupName);
-                        string prompt = item.GetDisplayAttributeInfo<MenuTypeMobile>(DisplayAttrType.Prompt);
+                        string funcName = item.GetDisplayAttributeInfo<MenuTypeMobile>(DisplayAttrType.GROUPNAME);
+                        string prompt = item.GetDisplayAttributeInfo<MenuTypeMobile>(DisplayAttrType.PROMPT);
                         // As on desktop, a mobile entry without one of the three prefixes is
                         // skipped without any error.
                         if (prompt.StartsWith("GROUP_MENU") || prompt.StartsWith("TOTAL_MENU") || prompt.StartsWith("MENU"))
@@ -455,7 +455,7 @@ namespace NorveVio
                                 throw new Exception($"MenuType={item} PROMPT is empty");
                             }
 
-                            string name = item.GetDisplayAttributeInfo<MenuTypeMobile>(DisplayAttrType.Name);
+                            string name = item.GetDisplayAttributeInfo<MenuTypeMobile>(DisplayAttrType.NAME);
                             if (prompt.StartsWith("GROUP_MENU"))
                             {
                                 if (string.IsNullOrWhiteSpace(name))
@@ -466,19 +466,19 @@ namespace NorveVio
                                 // The configuration flag is decided by the same literal name on
                                 // mobile as on desktop.
                                 IsConfigurationMenu = name == "환경설정" ? true : false;
-                                if (userAuthTarget == AuthorityTarget.Admin) // 관리자
+                                if (userAuthTarget == AuthorityTarget.개발사) // 관리자
                                 {
                                     groupByMobileVM = new BaseFunctionMenuItemGroupViewModel<MenuTypeMobile>(item, false, false, IsConfigurationMenu, this);
                                     AllMenuGroupByMobileList.Add(groupByMobileVM);
                                 }
-                                else if (userAuthTarget == AuthorityTarget.Customer) // 고객사
+                                else if (userAuthTarget == AuthorityTarget.고객사) // 고객사
                                 {
                                     // Mobile groups use the same target and level gates as desktop
                                     // groups, so a change to one chain has to be made in all
                                     // twelve chains to keep desktop and mobile consistent.
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "고객사")
                                     {
-                                        if (userAuthType == AuthorityType.SuperAdmin)
+                                        if (userAuthType == AuthorityType.슈퍼관리자)
                                         {
                                             groupByMobileVM = new BaseFunctionMenuItemGroupViewModel<MenuTypeMobile>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupByMobileList.Add(groupByMobileVM);
@@ -488,7 +488,7 @@ namespace NorveVio
                                             groupByMobileVM = new BaseFunctionMenuItemGroupViewModel<MenuTypeMobile>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupByMobileList.Add(groupByMobileVM);
                                         }
-                                        else if (userAuthType == AuthorityType.Master)
+                                        else if (userAuthType == AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -496,7 +496,7 @@ namespace NorveVio
                                                 AllMenuGroupByMobileList.Add(groupByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.Supporter)
+                                        else if (userAuthType == AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -504,7 +504,7 @@ namespace NorveVio
                                                 AllMenuGroupByMobileList.Add(groupByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.User)
+                                        else if (userAuthType == AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -514,11 +514,11 @@ namespace NorveVio
                                         }
                                     }
                                 }
-                                else if (userAuthTarget == AuthorityTarget.Business) // 업체
+                                else if (userAuthTarget == AuthorityTarget.업체) // 업체
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "업체")
                                     {
-                                        if (userAuthType == AuthorityType.SuperAdmin)
+                                        if (userAuthType == AuthorityType.슈퍼관리자)
                                         {
                                             groupByMobileVM = new BaseFunctionMenuItemGroupViewModel<MenuTypeMobile>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupByMobileList.Add(groupByMobileVM);
@@ -528,7 +528,7 @@ namespace NorveVio
                                             groupByMobileVM = new BaseFunctionMenuItemGroupViewModel<MenuTypeMobile>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupByMobileList.Add(groupByMobileVM);
                                         }
-                                        else if (userAuthType == AuthorityType.Master)
+                                        else if (userAuthType == AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -536,7 +536,7 @@ namespace NorveVio
                                                 AllMenuGroupByMobileList.Add(groupByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.Supporter)
+                                        else if (userAuthType == AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -544,7 +544,7 @@ namespace NorveVio
                                                 AllMenuGroupByMobileList.Add(groupByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.User)
+                                        else if (userAuthType == AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -562,16 +562,16 @@ namespace NorveVio
                                     throw new Exception($"MenuType={item} Name is empty");
                                 }
 
-                                if (userAuthTarget == AuthorityTarget.Admin) // 관리자
+                                if (userAuthTarget == AuthorityTarget.개발사) // 관리자
                                 {
                                     accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                     AllMenuByMobileList.Add(accessByMobileVM);
                                 }
-                                else if (userAuthTarget == AuthorityTarget.Customer) // 고객사
+                                else if (userAuthTarget == AuthorityTarget.고객사) // 고객사
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "고객사")
                                     {
-                                        if (userAuthType == AuthorityType.SuperAdmin)
+                                        if (userAuthType == AuthorityType.슈퍼관리자)
                                         {
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
@@ -581,7 +581,7 @@ namespace NorveVio
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
                                         }
-                                        else if (userAuthType == AuthorityType.Master)
+                                        else if (userAuthType == AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -589,7 +589,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.Supporter)
+                                        else if (userAuthType == AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -597,7 +597,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.User)
+                                        else if (userAuthType == AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -607,11 +607,11 @@ namespace NorveVio
                                         }
                                     }
                                 }
-                                else if (userAuthTarget == AuthorityTarget.Business) // 업체
+                                else if (userAuthTarget == AuthorityTarget.업체) // 업체
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "업체")
                                     {
-                                        if (userAuthType == AuthorityType.SuperAdmin)
+                                        if (userAuthType == AuthorityType.슈퍼관리자)
                                         {
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
@@ -621,7 +621,7 @@ namespace NorveVio
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
                                         }
-                                        else if (userAuthType == AuthorityType.Master)
+                                        else if (userAuthType == AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -629,7 +629,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.Supporter)
+                                        else if (userAuthType == AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -637,7 +637,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.User)
+                                        else if (userAuthType == AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -655,16 +655,16 @@ namespace NorveVio
                                     throw new Exception($"MenuType={item} Name is empty");
                                 }
 
-                                if (userAuthTarget == AuthorityTarget.Admin) // 관리자
+                                if (userAuthTarget == AuthorityTarget.개발사) // 관리자
                                 {
                                     accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                     AllMenuByMobileList.Add(accessByMobileVM);
                                 }
-                                else if (userAuthTarget == AuthorityTarget.Customer) // 고객사
+                                else if (userAuthTarget == AuthorityTarget.고객사) // 고객사
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "고객사")
                                     {
-                                        if (userAuthType == AuthorityType.SuperAdmin)
+                                        if (userAuthType == AuthorityType.슈퍼관리자)
                                         {
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
@@ -674,7 +674,7 @@ namespace NorveVio
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
                                         }
-                                        else if (userAuthType == AuthorityType.Master)
+                                        else if (userAuthType == AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -682,7 +682,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.Supporter)
+                                        else if (userAuthType == AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -690,7 +690,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.User)
+                                        else if (userAuthType == AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -700,11 +700,11 @@ namespace NorveVio
                                         }
                                     }
                                 }
-                                else if (userAuthTarget == AuthorityTarget.Business) // 업체
+                                else if (userAuthTarget == AuthorityTarget.업체) // 업체
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "업체")
                                     {
-                                        if (userAuthType == AuthorityType.SuperAdmin)
+                                        if (userAuthType == AuthorityType.슈퍼관리자)
                                         {
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
@@ -714,7 +714,7 @@ namespace NorveVio
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
                                         }
-                                        else if (userAuthType == AuthorityType.Master)
+                                        else if (userAuthType == AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -722,7 +722,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.Supporter)
+                                        else if (userAuthType == AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -730,7 +730,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.User)
+                                        else if (userAuthType == AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -779,7 +779,7 @@ namespace NorveVio
                                 },
                                 new BaseFunctionMenuItemViewModel<MenuType>(MenuType.사업관리종합정보,true,true)
                                 {
-                                    QueryParameter = ProjectStatusOverviewTarget.Suyongga,
+                                    QueryParameter = ProjectStatusOverviewTarget.사업구분,
                                 }
                             }
                         };
@@ -973,7 +973,7 @@ namespace NorveVio
                     {
                         // Only the groups are cleared here; AllMenuList keeps all the
                         // role-filtered items, which are still saved to AppConfig below.
-                        LogUtil.AddLog($"Menu or Group Info is NULL or EMPTY", LogType.Fatal);
+                        LogUtil.AddLog($"Menu or Group Info is NULL or EMPTY", LogType.FATAL);
                         if (AllMenuGroupList.IsNullOrEmpty() == false)
                         {
                             AllMenuGroupList.Clear();
@@ -1027,7 +1027,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        LogUtil.AddLog($"Mobile Menu or Group Info is NULL or EMPTY", LogType.Fatal);
+                        LogUtil.AddLog($"Mobile Menu or Group Info is NULL or EMPTY", LogType.FATAL);
                         if (AllMenuGroupByMobileList.IsNullOrEmpty() == false)
                         {
                             AllMenuGroupByMobileList.Clear();
@@ -1054,7 +1054,7 @@ namespace NorveVio
                     .Select(i => new MenuItemInfo<MenuType>(i.MenuID)
                     {
                         MenuId = (int)i.MenuID,
-                        MenuName = i.MenuID.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.Name),
+                        MenuName = i.MenuID.GetDisplayAttributeInfo<MenuType>(DisplayAttrType.NAME),
                         IsUse = true
                     }
                     );
@@ -1063,7 +1063,7 @@ namespace NorveVio
                     .Select(i => new MenuItemInfo<MenuTypeMobile>(i.MenuID)
                     {
                         MenuId = (int)i.MenuID,
-                        MenuName = i.MenuID.GetDisplayAttributeInfo<MenuTypeMobile>(DisplayAttrType.Name),
+                        MenuName = i.MenuID.GetDisplayAttributeInfo<MenuTypeMobile>(DisplayAttrType.NAME),
                         IsUse = true
                     }
                     );
@@ -1080,7 +1080,7 @@ namespace NorveVio
             {
                 // Every exception ends here and is only logged as Fatal; nothing is rethrown, so
                 // the awaiting caller cannot tell whether the menus were built.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Fatal);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.FATAL);
             }
         }
     }

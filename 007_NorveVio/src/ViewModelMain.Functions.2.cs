@@ -523,7 +523,7 @@ namespace NorveVio
       // disabled default from above.
       if(string.IsNullOrWhiteSpace(currAuthKey))
       {
-        LogUtil.AddLog("AuthKey is NULL!", LanvoRix.LogType.Error, LanvoRix.LogSrcType.ClientViewModel);
+        LogUtil.AddLog("AuthKey is NULL!", LanvoRix.LogType.ERROR, LanvoRix.LogSrcType.PC);
         return;
       }
 
@@ -570,14 +570,14 @@ namespace NorveVio
         // click point get logged twice.
         quarelixMapVM.MapClickPointChanged += (sender, e) =>
         {
-          LogUtil.AddLog($"{e}", LogType.Debug, LanvoRix.LogSrcType.ClientViewModel);
+          LogUtil.AddLog($"{e}", LogType.DEBUG, LanvoRix.LogSrcType.PC);
         };
 
         return quarelixMapVM;
       }
       catch(Exception ex)
       {
-        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LanvoRix.LogSrcType.ClientViewModel);
+        LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LanvoRix.LogSrcType.PC);
         return null;
       }
     }

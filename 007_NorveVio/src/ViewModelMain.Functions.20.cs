@@ -57,7 +57,7 @@ namespace NorveVio
                     Title = Res.common_Notice,
                     IsPaginationEnabled = true,
                     GetItemDisplayNameDelegate = item => item.DisplayName,
-                    GetItemCategoryDelegate = item => item.MessageItem.Category.GetDisplayAttributeInfo(DisplayAttrType.Name),
+                    GetItemCategoryDelegate = item => item.MessageItem.Category.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                     PageQueryDelegate = DataQuerySystemNotice
                 };
 
@@ -93,8 +93,8 @@ namespace NorveVio
                             visible = item.MessageItem.Title.ToLower().Contains(searchKeyword)
                                    || item.MessageItem.Author.ToLower().Contains(searchKeyword)
                                    || item.MessageItem.Message.ToLower().Contains(searchKeyword)
-                                   || item.MessageItem.MessageLevel.GetDisplayAttributeInfo(DisplayAttrType.Name).ToLower().Contains(searchKeyword)
-                                   || item.MessageItem.Category.GetDisplayAttributeInfo(DisplayAttrType.Name).ToLower().Contains(searchKeyword);
+                                   || item.MessageItem.MessageLevel.GetDisplayAttributeInfo(DisplayAttrType.NAME).ToLower().Contains(searchKeyword)
+                                   || item.MessageItem.Category.GetDisplayAttributeInfo(DisplayAttrType.NAME).ToLower().Contains(searchKeyword);
                             
                         }
 
@@ -143,7 +143,7 @@ namespace NorveVio
                     LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()}");
                     // The pagination text shows the message levels of all checked rows, joined by
                     // ",".
-                    NoticeMessagesVM.PaginationInfo = NoticeMessagesVM.CheckedItems.Select(i => i.Payload.MessageItem.MessageLevel.GetDisplayAttributeInfo(DisplayAttrType.Name)).AggregatedPrint(false, ",", 1, "항목");
+                    NoticeMessagesVM.PaginationInfo = NoticeMessagesVM.CheckedItems.Select(i => i.Payload.MessageItem.MessageLevel.GetDisplayAttributeInfo(DisplayAttrType.NAME)).AggregatedPrint(false, ",", 1, "항목");
                 };
                 NoticeMessagesVM.SelectedCellCollectionChanged += (sender, e) =>
                 {
@@ -152,7 +152,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Repository);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion
@@ -178,7 +178,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Repository);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion
@@ -201,7 +201,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Repository);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }       
         #endregion
@@ -219,7 +219,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Repository);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
 
@@ -236,7 +236,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Repository);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
             }
         }
         #endregion

@@ -88,7 +88,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         runResult.ErrorLog = errorLog;
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.Main,
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC,
                             true, source: "RefreshUserListByDivision");
                     }
                 }
@@ -98,7 +98,7 @@ namespace NorveVio
                     // and the reason, one per line.
                     errorLog = $"{dataQueryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: " +
                         $"{runResult.ResultErrorCodeDisplay})" + $"\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.Main,
+                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC,
                         true, source: "RefreshUserListByDivision");
                     runResult.ErrorLog = errorLog;
                 }
@@ -107,7 +107,7 @@ namespace NorveVio
             catch (Exception ddd)
             {
                 errorLog = ddd.Message;
-                LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.Main,
+                LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC,
                     true, source: "RefreshUserListByDivision");
                 return new RunResult(false, $"{ddd.GetType()}\r\n{ddd.Message}")
                 { ErrorLog = errorLog };
@@ -128,7 +128,7 @@ namespace NorveVio
             }
             catch (Exception ddd)
             {
-                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.Exception, LogSrcType.Main,
+                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.ERROR, LogSrcType.PC,
                     true, "CreateSubPanelVM");
             }
         }
@@ -138,7 +138,7 @@ namespace NorveVio
             try
             {
                 var categoryFilterList = new List<ManagementCategoryFilterViewModel>() {
-                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.WaterMeterPjt),
+                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByMeterUnitCompany),
                     };
                 // The overall view is wired to whichever panel ends up in use, so it must follow
                 // initialization.
@@ -149,7 +149,7 @@ namespace NorveVio
             }
             catch (Exception ddd)
             {
-                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.Exception, LogSrcType.Main,
+                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.ERROR, LogSrcType.PC,
                     true, "CreateProjectProgressSidePanelVM");
             }
         }
@@ -159,10 +159,10 @@ namespace NorveVio
             try
             {
                 var categoryFilterList = new List<ManagementCategoryFilterViewModel>() {
-                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.District),
-                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.Water),
-                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.WaterCollection),
-                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.VulnerableClass),
+                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByProject),
+                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByCompany),
+                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByCommunicationType),
+                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByProtocol),
                     };
                 ProjectManagementSidePanelVM = projectManagementSidePanelVM ??
                     new ProjectManagementSidePanelViewModel(categoryFilterList, this);
@@ -174,7 +174,7 @@ namespace NorveVio
             }
             catch (Exception ddd)
             {
-                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.Exception, LogSrcType.Main,
+                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.ERROR, LogSrcType.PC,
                     true, "CreateProjectManagementSidePanelVM");
             }
         }
@@ -184,11 +184,11 @@ namespace NorveVio
             try
             {
                 var categoryFilterList = new List<ManagementCategoryFilterViewModel>() {
-                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.District),
-                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.Vulnerable1),
-                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.Vulnerable2),
-                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.Vulnerable3),
-                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.Water),
+                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByProject),
+                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByAdminArea),
+                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByMeterMan),
+                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByBlock),
+                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByCompany),
                     };
                 VulnerableClassManagementSidePanelVM = vulnerableClassManagementSidePanelVM ??
                     new VulnerableClassManagementSidePanelViewModel(categoryFilterList, this);
@@ -197,7 +197,7 @@ namespace NorveVio
             }
             catch (Exception ddd)
             {
-                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.Exception, LogSrcType.Main,
+                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.ERROR, LogSrcType.PC,
                     true, "CreateVulnerableClassManagementSidePanelVM");
             }
         }
@@ -207,8 +207,8 @@ namespace NorveVio
             try
             {
                 var categoryFilterList = new List<ManagementCategoryFilterViewModel>() {
-                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.Water),
-                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.WaterCollection),
+                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByCompany),
+                        new ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByCommunicationType),
                     };
                 // Only a newly built panel gets the customer tree as its target filter; a
                 // passed-in panel keeps its own.
@@ -222,7 +222,7 @@ namespace NorveVio
             }
             catch (Exception ddd)
             {
-                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.Exception, LogSrcType.Main,
+                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.ERROR, LogSrcType.PC,
                     true, "CreateRemoteUniitManagementSidePanelVM");
             }
         }
@@ -237,13 +237,13 @@ namespace NorveVio
                                 this)
                 {
                     GetItemDisplayNameDelegate = item => item.Title,
-                    GetItemCategoryDelegate = item => item.Category.GetDisplayAttributeInfo(DisplayAttrType.Name),
+                    GetItemCategoryDelegate = item => item.Category.GetDisplayAttributeInfo(DisplayAttrType.NAME),
                 };
                 SystemMessagesVM.InitiaizeVM("CreateSystemMessagesViewModel");
             }
             catch (Exception ddd)
             {
-                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.Exception, LogSrcType.Main,
+                LogUtil.AddLog($"{ddd.GetType()}\r\n{ddd.Message}\r\n{ddd.StackTrace}", LogType.ERROR, LogSrcType.PC,
                     true, "CreateSystemMessagesViewModel");
             }
         }

@@ -39,8 +39,8 @@ namespace NorveVio
                 // The query asks for both the RemoteUnit and RemoteUnitUser device types.
                 var queryResult = await ConfigDataQueryUserList(
                     deviceTypeList: new List<DeviceType> { 
-                        DeviceType.RemoteUnit, 
-                        DeviceType.RemoteUnitUser 
+                        DeviceType.단말기, 
+                        DeviceType.계량기_단말기 
                     });
                 result = queryResult.QueryResult;
 
@@ -168,7 +168,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errText))
                     {
                         result.ErrorLog = errText;
-                        LogUtil.AddLog(errText, LogType.Error);
+                        LogUtil.AddLog(errText, LogType.ERROR);
                     }
                 }
                 else
@@ -179,7 +179,7 @@ namespace NorveVio
                     errText = $@"{queryResult.ErrorLog}
 - {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})
 - {result.Reason}";
-                    LogUtil.AddLog(errText, LogType.Error);
+                    LogUtil.AddLog(errText, LogType.ERROR);
 
                     result.ErrorLog = errText;
                 }
@@ -189,7 +189,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 errText = ex.Message;
-                LogUtil.AddLog(errText, LogType.Error);
+                LogUtil.AddLog(errText, LogType.ERROR);
 
                 // The exception type and message are kept in the result. The log only records the
                 // message text.
@@ -216,8 +216,8 @@ namespace NorveVio
                 // The query asks for MeterUnit together with RemoteUnitUser.
                 var queryResult = await ConfigDataQueryUserList(
                     deviceTypeList: new List<DeviceType> { 
-                        DeviceType.MeterUnit, 
-                        DeviceType.RemoteUnitUser 
+                        DeviceType.계량기, 
+                        DeviceType.계량기_단말기 
                     });
                 result = queryResult.QueryResult;
 
@@ -325,7 +325,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errText))
                     {
                         result.ErrorLog = errText;
-                        LogUtil.AddLog(errText, LogType.Error);
+                        LogUtil.AddLog(errText, LogType.ERROR);
                     }
                 }
                 else
@@ -334,7 +334,7 @@ namespace NorveVio
                     errText = $@"{queryResult.ErrorLog}
 - {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})
 - {result.Reason}";
-                    LogUtil.AddLog(errText, LogType.Error);
+                    LogUtil.AddLog(errText, LogType.ERROR);
 
                     result.ErrorLog = errText;
                 }
@@ -344,7 +344,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 errText = ex.Message;
-                LogUtil.AddLog(errText, LogType.Error);
+                LogUtil.AddLog(errText, LogType.ERROR);
 
                 result = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}")
                 {

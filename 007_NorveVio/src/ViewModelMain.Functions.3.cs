@@ -204,7 +204,7 @@ namespace NorveVio
                 {
                     // The all-caliber type is passed so every size is reloaded, not just one
                     // caliber group.
-                    var result2 = await this.RefreshMeterCaliberInfo(MeterGuBigType.구경_ALL);
+                    var result2 = await this.RefreshMeterCaliberInfo(MeterGuBigType.전체);
                     if (result2.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
@@ -319,7 +319,7 @@ namespace NorveVio
                 {
                     // The undefined project type is passed here, apparently to ask for projects of
                     // any type.
-                    var result2 = await this.RefreshProjectInfo(ProjectType.미정의_ProjectType);
+                    var result2 = await this.RefreshProjectInfo(ProjectType.전체);
                     if (result2.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
@@ -336,7 +336,7 @@ namespace NorveVio
                 //사
                 {
                     // Companies of all five device types are loaded in a single call.
-                    var result2 = await this.RefreshCompanyInfo([DeviceType.MeterUnit, DeviceType.CommUnit, DeviceType.EndUnit, DeviceType.RemoteUnit, DeviceType.AmrServer]);
+                    var result2 = await this.RefreshCompanyInfo([DeviceType.계량기, DeviceType.계량기_단말기, DeviceType.미지정, DeviceType.단말기, DeviceType.운영SW]);
                     if (result2.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
@@ -434,7 +434,7 @@ namespace NorveVio
                 {
                     // Empty code string with the all-type flag requests the whole common-code
                     // table at once.
-                    var result2 = await this.RefreshCommonCode(CommonIndex.전체, "", CommonCodeInnerType.all);
+                    var result2 = await this.RefreshCommonCode(CommonIndex.ALL, "", CommonCodeInnerType.ALL);
                     if (result2.IsSuccess == false)
                     {
                         if (string.IsNullOrWhiteSpace(msgErrorLog))
@@ -578,9 +578,9 @@ namespace NorveVio
 
                     // Users limited to an office who are not all-access users see only their own
                     // division; other users see every division returned.
-                    if (this.AppConfig.AuthorityTarget == AuthorityTarget.사업소)
+                    if (this.AppConfig.AuthorityTarget == AuthorityTarget.고객사)
                     {
-                        if (this.AppConfig.AuthorityType != LanvoRix.AuthorityType.전체사용자)
+                        if (this.AppConfig.AuthorityType != LanvoRix.AuthorityType.ALL)
                         {
                             // If the user's division is not in the list, every tree below ends up
                             // empty, since the filter is applied before clearing.

@@ -51,7 +51,7 @@ public sealed partial class ViewModelMain
                 // error code and the reason, each on a new line.
                 result = $"{dataQueryResult.ErrorLog}"
                 + $"\r\n- {runResult.ResultCode}({common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                LogUtil.AddLog(result, LogType.Critical);
+                LogUtil.AddLog(result, LogType.FATAL);
                 runResult.ErrorLog = result;
             }
 
@@ -60,7 +60,7 @@ public sealed partial class ViewModelMain
         catch (Exception ex)
         {
             result = ex.Message;
-            LogUtil.AddLog(result, LogType.Critical);
+            LogUtil.AddLog(result, LogType.FATAL);
             // Exceptions are not rethrown. They come back as a failed RunResult with the type and
             // message, so callers only need to check IsSuccess.
             return new(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = result };
@@ -88,7 +88,7 @@ public sealed partial class ViewModelMain
             {
                 result = $"{dataQueryResult.ErrorLog}"
                 + $"\r\n- {runResult.ResultCode}({common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                LogUtil.AddLog(result, LogType.Critical);
+                LogUtil.AddLog(result, LogType.FATAL);
                 runResult.ErrorLog = result;
             }
 
@@ -97,7 +97,7 @@ public sealed partial class ViewModelMain
         catch (Exception ex)
         {
             result = ex.Message;
-            LogUtil.AddLog(result, LogType.Critical);
+            LogUtil.AddLog(result, LogType.FATAL);
             return new(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = result };
         }
     }
@@ -193,14 +193,14 @@ public sealed partial class ViewModelMain
                 if (string.IsNullOrWhiteSpace(runResultErrorLog) is false)
                 {
                     runResult.ErrorLog = runResultErrorLog;
-                    LogUtil.AddLog(runResultErrorLog, LogType.Critical);
+                    LogUtil.AddLog(runResultErrorLog, LogType.FATAL);
                 }
             }
             else
             {
                 runResultErrorLog = $"{dataQueryResult.ErrorLog}"
                 + $"\r\n- {runResult.ResultCode}({common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                LogUtil.AddLog(runResultErrorLog, LogType.Critical);
+                LogUtil.AddLog(runResultErrorLog, LogType.FATAL);
                 runResult.ErrorLog = runResultErrorLog;
             }
 
@@ -209,7 +209,7 @@ public sealed partial class ViewModelMain
         catch (Exception ex)
         {
             runResultErrorLog = ex.Message;
-            LogUtil.AddLog(runResultErrorLog, LogType.Critical);
+            LogUtil.AddLog(runResultErrorLog, LogType.FATAL);
             return new(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = runResultErrorLog };
         }
     }
@@ -223,7 +223,7 @@ public sealed partial class ViewModelMain
         string? runResultErrorLog = null;
         try
         {
-            var dataQueryResult = await FundamentalDataQueryBlockInfo(divisionId, BlockType.Block1);
+            var dataQueryResult = await FundamentalDataQueryBlockInfo(divisionId, BlockType.소블록);
             runResult = dataQueryResult.QueryResult;
 
             if (runResult.IsSuccess)
@@ -253,7 +253,7 @@ public sealed partial class ViewModelMain
                 // The sub-block query runs only after the top-level blocks came back non-empty.
                 // Its failure is logged but does not fail the whole refresh; blocks are still
                 // added, just with no children.
-                var dataQueryResultSSmallBlock = await FundamentalDataQueryBlockInfo(divisionId, BlockType.Block2);
+                var dataQueryResultSSmallBlock = await FundamentalDataQueryBlockInfo(divisionId, BlockType.소소블록);
                 if (dataQueryResultSSmallBlock.QueryResult.IsSuccess)
                 {
                     resultItemsBySSmallBlock = dataQueryResultSSmallBlock.ResultData;
@@ -270,7 +270,7 @@ public sealed partial class ViewModelMain
                     var sSmallBlockQueryResult = dataQueryResultSSmallBlock.QueryResult;
                     runResultErrorLog = $"{dataQueryResultSSmallBlock.ErrorLog}"
                     + $"\r\n- {sSmallBlockQueryResult.ResultCode}({common_ErrorCode}: {sSmallBlockQueryResult.ResultErrorCodeDisplay})\r\n- {sSmallBlockQueryResult.Reason}";
-                    LogUtil.AddLog(runResultErrorLog, LogType.Critical);
+                    LogUtil.AddLog(runResultErrorLog, LogType.FATAL);
                 }
 
                 //그룹핑 하여 사업소별로 추가
@@ -348,14 +348,14 @@ public sealed partial class ViewModelMain
                 if (string.IsNullOrWhiteSpace(runResultErrorLog) is false)
                 {
                     runResult.ErrorLog = runResultErrorLog;
-                    LogUtil.AddLog(runResultErrorLog, LogType.Critical);
+                    LogUtil.AddLog(runResultErrorLog, LogType.FATAL);
                 }
             }
             else
             {
                 runResultErrorLog = $"{dataQueryResult.ErrorLog}"
                 + $"\r\n- {runResult.ResultCode}({common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                LogUtil.AddLog(runResultErrorLog, LogType.Critical);
+                LogUtil.AddLog(runResultErrorLog, LogType.FATAL);
                 runResult.ErrorLog = runResultErrorLog;
             }
 
@@ -364,7 +364,7 @@ public sealed partial class ViewModelMain
         catch (Exception ex)
         {
             runResultErrorLog = ex.Message;
-            LogUtil.AddLog(runResultErrorLog, LogType.Critical);
+            LogUtil.AddLog(runResultErrorLog, LogType.FATAL);
             return new(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = runResultErrorLog };
         }
     }
@@ -446,14 +446,14 @@ public sealed partial class ViewModelMain
                 if (string.IsNullOrWhiteSpace(runResultErrorLog) is false)
                 {
                     runResult.ErrorLog = runResultErrorLog;
-                    LogUtil.AddLog(runResultErrorLog, LogType.Critical);
+                    LogUtil.AddLog(runResultErrorLog, LogType.FATAL);
                 }
             }
             else
             {
                 runResultErrorLog = $"{dataQueryResultSiGunGuCode.ErrorLog}"
                 + $"\r\n- {runResult.ResultCode}({common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                LogUtil.AddLog(runResultErrorLog, LogType.Critical);
+                LogUtil.AddLog(runResultErrorLog, LogType.FATAL);
                 runResult.ErrorLog = runResultErrorLog;
             }
 
@@ -462,7 +462,7 @@ public sealed partial class ViewModelMain
         catch (Exception ex)
         {
             runResultErrorLog = ex.Message;
-            LogUtil.AddLog(runResultErrorLog, LogType.Critical);
+            LogUtil.AddLog(runResultErrorLog, LogType.FATAL);
             return new(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = runResultErrorLog };
         }
     }

@@ -121,7 +121,7 @@ namespace NorveVio
                                         // view's sort descriptions are cleared below so that this
                                         // order is the one displayed.
                                         var distrListByAdmin = g
-                                            .Where(i => i.LocGovType == LocGovType.E_Level1_SiGunGu)
+                                            .Where(i => i.LocGovType == LocGovType.시군구코드)
                                             .OrderBy(i => i.LocGovName)
                                             .ToList();
 
@@ -157,7 +157,7 @@ namespace NorveVio
                                                     // LocGovCode. Entries whose parent is missing from
                                                     // the group are not shown.
                                                     var umd = g
-                                                        .Where(i => i.LocGovType == LocGovType.E_Level2_UpMyeonDong && i.UpLocGovCode == distr.Payload.LocGovCode)
+                                                        .Where(i => i.LocGovType == LocGovType.행정동코드 && i.UpLocGovCode == distr.Payload.LocGovCode)
                                                         .OrderBy(i => i.LocGovName)
                                                         .ToList();
 
@@ -207,7 +207,7 @@ namespace NorveVio
                                         // administrative tree. The two trees differ only at level
                                         // 2.
                                         var nmd = g
-                                            .Where(i => i.LocGovType == LocGovType.E_Level1_SiGunGu)
+                                            .Where(i => i.LocGovType == LocGovType.시군구코드)
                                             .OrderBy(i => i.LocGovName)
                                             .ToList();
 
@@ -233,7 +233,7 @@ namespace NorveVio
                                                     // while the administrative tree takes
                                                     // E_Level2_UpMyeonDong.
                                                     var dmd = g
-                                                        .Where(i => i.LocGovType == LocGovType.E_Level2_DmyeonDong && i.UpLocGovCode == distr.Payload.LocGovCode)
+                                                        .Where(i => i.LocGovType == LocGovType.법정동코드 && i.UpLocGovCode == distr.Payload.LocGovCode)
                                                         .OrderBy(i => i.LocGovName)
                                                         .ToList();
 
@@ -282,7 +282,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         runResult.ErrorLog = errorLog;
-                        LogUtil.AddLog(errorLog, LogType.E_ERROR);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                     }
 
                 }
@@ -291,7 +291,7 @@ namespace NorveVio
                     // Combines the query's own log, the result code with its display error code,
                     // and the reason into a three-line message.
                     errorLog = $"{dataQuery01.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.E_ERROR);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     runResult.ErrorLog = errorLog;
                 }
 
@@ -307,7 +307,7 @@ namespace NorveVio
                 // Exceptions are logged and returned as a failed RunResult, never rethrown, so
                 // callers only need to check IsSuccess.
                 errorLog = ex.Message;
-                LogUtil.AddLog(errorLog, LogType.E_ERROR);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
                 return new RunResult()
                 {
                     IsSuccess = false,
@@ -364,14 +364,14 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         runResult.ErrorLog = errorLog;
-                        LogUtil.AddLog(errorLog, LogType.E_ERROR);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                     }
 
                 }
                 else
                 {
                     errorLog = $"{dataQuery01.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.E_ERROR);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     runResult.ErrorLog = errorLog;
                 }
 
@@ -385,7 +385,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 errorLog = ex.Message;
-                LogUtil.AddLog(errorLog, LogType.E_ERROR);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
                 return new RunResult()
                 {
                     IsSuccess = false,

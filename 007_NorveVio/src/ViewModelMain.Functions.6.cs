@@ -99,8 +99,8 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 					#region 원격단말기 TreeView(2Depth: ProjectInfo[tlile] - Company[tlie]) 아이템을 위해
 					// Each tree only takes its own project kind, in both the Used and UnUsed
 					// states. Projects of any other type appear only in ProjectInfoList.
-					var projectInfoListByRemoteUnit = projectInfoVmList.Where(i => i.ProjectType == ProjectType.RemoteUnitUnUsed || i.ProjectType == ProjectType.RemoteUnitUsed);
-					var projectInfoListByMeterUnit = projectInfoVmList.Where(i => i.ProjectType == ProjectType.MeterUnitUnUsed || i.ProjectType == ProjectType.MeterUnitUsed);
+					var projectInfoListByRemoteUnit = projectInfoVmList.Where(i => i.ProjectType == ProjectType.원격단말_신규 || i.ProjectType == ProjectType.원격단말_유지보수);
+					var projectInfoListByMeterUnit = projectInfoVmList.Where(i => i.ProjectType == ProjectType.계량기_신규 || i.ProjectType == ProjectType.계량기_유지보수);
 
 
 					ProjectInfoListByRemoteUnit = projectInfoListByRemoteUnit;
@@ -227,7 +227,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 				// On a failed query errorLog is already set, so the mapping section below appends
 				// to it and the LOG region logs the combined text a second time.
 				errorLog = $"{projectInfoRr.ErrorLog}\r\n- {rr.ResultCode}({Localization.Res.common_ErrorCode}: {rr.ResultErrorCodeDisplay})\r\n- {rr.Reason}";
-				LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.Local);
+				LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 			}
 			#endregion
 			#region _RUN: 프로젝트-제조사 정보 조회
@@ -420,7 +420,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 			#region LOG
 			if (!string.IsNullOrWhiteSpace(errorLog))
 			{
-				LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.Local);
+				LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 				// rr may still be the query result when this runs. If
 				// FundamentalDataQueryProjectInfo returned a null QueryResult, the rr.IsSuccess
 				// check above would already have thrown into the catch.
@@ -434,7 +434,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 		catch (Exception ex)
 		{
 			errorLog = ex.Message;
-			LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.Local);
+			LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 			// The message is stored both as the result's reason text, together with the exception
 			// type, and in ErrorLog. errException is passed as null, so the exception object
 			// itself is not carried in the result.

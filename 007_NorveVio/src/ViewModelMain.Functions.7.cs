@@ -66,9 +66,9 @@ namespace NorveVio
                         AllCompanyList = companyList.DistinctBy(i => i.CompanyId).OrderBy(i => i.CompanyName).ToList();
 
                         //단말기 제조사 목록
-                        var manufacturerRemoteUnitList = AllCompanyList.Where(i => i.DeviceType == DeviceType.Unit || i.DeviceType == DeviceType.Meter_Unit);
+                        var manufacturerRemoteUnitList = AllCompanyList.Where(i => i.DeviceType == DeviceType.단말기 || i.DeviceType == DeviceType.계량기_단말기);
                         //계량기 제조사 목록
-                        var manufacturerMeterUnitList = AllCompanyList.Where(i => i.DeviceType == DeviceType.Meter || i.DeviceType == DeviceType.Meter_Unit);
+                        var manufacturerMeterUnitList = AllCompanyList.Where(i => i.DeviceType == DeviceType.계량기 || i.DeviceType == DeviceType.계량기_단말기);
 
                         // This is materialized before the tree pass. The local deferred query is
                         // still what the loops below filter on.

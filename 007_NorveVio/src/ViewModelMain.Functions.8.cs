@@ -103,7 +103,7 @@ namespace NorveVio
                                                     eachCompanyInfoByIspCommTypeOnly
                                                     , eachCompanyTypeInfoNode
                                                     , eachCompanyInfoByIspCommTypeOnly.IspCommType.GetDisplayAttributeInfo(
-                                                        DisplayAttrType.ShortName)
+                                                        DisplayAttrType.NAME)
                                                     , isAilasMode: false);
                                             // Every IspCommType here also went through the loop
                                             // above, so the key is normally present; the check
@@ -171,7 +171,7 @@ namespace NorveVio
                                                     .DistinctBy(i => i.ProtocolType)
                                                     .Select(i => new TreeViewItemByProtocolTypeInfoViewModel(i, eachCompanyTypeInfoNode
                                                         , i.ProtocolType.GetDisplayAttributeInfo(
-                                                            DisplayAttrType.ShortName)
+                                                            DisplayAttrType.NAME)
                                                             )).OrderBy(i => i.DisplayName).ToList();
                                         if (!childrenItemList.IsNullOrEmpty())
                                         {
@@ -203,7 +203,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         runResult.ErrorLog = errorLog;
-                        errorLog.AddLog(LogType.Error);
+                        errorLog.AddLog(LogType.ERROR);
                     }
                 }
                 else
@@ -213,7 +213,7 @@ namespace NorveVio
                     errorLog = $"{companyByTypeInfoResult.ErrorLog}\r\n"
                              + $"- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})"
                              + $"\r\n- {runResult.Reason}";
-                    errorLog.AddLog(LogType.Error);
+                    errorLog.AddLog(LogType.ERROR);
                     runResult.ErrorLog = errorLog;
                 }
                 return runResult;
@@ -221,7 +221,7 @@ namespace NorveVio
             catch (Exception exception)
             {
                 errorLog = exception.Message;
-                errorLog.AddLog(LogType.Error);
+                errorLog.AddLog(LogType.ERROR);
                 // Exceptions are not rethrown; callers get a failed RunResult that carries the
                 // exception type and message.
                 return new RunResult(false, $"{exception.GetType()}\r\n{exception.Message}")
@@ -267,7 +267,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         runResult.ErrorLog = errorLog;
-                        errorLog.AddLog(LogType.Error);
+                        errorLog.AddLog(LogType.ERROR);
                     }
                 }
                 else
@@ -275,7 +275,7 @@ namespace NorveVio
                     errorLog = $"{userListInfoResult.ErrorLog}\r\n"
                                + $"- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})"
                                + $"\r\n- {runResult.Reason}";
-                    errorLog.AddLog(LogType.Error);
+                    errorLog.AddLog(LogType.ERROR);
                     runResult.ErrorLog = errorLog;
                     // If the overall query fails, the per-division query is never run and
                     // UserInfoByDivisionList keeps its previous value.
@@ -348,7 +348,7 @@ namespace NorveVio
                                          + $"\r\n- {runResult.Reason}";
                         // This logging and the assignment below run whichever branch built
                         // errorLog.
-                        errorLog.AddLog(LogType.Error);
+                        errorLog.AddLog(LogType.ERROR);
                     runResult.ErrorLog = errorLog;
                     return runResult;
                 }
@@ -359,7 +359,7 @@ namespace NorveVio
             catch (Exception exception)
             {
                 errorLog = exception.Message;
-                errorLog.AddLog(LogType.Error);
+                errorLog.AddLog(LogType.ERROR);
                 return new RunResult(false, $"{exception.GetType()}\r\n{exception.Message}")
                         { ErrorLog = errorLog };
             }
@@ -402,7 +402,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         runResult.ErrorLog = errorLog;
-                        errorLog.AddLog(LogType.Error);
+                        errorLog.AddLog(LogType.ERROR);
                     }
                 }
                 else
@@ -410,7 +410,7 @@ namespace NorveVio
                     errorLog = $"{userListInfoResult.ErrorLog}\r\n"
                                + $"- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})"
                                + $"\r\n- {runResult.Reason}";
-                    errorLog.AddLog(LogType.Error);
+                    errorLog.AddLog(LogType.ERROR);
                     runResult.ErrorLog = errorLog;
                 }
                 return runResult;
@@ -418,7 +418,7 @@ namespace NorveVio
             catch (Exception exception)
             {
                 errorLog = exception.Message;
-                errorLog.AddLog(LogType.Error);
+                errorLog.AddLog(LogType.ERROR);
                 return new RunResult(false, $"{exception.GetType()}\r\n{exception.Message}")
                         { ErrorLog = errorLog };
             }

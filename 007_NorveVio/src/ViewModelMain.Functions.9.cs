@@ -22,7 +22,7 @@ namespace NorveVio
 
             try
             {
-                var deviceTypeFilterList = new List<DeviceType>() { DeviceType.검침단말기 };
+                var deviceTypeFilterList = new List<DeviceType>() { DeviceType.운영SW };
                 // Only users tied to the meter-terminal device type are requested; the two zero
                 // arguments and false are passed through as they stand.
                 var dataQueryResult = await this.ConfigDataQueryUserList(deviceTypeFilterList, 0, 0, false);
@@ -48,7 +48,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         runResult.ErrorLog = errorLog;
-                        LogUtil.AddLog(errorLog, LogType.Warn);
+                        LogUtil.AddLog(errorLog, LogType.WARN);
                     }
                 }
                 else
@@ -57,7 +57,7 @@ namespace NorveVio
                     // code and reason, one per line, and is stored on the returned result as well
                     // as logged.
                     errorLog = $"{dataQueryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Warn);
+                    LogUtil.AddLog(errorLog, LogType.WARN);
                     runResult.ErrorLog = errorLog;
                 }
                 return runResult;
@@ -65,7 +65,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 errorLog = ex.Message;
-                LogUtil.AddLog(errorLog, LogType.Warn);
+                LogUtil.AddLog(errorLog, LogType.WARN);
                 // Exceptions never escape; they become a failed RunResult whose message carries
                 // the exception type and text.
                 return new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = errorLog };
@@ -122,7 +122,7 @@ namespace NorveVio
                         // Only UnitWorkRequestReason codes feed the UnitWorkRequestReasonRef
                         // entry; each distinct MstCode gets the same fixed description, and a
                         // repeated MstCode keeps its first entry instead of throwing on Add.
-                        var query = this.CommonCodeList.Where(i => i is not null && i.MstIndex == CommonIndex.UnitWorkRequestReason);
+                        var query = this.CommonCodeList.Where(i => i is not null && i.MstIndex == CommonIndex.WorkReason);
                         if (!query.IsNullOrEmpty())
                         {
                             Dictionary<string, string> dict = new();
@@ -135,14 +135,14 @@ namespace NorveVio
                             }
                             // The entry is set only when matching codes exist, so with none the
                             // previous UnitWorkRequestReasonRef entry stays in the dictionary.
-                            this.CommonIndexCommonCodeInnerTypeDict[CommonIndex.UnitWorkRequestReasonRef] = dict;
+                            this.CommonIndexCommonCodeInnerTypeDict[CommonIndex.WorkReason2] = dict;
                         }
                     }
                 }
                 else
                 {
                     errorLog = $"{dataQueryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Warn);
+                    LogUtil.AddLog(errorLog, LogType.WARN);
                     runResult.ErrorLog = errorLog;
                 }
                 return runResult;
@@ -150,7 +150,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 errorLog = ex.Message;
-                LogUtil.AddLog(errorLog, LogType.Warn);
+                LogUtil.AddLog(errorLog, LogType.WARN);
                 return new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = errorLog };
             }
         }
@@ -188,7 +188,7 @@ namespace NorveVio
                 else
                 {
                     errorLog = $"{dataQueryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Warn);
+                    LogUtil.AddLog(errorLog, LogType.WARN);
                     runResult.ErrorLog = errorLog;
                 }
                 return runResult;
@@ -196,7 +196,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 errorLog = ex.Message;
-                LogUtil.AddLog(errorLog, LogType.Warn);
+                LogUtil.AddLog(errorLog, LogType.WARN);
                 return new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = errorLog };
             }
         }
@@ -220,7 +220,7 @@ namespace NorveVio
                 else
                 {
                     errorLog = $"{dataQueryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Warn);
+                    LogUtil.AddLog(errorLog, LogType.WARN);
                     runResult.ErrorLog = errorLog;
                 }
                 return runResult;
@@ -228,7 +228,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 errorLog = ex.Message;
-                LogUtil.AddLog(errorLog, LogType.Warn);
+                LogUtil.AddLog(errorLog, LogType.WARN);
                 return new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = errorLog };
             }
         }
@@ -251,7 +251,7 @@ namespace NorveVio
                 {
 
                     errorLog = $"{dataQueryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Warn);
+                    LogUtil.AddLog(errorLog, LogType.WARN);
                     runResult.ErrorLog = errorLog;
                 }
                 return runResult;
@@ -259,7 +259,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 errorLog = ex.Message;
-                LogUtil.AddLog(errorLog, LogType.Warn);
+                LogUtil.AddLog(errorLog, LogType.WARN);
                 return new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = errorLog };
             }
         }
@@ -282,7 +282,7 @@ namespace NorveVio
                 {
 
                     errorLog = $"{dataQueryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Warn);
+                    LogUtil.AddLog(errorLog, LogType.WARN);
                     runResult.ErrorLog = errorLog;
                 }
                 return runResult;
@@ -290,7 +290,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 errorLog = ex.Message;
-                LogUtil.AddLog(errorLog, LogType.Warn);
+                LogUtil.AddLog(errorLog, LogType.WARN);
                 return new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = errorLog };
             }
         }
@@ -393,7 +393,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(errorLog))
                 {
                     runResult.ErrorLog = errorLog;
-                    LogUtil.AddLog(errorLog, LogType.Warn);
+                    LogUtil.AddLog(errorLog, LogType.WARN);
                 }
 
                 return runResult;
@@ -404,7 +404,7 @@ namespace NorveVio
                 // message in the log.
                 errorLog = string.IsNullOrWhiteSpace(errorLog)
                   ? ex.Message : $"{errorLog}\r\n{ex.Message}";
-                LogUtil.AddLog(errorLog, LogType.Warn);
+                LogUtil.AddLog(errorLog, LogType.WARN);
                 return new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = errorLog };
             }
         }
@@ -439,7 +439,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 errorLog = ex.Message;
-                LogUtil.AddLog(errorLog, LogType.Warn);
+                LogUtil.AddLog(errorLog, LogType.WARN);
                 return new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = errorLog };
             }
         }

@@ -56,7 +56,7 @@ namespace NorveVio
                     {
                         //서버에서 오류가 발견된 경우 에러 메시지 전달
                         errorLog = $"[{Res.common_DataColumnTypeInfoQuery} {Res.common_Fail}]";
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -79,7 +79,7 @@ namespace NorveVio
                 {
                     // Only the log gets the stack trace; the returned message carries type and
                     // text so it can be shown to a user.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
                     // The third argument is the exception message, not the localized failure text,
                     // so callers see different wording for thrown errors than for server-reported
                     // failures.
@@ -122,7 +122,7 @@ namespace NorveVio
                     {
                         //서버에서 오류가 발견된 경우 에러 메시지 전달
                         errorLog = $"[{Res.common_ProjectCompanyTypeInfoQueryFailed}]";
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -139,7 +139,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
                     return new DataQueryResult<IEnumerable<CompanyInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -177,7 +177,7 @@ namespace NorveVio
                     {
                         //서버에서 오류가 발견된 경우 에러 메시지 전달
                         errorLog = $"[{Res.common_ProjectCompanyAllocationInfoQueryFailed}]";
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -192,7 +192,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
                     return new DataQueryResult<IEnumerable<ProjectCompanyInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -232,7 +232,7 @@ namespace NorveVio
                     {
                         //서버에서 오류가 발견된 경우 에러 메시지 전달
                         errorLog = $"[{Res.common_ProjectInfoQueryFailed}]";
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -247,7 +247,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
                     return new DataQueryResult<IEnumerable<ProjectInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -289,7 +289,7 @@ namespace NorveVio
                     {
                         //서버에서 오류가 발견된 경우 에러 메시지 전달
                         errorLog = $"[{Res.common_CompanyInfoQueryFailed}]";
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -304,7 +304,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
                     return new DataQueryResult<IEnumerable<CompanyInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -341,7 +341,7 @@ namespace NorveVio
                     {
                         //서버에서 오류가 발견된 경우 에러 메시지 전달
                         errorLog = $"[유지보수(AS) 업체정보 조회 {Res.common_Fail}]";
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -356,7 +356,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
                     return new DataQueryResult<IEnumerable<ProjectCompanyInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -399,7 +399,7 @@ namespace NorveVio
                     {
                         //서버에서 오류가 발견된 경우 에러 메시지 전달
                         errorLog = $"[{Res.common_AdminAreaInfoQueryFailed}]";
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -416,7 +416,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
                     return new DataQueryResult<IEnumerable<LocGovCodeInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });

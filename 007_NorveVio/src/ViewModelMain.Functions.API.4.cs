@@ -27,7 +27,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
         {
             try
             {
-                LogUtil.AddLog($"FundamentalDataQueryCommonCode: mstIndex={mstIndex}, mstCode={mstCode}, mstInnerMngCode={mstInnerMngCode} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DIAGNOSTIC, LogSrcType.CHILD);
+                LogUtil.AddLog($"FundamentalDataQueryCommonCode: mstIndex={mstIndex}, mstCode={mstCode}, mstInnerMngCode={mstInnerMngCode} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                 string errorLog = null;
 
@@ -57,7 +57,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 {
                     // 실패시 로그 + 메시지박스 표시
                     errorLog = $"[{Res.common_CommonCodeQueryFailed}]";
-                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.CHILD);
+                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                     if (showMessagePopup)
                     {
@@ -76,7 +76,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.CHILD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 // The exception path builds its own failed RunResult, so the caller never sees a
                 // null QueryResult from here. No popup is shown in this case even when
                 // showMessagePopup is true.
@@ -95,7 +95,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
         {
             try
             {
-                LogUtil.AddLog($"FundamentalDataQueryInterestGroup: userSequenceId={userSequenceId}  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DIAGNOSTIC, LogSrcType.CHILD);
+                LogUtil.AddLog($"FundamentalDataQueryInterestGroup: userSequenceId={userSequenceId}  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                 string errorLog = null;
 
@@ -121,7 +121,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 {
                     // 실패시 로그 + 메시지박스 표시
                     errorLog = $"[{Res.common_InterestGroup} {Res.common_Fail}]";
-                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.CHILD);
+                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                     if (showMessagePopup)
                     {
@@ -136,7 +136,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.CHILD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 return new DataQueryResult<IEnumerable<BookMarkGroupViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }
         });
@@ -157,7 +157,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
             {
                 // Interpolating the sequence logs only its type name, not the groups, so the list
                 // is not enumerated here.
-                LogUtil.AddLog($"FundamentalDataSaveInterestGroup: bookMarkGroupList={bookMarkGroupList}, setType={setType}, allSuccess={allSuccess}, containsData={containsData} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DIAGNOSTIC, LogSrcType.CHILD);
+                LogUtil.AddLog($"FundamentalDataSaveInterestGroup: bookMarkGroupList={bookMarkGroupList}, setType={setType}, allSuccess={allSuccess}, containsData={containsData} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                 string errorLog = null;
 
@@ -185,7 +185,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 {
                     // 실패시 로그 + 메시지박스 표시
                     errorLog = $"[{Res.common_InterestGroup} {Res.common_Fail}]\r\n-{queryResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.CHILD);
+                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                     if (showMessagePopup)
                     {
@@ -200,7 +200,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.CHILD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 return new DataQueryResult<SetResponseBaseDTO<BookMarkGroupViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }
         });
@@ -220,7 +220,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
             {
                 // This entry reuses the group query's label and omits bookmarkGroupId, so log
                 // lines from the two queries look the same.
-                LogUtil.AddLog($"FundamentalDataQueryInterestGroup: userSequenceId={userSequenceId}  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DIAGNOSTIC, LogSrcType.CHILD);
+                LogUtil.AddLog($"FundamentalDataQueryInterestGroup: userSequenceId={userSequenceId}  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                 string errorLog = null;
 
@@ -246,14 +246,14 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                     // View 변환 시 canParse==false 인 항목들 하나라도 있을 경우 경고 로그
                     if (resultData.Any(i => !i.IsContentValid))
                     {
-                        LogUtil.AddLog($"HasInvalidData", LogType.ERROR, LogSrcType.CHILD);
+                        LogUtil.AddLog($"HasInvalidData", LogType.ERROR, LogSrcType.PC);
                     }
                 }
                 else
                 {
                     // 실패시 로그 + 메시지박스 표시
                     errorLog = $"[{Res.common_BookmarkSuyongga} {Res.common_Fail}]";
-                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.CHILD);
+                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                     if (showMessagePopup)
                     {
@@ -268,7 +268,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.CHILD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 return new DataQueryResult<IEnumerable<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }
         });
@@ -288,7 +288,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
         {
             try
             {
-                LogUtil.AddLog($"FundamentalDataSaveInterestGroupItem: bookmarkItemList={bookmarkItemList}, setType={setType}, allSuccess={allSuccess}, containsData={containsData} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DIAGNOSTIC, LogSrcType.CHILD);
+                LogUtil.AddLog($"FundamentalDataSaveInterestGroupItem: bookmarkItemList={bookmarkItemList}, setType={setType}, allSuccess={allSuccess}, containsData={containsData} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                 string errorLog = null;
 
@@ -317,7 +317,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
                 {
                     // 실패시 로그 + 메시지박스 표시
                     errorLog = $"[{Res.common_BookmarkSuyongga} {Res.common_Fail}]\r\n-{queryResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.CHILD);
+                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                     if (showMessagePopup)
                     {
@@ -332,7 +332,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.CHILD);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }
         });

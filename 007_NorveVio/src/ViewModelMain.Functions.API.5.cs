@@ -21,7 +21,7 @@ namespace NorveVio {
                 {
                     // Logs the thread id and background flag, which confirms the request is not
                     // running on the UI thread.
-                    LogUtil.AddLog($"FundamentalDataQueryDeviceInfo (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Message);
+                    LogUtil.AddLog($"FundamentalDataQueryDeviceInfo (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     string? errorLog = null;
                     
@@ -79,7 +79,7 @@ namespace NorveVio {
             return Task.Run(async () => {
                 try
                 {
-                    LogUtil.AddLog($"FundamentalDataQueryLayerInfo (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Message);
+                    LogUtil.AddLog($"FundamentalDataQueryLayerInfo (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     string? errorLog = null;
                     
@@ -124,7 +124,7 @@ namespace NorveVio {
             return Task.Run(async () => {
                 try
                 {
-                    LogUtil.AddLog($"FundamentalDataQueryLayerAttInfo (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Message);
+                    LogUtil.AddLog($"FundamentalDataQueryLayerAttInfo (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     string? errorLog = null;
                     
@@ -170,7 +170,7 @@ namespace NorveVio {
             return Task.Run(async () => {
                 try
                 {
-                    LogUtil.AddLog($"ConfigDataQueryUserList: (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Message);
+                    LogUtil.AddLog($"ConfigDataQueryUserList: (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     string? errorLog = null;
                     
@@ -218,7 +218,7 @@ namespace NorveVio {
             return Task.Run(async () => {
                 try
                 {
-                    LogUtil.AddLog($"FundamentalDataQuerySuyonggaInfoTotal: queryParams={pageQueryParam} (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Message);
+                    LogUtil.AddLog($"FundamentalDataQuerySuyonggaInfoTotal: queryParams={pageQueryParam} (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     string? errorLog = null;
                     
@@ -282,7 +282,7 @@ namespace NorveVio {
             return Task.Run(async () => {
                 try
                 {
-                    LogUtil.AddLog($"FundamentalDataQueryRemoteUnitInfoTotal: queryParams={pageQueryParam} (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Message);
+                    LogUtil.AddLog($"FundamentalDataQueryRemoteUnitInfoTotal: queryParams={pageQueryParam} (ThreadId: {Environment.CurrentManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                     string? errorLog = null;
                     

@@ -72,7 +72,7 @@ namespace NorveVio
                         // If QueryResult itself is null this line throws a NullReferenceException,
                         // which the catch turns into a failed result without the popup.
                         errorLog = $"수용가 중복체크 {FensaTia.Localization.Res.common_Fail}\r\n- {requestResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
@@ -89,7 +89,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     // Every exception, including the deliberate ones above, ends here as a failed
                     // RunResult whose reason holds the exception type and message.
                     return new DataQueryResult<GetResponseBaseDTO<string>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
@@ -145,7 +145,7 @@ namespace NorveVio
                         // A null QueryResult makes this line throw, so the catch handles it and no
                         // popup is shown.
                         errorLog = $"작업사진 조회 {FensaTia.Localization.Res.common_Fail}\r\n- {requestResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
@@ -161,7 +161,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SuyonggaMaintenanceImageResultDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
 
@@ -212,7 +212,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"수용가 서브 패널 작업 이력/사진 조회 {FensaTia.Localization.Res.common_Fail}\r\n- {requestResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
@@ -225,7 +225,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SuyonggaMaintenanceTotalHistoryResultDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
 

@@ -50,7 +50,7 @@ public sealed partial class ViewModelMain
             {
                 LogStr = $"[{Res.common_ServiceQueryFail}]\r\n" + $" -{runResult.ResultCode}({runResult.ResultErrorCodeDisplay})\r\n" + $" -{runResult.Reason} ";
 
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
 
                 if (showMessagePopup)
                 {
@@ -64,7 +64,7 @@ public sealed partial class ViewModelMain
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
             return new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
         }
@@ -92,7 +92,7 @@ public sealed partial class ViewModelMain
                 $"[{T.args.ResultCode}] " +
                 $"{Res.common_LoginResult} : {T.args.ResultCode.ToDisplay(DisplayAttrPropType.Name)} / " +
                 $"{Res.common_Account} : {T.args.LoginID}",
-                LogType.Info);
+                LogType.INFO);
 
             // Only a successful result changes state. Failed attempts are logged above and nothing
             // else happens.
@@ -147,7 +147,7 @@ public sealed partial class ViewModelMain
                 {
                     LogUtil.AddLog(
                        $"{Res.mnu_SmartMeteringPortalUserInfo} {Res.AppMsg_NoDataExist}",
-                        LogType.Warn);
+                        LogType.WARN);
                 }
                 else
                 {
@@ -162,7 +162,7 @@ public sealed partial class ViewModelMain
                      $"[{Res.common_ServiceQueryFail}]\r\n" +
                      $" -{queryResult.ResultCode}({queryResult.ResultErrorCodeDisplay})\r\n" +
                      $" -{queryResult.Reason} ",
-                     LogType.Error);
+                     LogType.ERROR);
             }
 
             return new((queryResult, userPhoto));
@@ -171,7 +171,7 @@ public sealed partial class ViewModelMain
         {
             var reason = $"[{ex.GetType()}] {ex.Message}\n {ex.StackTrace}";
 
-            LogUtil.AddLog(reason, LogType.Error);
+            LogUtil.AddLog(reason, LogType.ERROR);
 
             // On an exception the reason includes the stack trace and the photo is null.
             return new(new(false, reason), null);
@@ -231,7 +231,7 @@ public sealed partial class ViewModelMain
                      $"[{Res.common_ServiceQueryFail}]\r\n" +
                      $" -{queryMenuAuthResult.ResultCode}({queryMenuAuthResult.ResultErrorCodeDisplay})\r\n" +
                      $" -{queryMenuAuthResult.Reason} ",
-                     LogType.Error);
+                     LogType.ERROR);
 
             // Failures are logged here and are not shown as a popup. The caller decides what to
             // display.
@@ -241,7 +241,7 @@ public sealed partial class ViewModelMain
         {
             var reason = $"[{ex.GetType()}] {ex.Message}\n {ex.StackTrace}";
 
-            LogUtil.AddLog(reason, LogType.Error);
+            LogUtil.AddLog(reason, LogType.ERROR);
 
             // An exception is returned as a failed result whose reason includes the stack trace.
             return new(new(false, reason), null);

@@ -60,7 +60,7 @@ namespace NorveVio
                 // list is ignored when a view model is supplied.
                 List<FensaTia.ManagementCategoryFilterViewModel> boundTargetFilter = new()
                 {
-                    new FensaTia.ManagementCategoryFilterViewModel(ManagementCategoryFillter.지역본부, true),
+                    new FensaTia.ManagementCategoryFilterViewModel(ManagementCategoryFillter.ByAdminArea, true),
                 };
 
                 this.BuildStatusSidePanelVM = buildStatusSidePanelVM ?? new BuildStatusSidePanelViewModel(boundTargetFilter, this)

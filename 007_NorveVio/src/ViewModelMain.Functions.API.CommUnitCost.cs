@@ -18,7 +18,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             try
             {
                 LogUtil.AddLog($" 단말기자산관리 통신비 단가조회" +
-                    $"/ (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    $"/ (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 string errorLog = null;
 
                 // An empty set-request DTO is reused as the read request; the server tells the two
@@ -45,7 +45,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"단말기자산관리 통신비 단가조회 {FensaTia.Localization.Res.common_Fail }\r\n- {result.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     if (showMessagePopup == true)
                     {
                         this.BeginInvoke(() =>
@@ -59,7 +59,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<PaginationQueryResultItemViewModel<CommChargeInfoDtoViewModel>>(new(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });
@@ -82,7 +82,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 // A null param throws here, before any request is built, and comes back as a
                 // failed result.
                 LogUtil.AddLog($" 단말기자산관리 통신비 단가관리: SetMode ={param.SetType} " +
-                    $"/ (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    $"/ (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 string errorLog = null;
 
                 // Every field is copied even when it is not used by the chosen SetType; what the
@@ -116,7 +116,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     // The message does not say which of add, edit or delete failed; only the debug
                     // log line records SetType.
                     errorLog = $"단말기자산관리 통신비 단가관리 추가/수정/삭제 {FensaTia.Localization.Res.common_Fail }\r\n- {result.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     if (showMessagePopup == true)
                     {
                         // The popup is only queued on the UI thread, so the returned task may
@@ -132,7 +132,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<SetResponseBaseDTO<CommunicationUnitCostManagementDtoViewModel>>(new(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
 

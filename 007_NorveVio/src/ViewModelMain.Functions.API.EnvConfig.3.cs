@@ -59,7 +59,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     // The error text is logged, optionally shown, and also returned. On success
                     // errorLog stays null, so callers can test it for null.
                     errorLog = $"[환경설정/사용자관리 활성화 처리 {Res.common_Fail}]\r\n-{queryResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -80,7 +80,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             {
                 // The full stack trace goes only to the log. The returned result carries just the
                 // type and message.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<SetResponseBaseDTO<int>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });
@@ -132,7 +132,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     // This failure text is logged, returned, and shown only when showMessagePopup
                     // is true.
                     errorLog = $"[환경설정/사용자관리 비밀번호 잠금 해제 처리 {Res.common_Fail}]\r\n-{queryResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -147,7 +147,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<SetResponseBaseDTO<int>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });
@@ -194,7 +194,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"[환경설정/사용자관리 중복체크 {Res.common_Fail}]\r\n-{queryResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -209,7 +209,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<bool?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });
@@ -252,7 +252,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"[환경설정/사용자관리 사용자정보 조회 {Res.common_Fail}]\r\n-{queryResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -267,7 +267,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<SystemConfigUserInfoResultDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });
@@ -327,7 +327,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     // This failure text is logged, returned, and shown only when showMessagePopup
                     // is true.
                     errorLog = $"[환경설정/사용자관리 사용자정보 설정 {Res.common_Fail}]\r\n-{queryResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -342,7 +342,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<SetResponseSingleBaseDto<UserItemInfo>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });

@@ -72,7 +72,7 @@ public sealed partial class ViewModelMain
 					// errorLog stays null on success. A non-null errorLog in the result therefore
 					// means the server reported a failure.
 					errorLog = $"[환경설정/사용자관리 유효기간 연장 {Res.common_Fail}]\r\n-{run.Reason}";
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					if (showMessagePopup is true)
 					{
 						// The popup is marshalled through BeginInvoke because this code runs on a
@@ -92,7 +92,7 @@ public sealed partial class ViewModelMain
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
 				var result = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
 				return new DataQueryResult<SetResponseBaseDTO<int>>(result, null, ex.Message ?? "");
@@ -144,7 +144,7 @@ public sealed partial class ViewModelMain
 				else
 				{
 					errorLog = $"[환경설정/사용자관리 사용자 비밀번호 변경 {Res.common_Fail}]\r\n-{run.Reason}";
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					if (showMessagePopup is true)
 					{
 						BeginInvoke(() =>
@@ -157,7 +157,7 @@ public sealed partial class ViewModelMain
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
 				var result = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
 				return new DataQueryResult<SetResponseSingleBaseDto<int>>(result, null, ex.Message ?? "");
@@ -210,7 +210,7 @@ public sealed partial class ViewModelMain
 				else
 				{
 					errorLog = $"[환경설정/사업소관리 - 사업소 목록 조회 {Res.common_Fail}]\r\n-{run.Reason}";
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					if (showMessagePopup is true)
 					{
 						BeginInvoke(() =>
@@ -224,7 +224,7 @@ public sealed partial class ViewModelMain
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
 				var result = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
 				return new DataQueryResult<PaginationQueryResultItemViewModel<DivisionInfoDtoViewModel>>(result, null, ex.Message ?? "");
@@ -281,7 +281,7 @@ public sealed partial class ViewModelMain
 				else
 				{
 					errorLog = $"[환경설정/사업소관리 - 활성화처리 {Res.common_Fail}]\r\n-{run.Reason}";
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					if (showMessagePopup is true)
 					{
 						BeginInvoke(() =>
@@ -295,7 +295,7 @@ public sealed partial class ViewModelMain
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
 				var result = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
 				return new DataQueryResult<SetResponseBaseDTO<int>>(result, null, ex.Message ?? "");
@@ -342,7 +342,7 @@ public sealed partial class ViewModelMain
 				else
 				{
 					errorLog = $"[환경설정/사업소관리 - 사업소 조회 {Res.common_Fail}]\r\n-{run.Reason}";
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					if (showMessagePopup is true)
 					{
 						BeginInvoke(() =>
@@ -356,7 +356,7 @@ public sealed partial class ViewModelMain
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
 				var result = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
 				return new DataQueryResult<DivisionInfoDtoViewModel>(result, null, ex.Message ?? "");

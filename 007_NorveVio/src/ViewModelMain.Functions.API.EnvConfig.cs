@@ -60,9 +60,9 @@ namespace NorveVio
                     // isAdd decides the operation; a caller passing a different SetType has no
                     // effect on it.
                     if (isAdd is true)
-                        setType = SetType.AddNoCount;
+                        setType = SetType.INSERT;
                     else
-                        setType = SetType.DeleteNoCount;
+                        setType = SetType.DELETE;
 
 
                     MenuUserFavoritesSetRequestDTO queryDtoParam = new MenuUserFavoritesSetRequestDTO()
@@ -95,7 +95,7 @@ namespace NorveVio
                         // Failures are logged with the reason text from the back end, and a popup
                         // is shown only when the caller asks for one.
                         errorLog = $"[환경설정/즐겨찾기 메뉴설정 {FensaTia.Localization.Res.common_Fail}]\r\n-{requestResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
@@ -108,7 +108,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseBaseDTO<MenuUserFavoritesDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
 
@@ -162,7 +162,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"[환경설정/권한관리 목록 조회 {FensaTia.Localization.Res.common_Fail}]\r\n-{requestResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
@@ -177,7 +177,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<AuthorityItemInfo>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
 

@@ -371,8 +371,8 @@ namespace NorveVio
                     // Period filters are picked by their exact group. Customer filters are picked
                     // by display group name, so every filter group that shares the SUYONGGA group
                     // name counts as a customer filter.
-                    var periodItems = param.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.QC);
-                    var suyonggaCategoryItems = param.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.GroupName) == QueryFilterGroupType.SUYONGGA.GetDisplayAttributeInfo(DisplayAttrType.GroupName));
+                    var periodItems = param.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_PHOTO_OUTPUT_BY_PERIOD);
+                    var suyonggaCategoryItems = param.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     // Both a period filter and a customer filter are required. If either one is
                     // missing, the request fails before anything is sent.
                     if (periodItems.IsNullOrEmpty() || suyonggaCategoryItems.IsNullOrEmpty())

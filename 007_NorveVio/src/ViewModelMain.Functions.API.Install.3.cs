@@ -68,7 +68,7 @@ namespace NorveVio
                         // callers that set showMessagePopup to false can still show it themselves.
                         errorLog = $"기간별사진저장 - 첨부파일 조회 {Res.common_Fail}\r\n- {(queryResult.Reason)}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // The popup is opt-in because this runs off the UI thread and some callers
                         // batch several queries and report once.
@@ -93,7 +93,7 @@ namespace NorveVio
                 {
                     // Full stack trace goes to the log only; the returned RunResult gets the type
                     // and message without it.
-                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
                     // Data is always null here, so callers must check the RunResult before using
                     // Data.
                     return new DataQueryResult<GetResponseBaseDTO<FileInfoViewModel>>(new RunResult(false, $"{exc.GetType()}\r\n{exc.Message}"), null, exc.Message);
@@ -127,12 +127,12 @@ namespace NorveVio
                     // The Suyongga and meter-unit groups are matched by their QueryGroupId display
                     // attribute, not by enum equality, so any group that shares the same id also
                     // matches. The remote-unit and setting groups below use plain enum equality.
-                    var filtersSuyongga = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.QueryGroupId) == QueryFilterGroupType.FilterSuyongga.GetDisplayAttributeInfo(DisplayAttrType.QueryGroupId));
-                    var filtersMeterUnitInfo = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.QueryGroupId) == QueryFilterGroupType.FilterMeterUnit.GetDisplayAttributeInfo(DisplayAttrType.QueryGroupId));
+                    var filtersSuyongga = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                    var filtersMeterUnitInfo = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     // If several items share a group, only the first one of each group is sent in
                     // the payload below.
-                    var filtersRMUnitInfo = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.FilterRmUnitInfo);
-                    var filtersSetting = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.SettingQueryFilter);
+                    var filtersRMUnitInfo = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.원격단말기);
+                    var filtersSetting = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_INSTALL_CHANGE_MANAGEMENT);
 
                     // All four filter groups are required; a view that omits any of them gets a
                     // failed result, not a query with missing filters.
@@ -187,7 +187,7 @@ namespace NorveVio
                         // field.
                         errorLog = $"설치변경요청관리 - 요청관리 목록 조회 {Res.common_Fail}\r\n- {(queryResult.Reason)}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -205,7 +205,7 @@ namespace NorveVio
                 }
                 catch (System.Exception exc)
                 {
-                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<HistoryByRmUnitMaintenanceDtoViewModel>>(new RunResult(false, $"{exc.GetType()}\r\n{exc.Message}"), null, exc.Message);
                 }
             });
@@ -275,7 +275,7 @@ namespace NorveVio
                         // Same single message for the log, the popup and the result.
                         errorLog = $"설치변경요청관리 - 요청 신청 {Res.common_Fail}\r\n- {(queryResult.Reason)}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -293,7 +293,7 @@ namespace NorveVio
                 }
                 catch (System.Exception exc)
                 {
-                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseBaseDTO<HistoryByRmUnitMaintenanceDtoViewModel>>(new RunResult(false, $"{exc.GetType()}\r\n{exc.Message}"), null, exc.Message);
                 }
             });
@@ -358,7 +358,7 @@ namespace NorveVio
                         // Used for the log, the optional popup and the returned error text.
                         errorLog = $"설치변경요청관리 - 요청 승인/거절 {Res.common_Fail}\r\n- {(queryResult.Reason)}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -376,7 +376,7 @@ namespace NorveVio
                 }
                 catch (System.Exception exc)
                 {
-                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseBaseDTO<HistoryByRmUnitMaintenanceDtoViewModel>>(new RunResult(false, $"{exc.GetType()}\r\n{exc.Message}"), null, exc.Message);
                 }
             });

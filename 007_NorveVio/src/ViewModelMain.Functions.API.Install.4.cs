@@ -87,7 +87,7 @@ namespace NorveVio
                         // case, reading Reason throws, and the catch block logs that exception and
                         // returns it instead of this message.
                         errorLog = "설치변경요청관리 - 요청관리 목록 조회 " + FensaTia.Localization.Res.common_Fail + "\r\n- " + runResult!.Reason;
-                        LogUtil.AddLog(errorLog, LogType.All);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -104,7 +104,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.All);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     // The stack trace is kept only in the log. The returned RunResult carries only
                     // the exception type and message.
                     return new DataQueryResult<InstallChangeManagementByBatchUploadResultDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
@@ -136,7 +136,7 @@ namespace NorveVio
 
                     // The date range, author and file name all come from the first filter item in
                     // the upload-history group. Any further items in that group are ignored.
-                    var dates = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.설치변경_원격단말기_일괄등록_업로드_이력);
+                    var dates = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_USER_FILENAME);
                     // The filter group must be present. An empty match throws, and the caller gets
                     // a failed result without any request being sent.
                     if (dates.IsNullOrEmpty())
@@ -176,7 +176,7 @@ namespace NorveVio
                         // As in the batch upload call, a null runResult makes this line throw, so
                         // the catch block produces the returned error.
                         errorLog = "설치관리/설치변경요청관리 - 교체목록 일괄등록 업로드 이력 " + FensaTia.Localization.Res.common_Fail + "\r\n- " + runResult!.Reason;
-                        LogUtil.AddLog(errorLog, LogType.All);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -188,7 +188,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.All);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<RemoteUnitChangeUploadInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -242,7 +242,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = "설치관리/원격단말기 작업등록 관리 - 수용가조회 " + FensaTia.Localization.Res.common_Fail + "\r\n- " + runResult!.Reason;
-                        LogUtil.AddLog(errorLog, LogType.All);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -254,7 +254,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.All);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -285,11 +285,11 @@ namespace NorveVio
                     var reason = q.ProjectProhibitStatus;
                     // The date range and Reason come from the first item in the
                     // prohibit-setting-change-history group.
-                    var dates = q.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.사업지정금지_설정변경이력);
+                    var dates = q.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_REASON);
                     // Customer filters are matched by display attribute, not by enum value. Any
                     // group whose display info equals the customer-search group's counts, and the
                     // first match is used.
-                    var targets = q.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo() == QueryFilterGroupType.수용가검색.GetDisplayAttributeInfo());
+                    var targets = q.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo() == QueryFilterGroupType.수용가.GetDisplayAttributeInfo());
                     // Both the date filter and the customer filter are required. If either is
                     // missing, no request is sent and a failed result is returned.
                     if (dates.IsNullOrEmpty() || targets.IsNullOrEmpty())
@@ -330,7 +330,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = "원격사업지정금지목록관리 - 조회 " + FensaTia.Localization.Res.common_Fail + "\r\n- " + runResult!.Reason;
-                        LogUtil.AddLog(errorLog, LogType.All);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -344,7 +344,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.All);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });

@@ -59,7 +59,7 @@ namespace NorveVio
                     if (queryResult is null || queryResult.IsSuccess == false)
                     {
                         errorLog = $"{Res.common_CompletionManagement} {Res.common_Fail}\r\n- {queryResult?.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -93,7 +93,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     // The RunResult reason carries both the exception type and the message, while
                     // errorLog carries only the message. No popup is shown on this path, even when
                     // showMessagePopup is true.
@@ -179,7 +179,7 @@ namespace NorveVio
                         // reservation failure in the log, since both share the same resource
                         // prefix.
                         errorLog = $"{Res.common_CompletionManagement} 준공완료처리 {Res.common_Fail}\r\n- {queryResult?.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -206,7 +206,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     // The exception is logged with its stack trace before being folded into the
                     // result, because the caller only receives the type and message.
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, $"{ex.Message}");
@@ -278,7 +278,7 @@ namespace NorveVio
                         // The "- 예약" marker in the message separates a reservation failure from an
                         // immediate-confirm failure in the log.
                         errorLog = $"{Res.common_CompletionManagement} 준공완료처리 - 예약 {Res.common_Fail}\r\n- {queryResult?.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -305,7 +305,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     // This returns a failed result even when the server may already have accepted
                     // the reservation, for example when the payload check threw after a successful
                     // reply.
@@ -380,7 +380,7 @@ namespace NorveVio
                         // This message uses the same text as the status-query failure, so the log
                         // line alone does not show which call failed.
                         errorLog = $"{Res.common_CompletionManagement} {Res.common_Fail}\r\n- {queryResult?.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -406,7 +406,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, $"{ex.Message}");
                 }
             });
@@ -463,7 +463,7 @@ namespace NorveVio
                         // This message is identical to the immediate-cancel failure text, so the
                         // two cannot be told apart by the message alone.
                         errorLog = $"{Res.common_CompletionManagement} {Res.common_Fail}\r\n- {queryResult?.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -488,7 +488,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, $"{ex.Message}");
                 }
             });
@@ -558,7 +558,7 @@ namespace NorveVio
                         // Board failures reuse the project-info resource prefix rather than the
                         // completion-management one.
                         errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}\r\n- {queryResult?.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -583,7 +583,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     // As in the other calls, an exception never reaches the caller as a faulted
                     // task; it always comes back as a failed DataQueryResult with a null payload.
                     return new DataQueryResult<WorkProgressGisBoardDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, $"{ex.Message}");

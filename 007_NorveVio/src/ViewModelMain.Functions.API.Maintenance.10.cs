@@ -40,7 +40,7 @@ namespace NorveVio
 
                     // Only filter items in the Communication group supply the period and status
                     // conditions; only the first such item is used and any others are ignored.
-                    var queryFilters = vmMeterHistoryPerSuyongga.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.Communication);
+                    var queryFilters = vmMeterHistoryPerSuyongga.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_GUMCHIM);
 
                     // With no Communication filter there is no period to query, so the request is
                     // not sent.
@@ -80,7 +80,7 @@ namespace NorveVio
                         // This branch is also taken when the server returns no RunResult at all.
                         errorLog = $"[{Res.common_SuyonggaByDayHistory} {Res.common_Fail}]\r\n-{queryResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.ERR);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -100,7 +100,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     // The message shown to the user omits the stack trace, which only goes to the
                     // log.
@@ -138,7 +138,7 @@ namespace NorveVio
 
                     // Only the first Communication-group filter item supplies the period and
                     // status conditions.
-                    var queryFilters = vmMeterHistoryPerSuyongga.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.Communication);
+                    var queryFilters = vmMeterHistoryPerSuyongga.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_GUMCHIM);
 
                     if (queryFilters.IsNullOrEmpty()) throw new ArgumentNullException(Res.common_QueryCoreCondition + " 필터 " + Res.common_NotNull);
 
@@ -175,7 +175,7 @@ namespace NorveVio
                         // set.
                         errorLog = $"[{Res.common_SuyonggaByHourHistory} {Res.common_Fail}]\r\n-{queryResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.ERR);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -192,7 +192,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<MeteringResultItemDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");
                 }
@@ -229,9 +229,9 @@ namespace NorveVio
                     // The None and Metering groups are compared by their display item value, while
                     // the Common group below is compared directly; all three groups must be
                     // present.
-                    var queryCoreFilters = vmSuyAlertDataAbnormalAlarm.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.ItemValue) == QueryFilterGroupType.None.GetDisplayAttributeInfo(DisplayAttrType.ItemValue));
-                    var queryMeteringFilters = vmSuyAlertDataAbnormalAlarm.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.ItemValue) == QueryFilterGroupType.Metering.GetDisplayAttributeInfo(DisplayAttrType.ItemValue));
-                    var queryCommonFilters = vmSuyAlertDataAbnormalAlarm.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.Common);
+                    var queryCoreFilters = vmSuyAlertDataAbnormalAlarm.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                    var queryMeteringFilters = vmSuyAlertDataAbnormalAlarm.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                    var queryCommonFilters = vmSuyAlertDataAbnormalAlarm.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_ON_GOING_SYMPTOMS);
 
                     // The None and Metering filters are only checked for presence, and only the
                     // Common filter supplies values to the request.
@@ -281,7 +281,7 @@ namespace NorveVio
                         // unlike the two queries above.
                         errorLog = "수용가별종합정보-경보이상알람 조회 " + Res.common_Fail + "\r\n- " + queryResult.Reason;
 
-                        LogUtil.AddLog(errorLog, LogType.ERR);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -296,7 +296,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERR);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");
                 }

@@ -51,15 +51,15 @@ namespace NorveVio
 
                     var XXSuPkMain = queryParam.SelectedSuyongga.SuyonggaInfo.SuyPkMain;
 
-                    var commonQueryDateRange = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.PeriodCommon);
+                    var commonQueryDateRange = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_REQUEST_MANAGEMENT_AS);
 
                     // The customer and meter groups are matched by their display group name rather
                     // than by enum value, so any group type sharing that name is accepted; the
                     // remote unit and charging groups must match the enum exactly.
-                    var findSuyongga = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.GroupName) == QueryFilterGroupType.Suyongga.GetDisplayAttributeInfo(DisplayAttrType.GroupName));
-                    var findMeterUnit = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.GroupName) == QueryFilterGroupType.MeterUnit.GetDisplayAttributeInfo(DisplayAttrType.GroupName));
-                    var findRemoteUnit = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.RemoteUnit);
-                    var findChargingUnit = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.ChargingInfo);
+                    var findSuyongga = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                    var findMeterUnit = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                    var findRemoteUnit = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.원격단말기);
+                    var findChargingUnit = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.과금정보);
 
                     // Every one of the five filter groups must be present because each is read
                     // with First() when the request is built; a missing group is turned into a
@@ -208,7 +208,7 @@ namespace NorveVio
 
                     MonthlyCostLinkHistoryBySuyonggaQueryParameterDtoViewModel queryParam = pageQueryParam.Payload;
 
-                    var findGumchimInfos = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.GumchimInfo);
+                    var findGumchimInfos = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.YEAR_MONTH_BEGIN_END);
 
                     // Only the billing-link group is required; its first item supplies the period,
                     // and the paging values of pageQueryParam are not sent with this request.

@@ -28,7 +28,7 @@ public partial class ViewModelMain
             {
                 // The thread id and IsBackground are logged so a debug log shows the query really
                 // ran off the UI thread.
-                LogUtil.AddLog($"DataQueryMaintenanceManagementChangeHistoryBySuyongga: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"DataQueryMaintenanceManagementChangeHistoryBySuyongga: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 // This stays null on success, so callers can treat a non-null errorLog as the
                 // server-failure text.
                 String errorLog = null;
@@ -81,7 +81,7 @@ public partial class ViewModelMain
                     {
                         var run = runResult;
                         errorLog = $"수용가 변동이력 조회 {Res.common_Fail}\r\n- {run!.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // A popup appears only for failures the server reports. Exceptions caught
                         // below are logged but never shown to the user.
@@ -105,7 +105,7 @@ public partial class ViewModelMain
                 {
                     // The full stack trace goes only to the log. The returned result carries just
                     // the exception type and message.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
                 }
             });
@@ -122,7 +122,7 @@ public partial class ViewModelMain
         {
             try
             {
-                LogUtil.AddLog($"DataQueryMaintenanceManagementChangeHistoryByRemoteUnit: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"DataQueryMaintenanceManagementChangeHistoryByRemoteUnit: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 String errorLog = null;
 
                 // A null argument throws here inside the try, so it becomes a failed result
@@ -169,7 +169,7 @@ public partial class ViewModelMain
                     {
                         var run = runResult;
                         errorLog = $"수용가 변동이력 조회 {Res.common_Fail}\r\n- {run!.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 							
                         if (showMessagePopup)
                         {
@@ -186,7 +186,7 @@ public partial class ViewModelMain
                 }
                 catch(Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
                 }
             });
@@ -205,7 +205,7 @@ public partial class ViewModelMain
         {
             try
             {
-                LogUtil.AddLog($"DataQueryASCompanyManagementProjectList: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"DataQueryASCompanyManagementProjectList: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 String errorLog = null;
 
                 var iPageQueryParam = (PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>?)pageQueryParam ?? throw new NullReferenceException(nameof(pageQueryParam));
@@ -216,7 +216,7 @@ public partial class ViewModelMain
                 var progressStatusList = iPayload.ProgressStatusList; // 진행상태
                 // 유지관리 조회필터 묶음 가져오기
                 var iManagementQueryFilterGroup = iPayload.QueryFilterVM.QueryFilterItems
-                    .Where(i => i.QueryFilterGroup == QueryFilterGroupType.MANAGEMENT);
+                    .Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_MAINTENANCE);
                 // At least one filter item in the MANAGEMENT group is required, or the query is
                 // rejected. A null QueryFilterVM throws a NullReferenceException here, which is
                 // also caught below.
@@ -259,7 +259,7 @@ public partial class ViewModelMain
                     {
                         var run = runResult;
                         errorLog = $"유지관리/AS업체관리 - 대상관리 - 사업정보 목록 조회 {Res.common_Fail}\r\n- {run!.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         // The popup is raised only for server-reported failures. Exceptions are
                         // only logged.
                         if (showMessagePopup)
@@ -275,7 +275,7 @@ public partial class ViewModelMain
                 }
                 catch(Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<ASCompanyProjectCompanyInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
                 }
             });
@@ -292,7 +292,7 @@ public partial class ViewModelMain
         {
             try
             {
-                LogUtil.AddLog($"DataQueryASCompanyManagementMaintenanceList: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"DataQueryASCompanyManagementMaintenanceList: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 String errorLog = null;
 
                 var iPageQueryParam = (PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>?)pageQueryParam ?? throw new NullReferenceException(nameof(pageQueryParam));
@@ -301,7 +301,7 @@ public partial class ViewModelMain
                 #region [조회조건]
                 // 유지관리 조회필터 묶음 가져오기
                 var iManagementQueryFilterGroup = iPayload.QueryFilterVM.QueryFilterItems
-                    .Where(i => i.QueryFilterGroup == QueryFilterGroupType.MANAGEMENT);
+                    .Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_MAINTENANCE);
                 // The same MANAGEMENT filter requirement applies as in the project list, even
                 // though only the mapping id and paging are sent.
                 if (iManagementQueryFilterGroup.IsNullOrEmpty())
@@ -340,7 +340,7 @@ public partial class ViewModelMain
                 {
                     var run = runResult;
                     errorLog = $"유지관리/AS업체관리 - 대상관리 - 유지보수 현황 목록 조회 {Res.common_Fail}\r\n- {run!.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     if (showMessagePopup)
                     {
                         // The popup is queued to the UI thread, and this task does not wait for
@@ -358,7 +358,7 @@ public partial class ViewModelMain
             {
                 // Every exception ends here, including a success that came back with no data, and
                 // the caller always receives a result object.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<PaginationQueryResultItemViewModel<ASCompanyProjectCompanyInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
             }
         });

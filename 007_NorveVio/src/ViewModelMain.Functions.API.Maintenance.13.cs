@@ -41,18 +41,18 @@ namespace NorveVio
 
                     var queryParams = pageQueryParam.Payload;
 
-                    var filterDateTime = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.QueryDateTime);
+                    var filterDateTime = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_MAINTENANCE);
                     // This matches on the display Name attribute, not on the enum value. Any
                     // filter group whose display name equals that of SearchSuyongga is picked up
                     // here too, and First() below takes whichever of those comes first.
-                    var filterSuyongga = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name) == QueryFilterGroupType.SearchSuyongga.GetDisplayAttributeInfo(DisplayAttrType.Name));
+                    var filterSuyongga = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     // This uses the same display-name comparison as the customer filter above.
                     // Groups sharing MeterUnitText's display name are treated as the meter filter.
-                    var filterMeterUnitInfo = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name) == QueryFilterGroupType.MeterUnitText.GetDisplayAttributeInfo(DisplayAttrType.Name));
+                    var filterMeterUnitInfo = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     // The remote-terminal and billing filters are matched by exact enum value,
                     // unlike the two lines above.
-                    var filterRemoteUnitInfo = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.RemoteUnitText);
-                    var filterChargingInfo = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.ChargingText);
+                    var filterRemoteUnitInfo = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.원격단말기);
+                    var filterChargingInfo = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.과금정보);
 
                     // All five filter groups must be present before a request is built; a missing
                     // group aborts the query. The date group also carries the management types,
@@ -216,8 +216,8 @@ namespace NorveVio
                     {
                         // The date and server-path searches send their key as text, so a blank or
                         // whitespace-only searchText is rejected.
-                        case FileSearchType.MAINTENANCE_ATTACHED_FILE_DATE: // 유지관리 파일 생성 date
-                        case FileSearchType.MAINTENANCE_ATTACHED_FILE_CUR_SERVER_FULL_PATH: // 유지관리 서버경로
+                        case FileSearchType.FILE_KEY: // 유지관리 파일 생성 date
+                        case FileSearchType.FILE_GROUP_KEY: // 유지관리 서버경로
                             if (string.IsNullOrWhiteSpace(searchText))
                                 throw new ArgumentNullException(nameof(searchText));
 
@@ -226,7 +226,7 @@ namespace NorveVio
                             break;
 
                         // An index search uses searchInt and ignores searchText.
-                        case FileSearchType.MAINTENANCE_ATTACHED_FILE_INDEX: // 유지관리 인덱스
+                        case FileSearchType.FILE_ID: // 유지관리 인덱스
 
                             // Index values must be positive; zero is also the parameter's default,
                             // so calling without one is rejected.

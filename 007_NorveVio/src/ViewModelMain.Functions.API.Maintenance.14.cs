@@ -145,7 +145,7 @@ namespace NorveVio
                     // match, the first one wins.
                     var filters = pageQueryParam.Payload.QueryFilterVM
                                                 .QueryFilterItems
-                                                .Where(i => i.QueryFilterGroup == QueryFilterGroupType.AsStatusSnsAlarm);
+                                                .Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_AS_REQUEST_SNS_NOTI);
 
                     // The query needs at least one matching filter item; without one the request
                     // is never sent.
@@ -247,7 +247,7 @@ namespace NorveVio
 
                     var filters = pageQueryParam.Payload.QueryFilterVM
                                                 .QueryFilterItems
-                                                .Where(i => i.QueryFilterGroup == QueryFilterGroupType.AsStatusSnsAlarm);
+                                                .Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_AS_REQUEST_SNS_NOTI);
 
                     if (filters.IsNullOrEmpty())
                     {
@@ -348,7 +348,7 @@ namespace NorveVio
                     // found.
                     var filters = pageQueryParam.Payload.QueryFilterVM
                                                 .QueryFilterItems
-                                                .Where(i => i.QueryFilterGroup == QueryFilterGroupType.AsStatusSmsAlarmSetting);
+                                                .Where(i => i.QueryFilterGroup == QueryFilterGroupType.KEYWORD);
 
                     if (filters.IsNullOrEmpty())
                     {

@@ -140,7 +140,7 @@ namespace NorveVio
                     // ToDtoType, so only the DTO form of the settings goes to the server.
                     var request = new AsStatusSnsAlarmSetRequestDTO
                     {
-                        SetType = isRegister ? SetType.DataSet : SetType.Delete,
+                        SetType = isRegister ? SetType.BULK_UPDATE : SetType.DELETE,
                         ListNoticeAsStatus = item.ToDtoType(),
                         AllSuccess = allSuccess,
                         ContainsData = containsData

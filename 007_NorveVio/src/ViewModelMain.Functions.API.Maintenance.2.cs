@@ -36,14 +36,14 @@ public sealed partial class ViewModelMain : WindowViewModel
 
 				var queryParams = pageQueryParam.Payload;
 
-				var queryPeriod = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.Period);
+				var queryPeriod = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_REGISTER_MEMO);
 				// Suyongga and meter-unit items are matched by display attribute, not by enum
 				// value, so any group that shares the same display info also qualifies. Only the
 				// first match is sent.
-				var queryFilterSuyongga = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo() == QueryFilterGroupType.FilterSuyonggaInfo.GetDisplayAttributeInfo());
-				var queryFilterMeterUnit = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo() == QueryFilterGroupType.FilterMeterUnitInfo.GetDisplayAttributeInfo());
-				var queryFilterRemoteUnit = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.FilterRemoteUnitInfo);
-				var queryFilterCharging = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.FilterMeterChargingPlan);
+				var queryFilterSuyongga = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo() == QueryFilterGroupType.수용가.GetDisplayAttributeInfo());
+				var queryFilterMeterUnit = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo() == QueryFilterGroupType.계량기.GetDisplayAttributeInfo());
+				var queryFilterRemoteUnit = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.원격단말기);
+				var queryFilterCharging = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.과금정보);
 
 				// All five groups must be present. The throw is caught below and comes back as a
 				// failed result, not as a faulted task.
@@ -142,11 +142,11 @@ public sealed partial class ViewModelMain : WindowViewModel
 
 				// This board reads its dates from MaintenanceManagementPeriod, not Period. A
 				// filter set built for the memo board therefore fails the check below.
-				var queryPeriod = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.MaintenanceManagementPeriod);
-				var queryFilterSuyongga = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo() == QueryFilterGroupType.FilterSuyonggaInfo.GetDisplayAttributeInfo());
-				var queryFilterMeterUnit = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo() == QueryFilterGroupType.FilterMeterUnitInfo.GetDisplayAttributeInfo());
-				var queryFilterRemoteUnit = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.FilterRemoteUnitInfo);
-				var queryFilterCharging = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.FilterMeterChargingPlan);
+				var queryPeriod = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_MAINTENANCE);
+				var queryFilterSuyongga = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo() == QueryFilterGroupType.수용가.GetDisplayAttributeInfo());
+				var queryFilterMeterUnit = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo() == QueryFilterGroupType.계량기.GetDisplayAttributeInfo());
+				var queryFilterRemoteUnit = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.원격단말기);
+				var queryFilterCharging = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.과금정보);
 
 				if(queryPeriod.IsNullOrEmpty() 
 					|| queryFilterSuyongga.IsNullOrEmpty() 

@@ -51,23 +51,23 @@ namespace NorveVio
 
 					// 기간 필터 
 					var dateTimeFilter = targetQueryFilter.QueryFilterVM.QueryFilterItems
-												.Where(i => i.QueryFilterGroup == QueryFilterGroupType.AS_PROCESS_RESULT_PERIOD);
+												.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_REQUEST_MANAGEMENT_AS);
 
 					// 수용가 필터
 					var suyonggaFilter = targetQueryFilter.QueryFilterVM.QueryFilterItems
-												.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Tab) == QueryFilterGroupType.CONDITION.GetDisplayAttributeInfo(DisplayAttrType.Tab));
+												.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
 					// 계량기 필터
 					var mdUnitFilter = targetQueryFilter.QueryFilterVM.QueryFilterItems
-												.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Tab) == QueryFilterGroupType.METER_UNIT.GetDisplayAttributeInfo(DisplayAttrType.Tab));
+												.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
 					// 원격단말기 필터
 					var rmUnitFilter = targetQueryFilter.QueryFilterVM.QueryFilterItems
-												.Where(i => i.QueryFilterGroup == QueryFilterGroupType.REMOTE_UNIT);
+												.Where(i => i.QueryFilterGroup == QueryFilterGroupType.원격단말기);
 
 					//과금 필터
 					var chargingFilter = targetQueryFilter.QueryFilterVM.QueryFilterItems
-												.Where(i => i.QueryFilterGroup == QueryFilterGroupType.CHARGING);
+												.Where(i => i.QueryFilterGroup == QueryFilterGroupType.과금정보);
 
 
 					// NULL 체크 (기존 로직 유지)
@@ -190,7 +190,7 @@ namespace NorveVio
 						// null; in the null case reading Reason throws, and the catch block
 						// returns its own failure result instead of this message.
 						errorLog = $"[유지관리/AS요청관리게시판 조회 {Res.common_Fail}]\r\n-{queryResult.Reason}";
-						LogUtil.AddLog(errorLog, LogType.Error);
+						LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
 						if (showMessagePopup == true)
@@ -213,7 +213,7 @@ namespace NorveVio
 				}
 				catch (Exception ex)
 				{
-					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 					return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
 				}
 			});
@@ -252,23 +252,23 @@ namespace NorveVio
 
 					// 기간 필터 
 					var dateTimeFilter = targetQueryFilter.QueryFilterVM.QueryFilterItems
-												.Where(i => i.QueryFilterGroup == QueryFilterGroupType.ACCESS_AUTH_PERIOD);
+												.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_GRANT_MANAGEMENT_AS);
 
 					// 수용가 필터
 					var suyonggaFilter = targetQueryFilter.QueryFilterVM.QueryFilterItems
-												.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Tab) == QueryFilterGroupType.CONDITION.GetDisplayAttributeInfo(DisplayAttrType.Tab));
+												.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
 					// 계량기 필터
 					var mdUnitFilter = targetQueryFilter.QueryFilterVM.QueryFilterItems
-												.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Tab) == QueryFilterGroupType.METER_UNIT.GetDisplayAttributeInfo(DisplayAttrType.Tab));
+												.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
 					// 원격단말기 필터
 					var rmUnitFilter = targetQueryFilter.QueryFilterVM.QueryFilterItems
-												.Where(i => i.QueryFilterGroup == QueryFilterGroupType.REMOTE_UNIT);
+												.Where(i => i.QueryFilterGroup == QueryFilterGroupType.원격단말기);
 
 					//과금 필터
 					var chargingFilter = targetQueryFilter.QueryFilterVM.QueryFilterItems
-												.Where(i => i.QueryFilterGroup == QueryFilterGroupType.CHARGING);
+												.Where(i => i.QueryFilterGroup == QueryFilterGroupType.과금정보);
 
 
 					// NULL 체크 (기존 로직 유지)
@@ -329,7 +329,7 @@ namespace NorveVio
 						// null; in the null case reading Reason throws, and the catch block
 						// returns its own failure result instead of this message.
 						errorLog = $"[유지관리/AS승인관리게시판 조회 {Res.common_Fail}]\r\n-{queryResult.Reason}";
-						LogUtil.AddLog(errorLog, LogType.Error);
+						LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
 						if (showMessagePopup == true)
@@ -350,7 +350,7 @@ namespace NorveVio
 				}
 				catch (Exception ex)
 				{
-					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 					// The failed RunResult holds the exception type and message, and the error
 					// text holds the message alone; the stack trace only goes to the log.
 					return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);

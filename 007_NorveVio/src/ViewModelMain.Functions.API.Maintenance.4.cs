@@ -75,7 +75,7 @@ partial class ViewModelMain
 				else
 				{
 					errorLog = "AS업체 설정현황(단말기) " + Res.common_Fail + "\r\n- " + resultQuery!.Reason;
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 
 					// The popup is marshalled through BeginInvoke because this code runs on a pool
 					// thread, and it is not awaited, so the result returns without waiting for the
@@ -91,7 +91,7 @@ partial class ViewModelMain
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				// Every exception, including the argument checks above, is returned as a failed
 				// result rather than thrown, so the returned task never faults.
 				return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(
@@ -178,7 +178,7 @@ partial class ViewModelMain
 				else
 				{
 					errorLog = "유지관리/AS업체 설정(단말기) " + Res.common_Fail + "\r\n- " + resultQuery!.Reason;
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 
 					if (showMessagePopup)
 						BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog));
@@ -189,7 +189,7 @@ partial class ViewModelMain
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				return new DataQueryResult<SetResponseBaseDTO<string>>(
 					new RunResult(isSuccess: false, reason: $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
 			}
@@ -248,7 +248,7 @@ partial class ViewModelMain
 				else
 				{
 					errorLog = $"[AS업체 설정현황(계량기) {Res.common_Fail}]" + "\r\n" + $"-{resultQuery!.Reason}";
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 
 					// The popup is marshalled through BeginInvoke because this code runs on a pool
 					// thread, and it is not awaited, so the result returns without waiting for the
@@ -262,7 +262,7 @@ partial class ViewModelMain
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(
 					new RunResult(isSuccess: false, reason: $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
 			}
@@ -343,7 +343,7 @@ partial class ViewModelMain
 				else
 				{
 					errorLog = "유지관리/AS업체 설정(계량기) " + Res.common_Fail + "\r\n- " + resultQuery!.Reason;
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 
 					if (showMessagePopup)
 						BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog));
@@ -354,7 +354,7 @@ partial class ViewModelMain
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				return new DataQueryResult<SetResponseBaseDTO<string>>(
 					new RunResult(isSuccess: false, reason: $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
 			}

@@ -41,7 +41,7 @@ namespace NorveVio
                     var queryParam = pageQueryParam.Payload;
 
                     //조회 기간 필터
-                    var periodFilterDtoObject = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.FromToDate);
+                    var periodFilterDtoObject = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_REQUEST_MANAGEMENT_WORK);
                     // Only the first FromToDate filter item is read further down. This check lets
                     // those First() calls run without an empty sequence.
                     if(periodFilterDtoObject.IsNullOrEmpty())
@@ -132,7 +132,7 @@ namespace NorveVio
                         ToDateTime = periodFilterDtoObject.First().EndDate,
                         BoardDmlType = periodFilterDtoObject.First().SelectedRequestResponseRegisterType,
                         WorkReqDateType = periodFilterDtoObject.First().SelectedWorkRequestDateType.Payload,
-                        WorkItemType = WorkItemType.Undefined,
+                        WorkItemType = WorkItemType.NONE,
                         WorkStatus = periodFilterDtoObject.First().WorkProcessResult,
                         ReqUser = periodFilterDtoObject.First().Author,
                         ReqContent = periodFilterDtoObject.First().Memo,
@@ -210,16 +210,16 @@ namespace NorveVio
                     var queryParam = pageQueryParam.Payload;
 
                     //조회 기간 필터
-                    var periodFilterDtoObject = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.ComplaintFromToDate);
+                    var periodFilterDtoObject = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_CIVIL_COMPLAINT);
 
                     // The customer and metering groups are matched by display name, not by enum
                     // value. Any group whose display name equals that of the target group is
                     // therefore taken as well.
-                    var suyonggaFilterDtoObject = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name) == (QueryFilterGroupType.CustomerLocationOrAccount).GetDisplayAttributeInfo(DisplayAttrType.Name));
-                    var meteringFilterDtoObject = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name) == (QueryFilterGroupType.MeteringMeterOrMeteringValves).GetDisplayAttributeInfo(DisplayAttrType.Name));
+                    var suyonggaFilterDtoObject = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == (QueryFilterGroupType.수용가).GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                    var meteringFilterDtoObject = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == (QueryFilterGroupType.계량기).GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     // Remote-terminal and billing groups are matched by exact enum value.
-                    var remoteFilterDtoObject = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.RemoteTerminal);
-                    var chargingFilterDtoObject = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.BillingRouteIncludeCitizen);
+                    var remoteFilterDtoObject = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.원격단말기);
+                    var chargingFilterDtoObject = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.과금정보);
 
                     // All five filter groups are required. If any one is missing, the request is
                     // not sent and a failed result is returned through the catch.

@@ -78,7 +78,7 @@ public sealed partial class ViewModelMain
                     errorLog = $"이상사용량감지기준 설정{Res.common_Fail}" +
                             $"\r\n- {r.Reason}";
 
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup == true)
                     {
@@ -94,7 +94,7 @@ public sealed partial class ViewModelMain
             {
                 // The stack trace goes only to the log. The returned result holds the type and
                 // message, with the message alone as the error text.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<SetResponseBaseDTO<AbnormalUsageCriteriaItemDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });
@@ -140,7 +140,7 @@ public sealed partial class ViewModelMain
                         $" 조회 {Res.common_Fail}" +
                         $"\r\n- {r.Reason}";
 
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup == true)
                     {
@@ -152,7 +152,7 @@ public sealed partial class ViewModelMain
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemRecordDefaultDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });
@@ -193,7 +193,7 @@ public sealed partial class ViewModelMain
                         $" 조회 {Res.common_Fail}" +
                         $"\r\n- {r.Reason}";
 
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup == true)
                     {
@@ -205,7 +205,7 @@ public sealed partial class ViewModelMain
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemRecordDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });
@@ -228,7 +228,7 @@ public sealed partial class ViewModelMain
 
                 // Only filters in the AbnormalUsageExceptionManagement group count. With none, the
                 // call fails before any request is sent.
-                var queryFilter = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.AbnormalUsageExceptionManagement);
+                var queryFilter = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.이상사용량감지예외관리);
                 if (queryFilter.IsNullOrEmpty()) throw new ArgumentNullException("이상사용량감지예외관리 필터  NULL");
                 // The as-cast yields null if the first item is of another filter type.
                 var filter = queryFilter.First() as QueryFilterByAbnormalUsageExceptionManagementDtoViewModel;
@@ -237,7 +237,7 @@ public sealed partial class ViewModelMain
 
                 // The site decides which number is searched: SoldarioCustomer and PeldaviaCustomer
                 // use the customer number, every other site uses the management number.
-                if (filter.CustomerSite == ServerCode.SoldarioCustomer || filter.CustomerSite == ServerCode.PeldaviaCustomer)
+                if (filter.CustomerSite == ServerCode.인천 || filter.CustomerSite == ServerCode.인천_외부)
                     suyonggaSearchValue = filter.SuyonggaCustomerNumberInternal;
                 else suyonggaSearchValue = filter.SuyonggaManagementNumberInternal;
 
@@ -273,7 +273,7 @@ public sealed partial class ViewModelMain
                 {
                     errorLog = $"이상사용량감지예외관리 목록 조회 {Res.common_Fail}" +
                         $"\r\n- {r.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup == true)
                     {
@@ -285,7 +285,7 @@ public sealed partial class ViewModelMain
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemExceptDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });

@@ -64,7 +64,7 @@ namespace NorveVio
 					else
 					{
 						errorLog = "유지관리/수용가 메모 상세보기 - 첨부파일 조회 " + Res.common_Fail + "\r\n- " + queryResult!.Reason;
-						LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+						LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
 						if (showMessagePopup)
 						{
@@ -84,7 +84,7 @@ namespace NorveVio
 				}
 				catch (Exception ex)
 				{
-					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
 					// The error text passed here is the exception message only, while the
 					// RunResult reason also holds the exception type.
 					return new DataQueryResult<GetResponseBaseDTO<FensaTia.FileInfoViewModel>?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
@@ -125,7 +125,7 @@ namespace NorveVio
 					else
 					{
 						errorLog = "유지관리/AS 요청게시판 상세보기 " + Res.common_Fail + "\r\n- " + queryResult!.Reason;
-						LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+						LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
 						if (showMessagePopup)
 						{
@@ -140,7 +140,7 @@ namespace NorveVio
 				}
 				catch (Exception ex)
 				{
-					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
 					return new DataQueryResult<AfterServiceItemDtoViewModel?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
 				}
 			});
@@ -178,7 +178,7 @@ namespace NorveVio
 					else
 					{
 						errorLog = "유지관리/AS 요청게시판 - 상세보기 - 첨부파일 조회 " + Res.common_Fail + "\r\n- " + queryResult!.Reason;
-						LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+						LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
 						if (showMessagePopup)
 						{
@@ -193,7 +193,7 @@ namespace NorveVio
 				}
 				catch (Exception ex)
 				{
-					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
 					return new DataQueryResult<GetResponseBaseDTO<FensaTia.FileInfoViewModel>?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
 				}
 			});
@@ -230,7 +230,7 @@ namespace NorveVio
 						DataList = dataList,
 						IsDeleteFiles = isDeleteFiles,
 						BoardDmlDetailType = setDetailType,
-						AsDupProcess = isRequestMergeOrEdit ? AsDupProcess.Merge : AsDupProcess.Normal,
+						AsDupProcess = isRequestMergeOrEdit ? AsDupProcess.신청병합 : AsDupProcess.NONE,
 					};
 					// Attachments are sent only for multi-target requests. If isMultiTarget is
 					// false, any photos given are dropped from the request.
@@ -251,7 +251,7 @@ namespace NorveVio
 					else
 					{
 						errorLog = "[유지관리/AS 요청게시판/요청 수정/삭제 " + Res.common_Fail + "]\r\n-" + queryResult!.Reason;
-						LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+						LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
 						if (showMessagePopup)
 						{
@@ -266,7 +266,7 @@ namespace NorveVio
 				}
 				catch (Exception ex)
 				{
-					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
 					return new DataQueryResult<SetResponseBaseDTO<AfterServiceItemDtoViewModel>?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
 				}
 			});
@@ -303,7 +303,7 @@ namespace NorveVio
 					else
 					{
 						errorLog = "[유지관리/유지관리게시판 - 상세보기 " + Res.common_Fail + "]\r\n-" + queryResult!.Reason;
-						LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+						LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
 						if (showMessagePopup)
 						{
@@ -318,7 +318,7 @@ namespace NorveVio
 				}
 				catch (Exception ex)
 				{
-					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
 					return new DataQueryResult<MaintenanceBoardDetailItemDtoViewModel?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
 				}
 			});

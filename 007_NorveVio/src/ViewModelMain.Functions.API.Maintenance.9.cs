@@ -209,7 +209,7 @@ namespace NorveVio
 
                     // Only filters in the DatePeriod group are kept. Where is lazy, so each
                     // First() below runs the filter again over QueryFilterItems.
-                    var filterDatePeriodItemlist = selectedSuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DatePeriod);
+                    var filterDatePeriodItemlist = selectedSuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_MAINTENANCE);
                     // Without at least one date-period filter there is no period to query, so the
                     // request is refused as a failed result.
                     if (filterDatePeriodItemlist.IsNullOrEmpty())
@@ -299,7 +299,7 @@ namespace NorveVio
 
                     // Same filter selection as the per-customer lookup: only the DatePeriod group
                     // counts, and it must not be empty.
-                    var filterDatePeriodItemlist = selectedSuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DatePeriod);
+                    var filterDatePeriodItemlist = selectedSuyonggaRemoteUnitBySuyonggaQueryParameterDtoViewModel.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_MAINTENANCE);
                     if (filterDatePeriodItemlist.IsNullOrEmpty())
                     {
                         throw new ArgumentNullException("기간 필터  NULL");

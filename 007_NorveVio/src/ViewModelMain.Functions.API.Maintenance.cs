@@ -102,15 +102,15 @@ public sealed  partial class ViewModelMain
 
                 var payload = pageQueryParam.Payload;
 
-                var queryFilterDtoDatePeriodList = payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DatePeriod);
+                var queryFilterDtoDatePeriodList = payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END);
                 // The SuyonggaFind and MeterFind groups are matched by their display name, not by
                 // enum value, so any group with the same display name also matches.
-                var querFilterDtoSuyonggaList = payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name)!
-                                                                                  == QueryFilterGroupType.SuyonggaFind.GetDisplayAttributeInfo(DisplayAttrType.Name));
-                var querFilterDtoMeterList = payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name)!
-                                                                                   == QueryFilterGroupType.MeterFind.GetDisplayAttributeInfo(DisplayAttrType.Name));
-                var querFilterDtoRemoteInstallList = payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.RemoteInfo);
-                var queryFilterRemoteUnitInfoList = payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.ChargingInfo);
+                var querFilterDtoSuyonggaList = payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME)!
+                                                                                  == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                var querFilterDtoMeterList = payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME)!
+                                                                                   == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                var querFilterDtoRemoteInstallList = payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.원격단말기);
+                var queryFilterRemoteUnitInfoList = payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.과금정보);
 
 
                 // Every filter group must have at least one item, or the request is never sent.

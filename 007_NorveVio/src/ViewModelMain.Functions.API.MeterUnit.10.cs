@@ -77,7 +77,7 @@ namespace NorveVio
                     // A null QueryResult also falls through here, and reading Reason then throws
                     // into the catch.
                     errorLog = $"[계량기 자산관리 수용가 연결정보 조회 {Res.common_Fail}]\r\n-" + runResult.Reason;
-                    LogUtil.AddLog(errorLog, Core.LogType.Error);
+                    LogUtil.AddLog(errorLog, Core.LogType.ERROR);
                     if (showMessagePopup)
                         BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
                 }
@@ -86,7 +86,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", Core.LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", Core.LogType.ERROR);
 
                 return new DataQueryResult<SuyonggaLinkListDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }

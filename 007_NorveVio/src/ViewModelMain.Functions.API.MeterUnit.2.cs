@@ -42,7 +42,7 @@ namespace NorveVio
                             $" {Res.common_Fail}" + System.Environment.NewLine +
                             $"- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Exception, src: LogSrcType.Client);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, src: LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -65,8 +65,8 @@ namespace NorveVio
                             $"{ex.GetType()}{System.Environment.NewLine}" +
                             $"{ex.Message}{System.Environment.NewLine}" +
                             $"{ex.StackTrace}",
-                            LogType.Exception,
-                            src: LogSrcType.Client);
+                            LogType.ERROR,
+                            src: LogSrcType.PC);
 
                     return new DataQueryResult<MeterUnitResistAndExportViewModel>(
                         result: new RunResult(false,
@@ -109,7 +109,7 @@ namespace NorveVio
                             $" {Res.common_Fail}" + System.Environment.NewLine +
                             $"- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Exception, src: LogSrcType.Client);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, src: LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -133,8 +133,8 @@ namespace NorveVio
                             $"{ex.GetType()}{System.Environment.NewLine}" +
                             $"{ex.Message}{System.Environment.NewLine}" +
                             $"{ex.StackTrace}",
-                            LogType.Exception,
-                            src: LogSrcType.Client);
+                            LogType.ERROR,
+                            src: LogSrcType.PC);
 
                     return new DataQueryResult<MeterUnitResistAndExportViewModel>(
                         result: new RunResult(false,
@@ -186,7 +186,7 @@ namespace NorveVio
                             $" {Res.common_Fail}" + System.Environment.NewLine +
                             $"- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Exception, src: LogSrcType.Client);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, src: LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -210,8 +210,8 @@ namespace NorveVio
                             $"{ex.GetType()}{System.Environment.NewLine}" +
                             $"{ex.Message}{System.Environment.NewLine}" +
                             $"{ex.StackTrace}",
-                            LogType.Exception,
-                            src: LogSrcType.Client);
+                            LogType.ERROR,
+                            src: LogSrcType.PC);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<ProjectInfoByMeterUnitDtoViewModel>>(
                         result: new RunResult(false,
@@ -269,7 +269,7 @@ namespace NorveVio
                             $" {Res.common_Fail}" + System.Environment.NewLine +
                             $"- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Exception, src: LogSrcType.Client);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, src: LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -293,8 +293,8 @@ namespace NorveVio
                             $"{ex.GetType()}{System.Environment.NewLine}" +
                             $"{ex.Message}{System.Environment.NewLine}" +
                             $"{ex.StackTrace}",
-                            LogType.Exception,
-                            src: LogSrcType.Client);
+                            LogType.ERROR,
+                            src: LogSrcType.PC);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<MeterRemainingDurabilityInfoItemDtoViewModel>>(
                         result: new RunResult(false,
@@ -349,7 +349,7 @@ namespace NorveVio
                             $" {Res.common_Fail}" + System.Environment.NewLine +
                             $"- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Exception, src: LogSrcType.Client);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, src: LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -373,8 +373,8 @@ namespace NorveVio
                             $"{ex.GetType()}{System.Environment.NewLine}" +
                             $"{ex.Message}{System.Environment.NewLine}" +
                             $"{ex.StackTrace}",
-                            LogType.Exception,
-                            src: LogSrcType.Client);
+                            LogType.ERROR,
+                            src: LogSrcType.PC);
 
                     return new DataQueryResult<MeterUnitWorkProgressGisBoardDtoViewModel>(
                         result: new RunResult(false,
@@ -426,7 +426,7 @@ namespace NorveVio
                             $" {Res.common_Fail}" + System.Environment.NewLine +
                             $"- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Exception, src: LogSrcType.Client);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, src: LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -450,8 +450,8 @@ namespace NorveVio
                             $"{ex.GetType()}{System.Environment.NewLine}" +
                             $"{ex.Message}{System.Environment.NewLine}" +
                             $"{ex.StackTrace}",
-                            LogType.Exception,
-                            src: LogSrcType.Client);
+                            LogType.ERROR,
+                            src: LogSrcType.PC);
 
                     return new DataQueryResult<MeterUnitWorkProgressTrendDtoViewModel>(
                         result: new RunResult(false,

@@ -62,7 +62,7 @@ namespace NorveVio
                         // result means the server reported success.
                         errorLog = $"계량기자산관리/계량기 작업 동파이력 {Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -82,7 +82,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     // The message here holds only the exception type and text. The stack trace
                     // goes to the log only.
@@ -137,7 +137,7 @@ namespace NorveVio
                         // from the paged history query.
                         errorLog = $"계량기자산관리/계량기 작업 동파이력 - 동파발생 통계자료 출력 {Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -152,7 +152,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     return new DataQueryResult<MeterUnitFrozenHisReportDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
@@ -205,7 +205,7 @@ namespace NorveVio
                     {
                         errorLog = $"계량기자산관리/계량기 작업자별 작업현황 조회 {Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -220,7 +220,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
@@ -305,7 +305,7 @@ namespace NorveVio
                         // one, which uses 사업별.
                         errorLog = $"계량기 작업등록 관리/신규등록관리/수용가조회 - 수용가별 {Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -320,7 +320,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
@@ -366,7 +366,7 @@ namespace NorveVio
                     {
                         errorLog = $"계량기 작업등록 관리/신규등록관리/수용가조회 - 사업별 {Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -381,7 +381,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }

@@ -30,7 +30,7 @@ namespace NorveVio
                     // Thread id and IsBackground are logged to confirm in traces that the work
                     // runs off the UI thread.
                     LogUtil.AddLog($"DataQueryMeterUnitWorkRegister:  " +
-                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace);
+                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     string? errorLog = null;
 
@@ -60,7 +60,7 @@ namespace NorveVio
                         // a failed result with that exception's message instead of this text.
                         errorLog = $"계량기 작업등록 관리/신규등록관리 등록 저장 {Ln.Res.common_Fail}\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -82,7 +82,7 @@ namespace NorveVio
                 {
                     // The full stack trace goes only to the log; the RunResult gets type and
                     // message, and the third argument carries the message alone.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     var result = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
 
@@ -106,7 +106,7 @@ namespace NorveVio
                 try
                 {
                     LogUtil.AddLog($"DataQueryMeterUnitWorkRegisterReserve:  " +
-                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace);
+                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     string? errorLog = null;
 
@@ -128,7 +128,7 @@ namespace NorveVio
                     {
                         errorLog = $"계량기 작업등록 관리/신규등록관리/등록 저장 예약 {Ln.Res.common_Fail}\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -143,7 +143,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     var result = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
 
@@ -165,7 +165,7 @@ namespace NorveVio
                 try
                 {
                     LogUtil.AddLog($"DataQueryMeterUnitWorkRegisterByExcel: queryParams={queryParam}, isExcludeDisposedFaucet={isExcludeDisposedFaucet} " +
-                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace);
+                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     string? errorLog = null;
 
@@ -204,7 +204,7 @@ namespace NorveVio
                     {
                         errorLog = $"{Ln.Res.common_UploadExcell} {Ln.Res.common_Fail}\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -219,7 +219,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     var result = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
 
@@ -242,7 +242,7 @@ namespace NorveVio
                 try
                 {
                     LogUtil.AddLog($" 계량기 작업 등록관리/신규등록관리/작업등록 관리현황: Project ID={projectID} " +
-                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace);
+                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     string? errorLog = null;
 
@@ -268,7 +268,7 @@ namespace NorveVio
                     {
                         errorLog = $" 계량기 작업 등록관리/신규등록관리/작업등록 관리현황 {Ln.Res.common_Fail}\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -283,7 +283,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     var result = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
 
@@ -305,7 +305,7 @@ namespace NorveVio
                 try
                 {
                     LogUtil.AddLog($"DataQueryMeterUnitWorkerManMngRegistStatus: ProjectCompanyMapId ID={projectcompanymapID} " +
-                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace);
+                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     string? errorLog = null;
 
@@ -333,7 +333,7 @@ namespace NorveVio
                         // status-query failure is reported with the upload wording.
                         errorLog = $"{Ln.Res.common_UploadExcell} {Ln.Res.common_Fail}\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -348,7 +348,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     var result = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
 
@@ -369,7 +369,7 @@ namespace NorveVio
                 try
                 {
                     LogUtil.AddLog($"DataQuerySuyonggaRegisterManagementAsCancel: queryParams={pageQueryParam} " +
-                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace);
+                        $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     string? errorLog = null;
 
@@ -408,7 +408,7 @@ namespace NorveVio
                     {
                         errorLog = $"계량기 작업등록 관리 - 작업취소 {Ln.Res.common_Fail}\r\n- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -423,7 +423,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                     var result = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
 

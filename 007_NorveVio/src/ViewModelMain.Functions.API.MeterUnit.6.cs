@@ -60,7 +60,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $" 계량기 작업등록 관리 작업취소/등록해제 {Res.common_Fail}" + "\r\n- " + queryResult.Reason;
-                        LogUtil.AddLog(errorLog,LogType.Error);//[오류]
+                        LogUtil.AddLog(errorLog,LogType.ERROR);//[오류]
 
                         // The popup is shown only when the server reports failure. Exceptions
                         // caught below are logged but never shown, whatever showMessagePopup is.
@@ -84,7 +84,7 @@ namespace NorveVio
                 {
                     // The log keeps the stack trace, but the returned reason holds only the type
                     // and message.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);//[오류]
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);//[오류]
 
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
@@ -129,7 +129,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"{Res.common_SuyonggaUnRegister} {Res.common_Fail}" + "\r\n- " + queryResult.Reason;
-                        LogUtil.AddLog(errorLog,LogType.Error);//[오류]
+                        LogUtil.AddLog(errorLog,LogType.ERROR);//[오류]
 
                         if (showMessagePopup)
                         {
@@ -147,7 +147,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);//[오류]
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);//[오류]
 
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
@@ -199,7 +199,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"계량기 작업자간 대상관리" + $" - 작업자간 대상관리 복사/초기화 {Res.common_Fail}]" + "\r\n-" + queryResult.Reason;
-                        LogUtil.AddLog(errorLog,LogType.Error);//[오류]
+                        LogUtil.AddLog(errorLog,LogType.ERROR);//[오류]
 
                         if (showMessagePopup)
                         {
@@ -217,7 +217,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);//[오류]
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);//[오류]
 
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
@@ -247,11 +247,11 @@ namespace NorveVio
                     if (pageQueryParam is null) throw new NullReferenceException(nameof(pageQueryParam));
 
                     var queryParam = pageQueryParam.Payload;
-                    var fQueryFilterShort = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.TIME);/*기간 필터*/
+                    var fQueryFilterShort = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_PHOTO_OUTPUT_BY_PERIOD_ON_METER_UNIT);/*기간 필터*/
                     // The group is matched by its display name rather than by enum value. Any
                     // group whose NAME attribute equals SUYONGGA's is therefore treated as the
                     // customer filter.
-                    var fQueryFilterSuyongga = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.SUYONGGA.GetDisplayAttributeInfo(DisplayAttrType.NAME));/*수용가 필터*/
+                    var fQueryFilterSuyongga = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));/*수용가 필터*/
 
 
                     // Both sequences must have at least one item; otherwise the else branch throws
@@ -308,7 +308,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $" 계량기자산관리/계량기 기간별사진저장 {Res.common_Fail}]" + "\r\n-" + queryResult.Reason;
-                            LogUtil.AddLog(errorLog,LogType.Error);//[오류]
+                            LogUtil.AddLog(errorLog,LogType.ERROR);//[오류]
 
                             if (showMessagePopup)
                             {
@@ -338,7 +338,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",LogType.Error);//[오류]
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",LogType.ERROR);//[오류]
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
@@ -404,7 +404,7 @@ namespace NorveVio
                         // The message is logged, and shown in a popup only when the caller asked
                         // for it.
                         errorLog = "[기간별사진저장(계량기) - 첨부파일 조회 " + Res.common_Fail + "]" + "\r\n-" + queryResult.Reason;
-                        LogUtil.AddLog(errorLog,LogType.Error);//[오류]
+                        LogUtil.AddLog(errorLog,LogType.ERROR);//[오류]
 
                         if (showMessagePopup)
                         {
@@ -424,7 +424,7 @@ namespace NorveVio
                 {
                     // The caller gets a failed RunResult and null data; the stack trace stays in
                     // the log.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",LogType.Error);//[오류]
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",LogType.ERROR);//[오류]
 
                     return new DataQueryResult<GetResponseBaseDTO<FileInfoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);

@@ -55,11 +55,11 @@ public sealed partial class ViewModelMain
                 // also be picked up here.
                 var filterSuyongga = queryMeterUnitInstallChangeManagementQueryParameterDtoViewModel.QueryFilterVM.
                     QueryFilterItems.
-                    Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Key) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.Key));
+                    Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
                 var filterMeterUnit = queryMeterUnitInstallChangeManagementQueryParameterDtoViewModel.QueryFilterVM.
                     QueryFilterItems.
-                    Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Key) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.Key));
+                    Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
                 var filterRequestManagement = queryMeterUnitInstallChangeManagementQueryParameterDtoViewModel.QueryFilterVM.
                     QueryFilterItems.
@@ -117,8 +117,8 @@ public sealed partial class ViewModelMain
                     errorLog = $"[계량기 설치변경요청관리 - 요청관리 목록 조회 {Res.common_Fail}]\r\n-{queryResult!.Reason}";
 
                     LogUtil.AddLog(errorLog,
-                        LogType.Error,
-                        LogSrcType.User,
+                        LogType.ERROR,
+                        LogSrcType.PC,
                         true);
 
 
@@ -156,7 +156,7 @@ public sealed partial class ViewModelMain
             {
                 // The full stack trace goes only to the log. The returned result carries only the
                 // type and message.
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.User, true);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
 
 
 
@@ -240,8 +240,8 @@ public sealed partial class ViewModelMain
                     errorLog = $"[계량기 설치변경요청관리 - 요청 신청 {Res.common_Fail}]\r\n-{queryResult!.Reason}";
 
                     LogUtil.AddLog(errorLog,
-                        LogType.Error,
-                        LogSrcType.User,
+                        LogType.ERROR,
+                        LogSrcType.PC,
                         true);
 
                     if (showMessagePopup)
@@ -273,7 +273,7 @@ public sealed partial class ViewModelMain
 
             catch (System.Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.User, true);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
 
 
 
@@ -350,8 +350,8 @@ public sealed partial class ViewModelMain
                     errorLog = $"[계량기 설치변경요청관리 - 요청 승인/거절 {Res.common_Fail}]\r\n-{queryResult!.Reason}";
 
                     LogUtil.AddLog(errorLog,
-                        LogType.Error,
-                        LogSrcType.User,
+                        LogType.ERROR,
+                        LogSrcType.PC,
                         true);
 
 
@@ -382,7 +382,7 @@ public sealed partial class ViewModelMain
 
             catch (System.Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.User, true);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
 
 
 
@@ -462,8 +462,8 @@ public sealed partial class ViewModelMain
                     errorLog = $"[계량기 설치변경요청관리 - 교체목록 일괄등록 업로드 {Res.common_Fail}]\r\n-{queryResult!.Reason}";
 
                     LogUtil.AddLog(errorLog,
-                        LogType.Error,
-                        LogSrcType.User,
+                        LogType.ERROR,
+                        LogSrcType.PC,
                         true);
 
 
@@ -496,7 +496,7 @@ public sealed partial class ViewModelMain
 
             catch (System.Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error, LogSrcType.User, true);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
 
 
 

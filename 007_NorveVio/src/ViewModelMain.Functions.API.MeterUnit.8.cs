@@ -21,7 +21,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"{nameof(DataQueryMeterUnitInstallChangeByBatchUploadHistory)}: queryParams={pageQueryParam} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.LwDll, LogSrcType.FromRemoteClientApp);
+                    LogUtil.AddLog($"{nameof(DataQueryMeterUnitInstallChangeByBatchUploadHistory)}: queryParams={pageQueryParam} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                     string? errorLog = null;
                     // Throwing inside the try means a null argument becomes a failed result rather
@@ -32,7 +32,7 @@ namespace NorveVio
                     
                     // Only the first item of the upload-history group is used; any further items
                     // of that group are ignored.
-                    var queryFilterByFileNames = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.MeterRepaceListUploadHis);
+                    var queryFilterByFileNames = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_USER_FILENAME);
                     // No matching filter item means there is nothing to query by. The throw is
                     // caught below and returned as a failed result.
                     if (queryFilterByFileNames.IsNullOrEmpty())
@@ -66,7 +66,7 @@ namespace NorveVio
                         // The same text is logged, shown in the dialog when requested, and
                         // returned as the error message.
                         errorLog = $"[계량기자산관리/설치변경요청관리 - 교체목록 일괄등록 업로드 이력 {FensaTia.Localization.Res.common_Fail}]\r\n-" + queryResult.Reason;
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.FromRemoteClientApp);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         // BeginInvoke hands the dialog to the UI thread because this code runs on
                         // a pool thread. It is not awaited, so the result can return before the
@@ -81,7 +81,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.FromRemoteClientApp);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -93,7 +93,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementGetSuyonggaLinkList)}: queryParams={queryParam}, queryMode={queryMode}, allSuccess={allSuccess}, containsData={containsData}, showMessagePopup={showMessagePopup} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.LwDll, LogSrcType.FromRemoteClientApp);
+                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementGetSuyonggaLinkList)}: queryParams={queryParam}, queryMode={queryMode}, allSuccess={allSuccess}, containsData={containsData}, showMessagePopup={showMessagePopup} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                     string? errorLog = null;
                     if (queryParam == null)
@@ -101,7 +101,7 @@ namespace NorveVio
 
                     SuyonggaLinkListDtoViewModel? resultData = null;
 
-                    LogUtil.AddLog($"DEBUG:DataQueryMeterAssetManagementGetSuyonggaLinkList:queryMode={queryMode}", LogType.Warning, LogSrcType.FromRemoteClientApp);
+                    LogUtil.AddLog($"DEBUG:DataQueryMeterAssetManagementGetSuyonggaLinkList:queryMode={queryMode}", LogType.WARN, LogSrcType.PC);
 
                     // Only the runtime type of queryMode is matched; its value is never read. A
                     // queryMode of another type matches no case, leaves resultData null, and ends
@@ -112,7 +112,7 @@ namespace NorveVio
                         {
                     // SingleOrDefault throws when more than one SuyonggaLink item exists and
                     // yields null when there is none. Both end as a failed result.
-                    var queryFilterBy =  queryParam.QueryFilterVM.QueryFilterItems.SingleOrDefault(i => i.QueryFilterGroup == QueryFilterGroupType.SuyonggaLink);
+                    var queryFilterBy =  queryParam.QueryFilterVM.QueryFilterItems.SingleOrDefault(i => i.QueryFilterGroup == QueryFilterGroupType.계량기수용가연결관리_수용가연결);
                     if (queryFilterBy == null)
                         throw new ArgumentNullException($"계량기수용가연결관리_수용가목록 필터 NULL");
 
@@ -159,7 +159,7 @@ namespace NorveVio
                         }
 
                         case QueryFilterBySuyonggaLinkDtoViewModel:
-                            var queryFilterBy2 = queryParam.QueryFilterVM.QueryFilterItems.SingleOrDefault(i => i.QueryFilterGroup == QueryFilterGroupType.SuyonggaLink);
+                            var queryFilterBy2 = queryParam.QueryFilterVM.QueryFilterItems.SingleOrDefault(i => i.QueryFilterGroup == QueryFilterGroupType.계량기수용가연결관리_수용가연결);
                             if (queryFilterBy2 == null)
                                 throw new ArgumentNullException($"계량기수용가연결관리_수용가목록 필터 NULL");
 
@@ -196,7 +196,7 @@ namespace NorveVio
                             else
                             {
                                 errorLog = $"[계량기 자산관리 수용가 연결정보 조회 {FensaTia.Localization.Res.common_Fail}]\r\n-" + queryResult.Reason;
-                                LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.FromRemoteClientApp);
+                                LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                                 if (showMessagePopup)
                                     BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog); });
@@ -264,7 +264,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.FromRemoteClientApp);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     return new DataQueryResult<SuyonggaLinkListDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -276,13 +276,13 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementGetSuyonggaLinkHistoryList)}: queryParams={pageQueryParam}, searchMode={""}, (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.LwDll, LogSrcType.FromRemoteClientApp);
+                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementGetSuyonggaLinkHistoryList)}: queryParams={pageQueryParam}, searchMode={""}, (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
  
                     string? errorLog = null;
                     if (pageQueryParam == null)
                         throw new NullReferenceException($"{nameof(pageQueryParam)}");
  
-                    var queryFilterBy = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.SuyonggaLinkHistory);
+                    var queryFilterBy = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.계량기수용가연결관리_수용가연결이력);
                     if (queryFilterBy.IsNullOrEmpty())
                         throw new ArgumentNullException($"계량기수용가연결관리_수용가연결이력 필터 NULL");
 
@@ -292,27 +292,27 @@ namespace NorveVio
                     var dtoParam = filterBy.ToFilterSuyonggaLinkSearchDtoType();
                     // Keyword types map to a search type. Number-like keys use KODE, name and
                     // address keys use 텍스트, and 전체 or any unlisted type falls back to 지자체코드.
-                    SuyonggaLinkSearchType searchType = SuyonggaLinkSearchType.지자체코드;
+                    SuyonggaLinkSearchType searchType = SuyonggaLinkSearchType.임시수용가번호;
                     switch (filterBy.KewordTypeSelected)
                     {
-                        case KeywordType.MemNo:
-                        case KeywordType.Device:
-                        case KeywordType.CustNo:
-                        case KeywordType.OldMemNo:
-                        case KeywordType.HpNo:
-                        case KeywordType.Pnu:
-                            searchType = SuyonggaLinkSearchType.KODE;
+                        case KeywordType.수용가번호:
+                        case KeywordType.일련번호:
+                        case KeywordType.고객번호:
+                        case KeywordType.관리번호:
+                        case KeywordType.전화번호:
+                        case KeywordType.고유번호:
+                            searchType = SuyonggaLinkSearchType.실수용가번호;
                             break;
-                        case KeywordType.MemName:
-                        case KeywordType.Address:
-                        case KeywordType.AddressRoad:
-                            searchType = SuyonggaLinkSearchType.텍스트;
+                        case KeywordType.수용가명:
+                        case KeywordType.주소:
+                        case KeywordType.도로명주소:
+                            searchType = SuyonggaLinkSearchType.수용가명;
                             break;
-                        case KeywordType.전체:
-                            searchType = SuyonggaLinkSearchType.지자체코드;
+                        case KeywordType.NONE:
+                            searchType = SuyonggaLinkSearchType.임시수용가번호;
                             break;
                         default:
-                            searchType = SuyonggaLinkSearchType.지자체코드;
+                            searchType = SuyonggaLinkSearchType.임시수용가번호;
                             break;
                     }
 
@@ -329,20 +329,20 @@ namespace NorveVio
                         searchValue = searchValue?.Trim();
                         switch (filterBy.KewordTypeSelected)
                         {
-                            case KeywordType.MemNo:
-                            case KeywordType.Device:
-                            case KeywordType.CustNo:
-                            case KeywordType.OldMemNo:
-                            case KeywordType.HpNo:
-                            case KeywordType.Pnu:
+                            case KeywordType.수용가번호:
+                            case KeywordType.일련번호:
+                            case KeywordType.고객번호:
+                            case KeywordType.관리번호:
+                            case KeywordType.전화번호:
+                            case KeywordType.고유번호:
                                 // Number-like keys are reduced to digits first; the following
                                 // deletes are kept for the same key types.
                                 searchValue = searchValue.ExtractDigitsOnly();
                                 searchValue = searchValue.Replace(REPLACE_TO, "").Replace(REMOVE_TARGET, "");
                                 break;
-                            case KeywordType.MemName:
-                            case KeywordType.Address:
-                            case KeywordType.AddressRoad:
+                            case KeywordType.수용가명:
+                            case KeywordType.주소:
+                            case KeywordType.도로명주소:
                                 searchValue = searchValue.Replace(REPLACE_TO, "").Replace(REMOVE_TARGET, "");
                                 break;
                             default:
@@ -378,7 +378,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"[계량기 자산관리 수용가 연결정보 이력 조회 {FensaTia.Localization.Res.common_Fail}]\r\n-" + queryResult.Reason;
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.FromRemoteClientApp);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         if (showMessagePopup)
                             BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog); });
@@ -389,7 +389,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.FromRemoteClientApp);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
 
@@ -406,7 +406,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementSetSuyonggaLink)}: suyonggaLinkItem={suyonggaLinkItem},setType={setType}, allSuccess={allSuccess}, containsData={containsData}, showMessagePopup={showMessagePopup} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.LwDll, LogSrcType.FromRemoteClientApp);
+                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementSetSuyonggaLink)}: suyonggaLinkItem={suyonggaLinkItem},setType={setType}, allSuccess={allSuccess}, containsData={containsData}, showMessagePopup={showMessagePopup} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                     string? errorLog = null;
                     // A null item fails before any request is built.
@@ -436,7 +436,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"[계량기 자산관리 수용가 연결정보 설정 {FensaTia.Localization.Res.common_Fail}]\r\n-" + queryResult.Reason;
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.FromRemoteClientApp);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         if (showMessagePopup)
                             BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog); });
@@ -447,7 +447,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.FromRemoteClientApp);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     return new DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
 
@@ -462,7 +462,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementSetSuyonggaUnLink)}: suyonggaLinkItemList={suyonggaLinkItemList}, setType={setType}, allSuccess ={allSuccess}, containsData={containsData}  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.LwDll, LogSrcType.FromRemoteClientApp);
+                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementSetSuyonggaUnLink)}: suyonggaLinkItemList={suyonggaLinkItemList}, setType={setType}, allSuccess ={allSuccess}, containsData={containsData}  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                     string? errorLog = null;
                     // A null or empty list throws here and comes back as a failed result. The
@@ -493,7 +493,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"[계량기 자산관리 수용가 연결정보 해제 {FensaTia.Localization.Res.common_Fail}]\r\n-" + queryResult.Reason;
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.FromRemoteClientApp);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         if (showMessagePopup)
                             BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog); });
@@ -503,7 +503,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.FromRemoteClientApp);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     return new DataQueryResult<SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });

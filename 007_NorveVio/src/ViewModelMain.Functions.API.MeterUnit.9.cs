@@ -69,7 +69,7 @@ public sealed partial class ViewModelMain
                     // errorLog is set only on this path. After a successful run it stays null, so
                     // callers can also detect success from an empty error text.
                     errorLog = $"계량기자산관리/계량기 설비작업 이력조회 {Res.common_Fail}\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.MVVM);
+                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                     if (showMessagePopup)
                     {
@@ -90,7 +90,7 @@ public sealed partial class ViewModelMain
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.MVVM);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 // Any exception becomes a failed RunResult carrying the exception type and
                 // message. The stack trace goes only to the log.
                 return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
@@ -126,8 +126,8 @@ public sealed partial class ViewModelMain
                 // anything is sent, and the catch reports it as a failed result.
                 SetType requestStateType = editMode switch
                 {
-                    EditModeType.Add => SetType.INSERT,
-                    EditModeType.Modify => SetType.UPDATE,
+                    EditModeType.NEW => SetType.INSERT,
+                    EditModeType.MODIFY => SetType.UPDATE,
                     _ => throw new Exception($"편집모드 오류{editMode}"),
                 };
 
@@ -170,7 +170,7 @@ public sealed partial class ViewModelMain
                 else
                 {
                     errorLog = $"계량기자산관리/계량기 설비작업 등록 {Res.common_Fail}\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.MVVM);
+                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                     if (showMessagePopup)
                     {
@@ -187,7 +187,7 @@ public sealed partial class ViewModelMain
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.MVVM);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 return new DataQueryResult<SetResponseSingleBaseDto<string>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });
@@ -229,8 +229,8 @@ public sealed partial class ViewModelMain
                 // as a failed result before sending.
                 SetType requestStateType = queryParam.EditMode switch
                 {
-                    EditModeType.Add => SetType.INSERT,
-                    EditModeType.Modify => SetType.UPDATE,
+                    EditModeType.NEW => SetType.INSERT,
+                    EditModeType.MODIFY => SetType.UPDATE,
                     _ => throw new Exception($"편집모드 오류{queryParam.EditMode}"),
                 };
 
@@ -264,7 +264,7 @@ public sealed partial class ViewModelMain
                 else
                 {
                     errorLog = $"계량기자산관리/계량기 작업결과 변경 {Res.common_Fail}\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.MVVM);
+                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                     if (showMessagePopup)
                     {
@@ -280,7 +280,7 @@ public sealed partial class ViewModelMain
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.MVVM);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 return new DataQueryResult<SetResponseSingleBaseDto<MeterUnitWorkResultModifyItemDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });

@@ -61,7 +61,7 @@ namespace NorveVio
                         // failure word and the server's reason.
                         errorLog = "계량기자산관리/계량기반입반출 이력현황 " + Res.common_Fail + "\r\n- " + runResult.Reason;
 
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -78,7 +78,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(
                        new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}")
@@ -132,7 +132,7 @@ namespace NorveVio
                         // shows which one failed.
                         errorLog = "계량기자산관리/계량기 반입/반출 " + Res.common_Fail + "\r\n- " + runResult.Reason;
 
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -147,7 +147,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
 
                     // A failed save returns null data. Callers should not assume anything was
                     // saved unless IsSuccess is true.

@@ -36,8 +36,8 @@ namespace NorveVio
                 // The division and meter reader filter is matched by exact group, while the
                 // history filter below is matched by display group name, so every group sharing
                 // that name qualifies.
-                IEnumerable<QueryFilterBaseDtoViewModel> 계량기 = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DivisionMeterMan);
-                IEnumerable<QueryFilterBaseDtoViewModel> 이력 = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.GroupName) == QueryFilterGroupType.Suyonggavkh.GetDisplayAttributeInfo(DisplayAttrType.GroupName));
+                IEnumerable<QueryFilterBaseDtoViewModel> 계량기 = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_DIVISION_AND_METERMAN);
+                IEnumerable<QueryFilterBaseDtoViewModel> 이력 = queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
                 // Both filter groups must have at least one item; otherwise the request is not
                 // sent and a failed result is returned.
@@ -89,7 +89,7 @@ namespace NorveVio
                     // Any result other than a confirmed success lands here, including a null
                     // QueryResult, where reading Reason throws and is handled by the catch.
                     errorLog = $"월과금사용량연계이력 조회 {Res.common_Fail}" + "\r\n- " + runResult.Reason;
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     // The popup is posted through BeginInvoke so the dialog is shown on the UI
                     // thread whatever thread resumes after the await.
                     if (showMessagePopup)
@@ -104,7 +104,7 @@ namespace NorveVio
             {
                 // Every failure, including the guard throws above, ends up as a RunResult with
                 // IsSuccess false and a null payload; nothing propagates to the caller.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 return new DataQueryResult<PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>>(
                     new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
@@ -161,7 +161,7 @@ namespace NorveVio
                 else
                 {
                     errorLog = $"계량기자산관리/계량기 작업결과 이력출력 {Res.common_Fail}" + "\r\n- " + runResult.Reason;
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     if (showMessagePopup)
                         BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
                 }
@@ -170,7 +170,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 return new DataQueryResult<SetResponseBaseDTO<int>>(
                     new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);

@@ -38,12 +38,12 @@ namespace NorveVio
                     // not by enum value. Any other group whose Description text is the same would
                     // also match here. The event-sign group below is compared by enum value
                     // directly.
-                    IEnumerable<QueryFilterBaseDtoViewModel> suyonggaFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Description) == QueryFilterGroupType.Suyongau_v4.GetDisplayAttributeInfo(DisplayAttrType.Description));
-                    IEnumerable<QueryFilterBaseDtoViewModel> meterUnitFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Description) == QueryFilterGroupType.MeterUnit.GetDisplayAttributeInfo(DisplayAttrType.Description));
+                    IEnumerable<QueryFilterBaseDtoViewModel> suyonggaFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
+                    IEnumerable<QueryFilterBaseDtoViewModel> meterUnitFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
                     // These Where queries are lazy. Each IsNullOrEmpty and First call below
                     // enumerates QueryFilterItems again, so the collection should not change while
                     // the request is being built.
-                    IEnumerable<QueryFilterBaseDtoViewModel> eventSignFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup == QueryFilterGroupType.SelectedMeterUnitEventSign);
+                    IEnumerable<QueryFilterBaseDtoViewModel> eventSignFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_ABNORMAL_SIGN);
                     // All three groups must have at least one item. Missing any one of them ends
                     // in a failed result with this message, and no server call is made.
                     if (suyonggaFilters.IsNullOrEmpty() || meterUnitFilters.IsNullOrEmpty() || eventSignFilters.IsNullOrEmpty())
@@ -96,7 +96,7 @@ namespace NorveVio
                         // the server's Reason. The same text is logged, shown and returned as the
                         // result's error text.
                         errorLog           = $"{Res.common_MeterHistoryByDay} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, type: LogType.Error);
+                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
                         if (showMessagePopup)
                         {
                             // BeginInvoke posts the dialog to the UI thread without waiting. The
@@ -114,7 +114,7 @@ namespace NorveVio
                 {
                     // The full stack trace goes only to the log. The returned RunResult carries
                     // just the exception type and message.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}")
                                                                                                                   , null
                                                                                                                   , ex.Message ?? ""
@@ -145,9 +145,9 @@ namespace NorveVio
                     // Customer and meter groups are matched by Description text and the event-sign
                     // group by enum value. These lazy queries are enumerated again for each check
                     // and each First call.
-                    IEnumerable<QueryFilterBaseDtoViewModel> suyonggaFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Description) == QueryFilterGroupType.Suyongau_v4.GetDisplayAttributeInfo(DisplayAttrType.Description));
-                    IEnumerable<QueryFilterBaseDtoViewModel> meterUnitFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Description) == QueryFilterGroupType.MeterUnit.GetDisplayAttributeInfo(DisplayAttrType.Description));
-                    IEnumerable<QueryFilterBaseDtoViewModel> eventSignFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup == QueryFilterGroupType.SelectedMeterUnitEventSign);
+                    IEnumerable<QueryFilterBaseDtoViewModel> suyonggaFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
+                    IEnumerable<QueryFilterBaseDtoViewModel> meterUnitFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
+                    IEnumerable<QueryFilterBaseDtoViewModel> eventSignFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_ABNORMAL_SIGN);
                     // All three filter groups are required. If any is empty, the method returns a
                     // failed result and makes no server call.
                     if (suyonggaFilters.IsNullOrEmpty() || meterUnitFilters.IsNullOrEmpty() || eventSignFilters.IsNullOrEmpty())
@@ -190,7 +190,7 @@ namespace NorveVio
                     else
                     {
                         errorLog           = $"{Res.common_MeterHistoryByDay} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, type: LogType.Error);
+                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
                         if (showMessagePopup)
                         {
                             // The dialog is posted to the UI thread and is not awaited.
@@ -204,7 +204,7 @@ namespace NorveVio
                 {
                     // The stack trace is kept in the log only. The caller receives the exception
                     // type and message.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}")
                                                                                                                   , null
                                                                                                                   , ex.Message ?? ""
@@ -234,9 +234,9 @@ namespace NorveVio
                     // Customer and meter groups are matched by Description text and the event-sign
                     // group by enum value. These queries are evaluated again each time they are
                     // enumerated.
-                    IEnumerable<QueryFilterBaseDtoViewModel> suyonggaFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Description) == QueryFilterGroupType.Suyongau_v4.GetDisplayAttributeInfo(DisplayAttrType.Description));
-                    IEnumerable<QueryFilterBaseDtoViewModel> meterUnitFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Description) == QueryFilterGroupType.MeterUnit.GetDisplayAttributeInfo(DisplayAttrType.Description));
-                    IEnumerable<QueryFilterBaseDtoViewModel> eventSignFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup == QueryFilterGroupType.SelectedMeterUnitEventSign);
+                    IEnumerable<QueryFilterBaseDtoViewModel> suyonggaFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
+                    IEnumerable<QueryFilterBaseDtoViewModel> meterUnitFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION));
+                    IEnumerable<QueryFilterBaseDtoViewModel> eventSignFilters = viewModel.QueryFilterVM.QueryFilterItems.Where(i =>  i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_ABNORMAL_SIGN);
                     // All three filter groups must be present, or a failed result is returned
                     // before any server call.
                     if (suyonggaFilters.IsNullOrEmpty() || meterUnitFilters.IsNullOrEmpty() || eventSignFilters.IsNullOrEmpty())
@@ -279,7 +279,7 @@ namespace NorveVio
                     else
                     {
                         errorLog           = $"{Res.common_MeterHistoryByDay} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, type: LogType.Error);
+                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
                         if (showMessagePopup)
                         {
                             // The dialog is posted without waiting, so the result may reach the
@@ -292,7 +292,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}")
                                                                                                                   , null
                                                                                                                   , ex.Message ?? ""

@@ -40,15 +40,15 @@ namespace NorveVio
                     // that of SmartMeterInfo or HourlyMeterUnitInfo is picked up too, and a
                     // renamed display attribute changes which items match.
                     var smQueryFilter =
-                            queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.GroupName) ==
-                                                                                                  QueryFilterGroupType.SmartMeterInfo.GetDisplayAttributeInfo(DisplayAttrType.GroupName));
+                            queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) ==
+                                                                                                  QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     var metserQueryFilter =
-                            queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.GroupName) ==
-                                                                                                  QueryFilterGroupType.HourlyMeterUnitInfo.GetDisplayAttributeInfo(DisplayAttrType.GroupName));
+                            queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) ==
+                                                                                                  QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     // Unlike the two lookups above, the abnormal-sign group is matched by enum
                     // equality.
                     var abnormalSignQueryFilter =
-                           queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.AbnormalSignInfo);
+                           queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_ABNORMAL_SIGN);
 
                     // All three filter groups are required. Only the first item of each group is
                     // used below; any further items with the same group are ignored.
@@ -91,7 +91,7 @@ namespace NorveVio
                         // reference. The resulting exception is caught below, so a missing result
                         // ends up reported as an exception rather than through this message.
                         errorLog = $"{FensaTia.Localization.Res.common_MeterHistoryByDay} {FensaTia.Localization.Res.common_Fail}\r\n- {queryRunResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // BeginInvoke hands the dialog to the owning dispatcher because this code
                         // runs off the UI thread. The popup is queued and not awaited, so the
@@ -106,7 +106,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     // The RunResult reason holds the exception type and message, while the third
                     // argument holds the message alone. The stack trace goes only to the log. No
                     // popup is shown on this path, even when showMessagePopup is true.
@@ -147,7 +147,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"{FensaTia.Localization.Res.common_MeterHistoryByDay} {FensaTia.Localization.Res.common_Fail}\r\n- {queryRunResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                             BeginInvoke(() => DorleZo.DialogManager.DisplayMessage(Overlay, errorLog));
@@ -157,7 +157,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
                 }
             });
@@ -182,13 +182,13 @@ namespace NorveVio
 
                     var queryParams = pageQueryParam.Payload;
                     var smQueryFilter =
-                            queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.GroupName) ==
-                                                                                                  QueryFilterGroupType.SmartMeterInfo.GetDisplayAttributeInfo(DisplayAttrType.GroupName));
+                            queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) ==
+                                                                                                  QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     var metserQueryFilter =
-                            queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.GroupName) ==
-                                                                                                  QueryFilterGroupType.HourlyMeterUnitInfo.GetDisplayAttributeInfo(DisplayAttrType.GroupName));
+                            queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) ==
+                                                                                                  QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     var abnormalSignQueryFilter =
-                           queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.AbnormalSignInfo);
+                           queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_ABNORMAL_SIGN);
 
                     if (smQueryFilter.IsNullOrEmpty() || metserQueryFilter.IsNullOrEmpty() || abnormalSignQueryFilter.IsNullOrEmpty())
                         throw new ArgumentNullException("수용가,계량기, 이상징후 필터  NULL");
@@ -222,7 +222,7 @@ namespace NorveVio
                         // The failure text uses the hourly label, so error messages can be told
                         // apart from those of the daily and tax queries.
                         errorLog = $"{FensaTia.Localization.Res.common_MeterHistoryByHour} {FensaTia.Localization.Res.common_Fail}\r\n- {queryRunResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                             BeginInvoke(() => DorleZo.DialogManager.DisplayMessage(Overlay, errorLog));
@@ -232,7 +232,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
                 }
             });
@@ -257,13 +257,13 @@ namespace NorveVio
 
                     var queryParams = pageQueryParam.Payload;
                     var smQueryFilter =
-                                                queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.GroupName) ==
-                                                                                                                      QueryFilterGroupType.SmartMeterInfo.GetDisplayAttributeInfo(DisplayAttrType.GroupName));
+                                                queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) ==
+                                                                                                                      QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     var metserQueryFilter =
-                            queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.GroupName) ==
-                                                                                                  QueryFilterGroupType.HourlyMeterUnitInfo.GetDisplayAttributeInfo(DisplayAttrType.GroupName));
+                            queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) ==
+                                                                                                  QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
                     var abnormalSignQueryFilter =
-                           queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.AbnormalSignInfo);
+                           queryParams.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_ABNORMAL_SIGN);
 
                     if (smQueryFilter.IsNullOrEmpty() || metserQueryFilter.IsNullOrEmpty() || abnormalSignQueryFilter.IsNullOrEmpty())
                         throw new ArgumentNullException("수용가,계량기, 이상징후 필터  NULL");
@@ -298,7 +298,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"{FensaTia.Localization.Res.common_MeterHistoryByHour} {FensaTia.Localization.Res.common_Fail}\r\n- {queryRunResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
                             BeginInvoke(() => DorleZo.DialogManager.DisplayMessage(Overlay, errorLog));
@@ -308,7 +308,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
                 }
             });

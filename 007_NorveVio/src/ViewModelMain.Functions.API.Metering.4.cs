@@ -46,7 +46,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"DataQueryMeterHistoryByRealTime: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace, LogSrcType.Client);
+                    LogUtil.AddLog($"DataQueryMeterHistoryByRealTime: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                     string errorLog = null;
                     if (pageQueryParam == null)
@@ -64,9 +64,9 @@ namespace NorveVio
                     // enum value, so any group whose Name attribute equals the target group's name
                     // is treated as the same group. The measure group below is compared by enum
                     // value.
-                    var suyonggaFilters = queryReqData.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name) == QueryFilterGroupType.QueryFilter_Group_SuyongGa.GetDisplayAttributeInfo(DisplayAttrType.Name));
-                    var meterFilters = queryReqData.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name) == QueryFilterGroupType.QueryFilter_Group_MeterUnit.GetDisplayAttributeInfo(DisplayAttrType.Name));
-                    var measuredFilters = queryReqData.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.QueryFilter_Group_Measure);
+                    var suyonggaFilters = queryReqData.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                    var meterFilters = queryReqData.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                    var measuredFilters = queryReqData.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.검침관리종합정보_실시간검침조회);
 
                     // All three filter groups must be present. Only the first item of each group
                     // is sent, so any extra items in a group are ignored.
@@ -135,7 +135,7 @@ namespace NorveVio
                         // below turns it into a failed result carrying the exception text rather
                         // than the server reason.
                         errorLog = $"[{Res.common_MeterHistoryByRealTime} {Res.common_Fail}]\r\n-{runResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.Client);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
                         if (showMessagePopup)
                         {
                             // The popup is marshalled through BeginInvoke because this code runs
@@ -155,7 +155,7 @@ namespace NorveVio
                     // Every exception, including the guard throws above, ends here. The method
                     // therefore never faults its Task, and callers must check the RunResult in the
                     // returned DataQueryResult instead of catching.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Client);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     // The log gets the stack trace, while the returned reason holds only the type
                     // and message. ex.Message is never null for framework exceptions, so the
                     // empty-string fallback does not normally apply.
@@ -175,7 +175,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"DataQueryMeterHistoryByUsageByPeriod: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace, LogSrcType.Client);
+                    LogUtil.AddLog($"DataQueryMeterHistoryByUsageByPeriod: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                     string errorLog = null;
                     if (pageQueryParam == null)
@@ -186,9 +186,9 @@ namespace NorveVio
 
                     var queryReqData = pageQueryParam.Payload;
 
-                    var suyonggaFilters = queryReqData.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name) == QueryFilterGroupType.QueryFilter_Group_SuyongGa.GetDisplayAttributeInfo(DisplayAttrType.Name));
-                    var meterFilters = queryReqData.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.Name) == QueryFilterGroupType.QueryFilter_Group_MeterUnit.GetDisplayAttributeInfo(DisplayAttrType.Name));
-                    var abnormalFilters = queryReqData.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.QueryFilter_Group_AbnormalSigns);
+                    var suyonggaFilters = queryReqData.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                    var meterFilters = queryReqData.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+                    var abnormalFilters = queryReqData.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_ABNORMAL_SIGN);
 
                     // All three filter groups must be present. The abnormal-signs group supplies
                     // the period, so without it there would be no From/To dates to send.
@@ -230,7 +230,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"{Res.common_UsageComparisonByPeriod} {Res.common_Fail}\r\n- {runResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.Client);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
                         if (showMessagePopup)
                         {
                             base.BeginInvoke(new Action(() =>
@@ -243,7 +243,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Client);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -265,7 +265,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"DataQueryMeterHistoryByAlertAbnormalAlarmStatus: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace, LogSrcType.Client);
+                    LogUtil.AddLog($"DataQueryMeterHistoryByAlertAbnormalAlarmStatus: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
                     string errorLog = null;
                     if (pageQueryParam == null)
@@ -297,7 +297,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"{Res.common_MeterHistoryByAlertAbnormalAlarmStatus} {Res.common_Fail}\r\n- {runResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.Client);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
                         if (showMessagePopup)
                         {
                             base.BeginInvoke(new Action(() =>
@@ -310,7 +310,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.Client);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });

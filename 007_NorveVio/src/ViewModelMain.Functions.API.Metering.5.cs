@@ -41,7 +41,7 @@ namespace NorveVio
 
                     // Only the first filter in the DateRange group is used. Any other DateRange
                     // filters and all other filter groups are ignored for this request.
-                    var filters = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DateRange);
+                    var filters = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END);
                     // With no DateRange filter the request cannot be built, so the method fails
                     // before anything is sent.
                     if (filters.IsNullOrEmpty())
@@ -85,7 +85,7 @@ namespace NorveVio
                         // This branch is also taken when queryResult is null. Reading Reason then
                         // throws, and the catch below turns that into the returned failure.
                         errorLog = $"{Res.common_ManualGumchimManagement} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             BeginInvoke(() =>
                             {
@@ -102,7 +102,7 @@ namespace NorveVio
                 {
                     // The full stack trace goes only to the log. The returned result carries just
                     // the exception type and message.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<MeteringResultItemDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"),
                         null,
@@ -130,10 +130,10 @@ namespace NorveVio
                     // and reaches the catch. SetType is sent as Delete.
                     var requestData = new DirectMeterGumchimUploadSetRequestDTO
                     {
-                        SetType = SetType.Delete,
+                        SetType = SetType.DELETE,
                         FileData = UtilExcel.FileToByteArray(param.UpLoadFilePath),
                         FileName = param.FileName,
-                        FileType = AttatchedFileType.ExcelManualMeterGumchimUpload,
+                        FileType = AttatchedFileType.EXCEL,
                         DataList = param.UpLoadDataList.Select(c => c.ToDtoType())
                     };
 
@@ -152,7 +152,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"수기검침 엑셀 업로드 검증 {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             BeginInvoke(() =>
                             {
@@ -164,7 +164,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<ManualMeterUploadResultInfoDtoViewModel>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"),
                         null,
@@ -190,7 +190,7 @@ namespace NorveVio
                     // failure. SetType is sent as Delete.
                     var requestData = new DirectMeterGumchimUploadRegistRequestDTO
                     {
-                        SetType = SetType.Delete,
+                        SetType = SetType.DELETE,
                         UploadKey = param.UploadKey,
                     };
 
@@ -207,7 +207,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"수기검침 엑셀 일괄업로드 {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             BeginInvoke(() =>
                             {
@@ -219,7 +219,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<ManualMeterUploadResultInfoDtoViewModel>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"),
                         null,
@@ -259,7 +259,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"검침관리/수기검침 업로드 파일 다운로드 {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             BeginInvoke(() =>
                             {
@@ -271,7 +271,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<ManualMeterUploadInfoDtoViewModel>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"),
                         null,
@@ -294,7 +294,7 @@ namespace NorveVio
                     var requestData = new DirectMeterGumchimUploadRowListRequestDTO
                     {
                         UploadKey = uploadkey,
-                        UploadStep = UploadStep.ExcelInputRows,
+                        UploadStep = UploadStep.입력요청,
                         ContainsImage = true
                     };
 
@@ -311,7 +311,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"수기검침 업로드 검증결과 다운로드 {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             BeginInvoke(() =>
                             {
@@ -323,7 +323,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<ManualMeterUploadResultInfoDtoViewModel>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"),
                         null,
@@ -345,7 +345,7 @@ namespace NorveVio
                     // Unlike the history query above, a null query or payload here has no explicit
                     // check. It throws NullReferenceException, which the catch returns as a
                     // failure.
-                    var filters = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DateRange);
+                    var filters = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END);
                     if (filters.IsNullOrEmpty())
                         throw new ArgumentNullException(UpgResId.toast_FilterNull); // 필터 정보가 NULL
 
@@ -374,7 +374,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"수기검침 업로드 및 검증 {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             BeginInvoke(() =>
                             {
@@ -388,7 +388,7 @@ namespace NorveVio
                 {
                     // Same failure shape as the other calls: type and message in the result, and
                     // the stack trace only in the log.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<ManualMeterExcelUploadHistoryDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"),
                         null,

@@ -71,9 +71,9 @@ namespace NorveVio
                     // rejected before a request is built.
                     var setType = targetItem.EditMode switch
                     {
-                        EditModeType.New => SetType.New,
-                        EditModeType.Update => SetType.Update,
-                        EditModeType.Delete => SetType.Delete,
+                        EditModeType.NEW => SetType.INSERT,
+                        EditModeType.MODIFY => SetType.UPDATE,
+                        EditModeType.DELETE => SetType.DELETE,
                         _ => throw new Exception($"편집모드 오류{targetItem.EditMode}"),
                     };
 
@@ -115,7 +115,7 @@ namespace NorveVio
                     {
                         // '오류' 오류
                         errorLog = $"[검침관리/수기검침 내역 등록 {Res.common_Fail}]" + "\r\n-" + queryResult.Reason;
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.AfterLoginClient);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
 
                         if (showMessagePopup)
@@ -140,7 +140,7 @@ namespace NorveVio
                     // and the null-payload check. The caller always gets a failed DataQueryResult
                     // instead of an exception, and its message never holds the stack trace, which
                     // only goes to the log.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.AfterLoginClient);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
 
                     return new DataQueryResult<SetResponseSingleBaseDto<MeteringResultItemDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
@@ -249,7 +249,7 @@ namespace NorveVio
                     {
                         // '오류' 오류
                         errorLog = $"{Res.common_MeterHistoryDataByManual} {setType.GetDescription()} {Res.common_Fail}" + "\r\n-" + queryResult.Reason;
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.AfterLoginClient);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
 
                         if (showMessagePopup)
@@ -265,7 +265,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.AfterLoginClient);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
 
                     return new DataQueryResult<SetResponseSingleBaseDto<MeteringResultItemDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
@@ -340,7 +340,7 @@ namespace NorveVio
                     {
                         // '오류' 오류
                         errorLog = $"[검침관리/수기검침 기초정보 조회 {Res.common_Fail}]" + "\r\n-" + queryResult.Reason;
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.AfterLoginClient);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
 
                         if (showMessagePopup)
@@ -356,7 +356,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.AfterLoginClient);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
 
                     return new DataQueryResult<MeteringResultItemDtoViewModel>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
@@ -412,7 +412,7 @@ namespace NorveVio
                     {
                         // '오류' 오류
                         errorLog = $"[검침관리/수기검침 정례일 범위 조회 {Res.common_Fail}]" + "\r\n-" + queryResult.Reason;
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.AfterLoginClient);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
 
                         if (showMessagePopup)
@@ -428,7 +428,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.AfterLoginClient);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
 
                     return new DataQueryResult<DateTimeRangeInfo>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
@@ -467,7 +467,7 @@ namespace NorveVio
 
                     // Only filters in the ItemSuyonggaAddr group are considered. The dates,
                     // customer filter and receive number all come from that filter item.
-                    var qFilterList = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.ItemSuyonggaAddr);
+                    var qFilterList = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_METERING_SNS_NOTI);
                     if (qFilterList.IsNullOrEmpty())
                         throw new ArgumentNullException(" 필터  NULL");
                     // If several filters match, only the first is used and the rest are ignored.
@@ -522,7 +522,7 @@ namespace NorveVio
                     {
                         // '오류' 오류
                         errorLog = $"{Res.common_MeteringSnsNotiManagement} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.AfterLoginClient);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
 
                         if (showMessagePopup)
@@ -538,7 +538,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.AfterLoginClient);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<MeteringSnsNotificationHistoryInfoDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");

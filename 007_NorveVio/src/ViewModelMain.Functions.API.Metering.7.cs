@@ -38,7 +38,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
 				// Only filter items in the Date group are used. Filter items from other groups are
 				// ignored by this query.
-				var dt = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.Date);
+				var dt = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_METERING_SNS_NOTI);
 
 				// With no Date filter there is no range to send, so the call is rejected before
 				// anything reaches the server.
@@ -95,7 +95,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 					// This message is logged, optionally shown in a popup, and returned in the
 					// result, so a caller that passed showMessagePopup=false can still show it.
 					errorLog = $"{Res.common_MeteringSnsNotiManagementBySendHistory} {Res.common_Fail}\r\n- {runResult.Reason}";
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					if (showMessagePopup)
 					{
 						// The popup is marshalled back to the UI thread, because this code runs on
@@ -113,7 +113,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 			{
 				// The full stack trace goes only to the log. The returned result carries just the
 				// type and message.
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				return new DataQueryResult<PaginationQueryResultItemViewModel<MeteringSnsNotificationInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
 			}
 		});
@@ -152,7 +152,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 				// send the same customer filter and paging.
 				switch (searchParam.SearchTargetActionType)
 				{
-					case SuyonggaSearchTargetActionType.X1_SearchTagetCompany:
+					case SuyonggaSearchTargetActionType.METERING_SNS_REGISTER_TARGET:
 						var param1 = new GumchimSnsAlarmRegistrationTargetRequestDTO()
 						{
 							FilterSuyonggaSearch = suyongt,
@@ -161,7 +161,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 						};
 						result = await App.Current.CommunicationService.SendMessage<GumchimSnsAlarmRegistrationTargetRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_GUMCHIM_SNS_ALARM_REGISTRATION_TARGET, DtoDataType.JSON, param1);
 						break;
-					case SuyonggaSearchTargetActionType.X2_SearchSSAGM:
+					case SuyonggaSearchTargetActionType.METERING_SNS_NOTI_TARGET:
 						var param2 = new GumchimSnsAlarmTargetRequestDTO()
 						{
 							FilterSuyonggaSearch = suyongt,
@@ -189,7 +189,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 					// This failure text is a fixed literal rather than a Res entry, so it is not
 					// localized.
 					errorLog = $"수용가조회(SNS등록대상) {Res.common_Fail}\r\n- {runResult.Reason}";
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					if (showMessagePopup)
 					{
 						BeginInvoke(() =>
@@ -202,7 +202,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				return new DataQueryResult<PaginationQueryResultItemViewModel<MeteringSnsNotificationHistoryInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
 			}
 		});
@@ -251,7 +251,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 				else
 				{
 					errorLog = $"검침값SNS알림관리-대상관리-등록/삭제 {Res.common_Fail}\r\n- {runResult.Reason}";
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					if (showMessagePopup)
 					{
 						BeginInvoke(() =>
@@ -264,7 +264,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				return new DataQueryResult<SetResponseBaseDTO<MeteringSnsNotificationHistoryInfoDtoViewModel>?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
 			}
 		});
@@ -308,7 +308,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 				else
 				{
 					errorLog = $"검침값SNS알림관리-대상관리-알림설정 저장{Res.common_Fail}\r\n- {runResult.Reason}";
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					if (showMessagePopup)
 					{
 						BeginInvoke(() =>
@@ -321,7 +321,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				return new DataQueryResult<SetResponseBaseDTO<object>?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
 			}
 		});
@@ -361,7 +361,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 				else
 				{
 					errorLog = $"검침관리/검침값 SNS 알림 관리 전체/부분 재전송 {Res.common_Fail}\r\n- {runResult.Reason}";
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					if (showMessagePopup)
 					{
 						BeginInvoke(() =>
@@ -374,7 +374,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				return new DataQueryResult<SetResponseBaseDTO<string>?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
 			}
 		});
@@ -402,7 +402,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 
 				// The execution month comes from the TaxMonth filter group. Without one, the query
 				// is rejected before sending.
-				var dt = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.ReturnQueryFilterViewModelItemByItemQueryFilterGroup(QueryFilterGroupType.TaxMonth);
+				var dt = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.ReturnQueryFilterViewModelItemByItemQueryFilterGroup(QueryFilterGroupType.DATETIME_BEGIN_END_WITH_DIVISION_AND_METERMAN);
 				if(dt == null)
 				{
 					throw new ArgumentNullException("dt is NULL");
@@ -449,7 +449,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 				else
 				{
 					errorLog = $"{Res.label_TaxMonthUsageLinkHistoryBySearchRequestCondition} {Res.common_Fail}\r\n- {runResult.Reason}";
-					LogUtil.AddLog(errorLog, LogType.Error);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					if (showMessagePopup)
 					{
 						BeginInvoke(() =>
@@ -462,7 +462,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 			}
 			catch (Exception ex)
 			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 				return new DataQueryResult<PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
 			}
 		});

@@ -76,7 +76,7 @@ namespace NorveVio
                         // returned, so the three always match.
                         errorLog = "월과금사용량연계이력 상세 조회 " + Res.common_Fail + "\r\n- " + runResult.Reason;
 
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -99,7 +99,7 @@ namespace NorveVio
                 {
                     // The full stack trace goes only to the log. The returned RunResult and
                     // message carry just the type and message.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(
                        new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}")
@@ -149,7 +149,7 @@ namespace NorveVio
                         // screen-specific name. The logged text does not say which query failed.
                         errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}\r\n- {runResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -164,7 +164,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<TaxMonthUsageHistoryByVelsanixDtoViewModel>>(
                        new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}")
@@ -213,7 +213,7 @@ namespace NorveVio
                         // the log.
                         errorLog = "검침관리/유수율분석 " + Res.common_Fail + "\r\n- " + runResult.Reason;
 
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -228,7 +228,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<LinkedAnalysisRevenueWaterRateDtoViewModel>>(
                        new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}")
@@ -278,7 +278,7 @@ namespace NorveVio
                         // query.
                         errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}\r\n- {runResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, LanvoRix.LogType.Error);
+                        LogUtil.AddLog(errorLog, LanvoRix.LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -293,7 +293,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LanvoRix.LogType.ERROR);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<LinkedAnalysisRevenueWaterRateDetailDtoViewModel>>(
                        new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}")

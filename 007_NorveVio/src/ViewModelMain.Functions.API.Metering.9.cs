@@ -31,7 +31,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 		{
 			// The thread id and background flag are logged so the calling thread shows in the log,
 			// since the popup below has to be marshalled to the UI thread.
-			LogUtil.AddLog($"DataQueryMeterHistoryByMonthlyCostUsageAanlysis: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Info);
+			LogUtil.AddLog($"DataQueryMeterHistoryByMonthlyCostUsageAanlysis: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
 			string? errorLog = null;
 
@@ -43,9 +43,9 @@ public sealed partial class ViewModelMain : WindowViewModel
 
 			var pageParam = pageQueryParam.Payload;
 			//검색필터들
-			var queryFilterByYearMonth = pageParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.납기년월);
-			var queryFilterBySuyonggaInfo = pageParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.MainGroup) == QueryFilterGroupType.수용가정보.GetDisplayAttributeInfo(DisplayAttrType.MainGroup));
-			var queryFilterByMeterUnitInfo = pageParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.MainGroup) == QueryFilterGroupType.계량기정보.GetDisplayAttributeInfo(DisplayAttrType.MainGroup));
+			var queryFilterByYearMonth = pageParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.YEAR_MONTH);
+			var queryFilterBySuyonggaInfo = pageParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
+			var queryFilterByMeterUnitInfo = pageParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME) == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 			var queryFilterBychargingInfo = pageParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.과금정보);
 
 			// The IgnoreFilter flag is read from the first due-month filter only. When it is set,
@@ -126,7 +126,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 			else
 			{
 				errorLog = $"{Res.common_UsageComparisonByPeriod} {Res.common_Fail}\r\n- {queryResult.Reason}";
-				LogUtil.AddLog(errorLog, LogType.Error);
+				LogUtil.AddLog(errorLog, LogType.ERROR);
 
 				//=== ②UI(main-thread)에서 팝업 표시
 				if (showMessagePopup)
@@ -149,7 +149,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 			// Every exception ends up here, including the validation throws above and the
 			// missing-payload throw. Callers therefore always get a failed RunResult with null
 			// data and never see the exception itself.
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
 			return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(
 				new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
@@ -186,7 +186,7 @@ public sealed partial class ViewModelMain : WindowViewModel
 			var pageParam = pageQueryParam.Payload;
 
 			//메인공통필터의 납기년월을 선택함
-			var selectQueryFilterByYearMonth = pageParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.납기년월);
+			var selectQueryFilterByYearMonth = pageParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.YEAR_MONTH);
 			// Unlike the cost analysis query, StartDate is sent as is, without being moved to the
 			// first day of the month.
 			var resultSearchDate = selectQueryFilterByYearMonth!.First().StartDate; //순서가 첫 번째인 List

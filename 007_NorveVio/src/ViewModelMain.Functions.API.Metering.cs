@@ -39,14 +39,14 @@ namespace NorveVio
                     // The customer and meter filters are matched on their display group name, not
                     // on the enum value. Any filter whose group shares that name therefore
                     // qualifies.
-                    var filterSuyongga = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.GROUP_NAME)
-                                            == QueryFilterGroupType.SUYONGGA_INFO_VIEW.GetDisplayAttributeInfo(DisplayAttrType.GROUP_NAME));
+                    var filterSuyongga = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME)
+                                            == QueryFilterGroupType.수용가.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
-                    var filterMeter = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.GROUP_NAME)
-                                            == QueryFilterGroupType.METER_UNIT_VIEW.GetDisplayAttributeInfo(DisplayAttrType.GROUP_NAME));
+                    var filterMeter = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup.GetDisplayAttributeInfo(DisplayAttrType.NAME)
+                                            == QueryFilterGroupType.계량기.GetDisplayAttributeInfo(DisplayAttrType.NAME));
 
                     // The abnormal-use filter, by contrast, is matched on the exact enum value.
-                    var filterAbnormal = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.ABNORMAL_USE_TYPE_VIEW);
+                    var filterAbnormal = queryParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.DATETIME_BEGIN_END_WITH_ABNORMAL_SIGN);
                     // All three filters must exist. If any group is missing, the call is rejected
                     // and returned as a failed result before anything is sent.
                     if (filterSuyongga.IsNullOrEmpty()

@@ -70,7 +70,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"[좌표기반 행정구역 체크 {Res.common_Fail}]\r\n-{runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.MVVM);
+                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                     if (showMessagePopup)
                     {
@@ -88,7 +88,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.MVVM);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                 return new DataQueryResult<AdministrativeDistrictCheckResponseDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
         });

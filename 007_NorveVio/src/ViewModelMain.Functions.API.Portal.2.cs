@@ -34,7 +34,7 @@ namespace NorveVio
 
             // The authentication code is logged only as "****" or empty, so the log shows whether
             // one exists without its value.
-            LogUtil.AddLog($"AppConfig.IsAuthenticationCompleted = {this.AppConfig.IsAuthenticationCompleted} / AppConfig.AuthenticationCode = {(string.IsNullOrEmpty(this.AppConfig.AuthenticationCode) ? "" : "****")}", LogType.Debug, LogSrcType.App, true);
+            LogUtil.AddLog($"AppConfig.IsAuthenticationCompleted = {this.AppConfig.IsAuthenticationCompleted} / AppConfig.AuthenticationCode = {(string.IsNullOrEmpty(this.AppConfig.AuthenticationCode) ? "" : "****")}", LogType.DEBUG, LogSrcType.PC, true);
 
             this.CustomerInfoList.Clear();
             foreach (var viewModel in resultCustomerInfoList)
@@ -106,7 +106,7 @@ namespace NorveVio
                     var resultDirInfo = System.IO.Directory.CreateDirectory(this.DownloadAssetsSaveFolderPath);
                     if (resultDirInfo == null || resultDirInfo.Exists == false)
                     {
-                        LogUtil.AddLog(this.LogStr = $"{Res.common_DirectoryCreationFailed}: {this.DownloadAssetsSaveFolderPath}", LogType.Error, LogSrcType.App, true);
+                        LogUtil.AddLog(this.LogStr = $"{Res.common_DirectoryCreationFailed}: {this.DownloadAssetsSaveFolderPath}", LogType.ERROR, LogSrcType.PC, true);
                         this.BeginInvoke(() =>
                         {
                             DialogManager.DisplayMessage(this.Overlay, Res.common_AuthenticationFailed);
@@ -120,7 +120,7 @@ namespace NorveVio
                 // display name of the site. Customers that share a group name therefore share one
                 // folder, and a later logo in that folder replaces an earlier one.
                 var customerNameFolderPath = (model.CustomerSiteGroupName==null || model.CustomerSiteGroupName =="") ?
-                        model.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.UsingName) :
+                        model.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.NAME) :
                             model.CustomerSiteGroupName;
                 var customerAssetFolderPath = Path.Combine(this.DownloadAssetsSaveFolderPath, customerNameFolderPath);
                 if (!string.IsNullOrWhiteSpace(customerAssetFolderPath))
@@ -132,7 +132,7 @@ namespace NorveVio
                         var resultDirInfo = System.IO.Directory.CreateDirectory(customerAssetFolderPath);
                         if (resultDirInfo == null || resultDirInfo.Exists == false)
                         {
-                            LogUtil.AddLog(this.LogStr = $"{Res.common_DirectoryCreationFailed}: {customerAssetFolderPath}", LogType.Error, LogSrcType.App, true);
+                            LogUtil.AddLog(this.LogStr = $"{Res.common_DirectoryCreationFailed}: {customerAssetFolderPath}", LogType.ERROR, LogSrcType.PC, true);
                             this.BeginInvoke(() =>
                             {
                                 // LogStr is read when the queued callback runs, not when it is
@@ -243,7 +243,7 @@ namespace NorveVio
 
                     // The authentication code is masked in the log. The hardware code is written
                     // in full.
-                    LogUtil.AddLog($"DataQuerySystemNotice: queryParams={pageQueryParam}, serverCode={serverCode}, authKey ={(string.IsNullOrEmpty(authKey) ? "" : "****")},authHwUniqueKey={authHwUniqueKey} ,productCode={productCode}  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.App, true);
+                    LogUtil.AddLog($"DataQuerySystemNotice: queryParams={pageQueryParam}, serverCode={serverCode}, authKey ={(string.IsNullOrEmpty(authKey) ? "" : "****")},authHwUniqueKey={authHwUniqueKey} ,productCode={productCode}  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC, true);
 
                     var dtoObjPayLoad = new GetSystemAlarmRequestDTO()
                     {
@@ -271,7 +271,7 @@ namespace NorveVio
                     {
                         errorLog = $"[{Res.common_Notice} {Res.common_Fail}]\r\n-{runResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.App, true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
 
                         if (showMessagePopup == true)
                         {
@@ -294,7 +294,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.App, true);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
 
                     // The exception type and message go into the RunResult reason. The message
                     // alone goes into the error text.
@@ -325,7 +325,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"DataQueryHealthAlarmNotice: healthAlarmNoticeList={healthAlarmNoticeList}, setType={setType}, allSuccess={allSuccess}, containsData={containsData} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.App, true);
+                    LogUtil.AddLog($"DataQueryHealthAlarmNotice: healthAlarmNoticeList={healthAlarmNoticeList}, setType={setType}, allSuccess={allSuccess}, containsData={containsData} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC, true);
 
                     string? errorLog = null;
 
@@ -353,7 +353,7 @@ namespace NorveVio
                     if (runResult?.IsSuccess != true)
                     {
                         errorLog = $"[헬스 체크 {Res.common_Fail}]\r\n-{runResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.App, true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
 
                         if (showMessagePopup == true)
                         {
@@ -375,7 +375,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.App, true);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
 
                     return new DataQueryResult<SetResponseBaseDTO<HealthAlarmNoticeInfoDtoViewModel>?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
@@ -410,7 +410,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"DataQueryProjectTaskQueue (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.App, true);
+                    LogUtil.AddLog($"DataQueryProjectTaskQueue (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC, true);
 
                     string? errorLog = null;
 
@@ -433,7 +433,7 @@ namespace NorveVio
                     {
                         // Unlike the other queries, this error text leaves out the server reason.
                         errorLog = $"미니뷰 알람조회: {Res.common_Fail}";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.App, true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
 
                         if (showMessagePopup == true)
                         {
@@ -455,7 +455,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.App, true);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
 
                     return new DataQueryResult<CommonMiniViewAlarmDtoViewModel?>
                         (new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
@@ -480,7 +480,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"사업추진 종합정보 조회-추진현황 개요: requestObj={requestObj} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.Debug, LogSrcType.App, true);
+                    LogUtil.AddLog($"사업추진 종합정보 조회-추진현황 개요: requestObj={requestObj} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC, true);
 
                     string? errorLog = null;
 
@@ -501,7 +501,7 @@ namespace NorveVio
                     if (runResult?.IsSuccess != true)
                     {
                         errorLog = $"{Res.common_OverallDataProjectProgressByProgress} {Res.common_Fail}\r\n- {runResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.App, true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
 
                         if (showMessagePopup == true)
                         {
@@ -523,7 +523,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.App, true);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC, true);
 
                     return new DataQueryResult<ProjectProgressOverallByStatusOverviewDtoViewModel?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }

@@ -114,7 +114,7 @@ namespace NorveVio
                                     var geoServerList = new List<string>() { $"{geoUrl}:{geoPort}" };
                                     var userData = new CustomerInfoViewModel()
                                     {
-                                        CustomerSite = ServerCode.연수구,
+                                        CustomerSite = ServerCode.인천,
                                         CustomerCode = customerCode,
                                         CustomerTitle = customerTitle,
                                         ProductCode = this.ProductCode,
@@ -136,7 +136,7 @@ namespace NorveVio
                                     };
                                     string imageFilePath = null;
                                     string productFolderName = (userData.CustomerSiteGroupName == null || userData.CustomerSiteGroupName == "") ?
-                                        UtilExtensions.GetDisplayAttributeInfo(userData.CustomerSite, DisplayAttrType.GroupName) : userData.CustomerSiteGroupName;
+                                        UtilExtensions.GetDisplayAttributeInfo(userData.CustomerSite, DisplayAttrType.GROUPNAME) : userData.CustomerSiteGroupName;
                                     string productFolderPath = Path.Combine(this.DownloadAssetsSaveFolderPath, productFolderName);
                                     if (!string.IsNullOrWhiteSpace(productFolderPath) && Directory.Exists(productFolderPath))
                                     {
@@ -203,7 +203,7 @@ namespace NorveVio
                                     };
                                     string imageFilePath = null;
                                     string productFolderName = (userData.CustomerSiteGroupName == null || userData.CustomerSiteGroupName == "") ?
-                                        UtilExtensions.GetDisplayAttributeInfo(userData.CustomerSite, DisplayAttrType.GroupName) : userData.CustomerSiteGroupName;
+                                        UtilExtensions.GetDisplayAttributeInfo(userData.CustomerSite, DisplayAttrType.GROUPNAME) : userData.CustomerSiteGroupName;
                                     string productFolderPath = Path.Combine(this.DownloadAssetsSaveFolderPath, productFolderName);
                                     if (!string.IsNullOrWhiteSpace(productFolderPath) && Directory.Exists(productFolderPath))
                                     {
@@ -270,7 +270,7 @@ namespace NorveVio
                                     };
                                     string imageFilePath = null;
                                     string productFolderName = (userData.CustomerSiteGroupName == null || userData.CustomerSiteGroupName == "") ?
-                                        UtilExtensions.GetDisplayAttributeInfo(userData.CustomerSite, DisplayAttrType.GroupName) : userData.CustomerSiteGroupName;
+                                        UtilExtensions.GetDisplayAttributeInfo(userData.CustomerSite, DisplayAttrType.GROUPNAME) : userData.CustomerSiteGroupName;
                                     string productFolderPath = Path.Combine(this.DownloadAssetsSaveFolderPath, productFolderName);
                                     if (!string.IsNullOrWhiteSpace(productFolderPath) && Directory.Exists(productFolderPath))
                                     {
@@ -323,7 +323,7 @@ namespace NorveVio
                             var geoServerList = new List<string>() { $"{geoUrl}:{geoPort}" };
                             var userData = new CustomerInfoViewModel()
                             {
-                                CustomerSite = ServerCode.연수구,
+                                CustomerSite = ServerCode.인천,
                                 CustomerCode = customerCode,
                                 CustomerTitle = customerTitle,
                                 ProductCode = this.ProductCode,
@@ -347,7 +347,7 @@ namespace NorveVio
                             };
                             string imageFilePath = null;
                             string productFolderName = (userData.CustomerSiteGroupName == null || userData.CustomerSiteGroupName == "") ?
-                                UtilExtensions.GetDisplayAttributeInfo(userData.CustomerSite, DisplayAttrType.GroupName) : userData.CustomerSiteGroupName;
+                                UtilExtensions.GetDisplayAttributeInfo(userData.CustomerSite, DisplayAttrType.GROUPNAME) : userData.CustomerSiteGroupName;
                             string productFolderPath = Path.Combine(this.DownloadAssetsSaveFolderPath, productFolderName);
                             if (!string.IsNullOrWhiteSpace(productFolderPath) && Directory.Exists(productFolderPath))
                             {
@@ -414,7 +414,7 @@ namespace NorveVio
                             };
                             string imageFilePath = null;
                             string productFolderName = (userData.CustomerSiteGroupName == null || userData.CustomerSiteGroupName == "") ?
-                                UtilExtensions.GetDisplayAttributeInfo(userData.CustomerSite, DisplayAttrType.GroupName) : userData.CustomerSiteGroupName;
+                                UtilExtensions.GetDisplayAttributeInfo(userData.CustomerSite, DisplayAttrType.GROUPNAME) : userData.CustomerSiteGroupName;
                             string productFolderPath = Path.Combine(this.DownloadAssetsSaveFolderPath, productFolderName);
                             if (!string.IsNullOrWhiteSpace(productFolderPath) && Directory.Exists(productFolderPath))
                             {
@@ -481,7 +481,7 @@ namespace NorveVio
                             };
                             string imageFilePath = null;
                             string productFolderName = (userData.CustomerSiteGroupName == null || userData.CustomerSiteGroupName == "") ?
-                                UtilExtensions.GetDisplayAttributeInfo(userData.CustomerSite, DisplayAttrType.GroupName) : userData.CustomerSiteGroupName;
+                                UtilExtensions.GetDisplayAttributeInfo(userData.CustomerSite, DisplayAttrType.GROUPNAME) : userData.CustomerSiteGroupName;
                             string productFolderPath = Path.Combine(this.DownloadAssetsSaveFolderPath, productFolderName);
                             if (!string.IsNullOrWhiteSpace(productFolderPath) && Directory.Exists(productFolderPath))
                             {

@@ -68,7 +68,7 @@ namespace NorveVio
                     if (queryResult == null || queryResult.IsSuccess == false)
                     {
                         errorLog = $"{Res.common_ProjectInfo} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
                         if (showMessagePopup)
@@ -96,7 +96,7 @@ namespace NorveVio
                 {
                     // The full stack trace goes only to the log. The returned RunResult carries
                     // just the type and message.
-                    LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
 
                     // The error text falls back to an empty string, so callers reading it from a
                     // failed result get text rather than null.
@@ -160,7 +160,7 @@ namespace NorveVio
                     if (queryResult == null || queryResult.IsSuccess == false)
                     {
                         errorLog = $"{Res.common_Project} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
                         if (showMessagePopup)
@@ -180,7 +180,7 @@ namespace NorveVio
                 }
                 catch (Exception err)
                 {
-                    LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
 
                     return new DataQueryResult<ProjectContentDtoViewModel>(new RunResult(false, $"{err.GetType()}\r\n{err.Message}"), null, err.Message ?? "");
                 }
@@ -210,7 +210,7 @@ namespace NorveVio
                     // or is not a QueryFilterByWorkBoardDtoViewModel, the cast gives null and the
                     // check below fails the call.
                     var projectFilter = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems
-                        .Where(i => i.QueryFilterGroup.Equals(QueryFilterGroupType.ProjectManagementWorkBoard))
+                        .Where(i => i.QueryFilterGroup.Equals(QueryFilterGroupType.사업관리업무게시판))
                         .FirstOrDefault() as QueryFilterByWorkBoardDtoViewModel;
 
                     if (projectFilter == null) throw new ArgumentNullException($"사업관리업무게시판 필터  NULL");
@@ -237,7 +237,7 @@ namespace NorveVio
                     if (queryResult == null || queryResult.IsSuccess == false)
                     {
                         errorLog = $"{Res.common_WorkBoard} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
                         if (showMessagePopup)
@@ -257,7 +257,7 @@ namespace NorveVio
                 }
                 catch (Exception err)
                 {
-                    LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<ProjectWorkBoardItemDtoViewModel>>
                         (new RunResult(false, $"{err.GetType()}\r\n{err.Message}"), null, err.Message ?? "");
@@ -298,7 +298,7 @@ namespace NorveVio
                     if (queryResult == null || queryResult.IsSuccess == false)
                     {
                         errorLog = $"{Res.common_WorkBoard} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
                         if (showMessagePopup)
@@ -318,7 +318,7 @@ namespace NorveVio
                 }
                 catch (Exception err)
                 {
-                    LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
 
                     return new DataQueryResult<ProjectWorkBoardItemDtoViewModel>(new RunResult(false, $"{err.GetType()}\r\n{err.Message}"), null, err.Message ?? "");
                 }
@@ -360,7 +360,7 @@ namespace NorveVio
                     if (queryResult == null || queryResult.IsSuccess == false)
                     {
                         errorLog = $"{Res.common_WorkBoard} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
                         if (showMessagePopup)
@@ -380,7 +380,7 @@ namespace NorveVio
                 }
                 catch (Exception err)
                 {
-                    LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
 
                     return new DataQueryResult<IEnumerable<FileInfoViewModel>>(new RunResult(false, $"{err.GetType()}\r\n{err.Message}"), null, err.Message ?? "");
                 }
@@ -409,7 +409,7 @@ namespace NorveVio
 
                     string errorLog = null;
 
-                    var setType = SetType.DataList_Delete;
+                    var setType = SetType.DELETE;
                     // The list is materialized here so the request carries a fixed snapshot of the
                     // items passed in. Later changes to the caller's collection do not affect it.
                     var CommonWorkBoardInfoList = deleteWorkBoardItems.Select(i => i.ToDtoType()).ToList();
@@ -433,7 +433,7 @@ namespace NorveVio
                     if (queryResult == null || queryResult.IsSuccess == false)
                     {
                         errorLog = $"{Res.common_WorkBoard} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
                         if (showMessagePopup)
@@ -451,7 +451,7 @@ namespace NorveVio
                         // This line runs only after the null check above, so resultData is set.
                         // SuccessList and FailList are still counted as returned, with no null
                         // guard of their own.
-                        LogUtil.AddLog($"SuccessCount={resultData.SuccessCount} / FailCount={resultData.FailCount} / SuccessList={resultData.SuccessList.Count()} / FailList={resultData.FailList.Count()}", LogType.Info);
+                        LogUtil.AddLog($"SuccessCount={resultData.SuccessCount} / FailCount={resultData.FailCount} / SuccessList={resultData.SuccessList.Count()} / FailList={resultData.FailList.Count()}", LogType.INFO);
                     }
 
                     // Only the success list goes back to the caller. The success and fail counts
@@ -462,7 +462,7 @@ namespace NorveVio
                 }
                 catch (Exception err)
                 {
-                    LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{err.GetType()}\r\n{err.Message}\r\n{err.StackTrace}", LogType.ERROR);
 
                     return new DataQueryResult<IEnumerable<ProjectWorkBoardItemDtoViewModel>>(
                         new RunResult(false, $"{err.GetType()}\r\n{err.Message}"), null, err.Message ?? "");

@@ -71,12 +71,12 @@ public sealed partial class ViewModelMain : WindowViewModel
 
                     // The success and fail counts are logged for debugging only. The caller
                     // receives just the SuccessList.
-                    LogUtil.AddLog($"SuccessCount={resultDtoObject.SuccessCount} / FailCount={resultDtoObject.FailCount} / SuccessList={resultDtoObject.SuccessList.Count()} / FailList={resultDtoObject.FailList.Count()}", LogType.Debug);
+                    LogUtil.AddLog($"SuccessCount={resultDtoObject.SuccessCount} / FailCount={resultDtoObject.FailCount} / SuccessList={resultDtoObject.SuccessList.Count()} / FailList={resultDtoObject.FailList.Count()}", LogType.DEBUG);
                 }
                 else
                 {
                     errorLog = $"{Res.common_WorkBoard} {Res.common_Fail}\r\n- {resultData.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -95,7 +95,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             {
                 // The full log entry includes the stack trace, while the result keeps only the
                 // type and message.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 result = new DataQueryResult<IEnumerable<FileInfoViewModel>>(
                     new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");
@@ -147,7 +147,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"{Res.common_BuildStatusDetailHistory} {Res.common_Fail}\r\n- {resultData.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -160,7 +160,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 result = new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(
                     new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");
@@ -211,7 +211,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"[사업별수용가 등록관리 사업별 설치현황 요약 {Res.common_Fail}]\r\n-" + resultData.Reason;
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -224,7 +224,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 result = new DataQueryResult<InstallStatusSummaryByProjectDtoViewModel>(
                     new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");
@@ -273,7 +273,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"[사업별수용가 등록관리 사업/업체별 설치현황 요약 {Res.common_Fail}]\r\n-" + resultData.Reason;
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -286,7 +286,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 result = new DataQueryResult<InstallStatusSummaryByProjectCompanyDtoViewModel>(
                     new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");
@@ -364,7 +364,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"[사업별수용가 등록관리/신규등록관리/수용가조회 - 수용가별 {Res.common_Fail}]\r\n-" + resultData.Reason;
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -377,7 +377,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 result = new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(
                     new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");

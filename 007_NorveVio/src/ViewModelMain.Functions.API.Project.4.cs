@@ -33,7 +33,7 @@ public sealed partial class ViewModelMain : WindowViewModel
         return Task.Run(async () =>
         {
             LogUtil.AddLog($"DataQuerySuyonggaRegisterManagementAsNewByProject: queryParams={pageQueryParam}"
-                                + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Function);
+                                + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
             string? errorLog = null;
 
@@ -79,7 +79,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     // failed result.
                     errorLog = "[사업별수용가 등록관리/신규등록관리/수용가조회 - 사업별 " + Localization.Res.common_Fail + "]\r\n"
                                     + "-" + runResult!.Reason;
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -97,7 +97,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 // Every exception, including the null-argument and null-result checks above, ends
                 // here. The caller gets a failed RunResult and a default payload, never a thrown
@@ -132,7 +132,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             // items.
             LogUtil.AddLog($"DataQuerySuyonggaRegister: projectId={projectId} / projectCompanyMapId={projectCompanyMapId} / suyonggaList={suyonggaList} "
                                 + $" / displayType={displayType} / workOrder={workOrder}  "
-                                + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Function);
+                                + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
             string? errorLog = null;
 
@@ -178,7 +178,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 {
                     errorLog = $"[{Localization.Res.common_SuyonggaRegister} {Localization.Res.common_Fail}]\r\n"
                                     + $"-{runResult!.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -191,7 +191,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), default!, ex.Message ?? "");
             }
@@ -221,7 +221,7 @@ public sealed partial class ViewModelMain : WindowViewModel
         {
             LogUtil.AddLog($"DataQuerySuyonggaRegisterReserve: projectId={projectId} / projectCompanyMapId={projectCompanyMapId} / suyonggaList={suyonggaList} "
                                 + $" / displayType={displayType} / workOrder={workOrder}  "
-                                + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Function);
+                                + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
             string? errorLog = null;
 
@@ -266,7 +266,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 {
                     errorLog = $"[{Localization.Res.common_SuyonggaRegister} {Localization.Res.common_Fail}]\r\n"
                                     + $"-{runResult!.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -279,7 +279,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), default!, ex.Message ?? "");
             }
@@ -300,7 +300,7 @@ public sealed partial class ViewModelMain : WindowViewModel
         return Task.Run(async () =>
         {
             LogUtil.AddLog($"DataQuerySuyonggaRegisterByExcel: queryParams={queryParam}, isExcludeDisposedFaucet={isExcludeDisposedFaucet}"
-                                + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Function);
+                                + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
             string? errorLog = null;
 
@@ -346,7 +346,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 {
                     errorLog = $"[{Localization.Res.common_UploadExcell} {Localization.Res.common_Fail}]\r\n"
                                     + $"-{runResult!.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
                     if (showMessagePopup)
@@ -360,7 +360,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 return new DataQueryResult<SuyonggaUploadResultInfoDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), default!, ex.Message ?? "");
             }
@@ -379,7 +379,7 @@ public sealed partial class ViewModelMain : WindowViewModel
         return Task.Run(async () =>
         {
             LogUtil.AddLog($"DataQuerySuyonggaRegisterManagementAsCancel: queryParams={pageQueryParam}"
-                                + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Function);
+                                + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
             string? errorLog = null;
 
@@ -421,7 +421,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     errorLog = "[사업별수용가 등록관리/등록취소관리/수용가조회 "
                                     + Localization.Res.common_Fail + "]\r\n"
                                     + "-" + runResult!.Reason;
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup)
                     {
@@ -434,7 +434,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), default!, ex.Message ?? "");
             }

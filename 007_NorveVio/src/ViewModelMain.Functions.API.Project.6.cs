@@ -49,7 +49,7 @@ namespace NorveVio
             // from here and must check IsSuccess instead.
             try
             {
-				LogUtil.AddLog($"FundamentalDataQueryProjectContent: projectId={projectId}, projectCompanyMapId={projectCompanyMapId} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.VIEWMODEL_PROCESS_DETAIL);
+				LogUtil.AddLog($"FundamentalDataQueryProjectContent: projectId={projectId}, projectCompanyMapId={projectCompanyMapId} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 string? errorLog = null;
                 var requestDto = new ProjectContentRequestDTO
                 {
@@ -135,7 +135,7 @@ namespace NorveVio
             // result rather than by throwing.
             try
             {
-				LogUtil.AddLog($"FundamentalDataQueryInstallStatusDetailByPriorityWork: suyonggaList={suyonggaList} / isImpose={isImpose} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.VIEWMODEL_PROCESS_DETAIL);
+				LogUtil.AddLog($"FundamentalDataQueryInstallStatusDetailByPriorityWork: suyonggaList={suyonggaList} / isImpose={isImpose} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 string? errorLog = null;
                 // A null or empty list is rejected before any request is sent; the throw lands in
                 // the catch below and comes back as a failed result.

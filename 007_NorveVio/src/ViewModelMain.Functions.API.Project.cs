@@ -68,7 +68,7 @@ namespace NorveVio
 
                         // Failures are always logged. The popup below is optional and shown in
                         // addition to the log, never instead of it.
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         // A popup appears only when the caller asks for it. Silent background
                         // refreshes leave the decision to the caller, which can inspect the
                         // returned result.
@@ -96,7 +96,7 @@ namespace NorveVio
                     // thrown when a successful reply has no usable payload. The caller gets a
                     // failed result carrying the exception text, so the returned task is meant to
                     // complete normally rather than fault.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     // The exception type and message go into the RunResult, while the separate
                     // error text holds only the message. A caller that shows the error text does
                     // not see the type name.
@@ -143,7 +143,7 @@ namespace NorveVio
                     {
                         errorLog = $"{Localization.Res.common_OverallDataProjectManagement} {Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                         {
                             BeginInvoke(() =>
@@ -160,7 +160,7 @@ namespace NorveVio
                 {
                     // The full stack trace is logged, and only the type and message go back to the
                     // caller.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<ProjectManagementOverallDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
                 }
             });
@@ -204,7 +204,7 @@ namespace NorveVio
                     {
                         errorLog = $"{Localization.Res.common_OverallDataInstallManagement} {Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                         {
                             BeginInvoke(() =>
@@ -217,7 +217,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<BuildStatusOverallByOverviewDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
                 }
             });
@@ -259,7 +259,7 @@ namespace NorveVio
                     {
                         errorLog = $"{Localization.Res.common_ProjectInfoDetail} {Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                         {
                             BeginInvoke(() =>
@@ -274,7 +274,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<ProjectInfoDetailByCompanyDtoViewModel?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
                 }
             });
@@ -315,7 +315,7 @@ namespace NorveVio
                     {
                         errorLog = $"{Localization.Res.common_ProjectInfo} {Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                         {
                             BeginInvoke(() =>
@@ -330,7 +330,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<ProjectInfoDtoViewModel?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
                 }
             });
@@ -371,7 +371,7 @@ namespace NorveVio
                     {
                         errorLog = $"{Localization.Res.common_ProjectCompanyAllocationInfoQuery} {Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                         {
                             BeginInvoke(() =>
@@ -386,7 +386,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<IEnumerable<ProjectCompanyInfoDtoViewModel>?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
                 }
             });
@@ -436,7 +436,7 @@ namespace NorveVio
                         // reason. The log and the popup then show only the localized failure text.
                         errorLog = $"{Localization.Res.common_CompanyInfoQueryFailed}";
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                         {
                             BeginInvoke(() =>
@@ -449,7 +449,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<IEnumerable<CompanyInfoDtoViewModel>?>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}", null), null, ex.Message);
                 }
             });

@@ -67,7 +67,7 @@ namespace NorveVio
                         // Reason throws. The catch then turns that into a failed result, and no
                         // popup is shown.
                         errorLog = $"단말기자산관리/폐기처리(분실) 대상 재확인 {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         // BeginInvoke queues the popup and does not wait for it. The result is
                         // returned before the user sees the message.
                         if (showMessagePopup)
@@ -83,7 +83,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     // The RunResult message includes the exception type, while the third argument
                     // holds only the message text.
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
@@ -131,7 +131,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"단말기자산관리/관리필요 단말기현황/설치취소(회수) 단말관리 {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             BeginInvoke(new Action(() =>
                             {
@@ -143,7 +143,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -187,7 +187,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"단말기자산관리/관리필요 단말기현황/설치취소(회수) 단말관리 {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             BeginInvoke(new Action(() =>
                             {
@@ -199,7 +199,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -243,7 +243,7 @@ namespace NorveVio
                         // If the server returned no RunResult, reading Reason throws, and the
                         // catch produces the failed result without a popup.
                         errorLog = $"폐기처리-해지신청 취소 {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             BeginInvoke(new Action(() =>
                             {
@@ -255,7 +255,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });
@@ -297,7 +297,7 @@ namespace NorveVio
                         // The failure text is shared with the cancelled/recalled listing, so a
                         // popup from this query shows that listing's label.
                         errorLog = $"단말기자산관리/관리필요 단말기현황/설치취소(회수) 단말관리 {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             BeginInvoke(new Action(() =>
                             {
@@ -311,7 +311,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
             });

@@ -21,7 +21,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             {
                 // The log text names another query; grep for this method's own name will not find
                 // these lines.
-                LogUtil.AddLog($"DataQuerySuyonggaRegisterManagementAsCancel: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"DataQuerySuyonggaRegisterManagementAsCancel: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 string errorLog = null;
                 // The check comes after the log line, which already formatted a null
                 // pageQueryParam; the thrown exception is caught below and returned as a failed
@@ -59,7 +59,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     // errorLog stays null on success; callers can use it as a failure marker
                     // alongside the result.
                     errorLog = $"단말기자산관리/관리필요 단말기현황/확인불가 서버수신 단말관리 {FensaTia.Localization.Res.common_Fail }\r\n- {result.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     if (showMessagePopup == true)
                     {
                         // The popup is posted to the UI thread and not awaited, so the task may
@@ -75,7 +75,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 // The failure status carries the exception type and message, while the third
                 // argument holds only the message.
                 return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
@@ -99,7 +99,7 @@ public sealed partial class ViewModelMain : WindowViewModel
         {
             try
             {
-                LogUtil.AddLog($" 단말기자산관리/관리필요 단말기현황/확인불가 서버수신 단말관리 - 상세이력 / (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($" 단말기자산관리/관리필요 단말기현황/확인불가 서버수신 단말관리 - 상세이력 / (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 string errorLog = null;
 
                 // A null or empty key is sent as is; no client-side check is made.
@@ -123,7 +123,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"확인불가 서버수신 단말관리 {FensaTia.Localization.Res.common_Fail }\r\n- {result.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     if (showMessagePopup == true)
                     {
                         this.BeginInvoke(() =>
@@ -137,7 +137,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<UnverifiableServerReceivedDataDtoViewModel>(new(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
 
@@ -159,7 +159,7 @@ public sealed partial class ViewModelMain : WindowViewModel
         {
             try
             {
-                LogUtil.AddLog($" 단말기자산관리/관리필요 단말기현황/확인불가 서버수신 단말관리 - 수신 데이터 분석 현황: Key ={dto.RmUnitKey} / (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($" 단말기자산관리/관리필요 단말기현황/확인불가 서버수신 단말관리 - 수신 데이터 분석 현황: Key ={dto.RmUnitKey} / (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 string errorLog = null;
 
                 // The receive time is sent as a 14-digit local-format string, for example
@@ -186,7 +186,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"확인불가 서버수신 단말관리 {FensaTia.Localization.Res.common_Fail }\r\n- {result.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     if (showMessagePopup == true)
                     {
                         this.BeginInvoke(() =>
@@ -200,7 +200,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<UnidentifiedRmUnitRcvTotalDataDtoViewModel>(new(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
 
@@ -224,7 +224,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             {
                 // The log text names another query, so log lines from this method carry a
                 // misleading label.
-                LogUtil.AddLog($"DataQuerySuyonggaRegisterManagementAsCancel: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                LogUtil.AddLog($"DataQuerySuyonggaRegisterManagementAsCancel: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 string errorLog = null;
                 if (pageQueryParam == null) { throw new NullReferenceException(nameof(pageQueryParam)); }
 
@@ -249,7 +249,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"단말기자산관리/관리필요 단말기현황/재전송 과다 단말관리 {FensaTia.Localization.Res.common_Fail }\r\n- {result.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     if (showMessagePopup == true)
                     {
                         this.BeginInvoke(() =>
@@ -263,7 +263,7 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
             }
 

@@ -53,7 +53,7 @@ namespace NorveVio
                          DataList = param.UpLoadDataList,
                          FileData = param.UpLoadFilePath.FileToByteArray(),
                          FileName = param.UpLoadFileName,
-                         FileType = AttatchedFileType.Excel,
+                         FileType = AttatchedFileType.EXCEL,
                          DeliveryMethod = param.SelectedDeliveryType,
                          DefectExpirationDateTime = param.ExpiredDate
                      };
@@ -61,7 +61,7 @@ namespace NorveVio
                      // The DB attachment is added only for the Smart protocol when the user picked
                      // a DB file; for any other protocol, or with no DB file chosen, the DbFile
                      // fields stay unset even if DBFileData holds bytes.
-                     if (dtoSetModel.ProtocolType == ProtocolType.Smart && param.IsDBfileSelect)
+                     if (dtoSetModel.ProtocolType == ProtocolType.레오테크_암호화_v1_5 && param.IsDBfileSelect)
                      {
                          dtoSetModel.DbFileType = AttatchedFileType.NONE;
                          dtoSetModel.DbFileName = param.UpLoadDBFileName;
@@ -93,7 +93,7 @@ namespace NorveVio
                          // success it remains null, so callers can check it to tell whether an
                          // error text exists.
                          errorLog = $"단말기자신관리/신규단말기등록및검증 {LL.common_Fail}\r\n- {qResult.Reason}";
-                         LogUtil.AddLog(errorLog, LogType.Error);
+                         LogUtil.AddLog(errorLog, LogType.ERROR);
                          if (showMessagePopup)
                          {
                              // This runs on a pool thread, so the popup is marshalled through
@@ -112,7 +112,7 @@ namespace NorveVio
                  }
                  catch (Exception ex)
                  {
-                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                      // The failure result carries the exception type and message as its reason and
                      // the message as its error log, so callers get a result instead of a faulted
                      // task. resultData is left at default.
@@ -156,7 +156,7 @@ namespace NorveVio
                      else
                      {
                          errorLog = $"단말기 등록요청 {LL.common_Fail}\r\n- {qResult.Reason}";
-                         LogUtil.AddLog(errorLog, LogType.Error);
+                         LogUtil.AddLog(errorLog, LogType.ERROR);
                          if (showMessagePopup)
                          {
                              BeginInvoke(() =>
@@ -170,7 +170,7 @@ namespace NorveVio
                  }
                  catch (Exception ex)
                  {
-                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                      return new(new(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");
                  }
              });
@@ -221,7 +221,7 @@ namespace NorveVio
                  else
                  {
                      errorLog = $"단말기자산관리/단말기 등록관리 {LL.common_Fail}\r\n- {qResult.Reason}";
-                     LogUtil.AddLog(errorLog, LogType.Error);
+                     LogUtil.AddLog(errorLog, LogType.ERROR);
                      if (showMessagePopup)
                      {
                          BeginInvoke(() =>
@@ -235,7 +235,7 @@ namespace NorveVio
              }
              catch (Exception ex)
              {
-                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                  return new(new(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");
              }
          });
@@ -273,7 +273,7 @@ namespace NorveVio
                      else
                      {
                          errorLog = $"단말기자산관리/통신비 트랜드 분석 {LL.common_Fail}\r\n- {qResult.Reason}";
-                         LogUtil.AddLog(errorLog, LogType.Error);
+                         LogUtil.AddLog(errorLog, LogType.ERROR);
                          if (showMessagePopup)
                          {
                              BeginInvoke(() =>
@@ -287,7 +287,7 @@ namespace NorveVio
                  }
                  catch (Exception ex)
                  {
-                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                      return new(new(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");
                  }
              });
@@ -327,7 +327,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"단말기자산관리/통신비 트랜드 분석 {LL.common_Fail}\r\n- {qResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                         {
                             BeginInvoke(() =>
@@ -341,7 +341,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new(new(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");
                 }
             });
@@ -396,7 +396,7 @@ namespace NorveVio
                      else
                      {
                          errorLog = $"단말기자산관리/단말기 회수등록 {LL.common_Fail}\r\n- {qResult.Reason}";
-                         LogUtil.AddLog(errorLog, LogType.Error);
+                         LogUtil.AddLog(errorLog, LogType.ERROR);
                          if (showMessagePopup)
                          {
                              BeginInvoke(() =>
@@ -410,7 +410,7 @@ namespace NorveVio
                  }
                  catch (Exception ex)
                  {
-                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                      return new(new(false, $"{ex.GetType()}\r\n{ex.Message}"), default, ex.Message ?? "");
                  }
              });

@@ -72,7 +72,7 @@ namespace NorveVio {
                     } else {
                         errorLog = $"통신해지 목록 출력이력 {Res.common_Fail}" + "\r\n- " + runResult.Reason;
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup) {
                             // The popup is marshalled onto the UI dispatcher because this code
@@ -87,7 +87,7 @@ namespace NorveVio {
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(
                         runResult, resultData, errorLog);
                 } catch (Exception ex) {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     // Callers distinguish failures by RunResult.IsSuccess, not by exceptions; the
                     // reason text holds the exception type and message, while the stack trace goes
                     // only to the log.
@@ -132,7 +132,7 @@ namespace NorveVio {
                     } else {
                         errorLog = $"단말기자산관리/통신해지 목록 출력 상세이력 {Res.common_Fail}" + "\r\n- " + runResult.Reason;
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup) {
                             base.BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog!));
@@ -142,7 +142,7 @@ namespace NorveVio {
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(
                         runResult, resultData, errorLog);
                 } catch (Exception ex) {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
@@ -180,7 +180,7 @@ namespace NorveVio {
                     } else {
                         errorLog = $"통신해지 목록 출력이력 {Res.common_Fail}" + "\r\n- " + runResult.Reason;
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup) {
                             base.BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog!));
@@ -190,7 +190,7 @@ namespace NorveVio {
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(
                         runResult, resultData, errorLog);
                 } catch (Exception ex) {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
@@ -231,7 +231,7 @@ namespace NorveVio {
                     } else {
                         errorLog = $"원격단말기 해지처리 {Res.common_Fail}" + "\r\n- " + runResult.Reason;
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup) {
                             base.BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog!));
@@ -241,7 +241,7 @@ namespace NorveVio {
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(
                         runResult, resultData, errorLog);
                 } catch (Exception ex) {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
@@ -262,10 +262,10 @@ namespace NorveVio {
                     LogUtil.AddLog($" 단말기자산관리/단말기 일괄설정변경 / (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
                     string? errorLog = null;
-                    // SetType.Change marks this upload as a change to existing terminals rather
+                    // SetType.BULK_UPDATE marks this upload as a change to existing terminals rather
                     // than a new registration, using the same action as the upload path.
                     var sendingParam = new RmUnitContractInfoSetRequestDTO() {
-                        SetType = SetType.Change,
+                        SetType = SetType.BULK_UPDATE,
                         Data = info,
                     };
 					// The DB file is attached only when it has content; an empty array leaves
@@ -290,7 +290,7 @@ namespace NorveVio {
                     } else {
                         errorLog = $"단말기 일괄설정변경 {Res.common_Fail}" + "\r\n- " + runResult.Reason;
 
-                        LogUtil.AddLog(errorLog, LogType.Error);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup) {
                             base.BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog!));
@@ -300,7 +300,7 @@ namespace NorveVio {
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(
                         runResult, resultData, errorLog);
                 } catch (Exception ex) {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
@@ -344,7 +344,7 @@ namespace NorveVio {
 						// this method can be told apart from those of the batch change.
 						errorLog = $"단말기 업로드 검증결과 조회 {Res.common_Fail}" + "\r\n- " + runResult.Reason;
 
-						LogUtil.AddLog(errorLog, LogType.Error);
+						LogUtil.AddLog(errorLog, LogType.ERROR);
 
 						if (showMessagePopup) {
 							base.BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog!));
@@ -354,7 +354,7 @@ namespace NorveVio {
 					return new DataQueryResult<NewRemoteUnitRegistDtoViewModel>(
 						runResult, resultData, errorLog);
 				} catch (Exception ex) {
-					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+					LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 					return new DataQueryResult<NewRemoteUnitRegistDtoViewModel>(
 						new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
 				}

@@ -40,7 +40,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"단말기 업로드 검증결과 조회 {Res.common_Fail}{ConstantsCommon.LogSeperateLine}- {result.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
                     if (showMessagePopup == true)
@@ -59,9 +59,9 @@ public sealed partial class ViewModelMain : WindowViewModel
                 errorLog = ex.Message;
 
 #if DEBUG
-                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.ERROR);
 #else
-                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.Error);
+                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.ERROR);
 #endif
                 return new DataQueryResult<RemoteUnitUploadInfoDtoViewModel>(new RunResult(false, $"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}"), null, ex.Message);
             }

@@ -29,7 +29,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($" 통신현황 기간별분석 - 통신타입별 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.ViewModelMain);
+                    LogUtil.AddLog($" 통신현황 기간별분석 - 통신타입별 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.PC);
                     string? errorLog = null;
                     // Call DtoService for :: ExtractResult (SUCC/FAIL)
                     var param2 = new CommunicationStatusAnalysisTrendByIspCommTypeRequestDTO
@@ -48,12 +48,12 @@ namespace NorveVio
                     };
                     // Only the three known trend types set the range. For any other type,
                     // FromDateTime and ToDateTime keep whatever defaults the request DTO has.
-                    if (param2.TrendType == TrendType.PeriodTrend)
+                    if (param2.TrendType == TrendType.일별)
                     {
                         param2.FromDateTime = param.StartDate;
                         param2.ToDateTime = param.EndDate;
                     }
-                    else if (param2.TrendType == TrendType.MonthlyTrend)
+                    else if (param2.TrendType == TrendType.월별)
                     {
                         // The range covers whole months, from the 1st of the start month to the
                         // last day of the end month. For example, an end month of February in a
@@ -65,7 +65,7 @@ namespace NorveVio
                             .AddMonths(1)
                             .AddDays(-1);
                     }
-                    else if (param2.TrendType == TrendType.AnnualTrend)
+                    else if (param2.TrendType == TrendType.연별)
                     {
                         // The range covers whole years, from the 1st of January of the start year
                         // to the 31st of December of the end year.
@@ -101,7 +101,7 @@ namespace NorveVio
                     {
                         // Failed...!
                         errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.ViewModelMain);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         // The popup is optional and is posted without waiting for it. The result
                         // is returned to the caller whether or not the dialog has been shown.
@@ -123,7 +123,7 @@ namespace NorveVio
                     // Catching every exception means a failed send, a null payload or a bad
                     // parameter all reach the caller the same way, as a false RunResult with no
                     // data.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModelMain);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     // The RunResult gets the exception type and message, while the third argument
                     // gets only the message. The stack trace goes to the log and nowhere else.
                     return new DataQueryResult<AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel>(
@@ -148,7 +148,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($" 통신현황 기간별분석 - 단말기업체별 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.ViewModelMain);
+                    LogUtil.AddLog($" 통신현황 기간별분석 - 단말기업체별 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.PC);
                     string? errorLog = null;
                     // Call DtoService for :: ExtractResult (SUCC/FAIL)
                     var param2 = new CommunicationStatusAnalysisTrendByCompanyRequestDTO
@@ -165,12 +165,12 @@ namespace NorveVio
                         FilterCommRate = param.CommRateFilterValue,
                         FilterCommOverUnderType = param.SelectedCommRateCompareMode,
                     };
-                    if (param2.TrendType == TrendType.PeriodTrend)
+                    if (param2.TrendType == TrendType.일별)
                     {
                         param2.FromDateTime = param.StartDate;
                         param2.ToDateTime = param.EndDate;
                     }
-                    else if (param2.TrendType == TrendType.MonthlyTrend)
+                    else if (param2.TrendType == TrendType.월별)
                     {
                         // Whole-month range, ending on the last day of the end month. See the
                         // carrier-type query for a worked example.
@@ -179,7 +179,7 @@ namespace NorveVio
                             .AddMonths(1)
                             .AddDays(-1);
                     }
-                    else if (param2.TrendType == TrendType.AnnualTrend)
+                    else if (param2.TrendType == TrendType.연별)
                     {
                         // Whole-year range, running from the 1st of January of the start year to
                         // the 31st of December of the end year.
@@ -209,7 +209,7 @@ namespace NorveVio
                     {
                         // Failed...!
                         errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.ViewModelMain);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         if (showMessagePopup)
                             base.BeginInvoke(new Action(() =>
@@ -222,7 +222,7 @@ namespace NorveVio
                 }
                 catch (System.Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModelMain);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     return new DataQueryResult<AnalysisByCommunicationStatusPeriodByCompanyDtoViewModel>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
@@ -247,7 +247,7 @@ namespace NorveVio
                 {
                     // The log text is the same as the maker query's, so the method name is not
                     // visible in the log from this text alone.
-                    LogUtil.AddLog($" 통신현황 기간별분석 - 단말기업체별 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.ViewModelMain);
+                    LogUtil.AddLog($" 통신현황 기간별분석 - 단말기업체별 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.PC);
                     string? errorLog = null;
                     // Call DtoService for :: ExtractResult (SUCC/FAIL)
                     var param2 = new CommunicationStatusAnalysisTrendByProjectCompanyRequestDTO
@@ -275,7 +275,7 @@ namespace NorveVio
                     {
                         // Failed...!
                         errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.ViewModelMain);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         if (showMessagePopup)
                             base.BeginInvoke(new Action(() =>
@@ -288,7 +288,7 @@ namespace NorveVio
                 }
                 catch (System.Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModelMain);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     return new DataQueryResult<AnalysisByCommunicationStatusPeriodByProjectAndCompanyDtoViewModel>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
@@ -311,7 +311,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($" 통신현황 기간별분석 - 표보기 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.ViewModelMain);
+                    LogUtil.AddLog($" 통신현황 기간별분석 - 표보기 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.PC);
                     string? errorLog = null;
 
                     // Call DtoService for :: ExtractResult (SUCC/FAIL)
@@ -351,7 +351,7 @@ namespace NorveVio
                     {
                         // Failed...!
                         errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.ViewModelMain);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         if (showMessagePopup)
                             base.BeginInvoke(new Action(() =>
@@ -364,7 +364,7 @@ namespace NorveVio
                 }
                 catch (System.Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModelMain);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     return new DataQueryResult<AnalysisByCommunicationStatusPeriodGridDtoViewModel>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }
@@ -388,7 +388,7 @@ namespace NorveVio
                 {
                     // This log line is written before the null check, so a null parameter is still
                     // logged with an empty value.
-                    LogUtil.AddLog($"DataQueryAnalysisByCommunicationStatusSuyongga: queryParams={pageQueryParam} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.ViewModelMain);
+                    LogUtil.AddLog($"DataQueryAnalysisByCommunicationStatusSuyongga: queryParams={pageQueryParam} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.PC);
                     string? errorLog = null;
 
                     // A null parameter is thrown here and caught below, so the caller receives a
@@ -421,7 +421,7 @@ namespace NorveVio
                     {
                         // Failed...!
                         errorLog = $"통신관리/수용가별현황분석 {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.ViewModelMain);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         // The popup is optional and is posted to the UI thread without waiting for
                         // it.
@@ -438,7 +438,7 @@ namespace NorveVio
                 {
                     // The failure is logged with the stack trace and returned as a false RunResult
                     // with no data.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error, LogSrcType.ViewModelMain);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
                 }

@@ -308,7 +308,7 @@ public sealed partial class ViewModelMain
 
                 // The threshold is sent as given, with no range check. SetType has to match the
                 // action type for the set request.
-                var dto = new CommunicationSuddenDropThresholdSetRequestDTO{SuddenDropThreshold = value, SetType = SetType.CommunicationSuddenDropThresholdSetReq};
+                var dto = new CommunicationSuddenDropThresholdSetRequestDTO{SuddenDropThreshold = value, SetType = SetType.UPDATE};
                 var dataQueryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_COMMUNICATION_SET_COMMUNICATION_SUDDEN_DROP_THRESHOLD,
                                                                                          DtoDataType.JSON, dto, CancellationToken.None);
                 var runResult = dataQueryResult.QueryResult;

@@ -48,7 +48,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"통신관리 종합정보 {Res.common_Fail}{ConstantsCommon.LogSeperateLine}- {result.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup == true)
                     {
@@ -66,9 +66,9 @@ public sealed partial class ViewModelMain : WindowViewModel
                 errorLog = ex.Message;
 
 #if DEBUG
-                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.ERROR);
 #else
-                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.Error);
+                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.ERROR);
 #endif
                 return new DataQueryResult<CommunicationManagementOverallDtoViewModel>(new RunResult(false, $"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}"), null, ex.Message);
             }
@@ -113,7 +113,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"통신관리/통신현황분석(일) {Res.common_Fail}{ConstantsCommon.LogSeperateLine}- {result.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
                     if (showMessagePopup == true)
@@ -132,9 +132,9 @@ public sealed partial class ViewModelMain : WindowViewModel
                 errorLog = ex.Message;
 
 #if DEBUG
-                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.ERROR);
 #else
-                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.Error);
+                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.ERROR);
 #endif
                 return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}"), null, ex.Message);
             }
@@ -179,7 +179,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"통신관리/통신현황분석(시) {Res.common_Fail}{ConstantsCommon.LogSeperateLine}- {result.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
                     if (showMessagePopup == true)
@@ -198,9 +198,9 @@ public sealed partial class ViewModelMain : WindowViewModel
                 errorLog = ex.Message;
 
 #if DEBUG
-                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.ERROR);
 #else
-                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.Error);
+                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.ERROR);
 #endif
                 return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}"), null, ex.Message);
             }
@@ -242,7 +242,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}{ConstantsCommon.LogSeperateLine}- {result.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup == true)
                     {
@@ -260,9 +260,9 @@ public sealed partial class ViewModelMain : WindowViewModel
                 errorLog = ex.Message;
 
 #if DEBUG
-                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.ERROR);
 #else
-                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.Error);
+                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.ERROR);
 #endif
                 return new DataQueryResult<CommunicationStatusAnalysisGridViewByDayDtoViewModel>(new RunResult(false, $"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}"), null, ex.Message);
             }
@@ -304,7 +304,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 else
                 {
                     errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}{ConstantsCommon.LogSeperateLine}- {result.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.Error);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup == true)
                     {
@@ -322,9 +322,9 @@ public sealed partial class ViewModelMain : WindowViewModel
                 errorLog = ex.Message;
 
 #if DEBUG
-                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.ERROR);
 #else
-                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.Error);
+                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.ERROR);
 #endif
                 return new DataQueryResult<CommunicationStatusAnalysisGridViewByHourDtoViewModel>(new RunResult(false, $"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}"), null, ex.Message);
             }

@@ -60,7 +60,7 @@ namespace NorveVio
                 else
                 {
                     errorLog = $"{nameof(DataQueryProjectContent)} {Res.common_Fail}" + "\r\n" + runResult.Reason;
-                    LogUtil.AddLog(errorLog, Core.LogType.Error);
+                    LogUtil.AddLog(errorLog, Core.LogType.ERROR);
 
                     if (showMessagePopup)
                         BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
@@ -70,7 +70,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", Core.LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", Core.LogType.ERROR);
 
                 return new DataQueryResult<ProjectContentDtoViewModel>(
                     new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
@@ -109,7 +109,7 @@ namespace NorveVio
                 else
                 {
                     errorLog = $"{nameof(DataQueryMyProfileCenterInfo)} {Res.common_Fail}" + "\r\n" + runResult.Reason;
-                    LogUtil.AddLog(errorLog, Core.LogType.Error);
+                    LogUtil.AddLog(errorLog, Core.LogType.ERROR);
                     if (showMessagePopup)
                         BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
                 }
@@ -118,7 +118,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", Core.LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", Core.LogType.ERROR);
 
                 return new DataQueryResult<MyProfileCenterInfoDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }
@@ -159,7 +159,7 @@ namespace NorveVio
                 else
                 {
                     errorLog = $"{nameof(DataSetMyProfileCenterInfo)} {Res.common_Fail}" + "\r\n" + runResult.Reason;
-                    LogUtil.AddLog(errorLog, Core.LogType.Error);
+                    LogUtil.AddLog(errorLog, Core.LogType.ERROR);
                     if (showMessagePopup)
                         BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
                 }
@@ -167,7 +167,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", Core.LogType.Error);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", Core.LogType.ERROR);
 
                 return new DataQueryResult<SetResponseBaseDTO<int>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }

@@ -326,7 +326,7 @@ namespace NorveVio
                         // The failure text is built once and reused for the log entry, the
                         // optional popup and the returned result.
                         errorLog = "미니뷰 알람조회: " + Res.common_Fail;
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.Viewer);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         // The popup is opt-in and covers only a failed or missing RunResult.
                         // Background polling can call with the default false and get logging
@@ -354,7 +354,7 @@ namespace NorveVio
                     // The full stack trace goes only to the log. The returned result keeps the
                     // type and message, and its error text holds the message alone.
                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                        LogType.Error, LogSrcType.Viewer);
+                        LogType.ERROR, LogSrcType.PC);
 
                     // The exception is turned into a failed RunResult, so awaiting the task never
                     // throws for errors raised inside this block.
@@ -408,7 +408,7 @@ namespace NorveVio
                         // This message is both logged and, when requested, shown in the popup, and
                         // it is also returned as the result's error text.
                         errorLog = $"[{Res.common_MenuGroupInfoQuery} {Res.common_Fail}]";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.Viewer);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -427,7 +427,7 @@ namespace NorveVio
                 catch (Exception ex)
                 {
                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                        LogType.Error, LogSrcType.Viewer);
+                        LogType.ERROR, LogSrcType.PC);
 
                     // A thrown exception, including the null-payload one above, ends up here as a
                     // failed result with null data. No popup is shown on this path.
@@ -479,7 +479,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"[{Res.common_MenuGroupInfoQuery} {Res.common_Fail}]";
-                        LogUtil.AddLog(errorLog, LogType.Error, LogSrcType.Viewer);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -498,7 +498,7 @@ namespace NorveVio
                 catch (Exception ex)
                 {
                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}",
-                        LogType.Error, LogSrcType.Viewer);
+                        LogType.ERROR, LogSrcType.PC);
 
                     // Converting to a failed result keeps exceptions from escaping the task. The
                     // caller sees the exception type and message in RunResult, and the stack trace

@@ -215,7 +215,7 @@ public partial class ViewModelMain
 
         base.LoadAsync(loadParam, caller);
 
-        LogUtil.AddLog($"CurrentTotalMenuItem={CurrentTotalMenuItem} / LastAccessMenuItem={LastAccessMenuItem}", LogType.Trace);
+        LogUtil.AddLog($"CurrentTotalMenuItem={CurrentTotalMenuItem} / LastAccessMenuItem={LastAccessMenuItem}", LogType.DEBUG);
 
         // The start menu depends on the user's role. Company-role users land on maintenance
         // history and all others on build status.
@@ -269,15 +269,15 @@ public partial class ViewModelMain
             {
                 // The counter increases once per received request, including null messages, so the
                 // log shows how many reload requests arrived.
-                LogUtil.AddLog($"recipient={recipient} / message={message} / reqCount={commonBaseDataReloadRequestCount++} / (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Trace);
+                LogUtil.AddLog($"recipient={recipient} / message={message} / reqCount={commonBaseDataReloadRequestCount++} / (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 // A null message triggers no reload.
                 if ( message != null )
                 {
-                    LogUtil.AddLog("기초 데이터 갱신 요청", LogType.Debug);
+                    LogUtil.AddLog("기초 데이터 갱신 요청", LogType.DEBUG);
                     /// 기초데이터 준비 오버레이
                     await Overlay.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         await CommonBaseDataReload(CommonBaseDataType.ALL);
                     }, "기초 정보 갱신", true, false, false, true);
                 }
@@ -381,10 +381,10 @@ public partial class ViewModelMain
             // These menu IDs share one work area. The side panel notice flag and the mini alarm
             // view are pushed into its side panel on each entry, so they reflect the main window's
             // current values.
-            case MenuType.  MAINTENANCE_REMOTE_UNIT_MANAGEMENT:
-            case MenuType.  MAINTENANCE_REMOTE_UNIT_ADD:
-            case MenuType.  MAINTANENCE_REMOTE_UNIT_PROFILE:
-            case MenuType.  PATCH_HISTORY:
+            case MenuType.사업관리종합정보_사업구분:
+            case MenuType.사업관리종합정보_업체구분:
+            case MenuType.사업관리종합정보_통신타입구분:
+            case MenuType.사업관리종합정보_프로토콜구분:
 
                 /// 사이드 패널 : 내 알림
                 ProjectManagementOverallVM.SidePanelVM.HasNewStatNoti = HasNewStatNoti;
@@ -425,7 +425,7 @@ public partial class ViewModelMain
 
                 /// map 함수를 구간별로 나누고, map layer마다 범례 초기화
                 /// 설비 현황 안의 지도 Legend 초기화
-                BuildStatusOverallVM.MapVM.MapFunctionInit(MapBaseFunction.SHAPE_ADD_ALL, MapLayerLegendType.BUILDSTATUS, true);
+                BuildStatusOverallVM.MapVM.MapFunctionInit(MapBaseFunction.All, MapLayerLegendType.BUILDSTATUS, true);
 
                 /// GeoServer 연결 정보 설정
                 BuildStatusOverallVM.MapVM.GeoServerConnectionInfoSet(CustomerInfoVM.GeoServerUrl, CustomerInfoVM.GeoServerPort);

@@ -37,7 +37,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"{nameof(DataQuerySiteInfoReRegistHistory)}: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEV_INFO_REGION, LogSrcType.SERVER, true);
+                    LogUtil.AddLog($"{nameof(DataQuerySiteInfoReRegistHistory)}: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.SERVER, true);
                     string? errorLog = null;
 
                     // A null parameter is thrown here and caught below, so the caller gets a
@@ -65,7 +65,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"계량기자산관리/현장정보 재등록이력 {Res.common_Fail}{Environment.NewLine}- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.DEV_ERROR_REGION, LogSrcType.SERVER, true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.SERVER, true);
 
                         // This code runs off the UI thread, so the popup is handed to BeginInvoke.
                         // It is queued and not awaited, so the result may be returned before the
@@ -76,7 +76,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.DEV_ERROR_REGION, LogSrcType.SERVER, true);
+                    LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR, LogSrcType.SERVER, true);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}{Environment.NewLine}{ex.Message}"),
                         default,
                         ex.Message ?? "");
@@ -98,7 +98,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"{nameof(DataQueryMeterUnitReRegistResultExportData)}: userSequenceId={userSequenceId} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEV_INFO_REGION, LogSrcType.SERVER, true);
+                    LogUtil.AddLog($"{nameof(DataQueryMeterUnitReRegistResultExportData)}: userSequenceId={userSequenceId} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.SERVER, true);
                     string? errorLog = null;
 
                     // An empty list is rejected the same way as null, so no request is sent with
@@ -110,7 +110,7 @@ namespace NorveVio
                     IEnumerable<string?> meterModNotiWithWhyTypeCMSKeyList = suyonggalist.Select(i => i.ReRegistSiteInfo.ReRegistKey);
                     // Marking records as exported is always sent as an Update, whatever the
                     // notification type passed in.
-                    var requestDTO = new SuyonggaReRegistModNotiDateSetRequestDTO() { DataList = meterModNotiWithWhyTypeCMSKeyList, SetType = SetType.Update };
+                    var requestDTO = new SuyonggaReRegistModNotiDateSetRequestDTO() { DataList = meterModNotiWithWhyTypeCMSKeyList, SetType = SetType.UPDATE };
 
                     var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_RE_REGIST_MOD_NOTIDATE, DtoDataType.JSON, requestDTO);
 
@@ -123,7 +123,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"계량기자산관리/계량기 현장정보 재등록 이력출력 {Res.common_Fail}{Environment.NewLine}- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.DEV_ERROR_REGION, LogSrcType.SERVER, true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.SERVER, true);
 
                         if (showMessagePopup) BeginInvoke((Action)(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); }));
                     }
@@ -131,7 +131,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.DEV_ERROR_REGION, LogSrcType.SERVER, true);
+                    LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR, LogSrcType.SERVER, true);
                     return new DataQueryResult<SetResponseBaseDTO<int>>(new RunResult(false, $"{ex.GetType()}{Environment.NewLine}{ex.Message}"),
                         default,
                         ex.Message ?? "");
@@ -154,7 +154,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"{nameof(DataQueryMeterUnitReRegisterGrant)}: meterSuyonggaMapKeyList={reregistList}, setType={setType}, allSuccess={allSuccess}, containsData={containsData} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEV_INFO_REGION, LogSrcType.SERVER, true);
+                    LogUtil.AddLog($"{nameof(DataQueryMeterUnitReRegisterGrant)}: meterSuyonggaMapKeyList={reregistList}, setType={setType}, allSuccess={allSuccess}, containsData={containsData} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.SERVER, true);
                     string? errorLog = null;
 
                     // An empty key list is treated as an error and nothing is sent.
@@ -176,14 +176,14 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"계량기자산관리/계량기 현장정보 재등록 승인 {Res.common_Fail}{Environment.NewLine}- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.DEV_ERROR_REGION, LogSrcType.SERVER, true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.SERVER, true);
                         if (showMessagePopup) BeginInvoke((Action)(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); }));
                     }
                     return new DataQueryResult<SetResponseBaseDTO<string>>(queryResult, resultData, errorLog);
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.DEV_ERROR_REGION, LogSrcType.SERVER, true);
+                    LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR, LogSrcType.SERVER, true);
                     return new DataQueryResult<SetResponseBaseDTO<string>>(new RunResult(false, $"{ex.GetType()}{Environment.NewLine}{ex.Message}"),
                         default,
                         ex.Message ?? "");
@@ -203,7 +203,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"{nameof(DataQuerySiteInfoReRegistDetail)}: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEV_INFO_REGION, LogSrcType.SERVER, true);
+                    LogUtil.AddLog($"{nameof(DataQuerySiteInfoReRegistDetail)}: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.SERVER, true);
                     string? errorLog = null;
 
 
@@ -234,14 +234,14 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"계량기자산관리/현장정보 재등록 상세조회 {Res.common_Fail}{Environment.NewLine}- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.DEV_ERROR_REGION, LogSrcType.SERVER, true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.SERVER, true);
                         if (showMessagePopup) BeginInvoke((Action)(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); }));
                     }
                     return new DataQueryResult<DetailViewReRegistSiteInfoDtoViewModel>(queryResult, resultData, errorLog);
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.DEV_ERROR_REGION, LogSrcType.SERVER, true);
+                    LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR, LogSrcType.SERVER, true);
                     return new DataQueryResult<DetailViewReRegistSiteInfoDtoViewModel>(new RunResult(false, $"{ex.GetType()}{Environment.NewLine}{ex.Message}"),
                         default,
                         ex.Message ?? "");
@@ -265,7 +265,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($"{nameof(DataQuerySiteInfoReRegistSet)}: queryParams={pageQueryParam} / editMode={editMode} / allSuccess={allSuccess} / containsData={containsData} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEV_INFO_REGION, LogSrcType.SERVER, true);
+                    LogUtil.AddLog($"{nameof(DataQuerySiteInfoReRegistSet)}: queryParams={pageQueryParam} / editMode={editMode} / allSuccess={allSuccess} / containsData={containsData} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.SERVER, true);
                     string? errorLog = null;
 
                     // The parameter, its ReRegistSiteInfo and its item are all required. Any null
@@ -277,8 +277,8 @@ namespace NorveVio
                     // and the catch below turns that into a failed result, so nothing is sent.
                     var type = editMode switch
                     {
-                        EditModeType.INSERT => SetType.Insert,
-                        EditModeType.UPDATE => SetType.Update,
+                        EditModeType.NEW => SetType.INSERT,
+                        EditModeType.MODIFY => SetType.UPDATE,
                         _ => throw new Exception($"편집모드 오류{editMode}"),
                     };
                     var data = reRegistSiteInfo.ReRegistSiteInfoItem?.ToDtoType();
@@ -301,14 +301,14 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"계량기자산관리/현장정보 재등록 저장 {Res.common_Fail}{Environment.NewLine}- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.DEV_ERROR_REGION, LogSrcType.SERVER, true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.SERVER, true);
                         if (showMessagePopup) BeginInvoke((Action)(() => { DialogManager.DisplayMessage(Overlay, errorLog, null, false); }));
                     }
                     return new DataQueryResult<SetResponseSingleBaseDto<ReRegistSiteInfoItemDtoViewModel>>(queryResult, resultData, errorLog);
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.DEV_ERROR_REGION, LogSrcType.SERVER, true);
+                    LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR, LogSrcType.SERVER, true);
                     return new DataQueryResult<SetResponseSingleBaseDto<ReRegistSiteInfoItemDtoViewModel>>(new RunResult(false, $"{ex.GetType()}{Environment.NewLine}{ex.Message}"),
                         default,
                         ex.Message ?? "");

@@ -44,7 +44,7 @@ namespace NorveVio
 
                     // Only filters in the AbnormalUsageExceptionManagement group apply. If there
                     // is none, the request fails before anything is sent.
-                    var filters = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.AbnormalUsageExceptionManagement);
+                    var filters = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.이상사용량감지예외관리);
                     if (filters.IsNullOrEmpty())
                     {
                         throw new ArgumentNullException("이상사용량감지예외관리 필터  NULL");
@@ -160,14 +160,14 @@ namespace NorveVio
 
                     // The required lists depend on the first item's SettingType. SUYONGGA needs a
                     // non-empty customer list. Any other type needs no list at all.
-                    if (first.AbnormalUsageCriteriaItemExcept.SettingType == SettingType.SUYONGGA)
+                    if (first.AbnormalUsageCriteriaItemExcept.SettingType == SettingType.PerSuyongga)
                     {
                         if (SuyonggaList.IsNullOrEmpty())
                         {
                             throw new ArgumentNullException("abnormalThresSettingSuyonggaList");
                         }
                     }
-                    else if (first.AbnormalUsageCriteriaItemExcept.SettingType == SettingType.USE_CALIBER)
+                    else if (first.AbnormalUsageCriteriaItemExcept.SettingType == SettingType.PerUpjongMetergu)
                     {
                         // For USE_CALIBER, either the caliber list or the business-sector list is
                         // enough. The request fails only when both are null or empty.
@@ -262,7 +262,7 @@ namespace NorveVio
 
                     // Only filters in the AlarmDetectionTargetManagement group apply. The
                     // emptiness check below guarantees that FirstOrDefault finds an item.
-                    var filters = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.AlarmDetectionTargetManagement);
+                    var filters = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.경보감지대상관리);
                     if (filters.IsNullOrEmpty())
                     {
                         throw new ArgumentNullException("경보감지대상관리 필터  NULL");
@@ -274,7 +274,7 @@ namespace NorveVio
                     // Sites C01 and C02 search by the customer number. Every other site searches
                     // by the management number. Either way, the value goes into the same
                     // SuyonggaSearchValue field.
-                    if (filter.CustomerSite == ServerCode.C01 || filter.CustomerSite == ServerCode.C02)
+                    if (filter.CustomerSite == ServerCode.인천 || filter.CustomerSite == ServerCode.인천_외부)
                     {
                         SuyonggaSearchValue = filter.SuyonggaCustomerNumberInternal;
                     }

@@ -42,7 +42,7 @@ namespace NorveVio
         /// <summary>
         /// The type picker offers every device type except System_Use and Manager.
         /// </summary>
-        private IEnumerable<CODE__DEVICE_TYPE> _deviceTypes = Enum.GetValues<CODE__DEVICE_TYPE>().Where(c => c != CODE__DEVICE_TYPE.System_Use && c != CODE__DEVICE_TYPE.Manager);
+        private IEnumerable<CODE__DEVICE_TYPE> _deviceTypes = Enum.GetValues<CODE__DEVICE_TYPE>().Where(c => c != CODE__DEVICE_TYPE.NONE && c != CODE__DEVICE_TYPE.NONE);
         private List<Dictionary<string, string>> _dics = new List<Dictionary<string, string>>();
 
         public WaterDeviceHistoryViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel)
@@ -57,7 +57,7 @@ namespace NorveVio
             QueryParameterVM.QueryFilterVM.ResetFilter();
             // This goes through the setter, so DeviceList is filled only if CalcEnergy differs
             // from the field's current value.
-            SelectedDeviceTypes = CODE__DEVICE_TYPE.CalcEnergy;
+            SelectedDeviceTypes = CODE__DEVICE_TYPE.유량계;
         }
         public ViewModelMain MainVM { get; init; }
         public UserItemInfo UserInfo { get; set; }
@@ -170,7 +170,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
         }
         public ICommand QueryCommand
@@ -195,7 +195,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -324,13 +324,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.Error);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr, null, false);
                 }
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
             }
             finally
             {
@@ -344,7 +344,7 @@ namespace NorveVio
 
         public SeriesChartViewModel SeriesChartInit(SelectableItemViewModel<SuyonggaTotalInfoDtoViewModel> rowItem)
         {
-            var chartVm = new SeriesChartViewModel(this, SeriseChartDataType.Metering)
+            var chartVm = new SeriesChartViewModel(this, SeriseChartDataType.USAGE_TREND_DAY)
             {
                 ChartTitle = "",
                 ShowLegend = false,
@@ -356,8 +356,8 @@ namespace NorveVio
             chartVm.ClearAxesY("");
             // A category axis spaces points by index, not by elapsed time, so gaps between
             // readings are not drawn to scale.
-            chartVm.AddXAxis(ChartAxisDataType.TimeStamp, ChartAxisType.Category, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "MM-dd", "HH시mm분");
-            chartVm.AddYAxis(ChartAxisDataType.Integer, ChartAxisType.Numeric, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0", "HH시mm분ss초", Visibility.Visible);
+            chartVm.AddXAxis(ChartAxisDataType.CategoryDateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "MM-dd", "HH시mm분");
+            chartVm.AddYAxis(ChartAxisDataType.NumericInt, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0", "HH시mm분ss초", Visibility.Visible);
 
             try
             {
@@ -381,18 +381,18 @@ namespace NorveVio
                 // chart without series.
                 var avgMeteringMeter = (SolidColorBrush)App.Current.FindResource("ReceiveRateItemNormalBackgroundBrush");
                 var avgMeteringMeter2 = (SolidColorBrush)App.Current.FindResource("MeterRateItemNormalBackgroundBrush");
-                chartVm.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.XyLine, "지침값", fill: avgMeteringMeter, isChecked: false));
-                chartVm.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.XyLine, "월사용량", fill: (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush"), isChecked: false));
+                chartVm.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "지침값", fill: avgMeteringMeter, isChecked: false));
+                chartVm.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "월사용량", fill: (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush"), isChecked: false));
 
-                chartVm.InsertXyDataSeries(SeriesChartDataType.MeteringResult, xdata, ydata1, tooltipList, ChartGraphType.XyLine, avgMeteringMeter, avgMeteringMeter.Color, "사용량");
-                chartVm.InsertXyDataSeries(SeriesChartDataType.MeteringResult, xdata, ydata2, tooltipList, ChartGraphType.Column, avgMeteringMeter2, avgMeteringMeter2.Color, "사용량 패턴");
+                chartVm.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xdata, ydata1, tooltipList, ChartGraphType.Line, avgMeteringMeter, avgMeteringMeter.Color, "사용량");
+                chartVm.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xdata, ydata2, tooltipList, ChartGraphType.Bar, avgMeteringMeter2, avgMeteringMeter2.Color, "사용량 패턴");
 
                 // A marker is placed where the reading has the 무수기 alarm or the EmpityUse abnormal
                 // type. A null alarm or abnormal list counts as no match.
                 chartVm.InsertAnnotaionData(
                     rowItem.Payload.MeteringResultInfo.MeteringResultItemList
-                                    .Where(c => (c.DeviceAlarmList?.Contains(DeviceAlarmStatus.무수기 ) == true)
-                                                    || (c.AbnormalUsageList?.Contains(AbnormalUsedType.EmpityUse ) == true))
+                                    .Where(c => (c.DeviceAlarmList?.Contains(DeviceAlarmStatus.계량기_누수이상 ) == true)
+                                                    || (c.AbnormalUsageList?.Contains(AbnormalUsedType.ZERO_USE ) == true))
                                             .Select(i => new MarkerAnnotation
                                             {
                                                 X1 = i.MeteringDateTime,
@@ -405,7 +405,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.Error);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
                 return chartVm;
             }
         }

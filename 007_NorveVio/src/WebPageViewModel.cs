@@ -148,14 +148,14 @@ namespace NorveVio
                 // A non-empty LogStr after loading is logged as an error and shown to the user.
                 if(string.IsNullOrWhiteSpace(LogStr) == false)
                 {
-                    LogUtil.AddLog(LogStr, LogType.오류);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
 
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.오류);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         //@ ▲ Loaded 또는 ActivatedAsync 에서 처리

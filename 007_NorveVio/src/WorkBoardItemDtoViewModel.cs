@@ -87,15 +87,15 @@ namespace NorveVio
                 {
                     // WAITING, PROCESSING and AL count as not done, so AL, which the field comment
                     // allows before the type is fixed, never marks a post finished.
-                    if (_workStatus == WorkStatus.WAITING
-                        || _workStatus == WorkStatus.PROCESSING
-                        || _workStatus == WorkStatus.AL
+                    if (_workStatus == WorkStatus.대기
+                        || _workStatus == WorkStatus.처리중
+                        || _workStatus == WorkStatus.NONE
                         )
                     {
                         IsDone = false;
                     }
-                    else if (_workStatus == WorkStatus.DONE
-                        || _workStatus == WorkStatus.JEPI
+                    else if (_workStatus == WorkStatus.완료
+                        || _workStatus == WorkStatus.처리불가
                         )
                     {
                         IsDone = true;

@@ -79,7 +79,7 @@ namespace NorveVio
                         insProg.SuyName = target.SuyonggaInfo.SuyName;
                         insProg.SuyPK = target.SuyonggaInfo.SuyPk2.FormatBySuyonggaNumber(ViewModelMain.Instance.CustomerSite);
                         insProg.SuyAddress = target.SuyonggaInfo.SuyAddrDetail;
-                        insProg.IsIstallPending = (target.HisSuyonggaMaintenance.MngRst == MngRst.Waiting);
+                        insProg.IsIstallPending = (target.HisSuyonggaMaintenance.MngRst == MngRst.작업불가);
                         // Points without meter unit info have no coordinates, so they are left off
                         // the map. Their index is still consumed.
                         if (target.MeterUnitInfo != null)
@@ -110,7 +110,7 @@ namespace NorveVio
             {
                 if (_installProgressChartVM == null)
                 {
-                    _installProgressChartVM = new SeriesChartViewModel(this, SeriseChartDataType.InstallProgressSummary, SeriseChartToolTipType.ConventionalPointMarker);
+                    _installProgressChartVM = new SeriesChartViewModel(this, SeriseChartDataType.INSTALL_PROGRESS, SeriseChartToolTipType.INSTALL_PROGRESS);
                     _installProgressChartVM.ChartTitle = string.Empty;
                 }
 
@@ -119,11 +119,11 @@ namespace NorveVio
                 _installProgressChartVM.ShowCustomLegend = true;
                 _installProgressChartVM.ClearAxesX();
                 _installProgressChartVM.ClearAxesY();
-                _installProgressChartVM.AddXAxis(ChartAxisDataType.Date, ChartAxisType.DateTime, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일", "HH시mm분");
+                _installProgressChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일", "HH시mm분");
                 // The left axis holds install counts per communication type; the right axis holds
                 // worker head count. Series attach to these axes by the ids given here.
-                _installProgressChartVM.AddYAxis(ChartAxisDataType.Numeric, ChartAxisType.Numeric, ChartAxisAlignment.Left, "YDataRxLeft", "", "###0'건'", "HH시mm분ss초", Visibility.Visible, 0);
-                _installProgressChartVM.AddYAxis(ChartAxisDataType.Numeric, ChartAxisType.Numeric, ChartAxisAlignment.Right, "YDataRight", "", "###0'명'", "HH시mm분ss초", Visibility.Visible, 0);
+                _installProgressChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxLeft", "", "###0'건'", "HH시mm분ss초", Visibility.Visible, 0);
+                _installProgressChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRight", "", "###0'명'", "HH시mm분ss초", Visibility.Visible, 0);
                 _installProgressChartVM.ClearRenderableSeriesVM();
                 // With no trend data the chart is returned with axes but no series.
                 if (InstallProgressTrend == null)
@@ -145,21 +145,21 @@ namespace NorveVio
                     var brush = (SolidColorBrush)App.Current.TryFindResource($"ChartSeriseIndexBrush{seriseColorIndex++}");
                     if (brush == null)
                     {
-                        LogUtil.AddLog($"리소스찾기 실패(대체 리소스 사용): ChartSeriseIndexBrush{seriseColorIndex - 1}", LogType.Warn);
+                        LogUtil.AddLog($"리소스찾기 실패(대체 리소스 사용): ChartSeriseIndexBrush{seriseColorIndex - 1}", LogType.WARN);
                         brush = (SolidColorBrush)App.Current.TryFindResource("DefaultFallbackBrush");
                     }
                     // Each day yields the first count matching this type, or NaN when the day has
                     // none, so that day has no value instead of showing zero.
                     var IspCommTypeYValues = InstallProgressTrend.Select(c => c.PerDayInstalledList.Where(a => a.IspCommType == type).FirstOrDefault()).Select(d => d == null ? double.NaN : d.Cnt);
                     var yValuesTooltipMetadata = InstallProgressTrend.Select(i => new ToolTipMetadata("건"));
-                    _installProgressChartVM.InsertXyDataSeries<DateTime, double>(SeriesChartDataType.InstallProgressSummary, dateTimeValues, IspCommTypeYValues, yValuesTooltipMetadata, ChartGraphType.Lineline, brush, brush.Color, type.ToString(), "YDataRxLeft", "YDataRxLeft");
-                    _installProgressChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Square, $"설치완료/{type}", brush));
+                    _installProgressChartVM.InsertXyDataSeries<DateTime, double>(SeriesChartDataType.DateTimeDouble, dateTimeValues, IspCommTypeYValues, yValuesTooltipMetadata, ChartGraphType.Line, brush, brush.Color, type.ToString(), "YDataRxLeft", "YDataRxLeft");
+                    _installProgressChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, $"설치완료/{type}", brush));
                 }
 
                 var headCntTooltipMetadata = InstallProgressTrend.Select(i => new ToolTipMetadata("명"));
                 // FindResource, unlike TryFindResource above, throws when the key is missing.
                 var seriseBrush = (SolidColorBrush)App.Current.FindResource("BaseOrangeSeriseBrush");
-                _installProgressChartVM.InsertXyDataSeries<DateTime, int>(SeriesChartDataType.InstallProgressHeadCount, dateTimeValues, headCntValues, headCntTooltipMetadata, ChartGraphType.Bar, seriseBrush, seriseBrush.Color, "작업자수", "", "YDataRight");
+                _installProgressChartVM.InsertXyDataSeries<DateTime, int>(SeriesChartDataType.DateTimeInt, dateTimeValues, headCntValues, headCntTooltipMetadata, ChartGraphType.Bar, seriseBrush, seriseBrush.Color, "작업자수", "", "YDataRight");
                 _installProgressChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, "작업자수", seriseBrush));
 
                 return _installProgressChartVM;

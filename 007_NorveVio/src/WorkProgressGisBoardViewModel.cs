@@ -39,7 +39,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
         QueryFilterVM.QueryCommand = this.QueryCommand;
         QueryFilterVM.HasMoreFilters = false;
         MapVM = new QuarelixMapViewModel(this, MainVM.CustomerSite, "");
-        MapVM.MapFunctionInit(MapBaseFunction.All, MapLayerLegendType.ProjectCompanyInstallStatus);
+        MapVM.MapFunctionInit(MapBaseFunction.All, MapLayerLegendType.INSTALLSTATUS);
 
         // A weak handler lets the map view model raise marker events without keeping this view
         // model alive; it is removed again in Dispose.
@@ -146,7 +146,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
     #endregion [End OnQueryFilter Region]
@@ -170,7 +170,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -228,7 +228,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
             // the query call was skipped.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -394,7 +394,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
             {
                 IsBusy = false;
 
-                LogUtil.AddLog(LogStr, LogType.Error);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
 
@@ -402,7 +402,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
         finally
@@ -441,7 +441,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -458,7 +458,7 @@ public class WorkProgressGisBoardViewModel : DialogViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
         }
     }
 

@@ -227,14 +227,14 @@ namespace NorveVio
                 // The chart instance is kept and rebuilt on every read: axes, series and legends
                 // are cleared and added again, so each binding refresh reflects the current trend
                 // data.
-                _ispTypeByWorkerChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.XYIndicatorAndLine) { ChartTitle = "" };
+                _ispTypeByWorkerChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.INSTALL_PROGRESS) { ChartTitle = "" };
                 _ispTypeByWorkerChartVM.ShowLegend = false;
                 _ispTypeByWorkerChartVM.ShowCustomLegend = true;
                 _ispTypeByWorkerChartVM.ClearAxesX();
                 _ispTypeByWorkerChartVM.ClearAxesY();
                 _ispTypeByWorkerChartVM.AddXAxis(
                         ChartAxisDataType.DateTime,
-                        ChartAxisType.Default,
+                        ChartAxisType.X,
                         ChartAxisAlignment.Bottom,
                         Visibility.Visible,
                         "XDataDateTime",
@@ -243,8 +243,8 @@ namespace NorveVio
                         "HH시mm분");
                 // The axis ids "YDataRxLeft" and "YDataRight" are the names the series below
                 // attach to; renaming one here requires renaming it there.
-                _ispTypeByWorkerChartVM.AddYAxis(ChartAxisDataType.Numeric, ChartAxisType.Primary, ChartAxisAlignment.Left, "YDataRxLeft", "", "###0'건'", "HH시mm분ss초");
-                _ispTypeByWorkerChartVM.AddYAxis(ChartAxisDataType.Numeric, ChartAxisType.Primary, ChartAxisAlignment.Right, "YDataRight", "", "###0'명'", "HH시mm분ss초");
+                _ispTypeByWorkerChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxLeft", "", "###0'건'", "HH시mm분ss초");
+                _ispTypeByWorkerChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRight", "", "###0'명'", "HH시mm분ss초");
 
                 _ispTypeByWorkerChartVM.ClearRenderableSeriesVM();
 
@@ -275,7 +275,7 @@ namespace NorveVio
                         // only the first is used.
                         var yTypeValues = InstallProgressTrend.Select(c => c.PerDayInstalledList.Where(a => a.IspCommType == type).FirstOrDefault()).Select(d => d == null ? double.NaN : d.Cnt);
                         var tInst = InstallProgressTrend.Select(i => new ToolTipMetadata("건"));
-                        _ispTypeByWorkerChartVM.InsertXyDataSeries(SeriesChartDataType.XYIndicator, xValues, yTypeValues, tInst, ChartGraphType.Column, theme, theme.Color, $"{type.ToString()}", "YDataRxLeft", "YDataRxLeft");
+                        _ispTypeByWorkerChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xValues, yTypeValues, tInst, ChartGraphType.Bar, theme, theme.Color, $"{type.ToString()}", "YDataRxLeft", "YDataRxLeft");
                         // The legend is kept by hand because ShowLegend is off; entries are added
                         // in series order on each read.
                         _ispTypeByWorkerChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Bar, $"설치완료/{type.ToString()}", theme));
@@ -284,7 +284,7 @@ namespace NorveVio
                     var orange = (SolidColorBrush)App.Current.FindResource("BaseOrangeSeriseBrush");
                     // Worker counts go on the right-hand axis, with a "명" unit, so they scale
                     // apart from install counts.
-                    _ispTypeByWorkerChartVM.InsertXyDataSeries(SeriesChartDataType.XYZLine, xValues, yHeadCountValues, tHead, ChartGraphType.Line, orange, orange.Color, "작업자수","","YDataRight");
+                    _ispTypeByWorkerChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, xValues, yHeadCountValues, tHead, ChartGraphType.Line, orange, orange.Color, "작업자수","","YDataRight");
                     _ispTypeByWorkerChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "작업자수", orange));
 
                     var gold = (SolidColorBrush)App.Current.FindResource("BaseGoldSeriseBrush");
@@ -306,21 +306,21 @@ namespace NorveVio
         {
             get 
             {
-                _installStatusChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.XYIndicatorAndLine) { ChartTitle = "" };
+                _installStatusChartVM ??= new SeriesChartViewModel(this, SeriseChartDataType.INSTALL_PROGRESS) { ChartTitle = "" };
                 _installStatusChartVM.ShowLegend = false;
                 _installStatusChartVM.ShowCustomLegend = false;
                 _installStatusChartVM.ClearAxesX();
                 _installStatusChartVM.ClearAxesY();
                 _installStatusChartVM.AddXAxis(
                         ChartAxisDataType.DateTime,
-                        ChartAxisType.Default,
+                        ChartAxisType.X,
                         ChartAxisAlignment.Bottom,
                         Visibility.Visible,
                         "XDataDateTime",
                         "",
                         "dd일",
                         "HH시mm분");
-                _installStatusChartVM.AddYAxis(ChartAxisDataType.Numeric, ChartAxisType.Primary, ChartAxisAlignment.Left, "", "", "###0'전'", "HH시mm분ss초");
+                _installStatusChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "", "", "###0'전'", "HH시mm분ss초");
 
                 _installStatusChartVM.ClearRenderableSeriesVM();
                 if (InstallProgressTrend is not null)
@@ -334,8 +334,8 @@ namespace NorveVio
                     var gold = (SolidColorBrush)App.Current.FindResource("BaseGoldSeriseBrush");
                     var sun = (SolidColorBrush)App.Current.FindResource("BaseBrightSunSeriseBrush");
                     
-                    _installStatusChartVM.InsertXyDataSeries(SeriesChartDataType.XYZLine, xValues, installPossibleValues, t, ChartGraphType.Column, gold, gold.Color, "설치가능 수전", "YDataRxLeft", "");
-                    _installStatusChartVM.InsertXyDataSeries(SeriesChartDataType.XYZLine, xValues, installHoldValues, t, ChartGraphType.Column, sun, sun.Color, "설치보류 수전", "YDataRxLeft", "");
+                    _installStatusChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, xValues, installPossibleValues, t, ChartGraphType.Bar, gold, gold.Color, "설치가능 수전", "YDataRxLeft", "");
+                    _installStatusChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt, xValues, installHoldValues, t, ChartGraphType.Bar, sun, sun.Color, "설치보류 수전", "YDataRxLeft", "");
                 }
                 return _installStatusChartVM;
             }

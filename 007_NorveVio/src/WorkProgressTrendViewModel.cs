@@ -142,7 +142,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"엑셀 내보내기: obj={obj}", LogType.Trace);
+            LogUtil.AddLog($"엑셀 내보내기: obj={obj}", LogType.DEBUG);
 
             // Save
             var filepath = UtilExcel.OpenExcelSaveDialog("작업진행트랜드", false);
@@ -155,7 +155,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
             await RunActionInProgressAsync(
                 async (progress) =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -199,7 +199,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -223,7 +223,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"조회: obj={obj}", LogType.Trace);
+            LogUtil.AddLog($"조회: obj={obj}", LogType.DEBUG);
 
             // 조회조건
             var queryParam = this.QueryFilterVM.QueryFilterItems.First() as QueryFilterByProgressTrendDtoViewModel;
@@ -241,7 +241,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -264,7 +264,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"GIS 상황판: obj={obj}", LogType.Trace);
+            LogUtil.AddLog($"GIS 상황판: obj={obj}", LogType.DEBUG);
 
             // 조회조건
             var queryParam = this.QueryFilterVM.CurrentQueryFilterItem as QueryFilterByProgressTrendDtoViewModel;
@@ -290,7 +290,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -313,7 +313,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"설치현황: obj={obj}", LogType.Trace);
+            LogUtil.AddLog($"설치현황: obj={obj}", LogType.DEBUG);
 
             // 조회조건
             var queryParam = new InstallStatusDetailHistoryQueryParameterDtoViewModel(null!)
@@ -327,7 +327,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -351,7 +351,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"업무게시판: obj={obj}", LogType.Trace);
+            LogUtil.AddLog($"업무게시판: obj={obj}", LogType.DEBUG);
 
             // 조회조건
             var queryParam = this.QueryFilterVM.CurrentQueryFilterItem as QueryFilterByProgressTrendDtoViewModel;
@@ -369,7 +369,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -393,13 +393,13 @@ public class WorkProgressTrendViewModel : DialogViewModel
                 return;
             }
 
-            LogUtil.AddLog($"업무문의 등록: obj={obj}", LogType.Trace);
+            LogUtil.AddLog($"업무문의 등록: obj={obj}", LogType.DEBUG);
 
             await this.Overlay.RequestMenu(MenuType.업무관리게시판_문의_요청등록, null, true);
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -463,7 +463,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
 
                 if (!string.IsNullOrWhiteSpace(this.LogStr))
                 {
-                    LogUtil.AddLog(this.LogStr, LogType.Error);
+                    LogUtil.AddLog(this.LogStr, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, this.LogStr);
                 }
             }
@@ -505,7 +505,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
 
                 if (!string.IsNullOrWhiteSpace(this.LogStr))
                 {
-                    LogUtil.AddLog(this.LogStr, LogType.Error);
+                    LogUtil.AddLog(this.LogStr, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, this.LogStr);
                 }
             }
@@ -535,7 +535,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
             recipient: this,
             handler: async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.Trace);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}", LogType.DEBUG);
 
                 // Only reload requests that list UnitTrackingProgress in their targets refresh
                 // this screen.
@@ -588,7 +588,7 @@ public class WorkProgressTrendViewModel : DialogViewModel
                 (
                     action: async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.Debug);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report("원격단말기 자산현황 조회");
 
@@ -658,13 +658,13 @@ public class WorkProgressTrendViewModel : DialogViewModel
             {
                 this.IsBusy = false;
 
-                LogUtil.AddLog(this.LogStr, LogType.Error);
+                LogUtil.AddLog(this.LogStr, LogType.ERROR);
                 DialogManager.Alert(this.Overlay, this.LogStr);
             }
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.Error);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             this.IsBusy = false;
         }
         finally

@@ -53,7 +53,7 @@ public class MeterUnitWorkManTargetRefreshViewModel : DialogViewModel
             //===============================================================
             // 라디오 버튼인 경우, 체크가 되었는지 확인해서 아니면 무시하기
             //===============================================================
-            if (MeterUnitWorkManTargetRefreshDtoVM.SelectedTargetMeterWorkerType == MeterWorkerType.Radio)
+            if (MeterUnitWorkManTargetRefreshDtoVM.SelectedTargetMeterWorkerType == MeterWorkerType.현장작업자)
             {
                 // In radio mode, at least one worker must be checked. With none checked, the click
                 // returns silently and no confirmation dialog is shown.
@@ -69,7 +69,7 @@ public class MeterUnitWorkManTargetRefreshViewModel : DialogViewModel
             }
 
             // Only an explicit No cancels; any other answer goes on to the reset.
-            if (DialogManager.Confirm("선택한 작업자에게 할당된 수용가목록을 초기화하시겠습니까?").Value == DialogReturnType.No)
+            if (DialogManager.Confirm("선택한 작업자에게 할당된 수용가목록을 초기화하시겠습니까?").Value == DialogReturnType.NO)
             {
                 return;
             }
@@ -82,7 +82,7 @@ public class MeterUnitWorkManTargetRefreshViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.E);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -183,7 +183,7 @@ public class MeterUnitWorkManTargetRefreshViewModel : DialogViewModel
 
             await RunActionInProgressAsync(async (progress) =>
             {
-                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.D);
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 progress?.Report(Res.common_Begin ?? "");
 
                 // With a null parameter, nothing is sent; only the begin and end progress messages
@@ -253,7 +253,7 @@ public class MeterUnitWorkManTargetRefreshViewModel : DialogViewModel
                     else
                     {
                         LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
-                        LogUtil.AddLog(LogStr, LogType.E);
+                        LogUtil.AddLog(LogStr, LogType.ERROR);
 
                         // This alert is raised from inside the progress action, so it is posted
                         // through BeginInvoke instead of being shown directly.
@@ -272,7 +272,7 @@ public class MeterUnitWorkManTargetRefreshViewModel : DialogViewModel
         }
         catch (Exception fex)
         {
-            LogUtil.AddLog($"{fex.GetType()}\r\n{fex.Message}\r\n{fex.StackTrace}", LogType.E);
+            LogUtil.AddLog($"{fex.GetType()}\r\n{fex.Message}\r\n{fex.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
         finally

@@ -76,13 +76,13 @@ public class MeterUnitResistAndExportViewModel : ServiceBaseViewModel
         MeterUnitAssetType = assetType;
         // Any asset type other than Regist or Export leaves the memo label and length limits
         // unset.
-        if(MeterUnitAssetType == MeterUnitAssetType.Regist)
+        if(MeterUnitAssetType == MeterUnitAssetType.반입)
         {
             ContentsVM.ContentsLabel = "반입메모";
             ContentsVM.ContentsMaxLength = 100;
             ContentsVM.ContentsMinLength = 3;
         }
-        else if(MeterUnitAssetType == MeterUnitAssetType.Export)
+        else if(MeterUnitAssetType == MeterUnitAssetType.반출)
         {
             ContentsVM.ContentsLabel = "반출메모";
             // Export uses a 60 height cap instead of 80, while the width limits stay at 240 to
@@ -108,7 +108,7 @@ public class MeterUnitResistAndExportViewModel : ServiceBaseViewModel
             SetProperty(ref _selectedMeterUnitModelInfo, value);
             // The request is silently skipped when the parent is not a
             // MeterUnitResistInOutManagementViewModel.
-            if (MeterUnitAssetType == MeterUnitAssetType.Export)
+            if (MeterUnitAssetType == MeterUnitAssetType.반출)
             {
                 (this.ParentViewModel as MeterUnitResistInOutManagementViewModel)
                     ?.OnTotalExportPossibleReqeust(this);
@@ -126,7 +126,7 @@ public class MeterUnitResistAndExportViewModel : ServiceBaseViewModel
         set
         {
             SetProperty(ref _selectedMeterCaliberInfo, value);
-            if (MeterUnitAssetType == MeterUnitAssetType.Export)
+            if (MeterUnitAssetType == MeterUnitAssetType.반출)
             {
                 (this.ParentViewModel as MeterUnitResistInOutManagementViewModel)
                     ?.OnTotalExportPossibleReqeust(this);
@@ -144,7 +144,7 @@ public class MeterUnitResistAndExportViewModel : ServiceBaseViewModel
         set
         {
             SetProperty(ref _selectedCommonCodeByMeterUnitType, value);
-            if (MeterUnitAssetType == MeterUnitAssetType.Export)
+            if (MeterUnitAssetType == MeterUnitAssetType.반출)
             {
                 (this.ParentViewModel as MeterUnitResistInOutManagementViewModel)
                     ?.OnTotalExportPossibleReqeust(this);
@@ -189,7 +189,7 @@ public class MeterUnitResistAndExportViewModel : ServiceBaseViewModel
     /// </summary>
     public int CovertHarfYear
     {
-        get => int.Parse($"{_registDate.Year}{(int)(_registDate.Month < 7 ? HalfYearType.First : HalfYearType.Second)}");
+        get => int.Parse($"{_registDate.Year}{(int)(_registDate.Month < 7 ? HalfYearType.상반기 : HalfYearType.하반기)}");
     }
     public int? IsUseExportCnt
     {
@@ -232,7 +232,7 @@ public class MeterUnitResistAndExportViewModel : ServiceBaseViewModel
             SetProperty(ref _selectedMeterUnitExportHalfYearType, value);
             // Unlike the other selections, a null half-year does not trigger a recount, so
             // clearing the list does not send a request with no period.
-            if (MeterUnitAssetType == MeterUnitAssetType.Export && _selectedMeterUnitExportHalfYearType != null)
+            if (MeterUnitAssetType == MeterUnitAssetType.반출 && _selectedMeterUnitExportHalfYearType != null)
             {
                 (this.ParentViewModel as MeterUnitResistInOutManagementViewModel)
                     ?.OnTotalExportPossibleReqeust(this);

@@ -42,6 +42,8 @@ public enum KeywordType
     [Display(GroupName = "RELEASE", Name = "종류", Description = "종류", Prompt = "")] 종류 = 15,
     [Display(GroupName = "RELEASE", Name = "제조사", Description = "제조사", Prompt = "")] 제조사 = 16,
     [Display(GroupName = "RELEASE", Name = "메모", Description = "메모", Prompt = "")] 메모 = 17,
-
-
+    [Display(GroupName = "RELEASE", Name = "도로명주소", Description = "도로명주소", Prompt = "")]
+    도로명주소 = 19,
+    [Display(GroupName = "RELEASE", Name = "전화번호", Description = "전화번호", Prompt = "")]
+    전화번호 = 18,
 } // end of enum KeywordType

@@ -20,6 +20,8 @@ namespace LanvoRix
         /// real value range so a filter never matches a single member by accident.
         /// </summary>
         [Display(Name = "전체", GroupName = "RELEASE", Prompt = "", Description = "전체")] 전체 = 999,
+        [Display(Name = "미지정", GroupName = "RELEASE", Prompt = "", Description = "미지정(작업자 미배정)")]
+        미지정작업자 = -1,
     }
 
 
@@ -152,6 +154,8 @@ namespace LanvoRix
         /// never by Name.
         /// </summary>
         [Display(Name = "-----", GroupName = "RELEASE", Prompt = "", Description = "전체")] 전체 = 999,
+        [Display(Name = "조회", GroupName = "RELEASE", Prompt = "", Description = "조회")]
+        조회 = 200,
     }
 
 

@@ -123,6 +123,8 @@ public enum MeterRemainingDurabilityItem
     검침원 = 5,
     [Display(Name = "사업소", GroupName = "RELEASE", Prompt = "", Description = "사업소")]
     사업소 = 6,
+    [Display(Name = "미설정기사", GroupName = "RELEASE", Prompt = "", Description = "미설정 기사")]
+    T_미설정기사 = 7,
 }
 
 #endregion
@@ -214,7 +216,9 @@ public enum MeterJobType
     고장교체 = 3,
     [Display(Name = "기타(교체)", GroupName = "RELEASE", Prompt = "", Description = "기타교체")]
     기타교체 = 4,
-    전체 = 999
+    전체 = 999,
+    [Display(Name = "신설", GroupName = "RELEASE", Prompt = "", Description = "신설")]
+    신설 = 100,
 }
 
 public enum MeterJobResultType

@@ -113,6 +113,68 @@ namespace LanvoRix
         /// RmProhibitFlag.전체.
         /// </summary>
         [Display(Name = "전체", GroupName = "전체", Prompt = "", Description = "전체")]
-        ALL = 999
+        ALL = 999,
+        [Display(Name = "DAEGU_CITY", GroupName = "DAEGU_CITY", Prompt = "", Description = "DAEGU_CITY")]
+        DAEGU_CITY = 10000,
+        [Display(Name = "KEPCO_NIS_UNKNOWN", GroupName = "KEPCO", Prompt = "", Description = "KEPCO_NIS_UNKNOWN")]
+        KEPCO_NIS_UNKNOWN = 10001,
+        [Display(Name = "KHW_WP", GroupName = "KHW", Prompt = "", Description = "KHW_WP")]
+        KHW_WP = 10002,
+        [Display(Name = "KHW_XM", GroupName = "KHW", Prompt = "", Description = "KHW_XM")]
+        KHW_XM = 10003,
+        [Display(Name = "KOS_DC", GroupName = "KOS", Prompt = "", Description = "KOS_DC")]
+        KOS_DC = 10004,
+        [Display(Name = "KOS_NEWBIZ", GroupName = "KOS", Prompt = "", Description = "KOS_NEWBIZ")]
+        KOS_NEWBIZ = 10005,
+        [Display(Name = "KOS_PDC", GroupName = "KOS", Prompt = "", Description = "KOS_PDC")]
+        KOS_PDC = 10006,
+        [Display(Name = "KOS_SDC", GroupName = "KOS", Prompt = "", Description = "KOS_SDC")]
+        KOS_SDC = 10007,
+        [Display(Name = "KOS_SWC", GroupName = "KOS", Prompt = "", Description = "KOS_SWC")]
+        KOS_SWC = 10008,
+        [Display(Name = "KOS_UDC", GroupName = "KOS", Prompt = "", Description = "KOS_UDC")]
+        KOS_UDC = 10009,
+        [Display(Name = "KOS_WC", GroupName = "KOS", Prompt = "", Description = "KOS_WC")]
+        KOS_WC = 10010,
+        [Display(Name = "KOS_YDC", GroupName = "KOS", Prompt = "", Description = "KOS_YDC")]
+        KOS_YDC = 10011,
+        [Display(Name = "KOS_YGC", GroupName = "KOS", Prompt = "", Description = "KOS_YGC")]
+        KOS_YGC = 10012,
+        [Display(Name = "SEOUL_CITY", GroupName = "SEOUL_CITY", Prompt = "", Description = "SEOUL_CITY")]
+        SEOUL_CITY = 10013,
+        [Display(Name = "S_경남통합", GroupName = "S_경남통합", Prompt = "", Description = "S_경남통합")]
+        S_경남통합 = 10014,
+        [Display(Name = "S_광주5개구", GroupName = "S_광주", Prompt = "", Description = "S_광주5개구")]
+        S_광주5개구 = 10015,
+        [Display(Name = "S_광주광산구", GroupName = "S_광주", Prompt = "", Description = "S_광주광산구")]
+        S_광주광산구 = 10016,
+        [Display(Name = "S_광주광역시", GroupName = "S_광주", Prompt = "", Description = "S_광주광역시")]
+        S_광주광역시 = 10017,
+        [Display(Name = "S_광주남구", GroupName = "S_광주", Prompt = "", Description = "S_광주남구")]
+        S_광주남구 = 10018,
+        [Display(Name = "S_광주동구", GroupName = "S_광주", Prompt = "", Description = "S_광주동구")]
+        S_광주동구 = 10019,
+        [Display(Name = "S_광주북구", GroupName = "S_광주", Prompt = "", Description = "S_광주북구")]
+        S_광주북구 = 10020,
+        [Display(Name = "S_광주서구", GroupName = "S_광주", Prompt = "", Description = "S_광주서구")]
+        S_광주서구 = 10021,
+        [Display(Name = "S_밀양시", GroupName = "S_밀양시", Prompt = "", Description = "S_밀양시")]
+        S_밀양시 = 10022,
+        [Display(Name = "S_부산광역시", GroupName = "S_부산", Prompt = "", Description = "S_부산광역시")]
+        S_부산광역시 = 10023,
+        [Display(Name = "S_부산동구", GroupName = "S_부산", Prompt = "", Description = "S_부산동구")]
+        S_부산동구 = 10024,
+        [Display(Name = "S_부산서구", GroupName = "S_부산", Prompt = "", Description = "S_부산서구")]
+        S_부산서구 = 10025,
+        [Display(Name = "Syvevo", GroupName = "Syvevo", Prompt = "", Description = "Syvevo")]
+        Syvevo = 10026,
+        [Display(Name = "TELRATRO", GroupName = "TELRATRO", Prompt = "", Description = "TELRATRO")]
+        TELRATRO = 10027,
+        [Display(Name = "TELRATRO_DEV", GroupName = "TELRATRO", Prompt = "", Description = "TELRATRO_DEV")]
+        TELRATRO_DEV = 10028,
+        [Display(Name = "ULSAN_CITY", GroupName = "ULSAN_CITY", Prompt = "", Description = "ULSAN_CITY")]
+        ULSAN_CITY = 10029,
+        [Display(Name = "Zenvovia", GroupName = "Zenvovia", Prompt = "", Description = "Zenvovia")]
+        Zenvovia = 10030,
     }
 }

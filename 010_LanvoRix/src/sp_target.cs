@@ -69,6 +69,8 @@ namespace LanvoRix
         주별,
         [Display(Name = "월별", GroupName = "RELEASE", Prompt = "", Description = "월별")]
         월별,
+        [Display(Name = "연별", GroupName = "RELEASE", Prompt = "", Description = "연별")]
+        연별 = 100,
     }
 
     /// <summary>
@@ -137,6 +139,8 @@ namespace LanvoRix
         검침원여부 = 10,
         [Display(Name = "전체", GroupName = "RELEASE", Prompt = "", Description = "전체")]
         ALL = 999,
+        [Display(Name = "-----", GroupName = "RELEASE", Prompt = "", Description = "없음")]
+        NONE = -1,
     }
 
     public enum UploadType
