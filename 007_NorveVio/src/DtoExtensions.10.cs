@@ -52,19 +52,12 @@ namespace NorveVio
 			// The Select calls are deferred, so these items are built again each time a list is
 			// enumerated, and a checked state set on one pass is not seen on the next.
 			var AssetStatusList = self.AssetStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(
-			 dataItem: ((AssetStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
-			 isChecked: i.IsChecked,
+			 displayName: ((AssetStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
+			 isSelected: i.IsChecked,
 			 payload: i,
-			 isValid: true,
-			 isMarking: i.IsMarking,
-			 isChced: false,
-			 countIndex: 0,
-			 itemCount: i.Cnt1,
-			 groupName: null,
-			 childGroup: null,
-			 isExpanded: false,
-			 selectName: null,
-			 payload2: null)
+			 isEnabled: true,
+			 isHighlighted: i.IsMarking,
+			 itemValue: i.Cnt1)
 			{
 				// Each asset status gets a fixed color; any status not listed, including values
 				// outside the enum, falls back to Gray.
@@ -83,114 +76,65 @@ namespace NorveVio
 				}
 			}); ;
 			var JoJungCodeList = self.JoJungCodeList.Select(i => new SelectableItemViewModel<FilterStatusInfo> (
-			 dataItem: i.ItemName,
-			 isChecked: i.IsChecked,
+			 displayName: i.ItemName,
+			 isSelected: i.IsChecked,
 			 payload: i,
-			 isValid: true,
-			 isMarking: i.IsMarking,
-			 isChced: false,
-			 countIndex: 0,
-			 itemCount: i.Cnt1,
-			 groupName: null,
-			 childGroup: null,
-			 isExpanded: false,
-			 selectName: null,
-			 payload2: null));
+			 isEnabled: true,
+			 isHighlighted: i.IsMarking,
+			 itemValue: i.Cnt1));
 
 
 			var MeterTypeList = self.MeterTypeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(
-			 dataItem: i.ItemName,
-			 isChecked: i.IsChecked,
+			 displayName: i.ItemName,
+			 isSelected: i.IsChecked,
 			 payload: i,
-			 isValid: true,
-			 isMarking: i.IsMarking,
-			 isChced: false,
-			 countIndex: 0,
-			 itemCount: i.Cnt1,
-			 groupName: null,
-			 childGroup: null,
-			 isExpanded: false,
-			 selectName: null,
-			 payload2: null));
+			 isEnabled: true,
+			 isHighlighted: i.IsMarking,
+			 itemValue: i.Cnt1));
 
 
 			var CompanyList = self.CompanyList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(
-			 dataItem: i.ItemName,
-			 isChecked: i.IsChecked,
+			 displayName: i.ItemName,
+			 isSelected: i.IsChecked,
 			 payload: i,
-			 isValid: true,
-			 isMarking: i.IsMarking,
-			 isChced: false,
-			 countIndex: 0,
-			 itemCount: i.Cnt1,
-			 groupName: null,
-			 childGroup: null,
-			 isExpanded: false,
-			 selectName: null,
-			 payload2: null));
+			 isEnabled: true,
+			 isHighlighted: i.IsMarking,
+			 itemValue: i.Cnt1));
 
 
 			var CommTypeList = self.CommTypeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(
-			 dataItem: ((IspCommType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
-			 isChecked: i.IsChecked,
+			 displayName: ((IspCommType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
+			 isSelected: i.IsChecked,
 			 payload: i,
-			 isValid: true,
-			 isMarking: i.IsMarking,
-			 isChced: false,
-			 countIndex: 0,
-			 itemCount: i.Cnt1,
-			 groupName: null,
-			 childGroup: null,
-			 isExpanded: false,
-			 selectName: null,
-			 payload2: null));
+			 isEnabled: true,
+			 isHighlighted: i.IsMarking,
+			 itemValue: i.Cnt1));
 
 			var ProtocolList = self.ProtocolList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(
-			 dataItem: ((ProtocolType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
-			 isChecked: i.IsChecked,
+			 displayName: ((ProtocolType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
+			 isSelected: i.IsChecked,
 			 payload: i,
-			 isValid: true,
-			 isMarking: i.IsMarking,
-			 isChced: false,
-			 countIndex: 0,
-			 itemCount: i.Cnt1,
-			 groupName: null,
-			 childGroup: null,
-			 isExpanded: false,
-			 selectName: null,
-			 payload2: null));
+			 isEnabled: true,
+			 isHighlighted: i.IsMarking,
+			 itemValue: i.Cnt1));
 
 			// Display type and delivery method items always start unchecked, unlike the other
 			// lists, which keep the server's IsChecked.
 			var DisplayTypeList = self.DisplayTypeList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(
-			 dataItem: ((DisplayType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
-			 isChecked: false,
+			 displayName: ((DisplayType)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME),
+			 isSelected: false,
 			 payload: i,
-			 isValid: true,
-			 isMarking: i.IsMarking,
-			 isChced: false,
-			 countIndex: 0,
-			 itemCount: i.Cnt1,
-			 groupName: null,
-			 childGroup: null,
-			 isExpanded: false,
-			 selectName: null,
-			 payload2: null));
+			 isEnabled: true,
+			 isHighlighted: i.IsMarking,
+			 itemValue: i.Cnt1));
 
 			var DeliveryMethodList = self.DeliveryMethodList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(
-			 dataItem: i.ItemName,
-			 isChecked: false,
+			 displayName: i.ItemName,
+			 isSelected: false,
 			 payload: i,
-			 isValid: true,
-			 isMarking: i.IsMarking,
-			 isChced: false,
-			 countIndex: 0,
-			 itemCount: i.Cnt1,
-			 groupName: null,
-			 childGroup: null,
-			 isExpanded: false,
-			 selectName: null,
-			 payload2: null));
+			 isEnabled: true,
+			 isHighlighted: i.IsMarking,
+			 itemValue: i.Cnt1));
 
 			// This view model only carries the rebuilt toggle lists back to the screen through
 			// AttachedData below.

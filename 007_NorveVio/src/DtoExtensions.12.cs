@@ -73,7 +73,7 @@ namespace NorveVio
             var companyList = self.CompanyList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, true, i.IsMarking, false, 0, i.Cnt1, null, null, false, null, null));
 
 
-            var toggleFilterVM = new ReContractRmUnitManagementDtoViewModel(toggleFilterVM: null)
+            var toggleFilterVM = new ReContractRmUnitManagementDtoViewModel()
             {
                 IspCommTypeList = ispCommTypeList,
                 CommChargeList = commChargeList,

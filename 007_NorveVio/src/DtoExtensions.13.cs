@@ -23,8 +23,8 @@ public static partial class DtoExtensions
 					((IspCommType)i.ItemId).GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.DESCRIPTION),
 					i.IsChecked,
 					i,
-					isMarking: i.IsMarking,
-					cnt1: i.Cnt1)
+					isHighlighted: i.IsMarking,
+					itemValue: i.Cnt1)
 			);
 
 		var filterCommOverRates = self.CommOverRateList.Select(i =>
@@ -32,8 +32,8 @@ public static partial class DtoExtensions
 					((CommOverRate)i.ItemId).GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.DESCRIPTION),
 					i.IsChecked,
 					i,
-					isMarking: i.IsMarking,
-					cnt1: i.Cnt1)
+					isHighlighted: i.IsMarking,
+					itemValue: i.Cnt1)
 			);
 
 		var filterCommStatus = self.CommStatusOverTimeList.Select(i =>
@@ -41,8 +41,8 @@ public static partial class DtoExtensions
 					((CommStatusOverTime)i.ItemId).GetDisplayAttributeInfo(LanvoRix.DisplayAttrType.DESCRIPTION),
 					i.IsChecked,
 					i,
-					isMarking: i.IsMarking,
-					cnt1: i.Cnt1)
+					isHighlighted: i.IsMarking,
+					itemValue: i.Cnt1)
 			);
 
 		var filterProjects = self.ProjectList.Select(i =>
@@ -50,8 +50,8 @@ public static partial class DtoExtensions
 					i.ItemName,
 					i.IsChecked,
 					i,
-					isMarking: i.IsMarking,
-					cnt1: i.Cnt1)
+					isHighlighted: i.IsMarking,
+					itemValue: i.Cnt1)
 			);
 
 		var filterCompanies = self.CompanyList.Select(i =>
@@ -59,8 +59,8 @@ public static partial class DtoExtensions
 					i.ItemName,
 					i.IsChecked,
 					i,
-					isMarking: i.IsMarking,
-					cnt1: i.Cnt1)
+					isHighlighted: i.IsMarking,
+					itemValue: i.Cnt1)
 			);
 
 		// The five filter lists travel in AttachedData, so the screen can rebuild its filter
@@ -83,9 +83,9 @@ public static partial class DtoExtensions
 			.Where(i => i.RemoteUnitInfo != null);
 
 		return new PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>(
-			filteredResultCount: self.FilteredResultCount,
-			totalPageCount: self.TotalPageCount,
-			pageIndex: self.PageIndex,
+			totalItemsCount: self.FilteredResultCount,
+			totalPagesCount: self.TotalPageCount,
+			currentPageIndex: self.PageIndex,
 			items: rowData)
 		{
 			AttachedData = attachedData
@@ -177,7 +177,7 @@ public static partial class DtoExtensions
 
 		// 결과 반환
 		return new(
-			filteredResultCount: self.FilteredResultCount,
+			totalItemsCount: self.FilteredResultCount,
 			self.TotalPageCount,
 			self.PageIndex,
 			commChargeInfoDtoViewModelList
@@ -225,9 +225,9 @@ public static partial class DtoExtensions
 		var rowData = self.DataList.Select(i =>
 			i.ToQuarelixBasicRemoteUnitInfoType());
 		return new(
-			filteredResultCount: self.FilteredResultCount,
-			totalPageCount: self.TotalPageCount,
-			pageIndex: self.PageIndex,
+			totalItemsCount: self.FilteredResultCount,
+			totalPagesCount: self.TotalPageCount,
+			currentPageIndex: self.PageIndex,
 			items: rowData)
 		{
 
@@ -295,9 +295,9 @@ public static partial class DtoExtensions
 			i.ToQuarelixBasiSuyonggaTotalInfoType());
 
 		return new(
-			filteredResultCount: self.FilteredResultCount,
-			totalPageCount: self.TotalPageCount,
-			pageIndex: self.PageIndex,
+			totalItemsCount: self.FilteredResultCount,
+			totalPagesCount: self.TotalPageCount,
+			currentPageIndex: self.PageIndex,
 			items: rowData);
 
 
@@ -314,9 +314,9 @@ public static partial class DtoExtensions
 			i.ToQuarelixBasiSuyonggaTotalInfoType());
 
 		return new(
-			filteredResultCount: self.FilteredResultCount,
-			totalPageCount: self.TotalPageCount,
-			pageIndex: self.PageIndex,
+			totalItemsCount: self.FilteredResultCount,
+			totalPagesCount: self.TotalPageCount,
+			currentPageIndex: self.PageIndex,
 			items: rowData);
 	}
 

@@ -133,9 +133,9 @@ public static partial class DtoExtensions
             return new OriginalCommunicationVerificationUtilDtoViewModel()
             {
                 ParseResult = self.ParseResult,
-                CommTestResultMeter = self.CommTestResultMeter,
+                CommTestResultMeter = self.CommTestResultMeter.GetValueOrDefault(),
                 CommTestResultRcv = self.CommTestResultRcv,
-                CommTestResultVerify = self.CommTestResultVerify
+                CommTestResultVerify = self.CommTestResultVerify.GetValueOrDefault()
             };
         }
     }
@@ -172,22 +172,22 @@ public static partial class DtoExtensions
                                                            new SelectableItemViewModel<FilterStatusInfo>(i.ItemName
                                                                                                        , i.IsChecked
                                                                                                        , i
-                                                                                                       , isMarking: i.IsMarking
-                                                                                                       , cnt1: i.Cnt1));
+                                                                                                       , isHighlighted: i.IsMarking
+                                                                                                       , itemValue: i.Cnt1));
 
             var FilterModelList = self.ModelList.Select(i =>
                                                         new SelectableItemViewModel<FilterStatusInfo>(i.ItemName
                                                                                                     , i.IsChecked
                                                                                                     , i
-                                                                                                    , isMarking: i.IsMarking
-                                                                                                    , cnt1: i.Cnt1));
+                                                                                                    , isHighlighted: i.IsMarking
+                                                                                                    , itemValue: i.Cnt1));
 
             var FilterCaliberList = self.MeterGuList.Select(i =>
                                                             new SelectableItemViewModel<FilterStatusInfo>(i.ItemName
                                                                                                         , i.IsChecked
                                                                                                         , i
-                                                                                                        , isMarking: i.IsMarking
-                                                                                                        , cnt1: i.Cnt1));
+                                                                                                        , isHighlighted: i.IsMarking
+                                                                                                        , itemValue: i.Cnt1));
 
             // Half-year items always start unchecked, whatever IsChecked the server sent; the
             // other filter lists keep the server's checked state.
@@ -195,8 +195,8 @@ public static partial class DtoExtensions
                                                               new SelectableItemViewModel<FilterStatusInfo>(i.ItemName
                                                                                                           , false
                                                                                                           , i
-                                                                                                          , isMarking: i.IsMarking
-                                                                                                          , cnt1: i.Cnt1));
+                                                                                                          , isHighlighted: i.IsMarking
+                                                                                                          , itemValue: i.Cnt1));
             
             // The Select calls here are deferred, so the conversions run each time a consumer
             // enumerates them, not once at this point.

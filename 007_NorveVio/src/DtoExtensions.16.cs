@@ -160,7 +160,7 @@ namespace NorveVio
         public static PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel> ToQuarelixBasicType(this MeterJobResultHisListResponseDTO self)
         {
             // 検索条件（）メモリ内保管
-            var meterUnitJobResultHisQueryParameter                                 = new MeterUnitWorkResultHistoryDtoViewModel(notifications: null);
+            var meterUnitJobResultHisQueryParameter                                 = new MeterUnitWorkResultHistoryDtoViewModel();
             // Toggles are coloured by request result: Ng gets the accent colour, Ok gets green,
             // and every other value stays normal. Labels come from the enum display name, not from
             // the item name in the response.

@@ -45,7 +45,7 @@ public static partial class DtoExtensions
                 // enum still gets a name lookup and the Default colour.
                 String DisplayAttrName                   = ((MeterJobResultApplyRequest)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME);
 
-                SelectableItemViewModel<FilterStatusInfo> result = new SelectableItemViewModel<FilterStatusInfo>(DisplayAttrName, i.IsChecked, i, isFilter: true, isMarking: i.IsMarking, dataCnt: i.Cnt1)
+                SelectableItemViewModel<FilterStatusInfo> result = new SelectableItemViewModel<FilterStatusInfo>(DisplayAttrName, i.IsChecked, i, isEnabled: true, isHighlighted: i.IsMarking, itemValue: i.Cnt1)
                 {
                     DataColorType = (MeterJobResultApplyRequest)i.ItemId switch
                     {
@@ -58,10 +58,10 @@ public static partial class DtoExtensions
                 return result;
             }),
 
-            MeterJobApprovalStatusList = self.MeterJobApprovalStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, isFilter: true, isMarking: i.IsMarking, dataCnt: i.Cnt1)),
-            MeterJobConsCompanyStatusList = self.MeterJobConsCompanyStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, isFilter: true, isMarking: i.IsMarking, dataCnt: i.Cnt1)),
-            MeterJobProductionCompanyStatusList = self.MeterJobProductionCompanyStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, isFilter: true, isMarking: i.IsMarking, dataCnt: i.Cnt1)),
-            MeterJobMeterGuStatusList = self.MeterJobMeterGuStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, isFilter: true, isMarking: i.IsMarking, dataCnt: i.Cnt1)),
+            MeterJobApprovalStatusList = self.MeterJobApprovalStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, isEnabled: true, isHighlighted: i.IsMarking, itemValue: i.Cnt1)),
+            MeterJobConsCompanyStatusList = self.MeterJobConsCompanyStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, isEnabled: true, isHighlighted: i.IsMarking, itemValue: i.Cnt1)),
+            MeterJobProductionCompanyStatusList = self.MeterJobProductionCompanyStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, isEnabled: true, isHighlighted: i.IsMarking, itemValue: i.Cnt1)),
+            MeterJobMeterGuStatusList = self.MeterJobMeterGuStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(i.ItemName, i.IsChecked, i, isEnabled: true, isHighlighted: i.IsMarking, itemValue: i.Cnt1)),
         };
         // The page counts are passed through as received, and the data rows are mapped lazily.
         return new PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>(self.FilteredResultCount, self.TotalPageCount, self.PageIndex, self.DataList.Select(i => i.ToQuarelixBasicSuyonggaTotalInfoType()))

@@ -160,7 +160,7 @@ public static partial class DtoExtensions
         {
             foreach (var item in menuTemplateInfoList)
             {
-                item.NodeType = NodeType.MenuItem;
+                item.NodeType = LanvoRix.NodeType.PC;
                 // Only a MenuId that matches a defined MenuType member keeps its value. Any other
                 // id becomes member 0, so unknown menus from the server still map to a valid enum.
                 item.MenuType = (MenuType)(Enum.IsDefined(typeof(MenuType), item.MenuId) ? item.MenuId : 0);
@@ -172,7 +172,7 @@ public static partial class DtoExtensions
         {
             foreach (var item in menuTemplateInfoListByMobile)
             {
-                item.NodeType = NodeType.MenuItemMobile;
+                item.NodeType = LanvoRix.NodeType.MOBILE;
                 // Same rule as the PC menu: any id that is not a defined MenuTypeMobile member
                 // falls back to 0.
                 item.MenuType = (MenuTypeMobile)(Enum.IsDefined(typeof(MenuTypeMobile), item.MenuId) ? item.MenuId : 0);

@@ -385,10 +385,10 @@ public static partial class DtoExtensions
             LoginMessage = self.LoginMessage,
             UserInfo = self.UserInfo?.ToQuarelixBasicType(),
             UserLoginStatus = self.UserLoginStatus?.ToQuarelixBasicType(),
-            FavoritesMenuList = self.FavoritesMenuList,
-            AllMenuList = self.AllMenuList,
-            FavoritesMenuByMobileList = self.MobileFavoritesMenuList,
-            AllMenuByMobileList = self.MobileAllMenuList
+            FavoritesMenuList = self.FavoritesMenuList?.OfType<MenuType>(),
+            AllMenuList = self.AllMenuList?.OfType<MenuType>(),
+            FavoritesMenuByMobileList = self.MobileFavoritesMenuList?.OfType<MenuTypeMobile>(),
+            AllMenuByMobileList = self.MobileAllMenuList?.OfType<MenuTypeMobile>()
         };
         return item;
     }
@@ -403,8 +403,8 @@ public static partial class DtoExtensions
             LoginMessage = self.LoginMessage,
             UserInfo = self.UserInfo.ToDtoType(),
             UserLoginStatus = self.UserLoginStatus.ToDtoType(),
-            FavoritesMenuList = self.FavoritesMenuList,
-            AllMenuList = self.AllMenuList
+            FavoritesMenuList = self.FavoritesMenuList?.Cast<MenuType?>(),
+            AllMenuList = self.AllMenuList?.Cast<MenuType?>()
         };
         return dto;
     }

@@ -46,7 +46,7 @@ public static partial class DtoExtensions
                         // ImageRotation keeps its default and FileImageSource is set to null.
                         if (imgSource is not null)
                         {
-                            quarelixBasicType.ImageRotation = imgSource.GetRotationFromImage();
+                            quarelixBasicType.ImageRotation = FensaTia.UtilUI.GetRotationFromImage(imgSource);
                         }
                         quarelixBasicType.FileImageSource = imgSource;
                     }

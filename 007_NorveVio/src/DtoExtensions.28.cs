@@ -58,7 +58,7 @@ public static partial class DtoExtensions
         if ( firstValidFile == null )
             return returnType;
 
-        var rt = ToBaseDml( file: firstValidFile );
+        var rt = ToBaseDml( firstValidFile );
 
         // Slots follow position in the sequence, not validity, so an invalid entry still fills its
         // slot. With 7 entries, indexes 0 to 4 are written and 5 and 6 are dropped. With 2
@@ -287,7 +287,7 @@ public static partial class DtoExtensions
         if ( firstValidFile == null )
             return returnType;
 
-        var rt = ToBaseDml( file: firstValidFile );
+        var rt = ToBaseDml( firstValidFile );
 
         var cal00 = self.ElementAtOrDefault( 0 );
         var cal01 = self.ElementAtOrDefault( 1 );

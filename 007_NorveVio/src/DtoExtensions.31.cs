@@ -159,7 +159,7 @@ public static partial class DtoExtensions
             LastUpdateUser = baseLastUpdateUser,
             LastUpdateUserSeqId = baseLastUpdateUid,
             RegisterUserInfo = baseRegisterUserInfo,
-            LastUpdateUserInfo = baseLastUpdateUserInfoTup.Item1,
+            LastUpdateUserInfo = baseLastUpdateUserInfoTup,
 
             MaintenanceKey = self.MaintenanceKey,
             SuyPkMain = self.SuyPkMain,
@@ -355,7 +355,7 @@ public static partial class DtoExtensions
             LastUpdateUser = baseLastUpdateUser,
             LastUpdateUserSeqId = baseLastUpdateUid,
             RegisterUserInfo = baseRegisterUserInfo,
-            LastUpdateUserInfo = baseLastUpdateUserInfoTup.Item1,
+            LastUpdateUserInfo = baseLastUpdateUserInfoTup,
 
             MaintenanceKey = self.MaintenanceKey,
             SuyPkMain = self.SuyPkMain,

@@ -21,14 +21,14 @@ namespace NorveVio
             var baseDml = self.ToBaseDml();
             return new DeviceAlarmExceptSetting()
             {
-                RegisterDt = baseDml.registerDt,
-                RegisterUser = baseDml.registerUser,
-                RegisterUserSeqId = baseDml.registerUserSeqId,
-                LastUpdateDt = baseDml.lastUpdateDt,
-                LastUpdateUser = baseDml.lastUpdateUser,
-                LastUpdateUserSeqId = baseDml.lastUpdateUserSeqId,
-                RegisterUserInfo = baseDml.registerUserInfo,
-                LastUpdateUserInfo = baseDml.lastUpdateUserInfo,
+                RegisterDt = baseDml.RegisterDt,
+                RegisterUser = baseDml.RegisterUser,
+                RegisterUserSeqId = baseDml.RegisterUserSeqId,
+                LastUpdateDt = baseDml.LastUpdateDt,
+                LastUpdateUser = baseDml.LastUpdateUser,
+                LastUpdateUserSeqId = baseDml.LastUpdateUserSeqId,
+                RegisterUserInfo = baseDml.RegisterUserInfo,
+                LastUpdateUserInfo = baseDml.LastUpdateUserInfo,
 
                 SuyPkMain = self.SuyPkMain,
                 DeviceAlarmStatus = self.DeviceAlarmStatus,
@@ -223,14 +223,14 @@ namespace NorveVio
             var baseDmlObj = self.ToBaseDml();
             return new MeterGuDefine()
             {
-                RegisterDt = baseDmlObj.registerDt,
-                RegisterUser = baseDmlObj.registerUser,
-                RegisterUserSeqId = baseDmlObj.registerUserSeqId,
-                LastUpdateDt = baseDmlObj.lastUpdateDt,
-                LastUpdateUser = baseDmlObj.lastUpdateUser,
-                LastUpdateUserSeqId = baseDmlObj.lastUpdateUserSeqId,
-                RegisterUserInfo = baseDmlObj.registerUserInfo,
-                LastUpdateUserInfo = baseDmlObj.lastUpdateUserInfo,
+                RegisterDt = baseDmlObj.RegisterDt,
+                RegisterUser = baseDmlObj.RegisterUser,
+                RegisterUserSeqId = baseDmlObj.RegisterUserSeqId,
+                LastUpdateDt = baseDmlObj.LastUpdateDt,
+                LastUpdateUser = baseDmlObj.LastUpdateUser,
+                LastUpdateUserSeqId = baseDmlObj.LastUpdateUserSeqId,
+                RegisterUserInfo = baseDmlObj.RegisterUserInfo,
+                LastUpdateUserInfo = baseDmlObj.LastUpdateUserInfo,
 
                 MeterGuFrom = self.MeterCaliberFrom,
                 MeterGuTo = self.MeterCaliberTo,
@@ -289,14 +289,14 @@ namespace NorveVio
             var baseDmlObj = self.ToBaseDml();
             return new ModelInfo()
             {
-                RegisterDt = baseDmlObj.registerDt,
-                RegisterUser = baseDmlObj.registerUser,
-                RegisterUserSeqId = baseDmlObj.registerUserSeqId,
-                LastUpdateDt = baseDmlObj.lastUpdateDt,
-                LastUpdateUser = baseDmlObj.lastUpdateUser,
-                LastUpdateUserSeqId = baseDmlObj.lastUpdateUserSeqId,
-                RegisterUserInfo = baseDmlObj.registerUserInfo,
-                LastUpdateUserInfo = baseDmlObj.lastUpdateUserInfo,
+                RegisterDt = baseDmlObj.RegisterDt,
+                RegisterUser = baseDmlObj.RegisterUser,
+                RegisterUserSeqId = baseDmlObj.RegisterUserSeqId,
+                LastUpdateDt = baseDmlObj.LastUpdateDt,
+                LastUpdateUser = baseDmlObj.LastUpdateUser,
+                LastUpdateUserSeqId = baseDmlObj.LastUpdateUserSeqId,
+                RegisterUserInfo = baseDmlObj.RegisterUserInfo,
+                LastUpdateUserInfo = baseDmlObj.LastUpdateUserInfo,
 
                 ModelId = self.ModelId,
                 ModelKey = self.ModelKey,
@@ -405,14 +405,14 @@ namespace NorveVio
             string strDefectExpirationDt = self.DefectExpirationDate <= DateTime.UnixEpoch ? "" : self.DefectExpirationDate.ToString("yyyyMMdd");
             return new()
             {
-                RegisterDt = baseDmlObj.registerDt,
-                RegisterUser = baseDmlObj.registerUser,
-                RegisterUserSeqId = baseDmlObj.registerUserSeqId,
-                LastUpdateDt = baseDmlObj.lastUpdateDt,
-                LastUpdateUser = baseDmlObj.lastUpdateUser,
-                LastUpdateUserSeqId = baseDmlObj.lastUpdateUserSeqId,
-                RegisterUserInfo = baseDmlObj.registerUserInfo,
-                LastUpdateUserInfo = baseDmlObj.lastUpdateUserInfo,
+                RegisterDt = baseDmlObj.RegisterDt,
+                RegisterUser = baseDmlObj.RegisterUser,
+                RegisterUserSeqId = baseDmlObj.RegisterUserSeqId,
+                LastUpdateDt = baseDmlObj.LastUpdateDt,
+                LastUpdateUser = baseDmlObj.LastUpdateUser,
+                LastUpdateUserSeqId = baseDmlObj.LastUpdateUserSeqId,
+                RegisterUserInfo = baseDmlObj.RegisterUserInfo,
+                LastUpdateUserInfo = baseDmlObj.LastUpdateUserInfo,
 
                 MeterUnitId = self.MeterUnitId,
                 MeterUnitKey = self.MeterUnitKey,
@@ -500,14 +500,14 @@ namespace NorveVio
             var baseDmlObj = self.ToBaseDml();
             return new HisProjectSuyonggaMap()
             {
-                RegisterDt = baseDmlObj.registerDt,
-                RegisterUser = baseDmlObj.registerUser,
-                RegisterUserSeqId = baseDmlObj.registerUserSeqId,
-                LastUpdateDt = baseDmlObj.lastUpdateDt,
-                LastUpdateUser = baseDmlObj.lastUpdateUser,
-                LastUpdateUserSeqId = baseDmlObj.lastUpdateUserSeqId,
-                RegisterUserInfo = baseDmlObj.registerUserInfo,
-                LastUpdateUserInfo = baseDmlObj.lastUpdateUserInfo,
+                RegisterDt = baseDmlObj.RegisterDt,
+                RegisterUser = baseDmlObj.RegisterUser,
+                RegisterUserSeqId = baseDmlObj.RegisterUserSeqId,
+                LastUpdateDt = baseDmlObj.LastUpdateDt,
+                LastUpdateUser = baseDmlObj.LastUpdateUser,
+                LastUpdateUserSeqId = baseDmlObj.LastUpdateUserSeqId,
+                RegisterUserInfo = baseDmlObj.RegisterUserInfo,
+                LastUpdateUserInfo = baseDmlObj.LastUpdateUserInfo,
 
                 MapId = self.MapId,
                 MapKey = self.MapKey,

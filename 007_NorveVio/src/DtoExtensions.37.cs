@@ -164,14 +164,14 @@ namespace NorveVio
             var currentDTO = new ProjectStatusForMeterJob()
             {
                 // Base
-                RegisterDt = baseDml.registerDt,
-                RegisterUser = baseDml.registerUser,
-                RegisterUserSeqId = baseDml.registerUserSeqId,
-                LastUpdateDt = baseDml.lastUpdateDt,
-                LastUpdateUser = baseDml.lastUpdateUser,
-                LastUpdateUserSeqId = baseDml.lastUpdateUserSeqId,
-                RegisterUserInfo = baseDml.registerUserInfo,
-                LastUpdateUserInfo = baseDml.lastUpdateUserInfo,
+                RegisterDt = baseDml.RegisterDt,
+                RegisterUser = baseDml.RegisterUser,
+                RegisterUserSeqId = baseDml.RegisterUserSeqId,
+                LastUpdateDt = baseDml.LastUpdateDt,
+                LastUpdateUser = baseDml.LastUpdateUser,
+                LastUpdateUserSeqId = baseDml.LastUpdateUserSeqId,
+                RegisterUserInfo = baseDml.RegisterUserInfo,
+                LastUpdateUserInfo = baseDml.LastUpdateUserInfo,
 
                 // Specific data
                 ProjectId = self.ProjectId,
@@ -370,14 +370,14 @@ namespace NorveVio
             var currentDTO = new HisMeterMaintenance()
             {
                 // Base
-                RegisterDt = baseDml.registerDt,
-                RegisterUser = baseDml.registerUser,
-                RegisterUserSeqId = baseDml.registerUserSeqId,
-                LastUpdateDt = baseDml.lastUpdateDt,
-                LastUpdateUser = baseDml.lastUpdateUser,
-                LastUpdateUserSeqId = baseDml.lastUpdateUserSeqId,
-                RegisterUserInfo = baseDml.registerUserInfo,
-                LastUpdateUserInfo = baseDml.lastUpdateUserInfo,
+                RegisterDt = baseDml.RegisterDt,
+                RegisterUser = baseDml.RegisterUser,
+                RegisterUserSeqId = baseDml.RegisterUserSeqId,
+                LastUpdateDt = baseDml.LastUpdateDt,
+                LastUpdateUser = baseDml.LastUpdateUser,
+                LastUpdateUserSeqId = baseDml.LastUpdateUserSeqId,
+                RegisterUserInfo = baseDml.RegisterUserInfo,
+                LastUpdateUserInfo = baseDml.LastUpdateUserInfo,
 
 
                 MeterMaintenanceKey = self.MeterMaintenanceKey,

@@ -56,7 +56,7 @@ namespace NorveVio
                 LastUpdateUser = updUser,
                 LastUpdateUserSeqId = updUserSeqId,
                 RegisterUserInfo = regUserInfo,
-                LastUpdateUserInfo = updUserInfo.Item1,
+                LastUpdateUserInfo = updUserInfo,
 
                 IsChanged = self.IsChanged,
                 ChangedDateTime = self.ChangedDateTime,
@@ -199,7 +199,7 @@ namespace NorveVio
                 LastUpdateUser = updUser,
                 LastUpdateUserSeqId = updUserSeqId,
                 RegisterUserInfo = regUserInfo,
-                LastUpdateUserInfo = updUserInfo.Item1,
+                LastUpdateUserInfo = updUserInfo,
                 MeterMaintenanceId = self.MeterMaintenanceId,
                 MeterMaintenanceKey = self.MeterMaintenanceKey,
                 TaskType = self.TaskType,

@@ -45,7 +45,7 @@ namespace NorveVio
                                                                                             // and 15 give the label "7", a ratio of 25 and a
                                                                                             // value of 7. The label text is the summed count, so
                                                                                             // it always matches the value argument.
-                                                                                            return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), labelVisible: true);
+                                                                                            return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), isLabelVisible: true);
                                                                                         });
 
             // Grouped the same way as the install list above, by ItemType and ItemName. It is also
@@ -54,7 +54,7 @@ namespace NorveVio
                                                                                                .Select(g =>
                                                                                                {
                                                                                                    var itemName = g.Key.ItemName;
-                                                                                                   return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), labelVisible: true);
+                                                                                                   return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), isLabelVisible: true);
                                                                                                });
 
             return new ProjectManagementOverallByProjectDtoViewModel()
@@ -147,21 +147,21 @@ namespace NorveVio
                                                                                            .Select(g =>
                                                                                            {
                                                                                                var itemName = g.Key.ItemName;
-                                                                                               return new LabelValueRatioItemViewModel( itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), labelVisible: true);
+                                                                                               return new LabelValueRatioItemViewModel( itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), isLabelVisible: true);
                                                                                            });
 
             var RemoteUnitReserveCountByCommTypeLabelVMList = self.IspCommTypeReserveStatusList.GroupBy(i => new { i.ItemType, i.ItemName })
                                                                                                .Select(g =>
                                                                                                {
                                                                                                    var itemName = g.Key.ItemName;
-                                                                                                   return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), labelVisible: true);
+                                                                                                   return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), isLabelVisible: true);
                                                                                                });
 
             var RemoteUnitOperationCountByCommTypeLabelVMList = self.IspCommTypeOperationStatusList.GroupBy(i => new { i.ItemType, i.ItemName })
                                                                                                    .Select(g =>
                                                                                                    {
                                                                                                        var itemName = g.Key.ItemName;
-                                                                                                       return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), labelVisible: true);
+                                                                                                       return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), isLabelVisible: true);
                                                                                                    });
 
             // The record exposes a repair list but no repair count or ratio. The only repair
@@ -170,7 +170,7 @@ namespace NorveVio
                                                                                              .Select(g =>
                                                                                              {
                                                                                                  var itemName = g.Key.ItemName;
-                                                                                                 return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), labelVisible: true);
+                                                                                                 return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), isLabelVisible: true);
                                                                                              });
 
             // Built from the Dispose list, but the view model names it Dump. DisposeCnt and
@@ -179,14 +179,14 @@ namespace NorveVio
                                                                                             .Select(g =>
                                                                                             {
                                                                                                 var itemName = g.Key.ItemName;
-                                                                                                return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), labelVisible: true);
+                                                                                                return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), isLabelVisible: true);
                                                                                             });
 
             var RemoteUnitUnsubscribeCountByCommTypeLabelVMList = self.IspCommTypeUnsubscribeStatusList.GroupBy(i => new { i.ItemType, i.ItemName })
                                                                                                        .Select(g =>
                                                                                                        {
                                                                                                            var itemName = g.Key.ItemName;
-                                                                                                           return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), labelVisible: true);
+                                                                                                           return new LabelValueRatioItemViewModel(itemName, $"{g.Sum(i => i.Cnt1)}", g.Sum(i => i.Per1), g.Sum(i => i.Cnt1), isLabelVisible: true);
                                                                                                        });
 
             return new ProjectManagementOverallByCompanyDtoViewModel()

@@ -43,20 +43,13 @@ namespace NorveVio
 
                                                  return new SelectableItemViewModel<FilterStatusInfo>
                                                  (
-                                                     itemName: statusName,
-                                                     isChecked: isChecked,
-                                                     self: i,
+                                                     displayName: statusName,
+                                                     isSelected: isChecked,
+                                                     payload: i,
                                                      isEnabled: true,
-                                                     isMarking: isMarking,
-                                                     isGroupName: false,
-                                                     groupId: statusId,
-                                                     groupCurrProgressPercentage: 0,
-                                                     groupDesc: statusDesc,
-                                                     meterInfo: null,
-                                                     isMeterEnabled: false,
-                                                     meterName: null,
-                                                     groupName: null
-                                                 );
+                                                     isHighlighted: isMarking,
+                                                     itemKey: statusId,
+                                                     description: statusDesc);
                                              });
 
             // Company groups take their label from the server's ItemName, while the by-type groups
@@ -75,20 +68,13 @@ namespace NorveVio
 
                                                            return new SelectableItemViewModel<FilterStatusInfo>
                                                            (
-                                                               itemName: statusName,
-                                                               isChecked: isChecked,
-                                                               self: i,
+                                                               displayName: statusName,
+                                                               isSelected: isChecked,
+                                                               payload: i,
                                                                isEnabled: true,
-                                                               isMarking: isMarking,
-                                                               isGroupName: false,
-                                                               groupId: statusId,
-                                                               groupCurrProgressPercentage: 0,
-                                                               groupDesc: statusDesc,
-                                                               meterInfo: null,
-                                                               isMeterEnabled: false,
-                                                               meterName: null,
-                                                               groupName: null
-                                                           );
+                                                               isHighlighted: isMarking,
+                                                               itemKey: statusId,
+                                                               description: statusDesc);
                                                        });
 
             // The in-progress lists are built the same way as the waiting lists, but from
@@ -104,20 +90,13 @@ namespace NorveVio
 
                                                     return new SelectableItemViewModel<FilterStatusInfo>
                                                     (
-                                                        itemName: statusName,
-                                                        isChecked: isChecked,
-                                                        self: i,
+                                                        displayName: statusName,
+                                                        isSelected: isChecked,
+                                                        payload: i,
                                                         isEnabled: true,
-                                                        isMarking: isMarking,
-                                                        isGroupName: false,
-                                                        groupId: statusId,
-                                                        groupCurrProgressPercentage: 0,
-                                                        groupDesc: statusDesc,
-                                                        meterInfo: null,
-                                                        isMeterEnabled: false,
-                                                        meterName: null,
-                                                        groupName: null
-                                                    );
+                                                        isHighlighted: isMarking,
+                                                        itemKey: statusId,
+                                                        description: statusDesc);
                                                 });
 
             var processingByRequestTargetStatusList = self.IngCompanyStatusList
@@ -131,20 +110,13 @@ namespace NorveVio
 
                                                               return new SelectableItemViewModel<FilterStatusInfo>
                                                               (
-                                                                  itemName: statusName,
-                                                                  isChecked: isChecked,
-                                                                  self: i,
+                                                                  displayName: statusName,
+                                                                  isSelected: isChecked,
+                                                                  payload: i,
                                                                   isEnabled: true,
-                                                                  isMarking: isMarking,
-                                                                  isGroupName: false,
-                                                                  groupId: statusId,
-                                                                  groupCurrProgressPercentage: 0,
-                                                                  groupDesc: statusDesc,
-                                                                  meterInfo: null,
-                                                                  isMeterEnabled: false,
-                                                                  meterName: null,
-                                                                  groupName: null
-                                                              );
+                                                                  isHighlighted: isMarking,
+                                                                  itemKey: statusId,
+                                                                  description: statusDesc);
                                                           });
 
             // The four filter groups travel with the page as AttachedData, so the caller must cast

@@ -121,33 +121,33 @@ namespace NorveVio
             // run again every time the sorted sequence is enumerated.
             var MeterUnitAlertList = self.MeterTypeStatusList.Select(i =>
       {
-          var iTemp = new SelectableItemViewModel<FilterStatusInfo>(LanvoRix.UtilExtensions.GetDisplayAttributeInfo((DeviceAlarmStatus)i.ItemId, DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, Cnt1: i.Cnt1);
+          var iTemp = new SelectableItemViewModel<FilterStatusInfo>(LanvoRix.UtilExtensions.GetDisplayAttributeInfo((DeviceAlarmStatus)i.ItemId, DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, itemValue: i.Cnt1);
           iTemp.ItemValueByEnum = (DeviceAlarmStatus)i.ItemId;
           return iTemp;
       });
             var MeterUnitInfoErrorList = self.MeterInformationErrorStatusList.Select(i =>
             {
-                var iTemp = new SelectableItemViewModel<FilterStatusInfo>(LanvoRix.UtilExtensions.GetDisplayAttributeInfo((DeviceAlarmStatus)i.ItemId, DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, Cnt1: i.Cnt1);
+                var iTemp = new SelectableItemViewModel<FilterStatusInfo>(LanvoRix.UtilExtensions.GetDisplayAttributeInfo((DeviceAlarmStatus)i.ItemId, DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, itemValue: i.Cnt1);
                 iTemp.ItemValueByEnum = (DeviceAlarmStatus)i.ItemId;
                 return iTemp;
             });
 
             var RemoteUnitAlertList = self.RmUnitAbnormalStatusList.Select(i =>
             {
-                var iTemp = new SelectableItemViewModel<FilterStatusInfo>(LanvoRix.UtilExtensions.GetDisplayAttributeInfo((DeviceAlarmStatus)i.ItemId, DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, Cnt1: i.Cnt1);
+                var iTemp = new SelectableItemViewModel<FilterStatusInfo>(LanvoRix.UtilExtensions.GetDisplayAttributeInfo((DeviceAlarmStatus)i.ItemId, DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, itemValue: i.Cnt1);
                 iTemp.ItemValueByEnum = (DeviceAlarmStatus)i.ItemId;
                 return iTemp;
             });
             var RemoteUnitInfoErrorList = self.RmUnitInformationErrorStatusList.Select(i =>
             {
-                var iTemp = new SelectableItemViewModel<FilterStatusInfo>(LanvoRix.UtilExtensions.GetDisplayAttributeInfo((DeviceAlarmStatus)i.ItemId, DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, Cnt1: i.Cnt1);
+                var iTemp = new SelectableItemViewModel<FilterStatusInfo>(LanvoRix.UtilExtensions.GetDisplayAttributeInfo((DeviceAlarmStatus)i.ItemId, DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, itemValue: i.Cnt1);
                 iTemp.ItemValueByEnum = (DeviceAlarmStatus)i.ItemId;
                 return iTemp;
             });
 
             var AbnormalByLeakageList = self.AbnormalStatusList.Select(i =>
             {
-                var iTemp = new SelectableItemViewModel<FilterStatusInfo>(LanvoRix.UtilExtensions.GetDisplayAttributeInfo((AbnormalUsedType)i.ItemId, DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, Cnt1: i.Cnt1);
+                var iTemp = new SelectableItemViewModel<FilterStatusInfo>(LanvoRix.UtilExtensions.GetDisplayAttributeInfo((AbnormalUsedType)i.ItemId, DisplayAttrType.NAME), i.IsChecked, i, true, i.IsMarking, itemValue: i.Cnt1);
                 iTemp.ItemValueByEnum = (AbnormalUsedType)i.ItemId;
                 return iTemp;
             });

@@ -35,12 +35,12 @@ namespace NorveVio
                 // Status entries start unchecked with cnt1 set to 0. The summary shows Cnt1
                 // followed by Cnt2, Cnt3 and Cnt4 in brackets, so counts of 5, 2, 1 and 2 show as
                 // "5 (2 / 1 / 2)".
-                return new SelectableItemViewModel<ItemStatusInfo>(displayName: i.ItemName, isChecked: false, anyData: i, isMarking: false, isNew: false, itemId: i.ItemId, cnt1: 0, summaryDisplayName: $"{i.Cnt1} ({i.Cnt2} / {i.Cnt3} / {i.Cnt4})");
+                return new SelectableItemViewModel<ItemStatusInfo>(displayName: i.ItemName, isSelected: false, payload: i, isHighlighted: false, isNew: false, itemKey: i.ItemId, itemValue: 0, description: $"{i.Cnt1} ({i.Cnt2} / {i.Cnt3} / {i.Cnt4})");
             });
 
             var companyStatusList = self.CompanyStatusList.Select(i =>
             {
-                return new SelectableItemViewModel<ItemStatusInfo>(displayName: i.ItemName, isChecked: false, anyData: i, isMarking: false, isNew: false, itemId: i.ItemId, cnt1: 0, summaryDisplayName: $"{i.Cnt1} ({i.Cnt2} / {i.Cnt3} / {i.Cnt4})");
+                return new SelectableItemViewModel<ItemStatusInfo>(displayName: i.ItemName, isSelected: false, payload: i, isHighlighted: false, isNew: false, itemKey: i.ItemId, itemValue: 0, description: $"{i.Cnt1} ({i.Cnt2} / {i.Cnt3} / {i.Cnt4})");
             }).OrderBy(i => i.DisplayName);
 
             var filterStatusInfo = new FilterStatusInfo();
@@ -49,17 +49,17 @@ namespace NorveVio
             // new states come from the server.
             var replyReasonFilterList = self.ReplyReasonFilterList?.Select(i =>
             {
-                return new SelectableItemViewModel<FilterStatusInfo>(displayName: i.ItemName, isChecked: i.IsChecked, anyData: i, isMarking: i.IsMarking, isNew: i.IsNew, itemId: i.ItemId, cnt1: i.Cnt1);
+                return new SelectableItemViewModel<FilterStatusInfo>(displayName: i.ItemName, isSelected: i.IsChecked, payload: i, isHighlighted: i.IsMarking, isNew: i.IsNew, itemKey: i.ItemId, itemValue: i.Cnt1);
             });
 
             var replyProcessFilterList = self.ReplyProcessFilterList?.Select(i =>
             {
-                return new SelectableItemViewModel<FilterStatusInfo>(displayName: i.ItemName, isChecked: i.IsChecked, anyData: i, isMarking: i.IsMarking, isNew: i.IsNew, itemId: i.ItemId, cnt1: i.Cnt1);
+                return new SelectableItemViewModel<FilterStatusInfo>(displayName: i.ItemName, isSelected: i.IsChecked, payload: i, isHighlighted: i.IsMarking, isNew: i.IsNew, itemKey: i.ItemId, itemValue: i.Cnt1);
             });
 
             var completePeriodFilterList = self.CompletePeriodFilterList?.Select(i =>
             {
-                return new SelectableItemViewModel<FilterStatusInfo>(displayName: i.ItemName, isChecked: i.IsChecked, anyData: i, isMarking: i.IsMarking, isNew: i.IsNew, itemId: i.ItemId, cnt1: i.Cnt1);
+                return new SelectableItemViewModel<FilterStatusInfo>(displayName: i.ItemName, isSelected: i.IsChecked, payload: i, isHighlighted: i.IsMarking, isNew: i.IsNew, itemKey: i.ItemId, itemValue: i.Cnt1);
             });
 
             var asBoardFilter = new ASRequestNoticeBoardToggleFilterDtoViewModel()
@@ -97,10 +97,10 @@ namespace NorveVio
                     // order. Only the two completion states get a colour.
                     List<SelectableItemViewModel<FilterStatusInfo>> pasStatusList =
                     [
-                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.대기.GetDisplayAttributeInfo(DisplayAttrType.NAME), isChecked: pstatusInfo.IsChecked, anyData: pstatusInfo, isMarking: pstatusInfo.IsMarking, itemId: pstatusInfo.ItemId, cnt1: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.대기 },
-                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.처리중.GetDisplayAttributeInfo(DisplayAttrType.NAME), isChecked: pstatusInfo.IsChecked, anyData: pstatusInfo, isMarking: pstatusInfo.IsMarking, itemId: pstatusInfo.ItemId, cnt1: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.처리중, DataColorType = DataColorType.AsStatus_처리중 },
-                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.완료.GetDisplayAttributeInfo(DisplayAttrType.NAME), isChecked: pstatusInfo.IsChecked, anyData: pstatusInfo, isMarking: pstatusInfo.IsMarking, itemId: pstatusInfo.ItemId, cnt1: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.완료 },
-                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.처리불가.GetDisplayAttributeInfo(DisplayAttrType.NAME), isChecked: pstatusInfo.IsChecked, anyData: pstatusInfo, isMarking: pstatusInfo.IsMarking, itemId: pstatusInfo.ItemId, cnt1: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.처리불가, DataColorType = DataColorType.MngRst_완료 },
+                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.대기.GetDisplayAttributeInfo(DisplayAttrType.NAME), isSelected: pstatusInfo.IsChecked, payload: pstatusInfo, isHighlighted: pstatusInfo.IsMarking, itemKey: pstatusInfo.ItemId, itemValue: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.대기 },
+                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.처리중.GetDisplayAttributeInfo(DisplayAttrType.NAME), isSelected: pstatusInfo.IsChecked, payload: pstatusInfo, isHighlighted: pstatusInfo.IsMarking, itemKey: pstatusInfo.ItemId, itemValue: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.처리중, DataColorType = DataColorType.AsStatus_처리중 },
+                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.완료.GetDisplayAttributeInfo(DisplayAttrType.NAME), isSelected: pstatusInfo.IsChecked, payload: pstatusInfo, isHighlighted: pstatusInfo.IsMarking, itemKey: pstatusInfo.ItemId, itemValue: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.완료 },
+                        new SelectableItemViewModel<FilterStatusInfo>(displayName: AsStatus.처리불가.GetDisplayAttributeInfo(DisplayAttrType.NAME), isSelected: pstatusInfo.IsChecked, payload: pstatusInfo, isHighlighted: pstatusInfo.IsMarking, itemKey: pstatusInfo.ItemId, itemValue: pstatusInfo.Cnt1) { ItemValueByEnum = AsStatus.처리불가, DataColorType = DataColorType.MngRst_완료 },
                     ];
 
                     var actualasStatusList = pasStatusList;
@@ -110,7 +110,7 @@ namespace NorveVio
                         // Each ItemId is cast straight to AsStatus to get both the display name
                         // and ItemValueByEnum. The response's own ItemName is ignored, so the
                         // label always comes from the enum's display attribute.
-                        actualasStatusList = item.AsStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(displayName: ((AsStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), isChecked: i.IsChecked, anyData: i, isMarking: i.IsMarking, isNew: false, itemId: i.ItemId, cnt1: i.Cnt1) { ItemValueByEnum = (AsStatus)i.ItemId }).ToList();
+                        actualasStatusList = item.AsStatusList.Select(i => new SelectableItemViewModel<FilterStatusInfo>(displayName: ((AsStatus)i.ItemId).GetDisplayAttributeInfo(DisplayAttrType.NAME), isSelected: i.IsChecked, payload: i, isHighlighted: i.IsMarking, isNew: false, itemKey: i.ItemId, itemValue: i.Cnt1) { ItemValueByEnum = (AsStatus)i.ItemId }).ToList();
 
                         // This applies the same colours as the fallback set, so server-supplied
                         // lists show completion states the same way.
@@ -131,7 +131,7 @@ namespace NorveVio
                     // sorting by DisplayName gives the same order as sorting by company name. The
                     // per-company status list becomes this entry's anyData.
                     var asStatusStandBy = new SelectableItemViewModel<IEnumerable<SelectableItemViewModel<FilterStatusInfo>>>
-                        (displayName: "업체(" + item.CompanyInfo.CompanyName + ")", isChecked: false, anyData: actualasStatusList, isMarking: false, itemId: item.CompanyInfo.CompanyId);
+                        (displayName: "업체(" + item.CompanyInfo.CompanyName + ")", isSelected: false, payload: actualasStatusList, isHighlighted: false, itemKey: item.CompanyInfo.CompanyId);
 
                     processingResultByRequestTargetStatusList.Add(asStatusStandBy);
                 }

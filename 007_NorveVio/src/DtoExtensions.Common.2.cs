@@ -83,7 +83,7 @@ public static partial class DtoExtensions
 					// Rotation is read only from a decoded bitmap; when decoding yields null the
 					// rotation keeps its default and the null source is still assigned.
 					if (bitMap != null)
-						fileInfo0.ImageRotation = bitMap.GetRotationFromImage();
+						fileInfo0.ImageRotation = FensaTia.UtilUI.GetRotationFromImage(bitMap);
 					fileInfo0.FileImageSource = bitMap;
 				}
 
@@ -144,7 +144,7 @@ public static partial class DtoExtensions
 					var bitMap = UtilUI.MakeBitmapImageFromByteArray(fileInfo1.FileData, false);
 
 					if (bitMap != null)
-						fileInfo1.ImageRotation = bitMap.GetRotationFromImage();
+						fileInfo1.ImageRotation = FensaTia.UtilUI.GetRotationFromImage(bitMap);
 					fileInfo1.FileImageSource = bitMap;
 				}
 			}
@@ -201,7 +201,7 @@ public static partial class DtoExtensions
 					var bitMap = UtilUI.MakeBitmapImageFromByteArray(fileInfo2.FileData, false);
 
 					if (bitMap != null)
-						fileInfo2.ImageRotation = bitMap.GetRotationFromImage();
+						fileInfo2.ImageRotation = FensaTia.UtilUI.GetRotationFromImage(bitMap);
 					fileInfo2.FileImageSource = bitMap;
 				}
 			}
@@ -257,7 +257,7 @@ public static partial class DtoExtensions
 					var bitMap = UtilUI.MakeBitmapImageFromByteArray(fileInfo3.FileData, false);
 
 					if (bitMap != null)
-						fileInfo3.ImageRotation = bitMap.GetRotationFromImage();
+						fileInfo3.ImageRotation = FensaTia.UtilUI.GetRotationFromImage(bitMap);
 					fileInfo3.FileImageSource = bitMap;
 				}
 			}
@@ -313,7 +313,7 @@ public static partial class DtoExtensions
 					var bitMap = UtilUI.MakeBitmapImageFromByteArray(fileInfo4.FileData, false);
 
 					if (bitMap != null)
-						fileInfo4.ImageRotation = bitMap.GetRotationFromImage();
+						fileInfo4.ImageRotation = FensaTia.UtilUI.GetRotationFromImage(bitMap);
 					fileInfo4.FileImageSource = bitMap;
 				}
 			}

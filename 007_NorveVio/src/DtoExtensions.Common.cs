@@ -38,9 +38,9 @@ namespace NorveVio
         /// it builds; the field order here must match the deconstruction at each call site.
         /// </summary>
         public static (
-            string registerDt, string registerUser, int registerUserSeqId,
-            string lastUpdateDt, string lastUpdateUser, int lastUpdateUserSeqId,
-            UserBasicData registerUserInfo, UserBasicData lastUpdateUserInfo
+            string RegisterDt, string RegisterUser, int RegisterUserSeqId,
+            string LastUpdateDt, string LastUpdateUser, int LastUpdateUserSeqId,
+            UserBasicData RegisterUserInfo, UserBasicData LastUpdateUserInfo
             )
             ToBaseDml(this ServiceBaseViewModel self)
         {
@@ -117,7 +117,7 @@ namespace NorveVio
         /// Inverse of the portal history mapping; it uses the same epoch rule, so unset times
         /// become empty strings.
         /// </summary>
-        public static (string saveDt, string saveUser, string lastUpdateDt, string lastUpdateUser)
+        public static (string DataSaveDt, string DataSaveUser, string LastUpdateDt, string LastUpdateUser)
             ToBaseHis(this ServiceBaseViewModel self) =>
             (
             self.SaveTime > DateTime.UnixEpoch ? self.SaveTime.ToString("yyyyMMddHHmmss") : "",
@@ -131,13 +131,13 @@ namespace NorveVio
         #region wrappers
 
         /// <summary>
-        /// Non-extension forms of the mappings, usable where a method group is needed, for example
-        /// in Select.
+        /// Other names of the mappings, callable as extensions or as plain methods (a method group,
+        /// for example in Select).
         /// </summary>
-        public static ServiceBaseViewModel FromBaseDml(PellaRen.BaseDml self) => self.ToQuarelixBasicType();
-        public static ServiceBaseViewModel FromBaseDml(PellaRen.BaseDmlInsert self) => self.ToQuarelixBasicType();
-        public static ServiceBaseViewModel FromBaseHis(PellaRen.BaseHis self) => self.ToQuarelixBasicType();
-        public static ServiceBaseViewModel FromBaseHis(MelvaNex.BaseHis self) => self.ToQuarelixBasicType();
+        public static ServiceBaseViewModel FromBaseDml(this PellaRen.BaseDml baseDml) => baseDml.ToQuarelixBasicType();
+        public static ServiceBaseViewModel FromBaseDml(this PellaRen.BaseDmlInsert baseDml) => baseDml.ToQuarelixBasicType();
+        public static ServiceBaseViewModel FromBaseHis(this PellaRen.BaseHis self) => self.ToQuarelixBasicType();
+        public static ServiceBaseViewModel FromBaseHis(this MelvaNex.BaseHis self) => self.ToQuarelixBasicType();
 
         #endregion wrappers
 

@@ -87,7 +87,7 @@ public static partial class DtoExtensions {
 							var bitMap = UtilUI.MakeBitmapImageFromByteArray(fileInfo5.FileData, false);
 
 							if (bitMap != null)
-								fileInfo5.ImageRotation = bitMap.GetRotationFromImage();
+								fileInfo5.ImageRotation = FensaTia.UtilUI.GetRotationFromImage(bitMap);
 							fileInfo5.FileImageSource = bitMap;
 						}
 					}

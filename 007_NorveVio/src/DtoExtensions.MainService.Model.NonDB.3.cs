@@ -43,7 +43,7 @@ namespace NorveVio
             // address and CustomerSite left empty.
             if (self.SuyonggaInfo == null)
             {
-                "self.SuyonggaInfo is NULL".AddLog();
+                LogUtil.AddLog("self.SuyonggaInfo is NULL");
             }
             MeteringSnsNotificationHistoryInfoDtoViewModel result = new MeteringSnsNotificationHistoryInfoDtoViewModel
             {
@@ -425,11 +425,11 @@ namespace NorveVio
                         // shown for user input.
                         receiveTargetNumberDisplayList = telNoList.
                                                          Zip(userNameList, (tel, user) => $"{tel}({user})");
-                        receiveTargetNumberDisplayListStr = receiveTargetNumberDisplayList.AggregatedPrint(hasFormattingString: true);
+                        receiveTargetNumberDisplayListStr = receiveTargetNumberDisplayList.AggregatedPrint(printAll: true);
 
                         receiveTargetNumberDisplayListUserInput = telNoList.
                                                          Zip(userNameList, (tel, user) => $"{tel} / {user}");
-                        receiveTargetNumberDisplayListUserInputStr = receiveTargetNumberDisplayListUserInput.AggregatedPrint(hasFormattingString: true);
+                        receiveTargetNumberDisplayListUserInputStr = receiveTargetNumberDisplayListUserInput.AggregatedPrint(printAll: true);
                     }
                 }
                 else
@@ -439,7 +439,7 @@ namespace NorveVio
             }
             if (!string.IsNullOrWhiteSpace(listLengthNotMatchAlertMessage))
             {
-                listLengthNotMatchAlertMessage.AddLog();
+                LogUtil.AddLog(listLengthNotMatchAlertMessage);
             }
 
             return new AsRequestStatusSnsNotificationHistoryInfoDtoViewModel

@@ -50,7 +50,7 @@ namespace NorveVio
             };
             // Runs after the initializer so the drop labels are built from the rates and
             // differences already assigned above.
-            dtoVM.DropLabelInit(isShake: false, isHand: true);
+            dtoVM.DropLabelInit();
             return dtoVM;
         }
         public static CommunicationHistoryTotalDtoViewModel ToQuarelixBasicType(this PellaRen.CommunicationSuddenDropIspCommType self)
@@ -69,7 +69,7 @@ namespace NorveVio
                 CommunicationRateDiff = self.CommunicationRateDiff,
                 DataList = self.CommunicationStatisticsData.Select(c => c.ToQuarelixBasicType()),
             };
-            dtoVM.DropLabelInit(isShake: false, isHand: true);
+            dtoVM.DropLabelInit();
             return dtoVM;
         }
         public static SuyonggaTotalInfoDtoViewModel? ToQuarelixBasicType(

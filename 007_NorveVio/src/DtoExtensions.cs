@@ -17,34 +17,34 @@ public static partial class DtoExtensions
         // whatever order the server returns. The sort is deferred and runs each time the sequence
         // is enumerated.
         var projStatus = self.ProjectStatusList.Select(i => i.ToQuarelixBasicType())
-                                               .OrderBy(item => item.Value);
+                                               .OrderBy(item => item.ItemValue);
 
         var copanyStatus = self.CompanyStatusList.Select(i => i.ToQuarelixBasicType())
-                                                 .OrderBy(item => item.Value);
+                                                 .OrderBy(item => item.ItemValue);
 
         var joJungStatus = self.JoJungStatusList.Select(i => i.ToQuarelixBasicType())
-                                                .OrderBy(item => item.Value);
+                                                .OrderBy(item => item.ItemValue);
 
         var meterTypeStatus = self.MeterTypeStatusList.Select(i => i.ToQuarelixBasicType())
-                                                      .OrderBy(item => item.Value);
+                                                      .OrderBy(item => item.ItemValue);
 
         var actStatus = self.ActiveStatusList.Select(i => i.ToQuarelixBasicType())
-                                             .OrderBy(item => item.Value);
+                                             .OrderBy(item => item.ItemValue);
 
         var ispCommTypeStatus = self.CommTypeStatusList.Select(i => i.ToQuarelixBasicType())
-                                                       .OrderBy(item => item.Value);
+                                                       .OrderBy(item => item.ItemValue);
 
         var rmUnitUserStatus = self.RmUnitUserStatusList.Select(i => i.ToQuarelixBasicType())
-                                                        .OrderBy(item => item.Value);
+                                                        .OrderBy(item => item.ItemValue);
 
         var rmUnitTypeStatus = self.RmUnitTypeStatusList.Select(i => i.ToQuarelixBasicType())
-                                                        .OrderBy(item => item.Value);
+                                                        .OrderBy(item => item.ItemValue);
 
         var installStatus = self.InstallStatusList.Select(i => i.ToQuarelixBasicType())
-                                                  .OrderBy(item => item.Value);
+                                                  .OrderBy(item => item.ItemValue);
 
         var installHoldReasonStatus = self.InstallHoldReasonStatusList.Select(i => i.ToQuarelixBasicType())
-                                                                      .OrderBy(item => item.Value);
+                                                                      .OrderBy(item => item.ItemValue);
 
 
         var toggleFilterVM = new InstallStatusDetailHistoryToggleFilterDtoViewModel()
@@ -64,7 +64,7 @@ public static partial class DtoExtensions
 
         // This Select is deferred: the rows are converted when the page is enumerated, not here. A
         // consumer that enumerates twice converts twice.
-        var suyongga = self.DataList.Select(targetInfo => targetInfo.ToQuarelixBasicType());
+        var suyongga = self.DataList.Select(targetInfo => targetInfo.ToQuarelixBasicSuyonggaTotalInfoType());
 
         // The toggle filter choices travel with the page in AttachedData, so one response fills
         // both the grid and the filter panel.

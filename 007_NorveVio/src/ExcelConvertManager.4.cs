@@ -253,7 +253,7 @@ public static partial class ExcelConvertManager {
                     // The week label pairs the month with how many Sundays have occurred so far in
                     // it. A second-week subitem gives "<yyyy-MM> 2주". Several dates can map to the
                     // same label.
-                    var occurrence = subitem.BaseDateTime.GetWeekdayOccurrence(DayOfWeek.Sunday);
+                    var occurrence = UtilExtensions.GetWeekdayOccurrence(subitem.BaseDateTime, DayOfWeek.Sunday);
                     keyname = $"{subitem.BaseDateTime.ToString("yyyy-MM")} {occurrence}{"주"}";
                 }
                 else if (daytype == TrendType.월별) {
@@ -298,7 +298,7 @@ public static partial class ExcelConvertManager {
                     keyname = subitem.BaseDateTime.ToString("MM/dd") ?? "";
                 }
                 else if (daytype == TrendType.주별) {
-                    var occurrence = subitem.BaseDateTime.GetWeekdayOccurrence(DayOfWeek.Sunday);
+                    var occurrence = UtilExtensions.GetWeekdayOccurrence(subitem.BaseDateTime, DayOfWeek.Sunday);
                     keyname = $"{subitem.BaseDateTime.ToString("yyyy-MM")} {occurrence}{"주"}";
                 }
                 else if (daytype == TrendType.월별) {

@@ -76,7 +76,7 @@ namespace NorveVio
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
-                            BeginInvoke((Action)(() =>
+                            BeginInvoke((System.Action)(() =>
                             {
                                 // errorLog is captured by the closure and is not reassigned after
                                 // this point, so the popup shows the same text that was logged.
@@ -149,7 +149,7 @@ namespace NorveVio
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
-                            BeginInvoke((Action)(() =>
+                            BeginInvoke((System.Action)(() =>
                             {
                                 DialogManager.DisplayMessage(this.Overlay, errorLog);
                             }));
@@ -216,7 +216,7 @@ namespace NorveVio
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
-                            BeginInvoke((Action)(() =>
+                            BeginInvoke((System.Action)(() =>
                             {
                                 DialogManager.DisplayMessage(this.Overlay, errorLog);
                             }));

@@ -81,22 +81,7 @@ namespace NorveVio
             }
         }
 
-        private async void CreateCaptureQueryVM(CaptureQueryViewModel? captureQueryVM)
-        {
-            try
-            {
-                this.captureQueryVM = captureQueryVM ?? new(this);
-                this.captureQueryVM.InitiaizeVM(nameof(CreateCaptureQueryVM));
-                // The RepeatManager instance is not stored; the repeated IntervalTimerCheck calls
-                // every SEARCH_INTERVAL depend on whatever RepeatManager does internally.
-                new DorleZo.RepeatManager(this.captureQueryVM.IntervalTimerCheck,
-                    CaptureQueryViewModel.SEARCH_INTERVAL, this.captureQueryVM.IsViewReady);
-            }
-            catch (Exception ex)
-            {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
-            }
-        }
+        // CreateCaptureQueryVM(): the copy built is CreateCaptureQueryViewModel in ViewModelMain.Functions.18.cs
         #endregion [Singleton Method]
         #endregion - API - Initiate
 

@@ -1,3 +1,4 @@
+using PellaRen;
 namespace NorveVio;
 public sealed partial class ViewModelMain : WindowViewModel
 {

@@ -77,7 +77,7 @@ namespace NorveVio
                         // errorLog stays null on success. Callers can use it as the failure text.
                         errorLog = $"[환경설정/권한관리 활성화 처리 {Res.common_Fail}]\r\n-{runResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -97,7 +97,7 @@ namespace NorveVio
                 {
                     // The full stack trace goes only to the log. The returned RunResult keeps just
                     // the type and message.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
                     // On failure the data is always null and the error text is the bare exception
                     // message.
@@ -156,7 +156,7 @@ namespace NorveVio
                     {
                         errorLog = $"[환경설정/권한관리 중복체크 {Res.common_Fail}]\r\n-{runResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -172,7 +172,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
                     return new DataQueryResult<bool?>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
@@ -221,7 +221,7 @@ namespace NorveVio
                     {
                         errorLog = $"[환경설정/권한관리 권한정보 조회 {Res.common_Fail}]\r\n-{runResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -236,7 +236,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
                     return new DataQueryResult<SystemConfigAuthorityInfoResultDtoViewModel>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
@@ -308,7 +308,7 @@ namespace NorveVio
                     {
                         errorLog = $"[환경설정/권한관리 권한정보 설정 {Res.common_Fail}]\r\n-{runResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -324,7 +324,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
                     return new DataQueryResult<SetResponseSingleBaseDto<AuthorityItemInfo?>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
@@ -382,7 +382,7 @@ namespace NorveVio
                     {
                         errorLog = $"[환경설정/사용자관리 목록 조회 {Res.common_Fail}]\r\n-{runResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
 
                         if (showMessagePopup)
                         {
@@ -398,7 +398,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<UserItemInfoExtensionDtoViewModel>>(
                         new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);

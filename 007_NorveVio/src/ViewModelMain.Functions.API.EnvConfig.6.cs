@@ -76,7 +76,7 @@ namespace NorveVio
                     {
                         // This branch is also reached when runResult itself is null, because the
                         // condition above fails on null as well as on IsSuccess false.
-                        errorLog = $"[환경설정/업체관리 - 업체 설정 {Common.Localization.Res.common_Fail}]\r\n-{runResult.Reason}";
+                        errorLog = $"[환경설정/업체관리 - 업체 설정 {FensaTia.Localization.Res.common_Fail}]\r\n-{runResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
@@ -108,7 +108,7 @@ namespace NorveVio
                     // here, whatever the server replied before the throw.
                     return new DataQueryResult<SetResponseSingleBaseDto<CompanyInfoDtoViewModel>>
                     (
-                        new RunResult(isSucc: false, reason: $"{ex.GetType()}\r\n{ex.Message}"),
+                        new RunResult(isSuccess: false, reason: $"{ex.GetType()}\r\n{ex.Message}"),
                         null,
                         ex.Message ?? ""
                     );
@@ -174,7 +174,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"[환경설정/업체별 통신타입관리 - 업체별 통신타입 목록 조회 {Common.Localization.Res.common_Fail}]\r\n-{runResult.Reason}";
+                        errorLog = $"[환경설정/업체별 통신타입관리 - 업체별 통신타입 목록 조회 {FensaTia.Localization.Res.common_Fail}]\r\n-{runResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
@@ -199,7 +199,7 @@ namespace NorveVio
                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<CompanyInfoDtoViewModel>>
                     (
-                        new RunResult(isSucc: false, reason: $"{ex.GetType()}\r\n{ex.Message}"),
+                        new RunResult(isSuccess: false, reason: $"{ex.GetType()}\r\n{ex.Message}"),
                         null,
                         ex.Message ?? ""
                     );
@@ -264,7 +264,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"[환경설정/업체별 통신타입관리 - 삭제 {Common.Localization.Res.common_Fail}]\r\n-{runResult.Reason}";
+                        errorLog = $"[환경설정/업체별 통신타입관리 - 삭제 {FensaTia.Localization.Res.common_Fail}]\r\n-{runResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
@@ -287,7 +287,7 @@ namespace NorveVio
                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseBaseDTO<int>>
                     (
-                        new RunResult(isSucc: false, reason: $"{ex.GetType()}\r\n{ex.Message}"),
+                        new RunResult(isSuccess: false, reason: $"{ex.GetType()}\r\n{ex.Message}"),
                         null,
                         ex.Message ?? ""
                     );
@@ -344,7 +344,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"[환경설정/업체별 통신타입관리 - 업체별 통신타입조회 {Common.Localization.Res.common_Fail}]\r\n-{runResult.Reason}";
+                        errorLog = $"[환경설정/업체별 통신타입관리 - 업체별 통신타입조회 {FensaTia.Localization.Res.common_Fail}]\r\n-{runResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
@@ -367,7 +367,7 @@ namespace NorveVio
                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<CompanyInfoDtoViewModel>
                     (
-                        new RunResult(isSucc: false, reason: $"{ex.GetType()}\r\n{ex.Message}"),
+                        new RunResult(isSuccess: false, reason: $"{ex.GetType()}\r\n{ex.Message}"),
                         null,
                         ex.Message ?? ""
                     );
@@ -424,7 +424,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"[환경설정/업체별 통신타입관리 - 업체별 통신타입설정 {Common.Localization.Res.common_Fail}]\r\n-{runResult.Reason}";
+                        errorLog = $"[환경설정/업체별 통신타입관리 - 업체별 통신타입설정 {FensaTia.Localization.Res.common_Fail}]\r\n-{runResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         if (showMessagePopup)
@@ -449,7 +449,7 @@ namespace NorveVio
                     LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseSingleBaseDto<CompanyInfoDtoViewModel>>
                     (
-                        new RunResult(isSucc: false, reason: $"{ex.GetType()}\r\n{ex.Message}"),
+                        new RunResult(isSuccess: false, reason: $"{ex.GetType()}\r\n{ex.Message}"),
                         null,
                         ex.Message ?? ""
                     );

@@ -48,10 +48,8 @@ namespace NorveVio
                         SearchText = targetData.SearchText
                     };
 
-                    // The signed page size and index are cast to uint without a range check. A
-                    // negative value wraps to a very large number, so -1 is sent as 4294967295.
-                    requestData.PageRowCount = (uint)pageQueryParam.ItemsPerPageCount;
-                    requestData.PageIndex = (uint)pageQueryParam.TargetPageIndex;
+                    requestData.PageRowCount = pageQueryParam.ItemsPerPageCount;
+                    requestData.PageIndex = pageQueryParam.TargetPageIndex;
 
                     var cmdSetPPsInfoListRequestDTO = requestData;
                     // No cancellation token is passed, so once sent the request cannot be

@@ -99,7 +99,7 @@ namespace NorveVio
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
-                            BeginInvoke((Action)(() =>
+                            BeginInvoke((System.Action)(() =>
                             {
                                 DialogManager.DisplayMessage(this.Overlay, errorLog);
                             }));
@@ -166,7 +166,7 @@ namespace NorveVio
 
                         // 메시지 팝업 표시 요청 시 팝업으로 메시지 표시
                         if (showMessagePopup is true)
-                            BeginInvoke((Action)(() =>
+                            BeginInvoke((System.Action)(() =>
                             {
                                 DialogManager.DisplayMessage(this.Overlay, errorLog);
                             }));

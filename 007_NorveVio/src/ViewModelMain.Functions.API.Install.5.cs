@@ -42,7 +42,7 @@ namespace NorveVio
 
                     // A reason is required only when setting the ban; clearing it may send an
                     // empty or blank reason.
-                    if (RmProhibitFlag == RmProhibitFlag.OnlyProhitbit && string.IsNullOrWhiteSpace(Reason))
+                    if (RmProhibitFlag == RmProhibitFlag.원격사업지정금지 && string.IsNullOrWhiteSpace(Reason))
                         throw new ArgumentNullException("원격사업지정금지 요청 시, 사유는 필수 입력 항목입니다.");
 
 
@@ -55,7 +55,7 @@ namespace NorveVio
 
                     // Both setting and clearing go through this one message code; the flag in the
                     // DTO decides which happens.
-                    var result = await App.Current.CommunicationService.SendMessage((DtoActionType)MessageCode.SUYONGGA_PROJECT_PROHIBIT_SET_REQ_RES, DtoDataType.JSON, requestDTO);
+                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_SUYONGGA_RM_PROHIBIT_LIST, DtoDataType.JSON, requestDTO);
 
 
                     var queryResult = result.QueryResult;
@@ -136,7 +136,7 @@ namespace NorveVio
                         AllSuccess = allSuccess,
                         ContainsData = containsData
                     };
-                    var result = await App.Current.CommunicationService.SendMessage((DtoActionType)MessageCode.SET_RM_UNIT_DEFECT_EXPIRATION_DATE_REQ_RES, DtoDataType.JSON, requestDTO);
+                    var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPANY_INSTALL_STATUS_DEFECT_EXPIRATION, DtoDataType.JSON, requestDTO);
 
 
                     var queryResult = result.QueryResult;

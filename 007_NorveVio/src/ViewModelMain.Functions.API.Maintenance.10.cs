@@ -2,6 +2,7 @@ using FensaTia.Localization;
 using PellaRen;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {

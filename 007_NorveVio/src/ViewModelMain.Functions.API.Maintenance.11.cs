@@ -158,7 +158,7 @@ namespace NorveVio
                             // The popup is marshalled back to the UI thread because this code runs
                             // on a pool thread; it is queued, so the result may be returned before
                             // the message appears.
-                            BeginInvoke(new Action(() =>
+                            BeginInvoke(new System.Action(() =>
                             {
                                 DialogManager.DisplayMessage(Overlay, errorLog);
                             }));
@@ -253,7 +253,7 @@ namespace NorveVio
 
                         if (showMessagePopup)
                         {
-                            BeginInvoke(new Action(() =>
+                            BeginInvoke(new System.Action(() =>
                             {
                                 DialogManager.DisplayMessage(Overlay, errorLog);
                             }));
@@ -346,7 +346,7 @@ namespace NorveVio
 
                         if (showMessagePopup)
                         {
-                            BeginInvoke(new Action(() =>
+                            BeginInvoke(new System.Action(() =>
                             {
                                 DialogManager.DisplayMessage(Overlay, errorLog);
                             }));

@@ -93,12 +93,12 @@ namespace NorveVio
                     if (result == null || result.IsSuccess == false)
                     {
                         errorLog = $"유지관리/AS업체관리 - 대상관리 - 사업정보 목록 조회 {Res.common_Fail}\r\n- {result?.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.ERROR, showMessageBox: true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // The error log always raises a message box. The overlay dialog is shown
                         // only when the caller asks for it, and it is posted to the UI thread.
                         if (showMessagePopup == true)
-                            BeginInvoke(new Action(() => { DialogManager.DisplayMessage(this.Overlay, errorLog); }));
+                            BeginInvoke(new System.Action(() => { DialogManager.DisplayMessage(this.Overlay, errorLog); }));
 
                         return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(result, resultData, errorLog);
                     }
@@ -116,7 +116,7 @@ namespace NorveVio
                     // Every exception, including the validation throws above, ends here. The
                     // returned task never faults, so callers must check the RunResult instead of
                     // catching.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, showMessageBox: true);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
                 }
             });
@@ -163,12 +163,12 @@ namespace NorveVio
                     if (result == null || result.IsSuccess == false)
                     {
                         errorLog = $"유지관리/AS업체관리 - 대상관리 - 유지관리 정보 등록/수정/삭제 {Res.common_Fail}\r\n- {result?.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.ERROR, showMessageBox: true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // The popup appears only on request. The logged message box is shown
                         // either way.
                         if (showMessagePopup == true)
-                            BeginInvoke(new Action(() => { DialogManager.DisplayMessage(this.Overlay, errorLog); }));
+                            BeginInvoke(new System.Action(() => { DialogManager.DisplayMessage(this.Overlay, errorLog); }));
 
                         return new DataQueryResult<SetResponseBaseDTO<ASCompanyProjectCompanyInfoDtoViewModel>>(result, resultData, errorLog);
                     }
@@ -185,7 +185,7 @@ namespace NorveVio
                 {
                     // This converts any exception into a failed RunResult carrying the exception
                     // type and message.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, showMessageBox: true);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseBaseDTO<ASCompanyProjectCompanyInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
                 }
             });
@@ -253,11 +253,11 @@ namespace NorveVio
                     if (result == null || result.IsSuccess == false)
                     {
                         errorLog = $"유지관리/AS업체관리 - 대상관리 - 첨부파일 조회 {Res.common_Fail}\r\n- {result?.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.ERROR, showMessageBox: true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // The overlay popup is optional. The error log's message box is not.
                         if (showMessagePopup == true)
-                            BeginInvoke(new Action(() => { DialogManager.DisplayMessage(this.Overlay, errorLog); }));
+                            BeginInvoke(new System.Action(() => { DialogManager.DisplayMessage(this.Overlay, errorLog); }));
 
                         return new DataQueryResult<PaginationQueryResultItemViewModel<FileInfoViewModel>>(result, resultData, errorLog);
                     }
@@ -274,7 +274,7 @@ namespace NorveVio
                 {
                     // Validation errors from the switch above also arrive here and come back as a
                     // failed result, not as a thrown exception.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, showMessageBox: true);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<FileInfoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
                 }
             });
@@ -331,12 +331,12 @@ namespace NorveVio
                     if (result == null || result.IsSuccess == false)
                     {
                         errorLog = $"유지관리/AS업체관리 - 대상관리 - 첨부파일 설정 {Res.common_Fail}\r\n- {result?.Reason}";
-                        LogUtil.AddLog(errorLog, LogType.ERROR, showMessageBox: true);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // The overlay message is posted to the UI thread and only when
                         // showMessagePopup is true.
                         if (showMessagePopup == true)
-                            BeginInvoke(new Action(() => { DialogManager.DisplayMessage(this.Overlay, errorLog); }));
+                            BeginInvoke(new System.Action(() => { DialogManager.DisplayMessage(this.Overlay, errorLog); }));
 
                         return new DataQueryResult<SetResponseSingleBaseDto<FileInfoViewModel>>(result, resultData, errorLog);
                     }
@@ -353,7 +353,7 @@ namespace NorveVio
                 {
                     // No exception escapes this task; callers receive a failed RunResult with the
                     // exception type and message.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, showMessageBox: true);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     return new DataQueryResult<SetResponseSingleBaseDto<FileInfoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
                 }
             });

@@ -16,6 +16,7 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio;
 partial class ViewModelMain

@@ -31,7 +31,7 @@ namespace NorveVio
                 // gets a DataQueryResult and never a faulted task.
                 try
                 {
-                    LogUtil.LogWithThreadInfo($"{nameof(DataQueryMaintenanceManagementNoticeBoardByWorkManagement)}: queryParams={pageQueryParam}");
+                    LogUtil.AddLog($"{nameof(DataQueryMaintenanceManagementNoticeBoardByWorkManagement)}: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
                     string? errorLog = null;
 
@@ -172,7 +172,7 @@ namespace NorveVio
                         // errorLog stays null on success, so callers can use a non-null errorLog
                         // to tell that the query failed.
                         errorLog = $"{Res.common_MaintenanceManagement} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.ERROR(errorLog);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             this.BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
                     }
@@ -185,7 +185,7 @@ namespace NorveVio
                 {
                     // The full stack trace goes only to the log. The returned result carries just
                     // the type and message.
-                    LogUtil.ERROR($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     var runResult = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(runResult, null, ex.Message);
                 }
@@ -200,7 +200,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.LogWithThreadInfo($"{nameof(DataQueryMaintenanceManagementNoticeBoardByComplaintManagement)}: queryParams={pageQueryParam}");
+                    LogUtil.AddLog($"{nameof(DataQueryMaintenanceManagementNoticeBoardByComplaintManagement)}: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
                     string? errorLog = null;
 
@@ -263,7 +263,7 @@ namespace NorveVio
                     else
                     {
                         errorLog = $"{Res.common_MaintenanceManagement} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.ERROR(errorLog);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             this.BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
                     }
@@ -272,7 +272,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.ERROR($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     var runResult = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(runResult, null, ex.Message);
                 }
@@ -289,7 +289,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.LogWithThreadInfo($"{nameof(DataQueryDataQueryMaintenanceManagementAbnormalUsageCriteria)}: queryParams={pageQueryParam}");
+                    LogUtil.AddLog($"{nameof(DataQueryDataQueryMaintenanceManagementAbnormalUsageCriteria)}: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
                     string? errorLog = null;
 
@@ -314,7 +314,7 @@ namespace NorveVio
                         // The failure text for this query is built from a fixed label plus the
                         // shared fail resource, unlike the two board queries.
                         errorLog = $"이상사용량감지기준 조회 {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.ERROR(errorLog);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
                             this.BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
                     }
@@ -323,7 +323,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.ERROR($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                     var runResult = new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}");
                     return new DataQueryResult<PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemDtoViewModel>>(runResult, null, ex.Message);
                 }

@@ -49,7 +49,7 @@ namespace NorveVio
                         AsReqReplyKey = maintenanceKey,
                         FileKey = fileKey,
                     };
-                    var dataQueryResult = await App.Current.CommunicationService.SendMessage<AsBoardFileListRequestDTO>(Networking.Protocol.ReadType.GetAsBoardAttatchedFiles, DataType.Json, request);
+                    var dataQueryResult = await App.Current.CommunicationService.SendMessage<AsBoardFileListRequestDTO>(DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_BOARD_FILE_LIST, DtoDataType.JSON, request);
 
                     var queryResult = dataQueryResult.QueryResult;
 
@@ -141,7 +141,7 @@ namespace NorveVio
                         DataList = dtoList,
                     };
 
-                    var dataQueryResult = await App.Current.CommunicationService.SendMessage<SuyonggaMaintenanceBoardFileListSetRequestDTO>(Networking.Protocol.WriteType.SetMaintenanceManagementBoardDetailAttatchedFiles, DataType.Json, request);
+                    var dataQueryResult = await App.Current.CommunicationService.SendMessage<SuyonggaMaintenanceBoardFileListSetRequestDTO>(DtoActionType.SMARTMETERING_MAINTENANCE_SET_SUYONGGA_MAINTENANCE_BOARD_FILE_LIST, DtoDataType.JSON, request);
 
                     var queryResult = dataQueryResult.QueryResult;
 
@@ -235,7 +235,7 @@ namespace NorveVio
                         MngRst = filterDatePeriodItemlist.First().ProcessResult,
                     };
 
-                    var dataQueryResult = await App.Current.CommunicationService.SendMessage<HisSuyonggaMaintenanceListRequestDTO>(Networking.Protocol.ReadType.GetSuyonggaMaintenanceListBySuyongga, DataType.Json, request);
+                    var dataQueryResult = await App.Current.CommunicationService.SendMessage<HisSuyonggaMaintenanceListRequestDTO>(DtoActionType.SMARTMETERING_MAINTENANCE_GET_HIS_SUYONGGA_MAINTENANCE_LIST, DtoDataType.JSON, request);
 
                     var queryResult = dataQueryResult.QueryResult;
 
@@ -323,7 +323,7 @@ namespace NorveVio
                         MngRst = filterDatePeriodItemlist.First().ProcessResult,
                     };
 
-                    var dataQueryResult = await App.Current.CommunicationService.SendMessage<HisRmUnitMaintenanceListRequestDTO>(Networking.Protocol.ReadType.GetSuyonggaMaintenanceListByRmUnit, DataType.Json, request);
+                    var dataQueryResult = await App.Current.CommunicationService.SendMessage<HisRmUnitMaintenanceListRequestDTO>(DtoActionType.SMARTMETERING_MAINTENANCE_GET_HIS_RM_UNIT_MAINTENANCE_LIST, DtoDataType.JSON, request);
 
                     var queryResult = dataQueryResult.QueryResult;
 

@@ -45,7 +45,7 @@ public sealed  partial class ViewModelMain
                     PageIndex = pageQueryParam.TargetPageIndex
                 };
 
-                var result = await App.Current.CommunicationService.SendMessage((DtoActionType)MessageCode.GET_RM_TARGET_CHANGE_STATUS_OVERVIEW_REQ_RES, DtoDataType.JSON, requestDTO);
+                var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_REMOTE_TARGET_CHANGE_STATUS_OVERVIEW, DtoDataType.JSON, requestDTO);
 
 
                 var queryResult = result.QueryResult;
@@ -136,7 +136,7 @@ public sealed  partial class ViewModelMain
                     PageRowCount = pageQueryParam.ItemsPerPageCount,
                     PageIndex = pageQueryParam.TargetPageIndex
                 };
-                var result = await App.Current.CommunicationService.SendMessage((DtoActionType)MessageCode.GET_RM_TARGET_CHANGE_STATUS_BOARD_LIST_REQ_RES, DtoDataType.JSON, requestDTO);
+                var result = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_GET_REMOTE_TARGET_CHANGE_STATUS_BOARD_LIST, DtoDataType.JSON, requestDTO);
 
 
                 var queryResult = result.QueryResult;

@@ -17,7 +17,7 @@ namespace NorveVio
         /// <param name="containsData"></param>
         /// <param name="showMessagePopup"></param>
         public async Task<DataQueryResult<SuyonggaLinkListDtoViewModel>> DataQueryMeterAssetManagementGetSuyonggaLinkList(
-            SuyonggaLinkQueryParameterDtoViewModel? queryParam, object? queryMode, bool allSuccess, bool containsData, bool showMessagePopup)
+            SuyonggaLinkQueryParameterDtoViewModel? queryParam, object? queryMode, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
         {
             LogUtil.AddLog($"DataQueryMeterAssetManagementGetSuyonggaLinkList: queryParam={queryParam}, " +
                 $"queryMode={queryMode}, allSuccess ={allSuccess}, containsData={containsData} " +
@@ -31,8 +31,8 @@ namespace NorveVio
 
                 // Either filter view model may be absent; the null-conditional chain then leaves
                 // that search null in the request.
-                var availableItems1 = queryParam.QueryFilterByTempVM?.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.SuyonggaLinkDivisionMeterMan);
-                var availableItems2 = queryParam.QueryFilterByRealVM?.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.SuyonggaLinkDivisionMeterMan);
+                var availableItems1 = queryParam.QueryFilterByTempVM?.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.계량기수용가연결관리_수용가연결);
+                var availableItems2 = queryParam.QueryFilterByRealVM?.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.계량기수용가연결관리_수용가연결);
 
                 // Only the first matching filter item of each side is used; any further items in
                 // the group are ignored.
@@ -43,8 +43,8 @@ namespace NorveVio
 
                 SuyonggaLinkSearch? 연계필터 = firstFilter2?.ToFilterSuyonggaLinkSearchDtoType();
 
-                // With no mode given, the search defaults to TotalNotLink.
-                SuyonggaLinkSearchMode suyonggaLinkSearchMode = SuyonggaLinkSearchMode.TotalNotLink;
+                // With no mode given, the search defaults to both not-yet-linked lists (temporary and real).
+                SuyonggaLinkSearchMode suyonggaLinkSearchMode = SuyonggaLinkSearchMode.임시수용가목록 | SuyonggaLinkSearchMode.실수용가목록;
                 // queryMode must box a SuyonggaLinkSearchMode or its underlying value; any other
                 // type makes the cast throw, which is reported as a failed result.
                 if (queryMode != null)
@@ -77,7 +77,7 @@ namespace NorveVio
                     // A null QueryResult also falls through here, and reading Reason then throws
                     // into the catch.
                     errorLog = $"[계량기 자산관리 수용가 연결정보 조회 {Res.common_Fail}]\r\n-" + runResult.Reason;
-                    LogUtil.AddLog(errorLog, Core.LogType.ERROR);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     if (showMessagePopup)
                         BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
                 }
@@ -86,7 +86,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", Core.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 return new DataQueryResult<SuyonggaLinkListDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }

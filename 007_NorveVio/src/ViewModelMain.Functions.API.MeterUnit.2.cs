@@ -42,7 +42,7 @@ namespace NorveVio
                             $" {Res.common_Fail}" + System.Environment.NewLine +
                             $"- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.ERROR, src: LogSrcType.PC);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, logSrcType: LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -66,10 +66,10 @@ namespace NorveVio
                             $"{ex.Message}{System.Environment.NewLine}" +
                             $"{ex.StackTrace}",
                             LogType.ERROR,
-                            src: LogSrcType.PC);
+                            logSrcType: LogSrcType.PC);
 
                     return new DataQueryResult<MeterUnitResistAndExportViewModel>(
-                        result: new RunResult(false,
+                        queryResult: new RunResult(false,
                                     reason: $"{ex.GetType()}{System.Environment.NewLine}{ex.Message}", null),
                         resultData: null,
                         errorLog: ex.Message);
@@ -109,7 +109,7 @@ namespace NorveVio
                             $" {Res.common_Fail}" + System.Environment.NewLine +
                             $"- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.ERROR, src: LogSrcType.PC);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, logSrcType: LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -134,10 +134,10 @@ namespace NorveVio
                             $"{ex.Message}{System.Environment.NewLine}" +
                             $"{ex.StackTrace}",
                             LogType.ERROR,
-                            src: LogSrcType.PC);
+                            logSrcType: LogSrcType.PC);
 
                     return new DataQueryResult<MeterUnitResistAndExportViewModel>(
-                        result: new RunResult(false,
+                        queryResult: new RunResult(false,
                                     reason: $"{ex.GetType()}{System.Environment.NewLine}{ex.Message}", null),
                         resultData: null,
                         errorLog: ex.Message);
@@ -186,7 +186,7 @@ namespace NorveVio
                             $" {Res.common_Fail}" + System.Environment.NewLine +
                             $"- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.ERROR, src: LogSrcType.PC);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, logSrcType: LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -211,10 +211,10 @@ namespace NorveVio
                             $"{ex.Message}{System.Environment.NewLine}" +
                             $"{ex.StackTrace}",
                             LogType.ERROR,
-                            src: LogSrcType.PC);
+                            logSrcType: LogSrcType.PC);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<ProjectInfoByMeterUnitDtoViewModel>>(
-                        result: new RunResult(false,
+                        queryResult: new RunResult(false,
                                     reason: $"{ex.GetType()}{System.Environment.NewLine}{ex.Message}", null),
                         resultData: null,
                         errorLog: ex.Message);
@@ -269,7 +269,7 @@ namespace NorveVio
                             $" {Res.common_Fail}" + System.Environment.NewLine +
                             $"- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.ERROR, src: LogSrcType.PC);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, logSrcType: LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -294,10 +294,10 @@ namespace NorveVio
                             $"{ex.Message}{System.Environment.NewLine}" +
                             $"{ex.StackTrace}",
                             LogType.ERROR,
-                            src: LogSrcType.PC);
+                            logSrcType: LogSrcType.PC);
 
                     return new DataQueryResult<PaginationQueryResultItemViewModel<MeterRemainingDurabilityInfoItemDtoViewModel>>(
-                        result: new RunResult(false,
+                        queryResult: new RunResult(false,
                                     reason: $"{ex.GetType()}{System.Environment.NewLine}{ex.Message}", null),
                         resultData: null,
                         errorLog: ex.Message);
@@ -349,7 +349,7 @@ namespace NorveVio
                             $" {Res.common_Fail}" + System.Environment.NewLine +
                             $"- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.ERROR, src: LogSrcType.PC);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, logSrcType: LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -374,10 +374,10 @@ namespace NorveVio
                             $"{ex.Message}{System.Environment.NewLine}" +
                             $"{ex.StackTrace}",
                             LogType.ERROR,
-                            src: LogSrcType.PC);
+                            logSrcType: LogSrcType.PC);
 
                     return new DataQueryResult<MeterUnitWorkProgressGisBoardDtoViewModel>(
-                        result: new RunResult(false,
+                        queryResult: new RunResult(false,
                                     reason: $"{ex.GetType()}{System.Environment.NewLine}{ex.Message}", null),
                         resultData: null,
                         errorLog: ex.Message);
@@ -426,7 +426,7 @@ namespace NorveVio
                             $" {Res.common_Fail}" + System.Environment.NewLine +
                             $"- {result.Reason}";
 
-                        LogUtil.AddLog(errorLog, LogType.ERROR, src: LogSrcType.PC);
+                        LogUtil.AddLog(errorLog, LogType.ERROR, logSrcType: LogSrcType.PC);
 
                         if (showMessagePopup)
                         {
@@ -451,10 +451,10 @@ namespace NorveVio
                             $"{ex.Message}{System.Environment.NewLine}" +
                             $"{ex.StackTrace}",
                             LogType.ERROR,
-                            src: LogSrcType.PC);
+                            logSrcType: LogSrcType.PC);
 
                     return new DataQueryResult<MeterUnitWorkProgressTrendDtoViewModel>(
-                        result: new RunResult(false,
+                        queryResult: new RunResult(false,
                                     reason: $"{ex.GetType()}{System.Environment.NewLine}{ex.Message}", null),
                         resultData: null,
                         errorLog: ex.Message);

@@ -4,6 +4,7 @@ using EldaVio;
 using PellaRen;
 using DorleZo;
 using System.Threading;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {
@@ -155,76 +156,7 @@ namespace NorveVio
             });
         #endregion
 
-        #region QUERY - [5736] 계량기잔업관리/계량기작업결과이력 엑셀저장
-        /// <summary>
-        /// 계량기잔업관리/계량기작업결과이력 엑셀저장
-        /// </summary>
-        public Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryMeterUnitWorkResultExportData(IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggalist, MeterModNotiType notitype, int userSequenceId, bool showMessagePopup = false)
-            => Task.Run(async () =>
-            {
-                // Export failures never escape as exceptions. They come back as a failed result
-                // with the message in the error log slot.
-                try
-                {
-                    // 쿼리 파라미터 로깅
-                    LogUtil.AddLog($"{nameof(DataQuerySuyonggaRegisterManagementAsCancel)}: queryParams={suyonggalist} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-
-                    // 에러로그
-                    string? errorLog = null;
-
-                    // 메인쿼리 예외 체크
-                    if (suyonggalist.IsNullOrEmpty()) throw new NullReferenceException(nameof(suyonggalist));
-
-                    // 전송객체 생성
-                    MeterJobResultExportDataSetRequestDTO dto = new();
-                    // Both a null list and an empty list are rejected by the check above before
-                    // conversion, so the export request always carries at least one item.
-                    dto.SuyonggaTotalInfoList = suyonggalist.ToDtoType();
-                    // The notification type and user id are sent as given. No validation of either
-                    // happens here.
-                    dto.MeterModNotiType = notitype;
-                    dto.UserSequenceId = userSequenceId;
-
-                    // 개별 설비 상태 조회기능
-                    var queryDataObject = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_CONFIG_SET_SUYONGGA_METER_MOD_NOTIDATE, DtoDataType.JSON, dto);
-
-                    // 결과 할당
-                    var queryResult = queryDataObject.QueryResult;
-                    // The export response is expected to carry an integer payload. A successful
-                    // response without it is treated as a failure through the catch.
-                    var resultData = queryDataObject.DtoDataObject as SetResponseBaseDTO<int>;
-
-                    // 결과객체 활용
-                    if (queryResult != null && queryResult.IsSuccess)
-                    {
-                        // 저장 자료 체크
-                        if (resultData == null) throw new ArgumentNullException("resultData is NULL");
-                    }
-                    else
-                    {
-                        // 결과 메세지
-                        errorLog = $"{Res.menu_11_3} {Res.common_Fail}" + $"\r\n- " + queryResult.Reason;
-
-                        // 로그 기록
-                        LogUtil.AddLog(errorLog);
-
-                        // 메세지 팝업
-                        if (showMessagePopup) BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog));
-                    }
-
-                    // 최종 자료 리턴
-                    return new DataQueryResult<SetResponseBaseDTO<int>>(queryResult, resultData, errorLog);
-                }
-                catch (Exception ex)
-                {
-                    // 로그 기록
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
-
-                    // 최종 자료 리턴
-                    return new DataQueryResult<SetResponseBaseDTO<int>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
-                }
-            });
-        #endregion
+        // DataQueryMeterUnitWorkResultExportData(): the copy built is in ViewModelMain.Functions.API.Metering.10.cs
 
         #region QUERY - [5785] 계량기잔업관리/계량기작업결과 등록 쿼리
         /// <summary>

@@ -4,6 +4,7 @@ using PellaRen;
 using DorleZo;
 using System;
 using System.Threading.Tasks;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {

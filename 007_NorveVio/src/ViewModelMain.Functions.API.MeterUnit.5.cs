@@ -58,7 +58,7 @@ namespace NorveVio
                         // This branch is also reached when result itself is null; in that case
                         // result.Reason throws NullReferenceException, and the catch block returns
                         // a failed result with that exception's message instead of this text.
-                        errorLog = $"계량기 작업등록 관리/신규등록관리 등록 저장 {Ln.Res.common_Fail}\r\n- {result.Reason}";
+                        errorLog = $"계량기 작업등록 관리/신규등록관리 등록 저장 {FensaTia.Localization.Res.common_Fail}\r\n- {result.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -126,7 +126,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"계량기 작업등록 관리/신규등록관리/등록 저장 예약 {Ln.Res.common_Fail}\r\n- {result.Reason}";
+                        errorLog = $"계량기 작업등록 관리/신규등록관리/등록 저장 예약 {FensaTia.Localization.Res.common_Fail}\r\n- {result.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -202,7 +202,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"{Ln.Res.common_UploadExcell} {Ln.Res.common_Fail}\r\n- {result.Reason}";
+                        errorLog = $"{FensaTia.Localization.Res.common_UploadExcell} {FensaTia.Localization.Res.common_Fail}\r\n- {result.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -266,7 +266,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $" 계량기 작업 등록관리/신규등록관리/작업등록 관리현황 {Ln.Res.common_Fail}\r\n- {result.Reason}";
+                        errorLog = $" 계량기 작업 등록관리/신규등록관리/작업등록 관리현황 {FensaTia.Localization.Res.common_Fail}\r\n- {result.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -331,7 +331,7 @@ namespace NorveVio
                     {
                         // This failure text reuses the Excel upload resource strings, so a
                         // status-query failure is reported with the upload wording.
-                        errorLog = $"{Ln.Res.common_UploadExcell} {Ln.Res.common_Fail}\r\n- {result.Reason}";
+                        errorLog = $"{FensaTia.Localization.Res.common_UploadExcell} {FensaTia.Localization.Res.common_Fail}\r\n- {result.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -406,7 +406,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"계량기 작업등록 관리 - 작업취소 {Ln.Res.common_Fail}\r\n- {result.Reason}";
+                        errorLog = $"계량기 작업등록 관리 - 작업취소 {FensaTia.Localization.Res.common_Fail}\r\n- {result.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 

@@ -48,7 +48,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex,
                     };
 
-                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_REPLACE_LIST_UPLOAD_HISTORY, LanvoRix.DtoDataType.JSON, param);
+                    var (runResult, _, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_REPLACE_LIST_UPLOAD_HISTORY, LanvoRix.DtoDataType.JSON, param);
 
                     LanvoRix.RunResult? queryResult = runResult;
                     DorleZo.PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>? resultData = dtoDataObject as DorleZo.PaginationQueryResultItemViewModel<MeterUnitChangeUploadInfoDtoViewModel>;
@@ -87,188 +87,8 @@ namespace NorveVio
             });
         }
 
-        public Task<DataQueryResult<SuyonggaLinkListDtoViewModel>> DataQueryMeterAssetManagementGetSuyonggaLinkList(SuyonggaLinkQueryParameterDtoViewModel queryParam, object queryMode, bool allSuccess = true, bool containsData = true, bool showMessagePopup = false)
-        {
-            return Task.Run<DataQueryResult<SuyonggaLinkListDtoViewModel>>(async () =>
-            {
-                try
-                {
-                    LogUtil.AddLog($"{nameof(DataQueryMeterAssetManagementGetSuyonggaLinkList)}: queryParams={queryParam}, queryMode={queryMode}, allSuccess={allSuccess}, containsData={containsData}, showMessagePopup={showMessagePopup} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
+        // DataQueryMeterAssetManagementGetSuyonggaLinkList(): the copy built is in ViewModelMain.Functions.API.MeterUnit.10.cs
 
-                    string? errorLog = null;
-                    if (queryParam == null)
-                        throw new NullReferenceException($"{nameof(queryParam)}");
-
-                    SuyonggaLinkListDtoViewModel? resultData = null;
-
-                    LogUtil.AddLog($"DEBUG:DataQueryMeterAssetManagementGetSuyonggaLinkList:queryMode={queryMode}", LogType.WARN, LogSrcType.PC);
-
-                    // Only the runtime type of queryMode is matched; its value is never read. A
-                    // queryMode of another type matches no case, leaves resultData null, and ends
-                    // as a failed result at the null check below.
-                    switch (queryMode)
-                    {
-                        case QueryFilterBySuyonggaLinkLwDtoViewModel:
-                        {
-                    // SingleOrDefault throws when more than one SuyonggaLink item exists and
-                    // yields null when there is none. Both end as a failed result.
-                    var queryFilterBy =  queryParam.QueryFilterVM.QueryFilterItems.SingleOrDefault(i => i.QueryFilterGroup == QueryFilterGroupType.계량기수용가연결관리_수용가연결);
-                    if (queryFilterBy == null)
-                        throw new ArgumentNullException($"계량기수용가연결관리_수용가목록 필터 NULL");
-
-                    var filterBy = (queryFilterBy as QueryFilterBySuyonggaLinkLwDtoViewModel).ToFilterSuyonggaLinkSearchDtoType();
-
-                    // The whole filter item list is handed to the API, not only the matched item.
-                    var hdGetReceiveApiCallResult = await MeterAssetManagementSuyonggaLinkApi.DataQueryHdApiInterface(queryParam.QueryFilterVM.QueryFilterItems, QueryApiType.LwQuery);
-
-                    if (!hdGetReceiveApiCallResult.IsSuccess)
-                        throw new Exception(hdGetReceiveApiCallResult.Message);
-
-                    // DataObject is expected to hold Base64 text. Convert.FromBase64String throws
-                    // FormatException on anything else, which is returned as a failure.
-                    string? hdGetReceiveApiCallResultData = hdGetReceiveApiCallResult?.DataObject?.ToString();
-                    if (hdGetReceiveApiCallResultData == null)
-                        throw new Exception("API Data Null");
-
-                    // The OpenApiType passed to Decode must match the parser used next. This
-                    // branch pairs the Lw response with the Lw parser.
-                    string? hdGetReceiveApiCallResultDataEncode = new OpenApiInterface().Decode(OpenApiType.SuyonggaLinkLwResponse, Convert.FromBase64String(hdGetReceiveApiCallResultData));
-
-
-                    var somProcResult = MelvaNexSomProcExtensions.ParseSuyonggaLinkLwResponseJsonString(hdGetReceiveApiCallResultDataEncode);
-                    AddLog($"somProcResult:LwQueryResultCode={somProcResult.LwQueryResultCode}");
-                    AddLog($"somProcResult:LwQueryResultMsg={somProcResult.LwQueryResultMsg}");
-                    AddLog($"somProcResult:LwData={somProcResult.LwData}");
-                    if (somProcResult.LwData != null)
-                    {
-                        AddLog($"somProcResult:LwData.Count={somProcResult.LwData.Count}");
-                        foreach (var item in somProcResult.LwData)
-                        {
-                            AddLog($"somProcResult:LwData.Item=AgreementNumber={item.Meter_serial}");
-                            AddLog($"somProcResult:LwData.Item=MemNumber={item.Customer_id}");
-                            AddLog($"somProcResult:LwData.Item=MemName={item.MemName}");
-                            AddLog($"somProcResult:LwData.Item=Auth_supply_addr={item.Auth_supply_addr}");
-                        }
-                    }
-                    // ToListDtoViewModel gives the shared list shape; the count log that follows
-                    // needs ItemList to be non-null.
-                    resultData = somProcResult.ToListDtoViewModel();
-                    AddLog($"somProcResult:resultData Count={resultData.ItemList.Count}");
-
-                            break;
-                        }
-
-                        case QueryFilterBySuyonggaLinkDtoViewModel:
-                            var queryFilterBy2 = queryParam.QueryFilterVM.QueryFilterItems.SingleOrDefault(i => i.QueryFilterGroup == QueryFilterGroupType.계량기수용가연결관리_수용가연결);
-                            if (queryFilterBy2 == null)
-                                throw new ArgumentNullException($"계량기수용가연결관리_수용가목록 필터 NULL");
-
-                            var filterBy2 = (queryFilterBy2 as QueryFilterBySuyonggaLinkDtoViewModel).ToFilterSuyonggaLinkSearchDtoType();
-                            var param = new PellaRen.SuyonggaLinkListRequestDTO()
-                            {
-                                FromDateTime = filterBy2.FromDateTime,
-                                ToDateTime = filterBy2.ToDateTime,
-                                SectionLocGovType = filterBy2.SectionLocGovType,
-                                UpLocGovCode = filterBy2.UpLocGovCode,
-                                LocGovCodeList = filterBy2.LocGovCodeList,
-                                SuyonggaLinkSearchType = filterBy2.SuyonggaLinkSearchType,
-                                SuyonggaLinkSearchValue = filterBy2.SuyonggaLinkSearchValue,
-                            };
-
-                            var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_SUYONGGA_LINK_LIST, LanvoRix.DtoDataType.JSON, param);
-
-                            LanvoRix.RunResult? queryResult = runResult;
-                            var resultData2 = dtoDataObject as DorleZo.PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>;
-
-                            // On failure this branch logs errorLog and may show it, but resultData
-                            // stays null. The caller then gets the NullReferenceException message
-                            // from the check below, not errorLog or the server's reason.
-                            if (queryResult != null && queryResult.IsSuccess == true)
-                            {
-                                if (resultData2 == null)
-                                    throw new ArgumentNullException($"resultData is NULL");
-
-                                // The paged cloud result is converted to the same list DTO that
-                                // the Open API branches produce. That way every case returns one
-                                // shape.
-                                resultData = resultData2.ToListDtoViewModel();
-                            }
-                            else
-                            {
-                                errorLog = $"[계량기 자산관리 수용가 연결정보 조회 {FensaTia.Localization.Res.common_Fail}]\r\n-" + queryResult.Reason;
-                                LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
-
-                                if (showMessagePopup)
-                                    BeginInvoke(() => { DialogManager.DisplayMessage(Overlay, errorLog); });
-                            }
-                            break;
-
-                        // C# rejects a type case that an earlier case already covers, so this case
-                        // must stay after the more specific ones if they derive from it. Otherwise
-                        // the general case would catch them first.
-                        case QueryFilterBaseDtoViewModel:
-                        {
-
-                            #region OpenAPI JSON결과 JSON결과 패킹
-                            // Unlike the first case, this one looks up no filter item and queries
-                            // with QueryApiType.HdQuery.
-                            var hdGetReceiveApiCallResult = await MeterAssetManagementSuyonggaLinkApi.DataQueryHdApiInterface(queryParam.QueryFilterVM.QueryFilterItems, QueryApiType.HdQuery);
- 
-                            if (!hdGetReceiveApiCallResult.IsSuccess)
-                                throw new Exception(hdGetReceiveApiCallResult.Message);
-
-                            string? hdGetReceiveApiCallResultData = hdGetReceiveApiCallResult?.DataObject?.ToString();
-                            if (hdGetReceiveApiCallResultData == null) 
-                                throw new Exception("API Data Null");
-
-                            // This branch pairs the Hd response type with the Hd parser; mixing
-                            // them with the Lw pair would decode with the wrong layout.
-                            string? hdGetReceiveApiCallResultDataEncode = new OpenApiInterface().Decode(OpenApiType.SuyonggaLinkHdResponse, Convert.FromBase64String(hdGetReceiveApiCallResultData));
-                            #endregion
-                            var somProcResult = MelvaNexSomProcExtensions.ParseSuyonggaLinkHdResponseJsonString(hdGetReceiveApiCallResultDataEncode);
-                            AddLog($"somProcResult:LwQueryResultCode={somProcResult.LwQueryResultCode}");
-                            AddLog($"somProcResult:LwQueryResultMsg={somProcResult.LwQueryResultMsg}");
-                            AddLog($"somProcResult:LwData={somProcResult.LwData}");
-                            if (somProcResult.LwData != null)
-                            {
-                                AddLog($"somProcResult:LwData.Count={somProcResult.LwData.Count}");
-                                foreach (var item in somProcResult.LwData)
-                                {
-                                    AddLog($"somProcResult:LwData.Item=AgreementNumber={item.AgreementNumber}");
-                                    AddLog($"somProcResult:LwData.Item=MemNumber={item.MemNumber}");
-                                    AddLog($"somProcResult:LwData.Item=MemName={item.MemName}");
-                                }
-                            }
-                        resultData = somProcResult.ToListDtoViewModel();
-                        AddLog($"somProcResult:resultData Count={resultData.ItemList.Count}"); 
-
-
- 
-                            break;
-                        }
-                    }
-
-
-
-
-
-                    // This is reached with null when queryMode matched no case or the cloud query
-                    // in the second case failed. Both turn into a failed DataQueryResult through
-                    // the catch.
-                    if (resultData == null)
-                        throw new NullReferenceException(nameof(resultData));
-
-                    // Success on every path is reported as a fresh RunResult(true); the server's
-                    // own RunResult from the cloud branch is not passed through.
-                    return new DataQueryResult<SuyonggaLinkListDtoViewModel>(new RunResult(true), resultData, errorLog); 
-                }
-                catch (Exception ex)
-                {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, LogSrcType.PC);
-                    return new DataQueryResult<SuyonggaLinkListDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
-                }
-            });
-        }
 
         public Task<DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>>> DataQueryMeterAssetManagementGetSuyonggaLinkHistoryList(PaginationQueryItemViewModel<SuyonggaLinkHistoryQueryParameterDtoViewModel> pageQueryParam, bool showMessagePopup = false)
         {
@@ -365,7 +185,7 @@ namespace NorveVio
                         PageIndex = pageQueryParam.TargetPageIndex,
                     };
 
-                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_HIS_SUYONGGA_LINK_LIST, LanvoRix.DtoDataType.JSON, param);
+                    var (runResult, _, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_GET_HIS_SUYONGGA_LINK_LIST, LanvoRix.DtoDataType.JSON, param);
 
                     LanvoRix.RunResult? queryResult = runResult;
                     var resultData = dtoDataObject as DorleZo.PaginationQueryResultItemViewModel<SuyonggaLinkDtoViewModel>;
@@ -421,7 +241,7 @@ namespace NorveVio
                         Data = dtoData,
                     };
 
-                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_LINK, LanvoRix.DtoDataType.JSON, param);
+                    var (runResult, _, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_LINK, LanvoRix.DtoDataType.JSON, param);
 
                     LanvoRix.RunResult? queryResult = runResult;
                     var resultData = dtoDataObject as EldaVio.SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>;
@@ -480,7 +300,7 @@ namespace NorveVio
                         Data = dtoData,
                     };
 
-                    var (runResult, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_DE_LINK, LanvoRix.DtoDataType.JSON, param);
+                    var (runResult, _, dtoDataObject) = await App.Current.CommunicationService.SendMessage(LanvoRix.DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_SUYONGGA_DE_LINK, LanvoRix.DtoDataType.JSON, param);
 
                     LanvoRix.RunResult? queryResult = runResult;
                     var resultData = dtoDataObject as EldaVio.SetResponseSingleBaseDto<SuyonggaLinkDtoViewModel>;

@@ -4,6 +4,7 @@ using EldaVio;
 using PellaRen;
 using DorleZo;
 using System.Linq;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {
@@ -15,8 +16,8 @@ namespace NorveVio
         /// <param name="pageQueryParam"></param>
         /// <param name="showMessagePopup"></param>
         public async Task<DataQueryResult<PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>>> DataQueryMeterHistoryByTaxMonthUsageLink(
-            PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryQueryParameterDtoViewModel>? pageQueryParam,
-            bool showMessagePopup)
+            PaginationQueryItemViewModel<TaxMonthUsageLinkHistoryQueryParameterDtoViewModel>? pageQueryParam,
+            bool showMessagePopup = false)
         {
             // Logs the calling thread id and whether it is a background thread, so a trace can
             // show which thread the query ran on before the await.
@@ -120,10 +121,10 @@ namespace NorveVio
         /// <param name="showMessagePopup"></param>
         /// <returns></returns>
         public async Task<DataQueryResult<SetResponseBaseDTO<int>>> DataQueryMeterUnitWorkResultExportData(
-            int userSequenceId,
             IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggalist,
             MeterModNotiType notitype,
-            bool showMessagePopup)
+            int userSequenceId,
+            bool showMessagePopup = false)
         {
             LogUtil.AddLog($"DataQueryMeterUnitWorkResultExportData: userSequenceId={userSequenceId} " +
                 $"(ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");

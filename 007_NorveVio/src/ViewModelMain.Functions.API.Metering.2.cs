@@ -96,7 +96,7 @@ namespace NorveVio
                         // the server's Reason. The same text is logged, shown and returned as the
                         // result's error text.
                         errorLog           = $"{Res.common_MeterHistoryByDay} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                         if (showMessagePopup)
                         {
                             // BeginInvoke posts the dialog to the UI thread without waiting. The
@@ -114,7 +114,7 @@ namespace NorveVio
                 {
                     // The full stack trace goes only to the log. The returned RunResult carries
                     // just the exception type and message.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}")
                                                                                                                   , null
                                                                                                                   , ex.Message ?? ""
@@ -190,7 +190,7 @@ namespace NorveVio
                     else
                     {
                         errorLog           = $"{Res.common_MeterHistoryByDay} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                         if (showMessagePopup)
                         {
                             // The dialog is posted to the UI thread and is not awaited.
@@ -204,7 +204,7 @@ namespace NorveVio
                 {
                     // The stack trace is kept in the log only. The caller receives the exception
                     // type and message.
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}")
                                                                                                                   , null
                                                                                                                   , ex.Message ?? ""
@@ -279,7 +279,7 @@ namespace NorveVio
                     else
                     {
                         errorLog           = $"{Res.common_MeterHistoryByDay} {Res.common_Fail}\r\n- {queryResult.Reason}";
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                         if (showMessagePopup)
                         {
                             // The dialog is posted without waiting, so the result may reach the
@@ -292,7 +292,7 @@ namespace NorveVio
                 }
                 catch (Exception ex)
                 {
-                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                    LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                     return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}")
                                                                                                                   , null
                                                                                                                   , ex.Message ?? ""

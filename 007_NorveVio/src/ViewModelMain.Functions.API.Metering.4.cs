@@ -142,7 +142,7 @@ namespace NorveVio
                             // on a thread-pool thread, and the dialog must be shown on the UI
                             // thread. The call is fire-and-forget, so the result is returned
                             // before the message appears.
-                            base.BeginInvoke(new Action(() =>
+                            base.BeginInvoke(new System.Action(() =>
                                 DialogManager.DisplayMessage(base.Overlay, errorLog)
                             ));
                         }
@@ -233,7 +233,7 @@ namespace NorveVio
                         LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
                         if (showMessagePopup)
                         {
-                            base.BeginInvoke(new Action(() =>
+                            base.BeginInvoke(new System.Action(() =>
                                 DialogManager.DisplayMessage(base.Overlay, errorLog)
                             ));
                         }
@@ -300,7 +300,7 @@ namespace NorveVio
                         LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
                         if (showMessagePopup)
                         {
-                            base.BeginInvoke(new Action(() =>
+                            base.BeginInvoke(new System.Action(() =>
                                 DialogManager.DisplayMessage(base.Overlay, errorLog)
                             ));
                         }

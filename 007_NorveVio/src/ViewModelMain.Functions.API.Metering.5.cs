@@ -7,6 +7,7 @@ using EldaVio;
 using PellaRen;
 using MelvaNex;
 using ObvoTo;
+using UpgResId = NorveVio.Localization.Res;
 using DorleZo;
 using AlraVio;
 using System.Threading;

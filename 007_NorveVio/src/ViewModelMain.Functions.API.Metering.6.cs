@@ -23,6 +23,7 @@ using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
 using PellaRen;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {
@@ -76,9 +77,6 @@ namespace NorveVio
                         EditModeType.DELETE => SetType.DELETE,
                         _ => throw new Exception($"편집모드 오류{targetItem.EditMode}"),
                     };
-
-
-                    var httpDtoId = new HttpDtoId((int)targetItem.OnsiteGumchimId);
 
 
                     // The view model is converted to the transport DTO here. ContainsData is sent
@@ -188,51 +186,30 @@ namespace NorveVio
 
 
 
-                    var setRequestInfo = new Sydanix.Smart.T5W30.PortalServer.GrpcDto.SmartMetering.MeteringResultItemRemoveSetRequest()
-                    {
-                        SetType = (Sydanix.Smart.T5W30.PortalServer.GrpcDto.Common.Models.SetType)setType,
-                    };
-
+                    // The server takes one reading per request (DirectMeterGumchimDataSetRequestDTO
+                    // carries a single OnsiteGumchim), so each item is sent on its own with the
+                    // given SetType. The first failure stops the batch; its result is returned.
+                    DataQueryDtoResult dataResult = null;
                     foreach (var item in meteringResultItemList)
                     {
-
-                        // Each item needs a reading date and a SuyNo. One bad item fails the whole
-                        // batch before anything is sent.
+                        // One bad item fails the whole batch before anything further is sent.
                         ArgumentNullException.ThrowIfNull(item, nameof(item));
-                        ArgumentNullException.ThrowIfNull(item.GumchimDt, nameof(item.GumchimDt));
-                        if (item.SuyNo == null)
-                            throw new Exception($"{nameof(item.SuyNo)}=NULL");
 
-
-                        // Each source item becomes its own removal entry carrying a single result
-                        // id. Two items with the same SuyNo and date produce two entries, not one
-                        // merged entry.
-                        var requestItem = new MeteringResultItemRemoveItem()
+                        var requestObj = new DirectMeterGumchimDataSetRequestDTO()
                         {
-                            GumchimDt = TypeConverterHelper.ConvertToTimestamp(item.GumchimDt.Value),
-                            MeteringResultItemIdList = { },
-                            SuyNo = item.SuyNo,
+                            SetType = setType,
+                            ContainsData = containsData,
+                            Data = DtoExtensions.ToDtoType(item),
                         };
 
-                        // The id list starts empty in the initializer and gets exactly one id per
-                        // item.
-                        requestItem.MeteringResultItemIdList.Add(item.MeteringResultItemid);
+                        dataResult = await App.Current.CommunicationService.SendMessage<DirectMeterGumchimDataSetRequestDTO>(
+                            DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_DIRECT_METER_GUMCHIM_DATA,
+                            DtoDataType.JSON,
+                            requestObj);
 
-
-                        setRequestInfo.SetItemList.Add(requestItem);
+                        if (dataResult.QueryResult == null || !dataResult.QueryResult.IsSuccess)
+                            break;
                     }
-
-
-
-                    // All items go in one request object under id 0. CreateRepeatedDtoList wraps
-                    // that single request for SendMessages.
-                    var dtoId = new HttpDtoId(0);
-
-                    var requestObjectList = dtoId.CreateRepeatedDtoList(setRequestInfo);
-                    var dataResult = await App.Current.CommunicationService.SendMessages<MeteringResultItemRemoveSetRequest>(
-                        DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_SET_DIRECT_METER_GUMCHIM_DATA,
-                        DtoDataType.JSON,
-                        requestObjectList);
 
 
                     RunResult queryResult = dataResult.QueryResult;

@@ -8,6 +8,7 @@ using FensaTia.Localization;
 using EldaVio;
 using PellaRen;
 using DorleZo;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio;
 
@@ -380,91 +381,6 @@ public sealed partial class ViewModelMain : WindowViewModel
 		});
 	}
 
-	/// <summary>
-	/// 계기관리 - 과세월사용량 연계 청구 조회 API
-	/// </summary>
-	/// <param name="pageQueryParam">검색조건</param>
-	/// <param name="showMessagePopup">에러 팝업 표시여부</param>
-	/// <returns></returns>
-	/// <exception cref="Exception"></exception>
-	public Task<DataQueryResult<PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>>> DataQueryMeterHistoryByTaxMonthUsageLink(PaginationQueryItemViewModel<TaxMonthUsageLinkHistoryQueryParameterDtoViewModel> pageQueryParam, bool showMessagePopup = false)
-	{
-		return Task.Run(async () =>
-		{
-			LogUtil.AddLog($"DataQueryMeterHistoryByTaxMonthUsageLink: queryParams={pageQueryParam} (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-			string? errorLog = null;
-			try
-			{
-				if (pageQueryParam?.Payload == null)
-				{
-					throw new NullReferenceException($"{nameof(pageQueryParam)}");
-				}
+	// DataQueryMeterHistoryByTaxMonthUsageLink(): the copy built is in ViewModelMain.Functions.API.Metering.10.cs
 
-				// The execution month comes from the TaxMonth filter group. Without one, the query
-				// is rejected before sending.
-				var dt = pageQueryParam.Payload.QueryFilterVM.QueryFilterItems.ReturnQueryFilterViewModelItemByItemQueryFilterGroup(QueryFilterGroupType.DATETIME_BEGIN_END_WITH_DIVISION_AND_METERMAN);
-				if(dt == null)
-				{
-					throw new ArgumentNullException("dt is NULL");
-				}
-
-				var executionMonth = dt.ComboItemValue;
-				// A missing range tuple sends both bounds as null. Otherwise Item1 is the lower
-				// bound and Item2 the upper bound, e.g. (10, 50) gives From=10, To=50.
-				var simpleUseAmountFromRange = pageQueryParam.Payload.SimpleUseAmountRange.HasValue ? pageQueryParam.Payload.SimpleUseAmountRange.Value.Item1 : new double?();
-				var simpleUseAmountToRange = pageQueryParam.Payload.SimpleUseAmountRange.HasValue ? pageQueryParam.Payload.SimpleUseAmountRange.Value.Item2 : new double?();
-
-				// The customer filter comes from the same TaxMonth filter item that supplied the
-				// month.
-				var suyongt = dt.ToFilterSuyonggaDtoType();
-
-				var param1 = new TaxMonthUsageLinkHistoryRequestDTO()
-				{
-					ExecutionMonth = executionMonth,
-					FilterSuyonggaInfo = suyongt,
-					SimpleUseAmountRange = new FromToSimpleNumber{
-						From = simpleUseAmountFromRange,
-						To = simpleUseAmountToRange,
-					},
-					ReadMeterValueTypeList = pageQueryParam.Payload.ReadMeterValueType,
-					ReliabilityCountConfirmStepResultCode = pageQueryParam.Payload.ReliabilityCountConfirmStepResultCode,
-					ReliabilityResolveMethodResultCode = pageQueryParam.Payload.ReliabilityResolveMethodResultCode,
-					ConfirmStepResultCode = pageQueryParam.Payload.ConfirmStepResultCode,
-					ConfirmMethodResultCode = pageQueryParam.Payload.ConfirmMethodResultCode,
-					SendToInvoiceMethodResultCode = pageQueryParam.Payload.SendToInvoiceMethodResultCode,
-					SendToBillResponseCode = pageQueryParam.Payload.SendToBillResponseCode,
-					PageRowCount = pageQueryParam.ItemsPerPageCount,
-					PageIndex = pageQueryParam.TargetPageIndex
-				};
-				var result = await App.Current.CommunicationService.SendMessage<TaxMonthUsageLinkHistoryRequestDTO>(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_GUMCHIM_USAGE_DATA, DtoDataType.JSON, param1);
-				var runResult = result.QueryResult;
-				var resultData = result.DtoDataObject as PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>;
-				if (runResult != null && runResult.IsSuccess)
-				{
-					if (resultData == null)
-					{
-						throw new ArgumentNullException($"resultData is NULL");
-					}
-				}
-				else
-				{
-					errorLog = $"{Res.label_TaxMonthUsageLinkHistoryBySearchRequestCondition} {Res.common_Fail}\r\n- {runResult.Reason}";
-					LogUtil.AddLog(errorLog, LogType.ERROR);
-					if (showMessagePopup)
-					{
-						BeginInvoke(() =>
-						{
-							DialogManager.DisplayMessage(this.Overlay, errorLog);
-						});
-					}
-				}
-				return new DataQueryResult<PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>>(runResult, resultData, errorLog);
-			}
-			catch (Exception ex)
-			{
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
-				return new DataQueryResult<PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
-			}
-		});
-	}
 }

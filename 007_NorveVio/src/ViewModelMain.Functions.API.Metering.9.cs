@@ -7,6 +7,7 @@ using MelvaNex;
 using PellaRen;
 using DorleZo;
 using SciChart.Charting.Model.DataSeries;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio;
 
@@ -159,109 +160,8 @@ public sealed partial class ViewModelMain : WindowViewModel
 
 	#region 검침관리/월간 과소량 사용 분석
 
-	/// <summary>
-	/// 월간 과소량 사용 분석
-	/// </summary>
-	/// <param name="pageQueryParam"></param>
-	/// <param name="showMessagePopup"></param>
-	/// <returns></returns>
-	public async Task<DataQueryResult<PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>>> DataQueryMeterHistoryByTaxMonthUsageLinkHistory(
-		PaginationQueryItemViewModel<TaxMonthUsageLinkHistoryQueryParameterDtoViewModel>? pageQueryParam,
-		bool showMessagePopup)
-	{
-		try
-		{
-			LogUtil.AddLog($"DataQueryMeterHistoryByTaxMonthUsageLinkHistory: queryParams={pageQueryParam}");
+	// DataQueryMeterHistoryByTaxMonthUsageLinkHistory(): a repeat of the monthly-billing link history query (same action,
+	// parameter and result); the copy built is DataQueryMeterHistoryByTaxMonthUsageLink in ViewModelMain.Functions.API.Metering.10.cs
 
-			string? errorLog = null;
-
-			//===
-			if (pageQueryParam == null)
-			{
-				throw new NullReferenceException("pageQueryParam");
-			}
-
-			// Payload holds the filter and toggle view models, while the outer item holds the
-			// paging values used below.
-			var pageParam = pageQueryParam.Payload;
-
-			//메인공통필터의 납기년월을 선택함
-			var selectQueryFilterByYearMonth = pageParam.QueryFilterVM.QueryFilterItems.Where(i => i.QueryFilterGroup == QueryFilterGroupType.YEAR_MONTH);
-			// Unlike the cost analysis query, StartDate is sent as is, without being moved to the
-			// first day of the month.
-			var resultSearchDate = selectQueryFilterByYearMonth!.First().StartDate; //순서가 첫 번째인 List
-
-
-			//과금정보
-			var searchCycleDate = TaxMonthUsageLinkHistoryQueryParameterDtoViewModel.GetSearchCycleType(pageParam);
-			var taxSendStatusFilter = TaxMonthUsageLinkHistoryQueryParameterDtoViewModel.GetTaxSendStatusFilter(pageParam);
-			var unableTaxSendStatusFilter = TaxMonthUsageLinkHistoryQueryParameterDtoViewModel.GetUnableTaxSendStatusFilter(pageParam);
-			var examMonthFilter = TaxMonthUsageLinkHistoryQueryParameterDtoViewModel.GetExamMonthFilter(pageParam);
-			var chargingResult = TaxMonthUsageLinkHistoryQueryParameterDtoViewModel.GetChargingResult(pageParam);
-
-
-			//전송객체
-			var requestParam = new TaxMonthUsageLinkHistoryRequestDTO()
-			{
-				TargetFilterType = pageParam.TargetFilter,
-				TargetIdList = pageParam.TargetIdList.ToList(),
-
-				Filter = new TaxMonthUsageLinkHistoryFilterVO
-				{
-					//납기일
-					GumchimIl = resultSearchDate,
-
-					ChargingResult = chargingResult,
-					SearchCycleType = searchCycleDate,
-					TaxSendStatusList = taxSendStatusFilter,
-					UnableTaxSendStatusList = unableTaxSendStatusFilter,
-					ExamMonthFilter = examMonthFilter,
-				},
-				PageRowCount = pageQueryParam.ItemsPerPageCount,
-				PageIndex = pageQueryParam.TargetPageIndex,
-			};
-
-			// This request uses the SendMessage overload without an explicit DtoDataType.
-			DataQueryDtoResult requestResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_GUMCHIM_MANAGEMENT_GET_MONTH_CHARGE_GUMCHIM_USAGE_DATA, requestParam);
-
-			var queryResult = requestResult.QueryResult;
-			var resultData = requestResult.DtoDataObject as PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>;
-
-			if (queryResult != null && queryResult.IsSuccess)
-			{
-				if (resultData == null)
-				{
-					throw new ArgumentNullException($"resultData is NULL");
-				}
-			}
-			else
-			{
-				errorLog = $"{Res.common_MonthlyOverUnderUsageAnalysis} {Res.common_Fail}\r\n- {queryResult.Reason}";
-				// Logged with the default log type, whereas the cost analysis query logs its
-				// failure as Error.
-				LogUtil.AddLog(errorLog);
-
-				//=== ②UI(main-thread)에서 팝업 표시
-				if (showMessagePopup)
-				{
-					BeginInvoke(() => DialogManager.DisplayMessage(Overlay, errorLog));
-				}
-			}
-
-			var output = new DataQueryResult<PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>>(
-				queryResult!, resultData!, errorLog);
-
-			return output;
-		}
-		catch (Exception ex)
-		{
-			// The full exception, with its stack trace, goes to the log. The returned message
-			// holds only the type and message.
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
-
-			return new DataQueryResult<PaginationQueryResultItemViewModel<TaxMonthUsageLinkHistoryItemDtoViewModel>>(
-				new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message ?? "");
-		}
-	}
 	#endregion
 }

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Res = FensaTia.Localization.Res;
 
 
 namespace NorveVio

@@ -16,6 +16,7 @@ using System.Security;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
+using Path = System.IO.Path;
 
 namespace NorveVio
 {
@@ -151,7 +152,7 @@ namespace NorveVio
                     // folder.
                     string customerLogoFileFullPath = Path.Combine(customerAssetFolderPath, "LogoCustomer.png");
 
-                    UtilUI.BitmapSourceSaveToFile(model.CustomerLogoImageSource, customerLogoFileFullPath, UtilUI.ImgType.Png);
+                    UtilUI.BitmapSourceSaveToFile(model.CustomerLogoImageSource, customerLogoFileFullPath, UtilUI.ImgType.PNG);
                 }
             }
 

@@ -26,6 +26,8 @@ using Google.Protobuf.Collections;
 using AutoUpdater = AutoUpdaterDotNET.AutoUpdater;
 using Point = System.Windows.Point;
 using System.Threading;
+using Path = System.IO.Path;
+using Action = System.Action;
 
 
 namespace NorveVio

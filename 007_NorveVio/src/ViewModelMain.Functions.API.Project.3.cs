@@ -1,4 +1,6 @@
 using System.Diagnostics;
+using Res = FensaTia.Localization.Res;
+using PellaRen;
 
 namespace NorveVio;
 

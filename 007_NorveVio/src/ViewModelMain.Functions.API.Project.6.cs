@@ -38,11 +38,12 @@ namespace NorveVio
         /// </summary>
         /// <param name="projectId"></param>
         /// <param name="projectCompanyMapId"></param>
+        /// <param name="isFilterByCompanyId">true: 해당 사업 담당 업체(projectCompanyMapId)의 항목만 / false: 전체</param>
         /// <param name="showMessagePopup">true: 에러 팝업 OPEN / false: 에러팝업 미노출</param>
         /// <returns></returns>
         public async Task<DataQueryResult<ProjectContentDtoViewModel>> FundamentalDataQueryProjectContent(
-            int? projectId, long? projectCompanyMapId,
-            bool showMessagePopup = true, bool isFilterByCompanyId = false)
+            int projectId, int projectCompanyMapId = 0,
+            bool isFilterByCompanyId = false, bool showMessagePopup = false)
         {
             // Every failure inside this method, including the null-data check below, is caught at
             // the end and returned as a failed DataQueryResult, so callers never see an exception
@@ -73,9 +74,8 @@ namespace NorveVio
                     if (isFilterByCompanyId)
                     {
                         // Entries are kept only when ProjectCompanyMapId equals the argument
-                        // exactly, so a null projectCompanyMapId keeps only entries whose map id
-                        // is also null, and an id with no match leaves an empty list rather than
-                        // the unfiltered one.
+                        // exactly, so an id with no match leaves an empty list rather than the
+                        // unfiltered one.
                         var filteredProjectCompanyInfos = resultData.ProjectCompayInfoList
                             .Where(i => i.ProjectCompanyMapId == projectCompanyMapId)
                             .ToList();

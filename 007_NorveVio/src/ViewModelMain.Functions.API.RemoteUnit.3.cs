@@ -71,7 +71,7 @@ namespace NorveVio
                         // BeginInvoke queues the popup and does not wait for it. The result is
                         // returned before the user sees the message.
                         if (showMessagePopup)
-                            BeginInvoke(new Action(() =>
+                            BeginInvoke(new System.Action(() =>
                             {
                                 DialogManager.DisplayMessage(Overlay, errorLog);
                             }));
@@ -133,7 +133,7 @@ namespace NorveVio
                         errorLog = $"단말기자산관리/관리필요 단말기현황/설치취소(회수) 단말관리 {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
-                            BeginInvoke(new Action(() =>
+                            BeginInvoke(new System.Action(() =>
                             {
                                 DialogManager.DisplayMessage(Overlay, errorLog);
                             }));
@@ -189,7 +189,7 @@ namespace NorveVio
                         errorLog = $"단말기자산관리/관리필요 단말기현황/설치취소(회수) 단말관리 {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
-                            BeginInvoke(new Action(() =>
+                            BeginInvoke(new System.Action(() =>
                             {
                                 DialogManager.DisplayMessage(Overlay, errorLog);
                             }));
@@ -245,7 +245,7 @@ namespace NorveVio
                         errorLog = $"폐기처리-해지신청 취소 {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
-                            BeginInvoke(new Action(() =>
+                            BeginInvoke(new System.Action(() =>
                             {
                                 DialogManager.DisplayMessage(Overlay, errorLog);
                             }));
@@ -299,7 +299,7 @@ namespace NorveVio
                         errorLog = $"단말기자산관리/관리필요 단말기현황/설치취소(회수) 단말관리 {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
-                            BeginInvoke(new Action(() =>
+                            BeginInvoke(new System.Action(() =>
                             {
                                 DialogManager.DisplayMessage(Overlay, errorLog);
                             }));

@@ -53,7 +53,7 @@ namespace NorveVio {
                     // CancellationToken.None means the caller cannot cancel this request once
                     // started.
                     var data = await App.Current.CommunicationService.SendMessage(
-                        ActionTypes.RmuQueryListExportCancelDataSet, DataTypes.DataQuery,
+                        DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GETRM_UNIT_CANCEL_EXPORT_INFO_LIST, DtoDataType.JSON,
                         sendingParam, CancellationToken.None, false, false);
 
                     var runResult = data.QueryResult;
@@ -117,7 +117,7 @@ namespace NorveVio {
                     };
 
                     var data = await App.Current.CommunicationService.SendMessage(
-                        ActionTypes.RmuQueryListExportCancelDataIsRegisterSet, DataTypes.DataQuery,
+                        DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GETRM_UNIT_CANCEL_EXPORT_ROW_INFO_LIST, DtoDataType.JSON,
                         sendingParam, CancellationToken.None, false, false);
 
                     var runResult = data.QueryResult;
@@ -167,7 +167,7 @@ namespace NorveVio {
                     var sendingParam = requst;
 
                     var data = await App.Current.CommunicationService.SendMessage(
-                        ActionTypes.RmuQueryListExportCancelDataExport, DataTypes.DataQuery,
+                        DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_UPLOAD_FILE_RM_UNIT_CANCEL, DtoDataType.JSON,
                         sendingParam, CancellationToken.None, false, false);
 
                     var runResult = data.QueryResult;
@@ -218,7 +218,7 @@ namespace NorveVio {
 					};
 
                     var data = await App.Current.CommunicationService.SendMessage(
-                        ActionTypes.RegistInfoCancelDataSet, DataTypes.DataQuery,
+                        DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_CANCEL, DtoDataType.JSON,
                         sendingParam, CancellationToken.None, false, false);
 
                     var runResult = data.QueryResult;
@@ -277,7 +277,7 @@ namespace NorveVio {
 					}
 
 					var data = await App.Current.CommunicationService.SendMessage(
-                        ActionTypes.RmuReceiveUploadDataSet, DataTypes.DataQuery,
+                        DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_CONTRACT_INFO, DtoDataType.JSON,
                         sendingParam, CancellationToken.None, false, false);
 
                     var runResult = data.QueryResult;
@@ -327,7 +327,7 @@ namespace NorveVio {
 					};
 
 					var data = await App.Current.CommunicationService.SendMessage(
-						ActionTypes.RmUploadInfoListRowGet, DataTypes.DataQuery,
+						DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_UPLOAD_ROW_INFO, DtoDataType.JSON,
 						sendingParam, CancellationToken.None, false, false);
 
 					var runResult = data.QueryResult;

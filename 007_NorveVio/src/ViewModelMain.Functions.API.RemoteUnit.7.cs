@@ -39,7 +39,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 }
                 else
                 {
-                    errorLog = $"단말기 업로드 검증결과 조회 {Res.common_Fail}{ConstantsCommon.LogSeperateLine}- {result.Reason}";
+                    errorLog = $"단말기 업로드 검증결과 조회 {Res.common_Fail}\r\n- {result.Reason}";
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
@@ -59,11 +59,11 @@ public sealed partial class ViewModelMain : WindowViewModel
                 errorLog = ex.Message;
 
 #if DEBUG
-                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 #else
-                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.ERROR);
+                            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", LogType.ERROR);
 #endif
-                return new DataQueryResult<RemoteUnitUploadInfoDtoViewModel>(new RunResult(false, $"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}"), null, ex.Message);
+                return new DataQueryResult<RemoteUnitUploadInfoDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }
         });
     }

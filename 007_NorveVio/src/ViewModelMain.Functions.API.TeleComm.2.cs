@@ -29,7 +29,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($" 통신현황 기간별분석 - 통신타입별 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.PC);
+                    LogUtil.AddLog($" 통신현황 기간별분석 - 통신타입별 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", logSrcType: LogSrcType.PC);
                     string? errorLog = null;
                     // Call DtoService for :: ExtractResult (SUCC/FAIL)
                     var param2 = new CommunicationStatusAnalysisTrendByIspCommTypeRequestDTO
@@ -106,7 +106,7 @@ namespace NorveVio
                         // The popup is optional and is posted without waiting for it. The result
                         // is returned to the caller whether or not the dialog has been shown.
                         if (showMessagePopup)
-                            base.BeginInvoke(new Action(() =>
+                            base.BeginInvoke(new System.Action(() =>
                             {
                                 // The lambda captures errorLog, which is already set at this point
                                 // and is not assigned again before the return.
@@ -148,7 +148,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($" 통신현황 기간별분석 - 단말기업체별 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.PC);
+                    LogUtil.AddLog($" 통신현황 기간별분석 - 단말기업체별 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", logSrcType: LogSrcType.PC);
                     string? errorLog = null;
                     // Call DtoService for :: ExtractResult (SUCC/FAIL)
                     var param2 = new CommunicationStatusAnalysisTrendByCompanyRequestDTO
@@ -212,7 +212,7 @@ namespace NorveVio
                         LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         if (showMessagePopup)
-                            base.BeginInvoke(new Action(() =>
+                            base.BeginInvoke(new System.Action(() =>
                             {
                                 DialogManager.DisplayMessage(base.Overlay, errorLog);
                             }));
@@ -247,7 +247,7 @@ namespace NorveVio
                 {
                     // The log text is the same as the maker query's, so the method name is not
                     // visible in the log from this text alone.
-                    LogUtil.AddLog($" 통신현황 기간별분석 - 단말기업체별 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.PC);
+                    LogUtil.AddLog($" 통신현황 기간별분석 - 단말기업체별 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", logSrcType: LogSrcType.PC);
                     string? errorLog = null;
                     // Call DtoService for :: ExtractResult (SUCC/FAIL)
                     var param2 = new CommunicationStatusAnalysisTrendByProjectCompanyRequestDTO
@@ -278,7 +278,7 @@ namespace NorveVio
                         LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         if (showMessagePopup)
-                            base.BeginInvoke(new Action(() =>
+                            base.BeginInvoke(new System.Action(() =>
                             {
                                 DialogManager.DisplayMessage(base.Overlay, errorLog);
                             }));
@@ -311,7 +311,7 @@ namespace NorveVio
             {
                 try
                 {
-                    LogUtil.AddLog($" 통신현황 기간별분석 - 표보기 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.PC);
+                    LogUtil.AddLog($" 통신현황 기간별분석 - 표보기 / (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", logSrcType: LogSrcType.PC);
                     string? errorLog = null;
 
                     // Call DtoService for :: ExtractResult (SUCC/FAIL)
@@ -354,7 +354,7 @@ namespace NorveVio
                         LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 
                         if (showMessagePopup)
-                            base.BeginInvoke(new Action(() =>
+                            base.BeginInvoke(new System.Action(() =>
                             {
                                 DialogManager.DisplayMessage(base.Overlay, errorLog);
                             }));
@@ -388,7 +388,7 @@ namespace NorveVio
                 {
                     // This log line is written before the null check, so a null parameter is still
                     // logged with an empty value.
-                    LogUtil.AddLog($"DataQueryAnalysisByCommunicationStatusSuyongga: queryParams={pageQueryParam} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogSrcType.PC);
+                    LogUtil.AddLog($"DataQueryAnalysisByCommunicationStatusSuyongga: queryParams={pageQueryParam} (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", logSrcType: LogSrcType.PC);
                     string? errorLog = null;
 
                     // A null parameter is thrown here and caught below, so the caller receives a
@@ -426,7 +426,7 @@ namespace NorveVio
                         // The popup is optional and is posted to the UI thread without waiting for
                         // it.
                         if (showMessagePopup)
-                            base.BeginInvoke(new Action(() =>
+                            base.BeginInvoke(new System.Action(() =>
                             {
                                 DialogManager.DisplayMessage(base.Overlay, errorLog);
                             }));

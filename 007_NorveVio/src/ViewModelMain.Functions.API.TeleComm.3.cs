@@ -1,5 +1,6 @@
 using MelvaNex;
 using PellaRen;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio;
 

@@ -47,7 +47,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 }
                 else
                 {
-                    errorLog = $"통신관리 종합정보 {Res.common_Fail}{ConstantsCommon.LogSeperateLine}- {result.Reason}";
+                    errorLog = $"통신관리 종합정보 {Res.common_Fail}\r\n- {result.Reason}";
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup == true)
@@ -66,11 +66,11 @@ public sealed partial class ViewModelMain : WindowViewModel
                 errorLog = ex.Message;
 
 #if DEBUG
-                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 #else
-                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.ERROR);
+                            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", LogType.ERROR);
 #endif
-                return new DataQueryResult<CommunicationManagementOverallDtoViewModel>(new RunResult(false, $"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}"), null, ex.Message);
+                return new DataQueryResult<CommunicationManagementOverallDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }
         });
     }
@@ -112,7 +112,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 }
                 else
                 {
-                    errorLog = $"통신관리/통신현황분석(일) {Res.common_Fail}{ConstantsCommon.LogSeperateLine}- {result.Reason}";
+                    errorLog = $"통신관리/통신현황분석(일) {Res.common_Fail}\r\n- {result.Reason}";
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
@@ -132,11 +132,11 @@ public sealed partial class ViewModelMain : WindowViewModel
                 errorLog = ex.Message;
 
 #if DEBUG
-                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 #else
-                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.ERROR);
+                            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", LogType.ERROR);
 #endif
-                return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}"), null, ex.Message);
+                return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }
         });
     }
@@ -178,7 +178,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 }
                 else
                 {
-                    errorLog = $"통신관리/통신현황분석(시) {Res.common_Fail}{ConstantsCommon.LogSeperateLine}- {result.Reason}";
+                    errorLog = $"통신관리/통신현황분석(시) {Res.common_Fail}\r\n- {result.Reason}";
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
 
@@ -198,11 +198,11 @@ public sealed partial class ViewModelMain : WindowViewModel
                 errorLog = ex.Message;
 
 #if DEBUG
-                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 #else
-                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.ERROR);
+                            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", LogType.ERROR);
 #endif
-                return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}"), null, ex.Message);
+                return new DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }
         });
     }
@@ -241,7 +241,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 }
                 else
                 {
-                    errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}{ConstantsCommon.LogSeperateLine}- {result.Reason}";
+                    errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}\r\n- {result.Reason}";
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup == true)
@@ -260,11 +260,11 @@ public sealed partial class ViewModelMain : WindowViewModel
                 errorLog = ex.Message;
 
 #if DEBUG
-                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 #else
-                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.ERROR);
+                            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", LogType.ERROR);
 #endif
-                return new DataQueryResult<CommunicationStatusAnalysisGridViewByDayDtoViewModel>(new RunResult(false, $"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}"), null, ex.Message);
+                return new DataQueryResult<CommunicationStatusAnalysisGridViewByDayDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }
         });
     }
@@ -303,7 +303,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 }
                 else
                 {
-                    errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}{ConstantsCommon.LogSeperateLine}- {result.Reason}";
+                    errorLog = $"{Res.common_ProjectInfoContents} {Res.common_Fail}\r\n- {result.Reason}";
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
                     if (showMessagePopup == true)
@@ -322,11 +322,11 @@ public sealed partial class ViewModelMain : WindowViewModel
                 errorLog = ex.Message;
 
 #if DEBUG
-                LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}{ConstantsCommon.LogSeperateLine}{ex.StackTrace}", LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 #else
-                            LogUtil.AddLog($"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}", LogType.ERROR);
+                            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}", LogType.ERROR);
 #endif
-                return new DataQueryResult<CommunicationStatusAnalysisGridViewByHourDtoViewModel>(new RunResult(false, $"{ex.GetType()}{ConstantsCommon.LogSeperateLine}{ex.Message}"), null, ex.Message);
+                return new DataQueryResult<CommunicationStatusAnalysisGridViewByHourDtoViewModel>(new RunResult(false, $"{ex.GetType()}\r\n{ex.Message}"), null, ex.Message);
             }
         });
     }
