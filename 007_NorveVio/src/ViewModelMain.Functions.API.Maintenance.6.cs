@@ -56,9 +56,9 @@ public sealed partial class ViewModelMain
                 var requestParam = new AbnormalThresSettingSetRequestDTO() { AllSuccess = allSuccess, ContainsData = containsData, DataList = dataList };
 
                 var apiResult = await App.Current.CommunicationService
-                    .SendMessage(dtoAction: DtoActionType.SMARTMETERING_MAINTENANCE_SET_ABNORMAL_THRES_SETTING
-                                , dtoType: DtoDataType.JSON
-                                , dto: requestParam);
+                    .SendMessage(apiType: DtoActionType.SMARTMETERING_MAINTENANCE_SET_ABNORMAL_THRES_SETTING
+                                , dataType: DtoDataType.JSON
+                                , dataContentObject: requestParam);
 
 
                 var r = apiResult.QueryResult;
@@ -123,9 +123,9 @@ public sealed partial class ViewModelMain
                 };
 
                 var apiResult = await App.Current.CommunicationService
-                    .SendMessage(dtoAction: DtoActionType.SMARTMETERING_MAINTENANCE_GET_RECORD_ABNORMAL_THRES_SETTING_LIST
-                                , dtoType: DtoDataType.JSON
-                                , dto: requestParam);
+                    .SendMessage(apiType: DtoActionType.SMARTMETERING_MAINTENANCE_GET_RECORD_ABNORMAL_THRES_SETTING_LIST
+                                , dataType: DtoDataType.JSON
+                                , dataContentObject: requestParam);
 
                 var r = apiResult.QueryResult;
                 var d = apiResult.DtoDataObject as PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemRecordDefaultDtoViewModel>;
@@ -176,9 +176,9 @@ public sealed partial class ViewModelMain
                 var requestParam = new RecordAbnormalThresSettingDetailRequestDTO() { RecordKey = pageQueryParam.RecordKey };
 
                 var apiResult = await App.Current.CommunicationService
-                    .SendMessage(dtoAction: DtoActionType.SMARTMETERING_MAINTENANCE_GET_RECORD_ABNORMAL_THRES_SETTING_DETAIL
-                                , dtoType: DtoDataType.JSON
-                                , dto: requestParam);
+                    .SendMessage(apiType: DtoActionType.SMARTMETERING_MAINTENANCE_GET_RECORD_ABNORMAL_THRES_SETTING_DETAIL
+                                , dataType: DtoDataType.JSON
+                                , dataContentObject: requestParam);
 
                 var r = apiResult.QueryResult;
                 var d = apiResult.DtoDataObject as PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemRecordDtoViewModel>;
@@ -258,9 +258,9 @@ public sealed partial class ViewModelMain
                 };
 
                 var apiResult = await App.Current.CommunicationService
-                    .SendMessage(dtoAction: DtoActionType.SMARTMETERING_MAINTENANCE_GET_ABNORMAL_THRES_SETTING_EXCEPT_LIST
-                                , dtoType: DtoDataType.JSON
-                                , dto: requestParam);
+                    .SendMessage(apiType: DtoActionType.SMARTMETERING_MAINTENANCE_GET_ABNORMAL_THRES_SETTING_EXCEPT_LIST
+                                , dataType: DtoDataType.JSON
+                                , dataContentObject: requestParam);
 
                 var r = apiResult.QueryResult;
                 var d = apiResult.DtoDataObject as PaginationQueryResultItemViewModel<AbnormalUsageCriteriaItemExceptDtoViewModel>;

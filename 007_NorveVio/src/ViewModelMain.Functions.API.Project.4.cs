@@ -58,8 +58,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_PER_PROJECT_MANAGEMENT,
                     LanvoRix.DtoDataType.JSON,
                     queryParam,
-                    CancellationToken.None,
-                    displayLoadingProgress: false);
+                    CancellationToken.None);
 
                 var runResult = response.QueryResult;
                 var resultData = response.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
@@ -163,8 +162,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_REGISTER_TARGET,
                     LanvoRix.DtoDataType.JSON,
                     suyonggaMngReq,
-                    CancellationToken.None,
-                    displayLoadingProgress: false);
+                    CancellationToken.None);
 
                 var runResult = response.QueryResult;
                 var resultData = response.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;
@@ -251,8 +249,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_REGIST_TARGET_RESERV,
                     LanvoRix.DtoDataType.JSON,
                     suyonggaMngReq,
-                    CancellationToken.None,
-                    displayLoadingProgress: false);
+                    CancellationToken.None);
 
                 var runResult = response.QueryResult;
                 var resultData = response.DtoDataObject as SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>;
@@ -331,8 +328,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_PROJECT_SUYONGGA_EXCEL_UPLOAD,
                     LanvoRix.DtoDataType.JSON,
                     query,
-                    CancellationToken.None,
-                    displayLoadingProgress: false);
+                    CancellationToken.None);
 
                 var runResult = response.QueryResult;
                 var resultData = response.DtoDataObject as SuyonggaUploadResultInfoDtoViewModel;
@@ -403,8 +399,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     LanvoRix.DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_GET_CANCEL_MANAGEMENT,
                     LanvoRix.DtoDataType.JSON,
                     queryParam,
-                    CancellationToken.None,
-                    displayLoadingProgress: false);
+                    CancellationToken.None);
 
                 var runResult = response.QueryResult;
                 var resultData = response.DtoDataObject as PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>;
