@@ -3419,10 +3419,29 @@ namespace NorveVio
                             case DtoActionType.COMMON_USER_LOGOUT:
                                 break;
 
+                            // No request DTO is named for this action: the project-company maps
+                            // to save go in the generic set request (SetType, AllSuccess,
+                            // ContainsData, DataList).
                             case DtoActionType.SMARTMETERING_MAINTENANCE_SET_PROJECT_MAINTENANCE_LIST:
+                                if (dataContentObject is SetRequestBaseDTO<HisProjectCompanyMap> dProjectMaintenanceSet)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(dProjectMaintenanceSet);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
                                 break;
 
                             case DtoActionType.SMARTMETERING_MAINTENANCE_GET_AS_STATUS_SNS_ALARM_REGISTRATION_TARGET:
+                                if (dataContentObject is AsStatusSnsAlarmRegistrationTargetRequestDTO dAsStatusSnsAlarmRegistrationTarget)
+                                {
+                                    dataArray = Util.JsonSerializeToBytes(dAsStatusSnsAlarmRegistrationTarget);
+                                }
+                                else
+                                {
+                                    throw new ArgumentException($"dataContentObject type mismatch: dataContentObject is of type {dataContentObject.GetType()}");
+                                }
                                 break;
 
                             // Any action without its own case lands here, including enum members

@@ -358,6 +358,32 @@ namespace NorveVio
                 case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_REGIST_WORKERS_RESERV: return Read<MeterJobRegistWorkersSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
                 case DtoActionType.SMARTMETERING_METER_ASSET_MANAGEMENT_SET_METER_JOB_DE_REGIST_WORKERS_RESERV: return Read<MeterJobDeRegistWorkersSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
 
+                // Actions whose callers had no reply case: the response DTO named for the action,
+                // or, where none is declared, the one of the sibling action with the same result.
+                case DtoActionType.SMARTMETERING_MAINTENANCE_SET_SUYONGGA_RM_PROHIBIT_LIST: return Read<SuyonggaRmProhibitSetResponseDTO>(dataContent, useServerDTO);
+                case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_COMPANY_INSTALL_STATUS_DEFECT_EXPIRATION: return Read<CompanyInstallStatusDefectExpirationSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_INSTALL_MANAGEMENT_SET_DEREGISTER_PROJECT_COMPANY: return Read<ProjectSuyonggaMngDeRegiestTargetSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_SETTINGS_GET_PROJECT_MAINTENANCE_MAP_LIST: return Read<HisProjectCompanyMapListResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_MAINTENANCE_GET_PROJECT_MAINTENANCE_LIST: return Read<ProjectCompanyListResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_MAINTENANCE_SET_PROJECT_MAINTENANCE_LIST: return Read<SetResponseBaseDTO<HisProjectCompanyMap>>(dataContent, useServerDTO, r => r.ToQuarelixASCompanyProjectCompanyType());
+                case DtoActionType.SMARTMETERING_MAINTENANCE_SET_SUYONGGA_MAINTENANCE_BOARD_FILE_LIST: return Read<SuyonggaMaintenanceBoardFileListSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_MAINTENANCE_GET_HIS_SUYONGGA_MAINTENANCE_LIST: return Read<HisSuyonggaMaintenanceListResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_MAINTENANCE_GET_HIS_RM_UNIT_MAINTENANCE_LIST: return Read<HisRmUnitMaintenanceListResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_MAINTENANCE_GET_REMOTE_TARGET_CHANGE_STATUS_OVERVIEW: return Read<RmTargetChangeStatusOverviewResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_MAINTENANCE_GET_REMOTE_TARGET_CHANGE_STATUS_BOARD_LIST: return Read<RmTargetChangeStatusBoardListResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GETRM_UNIT_CANCEL_EXPORT_INFO_LIST: return Read<RmUnitCancelExportInfoResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GETRM_UNIT_CANCEL_EXPORT_ROW_INFO_LIST: return Read<RmUnitCancelExportRowInfoResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_UPLOAD_FILE_RM_UNIT_CANCEL: return Read<RmUnitCancelUploadInfoSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_CANCEL: return Read<RmUnitCancelExportSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_SET_RM_UNIT_CONTRACT_INFO: return Read<RmUnitContractInfoSetResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_UPLOAD_ROW_INFO: return Read<RmUnitUploadRowInfoListResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_RM_UNIT_UPLOAD_FILE: return Read<RmUnitUploadFileResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_COMMUNICATION_GET_TOTAL_INFORMATION: return Read<CommunicationStatusTotalInformationResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_DAILY: return Read<CommunicationStatusAnalysisDailyResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_HOURLY: return Read<CommunicationStatusAnalysisHourlyResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_DAILY_GRAPH: return Read<CommunicationStatusAnalysisDailyGraphResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+                case DtoActionType.SMARTMETERING_COMMUNICATION_GET_STATUS_ANALYSIS_HOURLY_GRAPH: return Read<CommunicationStatusAnalysisHourlyGraphResponseDTO>(dataContent, useServerDTO, r => r.ToQuarelixBasicType());
+
                 default:
                     return null;
             }

@@ -159,6 +159,8 @@ public static partial class DtoExtensions
 
     public static SetResponseBaseDTO<HistoryByRmUnitMaintenanceDtoViewModel> ToQuarelixBasicType(this ChangeInstallApprovalRejectListSetResponseDTO self) => self.ToQuarelixSetResponse(i => i.ToQuarelixBasicType());
 
+    public static SetResponseBaseDTO<RemoteUnitInfoDtoViewModel> ToQuarelixBasicType(this CompanyInstallStatusDefectExpirationSetResponseDTO self) => self.ToQuarelixSetResponse(i => i.ToQuarelixBasicType());
+
     public static PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel> ToQuarelixBasicType(this RmJobRegistMngListResponseDTO self) => self.ToQuarelixPaginationResult(i => i.ToQuarelixBasicSuyonggaTotalInfoType());
 
     #endregion 설치관리
@@ -236,6 +238,15 @@ public static partial class DtoExtensions
 
     public static SetResponseBaseDTO<ASGranAutoSetItemDtoViewModel> ToQuarelixBasicType(this AsBoardAutoApprovalSettingSetResponseDTO self) => self.ToQuarelixSetResponse(i => i.ToQuarelixBasicType());
 
+    public static SetResponseBaseDTO<FileInfoViewModel> ToQuarelixBasicType(this SuyonggaMaintenanceBoardFileListSetResponseDTO self) => self.ToQuarelixSetResponse(i => i.ToQuarelixBasicType());
+
+    /// <summary>
+    /// 유지관리/AS업체관리 - 유지관리 정보 등록/수정/삭제: each project company saved, as the AS-company row
+    /// the screen lists.
+    /// </summary>
+    public static SetResponseBaseDTO<ASCompanyProjectCompanyInfoDtoViewModel> ToQuarelixASCompanyProjectCompanyType(this SetResponseBaseDTO<HisProjectCompanyMap> self)
+        => self.ToQuarelixSetResponse(i => new ASCompanyProjectCompanyInfoDtoViewModel() { ProjectCompanyInfo = i?.ToQuarelixBasicType() });
+
     #endregion 유지관리
 
     #region 단말기자산관리
@@ -272,6 +283,17 @@ public static partial class DtoExtensions
             UnitCost = i.Comm_Charge,
             ReferenceSource = i.Source,
         });
+
+    /// <summary>
+    /// 통신해지 요청 파일 업로드 / 해지처리 / 계약정보 등록: the server's counts (its items are files,
+    /// export rows and one upload record, none of them a customer row).
+    /// </summary>
+    public static SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel> ToQuarelixBasicType(this RmUnitCancelUploadInfoSetResponseDTO self) => self.ToQuarelixSetResponseCounts<RmUnitCancelExportFile, SuyonggaTotalInfoDtoViewModel>();
+
+    public static SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel> ToQuarelixBasicType(this RmUnitCancelExportSetResponseDTO self) => self.ToQuarelixSetResponseCounts<RmUnitCancelExportRowInfo, SuyonggaTotalInfoDtoViewModel>();
+
+    public static SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel> ToQuarelixBasicType(this RmUnitContractInfoSetResponseDTO self)
+        => new() { SuccessCount = self.IsSuccess ? 1 : 0, FailCount = self.IsSuccess ? 0 : 1 };
 
     #endregion 단말기자산관리
 

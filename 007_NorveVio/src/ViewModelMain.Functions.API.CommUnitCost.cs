@@ -22,11 +22,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     $"/ (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                 string errorLog = null;
 
-                // An empty set-request DTO is reused as the read request; the server tells the two
-                // apart by DtoActionType, not by the DTO type.
-                var req = new CommChargeSetRequestDTO()
-                {
-                };
+                var req = new CommChargeListRequestDTO();
 
                 var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_RM_ASSET_MANAGEMENT_GET_COMM_CHARGE_LIST, DtoDataType.JSON, req);
                 var result = queryResult.QueryResult;

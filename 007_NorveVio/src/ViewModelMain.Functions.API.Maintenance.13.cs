@@ -151,7 +151,13 @@ namespace NorveVio
                         throw new NullReferenceException(nameof(projectCompanyList));
 
 
-                    var dtoData = new object();
+                    var dtoData = new SetRequestBaseDTO<HisProjectCompanyMap>()
+                    {
+                        SetType = setType,
+                        AllSuccess = allSuccess,
+                        ContainsData = containsData,
+                        DataList = projectCompanyList.Select(i => i.ToDtoType()).ToList(),
+                    };
 
                     // Action 호출 및 결과 검토
                     var queryResult = await App.Current.CommunicationService.SendMessage(DtoActionType.SMARTMETERING_MAINTENANCE_SET_PROJECT_MAINTENANCE_LIST, DtoDataType.JSON, dtoData, default);
