@@ -83,7 +83,7 @@ namespace NorveVio
                     {
                         // If QueryResult is null, reading Reason throws, and the catch returns the
                         // failed result instead.
-                        errorLog = $"[AS접수 자동승인설정 조회 { Localization.Res.common_Fail }]\r\n-{queryProcessResult.Reason}";
+                        errorLog = $"[AS접수 자동승인설정 조회 { FensaTia.Localization.Res.common_Fail }]\r\n-{queryProcessResult.Reason}";
                         LogUtil.AddLog(errorLog);
                         // The popup is only queued; this task returns without waiting for the user
                         // to close it.
@@ -152,7 +152,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"[AS접수 자동승인설정 저장 { Localization.Res.common_Fail }\r\n- { queryProcessResult.Reason }";
+                        errorLog = $"[AS접수 자동승인설정 저장 { FensaTia.Localization.Res.common_Fail }\r\n- { queryProcessResult.Reason }";
                         LogUtil.AddLog(errorLog);
                         if (showMessagePopup) BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
                     }

@@ -61,7 +61,7 @@ namespace NorveVio
                     {
                         // errorLog is set only on this path, so a null errorLog in the returned
                         // result means the server reported success.
-                        errorLog = $"계량기자산관리/계량기 작업 동파이력 {Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
+                        errorLog = $"계량기자산관리/계량기 작업 동파이력 {FensaTia.Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -136,7 +136,7 @@ namespace NorveVio
                     {
                         // The text names the statistics report so it can be told apart in the log
                         // from the paged history query.
-                        errorLog = $"계량기자산관리/계량기 작업 동파이력 - 동파발생 통계자료 출력 {Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
+                        errorLog = $"계량기자산관리/계량기 작업 동파이력 - 동파발생 통계자료 출력 {FensaTia.Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -204,7 +204,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"계량기자산관리/계량기 작업자별 작업현황 조회 {Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
+                        errorLog = $"계량기자산관리/계량기 작업자별 작업현황 조회 {FensaTia.Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -304,7 +304,7 @@ namespace NorveVio
                     {
                         // The suffix 수용가별 separates this failure in the log from the by-project
                         // one, which uses 사업별.
-                        errorLog = $"계량기 작업등록 관리/신규등록관리/수용가조회 - 수용가별 {Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
+                        errorLog = $"계량기 작업등록 관리/신규등록관리/수용가조회 - 수용가별 {FensaTia.Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -365,7 +365,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"계량기 작업등록 관리/신규등록관리/수용가조회 - 사업별 {Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
+                        errorLog = $"계량기 작업등록 관리/신규등록관리/수용가조회 - 사업별 {FensaTia.Localization.Res.common_Fail}" + $"\r\n- {result.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 

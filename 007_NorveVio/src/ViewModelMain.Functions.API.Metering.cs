@@ -97,7 +97,7 @@ namespace NorveVio
                     {
                         // If QueryResult is null, the Reason lookup throws, and the catch below
                         // returns the failure.
-                        errorLog = $"[{ Localization.Res.common_MeterManagement } { Localization.Res.common_Fail }]\r\n-{queryProcessResult.Reason}";
+                        errorLog = $"[{ FensaTia.Localization.Res.common_MeterManagement } { FensaTia.Localization.Res.common_Fail }]\r\n-{queryProcessResult.Reason}";
                         LogUtil.AddLog(errorLog);
                         if (showMessagePopup) BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
                     }
@@ -170,7 +170,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"[검침관리/일/시단위통합조회 - 시단위 조회 { Localization.Res.common_Fail }]\r\n-{queryProcessResult.Reason}";
+                        errorLog = $"[검침관리/일/시단위통합조회 - 시단위 조회 { FensaTia.Localization.Res.common_Fail }]\r\n-{queryProcessResult.Reason}";
                         LogUtil.AddLog(errorLog);
                         if (showMessagePopup) BeginInvoke(() => DialogManager.DisplayMessage(this.Overlay, errorLog));
                     }

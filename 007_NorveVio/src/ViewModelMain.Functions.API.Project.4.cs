@@ -77,7 +77,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     // A null runResult also reaches this branch, and then the Reason access
                     // throws. That exception is caught below, so the caller still receives a
                     // failed result.
-                    errorLog = "[사업별수용가 등록관리/신규등록관리/수용가조회 - 사업별 " + Localization.Res.common_Fail + "]\r\n"
+                    errorLog = "[사업별수용가 등록관리/신규등록관리/수용가조회 - 사업별 " + FensaTia.Localization.Res.common_Fail + "]\r\n"
                                     + "-" + runResult!.Reason;
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -175,7 +175,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 }
                 else
                 {
-                    errorLog = $"[{Localization.Res.common_SuyonggaRegister} {Localization.Res.common_Fail}]\r\n"
+                    errorLog = $"[{FensaTia.Localization.Res.common_SuyonggaRegister} {FensaTia.Localization.Res.common_Fail}]\r\n"
                                     + $"-{runResult!.Reason}";
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -262,7 +262,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 }
                 else
                 {
-                    errorLog = $"[{Localization.Res.common_SuyonggaRegister} {Localization.Res.common_Fail}]\r\n"
+                    errorLog = $"[{FensaTia.Localization.Res.common_SuyonggaRegister} {FensaTia.Localization.Res.common_Fail}]\r\n"
                                     + $"-{runResult!.Reason}";
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -341,7 +341,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                 }
                 else
                 {
-                    errorLog = $"[{Localization.Res.common_UploadExcell} {Localization.Res.common_Fail}]\r\n"
+                    errorLog = $"[{FensaTia.Localization.Res.common_UploadExcell} {FensaTia.Localization.Res.common_Fail}]\r\n"
                                     + $"-{runResult!.Reason}";
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 
@@ -415,7 +415,7 @@ public sealed partial class ViewModelMain : WindowViewModel
                     // The result of the cancellation list uses the same paged view model type as
                     // the new-registration list, so one grid binding can display either.
                     errorLog = "[사업별수용가 등록관리/등록취소관리/수용가조회 "
-                                    + Localization.Res.common_Fail + "]\r\n"
+                                    + FensaTia.Localization.Res.common_Fail + "]\r\n"
                                     + "-" + runResult!.Reason;
                     LogUtil.AddLog(errorLog, LogType.ERROR);
 

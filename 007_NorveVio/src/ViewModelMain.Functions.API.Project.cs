@@ -65,7 +65,7 @@ namespace NorveVio
                         // The message is the localized operation name, the localized failure word
                         // and the server's reason on its own line, so the log and the popup show
                         // why the server refused.
-                        errorLog = $"{Localization.Res.common_OverallDataProjectProgress} {Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
+                        errorLog = $"{FensaTia.Localization.Res.common_OverallDataProjectProgress} {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
 
                         // Failures are always logged. The popup below is optional and shown in
                         // addition to the log, never instead of it.
@@ -142,7 +142,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"{Localization.Res.common_OverallDataProjectManagement} {Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
+                        errorLog = $"{FensaTia.Localization.Res.common_OverallDataProjectManagement} {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
@@ -203,7 +203,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"{Localization.Res.common_OverallDataInstallManagement} {Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
+                        errorLog = $"{FensaTia.Localization.Res.common_OverallDataInstallManagement} {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
@@ -258,7 +258,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"{Localization.Res.common_ProjectInfoDetail} {Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
+                        errorLog = $"{FensaTia.Localization.Res.common_ProjectInfoDetail} {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
@@ -314,7 +314,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"{Localization.Res.common_ProjectInfo} {Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
+                        errorLog = $"{FensaTia.Localization.Res.common_ProjectInfo} {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
@@ -370,7 +370,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"{Localization.Res.common_ProjectCompanyAllocationInfoQuery} {Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
+                        errorLog = $"{FensaTia.Localization.Res.common_ProjectCompanyAllocationInfoQuery} {FensaTia.Localization.Res.common_Fail}\r\n- {queryResult.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
@@ -435,7 +435,7 @@ namespace NorveVio
                     {
                         // Unlike the other queries, this message does not include the server's
                         // reason. The log and the popup then show only the localized failure text.
-                        errorLog = $"{Localization.Res.common_CompanyInfoQueryFailed}";
+                        errorLog = $"{FensaTia.Localization.Res.common_CompanyInfoQueryFailed}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
                         if (showMessagePopup)
