@@ -428,7 +428,7 @@ namespace NorveVio
 
             try
             {
-                LogUtil.Info("그룹관리");
+                LogUtil.AddLog("그룹관리", LogType.INFO);
 
                 // Switching mode with unsaved INSERT or DELETE marks asks first; any answer other
                 // than Yes or OK leaves the mode unchanged.
@@ -448,7 +448,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.Error($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}");
+                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -475,7 +475,7 @@ namespace NorveVio
 
             try
             {
-                LogUtil.Info("그룹적용/선택");
+                LogUtil.AddLog("그룹적용/선택", LogType.INFO);
 
                 if (obj is BookMarkGroupViewModel bookmarkGroup)
                 {
@@ -483,7 +483,7 @@ namespace NorveVio
                     {
                         var action = new Func<IProgress<string>, Task>(async (progress) =>
                         {
-                            LogUtil.Info($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                             // The pending customers are saved into InterestGroupSelect, not into
                             // the clicked group passed as obj, and without a popup so the failure
@@ -506,7 +506,7 @@ namespace NorveVio
                         });
 
                         // Fire-and-forget: the handler returns before the save finishes.
-                        _ = RunActionInProgressAsync(action, Res.common_BookmarkSuyongga, enableCancel: true);
+                        _ = RunActionInProgressAsync(action, Res.common_BookmarkSuyongga);
                     }
                 }
                 else
@@ -516,7 +516,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.Error($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}");
+                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -540,7 +540,7 @@ namespace NorveVio
 
             try
             {
-                LogUtil.Info($"그룹추가: obj={obj}");
+                LogUtil.AddLog($"그룹추가: obj={obj}", LogType.INFO);
 
                 if (obj is string groupNameToAdd)
                 {
@@ -583,10 +583,10 @@ namespace NorveVio
                             newBookmarkGroup,
                         };
 
-                        LogUtil.Info("Add Item: " + bookmarkGroupName);
+                        LogUtil.AddLog("Add Item: " + bookmarkGroupName, LogType.INFO);
                         await Overlay.RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.Info($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                             if (bookmarkGroupList.IsNullOrEmpty() == false)
                             {
@@ -596,7 +596,7 @@ namespace NorveVio
                                 {
                                     var successList = ret1.ResultData.SuccessList;
                                     var failList = ret1.ResultData.FailList;
-                                    LogUtil.Info($"successList={successList.Count()} / failList={failList.Count()}");
+                                    LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
                                 }
                                 else
                                 {
@@ -666,11 +666,11 @@ namespace NorveVio
                                     }
                                 }
                             }
-                        }, Res.common_OnQuery, enableCancel: true);
+                        }, Res.common_OnQuery);
 
                         if (string.IsNullOrWhiteSpace(LogStr) == false)
                         {
-                            LogUtil.Error($"{LogStr}");
+                            LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                             DialogManager.Alert(Overlay, LogStr);
                         }
                     }
@@ -678,7 +678,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.Error($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}");
+                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -699,7 +699,7 @@ namespace NorveVio
 
             try
             {
-                LogUtil.Info($"그룹삭제: obj={obj}");
+                LogUtil.AddLog($"그룹삭제: obj={obj}", LogType.INFO);
 
                 if (obj is BookMarkGroupViewModel bookmarkGroup)
                 {
@@ -724,10 +724,10 @@ namespace NorveVio
                             bookmarkGroup,
                         };
 
-                        LogUtil.Info("Remove Item: " + bookmarkGroupName);
+                        LogUtil.AddLog("Remove Item: " + bookmarkGroupName, LogType.INFO);
                         await Overlay.RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.Info($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                             var userSeqId = UserInfo.UserSeqId;
                             if (bookmarkGroupList.IsNullOrEmpty() == false)
@@ -738,7 +738,7 @@ namespace NorveVio
                                 {
                                     var successList = ret1.ResultData.SuccessList;
                                     var failList = ret1.ResultData.FailList;
-                                    LogUtil.Info($"successList={successList.Count()} / failList={failList.Count()}");
+                                    LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
                                 }
                                 else
                                 {
@@ -808,11 +808,11 @@ namespace NorveVio
                                     }
                                 }
                             }
-                        }, Res.common_OnQuery, enableCancel: true);
+                        }, Res.common_OnQuery);
 
                         if (string.IsNullOrWhiteSpace(LogStr) == false)
                         {
-                            LogUtil.Error($"{LogStr}");
+                            LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                             DialogManager.Alert(Overlay, LogStr);
                         }
                         else
@@ -826,7 +826,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.Error($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}");
+                LogUtil.AddLog($"{ex.GetType()}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -866,7 +866,7 @@ namespace NorveVio
                 if (obj is IBookMark itemInstance)
                 {
                     itemName = itemInstance.DisplayName;
-                    LogUtil.Info("Add Item: " + itemName);
+                    LogUtil.AddLog("Add Item: " + itemName, LogType.INFO);
                     // Adding only marks items in the selected group through its command; nothing
                     // is sent to the server until a save.
                     InterestGroupSelect.AddBookmarkItemsCommand.Execute(itemInstance);
@@ -875,8 +875,8 @@ namespace NorveVio
                 {
                     if (itemList.IsNullOrEmpty() == false)
                     {
-                        itemName = itemList.Select(i => i.DisplayName).AggregatedPrint(printTotalCount: true);
-                        LogUtil.Info("Add Item: " + itemName);
+                        itemName = itemList.Select(i => i.DisplayName).AggregatedPrint(printAll: true);
+                        LogUtil.AddLog("Add Item: " + itemName, LogType.INFO);
                         InterestGroupSelect.AddBookmarkItemsCommand.Execute(itemList);
                     }
                 }
@@ -887,7 +887,7 @@ namespace NorveVio
                 BookmarkItemListToAdd = null;
                 IsBookmarkItemAddPhase = false;
                 LogStr = $"{Res.common_Add} {Res.common_Fail}{Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}";
-                LogUtil.Error(LogStr);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -929,10 +929,10 @@ namespace NorveVio
                 var result = DialogManager.Confirm(Overlay, initMsg);
                 if (result == DialogReturnType.YES || result == DialogReturnType.OK)
                 {
-                    LogUtil.Info("Remove Item: " + itemName);
+                    LogUtil.AddLog("Remove Item: " + itemName, LogType.INFO);
                     await Overlay.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.Info($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                         // Only customer items are deleted; if none of the selection are customers,
                         // the operation records an error instead.
@@ -945,7 +945,7 @@ namespace NorveVio
                             {
                                 var successList = ret.ResultData.SuccessList;
                                 var failList = ret.ResultData.FailList;
-                                LogUtil.Info($"successList={successList.Count()} / failList={failList.Count()}");
+                                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
 
                                 if (FromMenu != MenuType.NONE)
                                 {
@@ -1001,7 +1001,7 @@ namespace NorveVio
                                 }
                             }
                         }
-                    }, Res.common_OnQuery, enableCancel: true);
+                    }, Res.common_OnQuery);
 
                     // The removal event is raised even when the deletion failed; the error alert
                     // follows it.
@@ -1009,7 +1009,7 @@ namespace NorveVio
 
                     if (string.IsNullOrWhiteSpace(LogStr) == false)
                     {
-                        LogUtil.Error($"{LogStr}");
+                        LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                         DialogManager.Alert(Overlay, LogStr);
                     }
                 }
@@ -1062,7 +1062,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = selectedSuyonggaInfo,
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, caller: nameof(OnOverallBySuyongga), param: param);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, caller: nameof(OnOverallBySuyongga), loadParam: param);
             }
             else
             {
@@ -1107,7 +1107,7 @@ namespace NorveVio
 
             var action = new Func<IProgress<string>, Task>(async (progress) =>
             {
-                LogUtil.Info($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
                 progress?.Report("조회 시작");
 
@@ -1153,11 +1153,11 @@ namespace NorveVio
                 progress?.Report("조회 종료");
             });
 
-            await RunActionInProgressAsync(action, Res.common_OnQuery, enableCancel: true);
+            await RunActionInProgressAsync(action, Res.common_OnQuery);
 
             if (string.IsNullOrWhiteSpace(LogStr) == false)
             {
-				LogUtil.Error($"{LogStr}");
+				LogUtil.AddLog($"{LogStr}", LogType.ERROR);
 				DialogManager.Alert(Overlay, LogStr);
             }
             else
@@ -1167,7 +1167,7 @@ namespace NorveVio
                 if (InterestGroupList.IsNullOrEmpty())
                 {
                     LogStr = $"{Res.common_NoInterestGroup}{Environment.NewLine}{Res.common_AddNewRequest}";
-					LogUtil.Warn($"{LogStr}");
+					LogUtil.AddLog($"{LogStr}", LogType.WARN);
 					DialogManager.Alert(Overlay, LogStr);
                     return;
                 }
@@ -1193,7 +1193,7 @@ namespace NorveVio
                     if (InterestGroupSelect == null)
                     {
                         LogStr = $"관심그룹을 선택하세요!";
-						LogUtil.Warn($"{LogStr}");
+						LogUtil.AddLog($"{LogStr}", LogType.WARN);
 						Overlay.ToastAsync($"{LogStr}");
                     }
                 }
@@ -1229,7 +1229,7 @@ namespace NorveVio
         {
             string? errorLog = null;
 
-            var ret = await MainVM.FundamentalDataQueryInterestGroup(userSeqId, isForced: false);
+            var ret = await MainVM.FundamentalDataQueryInterestGroup(userSeqId);
             var qr = ret.QueryResult;
             if (qr.IsSuccess)
             {
@@ -1242,7 +1242,7 @@ namespace NorveVio
                 // nothing.
                 if (fResultData.IsNullOrEmpty())
                 {
-                    LogUtil.Warn($"InterestGroup is EMPTY");
+                    LogUtil.AddLog($"InterestGroup is EMPTY", LogType.WARN);
                 }
                 else
                 {
@@ -1290,7 +1290,7 @@ namespace NorveVio
                 // reload.
                 if (fResultData.Any(i => i.IsContentValid == false))
                 {
-                    LogUtil.Error("HasInvalidData");
+                    LogUtil.AddLog("HasInvalidData", LogType.ERROR);
 					DialogManager.Alert(Overlay, "HasInvalidData");
                 }
 
@@ -1366,7 +1366,7 @@ namespace NorveVio
             // Cast rather than OfType: a pending item that is not a SuyonggaTotalInfoDtoViewModel
             // throws when enumerated instead of being skipped.
             var filteredtargetItemListAsSuyongga = forSaveBookmarkedTargetItemList.Cast<SuyonggaTotalInfoDtoViewModel>();
-            if (forSaveBookmarkedTargetItemList.IsNullOrEmpty()) { LogUtil.Info($"{Res.common_NoTargetItems}: {Res.common_Add}"); }
+            if (forSaveBookmarkedTargetItemList.IsNullOrEmpty()) { LogUtil.AddLog($"{Res.common_NoTargetItems}: {Res.common_Add}", LogType.INFO); }
 
             // No pending INSERT items is recorded as an error, so a call whose list holds only
             // deletions still returns failure even if the deletion succeeds.
@@ -1382,7 +1382,7 @@ namespace NorveVio
                 {
                     var successList = ret1.ResultData.SuccessList;
                     var failList = ret1.ResultData.FailList;
-                    LogUtil.Info($"successList={successList.Count()} / failList={failList.Count()}");
+                    LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
                 }
                 else
                 {
@@ -1403,7 +1403,7 @@ namespace NorveVio
             // Unlike the insert step, an empty DELETE set is only logged, not treated as an error.
             if (forSaveBookmarkedTargetItemList.IsNullOrEmpty())
             {
-                LogUtil.Info($"{Res.common_NoTargetItems}: {Res.common_Delete}");
+                LogUtil.AddLog($"{Res.common_NoTargetItems}: {Res.common_Delete}", LogType.INFO);
             }
             else if (filteredtargetItemListAsSuyongga.IsNullOrEmpty())
             {
@@ -1425,7 +1425,7 @@ namespace NorveVio
                 {
                     var successList = ret1.ResultData.SuccessList;
                     var failList = ret1.ResultData.FailList;
-                    LogUtil.Info($"successList={successList.Count()} / failList={failList.Count()}");
+                    LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
                 }
                 else
                 {
@@ -1462,7 +1462,7 @@ namespace NorveVio
 
             if (string.IsNullOrWhiteSpace(errorLog) == false)
             {
-                LogUtil.Error($"{errorLog}");
+                LogUtil.AddLog($"{errorLog}", LogType.ERROR);
                 if (showPopup)
                 {
                     DialogManager.Alert(Overlay, errorLog);

@@ -1,4 +1,4 @@
-using LanvoRix;
+﻿using LanvoRix;
 using FensaTia;
 using EldaVio;
 using AlraVio;
@@ -461,7 +461,8 @@ namespace NorveVio
             // Map calls that need the server should come after all three steps.
             MapVM = new QuarelixLocationMapViewModel(this, AttMapInfoviewmodellist, MainVM.CustomerSite);
             MapVM.InitiaizeVM("InitMapVM");
-            MapVM.GeoServerConnectionInfoSet(MainVM.CustomerInfoVM.GeoServerUrl, MainVM.CustomerInfoVM.GeoServerPort);
+            MapVM.GeoServerAddress = MainVM.CustomerInfoVM.GeoServerUrl;
+            MapVM.GeoServerPort = MainVM.CustomerInfoVM.GeoServerPort;
         }
         #endregion
 
@@ -509,7 +510,7 @@ namespace NorveVio
 
                         // The info line is formatted as "number/name/address", with the number
                         // formatted for the current customer site.
-                        suyonggainfoText = $"{Util.FormatBySuyonggaNumber(SelectedSuyongga.SuyonggaInfo.SuyPkFull, MainVM.CustomerSite, isUseToolTip: true)}/{SelectedSuyongga.SuyonggaInfo.SuyName}/{suyaddr1}";
+                        suyonggainfoText = $"{Util.FormatBySuyonggaNumber(SelectedSuyongga.SuyonggaInfo.SuyPkFull, MainVM.CustomerSite)}/{SelectedSuyongga.SuyonggaInfo.SuyName}/{suyaddr1}";
 
                         SuyonggaInfoText = suyonggainfoText;
                     }
@@ -1093,9 +1094,7 @@ namespace NorveVio
                         image = (BitmapImage)_resourceDictionary["LayerDecompressionMarkerImage"];
                         break;
 
-                    case GisBaseLayerKey.MAP__FIREPLUG:
-                        image = (BitmapImage)_resourceDictionary["LayerFireplugMarkerImage"];
-                        break;
+                    // The second hydrant key (FH1) maps to MAP__FIREPLUG too: its section is the one above.
 
                     case GisBaseLayerKey.MAP__FLOWMETER:
                         image = (BitmapImage)_resourceDictionary["LayerFlowMeterMarkerImage"];
@@ -1173,11 +1172,7 @@ namespace NorveVio
                         image = (BitmapImage)_resourceDictionary["LayerPipedepthMarkerImage"];
                         break;
 
-                    // MH1 and SMH1 share the same icon, listed as separate cases.
-                    case GisBaseLayerKey.MAP__PIPE_MANHOLE:
-                        image = (BitmapImage)_resourceDictionary["LayerManholeMarkerImage"];
-                        break;
-
+                    // MH1 and SMH1 share the same icon and both map to MAP__PIPE_MANHOLE: one section.
                     case GisBaseLayerKey.MAP__PIPE_MANHOLE:
                         image = (BitmapImage)_resourceDictionary["LayerManholeMarkerImage"];
                         break;
@@ -1233,7 +1228,14 @@ namespace NorveVio
 
                 if (obj is MapType mapStyle)
                 {
-                    MapVM?.Map2DTypeChange(mapStyle);
+                    if (MapVM != null)
+                    {
+                        // As QuarelixMapViewModel.OnChangeMapType: the style is kept and the main
+                        // tile provider is rebuilt from the map's current MapUrl.
+                        MapVM.MapStyle = mapStyle;
+                        MapVM.MainImageLayerDataPrivider = new QuarelixMapDataProvider();
+                        MapVM.MainImageLayerDataPrivider.SetTileSource(new QuarelixMapTileSource() { UrlTemplate = MapVM.MapUrl });
+                    }
                 }
 
                 IsBusy = false;

@@ -78,7 +78,7 @@ public partial class ManualWebWindow : MainWindowBase, IAsyncDisposableWindow
         }
         catch (Exception ex)
         {
-            ex.AddLog();
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -112,7 +112,7 @@ public partial class ManualWebWindow : MainWindowBase, IAsyncDisposableWindow
         }
         catch (Exception ex)
         {
-            ex.AddLog();
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -124,7 +124,7 @@ public partial class ManualWebWindow : MainWindowBase, IAsyncDisposableWindow
         }
         catch (Exception ex)
         {
-            ex.AddLog();
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -148,7 +148,7 @@ public partial class ManualWebWindow : MainWindowBase, IAsyncDisposableWindow
         }
         catch (Exception ex)
         {
-            ex.AddLog();
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -184,7 +184,7 @@ public partial class ManualWebWindow : MainWindowBase, IAsyncDisposableWindow
         }
         catch (Exception ex)
         {
-            ex.AddLog();
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -202,7 +202,7 @@ public partial class ManualWebWindow : MainWindowBase, IAsyncDisposableWindow
         }
         catch (Exception ex)
         {
-            ex.AddLog();
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -218,7 +218,7 @@ public partial class ManualWebWindow : MainWindowBase, IAsyncDisposableWindow
         }
         catch (Exception ex)
         {
-            ex.AddLog();
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 
@@ -234,7 +234,7 @@ public partial class ManualWebWindow : MainWindowBase, IAsyncDisposableWindow
         }
         catch (Exception ex)
         {
-            ex.AddLog();
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
 }

@@ -248,8 +248,8 @@ namespace NorveVio
                     // The registration screen receives both the project id and the project-company
                     // map id as a tuple, and opens modally with this screen as its sender.
                     var loadParam = (ProjectId: SelectedProjectCompanyInfoDtoVM.ProjectId, ProjectCompanyMapId: SelectedProjectCompanyInfoDtoVM.ProjectCompanyMapId);
-                    await Overlay.RequestMenu(MenuType.사업정보등록관리, modal: true,
-                        sender: MenuType.사업정보등록관리_상세보기, loadParam: loadParam);
+                    await Overlay.RequestMenu(MenuType.사업정보등록관리, asDialog: true,
+                        fromMenu: MenuType.사업정보등록관리_상세보기, loadParam: loadParam);
                 }
             }
             catch (Exception ex)
@@ -321,7 +321,7 @@ namespace NorveVio
 
                     progress?.Report($"{Res.common_End}");
 
-                }, Res.common_OnQuery, modal: true);
+                }, Res.common_OnQuery);
 
                 // The alert is raised only after the progress overlay has finished, so it does not
                 // appear underneath the modal progress.

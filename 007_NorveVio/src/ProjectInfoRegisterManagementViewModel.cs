@@ -755,8 +755,6 @@ namespace NorveVio
                 progress?.Report($"조회 종료");
             }
             , Res.common_OnQuery
-            , isRetryable: true
-            , isCancelable: false
             , isOverlayLayerOnly: true);
 
             IsBusy = false;
@@ -904,8 +902,6 @@ namespace NorveVio
                 progress?.Report($"조회 종료");
             }
             , Res.common_OnQuery
-            , isRetryable: true
-            , isCancelable: false
             , isOverlayLayerOnly: true);
 
             var queryResult = saveResult.QueryResult;

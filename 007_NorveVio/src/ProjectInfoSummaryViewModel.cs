@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -278,7 +278,7 @@ namespace NorveVio
             // the screen is in.
             base.OnManualView(obj); // no CanManualView checking
             //업체원격검침시스템 사용설명서 실행(경로는 실행파일(DLL)폴더 밑 ProgramUseHelp에 넣어두도록 함)
-            Overlay.RequestMenu(MenuType.NONE, param: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.NONE, loadParam: ManualLinkUrl);
         }
         #endregion .. 사용설명서(조회) ..
         #region .. 작업목록(링크) ..
@@ -304,10 +304,10 @@ namespace NorveVio
                 }
 
                 // The completion screen receives only the project id and not the company map id.
-                await Overlay.RequestMenu(MenuType.사업별준공관리, param: SelectedProjectId);
+                await Overlay.RequestMenu(MenuType.사업별준공관리, loadParam: SelectedProjectId);
 
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             } finally { }
         }
         private bool CanProjectInfoDetailLink(object? obj)
@@ -328,11 +328,11 @@ namespace NorveVio
                 // in.
                 var projectId = ProjectContentInfo!.ProjectInfo.ProjectId;
 
-                await Overlay.RequestMenu(MenuType.사업정보등록관리_상세보기, param: projectId);
+                await Overlay.RequestMenu(MenuType.사업정보등록관리_상세보기, loadParam: projectId);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
             finally { }
 
@@ -366,11 +366,11 @@ namespace NorveVio
                 };
 
 
-                await Overlay.RequestMenu(MenuType.설치현황상세내역, param: parameter);
+                await Overlay.RequestMenu(MenuType.설치현황상세내역, loadParam: parameter);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
             finally { }
 
@@ -390,14 +390,14 @@ namespace NorveVio
             {
                 LogUtil.AddLog($"신규사업정보등록 링크: obj={obj}");
 
-                // The tuple order is (project id, company map id). With autoReturn, the modify
-                // screen goes back to WorkBoard when it finishes.
+                // The tuple order is (project id, company map id); the work board is named as the
+                // menu the modify screen comes from.
                 var rqParam = new ValueTuple<int, int>(SelectedProjectId, SelectedProjectCompanyMapId);
-                await Overlay.RequestMenu(MenuType.사업정보등록관리, autoReturn: true, parameter: MenuType.사업관리업무게시판, param: rqParam);
+                await Overlay.RequestMenu(MenuType.사업정보등록관리, fromMenu: MenuType.사업관리업무게시판, loadParam: rqParam);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
             finally { }
 
@@ -432,10 +432,10 @@ namespace NorveVio
                     return;
                 }
 
-                await Overlay.RequestMenu(MenuType.사업관리업무게시판, param: SelectedProjectId);
+                await Overlay.RequestMenu(MenuType.사업관리업무게시판, loadParam: SelectedProjectId);
 
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
             finally { }
         }
@@ -479,7 +479,7 @@ namespace NorveVio
                 {
                     // Logs which thread runs the action. Dialogs and SendMessage are called from
                     // inside it, so this helps when tracing threading issues.
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                     // progress may be null when the overlay does not supply a reporter. Every
                     // Report call is null-conditional for that reason.
@@ -538,10 +538,10 @@ namespace NorveVio
                     progress?.Report(Res.common_End ?? "");
 
                     #endregion .. 등록해지 투입 ..
-                }, message: Res.common_OnQuery, enableCancellation: true);
+                }, message: Res.common_OnQuery);
 
             } catch (Exception ex) {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
             finally { }
         }
@@ -570,7 +570,7 @@ namespace NorveVio
             // and shown to the user.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }

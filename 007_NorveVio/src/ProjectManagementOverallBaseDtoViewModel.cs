@@ -280,7 +280,7 @@ public class ProjectManagementOverallBaseDtoViewModel : ServiceBaseViewModel
                     // Items are joined with commas, with maxCount set to 2. When there are more
                     // companies, AggregatedPrint decides how the rest is summarized, using "항목" as
                     // the item word.
-                    RemoteUnitCompanyListDisplay = _remoteUnitCompanyList.AggregatedPrint(printType: false, valueSeparator: ",", maxCount: 2, itemTypeName: "항목");
+                    RemoteUnitCompanyListDisplay = _remoteUnitCompanyList.AggregatedPrint(printAll: false, separator: ",", displayItemCount: 2, unit: "항목");
                 }
             }
         }

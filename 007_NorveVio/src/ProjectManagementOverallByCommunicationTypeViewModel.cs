@@ -1,4 +1,4 @@
-using LanvoRix;
+﻿using LanvoRix;
 using BelraRia;
 using FensaTia;
 using FensaTia.Localization;
@@ -27,8 +27,7 @@ namespace NorveVio
         private RelayCommand<object> _applySelectionItemsCommand;
 
         /// <summary>
-        /// Formatting is suppressed for these subtotals, and the value is shown as given with the
-        /// EA unit.
+        /// The subtotal is shown with the EA unit.
         /// </summary>
         private LabelValueItemViewModel _targetCountOnCommunicationCostCountSubtotalItem =
             new LabelValueItemViewModel(
@@ -39,12 +38,11 @@ namespace NorveVio
                 "EA",
                 true,
                 false,
-                false,
-                suppressFormating: true)
+                false)
             { BulletType = HeadingBulletType.CIRCLE };
 
         /// <summary>
-        /// The expected monthly cost is shown with the 천 unit label and suppressed formatting.
+        /// The expected monthly cost is shown with the 천 unit label.
         /// </summary>
         private LabelValueItemViewModel _communicationCostExpectedCountSubtotalItem =
             new LabelValueItemViewModel(
@@ -55,8 +53,7 @@ namespace NorveVio
             "천",
             true,
             false,
-            false,
-            suppressFormating: true)
+            false)
         { BulletType = HeadingBulletType.CIRCLE };
 
         #endregion
@@ -674,7 +671,7 @@ namespace NorveVio
                                 true,
                                 i,
                                 true,
-                                value: (int)i.Payload.IspCommType));
+                                itemKey: (int)i.Payload.IspCommType));
 
                     // The map's display items are replaced before the spread layer is redrawn.
                     MapVM.OnChangeDisplayItems(dto);

@@ -1,4 +1,4 @@
-using AutoUpdaterDotNET;
+﻿using AutoUpdaterDotNET;
 using LanvoRix;
 using BelraRia;
 using FensaTia;
@@ -91,24 +91,21 @@ namespace NorveVio
                     var numCharts = ItemsVM.CheckedItems.SelectMany(i => i.Payload.ProjectStatusList)
                         .GroupBy(i => new { i.ItemType, i.ItemName })
                         .Select(g => new LabelValueRatioChangedDiffItemViewModel(
-                                title: g.Key.ItemName,
-                                label: $"{g.Sum(i => i.Cnt1)}",
-                                value: g.Sum(i => i.Per1),
-                                isValueDiffViewVisible: true,
-                                diffMsg: "",
-                                label2: $"{g.Sum(i => i.Cnt2)}",
-                                value2: 0,
-                                label2Unit: "",
-                                value3: 0,
-                                ValueNumeric: g.Sum(i => i.Cnt1),
-                                Value2Numeric: g.Sum(i => i.Cnt2),
-                                labelUnit: "",
-                                valueUnit: "%",
+                                label: g.Key.ItemName,
+                                value: $"{g.Sum(i => i.Cnt1)}",
+                                ratio: g.Sum(i => i.Per1),
+                                isIncreased: null,
+                                labelChanged: "",
+                                valueChanged: $"{g.Sum(i => i.Cnt2)}",
+                                ratioChanged: 0,
+                                valueChangedDiff: "",
+                                ratioChangedDiff: 0,
+                                valueNumeric: g.Sum(i => i.Cnt1),
+                                valueChangedNumeric: g.Sum(i => i.Cnt2),
+                                unit: "",
+                                ratioUnit: "%",
                                 isLabelVisible: false,
-                                isValue2Visible: false,
-                                isValue3Visible: false,
-                                isLabelChangedDiffProgressBarVisible: true,
-                                isLabelChangedDiffViewVisible: false
+                                isValueChangedDiffVisible: true
                             ))
                         .Where(i => i.ValueNumeric != 0);
 
@@ -127,24 +124,21 @@ namespace NorveVio
                     var comunicationCharts = ItemsVM.CheckedItems.SelectMany(i => i.Payload.CommunicationTypeStatusList)
                         .GroupBy(i => new { i.ItemType, i.ItemName })
                         .Select(g => new LabelValueRatioChangedDiffItemViewModel(
-                                title: g.Key.ItemName,
-                                label: $"{g.Sum(i => i.Cnt1)}",
-                                value: g.Sum(i => i.Per1),
-                                isValueDiffViewVisible: true,
-                                diffMsg: "",
-                                label2: $"{g.Sum(i => i.Cnt2)}",
-                                value2: 0,
-                                label2Unit: "",
-                                value3: 0,
-                                ValueNumeric: g.Sum(i => i.Cnt1),
-                                Value2Numeric: g.Sum(i => i.Cnt2),
-                                labelUnit: "",
-                                valueUnit: "%",
+                                label: g.Key.ItemName,
+                                value: $"{g.Sum(i => i.Cnt1)}",
+                                ratio: g.Sum(i => i.Per1),
+                                isIncreased: null,
+                                labelChanged: "",
+                                valueChanged: $"{g.Sum(i => i.Cnt2)}",
+                                ratioChanged: 0,
+                                valueChangedDiff: "",
+                                ratioChangedDiff: 0,
+                                valueNumeric: g.Sum(i => i.Cnt1),
+                                valueChangedNumeric: g.Sum(i => i.Cnt2),
+                                unit: "",
+                                ratioUnit: "%",
                                 isLabelVisible: false,
-                                isValue2Visible: false,
-                                isValue3Visible: false,
-                                isLabelChangedDiffProgressBarVisible: true,
-                                isLabelChangedDiffViewVisible: false
+                                isValueChangedDiffVisible: true
                             ));
 
                     // Each chart gets its own collection, because reusing one would make the
@@ -160,24 +154,21 @@ namespace NorveVio
                     var protocolCharts = ItemsVM.CheckedItems.SelectMany(i => i.Payload.ProtocolTypeStatusList)
                         .GroupBy(i => new { i.ItemType, i.ItemName })
                         .Select(g => new LabelValueRatioChangedDiffItemViewModel(
-                                title: g.Key.ItemName,
-                                label: $"{g.Sum(i => i.Cnt1)}",
-                                value: g.Sum(i => i.Per1),
-                                isValueDiffViewVisible: true,
-                                diffMsg: "",
-                                label2: $"{g.Sum(i => i.Cnt2)}",
-                                value2: 0,
-                                label2Unit: "",
-                                value3: 0,
-                                ValueNumeric: g.Sum(i => i.Cnt1),
-                                Value2Numeric: g.Sum(i => i.Cnt2),
-                                labelUnit: "",
-                                valueUnit: "%",
+                                label: g.Key.ItemName,
+                                value: $"{g.Sum(i => i.Cnt1)}",
+                                ratio: g.Sum(i => i.Per1),
+                                isIncreased: null,
+                                labelChanged: "",
+                                valueChanged: $"{g.Sum(i => i.Cnt2)}",
+                                ratioChanged: 0,
+                                valueChangedDiff: "",
+                                ratioChangedDiff: 0,
+                                valueNumeric: g.Sum(i => i.Cnt1),
+                                valueChangedNumeric: g.Sum(i => i.Cnt2),
+                                unit: "",
+                                ratioUnit: "%",
                                 isLabelVisible: false,
-                                isValue2Visible: false,
-                                isValue3Visible: false,
-                                isLabelChangedDiffProgressBarVisible: true,
-                                isLabelChangedDiffViewVisible: false
+                                isValueChangedDiffVisible: true
                             ));
 
                     totalNumCharts = new();

@@ -117,7 +117,7 @@ namespace NorveVio
 				Res.common_OperationCount ?? "",
 				Res.common_ContractCount ?? ""
 			};
-			ChartItemPanelViewModel chartItemPanelViewModel = new ChartItemPanelViewModel(isDesignMode: false, this, SeriseChartDataType.NONE)
+			ChartItemPanelViewModel chartItemPanelViewModel = new ChartItemPanelViewModel(isChangeDiffType: false, this, SeriseChartDataType.NONE)
 			{
 				Title = Res.common_RemoteUnitCompany,
 				ChartItemColumnLabelList = list,
@@ -130,7 +130,7 @@ namespace NorveVio
 				Res.common_OperationCount ?? "",
 				"준공 수량"
 			};
-			chartItemPanelViewModel = new ChartItemPanelViewModel(isDesignMode: false, this, SeriseChartDataType.NONE)
+			chartItemPanelViewModel = new ChartItemPanelViewModel(isChangeDiffType: false, this, SeriseChartDataType.NONE)
 			{
 				Title = Res.common_CommunicationType,
 				ChartItemColumnLabelList = list,
@@ -143,7 +143,7 @@ namespace NorveVio
 				Res.common_OperationCount ?? "",
 				"준공 수량"
 			};
-			chartItemPanelViewModel = new ChartItemPanelViewModel(isDesignMode: false, this, SeriseChartDataType.NONE)
+			chartItemPanelViewModel = new ChartItemPanelViewModel(isChangeDiffType: false, this, SeriseChartDataType.NONE)
 			{
 				Title = Res.common_Protocol,
 				ChartItemColumnLabelList = list,
@@ -160,7 +160,7 @@ namespace NorveVio
 			// This panel uses the ratio-compare data type with change-diff display. It receives
 			// the current rates as ChartItems and both current and earlier rates as
 			// CommChartItems.
-			chartItemPanelViewModel = new ChartItemPanelViewModel(isDesignMode: false, this, SeriseChartDataType.COMM_STATUS_OLDNEW)
+			chartItemPanelViewModel = new ChartItemPanelViewModel(isChangeDiffType: false, this, SeriseChartDataType.COMM_STATUS_OLDNEW)
 			{
 				Title = Res.common_CommunicationStatus,
 				ChartItemColumnLabelList = list,
@@ -340,7 +340,7 @@ namespace NorveVio
 			catch (Exception ex)
 			{
 				// All failures are logged and swallowed, so the command never throws to the view.
-				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, isTraceOut: true);
+				LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 

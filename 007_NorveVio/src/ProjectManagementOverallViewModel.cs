@@ -488,7 +488,7 @@ namespace NorveVio
                     case ManagementCategoryFillter.ByProject:
                         //obj : 클릭한 DTO Item
                         if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject)
-                            await Overlay.RequestMenu(MenuType.사업별준공관리, obj: overallByProject.ProjectId);
+                            await Overlay.RequestMenu(MenuType.사업별준공관리, loadParam: overallByProject.ProjectId);
                         break;
                     case ManagementCategoryFillter.ByCompany:
                         break;
@@ -529,7 +529,7 @@ namespace NorveVio
                     case ManagementCategoryFillter.ByProject:
                         //obj : 클릭한 DTO Item
                         if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject)
-                            await Overlay.RequestMenu(MenuType.사업정보등록관리_상세보기, obj: overallByProject.ProjectId);
+                            await Overlay.RequestMenu(MenuType.사업정보등록관리_상세보기, loadParam: overallByProject.ProjectId);
                         break;
                     case ManagementCategoryFillter.ByCompany:
                         break;
@@ -577,7 +577,7 @@ namespace NorveVio
                                 SelectedProjectId = overallByProject.ProjectId,
                             };
 
-                            await Overlay.RequestMenu(MenuType.설치현황상세내역, obj: queryParameterDto);
+                            await Overlay.RequestMenu(MenuType.설치현황상세내역, loadParam: queryParameterDto);
                         }
 
                         break;
@@ -633,7 +633,7 @@ namespace NorveVio
                     case ManagementCategoryFillter.ByProject:
                         //obj : 클릭한 DTO Item
                         if (obj is ProjectManagementOverallByProjectDtoViewModel overallByProject)
-                            await Overlay.RequestMenu(MenuType.사업관리업무게시판, obj: overallByProject.ProjectId);
+                            await Overlay.RequestMenu(MenuType.사업관리업무게시판, loadParam: overallByProject.ProjectId);
                         break;
                     case ManagementCategoryFillter.ByCompany:
                         break;
@@ -690,7 +690,7 @@ namespace NorveVio
                                 ManagementCategoryFillterType = SelectedCategory.Category,
                             };
 
-                            await Overlay.RequestMenu(MenuType.계량기자산관리, obj: queryParameterDto);
+                            await Overlay.RequestMenu(MenuType.계량기자산관리, loadParam: queryParameterDto);
                         }
                         else
                             LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);
@@ -711,7 +711,7 @@ namespace NorveVio
                                 ManagementCategoryFillterType = SelectedCategory.Category,
                             };
 
-                            await Overlay.RequestMenu(MenuType.계량기자산관리, obj: queryParameterDto);
+                            await Overlay.RequestMenu(MenuType.계량기자산관리, loadParam: queryParameterDto);
                         }
                         else
                             LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);
@@ -733,7 +733,7 @@ namespace NorveVio
                                 ManagementCategoryFillterType = SelectedCategory.Category,
                             };
 
-                            await Overlay.RequestMenu(MenuType.계량기자산관리, obj: queryParameterDto);
+                            await Overlay.RequestMenu(MenuType.계량기자산관리, loadParam: queryParameterDto);
                         }
                         else
                             LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);
@@ -775,7 +775,7 @@ namespace NorveVio
                         {
                             //단가 관리 이동 시 통신유형 List 전달
                             List<object> param = new() { overallByCommType.IspCommType };
-                            await Overlay.RequestMenu(MenuType.통신비단가관리, obj: param);
+                            await Overlay.RequestMenu(MenuType.통신비단가관리, loadParam: param);
                         }
                         else
                             LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);
@@ -818,7 +818,7 @@ namespace NorveVio
                         {
                             //해지관리 이동 시 통신유형 Tuple 전달
                             var param = new Tuple<MenuType, IspCommType>(MenuType.관리필요단말기현황,overallByCommType.IspCommType);
-                            await Overlay.RequestMenu(MenuType.관리필요단말기현황, obj: param);
+                            await Overlay.RequestMenu(MenuType.관리필요단말기현황, loadParam: param);
                         }
                        else
                             LogUtil.AddLog($"param Type Mismatch: obj={obj}", LogType.ERROR);

@@ -260,7 +260,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, isDialog: false, header: null, dialogCloseButtonType: MenuType.NONE, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, asDialog: false, manualLinkUrl: ManualLinkUrl);
         }
 
         #endregion
@@ -340,7 +340,7 @@ namespace NorveVio
                     UtilExcel.PagingExcelExport(saveFilePath, "사업관리업무게시판", totalDic, dt, true, false, false, "");
 
                     progress?.Report(Res.common_Excel + ": " + Res.common_End);
-                }, asyncMethodName: "", overlayUpdate: true);
+                });
             }
             catch (Exception ex)
             {
@@ -447,7 +447,7 @@ namespace NorveVio
 
                 // The detail screen opens as a non-dialog menu, with the checked row as its load
                 // parameter.
-                await Overlay.RequestMenu(MenuType.사업관리업무게시판_상세보기, isDialog: false, header: null, dialogCloseButtonType: MenuType.NONE, loadParam: projectWorkBoardItem);
+                await Overlay.RequestMenu(MenuType.사업관리업무게시판_상세보기, asDialog: false, loadParam: projectWorkBoardItem);
             }
             catch (Exception ex)
             {
@@ -514,7 +514,7 @@ namespace NorveVio
                     ItemSetType = SetType.INSERT,
                 };
 
-                await Overlay.RequestMenu(MenuType.사업관리업무게시판_추가수정, isDialog: true, header: null, dialogCloseButtonType: MenuType.NONE, loadParam: projectWorkBoardItem);
+                await Overlay.RequestMenu(MenuType.사업관리업무게시판_추가수정, asDialog: true, loadParam: projectWorkBoardItem);
             }
             catch (Exception ex)
             {
@@ -573,7 +573,7 @@ namespace NorveVio
                 // 수정항목
                 projectWorkBoardItem.ItemSetType = SetType.UPDATE;
 
-                await Overlay.RequestMenu(MenuType.사업관리업무게시판_추가수정, isDialog: true, header: null, dialogCloseButtonType: MenuType.NONE, loadParam: projectWorkBoardItem);
+                await Overlay.RequestMenu(MenuType.사업관리업무게시판_추가수정, asDialog: true, loadParam: projectWorkBoardItem);
             }
             catch (Exception ex)
             {
@@ -702,7 +702,7 @@ namespace NorveVio
 
                         progress?.Report("종료");
                     }, "게시판항목 삭제"
-                    , overlayUpdate: true);
+                    );
                 }
             }
             catch (Exception ex)
@@ -808,7 +808,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_End);
                     }, Res.common_AttachedFile
-                    , overlayUpdate: true);
+                    );
 
 
                     // 파일 저장 루틴
@@ -824,7 +824,7 @@ namespace NorveVio
                             // Only the name part of the server-supplied file name is used, so
                             // directory parts in it cannot place the file outside
                             // FileSaveFolderPath.
-                            string fileName = Path.GetFileName(fileInfo.FileName ?? string.Empty);
+                            string fileName = System.IO.Path.GetFileName(fileInfo.FileName ?? string.Empty);
                             // Blank names, "." and ".." are skipped because Path.Combine with them
                             // would point at the folder itself or its parent. A skip counts as a
                             // failed file.
@@ -836,11 +836,11 @@ namespace NorveVio
                                 continue;
                             }
 
-                            string saveFilePath = Path.Combine(FileSaveFolderPath, fileName);
+                            string saveFilePath = System.IO.Path.Combine(FileSaveFolderPath, fileName);
 
                             // A null result counts as a failed save. The loop goes on with the
                             // remaining files.
-                            var checkFile = Util.ConvertByteArrayToFile(fileInfo.FileData, saveFilePath);
+                            var checkFile = Util.ConvertByteArrayToFile(fileInfo.FileData, saveFilePath, false);
                             if (checkFile == null)
                             {
                                 LogStr += $"{Res.common_FileSaveFailed}\r\n - fileInfo is NULL\r\n - {saveFilePath}\r\n";
@@ -963,17 +963,17 @@ namespace NorveVio
                         Res.common_Contract, Res.common_Register, Res.common_Install,
                     };
 
-                    List<Brush> categoryColors = new List<Brush>()
+                    List<System.Windows.Media.Brush> categoryColors = new List<System.Windows.Media.Brush>()
                     {
-                        (Brush)App.Current.FindResource("ProjectTargetItemNormalBackgroundBrush"),
-                        (Brush)App.Current.FindResource("RegisterItemNormalBackgroundBrush"),
-                        (Brush)App.Current.FindResource("InstallDoneItemNormalBackgroundBrush")
+                        (System.Windows.Media.Brush)App.Current.FindResource("ProjectTargetItemNormalBackgroundBrush"),
+                        (System.Windows.Media.Brush)App.Current.FindResource("RegisterItemNormalBackgroundBrush"),
+                        (System.Windows.Media.Brush)App.Current.FindResource("InstallDoneItemNormalBackgroundBrush")
                     };
 
                     // Old segments are cleared first so that a reload does not stack a second set
                     // of columns.
                     ProjectInfoSummaryVM.BuildStatusChartVM.ClearPieChartSegmentVM();
-                    ProjectInfoSummaryVM.BuildStatusChartVM.InsertPieChartData(category, listOfValues, categoryColors, graphType: ChartGraphType.Pie);
+                    ProjectInfoSummaryVM.BuildStatusChartVM.InsertPieChartData(category, listOfValues, categoryColors, chartType: ChartGraphType.Pie);
 
                     // 원격단위
                     ProjectInfoSummaryVM.RemoteUnitCompanyInfoListVM.LoadData(ProjectInfoSummaryVM.ProjectContentInfo.ProjectCompayInfoList);
@@ -1125,7 +1125,7 @@ namespace NorveVio
                         // Every query restarts from page index 0 with the current
                         // QueryParameterVM. ItemsLoaded later overwrites this value with the
                         // parameter the list actually used.
-                        LastPageQueryParam = new PaginationQueryItemViewModel<ProjectManagementWorkBoardQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, pageIndex:0, 1, 100, QueryParameterVM) { AsAsync=false};
+                        LastPageQueryParam = new PaginationQueryItemViewModel<ProjectManagementWorkBoardQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, currentPageIndex: 0, 1, 100, QueryParameterVM) { AsAsync=false};
 
                         //
                         await Task.Run(() =>
@@ -1139,7 +1139,7 @@ namespace NorveVio
                         progress?.Report(Res.common_End);
 
                     }, Res.common_OnQuery
-                    , overlayUpdate: true);
+                    );
 
                 }
                 else
@@ -1236,7 +1236,7 @@ namespace NorveVio
                 progress?.Report(Res.common_End);
 
             }, Res.common_AttachedFile
-            , overlayUpdate: true);
+            );
         }
         #endregion
 

@@ -29,7 +29,7 @@ namespace NorveVio
             // always passes here and the setup below runs once per instance.
             if (DetailStatusItemsVM == null)
             {
-                DetailStatusItemsVM = new ItemsControlViewModel<ProjectProgressStatusDetailRequestDTO, ProjectProgressStatusDetailInfo>(parentViewModel: this)
+                DetailStatusItemsVM = new ItemsControlViewModel<ProjectProgressStatusDetailRequestDTO, ProjectProgressStatusDetailInfo>(parent: this)
                 {
                     IsTitleVisible = false,
                     IsPaginationEnabled = false,

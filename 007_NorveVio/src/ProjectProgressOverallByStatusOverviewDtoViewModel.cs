@@ -1,4 +1,4 @@
-using LanvoRix;
+﻿using LanvoRix;
 using BelraRia;
 using FensaTia;
 using FensaTia.Localization;
@@ -95,7 +95,7 @@ namespace NorveVio
             {
                 LabelWidth = 80,
                 DataColorType = DataColorType.ProjectTarget,
-                LabelForegroundBrush = Brushes.White,
+                LabelForegroundBrush = System.Windows.Media.Brushes.White,
             };
             set => SetProperty(ref _projectTargetLabelVM, value);
         }
@@ -132,7 +132,7 @@ namespace NorveVio
             {
                 LabelWidth = 80,
                 DataColorType = DataColorType.ProjectNonTarget,
-                LabelForegroundBrush = Brushes.White,
+                LabelForegroundBrush = System.Windows.Media.Brushes.White,
             };
             set => SetProperty(ref _projectNonTargetLabelVM, value);
         }
@@ -170,10 +170,10 @@ namespace NorveVio
                 List<double> dataValuesList = new() { TargetSuyonggaCount, NonTargetSuyonggaCount };
                 List<string> segmentLabelList = new() { Res.common_ProjectTarget, Res.common_ProjectNonTarget };
 
-                List<Brush> portionBrushList = new()
+                List<System.Windows.Media.Brush> portionBrushList = new()
                             {
-                                (Brush)App.Current.FindResource("DonutProjectTargetItemNormalBackgroundBrush"),
-                                (Brush)App.Current.FindResource("DonutProjectNonTargetItemNormalBackgroundBrush")
+                                (System.Windows.Media.Brush)App.Current.FindResource("DonutProjectTargetItemNormalBackgroundBrush"),
+                                (System.Windows.Media.Brush)App.Current.FindResource("DonutProjectNonTargetItemNormalBackgroundBrush")
                             };
 
                 _suyonggaCountChartVM.InsertPieChartData(segmentLabelList, dataValuesList, portionBrushList);
@@ -302,8 +302,8 @@ namespace NorveVio
                                                                                        valueLastR1,
                                                                                        valueDiffR1,
                                                                                        changedR1,
-                                                                                       valueUnit: "%",
-                                                                                       diffUnit: "%")
+                                                                                       unit: "%",
+                                                                                       valueChangedDiffUnit: "%")
                     {
                         ValueWidth = 60,
                         ValueChangedDiffWidth = 40,
@@ -314,8 +314,8 @@ namespace NorveVio
                                                                                      valueLastD1,
                                                                                      valueDiffD1,
                                                                                      changedD1,
-                                                                                     valueUnit: "%",
-                                                                                     diffUnit: "%")
+                                                                                     unit: "%",
+                                                                                     valueChangedDiffUnit: "%")
                     {
                         ValueWidth = 60,
                         ValueChangedDiffWidth = 40,
@@ -326,8 +326,8 @@ namespace NorveVio
                                                                                     valueLastM1,
                                                                                     valueDiffM1,
                                                                                     changedM1,
-                                                                                    valueUnit: "%",
-                                                                                    diffUnit: "%")
+                                                                                    unit: "%",
+                                                                                    valueChangedDiffUnit: "%")
                     {
                         ValueWidth = 60,
                         ValueChangedDiffWidth = 40,
@@ -375,7 +375,7 @@ namespace NorveVio
         {
             get
             {
-                _commStatusAnalysisByDayChartVM ??= new(this, useDateType: SeriseChartDataType.COMM_STATUS, toolTipType: SeriseChartToolTipType.BASE_KEYVALUE)
+                _commStatusAnalysisByDayChartVM ??= new(this, dataType: SeriseChartDataType.COMM_STATUS, tooltiptype: SeriseChartToolTipType.BASE_KEYVALUE)
                 {
                     ChartTitle = ""
                 };
@@ -383,8 +383,8 @@ namespace NorveVio
                 // reads do not pile up duplicate axes or lines.
                 _commStatusAnalysisByDayChartVM.ClearAxesX();
                 _commStatusAnalysisByDayChartVM.ClearAxesY();
-                var XAxis = _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, position: ChartAxisAlignment.Bottom, visibility: Visibility.Visible, dataBindingPath: "XDataDateTime", axisTitle: "", visibleDateRepresentation: "dd일", cursorValueFormat: "HH시mm분");
-                var YAxis = _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, position: ChartAxisAlignment.Left, dataBindingPath: "YDataRxMeterRate", axisTitle: "", visibleDateRepresentation: "###0'%'", cursorValueFormat: "HH시mm분ss초");
+                var XAxis = _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, axisAlignment: ChartAxisAlignment.Bottom, axisVisible: Visibility.Visible, axisId: "XDataDateTime", axisTitle: "", textFormatting: "dd일", subTextFormatting: "HH시mm분");
+                var YAxis = _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, axisAlignment: ChartAxisAlignment.Left, axisId: "YDataRxMeterRate", axisTitle: "", textFormatting: "###0'%'", subTextFormatting: "HH시mm분ss초");
 
                 _commStatusAnalysisByDayChartVM.ClearRenderableSeriesVM();
 
@@ -414,16 +414,16 @@ namespace NorveVio
                                                                     rcvRateSeries,
                                                                     commRateLabelSeries,
                                                                     ChartGraphType.Line,
-                                                                    strokeBrush: solidColorBrushRcvRate,
-                                                                    labelColor: solidColorBrushRcvRate.Color,
+                                                                    chartFillBrush: solidColorBrushRcvRate,
+                                                                    chartStrokeColor: solidColorBrushRcvRate.Color,
                                                                     Res.common_ReceiveRate);
                 _commStatusAnalysisByDayChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent,
                                                                     dateTimeSeries,
                                                                     meterRateSeries,
                                                                     commRateLabelSeries,
                                                                     ChartGraphType.Line,
-                                                                    strokeBrush: solidColorBrushMeterRate,
-                                                                    labelColor: solidColorBrushMeterRate.Color,
+                                                                    chartFillBrush: solidColorBrushMeterRate,
+                                                                    chartStrokeColor: solidColorBrushMeterRate.Color,
                                                                     Res.common_MeterRate);
                 // Communication rate is drawn as scatter points, while receive rate and meter rate
                 // are drawn as lines.
@@ -432,8 +432,8 @@ namespace NorveVio
                                                                     commRateSeries,
                                                                     commRateLabelSeries,
                                                                     ChartGraphType.Line,
-                                                                    strokeBrush: solidColorBrushCommRate,
-                                                                    labelColor: solidColorBrushCommRate.Color,
+                                                                    chartFillBrush: solidColorBrushCommRate,
+                                                                    chartStrokeColor: solidColorBrushCommRate.Color,
                                                                     Res.common_CommunicationRate);
 
                 return _commStatusAnalysisByDayChartVM;
@@ -473,7 +473,7 @@ namespace NorveVio
                     newDiffValue = CommChargeStatusDiffValue / 1000;
                 }
 
-                _commChargeStatusDiffLabel = new LabelValueChangedViewModel("", value: newDiffValue, diff: newDiffRate, changed, valueUnit: "천원", diffUnit: "%")
+                _commChargeStatusDiffLabel = new LabelValueChangedViewModel("", valueNumeric: newDiffValue, valueChangedDiff: newDiffRate, changed, unit: "천원", valueChangedDiffUnit: "%")
                 { IsValueNumericInteger = true, ValueWidth = 80 };
                 return _commChargeStatusDiffLabel;
             }
@@ -532,7 +532,7 @@ namespace NorveVio
                         // The brush key is chosen by position, so the first item uses
                         // PieChartPortion1Brush and so on. There must be one brush resource for
                         // each entry, or FindResource throws.
-                        Brush legendPortionBrush = (Brush)App.Current.FindResource($"PieChartPortion{(i + 1)}Brush");
+                        System.Windows.Media.Brush legendPortionBrush = (System.Windows.Media.Brush)App.Current.FindResource($"PieChartPortion{(i + 1)}Brush");
 
                         dataValuesList.Add(new LabelValueRatioItemViewModel(label, $"{item.Charge}", ratio: item.Per, valueNumeric: item.Charge, unit: "천원", ratioUnit: "%")
                         {

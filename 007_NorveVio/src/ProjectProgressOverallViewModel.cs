@@ -1,4 +1,4 @@
-using CommunityToolkit.Mvvm.Input;
+﻿using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using System;
 using System.Collections;
@@ -71,7 +71,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         
         // Chart order here decides which data series each chart receives in QueryAsync: company,
         // protocol, project, communication type.
-        var chartItemVM = new ChartItemPanelViewModel(isHeader: false, parentViewModel: this, dataType: SeriseChartDataType.NONE)
+        var chartItemVM = new ChartItemPanelViewModel(isChangeDiffType: false, parentViewModel: this, chartDataType: SeriseChartDataType.NONE)
                           {
                               Title = Res.common_RemoteUnitCompany,
                               ChartItemColumnLabelList = headerColumLabels
@@ -79,7 +79,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         
         ChartItemList.Add(chartItemVM); 
         
-        chartItemVM = new ChartItemPanelViewModel(isHeader: false, parentViewModel: this, dataType: SeriseChartDataType.NONE)
+        chartItemVM = new ChartItemPanelViewModel(isChangeDiffType: false, parentViewModel: this, chartDataType: SeriseChartDataType.NONE)
         {
             Title = Res.common_Protocol,
             ChartItemColumnLabelList = headerColumLabels
@@ -87,7 +87,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         
         ChartItemList.Add(chartItemVM); 
         
-        chartItemVM = new ChartItemPanelViewModel(isHeader: false, parentViewModel: this, dataType: SeriseChartDataType.NONE)
+        chartItemVM = new ChartItemPanelViewModel(isChangeDiffType: false, parentViewModel: this, chartDataType: SeriseChartDataType.NONE)
         {
             Title = Res.common_Project,
             ChartItemColumnLabelList = headerColumLabels
@@ -95,7 +95,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         
         ChartItemList.Add(chartItemVM); 
         
-        chartItemVM = new ChartItemPanelViewModel(isHeader: false, parentViewModel: this, dataType: SeriseChartDataType.NONE)
+        chartItemVM = new ChartItemPanelViewModel(isChangeDiffType: false, parentViewModel: this, chartDataType: SeriseChartDataType.NONE)
         {
             Title = Res.common_CommunicationType,
             ChartItemColumnLabelList = headerColumLabels
@@ -109,11 +109,11 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         // The map function and legend are set before the GeoServer connection, and display items
         // are then reset with no checkable layers.
         MapVM.MapFunctionInit(MapBaseFunction.FunctionsType2, MapLayerLegendType.PROJECT_TARGET, true);
-        MapVM.GeoServerConnectionInfoSet(serverAddr: MainVM.CustomerInfoVM.GeoServerUrl, serverPort: MainVM.CustomerInfoVM.GeoServerPort);
-        MapVM.OnChangeDisplayItems(checkableItems: null);
+        MapVM.GeoServerConnectionInfoSet(MainVM.CustomerInfoVM.GeoServerUrl, MainVM.CustomerInfoVM.GeoServerPort);
+        MapVM.OnChangeDisplayItems(obj: null);
         
-        OverallByStatusOverview = new ProjectProgressOverallByStatusOverviewDtoViewModel(parentVM: this);
-        OverallByStatusDetail   = new ProjectProgressOverallByStatusDetailDtoViewModel(parentVM: this);
+        OverallByStatusOverview = new ProjectProgressOverallByStatusOverviewDtoViewModel(parentViewModel: this);
+        OverallByStatusDetail   = new ProjectProgressOverallByStatusDetailDtoViewModel(parentViewModel: this);
 
         // The detail VM gets the customer site at construction, before any detail query can run.
         OverallByStatusDetail.CustomerSite = MainVM.CustomerInfoVM.CustomerSite;
@@ -357,7 +357,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog(ex);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion //'FilterComboSelectionChangedCommand' 관련
@@ -411,7 +411,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog(ex);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion //'TabItemSelectionChangedCommand' 관련
@@ -457,7 +457,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                 return;
             }
 
-            await MainVM.RunActionInProgressAsync(action: async (IProgress<string> progress) =>
+            await MainVM.RunActionInProgressAsync(asyncAction: async (IProgress<string> progress) =>
                                                            {
                                                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
                                                                               LogType.INFO,
@@ -473,7 +473,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                                                                // still passed to the export.
                                                                await Task.Run(action: () =>
                                                                                       {
-                                                                                          if (LanvoRix.UtilExtensions.IsNullOrEmpty(srclist: OverallByStatusDetail?.DetailStatusItemsVM.Items))
+                                                                                          if (LanvoRix.UtilExtensions.IsNullOrEmpty(self: OverallByStatusDetail?.DetailStatusItemsVM.Items))
                                                                                           {
                                                                                               // Item Count 0 : 건너뛰기
                                                                                               return;
@@ -488,7 +488,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                                                                                               // Columns are fixed per menu type, so every row
                                                                                               // dictionary has the same keys and
                                                                                               // ConvertToDataTable builds consistent columns.
-                                                                                              ExcelConvertManager.FixColumnAdd(menu: MenuType.사업추진종합정보, dic: dic, targetItem: targetItem);
+                                                                                              ExcelConvertManager.FixColumnAdd(menu: MenuType.사업추진종합정보, dic: dic, item: targetItem);
                                                                                           
                                                                                               dics.Add(item: dic);
                                                                                           }
@@ -507,10 +507,10 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                                                                                                         };
                                                                // The sheet name here is a base name; the export
                                                                // pages rows across sheets derived from it.
-                                                               UtilExcel.PagingExcelExport(filepath: filepath,
-                                                                                           sheetNameBase: "사업추진종합정보_추진현황개요",
-                                                                                           footContents: footContent,
-                                                                                           loadDT: loadDT);
+                                                               await UtilExcel.PagingExcelExport(path: filepath,
+                                                                                           title: "사업추진종합정보_추진현황개요",
+                                                                                           subTitle: footContent,
+                                                                                           table: loadDT);
                                                                //--(2) 넘어온 데이터를 DataTable 화 하여 Excel 로딩하기 위해 처리----------------------//
                                                                 
                                                                progress?.Report($"{Res.common_Excel}: {Res.common_End}");
@@ -519,7 +519,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog(ex);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion //'ExcelExportCommand' 관련
@@ -554,7 +554,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog(ex);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion //'RegisterNewProjectInfoLinkCommand' 관련
@@ -606,7 +606,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                 // The smart-meter-only and exclude-disposed options are set to true for all three
                 // views before the filter-specific step below.
                 SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel loadParam =
-                    new SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel(parentVM: this)
+                    new SuyonggaRegisterManagementByProjectQueryParameterDtoViewModel(parentViewModel: this)
                     {
                         BySuyongga           = true,
                         SearchTargetSuyonggaRange = SuyonggaProjectSearchOption.전체
@@ -995,7 +995,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                             // The before-1-year band starts at DateTime.UnixEpoch and ends at the
                             // end of yesterday. That start is not below UnixEpoch, so a later band
                             // never moves the start, and the range stays open back to the epoch.
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.EXCEED))
+                            if (meterDurabilitySelect.Contains(MeterDurability.EXCEED))
                             {
                                 startDateTime = DateTime.UnixEpoch;
                                 endDateTime   = todayEndPoint.AddDays(-1);
@@ -1004,56 +1004,56 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                             // Band N starts at today 00:00 plus N-1 years and ends at the end of
                             // today plus N years minus one day. Example: the 1-year band covers
                             // today through the day before the same date next year.
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.UNDER_1YEAR))
+                            if (meterDurabilitySelect.Contains(MeterDurability.UNDER_1YEAR))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint;  
                                 endDateTime = todayEndPoint.AddYears(1).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_1TO2))
+                            if (meterDurabilitySelect.Contains(MeterDurability.BETWEEN_1TO2))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(1);  
                                 endDateTime = todayEndPoint.AddYears(2).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_2TO3))
+                            if (meterDurabilitySelect.Contains(MeterDurability.BETWEEN_2TO3))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(2);  
                                 endDateTime = todayEndPoint.AddYears(3).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_3TO4))
+                            if (meterDurabilitySelect.Contains(MeterDurability.BETWEEN_3TO4))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(3);  
                                 endDateTime = todayEndPoint.AddYears(4).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_4TO5))
+                            if (meterDurabilitySelect.Contains(MeterDurability.BETWEEN_4TO5))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(4);  
                                 endDateTime = todayEndPoint.AddYears(5).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_5TO6))
+                            if (meterDurabilitySelect.Contains(MeterDurability.BETWEEN_5TO6))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(5);  
                                 endDateTime = todayEndPoint.AddYears(6).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_6TO7))
+                            if (meterDurabilitySelect.Contains(MeterDurability.BETWEEN_6TO7))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(6);  
                                 endDateTime = todayEndPoint.AddYears(7).AddDays(-1);
                             }
                             
-                            if (meterDurabilitySelect.Contains(item: MeterDurability.BETWEEN_7TO8))
+                            if (meterDurabilitySelect.Contains(MeterDurability.BETWEEN_7TO8))
                             {
                                 if (startDateTime < DateTime.UnixEpoch)
                                     startDateTime = todayStartPoint.AddYears(7);  
@@ -1120,7 +1120,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                     // selected rows.
                     loadParam.SelectedFaucetStatus = loadParam.QueryFilterBySuyonggaVM.SelectedFaucetStatus;
                     // 파라미터 전달하여 화면 이동 요청
-                    await Overlay.RequestMenu(menuType: MenuType.사업별수용가등록관리_신규등록, parameter: loadParam);
+                    await Overlay.RequestMenu(targetMenu: MenuType.사업별수용가등록관리_신규등록, loadParam: loadParam);
                 }
                 else
                 {
@@ -1136,7 +1136,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog(ex);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion //'RegisterSuyonggaLinkCommand' 관련
@@ -1167,11 +1167,11 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                            LogSrcType.PC);
             
             // The daily analysis screen opens with the project filter type preselected.
-            await MainVM.RequestMenu(menuType: MenuType.통신현황분석, parameter: TargetFilterType.사업_단말기업체);
+            await MainVM.RequestMenu(targetMenu: MenuType.통신현황분석, loadParam: TargetFilterType.사업_단말기업체);
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog(ex);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion //'CommunicationOperationStatusAnalysisByDayLinkCommand' 관련
@@ -1201,11 +1201,11 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                            LogType.DEBUG,
                            LogSrcType.PC);
             
-            await MainVM.RequestMenu(menuType: MenuType.통신비트렌드분석);
+            await MainVM.RequestMenu(targetMenu: MenuType.통신비트렌드분석);
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog(ex);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion //'CommunicationCostAnalysisLinkCommand' 관련
@@ -1235,11 +1235,11 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                            LogType.DEBUG,
                            LogSrcType.PC);
 
-            await Overlay.RequestMenu(menuType: MenuType.통신비단가관리);
+            await Overlay.RequestMenu(targetMenu: MenuType.통신비단가관리);
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog(ex);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
         }
     }
     #endregion //'UnitCostManagementLinkCommand' 관련
@@ -1330,7 +1330,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                                                                                                           // Reload requests are filtered by target list. Only
                                                                                                           // requests naming this menu refresh the screen, and
                                                                                                           // only the overview part is requeried.
-                                                                                                          if(message is {} && message.TargetList.Contains(item: MenuType.사업추진종합정보))
+                                                                                                          if(message is {} && message.TargetList.Contains(MenuType.사업추진종합정보))
                                                                                                           {
                                                                                                               bool _                          = IsDetailSectionSelected;
                                                                                                               await QueryAsync(queryType: ProjectProgressOverviewQueryType.ByStatusOverview);
@@ -1375,7 +1375,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
             bool   hasError = false;
             
             // Background Task 실행
-            await MainVM.RunActionInProgressAsync(action: async (IProgress<string> progressTask) =>
+            await MainVM.RunActionInProgressAsync(asyncAction: async (IProgress<string> progressTask) =>
                                                            {
                                                                progressTask?.Report($"{Res.common_Begin}");
 
@@ -1401,27 +1401,27 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
 
                                                                        var statusInfoByCompanyListItems = OverallByStatusOverview.StatusInfoByCompanyList
                                                                                                                                  .Select(selector: i => new LabelValueRatioChangedDiffItemViewModel(label: i.CompanyInfo.CompanyName, value: $"{i.Cnt}", ratio: i.Per * 100d,
-                                                                                                                                                                                                    showRatio: true, ratioCaption: "", changedCaption: "",
-                                                                                                                                                                                                    diff: 0d, diffCaption: "",
-                                                                                                                                                                                                    sortValue: i.Cnt,
+                                                                                                                                                                                                    isIncreased: null, labelChanged: "", valueChanged: "",
+                                                                                                                                                                                                    ratioChanged: 0d, valueChangedDiff: "", ratioChangedDiff: 0d,
+                                                                                                                                                                                                    valueNumeric: i.Cnt,
                                                                                                                                                                                                     unit: "%"));
                                                                        var statusInfoByProtocolListItems = OverallByStatusOverview.StatusInfoByProtocolList
                                                                                                                                   .Select(selector: i => new LabelValueRatioChangedDiffItemViewModel(label: i.ProtocolType.GetDisplayAttributeInfo(), value: $"{i.Cnt}", ratio: i.Per * 100d,
-                                                                                                                                                                                                     showRatio: true, ratioCaption: "", changedCaption: "",
-                                                                                                                                                                                                     diff: 0d, diffCaption: "",
-                                                                                                                                                                                                     sortValue: i.Cnt,
+                                                                                                                                                                                                     isIncreased: null, labelChanged: "", valueChanged: "",
+                                                                                                                                                                                                     ratioChanged: 0d, valueChangedDiff: "", ratioChangedDiff: 0d,
+                                                                                                                                                                                                     valueNumeric: i.Cnt,
                                                                                                                                                                                                      unit: "%"));
                                                                        var StatusInfoByProjectListItems = OverallByStatusOverview.StatusInfoByProjectList
                                                                                                                                  .Select(selector: i => new LabelValueRatioChangedDiffItemViewModel(label: i.ProjectInfo.ProjectName, value: $"{i.Cnt}", ratio: i.Per * 100d,
-                                                                                                                                                                                                    showRatio: true, ratioCaption: "", changedCaption: "",
-                                                                                                                                                                                                    diff: 0d, diffCaption: "",
-                                                                                                                                                                                                    sortValue: i.Cnt,
+                                                                                                                                                                                                    isIncreased: null, labelChanged: "", valueChanged: "",
+                                                                                                                                                                                                    ratioChanged: 0d, valueChangedDiff: "", ratioChangedDiff: 0d,
+                                                                                                                                                                                                    valueNumeric: i.Cnt,
                                                                                                                                                                                                     unit: "%"));
                                                                        var StatusInfoByIspTypeListItems = OverallByStatusOverview.StatusInfoByIspCommTypeList
                                                                                                                                  .Select(selector: i => new LabelValueRatioChangedDiffItemViewModel(label: i.IspCommType.GetDisplayAttributeInfo(), value: $"{i.Cnt}", ratio: i.Per * 100d,
-                                                                                                                                                                                                    showRatio: true, ratioCaption: "", changedCaption: "",
-                                                                                                                                                                                                    diff: 0d, diffCaption: "",
-                                                                                                                                                                                                    sortValue: i.Cnt,
+                                                                                                                                                                                                    isIncreased: null, labelChanged: "", valueChanged: "",
+                                                                                                                                                                                                    ratioChanged: 0d, valueChangedDiff: "", ratioChangedDiff: 0d,
+                                                                                                                                                                                                    valueNumeric: i.Cnt,
                                                                                                                                                                                                     unit: "%"));
                                                                        for (var index = 0;
                                                                             index < ChartItemList.Count;
@@ -1506,8 +1506,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
 
                                                                progressTask?.Report($"{Res.common_End}");
                                                            },
-                                                   description: $"{Res.common_OnQuery}",
-                                                   isQueueingMark: true,
+                                                   message: $"{Res.common_OnQuery}",
                                                    isShowSilentExitForChildsVersion: false,
                                                    isTaskRunWithDoEvents: true);
 
@@ -1517,8 +1516,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
             {
                 BeginInvoke(() =>
                             {
-                                DialogManager.Alert(overlay: Overlay
-                                                  , message: errorLog);
+                                Overlay.Alert(message: errorLog);
                             });
             }
             
@@ -1528,7 +1526,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog(ex);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             IsBusy = false;
         }
     }

@@ -1,4 +1,4 @@
-using LanvoRix;
+﻿using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using DorleZo;
@@ -718,7 +718,7 @@ namespace NorveVio
             {
                 if (this.SetProperty(ref _selectedSiGunGu, value))
                 {
-                    int? selectedSiGunGuCodeIndex = _selectedSiGunGu.MstIndex;
+                    int? selectedSiGunGuCodeIndex = (int?)_selectedSiGunGu.MstIndex;
                 }
             }
         }
@@ -862,12 +862,8 @@ namespace NorveVio
                         progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_Begin}");
 
 
-                        // Deletion is sent with both sync and apply-to-all flags set, so the
-                        // removal is not limited to this screen's customer rows.
                         var interestGroupResult = await MainVM.FundamentalDataSaveInterestGroupItem(this.SuyonggaInfoListToBookmarkRemove,
-                                                                           EldaVio.SetType.DELETE,
-                                                                           syncSuyonggaOrSahngga: true,
-                                                                           applyToAllCustomerSuyonggaAndSahngga: true);
+                                                                           EldaVio.SetType.DELETE);
 
                         var queryResult = interestGroupResult.QueryResult;
                         if (queryResult.IsSuccess)
@@ -924,7 +920,7 @@ namespace NorveVio
 
                     // The combined add and remove rows are handed to the group SMS type menu,
                     // which takes over the save. The result is not awaited.
-                    _ = this.MainVM.RequestMenu(MenuType.관심그룹, parentMenuType: MenuType.원격단말기검색결과, clickedArgument: bookmarkTargetItems);
+                    _ = this.MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.원격단말기검색결과, loadParam: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -994,9 +990,9 @@ namespace NorveVio
 
                         if (isValid)
                         {
-                            await this.Overlay.RequestMenu(menuType: MenuType.수용가메모게시판_상세보기,
-                                                           clickedArgument: item1,
-                                                           callerName: nameof(OnShowMemo));
+                            await this.Overlay.RequestMenu(targetMenu: MenuType.수용가메모게시판_상세보기,
+                                                           loadParam: item1,
+                                                           caller: nameof(OnShowMemo));
                         }
                         else
                         {
@@ -1013,9 +1009,9 @@ namespace NorveVio
 
                     if (isValid)
                     {
-                        await this.Overlay.RequestMenu(menuType: MenuType.수용가메모게시판_상세보기,
-                                                           clickedArgument: item2,
-                                                           callerName: nameof(OnShowMemo));
+                        await this.Overlay.RequestMenu(targetMenu: MenuType.수용가메모게시판_상세보기,
+                                                           loadParam: item2,
+                                                           caller: nameof(OnShowMemo));
                     }
                     else
                     {
@@ -1158,9 +1154,9 @@ namespace NorveVio
                         }
 
                         SuyonggaTotalInfoDtoViewModel? item1 = this.SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
-                        await this.Overlay.RequestMenu(menuType: MenuType.수용가메모게시판_등록,
-                                                           clickedArgument: item1,
-                                                           callerName: nameof(OnRegisterMemo));
+                        await this.Overlay.RequestMenu(targetMenu: MenuType.수용가메모게시판_등록,
+                                                           loadParam: item1,
+                                                           caller: nameof(OnRegisterMemo));
 
                         return;
                     }
@@ -1248,9 +1244,9 @@ namespace NorveVio
                 }
 
 
-                await this.Overlay.RequestMenu(menuType: MenuType.단말기설치정보,
-                                                                clickedArgument: SelectedSuyongga,
-                                                                callerName: nameof(OnInstallDoneManagement));
+                await this.Overlay.RequestMenu(targetMenu: MenuType.단말기설치정보,
+                                                                loadParam: SelectedSuyongga,
+                                                                caller: nameof(OnInstallDoneManagement));
             }
             catch (Exception ex)
             {
@@ -1328,9 +1324,9 @@ namespace NorveVio
                     };
                     // The confirm view model is passed so the popup can write its result back.
                     // IsOk is read after the awaited menu closes.
-                    await this.Overlay.RequestMenu(menuType: MenuType.폐기처리_불용_대상재확인,
-                                                   clickedArgument: items,
-                                                   callerName: nameof(OnRemoteUnitDumpAsNotAvailable),
+                    await this.Overlay.RequestMenu(targetMenu: MenuType.폐기처리_불용_대상재확인,
+                                                   loadParam: items,
+                                                   caller: nameof(OnRemoteUnitDumpAsNotAvailable),
                                                    popupAsDialog: true,
                                                    argumentOnResult: vm);
 
@@ -1400,9 +1396,9 @@ namespace NorveVio
                                      $"({FensaTia.Localization.Res.common_Delete})"
                     };
                     // Same flow as the unusable disposal above, using the lost-item confirm menu.
-                    await this.Overlay.RequestMenu(menuType: MenuType.폐기처리_분실_대상재확인,
-                                                   clickedArgument: items,
-                                                   callerName: nameof(OnRemoteUnitDumpAsLost),
+                    await this.Overlay.RequestMenu(targetMenu: MenuType.폐기처리_분실_대상재확인,
+                                                   loadParam: items,
+                                                   caller: nameof(OnRemoteUnitDumpAsLost),
                                                    popupAsDialog: true,
                                                    argumentOnResult: vm);
 
@@ -1472,9 +1468,9 @@ namespace NorveVio
                                      "(" + $"{FensaTia.Localization.Res.common_Retrieve})"
                     };
                     // Same confirmation flow, using the install-cancel retrieval confirm menu.
-                    await this.Overlay.RequestMenu(menuType: MenuType.설치취소_회수_대상재확인,
-                                                   clickedArgument: items,
-                                                   callerName: nameof(OnRemoteUnitInstallCancelRetrieve),
+                    await this.Overlay.RequestMenu(targetMenu: MenuType.설치취소_회수_대상재확인,
+                                                   loadParam: items,
+                                                   caller: nameof(OnRemoteUnitInstallCancelRetrieve),
                                                    popupAsDialog: true,
                                                    argumentOnResult: vm);
 
@@ -2090,8 +2086,8 @@ namespace NorveVio
             SuyonggaTotalInfoListVM.PaginationInfo =
                          SuyonggaTotalInfoListVM.CheckedItems
                         .Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle)
-                        .AggregatedPrint(outputIfEmpty: false,
-                                         separator: $",", maxCount: 1, itemUnitName: "항목");
+                        .AggregatedPrint(printAll: false,
+                                         separator: $",", displayItemCount: 1, unit: "항목");
         }
 
         private void SelectedCellCollectionChanged(object? sender, ItemsControlViewModel<RemoteUnitSearchRequestConditionDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellSelectionChangedEventArgs e)

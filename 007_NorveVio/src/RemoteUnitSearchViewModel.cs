@@ -628,7 +628,7 @@ namespace NorveVio
                     }
 
 
-                }, title: FensaTia.Localization.Res.common_OnQuery);
+                }, message: FensaTia.Localization.Res.common_OnQuery);
             }
             finally
             {

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
@@ -503,7 +503,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -537,16 +537,16 @@ namespace NorveVio
                 // additions opens the bookmark group menu, where a group can be chosen.
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LogType.DEBUG);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logType: LogType.DEBUG);
 
                     await RunActionInProgressAsync(
                             async progress =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                                 progress?.Report(Res.common_Delete + ": " + Res.common_Begin);
 
                                 var itemsCRUDResult = (DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>>)
-                                                            await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.RemoveInterestSuyongga);
+                                                            await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
                                 var result = itemsCRUDResult.QueryResult;
                                 if (result.IsSuccess)
                                 {
@@ -565,7 +565,7 @@ namespace NorveVio
                                 else
                                 {
                                     errorLog = $"{itemsCRUDResult.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
-                                    LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                                    LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                                     // This lambda may run off the UI thread, so the alert is
                                     // marshalled through BeginInvoke.
                                     BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
@@ -573,7 +573,7 @@ namespace NorveVio
 
                                 progress?.Report(Res.common_Delete + ": " + Res.common_End);
                             },
-                            actionName: Res.common_BookmarkSuyongga);
+                            message: Res.common_BookmarkSuyongga);
                 }
                 else if (ShowBookMarkGroupPopup)
                 {
@@ -587,14 +587,14 @@ namespace NorveVio
                         // the catch below, so no menu opens.
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.DEBUG);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logType: LogType.DEBUG);
 
-                    MainVM.RequestMenu(MenuType.관심그룹, popupTarget: MenuType.수용가검색결과, popupTargetValue: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.수용가검색결과, loadParam: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -637,14 +637,14 @@ namespace NorveVio
                     // nothing happens.
                     if (targetObj.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, popupTargetValue: targetObj);
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: targetObj);
                     }
                 }
                 else if (obj is SuyonggaTotalInfoDtoViewModel suyonggaInfo)
                 {
                     if (suyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, popupTargetValue: suyonggaInfo);
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyonggaInfo);
                     }
                 }
                 else
@@ -654,7 +654,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -684,7 +684,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(
                             async progress => {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                                 progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
 
@@ -717,12 +717,12 @@ namespace NorveVio
 
                                 progress?.Report(Res.common_Excel + ": " + Res.common_End);
                             },
-                            actionName: Res.common_Excel);
+                            message: Res.common_Excel);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -753,7 +753,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems && !targetItems.IsNullOrEmpty())
                 {
-                    await MainVM.RequestMenu(MenuType.수용가메모게시판_등록, popupTarget: MenuType.수용가검색결과, popupTargetValue: targetItems);
+                    await MainVM.RequestMenu(MenuType.수용가메모게시판_등록, fromMenu: MenuType.수용가검색결과, loadParam: targetItems);
                 }
                 else
                 {
@@ -762,7 +762,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -794,7 +794,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems && !targetItems.IsNullOrEmpty())
                 {
-                    await MainVM.RequestMenu(MenuType.AS요청게시판_접수, popupTarget: MenuType.수용가검색결과, popupTargetValue: targetItems);
+                    await MainVM.RequestMenu(MenuType.AS요청게시판_접수, fromMenu: MenuType.수용가검색결과, loadParam: targetItems);
                 }
                 else
                 {
@@ -803,7 +803,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -835,12 +835,17 @@ namespace NorveVio
                     MainVM.ToastAsync(Res.common_NoSelectedItems);
                 else
                 {
-                    await MainVM.RequestConfirm(ConfirmType.InstallDone, overlay: this, paramObj: SelectedSuyongga);
+                    // Install completion is registered on the unit installation record of this customer.
+                    await Overlay.RequestMenu(MenuType.단말기설치정보, loadParam: new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel()
+                    {
+                        SuyonggaTotalInfo = SelectedSuyongga,
+                        MngType = MngType.원격단말기_신규설치,
+                    });
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -869,12 +874,12 @@ namespace NorveVio
                     MainVM.ToastAsync(Res.common_NoSelectedItems);
                 else
                 {
-                    await MainVM.RequestConfirm(ConfirmType.InstallChange, overlay: this, paramObj: SelectedSuyongga);
+                    await Overlay.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, loadParam: SelectedSuyongga);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -910,7 +915,7 @@ namespace NorveVio
                     // confirmVM has just been created and is never null at this point, so the menu
                     // always opens as a dialog. The await returns after the dialog closes, and
                     // then IsOk can be read.
-                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, confirmVM, isDialog: (confirmVM != null), popupTargetValue: targetItems);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, confirmVM, asDialog: (confirmVM != null), loadParam: targetItems);
 
                     if (confirmVM != null)
                     {
@@ -931,7 +936,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -966,7 +971,7 @@ namespace NorveVio
                     // This follows the same confirm flow as the not-available disposal, but with
                     // the lost-unit confirmation view.
                     RemoteUnitDumpAsLostTargetConfirmViewModel confirmVM = new RemoteUnitDumpAsLostTargetConfirmViewModel(this) { OkContents = $"{Res.common_CancelRegistered}({Res.common_Delete})" };
-                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, confirmVM, isDialog: (confirmVM != null), popupTargetValue: targetItems);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, confirmVM, asDialog: (confirmVM != null), loadParam: targetItems);
 
                     if (confirmVM != null)
                     {
@@ -987,7 +992,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -1021,7 +1026,7 @@ namespace NorveVio
                     // The OK button of this dialog is labelled as an install cancellation with
                     // retrieval, not as a deletion.
                     RemoteUnitInstallCancelTargetConfirmViewModel confirmVM = new RemoteUnitInstallCancelTargetConfirmViewModel(this) { OkContents = $"{Res.common_CancelInstall}({Res.common_Retrieve})" };
-                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, confirmVM, isDialog: (confirmVM != null), popupTargetValue: targetItems);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, confirmVM, asDialog: (confirmVM != null), loadParam: targetItems);
 
                     if (confirmVM != null)
                     {
@@ -1042,7 +1047,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -1407,7 +1412,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -1444,7 +1449,7 @@ namespace NorveVio
             OverlayByParent.RunActionInProgressAsync(
                     async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                         if (SuyonggaTotalInfoListVM != null)
                         {
                             var currentPageIndex = SuyonggaTotalInfoListVM.CurrentPageIndex;
@@ -1463,7 +1468,7 @@ namespace NorveVio
                             }
                         }
                     },
-                    actionName: Res.common_OnQuery);
+                    message: Res.common_OnQuery);
         }
 
 
@@ -1631,7 +1636,7 @@ namespace NorveVio
                 // The popup list is loaded from the AppConfig column list and then takes each
                 // column's current selected state from it. A missing or empty list only logs an
                 // error and leaves the popup empty.
-                if (MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget].IsNotNullOrEmpty())
+                if (!MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget].IsNullOrEmpty())
                 {
                     listVM.LoadData(MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget]);
 
@@ -1649,7 +1654,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", type: LogType.ERROR);
+                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", logType: LogType.ERROR);
                 }
 
 
@@ -1657,7 +1662,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                 // When something fails, an empty, parentless list is returned so that the caller
                 // still gets a usable object.
                 return new ItemsControlViewModel<Object, DataColumnItem>(null);

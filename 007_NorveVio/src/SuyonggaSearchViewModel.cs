@@ -1065,7 +1065,7 @@ namespace NorveVio
                                 // 재검증 할 때 이쪽 불필요해서 막음.
                                 if (!IsSearchResultViewEmbedded)
                                 {
-                                    MainVM.RequestMenu(MenuType.수용가검색결과, SuyonggaSearchResultVM, targetAsNew: false);
+                                    MainVM.RequestMenu(MenuType.수용가검색결과, SuyonggaSearchResultVM);
                                 }
                             }
                         });
@@ -1170,7 +1170,7 @@ namespace NorveVio
                                 // 재검증 할 때 이쪽 불필요해서 막음.
                                 if (!IsSearchResultViewEmbedded)
                                 {
-                                    MainVM.RequestMenu(MenuType.수용가검색결과, SuyonggaSearchResultVM, targetAsNew: false);
+                                    MainVM.RequestMenu(MenuType.수용가검색결과, SuyonggaSearchResultVM);
                                 }
                             }
                         });

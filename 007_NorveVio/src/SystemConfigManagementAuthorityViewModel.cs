@@ -666,7 +666,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
             // Registration opens with an empty parameter object, so there is no AuthorityId.
             var vm = new SystemConfigQueryParameterDtoViewModel(this);
 
-            await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, parentMenuType: MenuType.NONE, loadParam: (vm, EditModeType.NEW), caller: nameof(OnRegisterConfig));
+            await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, fromMenu: MenuType.NONE, loadParam: (vm, EditModeType.NEW), caller: nameof(OnRegisterConfig));
         }
         catch (Exception ex)
         {
@@ -725,7 +725,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                 {
                     AuthorityId = authInfo.AuthorityId
                 };
-                await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, parentMenuType: MenuType.NONE, loadParam: (vm, EditModeType.MODIFY), caller: nameof(OnModifyConfig));
+                await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, fromMenu: MenuType.NONE, loadParam: (vm, EditModeType.MODIFY), caller: nameof(OnModifyConfig));
             }
         }
         catch (Exception ex)
@@ -767,7 +767,7 @@ public class SystemConfigManagementAuthorityViewModel : DialogViewModel
                 {
                     AuthorityId = authInfo.AuthorityId,
                 };
-                await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, parentMenuType: MenuType.NONE, loadParam: (vm, EditModeType.VIEW), caller: nameof(OnShowConfig));
+                await Overlay.RequestMenu(MenuType.환경설정_권한관리_등록수정, null, false, fromMenu: MenuType.NONE, loadParam: (vm, EditModeType.VIEW), caller: nameof(OnShowConfig));
 
             }
         }

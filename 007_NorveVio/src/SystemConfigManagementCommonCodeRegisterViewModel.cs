@@ -646,7 +646,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, canCancel: true);
+                    }, Res.common_OnQuery);
 
                     // A non-empty errorLog keeps the dialog open so the user can fix the input and
                     // retry. Only a clean run closes it through base.Ok.
@@ -872,7 +872,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, canCancel: true);
+                    }, Res.common_OnQuery);
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
@@ -954,7 +954,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, canCancel: true);
+                    }, Res.common_OnQuery);
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))

@@ -541,8 +541,8 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
             };
 
             _ = await Overlay.RequestMenu(MenuType.환경설정_공통코드관리_등록수정
-                                        , vm: vm
-                                        , isPopup: true
+                                        , targetViewModel: vm
+                                        , asDialog: true
                                         , loadParam: (param, EditModeType.NEW));
 
 
@@ -630,8 +630,8 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 };
 
                 _ = await Overlay.RequestMenu(MenuType.환경설정_공통코드관리_등록수정
-                                            , vm: vm
-                                            , isPopup: true
+                                            , targetViewModel: vm
+                                            , asDialog: true
                                             , loadParam: (param, EditModeType.MODIFY));
 
 
@@ -688,7 +688,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 };
 
                 _ = await Overlay.RequestMenu(MenuType.환경설정_공통코드관리_등록수정
-                                            , isPopup: false
+                                            , asDialog: false
                                             , loadParam: (param, EditModeType.VIEW));
 
 

@@ -321,7 +321,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, canCancel: false, progressDisplayMode: true, delay: true);
+                    }, Res.common_OnQuery);
 
                     // The error text is built inside the progress action and checked only after
                     // the action completes. This keeps the alert outside the progress overlay.
@@ -598,7 +598,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, canCancel: false, progressDisplayMode: true, delay: true);
+                    }, Res.common_OnQuery);
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
@@ -820,7 +820,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, canCancel: false, progressDisplayMode: true, delay: true);
+                    }, Res.common_OnQuery);
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {

@@ -601,7 +601,7 @@ namespace NorveVio
                 // The edit dialog opens in Edit mode with a new, empty parameter object, which
                 // makes it a registration. The parent is marked dirty only when the dialog is
                 // confirmed, and LoadAsync then refreshes the common data.
-                await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, vm, true, parameters: (NewItem: newQueryParam, Mode: EditModeType.MODIFY));
+                await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, vm, true, loadParam: (NewItem: newQueryParam, Mode: EditModeType.MODIFY));
 
                 if (vm != null)
                 {
@@ -677,7 +677,7 @@ namespace NorveVio
 
                     // The same register dialog opens in Modify mode and loads the company from
                     // CompanyId.
-                    await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, vm, true, parameters: (NewItem: newQueryParam, Mode: EditModeType.MODIFY));
+                    await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, vm, true, loadParam: (NewItem: newQueryParam, Mode: EditModeType.MODIFY));
 
                     if (vm != null)
                     {
@@ -725,7 +725,7 @@ namespace NorveVio
 
                     // View mode is read-only, so nothing is changed and no dirty flag is set
                     // afterwards.
-                    await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, parameters: (NewItem: newQueryParam, Mode: EditModeType.VIEW));
+                    await Overlay.RequestMenu(MenuType.환경설정_업체관리_등록수정, loadParam: (NewItem: newQueryParam, Mode: EditModeType.VIEW));
                 }
             }
             catch (Exception ex)

@@ -415,7 +415,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.Info($"{Res.common_Excel} 내보내기: obj={obj}");
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO);
                 // A new list is made for every export so that rows from an earlier export are
                 // never carried into this one.
                 dics = new List<Dictionary<string, string>>();
@@ -436,7 +436,7 @@ namespace NorveVio
                         {
                             return;
                         }
-                        LogUtil.Debug($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
                         // The rows are converted in parallel, so the order of the rows in dics,
                         // and therefore in the sheet, does not follow the grid order.
@@ -463,7 +463,7 @@ namespace NorveVio
                     // This is the branch for the third result.
                     await ((ParentViewModel as DorleZo.IOverlay)!).RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.Debug($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report(Res.common_Begin ?? "");
                         var filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog("환경설정_사업소관리_전체");
                         if (string.IsNullOrEmpty(filepath))
@@ -491,8 +491,8 @@ namespace NorveVio
                             if (queryResult.QueryResult.IsSuccess)
                             {
                                 var result2 = queryResult.ResultData.Items;
-                                LogUtil.Error($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})");
-                                if (result2.IsNotNullOrEmpty())
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
+                                if (!result2.IsNullOrEmpty())
                                 {
                                     // As in the current-page export, the rows of a page are
                                     // converted in parallel and added to dics under its lock, so
@@ -525,7 +525,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.Error($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}");
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #region 조회
@@ -551,12 +551,12 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.Info($"조회: obj={obj}");
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO);
                 await QueryAsync(QueryParameterVM!);
             }
             catch (Exception e)
             {
-                LogUtil.Error($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}");
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -581,7 +581,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.Info($"전체 조회: obj={obj}");
+                LogUtil.AddLog($"전체 조회: obj={obj}", LogType.INFO);
                 // Clearing the search type and the text first makes the query below run against
                 // every office, through the property setters that write to QueryParameterVM.
                 DivisionSearchTypeSelected = DivisionSearchType.사업소명;
@@ -590,7 +590,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.Error($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}");
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         #endregion
@@ -620,7 +620,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.Info($"관리현황 출력: obj={obj}");
+                LogUtil.AddLog($"관리현황 출력: obj={obj}", LogType.INFO);
 
                 await RunActionInProgressAsync(async (progress) =>
                 {
@@ -632,7 +632,7 @@ namespace NorveVio
                     }
 
                     // 2. 계기사, 검침구역, 리/동 데이터 준비
-                    LogUtil.Debug($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                     progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
                     // 첫 번째 사업소 선택
@@ -692,7 +692,7 @@ namespace NorveVio
                 }
             catch (Exception e)
             {
-                LogUtil.Error($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}");
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -717,7 +717,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.Info($"등록: obj={obj}");
+                LogUtil.AddLog($"등록: obj={obj}", LogType.INFO);
 
                 var qparam = new SystemConfigQueryParameterDtoViewModel(this) { 
                     DivisionId = UserInfo.DivisionID
@@ -744,13 +744,13 @@ namespace NorveVio
                     }
                     else
                     {
-                        LogUtil.Info($"{vm.IsOk}", true);
+                        LogUtil.AddLog($"{vm.IsOk}", LogType.INFO, callerInfoInNewLine: true);
                     }
                 }
             }
             catch (Exception e)
             {
-                LogUtil.Error($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}");
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
         /// <summary>
@@ -780,7 +780,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.Info($"수정: obj={obj}");
+                LogUtil.AddLog($"수정: obj={obj}", LogType.INFO);
                 if ((obj is IEnumerable<DivisionInfoDtoViewModel> checkedItems))
                 { //when calling this command from checked itemViewModel
                     if (checkedItems.IsNullOrEmpty())
@@ -818,14 +818,14 @@ namespace NorveVio
                         }
                         else
                         {
-                            LogUtil.Info($"{vm.IsOk}", true);
+                            LogUtil.AddLog($"{vm.IsOk}", LogType.INFO, callerInfoInNewLine: true);
                         }
                     }
                 }
             }
             catch (Exception e)
             {
-                LogUtil.Error($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}");
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -853,7 +853,7 @@ namespace NorveVio
         private async void OnShowConfig(object obj)
         {
             try {             if (!CanShowConfig(obj)) { return;              }
-                LogUtil.Info($"보기: obj={obj}");
+                LogUtil.AddLog($"보기: obj={obj}", LogType.INFO);
                 if ((obj is DivisionInfoDtoViewModel item))
                 {
                     var qparam = new SystemConfigQueryParameterDtoViewModel(this)
@@ -863,7 +863,7 @@ namespace NorveVio
                     // Set an object Parameter.
                     await Overlay.RequestMenu(MenuType.환경설정_사업소관리_등록수정, null, false, null, MenuType.NONE, (qparam, LanvoRix.EditModeType.VIEW), nameof(OnShowConfig));
                 }
-            } catch (Exception e) { LogUtil.Error($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}"); }
+            } catch (Exception e) { LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR); }
         }
         /// <summary>
         /// 비활성화
@@ -893,7 +893,7 @@ namespace NorveVio
                 {
                     return;
                 }
-                LogUtil.Info($"비활성: obj={obj}");
+                LogUtil.AddLog($"비활성: obj={obj}", LogType.INFO);
                 if (obj is IEnumerable<DivisionInfoDtoViewModel> checkedItems)
                 {
                     //when calling this command from checked itemViewModel
@@ -918,7 +918,7 @@ namespace NorveVio
                         string? errorLog = null;
                         await RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.Debug($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                             progress?.Report(Res.common_Begin ?? "");
                             // The ids are taken from the lazy filter here, after the prompt, so
                             // they match the items that were counted for the message.
@@ -934,7 +934,7 @@ namespace NorveVio
 
                                 // A successful call can still hold failed ids in FailList. They
                                 // are only counted in the log and not shown to the user.
-                                LogUtil.Info($"successList={successList.Count()} / failList={failList.Count()}");
+                                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", LogType.INFO);
                                 // Reload
                                 MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>() { MenuType.환경설정_사업소관리 }));
                                 if (ParentViewModel is not null)
@@ -962,7 +962,7 @@ namespace NorveVio
                         // has finished, so the alert comes after the progress display ends.
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
-                            LogUtil.Error(errorLog);
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                             DialogManager.Alert(Overlay, errorLog);
                         }
                     }
@@ -970,7 +970,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.Error($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}");
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -999,7 +999,7 @@ namespace NorveVio
                 {
                     await (ParentViewModel as DorleZo.IOverlay ?? Overlay).RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.Debug($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         await MainVM.RefreshCommonData(MainVM.QueryDivisionId, MainVM.AppConfig?.UserInfo, MainVM.CustomerInfoVM);
                     }, "기초 정보 갱신");
                     ParentViewModel.IsDirty = false;
@@ -1033,7 +1033,7 @@ namespace NorveVio
             }
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.Error($"{LogStr}");
+                LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                 (ParentViewModel as DorleZo.IOverlay)?.ToastAsync(LogStr);
             }
             // The query always runs at the end of a load, whatever the load parameter was.
@@ -1053,7 +1053,7 @@ namespace NorveVio
             // Common Message : DataReloadRequestMessageWithTarget'
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.Info($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO);
                 // Only reload requests that name Division_Management trigger a reload here.
                 if (message is not null && message.TargetList.Contains(MenuType.환경설정_사업소관리))
                 {
@@ -1062,7 +1062,7 @@ namespace NorveVio
             });
             MessagingService.RegisterMessage<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.Info($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", LogType.INFO);
             });
 
         }
@@ -1117,7 +1117,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.Debug($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         progress?.Report(Res.common_Begin ?? "");
 
                         // A new query always starts at page 1 with 100 rows per page, so a search
@@ -1157,13 +1157,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.Error($"{LogStr}");
+                    LogUtil.AddLog($"{LogStr}", LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception e)
             {
-                LogUtil.Error($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}");
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1186,7 +1186,7 @@ namespace NorveVio
         /// <param name="e"></param>
         private void RunCompleted(object sender, RunResultEventArgs e)
         {
-            LogUtil.Info($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
             var qResult = e.RunResult;
             // A failed page query shows the reason in an alert. The alert is sent through
             // BeginInvoke because this event can be raised off the UI thread.
@@ -1207,7 +1207,7 @@ namespace NorveVio
         /// <param name="e"></param>
         private void ItemsLoaded(object sender, EventArgs e)
         {
-            LogUtil.Info($"ItemsLoaded / {SystemConfigItemByDivisionListVM!.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"ItemsLoaded / {SystemConfigItemByDivisionListVM!.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
             if (SystemConfigItemByDivisionListVM is not null)
             {
                 var totalCount = SystemConfigItemByDivisionListVM!.Items!.Count();
@@ -1232,7 +1232,7 @@ namespace NorveVio
             var itemCollectionView = SystemConfigItemByDivisionListVM.ItemCollectionView;
             if (itemCollectionView is not null)
             {
-                LogUtil.Info($"ItemCollectionChanged / Total Count: {itemCollectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {itemCollectionView.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
             }
         }
         /// <summary>
@@ -1242,7 +1242,7 @@ namespace NorveVio
         /// <param name="e"></param>
         private void ItemSelectionChanged(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, DivisionInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.Info($"ItemSelectionChanged / {SystemConfigItemByDivisionListVM!.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"ItemSelectionChanged / {SystemConfigItemByDivisionListVM!.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
             var item = e.Items.FirstOrDefault();
             if (item is not null)
             {
@@ -1257,7 +1257,7 @@ namespace NorveVio
         /// <param name="e"></param>
         private void ItemCheckedChanged(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, DivisionInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.Info($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
             SystemConfigItemByDivisionListVM.PaginationInfo = SystemConfigItemByDivisionListVM.CheckedItems.Select(i => i.Payload.DivisionName).AggregatedPrint(printType: false);
         }
         /// <summary>
@@ -1267,7 +1267,7 @@ namespace NorveVio
         /// <param name="e"></param>
         private void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, DivisionInfoDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.Info($"SelectedCellCollectionChanged / {SystemConfigItemByDivisionListVM.SelectionMode} / {SystemConfigItemByDivisionListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {SystemConfigItemByDivisionListVM.SelectionMode} / {SystemConfigItemByDivisionListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             var selectedColumnIndex = -1;
             var isFrozenColumn = false;
@@ -1283,7 +1283,7 @@ namespace NorveVio
                 isFrozenColumn = column.IsFrozen;
                 selectedColumnIndex = column.DisplayIndex;
                 selectedColumnName = column.Header?.ToString() ?? "TemplateCol";
-                LogUtil.Info($"Selected DataGridCell:  displayIndex={selectedColumnIndex} / displanName={selectedColumnName} / isFrozen={isFrozenColumn}");
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={selectedColumnIndex} / displanName={selectedColumnName} / isFrozen={isFrozenColumn}", LogType.INFO);
             }
 
             if (SystemConfigItemByDivisionListVM!.SelectionUnit == DataGridSelectionUnit.Cell)
@@ -1298,7 +1298,7 @@ namespace NorveVio
         /// <param name="e"></param>
         private async void CellDoubleClick(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, DivisionInfoDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.Info($"CellDoubleClick / {SystemConfigItemByDivisionListVM.SelectionMode} / {SystemConfigItemByDivisionListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog($"CellDoubleClick / {SystemConfigItemByDivisionListVM.SelectionMode} / {SystemConfigItemByDivisionListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
 
             var rowInfo = e.RowItem;
             // 행 선택의 경우 그 행은 한번 클릭하여 활성화시켜 놓아야 함. - 그래서 아래에서는 e.Cells은 선택된 선택이 아님
@@ -1311,12 +1311,12 @@ namespace NorveVio
                 var isFrozenColumn = column.IsFrozen;
                 var displayIndex = column.DisplayIndex;                
                 var headerName = column.Header ?? "TemplateCol";
-                LogUtil.Info($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={headerName} / isFrozen={isFrozenColumn}");
+                LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={headerName} / isFrozen={isFrozenColumn}", LogType.INFO);
             }
 
             if (rowInfo is not null)
             {
-                LogUtil.Info($"Selected RowItem By DoubleClick:  DivisionName={rowInfo?.DivisionName}");
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  DivisionName={rowInfo?.DivisionName}", LogType.INFO);
             }
 
         }

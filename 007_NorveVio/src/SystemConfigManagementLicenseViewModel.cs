@@ -463,7 +463,7 @@ namespace NorveVio
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
 
-                    }, progressKey: "", isDelay: true, isAutoProgressComplete: false);
+                    }, message: "");
 
                 }
                 else if (ret == DialogReturnType.APPLY)//전체 다운로드
@@ -532,7 +532,7 @@ namespace NorveVio
                         await Task.Delay(10);
 
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "환경설정_라이선스관리");
-                    }, progressKey: "", isDelay: true, isAutoProgressComplete: false);
+                    }, message: "");
                 }
             }
             catch (Exception e)
@@ -610,7 +610,7 @@ namespace NorveVio
                             }
                         }
 
-                    }, progressKey: "", isDelay: true, isAutoProgressComplete: false);
+                    }, message: "");
                 }
             }
             catch (Exception e)
@@ -789,7 +789,7 @@ namespace NorveVio
                     }
 
                     progress?.Report(Res.common_End);
-                }, progressKey: Res.common_OnQuery, isDelay: true, isAutoProgressComplete: false);
+                }, message: Res.common_OnQuery);
 
                 // errorLog is filled inside the progress action and shown after it finishes,
                 // outside the progress overlay.
@@ -828,7 +828,7 @@ namespace NorveVio
                 var queryParam = new SystemConfigQueryParameterDtoViewModel(this);
 
                 var vm = new SystemConfigManagementCompanyRegisterViewModel(this) { OkContents = Res.common_Save };
-                await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, vm, true, param: (queryParam, EditModeType.NEW));
+                await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, vm, true, loadParam: (queryParam, EditModeType.NEW));
 
                 // RequestMenu is awaited, so vm.IsOk reflects how the register form was closed.
                 if (vm != null)
@@ -889,7 +889,7 @@ namespace NorveVio
                         SearchPeriodType = LicenseSearchType.전체
                     };
 
-                    await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, param: (queryParam, EditModeType.VIEW));
+                    await Overlay.RequestMenu(MenuType.환경설정_라이선스관리_등록수정, loadParam: (queryParam, EditModeType.VIEW));
 
                 }
             }
@@ -928,7 +928,7 @@ namespace NorveVio
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
                         await MainVM.RefreshCommonData(MainVM.QueryDivisionId, MainVM.AppConfig?.UserInfo, MainVM.CustomerInfoVM);
 
-                    }, progressKey: "기초 정보 갱신", isDelay: true, isAutoProgressComplete: false);
+                    }, message: "기초 정보 갱신");
 
                     ParentViewModel.IsDirty = false;
                 }
@@ -1070,7 +1070,7 @@ namespace NorveVio
                         });
 
                         progress?.Report($"{Res.common_End}");
-                    }, progressKey: Res.common_OnQuery, isDelay: true, isAutoProgressComplete: false);
+                    }, message: Res.common_OnQuery);
                 }
                 else
                 {

@@ -638,7 +638,7 @@ namespace NorveVio
                             {
                                 return;
                             }
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.DEBUG);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LanvoRix.LogType.DEBUG);
                             progress?.Report(Text.common_Excel + ": " + Text.common_Begin);
 
 
@@ -680,7 +680,7 @@ namespace NorveVio
                     .RunActionInProgressAsync(async progress =>
                     {
 
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.DEBUG);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LanvoRix.LogType.DEBUG);
 
                         progress?.Report(Text.common_Begin);
 
@@ -715,8 +715,8 @@ namespace NorveVio
                             {
                                 // payload를 반환하는 경우 RunCompleted이벤트가 다른 스레드로 호출되므로 이벤트는 사용하지 않고 바로 반영
                                 var endResult = queryResult.ResultData.Items;
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", logLevelType: LogType.ERROR);
-                                if (endResult.IsNotNullOrEmpty())
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", logType: LogType.ERROR);
+                                if (!endResult.IsNullOrEmpty())
                                 {
                                     // 실제 엑셀데이터에 들어갈 행 데이터 생성
                                     Parallel.ForEach(endResult, (row) =>
@@ -755,7 +755,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
             } // End try/catch
         } // End ExcelExportCommand
 
@@ -780,7 +780,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
             } // End try/catch
         } // End QueryCommand
 
@@ -805,7 +805,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
             } // End try/catch
         } // End OnQueryAll
 
@@ -814,7 +814,7 @@ namespace NorveVio
         {
             // The commands that take a selection are enabled only for a non-empty collection of
             // user rows; a single row object does not qualify.
-            if (obj is IEnumerable<UserItemInfoExtensionDtoViewModel> vm && vm.IsNotNullOrEmpty())
+            if (obj is IEnumerable<UserItemInfoExtensionDtoViewModel> vm && !vm.IsNullOrEmpty())
             {
                 return true;
             }
@@ -866,14 +866,14 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
             } // End try/catch
         } // End OnChangeExpiration
 
         //유효기간 저장
         private bool CanChangeExpirationSave(object? obj)
         {
-            if (obj is IEnumerable<UserItemInfoExtensionDtoViewModel> vm && vm.IsNotNullOrEmpty())
+            if (obj is IEnumerable<UserItemInfoExtensionDtoViewModel> vm && !vm.IsNullOrEmpty())
             {
                 return true;
             }
@@ -924,7 +924,7 @@ namespace NorveVio
                             string? errorLog = null;
                             await RunActionInProgressAsync(async progress =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.DEBUG);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LanvoRix.LogType.DEBUG);
 
                                 progress?.Report(Text.common_Begin);
                                 List<int> userSeqIdList = userItemList.Select(i => i.UserItem.UserSeqId).ToList();
@@ -955,12 +955,12 @@ namespace NorveVio
                                 }
 
                                 progress?.Report(Text.common_End);
-                            }, title: Text.common_OnQuery);
+                            }, message: Text.common_OnQuery);
                             // On error the method returns before the reload message, so the list
                             // is not refreshed and the popup stays open for another try.
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog, logLevelType: LogType.ERROR);
+                                LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                                 DialogManager.Alert(Overlay, errorLog);
                                 return;
                             }
@@ -977,14 +977,14 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
             } // End try/catch
         } // End OnChangeExpirationSave
 
 
         private bool CanChangeExpirationCancel(object? obj)
         {
-            if (obj is IEnumerable<UserItemInfoExtensionDtoViewModel> vm && vm.IsNotNullOrEmpty())
+            if (obj is IEnumerable<UserItemInfoExtensionDtoViewModel> vm && !vm.IsNullOrEmpty())
             {
                 return true;
             }
@@ -1005,7 +1005,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
             } // End try/catch
         } // End OnChangeExpirationCancel
 
@@ -1034,7 +1034,7 @@ namespace NorveVio
                     OkContents = Text.common_Save,
                 };
 
-                await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, managementUserRegisterVM, true, param: (queryParam, EditModeType.NEW));
+                await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, managementUserRegisterVM, true, loadParam: (queryParam, EditModeType.NEW));
                 if (managementUserRegisterVM is not null)
                 {
                     // The parent is marked dirty only when the form reports IsOk, so a cancelled
@@ -1056,14 +1056,14 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
             } // End try/catch
         } // End OnRegisterConfig
 
         /// <summary> 수정 </summary>
         private bool CanModifyConfig(object? obj)
         {
-            if (obj is IEnumerable<UserItemInfoExtensionDtoViewModel> vm && vm.IsNotNullOrEmpty())
+            if (obj is IEnumerable<UserItemInfoExtensionDtoViewModel> vm && !vm.IsNullOrEmpty())
             {
                 return true;
             }
@@ -1117,7 +1117,7 @@ namespace NorveVio
                         };
                         // The edit form receives only the user's sequence id and loads that user's
                         // details itself in Edit mode.
-                        await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, managementUserRegisterVM, true, param: (queryParam, EditModeType.MODIFY));
+                        await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, managementUserRegisterVM, true, loadParam: (queryParam, EditModeType.MODIFY));
                         if (managementUserRegisterVM is not null)
                         {
                             if (managementUserRegisterVM.IsOk)
@@ -1139,7 +1139,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
             } // End try/catch
         } // End ModifyConfigCommand
 
@@ -1174,21 +1174,21 @@ namespace NorveVio
                     };
                     // View mode opens the same register form in Read mode, with no result handling
                     // afterwards.
-                    await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, param: (queryParam, EditModeType.VIEW));
+                    await Overlay.RequestMenu(MenuType.환경설정_사용자관리_등록수정, loadParam: (queryParam, EditModeType.VIEW));
 
                 }
 
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
             } // End try/catch
         } // End OnShowConfigCommand
 
         /// <summary> 비활성화(value=>False) </summary>
         private bool CanSetInActiveStatus(object? obj)
         {
-            if (obj is IEnumerable<UserItemInfoExtensionDtoViewModel> vm && vm.IsNotNullOrEmpty())
+            if (obj is IEnumerable<UserItemInfoExtensionDtoViewModel> vm && !vm.IsNullOrEmpty())
             {
                 return true;
             }
@@ -1237,7 +1237,7 @@ namespace NorveVio
                             string errorLog = null;
                             await RunActionInProgressAsync(async progress =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.DEBUG);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LanvoRix.LogType.DEBUG);
 
                                 progress?.Report(Text.common_Begin);
                                 List<int> userSeqIdList = useList.Select(i => i.UserItem.UserSeqId).ToList();
@@ -1271,10 +1271,10 @@ namespace NorveVio
                                 }
 
                                 progress?.Report(Text.common_End);
-                            }, title: Text.common_OnQuery);
+                            }, message: Text.common_OnQuery);
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog, logLevelType: LogType.ERROR);
+                                LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                                 DialogManager.Alert(Overlay, errorLog);
                             }
 
@@ -1286,7 +1286,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
             } // End try/catch
         } // End SetInActiveStatusCommand
 
@@ -1295,7 +1295,7 @@ namespace NorveVio
         /// <summary> 비밀번호 잠금 해제 </summary>
         private bool CanPasswordLockRelease(object? obj)
         {
-            if (obj is IEnumerable<UserItemInfoExtensionDtoViewModel> vm && vm.IsNotNullOrEmpty())
+            if (obj is IEnumerable<UserItemInfoExtensionDtoViewModel> vm && !vm.IsNullOrEmpty())
             {
                 return true;
             }
@@ -1344,15 +1344,15 @@ namespace NorveVio
                             await RunActionInProgressAsync(async progress =>
                             {
                                 LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                                    logLevelType: LanvoRix.LogType.DEBUG);
+                                    logType: LanvoRix.LogType.DEBUG);
                                     
                                 progress?.Report(Text.common_Begin);
                                     
                                 progress?.Report(Text.common_End);
-                            }, title: Text.common_OnQuery);
+                            }, message: Text.common_OnQuery);
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog, logLevelType: LogType.ERROR);
+                                LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                                 DialogManager.Alert(Overlay, errorLog);
                             }
                         } // End if (result != null && result == DialogReturnType.YES)
@@ -1361,7 +1361,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
             } // End try/catch
         } // End PasswordLockReleaseCommand
 
@@ -1402,10 +1402,10 @@ namespace NorveVio
                 {
                     await (ParentViewModel as IOverlay ?? Overlay).RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.DEBUG);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LanvoRix.LogType.DEBUG);
                         //기초정보 업데이트
                         await MainVM.RefreshCommonData(MainVM.QueryDivisionId, MainVM.AppConfig?.UserInfo, MainVM.CustomerInfoVM);
-                    }, title: "기초 정보 갱신");
+                    }, message: "기초 정보 갱신");
 
                     //기초정보가 갱신되었으니 Dirty 초기화
                     ParentViewModel.IsDirty = false;
@@ -1443,7 +1443,7 @@ namespace NorveVio
 
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, logLevelType: LogType.ERROR);
+                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                 (ParentViewModel as IOverlay)?.ToastAsync(LogStr);
             }
 
@@ -1509,7 +1509,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logLevelType: LanvoRix.LogType.DEBUG);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LanvoRix.LogType.DEBUG);
 
                         progress?.Report(Text.common_Begin);
 
@@ -1531,7 +1531,7 @@ namespace NorveVio
                             SystemConfigItemByUserListVM.PageQueryCommand.Execute(LastPageQueryParam); // UI에서 호출함
                         });
                         progress?.Report(Text.common_End);
-                    }, title: Text.common_OnQuery);
+                    }, message: Text.common_OnQuery);
                 }
                 else
                 {
@@ -1547,7 +1547,7 @@ namespace NorveVio
                     // IsBusy is reset on every exit path so the busy state never stays on after a
                     // failed or mismatched query.
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, logLevelType: LogType.ERROR);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -1555,7 +1555,7 @@ namespace NorveVio
             }
             catch (Exception e)
             {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logLevelType: LogType.ERROR);
+                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
                 IsBusy = false;
             } // End try/catch
             finally

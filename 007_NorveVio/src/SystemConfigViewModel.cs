@@ -188,7 +188,7 @@ namespace NorveVio
             base.OnManualView(obj);
             // Opens the general help manual at this dialog's ManualLinkUrl after the base
             // handling.
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         //when query command invoked
