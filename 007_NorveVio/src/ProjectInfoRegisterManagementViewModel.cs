@@ -755,7 +755,7 @@ namespace NorveVio
                 progress?.Report($"조회 종료");
             }
             , Res.common_OnQuery
-            , isOverlayLayerOnly: true);
+            );
 
             IsBusy = false;
         }
@@ -902,7 +902,7 @@ namespace NorveVio
                 progress?.Report($"조회 종료");
             }
             , Res.common_OnQuery
-            , isOverlayLayerOnly: true);
+            );
 
             var queryResult = saveResult.QueryResult;
             if (queryResult.IsSuccess)

@@ -1507,7 +1507,6 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                                                                progressTask?.Report($"{Res.common_End}");
                                                            },
                                                    message: $"{Res.common_OnQuery}",
-                                                   isShowSilentExitForChildsVersion: false,
                                                    isTaskRunWithDoEvents: true);
 
             // hasError is set inside the background action and read after it completes. The alert

@@ -1327,7 +1327,7 @@ namespace NorveVio
                     await this.Overlay.RequestMenu(targetMenu: MenuType.폐기처리_불용_대상재확인,
                                                    loadParam: items,
                                                    caller: nameof(OnRemoteUnitDumpAsNotAvailable),
-                                                   popupAsDialog: true,
+                                                   asDialog: true,
                                                    argumentOnResult: vm);
 
                     if (vm != null)
@@ -1399,7 +1399,7 @@ namespace NorveVio
                     await this.Overlay.RequestMenu(targetMenu: MenuType.폐기처리_분실_대상재확인,
                                                    loadParam: items,
                                                    caller: nameof(OnRemoteUnitDumpAsLost),
-                                                   popupAsDialog: true,
+                                                   asDialog: true,
                                                    argumentOnResult: vm);
 
                     if (vm != null)
@@ -1471,7 +1471,7 @@ namespace NorveVio
                     await this.Overlay.RequestMenu(targetMenu: MenuType.설치취소_회수_대상재확인,
                                                    loadParam: items,
                                                    caller: nameof(OnRemoteUnitInstallCancelRetrieve),
-                                                   popupAsDialog: true,
+                                                   asDialog: true,
                                                    argumentOnResult: vm);
 
                     if (vm != null)

@@ -1322,7 +1322,7 @@ namespace NorveVio
                                 {
                                     if (IsDebugMode)
                                     {
-                                        LogUtil.AddLog($"{SystemConfigAuthorityInfoResultItem.MenuTemplateInfoList.Select(i => new v<int, string>(i.MenuId, i.MenuName)).AggregatedPrint(separator: "\r\n", asAddCountLabel: true)}");
+                                        LogUtil.AddLog($"{SystemConfigAuthorityInfoResultItem.MenuTemplateInfoList.Select(i => new ValueTuple<int, string>(i.MenuId, i.MenuName)).AggregatedPrint(separator: "\r\n")}");
                                     }
 
                                     PcMenuSelectCount = SystemConfigAuthorityInfoResultItem.MenuTemplateInfoList.Count();
@@ -1428,7 +1428,7 @@ namespace NorveVio
                     MenuType = Enum.IsDefined(typeof(MenuType), menuGroup.MenuGroupID) ? menuGroup.MenuGroupID : MenuType.NONE,
                     MenuName = menuItemGroupName,
                     MenuGroupName = menuItemGroupName,
-                    NodeType = NodeType.Menu
+                    NodeType = LanvoRix.NodeType.PC
                 }
                     , header: menuItemGroupName
                     , asChecked: false
@@ -1467,7 +1467,7 @@ namespace NorveVio
                             MenuType = Enum.IsDefined(typeof(MenuType), menuItem.MenuID) ? menuItem.MenuID : MenuType.NONE,
                             MenuName = menuItemGroupName,
                             MenuGroupName = tree1Item.DisplayName, // 그룹명은 상위 항목으로서 메뉴 그룹명으로 변경
-                            NodeType = NodeType.Menu
+                            NodeType = LanvoRix.NodeType.PC
                         }
                                         , parentNode: tree1Item
                                         , header: menuItemGroupName
@@ -1509,7 +1509,7 @@ namespace NorveVio
                     MenuType = Enum.IsDefined(typeof(MenuTypeMobile), menuGroup.MenuGroupID) ? menuGroup.MenuGroupID : default(MenuTypeMobile),
                     MenuName = menuItemGroupName,
                     MenuGroupName = menuItemGroupName,
-                    NodeType = NodeType.MenuMobile
+                    NodeType = LanvoRix.NodeType.MOBILE
                 }
                     , header: menuItemGroupName
                     , asChecked: false
@@ -1543,7 +1543,7 @@ namespace NorveVio
                             MenuType = Enum.IsDefined(typeof(MenuTypeMobile), menuItem.MenuID) ? menuItem.MenuID : default(MenuTypeMobile),
                             MenuName = menuItemGroupName,
                             MenuGroupName = tree3Item.DisplayName, // 그룹명은 상위 항목으로서 메뉴 그룹명으로 변경
-                            NodeType = NodeType.MenuMobile
+                            NodeType = LanvoRix.NodeType.MOBILE
                         }
                                         , parentNode: tree3Item
                                         , header: menuItemGroupName
@@ -1583,7 +1583,7 @@ namespace NorveVio
                         MenuType = Enum.IsDefined(typeof(MenuType), menuGroupRoot.MenuGroupID) ? menuGroupRoot.MenuGroupID : MenuType.NONE,
                         MenuName = menuItemGroupName,
                         MenuGroupName = menuItemGroupName,
-                        NodeType = NodeType.Menu
+                        NodeType = LanvoRix.NodeType.PC
                     }
                         , header: menuItemGroupName
                         , asChecked: false
@@ -1606,7 +1606,7 @@ namespace NorveVio
                                 MenuType = Enum.IsDefined(typeof(MenuType), menuItem.MenuID) ? menuItem.MenuID : MenuType.NONE,
                                 MenuName = menuItemGroupName,
                                 MenuGroupName = tree1Item.DisplayName, // 그룹명은 상위 항목으로서 메뉴 그룹명으로 변경
-                                NodeType = NodeType.Menu
+                                NodeType = LanvoRix.NodeType.PC
                             }
                                             , parentNode: tree1Item
                                             , header: menuItemGroupName
@@ -1700,7 +1700,7 @@ namespace NorveVio
                                         MenuType = Enum.IsDefined(typeof(MenuType), menuGroupRoot.MenuGroupID) ? menuGroupRoot.MenuGroupID : MenuType.NONE,
                                         MenuName = menuItemGroupName,
                                         MenuGroupName = menuItemGroupName,
-                                        NodeType = NodeType.Menu
+                                        NodeType = LanvoRix.NodeType.PC
                                     }
                                         , header: menuItemGroupName
                                         , asChecked: false
@@ -1728,7 +1728,7 @@ namespace NorveVio
                                                 MenuType = Enum.IsDefined(typeof(MenuType), menuItem.MenuID) ? menuItem.MenuID : MenuType.NONE,
                                                 MenuName = menuItemGroupName2,
                                                 MenuGroupName = tree1Item.DisplayName, // 그룹명은 상위 항목으로서 메뉴 그룹명으로 변경
-                                                NodeType = NodeType.Menu
+                                                NodeType = LanvoRix.NodeType.PC
                                             }
                                                             , parentNode: tree1Item
                                                             , header: menuItemGroupName2

@@ -575,7 +575,7 @@ namespace NorveVio
 
                 // Nothing is sent unless the user answers OK. Any other answer leaves the dialog
                 // open with its entries intact.
-                var resultDialog = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk, status: MessageBoxIconType.INFO);
+                var resultDialog = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk, iconType: MessageBoxIconType.INFO);
                 Console.WriteLine($"확인메시지 결과={resultDialog}");
                 if (resultDialog == DialogReturnType.OK)
                 {
@@ -607,14 +607,14 @@ namespace NorveVio
                         SystemConfigItemByCommonCode.IsReadOnly = IsCodeReadOnly;
                         if (this.EditMode == EditModeType.MODIFY)
                         {
-                            setType = SetType.Modify;
+                            setType = SetType.UPDATE;
                         }
 
                         SystemConfigItemByCommonCode.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, todayEnd, UserInfo);
 
                         // The dialog flag is false, so errors come back in ErrorLog and are shown
                         // once, after the progress run ends.
-                        var result = await MainVM.DataQueryConfigSetCommonCodeInfo(SystemConfigItemByCommonCode, setType, DB저장여부: true, 에러로그보냄: true, 다이얼로그표시: false);
+                        var result = await MainVM.DataQueryConfigSetCommonCodeInfo(SystemConfigItemByCommonCode, setType, allSuccess: true, containsData: true, showMessagePopup: false);
                         RunResult runResult = result.QueryResult;
                         if (runResult.IsSuccess)
                         {
@@ -682,7 +682,7 @@ namespace NorveVio
         /// </summary>
         public override void Cancel(object obj)
         {
-            var resultDialog = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, status: MessageBoxIconType.WARN);
+            var resultDialog = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, iconType: MessageBoxIconType.WARN);
             Console.WriteLine($"확인메시지 결과={resultDialog}");
             if (resultDialog == DialogReturnType.OK)
             {
@@ -917,7 +917,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_Begin ?? "");
 
-                        var queryParamX = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, currentPageIndex: 0, delta: 1, pageSize: 1000, param: QueryParameterVM)
+                        var queryParamX = new PaginationQueryItemViewModel<SystemConfigQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, currentPageIndex: 0, targetPageIndex: 1, itemsPerPageCount: 1000, payload: QueryParameterVM)
                         { AsAsync = false };
 
                         var result = await MainVM.DataQueryConfigGetCommonCodeInfoList(queryParamX);

@@ -352,7 +352,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
 
             var dialogRes = DialogManager.ConfirmAlt(Overlay,
                  Localization.Res.app_ExcelExportTypeQuestion
-               , buttonTitles: ["현재", "전체", "취소"]);
+               , altButtonTextList: ["현재", "전체", "취소"]);
 
             // Primary is the first button title ("현재"), which exports the loaded page. The branch
             // below for Cancel maps to the second title ("전체"), which exports everything; the
@@ -602,7 +602,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 if (list.IsNullOrEmpty())
                 {
                     if (ParentViewModel is not IOverlay ov) return;
-                    _ = ov.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
+                    ov.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -610,7 +610,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 if (list.Count() > 1)
                 {
                     if (ParentViewModel is not IOverlay ov) return;
-                    _ = ov.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
+                    ov.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -724,12 +724,12 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
                 if (commonCodeItemList.IsNullOrEmpty())
                 {
                     if (ParentViewModel is not IOverlay ov) return;
-                    _ = ov.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
+                    ov.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                     return;
                 }
 
                 string msg = $"선택 {commonCodeItemList.Count()}건을 ‘삭제’처리 하시겠습니까?";
-                var confirmRet = DialogManager.ConfirmSave(Overlay, msg, isBusy: false, isCancelAvailable: false, iconType: MessageBoxIconType.INFO);
+                var confirmRet = DialogManager.ConfirmSave(Overlay, msg, iconType: MessageBoxIconType.INFO);
                 System.Console.WriteLine($"확인메시지 결과={confirmRet}");
                 // The confirm dialog's Secondary result means go ahead; any other answer, or none,
                 // does nothing.
@@ -1075,7 +1075,7 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
         LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.DEBUG);
 
         // The pager text lists the internal codes of all checked rows joined with commas.
-        SystemConfigItemByCommonCodeListVM.PaginationInfo = SystemConfigItemByCommonCodeListVM.CheckedItems.Select(i => i.Payload.MstInnerMngCode).AggregatedPrint(delimiter: ",", prefixDelimiter: 1, countUnit: "항목");
+        SystemConfigItemByCommonCodeListVM.PaginationInfo = SystemConfigItemByCommonCodeListVM.CheckedItems.Select(i => i.Payload.MstInnerMngCode).AggregatedPrint(separator: ",", displayItemCount: 1, unit: "항목");
     }
 
     private void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, CommonCodeInfoDtoViewModel>.CellSelectionChangedEventArgs e)

@@ -292,7 +292,7 @@ namespace NorveVio
                         progress?.Report($"비활성 해제(복구)");
                         var dret = await MainVM.DataQueryConfigSetCompanyInfoActivation(queryTask,
                                                                                         true /* isDelete */,
-                                                                                        EldaVio.SetType.EDIT /* seType */,
+                                                                                        EldaVio.SetType.PART_UPDATE /* seType */,
                                                                                         true /* isOutputLog */,
                                                                                         true /* isShowErrorMessage */);
 
@@ -542,7 +542,7 @@ namespace NorveVio
                         progress?.Report($"업체정보설정");
                         // The save is sent as NEW unless the dialog is in EDIT mode. NULL (view)
                         // mode therefore also saves as NEW.
-                        EldaVio.SetType setValid = EldaVio.SetType.NEW;
+                        EldaVio.SetType setValid = EldaVio.SetType.INSERT;
                         SystemConfigItemByCompanyInfo.DeviceType = DeviceTypeSelected;
                         SystemConfigItemByCompanyInfo.CompanyName = CompanyName;
                         SystemConfigItemByCompanyInfo.CompanyDesc = CompanyDesc;
@@ -561,7 +561,7 @@ namespace NorveVio
 
                         if (EditMode == EditModeType.MODIFY)
                         {
-                            setValid = EldaVio.SetType.EDIT;
+                            setValid = EldaVio.SetType.UPDATE;
                         }
 
                         // Audit fields are stamped with the logged-in user captured in the

@@ -924,7 +924,7 @@ namespace NorveVio
                             // they match the items that were counted for the message.
                             var selectedIds = useList.Select(i => i.DivisionId).ToList();
                             progress?.Report("비활성");
-                            var rst = await MainVM.DataQueryConfigSetDivisionInfoActivation(selectedIds, isUse : false);
+                            var rst = await MainVM.DataQueryConfigSetDivisionInfoActivation(selectedIds, isActivate: false);
 
                             var qResult = rst.QueryResult;
                             if (qResult.IsSuccess)
@@ -1258,7 +1258,7 @@ namespace NorveVio
         private void ItemCheckedChanged(object sender, ItemsControlViewModel<SystemConfigQueryParameterDtoViewModel, DivisionInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
             LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", LogType.INFO);
-            SystemConfigItemByDivisionListVM.PaginationInfo = SystemConfigItemByDivisionListVM.CheckedItems.Select(i => i.Payload.DivisionName).AggregatedPrint(printType: false);
+            SystemConfigItemByDivisionListVM.PaginationInfo = SystemConfigItemByDivisionListVM.CheckedItems.Select(i => i.Payload.DivisionName).AggregatedPrint(printAll: false);
         }
         /// <summary>
         /// DataGrid의 선택된 셀의 변경 이벤트핸들러

@@ -1,4 +1,6 @@
 using System.Collections.Specialized;
+using FensaTia.Localization;
+using ObvoTo;
 
 namespace NorveVio;
 
@@ -449,7 +451,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
 
             // An empty parameter together with EditModeType.NEW opens the same dialog in register
             // mode.
-            await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, vm, asDialog: true, loadParam: (emptyParam, EditModeType.NEW), callerFilePath: nameof(OnRegisterConfig));
+            await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, vm, asDialog: true, loadParam: (emptyParam, EditModeType.NEW), caller: nameof(OnRegisterConfig));
             // The modal dialog has closed here; IsOk tells whether it saved. On save the parent is
             // marked dirty so the next load refreshes shared base data first.
             if(vm is not null)
@@ -528,7 +530,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
 
                 var vm = new SystemConfigManagementCommTypeByCompanyRegisterViewModel(this) { OkContents = Res.common_Save };
 
-                await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, vm, asDialog: true, loadParam: (modifyParam, EditModeType.MODIFY), callerFilePath: "OnModifyConfig");
+                await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, vm, asDialog: true, loadParam: (modifyParam, EditModeType.MODIFY), caller: "OnModifyConfig");
                 if ( vm is not null )
                 {
                     if ( vm.IsOk )
@@ -577,7 +579,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
 
                 // View mode passes no view model and is not modal, so nothing is read back and no
                 // refresh is marked.
-                await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, null, asDialog: false, loadParam: (showParam, EditModeType.VIEW), callerFilePath: "OnShowConfig");
+                await Overlay.RequestMenu(MenuType.환경설정_업체별통신타입관리_등록수정, null, asDialog: false, loadParam: (showParam, EditModeType.VIEW), caller: "OnShowConfig");
             }
         }
         catch (Exception e)

@@ -1,4 +1,4 @@
-using LanvoRix;
+﻿using LanvoRix;
 using FensaTia;
 using FensaTia.Localization;
 using EldaVio;
@@ -423,10 +423,7 @@ namespace NorveVio
                 var ret = DialogManager.ConfirmAlt(Overlay
                        , Localization.Res.app_ExcelExportTypeQuestion
                        , null
-                       , isAlert: false
-                       , isDebugMode: false
-                       , isYesOrNo: false
-                       , buttonLabels: new List<string>() { "현재", "전체", "취소" }
+                       , altButtonTextList: new List<string>() { "현재", "전체", "취소" }
                        , iconType: MessageBoxIconType.INFO);
 
                 if (ret == DialogReturnType.OK)
@@ -763,7 +760,7 @@ namespace NorveVio
                     {
                         // Upload is attempted only when at least one row converted. Otherwise the
                         // message goes to LogStr and no server call is made.
-                        var uploadResult = await MainVM.DataQueryConfigUploadExcelData(registerTargetInfoList, SetType.GoodsLicense);
+                        var uploadResult = await MainVM.DataQueryConfigUploadExcelData(registerTargetInfoList, SetType.BULK_INSERT);
                         var runResult = uploadResult.QueryResult;
 
                         if (runResult.IsSuccess)
@@ -1228,7 +1225,7 @@ namespace NorveVio
                 // changes bound properties, so it runs through BeginInvoke.
                 if (this.SystemConfigItemByLicenseListVM.AttachedData is SystemConfigLicenseInfoResultDtoViewModel statusInfo)
                 {
-                    BeginInvoke(new Action(() =>
+                    BeginInvoke(new System.Action(() =>
                     {
                         UpdateLicenseStatus(statusInfo);
                     }));

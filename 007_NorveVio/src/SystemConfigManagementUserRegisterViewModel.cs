@@ -1,4 +1,4 @@
-using System.Collections.ObjectModel;
+﻿using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Runtime.CompilerServices;
 using System.Windows.Data;
@@ -1117,8 +1117,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
                     //사용자 활성화 설정
                     progress?.Report($"비활성 해제(복구)");
-                    var x = await MainVM.DataQueryConfigSetUserInfoActivation(UserIdSeqList, true, SetType.UPDATE,
-                        logViewUpdate: true, reportMessengingService: false);
+                    var x = await MainVM.DataQueryConfigSetUserInfoActivation(UserIdSeqList, true, SetType.UPDATE, showMessagePopup: false);
                     if (x.QueryResult.IsSuccess)
                     {
                         var successList = x.ResultData.SuccessList;
@@ -1307,8 +1306,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                 progress?.Report($"비밀번호 변경");
                 // The request sends QueryParameterVM, which the password setters fill with the
                 // plain text, not UserPasswordEncrypted.
-                var x = await MainVM.DataQueryConfigChangeUserPassword(QueryParameterVM, SetType.UPDATE,
-                    logViewUpdate: true, reportMessengingService: false);
+                var x = await MainVM.DataQueryConfigChangeUserPassword(QueryParameterVM, SetType.UPDATE, showMessagePopup: false);
                 if (x.QueryResult.IsSuccess)
                 {
                     DialogManager.Alert(Overlay, $"비밀번호 변경이 성공했습니다!");
@@ -2077,8 +2075,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
                         }
                     }
 
-                    var x = await MainVM.DataQueryConfigSetUserInfo(SystemConfigUserInfoResultItem, setType,
-                        logViewUpdate: true, reportMessengingService: false);
+                    var x = await MainVM.DataQueryConfigSetUserInfo(SystemConfigUserInfoResultItem, setType, showMessagePopup: false);
                     if (x.QueryResult.IsSuccess)
                     {
                         LogUtil.AddLog($"isSuccess={x.ResultData.IsSuccess} / userItem={x.ResultData.Data}", LogType.INFO);

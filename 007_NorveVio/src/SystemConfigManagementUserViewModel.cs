@@ -748,7 +748,7 @@ namespace NorveVio
                         DataTable dt = await UtilExcel.ConvertToDataTableAsync(dics);
                         // Rows are split into sheets of at most 10,000 rows each, so for example
                         // 23,000 users produce three sheets.
-                        await UtilExcel.AllRowExcelExport(dt, filepath, "환경설정_사용자관리", pageMaxRowCount: 10_000);
+                        await UtilExcel.AllRowExcelExport(dt, filepath, "환경설정_사용자관리", sheetRow: 10_000);
                     });
                 }
 
