@@ -215,7 +215,7 @@ namespace NorveVio
             catch (Exception ex)
             {
                 LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
-                MessageBox.Show(Localization.Res.common_OpenHomepageFail, Localization.Res.common_Error, MessageBoxButton.OK, MessageBoxImage.Warning);
+                MessageBox.Show(FensaTia.Localization.Res.common_OpenHomepageFail, FensaTia.Localization.Res.common_Error, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 

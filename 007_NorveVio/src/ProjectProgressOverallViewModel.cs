@@ -1385,7 +1385,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                                                                // task.
                                                                if ((queryType & ProjectProgressOverviewQueryType.ByStatusOverview) == ProjectProgressOverviewQueryType.ByStatusOverview)
                                                                {
-                                                                   DataQueryResult<ProjectProgressOverallByStatusOverviewDtoViewModel> dataResultAuto = await MainVM.OverallDataQueryProjectProgressByStatusOverview(loadParam: loadParam);
+                                                                   DataQueryResult<ProjectProgressOverallByStatusOverviewDtoViewModel> dataResultAuto = await MainVM.OverallDataQueryProjectProgressByStatusOverview(requestObj: loadParam);
                                                                    RunResult                                              queryResult = dataResultAuto.QueryResult;
                                                                    ProjectProgressOverallByStatusOverviewDtoViewModel     overallByStatusOverviewDto = dataResultAuto.ResultData;
                                                                    // errorLog is shared by both branches. When both
@@ -1446,7 +1446,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                                                                            // of clearing the old one, so the chart receives one
                                                                            // property change rather than one change per item.
                                                                            var chartItems = new ObservableCollection<LabelValueRatioChangedDiffItemViewModel>();
-                                                                           chartItems.AddRange(items: targetItems);
+                                                                           chartItems.AddRange(collection: targetItems);
                                                                            chartItem.ChartItems = chartItems;
                                                                        }
                                                                        //---------------- 차트 값 할당 ----------------//
@@ -1459,11 +1459,11 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                                                                 
                                                                if ((queryType & ProjectProgressOverviewQueryType.ByStatusDetail) == ProjectProgressOverviewQueryType.ByStatusDetail)
                                                                {
-                                                                   DataQueryResult<IEnumerable<ProjectProgressStatusDetailInfo>> dataResultAuto = await MainVM.OverallDataQueryProjectProgressByProgressDetail(progressDetailItem: detailItemType,
-                                                                                                                                                                                                               chkHash: 0,
-                                                                                                                                                                                                               ugCount: 0,
-                                                                                                                                                                                                               queryInterpret: true,
-                                                                                                                                                                                                               queryIsHandAdder: false);
+                                                                   DataQueryResult<IEnumerable<ProjectProgressStatusDetailInfo>> dataResultAuto = await MainVM.OverallDataQueryProjectProgressByProgressDetail(detailItemType: detailItemType,
+                                                                                                                                                                                                               projectId: 0,
+                                                                                                                                                                                                               projectCompanyMapId: 0,
+                                                                                                                                                                                                               isExceptSuyClosure: true,
+                                                                                                                                                                                                               showMessagePopup: false);
                                                                    RunResult                                               queryResult = dataResultAuto.QueryResult;
                                                                    IEnumerable<ProjectProgressStatusDetailInfo>            dataInfo    = dataResultAuto.ResultData;
                                                                    errorLog = dataResultAuto.ErrorLog;
@@ -1477,7 +1477,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
                                                                            // because the target VM is missing. The successful
                                                                            // result is then dropped.
                                                                            errorLog = $"Query Success But, {nameof(OverallByStatusDetail)}.{nameof(OverallByStatusDetail.ProgressStatusDetailInfoList)} is NULL or EMPTY";
-                                                                           LogUtil.AddLog(errorLog, type: LogType.ERROR, logsrctype: LogSrcType.PC);
+                                                                           LogUtil.AddLog(errorLog, logType: LogType.ERROR, logSrcType: LogSrcType.PC);
                                                                            hasError = true;
                                                                        }
                                                                        else
@@ -1506,8 +1506,7 @@ public class ProjectProgressOverallViewModel : BaseOverallViewModel
 
                                                                progressTask?.Report($"{Res.common_End}");
                                                            },
-                                                   message: $"{Res.common_OnQuery}",
-                                                   isTaskRunWithDoEvents: true);
+                                                   message: $"{Res.common_OnQuery}");
 
             // hasError is set inside the background action and read after it completes. The alert
             // is marshalled through BeginInvoke because DialogManager shows UI.

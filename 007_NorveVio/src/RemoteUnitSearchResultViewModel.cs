@@ -1328,7 +1328,7 @@ namespace NorveVio
                                                    loadParam: items,
                                                    caller: nameof(OnRemoteUnitDumpAsNotAvailable),
                                                    asDialog: true,
-                                                   argumentOnResult: vm);
+                                                   targetViewModel: vm);
 
                     if (vm != null)
                     {
@@ -1400,7 +1400,7 @@ namespace NorveVio
                                                    loadParam: items,
                                                    caller: nameof(OnRemoteUnitDumpAsLost),
                                                    asDialog: true,
-                                                   argumentOnResult: vm);
+                                                   targetViewModel: vm);
 
                     if (vm != null)
                     {
@@ -1472,7 +1472,7 @@ namespace NorveVio
                                                    loadParam: items,
                                                    caller: nameof(OnRemoteUnitInstallCancelRetrieve),
                                                    asDialog: true,
-                                                   argumentOnResult: vm);
+                                                   targetViewModel: vm);
 
                     if (vm != null)
                     {

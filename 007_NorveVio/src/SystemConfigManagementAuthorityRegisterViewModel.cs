@@ -1,4 +1,4 @@
-#pragma warning disable CA1416 // 이 호출 사이트는 플랫폼에 호환되지 않습니다.
+﻿#pragma warning disable CA1416 // 이 호출 사이트는 플랫폼에 호환되지 않습니다.
 
 using LanvoRix;
 using FensaTia;
@@ -1430,10 +1430,9 @@ namespace NorveVio
                     MenuGroupName = menuItemGroupName,
                     NodeType = LanvoRix.NodeType.PC
                 }
-                    , header: menuItemGroupName
-                    , asChecked: false
-                    , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                    , selectionChangedEventHandler: false
+                    , parentNode: null
+                    , displayName: menuItemGroupName
+                    , isChecked: false
                 );
 
                 //메뉴
@@ -1470,10 +1469,8 @@ namespace NorveVio
                             NodeType = LanvoRix.NodeType.PC
                         }
                                         , parentNode: tree1Item
-                                        , header: menuItemGroupName
-                                        , asChecked: false
-                                        , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                                        , selectionChangedEventHandler: false
+                                        , displayName: menuItemGroupName
+                                        , isChecked: false
                         );
 
                         tree1Item.ChildrenNodeItems.Add(tree2Item);
@@ -1511,10 +1508,9 @@ namespace NorveVio
                     MenuGroupName = menuItemGroupName,
                     NodeType = LanvoRix.NodeType.MOBILE
                 }
-                    , header: menuItemGroupName
-                    , asChecked: false
-                    , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                    , selectionChangedEventHandler: false
+                    , parentNode: null
+                    , displayName: menuItemGroupName
+                    , isChecked: false
                 );
 
                 //메뉴
@@ -1546,10 +1542,8 @@ namespace NorveVio
                             NodeType = LanvoRix.NodeType.MOBILE
                         }
                                         , parentNode: tree3Item
-                                        , header: menuItemGroupName
-                                        , asChecked: false
-                                        , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                                        , selectionChangedEventHandler: false
+                                        , displayName: menuItemGroupName
+                                        , isChecked: false
                         );
 
                         tree3Item.ChildrenNodeItems.Add(tree4Item);
@@ -1585,10 +1579,9 @@ namespace NorveVio
                         MenuGroupName = menuItemGroupName,
                         NodeType = LanvoRix.NodeType.PC
                     }
-                        , header: menuItemGroupName
-                        , asChecked: false
-                        , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                        , selectionChangedEventHandler: false
+                        , parentNode: null
+                        , displayName: menuItemGroupName
+                        , isChecked: false
                     );
 
                     //메뉴
@@ -1609,10 +1602,8 @@ namespace NorveVio
                                 NodeType = LanvoRix.NodeType.PC
                             }
                                             , parentNode: tree1Item
-                                            , header: menuItemGroupName
-                                            , asChecked: false
-                                            , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                                            , selectionChangedEventHandler: false
+                                            , displayName: menuItemGroupName
+                                            , isChecked: false
                             );
 
                             tree1Item.ChildrenNodeItems.Add(tree2Item);
@@ -1702,10 +1693,9 @@ namespace NorveVio
                                         MenuGroupName = menuItemGroupName,
                                         NodeType = LanvoRix.NodeType.PC
                                     }
-                                        , header: menuItemGroupName
-                                        , asChecked: false
-                                        , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                                        , selectionChangedEventHandler: false
+                                        , parentNode: null
+                                        , displayName: menuItemGroupName
+                                        , isChecked: false
                                     );
 
                                     //메뉴
@@ -1731,10 +1721,8 @@ namespace NorveVio
                                                 NodeType = LanvoRix.NodeType.PC
                                             }
                                                             , parentNode: tree1Item
-                                                            , header: menuItemGroupName2
-                                                            , asChecked: false
-                                                            , enableCheckEventHandler: false //이벤트 핸들러 등록 할지안할지
-                                                            , selectionChangedEventHandler: false
+                                                            , displayName: menuItemGroupName2
+                                                            , isChecked: false
                                             );
 
                                             tree1Item.ChildrenNodeItems.Add(tree2Item);

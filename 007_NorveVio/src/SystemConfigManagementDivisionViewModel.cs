@@ -25,7 +25,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Res = NorveVio.Localization.Res;
+using Res = FensaTia.Localization.Res;
 
 namespace NorveVio
 {
@@ -423,7 +423,7 @@ namespace NorveVio
                 // The three buttons map, in order, to First (current page), Second (all pages) and
                 // Third (cancel). The branches below follow that order, so changing the button
                 // list means changing the DialogReturnType checks as well.
-                var result = DorleZo.DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
+                var result = DorleZo.DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, false, false, false, new List<string>() { "현재", "전체", "취소" }, null, MessageBoxIconType.INFO);
                 // This branch exports only the rows already in the grid (Items), so it does not go
                 // back to the server.
                 if (result == DialogReturnType.OK)

@@ -677,7 +677,7 @@ public partial class SystemConfigManagementIspCommTypeByCompanyViewModel : Dialo
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, true, showOverlayOnfinish: false);
+                    }, Res.common_OnQuery, true);
 
                     // The alert is shown after the progress overlay has closed, and only when the
                     // delete failed.

@@ -313,11 +313,11 @@ namespace NorveVio
                            async (progress) =>
                             {
                                 LogUtil.AddLog($" (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
-                                progress?.Report(Localization.Res.common_Begin ?? "");
-                                progress?.Report(Localization.Res.common_End ?? "");
+                                progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
+                                progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                                 return;
                             },
-                        Localization.Res.common_OnQuery,
+                        FensaTia.Localization.Res.common_OnQuery,
                         updateStatus: true,
                         refreshSibling: true,
                         refreshDashboard: false);
