@@ -124,17 +124,17 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.MANUAL:
-                    dialog = await RequestWindow<ManualWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<ManualWindow, ManualViewModel>(targetMenu, targetViewModel as ManualViewModel ?? new ManualViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
                 case var _ when targetMenu == MenuType.MANUAL_WEB:
-                    dialog = await RequestWindow<ManualWebWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<ManualWebWindow, ManualWebViewModel>(targetMenu, targetViewModel as ManualWebViewModel ?? new ManualWebViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
                 case var _ when targetMenu == MenuType.WEB_PAGE:
-                    dialog = await RequestWindow<WebPageWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<WebPageWindow, WebPageViewModel>(targetMenu, targetViewModel as WebPageViewModel ?? new WebPageViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.미니뷰알람공지팝업:
@@ -142,36 +142,36 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.수용가검색결과:
-                    dialog = await RequestWindow<SuyonggaSearchResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaSearchResultDialog, SuyonggaSearchResultViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as SuyonggaSearchResultViewModel ?? MenuViewModel.SuyonggaSearchResultVM
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기검색결과:
-                    dialog = await RequestWindow<RemoteUnitSearchResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitSearchResultDialog, RemoteUnitSearchResultViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as RemoteUnitSearchResultViewModel ?? new RemoteUnitSearchResultViewModel(MenuViewModel.CustomerInfoVM, true, MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.결선_리셋_방법예시:
-                    dialog = await RequestWindow<PhotoExampleByWiringAndResetDialog, ViewModelMain>
+                    dialog = await RequestWindow<PhotoExampleByWiringAndResetDialog, PhotoExampleByWiringAndResetViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as PhotoExampleByWiringAndResetViewModel ?? new PhotoExampleByWiringAndResetViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.IMAGE_VIEW:
-                    dialog = await RequestWindow<AttatchedFileItemsViewerDialog, ViewModelMain>
+                    dialog = await RequestWindow<AttatchedFileItemsViewerDialog, FileItemsViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as FileItemsViewModel ?? new FileItemsViewModel(isReadOnly: true, parent: MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -200,25 +200,25 @@ namespace NorveVio
                     // back from the tuple as p.Item1 and p.Item2.
                     await new FileDownloadProgressDialog().ShowDialog<FileDownloadProgressDialog, FileDownloadProgressViewModel, Tuple<string, string>>
                         ( overlay
-                        , () => new FileDownloadProgressViewModel()
+                        , () => new FileDownloadProgressViewModel(MenuViewModel)
                         , (vm, p) => vm.DownloadFileAsync(originFilePath, p.Item1  , p.Item2)
-                        , new Tuple<string, string>(originFilePath, System.Text.Json.JsonSerializer.Serialize(new FileItemCommon[] { }) ));
+                        , new Tuple<string, string>(originFilePath, System.Text.Json.JsonSerializer.Serialize(new FileItemInfo[] { }) ));
                     break;
 
                 case var _ when targetMenu == MenuType.사업정보등록관리_상세보기:
 
-                    dialog = await RequestWindow<ProjectInfoDetailWindow, ViewModelMain>
+                    dialog = await RequestWindow<ProjectInfoDetailWindow, ProjectInfoDetailViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectInfoDetailViewModel ?? new ProjectInfoDetailViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam 
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.사업정보등록관리:
-                    dialog = await RequestWindow<ProjectInfoRegisterManagementDialog, ViewModelMain>
+                    dialog = await RequestWindow<ProjectInfoRegisterManagementDialog, ProjectInfoRegisterManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectInfoRegisterManagementViewModel ?? new ProjectInfoRegisterManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -228,9 +228,9 @@ namespace NorveVio
 
                     // This is the only menu that maximizes, and asFullScreen follows asDialog, so
                     // maximizing is tied to the same flag as modal mode.
-                    dialog = await RequestWindow<ProjectManagementWorkBoardWindow, ViewModelMain>
+                    dialog = await RequestWindow<ProjectManagementWorkBoardWindow, ProjectManagementWorkBoardViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectManagementWorkBoardViewModel ?? new ProjectManagementWorkBoardViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay
@@ -1360,9 +1360,9 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.환경설정:
-                    dialog = await RequestWindow<SystemConfigWindow, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigWindow, SystemConfigViewModel>
                                                                 (           targetMenu
-                                                                         , MenuViewModel
+                                                                         , targetViewModel as SystemConfigViewModel ?? new SystemConfigViewModel(MenuViewModel)
                                                                          , asDialog
                                                                          , loadParam: loadParam
                                                                          , overlay: overlay);
@@ -1372,9 +1372,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_권한관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementAuthorityRegisterDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementAuthorityRegisterDialog, SystemConfigManagementAuthorityRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementAuthorityRegisterViewModel ?? new SystemConfigManagementAuthorityRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1382,9 +1382,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_사용자관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementUserRegisterDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementUserRegisterDialog, SystemConfigManagementUserRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementUserRegisterViewModel ?? new SystemConfigManagementUserRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1392,9 +1392,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_사업소관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementDivisionRegistDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementDivisionRegistDialog, SystemConfigManagementDivisionRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementDivisionRegisterViewModel ?? new SystemConfigManagementDivisionRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1402,9 +1402,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_업체관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementCompanyRegistDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementCompanyRegistDialog, SystemConfigManagementCompanyRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementCompanyRegisterViewModel ?? new SystemConfigManagementCompanyRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1412,9 +1412,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_업체별통신타입관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementIspCommTypeByCompanyRegistDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementIspCommTypeByCompanyRegistDialog, SystemConfigManagementCommTypeByCompanyRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementCommTypeByCompanyRegisterViewModel ?? new SystemConfigManagementCommTypeByCompanyRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
@@ -1422,27 +1422,27 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.환경설정_공통코드관리_등록수정:
-                    dialog = await RequestWindow<SystemConfigManagementCommonCodeRegistDialog, ViewModelMain>
+                    dialog = await RequestWindow<SystemConfigManagementCommonCodeRegistDialog, SystemConfigManagementCommonCodeRegisterViewModel>
                                                                (           targetMenu
-                                                                          , MenuViewModel
+                                                                          , targetViewModel as SystemConfigManagementCommonCodeRegisterViewModel ?? new SystemConfigManagementCommonCodeRegisterViewModel(MenuViewModel)
                                                                           , asDialog
                                                                           , loadParam: loadParam
                                                                           , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.관심그룹:
-                    dialog = await RequestWindow<InterestGroupManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<InterestGroupManagementWindow, InterestGroupManagementViewModel>
                                                                 (           targetMenu
-                                                                              , MenuViewModel
+                                                                              , targetViewModel as InterestGroupManagementViewModel ?? MenuViewModel.InterestGroupManagementVM ?? new InterestGroupManagementViewModel(MenuViewModel)
                                                                               , asDialog
                                                                               , loadParam: loadParam
                                                                               , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가검색:
-                    dialog = await RequestWindow<SuyonggaSearchDialog, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaSearchDialog, SuyonggaSearchViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as SuyonggaSearchViewModel ?? MenuViewModel.SuyonggaSearchVM
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1450,18 +1450,18 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.화면캡쳐:
-                    dialog = await RequestWindow<CaptureQueryDialog, ViewModelMain>
+                    dialog = await RequestWindow<CaptureQueryDialog, CaptureQueryViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as CaptureQueryViewModel ?? MenuViewModel.CaptureQueryVM ?? new CaptureQueryViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.위치지도:
-                    dialog = await RequestWindow<LocationMapWindow, ViewModelMain>
+                    dialog = await RequestWindow<LocationMapWindow, LocationMapWindowViewModel>
                                                 (           targetMenu
-                                                         , MenuViewModel
+                                                         , targetViewModel as LocationMapWindowViewModel ?? new LocationMapWindowViewModel(MenuViewModel)
                                                          , asDialog
                                                          , loadParam: loadParam
                                                          , overlay: overlay);
@@ -1469,13 +1469,12 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.로드뷰:
-                    // The road view uses a new RoadMapDialogViewModel set to RoadView, not the
-                    // shared MenuViewModel. Each request therefore starts with fresh map state.
-                    // The MenuType is passed as a literal, and it is equal to targetMenu in this
-                    // case.
-                    dialog = await RequestWindow<AlraVio.RoadViewDialog, RoadMapDialogViewModel>(
+                    // The road view gets its own RoadViewModel holding the page address passed as
+                    // loadParam (SubPanelSuyonggaInfoViewModel builds it from the meter's coordinates),
+                    // not the shared MenuViewModel.
+                    dialog = await RequestWindow<AlraVio.RoadViewDialog, RoadViewModel>(
                           MenuType.로드뷰
-                        , new RoadMapDialogViewModel() { RoadMapType = RoadMapDialogType.RoadView }
+                        , new RoadViewModel(loadParam as string, MenuViewModel)
                         , asDialog
                         , loadParam: loadParam
                         , overlay: overlay

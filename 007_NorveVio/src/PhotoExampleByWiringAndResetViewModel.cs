@@ -1,4 +1,4 @@
-using LanvoRix;
+﻿using LanvoRix;
 using FensaTia;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
@@ -77,6 +77,7 @@ namespace NorveVio
                     // resource URI.
                     if (string.IsNullOrWhiteSpace(_targetCompanyName))
                     {
+                        OriginFilePath = null;
                         PhotoExample = null;
                     }
                     else
@@ -85,11 +86,17 @@ namespace NorveVio
                         // company needs its own folder containing the fixed file name; for "ABC"
                         // this gives .../결선리셋방법예시/ABC/결선리셋방법예시.png.
                         var url = $"pack://application:,,,/Assets/Images/결선리셋방법예시/{_targetCompanyName}/결선리셋방법예시.png";
+                        OriginFilePath = url;
                         PhotoExample = new BitmapImage(new Uri(url));
                     }
                 }
             }
         }
+
+        /// <summary>
+        /// Resource address of the example photo shown (what RequestMenu(파일다운로드) saves).
+        /// </summary>
+        public string OriginFilePath { get; private set; }
 
         /// <summary>
         /// 결선/리셋방법 예시 이미지

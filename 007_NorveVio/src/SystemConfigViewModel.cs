@@ -1,4 +1,4 @@
-using LanvoRix;
+﻿using LanvoRix;
 using FensaTia;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
@@ -307,8 +307,6 @@ namespace NorveVio
                     }
                     else
                     {
-                        // The progress wrapper runs the action with status updates and sibling
-                        // refresh, but without a dashboard refresh.
                         await RunActionInProgressAsync(
                            async (progress) =>
                             {
@@ -317,10 +315,7 @@ namespace NorveVio
                                 progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                                 return;
                             },
-                        FensaTia.Localization.Res.common_OnQuery,
-                        updateStatus: true,
-                        refreshSibling: true,
-                        refreshDashboard: false);
+                        FensaTia.Localization.Res.common_OnQuery);
                     }
                 }
                 else
