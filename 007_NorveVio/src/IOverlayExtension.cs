@@ -144,7 +144,7 @@ namespace NorveVio
                 case var _ when targetMenu == MenuType.수용가검색결과:
                     dialog = await RequestWindow<SuyonggaSearchResultDialog, SuyonggaSearchResultViewModel>
                                                             (          targetMenu
-                                                                     , targetViewModel as SuyonggaSearchResultViewModel ?? MenuViewModel.SuyonggaSearchResultVM
+                                                                     , targetViewModel as SuyonggaSearchResultViewModel ?? MenuViewModel.SuyonggaSearchResultVM ?? new SuyonggaSearchResultViewModel(MenuViewModel.CustomerInfoVM, parent: MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -239,9 +239,9 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.사업관리업무게시판_상세보기:
-                    dialog = await RequestWindow<ProjectManagementWorkBoardItemDetailDialog, ViewModelMain>
+                    dialog = await RequestWindow<ProjectManagementWorkBoardItemDetailDialog, ProjectManagementWorkBoardItemDetailViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectManagementWorkBoardItemDetailViewModel ?? new ProjectManagementWorkBoardItemDetailViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1153,18 +1153,18 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.계량기사업등록관리_상세보기:
 
-                    dialog = await RequestWindow<ProjectInfoDetailByMeterUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<ProjectInfoDetailByMeterUnitWindow, ProjectInfoDetailByMeterUnitViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ProjectInfoDetailByMeterUnitViewModel ?? new ProjectInfoDetailByMeterUnitViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.계량기사업등록관리:
-                    dialog = await RequestWindow<MeterUnitProjectInfoRegisterManagementDialog, ViewModelMain>
+                    dialog = await RequestWindow<MeterUnitProjectInfoRegisterManagementDialog, MeterUnitProjectInfoRegisterManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as MeterUnitProjectInfoRegisterManagementViewModel ?? new MeterUnitProjectInfoRegisterManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
@@ -1359,12 +1359,25 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.환경설정:
+                case var _ when targetMenu == MenuType.환경설정
+                              || targetMenu == MenuType.환경설정_권한관리
+                              || targetMenu == MenuType.환경설정_사용자관리
+                              || targetMenu == MenuType.환경설정_사업소관리
+                              || targetMenu == MenuType.환경설정_업체관리
+                              || targetMenu == MenuType.환경설정_업체별통신타입관리
+                              || targetMenu == MenuType.환경설정_공통코드관리
+                              || targetMenu == MenuType.환경설정_기술지원
+                              || targetMenu == MenuType.환경설정_라이선스관리:
+                    // A tab menu opens the settings window on that tab (SystemConfigViewModel takes the
+                    // tab from the parameter's SelectedMenuType); the group menu opens it on the first tab.
                     dialog = await RequestWindow<SystemConfigWindow, SystemConfigViewModel>
                                                                 (           targetMenu
                                                                          , targetViewModel as SystemConfigViewModel ?? new SystemConfigViewModel(MenuViewModel)
                                                                          , asDialog
-                                                                         , loadParam: loadParam
+                                                                         , loadParam: loadParam ?? new SystemConfigQueryParameterDtoViewModel(MenuViewModel)
+                                                                           {
+                                                                               SelectedMenuType = targetMenu == MenuType.환경설정 ? MenuType.환경설정_권한관리 : targetMenu
+                                                                           }
                                                                          , overlay: overlay);
 
                     break;
@@ -1442,7 +1455,7 @@ namespace NorveVio
                 case var _ when targetMenu == MenuType.수용가검색:
                     dialog = await RequestWindow<SuyonggaSearchDialog, SuyonggaSearchViewModel>
                                                             (          targetMenu
-                                                                     , targetViewModel as SuyonggaSearchViewModel ?? MenuViewModel.SuyonggaSearchVM
+                                                                     , targetViewModel as SuyonggaSearchViewModel ?? MenuViewModel.SuyonggaSearchVM ?? new SuyonggaSearchViewModel(MenuViewModel.CustomerInfoVM, MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
