@@ -1482,12 +1482,13 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.로드뷰:
-                    // The road view gets its own RoadViewModel holding the page address passed as
-                    // loadParam (SubPanelSuyonggaInfoViewModel builds it from the meter's coordinates),
-                    // not the shared MenuViewModel.
-                    dialog = await RequestWindow<AlraVio.RoadViewDialog, RoadViewModel>(
+                    // The road view uses a new RoadMapDialogViewModel set to RoadView, not the
+                    // shared MenuViewModel. Each request therefore starts with fresh map state.
+                    // The MenuType is passed as a literal, and it is equal to targetMenu in this
+                    // case.
+                    dialog = await RequestWindow<AlraVio.RoadViewDialog, RoadMapDialogViewModel>(
                           MenuType.로드뷰
-                        , new RoadViewModel(loadParam as string, MenuViewModel)
+                        , new RoadMapDialogViewModel() { RoadMapType = RoadMapDialogType.RoadView }
                         , asDialog
                         , loadParam: loadParam
                         , overlay: overlay
