@@ -451,7 +451,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
     {
         base.OnManualView(obj);
         // Opens the manual menu using this screen's manual link as its parameter.
-        Overlay.RequestMenu(MenuType.MANUAL_WEB, currentParameter: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
     }
     #endregion
 
@@ -632,7 +632,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                 if (currentSelectedItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
                     // 수용가 메모 팝업
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, currentParameter: currentSelectedItem);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: currentSelectedItem);
                 }
                 else
                 {
@@ -648,7 +648,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                 if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
                     // 수용가 메모 팝업
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, currentParameter: item);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item);
                 }
                 else
                 {
@@ -689,7 +689,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
 
             // Three custom buttons. Each result is handled by its own branch below, and any other
             // result exports nothing.
-            var result = DialogManager.ConfirmAlt(Overlay, $@"{Localization.Res.app_ExcelExportTypeQuestion}", customButtonContents: ["현재", "전체", "취소"]);
+            var result = DialogManager.ConfirmAlt(Overlay, $@"{Localization.Res.app_ExcelExportTypeQuestion}", altButtonTextList: ["현재", "전체", "취소"]);
             // This branch writes only the rows currently loaded in the grid, into a single file at
             // the chosen path.
             if (result == DialogReturnType.OK)
@@ -922,7 +922,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> itemList)
             {
                 // 수용가 메모 팝업
-                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, currentParameter: itemList);
+                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: itemList);
             }
 
             else
@@ -968,7 +968,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                     return;
                 }
                 // AS접수 팝업
-                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, currentParameter: (itemList, EditModeType.NEW));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (itemList, EditModeType.NEW));
                 return;
             }
 
@@ -1017,7 +1017,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                     return;
                 }
                 // AS이력 입력 팝업
-                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, currentParameter: (itemList, EditModeType.NEW));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (itemList, EditModeType.NEW));
                 return;
             }
 
@@ -1074,9 +1074,9 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
             {
                 SuyonggaTotalInfoList = SuyonggaTotalInfoListVM.RawItems,
                 SelectedSuyonggaInfo = suyonggaInfo,
-                QueryFilterVM = { ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(startYear: 2020, endYear: 2035, startMonth: 1, endMonth: 12, containsNowData: true) { StartDate = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate, EndDate = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate } }
+                QueryFilterVM = { ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12, true) { StartDate = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate, EndDate = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate } }
             };
-            await Overlay.RequestMenu(MenuType.수용가별종합정보, currentParameter: queryParam);
+            await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParam);
         }
         catch (Exception e)
         {
@@ -1126,7 +1126,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
             {
                 SelectedSuyongga = suyonggaInfo
             };
-            await Overlay.RequestMenu(MenuType.수용가별유지관리이력, currentParameter: queryParam);
+            await Overlay.RequestMenu(MenuType.수용가별유지관리이력, loadParam: queryParam);
         }
         catch (Exception e)
         {
@@ -1189,7 +1189,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                         TargetSuyonggaInfo = suyonggaInfo,
                         MaintenanceKey = maintenanceKey
                     };
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, currentParameter: queryParam);
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: queryParam);
                     return;
                 }
 
@@ -1200,7 +1200,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
                     MngType = mngType,
                 };
 
-                await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, currentParameter: queryParam1);
+                await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, loadParam: queryParam1);
                 return;
             }
             MainVM.ToastAsync("이력정보가 없습니다! HistoryBySuyonggaMaintenance is NULL!");

@@ -525,7 +525,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog(message: $"{Res.common_SelectColumn}: obj={obj}");
+                LogUtil.AddLog(log: $"{Res.common_SelectColumn}: obj={obj}");
 
                 LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}");
                 // Each call flips the column selector, so two quick invocations leave it as it
@@ -538,7 +538,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(message: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logLevel: LogType.ERROR);
+                LogUtil.AddLog(log: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                 return;
             }
         }
@@ -582,7 +582,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog(message: $"{Res.common_ApplyFavoriteSuyongga}: obj={obj}");
+                LogUtil.AddLog(log: $"{Res.common_ApplyFavoriteSuyongga}: obj={obj}");
 
                 // 진행상태 알림
                 Exception errorLog = default;
@@ -590,7 +590,7 @@ namespace NorveVio
                 // command does nothing at all.
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog(message: $"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logLevel: LogType.INFO);
+                    LogUtil.AddLog(log: $"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logType: LogType.INFO);
                     // 즐겨찾기에 해제 대상만 있는 경우
                     await RunActionInProgressAsync(
                         async (x) =>
@@ -619,9 +619,7 @@ namespace NorveVio
                                 return;
                             }
                         },
-                        message: Res.common_BookmarkSuyongga,
-                        isCancelable: true
-                    );
+                        message: Res.common_BookmarkSuyongga);
                 }
                 else if (ShowBookMarkGroupPopup)
                 {
@@ -636,20 +634,19 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
 
-                    LogUtil.AddLog(message: $"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logLevel: LogType.INFO);
+                    LogUtil.AddLog(log: $"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logType: LogType.INFO);
                     // 팝업을 통한 그룹 즐겨찾기 추가
                     MainVM.RequestMenu(
-                        targetMenuType: MenuType.관심그룹,
-                        isNew: false,
-                        caller: MenuType.AS업체설정현황_계량기,
-                        parameter: bookmarkTargetItems);
+                        targetMenu: MenuType.관심그룹,
+                        fromMenu: MenuType.AS업체설정현황_계량기,
+                        loadParam: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
             {
                 // Every failure in this handler, the empty-target case included, ends in an error
                 // log entry and nothing more.
-                LogUtil.AddLog(message: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logLevel: LogType.ERROR);
+                LogUtil.AddLog(log: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                 return;
             }
 
@@ -878,7 +875,7 @@ namespace NorveVio
             // on top of it.
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(targetMenuType: MenuType.MANUAL_WEB, isNew: false, parameter: ManualLinkUrl);
+            Overlay.RequestMenu(targetMenu: MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
         #endregion methods
     }

@@ -52,7 +52,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, selectData, actionNameToLog: nameof(OnShowMemo));
+                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, selectData);
                     }
                     return;
                 }
@@ -65,7 +65,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, datasum, actionNameToLog: nameof(OnShowMemo));
+                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, datasum);
                     }
                     return;
                 }
@@ -277,7 +277,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = selectedSuyonggaInfo
                 };
                 // 수용가별 계량기(단말기)종합정보 팝업창: 메뉴요청
-                await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가별종합정보, null, false, null, MenuType.NONE, overallBySuyonggaQueryParameterDtoVM, actionNameToLog: nameof(OnOverallBySuyonggaWithRemoteUnit));
+                await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가별종합정보, null, false, null, MenuType.NONE, overallBySuyonggaQueryParameterDtoVM);
             }
             catch (Exception exc)
             {
@@ -316,7 +316,7 @@ namespace NorveVio
                 {
                     // Unlike memo viewing, registration passes the whole collection, so several
                     // customers can be given a memo at once.
-                    await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, suyonggaList, actionNameToLog: nameof(OnRegisterMemo));
+                    await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_등록, null, false, null, MenuType.NONE, suyonggaList);
                     return;
                 }
                 Overlay.ToastAsync(Res.common_NoSelectedItems);

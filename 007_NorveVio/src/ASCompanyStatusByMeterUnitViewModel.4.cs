@@ -149,7 +149,7 @@ namespace NorveVio
                             }
 
                             progress?.Report(Res.common_End ?? "");
-                        }, "저장", showViewGrid: true);
+                        }, "저장");
 
                         // The reload is sent only after RunActionInProgressAsync has finished, so
                         // it runs once the progress view has closed and the save has succeeded.
@@ -215,7 +215,7 @@ namespace NorveVio
 
                     // The whole checked selection is passed with AddNew, so the popup can create
                     // one receipt for all checked rows.
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, editModels: (cc, EditModeType.NEW));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (cc, EditModeType.NEW));
                 }
 
                 else
@@ -267,7 +267,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, editModels: (sl, EditModeType.NEW));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (sl, EditModeType.NEW));
                 }
 
                 else
@@ -376,7 +376,7 @@ namespace NorveVio
                     vm.OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")";
                     // Execution resumes here only after the confirmation popup completes. vm then
                     // holds the user's choice.
-                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, viewModel: vm, editModels: sl);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, targetViewModel: vm, loadParam: sl);
                     if (vm is not null)
                     {
                         if (vm.IsOk)
@@ -434,7 +434,7 @@ namespace NorveVio
                     // lost-disposal confirmation popup instead.
                     RemoteUnitDumpAsLostTargetConfirmViewModel vm = new(this);
                     vm.OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")";
-                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, viewModel: vm, editModels: sl);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, targetViewModel: vm, loadParam: sl);
                     if (vm is not null)
                     {
                         if (vm.IsOk)

@@ -193,7 +193,7 @@ namespace NorveVio
                                                </StackPanel>";
                     // The confirmation is rendered from the XAML string above rather than plain
                     // text.
-                    var dialogResult = DialogManager.Confirm(Overlay, messageBoxStr, isToast: true, icon: MessageBoxIconType.INFO);// 원격사업 지정금지 작업 대상 수용가를 원격사업에서 제외하시겠습니까?
+                    var dialogResult = DialogManager.Confirm(Overlay, messageBoxStr, iconType: MessageBoxIconType.INFO);// 원격사업 지정금지 작업 대상 수용가를 원격사업에서 제외하시겠습니까?
                     // Any of the three affirmative results counts as consent. Every other result
                     // ends the command without a request.
                     if (dialogResult == DialogReturnType.YES || dialogResult == DialogReturnType.OK || dialogResult == DialogReturnType.YES)

@@ -307,7 +307,7 @@ namespace NorveVio
                 StartDate = DateTime.Today.AddDays(-7),
                 EndDate = DateTime.Today.EndOfDay(),
             };
-            this.Overlay.RequestMenu(MenuType.수용가별종합정보, null, flipOverlay: false, winTypeOverride: null, winStateOverride: null, param: newFilter);
+            this.Overlay.RequestMenu(MenuType.수용가별종합정보, null, loadParam: newFilter);
 
             if (item is not null)
             {

@@ -144,8 +144,8 @@ namespace NorveVio
                         // request throws, the popup stays open and the catch below logs the error.
                         await Overlay.RequestMenu(
                             menuType,
-                            menuParam: menuParam,
-                            beforeMenuType: MenuType.NONE);
+                            loadParam: menuParam,
+                            fromMenu: MenuType.NONE);
 
                         ShowInstallInfoManagementPopUp = false;
                     }
@@ -220,8 +220,8 @@ namespace NorveVio
                         // where the request came from.
                         await MainVM.RequestMenu(
                             MenuType.설치관리_설치변경요청관리_설치이전,
-                            menuParam: installChangeMngParam,
-                            beforeMenuType: MenuType.AS업체설정현황_계량기);
+                            loadParam: installChangeMngParam,
+                            fromMenu: MenuType.AS업체설정현황_계량기);
 
 
                         // As with the AS process, the popup is closed only after the request
@@ -262,10 +262,7 @@ namespace NorveVio
                 // 삭제 데이터 전송 결과 처리
                 var response = await MainVM.FundamentalDataSaveInterestGroupItem(
                     SuyonggaInfoListToBookmarkRemove,
-                    SetType.DELETE,
-                    keepPreviousSetting: true,
-                    showResultPopup: true,
-                    showResultPopupOnSuccessOnly: false);
+                    SetType.DELETE);
 
                 // The reload request goes out only when the query succeeds. This holds even if
                 // every item lands in the fail list.
@@ -289,8 +286,7 @@ namespace NorveVio
                                     , MenuType.AS업체설정현황_계량기                             // AS업체설정현황(계량기)
                                     , MenuType.관심그룹                                     // 진행상황 조회
                                 }.Distinct().ToList(),
-                                targetMenu: MenuType.AS업체설정현황_계량기
-                        );
+                                MenuType.AS업체설정현황_계량기);
 
                     MessagingService.SendMessage(messageType);
                 }

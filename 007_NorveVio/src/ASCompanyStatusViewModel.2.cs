@@ -662,7 +662,7 @@ namespace NorveVio
 
             // The manual viewer is requested after the base handling has run.
             Overlay.RequestMenu(MenuType.MANUAL_WEB,
-                                linkUrl: ManualLinkUrl);
+                                loadParam: ManualLinkUrl);
         }
         #endregion
 
@@ -692,7 +692,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type : LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -739,53 +739,14 @@ namespace NorveVio
                         progress.Report($"{Res.common_BookmarkSuyongga}...");
 
                         /// BOOKMARK 제거 실행
-                        switch (CheckedDataGridColumnTypeList.First())
+                        var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true, false);
+                        if (!result.QueryResult.IsSuccess)
                         {
-                            case DataColumnType.수용가번호:
-                                {
-                                    // Any consumer lacking a source-system serial number stops the
-                                    // whole batch before anything is posted.
-                                    if (SuyonggaInfoListToBookmarkRemove.Where(x => x.InformationSourceSystemConsumerSerialNumber is null)
-                                                                        .Select(x => x.InformationSourceSystemConsumerSerialNumber)
-                                                                        .Count() > 0)
-                                    {
-                                        throw new TargetParameterCountException("InformationSourceSystemConsumerSerialNumber includes null item");
-                                    }
-
-                                    await AppGlobalContainer.HttpService.PostJsonAsync<IEnumerable<string>, string>(@$"{ApiControllerAddress.USER_API_INTEREST_SUYONGGA_ADMINISTRATION}/{Res.labelRemove}",
-                                                                                                                                                                                                        param : SuyonggaInfoListToBookmarkRemove.Select(x => x.InformationSourceSystemConsumerSerialNumber),
-                                                                                                                                                                                                        enabledErrorHandle : true);
-                                }
-                                break;
-
-                            case DataColumnType.업종:
-                                {
-                                    // Any non-empty remove list throws here, so removal by
-                                    // consumer kind is never posted.
-                                    if (SuyonggaInfoListToBookmarkRemove.Select(x => x.SuyonggaKindCode).Count() > 0)
-                                    {
-                                        throw new TargetParameterCountException($"BookMark Remove Process WILL NOT USE SuyonggaKindCodeListContainsKind Filter... : SuyonggaKindCode = {SuyonggaInfoListToBookmarkRemove.Select(x => x.SuyonggaKindCode).Count()}");
-                                    }
-                                }
-                                break;
-
-                            default:
-
-                                // The projection keeps the item count, so this only throws when
-                                // the remove list itself is empty; null map marks within a
-                                // non-empty list still pass.
-                                if (SuyonggaInfoListToBookmarkRemove.Select(x => x.ConsumerMarkOnMapViewModel).Count() == 0)
-                                {
-                                    throw new TargetParameterCountException("BookMark Remove ConsumerMarkOnMapViewModel is Null");
-                                }
-
-                                await AppGlobalContainer.HttpService.PostJsonAsync<IEnumerable<ConsumerMarkOnMapViewModel>, string>(@$"{ApiControllerAddress.ASCOMPANY_STATUS_API_INTEREST_SUYONGGA_ADMINISTRATION_BY_CONSUMERMARK}/{Res.labelRemove}",
-                                                                                                                                                                    param : SuyonggaInfoListToBookmarkRemove.Select(x => x.ConsumerMarkOnMapViewModel),
-                                                                                                                                                                    enabledErrorHandle : true);
-                                break;
+                            errorLog = $"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}";
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
                         }
 
-                    }, actionDescription: $"{Res.common_BookmarkSuyongga}", isPassingException: true, isIncludePreProgress: true);
+                    }, message: $"{Res.common_BookmarkSuyongga}");
 
                     return;
                 }
@@ -817,7 +778,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type : LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 

@@ -168,7 +168,7 @@ namespace NorveVio
 
                             progress?.Report(Res.common_End ?? "");
 
-                        }, "저장", isToast: true);
+                        }, "저장", toastIfError: true);
 
                         // 단말기업체 변경이 성공한 경우에만 SetNotifyDataDBHisChange 수행
                         if (allOk)
@@ -235,7 +235,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, p: (suyonggaList: list, dialogEditMode: EditModeType.NEW));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (suyonggaList: list, dialogEditMode: EditModeType.NEW));
                 }
                 else
                 {
@@ -297,7 +297,7 @@ namespace NorveVio
 
                     // The single-item list is still passed as a list, in the same tuple shape used
                     // by the registration dialog.
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, p: (suyonggaList: list, dialogEditMode: EditModeType.NEW));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (suyonggaList: list, dialogEditMode: EditModeType.NEW));
                 }
                 else
                 {
@@ -450,7 +450,7 @@ namespace NorveVio
 
                     // The result is inspected only after this await returns, so the dialog must
                     // finish before IsOk is read.
-                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, isMsg: true, p: list);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, loadParam: list);
 
                     if (vm != null)
                     {
@@ -514,7 +514,7 @@ namespace NorveVio
 
                     // The result is inspected only after this await returns, so the dialog must
                     // finish before IsOk is read.
-                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, isMsg: true, p: list);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, loadParam: list);
 
                     if (vm != null)
                     {

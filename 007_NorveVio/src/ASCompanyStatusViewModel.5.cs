@@ -15,6 +15,7 @@ using FensaTia;
 using ObvoTo;
 using DorleZo;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
     public partial class ASCompanyStatusViewModel : DialogViewModel
@@ -46,7 +47,7 @@ namespace NorveVio
                     };
                     // The view model is filled by the overlay. After the await, IsOk tells whether
                     // the user confirmed.
-                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, exportTargetSuyonggaList: targetList);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, loadParam: targetList);
                     if (vm != null)
                     {
                         // On refusal only the selected result is logged. Nothing further runs
@@ -169,7 +170,7 @@ namespace NorveVio
 
                     // A null result from Confirm is treated as CANCEL, so dismissing the dialog
                     // without an answer never goes on to the exclusion step.
-                    var validData = Overlay.Confirm(xamlContents, null, true, false, false, type: MessageBoxIconType.INFO)
+                    var validData = Overlay.Confirm(xamlContents, null, true, false, false, iconType: MessageBoxIconType.INFO)
                         ?? DialogReturnType.CANCEL;
                     // CLOSE is accepted along with OK and PRIMARY as agreement, so closing the
                     // confirm dialog still opens the exclusion confirm view.
@@ -184,7 +185,7 @@ namespace NorveVio
                             SelectedMenuType = MenuType.원격사업_지정금지_사유등록,
                             EditMode = EditModeType.MODIFY
                         };
-                        await Overlay.RequestMenu(MenuType.원격사업_지정금지_사유등록, null, queryParameter: vm);
+                        await Overlay.RequestMenu(MenuType.원격사업_지정금지_사유등록, null, loadParam: vm);
                     }
                 }
                 else
@@ -212,7 +213,7 @@ namespace NorveVio
 
                 LogUtil.AddLog($"조회: obj={obj}");
 
-                await QueryAsync(QueryParameterVM);
+                await RunActionInProgressAsync(progress => QueryAsync(false, progress), Res.common_OnQuery);
             }
             catch (Exception ex)
             {
@@ -256,7 +257,7 @@ namespace NorveVio
                         QueryParameterVM.IsProjectAllSelected = false;
                     }
 
-                    await QueryAsync(QueryParameterVM);
+                    await RunActionInProgressAsync(progress => QueryAsync(false, progress), Res.common_OnQuery);
                 }
             }
             catch (Exception ex)
@@ -282,7 +283,7 @@ namespace NorveVio
                 // The photo export view receives a tuple of (project id, project-company map id)
                 // rather than the query parameter object.
                 var queryParameter = (QueryParameterVM.SelectedProjectId, QueryParameterVM.SelectedProjectCompanyMapId);
-                await Overlay.RequestMenu(MenuType.준공사진저장_기간별, queryParameter: queryParameter);
+                await Overlay.RequestMenu(MenuType.준공사진저장_기간별, loadParam: queryParameter);
             }
             catch (Exception ex)
             {
@@ -357,7 +358,7 @@ namespace NorveVio
             // An empty project tree skips the query, and the list keeps its previous rows.
             if (SelectedTargetProject is not null)
             {
-                await QueryAsync(QueryParameterVM);
+                await RunActionInProgressAsync(progress => QueryAsync(false, progress), Res.common_OnQuery);
             }
 
             // LogStr was cleared at the start, so any text here was set during this load. It is

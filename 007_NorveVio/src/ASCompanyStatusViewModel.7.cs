@@ -15,6 +15,7 @@ using System.Threading.Tasks;
 using System.Windows;
 
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio;
 
 public partial class ASCompanyStatusViewModel : DialogViewModel {
@@ -37,7 +38,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> multipleSelectedList) {
                 if (multipleSelectedList.IsNullOrEmpty()) {
                     ShowASCompanySelectPopUp = false;
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -59,7 +60,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
                 }
             } else {
                 ShowASCompanySelectPopUp = false;
-                Overlay?.ToastAsync(Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
+                Overlay?.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 return;
             }
             
@@ -84,12 +85,12 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
                 // The count comes from the list's checked rows, not from obj. Exactly one checked
                 // row is needed, but the row that is used is the first element of obj.
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty()) {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                     return;
                 }
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1) {
-                    Overlay.ToastAsync(Localization.Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
+                    Overlay.ToastAsync(Res.common_SelectSingleItemOnly, NotiLevel.IMPORTANT);
                     return;
                 }
 
@@ -112,7 +113,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
 
                     // The popup is closed only after the install menu request finishes. If the
                     // request throws, the popup stays open and the error is only logged.
-                    await Overlay.RequestMenu(MenuType.단말기설치정보, parameter: obj2);
+                    await Overlay.RequestMenu(MenuType.단말기설치정보, loadParam: obj2);
                     
                     ShowInstallInfoManagementPopUp = false;
                 } else {
@@ -120,7 +121,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
                     return;
                 }
             } else {
-                Overlay?.ToastAsync(Localization.Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
+                Overlay?.ToastAsync(Res.common_NoSelectedItems, NotiLevel.IMPORTANT);
                 return;
             }
             
@@ -131,7 +132,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
 
     protected virtual async Task QueryAsync(bool isSearchAll, IProgress<string> progress = null) {
         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
-        progress?.Report(Localization.Res.common_Begin ?? "");
+        progress?.Report(Res.common_Begin ?? "");
 
         // 현재 페이지 상태 식별
         if (SuyonggaTotalInfoListVM != null) {
@@ -161,7 +162,7 @@ public partial class ASCompanyStatusViewModel : DialogViewModel {
             await Task.Run(() => SuyonggaTotalInfoListVM.PageQueryCommand.Execute(LastPageQueryParam));
         }
 
-        progress?.Report(Localization.Res.common_End ?? "");
+        progress?.Report(Res.common_End ?? "");
     }
 
     // CreateDataGridColumnFilterListViewModel(): the copy built is in ASCompanyStatusViewModel.6.cs (returns the ItemsControlViewModel<object, DataColumnItem> that DataGridColumnFilterListVM holds)

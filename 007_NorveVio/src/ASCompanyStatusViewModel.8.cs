@@ -74,7 +74,7 @@ namespace NorveVio
 
                                 // The parameter object carries the project, the company map and
                                 // the selected customer as the base for the change request.
-                                var dt = new InstallChangeManagementQueryParameterDtoViewModel(parent: null)
+                                var dt = new InstallChangeManagementQueryParameterDtoViewModel(parentViewModel: null)
                                 {
                                     ProjectId = projectId,
                                     ProjectCompanyMapId = projectCompanyMapIdInt,
@@ -85,10 +85,10 @@ namespace NorveVio
                                 // screen is passed as the requesting menu, unlike the other
                                 // handlers here, which pass MenuType.NONE.
                                 await MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전
-                                    , parent: null
-                                    , usingPopup: false
-                                    , req_menu: MenuType.단말기설치정보
-                                    , req_menu_paramter: dt
+                                    , targetViewModel: null
+                                    , asDialog: false
+                                    , fromMenu: MenuType.단말기설치정보
+                                    , loadParam: dt
                                     );
 
                                 // The popup is closed only after the navigation request completes.
@@ -111,7 +111,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -161,13 +161,13 @@ namespace NorveVio
                                 // InstallInfoChange_AS opens the shared remote unit install
                                 // management screen in the after-service edit mode.
                                 var mngType = MngType.원격단말기_정보변경;
-                                var dt = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(parent: null)
+                                var dt = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(parentViewModel: null)
                                 {
                                     SuyonggaTotalInfo = selectedSuyongga,
                                     MngType = mngType,
                                 };
                                 // Opened inline, not as a popup, with no requesting menu recorded.
-                                await Overlay.RequestMenu(MenuType.단말기설치정보, parent: null, usingPopup: false, req_menu: MenuType.NONE, req_menu_paramter: dt);
+                                await Overlay.RequestMenu(MenuType.단말기설치정보, targetViewModel: null, asDialog: false, fromMenu: MenuType.NONE, loadParam: dt);
 
                                 // Closes the management popup once the target screen has been
                                 // requested.
@@ -188,7 +188,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -238,7 +238,7 @@ namespace NorveVio
                                 // AsEditQuery together with the EditMode below selects the detail
                                 // view of the same management screen.
                                 var mngType = MngType.조회;
-                                var dt = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(parent: null)
+                                var dt = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(parentViewModel: null)
                                 {
                                     SuyonggaTotalInfo = selectedSuyongga,
                                     MngType = mngType,
@@ -246,7 +246,7 @@ namespace NorveVio
                                 };
                                 // The detail view reuses the management screen, so it also closes
                                 // the popup afterwards.
-                                await Overlay.RequestMenu(MenuType.단말기설치정보, parent: null, usingPopup: false, req_menu: MenuType.NONE, req_menu_paramter: dt);
+                                await Overlay.RequestMenu(MenuType.단말기설치정보, targetViewModel: null, asDialog: false, fromMenu: MenuType.NONE, loadParam: dt);
 
                                 ShowInstallInfoManagementPopUp = false;
                             }
@@ -265,7 +265,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -315,16 +315,16 @@ namespace NorveVio
                                 // InstallInfoNew starts a new remote unit install for the selected
                                 // customer.
                                 var mngType = MngType.원격단말기_신규설치;
-                                var dt = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(parent: null)
+                                var dt = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(parentViewModel: null)
                                 {
                                     SuyonggaTotalInfo = selectedSuyongga,
                                     MngType = mngType,
                                 };
                                 await Overlay.RequestMenu(MenuType.단말기설치정보
                                     , null
-                                    , usingPopup: false
-                                    , req_menu: MenuType.NONE
-                                    , req_menu_paramter: dt
+                                    , asDialog: false
+                                    , fromMenu: MenuType.NONE
+                                    , loadParam: dt
                                     );
 
                                 // Closes the popup so it does not remain over the newly opened
@@ -346,7 +346,7 @@ namespace NorveVio
             }
             catch (Exception exp)
             {
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -441,7 +441,7 @@ namespace NorveVio
 
                                 var mngType = MngType.조회;
 
-                                var dt = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(parent: null)
+                                var dt = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel(parentViewModel: null)
                                 {
                                     SuyonggaTotalInfo = selectedSuyongga,
                                     MngType = mngType,
@@ -482,7 +482,7 @@ namespace NorveVio
             {
                 // The exception is logged with its type and stack trace; the popup state is
                 // whatever was set before the failure.
-                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{exp.GetType()}\r\n{exp.Message}\r\n{exp.StackTrace}", logType: LogType.ERROR);
             }
         }
     }

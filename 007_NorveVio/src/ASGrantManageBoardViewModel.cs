@@ -598,18 +598,18 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             // 즐겨찾기 삭제만 있는 경우
             if (HasOnlyRemoveItems)
             {
-                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LogType.INFO);
+                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logType: LogType.INFO);
 
                 // Runs under the progress overlay and can be cancelled. A failure is shown through
                 // BeginInvoke because the alert has to open on the UI thread.
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFO);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.INFO);
                     progress?.Report(Res.common_Delete + ": " + Res.common_Begin);
 
                     // Sends only the removal list. The result is split into success and fail
                     // lists, which are logged but not shown to the user.
-                    var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.USR_1109, true, true, false);
+                    var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true, false);
 
                     var qResult = result.QueryResult;
                     if (qResult.IsSuccess)
@@ -630,7 +630,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     else
                     {
                         errorLog = $"{result.ErrorLog}\r\n- {qResult.ResultCode}({Res.common_ErrorCode}: {qResult.ResultErrorCodeDisplay})\r\n- {qResult.Reason}";
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                         BeginInvoke(() =>
                         {
                             DialogManager.Alert(Overlay, errorLog);
@@ -638,7 +638,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     }
 
                     progress?.Report(Res.common_Delete + ": " + Res.common_End);
-                }, Res.common_BookmarkSuyongga, isCancellable: true);
+                }, Res.common_BookmarkSuyongga);
 
                 return;
             }
@@ -654,7 +654,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     // An empty target set stops the save here. The outer catch only logs it.
                     throw new System.Reflection.TargetParameterCountException("bookmarkTargetItems count is 0");
                 }
-                LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {removeItems.Count()}", type: LogType.INFO);
+                LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {removeItems.Count()}", logType: LogType.INFO);
 
                 // 즐겨찾기화면으로 이동
                 _ = MainVM.RequestMenu(
@@ -727,7 +727,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                 {
                     await Overlay.RequestMenu(
                         MenuType.수용가메모게시판_상세보기,
-                        attachedData: s
+                        loadParam: s
                     );
                 }
                 else
@@ -742,7 +742,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                 {
                     await Overlay.RequestMenu(
                     MenuType.수용가메모게시판_상세보기,
-                        attachedData: s
+                        loadParam: s
                     );
                 }
                 else
@@ -793,7 +793,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
             // The three buttons map to Yes, No and the remaining result: current, all, cancel.
             // Cancel falls through both branches and does nothing.
-            var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, isShowCloseButton: false, panelBorderColorAccent: false, buttonList: new List<string>() { "현재", "전체", "취소" });
+            var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
 
             if (result.Value == DialogReturnType.OK) //현재
             {
@@ -806,7 +806,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
                 await MainVM.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFO);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.INFO);
                     progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
 
                     // 데이터 가공 
@@ -833,10 +833,10 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     // The header line shows the query period as start-end in yyyy-MM-dd, taken
                     // from the current filter rather than from the rows.
                     subDic.Add("조회기간", $"{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd")}-{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd")}");
-                    UtilExcel.PagingExcelExport(filepath, "유지관리종합정보_AS승인게시판", subDic, dt1, isOtherTitle: true);
+                    UtilExcel.PagingExcelExport(filepath, "유지관리종합정보_AS승인게시판", subDic, dt1);
 
                     progress?.Report(Res.common_Excel + ": " + Res.common_End);
-                }, isCancellable: true);
+                });
             }
             else if (result.Value == DialogReturnType.APPLY) //전체
             {
@@ -849,7 +849,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
                 await MainVM.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFO);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.INFO);
                     progress?.Report(Res.common_Begin ?? "");
 
                     // 파일에 500 건어치 씩 한 페이지 기반으로 DataTable을 만들어서 추가 출력
@@ -859,7 +859,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     {
                         // Each page is requested with the current QueryParameterVM, so filter
                         // changes made during the export affect later pages.
-                        PaginationQueryItemViewModel<NoticeBoardByAsGrantManagementQueryParameterDtoViewModel> paginationQueryParam = new(PageMoveType.DesignatedPage, totalItemCount: 0, currentPage: i, itemsPerPage: 500, queryParameterVM: QueryParameterVM)
+                        PaginationQueryItemViewModel<NoticeBoardByAsGrantManagementQueryParameterDtoViewModel> paginationQueryParam = new(PageMoveType.DesignatedPage, 0, i, 500, QueryParameterVM)
                         {
                             AsAsync = true,
                         };
@@ -870,7 +870,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                         if (result.QueryResult.IsSuccess)
                         {
                             var items = result.ResultData!.Items;
-                            LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", type: LogType.ERROR);
+                            LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", logType: LogType.ERROR);
                             if (!items.IsNullOrEmpty())
                             {
                                 await Task.Run(() =>
@@ -899,8 +899,8 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     var subDic = new Dictionary<string, string>();
                     subDic.Add("조회기간", $"{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd")}-{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd")}");
                     // Writes every collected row, starting a new sheet after 10,000 rows.
-                    await UtilExcel.AllRowExcelExport(dt1, filepath, "유지관리종합정보_AS승인게시판", subDic, sheetRowAbleCount: 10000);
-                }, isCancellable: true);
+                    await UtilExcel.AllRowExcelExport(dt1, filepath, "유지관리종합정보_AS승인게시판", subDic, sheetRow: 10000);
+                });
             }
         }
         catch (Exception ex)
@@ -989,7 +989,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
             await Overlay.RequestMenu(
                 MenuType.수용가별종합정보,
-                attachedData: p
+                loadParam: p
             );
         }
         catch (Exception ex)
@@ -1066,7 +1066,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
                 await Overlay.RequestMenu(
                     MenuType.사업별수용가등록관리_신규등록,
-                    attachedData: param
+                    loadParam: param
                 );
             }
             else
@@ -1132,7 +1132,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
                     await Overlay.RequestMenu(
                         MenuType.AS요청게시판_상세,
-                        attachedData: p
+                        loadParam: p
                     );
                 }
                 else
@@ -1141,7 +1141,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     {
                         await Overlay.RequestMenu(
                             MenuType.AS결과_처리등록_연결안내,
-                            attachedData: item
+                            loadParam: item
                         );
 
                     }
@@ -1152,7 +1152,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                         // popup opens in result-register mode.
                         await Overlay.RequestMenu(
                             MenuType.AS요청게시판_결과등록,
-                            attachedData: (item, EditModeType.NEW)
+                            loadParam: (item, EditModeType.NEW)
                         );
                     }
                 }
@@ -1216,7 +1216,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
                 await Overlay.RequestMenu(
                     MenuType.AS요청게시판_상세,
-                    attachedData: p
+                    loadParam: p
                 );
             }
             else
@@ -1285,11 +1285,11 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     string? errorLog = null;
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFO);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.INFO);
                         progress?.Report(Res.common_Begin ?? "");
 
                         progress?.Report("AS요청 삭제");
-                        var result = await MainVM.DataQueryMaintenanceManagementAfterServiceRegister(asItemList, false, true, EldaVio.SetType.USR_1109, isScheduleManageProcess: true, isAsInit: true, asyncMetering: true);
+                        var result = await MainVM.DataQueryMaintenanceManagementAfterServiceRegister(asItemList, false, true, EldaVio.SetType.DELETE);
 
                         var qResult = result.QueryResult;
                         if (qResult.IsSuccess)
@@ -1313,13 +1313,13 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, isCancellable: true);
+                    }, Res.common_OnQuery);
 
                     // The error is shown after the progress overlay has closed and is awaited. On
                     // error, no reload is requested.
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                         return;
                     }
@@ -1364,8 +1364,8 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             LogUtil.AddLog($"단말기 AS업체 설정현황: obj={obj}");
 
             await Overlay.RequestMenu(
-                menuType: MenuType.AS업체설정현황,
-                attachedData: null
+                targetMenu: MenuType.AS업체설정현황,
+                loadParam: null
             );
         }
         catch (Exception ex)
@@ -1392,8 +1392,8 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             LogUtil.AddLog($"계량기 AS업체 설정현황: obj={obj}");
 
             await Overlay.RequestMenu(
-                menuType: MenuType.AS업체설정현황_계량기,
-                attachedData: null
+                targetMenu: MenuType.AS업체설정현황_계량기,
+                loadParam: null
             );
         }
         catch (Exception ex)
@@ -1421,8 +1421,8 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             LogUtil.AddLog($"통신이상 AS접수 자동설정: obj={obj}");
 
             await Overlay.RequestMenu(
-                menuType: MenuType.통신이상AS접수자동설정,
-                attachedData: null
+                targetMenu: MenuType.통신이상AS접수자동설정,
+                loadParam: null
             );
         }
         catch (Exception ex)
@@ -1448,8 +1448,8 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             LogUtil.AddLog($"AS자동승인설정: obj={obj}");
 
             await Overlay.RequestMenu(
-                menuType: MenuType.AS자동승인설정,
-                attachedData: null
+                targetMenu: MenuType.AS자동승인설정,
+                loadParam: null
             );
         }
         catch (Exception ex)
@@ -1523,9 +1523,9 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     var vm = new ASGrantViewModel(this);
                     await Overlay.RequestMenu(
                         MenuType.AS요청승인,
-                        viewModel: vm,
-                        isModal: true,
-                        attachedData: selItems
+                        targetViewModel: vm,
+                        asDialog: true,
+                        loadParam: selItems
                     );
 
                 }
@@ -1535,9 +1535,9 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     var vm = new ASRejectViewModel(this);
                     await Overlay.RequestMenu(
                         MenuType.AS요청거절,
-                        viewModel: vm,
-                        isModal: true,
-                        attachedData: selItems
+                        targetViewModel: vm,
+                        asDialog: true,
+                        loadParam: selItems
                     );
 
                     // After the modal closes, the rejection is written only when the user
@@ -1553,12 +1553,12 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
                             await RunActionInProgressAsync(async progress =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFO);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.INFO);
                                 progress?.Report(Res.common_Begin ?? "");
 
                                 // The detail type sent with the rejection is FAIL. The REJECT set
                                 // above is replaced before the server call.
-                                setDetailType = BoardDmlDetailType.FAIL;
+                                setDetailType = BoardDmlDetailType.승인_거절;
 
                                 foreach (var i in asItemList)
                                 {
@@ -1588,7 +1588,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                                 progress?.Report("거절");
 
                                 // DB 처리
-                                var result = await MainVM.DataQueryMaintenanceManagementAfterServiceRegister(asItemList, true, false, setType, setDetailType, isScheduleManageProcess: false, isAsInit: true, asyncMetering: true);
+                                var result = await MainVM.DataQueryMaintenanceManagementAfterServiceRegister(asItemList, true, false, setType, setDetailType);
 
                                 var qResult = result.QueryResult;
                                 if (qResult.IsSuccess)
@@ -1617,7 +1617,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                                 }
 
                                 progress?.Report(Res.common_End ?? "");
-                            }, "거절", isIndetermintate: true, isCancellable: true);
+                            }, "거절");
                         }
                         else
                         {
@@ -1699,7 +1699,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
         // 조회 실패 시 오류 처리
         if (!string.IsNullOrWhiteSpace(LogStr))
         {
-            LogUtil.AddLog(LogStr, type: LogType.ERROR);
+            LogUtil.AddLog(LogStr, logType: LogType.ERROR);
             DialogManager.Alert(Overlay, LogStr);
         }
     }
@@ -1805,12 +1805,12 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             {
                 await RunActionInProgressAsync(async (progress) =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.INFO);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.INFO);
                     progress?.Report(Res.common_Begin ?? "");
 
                     // A fresh query always starts at page 1, and the total count of 0 is filled in
                     // by the result. The parameter is stored before execution so reloads reuse it.
-                    PaginationQueryItemViewModel<NoticeBoardByAsGrantManagementQueryParameterDtoViewModel> paginationQueryParam = new(PageMoveType.DesignatedPage, totalItemCount: 0, currentPage: 1, itemsPerPage: 100, queryParameterVM: QueryParameterVM)
+                    PaginationQueryItemViewModel<NoticeBoardByAsGrantManagementQueryParameterDtoViewModel> paginationQueryParam = new(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
                     {
                         AsAsync = false,
                     };
@@ -1823,7 +1823,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
                     });
 
                     progress?.Report(Res.common_End ?? "");
-                }, Res.common_OnQuery, isCancellable: true);
+                }, Res.common_OnQuery);
             }
             else
             {
@@ -1843,7 +1843,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 IsBusy = false;
-                LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
             }
         }
         catch (Exception ex)
@@ -1944,7 +1944,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
             }
             else
             {
-                LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", type: LogType.ERROR);
+                LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", logType: LogType.ERROR);
             }
 
             return listVM;
@@ -2108,7 +2108,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
             await Overlay.RequestMenu(
                 MenuType.AS요청게시판_상세,
-                attachedData: p
+                loadParam: p
             );
         }
     }

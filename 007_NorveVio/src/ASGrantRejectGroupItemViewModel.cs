@@ -57,8 +57,8 @@ namespace NorveVio
                             if (nCount > 0)
                             {
                                 string strToolTip = $"무효항목: {nCount:N0}{"\r\n"}";
-                                strToolTip += invalidItem.AggregatedPrint(aggregateWithNewLine: false, delimiter: ",", minusStep: 10,
-                                                                          headerMsg: "항목");
+                                strToolTip += invalidItem.AggregatedPrint(false, ",", 10,
+                                                                          "항목");
                                 this.AsTypeTooltipDisplay = strToolTip;
                             }
 
@@ -201,8 +201,8 @@ namespace NorveVio
                                 if (IsDebugMode == true)
                                 {
                                     String strToastMessage = $"무효항목: {invalidItemCount:N0}{"\r\n"}";
-                                    strToastMessage += invalidItem.AggregatedPrint(aggregateWithNewLine: true, delimiter: ",",
-                                                                                   minusStep: 1, headerMsg: "항목");
+                                    strToastMessage += invalidItem.AggregatedPrint(true, ",",
+                                                                                   1, "항목");
                                     LogUtil.AddLog(strToastMessage, LogType.WARN);
                                     (ParentViewModel as IOverlay)?.ToastAsync(strToastMessage, NotiLevel.IMPORTANT);
                                 }

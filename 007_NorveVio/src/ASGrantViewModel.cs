@@ -262,7 +262,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, linkUrl: ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
         #endregion
 
@@ -271,7 +271,7 @@ namespace NorveVio
         {
             try
             {
-                LogUtil.AddLog($"{OkContents ?? ""}", this.AppLogType);
+                LogUtil.AddLog($"{OkContents ?? ""}");
 
                 //1) 입력검증
                 var user = this.UserInfo;
@@ -332,7 +332,7 @@ namespace NorveVio
                     var invalidMsg = $"[유지보수 업체 정보가 없습니다]";
                     invalidMsg += $"\r\n- 대상 항목: {invalidTaskItem}\r\n\r\n- (단말기/계량기) AS업체 설정 화면에서 AS업체를 지정하세요\r\n- 또는, 재설정을 선택해 AS업체를 일괄 재 지정하세요";
 
-                    this.Overlay.ToastAsync(invalidMsg, Enums.NotiLevel.URGENT);
+                    this.Overlay.ToastAsync(invalidMsg, NotiLevel.URGENT);
                     return;
                 }
 
@@ -416,7 +416,7 @@ namespace NorveVio
                             // The reload targets the current menu, the last accessed menu and the
                             // grant list screen. Distinct drops duplicates when these are the same
                             // screen, and a missing menu falls back to MENU_NONE.
-                            var msg = new DataReloadRequestMessageWithTarget<MenuType>([this.MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, this.MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.유지관리종합정보_AS요청게시판].Distinct().ToList(), MenuType.AS요청승인);
+                            var msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { this.MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, this.MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.유지관리종합정보_AS요청게시판 }.Distinct().ToList(), MenuType.AS요청승인);
                             this.MessagingService.SendMessage(msg);
                         }
                         else
@@ -499,7 +499,7 @@ namespace NorveVio
                 var aSItemList = param?.Select(i => AfterServiceItemDtoViewModel.From(i.AfterServiceItem)).ToList();
                 if (aSItemList.IsNullOrEmpty())
                 {
-                    this.Overlay.ToastAsync("원본 AS 객체가 없습니다!", Enums.NotiLevel.NORMAL);
+                    this.Overlay.ToastAsync("원본 AS 객체가 없습니다!", NotiLevel.NORMAL);
                     return;
                 }
 
@@ -517,7 +517,7 @@ namespace NorveVio
                    
                     if(this.IsDebugMode)
                     {
-                        this.Overlay.ToastAsync("단말기 대상 AS 항목이 없습니다!", Enums.NotiLevel.NORMAL);
+                        this.Overlay.ToastAsync("단말기 대상 AS 항목이 없습니다!", NotiLevel.NORMAL);
                     }
                 }
                 else
@@ -544,7 +544,7 @@ namespace NorveVio
                 {
                     if (this.IsDebugMode)
                     {
-                        this.Overlay.ToastAsync("계량기 대상 AS 항목이 없습니다!", Enums.NotiLevel.NORMAL);
+                        this.Overlay.ToastAsync("계량기 대상 AS 항목이 없습니다!", NotiLevel.NORMAL);
                     }
                 }
                 else
@@ -569,7 +569,7 @@ namespace NorveVio
                 {
                     if (this.IsDebugMode)
                     {
-                        this.Overlay.ToastAsync("미지정(기타) 대상 AS 항목이 없습니다!", Enums.NotiLevel.NORMAL);
+                        this.Overlay.ToastAsync("미지정(기타) 대상 AS 항목이 없습니다!", NotiLevel.NORMAL);
                     }
                 }
                 else

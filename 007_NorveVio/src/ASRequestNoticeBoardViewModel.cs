@@ -458,7 +458,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                         });
                     }
                     progress?.Report($"{Res.common_Delete}: {Res.common_End}");
-                }, msg: Res.common_BookmarkSuyongga, isSendCloseMessage: true);
+                }, message: Res.common_BookmarkSuyongga);
                 // Return so a remove-only run never also opens the interest group screen.
                 return;
             }
@@ -543,7 +543,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 // The memo popup opens only when a valid memo exists. Otherwise a toast is shown
                 // and no popup opens.
                 if (checkedWork.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
-                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: checkedWork);
+                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: checkedWork);
                 else
                 {
                     this.MainVM.ToastAsync("등록된 메모가 없습니다!");
@@ -553,7 +553,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             if (obj is SuyonggaTotalInfoDtoViewModel targetItem)
             {
                 if (targetItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
-                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: targetItem);
+                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: targetItem);
                 else
                 {
                     this.MainVM.ToastAsync("등록된 메모가 없습니다!");
@@ -612,8 +612,8 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             // Cancel exports every page. Any other answer, including the third button, exports
             // nothing.
             var answer = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
-                                                                      buttonNameList: new List<string> { "현재", "전체", "취소" },
-                                                                      uiHiddenType: MessageBoxIconType.INFO);
+                                                                      altButtonTextList: new List<string> { "현재", "전체", "취소" },
+                                                                      iconType: MessageBoxIconType.INFO);
 
             if (answer == DialogReturnType.OK)
             {
@@ -634,7 +634,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                         {
                             Dictionary<string, string> dic = new Dictionary<string, string>();
                             if (ColumnSelectorVM != null)
-                                dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row)?.FirstOrDefault()).ToList());
+                                dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()).ToList());
                             ExcelConvertManager.FixColumnAdd(MenuType.유지관리종합정보_AS요청게시판, dic, row);
                             dics.Add(dic);
                         }
@@ -694,7 +694,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                                     {
                                         Dictionary<string, string> dic = new Dictionary<string, string>();
                                         if (ColumnSelectorVM != null)
-                                            dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row)?.FirstOrDefault()).ToList());
+                                            dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row).FirstOrDefault()).ToList());
                                         ExcelConvertManager.FixColumnAdd(MenuType.유지관리종합정보_AS요청게시판, dic, row);
                                         dics.Add(dic);
                                     }
@@ -812,7 +812,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 canRegisterItems = canRegisterItems.DistinctBy(i => i.SuyonggaInfo.SuyonggaNumber);
                 int itemCnt = items.Count();
                 int cannotRegisterItemCnt = canRegisterItems.Count();
-                DialogReturnType? answer = DialogManager.Confirm(this.Overlay, $"선택 수용가 {itemCnt:N0}전 중, \r\nAS 처리 불가 수용가 {cannotRegisterItemCnt:N0}전(중복 제거) 대상\r\n사업 재등록 진행 {Res.common_ProceedAsk}", uiHiddenType: MessageBoxIconType.INFO);
+                DialogReturnType? answer = DialogManager.Confirm(this.Overlay, $"선택 수용가 {itemCnt:N0}전 중, \r\nAS 처리 불가 수용가 {cannotRegisterItemCnt:N0}전(중복 제거) 대상\r\n사업 재등록 진행 {Res.common_ProceedAsk}", iconType: MessageBoxIconType.INFO);
                 if (answer != DialogReturnType.YES)
                     return;
 
@@ -827,7 +827,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 // selected and the target screen must handle that.
                 regManagementVM.QueryFilterBySuyonggaVM.SelectedTargetProject = regManagementVM.QueryFilterBySuyonggaVM.TargetProjectList.FirstOrDefault();
                 regManagementVM.SuyonggaTotalInfoList = canRegisterItems;
-                await this.Overlay.RequestMenu(MenuType.사업별수용가등록관리_신규등록, param: regManagementVM);
+                await this.Overlay.RequestMenu(MenuType.사업별수용가등록관리_신규등록, loadParam: regManagementVM);
                 return;
             }
             this.MainVM.ToastAsync($"{Res.common_NoSelectedItems}");
@@ -904,7 +904,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
 
 
 
-                DialogReturnType? answer = DialogManager.Confirm(this.Overlay, $"계량기 AS요청 항목 {itemCnt:N0}건 중, \r\n대기, 처리중, 처리불가 수용가 {cannotRegisterItemCnt:N0}전(중복 제거) 대상\r\n작업 등록 진행 {Res.common_ProceedAsk}", uiHiddenType: MessageBoxIconType.INFO);
+                DialogReturnType? answer = DialogManager.Confirm(this.Overlay, $"계량기 AS요청 항목 {itemCnt:N0}건 중, \r\n대기, 처리중, 처리불가 수용가 {cannotRegisterItemCnt:N0}전(중복 제거) 대상\r\n작업 등록 진행 {Res.common_ProceedAsk}", iconType: MessageBoxIconType.INFO);
                 if (answer != DialogReturnType.YES)
                     return;
 
@@ -915,7 +915,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 };
                 regManagementVM.QueryFilterBySuyonggaVM.SelectedTargetProject = regManagementVM.QueryFilterBySuyonggaVM.TargetProjectList.FirstOrDefault();
                 regManagementVM.SuyonggaTotalInfoList = canRegisterItems;
-                await this.Overlay.RequestMenu(MenuType.계량기작업등록관리, param: regManagementVM);
+                await this.Overlay.RequestMenu(MenuType.계량기작업등록관리, loadParam: regManagementVM);
                 return;
             }
             this.MainVM.ToastAsync($"{Res.common_NoSelectedItems}");
@@ -1057,11 +1057,11 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 // Otherwise the item list is passed with Add mode.
                 if (this.IsDebugMode == true)
                 {
-                    await this.Overlay.RequestMenu(MenuType.AS결과_처리등록_연결안내, param: items);
+                    await this.Overlay.RequestMenu(MenuType.AS결과_처리등록_연결안내, loadParam: items);
                 }
                 else
                 {
-                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_결과등록, param: (items, EditModeType.NEW)); //21-05-21 -메뉴명 변경 없이 메뉴ID만 변경으로 AS결과등록서버 최적화. 종전AS결과등록 기능테스트용
+                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_결과등록, loadParam: (items, EditModeType.NEW)); //21-05-21 -메뉴명 변경 없이 메뉴ID만 변경으로 AS결과등록서버 최적화. 종전AS결과등록 기능테스트용
                 }
                 return;
 
@@ -1186,7 +1186,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                         progress?.Report($"{Res.common_Begin}");
                         progress?.Report($"AS요청 삭제");
                         //AS항목 서버전송 (비동시)
-                        var dqr = await this.MainVM.DataQueryMaintenanceManagementAfterServiceRegister(asItemList, silentMsgMode: false, withEvent: true, setType: SetType.DELETE);
+                        var dqr = await this.MainVM.DataQueryMaintenanceManagementAfterServiceRegister(asItemList, false, true, setType: SetType.DELETE);
                         RunResult runResult = dqr.QueryResult;
                         if (runResult.IsSuccess)
                         {
@@ -1206,7 +1206,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                         progress?.Report($"{Res.common_End}");
 
 
-                    }, msg: Res.common_OnQuery);
+                    }, message: Res.common_OnQuery);
 
                     // The error is shown only after the progress action ends, on the caller's
                     // context. No reload is sent after a failure.
@@ -1218,7 +1218,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                     }
                     // After a successful delete, the current menu, the last menu and this board
                     // are told to reload. Duplicate targets are removed.
-                    var reload_msg = new DataReloadRequestMessageWithTarget<MenuType>(listTarget: new List<MenuType> { this.MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, this.MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.유지관리종합정보_AS요청게시판 }.Distinct().ToList(), MenuType.유지관리종합정보_AS요청게시판);
+                    var reload_msg = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { this.MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, this.MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, MenuType.유지관리종합정보_AS요청게시판 }.Distinct().ToList(), MenuType.유지관리종합정보_AS요청게시판);
                     this.MessagingService.SendMessage(reload_msg);
 
 
@@ -1401,7 +1401,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 });
 
                 progress?.Report($"{Res.common_End}");
-            }, msg: Res.common_OnQuery);
+            }, message: Res.common_OnQuery);
             }
             else
             {
@@ -1647,7 +1647,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
                 TargetSuyonggaInfoList = param,
                 TargetSuyonggaInfo = row, //좌표생성 대상이 아닌 상세보기 기능
             };
-            await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, param: queryparam);
+            await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: queryparam);
         }
     }
 

@@ -507,7 +507,7 @@ namespace NorveVio
                         // The delete result is checked before the reload message is sent, so the
                         // other screens reload only after a successful save.
                         var saveResult = await this.MainVM.FundamentalDataSaveInterestGroupItem(this.SuyonggaInfoListToBookmarkRemove,
-                            SetType.DELETE, hasUserInputInterestGroupTitle: true, resetIndexList: true, isBackground: false);
+                            SetType.DELETE);
                         var runResult = saveResult.QueryResult;
                         if (runResult.IsSuccess)
                         {
@@ -1189,7 +1189,7 @@ namespace NorveVio
                     }
 
                     var dialogSelect = DialogManager.Confirm(base.Overlay,
-                        msg: $"삭제된 AS요청 건은, 복구 불가능 합니다." +
+                        message: $"삭제된 AS요청 건은, 복구 불가능 합니다." +
                             $"삭제하시겠습니까?" +
                             $"\r\n" +
                             $"AS요청 삭제",
@@ -1209,16 +1209,8 @@ namespace NorveVio
 
                                 // All checked items are deleted in one call. Success and failure
                                 // counts are only logged.
-                                var result = await this.MainVM.DataQueryMaintenanceManagementAfterServiceRegister(asItemList: asItemList
-                                , isDone: false
-                                , hasOnlyUserInputTitleLayerLocation: true
-                                , setType: SetType.DELETE
-                                , dmlDetailType: BoardDmlDetailType.요청_삭제
-                                , memoCode: null
-                                , hasStatusChecked: true
-                                , isLoggingSkip: true
-                                , isMerge: true
-                                , isBackground: false
+                                var result = await this.MainVM.DataQueryMaintenanceManagementAfterServiceRegister(asItemList, false, true, setType: SetType.DELETE
+                                , setDetailType: BoardDmlDetailType.요청_삭제
                                 );
 
                                 var runResult = result.QueryResult;

@@ -34,7 +34,7 @@ namespace NorveVio
 
         public UserItemInfo UserInfo { get; set; }
 
-        private SettingType _settingType = SettingType.DefaultSetting;
+        private SettingType _settingType = SettingType.PerSuyongga;
         public SettingType SettingType
         {
             get => _settingType;
@@ -337,12 +337,12 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"조회: obj={obj}", src: LogSrcType.PC);
+                LogUtil.AddLog($"조회: obj={obj}", logSrcType: LogSrcType.PC);
                 await QueryAsync(QueryParameterVM);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, logSrcType: LogSrcType.PC);
             }
         }
 
@@ -379,7 +379,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}", src: LogSrcType.PC);
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}", logSrcType: LogSrcType.PC);
                 // dics is replaced at the start of every export, so rows from an earlier export
                 // never carry into a new file.
                 dics = new List<Dictionary<string, string>>();
@@ -389,7 +389,7 @@ namespace NorveVio
                 // The dialog offers three labelled buttons. The current-page export runs on
                 // Button1 and the all-pages export on Button3. Any other result falls through and
                 // nothing is exported.
-                var res = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, confirmMainButtonTextOverride: new List<string> { "현재", "전체", "취소" });
+                var res = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, altButtonTextList: new List<string> { "현재", "전체", "취소" });
                 if (res == DialogReturnType.OK)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("이상사용량감지예외관리_현재");
@@ -401,7 +401,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG, src: LogSrcType.PC);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG, logSrcType: LogSrcType.PC);
                         progress?.Report(Res2.common_Excel + ": " + Res2.common_Begin);
 
                         // 현재 항목
@@ -420,13 +420,13 @@ namespace NorveVio
                         });
 
                         var dt = UtilExcel.ConvertToDataTable(dics);
-                        UtilExcel.PagingExcelExport(filepath, "이상사용량감지예외관리", null, dt, btitle: true);
+                        UtilExcel.PagingExcelExport(filepath, "이상사용량감지예외관리", null, dt);
 
 
 
                         progress?.Report(Res2.common_Excel + ": " + Res2.common_End);
 
-                    }, confirmDisplayName: "", isSaveAppLog: true);
+                    }, message: "");
                 }
                 else if (res == DialogReturnType.APPLY)
                 {
@@ -438,7 +438,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG, src: LogSrcType.PC);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG, logSrcType: LogSrcType.PC);
                         progress?.Report(Res2.common_Begin ?? "");
 
 
@@ -471,7 +471,7 @@ namespace NorveVio
                             if (res.QueryResult.IsSuccess)
                             {
                                 var result = res.ResultData.Items;
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", type: LogType.ERROR, src: LogSrcType.PC);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", logType: LogType.ERROR, logSrcType: LogSrcType.PC);
                                 if (result.IsNullOrEmpty() == false)
                                 {
                                     await Task.Run(() =>
@@ -500,13 +500,13 @@ namespace NorveVio
                         // until the save finishes.
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "이상사용량감지예외관리");
 
-                    }, confirmDisplayName: "", isSaveAppLog: true);
+                    }, message: "");
 
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, logSrcType: LogSrcType.PC);
             }
         }
 
@@ -539,7 +539,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Res2.common_MemoShow}: obj={obj}", src: LogSrcType.PC);
+                LogUtil.AddLog($"{Res2.common_MemoShow}: obj={obj}", logSrcType: LogSrcType.PC);
 
                 #region 대상 아이템 가져오기
 
@@ -571,7 +571,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, logSrcType: LogSrcType.PC);
             }
         }
 
@@ -614,12 +614,12 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"예외 해제: obj={obj}", src: LogSrcType.PC);
+                LogUtil.AddLog($"예외 해제: obj={obj}", logSrcType: LogSrcType.PC);
 
 
                 // 예외 해제
                 var alertret = DialogManager.Confirm(Overlay, $"변경사항은 즉시 반영됩니다. 진행하시겠습니까? \r\n-예외 해제 확인");
-                LogUtil.AddLog($"확인메시지 결과={alertret}", src: LogSrcType.PC);
+                LogUtil.AddLog($"확인메시지 결과={alertret}", logSrcType: LogSrcType.PC);
                 // Both Button4 and Button1 count as confirmation. Every other dialog result
                 // cancels the release before any server call.
                 if (alertret != DialogReturnType.YES && alertret != DialogReturnType.OK)
@@ -632,7 +632,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG, src: LogSrcType.PC);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG, logSrcType: LogSrcType.PC);
                         progress?.Report(Res2.common_Begin ?? "");
                         string? errorLog = null;
 
@@ -653,7 +653,7 @@ namespace NorveVio
                             var successList = res.ResultData.SuccessList;
                             var failList = res.ResultData.FailList;
 
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", src: LogSrcType.PC);
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", logSrcType: LogSrcType.PC);
 
                             // After a successful release, a reload message is sent that targets
                             // this menu. The handler in InitMessaging picks it up and reloads this
@@ -667,14 +667,14 @@ namespace NorveVio
                             // joined into a single alert. The alert is shown through BeginInvoke
                             // because this code runs inside the progress action.
                             errorLog = $"{res.ErrorLog}\r\n- {rslt.ResultCode}({Res2.common_ErrorCode}: {rslt.ResultErrorCodeDisplay})\r\n- {rslt.Reason}";
-                            LogUtil.AddLog(errorLog, type: LogType.ERROR, src: LogSrcType.PC);
+                            LogUtil.AddLog(errorLog, logType: LogType.ERROR, logSrcType: LogSrcType.PC);
                             BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
                         }
 
 
                         progress?.Report(Res2.common_End ?? "");
 
-                    }, confirmDisplayName: "이상 사용량 감지 예외 관리 - 예외 해제", isSaveAppLog: true);
+                    }, message: "이상 사용량 감지 예외 관리 - 예외 해제");
 
                     return;
                 }
@@ -682,7 +682,7 @@ namespace NorveVio
                 {
                     // A checked customer row is required only in DefaultSetting mode. In the other
                     // setting modes the release goes ahead without checking the list.
-                    if (SettingType == SettingType.DefaultSetting)
+                    if (SettingType == SettingType.PerSuyongga)
                     {
                         // 선택된 Item 없음
                         if (AbnormalUsageCriteriaItemBySuyonggaListVM.CheckedRawItems.IsNullOrEmpty())
@@ -694,7 +694,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG, src: LogSrcType.PC);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG, logSrcType: LogSrcType.PC);
                         progress?.Report(Res2.common_Begin ?? "");
                         string? errorLog = null;
 
@@ -711,7 +711,7 @@ namespace NorveVio
                             var successList = res.ResultData.SuccessList;
                             var failList = res.ResultData.FailList;
 
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", src: LogSrcType.PC);
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", logSrcType: LogSrcType.PC);
 
                             var reload = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.이상사용량감지예외관리 }.Distinct().ToList(), MenuType.이상사용량감지예외관리);
                             MessagingService.SendMessage(reload);
@@ -719,14 +719,14 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{res.ErrorLog}\r\n- {rslt.ResultCode}({Res2.common_ErrorCode}: {rslt.ResultErrorCodeDisplay})\r\n- {rslt.Reason}";
-                            LogUtil.AddLog(errorLog, type: LogType.ERROR, src: LogSrcType.PC);
+                            LogUtil.AddLog(errorLog, logType: LogType.ERROR, logSrcType: LogSrcType.PC);
                             BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
                         }
 
 
                         progress?.Report(Res2.common_End ?? "");
 
-                    }, confirmDisplayName: "이상 사용량 감지 예외 관리 - 선택 수전 예외 해제", isSaveAppLog: true);
+                    }, message: "이상 사용량 감지 예외 관리 - 선택 수전 예외 해제");
                     return;
                 }
 
@@ -738,7 +738,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, logSrcType: LogSrcType.PC);
             }
         }
 
@@ -773,7 +773,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"예외 수정: obj={obj}", src: LogSrcType.PC);
+                LogUtil.AddLog($"예외 수정: obj={obj}", logSrcType: LogSrcType.PC);
 
                 if (obj is AbnormalUsageCriteriaItemExceptDetailDtoViewModel item)
                 {
@@ -801,13 +801,13 @@ namespace NorveVio
                     // SettingType chooses which settings screen opens. Any value other than the
                     // two handled here throws, and the catch below only logs it, so the user sees
                     // nothing.
-                    if (SettingType == SettingType.DefaultSetting)
+                    if (SettingType == SettingType.PerSuyongga)
                     {
-                        await Overlay.RequestMenu(MenuType.이상사용량감지예외등록, parameter: paramdto);
+                        await Overlay.RequestMenu(MenuType.이상사용량감지예외등록, loadParam: paramdto);
                     }
-                    else if (SettingType == SettingType.MultiSetting)
+                    else if (SettingType == SettingType.PerUpjongMetergu)
                     {
-                        await Overlay.RequestMenu(MenuType.이상사용량감지예외등록, parameter: paramdto);
+                        await Overlay.RequestMenu(MenuType.이상사용량감지예외등록, loadParam: paramdto);
                     }
                     else
                     {
@@ -823,7 +823,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, logSrcType: LogSrcType.PC);
             }
         }
 
@@ -840,7 +840,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay!.RequestMenu(MenuType.MANUAL_WEB, url: ManualLinkUrl);
+            Overlay!.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         public override void InitiaizeVM([CallerMemberName] string caller = "")
@@ -896,14 +896,14 @@ namespace NorveVio
                 else
                 {
                     LogStr = $"targetViewModel is Null or Type Mismatch! targetViewModel={loadParam}";
-                    LogUtil.AddLog(LogStr, type: LogType.ERROR, src: LogSrcType.PC);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR, logSrcType: LogSrcType.PC);
                 }
 
                 LogStr = "";
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, logSrcType: LogSrcType.PC);
                 IsBusy = false;
             }
         }
@@ -924,7 +924,7 @@ namespace NorveVio
 
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", src: LogSrcType.PC);
+                LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", logSrcType: LogSrcType.PC);
                 // Only reload messages whose target list includes this menu trigger a reload.
                 // Messages for other menus are ignored.
                 if (message != null && message.TargetList.Contains(MenuType.이상사용량감지예외관리))
@@ -1014,7 +1014,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG, src: LogSrcType.PC);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG, logSrcType: LogSrcType.PC);
                         progress?.Report(Res2.common_Begin ?? "");
 
 
@@ -1058,7 +1058,7 @@ namespace NorveVio
 
 
                         progress?.Report(Res2.common_End ?? "");
-                    }, confirmDisplayName: Res2.common_OnQuery, isSaveAppLog: true);
+                    }, message: Res2.common_OnQuery);
                 }
                 else
                 {
@@ -1074,13 +1074,13 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, type: LogType.ERROR, src: LogSrcType.PC);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR, logSrcType: LogSrcType.PC);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, logSrcType: LogSrcType.PC);
                 IsBusy = false;
             }
             finally
@@ -1105,7 +1105,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG, src: LogSrcType.PC);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG, logSrcType: LogSrcType.PC);
                         progress?.Report(Res2.common_Begin ?? "");
                         string? errorLog = null;
 
@@ -1161,14 +1161,14 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{res.ErrorLog}\r\n- {rslt.ResultCode}({Res2.common_ErrorCode}: {rslt.ResultErrorCodeDisplay})\r\n- {rslt.Reason}";
-                            LogUtil.AddLog(errorLog, type: LogType.ERROR, src: LogSrcType.PC);
+                            LogUtil.AddLog(errorLog, logType: LogType.ERROR, logSrcType: LogSrcType.PC);
                             BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
                         }
 
 
 
                         progress?.Report(Res2.common_End ?? "");
-                    }, confirmDisplayName: "이상사용량감지예외관리 상세 목록  - 조회", isSaveAppLog: true);
+                    }, message: "이상사용량감지예외관리 상세 목록  - 조회");
                 }
                 else
                 {
@@ -1180,13 +1180,13 @@ namespace NorveVio
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, type: LogType.ERROR, src: LogSrcType.PC);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR, logSrcType: LogSrcType.PC);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, src: LogSrcType.PC);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, logSrcType: LogSrcType.PC);
                 IsBusy = false;
             }
             finally
@@ -1205,7 +1205,7 @@ namespace NorveVio
 
         private void RunCompleted(object? sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
             var rslt = e.RunResult;
             if (rslt.IsSuccess == false)
             {
@@ -1222,7 +1222,7 @@ namespace NorveVio
 
         private void ItemsLoaded(object? sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"ItemsLoaded / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
             if (AbnormalUsageCriteriaItemExceptListVM is null)
             {
                 return;
@@ -1254,7 +1254,7 @@ namespace NorveVio
             var vw = AbnormalUsageCriteriaItemExceptListVM.ItemCollectionView;
             if (vw is not null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {vw.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {vw.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
 
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
@@ -1270,7 +1270,7 @@ namespace NorveVio
         /// </summary>
         private async void ItemSelectionChanged(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"ItemSelectionChanged / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
             var firstSelectedRawItem = e.Items.FirstOrDefault();
             if (firstSelectedRawItem is not null)
             {
@@ -1287,18 +1287,18 @@ namespace NorveVio
 
         private void ItemCheckedChanged(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
 
             var firstSelectedRawItem = e.Items.FirstOrDefault();
 
             // The status text lists the IDs of all checked rows, not only the rows in this event.
-            AbnormalUsageCriteriaItemExceptListVM.PaginationInfo = AbnormalUsageCriteriaItemExceptListVM.CheckedItems.Select(i => i.Payload.AbnormalThresSettingExceptId).AggregatedPrint(useChecked: false, delimiter: ",", limitCharacters: 1, suffix: "항목");
+            AbnormalUsageCriteriaItemExceptListVM.PaginationInfo = AbnormalUsageCriteriaItemExceptListVM.CheckedItems.Select(i => i.Payload.AbnormalThresSettingExceptId).AggregatedPrint(false, ",", 1, "항목");
 
         }
 
         private void SelectedCellCollectionChanged(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
             var displayIndex = -1;
             bool isFrozen = false;
             string? displanyName = null;
@@ -1313,7 +1313,7 @@ namespace NorveVio
                 isFrozen = col.IsFrozen;
                 displanyName = col.Header?.ToString() ?? "TemplateCol";
                 displayIndex = col.DisplayIndex;
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanyName} / isFrozen={isFrozen}", src: LogSrcType.PC);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanyName} / isFrozen={isFrozen}", logSrcType: LogSrcType.PC);
             }
 
 
@@ -1330,7 +1330,7 @@ namespace NorveVio
 
         private async void CellDoubleClick(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemExceptListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
 
             var rowItem = e.RowItem as AbnormalUsageCriteriaItemExceptDtoViewModel;
 
@@ -1341,11 +1341,11 @@ namespace NorveVio
             var isFrozen = col.IsFrozen;
             var displayIndex = col.DisplayIndex;
             var grdName = col.Header ?? "TemplateCol";
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={grdName} / isFrozen={isFrozen}", src: LogSrcType.PC);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={grdName} / isFrozen={isFrozen}", logSrcType: LogSrcType.PC);
 
             if (rowItem is not null)
             {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.AbnormalThresSettingExceptId}", src: LogSrcType.PC);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.AbnormalThresSettingExceptId}", logSrcType: LogSrcType.PC);
             }
 
 
@@ -1364,7 +1364,7 @@ namespace NorveVio
 
         private void RunCompletedByDetail(object? sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
             var rslt = e.RunResult;
             if (rslt.IsSuccess == false)
             {
@@ -1379,7 +1379,7 @@ namespace NorveVio
 
         private void ItemsLoadedByDetail(object? sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"ItemsLoaded / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
             if (AbnormalUsageCriteriaItemExceptDetailListVM is null)
             {
                 return;
@@ -1402,7 +1402,7 @@ namespace NorveVio
             var vw = AbnormalUsageCriteriaItemExceptDetailListVM.ItemCollectionView;
             if (vw is not null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {vw.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {vw.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
 
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
@@ -1413,7 +1413,7 @@ namespace NorveVio
 
         private void ItemSelectionChangedByDetail(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDetailDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"ItemSelectionChanged / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
             var firstSelectedRawItem = e.Items.FirstOrDefault();
             if (firstSelectedRawItem is not null)
             {
@@ -1424,16 +1424,16 @@ namespace NorveVio
 
         private void ItemCheckedChangedByDetail(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDetailDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
 
             var firstSelectedRawItem = e.Items.FirstOrDefault();
 
-            AbnormalUsageCriteriaItemExceptDetailListVM.PaginationInfo = AbnormalUsageCriteriaItemExceptDetailListVM.CheckedItems.Select(i => i.Payload.AbnormalUsageCriteriaItemExcept.AbnormalThresSettingExceptId).AggregatedPrint(useChecked: false, delimiter: ",", limitCharacters: 1, suffix: "항목");
+            AbnormalUsageCriteriaItemExceptDetailListVM.PaginationInfo = AbnormalUsageCriteriaItemExceptDetailListVM.CheckedItems.Select(i => i.Payload.AbnormalUsageCriteriaItemExcept.AbnormalThresSettingExceptId).AggregatedPrint(false, ",", 1, "항목");
         }
 
         private void SelectedCellCollectionChangedByDetail(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDetailDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
             var displayIndex = -1;
             bool isFrozen = false;
             string? displanyName = null;
@@ -1448,7 +1448,7 @@ namespace NorveVio
                 isFrozen = col.IsFrozen;
                 displanyName = col.Header?.ToString() ?? "TemplateCol";
                 displayIndex = col.DisplayIndex;
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanyName} / isFrozen={isFrozen}", src: LogSrcType.PC);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanyName} / isFrozen={isFrozen}", logSrcType: LogSrcType.PC);
             }
 
 
@@ -1460,7 +1460,7 @@ namespace NorveVio
 
         private async void CellDoubleClickByDetail(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemExceptDetailDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionMode} / {AbnormalUsageCriteriaItemExceptDetailListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
 
             var rowItem = e.RowItem as AbnormalUsageCriteriaItemExceptDetailDtoViewModel;
 
@@ -1471,11 +1471,11 @@ namespace NorveVio
             var isFrozen = col.IsFrozen;
             var displayIndex = col.DisplayIndex;
             var grdName = col.Header ?? "TemplateCol";
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={grdName} / isFrozen={isFrozen}", src: LogSrcType.PC);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={grdName} / isFrozen={isFrozen}", logSrcType: LogSrcType.PC);
 
             if (rowItem is not null)
             {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.AbnormalUsageCriteriaItemExcept.AbnormalThresSettingExceptId}", src: LogSrcType.PC);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.AbnormalUsageCriteriaItemExcept.AbnormalThresSettingExceptId}", logSrcType: LogSrcType.PC);
             }
 
 
@@ -1497,7 +1497,7 @@ namespace NorveVio
 
         private void RunCompletedBySuyongga(object? sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
             var rslt = e.RunResult;
             if (rslt.IsSuccess == false)
             {
@@ -1512,7 +1512,7 @@ namespace NorveVio
 
         private void ItemsLoadedBySuyongga(object? sender, EventArgs e)
         {
-            LogUtil.AddLog($"ItemsLoaded / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"ItemsLoaded / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
             if (AbnormalUsageCriteriaItemBySuyonggaListVM is null)
             {
                 return;
@@ -1537,7 +1537,7 @@ namespace NorveVio
             var vw = AbnormalUsageCriteriaItemBySuyonggaListVM.ItemCollectionView;
             if (vw is not null)
             {
-                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {vw.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+                LogUtil.AddLog($"ItemCollectionChanged / Total Count: {vw.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
 
                 if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
@@ -1548,7 +1548,7 @@ namespace NorveVio
 
         private void ItemSelectionChangedBySuyongga(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemBySuyonggaDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemSelectionChanged / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"ItemSelectionChanged / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
             var firstSelectedRawItem = e.Items.FirstOrDefault();
             if (firstSelectedRawItem is not null)
             {
@@ -1559,7 +1559,7 @@ namespace NorveVio
 
         private void ItemCheckedChangedBySuyongga(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemBySuyonggaDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
 
             var firstSelectedRawItem = e.Items.FirstOrDefault();
             if (firstSelectedRawItem is not null)
@@ -1569,12 +1569,12 @@ namespace NorveVio
             }
             // SuyonggaInfo is assumed present on every checked row. A row without it would throw
             // here.
-            AbnormalUsageCriteriaItemBySuyonggaListVM.PaginationInfo = AbnormalUsageCriteriaItemBySuyonggaListVM.CheckedItems.Select(i => i.Payload.SuyonggaTotalInfo.SuyonggaInfo!.SuyName).AggregatedPrint(useChecked: false, delimiter: ",", limitCharacters: 1, suffix: "항목");
+            AbnormalUsageCriteriaItemBySuyonggaListVM.PaginationInfo = AbnormalUsageCriteriaItemBySuyonggaListVM.CheckedItems.Select(i => i.Payload.SuyonggaTotalInfo.SuyonggaInfo!.SuyName).AggregatedPrint(false, ",", 1, "항목");
         }
 
         private void SelectedCellCollectionChangedBySuyongga(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemBySuyonggaDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog($"SelectedCellCollectionChanged / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"SelectedCellCollectionChanged / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
             var displayIndex = -1;
             bool isFrozen = false;
             string? displanyName = null;
@@ -1589,7 +1589,7 @@ namespace NorveVio
                 isFrozen = col.IsFrozen;
                 displanyName = col.Header?.ToString() ?? "TemplateCol";
                 displayIndex = col.DisplayIndex;
-                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanyName} / isFrozen={isFrozen}", src: LogSrcType.PC);
+                LogUtil.AddLog($"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanyName} / isFrozen={isFrozen}", logSrcType: LogSrcType.PC);
             }
 
 
@@ -1601,7 +1601,7 @@ namespace NorveVio
 
         private async void CellDoubleClickBySuyongga(object? sender, ItemsControlViewModel<AbnormalUsagedDetectExceptionManagementQueryParameterDtoViewModel, AbnormalUsageCriteriaItemBySuyonggaDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", src: LogSrcType.PC);
+            LogUtil.AddLog($"CellDoubleClick / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionMode} / {AbnormalUsageCriteriaItemBySuyonggaListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}", logSrcType: LogSrcType.PC);
 
             var rowItem = e.RowItem as AbnormalUsageCriteriaItemBySuyonggaDtoViewModel;
 
@@ -1612,11 +1612,11 @@ namespace NorveVio
             var isFrozen = col.IsFrozen;
             var displayIndex = col.DisplayIndex;
             var grdName = col.Header ?? "TemplateCol";
-            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={grdName} / isFrozen={isFrozen}", src: LogSrcType.PC);
+            LogUtil.AddLog($"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={grdName} / isFrozen={isFrozen}", logSrcType: LogSrcType.PC);
 
             if (rowItem is not null)
             {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.SuyonggaTotalInfo.SuyonggaInfo.SuyName}", src: LogSrcType.PC);
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={rowItem?.SuyonggaTotalInfo.SuyonggaInfo.SuyName}", logSrcType: LogSrcType.PC);
             }
 
 

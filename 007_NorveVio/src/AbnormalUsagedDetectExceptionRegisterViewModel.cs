@@ -76,7 +76,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                     // Shows at most 3 entries as "number(name)" joined by ",", with the rest
                     // summarised under the "항목" unit. An empty or null list clears the text
                     // instead.
-                    SuyonggaTotalInfoListDisplayName = _suyonggaTotalInfoList.Select(i => i.SuyonggaInfo.SuyonggaNumber + "(" + i.SuyonggaInfo.SuyName + ")").AggregatedPrint(isAndOperation: false, delimeter: ",", maxCount: 3, unitName: "항목");
+                    SuyonggaTotalInfoListDisplayName = _suyonggaTotalInfoList.Select(i => i.SuyonggaInfo.SuyonggaNumber + "(" + i.SuyonggaInfo.SuyName + ")").AggregatedPrint(false, ",", 3, "항목");
                 }
             }
         }
@@ -315,7 +315,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             #endregion
         }
         catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -384,7 +384,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             MainVM.RequestMenu(MenuType.수용가검색결과, svm);
         }
         catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", caller: "OnShowSuyonggaList", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", caller: "OnShowSuyonggaList", logType: LogType.ERROR);
         }
     }
 
@@ -437,7 +437,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             }
         }
         catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -476,7 +476,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
         }
         catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -513,7 +513,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             await QueryAsync(QueryParameterVM);
         }
         catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -737,8 +737,8 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                     throw new Exception("유효하지 않은 메뉴타입입니다!");
                 }
 
-                await RunActionInProgressAsync(progress: async (progress) => {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                await RunActionInProgressAsync(asyncAction: async (progress) => {
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin);
 
@@ -771,7 +771,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                     }
                     else {
                         errorLog = $"{dataQueryResult.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                         // The alert is posted through BeginInvoke because this callback runs
                         // inside the progress action.
                         BeginInvoke(() => {
@@ -780,7 +780,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                     }
 
                     progress?.Report(Res.common_End);
-                }, title: "이상 사용량 감지 예외 등록");
+                }, message: "이상 사용량 감지 예외 등록");
 
                 // This runs after the progress action whatever the server result was.
                 base.Ok(obj);
@@ -919,8 +919,8 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
         base.LoadAsync(loadParam, caller);
         LogUtil.AddLog($"CurrentTotalMenuItem = {MainVM.CurrentTotalMenuItem} / LastAccessMenuItem = {MainVM.LastAccessMenuItem}");
 
-        await RunActionInProgressAsync(progress: async (progress) => {
-            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+        await RunActionInProgressAsync(asyncAction: async (progress) => {
+            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
             progress?.Report(Res.common_Begin);
 
@@ -955,7 +955,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             }
             else {
                 errorLog = $"{queryResult.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
-                LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                 BeginInvoke(() => {
                     DialogManager.Alert(Overlay, errorLog);
                 });
@@ -968,7 +968,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
             #endregion
 
             progress?.Report(Res.common_End);
-        }, title: "이상 사용량 감지 기준 조회");
+        }, message: "이상 사용량 감지 기준 조회");
 
         // Anything other than a query-parameter DTO takes the else branch, which treats the dialog
         // as a new entry.
@@ -1107,7 +1107,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
 
 
         if (!string.IsNullOrWhiteSpace(LogStr)) {
-            LogUtil.AddLog(LogStr, type: LogType.ERROR);
+            LogUtil.AddLog(LogStr, logType: LogType.ERROR);
             DialogManager.Alert(Overlay, LogStr);
         }
     }
@@ -1244,13 +1244,13 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                     LogStr = Res.common_NoSelectedSuyongga + " \r\n수용가를 검색하여 대상 수용가를 선택하세요!";
                 }
                 else {
-                    await RunActionInProgressAsync(progress: async (progress) => {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                    await RunActionInProgressAsync(asyncAction: async (progress) => {
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin);
 
                         progress?.Report(Res.common_End);
-                    }, title: Res.common_OnQuery);
+                    }, message: Res.common_OnQuery);
                 }
             }
             else {
@@ -1269,12 +1269,12 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
                 // IsBusy is cleared before the alert, so the dialog is usable while the message
                 // shows.
                 IsBusy = false; //로딩 실패로 인해 바로 IsBusy를 false로 설정.
-                LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
         catch (Exception ex) {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             IsBusy = false; //예외 발생으로 인해 바로 IsBusy를 false로 설정.
         }
         finally {

@@ -15,6 +15,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
     /// <summary>
@@ -315,7 +316,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         /// <summary>
@@ -347,7 +348,7 @@ namespace NorveVio
                     else
                     {
                         if (SelectedAbnormalUsageCriteriaItemRecordDefault == null)
-                            DialogManager.Alert(Overlay, Localization.Res.common_NoSelectedItems);
+                            DialogManager.Alert(Overlay, Res.common_NoSelectedItems);
                         else if (IsEditMode == false)
                         {
                             var alerMsg = "";
@@ -503,7 +504,7 @@ namespace NorveVio
                 await RunActionInProgressAsync(async progress =>
                 {
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                    progress?.Report(Localization.Res.common_Begin ?? "");
+                    progress?.Report(Res.common_Begin ?? "");
                     string errorLog = null;
 
                     // Runs with queryExclusive and without async, so the save completes before the
@@ -530,18 +531,18 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"{result.ErrorLog}\r\n- {queryResult.ResultCode}({Localization.Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
+                        errorLog = $"{result.ErrorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
                         // The alert is posted through BeginInvoke because this block may run off
                         // the UI thread.
-                        BeginInvoke(new Action(() => { DialogManager.Alert(Overlay, errorLog); }));
+                        BeginInvoke(new System.Action(() => { DialogManager.Alert(Overlay, errorLog); }));
                     }
 
-                    progress?.Report(Localization.Res.common_End ?? "");
+                    progress?.Report(Res.common_End ?? "");
                     return;
-                }, "이상 사용량 감지 기준 설정", true, refresh: true);
+                }, "이상 사용량 감지 기준 설정", true);
             }
         }
 
@@ -739,7 +740,7 @@ namespace NorveVio
                 await RunActionInProgressAsync(async progress =>
                 {
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                    progress?.Report(Localization.Res.common_Begin ?? "");
+                    progress?.Report(Res.common_Begin ?? "");
                     string errorLog = null;
 
                     var abnormalUsageCriteriaItemList = new List<AbnormalUsageCriteriaItemRecordDtoViewModel>();
@@ -763,23 +764,23 @@ namespace NorveVio
                     }
                     else
                     {
-                        errorLog = $"{originResult.ErrorLog}\r\n- {result.ResultCode}({Localization.Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
+                        errorLog = $"{originResult.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
 
                         LogUtil.AddLog(errorLog, LogType.ERROR);
 
-                        BeginInvoke(new Action(() => { DialogManager.Alert(Overlay, errorLog); }));
+                        BeginInvoke(new System.Action(() => { DialogManager.Alert(Overlay, errorLog); }));
                     }
                     // Assigned on both success and failure, so a failed query clears the editor.
                     AbnormalUsageCriteriaItemList = abnormalUsageCriteriaItemList;
-                    progress?.Report(Localization.Res.common_End ?? "");
+                    progress?.Report(Res.common_End ?? "");
                     return;
 
-                }, "이상 사용량 감지 기준 조회", true, refresh: true);
+                }, "이상 사용량 감지 기준 조회", true);
 
                 await RunActionInProgressAsync(async progress =>
                 {
                     LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                    progress?.Report(Localization.Res.common_Begin ?? "");
+                    progress?.Report(Res.common_Begin ?? "");
 
                     _ = AbnormalUsageCriteriaItemRecordDefaultListVM?.CurrentPageIndex;
                     _ = AbnormalUsageCriteriaItemRecordDefaultListVM?.TotalPagesCount;
@@ -793,10 +794,10 @@ namespace NorveVio
                     // history list is filled before this step reports it has ended.
                     await Task.Run(() => AbnormalUsageCriteriaItemRecordDefaultListVM.PageQueryCommand.Execute(LastPageQueryParam));
 
-                    progress?.Report(Localization.Res.common_End ?? "");
+                    progress?.Report(Res.common_End ?? "");
                     return;
 
-                }, Localization.Res.common_OnQuery, isOverlayEnabled: true, refresh: true);
+                }, Res.common_OnQuery);
 
                 // 전체 오류 발생시 처리
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
@@ -838,7 +839,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async progress =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                        progress?.Report(Localization.Res.common_Begin ?? "");
+                        progress?.Report(Res.common_Begin ?? "");
                         string errorLog = null;
 
                         var abnormalUsageCriteriaItemList = new List<AbnormalUsageCriteriaItemRecordDtoViewModel>();
@@ -863,19 +864,19 @@ namespace NorveVio
                         }
                         else
                         {
-                            errorLog = $"{originResult.ErrorLog}\r\n- {result.ResultCode}({Localization.Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
+                            errorLog = $"{originResult.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
 
                             LogUtil.AddLog(errorLog, LogType.ERROR);
 
-                            BeginInvoke(new Action(() => { DialogManager.Alert(Overlay, errorLog); }));
+                            BeginInvoke(new System.Action(() => { DialogManager.Alert(Overlay, errorLog); }));
                         }
                         // Assigned even on failure, so a failed detail query leaves the editor
                         // empty instead of showing another record's values.
                         AbnormalUsageCriteriaItemList = abnormalUsageCriteriaItemList;
-                        progress?.Report(Localization.Res.common_End ?? "");
+                        progress?.Report(Res.common_End ?? "");
                         return;
 
-                    }, "이상 사용량 감지 기준 이력 상세 조회", true, refresh: true);
+                    }, "이상 사용량 감지 기준 이력 상세 조회", true);
                 }
                 else
                 {
@@ -916,7 +917,7 @@ namespace NorveVio
             if (rResult.IsSuccess == false)
             {
                 var errLog = rResult.Reason;
-                BeginInvoke(new Action(() => { DialogManager.Alert(Overlay, errLog); }));
+                BeginInvoke(new System.Action(() => { DialogManager.Alert(Overlay, errLog); }));
             }
             return;
         }

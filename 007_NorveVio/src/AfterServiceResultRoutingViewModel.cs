@@ -1251,7 +1251,7 @@ namespace NorveVio
                             progress?.Report(Res.common_Begin ?? "");
 
                             var setType = SetType.DELETE;
-                            var requestDmlDetailBy = BoardDmlDetailType.REQUEST_DELETE;
+                            var requestDmlDetailBy = BoardDmlDetailType.요청_삭제;
                             var requestDmlDetailByHint = "AS요청 삭제";
 
                             progress?.Report(requestDmlDetailByHint);
@@ -1259,15 +1259,12 @@ namespace NorveVio
                             // The whole AfterServiceItemList is deleted in one call with
                             // REQUEST_DELETE.
                             var queryByAfterServiceResultResult = await MainVM.DataQueryMaintenanceManagementAfterServiceRegister(
-                                afterServiceItemListForRegister: AfterServiceItemList,
-                                isUseForRequestRegister: false,
-                                isUseForReplyRegister: false,
+                                AfterServiceItemList,
+                                false,
+                                false,
                                 setType: setType,
-                                dmlDetailType: requestDmlDetailBy,
-                                attatchedPhotoFileInfoByReplyList: null,
-                                isUseValueExistCheckValidation: true,
-                                isUsePreAttatchedPhotoFileInfoInspection: true,
-                                isUsePreRequiredPropertiesInspection: true);
+                                setDetailType: requestDmlDetailBy,
+                                attatchedPhotoFileInfoList: null);
 
                             var queryByAfterServiceResultRunResult = queryByAfterServiceResultResult.QueryResult;
 
@@ -1278,7 +1275,7 @@ namespace NorveVio
                                 LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LogType.INFO);
 
                                 //ViewModel 다시 불러오기
-                                var reloadData = new DataReloadRequestMessageWithTarget<MenuType>(targetViewList: new List<MenuType>
+                                var reloadData = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
                                 {
                                     MenuType.AS결과_처리등록_연결안내
                                 }.Distinct().ToList(), MenuType.AS요청게시판_결과등록);
@@ -1301,7 +1298,7 @@ namespace NorveVio
 
                             return;
                         },
-                        actInProgHint: Res.common_OnQuery, isCancelable: true);
+                        message: Res.common_OnQuery);
 
                         // The dialog closes only when the delete reported no error.
                         if (!string.IsNullOrWhiteSpace(errorLog))
@@ -1506,15 +1503,15 @@ namespace NorveVio
 
                         // REPLY writes a new result and REPLY_MODIFY updates an existing one. The
                         // choice follows the dialog's edit mode.
-                        var replyDmlDetailBy = BoardDmlDetailType.REPLY;
+                        var replyDmlDetailBy = BoardDmlDetailType.처리_추가;
 
                         if (mode == EditModeType.MODIFY)
                         {
-                            replyDmlDetailBy = BoardDmlDetailType.REPLY_MODIFY;
+                            replyDmlDetailBy = BoardDmlDetailType.처리_수정;
                         }
                         else
                         {
-                            replyDmlDetailBy = BoardDmlDetailType.REPLY;
+                            replyDmlDetailBy = BoardDmlDetailType.처리_추가;
                         }
 
 
@@ -1526,15 +1523,12 @@ namespace NorveVio
                         // The call gets the whole AfterServiceItemList, so every selected request
                         // receives the same result in one call.
                         var queryByAfterServiceResultResult = await MainVM.DataQueryMaintenanceManagementAfterServiceRegister(
-                            afterServiceItemListForRegister: AfterServiceItemList,
-                            isUseForRequestRegister: false,
-                            isUseForReplyRegister: false,
+                            AfterServiceItemList,
+                            false,
+                            false,
                             setType: setType,
-                            dmlDetailType: replyDmlDetailBy,
-                            attatchedPhotoFileInfoByReplyList: fileInfoByReplyListForRegister,
-                            isUseValueExistCheckValidation: true,
-                            isUsePreAttatchedPhotoFileInfoInspection: true,
-                            isUsePreRequiredPropertiesInspection: true);
+                            setDetailType: replyDmlDetailBy,
+                            attatchedPhotoFileInfoList: fileInfoByReplyListForRegister);
 
                         var queryByAfterServiceResultRunResult = queryByAfterServiceResultResult.QueryResult;
 
@@ -1545,7 +1539,7 @@ namespace NorveVio
                             LogUtil.AddLog($"successList={successList?.Count()} / failList={failList?.Count()}", LogType.INFO);
 
                             //ViewModel 다시 불러오기
-                            var reloadData = new DataReloadRequestMessageWithTarget<MenuType>(targetViewList: new List<MenuType>
+                            var reloadData = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType>
                             {
                                 MenuType.AS결과_처리등록_연결안내,
                                 MenuType.유지관리종합정보_AS요청게시판
@@ -1566,7 +1560,7 @@ namespace NorveVio
 
                         return;
                     },
-                    actInProgHint: Res.common_OnQuery, isCancelable: true);
+                    message: Res.common_OnQuery);
 
                     // errorLog is written inside the progress lambda and read only after it is
                     // awaited. A failure therefore shows its alert and leaves the dialog open.
@@ -1595,7 +1589,7 @@ namespace NorveVio
                                 afterServiceItemForRegister.CompanyInfo = null;
 
                                 //입력: null값 처리
-                                afterServiceItemForRegister.UpdateBaseDmlData(user.UserID, user.UserSeqId, now, user, isUpdateUserAndTime: true);
+                                afterServiceItemForRegister.UpdateBaseDmlData(user.UserID, user.UserSeqId, now, user, updateSaveInfo: true);
 
                                 //AS아이디
                                 //: 단말기AS는 서버DB의 시퀀스키 번호를 DTO에 할당, 계량기AS는 처리접수번호(yyMMddXXX)를 DTO에 할당(여기선 부여 안함)
@@ -1635,7 +1629,7 @@ namespace NorveVio
 
                                     foreach (var item in fileInfoByReqListForRegister)
                                     {
-                                        item.UpdateBaseDmlData(user.UserID, user.UserSeqId, now, user, isUpdateUserAndTime: true);
+                                        item.UpdateBaseDmlData(user.UserID, user.UserSeqId, now, user, updateSaveInfo: true);
 
                                         //: 등록 수행시 공통프로시저 내에서 "SPLIT" FileID, FileKey 할당
                                         item.CustomKey = afterServiceItemForRegister.ReqKey;         //키 : ReqKey
@@ -1685,15 +1679,12 @@ namespace NorveVio
                                     // because this call inserts a whole new request. Its photo
                                     // argument is the request photos prepared above.
                                     var getQueryByAfterServiceRegisterResult = await MainVM.DataQueryMaintenanceManagementAfterServiceRegister(
-                                        afterServiceItemListForRegister: afterServiceItemListForRegister,
-                                        isUseForRequestRegister: true,
-                                        isUseForReplyRegister: true,
+                                        afterServiceItemListForRegister,
+                                        true,
+                                        true,
                                         setType: setType,
-                                        dmlDetailType: getAfterServiceRegisterDmlDetailBy,
-                                        attatchedPhotoFileInfoByReplyList: afterServiceItemForRegister.AttatchedPhotoFileInfoByRequestList,
-                                        isUseValueExistCheckValidation: true,
-                                        isUsePreAttatchedPhotoFileInfoInspection: true,
-                                        isUsePreRequiredPropertiesInspection: true);
+                                        setDetailType: getAfterServiceRegisterDmlDetailBy,
+                                        attatchedPhotoFileInfoList: afterServiceItemForRegister.AttatchedPhotoFileInfoByRequestList);
 
                                     var getQueryByAfterServiceRegisterRunResult = getQueryByAfterServiceRegisterResult.QueryResult;
 
@@ -1722,7 +1713,7 @@ namespace NorveVio
 
                                     return;
                                 },
-                                actInProgHint: Res.common_OnQuery, isCancelable: true);
+                                message: Res.common_OnQuery);
 
                                 // A failed second registration is reported, but execution still
                                 // reaches base.Ok below, so the dialog closes with the result
@@ -1821,11 +1812,8 @@ namespace NorveVio
 
                             var afterServiceItem = this.AfterServiceItem;
                             var queryFromEdmsAfterServiceResult = await MainVM.DataQueryMaintenanceManagementAfterServiceDetail(
-                                boardKey: afterServiceItem.AsBoardKey,
-                                boardId: null,
-                                isReqMeterUnitSummaryMergeOnHistoryByAfterService: true,
-                                isIncludeAttatchedPhotoFileInfo: true,
-                                isPostProcessing: true);
+                                afterServiceItem.AsBoardKey,
+                                null);
 
                             var queryFromEdmsAfterServiceRunResult = queryFromEdmsAfterServiceResult.QueryResult;
 
@@ -1866,7 +1854,7 @@ namespace NorveVio
 
                             return;
                         },
-                        actInProgHint: Res.common_OnQuery, isCancelable: true);
+                        message: Res.common_OnQuery);
 
                     }
                     else
@@ -2060,11 +2048,8 @@ namespace NorveVio
 
                         var afterServiceItem = queryParam.AfterServiceItemLoadaram;
                         var queryFromEdmsAfterServiceResult = await MainVM.DataQueryMaintenanceManagementAfterServiceDetail(
-                            boardKey: afterServiceItem.AsBoardKey,
-                            boardId: null,
-                            isReqMeterUnitSummaryMergeOnHistoryByAfterService: true, 
-                            isIncludeAttatchedPhotoFileInfo: true,
-                            isPostProcessing: true);
+                            afterServiceItem.AsBoardKey,
+                            null);
 
                         var queryFromEdmsAfterServiceRunResult = queryFromEdmsAfterServiceResult.QueryResult;
 
@@ -2121,7 +2106,7 @@ namespace NorveVio
 
                         return;
                     },
-                    actInProgHint: Res.common_OnQuery, isCancelable: true);
+                    message: Res.common_OnQuery);
                 }
 
                 //오류출력

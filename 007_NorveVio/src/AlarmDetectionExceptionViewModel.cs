@@ -99,7 +99,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 #pragma warning disable CS0612 // 만료된 형식 또는 멤버입니다.
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, linkParam: ManualLinkUrl, caller: nameof(OnManualView));
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl, caller: nameof(OnManualView));
 #pragma warning restore CS0612 // 만료된 형식 또는 멤버입니다.
         }
 

@@ -13,6 +13,7 @@ using NorveVio.Localization;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio;
 public class AlarmDetectionTargetManagementViewModel : DialogViewModel
 {
@@ -318,7 +319,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
     public override void OnManualView(object obj)
     {
         base.OnManualView(obj);
-        _ = Overlay.RequestMenu(MenuType.MANUAL_WEB, tableData: ManualLinkUrl);
+        _ = Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
     }
 
     #region Landing Commands
@@ -407,7 +408,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
 
                     progress?.Report($"{Res.common_Delete}: {Res.common_End}");
                 }
-                   , Res.common_BookmarkSuyongga, IsSilent: true, CanCancel: true);
+                   , Res.common_BookmarkSuyongga);
             }
             else
             {
@@ -474,7 +475,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                 {
                     var suyong = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                     if (suyong.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, tableData: suyong, callerName: nameof(OnShowMemo));
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyong, caller: nameof(OnShowMemo));
                     else
                         Overlay.ToastAsync($"등록된 메모가 없습니다!");
                 }
@@ -482,7 +483,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
             else if (obj is SuyonggaTotalInfoDtoViewModel suyongga)
             {
                 if (suyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, tableData: suyongga, callerName: nameof(OnShowMemo));
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyongga, caller: nameof(OnShowMemo));
                 else
                     Overlay.ToastAsync($"등록된 메모가 없습니다!");
             }
@@ -523,7 +524,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
             dics = new();
             // Yes exports the rows currently shown, No fetches every page from the server, and
             // Cancel or closing the dialog falls through with nothing done.
-            var result = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, YesNoCancelList: ["현재", "전체", "취소"]);
+            var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, altButtonTextList: ["현재", "전체", "취소"]);
             #region checkBit 사용한 버전
             if (result.Value == DialogReturnType.OK)
             {
@@ -561,7 +562,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
 
                     progress?.Report(Res.common_Excel + ": " + Res.common_End);
                 }
-                 , IsSilent: true, CanCancel: true);
+                 );
             }
             else if (result.Value == DialogReturnType.APPLY)
             {
@@ -629,7 +630,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                     await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "경보감지_대상관리", null, 10000);
 
                 }
-                 , IsSilent: true, CanCancel: true);
+                 );
             }
             #endregion
         }
@@ -701,7 +702,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                 // The tuple of items and edit mode is what the AS request screen receives as
                 // tableData.
                 var asType = EditModeType.MODIFY;
-                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, tableData: (s, asType), callerName: nameof(OnProcessAS));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (s, asType), caller: nameof(OnProcessAS));
             }
             else
             {
@@ -778,7 +779,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                     }
                     progress?.Report($"{Res.common_Query}: {Res.common_End}");
                 }
-                  , "경보제외 해제", IsSilent: true, CanCancel: true);
+                  , "경보제외 해제");
             }
             else
             {
@@ -922,7 +923,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
                     progress?.Report(Res.common_End ?? "");
 
                 }
-                    , Res.common_OnQuery, IsSilent: true, CanCancel: true);
+                    , Res.common_OnQuery);
             }
             else
             {

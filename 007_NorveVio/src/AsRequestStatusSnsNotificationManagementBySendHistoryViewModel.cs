@@ -218,7 +218,7 @@ namespace NorveVio
 
             var overlay = base.Overlay;
 
-            overlay!.RequestMenu(LanvoRix.MenuType.MANUAL_WEB, manualLinkUrl: base.ManualLinkUrl);
+            overlay!.RequestMenu(LanvoRix.MenuType.MANUAL_WEB, loadParam: base.ManualLinkUrl);
         }
 
         private bool CanExcelExport(object obj)
@@ -247,7 +247,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, logCaller: false);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO);
                 IsBusy = true;//작업표시자 보임
 
                 // The row buffer is replaced at the start of every export, so rows from an earlier
@@ -257,7 +257,7 @@ namespace NorveVio
                 // records. Any other result, including the cancel button, leaves the method
                 // without exporting.
                 var exportChoose = DialogManager.ConfirmAlt(this.Overlay!, NorveVio.Localization.Res.app_ExcelExportTypeQuestion/*"현재 페이지만 출력 하시겠습니까?"*/,
-    buttons: new List<string> { "현재", "전체", "취소" });
+    altButtonTextList: new List<string> { "현재", "전체", "취소" });
 
                 if (exportChoose == DialogReturnType.OK)
                 {
@@ -290,7 +290,7 @@ namespace NorveVio
                         dics1.Add("조회기간", $"{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate:yyyy-MM-dd}-{QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate:yyyy-MM-dd}");
                         ObvoTo.UtilExcel.PagingExcelExport(filepath, "유지관리종합정보_AS접수현황SNS알림관리_전송이력", dics1, dataTable);
                         progress?.Report($"{Res.common_Excel}: {Res.common_End ?? string.Empty}");
-                    }, waitDesc: string.Empty, isCancellable: true, isCanceled: false, isCompleted: true);
+                    }, message: string.Empty);
                 }
                 else if (exportChoose == DialogReturnType.APPLY)
                 {
@@ -362,12 +362,12 @@ namespace NorveVio
                         await Task.Delay(10);//엑셀 변환전에 강제로 텀주기 추가
                         await ObvoTo.UtilExcel.AllRowExcelExport(await ObvoTo.UtilExcel.ConvertToDataTableAsync(dics), filepath!, "유지관리종합정보_AS접수현황SNS알림관리_전송이력");
 
-                    }, waitDesc: string.Empty, isCancellable: true, isCanceled: false, isCompleted: true);
+                    }, message: string.Empty);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, logCaller: false);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -392,14 +392,14 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, logCaller: false);
+                LogUtil.AddLog($"조회: obj={obj}", LogType.INFO);
 
                 await QueryAsync(QueryParameterVM);
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, logCaller: false);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -476,7 +476,7 @@ namespace NorveVio
             // case the problem is both logged and shown in an alert.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, LogType.ERROR, logCaller: false);
+                LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -606,7 +606,7 @@ namespace NorveVio
                         await Task.Run(() => AsRequestStatusSnsNotiSendHistoryListVM.PageQueryCommand.Execute(LastPageQueryParam));
 
                         progress?.Report($"{Res.common_End ?? string.Empty}");
-                    }, waitDesc: Res.common_OnQuery, isCancellable: true, isCanceled: false, isCompleted: true);
+                    }, message: Res.common_OnQuery);
                 }
                 else
                 {
@@ -627,7 +627,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;//작업표시자 중지
-                    LogUtil.AddLog(LogStr, LogType.ERROR, logCaller: false);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -635,7 +635,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, logCaller: false);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
                 return;
             }
@@ -658,7 +658,7 @@ namespace NorveVio
                 errLog = runResult.Reason;
 
                 // 메시지 표시(최초 로딩 시 UI 인터럭션 가능한 환경이 활성화 된 상태에서 실제 화면 구현)
-                this.BeginInvoke(new Action(() =>
+                this.BeginInvoke(new System.Action(() =>
                 {
                     DialogManager.Alert(Overlay, errLog);
                 }));

@@ -229,7 +229,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         LogUtil.AddLog(errorLog, LogType.ERROR, AppBase.UILogSrcType);
                         // The work above ran after ConfigureAwait(false), so it may not be on the
                         // UI thread. The alert is therefore posted through BeginInvoke.
-                        this.BeginInvoke(new Action(() =>
+                        this.BeginInvoke(new System.Action(() =>
                         {
                             // 알림팝업
                             DialogManager.Alert(this.Overlay, errorLog);
@@ -304,7 +304,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                         LogUtil.AddLog(errorLog, LogType.ERROR, AppBase.UILogSrcType);
                         // The alert is posted through BeginInvoke for the same UI-thread reason as
                         // in the register command.
-                        this.BeginInvoke(new Action(() =>
+                        this.BeginInvoke(new System.Action(() =>
                         {
                             // 알림팝업
                             DialogManager.Alert(this.Overlay, errorLog);
@@ -578,7 +578,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
                             LogUtil.AddLog(errorLog, LogType.ERROR, AppBase.UILogSrcType);
                             // The alert is posted through BeginInvoke for the same UI-thread
                             // reason as in the register command.
-                            this.BeginInvoke(new Action(() =>
+                            this.BeginInvoke(new System.Action(() =>
                             {
                                 // 알림팝업
                                 DialogManager.Alert(this.Overlay, errorLog);
@@ -1651,7 +1651,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
             {
                 string? errLog = null;
                 errLog = rslt.Reason;
-                base.BeginInvoke(new Action(() => {
+                base.BeginInvoke(new System.Action(() => {
                     DialogManager.Alert(this.Overlay, errLog);
                 }));
             }
@@ -1707,7 +1707,7 @@ public class AsRequestStatusSnsNotificationManagementByTargetViewModel : DialogV
 
                     // Invoke blocks until the user answers, so the selection decision is made
                     // before the can-execute states are refreshed below.
-                    base.UiDispatcher.Invoke(new Action(() =>
+                    base.UiDispatcher.Invoke(new System.Action(() =>
                     {
                         var confirm = DialogManager.Confirm(this.Overlay, msg, null, false, false, false, MessageBoxIconType.INFO);
                         // Positive and Ternary both discard the unsaved edits and accept the new

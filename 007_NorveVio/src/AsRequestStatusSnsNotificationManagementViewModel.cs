@@ -319,7 +319,7 @@ namespace NorveVio
 		{
 			base.OnManualView(obj);
 
-			Overlay.RequestMenu(MenuType.MANUAL_WEB, data: ManualLinkUrl);
+			Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
 		}
 		#endregion
 		#region ----- Public Virtual Function ----
@@ -413,7 +413,7 @@ namespace NorveVio
 						});
 
 						progress?.Report(Res.common_End);
-					}, infoMessage: Res.common_OnQuery);
+					}, message: Res.common_OnQuery);
 				}
 				#endregion
 				else
@@ -505,7 +505,7 @@ namespace NorveVio
 				}
 
 				progress?.Report(Res.common_End);
-			}, infoMessage: Res.common_OnQuery);
+			}, message: Res.common_OnQuery);
 
 			if (string.IsNullOrWhiteSpace(errorLog) == false)
 			{
@@ -695,7 +695,7 @@ namespace NorveVio
 
 				// The buttons read current, all and cancel. Ok selects the current-page export
 				// below, and the Cancel branch further down runs the all-pages export.
-				var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, buttons: new List<string> { "현재", "전체", "취소" }, icon: MessageBoxIconType.INFO);
+				var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, altButtonTextList: new List<string> { "현재", "전체", "취소" }, iconType: MessageBoxIconType.INFO);
 
 				//-- 현재 페이지
 				if (result == DialogReturnType.OK)
@@ -729,7 +729,7 @@ namespace NorveVio
 						UtilExcel.PagingExcelExport(filepath, "AS접수현황SNS알림관리", null, ds, true, false, false, "");
 
 						progress?.Report($"{Res.common_Excel}: {Res.common_End}");
-					}, infoMessage: "");
+					}, message: "");
 				}
 				//-- 전체
 				else if (result == DialogReturnType.APPLY)
@@ -801,7 +801,7 @@ namespace NorveVio
 						// Every collected row is written to the file; 10000 is the row count
 						// passed to the exporter.
 						await UtilExcel.AllRowExcelExport(ds, filepath, "AS접수현황SNS알림관리", null, 10000);
-					}, infoMessage: "");
+					}, message: "");
 				}
 			}
 			catch (Exception ex)
@@ -861,20 +861,20 @@ namespace NorveVio
 
 							//-------------------------------------
 							//- Overlay 메뉴 방식을 우선 권장 (메뉴 상태 관리 자유도가 높음) + Overlay.RequestMenu가 메뉴 이동 gating + NavigationInfo 로그/추후 분석에 유리
-							await Overlay.RequestMenu(MenuType.AS접수현황SNS알림관리_전송이력, data: QueryParameterVM);
+							await Overlay.RequestMenu(MenuType.AS접수현황SNS알림관리_전송이력, loadParam: QueryParameterVM);
 						}
 						else
 						{
 							QueryParameterVM.SelectedCompany = null;
 
-							await Overlay.RequestMenu(MenuType.AS접수현황SNS알림관리_전송이력, data: QueryParameterVM);
+							await Overlay.RequestMenu(MenuType.AS접수현황SNS알림관리_전송이력, loadParam: QueryParameterVM);
 						}
 					}
 					else
 					{
 						QueryParameterVM.SelectedCompany = null;
 
-						await Overlay.RequestMenu(MenuType.AS접수현황SNS알림관리_전송이력, data: QueryParameterVM);
+						await Overlay.RequestMenu(MenuType.AS접수현황SNS알림관리_전송이력, loadParam: QueryParameterVM);
 					}
 				}
 				else
@@ -905,7 +905,7 @@ namespace NorveVio
 
 				//-------------------------------------
 				//- Overlay 메뉴 방식을 우선 권장 (메뉴 상태 관리 자유도가 높음) + Overlay.RequestMenu가 메뉴 이동 gating + NavigationInfo 로그/추후 분석에 유리
-				await Overlay.RequestMenu(MenuType.AS접수현황SNS알림관리_대상관리, data: QueryParameterVM);
+				await Overlay.RequestMenu(MenuType.AS접수현황SNS알림관리_대상관리, loadParam: QueryParameterVM);
 			}
 			catch (Exception ex)
 			{
@@ -942,7 +942,7 @@ namespace NorveVio
 				//-------
 				string confirmMsg = "조회결과 전체 AS업체 대상으로, \r\n일괄 재전송 하시겠습니까?";
 
-				if (DialogManager.Confirm(Overlay, confirmMsg, icon: MessageBoxIconType.INFO) == DialogReturnType.YES)
+				if (DialogManager.Confirm(Overlay, confirmMsg, iconType: MessageBoxIconType.INFO) == DialogReturnType.YES)
 				{
 					await ReSendSnsNoti(itemPkList);
 				}
@@ -998,7 +998,7 @@ namespace NorveVio
 						//-------
 						string confirmMsg = $"총 {cnt:N0} AS업체 대상으로, \r\nAS접수현황 SNS 알림을 재전송 하시겠습니까?";
 
-						if (DialogManager.Confirm(Overlay, confirmMsg, icon: MessageBoxIconType.INFO) == DialogReturnType.YES)
+						if (DialogManager.Confirm(Overlay, confirmMsg, iconType: MessageBoxIconType.INFO) == DialogReturnType.YES)
 						{
 							await ReSendSnsNoti(itemPkList);
 						}

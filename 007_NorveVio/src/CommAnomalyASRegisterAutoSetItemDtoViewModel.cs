@@ -250,14 +250,14 @@ public class CommAnomalyASRegisterAutoSetItemViewModel : ViewModelBase
 
             if (string.IsNullOrWhiteSpace(LogStr) is not true)
             {
-                AddLog(LogStr, sw: Sw, caller: caller);
+                AddLog(LogStr, caller: caller);
             }
         }
         catch(Exception ex)
         {
             // Exceptions are logged rather than rethrown, so a failed load leaves the VM in
             // whatever state it reached.
-            AddLog(GetErrorStringWithStackTrace(ex), sw: Sw, caller: caller);
+            AddLog(GetErrorStringWithStackTrace(ex), caller: caller);
         }
     }
 

@@ -17,6 +17,7 @@ global using FensaTia;
 global using DorleZo;
 global using EldaVio;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
     /// <summary>
@@ -398,7 +399,7 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: this.ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: this.ManualLinkUrl);
         }
 
         /// @brief 수용가 목록 보기 명령실행 조건 확인
@@ -428,9 +429,9 @@ namespace NorveVio
                         // close it.
                         SuyonggaSearchResultViewModel vm = new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, false, this, false)
                         {
-                            Title = Localization.Res.common_SuyonggaList,
-                            OkContents = Localization.Res.common_Select,
-                            CancelContents = Localization.Res.common_Exit,
+                            Title = Res.common_SuyonggaList,
+                            OkContents = Res.common_Select,
+                            CancelContents = Res.common_Exit,
                             OkButtonWidth = 140,
                             CancelButtonWidth = 140,
                             IsShowMemoEnabled = false,
@@ -451,7 +452,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        LogStr = Localization.Res.common_NoSelectedSuyongga;
+                        LogStr = Res.common_NoSelectedSuyongga;
                         LogUtil.AddLog(LogStr, LogType.ERROR);
                         DialogManager.Alert(Overlay, LogStr);
                     }
@@ -529,13 +530,13 @@ namespace NorveVio
                     // of 1 and a maximum of 30, both 1 and 30 pass, while 0 and 31 fail.
                     if (CommAnomalyASRegisterAutoSetItemOnReceiveFail.ContinuousSensingDaysMaxCount < CommAnomalyASRegisterAutoSetItemOnReceiveFail.ContinuousSensingDays)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_ExceedMaxLength}\r\n- {Localization.Res.common_MaxLength}: {CommAnomalyASRegisterAutoSetItemOnReceiveFail.ContinuousSensingDaysMaxCount}");
+                        DialogManager.Alert(Overlay, $"{Res.common_ExceedMaxLength}\r\n- {Res.common_MaxLength}: {CommAnomalyASRegisterAutoSetItemOnReceiveFail.ContinuousSensingDaysMaxCount}");
                         return;
                     }
 
                     if (CommAnomalyASRegisterAutoSetItemOnReceiveFail.ContinuousSensingDaysMinCount > CommAnomalyASRegisterAutoSetItemOnReceiveFail.ContinuousSensingDays)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_BelowMinLength}\r\n- {Localization.Res.common_MinLength}: {CommAnomalyASRegisterAutoSetItemOnReceiveFail.ContinuousSensingDaysMinCount}");
+                        DialogManager.Alert(Overlay, $"{Res.common_BelowMinLength}\r\n- {Res.common_MinLength}: {CommAnomalyASRegisterAutoSetItemOnReceiveFail.ContinuousSensingDaysMinCount}");
                         return;
                     }
 
@@ -562,12 +563,12 @@ namespace NorveVio
                     // counts them, not to bytes.
                     if (ContentsInputSectionByReceiveFailVM.ContentsMaxLength < ContentsInputSectionByReceiveFailVM.Contents.Length)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_ExceedMaxLength}\r\n- {Localization.Res.common_MaxLength}: {ContentsInputSectionByReceiveFailVM.ContentsMaxLength}");
+                        DialogManager.Alert(Overlay, $"{Res.common_ExceedMaxLength}\r\n- {Res.common_MaxLength}: {ContentsInputSectionByReceiveFailVM.ContentsMaxLength}");
                         return;
                     }
                     if (ContentsInputSectionByReceiveFailVM.ContentsMinLength > ContentsInputSectionByReceiveFailVM.Contents.Length)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_BelowMinLength}\r\n- {Localization.Res.common_MinLength}: {ContentsInputSectionByReceiveFailVM.ContentsMinLength}");
+                        DialogManager.Alert(Overlay, $"{Res.common_BelowMinLength}\r\n- {Res.common_MinLength}: {ContentsInputSectionByReceiveFailVM.ContentsMinLength}");
                         return;
                     }
 
@@ -581,13 +582,13 @@ namespace NorveVio
                 {
                     if (CommAnomalyASRegisterAutoSetItemOnMeterFail.ContinuousSensingDaysMaxCount < CommAnomalyASRegisterAutoSetItemOnMeterFail.ContinuousSensingDays)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_ExceedMaxLength}\r\n- {Localization.Res.common_MaxLength}: {CommAnomalyASRegisterAutoSetItemOnMeterFail.ContinuousSensingDaysMaxCount}");
+                        DialogManager.Alert(Overlay, $"{Res.common_ExceedMaxLength}\r\n- {Res.common_MaxLength}: {CommAnomalyASRegisterAutoSetItemOnMeterFail.ContinuousSensingDaysMaxCount}");
                         return;
                     }
 
                     if (CommAnomalyASRegisterAutoSetItemOnMeterFail.ContinuousSensingDaysMinCount > CommAnomalyASRegisterAutoSetItemOnMeterFail.ContinuousSensingDays)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_BelowMinLength}\r\n- {Localization.Res.common_MinLength}: {CommAnomalyASRegisterAutoSetItemOnMeterFail.ContinuousSensingDaysMinCount}");
+                        DialogManager.Alert(Overlay, $"{Res.common_BelowMinLength}\r\n- {Res.common_MinLength}: {CommAnomalyASRegisterAutoSetItemOnMeterFail.ContinuousSensingDaysMinCount}");
                         return;
                     }
 
@@ -609,12 +610,12 @@ namespace NorveVio
 
                     if (ContentsInputSectionByMeterFailVM.ContentsMaxLength < ContentsInputSectionByMeterFailVM.Contents.Length)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_ExceedMaxLength}\r\n- {Localization.Res.common_MaxLength}: {ContentsInputSectionByMeterFailVM.ContentsMaxLength}");
+                        DialogManager.Alert(Overlay, $"{Res.common_ExceedMaxLength}\r\n- {Res.common_MaxLength}: {ContentsInputSectionByMeterFailVM.ContentsMaxLength}");
                         return;
                     }
                     if (ContentsInputSectionByMeterFailVM.ContentsMinLength > ContentsInputSectionByMeterFailVM.Contents.Length)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_BelowMinLength}\r\n- {Localization.Res.common_MinLength}: {ContentsInputSectionByMeterFailVM.ContentsMinLength}");
+                        DialogManager.Alert(Overlay, $"{Res.common_BelowMinLength}\r\n- {Res.common_MinLength}: {ContentsInputSectionByMeterFailVM.ContentsMinLength}");
                         return;
                     }
 
@@ -625,13 +626,13 @@ namespace NorveVio
                 {
                     if (CommAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.ContinuousSensingDaysMaxCount < CommAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.ContinuousSensingDays)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_ExceedMaxLength}\r\n- {Localization.Res.common_MaxLength}: {CommAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.ContinuousSensingDaysMaxCount}");
+                        DialogManager.Alert(Overlay, $"{Res.common_ExceedMaxLength}\r\n- {Res.common_MaxLength}: {CommAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.ContinuousSensingDaysMaxCount}");
                         return;
                     }
 
                     if (CommAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.ContinuousSensingDaysMinCount > CommAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.ContinuousSensingDays)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_BelowMinLength}\r\n- {Localization.Res.common_MinLength}: {CommAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.ContinuousSensingDaysMinCount}");
+                        DialogManager.Alert(Overlay, $"{Res.common_BelowMinLength}\r\n- {Res.common_MinLength}: {CommAnomalyASRegisterAutoSetItemOnMeterByMeterTimeFail.ContinuousSensingDaysMinCount}");
                         return;
                     }
 
@@ -653,12 +654,12 @@ namespace NorveVio
 
                     if (ContentsInputSectionByMeterTimeFailVM.ContentsMaxLength < ContentsInputSectionByMeterTimeFailVM.Contents.Length)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_ExceedMaxLength}\r\n- {Localization.Res.common_MaxLength}: {ContentsInputSectionByMeterTimeFailVM.ContentsMaxLength}");
+                        DialogManager.Alert(Overlay, $"{Res.common_ExceedMaxLength}\r\n- {Res.common_MaxLength}: {ContentsInputSectionByMeterTimeFailVM.ContentsMaxLength}");
                         return;
                     }
                     if (ContentsInputSectionByMeterTimeFailVM.ContentsMinLength > ContentsInputSectionByMeterTimeFailVM.Contents.Length)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_BelowMinLength}\r\n- {Localization.Res.common_MinLength}: {ContentsInputSectionByMeterTimeFailVM.ContentsMinLength}");
+                        DialogManager.Alert(Overlay, $"{Res.common_BelowMinLength}\r\n- {Res.common_MinLength}: {ContentsInputSectionByMeterTimeFailVM.ContentsMinLength}");
                         return;
                     }
 
@@ -678,12 +679,12 @@ namespace NorveVio
                 LogUtil.AddLog(saveData, LogType.DEBUG);
                 Overlay.ToastAsync(saveData, NotiLevel.NORMAL);
 
-                string dial = $"{Localization.Res.common_SaveAsk}";
+                string dial = $"{Res.common_SaveAsk}";
                 dial += "\r\n- 자동설정 시, 누적된 통신이상이 일시에 대량으로 AS접수될 수 있습니다\r\n- AS접수 자동설정 조건 변경 저장 시, 익일 새벽부터 적용 됩니다";
 
                 // Only OK continues. Any other result leaves the dialog open, with the values
                 // already copied into the items during validation.
-                DialogReturnType? dialogResult = DialogManager.ConfirmSave(Overlay, dial, showCancelButton: false);
+                DialogReturnType? dialogResult = DialogManager.ConfirmSave(Overlay, dial);
                 Console.WriteLine($"확인메시지 결과={dialogResult}");
                 if (dialogResult == DialogReturnType.OK)
                 {
@@ -707,7 +708,7 @@ namespace NorveVio
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
-                        progress?.Report(Localization.Res.common_Begin ?? "");
+                        progress?.Report(Res.common_Begin ?? "");
                         progress?.Report("통신이상 AS접수 자동설정 저장");
 
                         DataQueryResult<SetResponseSingleBaseDto<CommAnomalyASRegisterAutoSetItemDtoViewModel>> tryResult = await MainVM.DataQuerySetCommAnomalyASRegisterAutoSet(CommAnomalyASRegisterAutoSetItem, SetType.UPDATE, true, true, false);
@@ -726,24 +727,25 @@ namespace NorveVio
                             // accessed menu are the same, or when both fall back to NONE, so each
                             // menu receives only one reload request.
                             var dataReloadMessage = new DataReloadRequestMessageWithTarget<MenuType>(
-                            [
+                            new List<MenuType>
+                            {
                                 MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, //==>현재메뉴자기자신
                                 MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, //==>네비게이션바에서 가장 마지막에 진입했던 메뉴
                                 MenuType.통신이상AS접수자동설정 //==>[메뉴ID:239]통신이상AS접수자동설정_목록
-                            ].Distinct().ToList());
+                            }.Distinct().ToList());
                             MessagingService.SendMessage(dataReloadMessage);
                         }
                         else
                         {
                             errorLog = tryResult.ErrorLog;
                             if (string.IsNullOrWhiteSpace(errorLog))
-                                errorLog = $"{errorLog}\r\n- {tryCommResult.ResultCode}({Localization.Res.common_ErrorCode}: {tryCommResult.ResultErrorCodeDisplay})\r\n- {tryCommResult.Reason}";
+                                errorLog = $"{errorLog}\r\n- {tryCommResult.ResultCode}({Res.common_ErrorCode}: {tryCommResult.ResultErrorCodeDisplay})\r\n- {tryCommResult.Reason}";
                             else
-                                errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {tryCommResult.ResultCode}({Localization.Res.common_ErrorCode}: {tryCommResult.ResultErrorCodeDisplay})\r\n- {tryCommResult.Reason}";
+                                errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {tryCommResult.ResultCode}({Res.common_ErrorCode}: {tryCommResult.ResultErrorCodeDisplay})\r\n- {tryCommResult.Reason}";
                         }
 
-                        progress?.Report(Localization.Res.common_End ?? "");
-                    }, Localization.Res.common_OnQuery);
+                        progress?.Report(Res.common_End ?? "");
+                    }, Res.common_OnQuery);
 
                     // On failure the dialog stays open so the user can retry. base.Ok, which
                     // completes the dialog, runs only after a successful save.
@@ -774,7 +776,7 @@ namespace NorveVio
         {
             // Closing always asks for confirmation because unsaved edits are discarded. Declining
             // keeps the dialog open.
-            var dialancel = DialogManager.Confirm(Overlay, Localization.Res.common_ExitNoSaveAsk2);
+            var dialancel = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
             if (dialancel == DialogReturnType.OK)
             {
                 base.Cancel(obj);
@@ -940,7 +942,7 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
-                    progress?.Report(Localization.Res.common_Begin ?? "");
+                    progress?.Report(Res.common_Begin ?? "");
 
                     // The server response can lack the parent object or any of its sections. Each
                     // case is handled below rather than treated as a failure.
@@ -1005,13 +1007,13 @@ namespace NorveVio
                     {
                         errorLog = tryResult.ErrorLog;
                         if (string.IsNullOrWhiteSpace(errorLog))
-                            errorLog = $"{errorLog}\r\n- {tryCommResult.ResultCode}({Localization.Res.common_ErrorCode}: {tryCommResult.ResultErrorCodeDisplay})\r\n- {tryCommResult.Reason}";
+                            errorLog = $"{errorLog}\r\n- {tryCommResult.ResultCode}({Res.common_ErrorCode}: {tryCommResult.ResultErrorCodeDisplay})\r\n- {tryCommResult.Reason}";
                         else
-                            errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {tryCommResult.ResultCode}({Localization.Res.common_ErrorCode}: {tryCommResult.ResultErrorCodeDisplay})\r\n- {tryCommResult.Reason}";
+                            errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {tryCommResult.ResultCode}({Res.common_ErrorCode}: {tryCommResult.ResultErrorCodeDisplay})\r\n- {tryCommResult.Reason}";
                     }
 
-                    progress?.Report(Localization.Res.common_End ?? "");
-                }, Localization.Res.common_OnQuery);
+                    progress?.Report(Res.common_End ?? "");
+                }, Res.common_OnQuery);
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {

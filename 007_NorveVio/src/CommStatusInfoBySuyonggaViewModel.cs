@@ -490,7 +490,7 @@ namespace NorveVio
                     // be set or this throws, caught by the outer handler.
                     exportRemark.Add("수용가명", QueryParameterVM.SelectedSuyongga.SuyonggaInfo.SuyName ?? "");
                     exportRemark.Add("수용가번호", QueryParameterVM.SelectedSuyongga.SuyonggaInfo.SuyonggaNumber ?? "");
-                    UtilExcel.PagingExcelExport(filepath, "수용가별종합정보_통신현황", exportRemark, ds, exportCheckBoxUse: true, exportRowCountUse: false, exportSubTotalUse: false);
+                    UtilExcel.PagingExcelExport(filepath, "수용가별종합정보_통신현황", exportRemark, ds);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                 });
@@ -1165,11 +1165,11 @@ namespace NorveVio
             string[] xAxisStringFormats = { "dd일", "dd일/HH시" };
             // The bottom axis labels by day and the top by day and hour, both bound to
             // XDataDateTime.
-            chart.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, xTop: "XDataDateTime", xBottom: "", xLabelFormatBottom: xAxisStringFormats[0], xLabelFormatTop: xAxisStringFormats[1]);
+            chart.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", xAxisStringFormats[0], xAxisStringFormats[1]);
 
             string[] yAxisStringFormats = { "###0", "HH시mm분ss초" };
             // The left axis shows whole-number rates from YDataRxMeterRate.
-            chart.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, yLeft: "YDataRxMeterRate", yRight: "", yLabelFormatLeft: yAxisStringFormats[0], yLabelFormatRight: yAxisStringFormats[1]);
+            chart.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", yAxisStringFormats[0], yAxisStringFormats[1]);
 
             // 확장 영역(데이터 시리즈) 초기화
             try

@@ -227,7 +227,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
                             // Both export paths pass the same column layout id 184. If that id is
                             // changed in one place only, the current-page export and the all-pages
                             // export will have different columns.
-                            ExcelConvertManager.FixColumnAdd(184, dictionary, item, null, false);
+                            ExcelConvertManager.FixColumnAdd(MenuType.통신해지_목록_출력이력, dictionary, item, null, false);
 
                             dics.Add(dictionary);
                         }
@@ -310,7 +310,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
                                 {
                                     var dictionary = new Dictionary<string, string>();
 
-                                    ExcelConvertManager.FixColumnAdd(184, dictionary, item, null, false);
+                                    ExcelConvertManager.FixColumnAdd(MenuType.통신해지_목록_출력이력, dictionary, item, null, false);
 
                                     dics.Add(dictionary);
                                 }
@@ -486,7 +486,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
 
                 if (fileInfo != null)
                 {
-                    string fileName = Path.GetFileName(fileInfo.Name);
+                    string fileName = System.IO.Path.GetFileName(fileInfo.Name);
                     var byteArrayFileData = UtilExcel.FileToByteArray(fileInfo.FullName);
 
                     var request = new RmUnitCancelUploadInfoSetRequestDTO();
@@ -617,7 +617,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
                 });
 
                 progress?.Report($"{Res.common_End}");
-            }, title: Res.common_OnQuery, controlCommand: true);
+            }, message: Res.common_OnQuery);
 
             // LogStr may have been filled in during the query. If so, it is logged and shown to
             // the user, and the finally block then clears it.
@@ -685,7 +685,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
                     }
 
                     progress?.Report($"{Res.common_End}");
-                }, title: Res.common_OnQuery, controlCommand: true);
+                }, message: Res.common_OnQuery);
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {

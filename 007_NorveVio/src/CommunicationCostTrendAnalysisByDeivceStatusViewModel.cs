@@ -479,34 +479,34 @@ namespace NorveVio
 
             // The X axis is categorical, so each month is one evenly spaced slot whatever its date
             // gap. The cursor shows the month, and the tick format is the one passed here.
-            seriesChartVM.AddXAxis(yValueType: ChartAxisDataType.DateTime,
-                                   yAxisType: ChartAxisType.X,
-                                   sciChartAxisAlignment: ChartAxisAlignment.Bottom,
-                                   visibility: Visibility.Visible,
-                                   axisTitle: "",
-                                   cursorLabelFormat: "MM월",
-                                   tickLabelFormat: "HH시mm분");
+            seriesChartVM.AddXAxis(ChartAxisDataType.DateTime,
+                                   ChartAxisType.X,
+                                   ChartAxisAlignment.Bottom,
+                                   Visibility.Visible,
+                                   "",
+                                   "MM월",
+                                   "HH시mm분");
             // Cost and count get separate axes with ids "cost" and "count". Each series below
             // binds to one of them by that id, so renaming an id here means changing the matching
             // series too.
-            seriesChartVM.AddYAxis(yValueType: ChartAxisDataType.NumericInt,
-                                   yAxisType: ChartAxisType.Y,
-                                   sciChartAxisAlignment: ChartAxisAlignment.Left,
-                                   axisId: "cost",
-                                   axisTitle: "",
-                                   cursorLabelFormat: "#,##0 천원",
-                                   tickLabelFormat: "HH시mm분ss초",
-                                   visibility: Visibility.Visible,
-                                   visibleRangeWeight: 0);
-            seriesChartVM.AddYAxis(yValueType: ChartAxisDataType.NumericInt,
-                                   yAxisType: ChartAxisType.Y,
-                                   sciChartAxisAlignment: ChartAxisAlignment.Right,
-                                   axisId: "count",
-                                   axisTitle: "",
-                                   cursorLabelFormat: "#,##0 ea",
-                                   tickLabelFormat: "HH시mm분ss초",
-                                   visibility: Visibility.Visible,
-                                   visibleRangeWeight: 0);
+            seriesChartVM.AddYAxis(ChartAxisDataType.NumericInt,
+                                   ChartAxisType.Y,
+                                   ChartAxisAlignment.Left,
+                                   "cost",
+                                   "",
+                                   "#,##0 천원",
+                                   "HH시mm분ss초",
+                                   Visibility.Visible,
+                                   0);
+            seriesChartVM.AddYAxis(ChartAxisDataType.NumericInt,
+                                   ChartAxisType.Y,
+                                   ChartAxisAlignment.Right,
+                                   "count",
+                                   "",
+                                   "#,##0 ea",
+                                   "HH시mm분ss초",
+                                   Visibility.Visible,
+                                   0);
             try
             {
                 List<MonthlyCommChargeTrend> dt = rowItem.MonthlyData;
@@ -555,8 +555,7 @@ namespace NorveVio
                                                      linecolor3.Color,
                                                      $"작년 통신비",
                                                      "last",
-                                                     "cost",
-                                                     isHidden: false);
+                                                     "cost");
 
                 seriesChartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt,
                                                      x,
@@ -579,8 +578,7 @@ namespace NorveVio
                                                      linecolor4.Color,
                                                      $"작년 단말기 수량",
                                                      "",
-                                                     "count",
-                                                     isHidden: true);
+                                                     "count");
 
 
                 // ShowLegend is off, so these entries are the only legend. Their labels and

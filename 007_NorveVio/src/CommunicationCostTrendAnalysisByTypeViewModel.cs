@@ -503,31 +503,30 @@ namespace NorveVio
 			chartVM.ClearAxesX();
 			chartVM.ClearAxesY();
 			// The time axis shows months only, matching the monthly points.
-			chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, visibility: System.Windows.Visibility.Visible, axisTitle: "", caption: "", labelStringFormat: "MM월", cursorLabelFormat: "HH시mm분");
+			chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "", "", "MM월", "HH시mm분");
 			// The left axis ("cost") holds the charges in thousands of won. Series pick their axis
 			// by this title.
 			chartVM.AddYAxis(
 				ChartAxisDataType.NumericInt,
 				ChartAxisType.Y,
-				axisTitle: "cost",
-				caption: "",
-				labelStringFormat: "#,##0 천원",
-				cursorLabelFormat: "HH시mm분ss초",
-				visibility: System.Windows.Visibility.Visible,
-				visibleRangeLimit: 0.0
-			);
+				ChartAxisAlignment.Left,
+				"cost",
+				"",
+				"#,##0 천원",
+				"HH시mm분ss초",
+				System.Windows.Visibility.Visible,
+				0.0);
 			// The right axis ("count") holds device counts, so counts and costs keep separate
 			// scales.
 			chartVM.AddYAxis(ChartAxisDataType.NumericInt,
 				ChartAxisType.Y,
-				alignment: ChartAxisAlignment.Right,
-				axisTitle: "count",
-				caption: "",
-				labelStringFormat: "#,##0 ea",
-				cursorLabelFormat: "HH시mm분ss초",
-				visibility: System.Windows.Visibility.Visible,
-				visibleRangeLimit: 0.0
-			);
+				ChartAxisAlignment.Right,
+				"count",
+				"",
+				"#,##0 ea",
+				"HH시mm분ss초",
+				System.Windows.Visibility.Visible,
+				0.0);
 
 			try
 			{

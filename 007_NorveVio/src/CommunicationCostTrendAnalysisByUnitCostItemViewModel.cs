@@ -22,6 +22,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
     /// <summary>
@@ -60,10 +61,10 @@ namespace NorveVio
             // The filter panel holds one year filter, and queries always read the first filter
             // item. Adding another item ahead of it would change what gets queried.
             this.QueryFilterVM = new QueryFilterViewModel();
-            var queryFilter = new QueryFilterByYearDtoViewModel(parentContainer: this);
+            var queryFilter = new QueryFilterByYearDtoViewModel(this);
             {
-                queryFilter.DateTitle = Localization.Res.common_BaseYear;
-                queryFilter.QueryFilterGroupTitle = Localization.Res.common_QueryFilter;
+                queryFilter.DateTitle = Res.common_BaseYear;
+                queryFilter.QueryFilterGroupTitle = Res.common_QueryFilter;
             }
             this.QueryFilterVM.QueryFilterItems.Add(queryFilter);
             this.QueryFilterVM.HasMoreFilters = false;
@@ -172,17 +173,17 @@ namespace NorveVio
                 }
                 #endregion
 
-                LogUtil.AddLog(msg: $"엑셀 내보내기: obj={obj}");
+                LogUtil.AddLog(log: $"엑셀 내보내기: obj={obj}");
 				// An empty path means the save dialog was cancelled, and nothing is written.
 				var filepath = ObvoTo.UtilExcel.OpenExcelSaveDialog(fileName: "통신비트랜드분석_단가품목별");
 				if (string.IsNullOrEmpty(filepath))
                     return;
 
-				await this.RunActionInProgressAsync(progress: async (IProgress<string> progress) =>
+				await this.RunActionInProgressAsync(asyncAction: async (IProgress<string> progress) =>
 				{
-					LogUtil.AddLog(msg: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+					LogUtil.AddLog(log: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 					#region [.비즈니스.]
-					progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_Begin}");
+					progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
 					// Each key becomes one worksheet, and a duplicate sheet name would throw on
 					// Add.
@@ -238,7 +239,7 @@ namespace NorveVio
 						// culture's default date format.
 						lisData.Add("일시", item.ChangeDateTime.ToString("yyyy-MM-dd HH:mm:ss") ?? "");
 						// Writes the type's display name rather than the raw enum value.
-						lisData.Add("타입", item.MngType.GetDisplayAttributeInfo(displayAttr: DisplayAttrType.NAME) ?? "");
+						lisData.Add("타입", item.MngType.GetDisplayAttributeInfo(DisplayAttrType.NAME) ?? "");
 						lisData.Add("내용", item.Note ?? "");
 						rowIspLastChanges.Add(lisData);
 					}
@@ -252,15 +253,15 @@ namespace NorveVio
 					// queried.
 					userInfos.Add("기준년도", $"{this.QueryFilterVM.CurrentQueryFilterItem.StartYear}년");
 
-					UtilExcel.PagingExcelExport(filePath: filepath, sheetName: "통신비트랜드분석_단가품목별", userInfosDic: userInfos, sheets: excelSheet, true, false); 
+					UtilExcel.PagingExcelExport(filepath, "통신비트랜드분석_단가품목별", userInfos, excelSheet, true, false); 
 
-					progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_End}");
+					progress?.Report($"{Res.common_Excel}: {Res.common_End}");
 					#endregion
-				}, caption: "", supportCancel: true);
+				}, message: "");
 			}
             catch (Exception ex)
             {
-                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog(log: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -282,7 +283,7 @@ namespace NorveVio
                 if (!this.CanQuery(obj: obj))
                     return;
 
-                LogUtil.AddLog(msg: $"조회: obj={obj}");
+                LogUtil.AddLog(log: $"조회: obj={obj}");
 
                 // Trend data is loaded before change history. QueryAsync catches its own errors,
                 // so the history query still runs when the trend query fails.
@@ -292,7 +293,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog(log: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -320,7 +321,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog(log: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion
@@ -380,9 +381,9 @@ namespace NorveVio
 
                     // Runs inside the parent's progress overlay, because the result replaces an
                     // object the parent screen binds to.
-                    await (this.ParentViewModel as IOverlay).RunActionInProgressAsync(progress: async (IProgress<string> progress) =>
+                    await (this.ParentViewModel as IOverlay).RunActionInProgressAsync(asyncAction: async (IProgress<string> progress) =>
 					{
-						LogUtil.AddLog(msg: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+						LogUtil.AddLog(log: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
 						progress?.Report($"통신비 트랜드 조회");
 
@@ -390,8 +391,7 @@ namespace NorveVio
                         // Running the same year on different days sends a different date.
                         var compareDate = new DateTime(queryParam.StartYear, DateTime.Today.Month, DateTime.Today.Day);
                         
-                        var response = await this.MainVM.DataQueryCommunicationCostTrendAnalysis(compareDate: compareDate,
-                                                                                                    isUseBillingMonth: false);
+                        var response = await this.MainVM.DataQueryCommunicationCostTrendAnalysis(compareDate);
 
                         var queryResult = response.QueryResult;
                         if (queryResult.IsSuccess)
@@ -420,7 +420,7 @@ namespace NorveVio
 
                            
                         }
-                    }, caption: Localization.Res.common_OnQuery);
+                    }, message: Res.common_OnQuery);
                 }
                 else
                 {
@@ -436,13 +436,13 @@ namespace NorveVio
                 {
                     this.IsBusy = false;
 
-                    LogUtil.AddLog(msg: this.LogStr, type: LogType.ERROR);
-                    DialogManager.Alert(overlay: base.Overlay, message: this.LogStr);
+                    LogUtil.AddLog(log: this.LogStr, logType: LogType.ERROR);
+                    DialogManager.Alert(self: base.Overlay, message: this.LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog(log: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                 this.IsBusy = false;
             }
             finally
@@ -462,9 +462,9 @@ namespace NorveVio
                 {
                     string errorLog = null;
 
-                    await this.RunActionInProgressAsync(progress: async (IProgress<string> progress) =>
+                    await this.RunActionInProgressAsync(asyncAction: async (IProgress<string> progress) =>
                     {
-                        LogUtil.AddLog(msg: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog(log: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                         progress?.Report($"원격단말기 자산현황 조회");
 
@@ -473,7 +473,7 @@ namespace NorveVio
                         // result sets are anchored to the same date.
                         var compareDate = new DateTime(queryParam.StartYear, DateTime.Today.Month, DateTime.Today.Day);
 
-                        var response = await this.MainVM.DataQueryCommunicationCostChangeHistory(compareDate: compareDate, isUseBillingMonth: false);
+                        var response = await this.MainVM.DataQueryCommunicationCostChangeHistory(compareDate);
 
                         var queryResult = response.QueryResult;
                         if (queryResult.IsSuccess)
@@ -491,7 +491,7 @@ namespace NorveVio
 
 
                         }
-                    }, caption: Localization.Res.common_OnQuery);
+                    }, message: Res.common_OnQuery);
                 }
                 else
                 {
@@ -501,7 +501,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog(log: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                 this.IsBusy = false;
             }
             finally
@@ -521,7 +521,7 @@ namespace NorveVio
         {
             // Every call builds a complete chart, with its axes and series, for a single
             // unit-price item.
-            SeriesChartViewModel chartVM = new SeriesChartViewModel(parentContainer: this)
+            SeriesChartViewModel chartVM = new SeriesChartViewModel(this)
             {
                 ChartTitle = ""
             };
@@ -535,32 +535,32 @@ namespace NorveVio
             chartVM.ClearAxesY();
 
             // Month labels lie along a date-time X axis shared by all four series.
-            chartVM.AddXAxis(axisDataType: ChartAxisDataType.DateTime,
-                             axisType: ChartAxisType.X,
-                             alignment: ChartAxisAlignment.Bottom,
-                             isVisible: Visibility.Visible,
-                             title: "",
-                             axisId: "",
-                             dateLabelFormat: $"MM월",
-                             toolTipLabelDateTimeFormat: $"HH시mm분");
+            chartVM.AddXAxis(ChartAxisDataType.DateTime,
+                             ChartAxisType.X,
+                             ChartAxisAlignment.Bottom,
+                             Visibility.Visible,
+                             "",
+                             "",
+                             $"MM월",
+                             $"HH시mm분");
 
             // Two Y axes, cost on the left and device count on the right, keep values of very
             // different size readable on one chart.
-            chartVM.AddYAxis(axisDataType: ChartAxisDataType.NumericInt,
-                             axisType: ChartAxisType.Y,
-                             alignment: ChartAxisAlignment.Left,
-                             title: "cost",
-                             axisId: "",
-                             stringLabelSuffix: "#,##0 천원",
-                             toolTipLabelDateTimeFormat: $"HH시mm분ss초");
+            chartVM.AddYAxis(ChartAxisDataType.NumericInt,
+                             ChartAxisType.Y,
+                             ChartAxisAlignment.Left,
+                             "cost",
+                             "",
+                             "#,##0 천원",
+                             $"HH시mm분ss초");
 
-            chartVM.AddYAxis(axisDataType: ChartAxisDataType.NumericInt,
-                            axisType: ChartAxisType.Y,
-                            alignment: ChartAxisAlignment.Right,
-                            title: "count",
-                            axisId: "",
-                            stringLabelSuffix: "#,##0 ea",
-                            toolTipLabelDateTimeFormat: $"HH시mm분ss초");
+            chartVM.AddYAxis(ChartAxisDataType.NumericInt,
+                            ChartAxisType.Y,
+                            ChartAxisAlignment.Right,
+                            "count",
+                            "",
+                            "#,##0 ea",
+                            $"HH시mm분ss초");
 
             try
             {
@@ -596,52 +596,51 @@ namespace NorveVio
 
                 // Cost series are drawn as lines on the "cost" axis. Count series below are drawn
                 // as bars on the "count" axis.
-                chartVM.InsertXyDataSeries(dataSeriesType: SeriesChartDataType.DateTimeInt,
-                                            xList: xDatas,
-                                            yList: yChargeDatas2,
-                                            customDataList: xcosttooltipDatas,
-                                            graphType: ChartGraphType.Line,
-                                            dataSeriesBrush: thisColorCost,
-                                            dataSeriesColor: thisColorCost.Color,
-                                            legendName: "금년 통신비",
-                                            axisId: "current",
-                                            yAxisId: "cost");
+                chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt,
+                                            xDatas,
+                                            yChargeDatas2,
+                                            xcosttooltipDatas,
+                                            ChartGraphType.Line,
+                                            thisColorCost,
+                                            thisColorCost.Color,
+                                            "금년 통신비",
+                                            "current",
+                                            "cost");
 
-                chartVM.InsertXyDataSeries(dataSeriesType: SeriesChartDataType.DateTimeInt,
-                                            xList: xDatas,
-                                            yList: yChargeDatas4,
-                                            customDataList: xcosttooltipDatas,
-                                            graphType: ChartGraphType.Line,
-                                            dataSeriesBrush: lastColorCost,
-                                            dataSeriesColor: lastColorCost.Color,
-                                            legendName: "작년 통신비",
-                                            axisId: "last",
-                                            yAxisId: "cost");
+                chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt,
+                                            xDatas,
+                                            yChargeDatas4,
+                                            xcosttooltipDatas,
+                                            ChartGraphType.Line,
+                                            lastColorCost,
+                                            lastColorCost.Color,
+                                            "작년 통신비",
+                                            "last",
+                                            "cost");
 
-                chartVM.InsertXyDataSeries(dataSeriesType: SeriesChartDataType.DateTimeInt,
-                                            xList: xDatas,
-                                            yList: yChargeDatas1,
-                                            customDataList: xcounttooltipDatas,
-                                            graphType: ChartGraphType.Bar,
-                                            dataSeriesBrush: thisColorCount,
-                                            dataSeriesColor: thisColorCount.Color,
-                                            legendName: "금년 단말기 수량",
-                                            axisId: "",
-                                            yAxisId: "count");
+                chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt,
+                                            xDatas,
+                                            yChargeDatas1,
+                                            xcounttooltipDatas,
+                                            ChartGraphType.Bar,
+                                            thisColorCount,
+                                            thisColorCount.Color,
+                                            "금년 단말기 수량",
+                                            "",
+                                            "count");
 
                 // isEnd is set only on the last series inserted. Any new series should be added
                 // before this one so it stays last.
-                chartVM.InsertXyDataSeries(dataSeriesType: SeriesChartDataType.DateTimeInt,
-                                            xList: xDatas,
-                                            yList: yChargeDatas3,
-                                            customDataList: xcounttooltipDatas,
-                                            graphType: ChartGraphType.Bar,
-                                            dataSeriesBrush: lastColorCount,
-                                            dataSeriesColor: lastColorCount.Color,
-                                            legendName: "작년 단말기 수량",
-                                            axisId: "",
-                                            yAxisId: "count",
-                                            isEnd: true);
+                chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimeInt,
+                                            xDatas,
+                                            yChargeDatas3,
+                                            xcounttooltipDatas,
+                                            ChartGraphType.Bar,
+                                            lastColorCount,
+                                            lastColorCount.Color,
+                                            "작년 단말기 수량",
+                                            "",
+                                            "count");
 
                 // Legend entries are listed in the same order and with the same brushes as the
                 // series above.
@@ -665,7 +664,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(msg: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog(log: $"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
 
             return chartVM;

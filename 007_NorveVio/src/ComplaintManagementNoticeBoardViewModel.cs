@@ -566,11 +566,8 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
                         DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> responseBase = await MainVM.FundamentalDataSaveInterestGroupItem(
-                                suyonggaInfoList: SuyonggaInfoListToBookmarkRemove,
-                                spType: SetType.DELETE,
-                                test: true,
-                                secured: true,
-                                showSplashOverlay: false);
+                                bookmarkItemList: SuyonggaInfoListToBookmarkRemove,
+                                setType: SetType.DELETE);
                         
                         var queryResult = responseBase.QueryResult; //-- 실제 실행한 DB쿼리 결과
 
@@ -632,7 +629,7 @@ namespace NorveVio
                     }
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
-                    _ = MainVM.RequestMenu(MenuType.관심그룹, loadParam: MenuType.유지관리종합정보_민원관리게시판, dataParam: bookmarkTargetItems, opener: "OnApplyInterestSuyongga");
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.유지관리종합정보_민원관리게시판, loadParam: bookmarkTargetItems);
                     
                     return;
                 }
@@ -1372,7 +1369,7 @@ namespace NorveVio
 
                     // Summary of checked column names, showing at most one name with the rest
                     // given as a count.
-                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(maxItemsCount: 1, unit: "항목");
+                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(displayItemCount: 1, unit: "항목");
                 };
 
                 // Indexing the dictionary throws if the target has no entry; the catch then
@@ -1481,7 +1478,7 @@ namespace NorveVio
             LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}");
 
             //-- 다중선택 표시
-            SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint(maxItemsCount: 1, unit: "항목");
+            SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint(displayItemCount: 1, unit: "항목");
         }
 
         private void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<NoticeBoardByCivilComplaintManagementQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellSelectionChangedEventArgs e)

@@ -619,7 +619,7 @@ namespace NorveVio
                     progress?.Report(FensaTia.Localization.Res.common_Begin);
 
                     var dataQueryResult =
-                        await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey, LanvoRix.AsRecordType.REQUEST, true, true, false);
+                        await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey, null, true, true, false);
 
                     var runResult = dataQueryResult.QueryResult;
                     if (runResult.IsSuccess)
@@ -992,7 +992,7 @@ namespace NorveVio
                     progress?.Report(FensaTia.Localization.Res.common_Begin);
 
                     var dataQueryResult =
-                        await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey, LanvoRix.AsRecordType.REPLY, true, true, false);
+                        await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey, null, true, true, false);
 
                     var runResult = dataQueryResult.QueryResult;
                     if (runResult.IsSuccess)

@@ -465,7 +465,6 @@ namespace NorveVio
 								progress?.Report(Res.common_End);
 							}
 							, Res.common_OnQuery
-							, isSubAction: true, isCancelable: true
 							);
 
 
@@ -660,7 +659,6 @@ namespace NorveVio
 								progress?.Report(Res.common_End);
 							}
 							, Res.common_OnQuery
-							, isSubAction: true, isCancelable: true
 							);
 
 
@@ -1037,7 +1035,6 @@ namespace NorveVio
 						progress?.Report(Res.common_End);
 					}
 					, Res.common_OnQuery
-					, isSubAction: true, isCancelable: true
 					);
 				}
 

@@ -21,6 +21,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using JalbeNex;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
     /// <summary>
@@ -321,7 +322,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             // This opens the manual link as a browser page without an overlay of its own.
-            IOverlayExtension.RequestMenu(Overlay, MenuType.MANUAL_WEB, null, containsOverlay: false, null, MenuType.NONE, ManualLinkUrl, caller: "OnManualView");
+            IOverlayExtension.RequestMenu(Overlay, MenuType.MANUAL_WEB, null, asDialog: false, null, MenuType.NONE, ManualLinkUrl, caller: "OnManualView");
         }
 
         //
@@ -394,12 +395,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"OnModifyASRequest");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, caller: $"OnModifyASRequest");
             }
         }
 
@@ -433,7 +434,7 @@ namespace NorveVio
                     {
                         // Only an explicit OK continues. A null result or any other choice leaves
                         // everything unchanged.
-                        var messageBoxResult = DialogManager.Confirm(overlay: Overlay, status: Localization.Res.common_DeleteAsk);
+                        var messageBoxResult = DialogManager.Confirm(self: Overlay, message: Res.common_DeleteAsk);
                         Console.WriteLine($"확인메시지 결과={messageBoxResult}");
                         if (messageBoxResult.HasValue && messageBoxResult.Value == DialogReturnType.OK)
                         {
@@ -462,19 +463,19 @@ namespace NorveVio
                             string errorLog = null;
                             await RunActionInProgressAsync(async (progress) =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
-                                progress?.Report(Localization.Res.common_Begin ?? "");
+                                progress?.Report(Res.common_Begin ?? "");
 
                                 progress?.Report($"업무 요청 삭제");
 
-                                progress?.Report(Localization.Res.common_End ?? "");
-                            }, Localization.Res.common_OnQuery, useSemaphoreSlim: true);
+                                progress?.Report(Res.common_End ?? "");
+                            }, Res.common_OnQuery);
 
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog, type: LogType.ERROR, callerName: $"OnDeleteASRequest");
-                                DialogManager.Alert(overlay: Overlay, status: errorLog);
+                                LogUtil.AddLog(errorLog, logType: LogType.ERROR, caller: $"OnDeleteASRequest");
+                                DialogManager.Alert(self: Overlay, message: errorLog);
 
                                 return;
                             }
@@ -506,12 +507,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"OnDeleteASRequest");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, caller: $"OnDeleteASRequest");
             }
         }
 
@@ -585,12 +586,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"OnModifyASReply");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, caller: $"OnModifyASReply");
             }
         }
 
@@ -623,7 +624,7 @@ namespace NorveVio
                     if (firstItem is not null)
                     {
                         // Only an explicit OK continues. A null result or a cancel does nothing.
-                        var messageBoxResult = DialogManager.Confirm(overlay: Overlay, status: Localization.Res.common_DeleteAsk);
+                        var messageBoxResult = DialogManager.Confirm(self: Overlay, message: Res.common_DeleteAsk);
                         Console.WriteLine($"확인메시지 결과={messageBoxResult}");
                         if (messageBoxResult.HasValue && messageBoxResult.Value == DialogReturnType.OK)
                         {
@@ -652,19 +653,19 @@ namespace NorveVio
                             string errorLog = null;
                             await RunActionInProgressAsync(async (progress) =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
-                                progress?.Report(Localization.Res.common_Begin ?? "");
+                                progress?.Report(Res.common_Begin ?? "");
 
                                 progress?.Report($"업무 처리 삭제");
 
-                                progress?.Report(Localization.Res.common_End ?? "");
-                            }, Localization.Res.common_OnQuery, useSemaphoreSlim: true);
+                                progress?.Report(Res.common_End ?? "");
+                            }, Res.common_OnQuery);
 
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog, type: LogType.ERROR, callerName: $"OnDeleteASReply");
-                                DialogManager.Alert(overlay: Overlay, status: errorLog);
+                                LogUtil.AddLog(errorLog, logType: LogType.ERROR, caller: $"OnDeleteASReply");
+                                DialogManager.Alert(self: Overlay, message: errorLog);
 
                                 return;
                             }
@@ -697,12 +698,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"OnDeleteASReply");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, caller: $"OnDeleteASReply");
             }
         }
 
@@ -783,8 +784,8 @@ namespace NorveVio
                     IsFileCheckAllEnabled = true,
                     IsFileCheckEnabled = true,
 
-                    OkContents = Localization.Res.common_Download,
-                    CancelContents = Localization.Res.common_Exit,
+                    OkContents = Res.common_Download,
+                    CancelContents = Res.common_Exit,
                 };
 
                 // The local copies are loaded first so the viewer still has content if the query
@@ -827,7 +828,7 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
-                    progress?.Report(Localization.Res.common_Begin ?? "");
+                    progress?.Report(Res.common_Begin ?? "");
 
                     #region 동작영역
                     var queryResult2 = await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey);
@@ -861,24 +862,24 @@ namespace NorveVio
                         errorLog = queryResult2.ErrorLog;
                         if (string.IsNullOrWhiteSpace(errorLog))
                         {
-                            errorLog = $"{errorLog}" + "\r\n" + $"- {queryResult2.QueryResult.ResultCode}({Localization.Res.common_ErrorCode}: {queryResult2.QueryResult.ResultErrorCodeDisplay})" + "\r\n" + $"- {queryResult2.QueryResult.Reason}";
+                            errorLog = $"{errorLog}" + "\r\n" + $"- {queryResult2.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult2.QueryResult.ResultErrorCodeDisplay})" + "\r\n" + $"- {queryResult2.QueryResult.Reason}";
                         }
                         else
                         {
-                            errorLog = errorLog + $"\r\n" + $"---------------" + $"\r\n" + $"{errorLog}" + "\r\n" + $"- {queryResult2.QueryResult.ResultCode}({Localization.Res.common_ErrorCode}: {queryResult2.QueryResult.ResultErrorCodeDisplay})" + "\r\n" + $"- {queryResult2.QueryResult.Reason}";
+                            errorLog = errorLog + $"\r\n" + $"---------------" + $"\r\n" + $"{errorLog}" + "\r\n" + $"- {queryResult2.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult2.QueryResult.ResultErrorCodeDisplay})" + "\r\n" + $"- {queryResult2.QueryResult.Reason}";
                         }
                     }
                     #endregion 동작영역
 
-                    progress?.Report(Localization.Res.common_End ?? "");
-                }, Localization.Res.common_OnQuery, useSemaphoreSlim: true);
+                    progress?.Report(Res.common_End ?? "");
+                }, Res.common_OnQuery);
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, type: LogType.ERROR, callerName: $"OnShowAttatchedFilesByRequest");
-                    DialogManager.Alert(overlay: Overlay, status: LogStr);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR, caller: $"OnShowAttatchedFilesByRequest");
+                    DialogManager.Alert(self: Overlay, message: LogStr);
                 }
 
                 // If neither the local copies nor the query produced any file, a toast is shown
@@ -894,7 +895,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"OnShowAttatchedFilesByRequest");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, caller: $"OnShowAttatchedFilesByRequest");
             }
         }
 
@@ -967,8 +968,8 @@ namespace NorveVio
                     IsFileCheckAllEnabled = true,
                     IsFileCheckEnabled = true,
 
-                    OkContents = Localization.Res.common_Download,
-                    CancelContents = Localization.Res.common_Exit,
+                    OkContents = Res.common_Download,
+                    CancelContents = Res.common_Exit,
                 };
 
                 // The local copies are loaded first as a fallback. A successful query clears them
@@ -1009,7 +1010,7 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
-                    progress?.Report(Localization.Res.common_Begin ?? "");
+                    progress?.Report(Res.common_Begin ?? "");
 
                     #region 동작영역
                     var queryResult2 = await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey);
@@ -1041,24 +1042,24 @@ namespace NorveVio
                         errorLog = queryResult2.ErrorLog;
                         if (string.IsNullOrWhiteSpace(errorLog))
                         {
-                            errorLog = $"{errorLog}" + "\r\n" + $"- {queryResult2.QueryResult.ResultCode}({Localization.Res.common_ErrorCode}: {queryResult2.QueryResult.ResultErrorCodeDisplay})" + "\r\n" + $"- {queryResult2.QueryResult.Reason}";
+                            errorLog = $"{errorLog}" + "\r\n" + $"- {queryResult2.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult2.QueryResult.ResultErrorCodeDisplay})" + "\r\n" + $"- {queryResult2.QueryResult.Reason}";
                         }
                         else
                         {
-                            errorLog = errorLog + $"\r\n" + $"---------------" + $"\r\n" + $"{errorLog}" + "\r\n" + $"- {queryResult2.QueryResult.ResultCode}({Localization.Res.common_ErrorCode}: {queryResult2.QueryResult.ResultErrorCodeDisplay})" + "\r\n" + $"- {queryResult2.QueryResult.Reason}";
+                            errorLog = errorLog + $"\r\n" + $"---------------" + $"\r\n" + $"{errorLog}" + "\r\n" + $"- {queryResult2.QueryResult.ResultCode}({Res.common_ErrorCode}: {queryResult2.QueryResult.ResultErrorCodeDisplay})" + "\r\n" + $"- {queryResult2.QueryResult.Reason}";
                         }
                     }
                     #endregion 동작영역
 
-                    progress?.Report(Localization.Res.common_End ?? "");
-                }, Localization.Res.common_OnQuery, useSemaphoreSlim: true);
+                    progress?.Report(Res.common_End ?? "");
+                }, Res.common_OnQuery);
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, type: LogType.ERROR, callerName: $"OnShowAttatchedFilesByReply");
-                    DialogManager.Alert(overlay: Overlay, status: LogStr);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR, caller: $"OnShowAttatchedFilesByReply");
+                    DialogManager.Alert(self: Overlay, message: LogStr);
                 }
 
                 // With an empty file list, the viewer is not opened.
@@ -1073,7 +1074,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"OnShowAttatchedFilesByReply");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, caller: $"OnShowAttatchedFilesByReply");
             }
         }
 
@@ -1148,12 +1149,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"Ok");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, caller: $"Ok");
 
                 LogStr = $"";
 
@@ -1224,15 +1225,15 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, type: LogType.ERROR, callerName: $"LoadAsync");
-                    DialogManager.Alert(overlay: Overlay, status: LogStr);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR, caller: $"LoadAsync");
+                    DialogManager.Alert(self: Overlay, message: LogStr);
                 }
 
                 return;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"LoadAsync");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, caller: $"LoadAsync");
 
                 IsBusy = false;
             }
@@ -1357,7 +1358,7 @@ namespace NorveVio
                 }
                 else if (queryParam.SuyonggaInfo is null)
                 {
-                    LogStr = Localization.Res.common_NoSelectedSuyongga ?? "";
+                    LogStr = Res.common_NoSelectedSuyongga ?? "";
                 }
                 else if (queryParam.WorkBoardItemLoadaram is null)
                 {
@@ -1367,31 +1368,31 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
-                        progress?.Report(Localization.Res.common_Begin ?? "");
+                        progress?.Report(Res.common_Begin ?? "");
 
                         #region 동작영역
                         var currWorkItem = queryParam.WorkBoardItemLoadaram;
                         #endregion 동작영역
 
-                        progress?.Report(Localization.Res.common_End ?? "");
-                    }, Localization.Res.common_OnQuery, useSemaphoreSlim: true);
+                        progress?.Report(Res.common_End ?? "");
+                    }, Res.common_OnQuery);
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
 
-                    LogUtil.AddLog(LogStr, type: LogType.ERROR, callerName: $"QueryAsync");
-                    DialogManager.Alert(overlay: Overlay, status: LogStr);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR, caller: $"QueryAsync");
+                    DialogManager.Alert(self: Overlay, message: LogStr);
                 }
 
                 return;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR, callerName: $"QueryAsync");
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR, caller: $"QueryAsync");
 
                 IsBusy = false;
             }
@@ -1495,7 +1496,7 @@ namespace NorveVio
                 // Each entry is "number(name)". This branch reads SuyonggaInfo without a null
                 // guard, unlike the single-target branch.
                 RequestTitleSectionVM.TargetSectionItemList = suyonggaInfoList.Select(i => i.SuyonggaInfo.SuyonggaNumber + "(" + i.SuyonggaInfo.SuyName + ")");
-                RequestTitleSectionVM.TargetSectionItem1 = RequestTitleSectionVM.TargetSectionItemList.AggregatedPrint(useLineBreak: false, delimiter: ",", itemCount: 3, anotherText: "항목");
+                RequestTitleSectionVM.TargetSectionItem1 = RequestTitleSectionVM.TargetSectionItemList.AggregatedPrint(false, ",", 3, "항목");
             }
         }
 

@@ -572,7 +572,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
                         // 일괄 관심 수용가 설정/해지
-                        var queryResult = await MainVM.FundamentalDataSaveInterestGroupItem(removeList, SetType.DELETE, setBookmark: true);
+                        var queryResult = await MainVM.FundamentalDataSaveInterestGroupItem(removeList, SetType.DELETE);
                         // The result is read after the await inside the progress action, so the
                         // alert below is dispatched through BeginInvoke instead of being shown
                         // directly.
@@ -617,7 +617,7 @@ namespace NorveVio
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
 
                     #region 추가/삭제
-                    MainVM.RequestMenu(MenuType.관심그룹, targetMenu: MenuType.관리필요단말기현황_폐기처리_통신해지_단말관리, argument: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.관리필요단말기현황_폐기처리_통신해지_단말관리, loadParam: bookmarkTargetItems);
                     #endregion
                 }
             }
@@ -674,7 +674,7 @@ namespace NorveVio
                     // A row with no customer info counts as having no memo.
                     if (item.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, argument: item);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item);
                     }
                     else
                     {
@@ -686,7 +686,7 @@ namespace NorveVio
                     // A single row passed directly skips the checked-row count check.
                     if (item.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, argument: item);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item);
                     }
                     else
                     {
@@ -921,7 +921,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedItems1)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, argument: selectedItems1);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: selectedItems1);
                 }
                 else
                 {
@@ -1067,7 +1067,7 @@ namespace NorveVio
 
                     // The confirmation screen receives the checked rows and reports back through
                     // dlgVM. The result is only logged here.
-                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, dlgVM, true, argument: selectedItems1);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, dlgVM, true, loadParam: selectedItems1);
 
                     if (dlgVM != null)
                     {
@@ -1124,7 +1124,7 @@ namespace NorveVio
                     };
 
                     // Same flow as disposal as unusable, using the lost-unit confirmation screen.
-                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, dlgVM, true, argument: selectedItems1);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, dlgVM, true, loadParam: selectedItems1);
 
                     if (dlgVM != null)
                     {
@@ -1181,7 +1181,7 @@ namespace NorveVio
                     };
 
                     // Same flow, using the install-cancel (retrieve) confirmation screen.
-                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, dlgVM, true, argument: selectedItems1);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, dlgVM, true, loadParam: selectedItems1);
 
                     if (dlgVM != null)
                     {
@@ -1247,7 +1247,7 @@ namespace NorveVio
 
                     #region [관리필요단말기 > 수용가별 시간단위 수용가 검침이력]
 
-                    await Overlay.RequestMenu(MenuType.수용가별종합정보, argument: qvm);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: qvm);
 
                     #endregion
 
@@ -1308,7 +1308,7 @@ namespace NorveVio
                 {
                     SuyonggaTotalInfo = item,
                 };
-                await Overlay.RequestMenu(MenuType.원격단말기_변동이력, argument: maintenanceManagementChangeHistoryVM);
+                await Overlay.RequestMenu(MenuType.원격단말기_변동이력, loadParam: maintenanceManagementChangeHistoryVM);
                 #endregion
 
             }
@@ -1438,7 +1438,7 @@ namespace NorveVio
                 #region [다중 항목 가능 & 팝업호출 - 관리자 그룹을 변경할 수 있도록 표시 합니다.]
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedItems)
                 {
-                    await Overlay.RequestMenu(MenuType.해지신청_출력방식_재확인, argument: selectedItems);
+                    await Overlay.RequestMenu(MenuType.해지신청_출력방식_재확인, loadParam: selectedItems);
                 }
                 else
                 {
@@ -1497,7 +1497,7 @@ namespace NorveVio
             base.OnManualView(obj);
 
             //엑세스할 메뉴얼 페이지 주소
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, argument: base.ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: base.ManualLinkUrl);
         }
         #endregion
 
@@ -1917,7 +1917,7 @@ namespace NorveVio
                     LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}");
 
                     // The footer lists the checked column names one per line.
-                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(colCount: 1, displayUnitName: "항목");
+                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(displayItemCount: 1, unit: "항목");
                 };
                 #endregion
 

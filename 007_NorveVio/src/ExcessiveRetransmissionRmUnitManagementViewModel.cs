@@ -637,7 +637,7 @@ namespace NorveVio
                         // Only the remove list is sent, with SetType.DELETE and append: true.
                         // Counts of rows that succeeded and failed are logged but not shown to the
                         // user.
-                        var resultRemove = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, append: true);
+                        var resultRemove = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
                         var queryResultRemove = resultRemove.QueryResult;
                         if (queryResultRemove.IsSuccess)
                         {
@@ -664,7 +664,7 @@ namespace NorveVio
                         }
                         progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_End}");
                     }, FensaTia.Localization.Res.common_BookmarkSuyongga
-                    , isInft: true, isPercentVisible: false, isCancelEnable: false);
+                    );
                     // Returning here keeps the remove-only case from also opening the group
                     // assignment menu below.
                     return;
@@ -758,7 +758,7 @@ namespace NorveVio
 
                 var vm = SuyonggaTotalInfoListVM.CheckedRawItems.First();
                 LogUtil.AddLog($"통신원본 분석: obj={obj}");
-                await Overlay.RequestMenu(MenuType.통신원본분석, updateCallingVM: this, param: vm);
+                await Overlay.RequestMenu(MenuType.통신원본분석, loadParam: vm);
             }
             catch (Exception exc)
             {
@@ -800,7 +800,7 @@ namespace NorveVio
 
                 var vm = SuyonggaTotalInfoListVM.CheckedRawItems.First();
                 LogUtil.AddLog($"통신시험: obj={obj}");
-                await Overlay.RequestMenu(MenuType.통신시험, updateCallingVM: this, param: vm);
+                await Overlay.RequestMenu(MenuType.통신시험, loadParam: vm);
             }
             catch (Exception exc)
             {
@@ -852,7 +852,7 @@ namespace NorveVio
                     SuyonggaTotalInfo = item
                 };
 
-                await Overlay.RequestMenu(MenuType.원격단말기_변동이력, updateCallingVM: null, param: maintenanceManagementChangeHistoryQueryParameterVM);
+                await Overlay.RequestMenu(MenuType.원격단말기_변동이력, loadParam: maintenanceManagementChangeHistoryQueryParameterVM);
             }
             catch (Exception exc)
             {
@@ -904,7 +904,7 @@ namespace NorveVio
                     //메모있으면 [메모보기/편집] 화면 열기, 메모없으면 메시지 출력
                     if (firstItem.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, updateCallingVM: null, param: firstItem);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: firstItem);
                     }
                     else
                     {
@@ -919,7 +919,7 @@ namespace NorveVio
                     //메모있으면 [메모보기/편집] 화면 열기, 메모없으면 메시지 출력
                     if (suyongga.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, updateCallingVM: null, param: suyongga);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyongga);
                     }
                     else
                     {
@@ -1015,7 +1015,7 @@ namespace NorveVio
                         progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
 
                     }
-                    , "", isInft: true, isPercentVisible: false, isCancelEnable: false);
+                    , "");
                 }
 
                 if (result == DialogReturnType.APPLY)
@@ -1093,7 +1093,7 @@ namespace NorveVio
                         await Task.Delay(10);
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "관리필요단말기현황_재전송과다단말관리");
                     }
-                    , "", isInft: true, isPercentVisible: false, isCancelEnable: false);
+                    , "");
                 }
             }
             catch (Exception exc)
@@ -1158,7 +1158,7 @@ namespace NorveVio
                 var suyonggaList = obj as IEnumerable<SuyonggaTotalInfoDtoViewModel>;
                 if (suyonggaList is not null)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, updateCallingVM: null, param: suyonggaList);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: suyonggaList);
                     return;
                 }
 
@@ -1200,7 +1200,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, updateCallingVM: null, param: (suyonggaList, EditModeType.NEW));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (suyonggaList, EditModeType.NEW));
                     return;
                 }
 
@@ -1292,8 +1292,8 @@ namespace NorveVio
 
                     await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인,
                         vm,
-                        isDialog: true,
-                        args: items);
+                        asDialog: true,
+                        loadParam: items);
                     if (null != vm)
                     {
                         if (vm.IsOk)
@@ -1345,8 +1345,8 @@ namespace NorveVio
 
                     await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인,
                         vm,
-                        isDialog: true,
-                        args: items);
+                        asDialog: true,
+                        loadParam: items);
                     if (null != vm)
                     {
                         if (vm.IsOk)
@@ -1396,8 +1396,8 @@ namespace NorveVio
 
                     await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인,
                         vm,
-                        isDialog: true,
-                        args: items);
+                        asDialog: true,
+                        loadParam: items);
                     if (null != vm)
                     {
                         if (vm.IsOk)
@@ -1463,13 +1463,13 @@ namespace NorveVio
                     vm.SelectedSuyonggaInfo = SelectedSuyongga;
                     // 검침이력 조회를 위해 현재 조회기간을 명시
                     var queryFilterQueryFilterItem = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
-                    vm.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12, isCurrent: true)
+                    vm.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12, true)
                     {
                         StartDate = queryFilterQueryFilterItem.StartDate,
                         EndDate = queryFilterQueryFilterItem.EndDate,
                     };
 
-                    Window createdWindow = await Overlay.RequestMenu(MenuType.수용가별종합정보, updateCallingVM: null, param: vm);
+                    Window createdWindow = await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: vm);
                 }
                 else
                 {
@@ -1494,7 +1494,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, args: base.ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: base.ManualLinkUrl);
         }
 
         public override void InitiaizeVM([CallerMemberName] string caller = "")
@@ -1670,7 +1670,7 @@ namespace NorveVio
 
                         progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                     }
-                    , $"{FensaTia.Localization.Res.common_OnQuery}", isInft: true, isPercentVisible: false, isCancelEnable: false);
+                    , $"{FensaTia.Localization.Res.common_OnQuery}");
 
 
                 }
@@ -1926,7 +1926,7 @@ namespace NorveVio
                         EndDate = queryFilterQueryFilterItem.EndDate,
                     };
 
-                    var createdWindow3 = await Overlay.RequestMenu(MenuType.수용가별종합정보, updateCallingVM: null, param: vm);
+                    var createdWindow3 = await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: vm);
                 }
             }
         }

@@ -19,6 +19,7 @@ using System.Windows.Input;
 using static FensaTia.ViewModelBase;
 using static DorleZo.ItemsControlViewModel<NorveVio.InstallCancelAndRecallRmUnitManagementQueryParameterDtoViewModel, NorveVio.SuyonggaTotalInfoDtoViewModel>;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
     public class InstallCancelAndRecallRmUnitManagementViewModel : DialogViewModel
@@ -449,7 +450,7 @@ namespace NorveVio
                 // 2. 대상 아이템의 접속 여부 결정
                 if (!CanSelectColumn(obj)) return;
 
-                LogUtil.AddLog($"{Localization.Res.common_SelectColumn}: obj={obj}");
+                LogUtil.AddLog($"{Res.common_SelectColumn}: obj={obj}");
                 LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}");
 
                 ColumnSelectorVisible = !ColumnSelectorVisible;
@@ -481,7 +482,7 @@ namespace NorveVio
                 // 2. 대상 아이템의 접속 여부 결정
                 if (!CanApplyInterestSuyongga(obj)) return;
 
-                LogUtil.AddLog($"{Localization.Res.common_ApplyFavoriteSuyongga}: obj={obj}");
+                LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}");
 
                 string errorLog = null;
                 // If every change is a removal, the bookmarks are deleted at once without the
@@ -493,7 +494,7 @@ namespace NorveVio
                     await ((IOverlay)ParentViewModel).RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                        progress?.Report($"{Localization.Res.common_Delete}: {Localization.Res.common_Begin}");
+                        progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
                         var apiResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove,
                                                                                 SetType.DELETE, true, true, false);
@@ -516,7 +517,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = apiResult.ErrorLog;
-                            errorLog = $"{errorLog}\r\n- {runResult.ResultCode}({Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                            errorLog = $"{errorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                             LogUtil.AddLog(errorLog, LogType.ERROR);
 
                             // The alert is marshalled through BeginInvoke because this callback
@@ -528,8 +529,8 @@ namespace NorveVio
                         }
 
 
-                        progress?.Report($"{Localization.Res.common_Delete}: {Localization.Res.common_End}");
-                    }, Localization.Res.common_BookmarkSuyongga);
+                        progress?.Report($"{Res.common_Delete}: {Res.common_End}");
+                    }, Res.common_BookmarkSuyongga);
                     return;
                 }
 
@@ -545,7 +546,7 @@ namespace NorveVio
 
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
-                    IOverlayExtension.RequestMenu(MainVM, MenuType.관심그룹, actionMenuType: MenuType.관리필요단말기현황_설치취소_회수_단말관리, param: bookmarkTargetItems);
+                    IOverlayExtension.RequestMenu(MainVM, MenuType.관심그룹, fromMenu: MenuType.관리필요단말기현황_설치취소_회수_단말관리, loadParam: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -571,7 +572,7 @@ namespace NorveVio
                 // 2. 대상 아이템의 접속 여부 결정
                 if (!CanShowMemo(obj)) return;
 
-                LogUtil.AddLog($"{Localization.Res.common_MemoShow}: obj={obj}");
+                LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}");
 
                 // When a list is passed, the memo is opened for the list's checked rows, not for
                 // the passed list. Exactly one checked row is required: zero or several only show
@@ -580,12 +581,12 @@ namespace NorveVio
                 {
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                     {
-                        (ParentViewModel as IOverlay)?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                        (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
                         return;
                     }
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
-                        (ParentViewModel as IOverlay)?.ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                        (ParentViewModel as IOverlay)?.ToastAsync(Res.common_SelectSingleItemOnly);
                         return;
                     }
 
@@ -595,7 +596,7 @@ namespace NorveVio
                     // Otherwise the user gets the "no memo" toast.
                     if (selectedItem.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                     {
-                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_상세보기, param: selectedItem);
+                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_상세보기, loadParam: selectedItem);
                     }
                     else
                     {
@@ -607,7 +608,7 @@ namespace NorveVio
                 {
                     if (item.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                     {
-                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_상세보기, param: item);
+                        await IOverlayExtension.RequestMenu(Overlay, MenuType.수용가메모게시판_상세보기, loadParam: item);
                     }
                     else
                     {
@@ -617,7 +618,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    (ParentViewModel as IOverlay)?.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
@@ -648,7 +649,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_Excel} 내보내기: obj={obj}");
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
                 // The row buffer is replaced on every export so rows from an earlier export are
                 // not carried into this file.
                 dics = new List<Dictionary<string, string>>();
@@ -673,7 +674,7 @@ namespace NorveVio
                     await ((IOverlay)ParentViewModel).RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                        progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_Begin}");
+                        progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
                         await Task.Run(() =>
                         {
@@ -700,7 +701,7 @@ namespace NorveVio
                         });
                         var dt = UtilExcel.ConvertToDataTable(dics);
                         UtilExcel.PagingExcelExport(filepath, "관리필요단말기현황_설치취소회수단말관리", null, dt);
-                        progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_End}");
+                        progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     }, "");
                     return;
                 }
@@ -714,7 +715,7 @@ namespace NorveVio
                     await ((IOverlay)ParentViewModel).RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                        progress?.Report($"{Localization.Res.common_Begin}" ?? "");
+                        progress?.Report($"{Res.common_Begin}" ?? "");
 
                         // This is the number of 500-row pages needed for the full export, rounded
                         // up. For example, 1,234 items give 1234 / 500 = 2.468, which rounds up to
@@ -821,7 +822,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                 }
 
             }
@@ -857,9 +858,9 @@ namespace NorveVio
                     // is logged after it closes.
                     var vm = new RemoteUnitDumpAsNotAvailableTargetConfirmViewModel(this)
                     {
-                        OkContents = Localization.Res.common_RemoteUnitDumpAsNotAvailable ?? "",
+                        OkContents = Res.common_RemoteUnitDumpAsNotAvailable ?? "",
                     };
-                    await IOverlayExtension.RequestMenu(Overlay, MenuType.폐기처리_불용_대상재확인, vm, isModal: true, param: suyonggaList);
+                    await IOverlayExtension.RequestMenu(Overlay, MenuType.폐기처리_불용_대상재확인, vm, asDialog: true, loadParam: suyonggaList);
                     if (vm != null)
                     {
                         if (vm.IsOk)
@@ -874,7 +875,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
@@ -907,9 +908,9 @@ namespace NorveVio
                 {
                     var vm = new RemoteUnitDumpAsLostTargetConfirmViewModel(this)
                     {
-                        OkContents = Localization.Res.common_RemoteUnitDumpAsLost ?? "",
+                        OkContents = Res.common_RemoteUnitDumpAsLost ?? "",
                     };
-                    await IOverlayExtension.RequestMenu(Overlay, MenuType.폐기처리_분실_대상재확인, vm, isModal: true, param: suyonggaList);
+                    await IOverlayExtension.RequestMenu(Overlay, MenuType.폐기처리_분실_대상재확인, vm, asDialog: true, loadParam: suyonggaList);
                     if (vm != null)
                     {
                         if (vm.IsOk)
@@ -924,7 +925,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                 }
 
             }
@@ -959,9 +960,9 @@ namespace NorveVio
 
                     var vm = new RemoteUnitInstallCancelTargetConfirmViewModel(this)
                     {
-                        OkContents = Localization.Res.common_CancelInstall + "(" + Localization.Res.common_Retrieve + ")",
+                        OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")",
                     };
-                    await IOverlayExtension.RequestMenu(Overlay, MenuType.설치취소_회수_대상재확인, vm, isModal: true, param: suyonggaList);
+                    await IOverlayExtension.RequestMenu(Overlay, MenuType.설치취소_회수_대상재확인, vm, asDialog: true, loadParam: suyonggaList);
                     if (vm != null)
                     {
                         if (vm.IsOk)
@@ -977,7 +978,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
@@ -1008,12 +1009,12 @@ namespace NorveVio
                 // has to be a non-empty list, and the row itself comes from CheckedItems.
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    MainVM.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    MainVM.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    MainVM.ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly);
                     return;
                 }
 
@@ -1023,9 +1024,9 @@ namespace NorveVio
 
                 var vm = new RemoteUnitRecallRegisterViewModel(this)
                 {
-                    OkContents = Localization.Res.common_CancelInstall + "(" + Localization.Res.common_Retrieve + ")",
+                    OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")",
                 };
-                await IOverlayExtension.RequestMenu(Overlay, MenuType.단말기_회수등록, vm, isModal: true, param: param);
+                await IOverlayExtension.RequestMenu(Overlay, MenuType.단말기_회수등록, vm, asDialog: true, loadParam: param);
                 if (vm != null)
                 {
                     if (vm.IsOk)
@@ -1047,7 +1048,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            IOverlayExtension.RequestMenu(Overlay, MenuType.MANUAL_WEB, param: ManualLinkUrl);
+            IOverlayExtension.RequestMenu(Overlay, MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         public override void InitiaizeVM([CallerMemberName] string caller = "")
@@ -1157,7 +1158,7 @@ namespace NorveVio
                     await ((IOverlay)ParentViewModel).RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                        progress?.Report($"{Localization.Res.common_Begin}" ?? "");
+                        progress?.Report($"{Res.common_Begin}" ?? "");
 
                         if (SuyonggaTotalInfoListVM != null)
                         {
@@ -1180,8 +1181,8 @@ namespace NorveVio
                             SuyonggaTotalInfoListVM.PageQueryCommand.Execute(LastPageQueryParam);
                         });
 
-                        progress?.Report($"{Localization.Res.common_End}" ?? "");
-                    }, Localization.Res.common_OnQuery);
+                        progress?.Report($"{Res.common_End}" ?? "");
+                    }, Res.common_OnQuery);
                 }
                 else
                 {
@@ -1261,16 +1262,16 @@ namespace NorveVio
                                 // under a separator.
                                 if (string.IsNullOrWhiteSpace(errorLog))
                                 {
-                                    errorLog = $"{errorLog}\r\n- {runResult.ResultCode}({Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                                    errorLog = $"{errorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                                 }
                                 else
                                 {
-                                    errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {runResult.ResultCode}({Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                                    errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                                 }
                             }
 
-                            progress?.Report($"{Localization.Res.common_End}" ?? "");
-                        }, Localization.Res.common_OnQuery);
+                            progress?.Report($"{Res.common_End}" ?? "");
+                        }, Res.common_OnQuery);
 
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
@@ -1515,14 +1516,14 @@ namespace NorveVio
                 var removeItemsCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 var msgs = new List<string>();
-                var m = $"- {Localization.Res.common_InterestGroup}";
-                var allItemsCountStr = $"{Localization.Res.common_All}: {itemsCount}";
+                var m = $"- {Res.common_InterestGroup}";
+                var allItemsCountStr = $"{Res.common_All}: {itemsCount}";
                 string addItemsCountStr = null;
                 // The add and delete parts appear only when their count is above zero. For
                 // example, 3 adds and 0 removals give "(All: 3 / Add: 3)".
-                if (addItemsCount > 0) addItemsCountStr = $" / {Localization.Res.common_Add}: {addItemsCount}";
+                if (addItemsCount > 0) addItemsCountStr = $" / {Res.common_Add}: {addItemsCount}";
                 string removeItemsCountStr = null;
-                if (removeItemsCount > 0) removeItemsCountStr = $" / {Localization.Res.common_Delete}: {removeItemsCount}";
+                if (removeItemsCount > 0) removeItemsCountStr = $" / {Res.common_Delete}: {removeItemsCount}";
                 m += $"({allItemsCountStr}{addItemsCountStr}{removeItemsCountStr})";
                 msgs.Add(m);
                 IsDirtyMessageList = msgs;

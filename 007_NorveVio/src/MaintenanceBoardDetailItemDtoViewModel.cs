@@ -257,7 +257,7 @@ namespace NorveVio
 
                     // The customer object is passed as the payload of the raw communication
                     // analysis menu.
-                    await MainVM.RequestMenu(MenuType.통신원본분석, this, payload: suyongga, caller: nameof(OnCommTestRawDataAnalysis));
+                    await MainVM.RequestMenu(MenuType.통신원본분석, this, loadParam: suyongga, caller: nameof(OnCommTestRawDataAnalysis));
                     return;
                 }
                 else

@@ -17,6 +17,7 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using static NorveVio.Localization.Res;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
     /// <summary>
@@ -508,7 +509,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_SelectColumn}: obj={obj}", LogType.INFO);
+                LogUtil.AddLog($"{Res.common_SelectColumn}: obj={obj}", LogType.INFO);
 
                 LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}", LogType.INFO);
                 ColumnSelectorVisible = !ColumnSelectorVisible;
@@ -539,7 +540,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_ApplyFavoriteSuyongga}: obj={obj}", LogType.INFO);
+                LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}", LogType.INFO);
 
                 var errorLog = (string)null;
 
@@ -617,9 +618,8 @@ namespace NorveVio
 
                     MainVM.RequestMenu(
                        MenuType.관심그룹,
-                       requestFromLast: false,
-                       payloadMenu: MenuType.유지관리종합정보_유지관리게시판,
-                       payload: addRemoveItems
+                       fromMenu: MenuType.유지관리종합정보_유지관리게시판,
+                       loadParam: addRemoveItems
                     );
                 }
 
@@ -656,7 +656,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_MemoShow}: obj={obj}", LogType.INFO);
+                LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}", LogType.INFO);
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItems && !targetItems.IsNullOrEmpty())
                 {
@@ -676,7 +676,7 @@ namespace NorveVio
                     var targetItem = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                     if (targetItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, false, null, MenuType.NONE, targetItem);
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, targetItem);
                     }
                     else
                     {
@@ -688,7 +688,7 @@ namespace NorveVio
                 {
                     if (targetItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo == true)
                     {
-                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, false, null, MenuType.NONE, targetItem);
+                        await this.Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, null, false, null, MenuType.NONE, targetItem);
                     }
                     else
                     {
@@ -728,13 +728,13 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_Excel} 내보내기: obj={obj}", LogType.INFO);
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO);
 
                 // Cleared before each export so that rows from an earlier export are not written
                 // again.
                 dics = new List<Dictionary<string, string>>();
 
-                var retval = DialogManager.ConfirmAlt(Overlay, app_ExcelExportTypeQuestion, additionalButtonNames: new List<string>() { "현재", "전체", "취소" });
+                var retval = DialogManager.ConfirmAlt(Overlay, app_ExcelExportTypeQuestion, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
 
                 // Button1 exports only the rows already loaded on screen. Button3 queries every
                 // page from the server again. Any other result, such as cancel, does nothing.
@@ -762,7 +762,7 @@ namespace NorveVio
 
                                       if (this.ColumnSelectorVM != null)
                                       {
-                                          dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row, targetMenu: null).FirstOrDefault()));
+                                          dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row, menu: null).FirstOrDefault()));
                                       }
 
                                       ExcelConvertManager.FixColumnAdd(MenuType.유지관리종합정보_유지관리게시판, dic, row);
@@ -816,7 +816,7 @@ namespace NorveVio
 
                                 progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
 
-                                var queryResult = await MainVM.DataQueryMaintenanceManagementNoticeBoardByMaintenanceManagement(pageQueryParams, excel: false);
+                                var queryResult = await MainVM.DataQueryMaintenanceManagementNoticeBoardByMaintenanceManagement(pageQueryParams, false);
                                 if (queryResult.QueryResult.IsSuccess)
                                 {
                                     var result = queryResult.ResultData.Items;
@@ -833,7 +833,7 @@ namespace NorveVio
 
                                                 if (this.ColumnSelectorVM != null)
                                                 {
-                                                    dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row, targetMenu: null).FirstOrDefault()));
+                                                    dic.AddRange(ColumnSelectorVM.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row, menu: null).FirstOrDefault()));
                                                 }
 
                                                 ExcelConvertManager.FixColumnAdd(MenuType.유지관리종합정보_유지관리게시판, dic, row);
@@ -925,7 +925,7 @@ namespace NorveVio
 
                                                 if (colvm != null)
                                                 {
-                                                    dic.AddRange(colvm.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row, targetMenu: null).FirstOrDefault()));
+                                                    dic.AddRange(colvm.DataGridColumnFilterListVM.CheckedItems.Select(i => ExcelConvertManager.CheckColumnByDic(i.Payload, row, menu: null).FirstOrDefault()));
                                                 }
 
                                                 ExcelConvertManager.FixColumnAdd(MenuType.유지관리종합정보_유지관리게시판, dic, row);
@@ -1020,7 +1020,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetItem)
                 {
-                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, requestFromLast: false, null, MenuType.NONE, targetItem);
+                    await this.Overlay.RequestMenu(MenuType.수용가메모게시판_등록, fromMenu: MenuType.NONE, loadParam: targetItem);
                 }
                 else
                 {
@@ -1065,7 +1065,7 @@ namespace NorveVio
 
                     // The payload is a tuple of the selected items and Edit mode, and all selected
                     // items are passed.
-                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_접수, requestFromLast: false, null, MenuType.NONE, (targetItem, EditModeType.MODIFY));
+                    await this.Overlay.RequestMenu(MenuType.AS요청게시판_접수, fromMenu: MenuType.NONE, loadParam: (targetItem, EditModeType.MODIFY));
                 }
                 else
                 {
@@ -1115,7 +1115,7 @@ namespace NorveVio
                         return;
                     }
 
-                    await this.Overlay.RequestMenu(viewType: MenuType.AS요청게시판_이력등록, requestFromLast: false, menuName: null, MenuType.NONE, (targetItem, EditModeType.MODIFY));
+                    await this.Overlay.RequestMenu(targetMenu: MenuType.AS요청게시판_이력등록, fromMenu: MenuType.NONE, loadParam: (targetItem, EditModeType.MODIFY));
                 }
                 else
                 {
@@ -1175,17 +1175,13 @@ namespace NorveVio
                 var sharedQueryFilter = this.QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
                 // The meter history screen starts with this board's current date range.
                 quuryParams.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(
-                        selectableMinHour: 2020, selectableMaxHour: 2035,
-                        duration: 1, durationType: 12,
-                        useFilter: true
-                    )
+                        2020, 2035,
+                        1, 12,
+                        true)
                 { StartDate = sharedQueryFilter.StartDate, EndDate = sharedQueryFilter.EndDate };
                 await this.Overlay.RequestMenu(
-                    viewType: MenuType.수용가별종합정보,
-                    requestFromLast: false,
-                    menuName: null,
-                    MenuType.NONE,
-                    quuryParams
+                    targetMenu: MenuType.수용가별종합정보,
+                    fromMenu: MenuType.NONE, loadParam: quuryParams
                 );
             }
             catch (Exception ex)
@@ -1235,11 +1231,8 @@ namespace NorveVio
                 };
 
                 await this.Overlay.RequestMenu(
-                    viewType: MenuType.수용가별유지관리이력,
-                    requestFromLast: false,
-                    menuName: null,
-                    MenuType.NONE,
-                    queryParams
+                    targetMenu: MenuType.수용가별유지관리이력,
+                    fromMenu: MenuType.NONE, loadParam: queryParams
                 );
 
             }
@@ -1306,7 +1299,7 @@ namespace NorveVio
                             MaintenanceKey = maintenanceKey,
                         };
 
-                        await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, requestFromLast: false, null, MenuType.NONE, menuParams);
+                        await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, fromMenu: MenuType.NONE, loadParam: menuParams);
                     }
                     else if (mngType == MngType.설비_함_교체 || mngType == MngType.설비_밸브_교체)
                     {
@@ -1346,11 +1339,8 @@ namespace NorveVio
                         };
 
                         await this.Overlay.RequestMenu(
-                            viewType: MenuType.계량기_설비작업_등록,
-                            requestFromLast: false,
-                            menuName: null,
-                            MenuType.NONE,
-                            queryParams
+                            targetMenu: MenuType.계량기_설비작업_등록,
+                            fromMenu: MenuType.NONE, loadParam: queryParams
                         );
 
                     }
@@ -1363,7 +1353,7 @@ namespace NorveVio
                             MngType = mngType
                         };
 
-                        await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, requestFromLast: false, null, MenuType.NONE, menuParams);
+                        await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, fromMenu: MenuType.NONE, loadParam: menuParams);
                     }
                 }
                 else
@@ -1432,11 +1422,8 @@ namespace NorveVio
                     };
 
                     await this.Overlay.RequestMenu(
-                        viewType: MenuType.현장정보_재등록_상세보기,
-                        requestFromLast: false,
-                        menuName: null,
-                        MenuType.NONE,
-                        queryParam
+                        targetMenu: MenuType.현장정보_재등록_상세보기,
+                        fromMenu: MenuType.NONE, loadParam: queryParam
                     );
 
                 }
@@ -1712,7 +1699,7 @@ namespace NorveVio
                     var notSelItemsCount = notSelItems.Count();
 
                     LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}", LogType.INFO);
-                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(false, delimiter: ",", itemGroupCount: 1, unit: Res.common_Item);
+                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(false, ",", 1, unit: Res.common_Item);
                 };
 
                 var loadData = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
@@ -1896,7 +1883,7 @@ namespace NorveVio
                             MaintenanceKey = maintenanceKey,
                         };
 
-                        await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, requestFromLast: false, null, MenuType.NONE, menuParams);
+                        await this.Overlay.RequestMenu(MenuType.AS요청게시판_상세, fromMenu: MenuType.NONE, loadParam: menuParams);
                     }
                     else if (mngType == MngType.설비_함_교체 || mngType == MngType.설비_밸브_교체)
                     {
@@ -1933,11 +1920,8 @@ namespace NorveVio
                         };
 
                         await this.Overlay.RequestMenu(
-                            viewType: MenuType.계량기_설비작업_등록,
-                            requestFromLast: false,
-                            menuName: null,
-                            MenuType.NONE,
-                            queryParams
+                            targetMenu: MenuType.계량기_설비작업_등록,
+                            fromMenu: MenuType.NONE, loadParam: queryParams
                         );
                     }
                     else
@@ -1949,7 +1933,7 @@ namespace NorveVio
                             MngType = mngType
                         };
 
-                        await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, requestFromLast: false, null, MenuType.NONE, menuParams);
+                        await this.Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, fromMenu: MenuType.NONE, loadParam: menuParams);
                     }
                 }
                 else

@@ -218,7 +218,7 @@ namespace NorveVio
 
             // The base handler runs first, then the help menu opens with the link of the currently
             // selected menu.
-            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: this.ManualLinkUrl);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: this.ManualLinkUrl);
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace NorveVio
 
             TitleText = $"수용가별 종합정보";
 
-            SuyonggaSearchVM = new SuyonggaSearchViewModel(MainVM.CustomerInfoVM, parentVM: this, false)
+            SuyonggaSearchVM = new SuyonggaSearchViewModel(MainVM.CustomerInfoVM, this, false)
             {
                 AsCompanyRole = MainVM.AppConfig.UserInfo.AsCompanyRole,
                 HasUpperRoundCorner = null,
@@ -149,7 +149,7 @@ namespace NorveVio
                 // a null MstCode.
                 if (MainVM.CommonCodeByCalibrationCodeList
                     .Where(c =>
-                        c.MstInnerMngCodeDisplayName == UtilExtensions.GetDisplayAttributeInfo(CommonCodeInnerType.GaugeSuyClosure, imageDisplay: DisplayAttrType.NAME))
+                        c.MstInnerMngCodeDisplayName == UtilExtensions.GetDisplayAttributeInfo(CommonCodeInnerType.GaugeSuyClosure, DisplayAttrType.NAME))
                     .Select(c => c.MstCode)
                     .Contains(SelectedSuyonggaInfo.MeterUnitInfo?.CalibrationCode))
                     return true;
@@ -168,7 +168,7 @@ namespace NorveVio
                 // Note the inverted test compared with the calibration check. Any meter-type code
                 // is accepted except those whose inner-management name is the H10_AP display name.
                 if (MainVM.CommonCodeByMeterUnitTypeCodeList
-                    .Where(c => c.MstInnerMngCodeDisplayName != UtilExtensions.GetDisplayAttributeInfo(CommonCodeInnerType.GaugeMeterTypeAmr, imageDisplay: DisplayAttrType.NAME))
+                    .Where(c => c.MstInnerMngCodeDisplayName != UtilExtensions.GetDisplayAttributeInfo(CommonCodeInnerType.GaugeMeterTypeAmr, DisplayAttrType.NAME))
                     .Select(c => c.MstCode)
                     .Contains(SelectedSuyonggaInfo.MeterUnitInfo?.MeterType))
                     return true;
@@ -573,7 +573,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            base.Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: this.ManualLinkUrl);
+            base.Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: this.ManualLinkUrl);
         }
 
         public override void InitiaizeVM([CallerMemberName] string caller = "")
@@ -603,45 +603,41 @@ namespace NorveVio
                 // for the hourly tab.
                 var now = DateTime.Today;
                 ExtraInfoDeliveryQueryFilterItemBySuyongga = new QueryFilterBaseDtoViewModel(
-                    startYear: 2020,
-                    endYear: 2035,
-                    startMonth: 1,
-                    endMonth: 12,
-                    isSupportDateTimeRange: true
-                )
+                    2020,
+                    2035,
+                    1,
+                    12,
+                    true)
                 {
                     StartDate = now.AddMonths(-3),
                     EndDate = now.EndOfDay(),
                 };
                 ExtraInfoDeliveryQueryFilterItemByRemoteUnit = new QueryFilterBaseDtoViewModel(
-                    startYear: 2020,
-                    endYear: 2035,
-                    startMonth: 1,
-                    endMonth: 12,
-                    isSupportDateTimeRange: true
-                )
+                    2020,
+                    2035,
+                    1,
+                    12,
+                    true)
                 {
                     StartDate = now.AddMonths(-3),
                     EndDate = now.EndOfDay(),
                 };
                 ExtraInfoDeliveryQueryFilterItemByDay = new QueryFilterBaseDtoViewModel(
-                    startYear: 2020,
-                    endYear: 2035,
-                    startMonth: 1,
-                    endMonth: 12,
-                    isSupportDateTimeRange: true
-                )
+                    2020,
+                    2035,
+                    1,
+                    12,
+                    true)
                 {
                     StartDate = now.AddMonths(-3),
                     EndDate = now.EndOfDay(),
                 };
                 ExtraInfoDeliveryQueryFilterItemByHour = new QueryFilterBaseDtoViewModel(
-                    startYear: 2020,
-                    endYear: 2035,
-                    startMonth: 1,
-                    endMonth: 12,
-                    isSupportDateTimeRange: true
-                )
+                    2020,
+                    2035,
+                    1,
+                    12,
+                    true)
                 {
                     StartDate = now.AddMonths(-2),
                     EndDate = now.EndOfDay(),
@@ -746,7 +742,7 @@ namespace NorveVio
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 LogUtil.AddLog(LogStr, LogType.ERROR);
-                DialogManager.Alert(base.Overlay, LogStr, showAction: false, showConfirmAction: false);
+                DialogManager.Alert(base.Overlay, LogStr);
             }
 
             // This notification covers the backing field written directly above, so bindings pick
@@ -1149,7 +1145,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
                     LogUtil.AddLog(errorLog, LogType.ERROR);
-                    DialogManager.Alert(base.Overlay, errorLog, showAction: false, showConfirmAction: false);
+                    DialogManager.Alert(base.Overlay, errorLog);
                 }
             }
             catch (Exception ex)
@@ -1357,7 +1353,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
-                    DialogManager.Alert(base.Overlay, LogStr, showAction: false, showConfirmAction: false);
+                    DialogManager.Alert(base.Overlay, LogStr);
                 }
             }
             catch (Exception ex)

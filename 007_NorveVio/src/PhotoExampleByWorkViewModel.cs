@@ -105,12 +105,12 @@ public class PhotoExampleByWorkViewModel : DialogViewModel {
       }
 
       if (!string.IsNullOrWhiteSpace(LogStr)) {
-        LogUtil.AddLog(LogStr, LogType.ERROR, durable: true);
+        LogUtil.AddLog(LogStr, LogType.ERROR);
         DialogManager.Alert(Overlay, LogStr);
       }
     }
     catch (Exception exc) {
-      LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR, durable: true);
+      LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", LogType.ERROR);
     }
   }
 

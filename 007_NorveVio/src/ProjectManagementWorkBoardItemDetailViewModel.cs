@@ -63,17 +63,17 @@ namespace NorveVio
             // If MainVM is null, this falls back to false, meaning images may be shrunk.
             var _isFileSizeShrinkDisabled = MainVM?.IsFileSizeShrinkDisabled ?? false;
             AttatchedInputSectionVM = new FileItemsViewModel(
-                                                        isCheckEnabled: false,
-                                                        isPositional: true,
-                                                        isFileSizeLimitless: false,
-                                                        isConstraintGuideEnabled: true,
-                                                        maximumFileLimitCount: 5,
-                                                        extensionLimits: null,
-                                                        lengthLimits: null,
-                                                        isImageOnly: false,
-                                                        fileInfos: null,
-                                                        isReadOnly: false,
-                                                        isNoResizeImage: _isFileSizeShrinkDisabled,
+                                                        false,
+                                                        true,
+                                                        false,
+                                                        true,
+                                                        5,
+                                                        null,
+                                                        null,
+                                                        false,
+                                                        null,
+                                                        false,
+                                                        _isFileSizeShrinkDisabled,
                                                         this)
             {
                 Title = "첨부파일",

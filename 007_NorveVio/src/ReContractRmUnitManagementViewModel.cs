@@ -1,5 +1,6 @@
 using System.Collections.Specialized;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio;
 
 public class ReContractRmUnitManagementViewModel : DialogViewModel
@@ -448,7 +449,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             if (!CanSelectColumn(obj))
                 return;
 
-            LogUtil.AddLog($"{Localization.Res.common_SelectColumn}: obj={obj}");
+            LogUtil.AddLog($"{Res.common_SelectColumn}: obj={obj}");
 
             LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}");
             ColumnSelectorVisible = !ColumnSelectorVisible;
@@ -478,7 +479,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
         if (!CanApplyInterestSuyongga(obj))
             return;
 
-            LogUtil.AddLog($"{Localization.Res.common_ApplyFavoriteSuyongga}: obj={obj}");
+            LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}");
 
             string? errorLog = null;
 
@@ -491,7 +492,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    progress?.Report($"{Localization.Res.common_Delete}: {Localization.Res.common_Begin}");
+                    progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
                     var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove
                         , SetType.UPDATE
@@ -519,7 +520,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                         // The error text joins the server log, the result code with its display
                         // code, and the reason, one per line.
                         errorLog = $"{result.ErrorLog}\r\n" +
-                            $"- {runResult.ResultCode}({Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n" +
+                            $"- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n" +
                             $"- {runResult.Reason}";
                         LogUtil.AddLog(errorLog, LogType.ERROR);
                         // The alert is raised through BeginInvoke because this code runs inside
@@ -531,9 +532,9 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                                     );
                         });
                     }
-                    progress?.Report($"{Localization.Res.common_Delete}: {Localization.Res.common_End}");
+                    progress?.Report($"{Res.common_Delete}: {Res.common_End}");
 
-                }, Localization.Res.common_BookmarkSuyongga, async: true, false);
+                }, Res.common_BookmarkSuyongga);
 
                 return;
             }
@@ -551,7 +552,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
             LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
             MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.관리필요단말기현황_재약정필요_단말관리
-                , dataLoadParam: bookmarkTargetItems, callerName: nameof(OnApplyInterestSuyongga));
+                , loadParam: bookmarkTargetItems, caller: nameof(OnApplyInterestSuyongga));
         }
         catch (Exception ex) 
         {
@@ -583,7 +584,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             if (!CanShowMemo(obj))
                 return;
 
-            LogUtil.AddLog($"{Localization.Res.common_MemoShow}: obj={obj}");
+            LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}");
 
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetList && !targetList.IsNullOrEmpty())
             {
@@ -594,7 +595,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                     if (ParentViewModel is not IOverlay overlay)
                         return;
 
-                    overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    overlay.ToastAsync(Res.common_NoSelectedItems);
                     return;
                 }
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
@@ -602,7 +603,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                     if (ParentViewModel is not IOverlay overlay)
                         return;
 
-                    overlay.ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                    overlay.ToastAsync(Res.common_SelectSingleItemOnly);
                     return;
                 }
                 var item = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
@@ -611,8 +612,8 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                 // counts as having no memo.
                 if (item.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, dataLoadParam: item
-                        , callerName: nameof(OnShowMemo));
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item
+                        , caller: nameof(OnShowMemo));
                     return;
                 }
                 else
@@ -629,8 +630,8 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             {
                 if (item.SuyonggaInfo?.SuyonggaMemo.IsValidSuyonggaMemo ?? false)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, dataLoadParam: item
-                        , callerName: nameof(OnShowMemo));
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item
+                        , caller: nameof(OnShowMemo));
                     return;
                 }
                 else
@@ -647,7 +648,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             if (ParentViewModel is not IOverlay overlay2)
                 return;
 
-            overlay2.ToastAsync(Localization.Res.common_NoSelectedItems);
+            overlay2.ToastAsync(Res.common_NoSelectedItems);
         }
         catch (Exception ex) 
         {
@@ -677,7 +678,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             return;
         }
 
-        LogUtil.AddLog($"{Localization.Res.common_Excel} 내보내기: obj={obj}");
+        LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
 
         // The row buffer is replaced at the start of every export, so rows from an earlier export
         // never leak into this file.
@@ -686,7 +687,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
         IsBusy = true;
         var selection = DialogManager.ConfirmAlt(Overlay
                     , NorveVio.Localization.Res.app_ExcelExportTypeQuestion
-                    , customButtonList: new List<string>()
+                    , altButtonTextList: new List<string>()
         {
                                    "현재",
                                     "전체",
@@ -705,7 +706,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             {
                 LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
-                progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_Begin}");
+                progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
                 await Task.Run(() =>
                 {
@@ -735,9 +736,9 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
                 UtilExcel.PagingExcelExport(filepath, "관리필요단말기현황_재약정필요단말관리", null, dt);
 
-                progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_End}");
+                progress?.Report($"{Res.common_Excel}: {Res.common_End}");
 
-            }, async: true);
+            });
 
         }
         else if (selection == DialogReturnType.APPLY)
@@ -749,7 +750,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             {
                 LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
-                progress?.Report($"{Localization.Res.common_Begin ?? ""}");
+                progress?.Report($"{Res.common_Begin ?? ""}");
 
                 // Full export fetches the rows in pages of 500. For example, 1,234 total rows
                 // gives Ceiling(2.468) = 3 pages, numbered 1 to 3. With zero rows the range is
@@ -810,7 +811,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                 await Task.Delay(10);
 
                 await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "관리필요단말기현황_재약정필요단말관리", null, 10000);
-            }, async: true);
+            });
         }
 
         }
@@ -866,12 +867,12 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             LogUtil.AddLog($"메모등록: obj={obj}");
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetList)
             {
-                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, dataLoadParam: targetList
-                    , callerName: nameof(OnRegisterMemo));
+                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: targetList
+                    , caller: nameof(OnRegisterMemo));
             }
             else
             {
-                Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                Overlay.ToastAsync(Res.common_NoSelectedItems);
             }
 
         }
@@ -901,7 +902,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             LogUtil.AddLog($"AS접수등록: obj={obj}");
             if (obj is not IEnumerable<SuyonggaTotalInfoDtoViewModel>)
             {
-                Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                Overlay.ToastAsync(Res.common_NoSelectedItems);
             }
         }
         catch (Exception ex)
@@ -929,15 +930,15 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             // counts as selected.
             if (SelectedSuyongga == null)
             {
-                Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                Overlay.ToastAsync(Res.common_NoSelectedItems);
                 return;
             }
 
 
             var vm = new InstallDoneManagementViewModel(this);
             var requestResult = await MainVM.RequestMenu(MenuType.단말기설치정보, vm
-                , dataLoadParam: SelectedSuyongga
-                , callerName: nameof(OnInstallDoneManagement));
+                , loadParam: SelectedSuyongga
+                , caller: nameof(OnInstallDoneManagement));
 
             LogUtil.AddLog($"RequestMenu Return: {requestResult}");
         }
@@ -963,15 +964,15 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
             if (SelectedSuyongga == null)
             {
-                Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                Overlay.ToastAsync(Res.common_NoSelectedItems);
                 return;
             }
 
 
             var vm = new InstallChangeManagementViewModel(this);
             var requestResult = await MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, vm
-                , dataLoadParam: SelectedSuyongga
-                , callerName: nameof(OnInstallChangeManagement));
+                , loadParam: SelectedSuyongga
+                , caller: nameof(OnInstallChangeManagement));
 
             LogUtil.AddLog($"RequestMenu Return: {requestResult}");
         }
@@ -1002,13 +1003,13 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetList)
             {
                 var vm = new RemoteUnitDumpAsNotAvailableTargetConfirmViewModel(this);
-                vm.OkContents = $"{Localization.Res.common_CancelRegistered}({Localization.Res.common_Delete})";
+                vm.OkContents = $"{Res.common_CancelRegistered}({Res.common_Delete})";
 
                 // The confirm dialog gets the rows that were passed in, not the checked rows. Once
                 // it closes, only the outcome is logged.
                 await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, true
-                , dataLoadParam: targetList
-                , callerName: nameof(OnRemoteUnitDumpAsNotAvailable));
+                , loadParam: targetList
+                , caller: nameof(OnRemoteUnitDumpAsNotAvailable));
 
 
                 if (vm is not null)
@@ -1026,7 +1027,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             }
             else
             {
-                Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                Overlay.ToastAsync(Res.common_NoSelectedItems);
             }
 
         }
@@ -1057,11 +1058,11 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetList)
             {
                 var vm = new RemoteUnitDumpAsLostTargetConfirmViewModel(this);
-                vm.OkContents = $"{Localization.Res.common_CancelRegistered}({Localization.Res.common_Delete})";
+                vm.OkContents = $"{Res.common_CancelRegistered}({Res.common_Delete})";
 
                 await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, true
-                , dataLoadParam: targetList
-                , callerName: nameof(OnRemoteUnitDumpAsLost));
+                , loadParam: targetList
+                , caller: nameof(OnRemoteUnitDumpAsLost));
 
 
                 if (vm is not null)
@@ -1079,7 +1080,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             }
             else
             {
-                Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                Overlay.ToastAsync(Res.common_NoSelectedItems);
             }
 
         }
@@ -1110,11 +1111,11 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> targetList)
             {
                 var vm = new RemoteUnitInstallCancelTargetConfirmViewModel(this);
-                vm.OkContents = $"{Localization.Res.common_CancelInstall}({Localization.Res.common_Retrieve})";
+                vm.OkContents = $"{Res.common_CancelInstall}({Res.common_Retrieve})";
 
                 await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, true
-                , dataLoadParam: targetList
-                , callerName: nameof(OnRemoteUnitInstallCancelRetrieve));
+                , loadParam: targetList
+                , caller: nameof(OnRemoteUnitInstallCancelRetrieve));
 
 
                 if (vm is not null)
@@ -1132,7 +1133,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             }
             else
             {
-                Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                Overlay.ToastAsync(Res.common_NoSelectedItems);
             }
 
         }
@@ -1174,12 +1175,12 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                         };
 
                         await Overlay.RequestMenu(MenuType.수용가별종합정보
-                            , dataLoadParam: qParams
-                            , callerName: nameof(OnMeterHistoryByHourPerSuyongga));
+                            , loadParam: qParams
+                            , caller: nameof(OnMeterHistoryByHourPerSuyongga));
                     }
                     else
                     {
-                        MainVM.ToastAsync(Localization.Res.common_NoSelectedItems);
+                        MainVM.ToastAsync(Res.common_NoSelectedItems);
                     }
 
                 }
@@ -1217,12 +1218,12 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                             SuyonggaTotalInfo = SelectedSuyongga,
                         };
 
-                        await Overlay.RequestMenu(MenuType.원격단말기_변동이력, dataLoadParam: qParams
-                            , callerName: nameof(OnRemoteUnitInfoChangeHistory));
+                        await Overlay.RequestMenu(MenuType.원격단말기_변동이력, loadParam: qParams
+                            , caller: nameof(OnRemoteUnitInfoChangeHistory));
                     }
                     else
                     {
-                        Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                        Overlay.ToastAsync(Res.common_NoSelectedItems);
                     }
 
                 }
@@ -1250,7 +1251,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                     LogUtil.AddLog($" 단가/약정 재등록: obj={obj}");
                     if (obj is not IEnumerable<SuyonggaTotalInfoDtoViewModel>)
                     {
-                        Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                        Overlay.ToastAsync(Res.common_NoSelectedItems);
                     }
 
                 }
@@ -1273,8 +1274,8 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
 
                     LogUtil.AddLog($" 단가관리: obj={obj}");
 
-                    await Overlay.RequestMenu(MenuType.통신비단가관리, dataLoadParam: null
-                            , callerName: nameof(OnCommChargeManagement));
+                    await Overlay.RequestMenu(MenuType.통신비단가관리, loadParam: null
+                            , caller: nameof(OnCommChargeManagement));
 
 
                 }
@@ -1296,8 +1297,8 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
     {
         base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, dataLoadParam: ManualLinkUrl
-                            , callerName: nameof(OnManualView));
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl
+                            , caller: nameof(OnManualView));
 
         }
 
@@ -1428,7 +1429,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             {
                     LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO);
 
-                    progress?.Report(Localization.Res.common_Begin ?? "");
+                    progress?.Report(Res.common_Begin ?? "");
 
                     // A fresh query always starts at page 1 with 100 rows per page. It is kept as
                     // LastPageQueryParam so later paging reuses the same parameters.
@@ -1450,10 +1451,9 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
                         SuyonggaTotalInfoListVM.PageQueryCommand.Execute(LastPageQueryParam);
                     });
 
-                    progress?.Report(Localization.Res.common_End ?? "");
+                    progress?.Report(Res.common_End ?? "");
                 }
-                , title: Localization.Res.common_OnQuery
-                , async: true);
+                , message: Res.common_OnQuery);
         }
         else
         {
@@ -1672,20 +1672,20 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             var removeItemsCount = SuyonggaInfoListToBookmarkRemove.Count();
 
             List <string> dirtyList = new List<string>();
-            string message = "- " + Localization.Res.common_InterestGroup;
+            string message = "- " + Res.common_InterestGroup;
 
             // This builds a summary line such as "All: 3 / Add: 2 / Delete: 1". A part whose count
             // is zero is left out.
-            string left = $"{Localization.Res.common_All}: {selItemsCount}";
+            string left = $"{Res.common_All}: {selItemsCount}";
             string? middle = null;
             if (addItemsCount > 0)
             {
-                middle = $" / {Localization.Res.common_Add}: {addItemsCount}";
+                middle = $" / {Res.common_Add}: {addItemsCount}";
             }
             string? right = null;
             if (removeItemsCount > 0)
             {
-                right = $" / {Localization.Res.common_Delete}: {removeItemsCount}";
+                right = $" / {Res.common_Delete}: {removeItemsCount}";
             }
 
             message += $"({left}{middle}{right})";

@@ -382,13 +382,13 @@ namespace NorveVio
 
                         if (missAsCompanyInfoList.IsNullOrEmpty() == false)
                         {
-                            string msg = $"[유지보수 업체 정보 없음]\r\n" + missAsCompanyInfoList.AggregatedPrint(maxCount: 5, name: "항목");
-                            Overlay.ToastAsync(msg, notiLevel: NotiLevel.IMPORTANT);
+                            string msg = $"[유지보수 업체 정보 없음]\r\n" + missAsCompanyInfoList.AggregatedPrint(displayItemCount: 5, unit: "항목");
+                            Overlay.ToastAsync(msg, level: NotiLevel.IMPORTANT);
                         }
                     }
                     else
                     {
-                        Overlay.ToastAsync(message: $"AS목록과 대상수용가 목록 수 불일치: AS={AfterServiceRequestListCount:N0}/SUY={TargetSuyonggaInfoListCount:N0}", notiLevel: NotiLevel.NORMAL);
+                        Overlay.ToastAsync(message: $"AS목록과 대상수용가 목록 수 불일치: AS={AfterServiceRequestListCount:N0}/SUY={TargetSuyonggaInfoListCount:N0}", level: NotiLevel.NORMAL);
                     }
                 }
             }
@@ -656,7 +656,7 @@ namespace NorveVio
                 if (CanShowAttatchedFilesByRequest(obj) == false)
                     return;
 
-                LogUtil.AddLog($"요청 첨부파일 보기: obj={obj}", sender: this);
+                LogUtil.AddLog($"요청 첨부파일 보기: obj={obj}");
                 errorLog = null;
 
                 // All three checks must pass before any files are shown. These are a loaded
@@ -664,17 +664,17 @@ namespace NorveVio
                 // that section.
                 if (AfterServiceItem == null)
                 {
-                    Overlay.ToastAsync(message: "요청 객체가 없습니다!", notiLevel: NotiLevel.NORMAL);
+                    Overlay.ToastAsync(message: "요청 객체가 없습니다!", level: NotiLevel.NORMAL);
                     return;
                 }
                 if (RequestTitleSectionVM == null)
                 {
-                    Overlay.ToastAsync(message: "요청 객체가 없습니다! -> 불가", notiLevel: NotiLevel.NORMAL);
+                    Overlay.ToastAsync(message: "요청 객체가 없습니다! -> 불가", level: NotiLevel.NORMAL);
                     return;
                 }
                 if (RequestTitleSectionVM.ContentsSectionAttatchedList.IsNullOrEmpty() == true)
                 {
-                    Overlay.ToastAsync(message: "요청 첨부 파일이 없습니다!", notiLevel: NotiLevel.NORMAL);
+                    Overlay.ToastAsync(message: "요청 첨부 파일이 없습니다!", level: NotiLevel.NORMAL);
                     return;
                 }
 
@@ -691,18 +691,18 @@ namespace NorveVio
                 // to the returned file count.
                 bool isFileSizeShrinkDisabled = MainVM?.IsFileSizeShrinkDisabled ?? false;
                 FileItemsViewModel attatchedFilesVM = new FileItemsViewModel(
-                            enableCheckBox: false,
-                            isShowFileBytesInfo: false,
-                            isConstraintGuideEnabled: false,
-                            isConstraintUIEnabled: true,
-                            maxFileItemsCapacity: 5,
-                            addFileExt: null,
-                            useMaxLengthCustom: null,
-                            isAddMainItemTitleText: true,
-                            fileRawDataList: null,
-                            isOnlyThumbnailImageProcess: false,
-                            isFileSizeShrinkDisabled: isFileSizeShrinkDisabled,
-                            owner: this)
+                            false,
+                            false,
+                            false,
+                            true,
+                            5,
+                            null,
+                            null,
+                            true,
+                            null,
+                            false,
+                            isFileSizeShrinkDisabled,
+                            this)
                 {
                     TitleText = "이미지보기",
                     Title = "",
@@ -734,7 +734,7 @@ namespace NorveVio
                 // 원본(앞뒤 전체) 요청 대표 이미지가 없을 경우 => 썸내일 처리
                 else
                 {
-                    LogUtil.AddLog("요청: 원본 이미지 없음 -> 섬네일 대체", sender: this);
+                    LogUtil.AddLog("요청: 원본 이미지 없음 -> 섬네일 대체");
 
                     // 섬네일 처리
                     if (item.AttatchedPhotoFileInfoPreviewByRequestList.IsNullOrEmpty() == false)
@@ -749,14 +749,14 @@ namespace NorveVio
                     }
                     else
                     {
-                        LogUtil.AddLog("요청: 섬네일 이미지 없음", sender: this);
+                        LogUtil.AddLog("요청: 섬네일 이미지 없음");
                     }
                 }
 
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", sender, LogType.DEBUG);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin ?? "");
 
@@ -765,11 +765,8 @@ namespace NorveVio
                     // server list replaces the local fallback completely, even when the server
                     // list is empty.
                     var queryResult = await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(
-                        reqKey: asReqReplyKey,
-                        queryCondition: null,
-                        isFillData: true,
-                        isFillAttatchedData: true,
-                        isNoTracking: false);
+                        asReqReplyKey,
+                        null);
 
                     RunResult rResult = queryResult.QueryResult;
                     if (rResult.IsSuccess == true)
@@ -778,7 +775,7 @@ namespace NorveVio
                         var detailDataList = resultData.DataList;
                         int maxCount = detailDataList.Count();
                         int totalCount = resultData.TotalCount;
-                        LogUtil.AddLog($"totalCount={totalCount} / fileCount={maxCount}", sender: this);
+                        LogUtil.AddLog($"totalCount={totalCount} / fileCount={maxCount}");
 
                         attatchedFilesVM.FileRawDataList.Clear();
                         attatchedFilesVM.MaxFileItemsCapacity = maxCount;
@@ -817,7 +814,7 @@ namespace NorveVio
                     IsBusy = false;
 
 
-                    LogUtil.AddLog(LogStr, sender, LogType.ERROR);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                     return;
                 }
@@ -826,7 +823,7 @@ namespace NorveVio
                 // If both the fallback and the query leave no files, the viewer is not opened.
                 if (attatchedFilesVM.FileRawDataList.IsNullOrEmpty() == true)
                 {
-                    Overlay.ToastAsync(message: "파일 목록이 없습니다!", notiLevel: NotiLevel.NORMAL);
+                    Overlay.ToastAsync(message: "파일 목록이 없습니다!", level: NotiLevel.NORMAL);
                     return;
                 }
 
@@ -846,7 +843,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", sender, LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -865,24 +862,24 @@ namespace NorveVio
                 if (CanShowAttatchedFilesByReply(obj) == false)
                     return;
 
-                LogUtil.AddLog($"처리 첨부파일 보기: obj={obj}", sender: this);
+                LogUtil.AddLog($"처리 첨부파일 보기: obj={obj}");
                 errorLog = null;
 
                 if (AfterServiceItem == null)
                 {
-                    Overlay.ToastAsync(message: "처리 객체가 없습니다!", notiLevel: NotiLevel.NORMAL);
+                    Overlay.ToastAsync(message: "처리 객체가 없습니다!", level: NotiLevel.NORMAL);
                     return;
                 }
                 if (ProcessTitleSectionVM == null)
                 {
-                    Overlay.ToastAsync(message: "처리 객체가 없습니다! -> 불가", notiLevel: NotiLevel.NORMAL);
+                    Overlay.ToastAsync(message: "처리 객체가 없습니다! -> 불가", level: NotiLevel.NORMAL);
                     return;
                 }
                 // The guard reads the dialog's current reply attachments before the property is
                 // replaced below, so an empty editor blocks the viewer.
                 if (AttatchedFilesVM == null || AttatchedFilesVM.FileRawDataList.IsNullOrEmpty() == true)
                 {
-                    Overlay.ToastAsync(message: "처리 첨부 파일이 없습니다!", notiLevel: NotiLevel.NORMAL);
+                    Overlay.ToastAsync(message: "처리 첨부 파일이 없습니다!", level: NotiLevel.NORMAL);
                     return;
                 }
 
@@ -899,18 +896,18 @@ namespace NorveVio
                 // Any photos the user added in the dialog are no longer in AttatchedFilesVM
                 // afterwards, and Ok submits whatever this model holds.
                 AttatchedFilesVM = new FileItemsViewModel(
-                    enableCheckBox: false,
-                    isShowFileBytesInfo: false,
-                    isConstraintGuideEnabled: false,
-                    isConstraintUIEnabled: true,
-                    maxFileItemsCapacity: 5,
-                    addFileExt: null,
-                    useMaxLengthCustom: null,
-                    isAddMainItemTitleText: true,
-                    fileRawDataList: null,
-                    isOnlyThumbnailImageProcess: false,
-                    isFileSizeShrinkDisabled: isFileSizeShrinkDisabled,
-                    owner: this)
+                    false,
+                    false,
+                    false,
+                    true,
+                    5,
+                    null,
+                    null,
+                    true,
+                    null,
+                    false,
+                    isFileSizeShrinkDisabled,
+                    this)
                 {
                     TitleText = "이미지보기",
                     Title = "",
@@ -939,7 +936,7 @@ namespace NorveVio
                 // 원본(앞뒤 전체) 요청 대표 이미지가 없을 경우 => 썸내일 처리
                 else
                 {
-                    LogUtil.AddLog("요청: 원본 이미지 없음 -> 섬네일 대체", sender: this);
+                    LogUtil.AddLog("요청: 원본 이미지 없음 -> 섬네일 대체");
 
                     // 섬네일 처리
                     if (item.AttatchedPhotoFileInfoPreviewByRequestList.IsNullOrEmpty() == false)
@@ -954,24 +951,21 @@ namespace NorveVio
                     }
                     else
                     {
-                        LogUtil.AddLog("요청: 섬네일 이미지 없음", sender: this);
+                        LogUtil.AddLog("요청: 섬네일 이미지 없음");
                     }
                 }
 
 
                 await RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", sender, LogType.DEBUG);
+                    LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report(Res.common_Begin ?? "");
 
 
                     var queryResult = await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(
-                        reqKey: asReqReplyKey,
-                        queryCondition: null,
-                        isFillData: true,
-                        isFillAttatchedData: true,
-                        isNoTracking: false);
+                        asReqReplyKey,
+                        null);
 
                     RunResult rResult = queryResult.QueryResult;
                     if (rResult.IsSuccess == true)
@@ -980,7 +974,7 @@ namespace NorveVio
                         var detailDataList = resultData.DataList;
                         int maxCount = detailDataList.Count();
                         int totalCount = resultData.TotalCount;
-                        LogUtil.AddLog($"totalCount={totalCount} / fileCount={maxCount}", sender: this);
+                        LogUtil.AddLog($"totalCount={totalCount} / fileCount={maxCount}");
 
                         AttatchedFilesVM.FileRawDataList.Clear();
                         AttatchedFilesVM.MaxFileItemsCapacity = maxCount;
@@ -1018,13 +1012,13 @@ namespace NorveVio
                     IsBusy = false;
 
 
-                    LogUtil.AddLog(LogStr, sender, LogType.ERROR);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
                 if (AttatchedFilesVM.FileRawDataList.IsNullOrEmpty() == true)
                 {
-                    Overlay.ToastAsync(message: "파일 목록이 없습니다!", notiLevel: NotiLevel.NORMAL);
+                    Overlay.ToastAsync(message: "파일 목록이 없습니다!", level: NotiLevel.NORMAL);
                     return;
                 }
 
@@ -1038,7 +1032,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", sender, LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
         #endregion OVERRIDE IMPLEMENT End of "AS"
@@ -1059,8 +1053,7 @@ namespace NorveVio
             try
             {
                 LogUtil.AddLog($"요청 대상 자동입력 토글 : " +
-                    $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})",
-                    sender);
+                    $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
                 // LogStr is cleared first so a message left over from an earlier action is not
                 // reported as this action's failure.
@@ -1074,7 +1067,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", sender, LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
             }
@@ -1093,7 +1086,7 @@ namespace NorveVio
         {
             try
             {
-                LogUtil.AddLog(" " + OkContents, sender: this);
+                LogUtil.AddLog(" " + OkContents);
 
                 var userInfo = UserInfo;
 
@@ -1306,13 +1299,13 @@ namespace NorveVio
 
                 if (missAsCompanyInfoList.IsNullOrEmpty() == false)
                 {
-                    string missAsCompanyInfoListStr = missAsCompanyInfoList.AggregatedPrint(maxCount: 5, name: "항목");
+                    string missAsCompanyInfoListStr = missAsCompanyInfoList.AggregatedPrint(displayItemCount: 5, unit: "항목");
                     string msg = $"";
                     msg = $"[유지보수 업체 정보가 없습니다]";
                     msg += $"\r\n- AS이력등록 사용자 업체로 지정됩니다";
                     msg += $"\r\n- 대상 항목: {missAsCompanyInfoListStr}";
                     msg += $"\r\n- 할당 업체: {UserInfo.CompanyName}({UserInfo.CompanyID})";
-                    Overlay.ToastAsync(msg, notiLevel: NotiLevel.IMPORTANT);
+                    Overlay.ToastAsync(msg, level: NotiLevel.IMPORTANT);
                 }
 
                 // Nothing is sent unless the user confirms. If they decline, the items keep their
@@ -1323,7 +1316,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync: " + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", sender, LogType.DEBUG);
+                        LogUtil.AddLog($"RunActionInProgressAsync: " + $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -1337,16 +1330,12 @@ namespace NorveVio
 
                             progress?.Report("AS이력 등록");
                             var queryResult = await MainVM.DataQueryMaintenanceManagementAfterServiceRegister(
-                                afterServiceItemList: AfterServiceItemList,
-                                isAutoRegistration: true,
-                                isRequestFileClear: false,
+                                AfterServiceItemList,
+                                true,
+                                false,
                                 setType: setType,
-                                boardDetailType: boardDetailType,
-                                attatchedPhotoFileInfoByReplyList: attatchedPhotoFileInfoByReplyList,
-                                isApplyPreviewThumbnailAndOriginalSplit: true,
-                                isUseOriginalImages: true,
-                                isApplyRequestImageDownload: true,
-                                isReturnNewAfterServiceExportData: false);
+                                setDetailType: boardDetailType,
+                                attatchedPhotoFileInfoList: attatchedPhotoFileInfoByReplyList);
 
                             RunResult rResult = queryResult.QueryResult;
                             if (rResult.IsSuccess == true)
@@ -1357,14 +1346,14 @@ namespace NorveVio
 
 
                                 // STEP5: HISTORY ADDED BY AS 이력 추가
-                                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", sender: this);
+                                LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
                                 // On success, a reload request goes to the current and
                                 // last-accessed menus, with duplicates removed. Its target
                                 // parameter is the report-history menu.
                                 DataReloadRequestMessageWithTarget<MenuType> messageWithTarget =
                                     new DataReloadRequestMessageWithTarget<MenuType>(
                                         new List<MenuType>() { MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE }.Distinct().ToList(),
-                                        targetParameter: MenuType.AS요청게시판_이력등록);
+                                        MenuType.AS요청게시판_이력등록);
                                 MessagingService.SendMessage(messageWithTarget);
 
                             }        // END: if (rResult.IsSuccess == true)
@@ -1394,7 +1383,7 @@ namespace NorveVio
                     // server failure keeps the dialog open with an alert.
                     if (string.IsNullOrWhiteSpace(errorLog) == false)
                     {
-                        LogUtil.AddLog(errorLog, sender, LogType.ERROR);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                         return;
                     }
@@ -1409,7 +1398,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", sender, LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 LogStr = "";
                 IsBusy = false;
             }
@@ -1474,18 +1463,18 @@ namespace NorveVio
                 // It starts empty because no raw data list is passed, so the loop that stamps the
                 // user does nothing at this point.
                 AttatchedFilesVM = new FileItemsViewModel(
-                    enableCheckBox: false,
-                    isShowFileBytesInfo: true,
-                    isConstraintGuideEnabled: false,
-                    isConstraintUIEnabled: true,
-                    maxFileItemsCapacity: 5,
-                    addFileExt: null,
-                    useMaxLengthCustom: null,
-                    isAddMainItemTitleText: true,
-                    fileRawDataList: null,
-                    isOnlyThumbnailImageProcess: false,
-                    isFileSizeShrinkDisabled: isFileSizeShrinkDisabled,
-                    owner: this)
+                    false,
+                    true,
+                    false,
+                    true,
+                    5,
+                    null,
+                    null,
+                    true,
+                    null,
+                    false,
+                    isFileSizeShrinkDisabled,
+                    this)
                 {
                     Title = "첨부사진",
                     IsConstraintGuideEnabled = false,
@@ -1540,7 +1529,7 @@ namespace NorveVio
                 #region 메시지 출력
                 if (string.IsNullOrWhiteSpace(LogStr) == false)
                 {
-                    LogUtil.AddLog(LogStr, sender, LogType.ERROR);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
                 #endregion 메시지 출력
@@ -1548,7 +1537,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", sender, LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1579,7 +1568,7 @@ namespace NorveVio
                 recipient: this,
                 async (recipient, message) =>
                 {
-                    LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}", sender);
+                    LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
 
                     if (message != null && message.TargetList.Contains(MenuType.AS요청게시판_이력등록))
                     {
@@ -1723,7 +1712,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", sender, LogType.DEBUG);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
 
@@ -1732,11 +1721,8 @@ namespace NorveVio
 
 
                         var queryResult = await MainVM.DataQueryMaintenanceManagementAfterServiceDetail(
-                            reqKey: afterServiceItemLoadParam.AsBoardKey,
-                            queryCondition: null,
-                            isFillData: true,
-                            isFillAttatchedData: true,
-                            isNoTracking: true);
+                            afterServiceItemLoadParam.AsBoardKey,
+                            null);
 
                         RunResult rResult = queryResult.QueryResult;
                         if (rResult.IsSuccess == true)
@@ -1746,7 +1732,7 @@ namespace NorveVio
 
                             if (AfterServiceItem == null)
                             {
-                                Overlay.ToastAsync(message: "응답 AS 객체가 NULL입니다.", notiLevel: NotiLevel.NORMAL);
+                                Overlay.ToastAsync(message: "응답 AS 객체가 NULL입니다.", level: NotiLevel.NORMAL);
                             }
                             else
                             {
@@ -1772,7 +1758,7 @@ namespace NorveVio
                                 // 원본(앞뒤 전체) 요청 대표 이미지가 없을 경우 => 썸내일 처리
                                 else
                                 {
-                                    LogUtil.AddLog("요청: 원본파일 없음 -> 섬네일 사용", sender: this);
+                                    LogUtil.AddLog("요청: 원본파일 없음 -> 섬네일 사용");
 
                                     // 섬네일 처리
                                     if (AfterServiceItem.AttatchedPhotoFileInfoPreviewByRequestList.IsNullOrEmpty() == false)
@@ -1784,7 +1770,7 @@ namespace NorveVio
                                     }
                                     else
                                     {
-                                        LogUtil.AddLog("요청: 섬네일 없음", sender: this);
+                                        LogUtil.AddLog("요청: 섬네일 없음");
                                     }
                                 }
                                 // The same files list instance is assigned to the request section
@@ -1810,7 +1796,7 @@ namespace NorveVio
                                 // 원본(앞뒤 전체) 요청 대표 이미지가 없을 경우 => 썸내일 처리
                                 else
                                 {
-                                    LogUtil.AddLog("처리: 원본파일 없음 -> 섬네일 사용", sender: this);
+                                    LogUtil.AddLog("처리: 원본파일 없음 -> 섬네일 사용");
 
                                     // 섬네일 처리
                                     if (AfterServiceItem.AttatchedPhotoFileInfoPreviewByReplyList.IsNullOrEmpty() == false)
@@ -1822,7 +1808,7 @@ namespace NorveVio
                                     }
                                     else
                                     {
-                                        LogUtil.AddLog("처리: 섬네일 없음", sender: this);
+                                        LogUtil.AddLog("처리: 섬네일 없음");
                                     }
                                 }
                                 ProcessTitleSectionVM.ContentsSectionAttatchedList = files;
@@ -1913,14 +1899,14 @@ namespace NorveVio
                     IsBusy = false;
 
 
-                    LogUtil.AddLog(LogStr, sender, LogType.ERROR);
+                    LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                     return;
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", sender, LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1945,8 +1931,8 @@ namespace NorveVio
                 IsMultiTarget = false;
 
                 errorMsg = "수용가 정보가 없습니다.";
-                LogUtil.AddLog(errorMsg, sender, LogType.ERROR);
-                Overlay.ToastAsync(errorMsg, notiLevel: NotiLevel.IMPORTANT);
+                LogUtil.AddLog(errorMsg, LogType.ERROR);
+                Overlay.ToastAsync(errorMsg, level: NotiLevel.IMPORTANT);
             }
             else
             {
@@ -2030,7 +2016,7 @@ namespace NorveVio
 
                     if (asRegisterCompanyId < 0)
                     {
-                        Overlay.ToastAsync(message: $"유지보수 업체 정보 없음(수용가:{target?.SuyonggaInfo?.SuyName})", notiLevel: NotiLevel.IMPORTANT);
+                        Overlay.ToastAsync(message: $"유지보수 업체 정보 없음(수용가:{target?.SuyonggaInfo?.SuyName})", level: NotiLevel.IMPORTANT);
                         AfterServiceItem.CompanyId = 0;
                     }
                     else
@@ -2059,12 +2045,12 @@ namespace NorveVio
 
                         if (AfterServiceItem.AttatchedPhotoFileInfoByReplyList.IsNullOrEmpty() == true)
                         {
-                            LogUtil.AddLog("처리: 원본파일 없음 -> 섬네일 사용", sender: this);
+                            LogUtil.AddLog("처리: 원본파일 없음 -> 섬네일 사용");
 
                             // 섬네일 파일 처리
                             if (AfterServiceItem.AttatchedPhotoFileInfoPreviewByReplyList.IsNullOrEmpty() == true)
                             {
-                                LogUtil.AddLog("처리: 섬네일 없음", sender: this);
+                                LogUtil.AddLog("처리: 섬네일 없음");
                             }
                             else
                             {
@@ -2107,12 +2093,12 @@ namespace NorveVio
 
                         if (AfterServiceItem.AttatchedPhotoFileInfoByReplyList.IsNullOrEmpty() == true)
                         {
-                            LogUtil.AddLog("처리: 원본파일 없음 -> 섬네일 사용", sender: this);
+                            LogUtil.AddLog("처리: 원본파일 없음 -> 섬네일 사용");
 
                             // 섬네일 파일 처리
                             if (AfterServiceItem.AttatchedPhotoFileInfoPreviewByReplyList.IsNullOrEmpty() == true)
                             {
-                                LogUtil.AddLog("처리: 섬네일 없음", sender: this);
+                                LogUtil.AddLog("처리: 섬네일 없음");
                             }
                             else
                             {
@@ -2177,8 +2163,8 @@ namespace NorveVio
                 else
                 {
                     errorMsg = "대상 수용가가 1개 초과임!";
-                    LogUtil.AddLog(errorMsg, sender, LogType.ERROR);
-                    Overlay.ToastAsync(errorMsg, notiLevel: NotiLevel.IMPORTANT);
+                    LogUtil.AddLog(errorMsg, LogType.ERROR);
+                    Overlay.ToastAsync(errorMsg, level: NotiLevel.IMPORTANT);
                 }
             }
 
@@ -2219,7 +2205,7 @@ namespace NorveVio
                         };
                     await Overlay.RequestMenu(
                         MenuType.단말기설치정보,
-                        showResultData: queryParam);
+                        loadParam: queryParam);
 
 
                     // 2. 등록이 완료된 이후 재실행 
@@ -2232,7 +2218,7 @@ namespace NorveVio
             }
             else
             {
-                Overlay?.ToastAsync(message: "수용가정보가 없습니다! selectedSuyongga is NULL!", notiLevel: NotiLevel.NORMAL);
+                Overlay?.ToastAsync(message: "수용가정보가 없습니다! selectedSuyongga is NULL!", level: NotiLevel.NORMAL);
             }
         }
 

@@ -384,7 +384,7 @@ namespace NorveVio
                     // prompt but still logs the call.
                     if (!IsDebugMode)
                     {
-                        BeginInvoke(new Action(() =>
+                        BeginInvoke(new System.Action(() =>
                         {
                             OpenRemoteUnitInstallInfo(TargetSuyonggaInfo, MngType.AS처리);
                         }));
@@ -707,14 +707,14 @@ namespace NorveVio
 
                         if ((originAsItem == null) || (AfterServiceItem == null))
                         {
-                            this.Overlay!.ToastAsync(content: $"원본 AS 객체가 없습니다! -> 불가: asItem={originAsItem} / AfterServiceItem={AfterServiceItem}", notiLevel: NotiLevel.URGENT);
+                            this.Overlay!.ToastAsync(message: $"원본 AS 객체가 없습니다! -> 불가: asItem={originAsItem} / AfterServiceItem={AfterServiceItem}", level: NotiLevel.URGENT);
                             // Without the original item or the dialog's item there is nothing to
                             // copy, so the edit stops here.
                             return;
                         }
                         else if (originAsItem == AfterServiceItem)
                         {
-                            this.Overlay!.ToastAsync(content: $"asItem == AfterServiceItem", notiLevel: NotiLevel.URGENT);
+                            this.Overlay!.ToastAsync(message: $"asItem == AfterServiceItem", level: NotiLevel.URGENT);
                         }
 
                         if (AfterServiceItem != null)
@@ -735,17 +735,17 @@ namespace NorveVio
                     }
                     else
                     {
-                        this.Overlay!.ToastAsync(content: $"수용가 정보가 없습니다!", notiLevel: NotiLevel.URGENT);
+                        this.Overlay!.ToastAsync(message: $"수용가 정보가 없습니다!", level: NotiLevel.URGENT);
                     }
                 }
                 else
                 {
-                    this.Overlay!.ToastAsync(content: Res.common_NoSelectedItems, notiLevel: NotiLevel.URGENT);
+                    this.Overlay!.ToastAsync(message: Res.common_NoSelectedItems, level: NotiLevel.URGENT);
                 }
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -780,17 +780,17 @@ namespace NorveVio
 
                     if (confirmResult == DialogReturnType.YES)
                     {
-                        await this.RunActionInProgressAsync(progress: async progress =>
+                        await this.RunActionInProgressAsync(asyncAction: async progress =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                             progress?.Report(Res.common_Begin ?? "");
 
                             // AS요청 등록(삭제)
                             var dmlSetType = SetType.DELETE;
-                            var asBoardType = BoardDmlDetailType.RequestDelete;
+                            var asBoardType = BoardDmlDetailType.요청_삭제;
 
                             progress?.Report($"AS요청 삭제");
-                            var saveResult = await MainVM.DataQueryMaintenanceManagementAfterServiceRegister(AfterServiceItemList, dbRetrieveAfterUpdate: false, dbRetrieveAfterInsert: false, setType: dmlSetType, boardDetailType: asBoardType);
+                            var saveResult = await MainVM.DataQueryMaintenanceManagementAfterServiceRegister(AfterServiceItemList, false, false, setType: dmlSetType, setDetailType: asBoardType);
 
                             var dataResult = saveResult.QueryResult;
                             if (dataResult.IsSuccess)
@@ -822,13 +822,13 @@ namespace NorveVio
                             }
 
                             progress?.Report(Res.common_End ?? "");
-                        }, startMsg: Res.common_OnQuery, isIndeterminate: true, showPercent: false, systemMonitorDisplay: true);
+                        }, message: Res.common_OnQuery);
 
 
 
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
-                            LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                            LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                             DialogManager.Alert(this.Overlay, errorLog);
                             
                             return;
@@ -842,12 +842,12 @@ namespace NorveVio
                 }
                 else
                 {
-                    this.Overlay!.ToastAsync(content: Res.common_NoSelectedItems, notiLevel: NotiLevel.URGENT);
+                    this.Overlay!.ToastAsync(message: Res.common_NoSelectedItems, level: NotiLevel.URGENT);
                 }
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -872,17 +872,17 @@ namespace NorveVio
             string? errorLog = null;
             if (AfterServiceItem == null)
             {
-                this.Overlay!.ToastAsync(content: $"요청 객체가 없습니다!", notiLevel: NotiLevel.URGENT);
+                this.Overlay!.ToastAsync(message: $"요청 객체가 없습니다!", level: NotiLevel.URGENT);
                 return;
             }
             else if (RequestTitleSectionVM == null)
             {
-                this.Overlay!.ToastAsync(content: $"요청 객체가 없습니다! -> 불가", notiLevel: NotiLevel.URGENT);
+                this.Overlay!.ToastAsync(message: $"요청 객체가 없습니다! -> 불가", level: NotiLevel.URGENT);
                 return;
             }
             else if (RequestTitleSectionVM.ContentsSectionAttatchedList.IsNullOrEmpty())
             {
-                this.Overlay!.ToastAsync(content: $"요청 첨부 파일이 없습니다!", notiLevel: NotiLevel.URGENT);
+                this.Overlay!.ToastAsync(message: $"요청 첨부 파일이 없습니다!", level: NotiLevel.URGENT);
                 return;
             }
             else
@@ -937,9 +937,9 @@ namespace NorveVio
                         }
                     }
                     
-                    await this.RunActionInProgressAsync(progress: async progress =>
+                    await this.RunActionInProgressAsync(asyncAction: async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                         progress?.Report(Res.common_Begin ?? "");
 
                         DataQueryResult<GetResponseBaseDTO<FileInfoViewModel>> retrieveResult = null;
@@ -953,7 +953,7 @@ namespace NorveVio
                                 LogUtil.AddLog(" (ThreadId: " + Thread.CurrentThread.ManagedThreadId + " / IsBackground: " + Thread.CurrentThread.IsBackground + ")");
 
                                 progress?.Report($"AS첨부파일 조회");
-                                retrieveResult = MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey, loadParam: null, isFileNotSelected: true, showDebugInfo: true, isDbLog: false).ConfigureAwait(false).GetAwaiter().GetResult();
+                                retrieveResult = MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey, null).ConfigureAwait(false).GetAwaiter().GetResult();
 
                                 var dataResult = retrieveResult.QueryResult;
 
@@ -964,7 +964,7 @@ namespace NorveVio
                                     int listCount = dataList.Count();
                                     int totalCount = retrieveResult.ResultData.TotalCount;
 
-                                    LogUtil.AddLog($"totalCount={totalCount} / fileCount={listCount}", type: LogType.DEBUG);
+                                    LogUtil.AddLog($"totalCount={totalCount} / fileCount={listCount}", logType: LogType.DEBUG);
 
                                     attatchedFilesVM.FileRawDataList.Clear();
                                     // Capacity is set to the number of files returned, so the
@@ -995,19 +995,19 @@ namespace NorveVio
                         await Task.WhenAll(ControllerTask());
 
                         progress?.Report(Res.common_End ?? "");
-                    }, startMsg: Res.common_OnQuery, isIndeterminate: true, showPercent: false, systemMonitorDisplay: true);
+                    }, message: Res.common_OnQuery);
                 
                     if (!string.IsNullOrWhiteSpace(LogStr))
                     {
                         this.IsBusy = false;
-                        LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                        LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                         DialogManager.Alert(this.Overlay, LogStr);
                     }
                     else
                     {
                         if (attatchedFilesVM.FileRawDataList.IsNullOrEmpty())
                         {
-                            this.Overlay!.ToastAsync(content: $"파일 목록이 없습니다!", notiLevel: NotiLevel.URGENT);
+                            this.Overlay!.ToastAsync(message: $"파일 목록이 없습니다!", level: NotiLevel.URGENT);
                             return;
                         }
                         else
@@ -1023,7 +1023,7 @@ namespace NorveVio
                 }
                 catch (Exception exc)
                 {
-                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
+                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", logType: LogType.ERROR);
                 }
             }
         }
@@ -1049,17 +1049,17 @@ namespace NorveVio
             string? errorLog = null;
             if (AfterServiceItem == null)
             {
-                this.Overlay!.ToastAsync(content: $"처리 객체가 없습니다!", notiLevel: NotiLevel.URGENT);
+                this.Overlay!.ToastAsync(message: $"처리 객체가 없습니다!", level: NotiLevel.URGENT);
                 return;
             }
             else if (ProcessTitleSectionVM == null)
             {
-                this.Overlay!.ToastAsync(content: $"처리 객체가 없습니다! -> 불가", notiLevel: NotiLevel.URGENT);
+                this.Overlay!.ToastAsync(message: $"처리 객체가 없습니다! -> 불가", level: NotiLevel.URGENT);
                 return;
             }
             else if ((AttatchedFilesVM == null) || AttatchedFilesVM.FileRawDataList.IsNullOrEmpty())
             {
-                this.Overlay!.ToastAsync(content: $"처리 첨부 파일이 없습니다!", notiLevel: NotiLevel.URGENT);
+                this.Overlay!.ToastAsync(message: $"처리 첨부 파일이 없습니다!", level: NotiLevel.URGENT);
                 return;
             }
             else
@@ -1117,9 +1117,9 @@ namespace NorveVio
                         }
                     }
 
-                    await this.RunActionInProgressAsync(progress: async progress =>
+                    await this.RunActionInProgressAsync(asyncAction: async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                         progress?.Report(Res.common_Begin ?? "");
 
                         DataQueryResult<GetResponseBaseDTO<FileInfoViewModel>> retrieveResult = null;
@@ -1131,7 +1131,7 @@ namespace NorveVio
                                 LogUtil.AddLog(" (ThreadId: " + Thread.CurrentThread.ManagedThreadId + " / IsBackground: " + Thread.CurrentThread.IsBackground + ")");
 
                                 progress?.Report($"AS첨부파일 조회");
-                                retrieveResult = MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey, loadParam: null, isFileNotSelected: true, showDebugInfo: true, isDbLog: false).ConfigureAwait(false).GetAwaiter().GetResult();
+                                retrieveResult = MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey, null).ConfigureAwait(false).GetAwaiter().GetResult();
 
                                 var dataResult = retrieveResult.QueryResult;
 
@@ -1142,7 +1142,7 @@ namespace NorveVio
                                     int listCount = dataList.Count();
                                     int totalCount = retrieveResult.ResultData.TotalCount;
 
-                                    LogUtil.AddLog($"totalCount={totalCount} / fileCount={listCount}", type: LogType.DEBUG);
+                                    LogUtil.AddLog($"totalCount={totalCount} / fileCount={listCount}", logType: LogType.DEBUG);
 
                                     AttatchedFilesVM.FileRawDataList.Clear();
                                     AttatchedFilesVM.MaxFileItemsCapacity = listCount;
@@ -1171,18 +1171,18 @@ namespace NorveVio
                         await Task.WhenAll(ControllerTask());
 
                         progress?.Report(Res.common_End ?? "");
-                    }, startMsg: Res.common_OnQuery, isIndeterminate: true, showPercent: false, systemMonitorDisplay: true);
+                    }, message: Res.common_OnQuery);
 
                     if (!string.IsNullOrWhiteSpace(LogStr))
                     {
                         this.IsBusy = false;
-                        LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                        LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                         DialogManager.Alert(this.Overlay, LogStr);
                     }
                     
                     if (AttatchedFilesVM.FileRawDataList.IsNullOrEmpty())
                     {
-                        this.Overlay!.ToastAsync(content: $"파일 목록이 없습니다!", notiLevel: NotiLevel.URGENT);
+                        this.Overlay!.ToastAsync(message: $"파일 목록이 없습니다!", level: NotiLevel.URGENT);
                         return;
                     }
                     else
@@ -1192,7 +1192,7 @@ namespace NorveVio
                 }
                 catch (Exception exc)
                 {
-                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
+                    LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", logType: LogType.ERROR);
                 }
             }
         }
@@ -1341,12 +1341,12 @@ namespace NorveVio
                 // Missing photos only raise a toast and do not block saving.
                 if ((AttatchedFilesVM == null) || AttatchedFilesVM.FileRawDataList.IsNullOrEmpty() || (AttatchedFilesVM.FileItemCount <= 0))
                 {
-                    this.Overlay!.ToastAsync(content: Res.common_NoSelectedPhotos ?? "", notiLevel: NotiLevel.URGENT);
+                    this.Overlay!.ToastAsync(message: Res.common_NoSelectedPhotos ?? "", level: NotiLevel.URGENT);
                 }
 
                 if (!AttatchedFilesVM.FileRawDataList.IsNullOrEmpty())
                 {
-                    AttatchedFilesVM.FileRawDataList.ForEach(i => i.UpdateBaseDmlData(currentUserInfo.UserID, currentUserInfo.UserSeqId, dateTimeUtcNow: AfterServiceItem.ModifyTime, userInfo: currentUserInfo));
+                    AttatchedFilesVM.FileRawDataList.ForEach(i => i.UpdateBaseDmlData(currentUserInfo.UserID, currentUserInfo.UserSeqId, time: AfterServiceItem.ModifyTime, userInfo: currentUserInfo));
                 }
                 AfterServiceItem.AttatchedPhotoFileInfoByReplyList = AttatchedFilesVM.FileRawDataList;
 
@@ -1365,7 +1365,7 @@ namespace NorveVio
                     {
                         item.ReplyKey = Util.CreateUniqueKeyOnUUID();
                     }
-                    item.UpdateBaseDmlData(currentUserInfo.UserID, currentUserInfo.UserSeqId, dateTimeUtcNow: AfterServiceItem.ModifyTime, userInfo: currentUserInfo);
+                    item.UpdateBaseDmlData(currentUserInfo.UserID, currentUserInfo.UserSeqId, time: AfterServiceItem.ModifyTime, userInfo: currentUserInfo);
                     item.ReplyUserInfo = currentUserInfo;
                     item.ReplyDateTime = AfterServiceItem.ModifyTime;
                     item.ReplyContent = AfterServiceItem.ReplyContent;
@@ -1400,23 +1400,23 @@ namespace NorveVio
                 if (confirmResult == DialogReturnType.YES)
                 {
                     string? errorLog = null;
-                    await this.RunActionInProgressAsync(progress: async progress =>
+                    await this.RunActionInProgressAsync(asyncAction: async progress =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                         progress?.Report(Res.common_Begin ?? "");
 
                         // AS요청 등록
                         SetType dmlSetType = SetType.INSERT;
-                        BoardDmlDetailType asBoardType = BoardDmlDetailType.ReplyNew;
+                        BoardDmlDetailType asBoardType = BoardDmlDetailType.처리_추가;
                         // A new reply uses ReplyNew and an edit uses ReplyModify; both go through
                         // SetType.INSERT.
                         if (mode == EditModeType.MODIFY)
                         {
-                            asBoardType = BoardDmlDetailType.ReplyModify;
+                            asBoardType = BoardDmlDetailType.처리_수정;
                         }
                         else
                         {
-                            asBoardType = BoardDmlDetailType.ReplyNew;
+                            asBoardType = BoardDmlDetailType.처리_추가;
                         }
 
                         progress?.Report($"AS처리 등록");
@@ -1452,11 +1452,11 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, startMsg: Res.common_OnQuery, isIndeterminate: true, showPercent: false, systemMonitorDisplay: true);
+                    }, message: Res.common_OnQuery);
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                         DialogManager.Alert(this.Overlay, errorLog);
 
                         return;
@@ -1481,7 +1481,7 @@ namespace NorveVio
                         {
                             afterServiceItemForRegister.CompanyId = 0;
                             afterServiceItemForRegister.CompanyInfo = null;
-                            afterServiceItemForRegister.UpdateBaseDmlData(currentUserInfo.UserID, currentUserInfo.UserSeqId, dateTimeUtcNow: now, userInfo: currentUserInfo, isCreateNew: true);
+                            afterServiceItemForRegister.UpdateBaseDmlData(currentUserInfo.UserID, currentUserInfo.UserSeqId, time: now, userInfo: currentUserInfo, updateSaveInfo: true);
 
 
 
@@ -1510,7 +1510,7 @@ namespace NorveVio
                                 attatchedPhotoFileInfoListForRegister = afterServiceItemForRegister.AttatchedPhotoFileInfoByRequestList.ToList();
                                 foreach (var fileItem in attatchedPhotoFileInfoListForRegister)
                                 {
-                                    fileItem.UpdateBaseDmlData(currentUserInfo.UserID, currentUserInfo.UserSeqId, dateTimeUtcNow: now, userInfo: currentUserInfo, isCreateNew: true); // 새로 만든다는 의미의 플래그로 E시간 활용(사진목록 묶음을 구분 위함)
+                                    fileItem.UpdateBaseDmlData(currentUserInfo.UserID, currentUserInfo.UserSeqId, time: now, userInfo: currentUserInfo, updateSaveInfo: true); // 새로 만든다는 의미의 플래그로 E시간 활용(사진목록 묶음을 구분 위함)
                                     fileItem.CustomKey = afterServiceItemForRegister.ReqKey;
                                     fileItem.FileKey = Util.CreateUniqueKeyOnUUID();
                                     fileItem.FileID = 0;
@@ -1538,14 +1538,14 @@ namespace NorveVio
 
 
 
-                            await this.RunActionInProgressAsync(progress: async progress =>
+                            await this.RunActionInProgressAsync(asyncAction: async progress =>
                             {
-                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                                LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                                 progress?.Report(Res.common_Begin ?? "");
 
                                 // 신규 AS요청 등록
                                 SetType dmlSetType = SetType.INSERT;
-                                BoardDmlDetailType asBoardType = BoardDmlDetailType.RequestNew;
+                                BoardDmlDetailType asBoardType = BoardDmlDetailType.요청_추가;
 
 
 
@@ -1581,13 +1581,13 @@ namespace NorveVio
                                 }
 
                                 progress?.Report(Res.common_End ?? "");
-                            }, startMsg: Res.common_OnQuery, isIndeterminate: true, showPercent: false, systemMonitorDisplay: true);
+                            }, message: Res.common_OnQuery);
 
                             // A failed follow-up is only reported. The dialog still closes below,
                             // because the reply itself has already been saved.
                             if (!string.IsNullOrWhiteSpace(errorLog))
                             {
-                                LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                                LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                                 DialogManager.Alert(this.Overlay, errorLog);
                             }
                         }
@@ -1599,7 +1599,7 @@ namespace NorveVio
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", logType: LogType.ERROR);
                 LogStr = "";
                 IsBusy = false;
             }
@@ -1671,7 +1671,7 @@ namespace NorveVio
                 };
                 foreach (var dataItem in AttatchedFilesVM.FileRawDataList)
                 {
-                    dataItem.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, dateTimeUtcNow: now, userInfo: UserInfo);
+                    dataItem.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, time: now, userInfo: UserInfo);
                 }
 
                 
@@ -1700,16 +1700,16 @@ namespace NorveVio
                     if (AfterServiceItem != null)
                     {
                         // AS요청 단건조회(최신정보 갱신)
-                        await this.RunActionInProgressAsync(progress: async progress =>
+                        await this.RunActionInProgressAsync(asyncAction: async progress =>
                         {
-                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                            LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin ?? "");
                             {
                                 var item = AfterServiceItem;
 
                                 // AS요청 조회
-                                var retrieveResult = await MainVM.DataQueryMaintenanceManagementAfterServiceDetail(item.AsBoardKey, loadParam: null, isFileNotSelected: true, showDebugInfo: true, isDbLog: false);
+                                var retrieveResult = await MainVM.DataQueryMaintenanceManagementAfterServiceDetail(item.AsBoardKey, null);
                                 var dataResult = retrieveResult.QueryResult;
                                 if (dataResult.IsSuccess)
                                 {
@@ -1718,7 +1718,7 @@ namespace NorveVio
                                         if (item2 == null)
                                         {
                                             errorLog = $"응답 AS 객체가 NULL입니다";
-                                            this.Overlay!.ToastAsync(content: errorLog, notiLevel: NotiLevel.URGENT);
+                                            this.Overlay!.ToastAsync(message: errorLog, level: NotiLevel.URGENT);
                                             LogStr = errorLog;
                                         }
                                         else
@@ -1747,7 +1747,7 @@ namespace NorveVio
                                 }
                             }
                             progress?.Report(Res.common_End ?? "");
-                        }, startMsg: Res.common_OnQuery, isIndeterminate: true, showPercent: false, systemMonitorDisplay: true);
+                        }, message: Res.common_OnQuery);
 
 
 
@@ -1764,7 +1764,7 @@ namespace NorveVio
 
                         if (AttatchedFilesVM.FileRawDataList.IsNullOrEmpty())
                         {
-                            this.Overlay!.ToastAsync(content: $"처리 첨부 파일 목록이 없습니다!", notiLevel: NotiLevel.URGENT);
+                            this.Overlay!.ToastAsync(message: $"처리 첨부 파일 목록이 없습니다!", level: NotiLevel.URGENT);
                         }
                     }
                     else
@@ -1782,13 +1782,13 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
-                    LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                     DialogManager.Alert(this.Overlay, LogStr);
                 }
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", logType: LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1832,22 +1832,22 @@ namespace NorveVio
                 else
                 {
                     // AS
-                    await this.RunActionInProgressAsync(progress: async progress =>
+                    await this.RunActionInProgressAsync(asyncAction: async progress =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin ?? "");
                         {
                             var item = queryParam.AfterServiceItemLoadaram;
 
-                            var retrieveResult = await MainVM.DataQueryMaintenanceManagementAfterServiceDetail(item.AsBoardKey, loadParam: null, isFileNotSelected: true, showDebugInfo: true, isDbLog: false);
+                            var retrieveResult = await MainVM.DataQueryMaintenanceManagementAfterServiceDetail(item.AsBoardKey, null);
                             var dataResult = retrieveResult.QueryResult;
                             if (dataResult.IsSuccess)
                             {
                                 AfterServiceItem = retrieveResult.ResultData;
                                 if (AfterServiceItem == null)
                                 {
-                                    this.Overlay!.ToastAsync(content: $"응답 AS 객체가 NULL입니다.", notiLevel: NotiLevel.URGENT);
+                                    this.Overlay!.ToastAsync(message: $"응답 AS 객체가 NULL입니다.", level: NotiLevel.URGENT);
                                 }
                                 else
                                 {
@@ -1983,7 +1983,7 @@ namespace NorveVio
                             }
                         }
                         progress?.Report(Res.common_End ?? "");
-                    }, startMsg: Res.common_OnQuery, isIndeterminate: true, showPercent: false, systemMonitorDisplay: true);
+                    }, message: Res.common_OnQuery);
                 }
 
 
@@ -1991,14 +1991,14 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                     DialogManager.Alert(this.Overlay, LogStr);
                     return;
                 }
             }
             catch (Exception exc)
             {
-                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{exc.GetType()}\r\n{exc.Message}\r\n{exc.StackTrace}", logType: LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -2026,8 +2026,8 @@ namespace NorveVio
             {
                 IsMultiTarget = false;
                 errorLog = $"수용가 정보가 없습니다.";
-                LogUtil.AddLog(errorLog, type: LogType.ERROR);
-                this.Overlay!.ToastAsync(content: errorLog, notiLevel: NotiLevel.IMPORTANT);
+                LogUtil.AddLog(errorLog, logType: LogType.ERROR);
+                this.Overlay!.ToastAsync(message: errorLog, level: NotiLevel.IMPORTANT);
             }
             else if (suyonggaInfoList.Count() == 1)
             {
@@ -2281,8 +2281,8 @@ namespace NorveVio
             else
             {
                 errorLog = $"대상 수용가가 1개 초과임!";
-                LogUtil.AddLog(errorLog, type: LogType.ERROR);
-                this.Overlay!.ToastAsync(content: errorLog, notiLevel: NotiLevel.IMPORTANT);
+                LogUtil.AddLog(errorLog, logType: LogType.ERROR);
+                this.Overlay!.ToastAsync(message: errorLog, level: NotiLevel.IMPORTANT);
             }
 
 
@@ -2324,7 +2324,7 @@ namespace NorveVio
             }
             else
             {
-                this.Overlay?.ToastAsync(content: $"수용가정보가 없습니다! selectedSuyongga is NULL!", notiLevel: NotiLevel.URGENT);
+                this.Overlay?.ToastAsync(message: $"수용가정보가 없습니다! selectedSuyongga is NULL!", level: NotiLevel.URGENT);
             }
         }
 

@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using static LanvoRix.Util;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
     public class RegisterAfterServiceRequestViewModel : DialogViewModel
@@ -318,11 +319,7 @@ namespace NorveVio
             // When file shrinking is disabled in the main settings, attached photos are kept at
             // their original size.
             var isFileSilentNoBypassReSize = MainVM?.IsFileSizeShrinkDisabled ?? false;
-            AttatchedInputSectionVM = new FileItemsViewModel(isReadOnly: false, isSilentDupCheck: true, isReSizeSilent: false, isReSizeSilentNoBypass: true
-                , maximumNumberOfFiles: 5, fileExtensionFilter: null
-                , isBypassSizeLimitList: null
-                , isConstraintGuideEnabled: true
-                , fileItemsAttached: null, isIgnoreDuplicationFileTypeCheck: false, isIgnoreFileSizeShrink: isFileSilentNoBypassReSize, _parentViewModel: this)
+            AttatchedInputSectionVM = new FileItemsViewModel(false, true, false, true, 5, null, null, true, null, false, isFileSilentNoBypassReSize, this)
             {
                 Title = "첨부사진",
                 IsConstraintGuideEnabled = false, // 요구기타사항은 제약사항 안보이게 함
@@ -355,12 +352,10 @@ namespace NorveVio
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            Overlay.RequestMenu(menuType: MenuType.MANUAL_WEB
-                , viewModelType: null
-                , isManual: false, manualViewModelType: null
-                , menuCallerByWork: MenuType.NONE
-                , htmlFileName: ManualLinkUrl  // HTML File Name
-                , callerPath: $"{nameof(OnManualView)}"
+            Overlay.RequestMenu(targetMenu: MenuType.MANUAL_WEB
+                , fromMenu: MenuType.NONE
+                , loadParam: ManualLinkUrl  // HTML File Name
+                , caller: $"{nameof(OnManualView)}"
                 );
         }
         /// <summary>
@@ -383,7 +378,7 @@ namespace NorveVio
 
             if (obj is not IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoList)
             {
-                LogStr = Localization.Res.common_NoSelectedSuyongga;
+                LogStr = Res.common_NoSelectedSuyongga;
                 LogUtil.AddLog(LogStr, LogType.ERROR);
                 DialogManager.Alert(this.Overlay, LogStr);
                 IsBusy = false;
@@ -392,9 +387,9 @@ namespace NorveVio
 
             var suyonggaListLookUpVM = new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, isSearchEnable: false, parentViewModel: this, isSearchOnLoad: false)
             {
-                Title = Localization.Res.common_SuyonggaList,
-                OkContents = Localization.Res.common_Select,
-                CancelContents = Localization.Res.common_Exit,
+                Title = Res.common_SuyonggaList,
+                OkContents = Res.common_Select,
+                CancelContents = Res.common_Exit,
                 OkButtonWidth = 140,
                 CancelButtonWidth = 140,
 
@@ -410,7 +405,7 @@ namespace NorveVio
             };
             suyonggaListLookUpVM.SuyonggaTotalInfoListVM.LoadData(suyonggaTotalInfoList);
 
-            Overlay.RequestMenu(menuType: MenuType.수용가검색결과, suyonggaListLookUpVM, callerPath: $"{nameof(OnShowSuyonggaList)}");
+            Overlay.RequestMenu(targetMenu: MenuType.수용가검색결과, suyonggaListLookUpVM, caller: $"{nameof(OnShowSuyonggaList)}");
 
             IsBusy = false;
         }
@@ -430,7 +425,7 @@ namespace NorveVio
                 var registerDate = DateTime.Now;
                 if ((AfterServiceRequest == null))
                 {
-                    DialogManager.Alert(this.Overlay, Localization.Res.common_InputIsNullOrEmpty);
+                    DialogManager.Alert(this.Overlay, Res.common_InputIsNullOrEmpty);
                     return; // 종료
                 }
                 if ((AsTypeByCommonCodeSelected == null) || AsTypeByCommonCodeSelected.IsDummy)
@@ -447,8 +442,8 @@ namespace NorveVio
                 if (!ContentsInputSectionVM.IsContentsExists) { DialogManager.Alert(Overlay, "내용을 입력하세요!"); return; }
                 if (ContentsInputSectionVM.IsContentsExists)
                 {
-                    if (ContentsInputSectionVM.ContentsMaxLength < ContentsInputSectionVM.Contents.Length) { DialogManager.Alert(Overlay, $"{Localization.Res.common_ExceedMaxLength}\r\n- {Localization.Res.common_MaxLength}: {ContentsInputSectionVM.ContentsMaxLength}"); return; }
-                    if (ContentsInputSectionVM.ContentsMinLength > ContentsInputSectionVM.Contents.Length) { DialogManager.Alert(Overlay, $"{Localization.Res.common_BelowMinLength}\r\n- {Localization.Res.common_MinLength}: {ContentsInputSectionVM.ContentsMinLength}"); return; }
+                    if (ContentsInputSectionVM.ContentsMaxLength < ContentsInputSectionVM.Contents.Length) { DialogManager.Alert(Overlay, $"{Res.common_ExceedMaxLength}\r\n- {Res.common_MaxLength}: {ContentsInputSectionVM.ContentsMaxLength}"); return; }
+                    if (ContentsInputSectionVM.ContentsMinLength > ContentsInputSectionVM.Contents.Length) { DialogManager.Alert(Overlay, $"{Res.common_BelowMinLength}\r\n- {Res.common_MinLength}: {ContentsInputSectionVM.ContentsMinLength}"); return; }
                 }
 
                 // ModifyTime starts from the time shown in the title section. In Edit mode it is
@@ -470,7 +465,7 @@ namespace NorveVio
                 // AttatchedInputSectionVM is not null.
                 if ((AttatchedInputSectionVM == null) || AttatchedInputSectionVM.FileRawDataList.IsNullOrEmpty() || (AttatchedInputSectionVM.FileItemCount <= 0))
                 {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedPhotos, LanvoRix.NotiLevel.NORMAL);
+                    Overlay.ToastAsync(Res.common_NoSelectedPhotos, LanvoRix.NotiLevel.NORMAL);
                 }
                 if (!AttatchedInputSectionVM.FileRawDataList.IsNullOrEmpty())
                 {
@@ -544,7 +539,7 @@ namespace NorveVio
                     Overlay.ToastAsync(content, NotiLevel.IMPORTANT);
                 }
 
-                var result = DialogManager.ConfirmSave(Overlay, Localization.Res.common_SaveAsk);
+                var result = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
                 System.Console.WriteLine($"확인메시지 결과={result}");
                 // Only an explicit Yes saves; any other answer leaves the dialog open with its
                 // input kept.
@@ -555,7 +550,7 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {System.Threading.Thread.CurrentThread.ManagedThreadId} / IsBackground: {System.Threading.Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
-                    progress?.Report(Localization.Res.common_Begin);
+                    progress?.Report(Res.common_Begin);
 
                     // The board action follows the edit mode, and Insert is the default; Delete is
                     // mapped here as well.
@@ -614,15 +609,15 @@ namespace NorveVio
                         errorLog = dataResult.ErrorLog;
                         if (String.IsNullOrWhiteSpace(errorLog))
                         {
-                            errorLog = $"{errorLog}\r\n- {dataResult.QueryResult.ResultCode}({Localization.Res.common_ErrorCode}: {dataResult.QueryResult.ResultErrorCodeDisplay})\r\n- {dataResult.QueryResult.Reason}";
+                            errorLog = $"{errorLog}\r\n- {dataResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {dataResult.QueryResult.ResultErrorCodeDisplay})\r\n- {dataResult.QueryResult.Reason}";
                         }
                         else
                         {
-                            errorLog += $"\r\n---------------\r\n- {dataResult.QueryResult.ResultCode}({Localization.Res.common_ErrorCode}: {dataResult.QueryResult.ResultErrorCodeDisplay})\r\n- {dataResult.QueryResult.Reason}";
+                            errorLog += $"\r\n---------------\r\n- {dataResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {dataResult.QueryResult.ResultErrorCodeDisplay})\r\n- {dataResult.QueryResult.Reason}";
                         }
                     }
-                    progress?.Report(Localization.Res.common_End);
-                }, Localization.Res.common_OnQuery, true, false, false, true);
+                    progress?.Report(Res.common_End);
+                }, Res.common_OnQuery, true, false, false, true);
 
                 // The dialog closes, and the per-customer edit state is cleared, only when the
                 // save left no error log; on failure the dialog stays open so the user can retry.
@@ -657,7 +652,7 @@ namespace NorveVio
         {
             // Closing asks for confirmation first, because unsaved input is lost; the edit state
             // is reset only if the user confirms.
-            var result = DialogManager.Confirm(Overlay, Localization.Res.common_ExitNoSaveAsk2);
+            var result = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
             System.Console.WriteLine($"확인메시지 결과={result}");
             if (result != DialogReturnType.YES) return;
 
@@ -698,11 +693,7 @@ namespace NorveVio
                 // do not carry over. The old instance is disposed first.
                 AttatchedInputSectionVM?.Dispose();
                 var isFileSilentNoBypassReSize = MainVM?.IsFileSizeShrinkDisabled ?? false;
-                AttatchedInputSectionVM = new FileItemsViewModel(isReadOnly: false, isSilentDupCheck: true, isReSizeSilent: false, isReSizeSilentNoBypass: true
-                    , maximumNumberOfFiles: 5, fileExtensionFilter: null
-                    , isBypassSizeLimitList: null
-                    , isConstraintGuideEnabled: true
-                    , fileItemsAttached: null, isIgnoreDuplicationFileTypeCheck: false, isIgnoreFileSizeShrink: isFileSilentNoBypassReSize, _parentViewModel: this)
+                AttatchedInputSectionVM = new FileItemsViewModel(false, true, false, true, 5, null, null, true, null, false, isFileSilentNoBypassReSize, this)
                 {
                     Title = "첨부사진",
                     IsConstraintGuideEnabled = false, // 요구기타사항은 제약사항 안보이게 함

@@ -9,6 +9,7 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
     /// <summary>
@@ -43,7 +44,7 @@ namespace NorveVio
         List<string> placeHoldersByMeterUnit = new List<string> { "신규 계량기", "설치지침/기물번호", "계량기함 전경", "설치환경 전경", "주소/호수" };
         List<bool> placeHoldersMarkedByMeterUnit = new List<bool> { true, true, true, true, true };
 
-        ProjectSearchType _projectSearchType = ProjectSearchType.SearchByRemoteUnit;
+        ProjectSearchType _projectSearchType = ProjectSearchType.원격단말기사업;
         MngType _workMngType = MngType.NONE;
         MngRst _workMngRst = MngRst.NONE;
         MngTypeResult _workMngTypeResult = MngTypeResult.원격단말기_신규설치_설치완료;
@@ -77,11 +78,11 @@ namespace NorveVio
                 // Any type other than meter unit falls back to remote unit.
                 if (SetProperty(ref _projectSearchType, value))
                 {
-                    if (_projectSearchType == ProjectSearchType.SearchByRemoteUnit)
+                    if (_projectSearchType == ProjectSearchType.원격단말기사업)
                     {
                         WorkMngTypeResult = MngTypeResult.원격단말기_신규설치_설치완료;
                     }
-                    else if (_projectSearchType == ProjectSearchType.SearchByMeterUnit)
+                    else if (_projectSearchType == ProjectSearchType.계량기사업)
                     {
                         WorkMngTypeResult = MngTypeResult.계량기_신규설치_설치완료;
                     }
@@ -219,9 +220,9 @@ namespace NorveVio
                     // 수용가 목록 초기화 후 출력
                     var kkk = new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, false, this, false)
                     {
-                        Title = Localization.Res.common_SuyonggaList,
-                        OkContents = Localization.Res.common_Select,
-                        CancelContents = Localization.Res.common_Exit,
+                        Title = Res.common_SuyonggaList,
+                        OkContents = Res.common_Select,
+                        CancelContents = Res.common_Exit,
                         OkButtonWidth = 140,
                         CancelButtonWidth = 140,
                         IsShowMemoEnabled = false,
@@ -243,7 +244,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogStr = Localization.Res.common_NoSelectedSuyongga;
+                    LogStr = Res.common_NoSelectedSuyongga;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
@@ -324,7 +325,7 @@ namespace NorveVio
 
                 // A fresh section of the same unit type is built just for the viewer. Its download
                 // setting can then differ from the editing section without changing it.
-                FileItemsViewModel selectedItemsVM = InitAttatchedFileSectionVM(ProjectSearchType == ProjectSearchType.SearchByRemoteUnit);
+                FileItemsViewModel selectedItemsVM = InitAttatchedFileSectionVM(ProjectSearchType == ProjectSearchType.원격단말기사업);
                 selectedItemsVM.IsFileDownloadEnabled = true;
                 selectedItemsVM.IsFileCheckEnabled = false;
                 selectedItemsVM.IsFileCheckAllEnabled = false;
@@ -371,7 +372,7 @@ namespace NorveVio
                 // 첨부된 파일이 없으면 확인 시 경고
                 if (AttatchedFileSectionVM == null || AttatchedFileSectionVM.FileRawDataList.IsNullOrEmpty() || AttatchedFileSectionVM.FileItemCount <= 0)
                 {
-                    var reason = Localization.Res.common_NoSelectedPhotos;
+                    var reason = Res.common_NoSelectedPhotos;
                     Overlay.ToastAsync(reason);
                     return;
                 }
@@ -383,7 +384,7 @@ namespace NorveVio
                 if (!attatchedFileInfoList.IsNullOrEmpty())
                 {
                     // 원격단말기 단위여부
-                    var isRmUnit = ProjectSearchType == ProjectSearchType.SearchByRemoteUnit;
+                    var isRmUnit = ProjectSearchType == ProjectSearchType.원격단말기사업;
 
                     // 맵 키
                     string mapKey = null;
@@ -432,7 +433,7 @@ namespace NorveVio
                         i.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, nowTime, UserInfo);
                     });
 
-                    var askSaveResult = DialogManager.ConfirmSave(Overlay, Localization.Res.common_SaveAsk);
+                    var askSaveResult = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
                     // Only Yes starts the upload.
                     if (askSaveResult == DialogReturnType.YES)
                     {
@@ -444,7 +445,7 @@ namespace NorveVio
                         await RunActionInProgressAsync(async (progress) =>
                         {
                             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                            progress?.Report(Localization.Res.common_Begin);
+                            progress?.Report(Res.common_Begin);
 
                             var queryResult = await MainVM.DataQueryMaintenanceManagementRegisterCoverPhoto(ProjectSearchType, suyPkMain, mapKey, attatchedFileInfoList, true, true, false);
                             var runResult = queryResult.QueryResult;
@@ -478,18 +479,17 @@ namespace NorveVio
                                 // progress run.
                                 if (string.IsNullOrWhiteSpace(errorLog))
                                 {
-                                    errorLog = $"{errorLog}\r\n- {runResult.ResultCode}({Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                                    errorLog = $"{errorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                                 }
                                 else
                                 {
-                                    errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {runResult.ResultCode}({Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                                    errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                                 }
                             }
 
-                            progress?.Report(Localization.Res.common_End);
+                            progress?.Report(Res.common_End);
                         },
-                        Localization.Res.common_OnQuery,
-                        isCancelable: true);
+                        Res.common_OnQuery);
 
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
@@ -531,7 +531,7 @@ namespace NorveVio
         {
             // Closing without saving needs a Yes. Any other answer leaves the pop-up and its
             // attached photos as they are.
-            var result = DialogManager.Confirm(Overlay, Localization.Res.common_ExitNoSaveAsk2);
+            var result = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
             Console.WriteLine($"확인메시지 결과={result}");
 
             if (result == DialogReturnType.YES)
@@ -585,12 +585,12 @@ namespace NorveVio
                         // 원격 단말기 일때
                         if (registerCoverPhotoQueryParameter.SelectedMenuType == MenuType.대표사진등록_원격단말기)
                         {
-                            ProjectSearchType = ProjectSearchType.SearchByRemoteUnit;
+                            ProjectSearchType = ProjectSearchType.원격단말기사업;
                         }
                         // 계량기 일 때
                         else if (registerCoverPhotoQueryParameter.SelectedMenuType == MenuType.대표사진등록_계량기)
                         {
-                            ProjectSearchType = ProjectSearchType.SearchByMeterUnit;
+                            ProjectSearchType = ProjectSearchType.계량기사업;
                         }
                         else
                         {
@@ -599,7 +599,7 @@ namespace NorveVio
 
                         // The section is built after ProjectSearchType is set, so its placeholders
                         // and maximum file count match the unit type.
-                        AttatchedFileSectionVM = InitAttatchedFileSectionVM(ProjectSearchType == ProjectSearchType.SearchByRemoteUnit);
+                        AttatchedFileSectionVM = InitAttatchedFileSectionVM(ProjectSearchType == ProjectSearchType.원격단말기사업);
 
                         break;
 

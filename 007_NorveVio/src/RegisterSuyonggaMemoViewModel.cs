@@ -201,7 +201,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 
 
 					MainVM.RequestMenu(MenuType.수용가검색결과,
-						SuyonggaSearchResultVM: vm);
+						targetViewModel: vm);
 				}
 				else
 				{
@@ -410,13 +410,13 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 						// reload. Distinct drops repeats, for example when the current and last
 						// menus are the same, so no screen reloads twice.
 						var reloadMsg = new DataReloadRequestMessageWithTarget<MenuType>(
-							targetMenuList: new List<MenuType>()
+							new List<MenuType>()
 							{
 								MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, // ReportForm
 								MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, // MainPage
 								MenuType.유지관리종합정보_수용가메모관리게시판, // SuyonggaMemoViewer
 							}.Distinct().ToList(),
-							senderMenu: MenuType.수용가메모게시판_등록); // ReportForm에 전송
+							MenuType.수용가메모게시판_등록); // ReportForm에 전송
 						MessagingService.SendMessage(reloadMsg);
 					}
 					else

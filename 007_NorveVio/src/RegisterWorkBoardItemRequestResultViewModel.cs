@@ -296,7 +296,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
         base.OnManualView(obj);
 
         // Opens the manual page in the HTML viewer popup after the base handling has run.
-        Overlay.RequestMenu(MenuType.MANUAL_WEB, selectedItemByTypeCast: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
     }
 
     /// <summary>
@@ -359,7 +359,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     // The editing menu receives the whole target list together with Register as
                     // its mode.
                     await Overlay.RequestMenu(MenuType.업무관리게시판_문의_요청등록,
-                        selectedItemByTypeCast: (TargetSuyonggaInfoList, EditModeType.NEW));
+                        loadParam: (TargetSuyonggaInfoList, EditModeType.NEW));
                 }
                 else
                 {
@@ -440,7 +440,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
 
                         string? errorLog = null;
                         await RunActionInProgressAsync(
-                        actionAsync: async (progress) =>
+                        asyncAction: async (progress) =>
                         {
                             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                             progress?.Report(Res.common_Begin ?? "");
@@ -449,8 +449,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
 
                             progress?.Report(Res.common_End ?? "");
                         },
-                        logTitle: Res.common_OnQuery!,
-                        isTask: true);
+                        message: Res.common_OnQuery!);
 
                         if (string.IsNullOrWhiteSpace(errorLog) == false)
                         {
@@ -591,18 +590,14 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
             }
             
             await RunActionInProgressAsync(
-            actionAsync: async (progress) =>
+            asyncAction: async (progress) =>
             {
                 LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
                 progress?.Report(Res.common_Begin ?? "");
                 /// 2. 첨부파일: 바이너리 데이터 로딩
                 var attatchedFilesResult = await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(
-                                                        customKey: asReqReplyKey,
-                                                        customKeyRelated: null,
-                                                        isContainsAttatchedPhotoFileInfo: true,
-                                                        isContainsAttatchedBinaryFileInfo: true,
-                                                        isContainsAttatchedFileInfoPreview: false
-                                                        );
+                                                        asReqReplyKey,
+                                                        null);
                 var attatchedFilesRunResult = attatchedFilesResult.QueryResult;
                 if (attatchedFilesRunResult.IsSuccess)
                 {
@@ -640,8 +635,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
 
                 progress?.Report(Res.common_End ?? "");
             },
-            logTitle: Res.common_OnQuery!,
-            isTask: true);
+            message: Res.common_OnQuery!);
 
             if (string.IsNullOrWhiteSpace(LogStr) == false)
             {
@@ -658,8 +652,8 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                 return;
             }
 
-            await Overlay.RequestMenu(MenuType.IMAGE_VIEW, loadParamByTypeCast: AttatchedFilesVM,
-                selectedItemByTypeCast: selectedItem, caller: "OnShowAttatchedFilesByRequest");
+            await Overlay.RequestMenu(MenuType.IMAGE_VIEW, targetViewModel: AttatchedFilesVM,
+                loadParam: selectedItem, caller: "OnShowAttatchedFilesByRequest");
         }
         catch (Exception ex)
         {
@@ -760,18 +754,14 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
             }
 
             await RunActionInProgressAsync(
-            actionAsync: async (progress) =>
+            asyncAction: async (progress) =>
             {
                 LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
                 progress?.Report(Res.common_Begin ?? "");
                 /// 2. 첨부파일: 바이너리 데이터 로딩
                 var attatchedFilesResult = await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(
-                                                        customKey: asReqReplyKey,
-                                                        customKeyRelated: null,
-                                                        isContainsAttatchedPhotoFileInfo: true,
-                                                        isContainsAttatchedBinaryFileInfo: true,
-                                                        isContainsAttatchedFileInfoPreview: false
-                                                        );
+                                                        asReqReplyKey,
+                                                        null);
                 var attatchedFilesRunResult = attatchedFilesResult.QueryResult;
                 if (attatchedFilesRunResult.IsSuccess)
                 {
@@ -803,8 +793,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
 
                 progress?.Report(Res.common_End ?? "");
             },
-            logTitle: Res.common_OnQuery!,
-            isTask: true);
+            message: Res.common_OnQuery!);
 
             if (string.IsNullOrWhiteSpace(LogStr) == false)
             {
@@ -819,8 +808,8 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                 return;
             }
 
-            await Overlay.RequestMenu(MenuType.IMAGE_VIEW, loadParamByTypeCast: AttatchedFilesVM,
-                selectedItemByTypeCast: selectedItem, caller: "OnShowAttatchedFilesByReply");
+            await Overlay.RequestMenu(MenuType.IMAGE_VIEW, targetViewModel: AttatchedFilesVM,
+                loadParam: selectedItem, caller: "OnShowAttatchedFilesByReply");
         }
         catch (Exception ex)
         {
@@ -960,7 +949,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
             {
                 string? errorLog = null;
                 await RunActionInProgressAsync(
-                actionAsync: async (progress) =>
+                asyncAction: async (progress) =>
                 {
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                     progress?.Report(Res.common_Begin ?? "");
@@ -971,8 +960,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
 
                     progress?.Report(Res.common_End ?? "");
                 },
-                logTitle: Res.common_OnQuery!,
-                isTask: true);
+                message: Res.common_OnQuery!);
 
                 if (string.IsNullOrWhiteSpace(errorLog) == false)
                 {
@@ -1081,7 +1069,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                     WorkBoardItem = TargetSuyonggaInfo.WorkBoardItemLoadaram;
 
                     await RunActionInProgressAsync(
-                    actionAsync: async (progress) =>
+                    asyncAction: async (progress) =>
                     {
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                         progress?.Report(Res.common_Begin ?? "");
@@ -1091,11 +1079,8 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                         var asReqReplyKey = WorkBoardItem.ReplyKey;
 
                         var attatchedFilesResult = await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(
-                                                                customKey: asReqReplyKey,
-                                                                customKeyRelated: null,
-                                                                isContainsAttatchedPhotoFileInfo: true,
-                                                                isContainsAttatchedBinaryFileInfo: true, 
-                                                                isContainsAttatchedFileInfoPreview: false);
+                                                                asReqReplyKey,
+                                                                null);
 
                         var attatchedFilesRunResult = attatchedFilesResult.QueryResult;
                         if (attatchedFilesRunResult.IsSuccess)
@@ -1128,8 +1113,7 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
                         
                         progress?.Report(Res.common_End ?? "");
                     }, 
-                    logTitle: Res.common_OnQuery!,
-                    isTask: true);
+                    message: Res.common_OnQuery!);
 
                     if (string.IsNullOrWhiteSpace(LogStr) == false)
                     {
@@ -1304,15 +1288,14 @@ public class RegisterWorkBoardItemRequestResultViewModel : DialogViewModel
             else
             {
                 await RunActionInProgressAsync(
-                actionAsync: async (progress) =>
+                asyncAction: async (progress) =>
                 {
                     LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                     progress?.Report(Res.common_Begin ?? "");
 
                     progress?.Report(Res.common_End ?? "");
                 }, 
-                logTitle: Res.common_OnQuery!,
-                isTask: true);
+                message: Res.common_OnQuery!);
             }
 
             if (string.IsNullOrWhiteSpace(LogStr) == false)

@@ -302,7 +302,7 @@ namespace NorveVio
 
                 // The thread id is logged because async void handlers may resume on a different
                 // thread.
-                LogUtil.AddLog($"수용가 목록 보기:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                LogUtil.AddLog($"수용가 목록 보기:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                 LogStr = null;
                 IsBusy = true;
 
@@ -339,14 +339,14 @@ namespace NorveVio
 				else
 				{
 					LogStr = Res.common_NoSelectedSuyongga; // "선택된 수용가가 없습니다.\r\n수용가를 선택해주세요!";
-					LogUtil.AddLog (LogStr, type: LogType.ERROR);
+					LogUtil.AddLog (LogStr, logType: LogType.ERROR);
 
 					DialogManager.Alert(this.Overlay, LogStr);
 				}
 			}
 			catch (Exception e)
 			{
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.ERROR);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
 			}
 			finally
 			{
@@ -369,7 +369,7 @@ namespace NorveVio
 			{
 				if (!CanRequestTargetAutoInputToggle(obj)) return;
 
-                LogUtil.AddLog($"요청 대상 자동입력 토글 :  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                LogUtil.AddLog($"요청 대상 자동입력 토글 :  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                 LogStr = null;
 				IsBusy = true;
 
@@ -379,7 +379,7 @@ namespace NorveVio
 			}
 			catch (Exception e)
 			{
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.ERROR);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
 
 				IsBusy = false;
 			}
@@ -531,8 +531,7 @@ namespace NorveVio
 
                 // Confirmation is asked only after every validation has passed and all items have
                 // been stamped. Cancelling here leaves those stamps on the items.
-                var result = DialogManager.ConfirmSave(this.Overlay, Res.common_SaveAsk,
-                                                                        isVisibleVoiceButton: false, isVisibleCloseButton: false, messageBoxIcon: MessageBoxIconType.INFO);
+                var result = DialogManager.ConfirmSave(this.Overlay, Res.common_SaveAsk, iconType: MessageBoxIconType.INFO);
 
                 Console.WriteLine($"확인메시지 결과={result}");
                 // A null result, such as a dialog closed without choosing, counts as declining.
@@ -547,7 +546,7 @@ namespace NorveVio
 
 				await RunActionInProgressAsync(async (progress) =>
                 {					
-					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+					LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 					
 					progress?.Report(Res.common_Begin ?? "");
 
@@ -560,11 +559,11 @@ namespace NorveVio
 
                     progress?.Report(Res.common_End ?? "");
 
-                }, Res.common_OnQuery, withoutDeactivate: true);
+                }, Res.common_OnQuery);
 
 				if (!string.IsNullOrWhiteSpace(errorLog))
 				{
-					LogUtil.AddLog(errorLog, type: LogType.ERROR);
+					LogUtil.AddLog(errorLog, logType: LogType.ERROR);
 
 					DialogManager.Alert(this.Overlay, errorLog);
 				}
@@ -595,7 +594,7 @@ namespace NorveVio
 			}
             catch (Exception e)
             {
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.ERROR);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
 
 				LogStr = "";
 				IsBusy = false;
@@ -656,14 +655,14 @@ namespace NorveVio
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
 				{
-					LogUtil.AddLog(LogStr, type: LogType.ERROR);
+					LogUtil.AddLog(LogStr, logType: LogType.ERROR);
 
 					DialogManager.Alert(Overlay, LogStr);
 				}
 			}
 			catch (Exception e)
 			{
-				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.ERROR);
+				LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR);
 				IsBusy = false;
 			}
 			finally

@@ -192,7 +192,7 @@ namespace NorveVio
                 // Cancelling the folder dialog returns before any file is written or any
                 // termination is sent. Files are written first, and only afterwards are the
                 // terminations submitted.
-                await RunActionInProgressAsync(progress: async (progress) =>
+                await RunActionInProgressAsync(asyncAction: async (progress) =>
                 {
                     LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
@@ -205,12 +205,12 @@ namespace NorveVio
                         // 목록(LTE)_20240305.xlsx". An existing file with the same name in the
                         // folder is written to again.
                         string exportFileName = string.Format(filename, kvp.Key, DateTime.Today.ToString("yyyyMMdd"));
-                        UtilExcel.CloseRegistExportData_ExcelExport(Path.Combine(selectedPath, exportFileName), kvp.Value);
+                        UtilExcel.CloseRegistExportData_ExcelExport(System.IO.Path.Combine(selectedPath, exportFileName), kvp.Value);
                     }
 
                     //작업 종료
                     progress?.Report(Res.common_End ?? "");
-                }, OnQueryText: Res.common_OnQuery);
+                }, message: Res.common_OnQuery);
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
@@ -288,7 +288,7 @@ namespace NorveVio
                 }
 
                 progress?.Report(Res.common_End ?? "");
-            }, OnQueryText: Res.common_OnQuery);
+            }, message: Res.common_OnQuery);
         }
         /// <summary>
         /// Hierarchy폐지를 위한 void 허용<br/>
@@ -322,7 +322,7 @@ namespace NorveVio
                 // runs in that case.
                 if (loadParam is IEnumerable<string> rmkey)
                 {
-                    await RunActionInProgressAsync(progress: async (progress) =>
+                    await RunActionInProgressAsync(asyncAction: async (progress) =>
                     {
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
@@ -350,7 +350,7 @@ namespace NorveVio
                             LogStr = errorLog ?? "";
                         //작업 종료
                         progress?.Report(Res.common_End ?? "");
-                    }, OnQueryText: Res.common_OnQuery);
+                    }, message: Res.common_OnQuery);
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))

@@ -504,11 +504,8 @@ namespace NorveVio
                         var totalpage = (int)Math.Ceiling((double)SuyonggaTotalInfoListVM.TotalItemsCount / 500);
                         foreach (var p in Enumerable.Range(1, totalpage))
                         {
-                            var pqry = new PaginationQueryItemViewModel<RemoteUnitAssetManagementQueryParameterDtoViewModel>()
+                            var pqry = new PaginationQueryItemViewModel<RemoteUnitAssetManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, p, 500, this.LastPageQueryParam.Payload)
                             {
-                                TargetPageIndex = p,
-                                PageSize = 500,
-                                Payload = this.LastPageQueryParam.Payload,
                                 AsAsync = true
                             };                            
                             progress?.Report($"엑셀 출력자료 조회중 {p}/{totalpage}");
@@ -1003,7 +1000,7 @@ namespace NorveVio
                     // and that row is excluded. Each remaining row is paired with the single
                     // target date from DefectExpirationDate.
                     var validitems = validRmuInfoItems.Where(i => i.RemoteUnitInfo!.DefectExpirationDateByApply > DateTime.UnixEpoch).
-                                       Select(i=> new DefectExpirationDateChangeItem(i.RemoteUnitInfo!.RemoteUnitKey, i.RemoteUnitInfo!.DefectExpirationDateByApply, DefectExpirationDate));
+                                       Select(i=> new DefectExpirationDateChangeItem(i.RemoteUnitInfo!.RemoteUnitKey, i.RemoteUnitInfo!.DefectExpirationDateByApply, DefectExpirationDate, 0));
                     if (!validitems.Any())
                     {
                         Overlay.ToastAsync("유효한 단말기 하자만료일(적용) 정보가 없습니다! \r\n단말기 하자만료일이 유효한 항목만 선택하세요!");
@@ -1624,11 +1621,8 @@ namespace NorveVio
                             var toatalPages = SuyonggaTotalInfoListVM.TotalPagesCount;
                             var queryParam = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
                         }
-                        var tmpPqry = new PaginationQueryItemViewModel<RemoteUnitAssetManagementQueryParameterDtoViewModel>()
+                        var tmpPqry = new PaginationQueryItemViewModel<RemoteUnitAssetManagementQueryParameterDtoViewModel>(PageMoveType.FirstPage, 0, 1, 100, QueryParameterVM)
                         {
-                            TargetPageIndex = 1,
-                            PageSize = 100,
-                            Payload = QueryParameterVM,
                             AsAsync = false
                         };
                         LastPageQueryParam = tmpPqry;

@@ -359,7 +359,7 @@ namespace NorveVio
                                     $"폐기처리 목록은 '메뉴: 관리필요 단말기 현황' 에서 확인 가능하나, 현장설치 및 활용이 불가능합니다. \n" +
                                     $"통신비 절감을 위해, 해지처리 필요합니다.";
 
-                DialogReturnType? result = DialogManager.Confirm(Overlay, confirmMsg, dialogIcon: MessageBoxIconType.INFO);
+                DialogReturnType? result = DialogManager.Confirm(Overlay, confirmMsg, iconType: MessageBoxIconType.INFO);
 
                 Console.WriteLine($"확인메시지 결과={result}");
 

@@ -16,6 +16,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
     //[POPUP] 폐기처리(불용) 대상 재확인
@@ -53,7 +54,7 @@ namespace NorveVio
             UserInfo = MainVM.AppConfig.UserInfo;
             #region << 상단 라벨명 및 입력 문자열 최대 길이 설정 <<
             #region ContentsLabel
-            ContentsVM.ContentsLabel = Localization.Res.common_Reason;
+            ContentsVM.ContentsLabel = Res.common_Reason;
             #endregion
             #region ContentsMaxLength
             // The reason must be 5 to 200 characters; Ok enforces both limits before sending.
@@ -284,7 +285,7 @@ namespace NorveVio
                 // units.
                 if (SelectedItemCount <= 0)
                 {
-                    DialogManager.Alert(Overlay, Localization.Res.common_NoSelectedItems ?? "");
+                    DialogManager.Alert(Overlay, Res.common_NoSelectedItems ?? "");
                     return;
                 }
                 #endregion
@@ -295,13 +296,13 @@ namespace NorveVio
                     // Limits are inclusive: 200 characters passes, 201 is rejected.
                     if (ContentsVM.ContentsMaxLength < ContentsVM.Contents.Length)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_ExceedMaxLength}\r\n- {Localization.Res.common_MaxLength}: {ContentsVM.ContentsMaxLength}");
+                        DialogManager.Alert(Overlay, $"{Res.common_ExceedMaxLength}\r\n- {Res.common_MaxLength}: {ContentsVM.ContentsMaxLength}");
                         return;
                     }
                     // Limits are inclusive: 5 characters passes, 4 is rejected.
                     if (ContentsVM.ContentsMinLength > ContentsVM.Contents.Length)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_BelowMinLength}\r\n- {Localization.Res.common_MinLength}: {ContentsVM.ContentsMinLength}");
+                        DialogManager.Alert(Overlay, $"{Res.common_BelowMinLength}\r\n- {Res.common_MinLength}: {ContentsVM.ContentsMinLength}");
                         return;
                     }
                 }
@@ -349,7 +350,7 @@ namespace NorveVio
                         async (progress) =>
                         {
                             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC);
-                            progress?.Report(Localization.Res.common_Begin ?? "");
+                            progress?.Report(Res.common_Begin ?? "");
                             #region << 작업처리 >>
                             progress?.Report("폐기처리(불용) 처리 요청");
                             // Reason is read from the input box at the time of the request.
@@ -369,21 +370,21 @@ namespace NorveVio
                                 errorLog = processResult.ErrorLog;
                                 if (string.IsNullOrWhiteSpace(errorLog))
                                 {
-                                    errorLog += $"\r\n- {queryResult.ResultCode}({Localization.Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})" +
+                                    errorLog += $"\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})" +
                                                 $"\r\n- {queryResult.Reason}";
                                 }
                                 else
                                 {
                                     errorLog += $"\r\n---------------\r\n" +
-                                                $"{errorLog}\r\n- {queryResult.ResultCode}({Localization.Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})" +
+                                                $"{errorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})" +
                                                 $"\r\n- {queryResult.Reason}";
                                 }
                             }
                             #endregion
-                            progress?.Report(Localization.Res.common_End ?? "");
+                            progress?.Report(Res.common_End ?? "");
                             return;
                         },
-                        Localization.Res.common_OnQuery
+                        Res.common_OnQuery
                     );
                     // On failure the dialog stays open and no reload message is sent, so the other
                     // screens keep their current data.
@@ -449,7 +450,7 @@ namespace NorveVio
                     async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC);
-                        progress?.Report(Localization.Res.common_Begin ?? "");
+                        progress?.Report(Res.common_Begin ?? "");
                         #region << 특수 로직 구현부 >>
                         // The load parameter must be a sequence of SuyonggaTotalInfoDtoViewModel;
                         // anything else, including null, takes the error branch below.
@@ -460,7 +461,7 @@ namespace NorveVio
                             // counts stay 0 and OK will report no selection.
                             if (model.IsNullOrEmpty())
                             {
-                                DialogManager.Alert(Overlay, Localization.Res.common_EmptyValue);
+                                DialogManager.Alert(Overlay, Res.common_EmptyValue);
                                 return;
                             }
                             else
@@ -488,12 +489,10 @@ namespace NorveVio
                             BeginInvoke(() => { DialogManager.Alert(Overlay, LogStr ?? ""); });
                         }
                         #endregion
-                        progress?.Report(Localization.Res.common_End ?? "");
+                        progress?.Report(Res.common_End ?? "");
                         return;
                     },
-                    Localization.Res.common_OnQuery,
-                    cancellableTask: true
-                );
+                    Res.common_OnQuery);
             }
             catch (Exception ex)
             {

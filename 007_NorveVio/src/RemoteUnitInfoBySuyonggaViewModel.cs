@@ -583,7 +583,7 @@ namespace NorveVio
             {
                 // Any failure, including a dialog or file error, is only logged. The user sees no
                 // message.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
         #endregion ExportCommand
@@ -608,7 +608,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
         #endregion
@@ -635,7 +635,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
         #endregion
@@ -698,7 +698,7 @@ namespace NorveVio
                             // the progress action.
                             BeginInvoke(() =>
                             {
-                                DialogManager.Alert(Overlay, errorLog, doNotShowAgain: false);
+                                DialogManager.Alert(Overlay, errorLog);
                             });
                         }
                         progress?.Report($"{Res.common_Delete}: {Res.common_End}");
@@ -725,7 +725,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
 
@@ -759,7 +759,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
 
@@ -801,7 +801,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
 
@@ -837,7 +837,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
 
@@ -871,7 +871,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
         #endregion
@@ -899,7 +899,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
 
@@ -988,7 +988,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
 
@@ -1047,7 +1047,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
 
@@ -1108,7 +1108,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
             finally
             {
@@ -1174,7 +1174,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
             finally
             {
@@ -1242,7 +1242,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
             finally
             {
@@ -1300,7 +1300,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
             finally
             {
@@ -1341,7 +1341,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
         #endregion
@@ -1387,7 +1387,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
         #endregion
@@ -1492,7 +1492,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
         #endregion
@@ -1631,7 +1631,7 @@ namespace NorveVio
                             LogUtil.AddLog(LogStr, LogType.ERROR);
                             if (overlay != null)
                             {
-                                DialogManager.Alert(overlay, LogStr, doNotShowAgain: false);
+                                DialogManager.Alert(overlay, LogStr);
                             }
                             goto EXIT;
                         }
@@ -1661,7 +1661,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
             }
         }
         #endregion
@@ -1744,7 +1744,7 @@ namespace NorveVio
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
                 LogUtil.AddLog(LogStr, LogType.ERROR);
-                DialogManager.Alert(Overlay, LogStr, doNotShowAgain: false);
+                DialogManager.Alert(Overlay, LogStr);
             }
         }
 
@@ -1945,12 +1945,12 @@ namespace NorveVio
                     // next query starts clean.
                     IsBusy = false;
                     LogUtil.AddLog(LogStr, LogType.ERROR);
-                    DialogManager.Alert(Overlay, LogStr, doNotShowAgain: false);
+                    DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", exception: ex);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}");
                 IsBusy = false;
             }
             finally
@@ -1972,7 +1972,7 @@ namespace NorveVio
                 // BeginInvoke.
                 BeginInvoke(() =>
                 {
-                    DialogManager.Alert(Overlay, errorLog, doNotShowAgain: false);
+                    DialogManager.Alert(Overlay, errorLog);
                 });
             }
         }

@@ -371,7 +371,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 		Overlay.RequestMenu
 		(
 			MenuType.MANUAL_WEB
-			, messageToMenu: ManualLinkUrl
+			, loadParam: ManualLinkUrl
 		);
 	}
 
@@ -480,7 +480,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							}
 						}
 						progress?.Report(Res.common_End);
-					}, Res.common_OnQuery, isUsingWaiting: true, isDataGridSizeChangedEventSuspend: default);
+					}, Res.common_OnQuery);
 
 					// The alert is shown after the progress action returns, on the calling
 					// context, so it is not raised inside the progress overlay.
@@ -561,7 +561,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							,
 							MaintenanceKey = maintenanceKey
 						};
-						await Overlay.RequestMenu(MenuType.AS요청게시판_상세, messageToMenu: queryParam);
+						await Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: queryParam);
 					}
 					else
 					{
@@ -573,7 +573,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 							,
 							MngType = MngType
 						};
-						await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, messageToMenu: queryParam);
+						await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, loadParam: queryParam);
 					}
 				}
 				else
@@ -743,7 +743,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 						}
 
 						progress?.Report(Res.common_End);
-					}, Res.common_OnQuery, isUsingWaiting: true, isDataGridSizeChangedEventSuspend: default);
+					}, Res.common_OnQuery);
 
 					if (!string.IsNullOrWhiteSpace(LogStr))
 					{
@@ -763,7 +763,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, messageToMenu: selectedFileItem);
+					await Overlay.RequestMenu(MenuType.IMAGE_VIEW, attatchedFilesVM, loadParam: selectedFileItem);
 
 					//[260130_1] ★ DataGrid SelectionColumn 잔류 및 IsSelected Setter가 잔여 이벤트에 의해 계속 실행되면서 SelectionChange/PreviewDataGrid 가끔 문제 발생 → NULL 플래그 대입으로 처리
 					attatchedFilesVM?.Dispose();
@@ -1012,7 +1012,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 					});
 
 					progress?.Report(Res.common_End);
-				}, Res.common_OnQuery, isUsingWaiting: true, isDataGridSizeChangedEventSuspend: default);
+				}, Res.common_OnQuery);
 			}
 			else
 			{

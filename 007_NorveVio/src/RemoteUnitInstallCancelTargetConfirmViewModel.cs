@@ -12,6 +12,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 
+using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {
     /// <summary>
@@ -44,12 +45,12 @@ namespace NorveVio
         /// <summary>
         /// 현황지표의 전개계량기 라벨에 실시간 검침률 데이터 보여줄 때 사용할 계기종별 이름
         /// </summary>
-        private string _faucetStatusTitle = Localization.Res.common_ControlCode; //수도개폐기
+        private string _faucetStatusTitle = Res.common_ControlCode; //수도개폐기
 
         /// <summary>
         /// 계량기 스마트 기준 사용자 요청 UI 표출용 타이틀
         /// </summary>
-        private string _meterUnitTypeTitle = Localization.Res.common_MeterUnitType; //계량기 단말기 유형
+        private string _meterUnitTypeTitle = Res.common_MeterUnitType; //계량기 단말기 유형
 
         /// <summary>
         /// DB에 저장하기 위한 설치취소(회수) 요청 사유 등록방식(직접등록/선택추가)에 대한 열거체 리스트이다.
@@ -783,41 +784,41 @@ namespace NorveVio
                     }
 
                     // 라벨
-                    BuildStatusInstallHoldLabel = new(Localization.Res.common_InstallHold, BuildStatusInstallHoldCount)
-                    { LabelWidth = 70, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = DataColorType.Darkorange };
-                    BuildStatusInstalledLabel = new(Localization.Res.common_InstallDone, BuildStatusInstalledCount) 
-                    { LabelWidth = 70, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = DataColorType.RoyalGold };
-                    BuildStatusInstalledAndCheckLabel = new(Localization.Res.common_InstallDoneAndCheck, BuildStatusInstalledAndCheckCount)
-                    { LabelWidth = 70, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = DataColorType.SeaBlue };
+                    BuildStatusInstallHoldLabel = new(Res.common_InstallHold, BuildStatusInstallHoldCount, 0)
+                    { LabelWidth = 70, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = DataColorType.InstallHold };
+                    BuildStatusInstalledLabel = new(Res.common_InstallDone, BuildStatusInstalledCount, 0) 
+                    { LabelWidth = 70, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = DataColorType.InstallDone };
+                    BuildStatusInstalledAndCheckLabel = new(Res.common_InstallDoneAndCheck, BuildStatusInstalledAndCheckCount, 0)
+                    { LabelWidth = 70, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = DataColorType.InstallDoneAndCheck };
                     // The non-target label has no separator or change icon and is not part of
                     // SelectedItemCount.
-                    NonTargetCountLabel = new("대상지정 불가", NonTargetCount)
+                    NonTargetCountLabel = new("대상지정 불가", NonTargetCount, 0)
                     { LabelWidth = 100, IsValueNumericInteger = true, DataColorType = DataColorType.ProjectNonTarget };
 
                     // The fourth argument is three-state: null when the count is 0, true when it
                     // is positive. The false branch of "> 0" is reached only for a negative count,
                     // which the subtraction-based etc counts can produce.
-                    AbnormalByCalibrationCodeOnInstallHoldLabel = new($"{FaucetStatusTitle} {Localization.Res.common_Abnormal}", AbnormalByCalibrationCodeOnInstallHoldCount, 222d, AbnormalByCalibrationCodeOnInstallHoldCount == 0 ? null : AbnormalByCalibrationCodeOnInstallHoldCount > 0, true, "건", "건")
+                    AbnormalByCalibrationCodeOnInstallHoldLabel = new($"{FaucetStatusTitle} {Res.common_Abnormal}", AbnormalByCalibrationCodeOnInstallHoldCount, 222d, AbnormalByCalibrationCodeOnInstallHoldCount == 0 ? null : AbnormalByCalibrationCodeOnInstallHoldCount > 0, true, "건", "건")
                     { LabelWidth = 100, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = default };
-                    AbnormalByMeterUnitTypeOnInstallHoldLabel = new($"{MeterUnitTypeTitle} {Localization.Res.common_Abnormal}", AbnormalByMeterUnitTypeOnInstallHoldCount, 222d, AbnormalByMeterUnitTypeOnInstallHoldCount == 0 ?  null : AbnormalByMeterUnitTypeOnInstallHoldCount > 0, true, "건", "건")
+                    AbnormalByMeterUnitTypeOnInstallHoldLabel = new($"{MeterUnitTypeTitle} {Res.common_Abnormal}", AbnormalByMeterUnitTypeOnInstallHoldCount, 222d, AbnormalByMeterUnitTypeOnInstallHoldCount == 0 ?  null : AbnormalByMeterUnitTypeOnInstallHoldCount > 0, true, "건", "건")
                     { LabelWidth = 100, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = default };
                     // The etc label takes the derived etc count, so it shows whatever the
                     // subtraction above produced.
-                    AbnormalByEtcOnInstallHoldLabel = new($"{Localization.Res.common_ReasonByEtc}", AbnormalByEtcOnInstallHoldCount, 222d, AbnormalByEtcOnInstallHoldCount == 0 ? null : AbnormalByEtcOnInstallHoldCount > 0, true, "건", "건")
+                    AbnormalByEtcOnInstallHoldLabel = new($"{Res.common_ReasonByEtc}", AbnormalByEtcOnInstallHoldCount, 222d, AbnormalByEtcOnInstallHoldCount == 0 ? null : AbnormalByEtcOnInstallHoldCount > 0, true, "건", "건")
                     { LabelWidth = 100, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = default };
 
-                    AbnormalByCalibrationCodeOnInstallDoneLabel = new($"{FaucetStatusTitle} {Localization.Res.common_Abnormal}", AbnormalByCalibrationCodeOnInstallDoneCount, 222d, AbnormalByCalibrationCodeOnInstallDoneCount == 0 ? null : AbnormalByCalibrationCodeOnInstallDoneCount > 0, true, "건", "건")
+                    AbnormalByCalibrationCodeOnInstallDoneLabel = new($"{FaucetStatusTitle} {Res.common_Abnormal}", AbnormalByCalibrationCodeOnInstallDoneCount, 222d, AbnormalByCalibrationCodeOnInstallDoneCount == 0 ? null : AbnormalByCalibrationCodeOnInstallDoneCount > 0, true, "건", "건")
                     { LabelWidth = 100, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = default };
-                    AbnormalByMeterUnitTypeOnInstallDoneLabel = new($"{MeterUnitTypeTitle} {Localization.Res.common_Abnormal}", AbnormalByMeterUnitTypeOnInstallDoneCount, 222d, AbnormalByMeterUnitTypeOnInstallDoneCount == 0 ? null : AbnormalByMeterUnitTypeOnInstallDoneCount > 0, true, "건", "건")
+                    AbnormalByMeterUnitTypeOnInstallDoneLabel = new($"{MeterUnitTypeTitle} {Res.common_Abnormal}", AbnormalByMeterUnitTypeOnInstallDoneCount, 222d, AbnormalByMeterUnitTypeOnInstallDoneCount == 0 ? null : AbnormalByMeterUnitTypeOnInstallDoneCount > 0, true, "건", "건")
                     { LabelWidth = 100, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = default };
-                    AbnormalByEtcOnInstallDoneLabel = new($"{Localization.Res.common_ReasonByEtc}", AbnormalByEtcOnInstallDoneCount, 222d, AbnormalByEtcOnInstallDoneCount == 0 ? null : AbnormalByEtcOnInstallDoneCount > 0, true, "건", "건")
+                    AbnormalByEtcOnInstallDoneLabel = new($"{Res.common_ReasonByEtc}", AbnormalByEtcOnInstallDoneCount, 222d, AbnormalByEtcOnInstallDoneCount == 0 ? null : AbnormalByEtcOnInstallDoneCount > 0, true, "건", "건")
                     { LabelWidth = 100, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = default };
 
-                    AbnormalByCalibrationCodeOnInstalledAndCheckLabel = new($"{FaucetStatusTitle} {Localization.Res.common_Abnormal}", AbnormalByCalibrationCodeOnInstalledAndCheckCount, 222d, AbnormalByCalibrationCodeOnInstalledAndCheckCount == 0 ? null : AbnormalByCalibrationCodeOnInstalledAndCheckCount > 0, true, "건", "건")
+                    AbnormalByCalibrationCodeOnInstalledAndCheckLabel = new($"{FaucetStatusTitle} {Res.common_Abnormal}", AbnormalByCalibrationCodeOnInstalledAndCheckCount, 222d, AbnormalByCalibrationCodeOnInstalledAndCheckCount == 0 ? null : AbnormalByCalibrationCodeOnInstalledAndCheckCount > 0, true, "건", "건")
                     { LabelWidth = 100, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = default };
-                    AbnormalByMeterUnitTypeOnInstalledAndCheckLabel = new($"{MeterUnitTypeTitle} {Localization.Res.common_Abnormal}", AbnormalByMeterUnitTypeOnInstalledAndCheckCount, 222d, AbnormalByMeterUnitTypeOnInstalledAndCheckCount == 0 ? null : AbnormalByMeterUnitTypeOnInstalledAndCheckCount > 0, true, "건", "건")
+                    AbnormalByMeterUnitTypeOnInstalledAndCheckLabel = new($"{MeterUnitTypeTitle} {Res.common_Abnormal}", AbnormalByMeterUnitTypeOnInstalledAndCheckCount, 222d, AbnormalByMeterUnitTypeOnInstalledAndCheckCount == 0 ? null : AbnormalByMeterUnitTypeOnInstalledAndCheckCount > 0, true, "건", "건")
                     { LabelWidth = 100, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = default };
-                    AbnormalByEtcOnInstalledAndCheckLabel = new($"{Localization.Res.common_ReasonByEtc}", AbnormalByEtcOnInstalledAndCheckCount, 222d, AbnormalByEtcOnInstalledAndCheckCount == 0 ? null : AbnormalByEtcOnInstalledAndCheckCount > 0, true, "건", "건")
+                    AbnormalByEtcOnInstalledAndCheckLabel = new($"{Res.common_ReasonByEtc}", AbnormalByEtcOnInstalledAndCheckCount, 222d, AbnormalByEtcOnInstalledAndCheckCount == 0 ? null : AbnormalByEtcOnInstalledAndCheckCount > 0, true, "건", "건")
                     { LabelWidth = 100, IsValueNumericInteger = true, IsValueChangedDiffInteger = true, IsIncDecIconVisible = true, HasSeparator = true, SeparatorString = "▶️", DataColorType = default };
 
                 }
@@ -1502,7 +1503,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
 
             return;
@@ -1575,7 +1576,7 @@ namespace NorveVio
                 // count. Selecting a label whose count is 0 does not count.
                 if (SelectedItemCount <= 0)
                 {
-                    DialogManager.Alert(Overlay, Localization.Res.common_NoSelectedItems ?? "");
+                    DialogManager.Alert(Overlay, Res.common_NoSelectedItems ?? "");
                     return;
                 }
 
@@ -1596,15 +1597,15 @@ namespace NorveVio
                 {
                     if (ContentsVM.ContentsMaxLength < ContentsVM.Contents.Length)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_ExceedMaxLength}\r\n" +
-                                                     $"- {Localization.Res.common_MaxLength}: {ContentsVM.ContentsMaxLength}");
+                        DialogManager.Alert(Overlay, $"{Res.common_ExceedMaxLength}\r\n" +
+                                                     $"- {Res.common_MaxLength}: {ContentsVM.ContentsMaxLength}");
                         return;
                     }
 
                     if (ContentsVM.ContentsMinLength > ContentsVM.Contents.Length)
                     {
-                        DialogManager.Alert(Overlay, $"{Localization.Res.common_BelowMinLength}\r\n" +
-                                                     $"- {Localization.Res.common_MinLength}: {ContentsVM.ContentsMinLength}");
+                        DialogManager.Alert(Overlay, $"{Res.common_BelowMinLength}\r\n" +
+                                                     $"- {Res.common_MinLength}: {ContentsVM.ContentsMinLength}");
                         return;
                     }
                 }
@@ -1694,7 +1695,7 @@ namespace NorveVio
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
-                        progress?.Report(Localization.Res.common_Begin ?? "");
+                        progress?.Report(Res.common_Begin ?? "");
                         progress?.Report("설치취소(회수) 처리 요청");
 
                         // Both selected code items are dereferenced here. Free-text memos are sent
@@ -1705,8 +1706,8 @@ namespace NorveVio
                             , SelectedCommonCodeByInstallCancelReason.MstCode
                             , SelectedIsRmUnitRecall
                             , SelectedCommonCodeByRmUnitRecallLocation.MstCode
-                            , reasonMemoInput: IsReasonInsertMode ? InstallCancelReason : string.Empty
-                            , locationMemoInput: IsLocationInserMode ? RecallLocation : string.Empty
+                            , installCancelReasonNote: IsReasonInsertMode ? InstallCancelReason : string.Empty
+                            , recallloaction: IsLocationInserMode ? RecallLocation : string.Empty
                             );
 
                         var result = await executeSetRequest;
@@ -1733,7 +1734,7 @@ namespace NorveVio
                             if (string.IsNullOrWhiteSpace(errorLog))
                             {
                                 errorLog = $"{errorLog}\r\n" +
-                                 $"- {queryResult.ResultCode}({Localization.Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n" +
+                                 $"- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n" +
                                  $"- {queryResult.Reason}";
                             }
                             else
@@ -1741,7 +1742,7 @@ namespace NorveVio
                                 // When error text exists, the existing text is repeated after the
                                 // separator, so the final message contains it twice, followed by
                                 // the code details.
-                                errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {queryResult.ResultCode}({Localization.Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
+                                errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {queryResult.ResultCode}({Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
                             }
                         }
 
@@ -1756,14 +1757,14 @@ namespace NorveVio
                             errorLog = errorLog + "\r\n" + errorLog2;
                         }
 
-                        progress?.Report(Localization.Res.common_End ?? "");
-                    }, Localization.Res.common_OnQuery);
+                        progress?.Report(Res.common_End ?? "");
+                    }, Res.common_OnQuery);
 
                     // A non-blank errorLog keeps the dialog open and shows the text. Only a blank
                     // errorLog triggers the reload message and closes the dialog.
                     if (string.IsNullOrWhiteSpace(errorLog) == false)
                     {
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                         DialogManager.Alert(Overlay, errorLog);
                     }
                     else
@@ -1788,7 +1789,7 @@ namespace NorveVio
             {
                 // An exception is logged and swallowed. Because Ok is async void, nothing
                 // propagates to the caller, and finally resets the busy state again.
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                 LogStr = "";
                 IsBusy = false;
             }
@@ -1817,7 +1818,7 @@ namespace NorveVio
                 IsAbnormalByMeterUnitTypeOnInstalledAndCheckLabelSelected == true ||
                 IsAbnormalByEtcOnInstalledAndCheckLabelSelected == true)
             {
-                var messageBoxResult = DialogManager.Confirm(Overlay, Localization.Res.common_ExitDiscardAsk);
+                var messageBoxResult = DialogManager.Confirm(Overlay, Res.common_ExitDiscardAsk);
                 var strConfirmStr = $"확인메시지 결과={messageBoxResult}";
                 Console.WriteLine(strConfirmStr);
 
@@ -1860,7 +1861,7 @@ namespace NorveVio
                 {
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
 
-                    progress?.Report(Localization.Res.common_Begin ?? "");
+                    progress?.Report(Res.common_Begin ?? "");
 
                     // loadParam must be an IEnumerable<SuyonggaTotalInfoDtoViewModel>. Any other
                     // type, or null, goes to the error branch.
@@ -1872,7 +1873,7 @@ namespace NorveVio
                         // the lambda, leaving ImportTargetSuyonggaList unchanged.
                         if (importTargetSuyonggaList.IsNullOrEmpty() == true)
                         {
-                            DialogManager.Alert(Overlay, Localization.Res.common_EmptyValue);
+                            DialogManager.Alert(Overlay, Res.common_EmptyValue);
                             return;
                         }
 
@@ -1895,18 +1896,18 @@ namespace NorveVio
                     else
                     {
                         LogStr = $"loadParam is Null or Type Mismatch! loadParam={loadParam}";
-                        LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                        LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                         // The alert is queued with BeginInvoke instead of being shown inline from
                         // the progress lambda.
                         BeginInvoke(() => DialogManager.Alert(Overlay, LogStr));
                     }
 
-                    progress?.Report(Localization.Res.common_End ?? "");
-                }, Localization.Res.common_OnQuery);
+                    progress?.Report(Res.common_End ?? "");
+                }, Res.common_OnQuery);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                 IsBusy = false;
             }
             finally

@@ -315,7 +315,7 @@ namespace NorveVio
                     return;
                 }
                 LogUtil.AddLog($"OnCloseRemoteUnit Click");
-                await Overlay.RequestMenu(MenuType.원격단말기통신해지대상관리, subMenuType: MenuType.원격단말기종합정보);
+                await Overlay.RequestMenu(MenuType.원격단말기통신해지대상관리, fromMenu: MenuType.원격단말기종합정보);
             }
             catch (Exception ex)
             {
@@ -353,7 +353,7 @@ namespace NorveVio
                 LogUtil.AddLog($"OnDisuseRemoteUnit Click");
                 // The disuse command opens the same menu as the condition expander, with the
                 // customer overall screen as the sub-menu.
-                await Overlay.RequestMenu(MenuType.원격단말기자산관리, subMenuType: MenuType.원격단말기종합정보);
+                await Overlay.RequestMenu(MenuType.원격단말기자산관리, fromMenu: MenuType.원격단말기종합정보);
             }
             catch (Exception ex)
             {
@@ -440,7 +440,7 @@ namespace NorveVio
                     DialogManager.Confirm("[메뉴: 검침이력 종합정보]의 “경보/이상/알림 분석현황” 메뉴로 이동하시겠습니까?");
                 if(res == DialogReturnType.YES)
                 {
-                    await Overlay.RequestMenu(MenuType.검침관리종합정보_경보이상알람분석현황, subMenuType: MenuType.원격단말기종합정보);
+                    await Overlay.RequestMenu(MenuType.검침관리종합정보_경보이상알람분석현황, fromMenu: MenuType.원격단말기종합정보);
                 }
             }
             catch (Exception ex)

@@ -189,7 +189,7 @@ public class RemoteUnitRecallRegisterViewModel : CommonTextContentsInputViewMode
 				// message or closing the dialog.
 				if (!string.IsNullOrWhiteSpace(errorLog))
 				{
-					LogUtil.AddLog(errorLog, LogType.ERROR, hasPrefixLogString: true);
+					LogUtil.AddLog(errorLog, LogType.ERROR);
 					DialogManager.Alert(Overlay, errorLog);
 					return;
 				}
@@ -205,7 +205,7 @@ public class RemoteUnitRecallRegisterViewModel : CommonTextContentsInputViewMode
 		{
 			// Exceptions are logged here and not shown to the user. The busy state and log text
 			// are reset again in finally.
-			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, hasPrefixLogString: true);
+			LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			LogStr = "";
 			IsBusy = false;
 		}

@@ -217,7 +217,7 @@ namespace NorveVio
                         UtilExcel.PagingExcelExport(filepath, "원격단말기등록관리", null, dataTable);
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
 
-                    }, waitMessage: "", showCancelButton: true);
+                    }, message: "");
 
                     return;
                 }
@@ -277,7 +277,7 @@ namespace NorveVio
                         // branch uses.
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "원격단말기등록관리");
 
-                    }, waitMessage: "", showCancelButton: true);
+                    }, message: "");
 
                 }
             }
@@ -403,7 +403,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, waitMessage: "확인", showCancelButton: true);
+                    }, message: "확인");
                 }
             }
             catch (Exception ex)
@@ -588,7 +588,7 @@ namespace NorveVio
                         });
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, showCancelButton: true);
+                    }, Res.common_OnQuery);
                 }
                 else
                 {
@@ -701,7 +701,7 @@ namespace NorveVio
 
                     progress?.Report($"검증결과 {Res.common_Query}: {Res.common_End}");
 
-                }, waitMessage: "등록관리", showCancelButton: true);
+                }, message: "등록관리");
 
                 // The error is shown after the progress window closes, so the alert is not hidden
                 // behind it.

@@ -368,7 +368,7 @@ namespace NorveVio {
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, LinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
         /// <summary>
         /// Always true, so OnQuery's guard never blocks.
@@ -576,7 +576,7 @@ namespace NorveVio {
                                         TargetSuyonggaInfo = suyonggaTotalInfo,
                                         MaintenanceKey = maintenanceKey,
                                     };
-                                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, Param: queryParam);
+                                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: queryParam);
 
                                     break;
                                 }
@@ -590,7 +590,7 @@ namespace NorveVio {
                                         MaintenanceKey = maintenanceKey,
                                         MngType = mngType,
                                     };
-                                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, Param: queryParam);
+                                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, loadParam: queryParam);
 
                                     break;
                                 }

@@ -572,7 +572,7 @@ namespace NorveVio
 
 					AddLog($"BookMark Add/Remove Process...: Target Items = {items.Count()}", LogType.DEBUG);
 
-					_ = MainVM.RequestMenu(MenuType.관심그룹, isPopup: false, mainMenu: MenuType.유지관리종합정보_수용가메모관리게시판, subMenu: items);
+					_ = MainVM.RequestMenu(MenuType.관심그룹, asDialog: false, fromMenu: MenuType.유지관리종합정보_수용가메모관리게시판, loadParam: items);
 				}
 			}
 			catch (Exception ex)
@@ -638,7 +638,7 @@ namespace NorveVio
 
 					if (paramItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, subMenu: paramItem);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: paramItem);
 					}
 					else
 					{
@@ -649,7 +649,7 @@ namespace NorveVio
 				{
 					if (param1.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, subMenu: param1);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: param1);
 					}
 					else
 					{
@@ -701,7 +701,7 @@ namespace NorveVio
 				dics = new List<Dictionary<string, string>>();
 				// The first button exports the current page and the second exports every row.
 				// Cancel matches neither branch and ends the command.
-				var dialogResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, currButton: new List<string>() { $"현재", $"전체", $"취소" });
+				var dialogResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, altButtonTextList: new List<string>() { $"현재", $"전체", $"취소" });
 
 				//현재 or 전체 선택
 				if (dialogResult.Value == DialogReturnType.OK)
@@ -916,7 +916,7 @@ namespace NorveVio
 
 				if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> param)
 				{
-					await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, subMenu: param);
+					await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: param);
 				}
 				else
 				{
@@ -968,7 +968,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, subMenu: (param, EditModeType.NEW));
+					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (param, EditModeType.NEW));
 				}
 				else
 				{
@@ -1026,7 +1026,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, subMenu: (param, EditModeType.NEW));
+					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (param, EditModeType.NEW));
 				}
 				else
 				{
@@ -1097,7 +1097,7 @@ namespace NorveVio
 				param1!.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(2020, 2035)
 				{ StartDate = current.StartDate, EndDate = current.EndDate };
 
-				await Overlay.RequestMenu(MenuType.수용가별종합정보, subMenu: param1);
+				await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: param1);
 			}
 			catch (Exception ex)
 			{
@@ -1534,7 +1534,7 @@ namespace NorveVio
 				// Otherwise a toast is shown.
 				if (item!.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 				{
-					await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, subMenu: item);
+					await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item);
 				}
 				else
 				{

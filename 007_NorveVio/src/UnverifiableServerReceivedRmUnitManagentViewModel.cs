@@ -313,7 +313,7 @@ namespace NorveVio
                             DataTable dataTable = UtilExcel.ConvertToDataTable(dics);
                             UtilExcel.PagingExcelExport(filepath, $"관리필요단말기현황_확인불가서버수신단말관리", null, dataTable, true, false, false);
                             progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
-                        }, haveCancel: true);
+                        });
                     }
                     else if (dialogReturnType == DialogReturnType.APPLY)
                     {
@@ -372,7 +372,7 @@ namespace NorveVio
                             await Task.Delay(10);
 
                             await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, $"관리필요단말기현황_확인불가서버수신단말관리", null);
-                        }, haveCancel: true);
+                        });
                     }
                 }
             }
@@ -494,7 +494,7 @@ namespace NorveVio
                         }
                         UtilExcel.PagingExcelExport(filepath, $"관리필요단말기현황_확인불가서버수신단말관리_분석내용", null, dataTable, true, false, false);
                         progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
-                    }, haveCancel: true);
+                    });
 
                 }
             }
@@ -602,7 +602,7 @@ namespace NorveVio
                             SuyonggaTotalInfoListVM.PageQueryCommand.Execute(LastPageQueryParam);
                         });
                         progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                    }, title: FensaTia.Localization.Res.common_OnQuery, haveCancel: true);
+                    }, message: FensaTia.Localization.Res.common_OnQuery);
                     
                 }
                 else
@@ -694,7 +694,7 @@ namespace NorveVio
                             DialogManager.Alert(Overlay, LogStr);
                     }
                     progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                }, title: FensaTia.Localization.Res.common_OnQuery, haveCancel: true);
+                }, message: FensaTia.Localization.Res.common_OnQuery);
             }
             catch (Exception ex)
             {
@@ -769,7 +769,7 @@ namespace NorveVio
                                 DialogManager.Alert(Overlay, LogStr);
                         }
                         progress?.Report(FensaTia.Localization.Res.common_End ?? "");
-                    }, title: FensaTia.Localization.Res.common_OnQuery, haveCancel: true);
+                    }, message: FensaTia.Localization.Res.common_OnQuery);
                 }
 
                 if (!string.IsNullOrWhiteSpace(LogStr))
