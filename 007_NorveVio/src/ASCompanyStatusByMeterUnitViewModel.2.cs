@@ -597,18 +597,12 @@ namespace NorveVio
                         {
                             try
                             {
-                                // Removals run one after another, each awaited. The first failure
-                                // stops the loop and skips the remaining items and the list
-                                // refresh. That failure is only logged and kept in errorLog.
-                                foreach (var suyonggaInfo in SuyonggaInfoListToBookmarkRemove)
+                                // 해제 대상 수용가 즐겨찾기 해제
+                                var result = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true, true, false);
+                                if (!result.QueryResult.IsSuccess)
                                 {
-                                    // 해제 대상 수용가별 즐겨찾기 해제
-                                    var resCode = BookmarkEditType.Remove;
-                                    LogUtil.AddLog($"{(await AppDbHelper.SetBookmarkSuyongga(suyonggaInfo.SuyonggaNumber, resCode))}");
+                                    LogUtil.AddLog($"{result.ErrorLog}\r\n- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n- {result.QueryResult.Reason}", LogType.ERROR);
                                 }
-
-                                // 즐겨찾기수용가 목록조회
-                                await MainVM.QuerySuyonggaBookmarkListCommand.ExecuteAsync(null);
 
                                 return;
                             }

@@ -111,11 +111,7 @@ namespace NorveVio
                             var dq = await MainVM.DataQueryMaintenanceManagementSetASCompanyByMeterUnit(
                                 asCompanyId,
                                 targetSuyPkMainList,
-                                SetType.UPDATE,
-                                showReportProgress: false,
-                                progress: null,
-                                isOverride: true,
-                                m_bShowLoading: true);
+                                SetType.UPDATE);
 
                             var result = dq.QueryResult;
                             if (result.IsSuccess)

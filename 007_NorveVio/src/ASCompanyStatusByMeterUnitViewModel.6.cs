@@ -108,7 +108,7 @@ namespace NorveVio
                     GetItemDisplayNameDelegate = item => item.ColumnName,
                     GetItemCategoryDelegate = item => item.ColumnGroup,
                 };
-                listVM.Filter = item => item.ShowFilter;
+                listVM.Filter = item => true;
                 listVM.InitiaizeVM();
 
                 // Each check change saves the payloads of every item for this filter target, not
@@ -117,7 +117,7 @@ namespace NorveVio
                 {
                     // Write configuration
                     MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget] = listVM.Items.Select(i => i.Payload).ToList();
-                    MainVM.AppConfig.Save();
+                    App.Current.AppSaveConfig();
                 };
 
                 // The dictionary indexer throws when the target has no entry. The catch below then
@@ -303,7 +303,6 @@ namespace NorveVio
             // the 10th.
             newFilter.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel()
             {
-                IsDelivCutoffExemptionUsage = true,
                 StartDate = DateTime.Today.AddDays(-7),
                 EndDate = DateTime.Today.EndOfDay(),
             };
@@ -311,7 +310,7 @@ namespace NorveVio
 
             if (item is not null)
             {
-                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={item?.Payload.SuyonggaInfo.SuyName}");
+                LogUtil.AddLog($"Selected RowItem By DoubleClick:  SuyName={item?.SuyonggaInfo.SuyName}");
 
             }
         }

@@ -128,7 +128,7 @@ namespace NorveVio
                     SuyonggaTotalInfoDtoViewModel? suyongga = suyonggaTotalInfoCollection.FirstOrDefault();
                     if (suyongga is not null && suyongga.SuyonggaInfo is not null)
                     {
-                        int? buildStatus = suyongga.SuyonggaInfo.BuildStatus;
+                        var buildStatus = suyongga.SuyonggaInfo.BuildStatus;
                         var projSuyonggaInfo = suyongga.ProjectSuyonggaInfo;
                         int? rmId = projSuyonggaInfo?.RmUnitUesrSeqId;
                         var rmInfo = projSuyonggaInfo?.RmUnitUserInfo;
@@ -204,7 +204,7 @@ namespace NorveVio
                     SuyonggaTotalInfoDtoViewModel? suyongga = suyonggaTotalInfoCollection.FirstOrDefault();
                     if (suyongga is not null && suyongga.SuyonggaInfo is not null)
                     {
-                        int? buildStatus = suyongga.SuyonggaInfo.BuildStatus;
+                        var buildStatus = suyongga.SuyonggaInfo.BuildStatus;
                         var projSuyonggaInfo = suyongga.ProjectSuyonggaInfo;
                         int? rmId = projSuyonggaInfo?.RmUnitUesrSeqId;
                         var rmInfo = projSuyonggaInfo?.RmUnitUserInfo;

@@ -75,7 +75,7 @@ namespace NorveVio
         /// <summary>
         /// 승인상태
         /// </summary>
-        private ApprovalStatus _approvalStatus = ApprovalStatus.NONE;
+        private ApprovalStatus _approvalStatus = ApprovalStatus.ALL;
 
         /// <summary>
         /// 사업검색상태
@@ -197,7 +197,7 @@ namespace NorveVio
                     }
                     else
                     {
-                        ApprovalStatus = ApprovalStatus.NOT_APPROVED;
+                        ApprovalStatus = ApprovalStatus.미승인;
                     }
                 }
             }
@@ -289,13 +289,13 @@ namespace NorveVio
             get
             {
                 // The row is invalid if any one of these holds. For example, ProjectId 0, or a
-                // name of only spaces, or a status of NONE each makes it invalid, even when every
+                // name of only spaces, or a status of ALL (unset) each makes it invalid, even when every
                 // other field is filled.
                 _isItemInvalid = this.ProjectId <= 0
                 || this.AsCompanyId <= 0
                 || string.IsNullOrWhiteSpace(this.ProjectName)
                 || string.IsNullOrWhiteSpace(this.AsCompanyName)
-                || (this.ApprovalStatus != ApprovalStatus.승인 && this.ApprovalStatus != ApprovalStatus.NOT_APPROVED);
+                || (this.ApprovalStatus != ApprovalStatus.승인 && this.ApprovalStatus != ApprovalStatus.미승인);
                 return _isItemInvalid;
             }
         }

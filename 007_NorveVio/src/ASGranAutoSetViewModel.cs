@@ -513,7 +513,7 @@ namespace NorveVio
 
                         progress?.Report("저장");
 
-                        var sendResult = await MainVM.DataQuerySetAsAutoApprovalSetting(approvedTargets, SetType.BULK_UPDATE, isAsync: true);
+                        var sendResult = await MainVM.DataQuerySetAsAutoApprovalSetting(approvedTargets, SetType.BULK_UPDATE);
 
                         RunResult qr = sendResult.QueryResult;
                         if (qr.IsSuccess)
@@ -763,7 +763,7 @@ namespace NorveVio
 
 
                     // 2-2. 설정 쿼리 응답 수신
-                    var result = await MainVM.DataQueryGetAsAutoApprovalSetting(argumentItem, true, isAsync: true);
+                    var result = await MainVM.DataQueryGetAsAutoApprovalSetting(argumentItem, true);
 
 
 

@@ -748,7 +748,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
 
                     // AsNew decides between Add and Modify. A single detail is always sent,
                     // wrapped in a one-element list.
-                    var dataQueryResult = await MainVM.DataQueryMaintenanceManagementAbnormalUsagedDetectExceptionSave(list, AsNew ? SetType.INSERT : SetType.Modify, true, true);
+                    var dataQueryResult = await MainVM.DataQueryMaintenanceManagementAbnormalUsagedDetectExceptionSave(list, AsNew ? SetType.INSERT : SetType.UPDATE, true, true);
                     var result = dataQueryResult.QueryResult;
                     if (result.IsSuccess) {
                         // After a successful save, later saves from this dialog go out as Modify
@@ -809,7 +809,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
     #endregion
 
     #region VM 초기화
-    public AbnormalUsagedDetectExceptionRegisterViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel: parentViewModel) {
+    public AbnormalUsagedDetectExceptionRegisterViewModel(ViewModelBase parentViewModel = null) : base(parentViewModel) {
         WhoAmI = "사용량/지침 이상 감지 예외등록 VM";
 
         MainVM = ViewModelMain.Instance;
@@ -820,7 +820,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
         #region 조회파라미터정보
         // The detail and its header are created up front, so the except-key reads below and in
         // LoadAsync never meet a null header.
-        QueryParameterVM = new AbnormalUsagedDetectExceptionRegisterQueryParameterDtoViewModel(owner: this) {
+        QueryParameterVM = new AbnormalUsagedDetectExceptionRegisterQueryParameterDtoViewModel(this) {
             AbnormalUsageCriteriaItemExceptDetail = new AbnormalUsageCriteriaItemExceptDetailDtoViewModel() {
                 AbnormalUsageCriteriaItemExcept = new AbnormalUsageCriteriaItemExceptDtoViewModel()
             }
@@ -887,7 +887,7 @@ public class AbnormalUsagedDetectExceptionRegisterViewModel : DialogViewModel {
 
 
         // The limits set here, 5 to 200 characters, are the ones Ok enforces for the reason.
-        ContentsInputSectionVM = new TextContentsInputViewModel(owner: this) {
+        ContentsInputSectionVM = new TextContentsInputViewModel(this) {
             ContentsMinHeight = 120,
             ContentsLabel = "예외 사유",
             ContentsMaxLength = 200,

@@ -507,9 +507,9 @@ namespace NorveVio
                     progress?.Report(Res.common_Begin ?? "");
                     string errorLog = null;
 
-                    // Runs with queryExclusive and without async, so the save completes before the
+                    // The save is awaited, so it completes before the
                     // reload message is sent.
-                    var result = await MainVM.DataQueryDataQueryMaintenanceManagementAbnormalUsageCriteriaSave(AbnormalUsageCriteriaItemList, queryExclusive: true, webApi: true, asAsync: false);
+                    var result = await MainVM.DataQueryDataQueryMaintenanceManagementAbnormalUsageCriteriaSave(AbnormalUsageCriteriaItemList);
                     var queryResult = result.QueryResult;
                     if (queryResult.IsSuccess)
                     {

@@ -13,6 +13,7 @@ using NorveVio.Localization;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 
+using ObvoTo;
 using Res = FensaTia.Localization.Res;
 namespace NorveVio;
 public class AlarmDetectionTargetManagementViewModel : DialogViewModel
@@ -590,7 +591,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
 
                         progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
 
-                        var queryResult = await MainVM.DataQueryMaintenanceManagementAlarmDetectionTargetManagement(pageParam, IsParsing: false);
+                        var queryResult = await MainVM.DataQueryMaintenanceManagementAlarmDetectionTargetManagement(pageParam);
 
                         // A failed page is skipped without notice, so the file can be missing
                         // rows; only successful pages add to dics.

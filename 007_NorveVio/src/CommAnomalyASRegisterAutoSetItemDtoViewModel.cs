@@ -250,14 +250,14 @@ public class CommAnomalyASRegisterAutoSetItemViewModel : ViewModelBase
 
             if (string.IsNullOrWhiteSpace(LogStr) is not true)
             {
-                AddLog(LogStr, caller: caller);
+                LogUtil.AddLog(LogStr, caller: caller);
             }
         }
         catch(Exception ex)
         {
             // Exceptions are logged rather than rethrown, so a failed load leaves the VM in
             // whatever state it reached.
-            AddLog(GetErrorStringWithStackTrace(ex), caller: caller);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, caller: caller);
         }
     }
 

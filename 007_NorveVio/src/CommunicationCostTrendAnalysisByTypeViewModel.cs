@@ -141,7 +141,7 @@ namespace NorveVio
 				(this.ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.");
 				return;
 			}
-			LogUtil.AddLog($"엑셀 내보내기: obj={obj}", LogType.REALTIME, LogSrcType.CLIENT);
+			LogUtil.AddLog($"엑셀 내보내기: obj={obj}", LogType.INFO, LogSrcType.CLIENT);
 
 			var filepath = UtilExcel.OpenExcelSaveDialog("통신비트랜드분석_통신타입별");
 			// Cancelling the save dialog returns an empty path, and nothing is exported.
@@ -239,7 +239,7 @@ namespace NorveVio
 		{
 			try {
 				if (!CanQuery(obj)) return;
-				LogUtil.AddLog($"조회: obj={obj}", LogType.REALTIME, LogSrcType.CLIENT);
+				LogUtil.AddLog($"조회: obj={obj}", LogType.INFO, LogSrcType.CLIENT);
 
 				// Trend and history are queried one after the other with the same year filter, so
 				// the history only starts after the trend overlay has finished.

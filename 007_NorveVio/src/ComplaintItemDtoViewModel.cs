@@ -175,14 +175,14 @@ namespace NorveVio
 			get => _complaintStatus;
 			set
 			{
-				// IsDone is updated only when the status actually changes. Both waiting states
-				// clear it and both completion states set it; any other status leaves IsDone as it
+				// IsDone is updated only when the status actually changes. The waiting states (대기, 처리중)
+				// clear it and the end states (완료, 처리불가) set it; any other status leaves IsDone as it
 				// was.
 				if (SetProperty(ref _complaintStatus, value))
 				{
-					if (_complaintStatus == ComplaintStatus.RequestWaiting || _complaintStatus == ComplaintStatus.ReplyWaiting)
+					if (_complaintStatus == ComplaintStatus.대기 || _complaintStatus == ComplaintStatus.처리중)
 						IsDone = false;
-					else if (_complaintStatus == ComplaintStatus.RequestCompletion || _complaintStatus == ComplaintStatus.ReplyCompletion)
+					else if (_complaintStatus == ComplaintStatus.완료 || _complaintStatus == ComplaintStatus.처리불가)
 						IsDone = true;
 				}
 			}

@@ -1378,7 +1378,7 @@ namespace NorveVio
                 if (tmp.IsNullOrEmpty() == false)
                 {
                     //-- 기본 DataGridColumn 선택
-                    listVM.LoadData(tmp, wantInitiaize: false);
+                    listVM.LoadData(tmp, false);
 
                     // Copies the stored selection onto both the wrapper and the column payload, so
                     // the checkboxes reflect saved settings.

@@ -769,7 +769,7 @@ namespace NorveVio
                 bool isFileSizeShrinkDisabled = MainVM?.IsFileSizeShrinkDisabled ?? false;    // 이미지 축소 비활성화 여부
                 // The viewer is built fresh on each call, replacing the previous AttatchedFilesVM.
                 // Delete is turned off, so only viewing and download are offered.
-                AttatchedFilesVM = new(isDwgViewEnabled: false, isTestViewEnabled: false, isBimViewEnabled: false, isImageViewEnabled: true, maxFileItemsCapacity: 5, canSendExtensions: null, uploadRuleList: null, isFileDeleteVisible: true, FileRawDataList: null, isConstraintAlert: false, IsFileSizeShrinkDisabled: isFileSizeShrinkDisabled, parentViewModel: this)
+                AttatchedFilesVM = new(false, false, false, true, 5, null, null, true, null, false, isFileSizeShrinkDisabled, this)
                 {
                     TitleText = $"이미지보기",
                     Title = $"",
@@ -953,7 +953,7 @@ namespace NorveVio
                 var selectedItem = RequestTitleSectionByReplyVM.ContentsSectionAttatchedSelected;
 
                 bool isFileSizeShrinkDisabled = MainVM?.IsFileSizeShrinkDisabled ?? false;    // 이미지 축소 비활성화 여부
-                AttatchedFilesVM = new(isDwgViewEnabled: false, isTestViewEnabled: false, isBimViewEnabled: false, isImageViewEnabled: true, maxFileItemsCapacity: 5, canSendExtensions: null, uploadRuleList: null, isFileDeleteVisible: true, FileRawDataList: null, isConstraintAlert: false, IsFileSizeShrinkDisabled: isFileSizeShrinkDisabled, parentViewModel: this)
+                AttatchedFilesVM = new(false, false, false, true, 5, null, null, true, null, false, isFileSizeShrinkDisabled, this)
                 {
                     TitleText = $"이미지보기",
                     Title = $"",

@@ -1920,7 +1920,7 @@ namespace NorveVio
                     // The detail window is given the same start and end dates as this screen's
                     // current filter, so it opens on the same period.
                     var queryFilterQueryFilterItem = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
-                    vm.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new(2020, 2035, 1, 12, isCurrent: true)
+                    vm.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new(2020, 2035, 1, 12, true)
                     {
                         StartDate = queryFilterQueryFilterItem.StartDate,
                         EndDate = queryFilterQueryFilterItem.EndDate,

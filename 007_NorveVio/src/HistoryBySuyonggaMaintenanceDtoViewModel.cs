@@ -131,15 +131,15 @@ namespace NorveVio
             get => _mngRst;
             set
             {
-                // IsDone follows only when the value actually changed, and only for Failed and
-                // Done; any other result leaves IsDone as it was.
+                // IsDone follows only when the value actually changed, and only for 작업불가 and
+                // 완료; any other result leaves IsDone as it was.
                 if (SetProperty(ref _mngRst, value, nameof(MngRst)))
                 {
-                    if (_mngRst == MngRst.Failed)
+                    if (_mngRst == MngRst.작업불가)
                     {
                         IsDone = false;
                     }
-                    else if (_mngRst == MngRst.Done)
+                    else if (_mngRst == MngRst.완료)
                     {
                         IsDone = true;
                     }

@@ -1089,7 +1089,7 @@ public class MaintenanceManagementOverallViewModel : BaseOverallViewModel {
 						_selectedMenuType,
 						MainVM	
 					);
-                IEnumerable<int> targetIdList = restoreData.targetIdList;				
+                IEnumerable<int> targetIdList = restoreData.nodeidList;				
                 Dictionary<TargetFilterType, IEnumerable<TreeViewItemViewModel>> restoreValue
 					= MainVM.SideFilterSelectionStateDict[_selectedMenuType];
 

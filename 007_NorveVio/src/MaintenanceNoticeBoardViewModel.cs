@@ -902,7 +902,7 @@ namespace NorveVio
                                 LogUtil.AddLog($"Start Excel Export 서버조회시작: {DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                                 /*서버통신*/
-                                var queryResult = await MainVM.DataQueryMaintenanceManagementNoticeBoardByMaintenanceManagement(param, excel: false);
+                                var queryResult = await MainVM.DataQueryMaintenanceManagementNoticeBoardByMaintenanceManagement(param, false);
                                 if (queryResult.QueryResult.IsSuccess)
                                 {
 

@@ -31,7 +31,7 @@ namespace NorveVio
         {
             // A new label item is built on every read from the current RequestCount, so the
             // setter's stored value is never returned.
-            get => new LabelValueItemViewModel("등록요청", $"{RequestCount}", RequestCount, unit: "EA", unitAtBottom: true);
+            get => new LabelValueItemViewModel("등록요청", $"{RequestCount}", RequestCount, unit: "EA");
             // Raising this property's change notification is what makes the label rebuild with a
             // new count.
             set => SetProperty(ref _requestCountLabelVM, value);

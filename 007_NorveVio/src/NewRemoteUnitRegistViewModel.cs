@@ -208,19 +208,19 @@ namespace NorveVio
                     // branch here and headers in HeaderInfoInit, or it gets the no-template alert.
                     if((IspCommType)obj == IspCommType.SKT_LoRa || (IspCommType)obj == IspCommType.LGU_LoRa || (IspCommType)obj == IspCommType.KT_LoRa)
                     {
-                        await DocManager.DeviceImportSampleDown_LoRa();
+                        DocManager.DeviceImportSampleDown_LoRa();
                     }
                     else if((IspCommType)obj == IspCommType.SKT_NB_IoT || (IspCommType)obj == IspCommType.LGU_NB_IoT)
                     {
-                        await DocManager.DeviceImportSampleDown_NB_IoT();
+                        DocManager.DeviceImportSampleDown_NB_IoT();
                     }
                     else if((IspCommType)obj == IspCommType.KT_NB_IoT)
                     {
-                        await DocManager.DeviceImportSampleDown_NB_IoT_KT();
+                        DocManager.DeviceImportSampleDown_NB_IoT_KT();
                     }
                     else if((IspCommType)obj == IspCommType.LGU_CAT_M1 || (IspCommType)obj == IspCommType.SKT_CAT_M1 || (IspCommType)obj == IspCommType.KT_CAT_M1)
                     {
-                        await DocManager.DeviceImportSampleDown_LTE_CAT_M1();
+                        DocManager.DeviceImportSampleDown_LTE_CAT_M1();
                     }
                     else
                     {

@@ -1,5 +1,6 @@
 using System.Collections.Specialized;
 
+using ObvoTo;
 using Res = FensaTia.Localization.Res;
 namespace NorveVio;
 
@@ -935,7 +936,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             }
 
 
-            var vm = new InstallDoneManagementViewModel(this);
+            var vm = new RemoteUnitInstallInfomationManagementViewModel(this);
             var requestResult = await MainVM.RequestMenu(MenuType.단말기설치정보, vm
                 , loadParam: SelectedSuyongga
                 , caller: nameof(OnInstallDoneManagement));
@@ -969,7 +970,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             }
 
 
-            var vm = new InstallChangeManagementViewModel(this);
+            var vm = new InstallChangeReqestManagementViewModel(this);
             var requestResult = await MainVM.RequestMenu(MenuType.설치관리_설치변경요청관리_설치이전, vm
                 , loadParam: SelectedSuyongga
                 , caller: nameof(OnInstallChangeManagement));
@@ -1548,7 +1549,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
             {
                 // The saved selection is copied onto both the row and its payload, so the checkbox
                 // state and the stored setting agree after loading.
-                listVM.LoadData(list, isAdd: false, refresh: true);
+                listVM.LoadData(list, false, true);
                 foreach (var item in listVM.Items)
                 {
                     foreach (var l in list)

@@ -385,7 +385,7 @@ namespace NorveVio
                 return;
             }
 
-            var suyonggaListLookUpVM = new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, isSearchEnable: false, parentViewModel: this, isSearchOnLoad: false)
+            var suyonggaListLookUpVM = new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, false, this, false)
             {
                 Title = Res.common_SuyonggaList,
                 OkContents = Res.common_Select,

@@ -176,7 +176,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 
 				if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoList)
 				{
-					SuyonggaSearchResultViewModel vm = new SuyonggaSearchResultViewModel(customerInfoVM: MainVM.CustomerInfoVM, isOpendFromMemu: false, parentViewModel: this)
+					SuyonggaSearchResultViewModel vm = new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, false, this)
 					{
 						Title = Res.common_SuyonggaList,
 						OkContents = Res.common_Select,
@@ -197,7 +197,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 						IsOkButtonVisible = false,
 					};
 
-					vm.SuyonggaTotalInfoListVM.LoadData(suyonggaTotalInfoList: suyonggaTotalInfoList);
+					vm.SuyonggaTotalInfoListVM.LoadData(suyonggaTotalInfoList);
 
 
 					MainVM.RequestMenu(MenuType.수용가검색결과,
@@ -391,11 +391,8 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 					var registerResult = await MainVM.DataQueryMaintenanceManagementMemoRegister(
 						SuyonggaMemoList,
 						serverSetType,
-						isMulti: IsMultiTarget,
-						attatchedPhotoFileInfoList: attatchedPhotoFileInfoByRequestList,
-						isUseBlockingQuery: true,
-						isUseTrxId: true,
-						isShowFailMessage: false);
+						isMultiTarget: IsMultiTarget,
+						attatchedPhotoFileInfoList: attatchedPhotoFileInfoByRequestList);
 
 					var queryResult = registerResult.QueryResult;
 
@@ -709,7 +706,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 						progress?.Report(Res.common_Begin ?? "");
 
 						/// REMARK: 수용가메모 조회
-						var queryResult = await MainVM.DataQueryMaintenanceManagementMemoDetailByAttatchedFiles(suyonggaInfo, SuyonggaMemo.SuyNoteKey, isUseBlockingQuery: true, isShowFailMessage: false);
+						var queryResult = await MainVM.DataQueryMaintenanceManagementMemoDetailByAttatchedFiles(suyonggaInfo, SuyonggaMemo.SuyNoteKey);
 						var runResult = queryResult.QueryResult;
 
 

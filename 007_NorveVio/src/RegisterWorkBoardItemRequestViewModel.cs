@@ -310,7 +310,7 @@ namespace NorveVio
                 // including null, is reported as no customer selected.
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> selectedObj)
                 {
-                    var suyonggaSearchResultVM	= new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, parentViewModel: this)
+                    var suyonggaSearchResultVM	= new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, parent: this)
 					{
                         Title							= Res.common_SuyonggaList,                        
                         OkContents						= Res.common_Select,

@@ -57,7 +57,7 @@ namespace NorveVio
 
                     // The label is rebuilt on every list change, so any selection made on the
                     // previous label is dropped and the user has to select again.
-                    RmUnitSpareTargetLabel = new LabelValueChangedViewModel("예비기기", RmUnitSpareTargetCount, 222, null, true, "", "%", IsLimitMaxValue: false, IsLimitMinValue: false) { IsValueNumericInteger = true, DataColorType = DataColorType.RmUnitSpare };
+                    RmUnitSpareTargetLabel = new LabelValueChangedViewModel("예비기기", RmUnitSpareTargetCount, 222, null, true, "", "%") { IsValueNumericInteger = true, DataColorType = DataColorType.RmUnitSpare };
                 }
             }
         }

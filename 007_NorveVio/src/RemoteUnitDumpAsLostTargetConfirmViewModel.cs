@@ -409,8 +409,7 @@ namespace NorveVio
                         progress?.Report("폐기처리(분실) 처리 요청");
 
                         DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> queryResult = await MainVM.DataQueryRemoteUnitDumpAsLostConfirm(ExportTargetSuyonggaList,
-                                                                                                                                                              Reason,
-                                                                                                                                                              exceptional: false);
+                                                                                                                                                              Reason);
                         // On success only the counts of the success and fail lists are logged.
                         // Units in the fail list do not turn this into an error.
                         if (queryResult.QueryResult.IsSuccess)

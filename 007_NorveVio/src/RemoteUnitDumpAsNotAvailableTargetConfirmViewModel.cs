@@ -104,18 +104,18 @@ namespace NorveVio
                     // The labels are rebuilt on every new list, which drops any earlier selection;
                     // both start from the counts computed just above.
                     RmUnitSpareTargetLabel = new LabelValueChangedViewModel("예비기기", RmUnitSpareTargetCount,
-                                                             label_width: 222, isSelectedButton: null, isSelctableValue: true,
-                                                             append_value: "", append_unit: "%", isLabelShadow: false,
-                                                             isValueShadow: false, isUnitAppend: false, isReverseColumn: true)
+                                                             222, null, true,
+                                                             "", "%", false,
+                                                             false, false, true)
                     {
                         IsValueNumericInteger = true,
                         DataColorType = DataColorType.RmUnitSpare
                     };
 
                     RmUnitHoldTargetLabel = new LabelValueChangedViewModel("보류기기", RmUnitHoldTargetCount,
-                                                            label_width: 222, isSelectedButton: null, isSelctableValue: true,
-                                                            append_value: "", append_unit: "%", isLabelShadow: false,
-                                                            isValueShadow: false, isUnitAppend: false, isReverseColumn: true)
+                                                            222, null, true,
+                                                            "", "%", false,
+                                                            false, false, true)
                     {
                         LabelWidth = 70,
                         IsValueNumericInteger = true,

@@ -641,17 +641,17 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 					FileItemsViewModel attatchedFilesVM = new
 					(
 						false
-						, isUploadSelectButtonEnabled: false
-						, isUploadButtonEnabled: false
-						, isDownloadButtonEnabled: true
-						, maxFileItems: 5
-						, fileExtensionList: null
-						, fileExtensionChcekedList: null
-						, isSplitLayout: true	//이미지는 좌우분할
-						, fileRawDataList: null
-						, isImageGallaryButtonVisible: false
-						, isFileSizeShrinkDisabled: isFileSizeShrinkDisabled
-						, parentViewModel: this
+						, false
+						, false
+						, true
+						, 5
+						, null
+						, null
+						, true	//이미지는 좌우분할
+						, null
+						, false
+						, isFileSizeShrinkDisabled
+						, this
 					)
 					{
 						TitleText = "이미지보기"
@@ -695,7 +695,7 @@ public class RemoteUnitInfoChangeHistoryViewModel : DialogViewModel
 						progress?.Report(Res.common_Begin);
 
 						//같은 계량기 아이템 유지관리 다운로드리스트를 파일내역 조회하여 불러온다.
-						var ret = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.단말기관리정보_완료, selectedFileGroupKey, true, isUsingWaiting: true);
+						var ret = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY, selectedFileGroupKey, true);
 						var queryResult = ret.QueryResult;
 						if (queryResult.IsSuccess)
 						{

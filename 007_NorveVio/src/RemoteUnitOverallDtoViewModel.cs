@@ -125,7 +125,7 @@ namespace NorveVio
         /// value given to the setter is stored in the backing field, but the getter never returns
         /// it. The tooltip counts spare, hold, operating and disposed units as billable.
         /// </summary>
-        public LabelValueItemViewModel TotalRemoteUnitCountLabelVM { get => new LabelValueItemViewModel(label: "단말기자산(유효전체)", value: $"{TotalRemoteUnitCount}", changedLength: TotalRemoteUnitCount, valueUnitDescription: "EA") { LabelToolTip = "요금부과 대상, 원격단말기 전체 수량. (기기상태: 예비기기, 보류기기, 운영기기, 폐기기기)" }; set => SetProperty(ref _totalRemoteUnitCountLabelVM, value); }
+        public LabelValueItemViewModel TotalRemoteUnitCountLabelVM { get => new LabelValueItemViewModel(label: "단말기자산(유효전체)", value: $"{TotalRemoteUnitCount}", valueNumeric: TotalRemoteUnitCount, unit: "EA") { LabelToolTip = "요금부과 대상, 원격단말기 전체 수량. (기기상태: 예비기기, 보류기기, 운영기기, 폐기기기)" }; set => SetProperty(ref _totalRemoteUnitCountLabelVM, value); }
 
         public int UnnecessaryChargeRemoteUnitCount { get => _unnecessaryChargeRemoteUnitCount; set => SetProperty(ref _unnecessaryChargeRemoteUnitCount, value); }
         /// <summary>
@@ -133,14 +133,14 @@ namespace NorveVio
         /// red. The count comes from outside, and per the tooltip it covers spare, hold and
         /// disposed units that are billed but not installed in the field.
         /// </summary>
-        public LabelValueItemViewModel UnnecessaryChargeRemoteUnitCountLabelVM { get => new LabelValueItemViewModel(label: "불필요한 요금부과 단말기", value: $"{UnnecessaryChargeRemoteUnitCount}", changedLength: UnnecessaryChargeRemoteUnitCount, valueUnitDescription: "EA") { ValueForegroundBrush = System.Windows.Media.Brushes.Red, LabelToolTip = "현장 미설치이나, 요금부과 중인 원격단말기. (기기상태: 예비기기, 보류기기, 폐기기기)\r\n특히! 폐기기기는 빠른 해지신청 필요." }; set => SetProperty(ref _unnecessaryChargeRemoteUnitCountLabelVM, value); }
+        public LabelValueItemViewModel UnnecessaryChargeRemoteUnitCountLabelVM { get => new LabelValueItemViewModel(label: "불필요한 요금부과 단말기", value: $"{UnnecessaryChargeRemoteUnitCount}", valueNumeric: UnnecessaryChargeRemoteUnitCount, unit: "EA") { ValueForegroundBrush = System.Windows.Media.Brushes.Red, LabelToolTip = "현장 미설치이나, 요금부과 중인 원격단말기. (기기상태: 예비기기, 보류기기, 폐기기기)\r\n특히! 폐기기기는 빠른 해지신청 필요." }; set => SetProperty(ref _unnecessaryChargeRemoteUnitCountLabelVM, value); }
 
         public int InstallPossibleRemoteUnitCount { get => _installPossibleRemoteUnitCount; set => SetProperty(ref _installPossibleRemoteUnitCount, value); }
         /// <summary>
         /// This item is rebuilt from InstallPossibleRemoteUnitCount on each read, shown in blue.
         /// The tooltip limits it to spare and hold units.
         /// </summary>
-        public LabelValueItemViewModel InstallPossibleRemoteUnitCountLabelVM { get => new LabelValueItemViewModel(label: "현장설치 가능한 단말기", value: $"{InstallPossibleRemoteUnitCount}", changedLength: InstallPossibleRemoteUnitCount, valueUnitDescription: "EA") { ValueForegroundBrush = System.Windows.Media.Brushes.Blue, LabelToolTip = "현장설치 가능한, 원격단말기 수량. (기기상태: 예비기기, 보류기기)" }; set => SetProperty(ref _installPossibleRemoteUnitCountLabelVM, value); }
+        public LabelValueItemViewModel InstallPossibleRemoteUnitCountLabelVM { get => new LabelValueItemViewModel(label: "현장설치 가능한 단말기", value: $"{InstallPossibleRemoteUnitCount}", valueNumeric: InstallPossibleRemoteUnitCount, unit: "EA") { ValueForegroundBrush = System.Windows.Media.Brushes.Blue, LabelToolTip = "현장설치 가능한, 원격단말기 수량. (기기상태: 예비기기, 보류기기)" }; set => SetProperty(ref _installPossibleRemoteUnitCountLabelVM, value); }
 
 
         public IEnumerable<RmUnitInformation> RmUnitInformation

@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using PellaRen;
 
+using ObvoTo;
 using Res = FensaTia.Localization.Res;
 namespace NorveVio
 {

@@ -1376,10 +1376,7 @@ namespace NorveVio
 							// fetches every image in that group.
 							var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(
 										SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY, // 이미지 파일
-										selectedFileGroupKey,
-										withHistData: true,
-										needExecuteCommand: true,
-										isLegacyDataSearch: false);
+										selectedFileGroupKey);
 
 							var rr = result.QueryResult;
 							if(rr.IsSuccess) {
@@ -1522,10 +1519,7 @@ namespace NorveVio
 							// same file again among the results.
 							var result = await MainVM.FundamentalDataQuerySuyonggaMaintenanceImage(
 										SuyonggaMaintenanceImgSearchType.FILE_GROUP_KEY, // 이미지 파일
-										selectedFileGroupKey,
-										withHistData: true,
-										needExecuteCommand: true,
-										isLegacyDataSearch: false);
+										selectedFileGroupKey);
 
 							var rr = result.QueryResult;
 							if(rr.IsSuccess) {
@@ -1691,7 +1685,7 @@ namespace NorveVio
 			#region < 수용가 정보 리로드 >
 
 			this.MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(
-				recipient: this, receiveHandler: async (recipient, message) => {
+				recipient: this, handler: async (recipient, message) => {
 					// A reload happens only when the message lists MAINTENANCE_SUYONGGA as a
 					// target. This view model is also sent such a message after it removes
 					// bookmarks.
@@ -1708,7 +1702,7 @@ namespace NorveVio
 			// Multi-selection messages addressed to this menu are only logged. They do not change
 			// the selection here.
 			this.MessagingService.RegisterMessage<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType>>(
-				recipient: this, receiveHandler: async (recipient, message) => {
+				recipient: this, handler: async (recipient, message) => {
 					if(message != null) {
 						var targetMenus = message.TargetMenus;
 						var SuyonggaInfoList = message.Items;

@@ -836,7 +836,7 @@ namespace NorveVio {
                         // The page query asks for the total-page mode over pages 1 to 100 of the
                         // current parameters. AsAsync = false makes the list VM run the query
                         // inline on the Task.Run thread below.
-                        var queryVM = new PaginationQueryItemViewModel<MaintenanceManagementChangeHistoryQueryParameterDtoViewModel>(PageMoveType.InitPage, 0,firstPage: 1, lastPage:100, queryVM: QueryParameterVM)
+                        var queryVM = new PaginationQueryItemViewModel<MaintenanceManagementChangeHistoryQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false,
                         };

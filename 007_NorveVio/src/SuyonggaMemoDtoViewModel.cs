@@ -142,7 +142,7 @@ namespace NorveVio
         private const int _memoStatusCriteriaByDay = 7;
 
         /// <summary> 메모 상태</summary>
-        private MemoStatus _memoStatus = MemoStatus.NoneMemo;
+        private MemoStatus _memoStatus = MemoStatus.NONE;
         /// <summary>
         /// Computed on every read and has no setter, so it raises no change notification by itself.
         /// Bindings refresh only when something else signals it.
@@ -153,13 +153,13 @@ namespace NorveVio
             {
                 // 수용가 메모 Valid 한 경우만 체크
                 if (!IsValidSuyonggaMemo) // 수용가 메모 유효하지 않으면 초기화
-                    _memoStatus = MemoStatus.NoneMemo;
+                    _memoStatus = MemoStatus.NONE;
                 else // 수용가 메모 유효하면
                 {
                     // 메모 내용이 없으면 초기화
                     if (String.IsNullOrWhiteSpace(Note))
                     {
-                        _memoStatus = MemoStatus.NoneMemo;
+                        _memoStatus = MemoStatus.NONE;
                     }
                     else
                     {
@@ -168,11 +168,11 @@ namespace NorveVio
                         // 최종 갱신 시간 == 수정 시간
                         if (ModifyTime.AddDays(_memoStatusCriteriaByDay) < nowDt)
                         {
-                            _memoStatus = MemoStatus.NormalMemo;
+                            _memoStatus = MemoStatus.OLD;
                         }
                         else
                         {
-                            _memoStatus = MemoStatus.NewMemo;
+                            _memoStatus = MemoStatus.NEW;
                         }
                     }
                 }

@@ -1378,7 +1378,7 @@ namespace NorveVio
 				{
 					// The list is loaded on the current thread rather than through the dispatcher,
 					// because this runs during construction.
-					listVM.LoadData(dataGridColumnFilterList, dispatchInvoke: false);
+					listVM.LoadData(dataGridColumnFilterList, false);
 					// 조회 컬럼 체크 상태 바인딩
 					foreach (var i in listVM.Items)
 					{
