@@ -689,7 +689,7 @@ public class ASCompanyHistoryByRemoteUnitViewModel : DialogViewModel
 
             // Three custom buttons. Each result is handled by its own branch below, and any other
             // result exports nothing.
-            var result = DialogManager.ConfirmAlt(Overlay, $@"{Localization.Res.app_ExcelExportTypeQuestion}", altButtonTextList: ["현재", "전체", "취소"]);
+            var result = DialogManager.ConfirmAlt(Overlay, $@"{Localization.Res.app_ExcelExportTypeQuestion}", isDefault: false, altButtonTextList: ["현재", "전체", "취소"]);
             // This branch writes only the rows currently loaded in the grid, into a single file at
             // the chosen path.
             if (result == DialogReturnType.OK)

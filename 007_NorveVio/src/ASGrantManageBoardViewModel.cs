@@ -793,7 +793,7 @@ public partial class ASGrantManageBoardViewModel : DialogViewModel
 
             // The three buttons map to Yes, No and the remaining result: current, all, cancel.
             // Cancel falls through both branches and does nothing.
-            var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
+            var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
 
             if (result.Value == DialogReturnType.OK) //현재
             {

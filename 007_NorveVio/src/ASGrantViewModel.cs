@@ -343,7 +343,7 @@ namespace NorveVio
                 Console.WriteLine($"확인메시지 결과={dialogRlt}");
                 // Any result other than OK leaves the dialog open and changes nothing. The finally
                 // block still clears LogStr and IsBusy.
-                if (dialogRlt == DialogReturnType.OK)
+                if (dialogRlt == DialogReturnType.YES)
                 {
                     //2) 실 처리
                     string errorLog = null;

@@ -612,7 +612,7 @@ public class ASRequestNoticeBoardViewModel : DialogViewModel
             // Cancel exports every page. Any other answer, including the third button, exports
             // nothing.
             var answer = DialogManager.ConfirmAlt(this.Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
-                                                                      altButtonTextList: new List<string> { "현재", "전체", "취소" },
+                                                                      isDefault: false, altButtonTextList: new List<string> { "현재", "전체", "취소" },
                                                                       iconType: MessageBoxIconType.INFO);
 
             if (answer == DialogReturnType.OK)

@@ -389,7 +389,7 @@ namespace NorveVio
                 // The dialog offers three labelled buttons. The current-page export runs on
                 // Button1 and the all-pages export on Button3. Any other result falls through and
                 // nothing is exported.
-                var res = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, altButtonTextList: new List<string> { "현재", "전체", "취소" });
+                var res = DialogManager.ConfirmAlt(Overlay, Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: new List<string> { "현재", "전체", "취소" });
                 if (res == DialogReturnType.OK)
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("이상사용량감지예외관리_현재");

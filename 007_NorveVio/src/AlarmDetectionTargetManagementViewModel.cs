@@ -525,7 +525,7 @@ public class AlarmDetectionTargetManagementViewModel : DialogViewModel
             dics = new();
             // Yes exports the rows currently shown, No fetches every page from the server, and
             // Cancel or closing the dialog falls through with nothing done.
-            var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, altButtonTextList: ["현재", "전체", "취소"]);
+            var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: ["현재", "전체", "취소"]);
             #region checkBit 사용한 버전
             if (result.Value == DialogReturnType.OK)
             {

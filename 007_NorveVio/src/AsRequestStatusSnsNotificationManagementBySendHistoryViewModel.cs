@@ -257,7 +257,7 @@ namespace NorveVio
                 // records. Any other result, including the cancel button, leaves the method
                 // without exporting.
                 var exportChoose = DialogManager.ConfirmAlt(this.Overlay!, NorveVio.Localization.Res.app_ExcelExportTypeQuestion/*"현재 페이지만 출력 하시겠습니까?"*/,
-    altButtonTextList: new List<string> { "현재", "전체", "취소" });
+    isDefault: false, altButtonTextList: new List<string> { "현재", "전체", "취소" });
 
                 if (exportChoose == DialogReturnType.OK)
                 {

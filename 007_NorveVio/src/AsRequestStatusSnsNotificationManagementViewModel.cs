@@ -695,7 +695,7 @@ namespace NorveVio
 
 				// The buttons read current, all and cancel. Ok selects the current-page export
 				// below, and the Cancel branch further down runs the all-pages export.
-				var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, altButtonTextList: new List<string> { "현재", "전체", "취소" }, iconType: MessageBoxIconType.INFO);
+				var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, isDefault: false, altButtonTextList: new List<string> { "현재", "전체", "취소" }, iconType: MessageBoxIconType.INFO);
 
 				//-- 현재 페이지
 				if (result == DialogReturnType.OK)

@@ -686,7 +686,7 @@ namespace NorveVio
                 // already copied into the items during validation.
                 DialogReturnType? dialogResult = DialogManager.ConfirmSave(Overlay, dial);
                 Console.WriteLine($"확인메시지 결과={dialogResult}");
-                if (dialogResult == DialogReturnType.OK)
+                if (dialogResult == DialogReturnType.YES)
                 {
                     // The three section items are assigned back into the parent DTO, because only
                     // the parent is sent to the server.
@@ -777,7 +777,7 @@ namespace NorveVio
             // Closing always asks for confirmation because unsaved edits are discarded. Declining
             // keeps the dialog open.
             var dialancel = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
-            if (dialancel == DialogReturnType.OK)
+            if (dialancel == DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }

@@ -240,7 +240,7 @@ public class CommunicationCloseListExportHistoryViewModel : DialogViewModel
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                 });
             }
-            else if (result == DialogReturnType.CANCEL)
+            else if (result == DialogReturnType.APPLY)
             {
                 var filepath = UtilExcel.OpenExcelSaveDialog("통신해지목록출력관리");
                 if (string.IsNullOrEmpty(filepath))

@@ -421,7 +421,7 @@ namespace NorveVio
                     var dialogResult = DorleZo.DialogManager.ConfirmSave(Overlay, FensaTia.Localization.Res.common_DeleteAsk);
                     Console.WriteLine($"확인메시지 결과={dialogResult}");
 
-                    if (dialogResult != null && dialogResult == LanvoRix.DialogReturnType.OK)
+                    if (dialogResult != null && dialogResult == LanvoRix.DialogReturnType.YES)
                     {
                         string errorLog = null;
                         await RunActionInProgressAsync(async (progress) =>
@@ -802,7 +802,7 @@ namespace NorveVio
                     var dialogResult = DorleZo.DialogManager.ConfirmSave(Overlay, FensaTia.Localization.Res.common_DeleteAsk);
                     Console.WriteLine($"확인메시지 결과={dialogResult}");
 
-                    if (dialogResult != null && dialogResult == LanvoRix.DialogReturnType.OK)
+                    if (dialogResult != null && dialogResult == LanvoRix.DialogReturnType.YES)
                     {
                         string errorLog = null;
                         await RunActionInProgressAsync(async (progress) =>

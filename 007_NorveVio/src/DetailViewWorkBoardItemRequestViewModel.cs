@@ -436,7 +436,7 @@ namespace NorveVio
                         // everything unchanged.
                         var messageBoxResult = DialogManager.Confirm(self: Overlay, message: Res.common_DeleteAsk);
                         Console.WriteLine($"확인메시지 결과={messageBoxResult}");
-                        if (messageBoxResult.HasValue && messageBoxResult.Value == DialogReturnType.OK)
+                        if (messageBoxResult.HasValue && messageBoxResult.Value == DialogReturnType.YES)
                         {
                             var originWorkItem = firstItem.WorkBoardItemLoadaram;
 
@@ -626,7 +626,7 @@ namespace NorveVio
                         // Only an explicit OK continues. A null result or a cancel does nothing.
                         var messageBoxResult = DialogManager.Confirm(self: Overlay, message: Res.common_DeleteAsk);
                         Console.WriteLine($"확인메시지 결과={messageBoxResult}");
-                        if (messageBoxResult.HasValue && messageBoxResult.Value == DialogReturnType.OK)
+                        if (messageBoxResult.HasValue && messageBoxResult.Value == DialogReturnType.YES)
                         {
                             var originWorkItem = firstItem.WorkBoardItemLoadaram;
 

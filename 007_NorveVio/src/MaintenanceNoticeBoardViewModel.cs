@@ -734,7 +734,7 @@ namespace NorveVio
                 // again.
                 dics = new List<Dictionary<string, string>>();
 
-                var retval = DialogManager.ConfirmAlt(Overlay, app_ExcelExportTypeQuestion, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
+                var retval = DialogManager.ConfirmAlt(Overlay, app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
 
                 // Button1 exports only the rows already loaded on screen. Button3 queries every
                 // page from the server again. Any other result, such as cancel, does nothing.

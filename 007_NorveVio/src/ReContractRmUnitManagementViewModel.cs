@@ -688,7 +688,7 @@ public class ReContractRmUnitManagementViewModel : DialogViewModel
         IsBusy = true;
         var selection = DialogManager.ConfirmAlt(Overlay
                     , NorveVio.Localization.Res.app_ExcelExportTypeQuestion
-                    , altButtonTextList: new List<string>()
+                    , isDefault: false, altButtonTextList: new List<string>()
         {
                                    "현재",
                                     "전체",

@@ -358,7 +358,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 			// REMARK: 저장 확인메시지
 			var result = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
 			Console.WriteLine($"확인메시지 결과={result}");
-			if (result == DialogReturnType.OK)
+			if (result == DialogReturnType.YES)
 			{
 				string? errorLog = null;
 
@@ -479,7 +479,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 		// REMARK: 확인메시지
 		var result = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
 		Console.WriteLine($"확인메시지 결과={result}");
-		if (result == DialogReturnType.OK)
+		if (result == DialogReturnType.YES)
 		{
 			ResetSuyonggaMemoEditInfo(this.TargetSuyonggaInfoList);
 

@@ -535,7 +535,7 @@ namespace NorveVio
 
                 Console.WriteLine($"확인메시지 결과={result}");
                 // A null result, such as a dialog closed without choosing, counts as declining.
-                if (!result.HasValue || result != DialogReturnType.OK)
+                if (!result.HasValue || result != DialogReturnType.YES)
 				{
 					return;
 				}				
@@ -612,7 +612,7 @@ namespace NorveVio
             var result = DialogManager.Confirm(this.Overlay, Res.common_ExitNoSaveAsk2);
             Console.WriteLine($"확인메시지 결과={result}");
 
-            if (result == DialogReturnType.OK) 
+            if (result == DialogReturnType.YES) 
             {				
 				// The edit info is cleared only after the user confirms. If the user declines, the
 				// dialog stays open with its edits.

@@ -487,7 +487,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     }, string.Empty, true);
                 }
-                else if (result == DialogReturnType.OK) //전체.
+                else if (result == DialogReturnType.APPLY) //전체.
                 {
                     string filepath = UtilExcel.OpenExcelSaveDialog("원격단말기자산관리_전체", false);
                     if(string.IsNullOrEmpty(filepath))

@@ -363,7 +363,7 @@ namespace NorveVio
 
                 Console.WriteLine($"확인메시지 결과={result}");
 
-                if (result is DialogReturnType.OK)
+                if (result is DialogReturnType.YES)
                 {
                     List<SuyonggaTotalInfoDtoViewModel> totalTargetList = new();
 

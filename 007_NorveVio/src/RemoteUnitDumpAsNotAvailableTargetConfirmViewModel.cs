@@ -319,9 +319,9 @@ namespace NorveVio
 
                 Console.WriteLine($"확인메시지 결과={confirmResult}");
                 #region << 확인 메시지 Confirm=True일때만 진행 >>
-                // Any answer other than OK closes nothing and sends nothing; the dialog stays
+                // Any answer other than YES closes nothing and sends nothing; the dialog stays
                 // open.
-                if (confirmResult == DialogReturnType.OK)
+                if (confirmResult == DialogReturnType.YES)
                 {
                     #region << Export 타겟 만들기 <<
 

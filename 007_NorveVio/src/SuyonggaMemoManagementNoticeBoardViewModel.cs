@@ -701,7 +701,7 @@ namespace NorveVio
 				dics = new List<Dictionary<string, string>>();
 				// The first button exports the current page and the second exports every row.
 				// Cancel matches neither branch and ends the command.
-				var dialogResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, altButtonTextList: new List<string>() { $"현재", $"전체", $"취소" });
+				var dialogResult = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, null, isDefault: false, altButtonTextList: new List<string>() { $"현재", $"전체", $"취소" });
 
 				//현재 or 전체 선택
 				if (dialogResult.Value == DialogReturnType.OK)
