@@ -683,36 +683,36 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.수용가별종합정보:
-                    dialog = await RequestWindow<OverallBySuyonggaWindow, ViewModelMain>
+                    dialog = await RequestWindow<OverallBySuyonggaWindow, OverallBySuyonggaViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as OverallBySuyonggaViewModel ?? new OverallBySuyonggaViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가별유지관리이력:
-                    dialog = await RequestWindow<SuyonggaMaintenanceManagementHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaMaintenanceManagementHistoryWindow, SuyonggaMaintenanceManagementHistoryViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as SuyonggaMaintenanceManagementHistoryViewModel ?? new SuyonggaMaintenanceManagementHistoryViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.이상사용량감지기준설정관리:
-                    dialog = await RequestWindow<AbnormalUsagedDetectSettingManagementDialog, ViewModelMain>
+                    dialog = await RequestWindow<AbnormalUsagedDetectSettingManagementDialog, AbnormalUsagedDetectSettingManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AbnormalUsagedDetectSettingManagementViewModel ?? new AbnormalUsagedDetectSettingManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.이상사용량감지예외등록:
-                    dialog = await RequestWindow<AbnormalUsagedDetectExceptionRegisterDialog, ViewModelMain>
+                    dialog = await RequestWindow<AbnormalUsagedDetectExceptionRegisterDialog, AbnormalUsagedDetectExceptionRegisterViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AbnormalUsagedDetectExceptionRegisterViewModel ?? new AbnormalUsagedDetectExceptionRegisterViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -720,18 +720,18 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.이상사용량감지예외관리:
-                    dialog = await RequestWindow<AbnormalUsagedDetectExceptionManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<AbnormalUsagedDetectExceptionManagementWindow, AbnormalUsagedDetectExceptionManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AbnormalUsagedDetectExceptionManagementViewModel ?? new AbnormalUsagedDetectExceptionManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.경보감지_대상관리:
-                    dialog = await RequestWindow<AlarmDetectionTargetManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<AlarmDetectionTargetManagementWindow, AlarmDetectionTargetManagementViewModel>
                             (         targetMenu
-                                    , MenuViewModel
+                                    , targetViewModel as AlarmDetectionTargetManagementViewModel ?? new AlarmDetectionTargetManagementViewModel(MenuViewModel)
                                     , asDialog
                                     , loadParam: loadParam
                                     , overlay: overlay);
@@ -739,207 +739,207 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.경보감지_제외등록:
-                    dialog = await RequestWindow<AlarmDetectionExceptionDialog, ViewModelMain>
+                    dialog = await RequestWindow<AlarmDetectionExceptionDialog, AlarmDetectionExceptionViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AlarmDetectionExceptionViewModel ?? new AlarmDetectionExceptionViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가_변동이력:
-                    dialog = await RequestWindow<SuyonggaInfoChangeHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<SuyonggaInfoChangeHistoryWindow, SuyonggaInfoChangeHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as SuyonggaInfoChangeHistoryViewModel ?? new SuyonggaInfoChangeHistoryViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기_변동이력:
-                    dialog = await RequestWindow<RemoteUnitInfoChangeHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitInfoChangeHistoryWindow, RemoteUnitInfoChangeHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitInfoChangeHistoryViewModel ?? new RemoteUnitInfoChangeHistoryViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가메모게시판_등록:
-                    dialog = await RequestWindow<RegisterSuyonggaMemoDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterSuyonggaMemoDialog, RegisterSuyonggaMemoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterSuyonggaMemoViewModel ?? new RegisterSuyonggaMemoViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가메모게시판_상세보기:
-                    dialog = await RequestWindow<DetailViewSuyonggaMemoDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewSuyonggaMemoDialog, DetailViewSuyonggaMemoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewSuyonggaMemoViewModel ?? new DetailViewSuyonggaMemoViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청게시판_접수:
-                    dialog = await RequestWindow<RegisterAfterServiceRequestDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterAfterServiceRequestDialog, RegisterAfterServiceRequestViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterAfterServiceRequestViewModel ?? new RegisterAfterServiceRequestViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청게시판_결과등록:
-                    dialog = await RequestWindow<RegisterAfterServiceRequestResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterAfterServiceRequestResultDialog, RegisterAfterServiceRequestResultViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterAfterServiceRequestResultViewModel ?? new RegisterAfterServiceRequestResultViewModel()
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청게시판_이력등록:
-                    dialog = await RequestWindow<RegisterAfterServiceRequestHistoryDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterAfterServiceRequestHistoryDialog, RegisterAfterServiceRequestHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterAfterServiceRequestHistoryViewModel ?? new RegisterAfterServiceRequestHistoryViewModel()
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청게시판_상세:
-                    dialog = await RequestWindow<DetailViewAfterServiceRequestDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewAfterServiceRequestDialog, DetailViewAfterServiceRequestViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewAfterServiceRequestViewModel ?? new DetailViewAfterServiceRequestViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청승인:
-                    dialog = await RequestWindow<ASGrantDialog, ViewModelMain>
+                    dialog = await RequestWindow<ASGrantDialog, ASGrantViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASGrantViewModel ?? new ASGrantViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS요청거절:
-                    dialog = await RequestWindow<ASRejectDialog, ViewModelMain>
+                    dialog = await RequestWindow<ASRejectDialog, ASRejectViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASRejectViewModel ?? new ASRejectViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS결과_처리등록_연결안내:
-                    dialog = await RequestWindow<AfterServiceResultRoutingDialog, ViewModelMain>
+                    dialog = await RequestWindow<AfterServiceResultRoutingDialog, AfterServiceResultRoutingViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as AfterServiceResultRoutingViewModel ?? new AfterServiceResultRoutingViewModel()
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.업무관리게시판_문의_요청등록:
-                    dialog = await RequestWindow<RegisterWorkBoardItemRequestDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterWorkBoardItemRequestDialog, RegisterWorkBoardItemRequestViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterWorkBoardItemRequestViewModel ?? new RegisterWorkBoardItemRequestViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.업무관리게시판_처리등록:
-                    dialog = await RequestWindow<RegisterWorkBoardItemRequestResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterWorkBoardItemRequestResultDialog, RegisterWorkBoardItemRequestResultViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterWorkBoardItemRequestResultViewModel ?? new RegisterWorkBoardItemRequestResultViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.업무관리게시판_상세보기:
-                    dialog = await RequestWindow<DetailViewWorkBoardItemRequestDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewWorkBoardItemRequestDialog, DetailViewWorkBoardItemRequestViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewWorkBoardItemRequestViewModel ?? new DetailViewWorkBoardItemRequestViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체_대상관리_단말기:
-                    dialog = await RequestWindow<ASCompanyManagementByRemoteUnitDialog, ViewModelMain>
+                    dialog = await RequestWindow<ASCompanyManagementByRemoteUnitDialog, ASCompanyManagementByRemoteUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASCompanyManagementByRemoteUnitViewModel ?? new ASCompanyManagementByRemoteUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체_대상관리_단말기_등록수정:
-                    dialog = await RequestWindow<RegisterASCompanyByRemoteUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<RegisterASCompanyByRemoteUnitWindow, RegisterASCompanyByRemoteUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterASCompanyByRemoteUnitViewModel ?? new RegisterASCompanyByRemoteUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체_유지관리이력_단말기:
-                    dialog = await RequestWindow<ASCompanyHistoryByRemoteUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<ASCompanyHistoryByRemoteUnitWindow, ASCompanyHistoryByRemoteUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASCompanyHistoryByRemoteUnitViewModel ?? new ASCompanyHistoryByRemoteUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체설정현황:
-                    dialog = await RequestWindow<ASCompanyStatusWindow, ViewModelMain>
+                    dialog = await RequestWindow<ASCompanyStatusWindow, ASCompanyStatusViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASCompanyStatusViewModel ?? new ASCompanyStatusViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체설정현황_계량기:
-                    dialog = await RequestWindow<ASCompanyStatusByMeterUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<ASCompanyStatusByMeterUnitWindow, ASCompanyStatusByMeterUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASCompanyStatusByMeterUnitViewModel ?? new ASCompanyStatusByMeterUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.유지관리게시판_상세보기:
-                    dialog = await RequestWindow<DetailViewMaintenanceBoardItemDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewMaintenanceBoardItemDialog, DetailViewMaintenanceBoardItemViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewMaintenanceBoardItemViewModel ?? new DetailViewMaintenanceBoardItemViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.유지관리_작업사진촬영예시:
-                    dialog = await RequestWindow<PhotoExampleByWorkDialog, ViewModelMain>
+                    dialog = await RequestWindow<PhotoExampleByWorkDialog, PhotoExampleByWorkViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as PhotoExampleByWorkViewModel ?? new PhotoExampleByWorkViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.대표사진등록:
-                    dialog = await RequestWindow<RegisterCoverPhotoDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterCoverPhotoDialog, RegisterCoverPhotoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterCoverPhotoViewModel ?? new RegisterCoverPhotoViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -947,27 +947,27 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.AS접수현황SNS알림관리:
 
-                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementWindow, AsRequestStatusSnsNotificationManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AsRequestStatusSnsNotificationManagementViewModel ?? new AsRequestStatusSnsNotificationManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS접수현황SNS알림관리_전송이력:
-                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementBySendHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementBySendHistoryWindow, AsRequestStatusSnsNotificationManagementBySendHistoryViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AsRequestStatusSnsNotificationManagementBySendHistoryViewModel ?? new AsRequestStatusSnsNotificationManagementBySendHistoryViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS접수현황SNS알림관리_대상관리:
-                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementByTargetWindow, ViewModelMain>
+                    dialog = await RequestWindow<AsRequestStatusSnsNotificationManagementByTargetWindow, AsRequestStatusSnsNotificationManagementByTargetViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AsRequestStatusSnsNotificationManagementByTargetViewModel ?? new AsRequestStatusSnsNotificationManagementByTargetViewModel()
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -975,18 +975,18 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.통신이상AS접수자동설정:
-                    dialog = await RequestWindow<CommAnomalyASRegisterAutoSetDialog, ViewModelMain>
+                    dialog = await RequestWindow<CommAnomalyASRegisterAutoSetDialog, CommAnomalyASRegisterAutoSetViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as CommAnomalyASRegisterAutoSetViewModel ?? new CommAnomalyASRegisterAutoSetViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.AS자동승인설정:
-                    dialog = await RequestWindow<ASGranAutoSetDialog, ViewModelMain>
+                    dialog = await RequestWindow<ASGranAutoSetDialog, ASGranAutoSetViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ASGranAutoSetViewModel ?? new ASGranAutoSetViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1020,18 +1020,18 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기자산관리:
-                    dialog = await RequestWindow<RemoteUnitAssetManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitAssetManagementWindow, RemoteUnitAssetManagementViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitAssetManagementViewModel ?? new RemoteUnitAssetManagementViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신비트렌드분석:
-                    dialog = await RequestWindow<CommunicationCostTrendAnalysisWindow, ViewModelMain>
+                    dialog = await RequestWindow<CommunicationCostTrendAnalysisWindow, CommunicationCostTrendAnalysisViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as CommunicationCostTrendAnalysisViewModel ?? new CommunicationCostTrendAnalysisViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1047,63 +1047,63 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.원격단말기등록관리:
-                    dialog = await RequestWindow<RemoteUnitRegistManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitRegistManagementWindow, RemoteUnitRegistManagementViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitRegistManagementViewModel ?? new RemoteUnitRegistManagementViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.설치취소_회수_대상재확인:
-                    dialog = await RequestWindow<RemoteUnitInstallCancelTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitInstallCancelTargetConfirmDialog, RemoteUnitInstallCancelTargetConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitInstallCancelTargetConfirmViewModel ?? new RemoteUnitInstallCancelTargetConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.자산취소_등록취소_대상재확인:
-                    dialog = await RequestWindow<RemoteUnitAssetRegisterCancelTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitAssetRegisterCancelTargetConfirmDialog, RemoteUnitAssetRegisterCancelTargetConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitAssetRegisterCancelTargetConfirmViewModel ?? new RemoteUnitAssetRegisterCancelTargetConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.폐기처리_불용_대상재확인:
-                    dialog = await RequestWindow<RemoteUnitDumpAsNotAvailableTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitDumpAsNotAvailableTargetConfirmDialog, RemoteUnitDumpAsNotAvailableTargetConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitDumpAsNotAvailableTargetConfirmViewModel ?? new RemoteUnitDumpAsNotAvailableTargetConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.폐기처리_분실_대상재확인:
-                    dialog = await RequestWindow<RemoteUnitDumpAsLostTargetConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitDumpAsLostTargetConfirmDialog, RemoteUnitDumpAsLostTargetConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitDumpAsLostTargetConfirmViewModel ?? new RemoteUnitDumpAsLostTargetConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.신규원격단말기등록및검증:
-                    dialog = await RequestWindow<NewRemoteUnitRegistWindow, ViewModelMain>
+                    dialog = await RequestWindow<NewRemoteUnitRegistWindow, NewRemoteUnitRegistViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as NewRemoteUnitRegistViewModel ?? new NewRemoteUnitRegistViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.관리필요단말기현황:
-                    dialog = await RequestWindow<ManagementRequiredRmUnitStatusOverallWindow, ViewModelMain>
+                    dialog = await RequestWindow<ManagementRequiredRmUnitStatusOverallWindow, ManagementRequiredRmUnitStatusOverallViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ManagementRequiredRmUnitStatusOverallViewModel ?? new ManagementRequiredRmUnitStatusOverallViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1111,9 +1111,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.단말기_회수등록:
-                    dialog = await RequestWindow<RemoteUnitRecallRegisterDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitRecallRegisterDialog, RemoteUnitRecallRegisterViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitRecallRegisterViewModel ?? new RemoteUnitRecallRegisterViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1121,9 +1121,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.해지신청_출력방식_재확인:
-                    dialog = await RequestWindow<RemoteUniCloseRequestExportTypeConfirmDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUniCloseRequestExportTypeConfirmDialog, RemoteUniCloseRequestExportTypeConfirmViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUniCloseRequestExportTypeConfirmViewModel ?? new RemoteUniCloseRequestExportTypeConfirmViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1132,9 +1132,9 @@ namespace NorveVio
                     
 
                 case var _ when targetMenu == MenuType.통신해지_목록_출력이력:
-                    dialog = await RequestWindow<CommunicationCloseListExportHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<CommunicationCloseListExportHistoryWindow, CommunicationCloseListExportHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as CommunicationCloseListExportHistoryViewModel ?? new CommunicationCloseListExportHistoryViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1142,9 +1142,9 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.단말기일괄설정변경:
-                    dialog = await RequestWindow<RemoteUnitSettingChangeDialog, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUnitSettingChangeDialog, RemoteUnitSettingChangeDialogViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RemoteUnitSettingChangeDialogViewModel ?? new RemoteUnitSettingChangeDialogViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
