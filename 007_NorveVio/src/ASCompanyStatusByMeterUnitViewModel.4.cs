@@ -372,7 +372,7 @@ namespace NorveVio
                     vm.OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")";
                     // Execution resumes here only after the confirmation popup completes. vm then
                     // holds the user's choice.
-                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, targetViewModel: vm, loadParam: sl);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, targetViewModel: vm, asDialog: true, loadParam: sl);
                     if (vm is not null)
                     {
                         if (vm.IsOk)
@@ -430,7 +430,7 @@ namespace NorveVio
                     // lost-disposal confirmation popup instead.
                     RemoteUnitDumpAsLostTargetConfirmViewModel vm = new(this);
                     vm.OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")";
-                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, targetViewModel: vm, loadParam: sl);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, targetViewModel: vm, asDialog: true, loadParam: sl);
                     if (vm is not null)
                     {
                         if (vm.IsOk)

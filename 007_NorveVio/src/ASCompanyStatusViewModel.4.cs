@@ -450,7 +450,7 @@ namespace NorveVio
 
                     // The result is inspected only after this await returns, so the dialog must
                     // finish before IsOk is read.
-                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, loadParam: list);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, true, loadParam: list);
 
                     if (vm != null)
                     {
@@ -514,7 +514,7 @@ namespace NorveVio
 
                     // The result is inspected only after this await returns, so the dialog must
                     // finish before IsOk is read.
-                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, loadParam: list);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, true, loadParam: list);
 
                     if (vm != null)
                     {

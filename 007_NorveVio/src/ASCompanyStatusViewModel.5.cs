@@ -47,7 +47,7 @@ namespace NorveVio
                     };
                     // The view model is filled by the overlay. After the await, IsOk tells whether
                     // the user confirmed.
-                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, loadParam: targetList);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, true, loadParam: targetList);
                     if (vm != null)
                     {
                         // On refusal only the selected result is logged. Nothing further runs
