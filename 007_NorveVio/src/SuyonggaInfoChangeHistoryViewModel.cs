@@ -368,7 +368,7 @@ namespace NorveVio {
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, LinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
         /// <summary>
         /// Always true, so OnQuery's guard never blocks.
@@ -576,7 +576,7 @@ namespace NorveVio {
                                         TargetSuyonggaInfo = suyonggaTotalInfo,
                                         MaintenanceKey = maintenanceKey,
                                     };
-                                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, Param: queryParam);
+                                    await Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: queryParam);
 
                                     break;
                                 }
@@ -590,7 +590,7 @@ namespace NorveVio {
                                         MaintenanceKey = maintenanceKey,
                                         MngType = mngType,
                                     };
-                                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, Param: queryParam);
+                                    await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, loadParam: queryParam);
 
                                     break;
                                 }
@@ -836,7 +836,7 @@ namespace NorveVio {
                         // The page query asks for the total-page mode over pages 1 to 100 of the
                         // current parameters. AsAsync = false makes the list VM run the query
                         // inline on the Task.Run thread below.
-                        var queryVM = new PaginationQueryItemViewModel<MaintenanceManagementChangeHistoryQueryParameterDtoViewModel>(PageMoveType.InitPage, 0,firstPage: 1, lastPage:100, queryVM: QueryParameterVM)
+                        var queryVM = new PaginationQueryItemViewModel<MaintenanceManagementChangeHistoryQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false,
                         };
