@@ -252,7 +252,7 @@ namespace NorveVio
                 LogUtil.AddLog("Dirty Item Exists!", LogType.INFO);
 
                 var result = DialogManager.Confirm(Overlay, "저장하지 않을 경우 정보수정이 되지 않습니다.\r\n취소하시겠습니까?");
-                if (result == DialogReturnType.OK)
+                if (result == DialogReturnType.YES)
                 {
                     LogUtil.AddLog("Data Save Cancel...", LogType.INFO);
                     base.Cancel(obj);
@@ -437,7 +437,7 @@ namespace NorveVio
                 LogUtil.AddLog($"단말기업체정보 수정 취소: obj={obj}", LogType.DEBUG);
 
                 var result = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk);
-                if (result == DialogReturnType.OK)
+                if (result == DialogReturnType.YES)
                 {
                     InitRemoteUnitCompanyInfo();
 

@@ -1330,7 +1330,7 @@ namespace NorveVio
                     // to continue without a selection.
                     var result = DialogManager.Confirm(Overlay, Res.common_NoSelectedItems + "\r\n" + Res.common_ProceedAsk);
                     LogUtil.AddLog($"확인메시지 결과={result}");
-                    if (result == DialogReturnType.OK)
+                    if (result == DialogReturnType.YES)
                     {
                         base.Ok(obj);
                     }

@@ -577,7 +577,7 @@ namespace NorveVio
                 // open with its entries intact.
                 var resultDialog = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk, iconType: MessageBoxIconType.INFO);
                 Console.WriteLine($"확인메시지 결과={resultDialog}");
-                if (resultDialog == DialogReturnType.OK)
+                if (resultDialog == DialogReturnType.YES)
                 {
                     string errorLog = null;
                     await RunActionInProgressAsync(async (progress) =>
@@ -684,7 +684,7 @@ namespace NorveVio
         {
             var resultDialog = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2, iconType: MessageBoxIconType.WARN);
             Console.WriteLine($"확인메시지 결과={resultDialog}");
-            if (resultDialog == DialogReturnType.OK)
+            if (resultDialog == DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }

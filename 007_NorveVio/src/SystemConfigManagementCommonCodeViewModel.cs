@@ -352,11 +352,11 @@ public class SystemConfigManagementCommonCodeViewModel : DialogViewModel
 
             var dialogRes = DialogManager.ConfirmAlt(Overlay,
                  Localization.Res.app_ExcelExportTypeQuestion
-               , altButtonTextList: ["현재", "전체", "취소"]);
+               , isDefault: false, altButtonTextList: ["현재", "전체", "취소"]);
 
-            // Primary is the first button title ("현재"), which exports the loaded page. The branch
-            // below for Cancel maps to the second title ("전체"), which exports everything; the
-            // third button falls through and does nothing.
+            // OK is the first button title ("현재"), which exports the loaded page. The APPLY branch
+            // below is the second title ("전체"), which exports everything; the third button falls
+            // through and does nothing.
             if (dialogRes == DialogReturnType.OK)
             {
                 await ((IOverlay)ParentViewModel).RunActionInProgressAsync(async (progress) =>

@@ -274,7 +274,7 @@ namespace NorveVio
 
                 var dret = DialogManager.Confirm(Overlay, $"비활성 상태를 해제(복구) 하시겠습니까?");
                 Console.WriteLine($"확인메시지 결과={dret}");
-                if (dret == DialogReturnType.OK)
+                if (dret == DialogReturnType.YES)
                 {
                     String? errorLog = null;
                     await RunActionInProgressAsync(async (progress) =>
@@ -531,7 +531,7 @@ namespace NorveVio
 
                 var dret = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
                 Console.WriteLine($"확인메시지 결과={dret}");
-                if (dret == DialogReturnType.OK)
+                if (dret == DialogReturnType.YES)
                 {
                     String? errorLog = null;
                     await RunActionInProgressAsync(async (progress) =>
@@ -637,7 +637,7 @@ namespace NorveVio
             // changed.
             var dret = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
             Console.WriteLine($"확인메시지 결과={dret}");
-            if (dret == DialogReturnType.OK)
+            if (dret == DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }

@@ -423,7 +423,7 @@ namespace NorveVio
                 var ret = DialogManager.ConfirmAlt(Overlay
                        , Localization.Res.app_ExcelExportTypeQuestion
                        , null
-                       , altButtonTextList: new List<string>() { "현재", "전체", "취소" }
+                       , isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" }
                        , iconType: MessageBoxIconType.INFO);
 
                 if (ret == DialogReturnType.OK)

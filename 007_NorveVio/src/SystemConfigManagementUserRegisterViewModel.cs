@@ -1101,7 +1101,7 @@ public class SystemConfigManagementUserRegisterViewModel : DialogViewModel
 
             DialogReturnType? dialogResult = DialogManager.Confirm(Overlay, $"비활성 상태를 해제(복구) 하시겠습니까?");
             Console.WriteLine($"확인메시지 결과={dialogResult}");
-            if (dialogResult == DialogReturnType.OK)
+            if (dialogResult == DialogReturnType.YES)
             {
                 string errorLog = null;
 
