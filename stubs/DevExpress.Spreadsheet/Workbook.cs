@@ -55,6 +55,8 @@ public class WorksheetCollection
 
     public Worksheet this[int index] => new Worksheet(book.Xl.Worksheet(index + 1));
 
+    public int Count => book.Xl.Worksheets.Count;
+
     public Worksheet Add()
     {
         int n = book.Xl.Worksheets.Count + 1;
