@@ -30,7 +30,7 @@ namespace NorveVio
 
             // Opens the screen manual at ManualLinkUrl as an in-app page rather than an external
             // link.
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, IsLink: false, UrlFullPath: ManualLinkUrl, ScreenCode: MenuType.NONE);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
     }
 }

@@ -110,7 +110,7 @@ namespace NorveVio;
             base.OnManualView(obj);
 
             // Overlay may be null, in which case no manual view is requested.
-            Overlay?.RequestMenu(MenuType.MANUAL_WEB, manualUrl: ManualLinkUrl);
+            Overlay?.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         /// <summary>

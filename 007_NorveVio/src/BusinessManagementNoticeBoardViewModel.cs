@@ -408,10 +408,8 @@ namespace NorveVio
                         LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.WARN);
 
                         IOverlayExtension.RequestMenu(MainVM, MenuType.관심그룹,
-                            closingAction: null,
-                            useKeepAlive: false,
-                            parameter: bookmarkTargetItems,
-                            flagActivated: MenuType.유지관리종합정보_업무관리게시판);
+                            loadParam: bookmarkTargetItems,
+                            fromMenu: MenuType.유지관리종합정보_업무관리게시판);
                     }
                 }
             }
@@ -465,9 +463,7 @@ namespace NorveVio
                     if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
                         await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기,
-                            closingAction: null,
-                            useKeepAlive: false,
-                            parameter: item);
+                            loadParam: item);
                     }
                     else
                     {
@@ -480,9 +476,7 @@ namespace NorveVio
                     if (item1.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
                         await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기,
-                             closingAction: null,
-                             useKeepAlive: false,
-                             parameter: item1);
+                             loadParam: item1);
                     }
                     else
                     {
@@ -700,9 +694,7 @@ namespace NorveVio
                     }
                     // The AS screen receives the items together with Add mode.
                     await Overlay.RequestMenu(MenuType.AS요청게시판_접수,
-                             closingAction: null,
-                             useKeepAlive: false,
-                             parameter: (items, EditModeType.NEW));
+                             loadParam: (items, EditModeType.NEW));
 
                 }
                 else
@@ -755,9 +747,7 @@ namespace NorveVio
                     };
 
                 await Overlay.RequestMenu(MenuType.수용가별유지관리이력,
-                                closingAction: null,
-                                useKeepAlive: false,
-                                parameter: param);
+                                loadParam: param);
 
             }
             catch (Exception ex)
@@ -780,9 +770,7 @@ namespace NorveVio
                 LogUtil.AddLog($"신규 업무 등록: obj={obj}");
 
                 await Overlay.RequestMenu(MenuType.업무관리게시판_문의_요청등록,
-                                closingAction: null,
-                                useKeepAlive: false,
-                                parameter: null);
+                                loadParam: null);
 
             }
             catch (Exception ex)
@@ -828,9 +816,7 @@ namespace NorveVio
                     };
 
                 await Overlay.RequestMenu(MenuType.업무관리게시판_처리등록,
-                                closingAction: null,
-                                useKeepAlive: false,
-                                parameter: param);
+                                loadParam: param);
 
             }
             catch (Exception ex)

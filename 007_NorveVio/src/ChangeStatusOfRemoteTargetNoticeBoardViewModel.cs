@@ -493,7 +493,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                         BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
                     }
                     progress?.Report($"{Res.common_Delete}: {Res.common_End}");
-                }, customLogMsg: Res.common_BookmarkSuyongga);
+                }, message: Res.common_BookmarkSuyongga);
             }
             else
             {
@@ -511,7 +511,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
                     // 서버 업데이트는 팝업에 있는 확인버튼을 누를때 한다.
-                    _ = MainVM.RequestMenu(MenuType.관심그룹, bookmarkTargetItems, targetMenuID: MenuType.유지관리종합정보_원격대상변동현황게시판);
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, bookmarkTargetItems, fromMenu: MenuType.유지관리종합정보_원격대상변동현황게시판);
                 }
             }
         }
@@ -642,7 +642,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
             dics = new List<Dictionary<string, string>>();
 
             DialogReturnType? result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
-                customButtons: ["현재", "전체", "취소"]);
+                isDefault: false, altButtonTextList: ["현재", "전체", "취소"]);
             // The ConfirmAlt buttons map in order to Yes for the current page, SpecialA for
             // everything and the remaining result for cancel. The cancel case falls through and
             // nothing is exported.
@@ -695,7 +695,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
 
-                }, customLogMsg: "");
+                }, message: "");
             }
             else if (result.Value == DialogReturnType.APPLY)
             {
@@ -769,7 +769,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     temp.Add("조회기간", QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") + "-" + QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd"));
                     await ObvoTo.UtilExcel.AllRowExcelExport(dt, filepath, "유지관리종합정보_원격대상변동현황게시판", temp);
 
-                }, customLogMsg: "");
+                }, message: "");
             }
         }
         catch (Exception ex)
@@ -1494,7 +1494,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                     progress?.Report(Res.common_End ?? "");
 
-                }, customLogMsg: Res.common_OnQuery);
+                }, message: Res.common_OnQuery);
             }
             else
             {
@@ -1571,7 +1571,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     }
 
                     progress?.Report(Res.common_End ?? "");
-                }, customLogMsg: Res.common_OnQuery);
+                }, message: Res.common_OnQuery);
             }
             else
             {

@@ -78,7 +78,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, IsLink: false, UrlFullPath: ManualLinkUrl, ScreenCode: MenuType.NONE);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         public override async void Ok(object obj)

@@ -1,3 +1,5 @@
+using FensaTia.Localization;
+using LanvoRix;
 using CommunityToolkit.Mvvm.Input;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
@@ -91,7 +93,7 @@ namespace NorveVio
 
                             // The summary is capped by itemLimit: 1, and "항목" is passed as the
                             // text to use once that limit is passed.
-                            SelectedRemoteUnitRemarkTypeListDisplayName = selectedItemNameEnumerable.AggregatedPrint(isAddComma: true, itemLimit: 1, limitValueString: "항목");
+                            SelectedRemoteUnitRemarkTypeListDisplayName = selectedItemNameEnumerable.AggregatedPrint(false, ",", 1, "항목");
                             SelectedRemoteUnitRemarkTypeListCount = SelectedRemoteUnitRemarkTypeList.Count();
 
                             // The dirty flag follows whether anything is selected, not whether the
@@ -403,7 +405,7 @@ namespace NorveVio
 
                 SelectedCommChargeInfoListDisplayName = SelectedCommChargeInfoList
                     .Select(i => i.ContractName)
-                    .AggregatedPrint(isAddComma: true, itemLimit: 1, limitValueString: "항목");
+                    .AggregatedPrint(false, ",", 1, "항목");
             }
         }
         #endregion
@@ -1201,7 +1203,7 @@ namespace NorveVio
                     // selected types give three entries.
                     this.SelectedMeterUnitTypeListDisplayNameList.AddRange(selectedItemNameEnumerable);
 
-                    SelectedMeterUnitTypeListDisplayName = selectedItemNameEnumerable.AggregatedPrint(isAddComma: true, itemLimit: 1, limitValueString: "항목");
+                    SelectedMeterUnitTypeListDisplayName = selectedItemNameEnumerable.AggregatedPrint(false, ",", 1, "항목");
                     SelectedMeterUnitTypeListCount = SelectedMeterUnitTypeList.Count();
 
                     // The flag follows the IsSelected state of the list, not the single

@@ -164,7 +164,7 @@ namespace NorveVio
 		/// The choices are the descriptions from UsageCalculationUnavailableType.
 		/// CalculationUnavailable holds one of these strings, not an enum value.
 		/// </summary>
-		private IEnumerable<string> _calculationUnavailableList = UsageCalculationUnavailableType.NotUse.GetDescriptions();
+		private IEnumerable<string> _calculationUnavailableList = Enum.GetValues<UsageCalculationUnavailableType>().Select(i => i.GetDescription()).ToList();
 		public IEnumerable<string> CalculationUnavailableList
 		{
 			get
@@ -392,9 +392,9 @@ namespace NorveVio
 		/// replacing the collection goes through the setter and raises change notification.
 		/// </summary>
 		private ObservableCollection<SelectableItemViewModel<ReqTaskStatus>> _requestResultList = new ObservableCollection<SelectableItemViewModel<ReqTaskStatus>>(
-			UtilExtensions.GetEnumAllValueFromDisplayAttr<ReqTaskStatus>(DisplayAttrType.NAME)
+			Enum.GetValues<ReqTaskStatus>()
 			.Where(i => i != ReqTaskStatus.NONE)
-			.Select(i => new SelectableItemViewModel<ReqTaskStatus>(i))
+			.Select(i => new SelectableItemViewModel<ReqTaskStatus>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))
 		);
 		public ObservableCollection<SelectableItemViewModel<ReqTaskStatus>> RequestResultList
 		{
@@ -471,9 +471,9 @@ namespace NorveVio
 		}
 
 		private ObservableCollection<SelectableItemViewModel<TaskType>> _requestTypeList = new ObservableCollection<SelectableItemViewModel<TaskType>>(
-			UtilExtensions.GetEnumAllValueFromDisplayAttr<TaskType>(DisplayAttrType.NAME)
+			Enum.GetValues<TaskType>()
 			.Where(i => i != TaskType.NONE)
-			.Select(i => new SelectableItemViewModel<TaskType>(i))
+			.Select(i => new SelectableItemViewModel<TaskType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))
 		);
 		public ObservableCollection<SelectableItemViewModel<TaskType>> RequestTypeList
 		{
@@ -542,9 +542,9 @@ namespace NorveVio
 		}
 
 		private ObservableCollection<SelectableItemViewModel<ReqDateType>> _requestDateTypeList = new ObservableCollection<SelectableItemViewModel<ReqDateType>>(
-			UtilExtensions.GetEnumAllValueFromDisplayAttr<ReqDateType>(DisplayAttrType.NAME)
+			Enum.GetValues<ReqDateType>()
 			.Where(i => i != ReqDateType.NONE)
-			.Select(i => new SelectableItemViewModel<ReqDateType>(i))
+			.Select(i => new SelectableItemViewModel<ReqDateType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME), false, i))
 		);
 		public ObservableCollection<SelectableItemViewModel<ReqDateType>> RequestDateTypeList
 		{
@@ -808,7 +808,7 @@ namespace NorveVio
 			}
 		}
 
-		private AuthorityTarget _authorityTarget = AuthorityTarget.UnDefined;
+		private AuthorityTarget _authorityTarget = AuthorityTarget.Unknown;
 
 		public AuthorityTarget AuthorityTarget
 		{
@@ -1075,10 +1075,9 @@ namespace NorveVio
 		#region -    공통 마지막 진단(last_diagnosis)     -        
 
 		/// <summary>
-		/// UnDefined is the default value but is kept out of the selectable list, so it means no
-		/// choice made.
+		/// Every value is selectable; the first (최종 수신일시) is the default.
 		/// </summary>
-		private List<LastDateTimeType> _lastDateTimeTypeList = Enum.GetValues<LastDateTimeType>().Where(i => i != LastDateTimeType.UnDefined).ToList();
+		private List<LastDateTimeType> _lastDateTimeTypeList = Enum.GetValues<LastDateTimeType>().ToList();
 		public List<LastDateTimeType> LastDateTimeTypeList
 		{
 			get
@@ -1091,7 +1090,7 @@ namespace NorveVio
 			}
 		}
 
-		private LastDateTimeType _lastDateTimeType = LastDateTimeType.UnDefined;
+		private LastDateTimeType _lastDateTimeType = LastDateTimeType.LastReceiveDateTime;
 		public LastDateTimeType LastDateTimeType
 		{
 			get
@@ -1109,7 +1108,7 @@ namespace NorveVio
 
 		#region -    공통 시간단위(timeBased)     -        
 
-		private List<TimeBasedType> _timeBasedTypeList = Enum.GetValues<TimeBasedType>().Where(i => i != TimeBasedType.UnDefined).ToList();
+		private List<TimeBasedType> _timeBasedTypeList = Enum.GetValues<TimeBasedType>().ToList();
 		public List<TimeBasedType> TimeBasedTypeList
 		{
 			get
@@ -1122,7 +1121,7 @@ namespace NorveVio
 			}
 		}
 
-		private TimeBasedType _timeBasedType = TimeBasedType.UnDefined;
+		private TimeBasedType _timeBasedType = TimeBasedType.BeforeBaseDateTime;
 		public TimeBasedType TimeBasedType
 		{
 			get

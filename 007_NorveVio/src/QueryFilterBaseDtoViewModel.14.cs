@@ -70,7 +70,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
 
                 // items is a deferred query and is enumerated again here, after AddRange, so each
                 // display name is looked up twice.
-                SelectedManagementTypeListDisplayName = items.AggregatedPrint(printWithCount: true);
+                SelectedManagementTypeListDisplayName = items.AggregatedPrint(false);
                 SelectedManagementTypeListCount = SelectedManagementTypeList.Count();
 
                 // This check overrides the flag set above whenever checkboxes remain selected:
@@ -166,7 +166,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
                     SelectedManagementTypeListDisplayNameList.Add(CommTypeTitle);
                     SelectedManagementTypeListDisplayNameList.AddRange(items);
 
-                    SelectedManagementTypeListDisplayName = items.AggregatedPrint(printWithCount: true);
+                    SelectedManagementTypeListDisplayName = items.AggregatedPrint(false);
                     SelectedManagementTypeListCount = SelectedManagementTypeList.Count();
 
                     if (!SelectedManagementTypeList.IsNullOrEmpty())
@@ -266,7 +266,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
 
             // This is recomputed on every assignment, even an unchanged one, so it always reflects
             // the current IsSelected states.
-            SelectedASRequestDateTypeListDisplayName = SelectedASRequestDateTypeList.AggregatedPrint(printWithCount: true);
+            SelectedASRequestDateTypeListDisplayName = SelectedASRequestDateTypeList.AggregatedPrint(false);
         }
     }
 
@@ -297,7 +297,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
             // This setter never touches IsDirtyBySelectedASRequestType,
             // SelectedASRequestTypeListDisplayNameList or SelectedASRequestTypeListCount, so those
             // must be set elsewhere.
-            SelectedASRequestTypeListDisplayName = SelectedASRequestTypeList.AggregatedPrint(printWithCount: true);
+            SelectedASRequestTypeListDisplayName = SelectedASRequestTypeList.AggregatedPrint(false);
         }
     }
     public bool IsDirtyBySelectedASRequestType
@@ -397,7 +397,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
                 }
             }
 
-            SelectedWorkRequestDateTypeListDisplayName = SelectedWorkRequestDateTypeList.AggregatedPrint(printWithCount: true);
+            SelectedWorkRequestDateTypeListDisplayName = SelectedWorkRequestDateTypeList.AggregatedPrint(false);
         }
     }
 
@@ -421,7 +421,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
                 }
             }
 
-            SelectedWorkRequestTypeListDisplayName = SelectedWorkRequestTypeList.AggregatedPrint(printWithCount: true);
+            SelectedWorkRequestTypeListDisplayName = SelectedWorkRequestTypeList.AggregatedPrint(false);
         }
     }
     public List<WorkStatus> WorkProcessResultList { get => _workProcessResultList; set => SetProperty(ref _workProcessResultList, value); }

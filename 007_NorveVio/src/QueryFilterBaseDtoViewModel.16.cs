@@ -232,8 +232,8 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
         }
         catch (Exception e)
         {
-            LogUtil.AddLog(message: $"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", type: LogType.ERROR,
-                srcType: LogSrcType.PC);
+            LogUtil.AddLog(log: $"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", logType: LogType.ERROR,
+                logSrcType: LogSrcType.PC);
         }
     }
 }

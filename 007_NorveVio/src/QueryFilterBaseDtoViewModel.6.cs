@@ -306,8 +306,8 @@ namespace NorveVio {
                             // Only picking the dummy entry resets every block and division
                             // selection; a null selection keeps the existing IsSelected flags.
                             if (this._selectedDidivison != null && this._selectedDidivison.IsDummy) {
-                                this.BlockList.ForEach(i => (i.IsSelected = false));
-                                this.DivisionList.ForEach(i => (i.IsSelected = false));
+                                this.BlockList.ForEach(i => i.IsSelected = false);
+                                this.DivisionList.ForEach(i => i.IsSelected = false);
                                 this.IsDirtyBySelectedDivision = false;
                             }
                             this.BlockList.Clear();

@@ -28,7 +28,7 @@ namespace NorveVio
                 if (SetProperty(ref _selectedDistrictUpper, value))
                 {
                     // 더미뷰모델
-                    var dummyItemVm = new TreeViewItemByDistrictInfoViewModel(null, null, "-----", isExpanded: false, isReadOnly: false, isSelected: false, isDummy: false, null);
+                    var dummyItemVm = new TreeViewItemByDistrictInfoViewModel(null, null, "-----", isExpanded: false, isDummy: false, parentViewModel: null) { IsSelected = false };
 
                     // The lower list is rebuilt from scratch on each change, and a fresh
                     // placeholder item always sits at index 0, so the lower combo box always has a
@@ -189,7 +189,7 @@ namespace NorveVio
 
                     // Dirty 항목 업데이트
                     if (!IsDirtyUpdateImplicitly)
-                        UpdateFilterItemStatus(isDirty, filterItemDisplayName, (int)FilterCategoryType.QueryBase);
+                        UpdateFilterItemStatus(isDirty, filterItemDisplayName, 1);
                 }
             }
         }
@@ -376,7 +376,7 @@ namespace NorveVio
 
                     // Dirty 항목 업데이트
                     if (!IsDirtyUpdateImplicitly)
-                        UpdateFilterItemStatus(isDirty, filterItemDisplayName, (int)FilterCategoryType.QueryBase);
+                        UpdateFilterItemStatus(isDirty, filterItemDisplayName, 1);
                 }
             }
         }
@@ -515,7 +515,7 @@ namespace NorveVio
                 {
                     // 소블럭 예외처리 (대블럭에 해당하는 소블럭 설정)
                     // 더미뷰모델
-                    var dummyItemVm = new TreeViewItemByBlockInfoViewModel(null, null, "-----", isExpanded: false, isReadOnly: false, isSelected: true, isDummy: false, null);
+                    var dummyItemVm = new TreeViewItemByBlockInfoViewModel(null, null, "-----", isExpanded: false, isDummy: false, parentViewModel: null) { IsSelected = true };
 
                     SmallBlockList.Clear();
                     SmallBlockList.Add(dummyItemVm);
@@ -603,7 +603,7 @@ namespace NorveVio
 
                     // Dirty 항목 업데이트
                     if (!IsDirtyUpdateImplicitly)
-                        UpdateFilterItemStatus(isDirty, BlockTitle, (int)FilterCategoryType.QueryBase);
+                        UpdateFilterItemStatus(isDirty, BlockTitle, 1);
                 }
             }
         }
@@ -808,7 +808,7 @@ namespace NorveVio
 
                     // Dirty 항목 업데이트
                     if (!IsDirtyUpdateImplicitly)
-                        UpdateFilterItemStatus(isDirty, ChargeBaseDayTitle, (int)FilterCategoryType.QueryBase);
+                        UpdateFilterItemStatus(isDirty, ChargeBaseDayTitle, 1);
                 }
             }
         }

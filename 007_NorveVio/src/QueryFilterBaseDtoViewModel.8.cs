@@ -227,7 +227,7 @@ namespace NorveVio
                     SelectedInterestGroupListDisplayNameList.Add(CommTypeTitle);
                     SelectedInterestGroupListDisplayNameList.AddRange(displayObj);
 
-                    SelectedInterestGroupListDisplayName = displayObj.AggregatedPrint(addPrefix: true);
+                    SelectedInterestGroupListDisplayName = displayObj.AggregatedPrint();
                     SelectedInterestGroupListCount = SelectedInterestGroupList.Count();
 
 
@@ -340,7 +340,7 @@ namespace NorveVio
                             SelectedInterestGroupListDisplayNameList.Add(CommTypeTitle);
                             SelectedInterestGroupListDisplayNameList.AddRange(displayObj);
 
-                            SelectedInterestGroupListDisplayName = displayObj.AggregatedPrint(addPrefix: true);
+                            SelectedInterestGroupListDisplayName = displayObj.AggregatedPrint();
                             SelectedInterestGroupListCount = SelectedInterestGroupList.Count();
 
 
@@ -455,7 +455,7 @@ namespace NorveVio
                                     // falls back to the first entry or to the placeholder.
                                     if (AsCompanyRole)
                                     {
-                                        var defaultCompany = distinctCompanies.Where(i => i.Payload.CompanyId == QueryFilterMgr.WebLoginedUser.CompanyId).FirstOrDefault();
+                                        var defaultCompany = distinctCompanies.Where(i => i.Payload.CompanyId == ViewModelMain.Instance.AppConfig.UserInfo.CompanyID).FirstOrDefault();
 
                                         if (defaultCompany != null) defaultCompany.IsSelected = true;
 
@@ -510,7 +510,7 @@ namespace NorveVio
                                 if (AsCompanyRole)
                                 {
 
-                                    var defaultCompany = distinctCompanies.Where(i => i.Payload.CompanyId == QueryFilterMgr.WebLoginedUser.CompanyId).FirstOrDefault();
+                                    var defaultCompany = distinctCompanies.Where(i => i.Payload.CompanyId == ViewModelMain.Instance.AppConfig.UserInfo.CompanyID).FirstOrDefault();
 
                                     if (defaultCompany != null) defaultCompany.IsSelected = true;
 
@@ -561,7 +561,7 @@ namespace NorveVio
                     if (SelectedTargetProjectList != null)
                     {
 
-                        var displayObj = SelectedTargetProjectList.Select(i => i.ProjName);
+                        var displayObj = SelectedTargetProjectList.Select(i => i.ProjectName);
 
 
                         // The chip name list always starts with CommTypeTitle, followed by one
@@ -570,7 +570,7 @@ namespace NorveVio
                         SelectedTargetProjectListDisplayNameList.Add(CommTypeTitle);
                         SelectedTargetProjectListDisplayNameList.AddRange(displayObj);
 
-                        SelectedTargetProjectListDisplayName = displayObj.AggregatedPrint(addPrefix: true);
+                        SelectedTargetProjectListDisplayName = displayObj.AggregatedPrint();
                         SelectedTargetProjectListCount = SelectedTargetProjectList.Count();
 
 

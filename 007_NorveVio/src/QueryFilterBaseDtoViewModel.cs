@@ -154,7 +154,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
     #endregion
     #region 프로젝트타입
     // ProjectType: the copy built is in QueryFilterBaseDtoViewModel.4.cs
-    ProjectType _projectType = ProjectType.NULL;
+    ProjectType _projectType = ProjectType.전체;
     #endregion
     #region 작업자
     // WorkerTitle: the copy built is in QueryFilterBaseDtoViewModel.4.cs
@@ -408,7 +408,7 @@ public partial class QueryFilterBaseDtoViewModel : ServiceBaseViewModel
 
     #region 수용가검색타입
     // SuyonggaSearchType: the copy built is in QueryFilterBaseDtoViewModel.10.cs
-    SuyonggaSearchType _suyonggaSearchType = SuyonggaSearchType.CustomerNo;
+    SuyonggaSearchType _suyonggaSearchType = SuyonggaSearchType.SUY_PK_2;
 
     // SiGunGuTitle: the copy built is in QueryFilterBaseDtoViewModel.10.cs
     string _siGunGuTitle = Res.common_SiGunGu;

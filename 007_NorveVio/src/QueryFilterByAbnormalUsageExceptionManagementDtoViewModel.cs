@@ -12,7 +12,7 @@ namespace NorveVio
     public class QueryFilterByAbnormalUsageExceptionManagementDtoViewModel : QueryFilterBaseDtoViewModel
     {
         #region REGION - Construcotr
-        public QueryFilterByAbnormalUsageExceptionManagementDtoViewModel(/* [Not Include AutoGen 설정] */ ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, useQueryFilterHeader: true, parentViewModel)
+        public QueryFilterByAbnormalUsageExceptionManagementDtoViewModel(/* [Not Include AutoGen 설정] */ ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             WhoAmI = "이상 사용량 감지 예외관리  조회필터 DTO VM";
 
@@ -25,14 +25,14 @@ namespace NorveVio
 
             // Only these two setting types are offered; the setter below resets fields for each of
             // them.
-            SettingTypeList = new List<SettingType>() { SettingType.Caliber, SettingType.SuyongGa };
+            SettingTypeList = new List<SettingType>() { SettingType.PerUpjongMetergu, SettingType.PerSuyongga };
             // The field already starts at Caliber, so SetProperty returns false here and the reset
             // branch does not run in the constructor.
-            SettingType = SettingType.Caliber;
+            SettingType = SettingType.PerUpjongMetergu;
 
             //---------------------------------------------------------------------------------------
             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
-            SuyonggaSearchType = SuyonggaSearchType.SuyonggaManagementNumber;
+            SuyonggaSearchType = SuyonggaSearchType.SUY_PK_2;
 
 
             //---------------------------------------------------------------------------------------
@@ -62,7 +62,7 @@ namespace NorveVio
                 // the user's entries.
                 if(SetProperty(ref _settingType, value))
                 {
-                    if(_settingType == SettingType.Caliber)
+                    if(_settingType == SettingType.PerUpjongMetergu)
                     {
                         // Moving to caliber mode picks the first caliber and sector and clears the
                         // reason; an empty list leaves the selection null.
@@ -70,7 +70,7 @@ namespace NorveVio
                         SelectedBusinessSector = BusinessSectorList.FirstOrDefault();
                         Reason = null;
                     }
-                    else if (_settingType == SettingType.SuyongGa)
+                    else if (_settingType == SettingType.PerSuyongga)
                     {
                         // Moving to customer mode clears both customer numbers and picks the first
                         // region.
@@ -81,7 +81,7 @@ namespace NorveVio
                 }
             }
         }
-        private SettingType _settingType = SettingType.Caliber;
+        private SettingType _settingType = SettingType.PerUpjongMetergu;
 
         public string AbnormalThresSettingExceptKey
         {

@@ -11,7 +11,7 @@ namespace NorveVio
     public class QueryFilterByAlarmDetectionTargetManagementDtoViewModel : QueryFilterBaseDtoViewModel
     {
         #region REGION - Construcotr
-        public QueryFilterByAlarmDetectionTargetManagementDtoViewModel(/* [Not Include AutoGen 설정] */ ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, useQueryFilterHeader: true, parentViewModel)
+        public QueryFilterByAlarmDetectionTargetManagementDtoViewModel(/* [Not Include AutoGen 설정] */ ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             WhoAmI = "경보감지대상관리 조회필터 DTO  VM";
 
@@ -25,7 +25,7 @@ namespace NorveVio
 
             //---------------------------------------------------------------------------------------
             SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
-            SuyonggaSearchType = SuyonggaSearchType.SuyonggaManagementNumber;
+            SuyonggaSearchType = SuyonggaSearchType.SUY_PK_2;
 
             ReasonTitle = Res.common_ExclusionReason;
         }

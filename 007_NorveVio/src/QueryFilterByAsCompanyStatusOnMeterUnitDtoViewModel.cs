@@ -12,7 +12,7 @@ namespace NorveVio
     public class QueryFilterByAsCompanyStatusOnMeterUnitDtoViewModel : QueryFilterBaseDtoViewModel
     {
         #region REGION - Constructor
-        public QueryFilterByAsCompanyStatusOnMeterUnitDtoViewModel(/* [Not Include AutoGen 설정] */ ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, useQueryFilterHeader: true, parentViewModel)
+        public QueryFilterByAsCompanyStatusOnMeterUnitDtoViewModel(/* [Not Include AutoGen 설정] */ ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             WhoAmI = "AS업체설정현황(계량기) 조회필터 Base DTO  VM";
 

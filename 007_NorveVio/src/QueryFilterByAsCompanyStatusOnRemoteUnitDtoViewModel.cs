@@ -12,7 +12,7 @@ namespace NorveVio
     public class QueryFilterByAsCompanyStatusOnRemoteUnitDtoViewModel : QueryFilterBaseDtoViewModel
     {
         #region REGION - Constructor
-        public QueryFilterByAsCompanyStatusOnRemoteUnitDtoViewModel(/* [Not Include AutoGen 설정] */ ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, useQueryFilterHeader: true, parentViewModel)
+        public QueryFilterByAsCompanyStatusOnRemoteUnitDtoViewModel(/* [Not Include AutoGen 설정] */ ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             WhoAmI = "AS업체설정현황(단말기) 조회필터 Base DTO  VM";
 

@@ -10,6 +10,7 @@ namespace NorveVio;
 /// </summary>
 public class QueryFilterByDisposeAndCommCloseRmUnitManagementDtoViewModel : QueryFilterBaseDtoViewModel
 {
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     public QueryFilterByDisposeAndCommCloseRmUnitManagementDtoViewModel(ViewModelBase? parentViewModel = null) :
         base(2020, 2035, 1, 12, true, parentViewModel)
     {

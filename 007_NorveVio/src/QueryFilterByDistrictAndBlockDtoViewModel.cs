@@ -30,7 +30,7 @@ namespace NorveVio
             // Only the name and filter group are set; dates and titles stay as the base
             // constructor sets them.
             this.WhoAmI = "행정구역 정보(법정동/행정동) + 블록정보 조회필터 DTO  VM";
-            this.QueryFilterGroup = ViewGroupDef.FilterByDistrictAndBlockGc;
+            this.QueryFilterGroup = QueryFilterGroupType.구간정보;
 
             DateTime today = DateTime.Now.StartOfDay();
          

@@ -24,11 +24,11 @@ namespace NorveVio
         /// </summary>
         public QueryFilterByICancelRegisteredMeterUnitWorkDtoViewModel(CustomerInfoViewModel customerInfo, ViewModelBase? parentViewModel = null) :
             base(
-                (int)SearchYearType.SY2020,
-                (int)SearchYearType.SY2035,
+                2020,
+                2035,
                 1,
                 12,
-                parentViewModel)
+                parentViewModel: parentViewModel)
         {
             this.WhoAmI = "계량기작업등록관리-작업취소관리 조회 필터 DTO VM";
 

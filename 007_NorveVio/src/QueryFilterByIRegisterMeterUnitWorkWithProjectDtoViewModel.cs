@@ -23,11 +23,11 @@ namespace NorveVio
         /// </summary>
         public QueryFilterByIRegisterMeterUnitWorkWithProjectDtoViewModel(CustomerInfoViewModel customerInfo, ViewModelBase? parentViewModel = null) :
             base(
-                (int)SearchYearType.SY2020,
-                (int)SearchYearType.SY2035,
+                2020,
+                2035,
                 1,
                 12,
-                parentViewModel)
+                parentViewModel: parentViewModel)
         {
             this.WhoAmI = "계량기작업등록관리-신규등록관리-사업별 조회 필터 DTO VM";
 

@@ -28,11 +28,11 @@ public class QueryFilterByIRegisterSuyonggaWithSuyonggaDtoViewModel : QueryFilte
         CustomerInfoViewModel customerInfo,
         ViewModelBase parentViewModel = null)
         : base(
-            minStartYear: 2020,
-            maxEndYear: 2035,
-            stepMonth: 1,
-            ignoringMonthOfYear: 12,
-            isVisibleDayBeginEnd: true,
+            2020,
+            2035,
+            1,
+            12,
+            true,
             parentViewModel: parentViewModel)
     {
         WhoAmI = $"사업별수용가등록관리-신규등록관리-수용가별 조회 필터 DTO VM";
@@ -189,7 +189,7 @@ public class QueryFilterByIRegisterSuyonggaWithSuyonggaDtoViewModel : QueryFilte
         // item becomes the default selection.
         var remoteUnitTypeList = Enum.GetValues<DisplayType>().Where(i => i != 0).OrderDescending()
             .Select(i => new SelectableItemViewModel<DisplayType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME),
-                isSelected: false, displayItem: i));
+                isSelected: false, payload: i));
 
         // 원격기 종류 목록 지정
         RemoteUnitTypeList.AddRange(remoteUnitTypeList);

@@ -28,11 +28,11 @@ public class QueryFilterByInstallStatusDetailBaseDtoViewModel : QueryFilterBaseD
     public QueryFilterByInstallStatusDetailBaseDtoViewModel(
         ViewModelBase parentViewModel = null)
         : base(
-            minStartYear: 2020,
-            maxEndYear: 2035,
-            stepMonth: 1,
-            ignoringMonthOfYear: 12,
-            isVisibleDayBeginEnd: true,
+            2020,
+            2035,
+            1,
+            12,
+            true,
             parentViewModel: parentViewModel)
     {
         WhoAmI = $"설치현황상세내역  조회필터 Base DTO  VM";
@@ -71,7 +71,7 @@ public class QueryFilterByInstallStatusDetailBaseDtoViewModel : QueryFilterBaseD
         // Lists every DisplayType except zero, highest first, and selects the first item.
         var remoteUnitTypeList = Enum.GetValues<DisplayType>().Where(i => i != 0).OrderDescending()
             .Select(i => new SelectableItemViewModel<DisplayType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME),
-                isSelected: false, displayItem: i));
+                isSelected: false, payload: i));
 
         // 원격기 종류 목록 지정
         RemoteUnitTypeList.AddRange(remoteUnitTypeList);

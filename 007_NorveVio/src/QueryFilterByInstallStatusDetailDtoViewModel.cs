@@ -27,11 +27,11 @@ public class QueryFilterByInstallStatusDetailDtoViewModel : QueryFilterBaseDtoVi
     public QueryFilterByInstallStatusDetailDtoViewModel(
         ViewModelBase parentViewModel = null)
         : base(
-            minStartYear: 2020,
-            maxEndYear: 2035,
-            stepMonth: 1,
-            ignoringMonthOfYear: 12,
-            isVisibleDayBeginEnd: true,
+            2020,
+            2035,
+            1,
+            12,
+            true,
             parentViewModel: parentViewModel)
     {
         WhoAmI = $"설치현황상세내역  조회필터 DTO  VM";
@@ -73,7 +73,7 @@ public class QueryFilterByInstallStatusDetailDtoViewModel : QueryFilterBaseDtoVi
 
         var remoteUnitTypeList = Enum.GetValues<DisplayType>().Where(i => i != 0).OrderDescending()
             .Select(i => new SelectableItemViewModel<DisplayType>(i.GetDisplayAttributeInfo(DisplayAttrType.NAME),
-                isSelected: false, displayItem: i));
+                isSelected: false, payload: i));
 
         // 원격·우편기 구분 목록 지정
         RemoteUnitTypeList.AddRange(remoteUnitTypeList);

@@ -25,11 +25,11 @@ public class QueryFilterByInstallTransferRequestManagementDtoViewModel : QueryFi
     public QueryFilterByInstallTransferRequestManagementDtoViewModel(
         ViewModelBase parentViewModel = null)
         : base(
-            minStartYear: 2020,
-            maxEndYear: 2035,
-            stepMonth: 1,
-            ignoringMonthOfYear: 12,
-            isVisibleDayBeginEnd: true,
+            2020,
+            2035,
+            1,
+            12,
+            true,
             parentViewModel: parentViewModel)
     {
         WhoAmI = $"설치변경요청관리  조회필터 DTO  VM";
@@ -42,21 +42,21 @@ public class QueryFilterByInstallTransferRequestManagementDtoViewModel : QueryFi
         // Each option list has one unselected entry per enum value, in ascending order of value.
         var requestResultList = Enum.GetValues<ReqTaskStatus>().Order()
            .Select(i => new SelectableItemViewModel<ReqTaskStatus>(i.GetDisplayAttributeInfo(),
-                isSelected: false, displayItem: i));
+                isSelected: false, payload: i));
 
         // 요청 결과 목록 지정
         RequestResultList.AddRange(requestResultList);
 
         var requestTypeList = Enum.GetValues<TaskType>().Order()
            .Select(i => new SelectableItemViewModel<TaskType>(i.GetDisplayAttributeInfo(),
-                isSelected: false, displayItem: i));
+                isSelected: false, payload: i));
 
         // 요청 종류 목록 지정
         RequestTypeList.AddRange(requestTypeList);
 
         var requestDateTypeList = Enum.GetValues<ReqDateType>().Order()
            .Select(i => new SelectableItemViewModel<ReqDateType>(i.GetDisplayAttributeInfo(),
-                isSelected: false, displayItem: i));
+                isSelected: false, payload: i));
 
         // 요청 날짜 목록 지정
         RequestDateTypeList.AddRange(requestDateTypeList);

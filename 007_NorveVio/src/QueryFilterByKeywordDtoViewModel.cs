@@ -26,7 +26,7 @@ namespace NorveVio
             // Only the name and filter group are set; dates and titles stay as the base
             // constructor sets them.
             this.WhoAmI = "키워드 조회필터 DTO VM";
-            this.QueryFilterGroup = ViewGroupDef.FilterByKeywordGc;
+            this.QueryFilterGroup = QueryFilterGroupType.KEYWORD;
 
             DateTime today = DateTime.Now.StartOfDay();
          

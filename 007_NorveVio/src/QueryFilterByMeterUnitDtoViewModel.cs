@@ -48,7 +48,7 @@ namespace NorveVio
             // The base constructor already ran with years 2020 to 2035, months 1 to 12, so every
             // date set below overrides what the base set up from those bounds.
             this.WhoAmI = "계량기 정보 조회필터 DTO  VM";
-            this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitGc;
+            this.QueryFilterGroup = QueryFilterGroupType.계량기;
 
             // All defaults below are measured from local midnight today, so a filter built at
             // 23:59 and one built at 00:01 differ by a whole day.
@@ -138,7 +138,7 @@ namespace NorveVio
             {
                 case ServerCode.인천:
                 case ServerCode.인천_외부:
-                    this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitBradevexSwsongDanyangGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.계량기정보_인천;
                     this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     this.MeterUnitTypeTitle = Res.common_Type2; 
                     this.MeterCategoryTitle = Res.common_MeterUnitCategory; 
@@ -147,7 +147,7 @@ namespace NorveVio
                 case ServerCode.부천:
                 case ServerCode.부천_외부:
                 case ServerCode.부천_운영:
-                    this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitPridarenGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.계량기정보_부천;
                     this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     this.MeterUnitTypeTitle = Res.common_Type2;
                     this.MeterCategoryTitle = Res.common_MeterUnitCategory;
@@ -156,7 +156,7 @@ namespace NorveVio
 
                 case ServerCode.시흥:
                 case ServerCode.시흥_외부:
-                    this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitJalrezaGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.계량기정보_시흥;
                     this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     this.MeterUnitTypeTitle = Res.common_Type2;
                     this.MeterCategoryTitle = Res.common_MeterUnitCategory;
@@ -166,7 +166,7 @@ namespace NorveVio
                 case ServerCode.고양:
                 case ServerCode.고양_외부:
                 case ServerCode.고양_DMZ:
-                    this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitDorvariaAmrGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.계량기정보_고양;
                     this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                     this.MeterUnitTypeTitle = Res.common_Type;
                     this.FaucetStatusTitle = Res.common_ControlCode;
@@ -175,7 +175,7 @@ namespace NorveVio
                 case ServerCode.구리:
                 case ServerCode.구리_외부:
                 case ServerCode.구리_DMZ:
-                    this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitGarvavexNwGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.계량기정보_구리;
                     this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                     this.MeterUnitTypeTitle = Res.common_Type;
                     this.FaucetStatusTitle = Res.common_ControlCode;
@@ -183,7 +183,7 @@ namespace NorveVio
 
                 case ServerCode.충주:
                 case ServerCode.충주_외부:
-                    this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitDh;
+                    this.QueryFilterGroup = QueryFilterGroupType.계량기정보_충주;
                     this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                     this.MeterUnitTypeTitle = Res.common_Type;
                     this.FaucetStatusTitle = Res.common_ControlCode;
@@ -191,7 +191,7 @@ namespace NorveVio
 
                 case ServerCode.담양:
                 case ServerCode.담양_외부:
-                    this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitYeHcGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.계량기정보_담양;
                     this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     this.MeterUnitTypeTitle = Res.common_Type;
                     this.FaucetStatusTitle = Res.common_ControlCode;
@@ -199,7 +199,7 @@ namespace NorveVio
 
                 case ServerCode.안성:
                 case ServerCode.안성_외부:
-                    this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitGaldelorGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.계량기정보_안성;
                     this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                     this.MeterUnitTypeTitle = Res.common_Type;
                     this.FaucetStatusTitle = Res.common_ControlCode;
@@ -207,7 +207,7 @@ namespace NorveVio
 
                 // TEST uses the same group and titles as the MR sites.
                 case ServerCode.시연:    
-                    this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitPridarenGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.계량기정보_부천;
                     this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     this.MeterUnitTypeTitle = Res.common_Type2;
                     this.MeterCategoryTitle = Res.common_MeterUnitCategory;
@@ -217,7 +217,7 @@ namespace NorveVio
                 // GJ03 and GJ04 share the BB sites' filter group and titles.
                 case ServerCode.개발서버:
                 case ServerCode.포팅서버:                        
-                    this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitDorvariaAmrGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.계량기정보_고양;
                     this.MeterUnitNumberTitle = Res.common_UniqueNumber;
                     this.MeterUnitTypeTitle = Res.common_Type;
                     this.FaucetStatusTitle = Res.common_ControlCode;
@@ -226,7 +226,7 @@ namespace NorveVio
                 // Unknown sites keep the generic group, the same one set at the top of the
                 // constructor.
                 default:
-                    this.QueryFilterGroup = ViewGroupDef.FilterByMeterUnitGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.계량기;
                     this.MeterUnitNumberTitle = Res.common_MeterUnitNumber;
                     this.MeterUnitTypeTitle = Res.common_Type2;
                     this.MeterCategoryTitle = Res.common_MeterUnitCategory;

@@ -24,11 +24,11 @@ namespace NorveVio
         /// </summary>
         public QueryFilterByMeterUnitWorkResultHistoryDtoViewModel(ViewModelBase? parentViewModel = null) :
             base(
-                (int)SearchYearType.SY2020,
-                (int)SearchYearType.SY2035,
+                2020,
+                2035,
                 1,
                 12,
-                parentViewModel)
+                parentViewModel: parentViewModel)
         {
             this.WhoAmI = "계량기 작업결과이력 조회필터 DTO  VM";
             QueryFilterGroup = QueryFilterGroupType.DATETIME_BEGIN_END_WITH_WORKTYPE_DATE_AND_WORKER;

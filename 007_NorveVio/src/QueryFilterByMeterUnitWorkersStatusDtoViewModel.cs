@@ -201,7 +201,7 @@ namespace NorveVio
 
                     // This line runs for every project change, including to null.
                     SelectedTargetProjectListDisplayName = SelectedTargetProjectList.Select(i => i.ProjectName)
-                        .AggregatedPrint(displayDelimiter: ",");
+                        .AggregatedPrint(separator: ",");
                 }
             }
         }

@@ -11,7 +11,7 @@ namespace NorveVio
     /// </summary>
     public class QueryFilterByProgressTrendDtoViewModel : QueryFilterBaseDtoViewModel
     {
-        public QueryFilterByProgressTrendDtoViewModel(/* [Not Include AutoGen 설정] */ ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, useQueryFilterHeader: true, parentViewModel)
+        public QueryFilterByProgressTrendDtoViewModel(/* [Not Include AutoGen 설정] */ ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             WhoAmI = "작업진행트렌드화면 목록용  조회필터 DTO  VM";
 

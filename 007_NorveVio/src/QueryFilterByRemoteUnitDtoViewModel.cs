@@ -32,7 +32,7 @@ namespace NorveVio
         public QueryFilterByRemoteUnitDtoViewModel(ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel)
         {
             this.WhoAmI = "원격단말기 정보 조회필터 DTO  VM";
-            this.QueryFilterGroup = ViewGroupDef.FilterByRemoteUnitGc;
+            this.QueryFilterGroup = QueryFilterGroupType.원격단말기;
 
             DateTime today = DateTime.Now.StartOfDay();
 

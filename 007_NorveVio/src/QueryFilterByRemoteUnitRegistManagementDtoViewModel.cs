@@ -43,6 +43,7 @@ public class QueryFilterByRemoteUnitRegistManagementDtoViewModel : QueryFilterBa
         set => SetProperty(ref _selectedDisplayType, value);
     }
 
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     public QueryFilterByRemoteUnitRegistManagementDtoViewModel(ViewModelBase? parentViewModel = null) :
         base(2020, 2035, 1, 12, true, parentViewModel)
     {

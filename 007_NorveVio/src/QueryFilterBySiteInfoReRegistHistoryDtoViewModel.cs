@@ -73,6 +73,7 @@ public class QueryFilterBySiteInfoReRegistHistoryDtoViewModel : QueryFilterBaseD
     /// <summary>
     /// No date range limits are set here, so the values from the base class apply.
     /// </summary>
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     public QueryFilterBySiteInfoReRegistHistoryDtoViewModel(ViewModelBase? parentViewModel = null) : base(2020, 2035, 1, 12, true, parentViewModel)
     {
         WhoAmI = "현장정보재등록이력 조회필터 DTO  VM";

@@ -52,7 +52,7 @@ namespace NorveVio
             // The base constructor already ran with years 2020 to 2035 and months 1 to 12; this
             // class sets no date fields of its own.
             this.WhoAmI = "수용가 정보 조회필터 DTO  VM";            
-            this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoGc;
+            this.QueryFilterGroup = QueryFilterGroupType.수용가;
             DateTime today = DateTime.Now.StartOfDay();
 
             // Null customerInfo throws before any site-dependent title is set.
@@ -77,7 +77,7 @@ namespace NorveVio
             {
                 case ServerCode.인천:
                 case ServerCode.인천_외부:
-                    this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoBradevexSwsongDanyangGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.수용가정보_인천;
                     // Only these sites and the default set a customer number title; the others
                     // keep the base value.
                     this.SuyonggaCustomerNumberTitle = Res.common_CustomerNumber;
@@ -86,65 +86,65 @@ namespace NorveVio
 
                 case ServerCode.충주:
                 case ServerCode.충주_외부:
-                    this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoDh;                    
+                    this.QueryFilterGroup = QueryFilterGroupType.수용가정보_충주;                    
                     this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     break;
 
                 case ServerCode.부천:
                 case ServerCode.부천_외부:
                 case ServerCode.부천_운영:
-                    this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoPridarenGc;                    
+                    this.QueryFilterGroup = QueryFilterGroupType.수용가정보_부천;                    
                     this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     break;
 
                 case ServerCode.시흥:
                 case ServerCode.시흥_외부:
-                    this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoJwSsGc;                    
+                    this.QueryFilterGroup = QueryFilterGroupType.수용가정보_시흥;                    
                     this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     break;
 
                 case ServerCode.고양:
                 case ServerCode.고양_외부:
                 case ServerCode.고양_DMZ:
-                    this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoDorvariaAmrGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.수용가정보_고양;
                     this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     break;
 
                 case ServerCode.구리:
                 case ServerCode.구리_외부:
                 case ServerCode.구리_DMZ:
-                    this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoGarvavexNwGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.수용가정보_구리;
                     this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     break;
 
                 // GJ03 and GJ04 reuse the BB sites' filter group.
                 case ServerCode.개발서버:
                 case ServerCode.포팅서버:                   
-                    this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoDorvariaAmrGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.수용가정보_고양;
                     this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     break;
 
                 case ServerCode.안성:
                 case ServerCode.안성_외부:
-                    this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoGaldelorGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.수용가정보_안성;
                     this.SuyonggaManagementNumberTitle = Res.common_ManagementNumber;
                     break;
 
                 case ServerCode.담양:
                 case ServerCode.담양_외부:
-                    this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoYeHcGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.수용가정보_담양;
                     this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     break;
 
                 // TEST uses the MR sites' group and title.
                 case ServerCode.시연:
-                    this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoPridarenGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.수용가정보_부천;
                     this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     break;
 
                 // Unknown sites get the generic group and both number titles.
                 default:
-                    this.QueryFilterGroup = ViewGroupDef.FilterBySuyonggaInfoGc;
+                    this.QueryFilterGroup = QueryFilterGroupType.수용가;
                     this.SuyonggaCustomerNumberTitle = Res.common_CustomerNumber;
                     this.SuyonggaManagementNumberTitle = Res.common_SuyonggaNumber;
                     break;

@@ -1,4 +1,5 @@
 using LanvoRix;
+using FensaTia;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -12,6 +13,22 @@ namespace NorveVio;
 /// </summary>
 public class QueryFilterBySuyonggaLinkDtoViewModel : QueryFilterBaseDtoViewModel
 {
+    /// <summary>
+    /// The row the link query looks up by its group (계량기수용가연결관리_수용가연결); the lists hold the
+    /// periods and keyword types the setters below handle.
+    /// </summary>
+    public QueryFilterBySuyonggaLinkDtoViewModel(ServerCode customerSite, ViewModelBase parentViewModel = null) : base(parentViewModel: parentViewModel)
+    {
+        WhoAmI = "계량기 수용가연결 조회필터 DTO VM";
+        CustomerSite = customerSite;
+        QueryFilterGroup = QueryFilterGroupType.계량기수용가연결관리_수용가연결;
+        MainVM = ViewModelMain.Instance;
+
+        DatePeriodTypeList = [DatePeriodType.NONE, DatePeriodType.WEEK_1, DatePeriodType.MONTH_1, DatePeriodType.MONTH_3];
+        KewordTypeList = [KeywordType.NONE, KeywordType.수용가번호, KeywordType.실수용가번호, KeywordType.고객번호, KeywordType.실고객번호, KeywordType.관리번호,
+            KeywordType.고유번호, KeywordType.일련번호, KeywordType.수용가명, KeywordType.제조사, KeywordType.종류];
+    }
+
     IEnumerable<DatePeriodType> _datePeriodTypeList;
     public IEnumerable<DatePeriodType> DatePeriodTypeList { get => _datePeriodTypeList; set => SetProperty(ref _datePeriodTypeList, value); }
 

@@ -1,4 +1,5 @@
 using LanvoRix;
+using FensaTia;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
@@ -11,6 +12,22 @@ namespace NorveVio;
 /// </summary>
 public class QueryFilterBySuyonggaLinkHistoryDtoViewModel : QueryFilterBaseDtoViewModel
 {
+    /// <summary>
+    /// The row the link-history query looks up by its group (계량기수용가연결관리_수용가연결이력); the
+    /// keyword list holds the types that query maps to a search type.
+    /// </summary>
+    public QueryFilterBySuyonggaLinkHistoryDtoViewModel(ServerCode customerSite, ViewModelBase parentViewModel = null) : base(parentViewModel: parentViewModel)
+    {
+        WhoAmI = "계량기 수용가연결 이력 조회필터 DTO VM";
+        CustomerSite = customerSite;
+        QueryFilterGroup = QueryFilterGroupType.계량기수용가연결관리_수용가연결이력;
+        MainVM = ViewModelMain.Instance;
+
+        DatePeriodTypeList = [DatePeriodType.NONE, DatePeriodType.WEEK_1, DatePeriodType.MONTH_1, DatePeriodType.MONTH_3];
+        KewordTypeList = [KeywordType.NONE, KeywordType.수용가번호, KeywordType.고객번호, KeywordType.관리번호, KeywordType.고유번호, KeywordType.일련번호,
+            KeywordType.전화번호, KeywordType.수용가명, KeywordType.주소, KeywordType.도로명주소];
+    }
+
     IEnumerable<DatePeriodType> _datePeriodTypeList;
     public IEnumerable<DatePeriodType> DatePeriodTypeList { get => _datePeriodTypeList; set => SetProperty(ref _datePeriodTypeList, value); }
 

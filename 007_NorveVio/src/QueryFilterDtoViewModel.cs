@@ -330,7 +330,7 @@ namespace NorveVio
 
             // This filter always queries notices with the WIFI product code. It is assigned last,
             // after the date setup.
-            ProductCode = ProductCode.WIFI;
+            ProductCode = ProductCode.스마트_미터링_시스템;
         }
 
 

@@ -88,7 +88,7 @@ namespace NorveVio
             base.OnManualView(obj);
             //메뉴얼페이지 열기
             var url = ManualLinkUrl;
-            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: url);
+            this.Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: url);
         }
 
         #endregion Common Command callback
@@ -138,7 +138,7 @@ namespace NorveVio
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
-                    }, Res.common_Excel, asyncVoidSupport: true);
+                    }, Res.common_Excel);
                 }
             }
             catch (Exception e)
@@ -323,7 +323,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_End ?? string.Empty);
 
-                    }, Res.common_OnQuery, asyncVoidSupport: true);
+                    }, Res.common_OnQuery);
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
@@ -470,7 +470,7 @@ namespace NorveVio
 
                             progress?.Report(Res.common_End ?? string.Empty);
 
-                        }, Res.common_OnQuery, asyncVoidSupport: true);
+                        }, Res.common_OnQuery);
 
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
@@ -549,7 +549,7 @@ namespace NorveVio
                         ProgressStatus = ProgressStatus,
                     };
     
-                    await this.Overlay.RequestMenu(MenuType.AS업체_유지관리이력_단말기, dataContext: queryParameters);
+                    await this.Overlay.RequestMenu(MenuType.AS업체_유지관리이력_단말기, loadParam: queryParameters);
                 }
                 else
                 {

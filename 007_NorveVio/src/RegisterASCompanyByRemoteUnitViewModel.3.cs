@@ -108,20 +108,13 @@ namespace NorveVio
                                     {
                                     });
 
-                                // After a file is added or removed, its row shows the matching
-                                // completion message. Other action types leave the row text
-                                // unchanged.
+                                // After files are added or removed, their rows show the matching
+                                // completion message.
                                 projectCompanyInfoItem.AttatchedFileItemsVM.FileAddRemoveEvent += (sender, e) =>
                                 {
-                                    switch (e.FileActionType)
+                                    foreach (var fileItem in e.FileList ?? [])
                                     {
-                                        case FileActionType.Add:
-                                            e.FileItem.LogStr = Res.common_FileUploadCompletedMessage;
-                                            break;
-
-                                        case FileActionType.Remove:
-                                            e.FileItem.LogStr = Res.common_FileDeletedMessage;
-                                            break;
+                                        fileItem.LogStr = e.IsAdd ? Res.common_FileUploadCompletedMessage : Res.common_FileDeletedMessage;
                                     }
                                 };
 
@@ -406,7 +399,7 @@ namespace NorveVio
                         });
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, isBlind: true);
+                    }, Res.common_OnQuery);
                     #endregion
                 }
                 else
@@ -472,7 +465,7 @@ namespace NorveVio
                         });
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, isBlind: true);
+                    }, Res.common_OnQuery);
                     #endregion
                 }
                 else

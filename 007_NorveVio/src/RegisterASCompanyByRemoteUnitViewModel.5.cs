@@ -137,7 +137,7 @@ namespace NorveVio
                     // Each file is tagged with the project maintenance map key, so the attachment
                     // belongs to this project company entry.
                     file.CustomKey = projectCompanyInfo.ProjectMaintenanceMapKey;
-                    file.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, time: time, modifierUserInfo: UserInfo, saveTran: false);
+                    file.UpdateBaseDmlData(UserInfo.UserID, UserInfo.UserSeqId, time: time, userInfo: UserInfo, updateSaveInfo: false);
                 }
             }
 

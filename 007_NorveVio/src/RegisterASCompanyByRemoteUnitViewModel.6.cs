@@ -19,8 +19,8 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 
 	/// <summary>
 	/// This is an async void event handler. Failures inside the submit are caught and turned into
-	/// errorLog, so they reach the alert instead of escaping the handler. NewFiles is submitted as
-	/// given, with no key or user stamping.
+	/// errorLog, so they reach the alert instead of escaping the handler. The event's files are submitted as
+	/// given (added: INSERT, removed: DELETE), with no key or user stamping.
 	/// </summary>
 	private async void OnFileManagement(FileAddRemoveEventArgs<FileInfoViewModel> e)
 	{
@@ -29,12 +29,12 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 
 		string errorLog = null;
 
-		await ct.RunActionInProgressAsync(async progress =>
+		await this.RunActionInProgressAsync(async progress =>
 		{
 			try
 			{
-				var responseVMData = await FileManager.SubmitFileDmlBatchAsync(e.NewFiles, this, progress).ConfigureAwait(false);
-				errorLog = responseVMData.errorLog;
+				var serverResult = await MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(e.FileList, e.IsAdd ? SetType.INSERT : SetType.DELETE);
+				errorLog = serverResult.QueryResult.IsSuccess ? null : serverResult.ErrorLog ?? serverResult.QueryResult.Reason;
 			}
 			catch (Exception ex)
 			{
@@ -46,27 +46,28 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 		if (!string.IsNullOrWhiteSpace(errorLog))
 		{
 			// The busy state is cleared explicitly before the alert on failure.
-			ct.IsBusy = false;
+			this.IsBusy = false;
 			LogUtil.AddLog(errorLog, LogType.INFO);
-			DialogManager.Alert(ct.Overlay, errorLog);
+			DialogManager.Alert(this.Overlay, errorLog);
 			return;
 		}
 
 		// Both dashboards are asked to reload. The remote unit map is passed as the target menu.
-		ct.MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(
-				[
+		this.MessagingService.SendMessage(new DataReloadRequestMessageWithTarget<MenuType>(
+				new List<MenuType>
+				{
 							MenuType.AS업체_대상관리_단말기_등록수정,
 					MenuType.AS업체_대상관리_단말기_등록수정
-				]
+				}
 				.Distinct().ToList()
 				, MenuType.AS업체_대상관리_단말기_등록수정));
 	}
 
 	private async Task OnFileDownload(object obj)
 	{
-		logStr = "파일 다운로드 전처리!";
-		LogUtil.AddLog(logStr);
-		ct.Overlay.ToastAsync(logStr);
+		LogStr = "파일 다운로드 전처리!";
+		LogUtil.AddLog(LogStr);
+		this.Overlay.ToastAsync(LogStr);
 		// A single file or any sequence of files is accepted. Other argument types clear the
 		// download flag and stop.
 		List<FileInfoViewModel> fileList = new();
@@ -76,10 +77,10 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 			fileList.AddRange(files);
 		else
 		{
-			projectCompanyInfo.AttatchedFileItemsVM.IsFileDownloadPreActionDone = false;
-			logStr = $"obj Type Mismatch:{obj}";
-			LogUtil.AddLog(logStr);
-			ct.Overlay.ToastAsync(logStr);
+			AttatchedFileSelectedProjectCompanyInfoByMaintenance.ProjectCompanyInfo.AttatchedFileItemsVM.IsFileDownloadPreActionDone = false;
+			LogStr = $"obj Type Mismatch:{obj}";
+			LogUtil.AddLog(LogStr);
+			this.Overlay.ToastAsync(LogStr);
 			return;
 		}
 
@@ -93,22 +94,22 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 				// toast is shown.
 				if (item.IsFileDataExists)
 				{
-					projectCompanyInfo.AttatchedFileItemsVM.IsFileDownloadPreActionDone = true;
-					logStr = $"파일 다운로드 전처리 성공! 이미 데이터가 있습니다!\r\n-{fileList}";
-					LogUtil.AddLog(logStr);
+					AttatchedFileSelectedProjectCompanyInfoByMaintenance.ProjectCompanyInfo.AttatchedFileItemsVM.IsFileDownloadPreActionDone = true;
+					LogStr = $"파일 다운로드 전처리 성공! 이미 데이터가 있습니다!\r\n-{fileList}";
+					LogUtil.AddLog(LogStr);
 					return;
 				}
-				item.CustomKey = projectCompanyInfo.ProjectMaintenanceMapKey;
-				item.UpdateBaseDmlData(ct.UserInfo.UserID, ct.UserInfo.UserSeqId, now, ct.UserInfo);
+				item.CustomKey = AttatchedFileSelectedProjectCompanyInfoByMaintenance.ProjectCompanyInfo.ProjectMaintenanceMapKey;
+				item.UpdateBaseDmlData(this.UserInfo.UserID, this.UserInfo.UserSeqId, now, this.UserInfo);
 			}
 		}
 		else
 		{
 			// An empty file list is a failure, so the flag is cleared.
-			projectCompanyInfo.AttatchedFileItemsVM.IsFileDownloadPreActionDone = false;
-			logStr = $"파일 다운로드 전처리 실패! 파일목록이 없습니다!\r\n-{fileList}";
-			LogUtil.AddLog(logStr);
-			ct.Overlay.ToastAsync(logStr);
+			AttatchedFileSelectedProjectCompanyInfoByMaintenance.ProjectCompanyInfo.AttatchedFileItemsVM.IsFileDownloadPreActionDone = false;
+			LogStr = $"파일 다운로드 전처리 실패! 파일목록이 없습니다!\r\n-{fileList}";
+			LogUtil.AddLog(LogStr);
+			this.Overlay.ToastAsync(LogStr);
 			return;
 		}
 
@@ -118,7 +119,7 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 		int resultTotalFileCount = 0;
 		string errorLog = null;
 
-		await ct.RunActionInProgressAsync(async progress =>
+		await this.RunActionInProgressAsync(async progress =>
 		{
 			try
 			{
@@ -131,26 +132,26 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 
 		if (!string.IsNullOrWhiteSpace(errorLog))
 		{
-			projectCompanyInfo.AttatchedFileItemsVM.IsFileDownloadPreActionDone = false;
+			AttatchedFileSelectedProjectCompanyInfoByMaintenance.ProjectCompanyInfo.AttatchedFileItemsVM.IsFileDownloadPreActionDone = false;
 
-			logStr = $"파일 다운로드 전처리 실패! obj={obj}";
-			LogUtil.AddLog(logStr);
-			ct.Overlay.ToastAsync(logStr);
+			LogStr = $"파일 다운로드 전처리 실패! obj={obj}";
+			LogUtil.AddLog(LogStr);
+			this.Overlay.ToastAsync(LogStr);
 
 			LogUtil.AddLog(errorLog, LogType.INFO);
-			DialogManager.Alert(ct.Overlay, errorLog);
+			DialogManager.Alert(this.Overlay, errorLog);
 			return;
 		}
 
-		projectCompanyInfo.AttatchedFileItemsVM.IsFileDownloadPreActionDone = true;
-		logStr = $"파일 다운로드 전처리 성공! obj={obj}";
-		LogUtil.AddLog(logStr);
-		ct.Overlay.ToastAsync(logStr);
+		AttatchedFileSelectedProjectCompanyInfoByMaintenance.ProjectCompanyInfo.AttatchedFileItemsVM.IsFileDownloadPreActionDone = true;
+		LogStr = $"파일 다운로드 전처리 성공! obj={obj}";
+		LogUtil.AddLog(LogStr);
+		this.Overlay.ToastAsync(LogStr);
 
 		// The result counts are reported even on success, and a zero count only adds a toast.
 		if (resultFileCount == 0)
 		{
-			ct.Overlay.ToastAsync($"파일 목록이 없습니다!");
+			this.Overlay.ToastAsync($"파일 목록이 없습니다!");
 		}
 	}
 
@@ -161,7 +162,7 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 
 		string errorLog = null;
 
-		await ct.RunActionInProgressAsync(async progress =>
+		await this.RunActionInProgressAsync(async progress =>
 		{
 			try
 			{
@@ -175,14 +176,14 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
 		// 1. 저장 실패
 		if (!string.IsNullOrWhiteSpace(errorLog))
 		{
-			ct.IsBusy = false;
+			this.IsBusy = false;
 			LogUtil.AddLog(errorLog, LogType.INFO);
-			DialogManager.Alert(ct.Overlay, errorLog);
+			DialogManager.Alert(this.Overlay, errorLog);
 			return;
 		}
 
 		// 2. 저장 성공
-		LogUtil.AddLog(logStr, LogType.INFO);
-		ct.Overlay.ToastAsync(logStr);
+		LogUtil.AddLog(LogStr, LogType.INFO);
+		this.Overlay.ToastAsync(LogStr);
 	}
 }

@@ -32,7 +32,7 @@ namespace NorveVio
             // always receives a closing message. A null progress is skipped.
             progress?.Report(Res.common_Begin ?? "");
 
-            var serverResult = await ParentVM.MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList
+            var serverResult = await MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList
                     , SetType.INSERT, true, true);
             var serverQueryResult = serverResult.QueryResult;
             // A successful query means only that the server was reached and answered. The result's
@@ -59,9 +59,9 @@ namespace NorveVio
                     errorLog = errorLog + $"\r\n---------------\r\n- {serverQueryResult.ResultCode}({Res.common_ErrorCode}: {serverQueryResult.ResultErrorCodeDisplay})\r\n- {serverQueryResult.Reason}";
                 }
 
-                // Errors build up in the shared logStr field across calls. These methods never
+                // Errors build up in the shared LogStr field across calls. These methods never
                 // clear it, so whoever shows it must reset it.
-                logStr += "\r\n" + errorLog;
+                LogStr += "\r\n" + errorLog;
             }
 
             progress?.Report(Res.common_End ?? "");
@@ -75,7 +75,7 @@ namespace NorveVio
             LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", caller: nameof(OnFileManagement));
             progress?.Report(Res.common_Begin ?? "");
 
-            var serverResult = await ParentVM.MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList
+            var serverResult = await MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList
                     , SetType.DELETE, true, true);
             var serverQueryResult = serverResult.QueryResult;
             if (serverQueryResult.IsSuccess)
@@ -96,7 +96,7 @@ namespace NorveVio
                     errorLog = errorLog + $"\r\n---------------\r\n- {serverQueryResult.ResultCode}({Res.common_ErrorCode}: {serverQueryResult.ResultErrorCodeDisplay})\r\n- {serverQueryResult.Reason}";
                 }
 
-                logStr += "\r\n" + errorLog;
+                LogStr += "\r\n" + errorLog;
             }
 
             progress?.Report(Res.common_End ?? "");
@@ -121,16 +121,16 @@ namespace NorveVio
             if (e.IsAdd)
             {
                 // These messages are appended with no line break, so several requests in a row run
-                // together in logStr.
-                logStr += $"첨부파일 저장 요청!";
+                // together in LogStr.
+                LogStr += $"첨부파일 저장 요청!";
                 setType = SetType.INSERT;
             }
             else
             {
-                logStr += $"첨부파일 삭제 요청!";
+                LogStr += $"첨부파일 삭제 요청!";
                 setType = SetType.DELETE;
             }
-            var serverResult = await ParentVM.MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList
+            var serverResult = await MainVM.DataQueryASCompanyManagementMaintenanceSetAttatchedFiles(fileList
                     , setType, true, true);
             var serverQueryResult = serverResult.QueryResult;
             if (serverQueryResult.IsSuccess)
@@ -151,7 +151,7 @@ namespace NorveVio
                     errorLog = errorLog + $"\r\n---------------\r\n- {serverQueryResult.ResultCode}({Res.common_ErrorCode}: {serverQueryResult.ResultErrorCodeDisplay})\r\n- {serverQueryResult.Reason}";
                 }
 
-                logStr += "\r\n" + errorLog;
+                LogStr += "\r\n" + errorLog;
             }
 
             progress?.Report(Res.common_End ?? "");
@@ -166,7 +166,7 @@ namespace NorveVio
             progress?.Report(Res.common_Begin ?? "");
             // fileKey may be null, and the server decides what that selects; 0 is passed unchanged
             // on every call.
-            var serverResult = await ParentVM.MainVM.DataQueryASCompanyManagementMaintenanceGetAttatchedFiles(FileSearchType.FILE_GROUP_KEY, fileKey, 0, SetType.INSERT, true, true);
+            var serverResult = await MainVM.DataQueryASCompanyManagementMaintenanceGetAttatchedFiles(FileSearchType.FILE_GROUP_KEY, fileKey, 0, SetType.INSERT, true, true);
             var serverQueryResult = serverResult.QueryResult;
             if (serverQueryResult.IsSuccess)
             {
@@ -187,8 +187,8 @@ namespace NorveVio
                         // Each server item is matched to the current list by FileKey, and only the
                         // first match counts, so a duplicate key in FileRawDataList leaves the
                         // later entries untouched.
-                        var queryResult = projectCompanyInfo.AttatchedFileItemsVM.FileRawDataList.Where(i => i.FileKey == item.FileKey).FirstOrDefault();
-                        var queryIndex = projectCompanyInfo.AttatchedFileItemsVM.FileRawDataList.IndexOf(queryResult);
+                        var queryResult = AttatchedFileSelectedProjectCompanyInfoByMaintenance.ProjectCompanyInfo.AttatchedFileItemsVM.FileRawDataList.Where(i => i.FileKey == item.FileKey).FirstOrDefault();
+                        var queryIndex = AttatchedFileSelectedProjectCompanyInfoByMaintenance.ProjectCompanyInfo.AttatchedFileItemsVM.FileRawDataList.IndexOf(queryResult);
                         if (queryResult is not null)
                         {
                             // A non-null match should always have an index of zero or more, but
@@ -197,27 +197,27 @@ namespace NorveVio
                             if (queryIndex < 0)
                             {
                                 // This assigns rather than appends, so any text already collected
-                                // in logStr is replaced by this message.
-                                logStr = $"다운로드한 파일이 원본 목록에 없습니다!\r\n- {queryIndex} / {queryResult}";
-                                LogUtil.AddLog(logStr, type: LogType.ERROR, caller: nameof(OnFileManagement));
+                                // in LogStr is replaced by this message.
+                                LogStr = $"다운로드한 파일이 원본 목록에 없습니다!\r\n- {queryIndex} / {queryResult}";
+                                LogUtil.AddLog(LogStr, logType: LogType.ERROR, caller: nameof(OnFileManagement));
                                 // The toast is started without awaiting it, so the loop goes on to
                                 // the next item while the message is still showing.
-                                _ = ParentVM.Overlay.ToastAsync(logStr, notiLevel: NotiLevel.URGENT);
+                                Overlay.ToastAsync(LogStr, NotiLevel.URGENT);
                             }
                             else
                             {
                                 // The server item replaces the local entry in place, so the list
                                 // keeps its order and length and only the matched slot changes.
-                                projectCompanyInfo.AttatchedFileItemsVM.FileRawDataList[queryIndex] = item;
+                                AttatchedFileSelectedProjectCompanyInfoByMaintenance.ProjectCompanyInfo.AttatchedFileItemsVM.FileRawDataList[queryIndex] = item;
                             }
                         }
                         else
                         {
                             // An item with no matching FileKey is reported and skipped, and it is
                             // never added to the list.
-                            logStr = $"다운로드한 파일이 원본 목록에 없습니다!\r\n- {queryResult}";
-                            LogUtil.AddLog(logStr, type: LogType.ERROR, caller: nameof(OnFileManagement));
-                            _ = ParentVM.Overlay.ToastAsync(logStr, notiLevel: NotiLevel.URGENT);
+                            LogStr = $"다운로드한 파일이 원본 목록에 없습니다!\r\n- {queryResult}";
+                            LogUtil.AddLog(LogStr, logType: LogType.ERROR, caller: nameof(OnFileManagement));
+                            Overlay.ToastAsync(LogStr, NotiLevel.URGENT);
                         }
                     }
                 }
@@ -234,7 +234,7 @@ namespace NorveVio
                     errorLog = errorLog + $"\r\n---------------\r\n- {serverQueryResult.ResultCode}({Res.common_ErrorCode}: {serverQueryResult.ResultErrorCodeDisplay})\r\n- {serverQueryResult.Reason}";
                 }
 
-                logStr += "\r\n" + errorLog;
+                LogStr += "\r\n" + errorLog;
             }
 
             progress?.Report(Res.common_End ?? "");

@@ -98,15 +98,19 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
         // Progress reporting is optional, and a null reporter is skipped.
         progress?.Report($"{Res.common_Begin}" ?? "");
 
-        this.logStr += $"\r\n첨부파일 조회!";
+        this.LogStr += $"\r\n첨부파일 조회!";
         // - 데이터 검색
+        // The files of the company whose file panel is open are grouped by its maintenance map key
+        // (the CustomKey the files are stamped with).
+        string errorLog = null;
+        var fileKey = this.AttatchedFileSelectedProjectCompanyInfoByMaintenance.ProjectCompanyInfo.ProjectMaintenanceMapKey;
         var result = await this.MainVM
-            .DataQueryASCompanyManagementMaintenanceGetAttatchedFiles(FileSearchType.FILE_GROUP_KEY | FileSearchType.FILE_GROUP_KEY,
-                                                                      fileKey: this.fileKey,
-                                                                      serviceItemCode: 0,
-                                                                      setType: SetType.NONE | SetType.NONE | SetType.NONE,
-                                                                      isNeedEveryCompany: true,
-                                                                      forExcel: true);
+            .DataQueryASCompanyManagementMaintenanceGetAttatchedFiles(FileSearchType.FILE_GROUP_KEY,
+                                                                      fileKey,
+                                                                      0,
+                                                                      SetType.NONE,
+                                                                      true,
+                                                                      true);
         if (result.QueryResult.IsSuccess)
         {
             // The items are materialized once, so counting and iterating do not enumerate the
@@ -122,7 +126,7 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
             {
                 foreach (var item in fileItems)
                 {
-                    if (this.projectCompanyInfo.AttatchedFileItemsVM.FileRawDataList.FirstOrDefault(i => i.FileKey == item.FileKey) is not null)
+                    if (AttatchedFileSelectedProjectCompanyInfoByMaintenance.ProjectCompanyInfo.AttatchedFileItemsVM.FileRawDataList.FirstOrDefault(i => i.FileKey == item.FileKey) is not null)
                     {
 
                     }
@@ -131,12 +135,12 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
         }
         else
         {
-            this.errorLog = result.ErrorLog;
+            errorLog = result.ErrorLog;
             // With no server error text, the log is built only from the result code, the error
             // code display and the reason, and it starts with a blank line.
-            if (string.IsNullOrWhiteSpace(this.errorLog))
+            if (string.IsNullOrWhiteSpace(errorLog))
             {
-                this.errorLog = $"{this.errorLog}\r\n"
+                errorLog = $"{errorLog}\r\n"
                                + $"- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n"
                                + $"- {result.QueryResult.Reason}";
 
@@ -144,14 +148,14 @@ public partial class RegisterASCompanyByRemoteUnitViewModel : DialogViewModel
             else
             {
                 // Otherwise the new block is appended after a dashed separator line.
-                this.errorLog += $"\r\n"
+                errorLog += $"\r\n"
                              + $"---------------\r\n"
-                             + $"{this.errorLog}" + $"\r\n"
+                             + $"{errorLog}" + $"\r\n"
                              + $"- {result.QueryResult.ResultCode}({Res.common_ErrorCode}: {result.QueryResult.ResultErrorCodeDisplay})\r\n"
                              + $"- {result.QueryResult.Reason}";
             }
 
-            this.logStr += $"\r\n{this.errorLog}";
+            this.LogStr += $"\r\n{errorLog}";
         }
 
         // End is reported on both the success and failure paths. An exception from the query skips

@@ -125,7 +125,7 @@ namespace NorveVio
 		{
 			base.OnManualView(obj);
 
-			this.Overlay.RequestMenu(UserMenuRes.MenuType매뉴얼, manualLinkUrl: this.ManualLinkUrl);
+			this.Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: this.ManualLinkUrl);
 		}
 
 		public override void InitiaizeVM([CallerMemberName] string caller = "")

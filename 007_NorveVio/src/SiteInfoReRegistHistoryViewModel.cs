@@ -315,7 +315,7 @@ namespace NorveVio
                 // Y maps to the "현재" button (rows already loaded) and N to "전체" (every page from
                 // the server). Any other result, including cancel, ends the method without
                 // exporting.
-                var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, Buttons: new List<string>() { "현재", "전체", "취소" });
+                var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null, isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
                 if (result.Value == DialogReturnType.OK)
                 {
                     //단건
@@ -325,7 +325,7 @@ namespace NorveVio
                         return;
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", enLogType: LanvoRix.LogType.DEBUG);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LanvoRix.LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
                         await Task.Run(() =>
@@ -367,7 +367,7 @@ namespace NorveVio
                         return;
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", enLogType: LanvoRix.LogType.DEBUG);
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LanvoRix.LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin);
                         // The page count is the total row count divided by the page size of 500,
@@ -384,7 +384,7 @@ namespace NorveVio
                             // requested by number from a fresh query built on the current
                             // QueryParameterVM.
                             var param = new PaginationQueryItemViewModel<SiteInfoReRegistHistoryQueryParameterDtoViewModel>(
-                                PageMoveType.FirstPage, 0, page, pageSize: 500,
+                                PageMoveType.FirstPage, 0, page, itemsPerPageCount: 500,
                                 this.QueryParameterVM)
                                 { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
@@ -394,7 +394,7 @@ namespace NorveVio
                             if (queryResult.QueryResult.IsSuccess)
                             {
                                 var exp = queryResult.ResultData.Items;
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", enLogType: LanvoRix.LogType.ERROR);
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", logType: LanvoRix.LogType.ERROR);
 
                                 if (!exp.IsNullOrEmpty())
                                 {
@@ -431,7 +431,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
             }
         }
 
@@ -452,7 +452,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
             }
         }
         private bool CanSelectColumn(object obj)
@@ -473,7 +473,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
             }
         }
 
@@ -501,7 +501,7 @@ namespace NorveVio
                 // below.
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", enLogType: LanvoRix.LogType.DEBUG);
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logType: LanvoRix.LogType.DEBUG);
 
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
@@ -524,7 +524,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{queryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                            LogUtil.AddLog(errorLog, enLogType: LanvoRix.LogType.ERROR);
+                            LogUtil.AddLog(errorLog, logType: LanvoRix.LogType.ERROR);
                             this.BeginInvoke(() =>
                             {
                                 DialogManager.Alert(Overlay, errorLog);
@@ -545,7 +545,7 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
 
 
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", enLogType: LanvoRix.LogType.DEBUG);
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logType: LanvoRix.LogType.DEBUG);
 
                     MenuType menuType = MenuType.관심그룹;
                     MainVM.RequestMenu(menuType, null, false, null, MenuType.계량기작업결과이력, bookmarkTargetItems);
@@ -554,7 +554,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
             }
         }
 
@@ -603,7 +603,7 @@ namespace NorveVio
                             TargetSuyonggaInfo = selected,
                             MaintenanceKey = maintenanceKey
                         };
-                        await Overlay.RequestMenu(MenuType.AS요청게시판_상세, parameter: queryParameter);
+                        await Overlay.RequestMenu(MenuType.AS요청게시판_상세, loadParam: queryParameter);
                         return;
                     }
                     else
@@ -614,7 +614,7 @@ namespace NorveVio
                             MaintenanceKey = maintenanceKey,
                             MngType = kind
                         };
-                        await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, parameter: queryParameter);
+                        await Overlay.RequestMenu(MenuType.유지관리게시판_상세보기, loadParam: queryParameter);
                         return;
                     }
                 }
@@ -624,7 +624,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
             }
         }
 
@@ -677,7 +677,7 @@ namespace NorveVio
                         EndDate = queryFilterVm.EndDate
                     };                    
 
-                    await Overlay.RequestMenu(MenuType.수용가별종합정보, parameter: queryParameter);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParameter);
                 }
                 else
                 {
@@ -688,7 +688,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
             }
         }
         private bool CanSiteMeterUnitWorkReRegist(object obj)
@@ -809,17 +809,17 @@ namespace NorveVio
                         if (!isNew) //재등록 이력정보가 이미 있을때
                         {
                             var r = DialogManager.Confirm(Overlay, $"선택 된 수용가에 대한 재등록 정보 이력이 있습니다. 변경을 원하시면 수정화면에서 변경해주세요.",
-                                ["수정 바로가기", "취소"]);
+                                altButtonTextList: ["수정 바로가기", "취소"]);
                             if(r == DialogReturnType.OK)
                             {
                                 showParam.EditMode = EditModeType.MODIFY;
-                                await Overlay.RequestMenu(MenuType.현장정보_재등록, parameter: showParam);
+                                await Overlay.RequestMenu(MenuType.현장정보_재등록, loadParam: showParam);
                             }
                            
                             return;
                         }
                         showParam.EditMode = EditModeType.NEW;
-                        await Overlay.RequestMenu(MenuType.현장정보_재등록, parameter: showParam);
+                        await Overlay.RequestMenu(MenuType.현장정보_재등록, loadParam: showParam);
                     }
                     else
                     {
@@ -830,7 +830,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
             }
             finally
             {
@@ -889,7 +889,7 @@ namespace NorveVio
                     
                     if (reRegistKeyList.Any(i => i == null))
                     {
-                        Overlay.ToastAsync("재등록 키 정보가 없는 항목이  있습니다!", enNotiLevel: NotiLevel.IMPORTANT);
+                        Overlay.ToastAsync("재등록 키 정보가 없는 항목이  있습니다!", level: NotiLevel.IMPORTANT);
                     }
 
                     // The count in the confirmation includes the rows without a key.
@@ -907,7 +907,7 @@ namespace NorveVio
                         string? errorLog = null;
                         await this.RunActionInProgressAsync(async (progress) =>
                         {
-                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", enLogType: LanvoRix.LogType.DEBUG);
+                            LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LanvoRix.LogType.DEBUG);
 
                             progress?.Report(Res.common_Begin);
 
@@ -942,7 +942,7 @@ namespace NorveVio
                         // alert does not open while the busy overlay is up.
                         if (!string.IsNullOrWhiteSpace(errorLog))
                         {
-                            LogUtil.AddLog(errorLog, enLogType: LanvoRix.LogType.ERROR);
+                            LogUtil.AddLog(errorLog, logType: LanvoRix.LogType.ERROR);
                             DialogManager.Alert(Overlay, errorLog);
                             return;
                         }
@@ -957,7 +957,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
             }
         }
 
@@ -1008,7 +1008,7 @@ namespace NorveVio
                         ReRegistKey = reRegistKey,
                         IsForRegist = false
                     };
-                    await Overlay.RequestMenu(MenuType.현장정보_재등록_상세보기, parameter: param);
+                    await Overlay.RequestMenu(MenuType.현장정보_재등록_상세보기, loadParam: param);
                 }
                 else
                 {
@@ -1018,7 +1018,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
             }
         }
 
@@ -1032,7 +1032,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, parameter: this.ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: this.ManualLinkUrl);
         }
         private bool CanWorkResultReflectRequstDataByTaxExport(object obj)
         {
@@ -1054,7 +1054,7 @@ namespace NorveVio
                 // The form template is looked up per customer site, under the folder keyed by the
                 // site's DataTypeKey. If the file is missing, the export stops before any dialog
                 // is shown.
-                var dataFormPath = Path.Combine("Data\\서식\\계량기현장정보재등록출력\\", MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME), filename);
+                var dataFormPath = System.IO.Path.Combine("Data\\서식\\계량기현장정보재등록출력\\", MainVM.CustomerSite.GetDisplayAttributeInfo(DisplayAttrType.GROUPNAME), filename);
                 if (string.IsNullOrWhiteSpace(dataFormPath) || File.Exists(dataFormPath) == false)
                 {
                     DialogManager.Alert(Overlay, "서식정보가 없거나 준비중입니다.");
@@ -1073,7 +1073,7 @@ namespace NorveVio
                                         "</TextBlock>\r\n" +
                                         "</StackPanel>";
 
-                var moveResult = DialogManager.ConfirmAlt(Overlay, warnmsg, null, true, Buttons: new List<string>() { "예", "아니오", "취소" });
+                var moveResult = DialogManager.ConfirmAlt(Overlay, warnmsg, null, true, isDefault: false, altButtonTextList: new List<string>() { "예", "아니오", "취소" });
                 // Y opens the meter replacement history screen and ends the export, N continues to
                 // the form export, and any other answer cancels.
                 if (moveResult.Value == DialogReturnType.OK) // 예: 메뉴이동 - > 계량기 교체결과 이력
@@ -1099,7 +1099,7 @@ namespace NorveVio
                                         "</TextBlock>\r\n" +
                                         "</StackPanel>";
 
-                    var dcre = DialogManager.ConfirmAlt(Overlay, s, null, true, Buttons: new List<string>() { "선택", "전체", "취소" });
+                    var dcre = DialogManager.ConfirmAlt(Overlay, s, null, true, isDefault: false, altButtonTextList: new List<string>() { "선택", "전체", "취소" });
                     // Y exports the checked rows and N exports every page of the current query.
                     // Any other answer does nothing.
                     if (dcre.Value == DialogReturnType.OK) // 선택: 선택된 수용가 Export
@@ -1187,7 +1187,7 @@ namespace NorveVio
                             foreach (var page in pages)
                             {
                                 var param = new PaginationQueryItemViewModel<SiteInfoReRegistHistoryQueryParameterDtoViewModel>(
-                                    PageMoveType.FirstPage, 0, page, pageSize: 500,
+                                    PageMoveType.FirstPage, 0, page, itemsPerPageCount: 500,
                                     this.QueryParameterVM)
                                 { AsAsync = true };
                                 progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
@@ -1199,7 +1199,7 @@ namespace NorveVio
                                     // rows from successful pages are gathered, so the files can be
                                     // fewer rows than the query total.
                                     var wait = exp.Where(c => c.ReRegistSiteInfo.ApprovalStatus == ApprovalStatus.승인);
-                                    LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", enLogType: LanvoRix.LogType.ERROR);
+                                    LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: {DateTime.Now.ToString("HH:mm:ss")})", logType: LanvoRix.LogType.ERROR);
 
                                     if (!exp.IsNullOrEmpty())
                                     {
@@ -1281,7 +1281,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
             }
         }
 
@@ -1388,13 +1388,13 @@ namespace NorveVio
                 {
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", enLogType: LanvoRix.LogType.DEBUG);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LanvoRix.LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin);
 
                         // 전체페이지가 갱신되지 않은 상태에서 마지막 페이지를 요청해서 추가 요청이 발생하지 않도록 print count 조회가 필요함 
                         LastPageQueryParam = new PaginationQueryItemViewModel<SiteInfoReRegistHistoryQueryParameterDtoViewModel>(
-                                PageMoveType.FirstPage, 0, 1, pageSize: 100,
+                                PageMoveType.FirstPage, 0, 1, itemsPerPageCount: 100,
                                 QueryParameterVM)
                         { AsAsync = false };
                         // The page command runs on a worker thread. AsAsync is false, so the call
@@ -1423,13 +1423,13 @@ namespace NorveVio
                     // The busy state is cleared before the alert so the alert is not hidden behind
                     // the progress overlay.
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, enLogType: LanvoRix.LogType.ERROR);
+                    LogUtil.AddLog(LogStr, logType: LanvoRix.LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -1456,7 +1456,7 @@ namespace NorveVio
 
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", enLogType: LanvoRix.LogType.DEBUG);
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LanvoRix.LogType.DEBUG);
 
                         progress?.Report(Res.common_Begin);
 
@@ -1475,7 +1475,7 @@ namespace NorveVio
                         else
                         {
                             errorLog = $"{queryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
-                            LogUtil.AddLog(errorLog, enLogType: LanvoRix.LogType.ERROR);
+                            LogUtil.AddLog(errorLog, logType: LanvoRix.LogType.ERROR);
                             LogStr = errorLog;
                         }
 
@@ -1493,7 +1493,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, enLogType: LanvoRix.LogType.ERROR);
+                    LogUtil.AddLog(LogStr, logType: LanvoRix.LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
 
@@ -1501,7 +1501,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
                 IsBusy = false;
                 return detailViewReRegistSiteInfo;
             }
@@ -1592,14 +1592,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", enLogType: LanvoRix.LogType.ERROR);
+                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", logType: LanvoRix.LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", enLogType: LanvoRix.LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType().ToString()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LanvoRix.LogType.ERROR);
                 // On failure, an empty list without a parent is returned so the constructor can
                 // still build the column selector.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);

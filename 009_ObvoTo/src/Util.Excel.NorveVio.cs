@@ -18,7 +18,7 @@ public static partial class UtilExcel
 	/// 행 Dictionary 목록을 DataTable로 변환 (컬럼: 키가 처음 나온 순서, 값: 키로 찾음, 없는 값은 DBNull)
 	/// </summary>
 	/// <param name="dics">한 행씩 (컬럼명, 값)</param>
-	public static DataTable ConvertToDataTable<T>(IEnumerable<Dictionary<string, T>> dics)
+	public static DataTable ConvertToDataTable<T>(this IEnumerable<Dictionary<string, T>> dics)
 	{
 		var table = new DataTable();
 
@@ -49,7 +49,7 @@ public static partial class UtilExcel
 	/// <summary>
 	/// ConvertToDataTable을 백그라운드에서 실행
 	/// </summary>
-	public static Task<DataTable> ConvertToDataTableAsync<T>(IEnumerable<Dictionary<string, T>> dics)
+	public static Task<DataTable> ConvertToDataTableAsync<T>(this IEnumerable<Dictionary<string, T>> dics)
 	{
 		return Task.Run(() => ConvertToDataTable(dics));
 	}
@@ -195,7 +195,7 @@ public static partial class UtilExcel
 	/// <summary>
 	/// 파일 내용을 byte 배열로 읽기 (업로드용)
 	/// </summary>
-	public static byte[] FileToByteArray(string filePath)
+	public static byte[] FileToByteArray(this string filePath)
 	{
 		return File.ReadAllBytes(filePath);
 	}
