@@ -64,7 +64,7 @@ namespace NorveVio
                     {
                         // 7일 연속 0 m3/h ~ 999.99 m3/h 미사용
                         // 일정 연속 기간
-                        case AbnormalUsedType.SEVEN_CONTINUOUS_DAYS:
+                        case AbnormalUsedType.CONTINUE:
                             this.Label1       = "연속";
                             this.Item1Unit    = "일";
                             // The period choices are 1 to 7 days, and Item1 defaults to 1 when
@@ -94,7 +94,7 @@ namespace NorveVio
                             break;
                         // 12주 연속 0 m3/h ~ 9.99 m3/h 미사용
                         // Weeks consecutive periods
-                        case AbnormalUsedType.TWELVE_WEEK_CONTINUOUS:
+                        case AbnormalUsedType.ZERO_USE:
                             this.Label1       = "연속";
                             this.Item1Unit    = "주";
                             // The choices are 1 to 12 weeks. The usage limit runs from 0 to 9.99
@@ -111,7 +111,7 @@ namespace NorveVio
                             break;
                         // 12시간 연속 0 m3/h ~ 99.99 m3/h 누수(2h 후 12h 감시)
                         // x시간 연속 - 2시간 간격
-                        case AbnormalUsedType.TWELVE_HOUR_LEAKAGE:
+                        case AbnormalUsedType.ZERO_GUMCHIM:
                             this.Label1       = "연속";
                             this.Item1Unit    = "시간";
                             // Range(6, 19) covers 6 to 24, and keeping only even numbers gives 6,
@@ -120,14 +120,14 @@ namespace NorveVio
                             this.Item1        = this.ItemVlu3.HasValue ? this.ItemVlu3.Value : 12;                      // 디폴트 12시간
                             break;
                         // 12시간 연속 0 m3/h ~ 999.99 m3/h 검침이상(2h 후 12h 감시)
-                        case AbnormalUsedType.TWELVE_HOUR_METER_READ_ERR:
+                        case AbnormalUsedType.REFLUX:
                             this.Label1       = "연속";
                             this.Item1Unit    = "시간";
                             this.Item1List    = Enumerable.Range(6, 19).Where(i => i % 2 == 0).Select(i => System.Convert.ToDouble(i)).ToList();
                             this.Item1        = this.ItemVlu3.HasValue ? this.ItemVlu3.Value : 12;                      // 디폴트 12시간
                             break;
                         // 6시간 연속 0 m3/h ~ 999 m3/h 유량이상(0h 후 6h 감시)
-                        case AbnormalUsedType.SIX_HOUR_FLOW_ERR:
+                        case AbnormalUsedType.FIX_GUMCHIM:
                             this.Label1       = "연속";
                             this.Item1Unit    = "시간";
                             // Range(1, 24) with only even numbers kept gives 2, 4, …, 24. The
@@ -136,7 +136,7 @@ namespace NorveVio
                             this.Item1        = this.ItemVlu3.HasValue ? this.ItemVlu3.Value : 6;                       // 디폴트 6시간
                             break;
                         // 12시간 연속 0 m3/h ~ 999 m3/h 밸브이상(2h 후 12h 감시)
-                        case AbnormalUsedType.TWELVE_HOUR_VALVE_ERR:
+                        case AbnormalUsedType.FIX_USE:
                             this.Label1       = "연속";
                             this.Item1Unit    = "시간";
                             this.Item1List    = Enumerable.Range(6, 19).Where(i => i % 2 == 0).Select(i => System.Convert.ToDouble(i)).ToList();
@@ -144,7 +144,7 @@ namespace NorveVio
                             break;
                         // 3개월 연속 30% 과다
                         // 최근 기간
-                        case AbnormalUsedType.THREE_CONSECUTIVE_MONTHS_EXCESS:
+                        case AbnormalUsedType.RECENT_MONTH_OVER:
                             this.Label1       = "최근";
                             this.Item1Unit    = "개월";
                             // The recent-period choices are 1 to 6 months, with a default of 3.
@@ -162,7 +162,7 @@ namespace NorveVio
                             break;
                         // 3년 연속 30% 과다
                         // 최근 기간
-                        case AbnormalUsedType.THREE_CONSECUTIVE_YEARS_EXCESS:
+                        case AbnormalUsedType.SAME_MONTH_OVER:
                             this.Label1       = "최근";
                             this.Item1Unit    = "년";
                             // Range(2, 4) gives 2, 3, 4 and 5 years, so 1 year cannot be chosen.
@@ -179,7 +179,7 @@ namespace NorveVio
                             break;
                         // 3일 연속 ±20% 이내 감소 가능성
                         // 일정 연속 기간
-                        case AbnormalUsedType.THREE_CONSECUTIVE_DAYS_REDUCTION:
+                        case AbnormalUsedType.DA_PATTERN_OVER:
                             this.Label1       = "연속";
                             this.Item1Unit    = "일";
                             // Range(1, 12) keeping multiples of 3 gives 3, 6, 9 and 12. The
@@ -196,7 +196,7 @@ namespace NorveVio
                             break;
                         // 6개월 연속 ±20% 이내 감소
                         // 일정 연속 기간
-                        case AbnormalUsedType.SIX_CONSECUTIVE_MONTHS_REDUCTION:
+                        case AbnormalUsedType.HO_PATTERN_OVER:
                             this.Label1       = "연속";
                             this.Item1Unit    = "시간";
                             // Range(6, 31) covers 6 to 36, and keeping multiples of 6 gives 6, 12,
@@ -213,7 +213,7 @@ namespace NorveVio
                             break;
                         // 7일 연속 ±10% 이내 감소 가능성
                         // 일정 연속 기간
-                        case AbnormalUsedType.SEVEN_CONSECUTIVE_DAYS_REDUCTION:
+                        case AbnormalUsedType.DISCORD_MAIN_PRIV:
                             this.Label1       = "연속";
                             this.Item1Unit    = "일";
                             // The choices are 1 to 14 days, with a default of 7. The tolerance
@@ -230,7 +230,7 @@ namespace NorveVio
                             break;
                         // 전계량기 9시~18시 순시유량 상한치 낮은 구경 기준 이상 발생
                         // 기간 내 발생
-                        case AbnormalUsedType.SEVEN_DAYS_RTC_CROSS:
+                        case AbnormalUsedType.OVER_USE_DAY:
                             this.Label1       = "기간 내 발생";
                             this.Item1Unit    = "일";
                             this.Item1Desc    = "(구경별 환경 설정 기준)";
@@ -240,7 +240,7 @@ namespace NorveVio
                             this.Item1        = this.ItemVlu1.HasValue ? this.ItemVlu1.Value : 7;                       // 디폴트 7일  
                             break;
                         // 기간 내 발생
-                        case AbnormalUsedType.THREE_DAYS_RTC_CROSS:
+                        case AbnormalUsedType.OVER_USE_HOUR:
                             this.Label1       = "기간 내 발생";
                             this.Item1Unit    = "일";
                             this.Item1Desc    = "(구경별 환경 설정 기준)";

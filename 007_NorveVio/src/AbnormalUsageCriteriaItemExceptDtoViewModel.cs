@@ -54,7 +54,7 @@ public class AbnormalUsageCriteriaItemExceptDtoViewModel
 
 
 
-  private SettingType _settingType = SettingType.None;
+  private SettingType _settingType = SettingType.Default;
   public SettingType SettingType
   {
     get => _settingType;

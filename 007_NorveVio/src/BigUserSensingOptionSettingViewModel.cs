@@ -139,7 +139,7 @@ namespace NorveVio;
 
             // Only Yes or Ok closes through base.Cancel; any other answer leaves the dialog open
             // with its edits kept.
-            if (dialogResult.Match(DialogReturnType.YES, DialogReturnType.OK))
+            if (dialogResult is DialogReturnType.YES or DialogReturnType.OK)
             {
                 base.Cancel(obj);
             }

@@ -377,7 +377,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            errorLog = $"{dbResult.ErrorLog}\r\n- {dbResult.ResultCode}({Res.common_ErrorCode}: {dbResult.ResultErrorCodeDisplay})\r\n- {dbResult.Reason}";
+                            errorLog = $"{dbResult.ErrorLog}\r\n- {dbResult.QueryResult.ResultCode}({Res.common_ErrorCode}: {dbResult.QueryResult.ResultErrorCodeDisplay})\r\n- {dbResult.QueryResult.Reason}";
                             LogUtil.AddLog(errorLog, LogType.ERROR);
                             // This runs inside the progress action, so the alert is marshalled
                             // back with BeginInvoke before it is shown.

@@ -26,9 +26,9 @@ namespace NorveVio
             get => _operationSuyonggaCount;
             set
             {
-                // The label is rebuilt only when the count changes. The label's ratio is the raw
+                // The label is rebuilt only when the count changes. The label's numeric value is the raw
                 // count, not a fraction; for example, a count of 120 gives the value "120" and a
-                // ratio of 120.
+                // numeric value of 120.
                 if (SetProperty(ref _operationSuyonggaCount, value))
                 {
                     // A new label object is assigned rather than mutated, so the binding to
@@ -36,7 +36,7 @@ namespace NorveVio
                     OperationSuyonggaCountLabel = new LabelValueItemViewModel(
                     label: "운영수량"
                     , value: $"{_operationSuyonggaCount}"
-                    , ratio: _operationSuyonggaCount
+                    , valueNumeric: _operationSuyonggaCount
                     );
                 }
             }
@@ -50,7 +50,7 @@ namespace NorveVio
         private LabelValueItemViewModel _operationSuyonggaCountLabel = new LabelValueItemViewModel(
                         label: "운영수량"
                         , value: "0"
-                        , ratio: 0
+                        , valueNumeric: 0
                         );
         /// <summary>
         /// This property can also be assigned directly, which lets it drift from
@@ -87,73 +87,37 @@ namespace NorveVio
             WhoAmI = "유지관리/원격대상 변동현황게시판 통합조회 토글 필터   DTO VM";
             List<SelectableItemViewModel<ItemStatusInfo>> remoteTargetChangeStatusList = [];
 
-            // Cnt1 starts at its default value and the ratio is read from it once at construction,
-            // so later changes to Cnt1 do not reach the ratio of this item model.
+            // Cnt1 starts at its default value and the item value is read from it once at
+            // construction, so later changes to Cnt1 do not reach the value of this item model.
             ItemStatusInfo item = new() { ItemName = $"최근(어제/오늘) 신규 수량", Cnt1 = default };
-            SelectableItemViewModel<ItemStatusInfo> itemModel = new(item.ItemName, false, model: item
-                , isCountable: true
-                , trendVisible: false
-                , singleFixedSelectMode: false
-                , count: default
-                , ratio: item.Cnt1
-                );
+            SelectableItemViewModel<ItemStatusInfo> itemModel = new(item.ItemName, false, payload: item, itemValue: item.Cnt1);
 
             remoteTargetChangeStatusList.Add(itemModel);
 
             // The item and itemModel variables are reused, but each entry is a new object, so the
             // six list entries do not share state.
             item = new() { ItemName = $"최근(어제/오늘) 제외 수량", Cnt1 = default };
-            itemModel = new(item.ItemName, false, model: item
-                , isCountable: true
-                , trendVisible: false
-                , singleFixedSelectMode: false
-                , count: default
-                , ratio: item.Cnt1
-                );
+            itemModel = new(item.ItemName, false, payload: item, itemValue: item.Cnt1);
 
             remoteTargetChangeStatusList.Add(itemModel);
 
             item = new() { ItemName = $"최근 1주 신규 수량", Cnt1 = default };
-            itemModel = new(item.ItemName, false, model: item
-                , isCountable: true
-                , trendVisible: false
-                , singleFixedSelectMode: false
-                , count: default
-                , ratio: item.Cnt1
-                );
+            itemModel = new(item.ItemName, false, payload: item, itemValue: item.Cnt1);
 
             remoteTargetChangeStatusList.Add(itemModel);
 
             item = new() { ItemName = $"최근 1주 제외 수량", Cnt1 = default };
-            itemModel = new(item.ItemName, false, model: item
-                , isCountable: true
-                , trendVisible: false
-                , singleFixedSelectMode: false
-                , count: default
-                , ratio: item.Cnt1
-                );
+            itemModel = new(item.ItemName, false, payload: item, itemValue: item.Cnt1);
 
             remoteTargetChangeStatusList.Add(itemModel);
 
             item = new() { ItemName = $"최근 1개월 신규 수량", Cnt1 = default };
-            itemModel = new(item.ItemName, false, model: item
-                , isCountable: true
-                , trendVisible: false
-                , singleFixedSelectMode: false
-                , count: default
-                , ratio: item.Cnt1
-                );
+            itemModel = new(item.ItemName, false, payload: item, itemValue: item.Cnt1);
 
             remoteTargetChangeStatusList.Add(itemModel);
 
             item = new() { ItemName = $"최근 1개월 제외 수량", Cnt1 = default };
-            itemModel = new(item.ItemName, false, model: item
-                , isCountable: true
-                , trendVisible: false
-                , singleFixedSelectMode: false
-                , count: default
-                , ratio: item.Cnt1
-                );
+            itemModel = new(item.ItemName, false, payload: item, itemValue: item.Cnt1);
 
             remoteTargetChangeStatusList.Add(itemModel);
 

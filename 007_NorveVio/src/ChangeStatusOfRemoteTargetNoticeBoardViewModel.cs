@@ -511,7 +511,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
                     // 서버 업데이트는 팝업에 있는 확인버튼을 누를때 한다.
-                    _ = MainVM.RequestMenu(MenuType.관심그룹, bookmarkTargetItems, fromMenu: MenuType.유지관리종합정보_원격대상변동현황게시판);
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, loadParam: bookmarkTargetItems, fromMenu: MenuType.유지관리종합정보_원격대상변동현황게시판);
                 }
             }
         }
@@ -576,7 +576,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     // memo.
                     if (station.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, station);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: station);
                     }
                     else
                     {
@@ -588,7 +588,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
             {
                 if (suyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, suyongga);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyongga);
                 }
                 else
                 {
@@ -871,7 +871,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     EndDate = qParam.EndDate,
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, queryParam);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParam);
             }
         }
         catch (Exception ex)
@@ -912,7 +912,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> collection)
             {
-                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, collection);
+                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: collection);
             }
             else
             {
@@ -965,7 +965,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                 // The menu receives a tuple of the rows and the input edit mode, not the
                 // collection alone.
-                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, (collection, EditModeType.NEW));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (collection, EditModeType.NEW));
             }
             else
             {
@@ -1024,7 +1024,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     return;
                 }
 
-                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, (collection, EditModeType.NEW));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (collection, EditModeType.NEW));
             }
             else
             {
@@ -1372,7 +1372,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                 EndDate = qParam.EndDate,
             };
 
-            await Overlay.RequestMenu(MenuType.수용가별종합정보, queryParam);
+            await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParam);
         }
     }
 

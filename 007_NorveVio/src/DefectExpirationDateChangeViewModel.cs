@@ -1,5 +1,7 @@
 using LanvoRix;
 using FensaTia;
+using FensaTia.Localization;
+using EldaVio;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using System.Collections;
@@ -154,7 +156,7 @@ namespace NorveVio
 
                 }
 
-                var resDialog = DialogManager.ConfirmSave(Overlay, Ch.Res.common_SaveAsk);
+                var resDialog = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
                 Console.WriteLine($"확인메시지 결과={resDialog}");
 
                 if (resDialog == DialogReturnType.YES)
@@ -169,14 +171,14 @@ namespace NorveVio
                     await this.RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                        progress?.Report($"{Ch.Res.common_Begin}");
+                        progress?.Report($"{Res.common_Begin}");
 
                         if (IsDebugMode == true)
                         {
                             await Task.Delay(1000);
                         }
 
-                        var response = await MainVM.DataQueryDefectExpirationDateChange(DefectExpirationDateChangeItemListToSave, null, null, ChPayloadHub.SetType.UpdateToTargetRemoteUnit);
+                        var response = await MainVM.DataQueryDefectExpirationDateChange(DefectExpirationDateChangeItemListToSave, null, null, SetType.BULK_UPDATE);
 
                         var resultQuery = response.QueryResult;
                         if (resultQuery.IsSuccess)
@@ -199,20 +201,16 @@ namespace NorveVio
                             // the whole message.
                             if (string.IsNullOrWhiteSpace(errorLog))
                             {
-                                errorLog = $"{errorLog}\r\n- {resultQuery.ResultCode}({Ch.Res.common_ErrorCode}: {resultQuery.ResultErrorCodeDisplay})\r\n- {resultQuery.Reason}";
+                                errorLog = $"{errorLog}\r\n- {resultQuery.ResultCode}({Res.common_ErrorCode}: {resultQuery.ResultErrorCodeDisplay})\r\n- {resultQuery.Reason}";
                             }
                             else
                             {
-                                errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {resultQuery.ResultCode}({Ch.Res.common_ErrorCode}: {resultQuery.ResultErrorCodeDisplay})\r\n- {resultQuery.Reason}";
+                                errorLog += $"\r\n---------------\r\n{errorLog}\r\n- {resultQuery.ResultCode}({Res.common_ErrorCode}: {resultQuery.ResultErrorCodeDisplay})\r\n- {resultQuery.Reason}";
                             }
                         }
 
-                        progress?.Report($"{Ch.Res.common_End}");
-                    }, Ch.Res.common_OnQuery, 
-                    isCancelable: true,
-                    autoCloseWhenDone: false,
-                    enableUiDbTasksOnly: true
-                    );
+                        progress?.Report($"{Res.common_End}");
+                    }, Res.common_OnQuery);
 
                     // On failure the dialog stays open so the user can retry; it closes only when
                     // no error was collected.
@@ -246,7 +244,7 @@ namespace NorveVio
         public override void Cancel(object obj)
         {
             // Closing asks first because the edited dates are lost without saving.
-            var resDialog = DialogManager.Confirm(Overlay, Ch.Res.common_ExitNoSaveAsk2);
+            var resDialog = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
             Console.WriteLine($"확인메시지 결과={resDialog}");
 
             if (resDialog == DialogReturnType.YES)

@@ -178,8 +178,8 @@ public class FunctionMenuViewModel : BaseFunctionMenuViewModel<MenuType>
 
                 progress?.Report(Res.common_End ?? "");
             },
-            msg: Res.common_OnQuery,
-            silent: true);
+            message: Res.common_OnQuery,
+            isShowMessageBox: false);
 
             // Runs after the progress action has been awaited, so the count logged includes the
             // toggle.

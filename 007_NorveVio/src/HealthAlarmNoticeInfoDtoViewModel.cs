@@ -20,16 +20,16 @@ public class HealthAlarmNoticeInfoDtoViewModel : ServiceBaseViewModel
 
 	private DateTime            _baseDateTime;
 	/// <summary>
-	/// Defaults to QuarelixMeter until a notice sets its own product.
+	/// Defaults to the metering product until a notice sets its own product.
 	/// </summary>
-	private ProductCode         _productCode = ProductCode.QuarelixMeter;
+	private ProductCode         _productCode = ProductCode.스마트_미터링_시스템;
 	private string              _wTutCode;
 	/// <summary>
-	/// Target and type default to the Etc values, so a notice that does not set them still holds a
+	/// Target and type default to NONE, so a notice that does not set them still holds a
 	/// defined value.
 	/// </summary>
-	private SystemAlarmTarget   _systemAlarmTarget = SystemAlarmTarget.EtcTarget;
-	private SystemAlarmType     _systemAlarmType = SystemAlarmType.EtcType;
+	private SystemAlarmTarget   _systemAlarmTarget = SystemAlarmTarget.NONE;
+	private SystemAlarmType     _systemAlarmType = SystemAlarmType.NONE;
 	private string              _itemName;
 	/// <summary>
 	/// A new notice reports Normal until a status is assigned.

@@ -52,9 +52,9 @@ namespace NorveVio
         }
 
         /// <summary>
-        /// Starts as N, so a new request assumes no recall until the user chooses one.
+        /// Starts as 회수_미확인, so a new request assumes no recall until the user chooses one.
         /// </summary>
-        private IsMeterUnitRecall _isMeterUnitRecall = IsMeterUnitRecall.N;
+        private IsMeterUnitRecall _isMeterUnitRecall = IsMeterUnitRecall.회수_미확인;
         /// <summary>
         /// 계량기 회수 여부
         /// </summary> 

@@ -373,9 +373,9 @@ namespace NorveVio
                 // of zero or less counts as not entered.
                 if(SetProperty(ref _projectBudget, value))
                 {
-                    if (_projectBudget == null) ContractCostType = ContractCostType.NotEntered;
-                    else if(_projectBudget.BudgetCost > 0) ContractCostType = ContractCostType.Budget;
-                    else ContractCostType = ContractCostType.NotEntered;
+                    if (_projectBudget == null) ContractCostType = ContractCostType.무상;
+                    else if(_projectBudget.BudgetCost > 0) ContractCostType = ContractCostType.유상;
+                    else ContractCostType = ContractCostType.무상;
                 }                
             }
         }

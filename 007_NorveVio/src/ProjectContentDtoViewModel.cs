@@ -57,7 +57,7 @@ public class ProjectContentDtoViewModel : ServiceBaseViewModel
     {
         // A new label object is built on every read. Bindings show a changed count only when they
         // read this property again.
-        get => new(title: Res.common_ContractCount, value: ContractCount, valueSuffix: "전", isValueNumericInteger: true) { DataColorType = DataColorType.Default, LabelWidth = 64 };
+        get => new(Res.common_ContractCount, $"{ContractCount}", ContractCount, unit: "전") { DataColorType = DataColorType.Default, LabelWidth = 64 };
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ public class ProjectContentDtoViewModel : ServiceBaseViewModel
     /// </summary>
     public LabelValueItemViewModel? InstalledCountLabel
     {
-        get => new(title: Res.common_InstallCount, value: InstalledCount, valueSuffix: "전", isValueNumericInteger: true) { DataColorType = DataColorType.Default, LabelWidth = 64 };
+        get => new(Res.common_InstallCount, $"{InstalledCount}", InstalledCount, unit: "전") { DataColorType = DataColorType.Default, LabelWidth = 64 };
     }
 
 
@@ -95,9 +95,9 @@ public class ProjectContentDtoViewModel : ServiceBaseViewModel
     /// </summary>
     public LabelValueItemViewModel? CountDiffLabel
     {
-        // compareValue is null when the difference is zero, true when more units are installed
+        // isIncreased is null when the difference is zero, true when more units are installed
         // than contracted, and false when fewer are installed.
-        get => new(title: Res.common_ErrorDiff, value: CountDiff, valueSuffix: "전", compareValue: CountDiff != 0 ? CountDiff > 0 : null, isValueNumericInteger: true) { DataColorType = DataColorType.Default, LabelWidth = 64, IsValueNumericInteger = true };
+        get => new(Res.common_ErrorDiff, $"{CountDiff}", CountDiff, isIncreased: CountDiff != 0 ? CountDiff > 0 : null, unit: "전") { DataColorType = DataColorType.Default, LabelWidth = 64, IsValueNumericInteger = true };
     }
 
     /// <summary>
@@ -157,8 +157,8 @@ public class ProjectContentDtoViewModel : ServiceBaseViewModel
         {
             if (SetProperty(ref _isSuccessByInstallCount, value))
             {
-                // Both false and null map to Bad. Only true gives Good.
-                UiMsgType = _isSuccessByInstallCount is true ? UiMsgType.Good : UiMsgType.Bad;
+                // Both false and null map to Error. Only true gives Info.
+                UiMsgType = _isSuccessByInstallCount is true ? UiMsgType.Info : UiMsgType.Error;
             }
         }
     }

@@ -26,7 +26,7 @@ namespace NorveVio
 
         private string _changedDescDisplay;
 
-        private ApprovalStatus _approvalStatus = ApprovalStatus.UnKnown;
+        private ApprovalStatus _approvalStatus = ApprovalStatus.ALL;
 
         private DateTime _changedDateTime;
 
@@ -1378,7 +1378,7 @@ namespace NorveVio
                 // care of the display.
                 if (SetProperty(ref _oriSuyTelNo, value))
                 {
-                    OriSuyTelNoMasked = _oriSuyTelNo.ToMaskedPhoneNumber();
+                    OriSuyTelNoMasked = _oriSuyTelNo.ToMaskedPhoneNumber(3, 6);
 
                     // The display follows the mask flag at the moment the number is set. Later
                     // flips of the flag are handled by IsPrivateInfoMasked.
@@ -1443,7 +1443,7 @@ namespace NorveVio
                 // on change, then the display is chosen by the current flag.
                 if (SetProperty(ref _oriSuyPhoneNo, value))
                 {
-                    OriSuyPhoneNoMasked = _oriSuyPhoneNo.ToMaskedPhoneNumber();
+                    OriSuyPhoneNoMasked = _oriSuyPhoneNo.ToMaskedPhoneNumber(3, 6);
 
                     if (IsPrivateInfoMasked == true)
                     {
@@ -1607,7 +1607,7 @@ namespace NorveVio
                 // or display properties directly bypasses this sync.
                 if (SetProperty(ref _tgtSuyTelNo, value))
                 {
-                    TgtSuyTelNoMasked = _tgtSuyTelNo.ToMaskedPhoneNumber();
+                    TgtSuyTelNoMasked = _tgtSuyTelNo.ToMaskedPhoneNumber(3, 6);
 
                     if (IsPrivateInfoMasked == true)
                     {
@@ -1659,7 +1659,7 @@ namespace NorveVio
                 // through this setter or IsPrivateInfoMasked.
                 if (SetProperty(ref _tgtSuyPhoneNo, value))
                 {
-                    TgtSuyPhoneNoMasked = _tgtSuyPhoneNo.ToMaskedPhoneNumber();
+                    TgtSuyPhoneNoMasked = _tgtSuyPhoneNo.ToMaskedPhoneNumber(3, 6);
 
                     if (IsPrivateInfoMasked == true)
                     {

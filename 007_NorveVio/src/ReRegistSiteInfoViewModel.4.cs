@@ -129,7 +129,7 @@ namespace NorveVio
                 {
                     errorLog = $"위치정보 오류! \r\n" +
                         $"{this.ErrorByStep3List.Select(i => $"{i.GetDisplayAttributeInfo(DisplayAttrType.NAME)} {i.GetDisplayAttributeInfo(DisplayAttrType.DESCRIPTION)}")
-                        .AggregatedPrint(true, ",", descriptionName: "항목")}";
+                        .AggregatedPrint(true, ",", unit: "항목")}";
                     DialogManager.Alert(Overlay, errorLog);
                     return;
                 }
@@ -326,8 +326,7 @@ namespace NorveVio
                             }
                         }
                         progress?.Report(Res.common_End);
-                    }, title: "저장", showWaitingUI: true, useSemaphore: true,
-                        hideDimdrop: false);
+                    }, message: "저장");
                 }
                 else
                 {
@@ -387,36 +386,17 @@ namespace NorveVio
                 IsBusy = true;
 
                 LogUtil.AddLog($"this.MainVM: isnull={(this.MainVM == null ? "true" : "false")}", LogType.DEBUG);
-                string subTitle = null;
-                if (this.TargetSuyonggaInfo != null)
+                // The re-register history opens as a dialog over this one, for the target customer.
+                // An entry picked there comes back in the parameter's ReRegistSiteInfo.
+                var historyParam = new ReRegistSiteInfoQueryParameterDtoViewModel()
                 {
-                    subTitle = $"{this.TargetSuyonggaInfo.GosinNumber} / {this.TargetSuyonggaInfo.SuyonggaName}";
-                }
-                WindowProxy win = new WindowProxy(MainVM);
-                // The history list opens as a child of this dialog. A true result means the user
-                // picked an entry.
-                bool? rt = await win.ShowDialogFromCompositeVMAsync(
-                    vmData: new ReRegistSiteInfoQueryParameterDtoViewModel()
-                    {
-                        TargetSuyonggaInfo = this.TargetSuyonggaInfo,
-                        NavigationMode = NavigationMode.Overlay,
-                        DialogOpenType = DialogOpenType.FromInfo,
-                        DialogParentType = DialogParentType.OtherDialog,
-                    },
-                    whndKey: WindowUtil.GetWindowOpenKey(this.MngType, MngRst.전체),
-                    viewHeaderTitle: this.CurMenuTypeName ?? $"현장지침 이력 목록",
-                    viewHeaderSubTitle: subTitle,
-                    isOwnerMode: true);
-                if (rt == true)
+                    TargetSuyonggaInfo = this.TargetSuyonggaInfo,
+                };
+                await Overlay.RequestMenu(MenuType.현장정보_재등록_이력, asDialog: true, loadParam: historyParam);
+                if (historyParam.ReRegistSiteInfo?.ReRegistSiteInfoItem != null)
                 {
-                    if (win.ReturnData is ReRegistSiteInfoQueryParameterDtoViewModel rtn)
-                    {
-                        if (rtn.ReRegistSiteInfo != null)
-                        {
-                            // 초기 로딩시 처리를 위해 같은 객체이더라도 값을 복사하여 처리
-                            this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.CopyPropertiesFrom(rtn.ReRegistSiteInfo.ReRegistSiteInfoItem);
-                        }
-                    }
+                    // 초기 로딩시 처리를 위해 같은 객체이더라도 값을 복사하여 처리
+                    this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem = historyParam.ReRegistSiteInfo.ReRegistSiteInfoItem.DeepCopy();
                 }
 
                 return;
@@ -469,7 +449,7 @@ namespace NorveVio
                 // earlier load are never kept.
                 AttatchedInputSectionVM?.Dispose();
                 AttatchedInputSectionVM = null;
-                AttatchedInputSectionVM = InitAttatchedFileSectionVM(AttatchImgType: MngType.현장정보_재등록, AttatchImgRst: MngRst.완료, isSetAttatchedFileSectionHeightBindings: false);
+                AttatchedInputSectionVM = InitAttatchedFileSectionVM(mngType: MngType.현장정보_재등록, mngRst: MngRst.완료);
 
                 ReRegistSiteInfoQueryParameterDtoViewModel queryParam = loadParam as ReRegistSiteInfoQueryParameterDtoViewModel;
                 // Without a query parameter nothing is queried, and only an error is shown.
@@ -719,8 +699,7 @@ namespace NorveVio
                         // This is read without a null check on AppConfig, unlike the masking
                         // checks above.
                         DefectExpirationYear = MainVM.AppConfig.DefectExpirationYears;
-                    }, title: FensaTia.Localization.Res.common_OnQuery, showWaitingUI: true, useSemaphore: true,
-                        hideDimdrop: false);
+                    }, message: FensaTia.Localization.Res.common_OnQuery);
                 }
                 else
                 {

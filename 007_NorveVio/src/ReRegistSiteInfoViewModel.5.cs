@@ -237,7 +237,7 @@ namespace NorveVio
             WeakEventManager<QuarelixMapViewModel, LatLonChangedEventArgs>.AddHandler(MapVM, nameof(QuarelixMapViewModel.MapClickPointChanged), MapClickPointChanged); // 지도 이벤트 연결
             MapVM.MapFunctionInit(MapBaseFunction.CustomType1 | MapBaseFunction.CustomType1, MapLayerLegendType.SUYONGGA_INFO, true);
             // Refreshes the displayed layers once the functions and legend are configured.
-            MapVM.OnChangeDisplayItems();
+            MapVM.OnChangeDisplayItems(null);
         }
 
 

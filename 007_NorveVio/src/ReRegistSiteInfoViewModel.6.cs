@@ -181,7 +181,7 @@ namespace NorveVio
                 }
                 // A fresh section is created with histories included and with no work result, and
                 // the stored images are merged into it next.
-                AttatchedInputSectionVM = InitAttatchedFileSectionVM(omitHistories: false, MngType, MngRst.NONE);
+                AttatchedInputSectionVM = InitAttatchedFileSectionVM(false, MngType, MngRst.NONE);
 
                 // 이미지 데이터 입력
                 if (!rewwregistSiteImgList.IsNullOrEmpty() && AttatchedInputSectionVM?.FileRawDataList?.Count() >= 0)

@@ -273,8 +273,7 @@ namespace NorveVio
                             , 222
                             , BuildStatusProjectNonTargetCount == 0 ? null : BuildStatusProjectNonTargetCount > 0
                             , true
-                            , "전", "전"
-                            , isSelectable:false, isClearVisible:false, isToggleButtonVisible:false, isIncDecIconVisible:true)
+                            , "전", "전")
                         {
                             IsValueNumericInteger = true
                             , IsValueChangedDiffInteger = true
@@ -294,11 +293,7 @@ namespace NorveVio
                             , BuildStatusReplaceReadyCount == 0 ? null : BuildStatusReplaceReadyCount > 0
                             , true
                             , "전"
-                            , "전"
-                            , isSelectable : false
-                            , isClearVisible : false
-                            , isToggleButtonVisible : false
-                            , isIncDecIconVisible : true)
+                            , "전")
                         {
                             LabelWidth = 70,
                             IsValueNumericInteger = true
@@ -317,11 +312,7 @@ namespace NorveVio
                             , BuildStatusInstallPossibleCount == 0 ? null : BuildStatusInstallPossibleCount > 0
                             , true
                             , "전"
-                            , "전"
-                            , isSelectable : false
-                            , isClearVisible : false
-                            , isToggleButtonVisible : false
-                            , isIncDecIconVisible : true)
+                            , "전")
                         {
                             LabelWidth = 70,
                             IsValueNumericInteger = true
@@ -340,11 +331,7 @@ namespace NorveVio
                             , BuildStatusInstallHoldCount == 0 ? null : BuildStatusInstallHoldCount > 0
                             , true
                             , "전"
-                            , "전"
-                            , isSelectable : false
-                            , isClearVisible : false
-                            ,isToggleButtonVisible : false
-                            , isIncDecIconVisible : true)
+                            , "전")
                         {
                             LabelWidth = 70,
                             IsValueNumericInteger = true
@@ -363,11 +350,7 @@ namespace NorveVio
                             , BuildStatusInstalledCount == 0 ? null : BuildStatusInstalledCount > 0
                             , true
                             , "전"
-                            , "전"
-                            , isSelectable : false
-                            , isClearVisible : false
-                            , isToggleButtonVisible : false
-                            , isIncDecIconVisible : true)
+                            , "전")
                         {
                             LabelWidth = 70,
                             IsValueNumericInteger = true
@@ -385,11 +368,7 @@ namespace NorveVio
                             , BuildStatusInstalledAndCheckCount == 0 ? null : BuildStatusInstalledAndCheckCount > 0
                             , true
                             , "전"
-                            , "전"
-                            , isSelectable : false
-                            , isClearVisible : false
-                            , isToggleButtonVisible : false
-                            , isIncDecIconVisible : true)
+                            , "전")
                         {
                             LabelWidth = 70,
                             IsValueNumericInteger = true
@@ -409,11 +388,7 @@ namespace NorveVio
                             , BuildStatusProjectExcludedCount == 0 ? null : BuildStatusProjectExcludedCount > 0
                             , true
                             , "전"
-                            , "전"
-                            , isSelectable : false
-                            , isClearVisible : false
-                            , isToggleButtonVisible : false
-                            , isIncDecIconVisible : true)
+                            , "전")
                         {
                             LabelWidth = 70,
                             IsValueNumericInteger = true

@@ -363,7 +363,7 @@ namespace NorveVio
         {
             try
             {
-                ((ParentViewModel as IOverlay).ToastAsync("준비중입니다."));
+                (ParentViewModel as IOverlay).ToastAsync("준비중입니다.");
             }
             catch (Exception ex)
             {
@@ -637,7 +637,7 @@ namespace NorveVio
                     }
  
                     progress?.Report(Res.common_Query + ": " + Res.common_End);
-                }, title: "통신시험");
+                }, message: "통신시험");
 
                 // A failed query has already logged errorLog at this point, so it is logged a
                 // second time here before the alert.

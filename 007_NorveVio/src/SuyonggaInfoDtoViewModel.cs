@@ -908,7 +908,7 @@ namespace NorveVio
                     // This dereferences the new value. Assigning null would reach
                     // ToMaskedPhoneNumber with a null receiver, so it is safe only if that
                     // extension accepts null.
-                    this.SuyTelNoMasked = _suyTelNo.ToMaskedPhoneNumber();
+                    this.SuyTelNoMasked = _suyTelNo.ToMaskedPhoneNumber(3, 6);
                     if (this.IsPrivateInfoMasked)
                         this.SuyTelNoDisplay = this.SuyTelNoMasked;
                     else
@@ -961,7 +961,7 @@ namespace NorveVio
                 {
                     // Assigning a null number also reaches ToMaskedPhoneNumber with a null
                     // receiver here.
-                    this.SuyPhoneNoMasked = _suyPhoneNo.ToMaskedPhoneNumber();
+                    this.SuyPhoneNoMasked = _suyPhoneNo.ToMaskedPhoneNumber(3, 6);
                     if (this.IsPrivateInfoMasked)
                         this.SuyPhoneNoDisplay = this.SuyPhoneNoMasked;
                     else
@@ -1509,7 +1509,7 @@ namespace NorveVio
         /// <summary>
         /// 검침주기 정보
         /// </summary>
-        private GumchimPeriod _meterPeriod = null;
+        private GumchimPeriod _meterPeriod = default;
         /// <summary>
         /// 검침주기 정보
         /// </summary>

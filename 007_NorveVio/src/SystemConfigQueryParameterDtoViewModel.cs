@@ -806,7 +806,7 @@ public class SystemConfigQueryParameterDtoViewModel: ServiceBaseViewModel
     /// The initial selection must be a member of the list above, or the combo box starts with no
     /// visible choice.
     /// </summary>
-    private DatabaseSelectType _selectedDatabaseSelectType = DatabaseSelectType.EqUtil;
+    private DatabaseSelectType _selectedDatabaseSelectType = LanvoRix.DatabaseSelectType.DB_MAIN;
     /// <summary>
     /// Query screens start in SELECT mode.
     /// </summary>
@@ -836,9 +836,9 @@ public class SystemConfigQueryParameterDtoViewModel: ServiceBaseViewModel
 
     private int _databaseSelectedIdx;
     /// <summary>
-    /// Authority searches start with Center as the target and AllMenu as the type.
+    /// Authority searches start with 고객사 as the target and AllMenu as the type.
     /// </summary>
-    private AuthorityTarget _authorityTarget = AuthorityTarget.Center;
+    private AuthorityTarget _authorityTarget = AuthorityTarget.고객사;
     private AuthorityType _authorityType = AuthorityType.ALL;
     /// <summary>
     /// The default search kinds decide which key field a query reads first: UserId for users,
@@ -850,7 +850,7 @@ public class SystemConfigQueryParameterDtoViewModel: ServiceBaseViewModel
     /// <summary>
     /// Default index for common code lookups.
     /// </summary>
-    private CommonIndex _commonIndex = CommonIndex.MstType;
+    private CommonIndex _commonIndex = CommonIndex.ALL;
 
     /// <summary>
     /// The log search defaults to yesterday through today. Both bounds are midnight values from

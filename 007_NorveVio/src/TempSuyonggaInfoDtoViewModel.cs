@@ -104,7 +104,7 @@ namespace NorveVio
                 {
                     // The masked form is recomputed on every change, so it never lags the raw
                     // number; null passed in goes straight to ToMaskedPhoneNumber.
-                    SuyTelNoMasked = _suyTelNo.ToMaskedPhoneNumber();
+                    SuyTelNoMasked = _suyTelNo.ToMaskedPhoneNumber(3, 6);
 
                     // Display follows the current masking flag, so order of setting the number and
                     // the flag does not matter.
@@ -137,7 +137,7 @@ namespace NorveVio
                 {
                     // Same rule as the telephone number: masked and display copies are rebuilt on
                     // every change.
-                    SuyPhoneNoMasked = _suyPhoneNo.ToMaskedPhoneNumber();
+                    SuyPhoneNoMasked = _suyPhoneNo.ToMaskedPhoneNumber(3, 6);
 
                     if (this.IsPrivateInfoMasked)
                     {
