@@ -459,7 +459,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
-                    DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> resultResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.관심수용가삭제, isLog: true);
+                    DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> resultResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
                     RunResult queryResult = resultResult.QueryResult;
                     if (queryResult.IsSuccess)
                     {
@@ -724,7 +724,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                         };
 
                         progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
-                        DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> queryResult = await MainVM.DataQueryMaintenanceManagementNoticeBoardByChangeStatusOfRemoteTarget(queryparam, isLog: false);
+                        DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> queryResult = await MainVM.DataQueryMaintenanceManagementNoticeBoardByChangeStatusOfRemoteTarget(queryparam);
                         // A failed page is skipped silently, so the file can be missing rows
                         // without any alert.
                         if (queryResult.QueryResult.IsSuccess)

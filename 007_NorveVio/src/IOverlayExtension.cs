@@ -883,9 +883,9 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.AS업체_대상관리_단말기_등록수정:
-                    dialog = await RequestWindow<RegisterASCompanyByRemoteUnitWindow, ViewModelMain>
+                    dialog = await RequestWindow<RegisterASCompanyByRemoteUnitWindow, RegisterASCompanyByRemoteUnitViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as RegisterASCompanyByRemoteUnitViewModel ?? new RegisterASCompanyByRemoteUnitViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -993,27 +993,27 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.현장정보_재등록_이력:
-                    dialog = await RequestWindow<SiteInfoReRegistHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<SiteInfoReRegistHistoryWindow, SiteInfoReRegistHistoryViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as SiteInfoReRegistHistoryViewModel ?? new SiteInfoReRegistHistoryViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.현장정보_재등록:
-                    dialog = await RequestWindow<ReRegistSiteInfoDialog, ViewModelMain>
+                    dialog = await RequestWindow<ReRegistSiteInfoDialog, ReRegistSiteInfoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as ReRegistSiteInfoViewModel ?? new ReRegistSiteInfoViewModel(MenuViewModel)
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.현장정보_재등록_상세보기:
-                    dialog = await RequestWindow<DetailViewReRegistSiteInfoDialog, ViewModelMain>
+                    dialog = await RequestWindow<DetailViewReRegistSiteInfoDialog, DetailViewReRegistSiteInfoViewModel>
                                         (         targetMenu
-                                                , MenuViewModel
+                                                , targetViewModel as DetailViewReRegistSiteInfoViewModel ?? new DetailViewReRegistSiteInfoViewModel { MainVM = MenuViewModel, UserInfo = MenuViewModel.AppConfig.UserInfo }
                                                 , asDialog
                                                 , loadParam: loadParam
                                                 , overlay: overlay);
@@ -1483,27 +1483,27 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.TEST:
-                    dialog = await RequestWindow<TestWindow, ViewModelMain>
+                    dialog = await RequestWindow<TestWindow, TestViewModel>
                                             (           targetMenu
-                                                     , MenuViewModel
+                                                     , targetViewModel as TestViewModel ?? new TestViewModel(MenuViewModel)
                                                      , asDialog
                                                      , loadParam: loadParam
                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.TEST2:
-                    dialog = await RequestWindow<Test2Window, ViewModelMain>
+                    dialog = await RequestWindow<Test2Window, Test2ViewModel>
                                         (           targetMenu
-                                                 , MenuViewModel
+                                                 , targetViewModel as Test2ViewModel ?? new Test2ViewModel(MenuViewModel)
                                                  , asDialog
                                                  , loadParam: loadParam
                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.DEBUG:
-                    dialog = await RequestWindow<DebugDialog, ViewModelMain>
+                    dialog = await RequestWindow<DebugDialog, DebugViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as DebugViewModel ?? new DebugViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);

@@ -157,8 +157,8 @@ public class ProjectContentDtoViewModel : ServiceBaseViewModel
         {
             if (SetProperty(ref _isSuccessByInstallCount, value))
             {
-                // Both false and null map to Error. Only true gives Info.
-                UiMsgType = _isSuccessByInstallCount is true ? UiMsgType.Info : UiMsgType.Error;
+                // Both false and null map to ERROR. Only true gives INFO.
+                UiMsgType = _isSuccessByInstallCount is true ? UiMsgType.INFO : UiMsgType.ERROR;
             }
         }
     }

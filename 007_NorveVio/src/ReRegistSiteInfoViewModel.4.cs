@@ -458,7 +458,17 @@ namespace NorveVio
                     this.TargetSuyonggaInfo = queryParam.TargetSuyonggaInfo;
                     this.EditMode = queryParam.EditMode;
                     this.GrantStatus = queryParam.GrantStatus;
-                    await QueryAsync(queryParam);
+                    // The re-register entry is read by its keys; a new entry starts from the
+                    // customer's current information, an entry to review or edit from its own.
+                    var detailInfo = await QueryDetaiInfoAsync(queryParam);
+                    if (detailInfo?.ReRegistSiteInfoItem != null)
+                    {
+                        this.DetailViewReRegistSiteInfo = detailInfo;
+                        if (this.EditMode is EditModeType.NEW)
+                            BuildTargetMeterUnitInfFrom(detailInfo);
+                        else
+                            PrepareTargetForEdit(detailInfo);
+                    }
                 }
                 else
                 {
@@ -533,208 +543,8 @@ namespace NorveVio
             base.Dispose(disposing);
         }
 
-        /// <summary>
-        /// 비동기 쿼리
-        /// </summary>
-        /// <param name="loadParam"></param>
-        /// <returns></returns>
-        public async Task QueryAsync(object loadParam)
-        {
-            try
-            {
-                if (loadParam is ReRegistSiteInfoQueryParameterDtoViewModel queryParam)
-                {
-                    string errorLog = null;
-
-                    await RunActionInProgressAsync(async (progress) =>
-                    {
-                        var rtnDataBasicInfo = await this.MainVM.DataQuerySiteInfo(
-                            new MeterUnitInfoQueryParameterDtoViewModel()
-                            {
-                                SuyonggaNumber = queryParam.TargetSuyonggaInfo.SuyonggaNumber,
-                                SuyonggaName = queryParam.TargetSuyonggaInfo.SuyonggaName,
-                                MeterGroup = queryParam.TargetSuyonggaInfo.MeterGroup,
-                                MeterNumber = queryParam.TargetSuyonggaInfo.MeterNumber,
-                                SMeterGroup = queryParam.TargetSuyonggaInfo.SMeterGroup,
-                                SMeterNumber = queryParam.TargetSuyonggaInfo.SMeterNumber,
-                                MeterId = queryParam.TargetSuyonggaInfo.MeterId,
-                                MeterSerialNumber = queryParam.TargetSuyonggaInfo.MeterNo,
-                            }, isInitTotalConunt: true, isOverrideUpdatedTile: true);
-                        if (rtnDataBasicInfo.QueryResult?.IsSuccess == true)
-                        {
-                            // Invalid values are removed from the meter info before it fills the
-                            // form.
-                            queryParam.MeterUnitInfo = MeterUnitInfoItemDtoViewModel.RemoveInvalidValuePropertied(rtnDataBasicInfo.ResultData);
-                        }
-                        else
-                        {
-                            LogStr = $"조회 실패_MeterUnitInfo (수용가그룹:{queryParam.TargetSuyonggaInfo.MeterGroup} / 수용가번호{queryParam.TargetSuyonggaInfo.MeterNumber} / 결과:{rtnDataBasicInfo.QueryResult?.Reason})"; ;
-                        }
-
-                        // This call's result is not awaited or used.
-                        var res = this.MainVM.DataQueryMltReRegistSiteInfo(
-                            new ReRegistSiteInfoQueryParameterDtoViewModel()
-                            {
-                                TargetSuyonggaInfo = queryParam.TargetSuyonggaInfo
-                            },
-                            true);
-
-                        // The detail shown is the one carried in the query parameter. If it is
-                        // null, the branch below reports a search error.
-                        this.DetailViewReRegistSiteInfo = queryParam.ReRegistSiteInfo;
-
-                        if (rtnDataBasicInfo.QueryResult == null)
-                        {
-                            errorLog = $"검색 오류!\r\n-쿼리 실패?!";
-                            return;
-                        }
-
-                        // A not-found result is handled like success, so a site with no data still
-                        // opens with an empty form.
-                        if ((rtnDataBasicInfo.QueryResult?.IsSuccess == true || rtnDataBasicInfo.QueryResult?.IsNotFound == true) && this.DetailViewReRegistSiteInfo != null)
-                        {
-                            // A count of zero or less resets the detail, the item, both numbers
-                            // and the meter type, so nothing from an earlier site is left over.
-                            if (rtnDataBasicInfo.QueryResult?.DataCount <= 0)
-                            {
-                                this.DetailViewReRegistSiteInfo.InitValueProperties();
-                                this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.InitValueProperties();
-                                PhoneNumber = "";
-                                CellPhoneNumber = "";
-                                MeterUnitTypeSelected = null;
-                            }
-                            else
-                            {
-                                this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.CopyPropertiesFrom(rtnDataBasicInfo.ResultData);
-                            }
-                        }
-                        else
-                        {
-                            errorLog = $"검색 오류!\r\n-{rtnDataBasicInfo.QueryResult?.ResultCode}({Res.common_ErrorCode}: {rtnDataBasicInfo.QueryResult?.ResultErrorCodeDisplay})\r\n-{rtnDataBasicInfo.QueryResult?.Reason}";
-                            return;
-                        }
-
-                        if (this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem == null)
-                        {
-                            LogUtil.AddLog($"재등록 상세항목정보 누락. 기존 데이터 무시하고 재생성.", LogType.ERROR, LogSrcType.CurSys, true, caller: nameof(LoadAsync));
-                            // A missing item is recreated so the assignments below never hit null.
-                            this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem = new ReRegistSiteInfoItemDtoViewModel(null);
-                        }
-
-                        if (this.MapVM == null)
-                        {
-                            LogUtil.AddLog($"MapVM 누락. 다시 생성", LogType.ERROR, LogSrcType.CurSys, true, caller: nameof(LoadAsync));
-                            // A new map gets the click handler through WeakEventManager, so the
-                            // handler does not keep this view model alive.
-                            this.MapVM = new AlraVio.QuarelixMapViewModel(null);
-
-                            WeakEventManager<AlraVio.QuarelixMapViewModel, AlraVio.LatLonChangedEventArgs>.AddHandler(MapVM, "MapClickPointChanged", MapClickPointChanged);
-                        }
-
-                        this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtSuyName = queryParam.TargetSuyonggaInfo.SuyonggaName;
-                        this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtSuyTelNo = queryParam.TargetSuyonggaInfo.TelNo;
-                        this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtSuyPhoneNo = queryParam.TargetSuyonggaInfo.PhoneNo;
-                        this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtMeterSerialNumber = queryParam.TargetSuyonggaInfo.MeterNo;
-                        this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtMeterExpireDate = queryParam.TargetSuyonggaInfo.MeterExpiryDate;
-                        this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtAddrsyviZa = $"({queryParam.TargetSuyonggaInfo.MeterGroup}-{queryParam.TargetSuyonggaInfo.MeterNumber}) {queryParam.TargetSuyonggaInfo.SuyonggaName}";
-
-                        if (queryParam.MeterUnitInfo != null)
-                        {
-                            this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtMaker = queryParam.MeterUnitInfo.MakeCompanyInfo?.CompanyName;
-                            // The caliber definition is cleared here and set again below from the
-                            // caliber list, using the caliber number.
-                            this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtMeterGuDefine = null;
-                            this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtCaliber = queryParam.MeterUnitInfo.Caliber;
-                        }
-
-                        // Only a null sector code falls back to the root code; an empty string is
-                        // kept as it is.
-                        if (this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtBusinessSectorCode == null)
-                        {
-                            LogUtil.AddLog($"업종정보 누락. 기본코드로 생성.", LogType.ERROR, LogSrcType.CurSys, true, caller: nameof(LoadAsync));
-                            this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtBusinessSectorCode = this.MainVM?.CodeInfoVM?.MeteringEnvRootBusinessSectorRoot?.MstCode;
-                        }
-
-                        // Each selection is looked up from the stored codes. A value with no match
-                        // leaves the selection null, and saving later refuses it.
-                        this.BusinessSectorSelected = this.MainVM.CodeInfoVM.MeteringEnvRootBusinessSectorArrayGisip
-                            .FirstOrDefault(i => i.MstCode == this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem?.TgtBusinessSectorCode);
-                        this.ProductionCompanySelected = this.MainVM.CodeInfoVM.MeterUnitModelArray
-                            .FirstOrDefault(i => i.ModelId == this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem?.TgtModelId);
-                        var meterUnitMajorCategoryDefault = this.MainVM.CodeInfoVM.MeterUnitMajorCategoryArray.FirstOrDefault(i => i.MstCode == this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem?.TgtMeterType);
-                        this.MeterUnitTypeSelected = meterUnitMajorCategoryDefault;
-                        var selectedCaliberTypeDefault = this.MainVM.CodeInfoVM.MeterCaliberInfo.FirstOrDefault(i => i.MeterCaliberNumber == this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem?.TgtCaliber);
-                        this.SelectedCaliberType = selectedCaliberTypeDefault;
-                        this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtMeterGuDefine = selectedCaliberTypeDefault;
-
-                        this.NewMeterExpireDate = this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtMeterExpireDate;
-
-                        PhoneNumber = this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtSuyTelNo;
-                        CellPhoneNumber = this.DetailViewReRegistSiteInfo.ReRegistSiteInfoItem.TgtSuyPhoneNo;
-
-                        // Numbers are parsed into the dash format before masking, so masking works
-                        // on the formatted text.
-                        var rtnPnum = PhoneNumber.FormatedParsePhoneNumber("-");
-                        var rtnCnum = CellPhoneNumber.FormatedParsePhoneNumber("-");
-                        PhoneNumber = rtnPnum;
-                        CellPhoneNumber = rtnCnum;
-
-                        var isPrivateInfoMasked = false;
-                        if (MainVM.AppConfig?.IsPcShowPrivateInfo == true)
-                        {
-                            isPrivateInfoMasked = false;
-                        }
-                        else
-                        {
-                            isPrivateInfoMasked = true;
-                        }
-                        // Masking happens only for display. The asterisks are stripped again when
-                        // saving.
-                        if (isPrivateInfoMasked == true)
-                        {
-                            PhoneNumber = PhoneNumber.MaskedPrivateInfo();
-                            CellPhoneNumber = CellPhoneNumber.MaskedPrivateInfo();
-                        }
-
-                        // This is read without a null check on AppConfig, unlike the masking
-                        // checks above.
-                        DefectExpirationYear = MainVM.AppConfig.DefectExpirationYears;
-                    }, message: FensaTia.Localization.Res.common_OnQuery);
-                }
-                else
-                {
-                    string tempLogStr = $"loadParam type mismatch: {loadParam}";
-                    // The mismatch message is added after any earlier load error, so both are
-                    // shown.
-                    if (string.IsNullOrWhiteSpace(LogStr))
-                    {
-                        LogStr = tempLogStr;
-                    }
-                    else
-                    {
-                        LogStr = $"{LogStr}\r\n---------------\r\n{tempLogStr}";
-                    }
-                }
-
-                if (!string.IsNullOrWhiteSpace(LogStr))
-                {
-                    IsBusy = false;
-                    LogUtil.AddLog(LogStr, LogType.ERROR);
-                    DialogManager.Alert(Overlay, LogStr);
-                }
-                return;
-            }
-            catch (Exception e)
-            {
-                LogUtil.AddLog($"{e.GetType()}\r\n{e.Message}\r\n{e.StackTrace}", LogType.ERROR);
-                IsBusy = false;
-                return;
-            }
-            finally
-            {
-                LogStr = "";
-                IsBusy = false;
-            }
-        }
+        // QueryAsync(object): another program's load of this screen (DataQuerySiteInfo, DataQueryMltReRegistSiteInfo,
+        // CodeInfoVM, named nowhere here); the load built is QueryDetaiInfoAsync + BuildTargetMeterUnitInfFrom /
+        // PrepareTargetForEdit (ReRegistSiteInfoViewModel.5.cs / .6.cs), called from LoadAsync above.
     }
 }

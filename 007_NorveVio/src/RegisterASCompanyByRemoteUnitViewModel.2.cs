@@ -267,17 +267,17 @@ namespace NorveVio
 
                         progress?.Report(Res.common_Begin ?? string.Empty);
 
-                        var setType = SetType.Create;
-                        // Edit mode sends Modify for the loaded entry, and otherwise a new entry
+                        var setType = SetType.INSERT;
+                        // Edit mode sends UPDATE for the loaded entry, and otherwise a new entry
                         // is created. IsEditMode is read inside the progress action, so its value
                         // at that moment decides.
                         if (IsEditMode)
                         {
-                            setType = SetType.Modify;
+                            setType = SetType.UPDATE;
                         }
                         else
                         {
-                            setType = SetType.Create;
+                            setType = SetType.INSERT;
                         }
 
                         progress?.Report("유지보수 항목 삭제");

@@ -387,7 +387,7 @@ namespace NorveVio
 
                         // Pages hold 100 rows. The query is built over QueryParameterVM, not over
                         // the paramVM that was passed in, which is only type-checked.
-                        LastPageQueryParam = new PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>(paramViewModel: QueryParameterVM, itemsPerPage: 100)
+                        LastPageQueryParam = new PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                         {
                             AsAsync = false
                         };
@@ -453,7 +453,7 @@ namespace NorveVio
 
                         // The maintenance list keeps its own last page parameter, so paging in one
                         // list does not change the other.
-                        LastPageQueryParamByMaintenance = new PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>(paramViewModel: QueryParameterByMaintenanceVM, itemsPerPage: 100)
+                        LastPageQueryParamByMaintenance = new PaginationQueryItemViewModel<ASCompanyManagementQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100, QueryParameterByMaintenanceVM)
                         {
                             AsAsync = false
                         };

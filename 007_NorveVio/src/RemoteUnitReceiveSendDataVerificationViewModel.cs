@@ -592,8 +592,10 @@ namespace NorveVio
                     }
                     else
                     {
+                        // The received data of the last 780 minutes are checked, as the install
+                        // screen's communication test asks.
                         DataQueryResult<RemoteUnitCommTestResultByParseResultInfoDtoViewModel> retInfo =
-                            await MainVM.DataQueryCommunicationTest(remoteUnitKey);
+                            await MainVM.DataQueryCommunicationTest(remoteUnitKey, 780);
 
                         // On success the result object is replaced as a whole, so the three note
                         // properties are raised by hand, because they are computed from it and
