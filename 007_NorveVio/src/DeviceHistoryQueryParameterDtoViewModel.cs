@@ -39,7 +39,7 @@ public class DeviceHistoryQueryParameterDtoViewModel : ServiceBaseViewModel
             EndDate = today.EndOfDay()
             , DateTitle = "조회기준"
             , UseDateFixed = true
-            , QueryFilterGroupTitle = Localization.Res.common_QueryFilter
+            , QueryFilterGroupTitle = FensaTia.Localization.Res.common_QueryFilter
         };
 
         // The item must be in QueryFilterItems before it is made current, so the current item is

@@ -35,7 +35,7 @@ public class LinkedAnalysisRevenueWaterRateDetailQueryParameterDtoViewModel : Se
             EndDate = today.EndOfDay()
 
             , DateTitle = "조회기준"
-            , QueryFilterGroupTitle = Localization.Res.common_QueryFilter
+            , QueryFilterGroupTitle = FensaTia.Localization.Res.common_QueryFilter
         };
 
 

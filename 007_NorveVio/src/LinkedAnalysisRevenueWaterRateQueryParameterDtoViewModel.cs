@@ -28,7 +28,7 @@ public class LinkedAnalysisRevenueWaterRateQueryParameterDtoViewModel : ServiceB
             EndDate = today.EndOfDay()
 
             , DateTitle = "조회기준"
-            , QueryFilterGroupTitle = Localization.Res.common_QueryFilter
+            , QueryFilterGroupTitle = FensaTia.Localization.Res.common_QueryFilter
         };
 
         // Added to the list before being made current, so the current item is always listed.

@@ -104,7 +104,7 @@ namespace NorveVio
 			// command is assigned, or the forwarding in the setters is skipped.
 			QueryFilterVM = new QueryFilterViewModel(this);
 			QueryFilterByDateTimeBeginEndWithUserAndFileNameDtoViewModel queryFilterByDateTimeBeginEndWithUserAndFileNameDtoViewModel = new QueryFilterByDateTimeBeginEndWithUserAndFileNameDtoViewModel(this);
-			queryFilterByDateTimeBeginEndWithUserAndFileNameDtoViewModel.QueryFilterGroupTitle = Localization.Res.common_QueryFilter;
+			queryFilterByDateTimeBeginEndWithUserAndFileNameDtoViewModel.QueryFilterGroupTitle = FensaTia.Localization.Res.common_QueryFilter;
 			QueryFilterVM.QueryFilterItems.Add(queryFilterByDateTimeBeginEndWithUserAndFileNameDtoViewModel);
 			// The current item is the same instance as the one added to the list, so the panel
 			// opens on it.

@@ -67,9 +67,9 @@ public class MeterUnitWorkResultHistoryQueryParameterDtoViewModel : ServiceBaseV
         queryFilter.EndDate = now.EndOfDay();
         // This overwrites the empty DateTitle set in the initializer, so the title shown is always
         // this localized text.
-        queryFilter.DateTitle = Localization.Res.common_RegisterStartEndDate;
+        queryFilter.DateTitle = FensaTia.Localization.Res.common_RegisterStartEndDate;
 
-        queryFilter.QueryFilterGroupTitle = Localization.Res.common_QueryFilter;
+        queryFilter.QueryFilterGroupTitle = FensaTia.Localization.Res.common_QueryFilter;
         // The date filter is added first and made current, so it is the group selected when the
         // panel opens.
         QueryFilterVM.QueryFilterItems.Add(queryFilter);

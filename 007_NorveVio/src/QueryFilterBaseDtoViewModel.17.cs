@@ -97,7 +97,7 @@ namespace NorveVio
             DateTimeRangeStart = nDate.AddDays(-SelectableDayRangeMaxOrg);
 			DateTimeRangeEnd = nDate.EndOfDay();
             StartDate = nDate;
-            DateTitle = Localization.Res.common_QueryPeriod;
+            DateTitle = FensaTia.Localization.Res.common_QueryPeriod;
 			
 			// Lists are filled from every enum value in declaration order, so a new enum member
 			// appears in the selection automatically.

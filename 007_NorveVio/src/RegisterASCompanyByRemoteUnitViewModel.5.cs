@@ -145,7 +145,7 @@ namespace NorveVio
             // the query message. It does no work that could set errorLog.
             await RunActionInProgressAsync(async (progress) =>
             {
-            }, Localization.Res.common_OnQuery);
+            }, FensaTia.Localization.Res.common_OnQuery);
 
             // errorLog is never assigned in this method, so as written this branch is never taken
             // and every file list that passes the type check is reported as a success.

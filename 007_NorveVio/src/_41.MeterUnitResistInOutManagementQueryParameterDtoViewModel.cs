@@ -53,7 +53,7 @@ public class MeterUnitResistInOutManagementQueryParameterDtoViewModel : ServiceB
         singleQueryFilter.EndDate = today.EndOfDay();
         // Replaces the title set a few lines above, so the localized resource text is the one
         // shown.
-        singleQueryFilter.QueryFilterGroupTitle = Localization.Res.common_QueryFilter;
+        singleQueryFilter.QueryFilterGroupTitle = FensaTia.Localization.Res.common_QueryFilter;
 
 
         // The filter is added before it is made current, so the current item is always one of
