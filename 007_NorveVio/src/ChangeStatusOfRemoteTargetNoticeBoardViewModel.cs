@@ -459,7 +459,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                     progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
-                    DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> resultResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.관심수용가삭제, isLog: true);
+                    DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> resultResult = await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE);
                     RunResult queryResult = resultResult.QueryResult;
                     if (queryResult.IsSuccess)
                     {
@@ -493,7 +493,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                         BeginInvoke(() => DialogManager.Alert(Overlay, errorLog));
                     }
                     progress?.Report($"{Res.common_Delete}: {Res.common_End}");
-                }, customLogMsg: Res.common_BookmarkSuyongga);
+                }, message: Res.common_BookmarkSuyongga);
             }
             else
             {
@@ -511,7 +511,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
                     // 서버 업데이트는 팝업에 있는 확인버튼을 누를때 한다.
-                    _ = MainVM.RequestMenu(MenuType.관심그룹, bookmarkTargetItems, targetMenuID: MenuType.유지관리종합정보_원격대상변동현황게시판);
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, loadParam: bookmarkTargetItems, fromMenu: MenuType.유지관리종합정보_원격대상변동현황게시판);
                 }
             }
         }
@@ -576,7 +576,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     // memo.
                     if (station.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, station);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: station);
                     }
                     else
                     {
@@ -588,7 +588,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
             {
                 if (suyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, suyongga);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyongga);
                 }
                 else
                 {
@@ -642,7 +642,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
             dics = new List<Dictionary<string, string>>();
 
             DialogReturnType? result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion,
-                customButtons: ["현재", "전체", "취소"]);
+                isDefault: false, altButtonTextList: ["현재", "전체", "취소"]);
             // The ConfirmAlt buttons map in order to Yes for the current page, SpecialA for
             // everything and the remaining result for cancel. The cancel case falls through and
             // nothing is exported.
@@ -695,7 +695,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
 
-                }, customLogMsg: "");
+                }, message: "");
             }
             else if (result.Value == DialogReturnType.APPLY)
             {
@@ -724,7 +724,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                         };
 
                         progress?.Report($"엑셀 출력자료 조회중 {i}/{totalpage}");
-                        DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> queryResult = await MainVM.DataQueryMaintenanceManagementNoticeBoardByChangeStatusOfRemoteTarget(queryparam, isLog: false);
+                        DataQueryResult<PaginationQueryResultItemViewModel<SuyonggaTotalInfoDtoViewModel>> queryResult = await MainVM.DataQueryMaintenanceManagementNoticeBoardByChangeStatusOfRemoteTarget(queryparam);
                         // A failed page is skipped silently, so the file can be missing rows
                         // without any alert.
                         if (queryResult.QueryResult.IsSuccess)
@@ -769,7 +769,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     temp.Add("조회기간", QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") + "-" + QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd"));
                     await ObvoTo.UtilExcel.AllRowExcelExport(dt, filepath, "유지관리종합정보_원격대상변동현황게시판", temp);
 
-                }, customLogMsg: "");
+                }, message: "");
             }
         }
         catch (Exception ex)
@@ -871,7 +871,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     EndDate = qParam.EndDate,
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, queryParam);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParam);
             }
         }
         catch (Exception ex)
@@ -912,7 +912,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> collection)
             {
-                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, collection);
+                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: collection);
             }
             else
             {
@@ -965,7 +965,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                 // The menu receives a tuple of the rows and the input edit mode, not the
                 // collection alone.
-                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, (collection, EditModeType.NEW));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (collection, EditModeType.NEW));
             }
             else
             {
@@ -1024,7 +1024,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     return;
                 }
 
-                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, (collection, EditModeType.NEW));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (collection, EditModeType.NEW));
             }
             else
             {
@@ -1372,7 +1372,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                 EndDate = qParam.EndDate,
             };
 
-            await Overlay.RequestMenu(MenuType.수용가별종합정보, queryParam);
+            await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParam);
         }
     }
 
@@ -1494,7 +1494,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
 
                     progress?.Report(Res.common_End ?? "");
 
-                }, customLogMsg: Res.common_OnQuery);
+                }, message: Res.common_OnQuery);
             }
             else
             {
@@ -1571,7 +1571,7 @@ public class ChangeStatusOfRemoteTargetNoticeBoardViewModel : DialogViewModel
                     }
 
                     progress?.Report(Res.common_End ?? "");
-                }, customLogMsg: Res.common_OnQuery);
+                }, message: Res.common_OnQuery);
             }
             else
             {
