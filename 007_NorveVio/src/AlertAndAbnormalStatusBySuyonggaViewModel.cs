@@ -1257,7 +1257,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 //선택된 수용가 메모 정보가 있는지 확인
                 if (suyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, targetItems: suyonggaInfo);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyonggaInfo);
                 }
                 else
                 {
@@ -1464,7 +1464,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                     }
 
                     //경보제외 등록 팝업창 요청
-                    await Overlay.RequestMenu(MenuType.경보감지_제외등록, targetItems: alertExcludeRegisterDtoViewModel);
+                    await Overlay.RequestMenu(MenuType.경보감지_제외등록, loadParam: alertExcludeRegisterDtoViewModel);
                 }
                 else
                 {
@@ -1519,7 +1519,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 var vmParam = new AbnormalUsagedDetectExceptionRegisterQueryParameterDtoViewModel(this);
                 if (selectedSuyonggaInfos.IsNullOrEmpty())
                 {
-                    await Overlay.RequestMenu(MenuType.이상사용량감지예외등록, targetItems: vmParam);
+                    await Overlay.RequestMenu(MenuType.이상사용량감지예외등록, loadParam: vmParam);
                     return;
                 }
                 // 선택된 수용가의 갯수가 1개 이상일 수 있으므로 완전 동일한 수용가가 있는 경우도 고려하여 
@@ -1535,7 +1535,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 vmParam.SuyonggaTotalInfoList = distSeletedSuyonggaList.ToList();
 
                 //이상예외 등록 팝업창 요청
-                await Overlay.RequestMenu(MenuType.이상사용량감지예외등록, targetItems: vmParam);
+                await Overlay.RequestMenu(MenuType.이상사용량감지예외등록, loadParam: vmParam);
                 return;
             }
             else
@@ -1583,7 +1583,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 List<SuyonggaTotalInfoDtoViewModel> suyonggaInfos = [QueryParameterVM.SelectedSuyongga];
 
                 //메모 등록 팝업창 요청
-                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, targetItems: suyonggaInfos);
+                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: suyonggaInfos);
             }
             else
             {
@@ -1628,7 +1628,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
             {
                 var suyonggaInfo = QueryParameterVM.SelectedSuyongga;
 
-                await Overlay.RequestMenu(MenuType.통신원본분석, this, targetItems: suyonggaInfo);
+                await Overlay.RequestMenu(MenuType.통신원본분석, this, loadParam: suyonggaInfo);
             }
             else
             {
@@ -1671,7 +1671,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
             {
                 List<SuyonggaTotalInfoDtoViewModel> suyonggaInfos = [QueryParameterVM.SelectedSuyongga];
 
-                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, targetItems: (TargetItems: suyonggaInfos, AsMode: EditModeType.NEW));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (TargetItems: suyonggaInfos, AsMode: EditModeType.NEW));
             }
             else
             {
@@ -1714,7 +1714,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
             {
                 List<SuyonggaTotalInfoDtoViewModel> suyonggaInfos = [QueryParameterVM.SelectedSuyongga];
 
-                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, targetItems: (TargetItems: suyonggaInfos, AsMode: EditModeType.NEW));
+                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (TargetItems: suyonggaInfos, AsMode: EditModeType.NEW));
             }
             else
             {
@@ -1794,8 +1794,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 {
                     OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
                 };
-                // messageToParent lets the confirm screen report back to this screen.
-                await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, messageToParent: true, targetItems: checkedSuyonggaInfos);
+                await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, loadParam: checkedSuyonggaInfos);
 
                 // vm is the dialog's own view model, so after the await it holds the operator's
                 // choice. IsOk reports the confirmed target list; any other outcome is only
@@ -1855,7 +1854,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 {
                     OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
                 };
-                await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, messageToParent: true, targetItems: checkedSuyonggaInfos);
+                await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, loadParam: checkedSuyonggaInfos);
 
                 if (vm != null)
                 {
@@ -1912,7 +1911,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 {
                     OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")"
                 };
-                await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, messageToParent: true, targetItems: checkedSuyonggaInfos);
+                await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, loadParam: checkedSuyonggaInfos);
 
                 if (vm != null)
                 {
@@ -2011,7 +2010,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 EndDate = currentFilter.EndDate
             };
 
-            await Overlay.RequestMenu(MenuType.수용가별종합정보, targetItems: vm);
+            await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: vm);
             
         }
         catch (Exception e)
@@ -2222,7 +2221,7 @@ public class AlertAndAbnormalStatusBySuyonggaViewModel : DialogViewModel
                 
                 // The popup opens with the filter preset above. Menu selection falls back to NA021
                 // for unknown kinds.
-                await Overlay.RequestMenu(menuType, targetItems: vm);
+                await Overlay.RequestMenu(menuType, loadParam: vm);
             }
             else
             {

@@ -234,7 +234,7 @@ namespace NorveVio
 
         private async void TargetFilterVM_CheckedItemCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            LogUtil.AddLog("TargetFilterVM_CheckedItemCollectionChanged", CallerInfo: new LogCallerInfo());
+            LogUtil.AddLog("TargetFilterVM_CheckedItemCollectionChanged");
 
             // TargetFilter is always updated, but TargetIdList changes only when the checked items
             // match the selected filter type. Otherwise the previous ids are kept.
@@ -599,14 +599,14 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_SelectColumn}: obj={obj}", CallerInfo: new LogCallerInfo());
-                LogUtil.AddLog($"ColumnSelectorVisible={this.ColumnSelectorVisible}", CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{Res.common_SelectColumn}: obj={obj}");
+                LogUtil.AddLog($"ColumnSelectorVisible={this.ColumnSelectorVisible}");
 
                 this.ColumnSelectorVisible = !this.ColumnSelectorVisible;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -625,13 +625,13 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"조회: obj={obj}", CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"조회: obj={obj}");
 
                 await QueryAsync(this.QueryParameterVM);
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -655,7 +655,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}", CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}");
 
                 string? errorLog = null;
 
@@ -663,11 +663,11 @@ namespace NorveVio
                 // here. Any addition goes through the group registration menu below instead.
                 if (this.HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {this.SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG, CallerInfo: new LogCallerInfo());
+                    LogUtil.AddLog($"BookMark Remove Process...: Target Items = {this.SuyonggaInfoListToBookmarkRemove.Count()}", LogType.DEBUG);
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, CallerInfo: new LogCallerInfo());
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
@@ -679,7 +679,7 @@ namespace NorveVio
                             var successList = waiting.ResultData.SuccessList;
                             var failList = waiting.ResultData.FailList;
 
-                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}", CallerInfo: new LogCallerInfo());
+                            LogUtil.AddLog($"successList={successList.Count()} / failList={failList.Count()}");
 
                             // Both the bookmark menu and this screen are told to reload, so the
                             // removed bookmarks show up here at once.
@@ -693,7 +693,7 @@ namespace NorveVio
                         {
                             errorLog = $"{waiting.ErrorLog}\r\n- {result.ResultCode}({Res.common_ErrorCode}: {result.ResultErrorCodeDisplay})\r\n- {result.Reason}";
 
-                            LogUtil.AddLog(errorLog, LogType.ERROR, CallerInfo: new LogCallerInfo());
+                            LogUtil.AddLog(errorLog, LogType.ERROR);
 
                             // The alert is marshalled with BeginInvoke because this lambda runs
                             // inside the progress action, which may not be on the UI thread.
@@ -718,14 +718,14 @@ namespace NorveVio
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     }
 
-                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG, CallerInfo: new LogCallerInfo());
+                    LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.DEBUG);
 
                     MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.관심그룹, bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -753,7 +753,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}", CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}");
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfos && !suyonggaTotalInfos.IsNullOrEmpty())
                 {
@@ -777,7 +777,7 @@ namespace NorveVio
                     // the memo screen.
                     if (row.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, payload: row);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: row);
                     }
                     else
                     {
@@ -790,7 +790,7 @@ namespace NorveVio
                 {
                     if (suyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, payload: suyongga);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyongga);
                     }
                     else
                     {
@@ -803,7 +803,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -822,7 +822,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
 
                 // The export buffer is replaced on every run so rows from an earlier export are
                 // not carried over.
@@ -847,7 +847,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, CallerInfo: new LogCallerInfo());
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -898,7 +898,7 @@ namespace NorveVio
 
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, CallerInfo: new LogCallerInfo());
+                        LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Begin}");
 
@@ -927,7 +927,7 @@ namespace NorveVio
                             {
                                 var listalldata = result.ResultData.Items;
 
-                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: { DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                                LogUtil.AddLog($"End Excel Export 서버조회종료 / 가공시작: { DateTime.Now.ToString("HH:mm:ss")})", LogType.ERROR);
 
                                 if (!listalldata.IsNullOrEmpty())
                                 {
@@ -968,7 +968,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -992,11 +992,11 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"메모등록: obj={obj}", CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"메모등록: obj={obj}");
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfos)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, payload: suyonggaTotalInfos);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: suyonggaTotalInfos);
                 }
                 else
                 {
@@ -1005,7 +1005,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1030,7 +1030,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"AS접수등록: obj={obj}", CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"AS접수등록: obj={obj}");
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfos)
                 {
@@ -1043,7 +1043,7 @@ namespace NorveVio
                     // suyonggaTotalInfos.First() <- 현재값이 선택되서 넘어오는 값.
                     var payLoad = (suyonggaTotalInfos, EditModeType.NEW);
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, payload: payLoad);
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: payLoad);
                 }
                 else
                 {
@@ -1052,7 +1052,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1090,16 +1090,16 @@ namespace NorveVio
 
                 var row = this.SuyonggaTotalInfoListVM.CheckedRawItems.First();
 
-                LogUtil.AddLog($"통신원본 분석: obj={obj}", CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"통신원본 분석: obj={obj}");
 
 #pragma warning disable CS8601 // Possible null reference assignment.
-                await Overlay.RequestMenu(MenuType.통신원본분석, this, payload: row);
+                await Overlay.RequestMenu(MenuType.통신원본분석, this, loadParam: row);
 #pragma warning restore CS8601 // Possible null reference assignment.
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1139,15 +1139,15 @@ namespace NorveVio
 
                 var row = this.SuyonggaTotalInfoListVM.CheckedRawItems.First();
 
-                LogUtil.AddLog($"통신원본 분석: obj={obj}", CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"통신원본 분석: obj={obj}");
 
-                await Overlay.RequestMenu(MenuType.통신시험, payload: row);
+                await Overlay.RequestMenu(MenuType.통신시험, loadParam: row);
 
 
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1171,7 +1171,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($" 수용가별 통신이력: obj={obj}", CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($" 수용가별 통신이력: obj={obj}");
 
                 if (this.SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
@@ -1207,7 +1207,7 @@ namespace NorveVio
                         EndDate = baseQueryParamVM.EndDate
                     };
 
-                    await Overlay.RequestMenu(MenuType.수용가별종합정보, payload: payLoad);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: payLoad);
                 }
                 else
                 {
@@ -1216,7 +1216,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
             }
         }
 
@@ -1233,7 +1233,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
 
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, payload: base.ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: base.ManualLinkUrl);
         }
 
         #endregion
@@ -1364,7 +1364,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async (progress) =>
                     {
-                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, CallerInfo: new LogCallerInfo());
+                        LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Begin}");
 
@@ -1411,13 +1411,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(this.LogStr))
                 {
                     this.IsBusy = false;
-                    LogUtil.AddLog(this.LogStr, LogType.ERROR, CallerInfo: new LogCallerInfo());
+                    LogUtil.AddLog(this.LogStr, LogType.ERROR);
                     DialogManager.Alert(this.Overlay, this.LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 IsBusy = false;
             }
@@ -1622,14 +1622,14 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                    LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", LogType.ERROR);
                 }
 
                 return listVM;
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR, CallerInfo: new LogCallerInfo());
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 
                 // On failure an empty list view model is returned, so the column selector opens
                 // with no columns instead of failing.

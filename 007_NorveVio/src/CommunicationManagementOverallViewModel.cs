@@ -468,7 +468,7 @@ namespace NorveVio
                     if (totalInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
                         // 수용가 메모 정보 dialog 요청
-                        await Overlay.RequestMenu(menuType: MenuType.수용가메모게시판_상세보기, param: totalInfo, caller: nameof(OnShowMemo));
+                        await Overlay.RequestMenu(targetMenu: MenuType.수용가메모게시판_상세보기, loadParam: totalInfo, caller: nameof(OnShowMemo));
                     }
                     else
                     {
@@ -580,7 +580,7 @@ namespace NorveVio
                 analysisQueryParam.TargetFilter = SidePanelVM.TargetFilterVM.SelectedTargetFilterType;               
 
                 // 쿼리 파라미터 세팅 후 다이얼로그 show
-                await Overlay.RequestMenu(menuType: MenuType.통신현황분석, param: analysisQueryParam, caller: nameof(OnCommunicationStatusAnalysisByDayLink));
+                await Overlay.RequestMenu(targetMenu: MenuType.통신현황분석, loadParam: analysisQueryParam, caller: nameof(OnCommunicationStatusAnalysisByDayLink));
             }
             catch (Exception ex)
             {
@@ -680,7 +680,7 @@ namespace NorveVio
                 else { /* 전체 선택상태 */ }
 
                 // 통신현황추이(일간) 다이얼로그 show
-                await Overlay.RequestMenu(menuType: MenuType.통신현황분석_일_표보기, param: analysisQueryParam, caller: nameof(OnCommunicationStatusTrendByDayLink));
+                await Overlay.RequestMenu(targetMenu: MenuType.통신현황분석_일_표보기, loadParam: analysisQueryParam, caller: nameof(OnCommunicationStatusTrendByDayLink));
             }
             catch (Exception ex)
             {
@@ -778,7 +778,7 @@ namespace NorveVio
                 }
                 else { /* 전체 선택상태 */ }
 
-                await Overlay.RequestMenu(menuType: MenuType.통신현황분석_시_표보기, param: analysisQueryParam, caller: nameof(OnCommunicationStatusTrendByHourLink));
+                await Overlay.RequestMenu(targetMenu: MenuType.통신현황분석_시_표보기, loadParam: analysisQueryParam, caller: nameof(OnCommunicationStatusTrendByHourLink));
             }
             catch (Exception ex)
             {
@@ -817,8 +817,8 @@ namespace NorveVio
                 queryParam.IsUseAbnormalType = true;
                 queryParam.SelectedAbnormalType = commAbnormalType;
 
-                await Overlay.RequestMenu(menuType: MenuType.통신현황분석
-                                        , param: queryParam
+                await Overlay.RequestMenu(targetMenu: MenuType.통신현황분석
+                                        , loadParam: queryParam
                                         , caller: nameof(OnAbnoramlCommunicationStatusLink));
             }
             catch (Exception ex)
@@ -838,8 +838,8 @@ namespace NorveVio
                 queryParam.StartDate = DateTime.Today.AddDays(-7);
                 queryParam.EndDate = DateTime.Today.EndOfDay();
 
-                await Overlay.RequestMenu(menuType: MenuType.통신현황기간별분석
-                                        , param: queryParam
+                await Overlay.RequestMenu(targetMenu: MenuType.통신현황기간별분석
+                                        , loadParam: queryParam
                                         , caller: nameof(OnAbnoramlCommunicationStatusByCompanyLink));
             }
             catch (Exception ex)
@@ -859,8 +859,8 @@ namespace NorveVio
                 queryParam.StartDate = DateTime.Today.AddDays(-7);
                 queryParam.EndDate = DateTime.Today.EndOfDay();
 
-                await Overlay.RequestMenu(menuType: MenuType.통신현황기간별분석
-                                        , param: queryParam
+                await Overlay.RequestMenu(targetMenu: MenuType.통신현황기간별분석
+                                        , loadParam: queryParam
                                         , caller: nameof(OnAbnoramlCommunicationStatusByIspCommTypeLink));
             }
             catch (Exception ex)

@@ -72,7 +72,7 @@ namespace NorveVio {
             base.OnManualView(obj);
 
             // This opens the help menu at this view model's manual link after the base handling.
-            Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
+            Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
         #endregion

@@ -489,7 +489,7 @@ namespace NorveVio
                     return;
                 }
                 #endregion
-                LogUtil.AddLog($"{Localization.Res.common_Excel} 내보내기: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
 
 
                 // dics is reset at the start of each export so rows from an earlier export are not
@@ -524,7 +524,7 @@ namespace NorveVio
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                        progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_Begin}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_Begin}");
                         await Task.Run(() =>
                         {
                             // This reads the rows already loaded for the current page; no server
@@ -554,7 +554,7 @@ namespace NorveVio
                         DataTable SheetTable = UtilExcel.ConvertToDataTable(dics);
                         UtilExcel.PagingExcelExport(filepath, "통신현황분석(일)", null, SheetTable);
                         
-                        progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_End}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_End}");
                     });
                 }
                 else if ((int)rst == (int)DialogReturnType.APPLY)
@@ -568,7 +568,7 @@ namespace NorveVio
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                        progress?.Report(Localization.Res.common_Begin ?? "");
+                        progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
                         #region Paging 조회   
                         // The export requests the whole result set in pages of 500, independent of
                         // the 100-row page shown on screen. For example, 1,234 total items give
@@ -690,7 +690,7 @@ namespace NorveVio
             {
                 if (!CanSelectColumn(obj)) return;
 
-                LogUtil.AddLog($"{Localization.Res.common_SelectColumn}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_SelectColumn}: obj={obj}");
 
                 LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}");
 
@@ -728,7 +728,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_ApplyFavoriteSuyongga}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_ApplyFavoriteSuyongga}: obj={obj}");
 
                 string errorLog = null;
 
@@ -744,7 +744,7 @@ namespace NorveVio
                     await RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                        progress?.Report($"{Localization.Res.common_Delete}: {Localization.Res.common_Begin}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_Begin}");
 
                         // SetType.DELETE sends the removal request for the listed items; success and
                         // failure counts per item are only logged here.
@@ -773,7 +773,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            errorLog = $"{taskResult.ErrorLog}\r\n- {queryResult.ResultCode}({Localization.Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
+                            errorLog = $"{taskResult.ErrorLog}\r\n- {queryResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {queryResult.ResultErrorCodeDisplay})\r\n- {queryResult.Reason}";
                             LogUtil.AddLog(errorLog, LogType.ERROR);
                             // The alert is posted through BeginInvoke because this delegate may
                             // run off the UI thread.
@@ -782,9 +782,9 @@ namespace NorveVio
                                 DialogManager.Alert(Overlay, errorLog);
                             });
                         }
-                        progress?.Report($"{Localization.Res.common_Delete}: {Localization.Res.common_End}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_End}");
 
-                    }, Localization.Res.common_BookmarkSuyongga);
+                    }, FensaTia.Localization.Res.common_BookmarkSuyongga);
                 }
                 #endregion
                 #region Add / Remove
@@ -841,7 +841,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Localization.Res.common_MemoShow}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_MemoShow}: obj={obj}");
 
                 if ((obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> list) && !list.IsNullOrEmpty())
                 {
@@ -849,7 +849,7 @@ namespace NorveVio
                     // list passed in by the command.
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                     {
-                        (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                        (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
 
@@ -857,7 +857,7 @@ namespace NorveVio
                     // rows checked, or more than one, shows a toast instead.
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
-                        ((IOverlay)ParentViewModel).ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                        ((IOverlay)ParentViewModel).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                         return;
                     }
 
@@ -887,7 +887,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    ((IOverlay)ParentViewModel).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    ((IOverlay)ParentViewModel).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
             }
@@ -927,7 +927,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    ((IOverlay)ParentViewModel).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    ((IOverlay)ParentViewModel).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
             }
@@ -964,7 +964,7 @@ namespace NorveVio
                 {
                     if (list.IsNullOrEmpty())
                     {
-                        (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                        (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
 
@@ -972,7 +972,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    ((IOverlay)ParentViewModel).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    ((IOverlay)ParentViewModel).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
             }
@@ -1008,13 +1008,13 @@ namespace NorveVio
                 #region Parameter 체크
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    ((IOverlay)ParentViewModel).ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                    ((IOverlay)ParentViewModel).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                     return;
                 }
                 #endregion
@@ -1053,12 +1053,12 @@ namespace NorveVio
                 #region Parameter 체크
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    ((IOverlay)ParentViewModel).ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                    ((IOverlay)ParentViewModel).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                     return;
                 }
                 #endregion
@@ -1204,13 +1204,13 @@ namespace NorveVio
                 #region Parameter 체크
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
 
                 if(SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    ((IOverlay)ParentViewModel).ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                    ((IOverlay)ParentViewModel).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                     return;
                 }
                 #endregion
@@ -1270,13 +1270,13 @@ namespace NorveVio
                 #region Parameter 체크
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    ((IOverlay)ParentViewModel).ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                    ((IOverlay)ParentViewModel).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                     return;
                 }
                 #endregion
@@ -1325,13 +1325,13 @@ namespace NorveVio
                 #region Parameter 체크
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    ((IOverlay)ParentViewModel).ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                    ((IOverlay)ParentViewModel).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                     return;
                 }
                 #endregion
@@ -1514,7 +1514,7 @@ namespace NorveVio
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
-                        progress?.Report(Localization.Res.common_Begin ?? "");
+                        progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
                         if (SuyonggaTotalInfoListVM != null)
                         {
@@ -1543,10 +1543,10 @@ namespace NorveVio
                         {
                             SuyonggaTotalInfoListVM.PageQueryCommand.Execute(LastPageQueryParam);
                         });
-                        progress?.Report(Localization.Res.common_End ?? "");
+                        progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                     }
 
-                    , Localization.Res.common_OnQuery); 
+                    , FensaTia.Localization.Res.common_OnQuery); 
                     #endregion
                 }
                 else
@@ -1842,14 +1842,14 @@ namespace NorveVio
                 var removeCount = SuyonggaInfoListToBookmarkRemove.Count();
 
                 List<string> dirtyMessageList = new List<string>();
-                var dirtyMessage = $"- {Localization.Res.common_InterestGroup}";
-                string whole = $"{Localization.Res.common_All}: {totalCount}";
+                var dirtyMessage = $"- {FensaTia.Localization.Res.common_InterestGroup}";
+                string whole = $"{FensaTia.Localization.Res.common_All}: {totalCount}";
                 string add = null;
                 string remove = null;
                 // The add and delete parts appear only when their count is above zero, so a change
                 // with removals only reads "(All: 2 / Delete: 2)".
-                if (addCount > 0) { add = $" / {Localization.Res.common_Add}: {addCount}"; };
-                if (removeCount > 0) { remove = $" / {Localization.Res.common_Delete}: {removeCount}"; };
+                if (addCount > 0) { add = $" / {FensaTia.Localization.Res.common_Add}: {addCount}"; };
+                if (removeCount > 0) { remove = $" / {FensaTia.Localization.Res.common_Delete}: {removeCount}"; };
 
                 dirtyMessage += $"({whole}{add}{remove})";
 

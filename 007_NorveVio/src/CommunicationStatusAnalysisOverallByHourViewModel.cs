@@ -388,7 +388,7 @@ namespace NorveVio
                     (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.");
                     return;
                 }
-                LogUtil.AddLog($"{Localization.Res.common_Excel} 내보내기: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
 
 
                 // dics is replaced at the start of every export, so rows from an earlier export
@@ -407,7 +407,7 @@ namespace NorveVio
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async progress =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                        progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_Begin}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_Begin}");
 
                         await Task.Run(() =>
                         {
@@ -436,7 +436,7 @@ namespace NorveVio
                         // synchronously, while the full export uses the async conversion.
                         DataTable dt = UtilExcel.ConvertToDataTable(dics);
                         UtilExcel.PagingExcelExport(filepath, "통신현황분석(시)", null, dt);
-                        progress?.Report($"{Localization.Res.common_Excel}: {Localization.Res.common_End}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_End}");
                     });
                 }
                 else if (res == DialogReturnType.APPLY) // 전체(통신현황분석(시)_전체)
@@ -446,7 +446,7 @@ namespace NorveVio
                     await (ParentViewModel as IOverlay).RunActionInProgressAsync(async progress =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                        progress?.Report(Localization.Res.common_Begin);
+                        progress?.Report(FensaTia.Localization.Res.common_Begin);
 
                         // 페이지 계산 한번 싹
                         int totalpage = (int)Math.Ceiling((double)SuyonggaTotalInfoListVM.TotalItemsCount / (double)500);
@@ -512,7 +512,7 @@ namespace NorveVio
                 else { return; }
 
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #region >>>>>> 조회
@@ -534,7 +534,7 @@ namespace NorveVio
                 LogUtil.AddLog($"조회: obj={obj}");
                 await QueryAsync(QueryParameterVM);
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #region >>>>>> 컬럼선택
@@ -554,14 +554,14 @@ namespace NorveVio
             {
                 if (!CanSelectColumn(obj)) { return; }
 
-                LogUtil.AddLog($"{Localization.Res.common_SelectColumn}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_SelectColumn}: obj={obj}");
                 LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}");
 
                 // ColumnSelectorVM Open
                 ColumnSelectorVisible = !ColumnSelectorVisible;
                 _ = ColumnSelectorVM.DataGridColumnFilterListVM;
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #region >>>>>> 관심항목 그룹설정
@@ -583,7 +583,7 @@ namespace NorveVio
             try
             {
                 if (!CanApplyInterestSuyongga(obj)) { return; }
-                LogUtil.AddLog($"{Localization.Res.common_ApplyFavoriteSuyongga}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_ApplyFavoriteSuyongga}: obj={obj}");
 
                 string? errorLog = null;
                 // Removal-only changes are saved right here with SetType.DELETE. Any mix that
@@ -595,7 +595,7 @@ namespace NorveVio
                         async progress =>
                         {
                             LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                            progress?.Report($"{Localization.Res.common_Delete}: {Localization.Res.common_Begin}");
+                            progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_Begin}");
 
                             DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> response =
                                 await MainVM.FundamentalDataSaveInterestGroupItem(SuyonggaInfoListToBookmarkRemove, SetType.DELETE, true);
@@ -614,7 +614,7 @@ namespace NorveVio
                             }
                             else
                             {
-                                errorLog = $"{response.ErrorLog}\r\n- {qr.ResultCode}({Localization.Res.common_ErrorCode}: {qr.ResultErrorCodeDisplay})\r\n- {qr.Reason}";
+                                errorLog = $"{response.ErrorLog}\r\n- {qr.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {qr.ResultErrorCodeDisplay})\r\n- {qr.Reason}";
                                 LogUtil.AddLog(errorLog);
                                 // The alert is shown through BeginInvoke so that it is not raised
                                 // directly from inside the progress action.
@@ -623,8 +623,8 @@ namespace NorveVio
                                     DialogManager.Alert(Overlay, errorLog);
                                 });
                             }
-                            progress?.Report($"{Localization.Res.common_Delete}: {Localization.Res.common_End}");
-                        }, message: Localization.Res.common_BookmarkSuyongga);
+                            progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_End}");
+                        }, message: FensaTia.Localization.Res.common_BookmarkSuyongga);
                 }
                 else if (ShowBookMarkGroupPopup)
                 {
@@ -645,7 +645,7 @@ namespace NorveVio
                 }
 
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
 
@@ -669,7 +669,7 @@ namespace NorveVio
             try
             {
                 if (!CanShowMemo(obj)) { return; }
-                LogUtil.AddLog($"{Localization.Res.common_MemoShow}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_MemoShow}: obj={obj}");
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> list && !list.IsNullOrEmpty())
                 {
@@ -677,13 +677,13 @@ namespace NorveVio
                     // Exactly one checked row is required.
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                     {
-                        (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                        (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
 
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
-                        (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                        (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                         return;
                     }
 
@@ -714,10 +714,10 @@ namespace NorveVio
                 }
                 else
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #region >>>>>> 메모등록
@@ -745,10 +745,10 @@ namespace NorveVio
                 }
                 else
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #region >>>>>> AS접수등록
@@ -774,7 +774,7 @@ namespace NorveVio
                 {
                     if (list.IsNullOrEmpty())
                     {
-                        (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                        (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
                     // The list goes out with EditModeType.NEW as a tuple, so the AS screen
@@ -783,10 +783,10 @@ namespace NorveVio
                 }
                 else
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #region >>>>>> 수용가별 통신이력
@@ -810,19 +810,19 @@ namespace NorveVio
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                     return;
                 }
 
 
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #region >>>>>> 수용가별 검침이력
@@ -846,19 +846,19 @@ namespace NorveVio
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                     return;
                 }
 
 
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #region >>>>>> 빠른 필터(원격미조치)
@@ -937,7 +937,7 @@ namespace NorveVio
                     QueryParameterVM.ToggleFilterVM.MeterTypeList = QueryParameterVM.ToggleFilterVM.MeterTypeList.ToList();
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #region >>>>>> 통신현황 트랜드
@@ -956,7 +956,7 @@ namespace NorveVio
                 await Overlay.RequestMenu(MenuType.통신현황분석_시_표보기, null, false, null, MenuType.NONE, QueryParameterVM);
 
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #region >>>>>> 시단위 수용가 검침이력
@@ -980,12 +980,12 @@ namespace NorveVio
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                     return;
                 }
 
@@ -1019,7 +1019,7 @@ namespace NorveVio
                     , queryParameter);
 
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #region >>>>>> 통신원본 분석
@@ -1043,13 +1043,13 @@ namespace NorveVio
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                     return;
                 }
                 SuyonggaTotalInfoDtoViewModel checkedItem = SuyonggaTotalInfoListVM.CheckedRawItems.First();
@@ -1065,7 +1065,7 @@ namespace NorveVio
                     , MenuType.NONE
                     , checkedItem);
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #region >>>>>> 통신시험
@@ -1089,13 +1089,13 @@ namespace NorveVio
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_NoSelectedItems);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    (ParentViewModel as IOverlay).ToastAsync(Localization.Res.common_SelectSingleItemOnly);
+                    (ParentViewModel as IOverlay).ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                     return;
                 }
 
@@ -1105,7 +1105,7 @@ namespace NorveVio
                     , MenuType.NONE
                     , checkedItem);
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); }
         }
         #endregion
         #endregion
@@ -1232,7 +1232,7 @@ namespace NorveVio
                         async progress =>
                         {
                             LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
-                            progress?.Report($"{Localization.Res.common_Begin}");
+                            progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
 
                             if (SuyonggaTotalInfoListVM != null)
                             {
@@ -1266,8 +1266,8 @@ namespace NorveVio
                                 SuyonggaTotalInfoListVM.PageQueryCommand.Execute(LastPageQueryParam);
                             });
 
-                            progress?.Report($"{Localization.Res.common_End}");
-                        }, message: Localization.Res.common_OnQuery);
+                            progress?.Report($"{FensaTia.Localization.Res.common_End}");
+                        }, message: FensaTia.Localization.Res.common_OnQuery);
                 }
                 else
                 {
@@ -1285,7 +1285,7 @@ namespace NorveVio
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
-            catch (Exception ex) { LogUtil.AddLog(ex); IsBusy = false; }
+            catch (Exception ex) { LogUtil.AddLog(ex.ToString(), LogType.ERROR); IsBusy = false; }
             finally
             {
                 // LogStr and IsBusy are always reset, even after an exception. The next query
@@ -1381,7 +1381,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog(ex);
+                LogUtil.AddLog(ex.ToString(), LogType.ERROR);
                 // On failure an empty list VM without a parent is returned, so the screen still
                 // has a non-null column list.
                 return new ItemsControlViewModel<object, DataColumnItem>(null);
@@ -1566,9 +1566,9 @@ namespace NorveVio
                 List<string> dirtyMsg = new List<string>();
                 // Builds a message such as "- 관심그룹(전체: 5 / 추가: 3 / 삭제: 2)". The add and delete
                 // parts are left out when their count is 0.
-                dirtyMsg.Add($@"- {Localization.Res.common_InterestGroup}({Localization.Res.common_All}: {allChangedItemsCount}"
-                    + (bookmarkAddItemsCount > 0 ? $" / {Localization.Res.common_Add}: {bookmarkAddItemsCount}" : null)
-                    + (bookmarkRemoveItemsCount > 0 ? $" / {Localization.Res.common_Delete}: {bookmarkRemoveItemsCount}" : null)
+                dirtyMsg.Add($@"- {FensaTia.Localization.Res.common_InterestGroup}({FensaTia.Localization.Res.common_All}: {allChangedItemsCount}"
+                    + (bookmarkAddItemsCount > 0 ? $" / {FensaTia.Localization.Res.common_Add}: {bookmarkAddItemsCount}" : null)
+                    + (bookmarkRemoveItemsCount > 0 ? $" / {FensaTia.Localization.Res.common_Delete}: {bookmarkRemoveItemsCount}" : null)
                     + ")"
                 );
                 IsDirtyMessageList = dirtyMsg;

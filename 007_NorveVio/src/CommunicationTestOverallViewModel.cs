@@ -223,7 +223,7 @@ public class CommunicationTestOverallViewModel : DialogViewModel
 
         // The manual is always requested with the SUYONGGA_ETC menu type, with the URL taken from
         // the most recently selected menu.
-        Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
     }
 
 

@@ -13,6 +13,7 @@ using AlraVio;
 using DevExpress.Xpf.Map;
 using CommunityToolkit.Mvvm.Input;
 using System.Windows.Controls;
+using Color = System.Windows.Media.Color;
 
 namespace NorveVio
 {
@@ -47,7 +48,8 @@ namespace NorveVio
 
       MapVM = new QuarelixGisMapViewModel(this, _GisLayerAttMapInfoList, MainVM.CustomerSite);
       // 접속 이력에서 선택한 시스템 타입으로 지도 서버 정보 가져오기 (갱신)
-      MapVM.GeoServerConnectionInfoSet(MainVM.CustomerInfoVM.GeoServerUrl, MainVM.CustomerInfoVM.GeoServerPort);
+      MapVM.GeoServerAddress = MainVM.CustomerInfoVM.GeoServerUrl;
+      MapVM.GeoServerPort = MainVM.CustomerInfoVM.GeoServerPort;
 
       MapVM.DeviceListInit(_DeviceInfoList);
 
@@ -1594,7 +1596,7 @@ namespace NorveVio
           case GisBaseLayerKey.MAP__AIR_VALVE:         // 공기배출밸브
             bitmapImage = (BitmapImage)_resourceDictionary["LayerAirMarkerImage"];
             break;
-          case GisBaseLayerKey.MAP__FIREPLUG:             // 소화전
+          case GisBaseLayerKey.MAP__FIREPLUG:             // 소화전 (the second hydrant key, LayerFireplugMarkerImage, maps here too)
             bitmapImage = (BitmapImage)_resourceDictionary["LayerHydrantMarkerImage"];
             break;
           case GisBaseLayerKey.MAP__DECLINATION_VAVLE:             // 감수밸브
@@ -1602,9 +1604,6 @@ namespace NorveVio
             break;
           case GisBaseLayerKey.MAP__DECOMPRESSION_VALVE:             // 감압밸브
             bitmapImage = (BitmapImage)_resourceDictionary["LayerDecompressionMarkerImage"];
-            break;
-          case GisBaseLayerKey.MAP__FIREPLUG:             // 소화전
-            bitmapImage = (BitmapImage)_resourceDictionary["LayerFireplugMarkerImage"];
             break;
           case GisBaseLayerKey.MAP__FLOWMETER:             // 유량계
             bitmapImage = (BitmapImage)_resourceDictionary["LayerFlowMeterMarkerImage"];
@@ -1662,10 +1661,7 @@ namespace NorveVio
           case GisBaseLayerKey.MAP__PIPE_DEPTH:
             bitmapImage = (BitmapImage)_resourceDictionary["LayerPipedepthMarkerImage"];
             break;
-          case GisBaseLayerKey.MAP__PIPE_MANHOLE:             // 맨홀
-            bitmapImage = (BitmapImage)_resourceDictionary["LayerManholeMarkerImage"];
-            break;
-          case GisBaseLayerKey.MAP__PIPE_MANHOLE:             // 우수맨홀
+          case GisBaseLayerKey.MAP__PIPE_MANHOLE:             // 맨홀, 우수맨홀
             bitmapImage = (BitmapImage)_resourceDictionary["LayerManholeMarkerImage"];
             break;
           // Keys with no image get an empty BitmapImage rather than null.

@@ -334,7 +334,7 @@ base(parentViewModel)
         public override void OnManualView(object obj)
         {
             base.OnManualView(obj);
-            _ = this.Overlay.RequestMenu(MenuType.MANUAL_WEB, manualLinkUrl: this.ManualLinkUrl);
+            _ = this.Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: this.ManualLinkUrl);
 
         }
 

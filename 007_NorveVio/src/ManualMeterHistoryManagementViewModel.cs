@@ -266,7 +266,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // 매뉴얼(메뉴얼 페이지 호출)
-            base.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, payload: base.ManualLinkUrl);
+            base.Overlay.RequestMenu(MenuType.MANUAL_WEB, null, false, loadParam: base.ManualLinkUrl);
         }
         private bool CanExcelExport(object obj)
         {
@@ -489,7 +489,7 @@ namespace NorveVio
                     selected.EditMode = EditModeType.VIEW;
 
                     var vm = new RegisterManualMeterHistoryViewModel(this) { OkContents = Res.common_Save };
-                    await this.Overlay.RequestMenu(MenuType.수기검침내역등록, vm, true, payload: selected);
+                    await this.Overlay.RequestMenu(MenuType.수기검침내역등록, vm, true, loadParam: selected);
                     if (vm is { IsOk: false })
                     {
                         LogUtil.AddLog($"SelectedRestult={vm.SelectedRestult}", LogType.INFO);
@@ -552,7 +552,7 @@ namespace NorveVio
                 selectManualMetering.SuyPkMain = SuyonggaSearchVM.SelectedSuyongga.SuyonggaInfo?.SuyPkMain;
                 selectManualMetering.EditMode = EditModeType.NEW;
                 var vm = new RegisterManualMeterHistoryViewModel(this) { OkContents = Res.common_Save };
-                await this.Overlay.RequestMenu(MenuType.수기검침내역등록, vm, true, payload: selectManualMetering);
+                await this.Overlay.RequestMenu(MenuType.수기검침내역등록, vm, true, loadParam: selectManualMetering);
                 // A cancelled dialog only logs. The list is not refreshed from here.
                 if (vm is { IsOk: false })
                 {
@@ -584,7 +584,7 @@ namespace NorveVio
                 MeteringResultItemDtoViewModel selectManualMetering = new MeteringResultItemDtoViewModel(null) { MeterDateBaseBegin = MeterDateBaseBegin, MeterDateBaseEnd = MeterDateBaseEnd};
 
                 var vm = new ManualMeterRegistManagementViewModel(this) { OkContents = Res.common_Save };
-                await this.Overlay.RequestMenu(MenuType.수기검침_업로드_검증, vm, true, payload: selectManualMetering);
+                await this.Overlay.RequestMenu(MenuType.수기검침_업로드_검증, vm, true, loadParam: selectManualMetering);
             }
             catch (Exception ex)
             {

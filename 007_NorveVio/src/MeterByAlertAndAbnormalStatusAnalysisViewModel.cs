@@ -873,11 +873,11 @@ namespace NorveVio
 				// add and remove lists joined.
 				if (HasOnlyRemoveItems)
 				{
-					LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LogType.DEBUG);
+					LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logType: LogType.DEBUG);
 
 					await RunActionInProgressAsync(async (progress) =>
 					{
-						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+						LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
 						progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
@@ -938,9 +938,9 @@ namespace NorveVio
 						throw new TargetParameterCountException("bookmarkTargetItems count is 0");
 					}
 
-					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.DEBUG);
+					LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logType: LogType.DEBUG);
 
-					MainVM.RequestMenu(MenuType.관심그룹, param: bookmarkTargetItems, overlayType: MenuType.검침관리종합정보_경보이상알람분석현황, externalProgress: null);
+					MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.검침관리종합정보_경보이상알람분석현황, loadParam: bookmarkTargetItems);
 				}
 
 			}
@@ -997,7 +997,7 @@ namespace NorveVio
 					// toast reports that no memo exists.
 					if (checkedSUyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: checkedSUyonggaInfo);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: checkedSUyonggaInfo);
 					}
 					else//NoMemoInfo
 					{
@@ -1008,7 +1008,7 @@ namespace NorveVio
 				{
 					if (suyonggaInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 					{
-						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: suyonggaInfo);
+						await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyonggaInfo);
 					}
 					else//NoMemoInfo
 					{
@@ -1072,7 +1072,7 @@ namespace NorveVio
 						}
 						await RunActionInProgressAsync(async (progress) =>
 						{
-							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
+							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
 
 							progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -1130,7 +1130,7 @@ namespace NorveVio
 						// The current-screen export uses this view's own RunActionInProgressAsync.
 						await MainVM.RunActionInProgressAsync(async (progress) =>
 						{
-							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
+							LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
 
 							progress?.Report(Res.common_Begin);
 
@@ -1299,7 +1299,7 @@ namespace NorveVio
 						}
 					}
 
-					await this.Overlay.RequestMenu(MenuType.경보감지_제외등록, param: alertAbnormalList);//118
+					await this.Overlay.RequestMenu(MenuType.경보감지_제외등록, loadParam: alertAbnormalList);//118
 				}
 				else
 				{
@@ -1336,7 +1336,7 @@ namespace NorveVio
 					// A non-empty one opens the queue screen.
 					if (suyonggaTotalInfoList.IsNullOrEmpty()) //null or Empty
 					{
-						await this.Overlay.RequestMenu(MenuType.이상사용량감지예외등록, param: queryParam);//117
+						await this.Overlay.RequestMenu(MenuType.이상사용량감지예외등록, loadParam: queryParam);//117
 					}
 					else
 					{
@@ -1353,7 +1353,7 @@ namespace NorveVio
 						}	
 
 						queryParam.SuyonggaTotalInfoList = distinctItems.ToList();
-						await this.Overlay.RequestMenu(MenuType.이상사용량감지예외등록, param: queryParam);//116
+						await this.Overlay.RequestMenu(MenuType.이상사용량감지예외등록, loadParam: queryParam);//116
 					}
 				}
 				else
@@ -1390,7 +1390,7 @@ namespace NorveVio
 
 				if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList)
 				{
-					await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, param: suyonggaInfoList);//128
+					await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: suyonggaInfoList);//128
 				}
 				else
 				{
@@ -1433,7 +1433,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param: (suyonggaInfoList, EditModeType.MODIFY) );//121
+					await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (suyonggaInfoList, EditModeType.MODIFY) );//121
 				}
 				else
 				{
@@ -1485,7 +1485,7 @@ namespace NorveVio
 						return;
 					}
 
-					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, param: (suyonggaInfoList, EditModeType.MODIFY));//124
+					await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (suyonggaInfoList, EditModeType.MODIFY));//124
 
 				}
 				else
@@ -1562,7 +1562,7 @@ namespace NorveVio
 
 					// The confirm screen is given this vm instance, so after the await its IsOk
 					// and target list show what the user chose. The result is only logged here.
-					await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, param: suyonggaInfoList);
+					await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, loadParam: suyonggaInfoList);
 
 					if (vm != null)
 					{
@@ -1617,7 +1617,7 @@ namespace NorveVio
 						OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
 					};
 
-					await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, param: suyonggaInfoList);
+					await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, loadParam: suyonggaInfoList);
 
 					if (vm != null)
 					{
@@ -1672,7 +1672,7 @@ namespace NorveVio
 						OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")"
 					};
 
-					await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, param: suyonggaInfoList);
+					await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, loadParam: suyonggaInfoList);
 
 					if (vm != null)
 					{
@@ -1751,7 +1751,7 @@ namespace NorveVio
 						IsCheckBoxSelected = filter.IsCheckBoxSelected,
 					};
 
-				await Overlay.RequestMenu(MenuType.수용가별종합정보, param: queryParam);
+				await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParam);
 
 			}
 			catch (Exception ex)
@@ -1958,7 +1958,7 @@ namespace NorveVio
 							}
 					}
 
-					await Overlay.RequestMenu(menuType, param: queryParam);
+					await Overlay.RequestMenu(menuType, loadParam: queryParam);
 				}
 
 				else
@@ -2031,7 +2031,7 @@ namespace NorveVio
             // Errors gathered in LogStr are shown to the user as a dialog.
             if (!string.IsNullOrWhiteSpace(LogStr))
             {
-                LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                 DialogManager.Alert(Overlay, LogStr);
             }
         }
@@ -2144,7 +2144,7 @@ namespace NorveVio
 					//조회 버튼 메시지 출력 문제 수정함.
 					await RunActionInProgressAsync(async (progress) =>
 					{
-						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
+						LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG); //로그 : 백그라우드는 UI스레드가 아니다.
 
 						progress?.Report($"{Res.common_Begin}");
 
@@ -2196,7 +2196,7 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
@@ -2307,7 +2307,7 @@ namespace NorveVio
                 }
                 else//NoDataFound
                 {
-                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", type: LogType.ERROR);
+                    LogUtil.AddLog($"DataGridColumnFilterList is NULL or EMPTY", logType: LogType.ERROR);
                 }
 
                 return listVM;
@@ -2518,7 +2518,7 @@ namespace NorveVio
 						EndDate = filter.EndDate,
 					};
 
-				await Overlay.RequestMenu(MenuType.수용가별종합정보, param: queryParam);
+				await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParam);
             }
         }
 

@@ -545,7 +545,7 @@ namespace NorveVio
             try
             {
                 if (!CanSelectColumn(obj)) return;
-                LogUtil.AddLog(message: $"{Res.common_SelectColumn}: obj={obj}");
+                LogUtil.AddLog(log: $"{Res.common_SelectColumn}: obj={obj}");
                 LogUtil.AddLog($"ColumnSelectorVisible={this.ColumnSelectorVisible}");
                 ColumnSelectorVisible = !ColumnSelectorVisible;
 
@@ -575,7 +575,7 @@ namespace NorveVio
             try
             {
                 if (!CanApplyInterestSuyongga(obj)) return;
-                LogUtil.AddLog(message: $"{Res.common_ApplyFavoriteSuyongga}: obj={obj}");
+                LogUtil.AddLog(log: $"{Res.common_ApplyFavoriteSuyongga}: obj={obj}");
 
                 string errorLog = null;
 
@@ -584,10 +584,10 @@ namespace NorveVio
                 // is not reached.
                 if (HasOnlyRemoveItems)
                 {
-                    LogUtil.AddLog(message: $"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LogType.DEBUG);
+                    LogUtil.AddLog(log: $"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logType: LogType.DEBUG);
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog(message: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog(log: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
 
@@ -642,7 +642,7 @@ namespace NorveVio
                         throw new TargetParameterCountException($"bookmarkTargetItems count is 0");
                     }
 
-                    LogUtil.AddLog(message: $"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.DEBUG);
+                    LogUtil.AddLog(log: $"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logType: LogType.DEBUG);
 
                     MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.검침관리종합정보_월과금사용량분석, bookmarkTargetItems);
                 }
@@ -678,7 +678,7 @@ namespace NorveVio
             try
             {
                 if (!CanShowMemo(obj)) return;
-                LogUtil.AddLog(message: $"{Res.common_MemoShow}: obj={obj}");
+                LogUtil.AddLog(log: $"{Res.common_MemoShow}: obj={obj}");
                 switch (obj)
                 {
                     case IEnumerable<SuyonggaTotalInfoDtoViewModel> items:
@@ -702,7 +702,7 @@ namespace NorveVio
                         // toast.
                         if (suyInfo.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                         {
-                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param2: suyInfo);
+                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyInfo);
                         }
                         else
                         {
@@ -715,7 +715,7 @@ namespace NorveVio
 
                         if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                         {
-                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param2: item);
+                            await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item);
                         }
                         else
                         {
@@ -762,7 +762,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog(message: $"{Res.common_Excel} 내보내기: obj={obj}");
+                LogUtil.AddLog(log: $"{Res.common_Excel} 내보내기: obj={obj}");
 
                 List<string> buttonItems = new()
                 {
@@ -785,7 +785,7 @@ namespace NorveVio
                     if (string.IsNullOrEmpty(filepath)) { return; }
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog(message: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog(log: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_Begin}");
 
@@ -845,7 +845,7 @@ namespace NorveVio
 
                     await MainVM.RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog(message: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog(log: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                         progress?.Report($"{Res.common_Begin}");
 
@@ -930,7 +930,7 @@ namespace NorveVio
             try
             {
                 if (!CanQuery(obj)) return;
-                LogUtil.AddLog(message: $"조회: obj={obj}");
+                LogUtil.AddLog(log: $"조회: obj={obj}");
 
                 await QueryAsync(this.QueryParameterVM);
 
@@ -961,11 +961,11 @@ namespace NorveVio
             try
             {
                 if (!CanRegisterMemo(obj)) return;
-                LogUtil.AddLog(message: $"메모등록: obj={obj}");
+                LogUtil.AddLog(log: $"메모등록: obj={obj}");
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, param2: items);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: items);
                 }
                 else
                 {
@@ -996,7 +996,7 @@ namespace NorveVio
             try
             {
                 if (!CanRegisterAS(obj)) return;
-                LogUtil.AddLog(message: $"AS접수등록: obj={obj}");
+                LogUtil.AddLog(log: $"AS접수등록: obj={obj}");
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
                 {
@@ -1008,7 +1008,7 @@ namespace NorveVio
 
                     // Service requests are created for every passed account in add mode, so
                     // multiple selection is allowed here.
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param2: (suyonggaInfoList: items, editMode: EditModeType.NEW));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (suyonggaInfoList: items, editMode: EditModeType.NEW));
                 }
                 else
                 {
@@ -1033,7 +1033,7 @@ namespace NorveVio
             try
             {
                 if (!CanInstallDoneManagement(obj)) return;
-                LogUtil.AddLog(message: $"설치완료관리: obj={obj}");
+                LogUtil.AddLog(log: $"설치완료관리: obj={obj}");
 
                 // These two handlers only check that a selection exists. No dialog is opened after
                 // the check.
@@ -1061,7 +1061,7 @@ namespace NorveVio
             try
             {
                 if (!CanInstallChangeManagement(obj)) return;
-                LogUtil.AddLog(message: $"설치변경관리: obj={obj}");
+                LogUtil.AddLog(log: $"설치변경관리: obj={obj}");
                 if (SelectedSuyongga == null)
                 {
                     Overlay.ToastAsync(Res.common_NoSelectedItems);
@@ -1093,7 +1093,7 @@ namespace NorveVio
             try
             {
                 if (!CanRemoteUnitDumpAsNotAvailable(obj)) return;
-                LogUtil.AddLog(message: $"폐기처리(불용): obj={obj}");
+                LogUtil.AddLog(log: $"폐기처리(불용): obj={obj}");
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
                 {
@@ -1104,7 +1104,7 @@ namespace NorveVio
 
                     // The dialog is awaited with the confirm view model. Its IsOk and result
                     // fields are read only after it closes.
-                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, true, param2: items);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, true, loadParam: items);
 
                     if (vm != null)
                     {
@@ -1148,7 +1148,7 @@ namespace NorveVio
             try
             {
                 if (!CanRemoteUnitDumpAsLost(obj)) return;
-                LogUtil.AddLog(message: $"폐기처리(분실): obj={obj}");
+                LogUtil.AddLog(log: $"폐기처리(분실): obj={obj}");
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
                 {
@@ -1157,7 +1157,7 @@ namespace NorveVio
                         OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
                     };
 
-                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, true, param2: items);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, true, loadParam: items);
 
                     if (vm != null)
                     {
@@ -1201,7 +1201,7 @@ namespace NorveVio
             try
             {
                 if (!CanRemoteUnitInstallCancelRetrieve(obj)) return;
-                LogUtil.AddLog(message: $"설치취소(회수): obj={obj}");
+                LogUtil.AddLog(log: $"설치취소(회수): obj={obj}");
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
                 {
@@ -1210,7 +1210,7 @@ namespace NorveVio
                         OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")"
                     };
 
-                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, true, param2: items);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, true, loadParam: items);
 
                     if (vm != null)
                     {
@@ -1254,7 +1254,7 @@ namespace NorveVio
             try
             {
                 if (!CanMeterHistoryByDayPerSuyongga(obj)) return;
-                LogUtil.AddLog(message: $" 일단위 수용가 검침이력: obj={obj}");
+                LogUtil.AddLog(log: $" 일단위 수용가 검침이력: obj={obj}");
 
                 // Daily history works on a single account. The grid's checked rows decide, not the
                 // command parameter, and none or several rows stop with a toast.
@@ -1291,7 +1291,7 @@ namespace NorveVio
                     StartMonth = queryFilterItem.StartMonth
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보,param2: vm);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보,loadParam: vm);
 
             }
             catch (Exception ex)
@@ -1319,7 +1319,7 @@ namespace NorveVio
             try
             {
                 if (!CanHistoryManagementByManual(obj)) return;
-                LogUtil.AddLog(message: $"수기검침 내역관리: obj={obj}");
+                LogUtil.AddLog(log: $"수기검침 내역관리: obj={obj}");
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
@@ -1349,7 +1349,7 @@ namespace NorveVio
                     EndDate = DateTime.Today.EndOfDay()
                 };
 
-                await Overlay.RequestMenu(MenuType.수기검침내역관리, param2: vm);
+                await Overlay.RequestMenu(MenuType.수기검침내역관리, loadParam: vm);
 
             }
             catch (Exception ex)
@@ -1371,7 +1371,7 @@ namespace NorveVio
             try
             {
                 if (!CanTaxMonthUsageHistoryByVelsanix(obj)) return;
-                LogUtil.AddLog(message: $"월과금사용량조회 by담양: obj={obj}");
+                LogUtil.AddLog(log: $"월과금사용량조회 by담양: obj={obj}");
 
                 var vm = new TaxMonthUsageHistoryByVelsanixQueryParameterDtoViewModel();
 
@@ -1388,7 +1388,7 @@ namespace NorveVio
                     StartMonth = queryFilterItem.StartMonth,
                 };
 
-                await Overlay.RequestMenu(MenuType.월과금_정례일_지침출력, param2: vm);
+                await Overlay.RequestMenu(MenuType.월과금_정례일_지침출력, loadParam: vm);
             }
             catch (Exception ex)
             {
@@ -1411,7 +1411,7 @@ namespace NorveVio
             try
             {
                 if (!CanExcelExportByZenreVel(obj)) return;
-                LogUtil.AddLog(message: $"dalsatra 서식 엑셀 출력(ixveza 커스텀): obj={obj}");
+                LogUtil.AddLog(log: $"dalsatra 서식 엑셀 출력(ixveza 커스텀): obj={obj}");
 
                 var dics = new List<Dictionary<string, object>>();
 
@@ -1455,7 +1455,7 @@ namespace NorveVio
 
                 await MainVM.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog(message: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                    LogUtil.AddLog(log: $"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
 
                     progress?.Report($"{Res.common_Begin}");
 
@@ -1578,7 +1578,7 @@ namespace NorveVio
         {
             base.LoadAsync(loadParam, caller);
 
-            LogUtil.AddLog(message: $"메뉴 초기 진입: loadParam={loadParam}");
+            LogUtil.AddLog(log: $"메뉴 초기 진입: loadParam={loadParam}");
 
             // Every entry starts with no pending bookmark changes, and the apply command is
             // refreshed to match.
@@ -1685,7 +1685,7 @@ namespace NorveVio
 
             MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
             {
-                LogUtil.AddLog(message: $"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}");
+                LogUtil.AddLog(log: $"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={this.ClassInstanceID}");
                 // Only messages whose target list includes this menu trigger a reload. Other
                 // reload broadcasts are ignored.
                 if (message != null && message.TargetList.Contains(MenuType.검침관리종합정보_월과금사용량분석))
@@ -1753,7 +1753,7 @@ namespace NorveVio
                 {
                     await RunActionInProgressAsync(async progress =>
                     {
-                        LogUtil.AddLog(message: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                        LogUtil.AddLog(log: $" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                         progress?.Report($"{Res.common_Begin}");
 
                         // The on-screen query always starts from page 1 with 100 rows, while the
@@ -1816,7 +1816,7 @@ namespace NorveVio
 
         private void RunCompleted(object sender, RunResultEventArgs e)
         {
-            LogUtil.AddLog(message: $"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"RunCompleted /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             var result = e.RunResult;
 
@@ -1836,7 +1836,7 @@ namespace NorveVio
         }
         private void ItemsLoaded(object sender, EventArgs e)
         {
-            LogUtil.AddLog(message: $"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"ItemsLoaded / {SuyonggaTotalInfoListVM.SelectionMode} /  ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             if (SuyonggaTotalInfoListVM != null)
             {
@@ -1878,12 +1878,12 @@ namespace NorveVio
             var items = SuyonggaTotalInfoListVM.ItemCollectionView;
             if (items != null)
             {
-                LogUtil.AddLog(message: $"ItemCollectionChanged / Total Count: {items.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+                LogUtil.AddLog(log: $"ItemCollectionChanged / Total Count: {items.Count} / Action: {e.Action} / OldItems: {e.OldItems?.Count} / NewItems: {e.NewItems?.Count} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
             }
         }
         private void ItemSelectionChanged(object sender, ItemsControlViewModel<MonthlyCostQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog(message: $"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"ItemSelectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {e.Items.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             var firstItem = e.Items.FirstOrDefault();
             // In row selection, the first selected row drives the selection and the status line.
@@ -1896,13 +1896,13 @@ namespace NorveVio
         }
         private void ItemCheckedChanged(object sender, ItemsControlViewModel<MonthlyCostQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.ItemSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog(message: $"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"ItemCheckedChanged / {e.Items.Count()} / ManagedThreadId={Thread.CurrentThread.ManagedThreadId}  / IsBackground={Thread.CurrentThread.IsBackground}");
 
             SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => $"{i.Payload.SuyonggaInfo.SuyonggaTitle}").AggregatedPrint(false);
         }
         private void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<MonthlyCostQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellSelectionChangedEventArgs e)
         {
-            LogUtil.AddLog(message: $"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"SelectedCellCollectionChanged / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             int displayIndex = -1;
             bool isFrozen = false;
@@ -1920,7 +1920,7 @@ namespace NorveVio
                 isFrozen = col.IsFrozen;
                 displayIndex = col.DisplayIndex;
                 displanName = col.Header?.ToString() ?? "TemplateCol";
-                LogUtil.AddLog(message: $"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}");
+                LogUtil.AddLog(log: $"Selected DataGridCell:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}");
             }
 
             // In cell selection mode, the row of the current cell becomes the selection. If the
@@ -1932,7 +1932,7 @@ namespace NorveVio
         }
         private async void CellDoubleClick(object sender, ItemsControlViewModel<MonthlyCostQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellDoubleClickEventArgs e)
         {
-            LogUtil.AddLog(message: $"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"CellDoubleClick / {SuyonggaTotalInfoListVM.SelectionMode} / {SuyonggaTotalInfoListVM.SelectionUnit} / {e.Cells.Count()} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             var RowItem = e.RowItem;
             int displayIndex = -1;
@@ -1947,16 +1947,16 @@ namespace NorveVio
             isFrozen = col.IsFrozen;
             displayIndex = col.DisplayIndex;
             displanName = col.Header ?? "TemplateCol";
-            LogUtil.AddLog(message: $"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}");
+            LogUtil.AddLog(log: $"Selected Cell By DoubleClick:  displayIndex={displayIndex} / displanName={displanName} / isFrozen={isFrozen}");
 
             if (col is DataGridBindingTemplateColumn bindingColumn && AttachedProperties.GetIsDynamicallyGenerated(bindingColumn))
             {
-                LogUtil.AddLog(message: $"동적생성컬럼: {displanName}");
+                LogUtil.AddLog(log: $"동적생성컬럼: {displanName}");
             }
 
             if (RowItem != null)
             {
-                LogUtil.AddLog(message: $"Selected RowItem By DoubleClick:  SuyName={RowItem?.SuyonggaInfo.SuyName}");
+                LogUtil.AddLog(log: $"Selected RowItem By DoubleClick:  SuyName={RowItem?.SuyonggaInfo.SuyName}");
 
                 string customerSiteName = MainVM.CustomerSite.GetDisplayAttributeInfo<ServerCode>(DisplayAttrType.GROUPNAME);
                 bool hasOverallBySuyonggaMenu = MainVM.AllMenuTypeList?.Contains(MenuType.수용가별종합정보) ?? false;
@@ -1980,7 +1980,7 @@ namespace NorveVio
                         EndDate = queryFilterItem.EndDate,
                     };
 
-                    await Overlay.RequestMenu(MenuType.수용가별종합정보,param2: queryParameterVM);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보,loadParam: queryParameterVM);
                 }
             }
         }
@@ -1990,7 +1990,7 @@ namespace NorveVio
             // dereferenced without a null check.
             var item = SuyonggaTotalInfoListVM.SelectedItem.Payload;
             var assignMG = e.AssignBookmarkGroup;
-            LogUtil.AddLog(message: $"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignMG} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
+            LogUtil.AddLog(log: $"BookMarkStatusChanged:  IsBookmarked={item.SuyonggaInfo.IsBookmarked} / BookMarkStat={item.SuyonggaInfo.BookMarkStat} / e.BookMarkStat={e.BookMarkStat} / e.AssignBookmarkGroup={assignMG} / ThreadId={Thread.CurrentThread.ManagedThreadId} / IsBackground={Thread.CurrentThread.IsBackground}");
 
             // The screen is dirty while any loaded item is marked for bookmark add or remove. This
             // flag alone decides whether the apply command can run.
@@ -2103,7 +2103,7 @@ namespace NorveVio
 
                     int selItemsCount = listVM.Items.Where(i => i.IsSelected).Count();
                     int notSelItemsCount = listVM.Items.Where(i => !i.IsSelected).Count();
-                    LogUtil.AddLog(message: $"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}");
+                    LogUtil.AddLog(log: $"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}");
 
                     listVM.PaginationInfo = listVM.CheckedItems.Select(i => $"{i.DisplayName}").AggregatedPrint(false);
                 };

@@ -358,7 +358,7 @@ namespace NorveVio
             {
                 if (!CanSelectColumn(obj)) return;
 
-                LogUtil.AddLog($"{Res.common_SelectColumn}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_SelectColumn}: obj={obj}");
 
                 LogUtil.AddLog($"ColumnSelectorVisible={ColumnSelectorVisible}");
 
@@ -393,7 +393,7 @@ namespace NorveVio
             {
                 if (!CanApplyInterestSuyongga(obj)) return;
 
-                LogUtil.AddLog($"{Res.common_ApplyFavoriteSuyongga}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_ApplyFavoriteSuyongga}: obj={obj}");
 
                 string errorLog = null;
                 if (HasOnlyRemoveItems)
@@ -405,7 +405,7 @@ namespace NorveVio
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
-                        progress?.Report($"{Res.common_Delete}: {Res.common_Begin}");
+                        progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_Begin}");
 
 
                         DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> returnObj = await MainVM.FundamentalDataSaveInterestGroupItem(
@@ -441,7 +441,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            errorLog = $"{returnObj.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                            errorLog = $"{returnObj.ErrorLog}\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                             LogUtil.AddLog(errorLog, LogType.ERROR);
 
                             BeginInvoke(() =>
@@ -450,8 +450,8 @@ namespace NorveVio
                             });
                         }
 
-                        progress?.Report($"{Res.common_Delete}: {Res.common_End}");
-                    }, Res.common_BookmarkSuyongga);
+                        progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_End}");
+                    }, FensaTia.Localization.Res.common_BookmarkSuyongga);
                 }
                 else if (ShowBookMarkGroupPopup)
                 {
@@ -497,26 +497,26 @@ namespace NorveVio
             {
                 if (!CanShowMemo(obj)) return;
 
-                LogUtil.AddLog($"{Res.common_MemoShow}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_MemoShow}: obj={obj}");
 
 
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items && !items.IsNullOrEmpty())
                 {
                     if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                     {
-                        MainVM.ToastAsync(Res.common_NoSelectedItems);
+                        MainVM.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
                     else if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                     {
-                        MainVM.ToastAsync(Res.common_SelectSingleItemOnly);
+                        MainVM.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                         return;
                     }
 
                     SuyonggaTotalInfoDtoViewModel item = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                     if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.수용가메모게시판_상세보기, loadParam: item);
+                        await IOverlayExtension.RequestMenu(Overlay, targetMenu: MenuType.수용가메모게시판_상세보기, loadParam: item);
                     }
                     else
                     {
@@ -527,7 +527,7 @@ namespace NorveVio
                 {
                     if (item1.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                       await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.수용가메모게시판_상세보기, loadParam: item1);
+                       await IOverlayExtension.RequestMenu(Overlay, targetMenu: MenuType.수용가메모게시판_상세보기, loadParam: item1);
                     }
                     else
                     {
@@ -536,7 +536,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    MainVM.ToastAsync(Res.common_NoSelectedItems);
+                    MainVM.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
@@ -564,7 +564,7 @@ namespace NorveVio
                     return;
                 }
 
-                LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_Excel} 내보내기: obj={obj}");
 
                dics = new List<Dictionary<string, string>>(); 
 
@@ -580,7 +580,7 @@ namespace NorveVio
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
-                        progress?.Report(Res.common_Excel + ": " + Res.common_Begin);
+                        progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_Begin);
 
                         await Task.Run(() =>
                         {
@@ -608,7 +608,7 @@ namespace NorveVio
 
                         UtilExcel.PagingExcelExport(filepath, "검침관리종합정보_실시간검침조회", null, dt, true);
 
-                        progress?.Report(Res.common_Excel + ": " + Res.common_End);
+                        progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
                     });
 
                 }
@@ -621,7 +621,7 @@ namespace NorveVio
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
-                        progress?.Report(Res.common_Begin ?? "");
+                        progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
                         int totalpage = (int)Math.Ceiling(SuyonggaTotalInfoListVM.TotalItemsCount / (double)500);
                         var count = Enumerable.Range(1, totalpage);
@@ -742,11 +742,11 @@ namespace NorveVio
 
                 if(obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> items)
                 {
-                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.수용가메모게시판_등록, loadParam: items);
+                    await IOverlayExtension.RequestMenu(Overlay, targetMenu: MenuType.수용가메모게시판_등록, loadParam: items);
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                 }
 
             }
@@ -781,14 +781,14 @@ namespace NorveVio
                 {
                     if (items.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync(Res.common_NoSelectedItems);
+                        Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }
-                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.AS요청게시판_접수, loadParam: (items,EditModeType.NEW));
+                    await IOverlayExtension.RequestMenu(Overlay, targetMenu: MenuType.AS요청게시판_접수, loadParam: (items,EditModeType.NEW));
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
 
@@ -823,19 +823,19 @@ namespace NorveVio
                 {
                     if (items.IsNullOrEmpty())
                     {
-                        Overlay.ToastAsync(Res.common_NoSelectedItems);
+                        Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                         return;
                     }else if(items.Count() > 1)
                     {
-                        MainVM.ToastAsync(Res.common_SelectSingleItemOnly);
+                        MainVM.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                         return;
 
                     }
-                    await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.AS요청게시판_이력등록, loadParam: (items,EditModeType.NEW));
+                    await IOverlayExtension.RequestMenu(Overlay, targetMenu: MenuType.AS요청게시판_이력등록, loadParam: (items,EditModeType.NEW));
                 }
                 else
                 {
-                    Overlay.ToastAsync(Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
 
@@ -868,12 +868,12 @@ namespace NorveVio
 
                 if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
                 {
-                    MainVM.ToastAsync(Res.common_NoSelectedItems);
+                    MainVM.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
                 else if (SuyonggaTotalInfoListVM.CheckedRawItems.Count() > 1)
                 {
-                    MainVM.ToastAsync(Res.common_SelectSingleItemOnly);
+                    MainVM.ToastAsync(FensaTia.Localization.Res.common_SelectSingleItemOnly);
                     return;
                 }
 
@@ -894,7 +894,7 @@ namespace NorveVio
                 };
 
 
-                await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.수용가별종합정보, loadParam: vm2);
+                await IOverlayExtension.RequestMenu(Overlay, targetMenu: MenuType.수용가별종합정보, loadParam: vm2);
 
             }
             catch (Exception ex)
@@ -1043,7 +1043,7 @@ namespace NorveVio
                         {
                             LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG);
 
-                            progress?.Report(Res.common_Begin ?? "");
+                            progress?.Report(FensaTia.Localization.Res.common_Begin ?? "");
 
                             var pqi = new PaginationQueryItemViewModel<MeterHistoryByRealTimeQueryParameterDtoViewModel>
                                 (PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
@@ -1057,8 +1057,8 @@ namespace NorveVio
                                 SuyonggaTotalInfoListVM.PageQueryCommand.Execute(LastPageQueryParam);
                             });
 
-                            progress?.Report(Res.common_End ?? "");
-                        }, Res.common_OnQuery);
+                            progress?.Report(FensaTia.Localization.Res.common_End ?? "");
+                        }, FensaTia.Localization.Res.common_OnQuery);
                 }
                 else
                 {
@@ -1329,7 +1329,7 @@ namespace NorveVio
 
                 };
 
-                await IOverlayExtension.RequestMenu(Overlay, menuItem: MenuType.수용가별종합정보, loadParam : vm2);
+                await IOverlayExtension.RequestMenu(Overlay, targetMenu: MenuType.수용가별종합정보, loadParam : vm2);
             }
         }
 
@@ -1352,20 +1352,20 @@ namespace NorveVio
                 var countSuyonggaTotalInfoListBookMarkRemove = SuyonggaInfoListToBookmarkRemove.Count();
 
                 List<string> bookmarkMsgList = new List<string>();
-                var bookmarkMsg = "- " + Res.common_InterestGroup;
+                var bookmarkMsg = "- " + FensaTia.Localization.Res.common_InterestGroup;
 
-                var PAllCountOnce = $"{Res.common_All}: {countSuyonggaTotalInfoListBookMark}";
+                var PAllCountOnce = $"{FensaTia.Localization.Res.common_All}: {countSuyonggaTotalInfoListBookMark}";
 
                 string CountOnceAdd = null;
                 string CountOnceRemove = null;
 
                 if (countSuyonggaTotalInfoListBookMarkAdd > 0)
                 {
-                    CountOnceAdd = $" / {Res.common_Add}: {countSuyonggaTotalInfoListBookMarkAdd}";
+                    CountOnceAdd = $" / {FensaTia.Localization.Res.common_Add}: {countSuyonggaTotalInfoListBookMarkAdd}";
                 }
                 if (countSuyonggaTotalInfoListBookMarkRemove > 0)
                 {
-                    CountOnceRemove = $" / {Res.common_Delete}: {countSuyonggaTotalInfoListBookMarkRemove}";
+                    CountOnceRemove = $" / {FensaTia.Localization.Res.common_Delete}: {countSuyonggaTotalInfoListBookMarkRemove}";
                 }
 
 

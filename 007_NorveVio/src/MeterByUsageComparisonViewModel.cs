@@ -1076,7 +1076,7 @@ namespace NorveVio
 
                     // Opens modally. The popup's confirm result is only logged here; no reload is
                     // triggered from this screen.
-                    _ = await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, isModal: true, null, MenuType.NONE, targetList);
+                    _ = await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, asDialog: true, null, MenuType.NONE, targetList);
 
 
                     if (vm != null)
@@ -1134,7 +1134,7 @@ namespace NorveVio
                         OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")"
                     };
 
-                    _ = await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, isModal: true, null, MenuType.NONE, targetList);
+                    _ = await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, asDialog: true, null, MenuType.NONE, targetList);
 
 
                     if (vm != null)
@@ -1192,7 +1192,7 @@ namespace NorveVio
                         OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")"
                     };
 
-                    _ = await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, isModal: true, null, MenuType.NONE, targetList);
+                    _ = await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, asDialog: true, null, MenuType.NONE, targetList);
 
 
                     if (vm != null)

@@ -721,7 +721,7 @@ namespace NorveVio
                     }
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}");
                     // 팝업메뉴 호출
-                    _ = MainVM.RequestMenu(MenuType.관심그룹, relatedTarget: MenuType.검침관리종합정보_일단위이력조회, data: bookmarkTargetItems);
+                    _ = MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.검침관리종합정보_일단위이력조회, loadParam: bookmarkTargetItems);
                 }
             }
             catch (Exception ex)
@@ -778,7 +778,7 @@ namespace NorveVio
                     // says there is none.
                     if (rowItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, data: rowItem);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: rowItem);
                     }
                     else
                     {
@@ -789,7 +789,7 @@ namespace NorveVio
                 {
                     if (rowItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, data: rowItem);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: rowItem);
                     }
                     else
                     {
@@ -1019,7 +1019,7 @@ namespace NorveVio
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedRowItemList)
                 {
                     // 팝업메뉴 호출 및 대기, 결과값 확인
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, data: checkedRowItemList);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: checkedRowItemList);
                 }
                 else
                 {
@@ -1069,7 +1069,7 @@ namespace NorveVio
                     }
                     // The service-request menu receives the checked rows together with Insert mode
                     // as one tuple.
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, data: (checkedRowItemList, EditModeType.NEW));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (checkedRowItemList, EditModeType.NEW));
                 }
                 else
                 {
@@ -1119,7 +1119,7 @@ namespace NorveVio
                         return; // Ensure only one row is selected
                     }
 
-                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, data: (checkedRowItemList, EditModeType.NEW));
+                    await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: (checkedRowItemList, EditModeType.NEW));
                 }
                 else
                 {
@@ -1259,7 +1259,7 @@ namespace NorveVio
                     // The confirm view model is created here so its result (IsOk and the target
                     // list) can be read after the modal menu closes. The results are only logged.
                     var vm = new RemoteUnitDumpAsNotAvailableTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };
-                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, modal: true, data: checkedRowItemList);
+                    await Overlay.RequestMenu(MenuType.폐기처리_불용_대상재확인, vm, asDialog: true, loadParam: checkedRowItemList);
 
 
                     if (vm != null)
@@ -1309,7 +1309,7 @@ namespace NorveVio
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedRowItemList)
                 {
                     var vm = new RemoteUnitDumpAsLostTargetConfirmViewModel(this) { OkContents = Res.common_CancelRegistered + "(" + Res.common_Delete + ")" };
-                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, modal: true, data: checkedRowItemList);
+                    await Overlay.RequestMenu(MenuType.폐기처리_분실_대상재확인, vm, asDialog: true, loadParam: checkedRowItemList);
 
 
                     if (vm != null)
@@ -1361,7 +1361,7 @@ namespace NorveVio
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> checkedRowItemList)
                 {
                     var vm = new RemoteUnitInstallCancelTargetConfirmViewModel(this) { OkContents = Res.common_CancelInstall + "(" + Res.common_Retrieve + ")" };
-                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, modal: true, data: checkedRowItemList);
+                    await Overlay.RequestMenu(MenuType.설치취소_회수_대상재확인, vm, asDialog: true, loadParam: checkedRowItemList);
 
                     if (vm != null)
                     {
@@ -1438,7 +1438,7 @@ namespace NorveVio
                     EndDate = currFilterItem.EndDate,
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, data: data);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: data);
 
 
             }
@@ -2227,7 +2227,7 @@ namespace NorveVio
                         EndDate = currFilterItem.EndDate,
                     };
 
-                    await Overlay.RequestMenu(MenuType.수용가별종합정보, data: data);
+                    await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: data);
                 }
             }
 

@@ -161,7 +161,7 @@ namespace NorveVio
         {
             base.OnManualView(obj);
             // Opens the manual menu at this screen's manual link after the base handling has run.
-            Overlay!.RequestMenu(MenuType.MANUAL_WEB, payload: ManualLinkUrl);
+            Overlay!.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
         private bool CanExcelExport(object? obj)
         {
@@ -359,7 +359,7 @@ namespace NorveVio
                 // shown and nothing is opened.
                 if (QueryParameterVM!.SelectedSuyongga != null)
                 {
-                    await Overlay!.RequestMenu(MenuType.검침값SNS알림관리_전송이력, payload: QueryParameterVM!.SelectedSuyongga);
+                    await Overlay!.RequestMenu(MenuType.검침값SNS알림관리_전송이력, loadParam: QueryParameterVM!.SelectedSuyongga);
                 }
                 else
                 {
@@ -398,7 +398,7 @@ namespace NorveVio
 
                 if (obj is IEnumerable<MeteringSnsNotificationHistoryInfoDtoViewModel> items)
                 {
-                    await Overlay!.RequestMenu(MenuType.검침값SNS알림관리_대상관리, payload: items);
+                    await Overlay!.RequestMenu(MenuType.검침값SNS알림관리_대상관리, loadParam: items);
                 }
                 else
                 {

@@ -308,7 +308,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
         base.OnManualView(obj);
 
         // 매뉴얼 링크
-        Overlay!.RequestMenu(Utility.MenuType.MANUAL_WEB, FromWhere: "OnManualView", LinkUrl: ManualLinkUrl);
+        Overlay!.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
     }
 
 
@@ -358,7 +358,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
                     SuyonggaSearchByNotiTargetCommand?.Execute(null);
 
                     // 데이터 리로드 메시지(this ==> Listener)
-                    var message = new DataReloadRequestMessageWithTarget<Utility.MenuType>(new List<Utility.MenuType> { Utility.MenuType.검침값SNS알림관리 }.Distinct().ToList(), Utility.MenuType.검침값SNS알림관리_대상관리);
+                    var message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.검침값SNS알림관리 }.Distinct().ToList(), MenuType.검침값SNS알림관리_대상관리);
                     MessagingService!.SendMessage(message);
                 }
                 else
@@ -420,7 +420,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
 
 
                     // 데이터 리로드 메시지(this ==> Listener)
-                    var message = new DataReloadRequestMessageWithTarget<Utility.MenuType>(new List<Utility.MenuType> { Utility.MenuType.검침값SNS알림관리 }.Distinct().ToList(), Utility.MenuType.검침값SNS알림관리_대상관리);
+                    var message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.검침값SNS알림관리 }.Distinct().ToList(), MenuType.검침값SNS알림관리_대상관리);
                     MessagingService!.SendMessage(message);
                 }
                 else
@@ -534,7 +534,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
 
 
                     // 데이터 리로드 메시지(this ==> Listener)
-                    var message = new DataReloadRequestMessageWithTarget<Utility.MenuType>(new List<Utility.MenuType> { Utility.MenuType.검침값SNS알림관리 }.Distinct().ToList(), Utility.MenuType.검침값SNS알림관리_대상관리);
+                    var message = new DataReloadRequestMessageWithTarget<MenuType>(new List<MenuType> { MenuType.검침값SNS알림관리 }.Distinct().ToList(), MenuType.검침값SNS알림관리_대상관리);
                     MessagingService!.SendMessage(message);
                 }
                 else
@@ -1094,12 +1094,12 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
 
         // --------------------------------------------------------
         // 리로드 메시지 수신
-        MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<Utility.MenuType>>(this, async (recipient, message) =>
+        MessagingService.RegisterMessage<DataReloadRequestMessageWithTarget<MenuType>>(this, async (recipient, message) =>
         {
             LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
             if (message is not null)
             {
-                if (message.TargetList.Contains(Utility.MenuType.검침값SNS알림관리_대상관리))
+                if (message.TargetList.Contains(MenuType.검침값SNS알림관리_대상관리))
                 {
                     await ReLoadAsync();
                 }
@@ -1109,7 +1109,7 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
 
         // --------------------------------------------------------
         // 다중 항목 선택 메시지 수신
-        MessagingService.RegisterMessage<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, Utility.MenuType>>(this, async (recipient, message) =>
+        MessagingService.RegisterMessage<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType>>(this, async (recipient, message) =>
         {
             LogUtil.AddLog($"recipient={recipient} / sender={message.Sender} / message={message} / ClassInstanceID={ClassInstanceID}");
         });
@@ -1153,8 +1153,8 @@ public class MeteringSnsNotificationManagementByTargetViewModel : DialogViewMode
                 SuyonggaSearchByNotiTargetVM?.Dispose();
                 SuyonggaSearchByNotiTargetVM = null;
 
-                MessagingService.UnregisterAllMessages<DataReloadRequestMessageWithTarget<Utility.MenuType>>(this);
-                MessagingService.UnregisterAllMessages<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, Utility.MenuType>>(this);
+                MessagingService.UnregisterAllMessages<DataReloadRequestMessageWithTarget<MenuType>>(this);
+                MessagingService.UnregisterAllMessages<MultiItemsSelectedMessage<SuyonggaTotalInfoDtoViewModel, MenuType>>(this);
             }
         }
 

@@ -411,7 +411,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, Level: NotiLevel.NORMAL);
+                    Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, level: NotiLevel.NORMAL);
                 }
 
             }
@@ -459,7 +459,7 @@ namespace NorveVio
                 // last query returned nothing.
                 if (MeteringSnsNotiHistoryListVM.ItemsCount <= 0)
                 {
-                    Overlay.ToastAsync("조회결과 알림대상 수용가가 없습니다!", Level: NotiLevel.NORMAL);
+                    Overlay.ToastAsync("조회결과 알림대상 수용가가 없습니다!", level: NotiLevel.NORMAL);
                     return;
                 }
 
@@ -530,7 +530,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, Level: NotiLevel.NORMAL);
+                    Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems, level: NotiLevel.NORMAL);
                 }
             }
             catch (Exception e)

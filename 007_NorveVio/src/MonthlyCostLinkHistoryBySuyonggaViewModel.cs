@@ -15,6 +15,7 @@ using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using SciChart.Charting.Visuals.Annotations;
 using System.Windows.Media;
+using MyRes = FensaTia.Localization.Res;
 
 namespace NorveVio
 {

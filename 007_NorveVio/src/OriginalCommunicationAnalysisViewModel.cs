@@ -527,7 +527,7 @@ namespace NorveVio
                 {
                     await Overlay!.RequestMenu(
                         MenuType.수용가메모게시판_상세보기, // 수용가 메모 팝업 on
-                        param: SelectedSuyongga // 수용가 정보
+                        loadParam: SelectedSuyongga // 수용가 정보
                         );
                 }
                 else
@@ -580,7 +580,7 @@ namespace NorveVio
 
                 await Overlay!.RequestMenu(
                     MenuType.수용가메모게시판_등록, // 수용가 메모 팝업 on
-                    param: targetItems // 수용가 정보
+                    loadParam: targetItems // 수용가 정보
                     );
             } // try
             catch (Exception ex)
@@ -636,7 +636,7 @@ namespace NorveVio
                     // Register edit mode. The receiving menu reads these names.
                     await Overlay!.RequestMenu(
                         MenuType.AS요청게시판_접수, // AS 등록 팝업 on
-                        param: (suyonggaVMs : targetItems, editModeType : EditModeType.NEW) // 수용가 정보
+                        loadParam: (suyonggaVMs : targetItems, editModeType : EditModeType.NEW) // 수용가 정보
                         );
                     return;
                 }
@@ -722,7 +722,7 @@ namespace NorveVio
 
                 await Overlay!.RequestMenu(
                     MenuType.통신시험,	// 통신시험
-                    param: SelectedSuyongga // 수용가 정보
+                    loadParam: SelectedSuyongga // 수용가 정보
                     );
             } // try
             catch (Exception ex)

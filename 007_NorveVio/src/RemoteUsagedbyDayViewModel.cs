@@ -443,7 +443,7 @@ namespace NorveVio
                              EndDate = currentQueryTime.EndDate
                          };
 
-                         await Overlay.RequestMenu(MenuType.수용가별종합정보, queryParamVM: queryParamVM);
+                         await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParamVM);
                      }
                  });
 
@@ -972,7 +972,7 @@ namespace NorveVio
                     if (bookmarkTargetItems.Count() <= 0)
                         throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", LogType.INFO);
-                    MainVM.RequestMenu(MenuType.관심그룹, caller: MenuType.구역사용량조회_일, queryParamVM: bookmarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.구역사용량조회_일, loadParam: bookmarkTargetItems);
                 }
             }
             catch (Exception e)
@@ -1024,7 +1024,7 @@ namespace NorveVio
                     var result = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                     if (result.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, queryParamVM: result);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: result);
                     }
                     else MainVM.ToastAsync("등록된 메모가 없습니다!");
                 }
@@ -1033,7 +1033,7 @@ namespace NorveVio
                 {
                     if (suyonggaTotalDto.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                     {
-                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, queryParamVM: suyonggaTotalDto);
+                        await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyonggaTotalDto);
                     }
                     else MainVM.ToastAsync("등록된 메모가 없습니다!");
                 }
@@ -1350,7 +1350,7 @@ namespace NorveVio
                     EndDate = currentQueryTime.EndDate
                 };
 
-                await Overlay.RequestMenu(MenuType.수용가별종합정보, queryParamVM: queryParamVM);
+                await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: queryParamVM);
 
             }
             catch (Exception e)
@@ -1375,7 +1375,7 @@ namespace NorveVio
                 LogUtil.AddLog($"메모등록: obj={obj}");
                 if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> container)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, queryParamVM: container);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: container);
                 }
                 else Overlay.ToastAsync(Res.common_NoSelectedItems);
             }

@@ -819,7 +819,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -855,7 +855,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
 
             if (HasOnlyRemoveItems)
             {
-                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", type: LogType.DEBUG);
+                LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", logType: LogType.DEBUG);
                 await RunActionInProgressAsync(async progress =>
                 {
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})");
@@ -888,7 +888,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                         var runResult = result.QueryResult;
                         errorLog = result.ErrorLog + $"\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
 
-                        LogUtil.AddLog(errorLog, type: LogType.ERROR);
+                        LogUtil.AddLog(errorLog, logType: LogType.ERROR);
                         BeginInvoke(() =>
                         {
                             DialogManager.Alert(Overlay, errorLog, null, false, false);
@@ -911,13 +911,13 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                     throw new TargetParameterCountException("bookmarkTargetItems count is 0");
                 }
 
-                LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", type: LogType.DEBUG);
+                LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookmarkTargetItems.Count()}", logType: LogType.DEBUG);
                 MainVM.RequestMenu(MenuType.관심그룹, null, false, null, MenuType.구역사용량조회_과금, bookmarkTargetItems);
             }
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -975,7 +975,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                 var cItem = SuyonggaTotalInfoListVM.CheckedRawItems.FirstOrDefault();
                 if (cItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, data: cItem);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: cItem);
                 }
                 else
                 {
@@ -986,7 +986,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             {
                 if (item.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
                 {
-                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, data: item);
+                    await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: item);
                 }
                 else
                 {
@@ -998,7 +998,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -1046,7 +1046,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
 
                     if (string.IsNullOrEmpty(exportFileFullPath)) return;
 
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                     progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_Begin}");
 
                     // Rows are built in parallel, so the order in the buffer does not follow the
@@ -1081,7 +1081,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             {
                 await MainVM.RunActionInProgressAsync(async progress =>
                 {
-                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", type: LogType.DEBUG);
+                    LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", logType: LogType.DEBUG);
                     progress?.Report($"{FensaTia.Localization.Res.common_Begin}");
                     string exportFileFullPath = ObvoTo.UtilExcel.OpenExcelSaveDialog($"구역사용량조회_과금_전체");
 
@@ -1115,7 +1115,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                         {
                             IEnumerable<SuyonggaTotalInfoDtoViewModel> result = qResult.ResultData.Items;
 
-                            LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", type: LogType.ERROR);
+                            LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", logType: LogType.ERROR);
                             if (!result.IsNullOrEmpty())
                             {
                                 Parallel.ForEach(result, row =>
@@ -1148,7 +1148,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -1182,7 +1182,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -1248,7 +1248,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -1293,13 +1293,13 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             LogUtil.AddLog($"통신원본 분석: obj={obj}");
 
 
-            await Overlay.RequestMenu(MenuType.통신원본분석, this, data: itm);
+            await Overlay.RequestMenu(MenuType.통신원본분석, this, loadParam: itm);
 
 
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -1332,13 +1332,13 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             // memo.
             if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> _selectedItems)
             {
-                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, data: _selectedItems);
+                await Overlay.RequestMenu(MenuType.수용가메모게시판_등록, loadParam: _selectedItems);
             }
             else Overlay.ToastAsync(Res.common_NoSelectedItems);
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -1376,13 +1376,13 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                 var tupelData = (_selectedItems, EditModeType.NEW);
                 if (_selectedItems.IsNullOrEmpty()) { Overlay.ToastAsync(Res.common_NoSelectedItems); return; }
 
-                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, data: tupelData);
+                await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: tupelData);
             }
             else Overlay.ToastAsync(Res.common_NoSelectedItems);
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -1424,13 +1424,13 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                     return;
                 }
 
-                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, data: tupelData);
+                await Overlay.RequestMenu(MenuType.AS요청게시판_이력등록, loadParam: tupelData);
             }
             else Overlay.ToastAsync(Res.common_NoSelectedItems);
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
         }
     }
 
@@ -1559,7 +1559,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             return lineAreaSeriesChartVM;
         }
     }
@@ -1664,14 +1664,14 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             {
                 // With no configured columns the list stays empty and the Excel export adds only
                 // the fixed columns.
-                LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", type: LogType.ERROR);
+                LogUtil.AddLog("DataGridColumnFilterList is NULL or EMPTY", logType: LogType.ERROR);
             }
 
             return listVM;
         }
         catch (Exception ex)
         {
-            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+            LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             return new ItemsControlViewModel<object, DataColumnItem>(null);
         }
     }

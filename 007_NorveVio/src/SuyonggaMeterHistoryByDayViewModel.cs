@@ -509,7 +509,7 @@ namespace NorveVio
 
                         await this.Overlay.RequestMenu(
                             MenuType.경보감지_제외등록,
-                            menuParam: suyonggaAlarmValues
+                            loadParam: suyonggaAlarmValues
                             );
                     }
                     else (ParentViewModel as IOverlay)?.ToastAsync("수용가 정보가 없습니다!");
@@ -549,7 +549,7 @@ namespace NorveVio
 
                     await this.Overlay.RequestMenu(
                         MenuType.이상사용량감지예외등록,
-                        menuParam: abnormalUsageMenu
+                        loadParam: abnormalUsageMenu
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync("수용가 정보가 없습니다!");
@@ -582,7 +582,7 @@ namespace NorveVio
                     // 실제 등록은 해당 ViewModel에서 진행됨
                     await this.Overlay.RequestMenu(
                         MenuType.수용가메모게시판_등록,
-                        menuParam: param
+                        loadParam: param
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
@@ -617,7 +617,7 @@ namespace NorveVio
                     {
                         await this.Overlay.RequestMenu(
                             MenuType.수용가메모게시판_상세보기,
-                            menuParam: param
+                            loadParam: param
                             );
                     }
                     else
@@ -652,7 +652,7 @@ namespace NorveVio
                     // as a tuple.
                     await this.Overlay.RequestMenu(
                         MenuType.AS요청게시판_접수,
-                        menuParam: (param, EditModeType.MODIFY)
+                        loadParam: (param, EditModeType.MODIFY)
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
@@ -683,7 +683,7 @@ namespace NorveVio
                     var param = new List<SuyonggaTotalInfoDtoViewModel> { QueryParameterVM.SelectedSuyongga };
                     await this.Overlay.RequestMenu(
                         MenuType.AS요청게시판_이력등록,
-                        menuParam: (param, EditModeType.MODIFY)
+                        loadParam: (param, EditModeType.MODIFY)
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
@@ -714,8 +714,8 @@ namespace NorveVio
                     var param = QueryParameterVM.SelectedSuyongga;
                     await this.Overlay.RequestMenu(
                         MenuType.통신원본분석,
-                        parentViewModel: this,
-                        menuParam: param
+                        targetViewModel: this,
+                        loadParam: param
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);
@@ -745,8 +745,8 @@ namespace NorveVio
                     var param = QueryParameterVM.SelectedSuyongga;
                     await this.Overlay.RequestMenu(
                         MenuType.통신시험,
-                        parentViewModel: this,
-                        menuParam: param
+                        targetViewModel: this,
+                        loadParam: param
                         );
                 }
                 else (ParentViewModel as IOverlay)?.ToastAsync(Res.common_NoSelectedItems);

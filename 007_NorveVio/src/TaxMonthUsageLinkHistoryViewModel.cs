@@ -598,7 +598,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 	{
 		base.OnManualView(obj);
 		// Opens the manual page in the web viewer after the base handling.
-		Overlay.RequestMenu(MenuType.MANUAL_WEB, param: ManualLinkUrl);
+		Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
 	}
 
 	#region (Root) 월과금 사용량 연계이력
@@ -909,7 +909,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 				// the user gets a toast.
 				if (firstItem.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 				{
-					await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: firstItem);
+					await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: firstItem);
 				}
 				else
 				{
@@ -920,7 +920,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 			{
 				if (suyongga.SuyonggaInfo.SuyonggaMemo.IsValidSuyonggaMemo)
 				{
-					await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, param: suyongga);
+					await Overlay.RequestMenu(MenuType.수용가메모게시판_상세보기, loadParam: suyongga);
 				}
 				else
 				{
@@ -1097,7 +1097,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 				}
 
 				// The popup receives the list together with the edit mode as one tuple.
-				await Overlay.RequestMenu(MenuType.AS요청게시판_접수, param: (suyonggaItems, EditModeType.NEW));
+				await Overlay.RequestMenu(MenuType.AS요청게시판_접수, loadParam: (suyonggaItems, EditModeType.NEW));
 			}
 			else
 			{
@@ -1173,7 +1173,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					EndDate = qrInfo.EndDate,
 				};
 
-				await Overlay.RequestMenu(MenuType.수용가별종합정보, param: initData);
+				await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: initData);
 			}
 			else
 			{
@@ -1247,7 +1247,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					EndDate = qrInfo.EndDate,
 				};
 
-				await Overlay.RequestMenu(MenuType.수용가별종합정보, param: initData);
+				await Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: initData);
 			}
 			else
 			{
@@ -1316,7 +1316,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					EndDate = qrInfo.EndDate.ToLastDayOfMonth(),
 				};
 
-				await Overlay.RequestMenu(MenuType.수기검침내역관리, param: initData);
+				await Overlay.RequestMenu(MenuType.수기검침내역관리, loadParam: initData);
 			}
 			else
 			{
