@@ -146,11 +146,11 @@ namespace NorveVio
         {
             get
             {
-                if (TrendType == TrendType.DAY)
+                if (TrendType == TrendType.일별)
                     return "MM-dd";
-                if (TrendType == TrendType.YEAR)
+                if (TrendType == TrendType.연별)
                     return "yyyy년 MM월";
-                if (TrendType == TrendType.MONTH)
+                if (TrendType == TrendType.월별)
                     return "MM월";
 
                 // Any trend type other than DAY, YEAR or MONTH falls back to the daily format.
@@ -162,15 +162,14 @@ namespace NorveVio
         {
             get
             {
-                if (TrendType == TrendType.DAY)
-                    return HeaderSequenceType.DayOfMonth;
-                // YEAR uses the same header sequence as DAY; only MONTH uses DayAndMonthOfYear.
-                if (TrendType == TrendType.YEAR)
-                    return HeaderSequenceType.DayOfMonth;
-                if (TrendType == TrendType.MONTH)
-                    return HeaderSequenceType.DayAndMonthOfYear;
+                if (TrendType == TrendType.일별)
+                    return HeaderSequenceType.DATE;
+                if (TrendType == TrendType.연별)
+                    return HeaderSequenceType.DATE;
+                if (TrendType == TrendType.월별)
+                    return HeaderSequenceType.DATE;
 
-                return HeaderSequenceType.DayOfMonth;
+                return HeaderSequenceType.DATE;
             }
         }
 
@@ -210,11 +209,11 @@ namespace NorveVio
             // one typed for the current trend; unknown trend types fall back to the one-day chart.
             if(chartVM != null)
             {
-                if (TrendType == TrendType.DAY)
+                if (TrendType == TrendType.일별)
                     chartVM = new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS, SeriseChartToolTipType.BASE_KEYVALUE) { ChartTitle = "" };
-                else if (TrendType == TrendType.MONTH)
+                else if (TrendType == TrendType.월별)
                     chartVM = new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS_MONTH, SeriseChartToolTipType.COMM_STATUS_WEEK) { ChartTitle = "" };
-                else if (TrendType == TrendType.YEAR)
+                else if (TrendType == TrendType.연별)
                     chartVM = new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS_MONTH, SeriseChartToolTipType.COMM_STATUS_MONTH) { ChartTitle = "" };
                 else
                     chartVM = new SeriesChartViewModel(this, SeriseChartDataType.COMM_STATUS, SeriseChartToolTipType.BASE_KEYVALUE) { ChartTitle = "" };
@@ -228,23 +227,23 @@ namespace NorveVio
             // Stays empty for any trend type not listed, leaving the X label format to the axis
             // default.
             string xLabelTimeFormatString = "";
-            if (TrendType == TrendType.DAY)
+            if (TrendType == TrendType.일별)
             {
                 xLabelTimeFormatString = "MM-dd";
             }
-            else if (TrendType == TrendType.MONTH)
+            else if (TrendType == TrendType.월별)
             {
                 xLabelTimeFormatString = "MM월";
             }
-            else if (TrendType == TrendType.YEAR)
+            else if (TrendType == TrendType.연별)
             {
                 // YEAR labels use month only, like MONTH, while the grid header for YEAR includes
                 // the year.
                 xLabelTimeFormatString = "MM월";
             }
 
-            chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Right, Visibility.Visible, nameof(CommunicationRateXYData.XDataDateTime), "", xLabelTimeFormatString, "HH시mm분");
-            chartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, nameof(CommunicationRateXYData.YDataRxMeterRate), "", "###0'%'", "HH시mm분ss초");
+            chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Right, Visibility.Visible, "XDataDateTime", "", xLabelTimeFormatString, "HH시mm분");
+            chartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0'%'", "HH시mm분ss초");
 
             chartVM.ClearRenderableSeriesVM();
 

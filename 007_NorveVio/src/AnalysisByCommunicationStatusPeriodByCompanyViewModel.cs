@@ -146,7 +146,7 @@ public class AnalysisByCommunicationStatusPeriodByCompanyViewModel : DialogViewM
                         foreach (var d in AnalysisByCommStatusPeriodByCompanyDtoVM.CommunicationStatusPeriodRowData.Select(c => c))
                         {
                             var result = new Dictionary<string, string>();
-                            ExcelConvertManager.FixColumnAdd(menutype: MenuType.통신현황기간별분석_단말기업체제조사별, AnalysisByCommStatusPeriodByCompanyDtoVM.TrendType, result, d, type);
+                            ExcelConvertManager.FixColumnAdd(MenuType.통신현황기간별분석_단말기업체제조사별, AnalysisByCommStatusPeriodByCompanyDtoVM.TrendType, result, d, type);
                             dtmsgList.Add(result);
                         }
                         DataTable dt = UtilExcel.ConvertToDataTable(dtmsgList);

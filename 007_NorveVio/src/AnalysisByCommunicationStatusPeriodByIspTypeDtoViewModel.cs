@@ -57,12 +57,12 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
     /// These six labels are placeholders with no value until a row is selected; the SelectedItem
     /// setter replaces each one with a new instance rather than updating it.
     /// </summary>
-    private LabelValueRatioItemViewModel _commStatusByRcvLabel = new(label: Res.common_ReceiveRate, value: null, ratio: default, null, isIncDecIconVisible: null, format: "", unit: "%", isValueNumericInteger: false, isRatioNumericInteger: false, isBackgroundNumericInteger: false, isCommonValueRatioVisible: true);
-    private LabelValueRatioItemViewModel _commStatusByGumchimLabel = new(label: Res.common_MeterRate, value: null, ratio: default, null, isIncDecIconVisible: null, format: "", unit: "%", isValueNumericInteger: false, isRatioNumericInteger: false, isBackgroundNumericInteger: false, isCommonValueRatioVisible: true);
-    private LabelValueRatioItemViewModel _commStatusByCommLabel = new(label: Res.common_CommunicationRate, value: null, ratio: default, null, isIncDecIconVisible: null, format: "", unit: "%", isValueNumericInteger: false, isRatioNumericInteger: false, isBackgroundNumericInteger: false, isCommonValueRatioVisible: true);
-    private LabelValueRatioItemViewModel _commStatusByRegAckLabel = new(label: @"응답율", value: null, ratio: default, null, isIncDecIconVisible: null, format: "", unit: "%", isValueNumericInteger: false, isRatioNumericInteger: false, isBackgroundNumericInteger: false, isCommonValueRatioVisible: true);
-    private LabelValueRatioItemViewModel _commStatusByRegAckSuccessLabel = new(label: @"응답-성공율", value: null, ratio: default, null, isIncDecIconVisible: null, format: "", unit: "%", isValueNumericInteger: false, isRatioNumericInteger: false, isBackgroundNumericInteger: false, isCommonValueRatioVisible: true);
-    private LabelValueRatioItemViewModel _commStatusByRegAckFailLabel = new(label: @"응답-실패율", value: null, ratio: default, null, isIncDecIconVisible: null, format: "", unit: "%", isValueNumericInteger: false, isRatioNumericInteger: false, isBackgroundNumericInteger: false, isCommonValueRatioVisible: true);
+    private LabelValueRatioItemViewModel _commStatusByRcvLabel = new(label: Res.common_ReceiveRate, value: null, ratio: default, null, isIncreased: null, unit: "", ratioUnit: "%") { IsValueNumericInteger = false, IsRatioNumericInteger = false };
+    private LabelValueRatioItemViewModel _commStatusByGumchimLabel = new(label: Res.common_MeterRate, value: null, ratio: default, null, isIncreased: null, unit: "", ratioUnit: "%") { IsValueNumericInteger = false, IsRatioNumericInteger = false };
+    private LabelValueRatioItemViewModel _commStatusByCommLabel = new(label: Res.common_CommunicationRate, value: null, ratio: default, null, isIncreased: null, unit: "", ratioUnit: "%") { IsValueNumericInteger = false, IsRatioNumericInteger = false };
+    private LabelValueRatioItemViewModel _commStatusByRegAckLabel = new(label: @"응답율", value: null, ratio: default, null, isIncreased: null, unit: "", ratioUnit: "%") { IsValueNumericInteger = false, IsRatioNumericInteger = false };
+    private LabelValueRatioItemViewModel _commStatusByRegAckSuccessLabel = new(label: @"응답-성공율", value: null, ratio: default, null, isIncreased: null, unit: "", ratioUnit: "%") { IsValueNumericInteger = false, IsRatioNumericInteger = false };
+    private LabelValueRatioItemViewModel _commStatusByRegAckFailLabel = new(label: @"응답-실패율", value: null, ratio: default, null, isIncreased: null, unit: "", ratioUnit: "%") { IsValueNumericInteger = false, IsRatioNumericInteger = false };
     #endregion
     
     #endregion
@@ -127,12 +127,12 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
             // The value text and the numeric argument hold the magnitude only: -2.5 shows as
             // "2.5". Direction comes from the row's Is…Increased flag, which is null when nothing
             // is selected, while the initializer forces IsIncDecIconVisible to true.
-            CommStatusByRcvLabel            = new LabelValueRatioItemViewModel(label: Res.common_ReceiveRate,       value: rcvRateDiff < 0 ? (rcvRateDiff * -1).ToString("n1") : rcvRateDiff.ToString("n1"),                ratio: _selectedItem is null ? 0D : _selectedItem.LastRcvRate,                rcvRateDiff < 0 ? rcvRateDiff * -1 : rcvRateDiff,                                  isIncDecIconVisible: _selectedItem?.IsRcvRateIncreased,                format: "%", unit: "%", isValueNumericInteger: false, isRatioNumericInteger: false, isBackgroundNumericInteger: false, isCommonValueRatioVisible: true){IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true};        
-            CommStatusByGumchimLabel        = new LabelValueRatioItemViewModel(label: Res.common_MeterRate,         value: gumchimRateDiff < 0 ? (gumchimRateDiff * -1).ToString("n1") : gumchimRateDiff.ToString("n1"),  ratio: _selectedItem is null ? 0D : _selectedItem.LastGumchimRate,           gumchimRateDiff < 0 ? gumchimRateDiff * -1 : gumchimRateDiff,                      isIncDecIconVisible: _selectedItem?.IsGumchimRateIncreased,            format: "%", unit: "%", isValueNumericInteger: false, isRatioNumericInteger: false, isBackgroundNumericInteger: false, isCommonValueRatioVisible: true){IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true};         
-            CommStatusByCommLabel           = new LabelValueRatioItemViewModel(label: Res.common_CommunicationRate, value: commRateDiff < 0   ? (commRateDiff * -1).ToString("n1") : commRateDiff.ToString("n1"),      ratio: _selectedItem is null ? 0D : _selectedItem.LastCommRate,              commRateDiff < 0 ? commRateDiff * -1 : commRateDiff,                               isIncDecIconVisible: _selectedItem?.IsCommRateIncreased,                format: "%", unit: "%", isValueNumericInteger: false, isRatioNumericInteger: false, isBackgroundNumericInteger: false, isCommonValueRatioVisible: true){IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true};         
-            CommStatusByRegAckLabel         = new LabelValueRatioItemViewModel(label: @"응답율",                     value: regAckRateDiff < 0 ? (regAckRateDiff * -1).ToString("n1") : regAckRateDiff.ToString("n1"),          ratio: _selectedItem is null ? 0D : _selectedItem.LastRegAckRate,            regAckRateDiff < 0 ? regAckRateDiff * -1 : regAckRateDiff,                         isIncDecIconVisible: _selectedItem?.IsRegAckRateIncreased,              format: "%", unit: "%", isValueNumericInteger: false, isRatioNumericInteger: false, isBackgroundNumericInteger: false, isCommonValueRatioVisible: true){IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true};         
-            CommStatusByRegAckSuccessLabel  = new LabelValueRatioItemViewModel(label: @"응답-성공율",                 value: regAckSuccessRateDiff < 0 ? (regAckSuccessRateDiff * -1).ToString("n1") : regAckSuccessRateDiff.ToString("n1"),  ratio: _selectedItem is null ? 0D : _selectedItem.LastRegAckSuccessRate,  regAckSuccessRateDiff < 0 ? regAckSuccessRateDiff * -1 : regAckSuccessRateDiff,    isIncDecIconVisible: _selectedItem?.IsRegAckSuccessRateIncreased,      format: "%", unit: "%", isValueNumericInteger: false, isRatioNumericInteger: false, isBackgroundNumericInteger: false, isCommonValueRatioVisible: true){IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true};         
-            CommStatusByRegAckFailLabel     = new LabelValueRatioItemViewModel(label: @"응답-실패율",                 value: regAckFailRateDiff < 0 ? (regAckFailRateDiff * -1).ToString("n1") : regAckFailRateDiff.ToString("n1"),  ratio: _selectedItem is null ? 0D : _selectedItem.LastRegAckFailRate,     regAckFailRateDiff < 0 ? regAckFailRateDiff * -1 : regAckFailRateDiff,             isIncDecIconVisible: _selectedItem?.IsRegAckFailRateIncreased,         format: "%", unit: "%", isValueNumericInteger: false, isRatioNumericInteger: false, isBackgroundNumericInteger: false, isCommonValueRatioVisible: true){IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true};         
+            CommStatusByRcvLabel            = new LabelValueRatioItemViewModel(label: Res.common_ReceiveRate,       value: rcvRateDiff < 0 ? (rcvRateDiff * -1).ToString("n1") : rcvRateDiff.ToString("n1"),                ratio: _selectedItem is null ? 0D : _selectedItem.LastRcvRate,                rcvRateDiff < 0 ? rcvRateDiff * -1 : rcvRateDiff,                                  isIncreased: _selectedItem?.IsRcvRateIncreased,                unit: "%", ratioUnit: "%"){IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true};        
+            CommStatusByGumchimLabel        = new LabelValueRatioItemViewModel(label: Res.common_MeterRate,         value: gumchimRateDiff < 0 ? (gumchimRateDiff * -1).ToString("n1") : gumchimRateDiff.ToString("n1"),  ratio: _selectedItem is null ? 0D : _selectedItem.LastGumchimRate,           gumchimRateDiff < 0 ? gumchimRateDiff * -1 : gumchimRateDiff,                      isIncreased: _selectedItem?.IsGumchimRateIncreased,            unit: "%", ratioUnit: "%"){IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true};         
+            CommStatusByCommLabel           = new LabelValueRatioItemViewModel(label: Res.common_CommunicationRate, value: commRateDiff < 0   ? (commRateDiff * -1).ToString("n1") : commRateDiff.ToString("n1"),      ratio: _selectedItem is null ? 0D : _selectedItem.LastCommRate,              commRateDiff < 0 ? commRateDiff * -1 : commRateDiff,                               isIncreased: _selectedItem?.IsCommRateIncreased,                unit: "%", ratioUnit: "%"){IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true};         
+            CommStatusByRegAckLabel         = new LabelValueRatioItemViewModel(label: @"응답율",                     value: regAckRateDiff < 0 ? (regAckRateDiff * -1).ToString("n1") : regAckRateDiff.ToString("n1"),          ratio: _selectedItem is null ? 0D : _selectedItem.LastRegAckRate,            regAckRateDiff < 0 ? regAckRateDiff * -1 : regAckRateDiff,                         isIncreased: _selectedItem?.IsRegAckRateIncreased,              unit: "%", ratioUnit: "%"){IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true};         
+            CommStatusByRegAckSuccessLabel  = new LabelValueRatioItemViewModel(label: @"응답-성공율",                 value: regAckSuccessRateDiff < 0 ? (regAckSuccessRateDiff * -1).ToString("n1") : regAckSuccessRateDiff.ToString("n1"),  ratio: _selectedItem is null ? 0D : _selectedItem.LastRegAckSuccessRate,  regAckSuccessRateDiff < 0 ? regAckSuccessRateDiff * -1 : regAckSuccessRateDiff,    isIncreased: _selectedItem?.IsRegAckSuccessRateIncreased,      unit: "%", ratioUnit: "%"){IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true};         
+            CommStatusByRegAckFailLabel     = new LabelValueRatioItemViewModel(label: @"응답-실패율",                 value: regAckFailRateDiff < 0 ? (regAckFailRateDiff * -1).ToString("n1") : regAckFailRateDiff.ToString("n1"),  ratio: _selectedItem is null ? 0D : _selectedItem.LastRegAckFailRate,     regAckFailRateDiff < 0 ? regAckFailRateDiff * -1 : regAckFailRateDiff,             isIncreased: _selectedItem?.IsRegAckFailRateIncreased,         unit: "%", ratioUnit: "%"){IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true};         
 
             // The chart is rebuilt on every selection, using the TrendType in force at that
             // moment. Set TrendType before SelectedItem, or the chart keeps the previous period's
@@ -196,17 +196,17 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
     {
         get
         {
-            if (TrendType == TrendType.Daily)
+            if (TrendType == TrendType.일별)
             {
                 return "MM-dd";
             }
 
-            if (TrendType == TrendType.Yearly)
+            if (TrendType == TrendType.연별)
             {
                 return "yyyy년 MM월";
             }
 
-            if (TrendType == TrendType.Monthly)
+            if (TrendType == TrendType.월별)
             {
                 return "MM월";
             }
@@ -219,23 +219,22 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
     {
         get
         {
-            if (TrendType == TrendType.Daily)
+            if (TrendType == TrendType.일별)
             {
-                return HeaderSequenceType.Day;
+                return HeaderSequenceType.DATE;
             }
 
-            // Yearly uses Day sequencing here, while the chart code for Yearly uses Monthly data.
-            if (TrendType == TrendType.Yearly)
+            if (TrendType == TrendType.연별)
             {
-                return HeaderSequenceType.Day;
+                return HeaderSequenceType.DATE;
             }
 
-            if (TrendType == TrendType.Monthly)
+            if (TrendType == TrendType.월별)
             {
-                return HeaderSequenceType.Month;
+                return HeaderSequenceType.DATE;
             }
 
-            return HeaderSequenceType.Day;
+            return HeaderSequenceType.DATE;
         }
     }
 
@@ -298,36 +297,33 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
         // Hourly, Monthly gives Daily, Yearly gives Monthly.
         if (chartVM is not null)
         {
-            if (TrendType == TrendType.Daily)
+            if (TrendType == TrendType.일별)
             {
                 chartVM = new SeriesChartViewModel(
-                    parentViewModel: this,
-                    seriseChartDataType: SeriseChartDataType.COMM_STATUS_HOUR,
-                    seriseChartToolTipType: SeriseChartToolTipType.BASE_KEYVALUE,
-                    isEpochTime: false)
+                    parent: this,
+                    dataType: SeriseChartDataType.COMM_STATUS_HOUR,
+                    tooltiptype: SeriseChartToolTipType.BASE_KEYVALUE)
                 {
                     ChartTitle = ""
                 };
             }
                 
-            else if (TrendType == TrendType.Monthly)
+            else if (TrendType == TrendType.월별)
             {
                 chartVM = new SeriesChartViewModel(
-                    parentViewModel: this,
-                    seriseChartDataType: SeriseChartDataType.COMM_STATUS,
-                    seriseChartToolTipType: SeriseChartToolTipType.COMM_STATUS_WEEK,
-                    isEpochTime: false)
+                    parent: this,
+                    dataType: SeriseChartDataType.COMM_STATUS,
+                    tooltiptype: SeriseChartToolTipType.COMM_STATUS_WEEK)
                 {
                     ChartTitle = ""
                 };
             }
-            else if (TrendType == TrendType.Yearly)
+            else if (TrendType == TrendType.연별)
             {
                 chartVM = new SeriesChartViewModel(
-                    parentViewModel: this,
-                    seriseChartDataType: SeriseChartDataType.COMM_STATUS_MONTH,
-                    seriseChartToolTipType: SeriseChartToolTipType.COMM_STATUS_MONTH,
-                    isEpochTime: false)
+                    parent: this,
+                    dataType: SeriseChartDataType.COMM_STATUS_MONTH,
+                    tooltiptype: SeriseChartToolTipType.COMM_STATUS_MONTH)
                 {
                     ChartTitle = ""
                 };
@@ -335,10 +331,9 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
             else
             {
                 chartVM = new SeriesChartViewModel(
-                    parentViewModel: this,
-                    seriseChartDataType: SeriseChartDataType.COMM_STATUS_HOUR,
-                    seriseChartToolTipType: SeriseChartToolTipType.BASE_KEYVALUE,
-                    isEpochTime: false)
+                    parent: this,
+                    dataType: SeriseChartDataType.COMM_STATUS_HOUR,
+                    tooltiptype: SeriseChartToolTipType.BASE_KEYVALUE)
                 {
                     ChartTitle = ""
                 };
@@ -352,39 +347,22 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
         // Any trend type other than the three listed leaves the X format empty.
         string resXDataSeriesFormat = "";
         
-        if (TrendType == TrendType.Daily)    // 일별
+        if (TrendType == TrendType.일별)    // 일별
         {
             resXDataSeriesFormat = "MM-dd";
         }
-        else if (TrendType == TrendType.Monthly)    // 월별
+        else if (TrendType == TrendType.월별)    // 월별
         {
             resXDataSeriesFormat = "MM월";
         }
-        else if (TrendType == TrendType.Yearly)    // 년별
+        else if (TrendType == TrendType.연별)    // 년별
         {
             resXDataSeriesFormat = "MM월";
         }
 
-        _ = chartVM.AddXAxis(
-            chartAxisDataType: ChartAxisDataType.DateTime,
-            chartAxisType: ChartAxisType.X,
-            chartAxisAlignment: ChartAxisAlignment.Bottom,
-            visibility: Visibility.Visible,
-            axisTitle: @"XDataDateTime",
-            axisTitleResKey:"",
-            seriesXDataDateFormat: resXDataSeriesFormat,
-            toolTipMaskXDataDateFormat: "HH시mm분");
+        _ = chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", resXDataSeriesFormat, "HH시mm분");
 
-        _ = chartVM.AddYAxis(
-            chartAxisDataType: ChartAxisDataType.NumericDouble,
-            chartAxisType:     ChartAxisType.Y,
-            chartAxisAlignment: ChartAxisAlignment.Left,
-            axisTitle:          @"YDataRxMeterRate",
-            axisTitleResKey:    "",
-            axisValueMaskLabel: "###0'%'",
-            toolTipMaskLabel:   "HH시mm분ss초",
-            visibility:         Visibility.Visible,
-            majorDelta:         0D);
+        _ = chartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0D);
 
 
         #region 데이터 시리즈 삽입
@@ -417,46 +395,13 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
         var commRateitemBackgroundBrush = (SolidColorBrush)Application.Current.FindResource("CommunicationRateItemNormalBackgroundBrush");
 
         // 수신율
-        chartVM.InsertXyDataSeries(
-            SeriesChartDataType: SeriesChartDataType.DateTimePercent,
-            xDataSeries: xDatas,
-            yDataSeries: yDataRcvRate,
-            pointMetadata: toolTipMetadata,
-            seriesGraphType: ChartGraphType.Line,
-            brush: rcvRateitemBackgroundBrush,
-            appendColor: rcvRateitemBackgroundBrush.Color,
-            resChartTitle: Res.common_ReceiveRate,
-            seriesYMask: "",
-            toolTipMask: "",
-            applyXyStyleTagName: false);
+        chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xDatas, yDataRcvRate, toolTipMetadata, ChartGraphType.Line, rcvRateitemBackgroundBrush, rcvRateitemBackgroundBrush.Color, Res.common_ReceiveRate);
         
         // 검침성공율
-        chartVM.InsertXyDataSeries(
-            SeriesChartDataType: SeriesChartDataType.DateTimePercent,
-            xDataSeries: xDatas,
-            yDataSeries: yDataGumchimRate,
-            pointMetadata: toolTipMetadata,
-            seriesGraphType: ChartGraphType.Line,
-            brush: gumchimRateitemBackgroundBrush,
-            appendColor: gumchimRateitemBackgroundBrush.Color,
-            resChartTitle: Res.common_MeterRate,
-            seriesYMask: "",
-            toolTipMask: "",
-            applyXyStyleTagName: false);
+        chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xDatas, yDataGumchimRate, toolTipMetadata, ChartGraphType.Line, gumchimRateitemBackgroundBrush, gumchimRateitemBackgroundBrush.Color, Res.common_MeterRate);
         
         // 통신율
-        chartVM.InsertXyDataSeries(
-            SeriesChartDataType: SeriesChartDataType.DateTimePercent,
-            xDataSeries: xDatas,
-            yDataSeries: yDataCommRate,
-            pointMetadata: toolTipMetadata,
-            seriesGraphType: ChartGraphType.Line,
-            brush: commRateitemBackgroundBrush,
-            appendColor: commRateitemBackgroundBrush.Color,
-            resChartTitle: Res.common_CommunicationRate,
-            seriesYMask: "",
-            toolTipMask: "",
-            applyXyStyleTagName: false);
+        chartVM.InsertXyDataSeries(SeriesChartDataType.DateTimePercent, xDatas, yDataCommRate, toolTipMetadata, ChartGraphType.Line, commRateitemBackgroundBrush, commRateitemBackgroundBrush.Color, Res.common_CommunicationRate);
         #endregion
 
         return chartVM;
@@ -499,7 +444,7 @@ public class AnalysisByCommunicationStatusPeriodByIspTypeDtoViewModel : ServiceB
     {
         if (source.IsNullOrEmpty())
         {
-            LogUtil.AddLog(msg: "source is NULL");
+            LogUtil.AddLog(log: "source is NULL");
             throw new ArgumentNullException(paramName: nameof(source));
         }
         var dataItemSequences = new List<object>();

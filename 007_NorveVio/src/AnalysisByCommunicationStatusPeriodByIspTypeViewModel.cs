@@ -110,7 +110,7 @@ namespace NorveVio
                 // is required before a file dialog is shown.
                 if (AnalysisByCommStatusPeriodByIspTypeDtoVM?.CommunicationStatusPeriodRowData.Count() == 0)
                 {
-                    _ = (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.");
+                    (ParentViewModel as IOverlay).ToastAsync("조회된 이력정보가 없습니다.");
                     return;
                 }
 

@@ -370,7 +370,7 @@ namespace NorveVio
             if (loadParam is QueryFilterByCommunicationStatusPeriodDtoViewModel)
             {
                 QueryFilterVM.CurrentQueryFilterItem.StartDate = DateTime.Today.AddDays(-7);  // (UI Thread(STA))
-                QueryFilterVM.CurrentQueryFilterItem.EndDate = EndOfDay(DateTime.Today);      // (UI Thread(STA))
+                QueryFilterVM.CurrentQueryFilterItem.EndDate = DateTime.Today.EndOfDay();      // (UI Thread(STA))
                 await QueryAsync(QueryFilterVM.CurrentQueryFilterItem);
             }
             else
@@ -486,7 +486,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, title: Res.common_OnQuery);
+                    }, message: Res.common_OnQuery);
                 }
                 else
                 {

@@ -832,7 +832,7 @@ namespace NorveVio
 
                 var dialogResult = DialogManager.ConfirmAlt(Overlay
                         , Localization.Res.app_ExcelExportTypeQuestion
-                        , buttonTexts: new List<string> { "현재", "전체", "취소" }
+                        , isDefault: false, altButtonTextList: new List<string> { "현재", "전체", "취소" }
                         );
                 // This branch exports only the rows currently loaded in the list, not the full
                 // server result.

@@ -403,8 +403,7 @@ namespace NorveVio {
 
                             return;
                         }
-                        , common_OnQuery, suppressLog: true
-                    );
+                        , common_OnQuery);
 
                 return;
             } catch (Exception ex) {
@@ -485,8 +484,7 @@ namespace NorveVio {
 
                                return;
                            }
-                           , common_OnQuery, suppressLog: true
-                       );
+                           , common_OnQuery);
                 }
 
                 return;

@@ -165,9 +165,7 @@ namespace NorveVio
                         UtilExcel.PagingExcelExport(filepath, "통신현황 트랜드(시)", optionDicInfo, resultDT, hasImageLogo: true, includeDateTime: false, includePagenation: false);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
-                    },
-                    isCancelButtonVisible: true
-                );
+                    });
             }
             catch (Exception ex)
             {
@@ -348,9 +346,7 @@ namespace NorveVio
 
                         progress?.Report(Res.common_End ?? "");
                     },
-                    Res.common_OnQuery,
-                    isCancelButtonVisible: true
-                );
+                    Res.common_OnQuery);
             }
             catch (Exception ex)
             {
@@ -455,9 +451,7 @@ namespace NorveVio
 
                             progress?.Report(Res.common_End ?? "");
                         },
-                        Res.common_OnQuery,
-                        isCancelButtonVisible: true
-                    );
+                        Res.common_OnQuery);
                 }
             }
             catch (Exception ex)

@@ -395,7 +395,7 @@ namespace NorveVio
                 // never carry over into this file.
                 dics = new List<Dictionary<string, string>>();
                 IsBusy = true;
-                DialogReturnType? res = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, items: new List<string>() { "현재", "전체", "취소" });
+                DialogReturnType? res = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
                 // The dialog shows three buttons: "현재", "전체" and "취소". The first comes back as OK
                 // and exports the current page. The second comes back as Cancel and exports
                 // everything. Any other result, including the third button, leaves the method

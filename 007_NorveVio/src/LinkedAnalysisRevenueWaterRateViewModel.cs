@@ -355,7 +355,7 @@ base(parentViewModel)
                 // An empty grid shows a toast and opens no file dialog.
                 if (SuyonggaTotalInfoListVM.Items.Count() == 0)
                 {
-                    _ = base.ToastAsync("조회된 이력정보가 없습니다.");
+                    base.ToastAsync("조회된 이력정보가 없습니다.");
                     return;
                 }
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC);
@@ -472,7 +472,7 @@ base(parentViewModel)
 
                 if (DetailSuyonggaTotalInfoListVM.Items.Count() == 0)
                 {
-                    _ = base.ToastAsync("조회된 이력정보가 없습니다.");
+                    base.ToastAsync("조회된 이력정보가 없습니다.");
                     return;
                 }
                 LogUtil.AddLog($"{Res.common_Excel} 내보내기: obj={obj}", LogType.INFO, LogSrcType.PC);
@@ -993,7 +993,7 @@ base(parentViewModel)
             {
                 string? errLog = null;
                 errLog = runResult.Reason;
-                _ = this.BeginInvoke(() =>
+                this.BeginInvoke(() =>
                 {
                     _ = DialogManager.Alert(this.Overlay,
                         errLog);
@@ -1158,7 +1158,7 @@ base(parentViewModel)
             {
                 string? errLog = null;
                 errLog = runResult.Reason;
-                _ = this.BeginInvoke(() =>
+                this.BeginInvoke(() =>
                 {
                     _ = DialogManager.Alert(this.Overlay,
                         errLog);

@@ -771,7 +771,7 @@ namespace NorveVio
                     "취소"
                 };
 
-                var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, buttonItems: buttonItems);
+                var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: buttonItems);
 
                 // 엑셀 파일 출력 준비
                 dics = new List<Dictionary<string, string>>();

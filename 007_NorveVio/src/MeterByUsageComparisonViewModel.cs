@@ -1428,7 +1428,7 @@ namespace NorveVio
                         });
 
                         progress?.Report($"{Res.common_End}");
-                    }, Res.common_OnQuery, useProgressbar: true, useSideIndicator: false);
+                    }, Res.common_OnQuery);
                 }
                 else
                 {

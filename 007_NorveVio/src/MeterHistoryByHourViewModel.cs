@@ -966,7 +966,7 @@ namespace NorveVio
 
                 // Button order maps to results: "현재" gives Yes (current page), "전체" gives No
                 // (every page), and "취소" matches neither branch, so nothing happens.
-                var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, optionButtonName: new List<string>() { "현재", "전체", "취소" });
+                var result = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
                 if (result!.Value == DialogReturnType.OK)
                 {
                     string? filepath = UtilExcel.OpenExcelSaveDialog("검침관리종합정보_시단위이력조회_현재");

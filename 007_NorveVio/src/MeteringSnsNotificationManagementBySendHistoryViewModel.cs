@@ -244,7 +244,7 @@ namespace NorveVio
                         ObvoTo.UtilExcel.PagingExcelExport(filePath, "검침관리종합정보_검침값SNS알림관리_전송이력", info!, tabledata);
 
                         progress?.Report(Res.common_Excel + ": " + Res.common_End);
-                    }, asAsync: true);
+                    });
                 }
                 else if (dialog == DialogReturnType.APPLY)
                 {
@@ -307,7 +307,7 @@ namespace NorveVio
                         // been gathered, so all rows of the full export are held in memory in dics
                         // at once.
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filePath, "검침관리종합정보_검침값SNS알림관리_전송이력");
-                    }, asAsync: true);
+                    });
                 }
                 #endregion
             }
@@ -566,7 +566,7 @@ namespace NorveVio
                         });
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, asAsync: true);
+                    }, Res.common_OnQuery);
                 }
                 else
                 {

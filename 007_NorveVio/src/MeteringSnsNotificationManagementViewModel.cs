@@ -241,11 +241,7 @@ namespace NorveVio
 
                         progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
                     },
-                    title: "",
-                    isCancelable: true,
-                    isTopScreenShield: false,
-
-                    showProgressPrint: true);
+                    message: "");
                 }
                 else if (r.Value == DialogReturnType.CANCEL)
                 {
@@ -317,11 +313,7 @@ namespace NorveVio
                         DataTable dt = await UtilExcel.ConvertToDataTableAsync(dics);
                         await UtilExcel.AllRowExcelExport(dt, filepath, "검침값SNS알림관리");
                     },
-                    title: "",
-                    isCancelable: true,
-                    isTopScreenShield: false,
-
-                    showProgressPrint: true);
+                    message: "");
                 }
             }
             catch (Exception e)
@@ -468,7 +460,7 @@ namespace NorveVio
                 IEnumerable<string> listItemPk = Enumerable.Empty<string>();
 
                 var msg = $"검침값 알림대상 전체 수용가로, \r\n일괄 재전송 하시겠습니까?";
-                var dialogResult = DialogManager.Confirm(Overlay, msg, icon: MessageBoxIconType.INFO);
+                var dialogResult = DialogManager.Confirm(Overlay, msg, iconType: MessageBoxIconType.INFO);
                 if (dialogResult == DialogReturnType.YES)
                 {
                     await ReSendSnsNoti(listItemPk);
@@ -522,7 +514,7 @@ namespace NorveVio
                     int totalCnt = listItemPk.Count();
 
                     var msg = $"총 수용가 {totalCnt:N0} 전으로, \r\n검침값 SNS 알림을 재전송 하시겠습니까?";
-                    var dialogResult = DialogManager.Confirm(Overlay, msg, icon: MessageBoxIconType.INFO);
+                    var dialogResult = DialogManager.Confirm(Overlay, msg, iconType: MessageBoxIconType.INFO);
                     if (dialogResult == DialogReturnType.YES)
                     {
                         await ReSendSnsNoti(listItemPk);
@@ -702,11 +694,7 @@ namespace NorveVio
 
                         progress?.Report(FensaTia.Localization.Res.common_End ?? "");
                     },
-                    title: FensaTia.Localization.Res.common_OnQuery,
-                    isCancelable: true,
-                    isTopScreenShield: false,
-
-                    showProgressPrint: true);
+                    message: FensaTia.Localization.Res.common_OnQuery);
                 }
                 else
                 {
@@ -778,11 +766,7 @@ namespace NorveVio
 
                 progress?.Report(FensaTia.Localization.Res.common_End ?? "");
             },
-            title: FensaTia.Localization.Res.common_OnQuery,
-            isCancelable: true,
-            isTopScreenShield: false,
-
-            showProgressPrint: true);
+            message: FensaTia.Localization.Res.common_OnQuery);
 
             // An error log means the request itself failed. A successful response with zero
             // successes falls through to the plain failure alert, and failCount is only logged.

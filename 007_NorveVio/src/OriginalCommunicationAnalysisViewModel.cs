@@ -918,7 +918,7 @@ namespace NorveVio
                     progress?.Report($"{Res.common_Query}: {Res.common_End}"); // 조회: 완료
                     // ----------------------------------------------
 
-                }, "통신시험", useChb: true);
+                }, "통신시험");
 
                 // 쓰레드 RunActionInProgressAsync 밖에서 경고 메시지 처리
                 if (!String.IsNullOrWhiteSpace(LogStr))
@@ -984,7 +984,7 @@ namespace NorveVio
                     progress?.Report($"{Res.common_Query}: {Res.common_End}"); // 조회: 완료
                                                                                // ----------------------------------------------
 
-                }, "통신시험", useChb: true);
+                }, "통신시험");
 
                 // 쓰레드 RunActionInProgressAsync 밖에서 경고 메시지 처리
                 if (!String.IsNullOrWhiteSpace(errorLog))

@@ -1068,7 +1068,7 @@ namespace NorveVio
                 dics = new List<Dictionary<string, string>>(); // 초기화 필요
 
                 var excelType = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, null
-                    , buttonLabels: new List<string>() { "현재", "전체", "취소" });
+                    , isDefault: false, altButtonTextList: new List<string>() { "현재", "전체", "취소" });
 
 
                 // DialogReturnType.OK is the first button ("현재"), which exports only the rows

@@ -815,7 +815,7 @@ namespace NorveVio
                         }
                         progress?.Report($"{FensaTia.Localization.Res.common_Delete}: {FensaTia.Localization.Res.common_End}");
 
-                    }, FensaTia.Localization.Res.common_BookmarkSuyongga, isHardCancellationEnabled: true);
+                    }, FensaTia.Localization.Res.common_BookmarkSuyongga);
 
                     return;
                 }
@@ -971,7 +971,7 @@ namespace NorveVio
 
                 // The button list maps Lhs to "현재" (current rows only) and Cancel to "전체" (all
                 // pages). The third button falls through both branches and exports nothing.
-                var hlr_1 = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, buttons: new List<string> { "현재", "전체", "취소" });
+                var hlr_1 = DialogManager.ConfirmAlt(Overlay, Localization.Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: new List<string> { "현재", "전체", "취소" });
 
                 if (hlr_1 == DialogReturnType.OK)
                 {
@@ -1015,7 +1015,7 @@ namespace NorveVio
                         UtilExcel.PagingExcelExport(filepath, "구역사용량조회_시", addinfo, dt);
                         progress?.Report($"{FensaTia.Localization.Res.common_Excel}: {FensaTia.Localization.Res.common_End}");
 
-                    }, ""/* 메시지에 이미 {0} 포함됨*/, isHardCancellationEnabled: true);
+                    }, ""/* 메시지에 이미 {0} 포함됨*/);
                 }
                 else if (hlr_1 == DialogReturnType.APPLY)
                 {
@@ -1101,7 +1101,7 @@ namespace NorveVio
                         await UtilExcel.AllRowExcelExport(await UtilExcel.ConvertToDataTableAsync(dics), filepath, "구역사용량조회_시", null, 10000);
 
 
-                    }, ""/* 메시지에 이미 {0} 포함됨*/, isHardCancellationEnabled: true);
+                    }, ""/* 메시지에 이미 {0} 포함됨*/);
                 }
             }
             catch (Exception ex)

@@ -1033,10 +1033,7 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             // not carried over.
             dics = new List<Dictionary<string, string>>();
 
-            DialogReturnType? isOK = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, buttons: ["현재", "전체", "취소"],
-            showCancel: false,
-            showAccept: false,
-            showOptOut: false);
+            DialogReturnType? isOK = DialogManager.ConfirmAlt(Overlay, NorveVio.Localization.Res.app_ExcelExportTypeQuestion, isDefault: false, altButtonTextList: ["현재", "전체", "취소"]);
             if (isOK.Value == DialogReturnType.OK)
             {
 

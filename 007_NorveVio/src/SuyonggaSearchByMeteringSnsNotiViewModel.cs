@@ -944,7 +944,7 @@ namespace NorveVio
 						{
 							this.SuyonggaSearchResultVM.SuyonggaTotalInfoListVM.PageQueryCommand.Execute(this.LastPageQueryParam);
 						});
-					}, Res.common_OnQuery, isProgressive: true);
+					}, Res.common_OnQuery);
 					// With no rows the selection is cleared. With exactly one row it is selected
 					// automatically. With several rows it is left to the user.
 					if (this.SuyonggaSearchResultVM.HasNoSuyongga)
@@ -1011,7 +1011,7 @@ namespace NorveVio
 						{
 							this.SuyonggaSearchResultVM.SuyonggaTotalInfoListVM.PageQueryCommand.Execute(pageQueryParam);
 						});
-					}, Res.common_OnQuery, isProgressive: true);
+					}, Res.common_OnQuery);
 					// Same follow-up as the keyword search: clear the selection on no rows, pick
 					// the only row on one row.
 					if (this.SuyonggaSearchResultVM.HasNoSuyongga)

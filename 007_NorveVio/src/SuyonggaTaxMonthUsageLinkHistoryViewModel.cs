@@ -343,7 +343,7 @@ namespace NorveVio
 
 
 
-                    }, Res.common_OnQuery, isBusyTurnOff: true, isCancel: false, lockAllViewModels: true);
+                    }, Res.common_OnQuery);
 
 
                     // errorLog is filled inside the progress lambda and read only after
@@ -371,7 +371,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    _ = Overlay.ToastAsync(Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
@@ -553,7 +553,7 @@ namespace NorveVio
 
                                 progress?.Report($"{Res.common_End}");
 
-                            }, Res.common_OnQuery, isBusyTurnOff: true, isCancel: false, lockAllViewModels: true);
+                            }, Res.common_OnQuery);
                         }
                     }
                 }

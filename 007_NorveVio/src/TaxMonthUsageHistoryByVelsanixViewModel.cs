@@ -308,12 +308,9 @@ namespace NorveVio
                 LogUtil.AddLog($"{common_Excel} 내보내기: obj={obj}");
 
                 #region File 저장
-                var confirmResultType = DialogManager.Confirm(
-                    parent: Overlay,
-                    content: AppRes.app_ExcelExportTypeQuestion
-                )!.Value;
+                var confirmResultType = DialogManager.Confirm(Overlay, AppRes.app_ExcelExportTypeQuestion)!.Value;
 
-                // Only the YES2 answer leads to an export. Every other answer, and cancelling the
+                // Only the YES answer leads to an export. Every other answer, and cancelling the
                 // file dialog, ends without writing anything.
                 if ((DialogReturnType.YES == confirmResultType))
                 {
@@ -431,10 +428,7 @@ namespace NorveVio
                 LogUtil.AddLog($"서식파일 내보내기: obj={obj}");
 
                 #region File 저장
-                var confirmResultType = DialogManager.Confirm(
-                    parent: Overlay,
-                      content: "서식파일을 저장하시겠습니까?"
-                )!.Value;
+                var confirmResultType = DialogManager.Confirm(Overlay, "서식파일을 저장하시겠습니까?")!.Value;
 
                 // Only an explicit NO cancels; any other answer continues to the save.
                 if ((DialogReturnType.NO == confirmResultType))

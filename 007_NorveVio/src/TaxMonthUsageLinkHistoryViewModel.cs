@@ -1522,7 +1522,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					await Task.Run(() => TaxMonthUsageLinkHistoryItemListVM.PageQueryCommand.Execute(LastPageQueryParam));
 
 					progress?.Report(Res.common_End + "");
-				}, prompt: Res.common_OnQuery);
+				}, message: Res.common_OnQuery);
 			}
 			else
 			{
@@ -1589,7 +1589,7 @@ public class TaxMonthUsageLinkHistoryViewModel : DialogViewModel
 					await Task.Run(() => SuyonggaTotalInfoListVM.PageQueryCommand.Execute(LastPageQueryByDetailParam));
 
 					progress?.Report(Res.common_End + "");
-				}, prompt: Res.common_OnQuery);
+				}, message: Res.common_OnQuery);
 			}
 			else
 			{
