@@ -97,10 +97,6 @@ namespace NorveVio
                             , TotalRemoteUnitOperationCount
                             , null
                             , "전"
-                            , IsRatioNumericInteger: false
-                            , IsRatioMultiply100: false
-                            , IsRatioPercentile: false
-                            , IsIncDecIconVisible: true
                             );
 
                     ReceiveSuccessLabel = new LabelValueRatioChangeAlarmViewModel("수신성공"
@@ -111,10 +107,10 @@ namespace NorveVio
                         , ReceiveSuccessRate
                         , ReceiveRateDiff
                         , newAlarm
-                        , OnlyOnOff: true
-                        , UnitLabel: "전"
-                        , RatioLabel: "%"
-                        , RatioChangeValueLabel: "%"
+                        , isIncreased: true
+                        , unit: "전"
+                        , unit3: "%"
+                        , unit2: "%"
                         );
 
                     GumchimSuccessLabel = new LabelValueRatioChangeAlarmViewModel("검침성공"
@@ -125,10 +121,10 @@ namespace NorveVio
                         , GumchimSuccessRate
                         , GumchimRateDiff
                         , newAlarm
-                        , OnlyOnOff: true
-                        , UnitLabel: "전"
-                        , RatioLabel: "%"
-                        , RatioChangeValueLabel: "%"
+                        , isIncreased: true
+                        , unit: "전"
+                        , unit3: "%"
+                        , unit2: "%"
                         );
 
                     // The communication card shows no count: the text is empty and the numeric
@@ -142,10 +138,10 @@ namespace NorveVio
                         , CommunicationSuccessRate
                         , CommunicationRateDiff
                         , newAlarm
-                        , OnlyOnOff: true
-                        , UnitLabel: "통신주기 수신건 기준"
-                        , RatioLabel: "%"
-                        , RatioChangeValueLabel: "%"
+                        , isIncreased: true
+                        , unit: "통신주기 수신건 기준"
+                        , unit3: "%"
+                        , unit2: "%"
                         );
                 }
             }
@@ -318,8 +314,8 @@ namespace NorveVio
                             , _communicationTrendDaily.ReceiveSuccessRate
                             , _communicationTrendDaily.ReceiveRateDiff < 0 ? _communicationTrendDaily.ReceiveRateDiff * -1 : _communicationTrendDaily.ReceiveRateDiff
                             , _communicationTrendDaily.ReceiveRateDiff != 0 ? !(_communicationTrendDaily.ReceiveRateDiff < 0) : null
-                            , RatioLabel: "%"
-                            , RatioChangeValueLabel: "%"
+                            , ratioUnit: "%"
+                            , unit: "%"
                             )
                         { IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true };
 
@@ -329,8 +325,8 @@ namespace NorveVio
                             , _communicationTrendDaily.GumchimSuccessRate
                             , _communicationTrendDaily.GumchimRateDiff < 0 ? _communicationTrendDaily.GumchimRateDiff * -1 : _communicationTrendDaily.GumchimRateDiff
                             , _communicationTrendDaily.GumchimRateDiff != 0 ? !(_communicationTrendDaily.GumchimRateDiff < 0) : null
-                            , RatioLabel: "%"
-                            , RatioChangeValueLabel: "%"
+                            , ratioUnit: "%"
+                            , unit: "%"
                             )
                         { IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true };
 
@@ -340,8 +336,8 @@ namespace NorveVio
                             , _communicationTrendDaily.CommunicationSuccessRate
                             , _communicationTrendDaily.CommunicationRateDiff < 0 ? _communicationTrendDaily.CommunicationRateDiff * -1 : _communicationTrendDaily.CommunicationRateDiff
                             , _communicationTrendDaily.CommunicationRateDiff != 0 ? !(_communicationTrendDaily.CommunicationRateDiff < 0) : null
-                            , RatioLabel: "%"
-                            , RatioChangeValueLabel: "%"
+                            , ratioUnit: "%"
+                            , unit: "%"
                             )
                         { IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true };
                 }
@@ -393,10 +389,10 @@ namespace NorveVio
                 _commStatusAnalysisByDayChartVM.ClearAxesY();
 
                 //X축 추가
-                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, nameof(CommunicationHourlyTrendReceive.XDataDateTime), "", "dd일", "HH시mm분");
+                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일", "HH시mm분");
 
                 //Y축 추가 
-                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, nameof(CommunicationTrendReceive.YDataRxMeterRate), "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0);
+                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0);
 
                 // Old series are removed before the early return, so a trend with no graph data
                 // produces an empty chart with axes only.
@@ -451,8 +447,8 @@ namespace NorveVio
                             , _communicationTrendHourly.ReceiveSuccessRate
                             , _communicationTrendHourly.ReceiveRateDiff < 0 ? _communicationTrendHourly.ReceiveRateDiff * -1 : _communicationTrendHourly.ReceiveRateDiff
                             , _communicationTrendHourly.ReceiveRateDiff != 0 ? !(_communicationTrendHourly.ReceiveRateDiff < 0) : null
-                            , RatioLabel: "%"
-                            , RatioChangeValueLabel: "%"
+                            , ratioUnit: "%"
+                            , unit: "%"
                             )
                         { IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true };
                     CommStatusByGumchimHourLabel
@@ -461,8 +457,8 @@ namespace NorveVio
                             , _communicationTrendHourly.GumchimSuccessRate
                             , _communicationTrendHourly.GumchimRateDiff < 0 ? _communicationTrendHourly.GumchimRateDiff * -1 : _communicationTrendHourly.GumchimRateDiff
                             , _communicationTrendHourly.GumchimRateDiff != 0 ? !(_communicationTrendHourly.GumchimRateDiff < 0) : null
-                            , RatioLabel: "%"
-                            , RatioChangeValueLabel: "%"
+                            , ratioUnit: "%"
+                            , unit: "%"
                             )
                         { IsValueNumericInteger = false, IsRatioNumericInteger = false, IsIncDecIconVisible = true };
 
@@ -529,11 +525,11 @@ namespace NorveVio
                 //X축 추가
                 _commStatusAnalysisByHourChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X
                     , ChartAxisAlignment.Bottom, Visibility.Visible
-                    , nameof(CommunicationHourlyTrendReceive.XDataDateTime), "", "HH시", "HH시mm분");
+                    , "XDataDateTime", "", "HH시", "HH시mm분");
 
                 //Y축 추가 
                 _commStatusAnalysisByHourChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y
-                    , ChartAxisAlignment.Left, nameof(CommunicationHourlyTrendReceive.YDataRxMeterRate)
+                    , ChartAxisAlignment.Left, "YDataRxMeterRate"
                     , "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0.0);
 
                 _commStatusAnalysisByHourChartVM.ClearRenderableSeriesVM();
@@ -645,10 +641,10 @@ namespace NorveVio
                     CommunicationAbnormalDropByCompanyChartVM.ClearAxesY();
 
                     //X축 추가
-                    CommunicationAbnormalDropByCompanyChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, nameof(CommunicationHourlyTrendReceive.XDataDateTime), "", "dd일", "HH시mm분");
+                    CommunicationAbnormalDropByCompanyChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일", "HH시mm분");
 
                     //Y축 추가 
-                    CommunicationAbnormalDropByCompanyChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, nameof(CommunicationHistoryTotalDtoViewModel.YDataRxMeterRate), "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0.0);
+                    CommunicationAbnormalDropByCompanyChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0.0);
 
                     // Series are cleared before the data check, so selecting null or a company
                     // with an empty DataList leaves an empty chart with its axes.
@@ -714,10 +710,10 @@ namespace NorveVio
                     CommunicationAbnormalDropByIspCommtypeChartVM.ClearAxesY();
 
                     //X축 추가
-                    CommunicationAbnormalDropByIspCommtypeChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, nameof(CommunicationHourlyTrendReceive.XDataDateTime), "", "dd일", "HH시mm분");
+                    CommunicationAbnormalDropByIspCommtypeChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일", "HH시mm분");
 
                     //Y축 추가 
-                    CommunicationAbnormalDropByIspCommtypeChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, nameof(CommunicationHistoryTotalDtoViewModel.YDataRxMeterRate), "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0.0);
+                    CommunicationAbnormalDropByIspCommtypeChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0'%'", "HH시mm분ss초", Visibility.Visible, 0.0);
 
                     // Clearing happens before the data check, so a null or empty selection shows
                     // an empty chart rather than the previous network type's series.

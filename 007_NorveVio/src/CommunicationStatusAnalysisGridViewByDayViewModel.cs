@@ -27,7 +27,7 @@ namespace NorveVio {
             UserInfo = MainVM.AppConfig.UserInfo;
 
             CommStatusAalysisGridViewDtoVM = new CommunicationStatusAnalysisGridViewByDayDtoViewModel(this);
-            CommViewFilterDtoVM = new CommunicationViewFilterDtoViewModel(policyMinValue: 100, policyMaxValue: 0, curinstMinValue: 100, curinstMaxValue: 0, parentViewModel: this, isChangeColor: true, commMinValue: 100, commMaxValue: 0);
+            CommViewFilterDtoVM = new CommunicationViewFilterDtoViewModel(rcvMax: 100, rcvMix: 0, gumchimMax: 100, gumchimMin: 0, parentViewModel: this, isUseCommumication: true, commMax: 100, commMin: 0);
 
             // The query filter is built only once. The date filter item becomes the current item
             // that QueryAsync and the Excel parameters read.
@@ -438,14 +438,14 @@ namespace NorveVio {
 
                                    var filterDtoList = CommStatusAalysisGridViewDtoVM.CommunicationHistoryTotalDtoVM;
 
-                                   if (param.SelectedFaultyFilterType == FaultyFilterType.Analog) {
-                                       // The Analog filter keeps every row and only marks the
-                                       // values below the thresholds. The State filter (below)
+                                   if (param.SelectedFaultyFilterType == FaultyFilterType.불량표시) {
+                                       // The 불량표시 filter keeps every row and only marks the
+                                       // values below the thresholds. The 불랑필터 filter (below)
                                        // drops every row where all three rates are at or above
                                        // their thresholds.
                                        FilterDtoList = filterDtoList.Select(c => ToAlarmValueSet(c, param));
                                    }
-                                   if (param.SelectedFaultyFilterType == FaultyFilterType.State) {
+                                   if (param.SelectedFaultyFilterType == FaultyFilterType.불랑필터) {
                                        // A row is kept when any one of the receive, gumchim or
                                        // communication rates falls below its threshold. The
                                        // comparison is strict, so a rate equal to its threshold
@@ -502,9 +502,9 @@ namespace NorveVio {
         /// </summary>
         public CommunicationHistoryTotalDtoViewModel ToAlarmValueSet(CommunicationHistoryTotalDtoViewModel self, CommunicationViewFilterDtoViewModel param) {
             self.AlarmFilterSet(
-                        policyMinValue: param.RcvValue,
-                        curinstMinValue: param.GumchimValue,
-                        commMinValue: param.CommValue
+                        rcvValue: param.RcvValue,
+                        gumchimValue: param.GumchimValue,
+                        commValue: param.CommValue
                     );
 
             return self;

@@ -289,13 +289,12 @@ namespace NorveVio
 
                         progress?.Report("통신현황 트랜드(시)");
                         // The query uses the targets and filter type from the last load, with the
-                        // filter bar's current start and end, and with operation time included.
+                        // filter bar's current start and end.
                         var queryResult = await MainVM.DataQueryCommunicationStatusAnalysisGridViewByHour(
                             TargetIdList,
                             TargetFilter,
                             QueryFilterVM.CurrentQueryFilterItem.StartDate,
-                            QueryFilterVM.CurrentQueryFilterItem.EndDate,
-                            excludeOperationTime: false
+                            QueryFilterVM.CurrentQueryFilterItem.EndDate
                         );
 
                         RunResult result = queryResult.QueryResult;
@@ -393,9 +392,9 @@ namespace NorveVio
 
                                 var dtos = CommStatusAalysisGridViewDtoVM.CommunicationHistoryTotalDtoVM;
 
-                                if (param.SelectedFaultyFilterType == FaultyFilterType.논리적필터)
+                                if (param.SelectedFaultyFilterType == FaultyFilterType.불량표시)
                                 {
-                                    // The logical filter keeps every row and only applies the
+                                    // The 불량표시 (mark) filter keeps every row and only applies the
                                     // receive, collection and communication thresholds so the grid
                                     // can mark rows. The Select is lazy, so ToAlarmValueSet runs
                                     // again each time the grid enumerates FilterDtoList.
@@ -403,9 +402,9 @@ namespace NorveVio
                                         .Select(c => ToAlarmValueSet(c, param))
                                         ;
                                 }
-                                if (param.SelectedFaultyFilterType == FaultyFilterType.이중필터)
+                                if (param.SelectedFaultyFilterType == FaultyFilterType.불랑필터)
                                 {
-                                    // The double filter first applies the thresholds, then keeps a
+                                    // The 불랑필터 (filter) first applies the thresholds, then keeps a
                                     // row when any one of its three rates is below its threshold.
                                     // For example, with thresholds 100/100/100, a row at
                                     // 100/99.5/100 is kept and a row at 100/100/100 is dropped.

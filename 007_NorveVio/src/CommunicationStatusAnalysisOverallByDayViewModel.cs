@@ -581,7 +581,7 @@ namespace NorveVio
                             // Page numbers start at 1, matching Enumerable.Range(1, totalpage).
                             // The page size here has to stay equal to the 500 used in the page
                             // count above, or rows are skipped or fetched twice.
-                            var p = new PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, pageNum: index, pageSize: 500, QueryParameterVM)
+                            var p = new PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, index, 500, QueryParameterVM)
                             {
                                 AsAsync = true
                             };
@@ -1531,7 +1531,7 @@ namespace NorveVio
                         // Every query restarts at page 1 with 100 rows per page.
                         // LastPageQueryParam keeps these values so later page moves and reloads
                         // reuse the same parameters.
-                        var p = new PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, pageNum: 1, pageSize: 100, dto)
+                        var p = new PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByDayQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, dto)
                         {
                             AsAsync = false
                         };
@@ -1555,7 +1555,7 @@ namespace NorveVio
                     if (string.IsNullOrWhiteSpace(LogStr))
                         LogStr = errMessage;
                     else
-                        LogStr += ($"\r\n{Helper.GetLine}\r\n" + errMessage);
+                        LogStr += ($"\r\n---------------\r\n" + errMessage);
                 }
 
                 // LogStr builds up errors for this call only. The finally block clears it, so

@@ -460,11 +460,7 @@ namespace NorveVio
                             PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByHourQueryParameterDtoViewModel> param2 =
                                 new PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByHourQueryParameterDtoViewModel>
                                 (
-                                    pageMoveType: PageMoveType.InitPage,
-                                    pageMoveDirection: 0,
-                                    pageIndex: param,
-                                    pageSize: 500,
-                                    queryParam: QueryParameterVM
+                                    PageMoveType.InitPage, 0, param, 500, QueryParameterVM
                                 )
                                 {
                                     AsAsync = true
@@ -998,16 +994,9 @@ namespace NorveVio
                     SelectedSuyonggaInfo = checkedItem
                 };
                 QueryFilterBaseDtoViewModel sd = QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
-                // The extra filter handed to the detail screen says "recent minutes" with the
-                // values 1 and 12. Its StartDate and EndDate are then overwritten with this
-                // screen's current filter dates, so the detail screen receives the same period.
-                queryParameter.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(
-                    queryStartType: QueryStartType.Now,
-                    queryType: QueryType.RecentMinutes,
-                    queryRangeValue: 1,
-                    queryRangeValue2: 12,
-                    autoReloadable: true
-                )
+                // The extra filter handed to the detail screen takes this screen's current filter
+                // dates, so the detail screen receives the same period.
+                queryParameter.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(monthRangeStart: 1, monthRangeEnd: 12)
                 {
                     StartDate = sd.StartDate,
                     EndDate = sd.EndDate
@@ -1240,18 +1229,14 @@ namespace NorveVio
                                 int? totalPageCount = SuyonggaTotalInfoListVM.TotalPagesCount;
                                 if (SuyonggaTotalInfoListVM.PageQueryDelegateParameter != null)
                                 {
-                                    CommunicationStatusAnalysisOverallByHourQueryParameterDtoViewModel currentQueryParameter = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
+                                    CommunicationStatusAnalysisOverallByHourQueryParameterDtoViewModel currentQueryParameter = SuyonggaTotalInfoListVM.PageQueryDelegateParameter.Payload;
                                 }
                             }
 
                             // Every query starts over at page 1 with 100 rows per page. The full
                             // Excel export uses its own 500-row pages.
                             PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByHourQueryParameterDtoViewModel> pageParam = new PaginationQueryItemViewModel<CommunicationStatusAnalysisOverallByHourQueryParameterDtoViewModel>(
-                                pageMoveType: PageMoveType.InitPage,
-                                pageMoveDirection: 0,
-                                pageIndex: 1,
-                                pageSize: 100,
-                                queryParam: QueryParameterVM
+                                PageMoveType.InitPage, 0, 1, 100, QueryParameterVM
                             )
                             {
                                 AsAsync = false
@@ -1420,7 +1405,7 @@ namespace NorveVio
                 int itemCount = SuyonggaTotalInfoListVM.Items.Count();
                 if (SuyonggaTotalInfoListVM.PageQueryDelegateParameter != null)
                 {
-                    CommunicationStatusAnalysisOverallByHourQueryParameterDtoViewModel currentQueryParameter = SuyonggaTotalInfoListVM.PageQueryDelegateParameter;
+                    CommunicationStatusAnalysisOverallByHourQueryParameterDtoViewModel currentQueryParameter = SuyonggaTotalInfoListVM.PageQueryDelegateParameter.Payload;
                 }
                 // AttachedData from the page query carries the toggle-filter state. The cast is a
                 // hard cast, so any other non-null type throws.
@@ -1514,13 +1499,7 @@ namespace NorveVio
                 QueryFilterBaseDtoViewModel sd = this.QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem;
                 // Same filter as in the 시단위 수용가 검침이력 command: the dates come from this screen's
                 // current query filter.
-                queryParameter.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(
-                    queryStartType: QueryStartType.Now,
-                    queryType: QueryType.RecentMinutes,
-                    queryRangeValue: 1,
-                    queryRangeValue2: 12,
-                    autoReloadable: true
-                    )
+                queryParameter.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem = new QueryFilterBaseDtoViewModel(monthRangeStart: 1, monthRangeEnd: 12)
                 {
                     StartDate = sd.StartDate,
                     EndDate = sd.EndDate

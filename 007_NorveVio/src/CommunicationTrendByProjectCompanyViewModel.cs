@@ -354,9 +354,9 @@ namespace NorveVio
                 _commStatusAnalysisByDayChartVM.ClearAxesX("");
                 _commStatusAnalysisByDayChartVM.ClearAxesY("");
 
-                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", "", cursorFormat: "yyyy-MM-dd", labelFormat: "HH시mm분");
+                _commStatusAnalysisByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, System.Windows.Visibility.Visible, "XDataDateTime", "", textFormatting: "yyyy-MM-dd", subTextFormatting: "HH시mm분");
                 // The left axis carries the three rates, shown with a percent sign on the cursor.
-                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", cursorFormat: "###0'%'", labelFormat: "HH시mm분ss초", axisVisibility: System.Windows.Visibility.Visible);
+                _commStatusAnalysisByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", textFormatting: "###0'%'", subTextFormatting: "HH시mm분ss초", yxisVislble: System.Windows.Visibility.Visible);
 
 
                 _commStatusAnalysisByDayChartVM.ClearRenderableSeriesVM();

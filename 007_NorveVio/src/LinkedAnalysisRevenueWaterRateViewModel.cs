@@ -376,7 +376,7 @@ base(parentViewModel)
                         return;
                     }
 
-                    _ = await base.RunActionInProgressAsync(async (progress) =>
+                    await base.RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
@@ -488,7 +488,7 @@ base(parentViewModel)
                         return;
                     }
 
-                    _ = await base.RunActionInProgressAsync(async (progress) =>
+                    await base.RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
@@ -703,7 +703,7 @@ base(parentViewModel)
             {
                 if (loadParam is LinkedAnalysisRevenueWaterRateQueryParameterDtoViewModel)
                 {
-                    _ = await base.RunActionInProgressAsync(async (progress) =>
+                    await base.RunActionInProgressAsync(async (progress) =>
                     {
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
@@ -719,7 +719,7 @@ base(parentViewModel)
                         // block comes back in one call. AsAsync is false, so Execute finishes the
                         // load inside Task.Run, and the await covers the whole query before
                         // progress reports its end.
-                        this.LastPageQueryParam = new PaginationQueryItemViewModel<LinkedAnalysisRevenueWaterRateQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, pageIndex: (int)0, totalPagesCount: 1, pageSize: (int)40000, this.QueryParameterVM)
+                        this.LastPageQueryParam = new PaginationQueryItemViewModel<LinkedAnalysisRevenueWaterRateQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 40000, this.QueryParameterVM)
                         { AsAsync = false };
 
                         // Task.Run keeps the UI thread free while the query runs, and the results
@@ -785,7 +785,7 @@ base(parentViewModel)
                     }
                     else
                     {
-                        _ = await base.RunActionInProgressAsync(async (progress) =>
+                        await base.RunActionInProgressAsync(async (progress) =>
                         {
                             LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.DEBUG, LogSrcType.PC);
 
@@ -799,7 +799,7 @@ base(parentViewModel)
                             }
                             // The detail query also asks for one page of up to 40000 rows, built
                             // from DetailQueryParameterVM and not from the loadParam argument.
-                            this.DetailLastPageQueryParam = new PaginationQueryItemViewModel<LinkedAnalysisRevenueWaterRateDetailQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, pageIndex: (int)0, totalPagesCount: 1, pageSize: (int)40000, this.DetailQueryParameterVM)
+                            this.DetailLastPageQueryParam = new PaginationQueryItemViewModel<LinkedAnalysisRevenueWaterRateDetailQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 40000, this.DetailQueryParameterVM)
                             { AsAsync = false };
 
                             await Task.Run(() => DetailSuyonggaTotalInfoListVM.PageQueryCommand.Execute(DetailLastPageQueryParam));

@@ -358,7 +358,7 @@ namespace NorveVio
                             // Page indexes start at 1. Every page reuses the same
                             // QueryParameterVM, so the export follows the filters on screen at the
                             // moment of export and not those of the last query.
-                            var param = new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, currentPageIndex: page, itemsPerPageCount: 500, attachedData: QueryParameterVM) { AsAsync = true };
+                            var param = new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, page, 500, QueryParameterVM) { AsAsync = true };
                             progress?.Report($"엑셀 출력자료 조회중 {page}/{totalpage}");
                             var queryResult = await MainVM.DataQueryMeterHistoryByManualMeterHistoryManagement(param);
                             // A failed page is skipped silently and the loop goes on, so the file
@@ -822,7 +822,7 @@ namespace NorveVio
                             //단순조회에서는 ItemsControlViewmodel.PageSize 보다 큰 페이지를 지정하면 오류를 유발합니다.
                        
                             PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel> queryParam =
-                                new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, currentPageIndex: 1, itemsPerPageCount: 100, attachedData: QueryParameterVM) { AsAsync = false };
+                                new PaginationQueryItemViewModel<ManualMeterHistoryManagementQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM) { AsAsync = false };
 
                             LastPageQueryParam = queryParam;
                             // The page query command runs on a worker thread so the progress

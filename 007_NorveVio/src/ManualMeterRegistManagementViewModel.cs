@@ -24,6 +24,7 @@ using System.Windows.Documents;
 using System.Collections;
 using System.Windows.Forms;
 using Res = FensaTia.Localization.Res;
+using Path = System.IO.Path;
 
 
 namespace NorveVio

@@ -12,6 +12,7 @@ using FensaTia;
 using FensaTia.Localization;
 using ObvoTo;
 using DorleZo;
+using Path = System.IO.Path;
 
 namespace NorveVio
 {

@@ -952,7 +952,7 @@ namespace NorveVio
 
 		private bool CanShowMemo(object? obj)
 		{
-			if(obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoListToShowMemo && suyonggaInfoListToShowMemo.IsNotNullOrEmpty())
+			if(obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoListToShowMemo && !suyonggaInfoListToShowMemo.IsNullOrEmpty())
 			{
 				//수용가 인식완료
 				return true;
@@ -977,7 +977,7 @@ namespace NorveVio
 
 				// 여러 수용가가 합쳐진 enumerable을 받을 수 있는 구조로 변경
 
-				if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoListToShowMemo && suyonggaInfoListToShowMemo.IsNotNullOrEmpty())
+				if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoListToShowMemo && !suyonggaInfoListToShowMemo.IsNullOrEmpty())
 				{
 					// 체크된 수용가가 있는지 확인
 					if (SuyonggaTotalInfoListVM.CheckedRawItems.IsNullOrEmpty())
@@ -1147,10 +1147,7 @@ namespace NorveVio
 							// goes ahead.
 							foreach (int lpage in totalpagelist)
 							{
-								var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage,
-																																 pageNumber: lpage,
-																																 pageSize: 500,
-																																 queryParam: QueryParameterVM)
+								var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, lpage, 500, QueryParameterVM)
 								{
 									AsAsync = true,  //백그라운드 조회
 								};
@@ -1163,7 +1160,7 @@ namespace NorveVio
 
 									LogUtil.AddLog("End Excel Export 서버조회종료 / 가공시작: " + DateTime.Now.ToString("HH:mm:ss") + ")", LogType.ERROR);
 
-									if (items.IsNotNullOrEmpty())
+									if (!items.IsNullOrEmpty())
 									{
 										await Task.Run(() =>
 										{
@@ -1232,7 +1229,7 @@ namespace NorveVio
 		private bool CanAlertExclude(object? obj)
 		{
 			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoList
-				&& suyonggaTotalInfoList.IsNotNullOrEmpty())
+				&& !suyonggaTotalInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1287,10 +1284,10 @@ namespace NorveVio
 						foreach (var suyonggaInfo in suyongga)
 						{
 							var suyonggaAlerts = suyonggaInfo.AlertAbnormalAlarmStatusByDeviceAlarmStatusList;
-							if (suyonggaAlerts?.IsNotNullOrEmpty() ?? false)
+							if (!suyonggaAlerts.IsNullOrEmpty())
 							{
 								suyonggaAlerts = suyonggaAlerts.Distinct();
-								if (suyonggaAlerts?.IsNotNullOrEmpty() ?? false)
+								if (!suyonggaAlerts.IsNullOrEmpty())
 								{
 									var list = suyonggaAlerts.Select(i => (suyonggaInfo, i));
 									alertAbnormalList.AddRange(list);
@@ -1370,7 +1367,7 @@ namespace NorveVio
 		private bool CanRegisterMemo(object? obj)
 		{
 			//선택된 수용가가 있을때
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1407,7 +1404,7 @@ namespace NorveVio
 		private bool CanRegisterAS(object? obj)
 		{
 			//AS접수 등록은 선택된 수용가가 있을때만
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1451,7 +1448,7 @@ namespace NorveVio
 		private bool CanRegisterASHistory(object? obj)
 		{
 			//AS이력 등록은 선택된 수용가가 있을때만
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1534,7 +1531,7 @@ namespace NorveVio
 		private bool CanRemoteUnitDumpAsNotAvailable(object? obj)
 		{
 			//선택된 수용가가 있을때
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1591,7 +1588,7 @@ namespace NorveVio
 		private bool CanRemoteUnitDumpAsLost(object? obj)
 		{
 			//선택된 수용가가 있을때
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1646,7 +1643,7 @@ namespace NorveVio
 		private bool CanRemoteUnitInstallCancelRetrieve(object? obj)
 		{
 			//선택된 수용가가 있을때
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -1701,7 +1698,7 @@ namespace NorveVio
 		private bool CanMeterHistoryByDayPerSuyongga(object? obj)
 		{
 
-			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && suyonggaInfoList.IsNotNullOrEmpty())
+			if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaInfoList && !suyonggaInfoList.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -2160,9 +2157,7 @@ namespace NorveVio
 						}
 
 						//페이지 조회는 서버에서 조회 공용함수 적용 사항임: PaginationQueryItemViewModel
-						var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage,
-																																				pageSize: 100,
-																																				queryParam: QueryParameterVM)
+						var queryParam = new PaginationQueryItemViewModel<MeterHistoryByAlertAbnormalAlarmStatusQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, 1, 100, QueryParameterVM)
 						{
 							AsAsync = false,
 						};
@@ -2440,7 +2435,7 @@ namespace NorveVio
             SuyonggaTotalInfoListVM.PaginationInfo = 
                 SuyonggaTotalInfoListVM.CheckedItems
                     .Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle) // 필요한 텍스트 정보
-                    .AggregatedPrint(prefix: false, separator: ",", itemCount: 1, itemUnitName:"항목"); // 출력 포맷 설정 가능
+                    .AggregatedPrint(false, ",", 1, "항목"); // 출력 포맷 설정 가능
 		}
 
 		/// <summary>

@@ -24,6 +24,7 @@ using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.Win32;
 using BelraRia;
+using Path = System.IO.Path;
 
 
 
@@ -1425,7 +1426,7 @@ namespace NorveVio
 
                 // The suggested file name starts with the start date's year and month in yyyy_MM
                 // form.
-                string filepath = UtilExcel.OpenExcelSaveDialog(QueryParameterVM.QueryFilterVM?.CurrentQueryFilterItem?.StartDate?.ToString("yyyy_MM") + "_검침자료");
+                string filepath = UtilExcel.OpenExcelSaveDialog(QueryParameterVM.QueryFilterVM?.CurrentQueryFilterItem?.StartDate.ToString("yyyy_MM") + "_검침자료");
                 if (string.IsNullOrEmpty(filepath)) { return; }
 
 
@@ -1501,8 +1502,9 @@ namespace NorveVio
                                     {
                                         Dictionary<string, object> addDic = new();
                                         // The template export uses its own fixed column set and
-                                        // ignores the column selector.
-                                        ExcelConvertManager.BrimetiaFixColumnAdd(MenuType.검침관리종합정보_월과금사용량분석, addDic, row);
+                                        // ignores the column selector. The converter writes these
+                                        // columns only for the menu key 월과금사용량연계이력.
+                                        ExcelConvertManager.AnsungFixColumnAdd(MenuType.월과금사용량연계이력, addDic, row);
 
                                         dics.Add(addDic);
                                     }

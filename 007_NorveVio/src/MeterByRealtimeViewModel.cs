@@ -409,11 +409,8 @@ namespace NorveVio
 
 
                         DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> returnObj = await MainVM.FundamentalDataSaveInterestGroupItem(
-                            selectedItems: SuyonggaInfoListToBookmarkRemove,
-                            setType: SetType.DELETE,
-                            sendMessageLocalList: true,
-                            sendMessageMain: true,
-                            refreshDependentCurrentMenu: false);
+                            bookmarkItemList: SuyonggaInfoListToBookmarkRemove,
+                            setType: SetType.DELETE);
 
 
                         RunResult runResult = returnObj.QueryResult;
@@ -463,7 +460,7 @@ namespace NorveVio
                     }
                     LogUtil.AddLog($"BookMark Add/Remove Process...: Target Items = {bookMarkTargetItems.Count()}", LogType.DEBUG);
 
-                    MainVM.RequestMenu(MenuType.관심그룹, targetMenu: MenuType.검침관리종합정보_실시간검침조회, loadParam: bookMarkTargetItems);
+                    MainVM.RequestMenu(MenuType.관심그룹, fromMenu: MenuType.검침관리종합정보_실시간검침조회, loadParam: bookMarkTargetItems);
                 }
 
                 

@@ -995,7 +995,7 @@ namespace NorveVio
                 // Both management commands act on the current selection, not on checked rows.
                 if (SelectedSuyongga != null)
                 {
-                    IOverlayExtension.RequestMenu(base.Overlay, MenuType.단말기설치정보, null, false, null, MenuType.NONE, new SuyonggaTotalInfoDto(SelectedSuyongga).AsDataModel());
+                    IOverlayExtension.RequestMenu(base.Overlay, MenuType.단말기설치정보, null, false, null, MenuType.NONE, new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel { SuyonggaTotalInfo = SelectedSuyongga, MngType = MngType.원격단말기_신규설치 });
                 }
                 else
                 {
@@ -1030,7 +1030,7 @@ namespace NorveVio
                 if (SelectedSuyongga != null)
                 {
 
-                    IOverlayExtension.RequestMenu(base.Overlay, MenuType.단말기설치정보, null, false, null, MenuType.NONE, new SuyonggaTotalInfoDto(SelectedSuyongga).AsDataModel());
+                    IOverlayExtension.RequestMenu(base.Overlay, MenuType.단말기설치정보, null, false, null, MenuType.NONE, new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel { SuyonggaTotalInfo = SelectedSuyongga, MngType = MngType.원격단말기_정보변경 });
                 }
                 else
                 {
@@ -1477,10 +1477,10 @@ namespace NorveVio
                 result.ClearAxesX();
                 result.ClearAxesY();
 
-                result.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, alignment: ChartAxisAlignment.Bottom, visibilityType: Visibility.Visible, propertyName: "XDataDateTime", majorTickIntervalBinding: "", labelFormatBinding: "MM-dd", cursorFormatBinding: "HH시mm분");
+                result.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "MM-dd", "HH시mm분");
 
-                result.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, alignment: ChartAxisAlignment.Left, propertyName: "YDataRxMeterRate", majorTickIntervalBinding: "", labelFormatBinding: "###0", cursorFormatBinding: "HH시mm분ss초", visibilityType: Visibility.Visible, minimum: 0);
-                result.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, alignment: ChartAxisAlignment.Right, propertyName: "YDataRxUsage", majorTickIntervalBinding: "", labelFormatBinding: "###0.0", cursorFormatBinding: "HH시mm분ss초", visibilityType: Visibility.Visible, minimum: 0);
+                result.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0", "HH시mm분ss초", Visibility.Visible);
+                result.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Right, "YDataRxUsage", "", "###0.0", "HH시mm분ss초", Visibility.Visible);
             }
             catch (Exception ex)
             {
@@ -1551,10 +1551,10 @@ namespace NorveVio
                 // The three column series use the left axis and the pattern line uses the right
                 // axis. The axis ids must match the property names given to AddYAxis in
                 // InitChartVM.
-                result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, metadata: toolTipData, xDataList: currentXData, yDataList: currentYData, chartGraphType: ChartGraphType.Bar, fillBrush: fillBrush1, fillColor: fillBrush1.Color, seriesCursor: "기준검침", seriesLegendText: "meter'", seriesYAxisId: "YDataRxMeterRate", setStrokeColorAsFillColor: false);
-                result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, metadata: toolTipData, xDataList: currentXData, yDataList: comp1YData, chartGraphType: ChartGraphType.Bar, fillBrush: fillBrush2, fillColor: fillBrush2.Color, seriesCursor: "비교1주기", seriesLegendText: "usage1", seriesYAxisId: "YDataRxMeterRate", setStrokeColorAsFillColor: false);
-                result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, metadata: toolTipData, xDataList: currentXData, yDataList: comp2YData, chartGraphType: ChartGraphType.Bar, fillBrush: fillBrush3, fillColor: fillBrush3.Color, seriesCursor: "비교2주기", seriesLegendText: "usage2", seriesYAxisId: "YDataRxMeterRate", setStrokeColorAsFillColor: false);
-                result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, metadata: toolTipData, xDataList: currentXData, yDataList: currentP, chartGraphType: ChartGraphType.Line, fillBrush: fillBrush4, fillColor: fillBrush4.Color, seriesCursor: "사용량 패턴", seriesLegendText: "", seriesYAxisId: "YDataRxUsage", setStrokeColorAsFillColor: false);
+                result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, currentXData, currentYData, toolTipData, ChartGraphType.Bar, fillBrush1, fillBrush1.Color, "기준검침", axisid: "YDataRxMeterRate");
+                result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, currentXData, comp1YData, toolTipData, ChartGraphType.Bar, fillBrush2, fillBrush2.Color, "비교1주기", axisid: "YDataRxMeterRate");
+                result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, currentXData, comp2YData, toolTipData, ChartGraphType.Bar, fillBrush3, fillBrush3.Color, "비교2주기", axisid: "YDataRxMeterRate");
+                result.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, currentXData, currentP, toolTipData, ChartGraphType.Line, fillBrush4, fillBrush4.Color, "사용량 패턴", axisid: "YDataRxUsage");
                 result.InsertAnnotaionData(aa);
 
                 return result;

@@ -1693,12 +1693,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                     var queryParameter = QueryParameterVM;
                     var currentQueryFitler = queryParameter.QueryFilterVM.CurrentQueryFilterItem;
                     vm.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem =
-                        new QueryFilterBaseDtoViewModel(
-                            2020, 2035,
-                            month: 1,
-                            day: 12,
-                            changeable: true, parent: null
-                        )
+                        new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12, true, null)
                         {
                             StartDate = currentQueryFitler.StartDate,
                             EndDate = currentQueryFitler.EndDate
@@ -2271,7 +2266,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
                 MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
             if (!addedColumns.IsNullOrEmpty())
             {
-                listVM.LoadData(addedColumns, staticCategory: false);
+                listVM.LoadData(addedColumns);
                 // Each loaded list item takes its checked state from the saved setting with the
                 // same column type, and both the item and its payload are set.
                 foreach (var vmItem in listVM.Items)
@@ -2716,12 +2711,7 @@ public class MeterHistoryByDayAndHourViewModel : DialogViewModel
             var queryParameter = QueryParameterVM;
             var currentQueryFitler = queryParameter.QueryFilterVM.CurrentQueryFilterItem;
             vm.QueryFilterVM.ExtraInfoDeliveryQueryFilterItem =
-                new QueryFilterBaseDtoViewModel(
-                    2020, 2035,
-                    month: 1,
-                    day: 12,
-                    changeable: true, parent: null
-                )
+                new QueryFilterBaseDtoViewModel(2020, 2035, 1, 12, true, null)
                 {
                     StartDate = currentQueryFitler.StartDate,
                     EndDate = currentQueryFitler.EndDate

@@ -1158,42 +1158,14 @@ namespace NorveVio
                     return;
                 }
 
-                InstallDoneManagementParameterViewModel vm = new InstallDoneManagementParameterViewModel
+                // The install-info screen takes the customer and the kind of install work.
+                var vm = new RemoteUnitInstallInfomationManagementQueryParameterDtoViewModel
                 {
-                    IsOk = false,
-                    InstallDoneLisDto = new InstallDoneLisDTO
-                    {
-                        PersonInCharge = SelectedSuyongga.SuyonggaInfo.MeterManId,
-                        SuyPk = SelectedSuyongga.SuyonggaInfo.SuyPk,
-                        ContractCustomer = SelectedSuyongga.SuyonggaInfo.Customer,
-                        ContractAddress = SelectedSuyongga.SuyonggaInfo.ContractAddress,
-                        MeterSite = SelectedSuyongga.SuyonggaInfo.MeterSite,
-                        PocketMeterCard = SelectedSuyongga.SuyonggaInfo.MeterUnitInfo.PocketMeterCardManTime,
-                        R = SelectedSuyongga.MeteringResultInfo.MeteringResultItemList.ElementAtOrDefault(0)?.MeterReadingValue,
-                        RMkmk = SelectedSuyongga.SuyonggaInfo.R_Mkmk,
-                        RNo = SelectedSuyongga.SuyonggaInfo.R_No,
-                        RInch = SelectedSuyongga.SuyonggaInfo.R_Inch,
-                        RYear = SelectedSuyongga.SuyonggaInfo.R_Year,
-                        I1 = SelectedSuyongga.MeteringResultInfo.MeteringResultItemList.ElementAtOrDefault(1)?.MeterReadingValue,
-                        I1Mkmk = SelectedSuyongga.SuyonggaInfo.I1_Mkmk,
-                        I1No = SelectedSuyongga.SuyonggaInfo.I1_No,
-                        I1Inch = SelectedSuyongga.SuyonggaInfo.I1_Inch,
-                        I1Year = SelectedSuyongga.SuyonggaInfo.I1_Year,
-                        I2 = SelectedSuyongga.MeteringResultInfo.MeteringResultItemList.ElementAtOrDefault(2)?.MeterReadingValue,
-                        I2Mkmk = SelectedSuyongga.SuyonggaInfo.I2_Mkmk,
-                        I2No = SelectedSuyongga.SuyonggaInfo.I2_No,
-                        I2Inch = SelectedSuyongga.SuyonggaInfo.I2_Inch,
-                        I2Year = SelectedSuyongga.SuyonggaInfo.I2_Year,
-                        MmrChkMk = MmrCheckType.Type_10,
-                        SStat = $"{(uint)SelectedSuyongga.SuyonggaInfo.SStat:000}",
-                        Cc = SelectedSuyongga.SuyonggaInfo.Cc,
-                    }
+                    SuyonggaTotalInfo = SelectedSuyongga,
+                    MngType = MngType.원격단말기_신규설치,
                 };
 
-                if (vm != null)
-                {
-                    await Overlay.RequestMenu(MenuType.단말기설치정보, relatedTarget: MenuType.검침관리종합정보_일단위이력조회, vm, modal: true);
-                }
+                await Overlay.RequestMenu(MenuType.단말기설치정보, null, true, null, MenuType.검침관리종합정보_일단위이력조회, vm);
             }
             catch (Exception ex)
             {
@@ -1751,8 +1723,8 @@ namespace NorveVio
                 chartVM.ShowCustomLegend = true;
                 chartVM.ClearAxesX();
                 chartVM.ClearAxesY();
-                chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, firstXDataName: "XDataDateTime", stringFormat: "MM-dd", toolTipStringFormat: "HH시mm분");
-                chartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, firstYDataName: "YDataRxMeterRate", stringFormat: $"###0", toolTipStringFormat: "HH시mm분ss초", verticalVisibility: Visibility.Visible);
+                chartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "MM-dd", "HH시mm분");
+                chartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", $"###0", "HH시mm분ss초", Visibility.Visible);
                 return chartVM;
             }
             catch (Exception ex)
@@ -1838,7 +1810,7 @@ namespace NorveVio
 
                 // The parented instance with display-name and category delegates replaces the one
                 // made just above.
-                listVM = new ItemsControlViewModel<object, DataColumnItem>(parentViewModel: this)
+                listVM = new ItemsControlViewModel<object, DataColumnItem>(this)
                 {
                     GetItemDisplayNameDelegate = (item) => item.ColumnName,
                     GetItemCategoryDelegate = (item) => item.ColumnGroup,
@@ -1892,7 +1864,7 @@ namespace NorveVio
                     int notSelItemsCount = listVM.Items.Where(i => i.IsSelected == false).Count();
                     LogUtil.AddLog($"ItemCheckedChanged / {e.Items.Count()} / selItemsCount ={selItemsCount} / notSelItemsCount={notSelItemsCount}");
                     // The footer summarises the checked column names, showing one sample name.
-                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(multiLine: false, ",", sampleCount: 1, itemName: "항목");
+                    listVM.PaginationInfo = listVM.CheckedItems.Select(i => i.DisplayName).AggregatedPrint(false, ",", 1, "항목");
                 };
 
                 if (!MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget].IsNullOrEmpty())
@@ -1900,7 +1872,7 @@ namespace NorveVio
                     // The list is filled from the saved column configuration for this target, and
                     // each item's check state is copied from the saved IsSelected of the same
                     // column type.
-                    listVM.LoadData(MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget], isResetIsDataLoadingComplete: false, isReload: true);
+                    listVM.LoadData(MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget]);
                     foreach (var listItem in listVM.Items)
                     {
                         foreach (var dataItem in MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget])
@@ -2065,7 +2037,7 @@ namespace NorveVio
             var rowItem = e.Items.FirstOrDefault();
 
             // The footer lists the checked customers' titles, showing one sample name.
-            SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint(multiLine: false, ",", sampleCount: 1, itemName: "항목");
+            SuyonggaTotalInfoListVM.PaginationInfo = SuyonggaTotalInfoListVM.CheckedItems.Select(i => i.Payload.SuyonggaInfo.SuyonggaTitle).AggregatedPrint(false, ",", 1, "항목");
         }
         private void SelectedCellCollectionChanged(object? sender, ItemsControlViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel, SuyonggaTotalInfoDtoViewModel>.CellSelectionChangedEventArgs e)
         {

@@ -1008,7 +1008,7 @@ namespace NorveVio
                         // shows as that date.
                         summary.Add("조회기간", QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.StartDate.ToString("yyyy-MM-dd") + "-" +
                                               QueryParameterVM.QueryFilterVM.CurrentQueryFilterItem.EndDate.ToString("yyyy-MM-dd"));
-                        UtilExcel.PagingExcelExport(filepath, "검침관리종합정보_시단위이력조회", summary, dt, PagingRow: true);
+                        UtilExcel.PagingExcelExport(filepath, "검침관리종합정보_시단위이력조회", summary, dt);
 
                         progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                     });
@@ -1039,11 +1039,7 @@ namespace NorveVio
                             // PageQueryCommand, so the grid on screen is left unchanged.
                             PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel> pageQueryItem =
                                 new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(
-                                    PageMoveType.InitPage,
-                                    currentRecordIndex: 0,
-                                    pageIndex: pageIndex,
-                                    defaultRecordCountInPage: 500,
-                                    attachedData: QueryParameterVM)
+                                    PageMoveType.InitPage, 0, pageIndex, 500, QueryParameterVM)
                                 {
                                     AsAsync = true,
                                 };
@@ -1654,11 +1650,7 @@ namespace NorveVio
                         // record offset.
                         PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel> newPaginationQueryItem =
                             new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(
-                                PageMoveType.InitPage,
-                                defaultRecordCountInPage: CommonConstants.RecordCountInPage100,
-                                pageIndex: 1,
-                                currentRecordIndex: 0,
-                                attachedData: QueryParameterVM)
+                                PageMoveType.InitPage, 0, 1, 100, QueryParameterVM)
                             {
                                 AsAsync = false,
                             };
@@ -1732,8 +1724,8 @@ namespace NorveVio
 
                 // The X axis is a category axis, so points are evenly spaced by index, not by
                 // elapsed time. Hours missing from the data leave no visible gap on the axis.
-                xyChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, isVisible: Visibility.Visible, xBindingPath: "XDataDateTime", axisTitle: "", axisLabelFormatter: "dd일/HH시", xTooltipLabelFormatter: "dd일/HH시");
-                xyChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, yBindingPath: "YDataRxMeterRate", axisTitle: "", axisLabelFormatter: "###0", yTooltipLabelFormatter: "HH시mm분ss초");
+                xyChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "dd일/HH시", "dd일/HH시");
+                xyChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0", "HH시mm분ss초");
 
                 return xyChartVM;
             }
@@ -1868,7 +1860,7 @@ namespace NorveVio
                 var columnFilterList = MainVM.AppConfig.DataGridColumnFilteListDict[filterTarget];
                 if (!columnFilterList.IsNullOrEmpty())
                 {
-                    listVM.LoadData(columnFilterList, isCheckOnly: false, isKeepSelectedState: true);
+                    listVM.LoadData(columnFilterList);
                     foreach (var item in listVM.Items)
                     {
                         // 설정된 값을 기준으로 체크를 한다.

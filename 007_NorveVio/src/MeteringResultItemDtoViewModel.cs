@@ -516,6 +516,18 @@ public partial class MeteringResultItemDtoViewModel : ServiceBaseViewModel
     }
 
     /// <summary>
+    /// 검침패턴의 차 유효 여부 (계산값): true only when MeteringUsagePatternDiff has a value
+    /// </summary>
+    public bool IsMeteringUsagePatternDiffValid
+    {
+        get
+        {
+            _isMeteringUsagePatternDiffValid = MeteringUsagePatternDiff.HasValue;
+            return _isMeteringUsagePatternDiffValid;
+        }
+    }
+
+    /// <summary>
     /// 유효값 범위
     /// </summary>
     public double? PatternValidRange

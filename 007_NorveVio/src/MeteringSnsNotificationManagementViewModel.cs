@@ -237,7 +237,7 @@ namespace NorveVio
                         // FixColumnAdd wrote for this menu type.
                         DataTable dt = UtilExcel.ConvertToDataTable(dics);
 
-                        UtilExcel.PagingExcelExport(filepath, "검침값SNS알림관리", null, dt, options: true, close_file: false);
+                        UtilExcel.PagingExcelExport(filepath, "검침값SNS알림관리", null, dt);
 
                         progress?.Report(FensaTia.Localization.Res.common_Excel + ": " + FensaTia.Localization.Res.common_End);
                     },
@@ -870,7 +870,7 @@ namespace NorveVio
             // Shows the send start dates of the checked rows, with at most one item listed before
             // the rest are summarized.
             MeteringSnsNotiHistoryListVM.PaginationInfo =
-            MeteringSnsNotiHistoryListVM.CheckedItems.Select(i => i.Payload.SendStartDate.ToString("yyyy-MM-dd")).ToList().AggregatedPrint(bracket: false, separator: ",", maxItemCount: 1, itemCategory: "항목");
+            MeteringSnsNotiHistoryListVM.CheckedItems.Select(i => i.Payload.SendStartDate.ToString("yyyy-MM-dd")).ToList().AggregatedPrint(false, ",", 1, "항목");
         }
         void SelectedCellCollectionChanged(object sender, ItemsControlViewModel<MeteringSnsNotificationManagementQueryParameterDtoViewModel, MeteringSnsNotificationHistoryInfoDtoViewModel>.CellSelectionChangedEventArgs e)
         {

@@ -414,8 +414,8 @@ namespace NorveVio
                 if (HasOnlyRemoveItems)
                 {
                     LogUtil.AddLog($"BookMark Remove Process...: Target Items = {SuyonggaInfoListToBookmarkRemove.Count()}", LogType.INFO, LogSrcType.PC);
-                    await RunActionInProgressAsync((progress) => RunCode(), MyRes.common_BookmarkSuyongga);
-                    async Task RunCode()
+                    await RunActionInProgressAsync((progress) => RunCode(progress), MyRes.common_BookmarkSuyongga);
+                    async Task RunCode(IProgress<string> progress)
                     {
                         LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC);
 
@@ -611,8 +611,8 @@ namespace NorveVio
                     return;
                 }
 
-                await RunActionInProgressAsync((progress) => RunCode());
-                async Task RunCode()
+                await RunActionInProgressAsync((progress) => RunCode(progress));
+                async Task RunCode(IProgress<string> progress)
                 {
                     LogUtil.AddLog($"RunActionInProgressAsync:  (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC);
 
@@ -1266,8 +1266,8 @@ namespace NorveVio
                 if (loadParam is MonthlyCostLinkHistoryBySuyonggaQueryParameterDtoViewModel suyonggaTotalInfoQueryParameterViewModelEx)
                 {
                     //Page 이동 실행... 
-                    await RunActionInProgressAsync((progress) => RunCode(), MyRes.common_OnQuery);
-                    async Task RunCode()
+                    await RunActionInProgressAsync((progress) => RunCode(progress), MyRes.common_OnQuery);
+                    async Task RunCode(IProgress<string> progress)
                     {
                         LogUtil.AddLog($" (ThreadId: {Thread.CurrentThread.ManagedThreadId} / IsBackground: {Thread.CurrentThread.IsBackground})", LogType.INFO, LogSrcType.PC);
 

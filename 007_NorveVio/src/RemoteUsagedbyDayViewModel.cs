@@ -1257,7 +1257,7 @@ namespace NorveVio
                     // Excel export uses its own page size of 500.
                     PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel> queryParam =
                      new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.InitPage, 0, 1, 100
-                     , queryParamVM: QueryParameterVM)
+                     , QueryParameterVM)
                     {
                         AsAsync = false
                     };

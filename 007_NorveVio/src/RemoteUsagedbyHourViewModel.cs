@@ -1040,11 +1040,7 @@ namespace NorveVio
                         foreach (var i in Enumerable.Range(1, totalpage))
                         {
                             PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel> pqparam = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(
-                                pageMoveKind: PageMoveType.InitPage,
-                                pageIndex: 0,
-                                page: i,
-                                pagSize: 500,
-                                queryParameterVM: QueryParameterVM)
+                                PageMoveType.InitPage, 0, i, 500, QueryParameterVM)
                             {
                                 AsAsync = true,
                             };

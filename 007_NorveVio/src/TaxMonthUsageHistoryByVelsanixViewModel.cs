@@ -364,9 +364,7 @@ namespace NorveVio
                             
                             progress?.Report(common_Excel + ": " + common_End);
 
-                        },
-                        isCancelable: true
-                    );
+                        });
                 }
                 #endregion
             }
@@ -452,9 +450,7 @@ namespace NorveVio
                             );
                             progress?.Report("서식파일: " + common_End);
                         },
-                        common_Excel,
-                        isCancelable: true
-                    );
+                        common_Excel);
                 }
 
                 #endregion
@@ -697,7 +693,6 @@ namespace NorveVio
                             progress?.Report(common_End ?? "");
 
                         },
-                        isCancelable: true,
                         caller: common_OnQuery
                     );
                 }
