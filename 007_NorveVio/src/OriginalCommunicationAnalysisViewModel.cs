@@ -336,7 +336,7 @@ namespace NorveVio
                             // A record with no ParseResult is exported as "cannot verify". Any
                             // other record counts as normal only when ErrMsg equals the text of
                             // ResultCode.Success, and as failed otherwise.
-                            dic.Add("검증결과", item.ParseResult is null ? "검증확인 불가" : item.ParseResult.ErrMsg == ResultCode.Success.ToString() ? "정상" : "실패");
+                            dic.Add("검증결과", item.ParseResult is null ? "검증확인 불가" : item.ParseResult.ErrMsg == EldaVio.ResultCode.Success.ToString() ? "정상" : "실패");
 
                             dics.Add(dic);
                         }

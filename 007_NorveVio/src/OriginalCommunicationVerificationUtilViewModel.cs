@@ -143,13 +143,13 @@ namespace NorveVio
                 // state is set.
                 if (SelectedIspCommTypes == IspCommType.NONE)
                 {
-                    Alert(Overlay, "통신타입 미선택");
+                    DialogManager.Alert(Overlay, "통신타입 미선택");
                     return;
                 }
 
                 if (SelectedProotocolTypes == ProtocolType.NONE)
                 {
-                    Alert(Overlay, "프로토콜 타입 미선택");
+                    DialogManager.Alert(Overlay, "프로토콜 타입 미선택");
                     return;
                 }
 
@@ -259,7 +259,7 @@ namespace NorveVio
                     // Table conversion and the paged write run after the background step, in the
                     // progress action's context.
                     DataTable dataTable = ObvoTo.UtilExcel.ConvertToDataTable(data);
-                    ObvoTo.UtilExcel.PagingExcelExport(filepath, "통신시험", dataTable: dataTable);
+                    ObvoTo.UtilExcel.PagingExcelExport(filepath, "통신시험", null, dataTable);
 
                     progress?.Report($"{Res.common_Excel}: {Res.common_End}");
                 });
@@ -341,7 +341,7 @@ namespace NorveVio
                 {
                     IsBusy = false;
                     LogUtil.AddLog(LogStr, LanvoRix.LogType.ERROR);
-                    Alert(Overlay, LogStr);
+                    DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)

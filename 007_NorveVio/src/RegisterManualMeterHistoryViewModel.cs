@@ -537,7 +537,7 @@ namespace NorveVio
                 LogUtil.AddLog($"사진 보기:");
 
                 var selectedItem = AttatchedInputSectionVM.SelectedFileItem;
-                long fileKey = selectedItem.FileKey;
+                string fileKey = selectedItem.FileKey;
                 string selectedCustomKey = selectedItem.CustomKey;
 
                 //VM 만들기

@@ -76,8 +76,8 @@ namespace NorveVio
                 QueryCommand = this.QueryCommand,
                 ExcelExportCommand = this.ExcelExportCommand,
             };
-            // The filter is reset, excluding the search period. isInit is false.
-            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE, isInit: false);
+            // The filter is reset, excluding the search period.
+            QueryParameterVM.QueryFilterVM.ResetFilter(QueryFilterGroupType.NONE);
             IsMeterHistoryByDayEnabled = true;
             IsRegisterMemoEnabled= true;
             IsShowMemoEnabled=true;
@@ -927,9 +927,7 @@ namespace NorveVio
                         var queryResultContainer = await MainVM.FundamentalDataSaveInterestGroupItem(
                               this.SuyonggaInfoListToBookmarkRemove,
                           SetType.UPDATE
-                            , isShowToastMessage: true
-                            , paginationQueryResult: true
-                            , isIndivisual: false);
+                            , showMessagePopup: true);
 
                         var queryResult = queryResultContainer.QueryResult;
 
@@ -942,7 +940,7 @@ namespace NorveVio
 
                             var paramReloadRequest = new DataReloadRequestMessageWithTarget<MenuType>(
                             new List<MenuType>() { MenuType.구역사용량조회_일, MenuType.수용가검색결과 }.Distinct().ToList()
-                                , fromMenu: MenuType.구역사용량조회_일);
+                                , sender: MenuType.구역사용량조회_일);
                             MessagingService.SendMessage(paramReloadRequest);
 
 

@@ -19,6 +19,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
+using Action = System.Action;
 
 namespace NorveVio
 {
@@ -1315,8 +1316,8 @@ namespace NorveVio
             usageTrendByDayChartVM.ClearAxesX();
             usageTrendByDayChartVM.ClearAxesY();
 
-            usageTrendByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, dataSeriesName: "XDataDateTime", axisTitle: "", strFormatMajor: "MM-dd", strFormatMinor: "HH시mm분");
-            usageTrendByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", strFormatMajor: "###0", strFormatMinor: "HH시mm분ss초", Visibility.Visible);
+            usageTrendByDayChartVM.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom, Visibility.Visible, "XDataDateTime", "", "MM-dd", "HH시mm분");
+            usageTrendByDayChartVM.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0", "HH시mm분ss초", Visibility.Visible);
 
             try
             {
@@ -1347,10 +1348,8 @@ namespace NorveVio
                 usageTrendByDayChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "검침값", brushHmNo));
                 usageTrendByDayChartVM.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "사용량", (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush")));
 
-                usageTrendByDayChartVM.InsertXyDataSeries(SeriesChartDataType.HourDouble, nullableDateTimeOrder1stArray: hmNullableDateTimeOrder, nullableDoubleYArray: nullableDoubleHmNoArray,
-                    pointMetadata: pointMatedataArray, ChartGraphType.Line, brushHmNo, brushHmNo.Color, legendName: "사용량");
-                usageTrendByDayChartVM.InsertXyDataSeries(SeriesChartDataType.HourDouble, nullableDateTimeOrder1stArray: hmNullableDateTimeOrder, nullableDoubleYArray: nullableDoubleDailyMeterNoArray,
-                    pointMetadata: pointMatedataArray, ChartGraphType.Line, brushDailyMeterNo, brushDailyMeterNo.Color, legendName: "사용량 패턴");
+                usageTrendByDayChartVM.InsertXyDataSeries(SeriesChartDataType.HourDouble, hmNullableDateTimeOrder, nullableDoubleHmNoArray, pointMatedataArray, ChartGraphType.Line, brushHmNo, brushHmNo.Color, "사용량");
+                usageTrendByDayChartVM.InsertXyDataSeries(SeriesChartDataType.HourDouble, hmNullableDateTimeOrder, nullableDoubleDailyMeterNoArray, pointMatedataArray, ChartGraphType.Line, brushDailyMeterNo, brushDailyMeterNo.Color, "사용량 패턴");
 
                 usageTrendByDayChartVM.InsertAnnotaionData(markerAnnotationArray);
 

@@ -1092,12 +1092,9 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
                     foreach (var page in pages)
                     {
 
-                        var param = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(payload: QueryParameterVM)
+                        var param = new PaginationQueryItemViewModel<MeterHistoryByDayHourQueryParameterDtoViewModel>(PageMoveType.DesignatedPage, 0, page, 500, QueryParameterVM)
                         {
                             AsAsync = true,
-                            PageNumber = page,
-                            PageSize = 500,
-
                         };
 
 
@@ -1167,9 +1164,8 @@ public class RemoteUsagedbyTaxViewModel : DialogViewModel
             LogUtil.AddLog($"조회: obj={obj}");
 
             #region MeterHistoryByDay
-            // Before each query, the extra filter group is set to the client metering start-month
-            // grouping, using the arguments 1 and 3.
-            QueryParameterVM.QueryFilterVM.ExtraFilterGroupItem = new QueryFilterGroupDtoViewModel(1, 3, QueryFilterGroupType.YEAR_MONTH);
+            // (An extra year-month filter group (1, 3) was set here on QueryFilterVM.ExtraFilterGroupItem;
+            // that member and its QueryFilterGroupDtoViewModel exist nowhere and nothing reads them.)
             #endregion
 
             await QueryAsync(null);

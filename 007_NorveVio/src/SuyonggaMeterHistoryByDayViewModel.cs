@@ -22,6 +22,7 @@ using FenteTro;
 using CommunityToolkit.Mvvm.Input;
 using SciChart.Charting.Model.ChartSeries;
 using SciChart.Charting.Model.DataSeries;
+using Brush = System.Windows.Media.Brush;
 
 namespace NorveVio
 {
@@ -995,9 +996,9 @@ namespace NorveVio
             // 시간 데이터를 가지고 있는 X축 정의
             parentGraph.AddXAxis(ChartAxisDataType.DateTime, ChartAxisType.X, ChartAxisAlignment.Bottom
                 , Visibility.Visible, "XDataDateTime",
-                stringFormat: "MM-dd", stringFormat2: "HH시mm분");
+                "", "MM-dd", "HH시mm분");
 
-            parentGraph.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", stringFormat: "###0", stringFormat2: "HH시mm분ss초");
+            parentGraph.AddYAxis(ChartAxisDataType.NumericDouble, ChartAxisType.Y, ChartAxisAlignment.Left, "YDataRxMeterRate", "", "###0", "HH시mm분ss초");
 
             // The chart is fed in ascending date order even though the list may be shown in a
             // different order.

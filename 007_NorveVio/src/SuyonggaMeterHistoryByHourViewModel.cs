@@ -22,6 +22,7 @@ using ObvoTo;
 using DorleZo;
 using CommunityToolkit.Mvvm.Input;
 using SciChart.Charting.Model.DataSeries;
+using Action = System.Action;
 
 namespace NorveVio
 {
@@ -144,8 +145,8 @@ namespace NorveVio
 			// The default period runs from the start of today minus 7 days to the end of today.
 			// Opened on the 10th, it covers the 3rd at 00:00 through the end of the 10th, which is
 			// 8 calendar days.
-			currentQueryFilterItem.StartDate = new DateTime?(d - TimeSpan.FromDays(7.0));
-			currentQueryFilterItem.EndDate = new DateTime?(d.EndOfDay());
+			currentQueryFilterItem.StartDate = d - TimeSpan.FromDays(7.0);
+			currentQueryFilterItem.EndDate = d.EndOfDay();
 			currentQueryFilterItem.UseDateFixed = true;
 			currentQueryFilterItem.DateTitle = Res.common_QueryPeriod;
 			// Users in the AsCompanyRole cannot register alert exclusions or abnormal-usage
@@ -1065,7 +1066,7 @@ namespace NorveVio
 				if (message != null)
 				{
 					IEnumerable<MenuType> targetMenus = message.TargetMenus;
-					Dictionary<SuyonggaTotalInfoDtoViewModel, EditModeType> items = message.Items;
+					IEnumerable<SuyonggaTotalInfoDtoViewModel> items = message.Items;
 					if (targetMenus.Contains(MenuType.수용가별종합정보_검침이력_시))
 					{
 						LogUtil.AddLog(string.Format("recipient={0} / sender={1} / message={2} / ClassInstanceID={3}", new object[]

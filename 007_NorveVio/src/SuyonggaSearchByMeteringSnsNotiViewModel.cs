@@ -825,7 +825,7 @@ namespace NorveVio
 				};
 				this.SiGunGuList.Add(commonCodeInfoDtoViewModel);
 				ICollection<CommonCodeInfoDtoViewModel> siGunGuList = this.SiGunGuList;
-				ObservableCollection<CommonCodeInfoDtoViewModel> commonCodeBySuyonggaSiGunGuCodeList = this.MainVM.CommonCodeBySuyonggaSiGunGuCodeList;
+				IEnumerable<CommonCodeInfoDtoViewModel> commonCodeBySuyonggaSiGunGuCodeList = this.MainVM.CommonCodeBySuyonggaSiGunGuCodeList;
 				siGunGuList.AddRange(commonCodeBySuyonggaSiGunGuCodeList);
 				this.SelectedSiGunGu = commonCodeInfoDtoViewModel;
 			}

@@ -13,6 +13,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Thread = System.Threading.Thread;
+using Action = System.Action;
 
 namespace NorveVio
 {

@@ -318,10 +318,9 @@ namespace NorveVio
 
                         progress?.Report($"{Res.common_Begin}");
 
-                        // Removal asks the service to reload and to continue with the next work.
                         // The results are only read here, after the awaited call inside the
                         // progress action returns.
-                        DataQueryResult<SetResponseSingleBaseDto<MeteringResultItemDtoViewModel>> res = await MainVM.DataQueryMeterHistoryByManualMeterHistoryItemRemove(meteringResultItemList, nextWork: true, needReload: true, isSilent: false);
+                        DataQueryResult<SetResponseSingleBaseDto<MeteringResultItemDtoViewModel>> res = await MainVM.DataQueryMeterHistoryByManualMeterHistoryItemRemove(meteringResultItemList, SetType.DELETE, true, true);
                         RunResult result = res.QueryResult;
                         if (!result.IsSuccess)
                         {

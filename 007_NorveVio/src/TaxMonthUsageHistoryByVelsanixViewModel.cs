@@ -353,13 +353,7 @@ namespace NorveVio
                             // finished filling it.
                             DataTable dt = UtilExcel.ConvertToDataTable(dics);
 
-                            UtilExcel.PagingExcelExport
-                            (
-                                filePath: filepath,
-                                sheetName: "월과금 정례일 지침출력",
-                                mappingDictionary: null,
-                                dt: dt
-                            );
+                            UtilExcel.PagingExcelExport(filepath, "월과금 정례일 지침출력", null, dt);
 
                             
                             progress?.Report(common_Excel + ": " + common_End);
@@ -692,9 +686,7 @@ namespace NorveVio
 
                             progress?.Report(common_End ?? "");
 
-                        },
-                        caller: common_OnQuery
-                    );
+                        }, common_OnQuery);
                 }
                 else
                 {

@@ -381,8 +381,8 @@ namespace NorveVio
                 // chart without series.
                 var avgMeteringMeter = (SolidColorBrush)App.Current.FindResource("ReceiveRateItemNormalBackgroundBrush");
                 var avgMeteringMeter2 = (SolidColorBrush)App.Current.FindResource("MeterRateItemNormalBackgroundBrush");
-                chartVm.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "지침값", fill: avgMeteringMeter, isChecked: false));
-                chartVm.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "월사용량", fill: (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush"), isChecked: false));
+                chartVm.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "지침값", dataSeriesBrush: avgMeteringMeter, isEnd: false));
+                chartVm.CustomLegends.Add(new CommonLegendInfo(ChartGraphType.Line, "월사용량", dataSeriesBrush: (SolidColorBrush)App.Current.FindResource("SaturdayNormalBackgroundBrush"), isEnd: false));
 
                 chartVm.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xdata, ydata1, tooltipList, ChartGraphType.Line, avgMeteringMeter, avgMeteringMeter.Color, "사용량");
                 chartVm.InsertXyDataSeries(SeriesChartDataType.DateTimeDouble, xdata, ydata2, tooltipList, ChartGraphType.Bar, avgMeteringMeter2, avgMeteringMeter2.Color, "사용량 패턴");
