@@ -460,26 +460,26 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.월과금사용량연계이력:
-                    dialog = await RequestWindow<TaxMonthUsageLinkHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<TaxMonthUsageLinkHistoryWindow, TaxMonthUsageLinkHistoryViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as TaxMonthUsageLinkHistoryViewModel ?? new TaxMonthUsageLinkHistoryViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수기검침내역관리:
-                    dialog = await RequestWindow<ManualMeterHistoryManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<ManualMeterHistoryManagementWindow, ManualMeterHistoryManagementViewModel>
                                                             (          targetMenu
-                                                                     , MenuViewModel
+                                                                     , targetViewModel as ManualMeterHistoryManagementViewModel ?? new ManualMeterHistoryManagementViewModel(MenuViewModel)
                                                                      , asDialog
                                                                      , loadParam: loadParam
                                                                      , overlay: overlay);
                     break;
                 case var _ when targetMenu == MenuType.수기검침내역등록:
-                    dialog = await RequestWindow<RegisterManualMeterHistoryDialog, ViewModelMain>
+                    dialog = await RequestWindow<RegisterManualMeterHistoryDialog, RegisterManualMeterHistoryViewModel>
                                                (targetMenu
-                                              , MenuViewModel
+                                              , targetViewModel as RegisterManualMeterHistoryViewModel ?? new RegisterManualMeterHistoryViewModel(MenuViewModel)
                                               , asDialog
                                               , loadParam: loadParam
                                               , overlay: overlay);
@@ -489,27 +489,27 @@ namespace NorveVio
 
                 case var _ when targetMenu == MenuType.검침값SNS알림관리:
 
-                    dialog = await RequestWindow<MeteringSnsNotificationManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeteringSnsNotificationManagementWindow, MeteringSnsNotificationManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as MeteringSnsNotificationManagementViewModel ?? new MeteringSnsNotificationManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.검침값SNS알림관리_전송이력:
-                    dialog = await RequestWindow<MeteringSnsNotificationManagementBySendHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeteringSnsNotificationManagementBySendHistoryWindow, MeteringSnsNotificationManagementBySendHistoryViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as MeteringSnsNotificationManagementBySendHistoryViewModel ?? new MeteringSnsNotificationManagementBySendHistoryViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.검침값SNS알림관리_대상관리:
-                    dialog = await RequestWindow<MeteringSnsNotificationManagementByTargetWindow, ViewModelMain>
+                    dialog = await RequestWindow<MeteringSnsNotificationManagementByTargetWindow, MeteringSnsNotificationManagementByTargetViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as MeteringSnsNotificationManagementByTargetViewModel ?? new MeteringSnsNotificationManagementByTargetViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -517,9 +517,9 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.GIS분포분석:
-                    dialog = await RequestWindow<GisDistributionAnalysisWindow, ViewModelMain>
+                    dialog = await RequestWindow<GisDistributionAnalysisWindow, GisDistributionAnalysisViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as GisDistributionAnalysisViewModel ?? new GisDistributionAnalysisViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -527,36 +527,36 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.유수율연계분석:
-                    dialog = await RequestWindow<LinkedAnalysisRevenueWaterRateWindow, ViewModelMain>
+                    dialog = await RequestWindow<LinkedAnalysisRevenueWaterRateWindow, LinkedAnalysisRevenueWaterRateViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as LinkedAnalysisRevenueWaterRateViewModel ?? new LinkedAnalysisRevenueWaterRateViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.구역사용량조회_일:
-                    dialog = await RequestWindow<RemoteUsagedbyDayWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUsagedbyDayWindow, RemoteUsagedbyDayViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as RemoteUsagedbyDayViewModel ?? new RemoteUsagedbyDayViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.구역사용량조회_시:
-                    dialog = await RequestWindow<RemoteUsagedbyHourWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUsagedbyHourWindow, RemoteUsagedbyHourViewModel>
                                                     (          targetMenu
-                                                             , MenuViewModel
+                                                             , targetViewModel as RemoteUsagedbyHourViewModel ?? new RemoteUsagedbyHourViewModel(MenuViewModel)
                                                              , asDialog
                                                              , loadParam: loadParam
                                                              , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.구역사용량조회_과금:
-                    dialog = await RequestWindow<RemoteUsagedbyTaxWindow, ViewModelMain>
+                    dialog = await RequestWindow<RemoteUsagedbyTaxWindow, RemoteUsagedbyTaxViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as RemoteUsagedbyTaxViewModel ?? new RemoteUsagedbyTaxViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -564,27 +564,27 @@ namespace NorveVio
 
 
                 case var _ when targetMenu == MenuType.장비별이력조회:
-                    dialog = await RequestWindow<WaterDeviceHistoryWindow, ViewModelMain>
+                    dialog = await RequestWindow<WaterDeviceHistoryWindow, WaterDeviceHistoryViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as WaterDeviceHistoryViewModel ?? new WaterDeviceHistoryViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.월과금_정례일_지침출력:
-                    dialog = await RequestWindow<TaxMonthUsageHistoryByVelsanixWindow, ViewModelMain>
+                    dialog = await RequestWindow<TaxMonthUsageHistoryByVelsanixWindow, TaxMonthUsageHistoryByVelsanixViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as TaxMonthUsageHistoryByVelsanixViewModel ?? new TaxMonthUsageHistoryByVelsanixViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수기검침_일괄업로드_검증결과확인:
-                    dialog = await RequestWindow<ManualMeterUploadResultDialog, ViewModelMain>
+                    dialog = await RequestWindow<ManualMeterUploadResultDialog, ManualMeterUploadResultViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as ManualMeterUploadResultViewModel ?? new ManualMeterUploadResultViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
@@ -592,91 +592,91 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.수기검침_업로드_검증:
-                    dialog = await RequestWindow<ManualMeterRegistManagementWindow, ViewModelMain>
+                    dialog = await RequestWindow<ManualMeterRegistManagementWindow, ManualMeterRegistManagementViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as ManualMeterRegistManagementViewModel ?? new ManualMeterRegistManagementViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
 
                     break;
 
-                case var _ when targetMenu == MenuType.통신현황분석:
-                    dialog = await RequestWindow<CommunicationStatusAnalysisOverallWindow, ViewModelMain>
+                case var _ when targetMenu is MenuType.통신현황분석 or MenuType.통신현황분석_일 or MenuType.통신현황분석_시:
+                    dialog = await RequestWindow<CommunicationStatusAnalysisOverallWindow, CommunicationStatusAnalysisOverallViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as CommunicationStatusAnalysisOverallViewModel ?? new CommunicationStatusAnalysisOverallViewModel(MenuViewModel) { SelectedMenuType = targetMenu == MenuType.통신현황분석_시 ? MenuType.통신현황분석_시 : MenuType.통신현황분석_일 }
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신현황분석_일_표보기:
-                    dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByDayWindow, ViewModelMain>
+                    dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByDayWindow, CommunicationStatusAnalysisGridViewByDayViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as CommunicationStatusAnalysisGridViewByDayViewModel ?? new CommunicationStatusAnalysisGridViewByDayViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신현황분석_시_표보기:
-                    dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByHourWindow, ViewModelMain>
+                    dialog = await RequestWindow<CommunicationStatusAnalysisGridViewByHourWindow, CommunicationStatusAnalysisGridViewByHourViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as CommunicationStatusAnalysisGridViewByHourViewModel ?? new CommunicationStatusAnalysisGridViewByHourViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.통신시험:
-                    dialog = await RequestWindow<CommunicationTestOverallWindow, ViewModelMain>
+                case var _ when targetMenu is MenuType.통신시험 or MenuType.통신시험_지정기기서버수신데이터검증 or MenuType.통신시험_지정기기수신로그조회:
+                    dialog = await RequestWindow<CommunicationTestOverallWindow, CommunicationTestOverallViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as CommunicationTestOverallViewModel ?? new CommunicationTestOverallViewModel(MenuViewModel) { SelectedMenuType = targetMenu == MenuType.통신시험 ? MenuType.통신시험_지정기기서버수신데이터검증 : targetMenu }
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.통신현황기간별분석:
-                    dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodOverallWindow, ViewModelMain>
+                case var _ when targetMenu is MenuType.통신현황기간별분석 or MenuType.통신현황기간별분석_통신타입별 or MenuType.통신현황기간별분석_단말기업체제조사별 or MenuType.통신현황기간별분석_사업_단말기업체제조사별:
+                    dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodOverallWindow, AnalysisByCommunicationStatusPeriodOverallViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AnalysisByCommunicationStatusPeriodOverallViewModel ?? new AnalysisByCommunicationStatusPeriodOverallViewModel(targetMenu, MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신현황기간별분석_표보기:
-                    dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodGridWindow, ViewModelMain>
+                    dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodGridWindow, AnalysisByCommunicationStatusPeriodGridViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AnalysisByCommunicationStatusPeriodGridViewModel ?? new AnalysisByCommunicationStatusPeriodGridViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신현황수용가별현황분석:
-                    dialog = await RequestWindow<AnalysisByCommunicationStatusSuyonggaWindow, ViewModelMain>
+                    dialog = await RequestWindow<AnalysisByCommunicationStatusSuyonggaWindow, AnalysisByCommunicationStatusSuyonggaViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as AnalysisByCommunicationStatusSuyonggaViewModel ?? new AnalysisByCommunicationStatusSuyonggaViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신원본검증유틸:
-                    dialog = await RequestWindow<OriginalCommunicationVerificationUtilWindow, ViewModelMain>
+                    dialog = await RequestWindow<OriginalCommunicationVerificationUtilWindow, OriginalCommunicationVerificationUtilViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as OriginalCommunicationVerificationUtilViewModel ?? new OriginalCommunicationVerificationUtilViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.통신원본분석:
-                    dialog = await RequestWindow<OriginalCommunicationAnalysisWindow, ViewModelMain>
+                    dialog = await RequestWindow<OriginalCommunicationAnalysisWindow, OriginalCommunicationAnalysisViewModel>
                                                         (          targetMenu
-                                                                 , MenuViewModel
+                                                                 , targetViewModel as OriginalCommunicationAnalysisViewModel ?? new OriginalCommunicationAnalysisViewModel(MenuViewModel)
                                                                  , asDialog
                                                                  , loadParam: loadParam
                                                                  , overlay: overlay);
