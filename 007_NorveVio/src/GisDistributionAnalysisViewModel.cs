@@ -72,19 +72,19 @@ namespace NorveVio
       // 지도 메뉴아이템에서 선택했을 때
       MapVM.MapMenuLinkPopupLoaded += async (s, e) =>
       {
-        if (e.Menu == MenuType.NONE)
+        if (e.Menu == MenuType.구역사용량조회_일)
         {
           await Overlay.RequestMenu(e.Menu, null, false, null, default, e);
         }
-        else if (e.Menu == MenuType.NONE)
+        else if (e.Menu == MenuType.구역사용량조회_시)
         {
           await Overlay.RequestMenu(e.Menu, null, false, null, default, e);
         }
-        else if (e.Menu == MenuType.NONE)
+        else if (e.Menu == MenuType.구역사용량조회_과금)
         {
           await Overlay.RequestMenu(e.Menu, null, false, null, default, e);
         }
-        else if (e.Menu == MenuType.NONE)
+        else if (e.Menu == MenuType.장비별이력조회)
         {
           // Meter links pass the device as the menu argument, while the other menu types pass the
           // event itself.
