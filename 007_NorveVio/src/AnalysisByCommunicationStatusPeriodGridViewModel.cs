@@ -178,7 +178,7 @@ public class AnalysisByCommunicationStatusPeriodGridViewModel : DialogViewModel
                 });
 
                 // The table columns follow the dictionary keys of the rows.
-                var dt = dics.ConvertToDataTable();
+                var dt = UtilExcel.ConvertToDataTable(dics);
                 Dictionary<string, string> subConditionDic = new Dictionary<string, string>();
                 // These two entries go into the sheet as the search conditions, project info and
                 // basis, above the data.

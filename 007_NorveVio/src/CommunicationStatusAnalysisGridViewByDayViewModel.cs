@@ -244,7 +244,7 @@ namespace NorveVio {
                                 dics.Add(m);
                             }
                         });
-                        dtItems = dics.ConvertToDataTable();
+                        dtItems = UtilExcel.ConvertToDataTable(dics);
                     }
 
                     // parameter 제작

@@ -687,8 +687,9 @@ namespace NorveVio
 
                         progress?.Report($"{Res.common_Begin}");
 
-                        // DataTable 읽기
-                        DataTable dataTable = UtilExcel.ReadExcelToDataTable(filePath, sheetIndex: 1, startRow: startRow, checkHeader: false);
+                        // DataTable 읽기: the first sheet from row startRow (0-based index startRow - 1),
+                        // columns 0..11 as ToQuarelixBasicMenualGumchimExcelUploadType reads them.
+                        DataTable dataTable = UtilExcel.ReadExcelToDataTable(filePath, startRow - 1, 11, false);
 
                         if (dataTable == null)
                         {

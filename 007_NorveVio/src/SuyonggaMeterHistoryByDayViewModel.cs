@@ -426,7 +426,7 @@ namespace NorveVio
                     // Rows are sorted descending on the value of each dictionary's first entry,
                     // compared as a string. This only follows date order while FixColumnAdd puts
                     // the metering date first in a sortable text form.
-                    var dt = dics.OrderByDescending(c => c.FirstOrDefault().Value).ToList().ConvertToDataTable();      // Sorting [0] 검침일시기준 정렬
+                    var dt = UtilExcel.ConvertToDataTable(dics.OrderByDescending(c => c.FirstOrDefault().Value).ToList());      // Sorting [0] 검침일시기준 정렬
 
                     // 상위검색 수용가 - SuyonggaTotalInfoDtoViewModel
                     var suyonggaParamDic = new Dictionary<string, string>();
