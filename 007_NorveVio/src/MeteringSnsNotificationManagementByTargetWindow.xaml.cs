@@ -7,7 +7,7 @@ using System.Windows.Media.Animation;
 
 namespace NorveVio
 {
-    public partial class MeteringSnsNotificationManagementByTargetWindow
+    public partial class MeteringSnsNotificationManagementByTargetWindow : MainWindowBase
     {
         /// <summary>
         /// The design-mode return must come first, so the designer never loads this window's XAML.

@@ -8,7 +8,7 @@ using System.Windows.Media.Animation;
 
 namespace NorveVio
 {
-    public partial class MeteringSnsNotificationManagementWindow
+    public partial class MeteringSnsNotificationManagementWindow : MainWindowBase
     {
         /// <summary>
         /// The design-mode return must stay ahead of InitializeComponent; otherwise the window's
