@@ -421,7 +421,7 @@ namespace NorveVio
                     var dialogResult = DorleZo.DialogManager.ConfirmSave(Overlay, FensaTia.Localization.Res.common_DeleteAsk);
                     Console.WriteLine($"확인메시지 결과={dialogResult}");
 
-                    if (dialogResult != null && dialogResult == LanvoRix.DialogReturnType.OK)
+                    if (dialogResult != null && dialogResult == LanvoRix.DialogReturnType.YES)
                     {
                         string errorLog = null;
                         await RunActionInProgressAsync(async (progress) =>
@@ -619,7 +619,7 @@ namespace NorveVio
                     progress?.Report(FensaTia.Localization.Res.common_Begin);
 
                     var dataQueryResult =
-                        await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey, LanvoRix.AsRecordType.REQUEST, true, true, false);
+                        await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey, null, true, true, false);
 
                     var runResult = dataQueryResult.QueryResult;
                     if (runResult.IsSuccess)
@@ -802,7 +802,7 @@ namespace NorveVio
                     var dialogResult = DorleZo.DialogManager.ConfirmSave(Overlay, FensaTia.Localization.Res.common_DeleteAsk);
                     Console.WriteLine($"확인메시지 결과={dialogResult}");
 
-                    if (dialogResult != null && dialogResult == LanvoRix.DialogReturnType.OK)
+                    if (dialogResult != null && dialogResult == LanvoRix.DialogReturnType.YES)
                     {
                         string errorLog = null;
                         await RunActionInProgressAsync(async (progress) =>
@@ -992,7 +992,7 @@ namespace NorveVio
                     progress?.Report(FensaTia.Localization.Res.common_Begin);
 
                     var dataQueryResult =
-                        await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey, LanvoRix.AsRecordType.REPLY, true, true, false);
+                        await MainVM.DataQueryMaintenanceManagementAfterServiceDetailByAttatchedFiles(asReqReplyKey, null, true, true, false);
 
                     var runResult = dataQueryResult.QueryResult;
                     if (runResult.IsSuccess)

@@ -176,7 +176,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 
 				if (obj is IEnumerable<SuyonggaTotalInfoDtoViewModel> suyonggaTotalInfoList)
 				{
-					SuyonggaSearchResultViewModel vm = new SuyonggaSearchResultViewModel(customerInfoVM: MainVM.CustomerInfoVM, isOpendFromMemu: false, parentViewModel: this)
+					SuyonggaSearchResultViewModel vm = new SuyonggaSearchResultViewModel(MainVM.CustomerInfoVM, false, this)
 					{
 						Title = Res.common_SuyonggaList,
 						OkContents = Res.common_Select,
@@ -197,11 +197,11 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 						IsOkButtonVisible = false,
 					};
 
-					vm.SuyonggaTotalInfoListVM.LoadData(suyonggaTotalInfoList: suyonggaTotalInfoList);
+					vm.SuyonggaTotalInfoListVM.LoadData(suyonggaTotalInfoList);
 
 
 					MainVM.RequestMenu(MenuType.수용가검색결과,
-						SuyonggaSearchResultVM: vm);
+						targetViewModel: vm);
 				}
 				else
 				{
@@ -358,7 +358,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 			// REMARK: 저장 확인메시지
 			var result = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
 			Console.WriteLine($"확인메시지 결과={result}");
-			if (result == DialogReturnType.OK)
+			if (result == DialogReturnType.YES)
 			{
 				string? errorLog = null;
 
@@ -391,11 +391,8 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 					var registerResult = await MainVM.DataQueryMaintenanceManagementMemoRegister(
 						SuyonggaMemoList,
 						serverSetType,
-						isMulti: IsMultiTarget,
-						attatchedPhotoFileInfoList: attatchedPhotoFileInfoByRequestList,
-						isUseBlockingQuery: true,
-						isUseTrxId: true,
-						isShowFailMessage: false);
+						isMultiTarget: IsMultiTarget,
+						attatchedPhotoFileInfoList: attatchedPhotoFileInfoByRequestList);
 
 					var queryResult = registerResult.QueryResult;
 
@@ -410,13 +407,13 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 						// reload. Distinct drops repeats, for example when the current and last
 						// menus are the same, so no screen reloads twice.
 						var reloadMsg = new DataReloadRequestMessageWithTarget<MenuType>(
-							targetMenuList: new List<MenuType>()
+							new List<MenuType>()
 							{
 								MainVM.CurrentTotalMenuItem?.MenuID ?? MenuType.NONE, // ReportForm
 								MainVM.LastAccessMenuItem?.MenuID ?? MenuType.NONE, // MainPage
 								MenuType.유지관리종합정보_수용가메모관리게시판, // SuyonggaMemoViewer
 							}.Distinct().ToList(),
-							senderMenu: MenuType.수용가메모게시판_등록); // ReportForm에 전송
+							MenuType.수용가메모게시판_등록); // ReportForm에 전송
 						MessagingService.SendMessage(reloadMsg);
 					}
 					else
@@ -482,7 +479,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 		// REMARK: 확인메시지
 		var result = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
 		Console.WriteLine($"확인메시지 결과={result}");
-		if (result == DialogReturnType.OK)
+		if (result == DialogReturnType.YES)
 		{
 			ResetSuyonggaMemoEditInfo(this.TargetSuyonggaInfoList);
 
@@ -709,7 +706,7 @@ public class RegisterSuyonggaMemoViewModel : DialogViewModel
 						progress?.Report(Res.common_Begin ?? "");
 
 						/// REMARK: 수용가메모 조회
-						var queryResult = await MainVM.DataQueryMaintenanceManagementMemoDetailByAttatchedFiles(suyonggaInfo, SuyonggaMemo.SuyNoteKey, isUseBlockingQuery: true, isShowFailMessage: false);
+						var queryResult = await MainVM.DataQueryMaintenanceManagementMemoDetailByAttatchedFiles(suyonggaInfo, SuyonggaMemo.SuyNoteKey);
 						var runResult = queryResult.QueryResult;
 
 

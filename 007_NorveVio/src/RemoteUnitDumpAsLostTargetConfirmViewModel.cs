@@ -359,11 +359,11 @@ namespace NorveVio
                                     $"폐기처리 목록은 '메뉴: 관리필요 단말기 현황' 에서 확인 가능하나, 현장설치 및 활용이 불가능합니다. \n" +
                                     $"통신비 절감을 위해, 해지처리 필요합니다.";
 
-                DialogReturnType? result = DialogManager.Confirm(Overlay, confirmMsg, dialogIcon: MessageBoxIconType.INFO);
+                DialogReturnType? result = DialogManager.Confirm(Overlay, confirmMsg, iconType: MessageBoxIconType.INFO);
 
                 Console.WriteLine($"확인메시지 결과={result}");
 
-                if (result is DialogReturnType.OK)
+                if (result is DialogReturnType.YES)
                 {
                     List<SuyonggaTotalInfoDtoViewModel> totalTargetList = new();
 
@@ -409,8 +409,7 @@ namespace NorveVio
                         progress?.Report("폐기처리(분실) 처리 요청");
 
                         DataQueryResult<SetResponseBaseDTO<SuyonggaTotalInfoDtoViewModel>> queryResult = await MainVM.DataQueryRemoteUnitDumpAsLostConfirm(ExportTargetSuyonggaList,
-                                                                                                                                                              Reason,
-                                                                                                                                                              exceptional: false);
+                                                                                                                                                              Reason);
                         // On success only the counts of the success and fail lists are logged.
                         // Units in the fail list do not turn this into an error.
                         if (queryResult.QueryResult.IsSuccess)

@@ -274,7 +274,7 @@ namespace NorveVio
 
                 var dret = DialogManager.Confirm(Overlay, $"비활성 상태를 해제(복구) 하시겠습니까?");
                 Console.WriteLine($"확인메시지 결과={dret}");
-                if (dret == DialogReturnType.OK)
+                if (dret == DialogReturnType.YES)
                 {
                     String? errorLog = null;
                     await RunActionInProgressAsync(async (progress) =>
@@ -292,7 +292,7 @@ namespace NorveVio
                         progress?.Report($"비활성 해제(복구)");
                         var dret = await MainVM.DataQueryConfigSetCompanyInfoActivation(queryTask,
                                                                                         true /* isDelete */,
-                                                                                        EldaVio.SetType.EDIT /* seType */,
+                                                                                        EldaVio.SetType.PART_UPDATE /* seType */,
                                                                                         true /* isOutputLog */,
                                                                                         true /* isShowErrorMessage */);
 
@@ -321,7 +321,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, canCancel: false, progressDisplayMode: true, delay: true);
+                    }, Res.common_OnQuery);
 
                     // The error text is built inside the progress action and checked only after
                     // the action completes. This keeps the alert outside the progress overlay.
@@ -531,7 +531,7 @@ namespace NorveVio
 
                 var dret = DialogManager.ConfirmSave(Overlay, Res.common_SaveAsk);
                 Console.WriteLine($"확인메시지 결과={dret}");
-                if (dret == DialogReturnType.OK)
+                if (dret == DialogReturnType.YES)
                 {
                     String? errorLog = null;
                     await RunActionInProgressAsync(async (progress) =>
@@ -542,7 +542,7 @@ namespace NorveVio
                         progress?.Report($"업체정보설정");
                         // The save is sent as NEW unless the dialog is in EDIT mode. NULL (view)
                         // mode therefore also saves as NEW.
-                        EldaVio.SetType setValid = EldaVio.SetType.NEW;
+                        EldaVio.SetType setValid = EldaVio.SetType.INSERT;
                         SystemConfigItemByCompanyInfo.DeviceType = DeviceTypeSelected;
                         SystemConfigItemByCompanyInfo.CompanyName = CompanyName;
                         SystemConfigItemByCompanyInfo.CompanyDesc = CompanyDesc;
@@ -561,7 +561,7 @@ namespace NorveVio
 
                         if (EditMode == EditModeType.MODIFY)
                         {
-                            setValid = EldaVio.SetType.EDIT;
+                            setValid = EldaVio.SetType.UPDATE;
                         }
 
                         // Audit fields are stamped with the logged-in user captured in the
@@ -598,7 +598,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, canCancel: false, progressDisplayMode: true, delay: true);
+                    }, Res.common_OnQuery);
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
@@ -637,7 +637,7 @@ namespace NorveVio
             // changed.
             var dret = DialogManager.Confirm(Overlay, Res.common_ExitNoSaveAsk2);
             Console.WriteLine($"확인메시지 결과={dret}");
-            if (dret == DialogReturnType.OK)
+            if (dret == DialogReturnType.YES)
             {
                 base.Cancel(obj);
             }
@@ -820,7 +820,7 @@ namespace NorveVio
                         }
 
                         progress?.Report(Res.common_End ?? "");
-                    }, Res.common_OnQuery, canCancel: false, progressDisplayMode: true, delay: true);
+                    }, Res.common_OnQuery);
 
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
