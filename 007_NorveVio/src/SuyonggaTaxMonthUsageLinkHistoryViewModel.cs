@@ -318,10 +318,9 @@ namespace NorveVio
 
                         progress?.Report($"{Res.common_Begin}");
 
-                        // Removal asks the service to reload and to continue with the next work.
                         // The results are only read here, after the awaited call inside the
                         // progress action returns.
-                        DataQueryResult<SetResponseSingleBaseDto<MeteringResultItemDtoViewModel>> res = await MainVM.DataQueryMeterHistoryByManualMeterHistoryItemRemove(meteringResultItemList, nextWork: true, needReload: true, isSilent: false);
+                        DataQueryResult<SetResponseSingleBaseDto<MeteringResultItemDtoViewModel>> res = await MainVM.DataQueryMeterHistoryByManualMeterHistoryItemRemove(meteringResultItemList, SetType.DELETE, true, true);
                         RunResult result = res.QueryResult;
                         if (!result.IsSuccess)
                         {
@@ -343,7 +342,7 @@ namespace NorveVio
 
 
 
-                    }, Res.common_OnQuery, isBusyTurnOff: true, isCancel: false, lockAllViewModels: true);
+                    }, Res.common_OnQuery);
 
 
                     // errorLog is filled inside the progress lambda and read only after
@@ -371,7 +370,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    _ = Overlay.ToastAsync(Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(Res.common_NoSelectedItems);
                 }
             }
             catch (Exception ex)
@@ -553,7 +552,7 @@ namespace NorveVio
 
                                 progress?.Report($"{Res.common_End}");
 
-                            }, Res.common_OnQuery, isBusyTurnOff: true, isCancel: false, lockAllViewModels: true);
+                            }, Res.common_OnQuery);
                         }
                     }
                 }

@@ -308,12 +308,9 @@ namespace NorveVio
                 LogUtil.AddLog($"{common_Excel} 내보내기: obj={obj}");
 
                 #region File 저장
-                var confirmResultType = DialogManager.Confirm(
-                    parent: Overlay,
-                    content: AppRes.app_ExcelExportTypeQuestion
-                )!.Value;
+                var confirmResultType = DialogManager.Confirm(Overlay, AppRes.app_ExcelExportTypeQuestion)!.Value;
 
-                // Only the YES2 answer leads to an export. Every other answer, and cancelling the
+                // Only the YES answer leads to an export. Every other answer, and cancelling the
                 // file dialog, ends without writing anything.
                 if ((DialogReturnType.YES == confirmResultType))
                 {
@@ -356,26 +353,18 @@ namespace NorveVio
                             // finished filling it.
                             DataTable dt = UtilExcel.ConvertToDataTable(dics);
 
-                            UtilExcel.PagingExcelExport
-                            (
-                                filePath: filepath,
-                                sheetName: "월과금 정례일 지침출력",
-                                mappingDictionary: null,
-                                dt: dt
-                            );
+                            UtilExcel.PagingExcelExport(filepath, "월과금 정례일 지침출력", null, dt);
 
                             
                             progress?.Report(common_Excel + ": " + common_End);
 
-                        },
-                        isCancelable: true
-                    );
+                        });
                 }
                 #endregion
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -397,7 +386,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -431,10 +420,7 @@ namespace NorveVio
                 LogUtil.AddLog($"서식파일 내보내기: obj={obj}");
 
                 #region File 저장
-                var confirmResultType = DialogManager.Confirm(
-                    parent: Overlay,
-                      content: "서식파일을 저장하시겠습니까?"
-                )!.Value;
+                var confirmResultType = DialogManager.Confirm(Overlay, "서식파일을 저장하시겠습니까?")!.Value;
 
                 // Only an explicit NO cancels; any other answer continues to the save.
                 if ((DialogReturnType.NO == confirmResultType))
@@ -458,16 +444,14 @@ namespace NorveVio
                             );
                             progress?.Report("서식파일: " + common_End);
                         },
-                        common_Excel,
-                        isCancelable: true
-                    );
+                        common_Excel);
                 }
 
                 #endregion
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -702,10 +686,7 @@ namespace NorveVio
 
                             progress?.Report(common_End ?? "");
 
-                        },
-                        isCancelable: true,
-                        caller: common_OnQuery
-                    );
+                        }, common_OnQuery);
                 }
                 else
                 {
@@ -726,13 +707,13 @@ namespace NorveVio
                 if (!string.IsNullOrWhiteSpace(LogStr))
                 {
                     IsBusy = false;
-                    LogUtil.AddLog(LogStr, type: LogType.ERROR);
+                    LogUtil.AddLog(LogStr, logType: LogType.ERROR);
                     DialogManager.Alert(Overlay, LogStr);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                 IsBusy = false;
             }
             finally
@@ -847,7 +828,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
                 if(ParentViewModel is not IOverlay parentVM) return;
                 DialogManager.Alert(
                     parentVM,
