@@ -889,6 +889,19 @@ public class AppConfigInfo : ConfigInfo
 
     public bool IsMiniViewVisible { get; set; }
 
+    /// <summary>
+    /// The server the client connects to, for the authentication (portal) and the site's main
+    /// server; the local server stand-in unless the file says otherwise. Null: the addresses the
+    /// code and the portal name.
+    /// </summary>
+    public string? ServerUrl { get; set; } = "http://127.0.0.1:5000";
+
+    /// <summary>
+    /// Base address of the update check ({base}/{AppName}/UpdateInfo.xml); the local server
+    /// stand-in unless the file says otherwise. Null: the address the code names.
+    /// </summary>
+    public string? UpdateServerUrl { get; set; } = "http://127.0.0.1:5000/appUpdate";
+
     public override string ToString()
     {
         return base.ToString();

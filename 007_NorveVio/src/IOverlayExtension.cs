@@ -58,11 +58,11 @@ namespace NorveVio
                                                        , [CallerMemberName] string caller = "") 
         {
 
-            // MenuViewModel is static and resolved once from the first overlay that calls in.
-            // Every later call reuses it, whichever overlay it comes from.
+            // MenuViewModel is static and resolved once, on the first call: the one main view
+            // model. Every later call reuses it, whichever overlay it comes from.
             if (MenuViewModel == null)
             {
-                MenuViewModel = (ViewModelMain)ViewModelMain.Find(overlay, out _);
+                MenuViewModel = ViewModelMain.Instance;
             }
 
             // The windows of closeTargetWindowType are cleared before the new screen is resolved
@@ -108,18 +108,21 @@ namespace NorveVio
                     break;
 
 
+                // The mini view, the authentication and the login windows run on their own view
+                // models (their loads and close requests are theirs), kept in MenuViewModel.
                 case var _ when targetMenu == MenuType.MINI_VIEW:
-                    dialog = await RequestWindow<MainWindowMiniView, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<MainWindowMiniView, MiniViewViewModel>(targetMenu, MenuViewModel.MiniViewVM ??= new MiniViewViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
                 case var _ when targetMenu == MenuType.AUTHENTICATION:
-                    dialog = await RequestWindow<AuthenticationWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<AuthenticationWindow, AuthenticationViewModel>(targetMenu, MenuViewModel.AuthenticationVM, asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
                 case var _ when targetMenu == MenuType.LOGIN:
-                    dialog = await RequestWindow<LoginWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    MenuViewModel.CreateLoginViewModel();
+                    dialog = await RequestWindow<LoginWindow, LoginViewModel>(targetMenu, MenuViewModel.LoginVM, asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
 
@@ -1525,7 +1528,7 @@ namespace NorveVio
         private static async Task<TWindow> RequestWindow<TWindow, TViewModel>(MenuType targetMenu, TViewModel viewModel, bool asDialog = false, bool asFullScreen = false
                                                                     , int delayToFullScreenMSec = 100, object loadParam = null, IOverlay overlay = null
                                                                     , bool isNewWindow = false ) where TWindow : WindowBase
-                                                                                                 where TViewModel : DialogViewModel
+                                                                                                 where TViewModel : WindowViewModel
         {
             TWindow window = null;
 
@@ -1544,17 +1547,18 @@ namespace NorveVio
                                         (vm) => vm.LoadAsync(loadParam),
                                         overlay: overlay);
                 // SelectedRestult may be null, for example when the dialog was closed without a
-                // choice. The null-conditional logs an empty result in that case.
-                LogUtil.AddLog($"IsOk={viewModel.IsOk} / DialogResult={viewModel.SelectedRestult?.Result}", LogType.INFO, LogSrcType.PC);
+                // choice, and a view model that is no dialog has neither. The null-conditionals
+                // log empty values in those cases.
+                LogUtil.AddLog($"IsOk={(viewModel as DialogViewModel)?.IsOk} / DialogResult={(viewModel as DialogViewModel)?.SelectedRestult?.Result}", LogType.INFO, LogSrcType.PC);
             }
             else
             {
-                // showWindow is false, so ShowWindowAsync decides when the window actually
-                // appears. isNewWindow is forwarded unchanged, and it is false for every caller in
+                // ShowWindowAsync closes an open window of the same type first and shows the new
+                // one. isNewWindow is forwarded unchanged, and it is false for every caller in
                 // this file.
                 window = await DorleZo.NewWindow.ShowWindowAsync<TWindow, TViewModel>(
                                         () => viewModel,
-                                        (vm) => vm.LoadAsync(loadParam), isNewWindow, overlay: overlay, showWindow : false);
+                                        (vm) => vm.LoadAsync(loadParam), isNewWindow, overlay: overlay);
             }
 
             if (asFullScreen)

@@ -49,9 +49,9 @@ public partial class LoginViewModel : DialogViewModel
 
                 // 서버 연결 주소
                 if (customerInfoViewModel.AccessServerList.IsNullOrEmpty()) { throw new ArgumentNullException("AccessServerList"); }
-                // Only the first address in the list is used. Other entries are never tried as
-                // fallbacks.
-                string targetAddress = customerInfoViewModel.AccessServerList.FirstOrDefault();
+                // The config's ServerUrl, when set, names the server; otherwise only the first
+                // address in the list is used. Other entries are never tried as fallbacks.
+                string targetAddress = MainVM.AppConfig.ServerUrl ?? customerInfoViewModel.AccessServerList.FirstOrDefault();
                 if (string.IsNullOrWhiteSpace(targetAddress)) { throw new ArgumentNullException("targetAddress"); }
                 if (targetAddress.IsValidURL() == false) { throw new Exception("targetAddress is Invalid: " + targetAddress); }
 

@@ -54,9 +54,9 @@ namespace NorveVio
                     if (UtilExtensions.IsDigitsOnly(authKey) == false)
                         return new RunResult(false, "유효한 인증코드를 입력하세요(숫자만 입력하세요)!");
 
-                    string portalBaseUrl = "https://publish.portal.example:5111";
-                    string dorbeLorVpnBaseUrl = "https://203.0.113.1:5111";
-                    string ansungVpnBaseUrl = "https://203.0.113.2:5111";
+                    string portalBaseUrl = this.AppConfig.ServerUrl ?? "https://publish.portal.example:5111";
+                    string dorbeLorVpnBaseUrl = this.AppConfig.ServerUrl ?? "https://203.0.113.1:5111";
+                    string ansungVpnBaseUrl = this.AppConfig.ServerUrl ?? "https://203.0.113.2:5111";
                     var updateServerConnectionResult = true;
                     if (!string.IsNullOrWhiteSpace(authKey))
                     {

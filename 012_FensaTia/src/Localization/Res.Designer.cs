@@ -87,6 +87,12 @@ namespace FensaTia.Localization {
             }
         }
         
+        public static string common_Account {
+            get {
+                return ResourceManager.GetString("common_Account", resourceCulture);
+            }
+        }
+        
         public static string common_Active {
             get {
                 return ResourceManager.GetString("common_Active", resourceCulture);
@@ -702,6 +708,96 @@ namespace FensaTia.Localization {
         public static string common_CheckElevation {
             get {
                 return ResourceManager.GetString("common_CheckElevation", resourceCulture);
+            }
+        }
+        
+        public static string common_CurrentlyOccurring {
+            get {
+                return ResourceManager.GetString("common_CurrentlyOccurring", resourceCulture);
+            }
+        }
+        
+        public static string common_Edit {
+            get {
+                return ResourceManager.GetString("common_Edit", resourceCulture);
+            }
+        }
+        
+        public static string common_FileDeletedMessage {
+            get {
+                return ResourceManager.GetString("common_FileDeletedMessage", resourceCulture);
+            }
+        }
+        
+        public static string common_FileUploadCompletedMessage {
+            get {
+                return ResourceManager.GetString("common_FileUploadCompletedMessage", resourceCulture);
+            }
+        }
+        
+        public static string common_Items {
+            get {
+                return ResourceManager.GetString("common_Items", resourceCulture);
+            }
+        }
+        
+        public static string common_LoadingWait {
+            get {
+                return ResourceManager.GetString("common_LoadingWait", resourceCulture);
+            }
+        }
+        
+        public static string common_LoginResult {
+            get {
+                return ResourceManager.GetString("common_LoginResult", resourceCulture);
+            }
+        }
+        
+        public static string common_MeterHistoryDataByManual {
+            get {
+                return ResourceManager.GetString("common_MeterHistoryDataByManual", resourceCulture);
+            }
+        }
+        
+        public static string common_Metering {
+            get {
+                return ResourceManager.GetString("common_Metering", resourceCulture);
+            }
+        }
+        
+        public static string common_MonthlyOverUnderUsageAnalysis {
+            get {
+                return ResourceManager.GetString("common_MonthlyOverUnderUsageAnalysis", resourceCulture);
+            }
+        }
+        
+        public static string common_NotNull {
+            get {
+                return ResourceManager.GetString("common_NotNull", resourceCulture);
+            }
+        }
+        
+        public static string common_NoTotal {
+            get {
+                return ResourceManager.GetString("common_NoTotal", resourceCulture);
+            }
+        }
+        
+        public static string common_null {
+            get {
+                return ResourceManager.GetString("common_null", resourceCulture);
+            }
+        }
+        
+        public static string common_OnCheckLog {
+            get {
+                return ResourceManager.GetString("common_OnCheckLog", resourceCulture);
+            }
+        }
+        
+        public static string common_OnExport {
+            get {
+                return ResourceManager.GetString("common_OnExport", resourceCulture);
             }
         }
         
@@ -3627,6 +3723,12 @@ namespace FensaTia.Localization {
             }
         }
         
+        public static string common_QueryCoreCondition {
+            get {
+                return ResourceManager.GetString("common_QueryCoreCondition", resourceCulture);
+            }
+        }
+        
         public static string common_QueryDate {
             get {
                 return ResourceManager.GetString("common_QueryDate", resourceCulture);
@@ -3813,6 +3915,12 @@ namespace FensaTia.Localization {
             }
         }
         
+        public static string common_RegisterASReceipt {
+            get {
+                return ResourceManager.GetString("common_RegisterASReceipt", resourceCulture);
+            }
+        }
+        
         public static string common_RegisterCount {
             get {
                 return ResourceManager.GetString("common_RegisterCount", resourceCulture);
@@ -3906,6 +4014,12 @@ namespace FensaTia.Localization {
         public static string common_RegisterYearMonth {
             get {
                 return ResourceManager.GetString("common_RegisterYearMonth", resourceCulture);
+            }
+        }
+        
+        public static string common_Registration {
+            get {
+                return ResourceManager.GetString("common_Registration", resourceCulture);
             }
         }
         
@@ -4575,6 +4689,12 @@ namespace FensaTia.Localization {
             }
         }
         
+        public static string common_SuyonggaByCondition {
+            get {
+                return ResourceManager.GetString("common_SuyonggaByCondition", resourceCulture);
+            }
+        }
+        
         public static string common_SuyonggaByDayHistory {
             get {
                 return ResourceManager.GetString("common_SuyonggaByDayHistory", resourceCulture);
@@ -5127,6 +5247,12 @@ namespace FensaTia.Localization {
             }
         }
         
+        public static string common_VsPartition {
+            get {
+                return ResourceManager.GetString("common_VsPartition", resourceCulture);
+            }
+        }
+        
         public static string common_VWorld {
             get {
                 return ResourceManager.GetString("common_VWorld", resourceCulture);
@@ -5148,6 +5274,12 @@ namespace FensaTia.Localization {
         public static string common_Wiring {
             get {
                 return ResourceManager.GetString("common_Wiring", resourceCulture);
+            }
+        }
+        
+        public static string common_WorkAnalysis_CommRateTrend {
+            get {
+                return ResourceManager.GetString("common_WorkAnalysis_CommRateTrend", resourceCulture);
             }
         }
         
@@ -5178,6 +5310,12 @@ namespace FensaTia.Localization {
         public static string common_WorkStatus {
             get {
                 return ResourceManager.GetString("common_WorkStatus", resourceCulture);
+            }
+        }
+        
+        public static string common_WorkStatus_DailyWorkDelivery {
+            get {
+                return ResourceManager.GetString("common_WorkStatus_DailyWorkDelivery", resourceCulture);
             }
         }
         
