@@ -25,6 +25,7 @@ namespace NorveVio
 
         public UserItemInfo UserInfo { get; set; }
 
+        IEnumerable<FilterStatusInfo> _alarmStatusInfoList;
         /// <summary>
         /// 알람 현황정보
         /// </summary>
@@ -61,7 +62,7 @@ namespace NorveVio
                             // tooltip nor the item lists until the status list is assigned again.
                             case AlarmCategory.SYSTEM_ALARM: //시스템 
                                 cnt = itemStatusInfo.Cnt1;
-                                SystemStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, cnt: cnt, label: lookupType.GetDisplayAttributeInfo(), new_: itemStatusInfo.IsNew); //"시스템" >> 시스템 알람
+                                SystemStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, label: lookupType.GetDisplayAttributeInfo(), value: "", valueNumeric: cnt, hasNew: itemStatusInfo.IsNew); //"시스템" >> 시스템 알람
 
                                 //현황 Tooltip 표시기준
                                 bool isSystemAlarmTooltipEnabled = !ThreeMonthMaintenances.IsNullOrEmpty() || !OneMonthMaintenances.IsNullOrEmpty() || !OneWeekMaintenances.IsNullOrEmpty() || !ExpireMaintenances.IsNullOrEmpty();
@@ -95,7 +96,7 @@ namespace NorveVio
                                     // Select is lazy. AddRange and the tooltip print below each
                                     // enumerate it, so both see the same display names built from
                                     // the same source items.
-                                    var items = ExpireMaintenances.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanyInfoDtoViewModel>($"{i.ProjectName}/{i.CompanyName} - AS기간 만료 알림({i.EndDate:yyyy-MM-dd})", payload: i, controlView: null)
+                                    var items = ExpireMaintenances.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanyInfoDtoViewModel>($"{i.ProjectName}/{i.CompanyName} - AS기간 만료 알림({i.EndDate:yyyy-MM-dd})", payload: i)
                                     {
                                         AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.AS기간만료,
@@ -107,7 +108,7 @@ namespace NorveVio
                                     // addEachItemCnt and itemName arguments are the same in every
                                     // section, so all sections of every tooltip are formatted
                                     // alike.
-                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(sep: Environment.NewLine, addEachItemCnt: 3, itemName: "항목");
+                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(printAll: false, separator: Environment.NewLine, displayItemCount: 3, unit: "항목");
                                     // Each section ends with a blank line so the next bucket label
                                     // or header starts on its own paragraph.
                                     systemAlarmTooltip += $"{listPrint}{Environment.NewLine}{Environment.NewLine}";
@@ -116,7 +117,7 @@ namespace NorveVio
                                 if (!OneWeekMaintenances.IsNullOrEmpty())
                                 {
                                     systemAlarmTooltip += "<1주 내 만료>" + Environment.NewLine;
-                                    var items = OneWeekMaintenances.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanyInfoDtoViewModel>($"{i.ProjectName}/{i.CompanyName} - AS기간 만료 알림({i.EndDate:yyyy-MM-dd})", payload: i, controlView: null)
+                                    var items = OneWeekMaintenances.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanyInfoDtoViewModel>($"{i.ProjectName}/{i.CompanyName} - AS기간 만료 알림({i.EndDate:yyyy-MM-dd})", payload: i)
                                     {
                                         AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.AS기간만료,
@@ -124,14 +125,14 @@ namespace NorveVio
 
                                     systemStatByMaintenanceNotiItemList.AddRange(items);
 
-                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(sep: Environment.NewLine, addEachItemCnt: 3, itemName: "항목");
+                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(printAll: false, separator: Environment.NewLine, displayItemCount: 3, unit: "항목");
                                     systemAlarmTooltip += $"{listPrint}{Environment.NewLine}{Environment.NewLine}";
                                 }
 
                                 if (!OneMonthMaintenances.IsNullOrEmpty())
                                 {
                                     systemAlarmTooltip += "<1개월 내 만료>" + Environment.NewLine;
-                                    var items = OneMonthMaintenances.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanyInfoDtoViewModel>($"{i.ProjectName}/{i.CompanyName} - AS기간 만료 알림({i.EndDate:yyyy-MM-dd})", payload: i, controlView: null)
+                                    var items = OneMonthMaintenances.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanyInfoDtoViewModel>($"{i.ProjectName}/{i.CompanyName} - AS기간 만료 알림({i.EndDate:yyyy-MM-dd})", payload: i)
                                     {
                                         AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.AS기간만료,
@@ -139,14 +140,14 @@ namespace NorveVio
 
                                     systemStatByMaintenanceNotiItemList.AddRange(items);
 
-                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(sep: Environment.NewLine, addEachItemCnt: 3, itemName: "항목");
+                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(printAll: false, separator: Environment.NewLine, displayItemCount: 3, unit: "항목");
                                     systemAlarmTooltip += $"{listPrint}{Environment.NewLine}{Environment.NewLine}";
                                 }
 
                                 if (!ThreeMonthMaintenances.IsNullOrEmpty())
                                 {
                                     systemAlarmTooltip += "<3개월 내 만료>" + Environment.NewLine;
-                                    var items = ThreeMonthMaintenances.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanyInfoDtoViewModel>($"{i.ProjectName}/{i.CompanyName} - AS기간 만료 알림({i.EndDate:yyyy-MM-dd})", payload: i, controlView: null)
+                                    var items = ThreeMonthMaintenances.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanyInfoDtoViewModel>($"{i.ProjectName}/{i.CompanyName} - AS기간 만료 알림({i.EndDate:yyyy-MM-dd})", payload: i)
                                     {
                                         AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.AS기간만료,
@@ -154,7 +155,7 @@ namespace NorveVio
 
                                     systemStatByMaintenanceNotiItemList.AddRange(items);
 
-                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(sep: Environment.NewLine, addEachItemCnt: 3, itemName: "항목");
+                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(printAll: false, separator: Environment.NewLine, displayItemCount: 3, unit: "항목");
                                     systemAlarmTooltip += $"{listPrint}{Environment.NewLine}{Environment.NewLine}";
                                 }
 
@@ -172,7 +173,7 @@ namespace NorveVio
                                     // an empty name instead of an exception. RmCount is formatted
                                     // with thousands separators; for example, 1200 units show as
                                     // "1,200EA".
-                                    var items = ExpireRmExpireInfos.Select(i => new CommonMiniViewAlarmItemViewModel<RemoteUnitContractExpirationInfoDtoViewModel>($"{i.CommCharge?.ContractName}({i.RmCount:N0}EA) - 약정 만료 알림({i.ContractEndDt:yyyy-MM-dd})", payload: i, controlView: null)
+                                    var items = ExpireRmExpireInfos.Select(i => new CommonMiniViewAlarmItemViewModel<RemoteUnitContractExpirationInfoDtoViewModel>($"{i.CommCharge?.ContractName}({i.RmCount:N0}EA) - 약정 만료 알림({i.ContractEndDt:yyyy-MM-dd})", payload: i)
                                     {
                                         AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.단말기약정만료,
@@ -180,14 +181,14 @@ namespace NorveVio
 
                                     systemStatByExpireNotiItemList.AddRange(items);
 
-                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(sep: Environment.NewLine, addEachItemCnt: 3, itemName: "항목");
+                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(printAll: false, separator: Environment.NewLine, displayItemCount: 3, unit: "항목");
                                     systemAlarmTooltip += $"{listPrint}{Environment.NewLine}{Environment.NewLine}";
                                 }
 
                                 if (!OneWeekRmExpireInfos.IsNullOrEmpty())
                                 {
                                     systemAlarmTooltip += "<1주 내 만료>" + Environment.NewLine;
-                                    var items = OneWeekRmExpireInfos.Select(i => new CommonMiniViewAlarmItemViewModel<RemoteUnitContractExpirationInfoDtoViewModel>($"{i.CommCharge?.ContractName}({i.RmCount:N0}EA) - 약정 만료 알림({i.ContractEndDt:yyyy-MM-dd})", payload: i, controlView: null)
+                                    var items = OneWeekRmExpireInfos.Select(i => new CommonMiniViewAlarmItemViewModel<RemoteUnitContractExpirationInfoDtoViewModel>($"{i.CommCharge?.ContractName}({i.RmCount:N0}EA) - 약정 만료 알림({i.ContractEndDt:yyyy-MM-dd})", payload: i)
                                     {
                                         AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.단말기약정만료,
@@ -195,14 +196,14 @@ namespace NorveVio
 
                                     systemStatByExpireNotiItemList.AddRange(items);
 
-                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(sep: Environment.NewLine, addEachItemCnt: 3, itemName: "항목");
+                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(printAll: false, separator: Environment.NewLine, displayItemCount: 3, unit: "항목");
                                     systemAlarmTooltip += $"{listPrint}{Environment.NewLine}{Environment.NewLine}";
                                 }
 
                                 if (!OneMonthRmExpireInfos.IsNullOrEmpty())
                                 {
                                     systemAlarmTooltip += "<1개월 내 만료>" + Environment.NewLine;
-                                    var items = OneMonthRmExpireInfos.Select(i => new CommonMiniViewAlarmItemViewModel<RemoteUnitContractExpirationInfoDtoViewModel>($"{i.CommCharge?.ContractName}({i.RmCount:N0}EA) - 약정 만료 알림({i.ContractEndDt:yyyy-MM-dd})", payload: i, controlView: null)
+                                    var items = OneMonthRmExpireInfos.Select(i => new CommonMiniViewAlarmItemViewModel<RemoteUnitContractExpirationInfoDtoViewModel>($"{i.CommCharge?.ContractName}({i.RmCount:N0}EA) - 약정 만료 알림({i.ContractEndDt:yyyy-MM-dd})", payload: i)
                                     {
                                         AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.단말기약정만료,
@@ -210,14 +211,14 @@ namespace NorveVio
 
                                     systemStatByExpireNotiItemList.AddRange(items);
 
-                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(sep: Environment.NewLine, addEachItemCnt: 3, itemName: "항목");
+                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(printAll: false, separator: Environment.NewLine, displayItemCount: 3, unit: "항목");
                                     systemAlarmTooltip += $"{listPrint}{Environment.NewLine}{Environment.NewLine}";
                                 }
 
                                 if (!ThreeMonthRmExpireInfos.IsNullOrEmpty())
                                 {
                                     systemAlarmTooltip += "<3개월 내 만료>" + Environment.NewLine;
-                                    var items = ThreeMonthRmExpireInfos.Select(i => new CommonMiniViewAlarmItemViewModel<RemoteUnitContractExpirationInfoDtoViewModel>($"{i.CommCharge?.ContractName}({i.RmCount:N0}EA) - 약정 만료 알림({i.ContractEndDt:yyyy-MM-dd})", payload: i, controlView: null)
+                                    var items = ThreeMonthRmExpireInfos.Select(i => new CommonMiniViewAlarmItemViewModel<RemoteUnitContractExpirationInfoDtoViewModel>($"{i.CommCharge?.ContractName}({i.RmCount:N0}EA) - 약정 만료 알림({i.ContractEndDt:yyyy-MM-dd})", payload: i)
                                     {
                                         AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.단말기약정만료,
@@ -225,7 +226,7 @@ namespace NorveVio
 
                                     systemStatByExpireNotiItemList.AddRange(items);
 
-                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(sep: Environment.NewLine, addEachItemCnt: 3, itemName: "항목");
+                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(printAll: false, separator: Environment.NewLine, displayItemCount: 3, unit: "항목");
                                     systemAlarmTooltip += $"{listPrint}{Environment.NewLine}{Environment.NewLine}";
                                 }
                                 #endregion //AS, 약정만료 알림 Tooltip 문구생성
@@ -248,17 +249,17 @@ namespace NorveVio
                                 break;
                             case AlarmCategory.WORK_BOARD: //업무요청
                                 cnt = itemStatusInfo.Cnt1;
-                                JobRequestStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, cnt: cnt, label: lookupType.GetDisplayAttributeInfo(), new_: itemStatusInfo.IsNew);
+                                JobRequestStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, label: lookupType.GetDisplayAttributeInfo(), value: "", valueNumeric: cnt, hasNew: itemStatusInfo.IsNew);
                                 break;
                             case AlarmCategory.AS_BOARD: //AS요청
                                 cnt = itemStatusInfo.Cnt1;
-                                AfterServiceRequestStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, cnt: cnt, label: lookupType.GetDisplayAttributeInfo(), new_: itemStatusInfo.IsNew);
+                                AfterServiceRequestStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, label: lookupType.GetDisplayAttributeInfo(), value: "", valueNumeric: cnt, hasNew: itemStatusInfo.IsNew);
                                 break;
                             // Cnt1 is the daily count and Cnt2 the hourly count. The badge shows
                             // their sum; for example, 4 daily plus 2 hourly shows 6.
                             case AlarmCategory.COMM_SUDDEN_DROP: //통신급등락 Cnt1 : 일별 건수, Cnt2 : 시별 건수
                                 cnt = itemStatusInfo.Cnt1 + itemStatusInfo.Cnt2;
-                                CommDownStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, cnt: cnt, label: lookupType.GetDisplayAttributeInfo(), new_: itemStatusInfo.IsNew);
+                                CommDownStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, label: lookupType.GetDisplayAttributeInfo(), value: "", valueNumeric: cnt, hasNew: itemStatusInfo.IsNew);
 
 
                                 //현황 Tooltip 표시기준
@@ -285,7 +286,7 @@ namespace NorveVio
                                     // Each drop item shows the server-supplied AlarmMessage as its
                                     // display name. It is tagged with the daily category so a
                                     // click can route it to communication management.
-                                    var items = DailyProjectCompanySuddendDrops.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanySuddenDropAlarmDtoViewModel>($"{i.AlarmMessage}", payload: i, controlView: null)
+                                    var items = DailyProjectCompanySuddendDrops.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanySuddenDropAlarmDtoViewModel>($"{i.AlarmMessage}", payload: i)
                                     {
                                         AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.통신관리_통신급등락_일별,
@@ -293,7 +294,7 @@ namespace NorveVio
 
                                     commDownByDayStatNotiItemList.AddRange(items);
 
-                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(sep: Environment.NewLine, addEachItemCnt: 3, itemName: "항목");
+                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(printAll: false, separator: Environment.NewLine, displayItemCount: 3, unit: "항목");
                                     commDownAlarmTooltip += $"{listPrint}{Environment.NewLine}{Environment.NewLine}";
                                 }
 
@@ -307,7 +308,7 @@ namespace NorveVio
 
                                 if (!HourlyProjectCompanySuddendDrops.IsNullOrEmpty())
                                 {
-                                    var items = HourlyProjectCompanySuddendDrops.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanySuddenDropAlarmDtoViewModel>($"{i.AlarmMessage}", payload: i, controlView: null)
+                                    var items = HourlyProjectCompanySuddendDrops.Select(i => new CommonMiniViewAlarmItemViewModel<ProjectCompanySuddenDropAlarmDtoViewModel>($"{i.AlarmMessage}", payload: i)
                                     {
                                         AlarmLevel = NotiLevel.NORMAL,
                                         AlarmCategory = MiniViewAlarmNotiCategory.통신관리_통신급등락_시별,
@@ -315,7 +316,7 @@ namespace NorveVio
 
                                     commDownByHourStatNotiItemList.AddRange(items);
 
-                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(sep: Environment.NewLine, addEachItemCnt: 3, itemName: "항목");
+                                    string listPrint = items.Select(i => i.DisplayName).AggregatedPrint(printAll: false, separator: Environment.NewLine, displayItemCount: 3, unit: "항목");
                                     commDownAlarmTooltip += $"{listPrint}{Environment.NewLine}{Environment.NewLine}";
                                 }
 
@@ -336,11 +337,11 @@ namespace NorveVio
                                 // The operation fault badge shows the sum of the two sub-counts
                                 // that the tooltip lists separately; for example, 3 and 5 show 8.
                                 cnt = itemStatusInfo.Cnt1 + itemStatusInfo.Cnt2;
-                                OperationAbnormalStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, cnt: cnt, label: lookupType.GetDisplayAttributeInfo(), new_: itemStatusInfo.IsNew);
+                                OperationAbnormalStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, label: lookupType.GetDisplayAttributeInfo(), value: "", valueNumeric: cnt, hasNew: itemStatusInfo.IsNew);
                                 break;
                             case AlarmCategory.ABNORMAL_DATA: //이상사용
                                 cnt = itemStatusInfo.Cnt1;
-                                AbnormalUsageStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, cnt: cnt, label: lookupType.GetDisplayAttributeInfo(), new_: itemStatusInfo.IsNew);
+                                AbnormalUsageStatNotiVM = new LabelValueItemViewModel<FilterStatusInfo>(itemStatusInfo, label: lookupType.GetDisplayAttributeInfo(), value: "", valueNumeric: cnt, hasNew: itemStatusInfo.IsNew);
                                 break;
                             default:
                                 LogUtil.AddLog($"AlarmCategory Error -> {lookupType}", LogType.ERROR);
@@ -367,7 +368,7 @@ namespace NorveVio
         /// Placeholder shown before any status arrives: an empty FilterStatusInfo with a fixed
         /// label and colour key, so the binding never sees null.
         /// </summary>
-        LabelValueItemViewModel<FilterStatusInfo> _systemStatNotiVM = new(new FilterStatusInfo(), label: "시스템 알람", clrKey: "20");
+        LabelValueItemViewModel<FilterStatusInfo> _systemStatNotiVM = new(new FilterStatusInfo(), label: "시스템 알람", value: "");
         public LabelValueItemViewModel<FilterStatusInfo> SystemStatNotiVM
         {
             get => _systemStatNotiVM;
@@ -507,7 +508,7 @@ namespace NorveVio
         #endregion //시스템 알람
 
         #region 업무요청
-        LabelValueItemViewModel<FilterStatusInfo> _jobRequestStatNotiVM = new(new FilterStatusInfo(), label: "업무요청", clrKey: "20");
+        LabelValueItemViewModel<FilterStatusInfo> _jobRequestStatNotiVM = new(new FilterStatusInfo(), label: "업무요청", value: "");
         public LabelValueItemViewModel<FilterStatusInfo> JobRequestStatNotiVM
         {
             get => _jobRequestStatNotiVM;
@@ -543,7 +544,7 @@ namespace NorveVio
         #endregion //업무요청
 
         #region AS요청
-        LabelValueItemViewModel<FilterStatusInfo> _afterServiceRequestStatNotiVM = new(new FilterStatusInfo(), label: "AS요청", clrKey: "11");
+        LabelValueItemViewModel<FilterStatusInfo> _afterServiceRequestStatNotiVM = new(new FilterStatusInfo(), label: "AS요청", value: "");
         public LabelValueItemViewModel<FilterStatusInfo> AfterServiceRequestStatNotiVM
         {
             get => _afterServiceRequestStatNotiVM;
@@ -578,7 +579,7 @@ namespace NorveVio
         #endregion //AS요청
 
         #region 통신급등락
-        LabelValueItemViewModel<FilterStatusInfo> _commDownStatNotiVM = new(new FilterStatusInfo(), label: "통신급등락", clrKey: "6");
+        LabelValueItemViewModel<FilterStatusInfo> _commDownStatNotiVM = new(new FilterStatusInfo(), label: "통신급등락", value: "");
         public LabelValueItemViewModel<FilterStatusInfo> CommDownStatNotiVM
         {
             get => _commDownStatNotiVM;
@@ -716,7 +717,7 @@ namespace NorveVio
         #endregion //통신급등락 알림 Tooltip 관련
 
         #region 운영이상
-        LabelValueItemViewModel<FilterStatusInfo> _operationAbnormalStatNotiVM = new(new FilterStatusInfo(), label: "운영불가", clrKey: "33");
+        LabelValueItemViewModel<FilterStatusInfo> _operationAbnormalStatNotiVM = new(new FilterStatusInfo(), label: "운영불가", value: "");
         public LabelValueItemViewModel<FilterStatusInfo> OperationAbnormalStatNotiVM
         {
             get => _operationAbnormalStatNotiVM;
@@ -751,7 +752,7 @@ namespace NorveVio
         #endregion //운영이상
 
         #region 이상감지
-        LabelValueItemViewModel<FilterStatusInfo> _abnormalUsageStatNotiVM = new(new FilterStatusInfo(), label: "누수 추정", clrKey: "77");
+        LabelValueItemViewModel<FilterStatusInfo> _abnormalUsageStatNotiVM = new(new FilterStatusInfo(), label: "누수 추정", value: "");
         public LabelValueItemViewModel<FilterStatusInfo> AbnormalUsageStatNotiVM
         {
             get => _abnormalUsageStatNotiVM;
@@ -815,7 +816,7 @@ namespace NorveVio
             {
                 if (!CanSystemAlarm(obj)) return;
 
-                LogUtil.AddLog($"시스템 알람: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"시스템 알람: obj={obj}", logType: LogType.INFO);
 
                 // Only users with AsHighCouncil authority navigate. For everyone else the click is
                 // logged and does nothing else.
@@ -841,7 +842,7 @@ namespace NorveVio
                         // been replaced separately.
                         if (IsSystemStatNotiTooltipList)
                         {
-                            await MainVM.RequestMenu(MenuType.미니뷰알람공지팝업, payload: NotiItemsDelivery);
+                            await MainVM.RequestMenu(MenuType.미니뷰알람공지팝업, loadParam: NotiItemsDelivery);
                         }
                         else
                         {
@@ -877,16 +878,16 @@ namespace NorveVio
                                                 // when the list is empty.
                                                 var defaultIspCommType = filterItem.IspCommTypeList.Where(i => i.Payload != null && i.Payload.IspCommType == commCharge.IspCommType).FirstOrDefault();
                                                 filterItem.SelectedIspCommType = defaultIspCommType ?? filterItem.IspCommTypeList.FirstOrDefault();
-                                                await MainVM.RequestMenu(menuType: MenuType.원격단말기등록관리, payload: queryParamVM);
+                                                await MainVM.RequestMenu(targetMenu: MenuType.원격단말기등록관리, loadParam: queryParamVM);
                                             }
                                             else
                                             {
-                                                LogUtil.AddLog($"filterItem is NULL(QueryFilterByRemoteUnitRegistManagementDtoViewModel)", type: LogType.ERROR);
+                                                LogUtil.AddLog($"filterItem is NULL(QueryFilterByRemoteUnitRegistManagementDtoViewModel)", logType: LogType.ERROR);
                                             }
                                         }
                                         else
                                         {
-                                            LogUtil.AddLog($"payload is NULL(RemoteUnitContractExpirationInfoDtoViewModel or CommChargeInfoDtoViewModel)", type: LogType.WARN);
+                                            LogUtil.AddLog($"payload is NULL(RemoteUnitContractExpirationInfoDtoViewModel or CommChargeInfoDtoViewModel)", logType: LogType.WARN);
                                         }
                                     }
                                     break;
@@ -897,7 +898,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion //커멘드 '시스템'
@@ -917,13 +918,13 @@ namespace NorveVio
             {
                 if (!CanWorkBoard(obj)) return;
 
-                LogUtil.AddLog($"업무요청 알람: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"업무요청 알람: obj={obj}", logType: LogType.INFO);
 
-                // Company-role users get the company request menu no matter what their authority
-                // is. The AsHighCouncil check applies only to everyone else.
+                // Company-role users get the work board no matter what their authority is. The
+                // AsHighCouncil check applies only to everyone else.
                 if (UserInfo.AsCompanyRole)
                 {
-                    await MainVM.ShowCompanyRequestMenu();
+                    await MainVM.RequestMenu(MenuType.유지관리종합정보_업무관리게시판);
                 }
                 else
                 {
@@ -935,7 +936,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion //커멘드 '업무요청'
@@ -955,7 +956,7 @@ namespace NorveVio
             {
                 if (!CanAS(obj)) return;
 
-                LogUtil.AddLog($"AS요청 알람: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"AS요청 알람: obj={obj}", logType: LogType.INFO);
 
                 if (UserInfo.AuthorityItemInfo.AsHighCouncil)
                 {
@@ -964,7 +965,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion //커멘드 'AS요청'
@@ -984,7 +985,7 @@ namespace NorveVio
             {
                 if (!CanCommDrop(obj)) return;
 
-                LogUtil.AddLog($"통신급등락 알람: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"통신급등락 알람: obj={obj}", logType: LogType.INFO);
 
                 if (UserInfo.AuthorityItemInfo.AsHighCouncil)
                 {
@@ -1004,7 +1005,7 @@ namespace NorveVio
                     {
                         if (IsCommDownStatNotiTooltipList)
                         {
-                            await MainVM.RequestMenu(MenuType.미니뷰알람공지팝업, payload: NotiItemsDelivery);
+                            await MainVM.RequestMenu(MenuType.미니뷰알람공지팝업, loadParam: NotiItemsDelivery);
                         }
                         else
                         {
@@ -1037,11 +1038,11 @@ namespace NorveVio
                                                 TargetIdList = companyIdList,
                                                 ProjectCompanyInfoList = projectCompanyInfoList,
                                             };
-                                            await MainVM.RequestMenu(menuType: MenuType.통신관리종합정보, payload: queryParamVM);
+                                            await MainVM.RequestMenu(targetMenu: MenuType.통신관리종합정보, loadParam: queryParamVM);
                                         }
                                         else
                                         {
-                                            LogUtil.AddLog($"payload is NULL(ProjectCompanySuddenDropAlarmDtoViewModel)", type: LogType.WARN);
+                                            LogUtil.AddLog($"payload is NULL(ProjectCompanySuddenDropAlarmDtoViewModel)", logType: LogType.WARN);
                                         }
                                     }
                                     break;
@@ -1066,11 +1067,11 @@ namespace NorveVio
                                                 TargetIdList = companyIdList,
                                                 ProjectCompanyInfoList = projectCompanyInfoList,
                                             };
-                                            await MainVM.RequestMenu(menuType: MenuType.통신관리종합정보, payload: queryParamVM);
+                                            await MainVM.RequestMenu(targetMenu: MenuType.통신관리종합정보, loadParam: queryParamVM);
                                         }
                                         else
                                         {
-                                            LogUtil.AddLog($"payload is NULL(ProjectCompanySuddenDropAlarmDtoViewModel)", type: LogType.WARN);
+                                            LogUtil.AddLog($"payload is NULL(ProjectCompanySuddenDropAlarmDtoViewModel)", logType: LogType.WARN);
                                         }
                                     }
                                     break;
@@ -1081,7 +1082,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion //커멘드 '통신급등락'
@@ -1101,7 +1102,7 @@ namespace NorveVio
             {
                 if (!CanCommDropTooltip(obj)) return;
 
-                LogUtil.AddLog($"통신급등락 알람 툴팁: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"통신급등락 알람 툴팁: obj={obj}", logType: LogType.INFO);
                 MainVM.ToastAsync($"통신급등락 알람 툴팁: obj={obj}");
 
                 // Closes the hover popup before navigating, so it does not stay open over the new
@@ -1114,7 +1115,7 @@ namespace NorveVio
                     {
                         TargetFilter = TargetFilterType.사업_단말기업체,
                     };
-                    await MainVM.RequestMenu(menuType: MenuType.통신현황분석, payload: queryParamVM);
+                    await MainVM.RequestMenu(targetMenu: MenuType.통신현황분석, loadParam: queryParamVM);
                 }
                 else
                 {
@@ -1125,12 +1126,12 @@ namespace NorveVio
                         TargetIdList = new List<int> { 7, 3 }, //공사, 지역
                         ProjectCompanyInfoList = projectCompanyInfoList,
                     };
-                    await MainVM.RequestMenu(menuType: MenuType.통신관리종합정보, payload: null);
+                    await MainVM.RequestMenu(targetMenu: MenuType.통신관리종합정보, loadParam: null);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -1156,7 +1157,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -1184,7 +1185,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -1212,7 +1213,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
 
@@ -1222,7 +1223,7 @@ namespace NorveVio
             // closes only when both flags are false. For example, leaving the badge (false) while
             // inside the popup (true) keeps it open.
             IsCommDownTooltipPopupOpen = IsMouseOverCommDown || IsMouseOverCommDownTooltipPopup;
-            LogUtil.AddLog($"IsCommDownTooltipPopupOpen={IsCommDownTooltipPopupOpen} / IsMouseOverCommDown={IsMouseOverCommDown} / IsMouseOverCommDownTooltipPopup={IsMouseOverCommDownTooltipPopup}", type: LogType.DEBUG);
+            LogUtil.AddLog($"IsCommDownTooltipPopupOpen={IsCommDownTooltipPopupOpen} / IsMouseOverCommDown={IsMouseOverCommDown} / IsMouseOverCommDownTooltipPopup={IsMouseOverCommDownTooltipPopup}", logType: LogType.DEBUG);
         }
         #endregion //커멘드 '통신급등락 Tooltip'
 
@@ -1241,7 +1242,7 @@ namespace NorveVio
             {
                 if (!CanOperationAbnormal(obj)) return;
 
-                LogUtil.AddLog($"운영불가 알람: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"운영불가 알람: obj={obj}", logType: LogType.INFO);
 
                 if (UserInfo.AuthorityItemInfo.AsHighCouncil)
                 {
@@ -1250,7 +1251,7 @@ namespace NorveVio
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion //커멘드 '운영이상'
@@ -1270,18 +1271,18 @@ namespace NorveVio
             {
                 if (!CanAbnormalUsage(obj)) return;
 
-                LogUtil.AddLog($"이상사용량 알람: obj={obj}", type: LogType.INFO);
+                LogUtil.AddLog($"이상사용량 알람: obj={obj}", logType: LogType.INFO);
 
                 if (UserInfo.AuthorityItemInfo.AsHighCouncil)
                 {
                     // The dashboard menu type is passed as the payload rather than a query object;
                     // the leak report screen receives it as-is.
-                    await MainVM.RequestMenu(menuType: MenuType.검침관리종합정보_경보이상알람분석현황, payload: MenuType.MAIN);
+                    await MainVM.RequestMenu(targetMenu: MenuType.검침관리종합정보_경보이상알람분석현황, loadParam: MenuType.MAIN);
                 }
             }
             catch (Exception ex)
             {
-                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", type: LogType.ERROR);
+                LogUtil.AddLog($"{ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", logType: LogType.ERROR);
             }
         }
         #endregion //커멘드 '이상사용량'

@@ -249,7 +249,7 @@ namespace NorveVio
                 // Execute directly, and the CanExecute binding does not apply to them.
                 if (!CanLinkTo(obj)) return;
 
-                LogUtil.AddLog($"{Localization.Res.common_MemoShow}: obj={obj}");
+                LogUtil.AddLog($"{FensaTia.Localization.Res.common_MemoShow}: obj={obj}");
 
                 IEnumerable<CommonMiniViewAlarmItemViewModel> targetItems = null;
                 if (obj is CommonMiniViewAlarmItemViewModel item)
@@ -262,7 +262,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    Overlay.ToastAsync(Localization.Res.common_NoSelectedItems);
+                    Overlay.ToastAsync(FensaTia.Localization.Res.common_NoSelectedItems);
                     return;
                 }
 
@@ -304,7 +304,7 @@ namespace NorveVio
                                 // screen still opens with some carrier selected.
                                 ispCommTypeFilter.SelectedIspCommType = ispCommTypeItem ?? ispCommTypeFilter.IspCommTypeList.FirstOrDefault();
 
-                                await MainVM.RequestMenu(MenuType.원격단말기등록관리, parameter: qFilter);
+                                await MainVM.RequestMenu(MenuType.원격단말기등록관리, loadParam: qFilter);
                             }
                             else
                             {
@@ -339,7 +339,7 @@ namespace NorveVio
                                 TargetIdList = ppcMapIdList,
                                 ProjectCompanyInfoList = projCompList
                             };
-                            await MainVM.RequestMenu(MenuType.통신관리종합정보, parameter: vm);
+                            await MainVM.RequestMenu(MenuType.통신관리종합정보, loadParam: vm);
                         }
                         else
                         {
@@ -365,7 +365,7 @@ namespace NorveVio
                                 TargetIdList = ppcMapIdList,
                                 ProjectCompanyInfoList = projCompList
                             };
-                            await MainVM.RequestMenu(MenuType.통신관리종합정보, parameter: vm);
+                            await MainVM.RequestMenu(MenuType.통신관리종합정보, loadParam: vm);
                         }
                         else
                         {

@@ -71,16 +71,16 @@ namespace NorveVio
 
             // Top-level menu items are searched first. Submenus are only searched when no
             // top-level item has this MenuID.
-            var originMainMenu = MenuViewModel.MainMenuItemViewModels.FirstOrDefault(m => m.MenuID == targetMenu);
+            var originMainMenu = MenuViewModel.AllMenuList?.FirstOrDefault(m => m.MenuID == targetMenu);
 
             if (originMainMenu == null)
             {
                 // Only one level of submenus is searched, and the first parent whose submenu
                 // matches wins. If nothing matches, originMainMenu stays null and the window below
                 // is still opened.
-                foreach (var item in MenuViewModel.MainMenuItemViewModels)
+                foreach (var item in MenuViewModel.AllMenuGroupList ?? new())
                 {
-                    originMainMenu = item.SubMenuItemViewModels.FirstOrDefault(m => m.MenuID == targetMenu);
+                    originMainMenu = item.GroupedMenuItems?.FirstOrDefault(m => m.MenuID == targetMenu);
 
                     if (originMainMenu != null)
                         break;
@@ -1472,13 +1472,13 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.로드뷰:
-                    // The road view uses a new RoadMapDialogViewModel set to RoadView, not the
-                    // shared MenuViewModel. Each request therefore starts with fresh map state.
+                    // The road view uses a new RoadViewModel on the requested URL (loadParam), not
+                    // the shared MenuViewModel. Each request therefore starts with fresh map state.
                     // The MenuType is passed as a literal, and it is equal to targetMenu in this
                     // case.
-                    dialog = await RequestWindow<AlraVio.RoadViewDialog, RoadMapDialogViewModel>(
+                    dialog = await RequestWindow<AlraVio.RoadViewDialog, AlraVio.RoadViewModel>(
                           MenuType.로드뷰
-                        , new RoadMapDialogViewModel() { RoadMapType = RoadMapDialogType.RoadView }
+                        , new AlraVio.RoadViewModel(loadParam as string)
                         , asDialog
                         , loadParam: loadParam
                         , overlay: overlay

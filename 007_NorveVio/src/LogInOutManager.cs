@@ -47,7 +47,7 @@ namespace NorveVio
 
                     string errorLog = null;
 
-                    string encPassword = password.EncryptKeyAndConvertToBase64(); // 로그인 시 사용자 비밀번호는 항상 암호화 하여 보냅니다.
+                    string encPassword = Util.EncryptKeyAndConvertToBase64(password, 64, "<encryption-key>"); // 로그인 시 사용자 비밀번호는 항상 암호화 하여 보냅니다.
 
                     var loginRequestDto = new LoginRequestDtoMessage
                     {
@@ -155,7 +155,7 @@ namespace NorveVio
                         }
                         else
                         {
-                            return new DataQueryResult<LoginResultInfo>(new RunResult(ResultCode.Fail, ResultErrorCode.ServerError, "시험용 ,,,여차저차 서버 ㅇ에러."), null, errorLog);
+                            return new DataQueryResult<LoginResultInfo>(new RunResult(LanvoRix.ResultCode.FAIL, LanvoRix.ResultErrorCode.ERROR_SERVER, "시험용 ,,,여차저차 서버 ㅇ에러."), null, errorLog);
                         }
 
                     }

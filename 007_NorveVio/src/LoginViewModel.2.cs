@@ -49,47 +49,47 @@ namespace NorveVio
                     // over a busy indicator.
                     IsJobSuccess = false;
                     IsBusy = false;
-                    DialogManager.Alert(Overlay, Localization.Res.common_SelectConnectionServer);
+                    DialogManager.Alert(Overlay, FensaTia.Localization.Res.common_SelectConnectionServer);
                     return;
                 }
                 else if (string.IsNullOrWhiteSpace(UserId))
                 {
                     IsJobSuccess = false;
                     IsBusy = false;
-                    DialogManager.Alert(Overlay, Localization.Res.common_EnterUesrID);
+                    DialogManager.Alert(Overlay, FensaTia.Localization.Res.common_EnterUesrID);
                     return;
                 }
                 else if (string.IsNullOrWhiteSpace(UserPassword))
                 {
                     IsJobSuccess = false;
                     IsBusy = false;
-                    DialogManager.Alert(Overlay, Localization.Res.common_EnterPassword);
+                    DialogManager.Alert(Overlay, FensaTia.Localization.Res.common_EnterPassword);
                     return;
                 }
 
                 // Length rules are inclusive on both ends: a user ID of 2 to 80 characters passes,
                 // and 1 or 81 fails. The message is built before the check so the shown range
                 // always matches the numbers tested.
-                string _err = $" {Localization.Res.common_InvalidLength}{Environment.NewLine}{string.Format(Localization.Res.common_MinMaxRange, 2, 80)}";
+                string _err = $" {FensaTia.Localization.Res.common_InvalidLength}{Environment.NewLine}{string.Format(FensaTia.Localization.Res.common_MinMaxRange, 2, 80)}";
                 // The length is taken from the untrimmed value, so leading or trailing spaces
                 // count toward the 2 to 80 limit.
                 if (!Util.BetweenInclusive(UserId.Length, 2, 80))
                 {
                     IsJobSuccess = false;
                     IsBusy = false;
-                    _err = Localization.Res.common_UserId + _err;
+                    _err = FensaTia.Localization.Res.common_UserId + _err;
                     DialogManager.Alert(Overlay, _err);
                     return;
                 }
 
                 // The password range is 4 to 80 inclusive; a 3-character password is rejected
                 // here, before any server call.
-                _err = $" {Localization.Res.common_InvalidLength}{Environment.NewLine}{string.Format(Localization.Res.common_MinMaxRange, 4, 80)}";
+                _err = $" {FensaTia.Localization.Res.common_InvalidLength}{Environment.NewLine}{string.Format(FensaTia.Localization.Res.common_MinMaxRange, 4, 80)}";
                 if (!Util.BetweenInclusive(UserPassword.Length, 4, 80))
                 {
                     IsJobSuccess = false;
                     IsBusy = false;
-                    _err = Localization.Res.common_Password + _err;
+                    _err = FensaTia.Localization.Res.common_Password + _err;
                     DialogManager.Alert(Overlay, _err);
                     return;
                 }
@@ -130,7 +130,7 @@ namespace NorveVio
 
                 //로그인요청
                 App.Current.CommunicationService.UserID = UserId;
-                LogStr = Localization.Res.common_OnLoginRequest ?? "";
+                LogStr = FensaTia.Localization.Res.common_OnLoginRequest ?? "";
                 LoginGuideMessage = LogStr;
                 IsJobSuccess = true;
 
@@ -150,7 +150,7 @@ namespace NorveVio
 
                 // The trimmed values are used only for the password rule above; RunLogIn receives
                 // the untrimmed UserId.
-                var result = await RunLogIn(UserId, UserPassword, LoginToken);
+                var result = await RunLogIn(UserId, UserPassword, LoginToken, CancellationToken.None);
                 var runResult = result.QueryResult;
                 var resultData = result.ResultData;
 
@@ -161,7 +161,7 @@ namespace NorveVio
                 int sUserSeqId = 0;
                 string sLoginToken = null;
                 DateTime sLoginDateTime = default;
-                NodeType sNodeType = default;
+                LanvoRix.NodeType sNodeType = default;
                 int sLoginTryCnt = 0;
                 int sLoginLockMinute = 0;
                 LoginStatusCode sLoginStatusCode = default;
@@ -214,8 +214,8 @@ namespace NorveVio
                     ProjectCompanyInfoDtoViewModel _operationCompany = new ProjectCompanyInfoDtoViewModel(MainVM?.IsFileSizeShrinkDisabled ?? false, this)
                     {
                         CompanyId = 0,
-                        CompanyName = Localization.Res.common_Quarelix,
-                        CompanyAddress = Localization.Res.common_QuarelixAddress,
+                        CompanyName = FensaTia.Localization.Res.common_Quarelix,
+                        CompanyAddress = FensaTia.Localization.Res.common_QuarelixAddress,
                         CompanyDesc = "스마트 미터링 시스템 운영 프로그램 개발사",
                         DeviceType = DeviceType.운영SW,
                     };
@@ -223,12 +223,12 @@ namespace NorveVio
                     // than being loaded from the server.
                     MainVM.CompanyByOperationSWList = new List<ProjectCompanyInfoDtoViewModel>() { _operationCompany };
 
-                    LogStr = Localization.Res.common_LoginRequestSuccess ?? "";
+                    LogStr = FensaTia.Localization.Res.common_LoginRequestSuccess ?? "";
                     LoginResultMessage = LogStr;
 
                     string? _error = null;
 
-                    LogStr = Localization.Res.common_OnInit ?? "";
+                    LogStr = FensaTia.Localization.Res.common_OnInit ?? "";
                     LoginGuideMessage = LogStr;
 
                     var userInfo = MainVM.AppConfig.UserInfo;
@@ -253,7 +253,7 @@ namespace NorveVio
 
                     IsJobSuccess = true;
 
-                    LogStr = $"{Localization.Res.common_QueryFundamentalInfo} {Localization.Res.common_Begin}";
+                    LogStr = $"{FensaTia.Localization.Res.common_QueryFundamentalInfo} {FensaTia.Localization.Res.common_Begin}";
                     LoginGuideMessage = LogStr;
 
                     // These creation calls must run before SelectedCustomerNode is read, because
@@ -262,7 +262,7 @@ namespace NorveVio
                     MainVM.CreateOverallVM();
                     MainVM.CreateSubPanelVM(MainVM.CustomerSite);
                     App.Current.AppSaveConfig();
-                    MainVM.CreateFunctionMenuViewModel();
+                    await MainVM.CreateFunctionMenuViewModel();
 
                     var customerInfo = MainVM.HierarchicalCustomerInfoVM?.SelectedCustomerNode?.Payload;
 
@@ -307,7 +307,7 @@ namespace NorveVio
                         runResult = await MainVM.RefreshDivisionInfo(customerInfo.CustomerCode);
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"{Localization.Res.common_DivisionInfoQuery} {Localization.Res.common_Success}";
+                            LoginResultMessage = $"{FensaTia.Localization.Res.common_DivisionInfoQuery} {FensaTia.Localization.Res.common_Success}";
                             IsJobSuccess = true;
                         }
                         else
@@ -352,7 +352,7 @@ namespace NorveVio
                         runResult = await MainVM.RefreshMeterUnitModelInfo();
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"{Localization.Res.common_ModelInfoQuery} {Localization.Res.common_Success}";
+                            LoginResultMessage = $"{FensaTia.Localization.Res.common_ModelInfoQuery} {FensaTia.Localization.Res.common_Success}";
                             IsJobSuccess = true;
                         }
                         else
@@ -376,7 +376,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshMeterCaliberInfo();
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"{Localization.Res.common_CaliberInfoQuery} {Localization.Res.common_Success}";
+                        LoginResultMessage = $"{FensaTia.Localization.Res.common_CaliberInfoQuery} {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -396,7 +396,7 @@ namespace NorveVio
                         LoginGuideMessage = "단말기 단가 조회"; runResult = await MainVM.RefreshCommChargeInfo();
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"단말기 단가 조회 {Localization.Res.common_Success}";
+                            LoginResultMessage = $"단말기 단가 조회 {FensaTia.Localization.Res.common_Success}";
                             IsJobSuccess = true;
                         }
                         else
@@ -422,7 +422,7 @@ namespace NorveVio
                         runResult = await MainVM.RefreshMeterManInfo(MainVM.QueryDivisionId, true);
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"{Localization.Res.common_MeterManInfoQuery} {Localization.Res.common_Success}";
+                            LoginResultMessage = $"{FensaTia.Localization.Res.common_MeterManInfoQuery} {FensaTia.Localization.Res.common_Success}";
                             if (!string.IsNullOrWhiteSpace(runResult.ErrorLog))
                             {
                                 LoginResultMessage += $"\r\n{runResult.ErrorLog}";
@@ -449,7 +449,7 @@ namespace NorveVio
                         runResult = await MainVM.RefreshBlockInfo(MainVM.QueryDivisionId);
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"{Localization.Res.common_BlockInfoQuery} {Localization.Res.common_Success}";
+                            LoginResultMessage = $"{FensaTia.Localization.Res.common_BlockInfoQuery} {FensaTia.Localization.Res.common_Success}";
                             if (!string.IsNullOrWhiteSpace(runResult.ErrorLog))
                             {
                                 LoginResultMessage += $"\r\n{runResult.ErrorLog}";
@@ -476,7 +476,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshSiGunGuCode(MainVM.QueryDivisionId);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"{Localization.Res.common_SiGunGuInfoQuery} {Localization.Res.common_Success}";
+                        LoginResultMessage = $"{FensaTia.Localization.Res.common_SiGunGuInfoQuery} {FensaTia.Localization.Res.common_Success}";
                         if (!string.IsNullOrWhiteSpace(runResult.ErrorLog))
                         {
                             LoginResultMessage += $"\r\n{runResult.ErrorLog}";
@@ -504,7 +504,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshLogGovCode(MainVM.QueryDivisionId, "", LocGovType.전체);    //이 사업으로 커버가능한 전국으로 보낸다!
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"{Localization.Res.common_AdminAreaInfoQuery} {Localization.Res.common_Success}";
+                        LoginResultMessage = $"{FensaTia.Localization.Res.common_AdminAreaInfoQuery} {FensaTia.Localization.Res.common_Success}";
                         if (!string.IsNullOrWhiteSpace(runResult.ErrorLog))
                         {
                             LoginResultMessage += $"\r\n{runResult.ErrorLog}";
@@ -531,7 +531,7 @@ namespace NorveVio
                         runResult = await MainVM.RefreshProjectCompanyAllocationInfo();
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"{Localization.Res.common_ProjectCompanyAllocationInfoQuery} {Localization.Res.common_Success}";
+                            LoginResultMessage = $"{FensaTia.Localization.Res.common_ProjectCompanyAllocationInfoQuery} {FensaTia.Localization.Res.common_Success}";
                             if (!string.IsNullOrWhiteSpace(runResult.ErrorLog))
                             {
                                 LoginResultMessage += $"\r\n{runResult.ErrorLog}";
@@ -559,7 +559,7 @@ namespace NorveVio
                         runResult = await MainVM.RefreshProjectInfo();
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"{Localization.Res.common_ProjectInfoQuery} {Localization.Res.common_Success}";
+                            LoginResultMessage = $"{FensaTia.Localization.Res.common_ProjectInfoQuery} {FensaTia.Localization.Res.common_Success}";
                             if (!string.IsNullOrWhiteSpace(runResult.ErrorLog))
                             {
                                 LoginResultMessage += $"\r\n{runResult.ErrorLog}";
@@ -588,7 +588,7 @@ namespace NorveVio
                         runResult = await MainVM.RefreshCompanyInfo(dt_add);
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"{Localization.Res.common_CompanyInfoQuery} {Localization.Res.common_Success}";
+                            LoginResultMessage = $"{FensaTia.Localization.Res.common_CompanyInfoQuery} {FensaTia.Localization.Res.common_Success}";
                             if (!string.IsNullOrWhiteSpace(runResult.ErrorLog))
                             {
                                 LoginResultMessage += $"\r\n{runResult.ErrorLog}";
@@ -611,7 +611,7 @@ namespace NorveVio
                         runResult = await MainVM.RefreshCompanyByTypeInfo();
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"{Localization.Res.common_ProjectCompanyTypeInfoQuery} {Localization.Res.common_Success}";
+                            LoginResultMessage = $"{FensaTia.Localization.Res.common_ProjectCompanyTypeInfoQuery} {FensaTia.Localization.Res.common_Success}";
                             if (!string.IsNullOrWhiteSpace(runResult.ErrorLog))
                             {
                                 LoginResultMessage += $"\r\n{runResult.ErrorLog}";
@@ -642,7 +642,7 @@ namespace NorveVio
                         runResult = await MainVM.RefreshUserListAll();
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"{Localization.Res.common_UserInfoQuery}(전체사용자) {Localization.Res.common_Success}";
+                            LoginResultMessage = $"{FensaTia.Localization.Res.common_UserInfoQuery}(전체사용자) {FensaTia.Localization.Res.common_Success}";
                             if (!string.IsNullOrWhiteSpace(runResult.ErrorLog))
                             {
                                 LoginResultMessage += $"\r\n{runResult.ErrorLog}";
@@ -665,7 +665,7 @@ namespace NorveVio
                         runResult = await MainVM.RefreshUserListByDivision(MainVM.QueryDivisionId);
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"{Localization.Res.common_UserInfoQuery}(지자체 사용자) {Localization.Res.common_Success}";
+                            LoginResultMessage = $"{FensaTia.Localization.Res.common_UserInfoQuery}(지자체 사용자) {FensaTia.Localization.Res.common_Success}";
                             if (!string.IsNullOrWhiteSpace(runResult.ErrorLog))
                             {
                                 LoginResultMessage += $"\r\n{runResult.ErrorLog}";
@@ -686,7 +686,7 @@ namespace NorveVio
                         runResult = await MainVM.RefreshUserListByRemoteUnitCompany();
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"{Localization.Res.common_UserInfoQuery}(단말기 업체 사용자) {Localization.Res.common_Success}";
+                            LoginResultMessage = $"{FensaTia.Localization.Res.common_UserInfoQuery}(단말기 업체 사용자) {FensaTia.Localization.Res.common_Success}";
                             if (!string.IsNullOrWhiteSpace(runResult.ErrorLog))
                             {
                                 LoginResultMessage += $"\r\n{runResult.ErrorLog}";
@@ -707,7 +707,7 @@ namespace NorveVio
                         runResult = await MainVM.RefreshUserListByMeterUnitCompany();
                         if (runResult.IsSuccess)
                         {
-                            LoginResultMessage = $"{Localization.Res.common_UserInfoQuery}(계량기 업체 사용자) {Localization.Res.common_Success}";
+                            LoginResultMessage = $"{FensaTia.Localization.Res.common_UserInfoQuery}(계량기 업체 사용자) {FensaTia.Localization.Res.common_Success}";
                             if (!string.IsNullOrWhiteSpace(runResult.ErrorLog))
                             {
                                 LoginResultMessage += $"\r\n{runResult.ErrorLog}";
@@ -733,7 +733,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshCommonCode();
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"{Localization.Res.common_CommonCodeQuery} {Localization.Res.common_Success}";
+                        LoginResultMessage = $"{FensaTia.Localization.Res.common_CommonCodeQuery} {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -777,7 +777,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshInterestGroup(userInfo.UserSeqId);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"관심그룹 조회 {Localization.Res.common_Success}";
+                        LoginResultMessage = $"관심그룹 조회 {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -801,7 +801,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshDeviceInfo();
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"장비정보 조회 {Localization.Res.common_Success}";
+                        LoginResultMessage = $"장비정보 조회 {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -819,7 +819,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshLayerInfo();
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"레이어 조회 {Localization.Res.common_Success}";
+                        LoginResultMessage = $"레이어 조회 {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -833,7 +833,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshLayerAttInfo();
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"레이어 속성 조회 {Localization.Res.common_Success}";
+                        LoginResultMessage = $"레이어 속성 조회 {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -849,7 +849,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByCommonDateTime(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(시작/종료일) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(시작/종료일) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -865,7 +865,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByDateTimeBeginEndWithDivisionAndMeterman(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(검침원) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(검침원) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -881,7 +881,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByDistrictAndBlock(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(행정구역) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(행정구역) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -897,7 +897,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByRemoteUnit(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(원격단말기) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(원격단말기) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -913,7 +913,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByMeterUnit(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(계량기) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(계량기) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -930,7 +930,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterBySuyonggaInfo(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(수용가정보) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(수용가정보) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -947,7 +947,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByChangeListBatchRegisterUploadHistory(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(교체목록일괄등록업로드이력) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(교체목록일괄등록업로드이력) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -962,7 +962,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByInstallTransferRequestManagement(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(설치변경요청관리) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(설치변경요청관리) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -977,7 +977,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByInstallStatusDetail(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(설치현황 상세내역: 수용가정보+원격단말기 정보) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(설치현황 상세내역: 수용가정보+원격단말기 정보) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -994,7 +994,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByAsCompanyStatusOnRemoteUnit(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(AS업체설정현황-단말기) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(AS업체설정현황-단말기) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -1010,7 +1010,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByAsCompanyStatusOnMeterUnit(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(AS업체설정현황-계량기) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(AS업체설정현황-계량기) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -1026,7 +1026,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByRegisterSuyongga(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(사업별수용가등록관리) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(사업별수용가등록관리) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -1042,7 +1042,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByRegisterMeterUnitWork(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(계량기작업등록관리) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(계량기작업등록관리) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -1059,7 +1059,7 @@ namespace NorveVio
                     runResult = await MainVM.RefreshQueryFilterByChargeInfo(CustomerInfo);
                     if (runResult.IsSuccess)
                     {
-                        LoginResultMessage = $"조회 필터 초기화(과금정보) {Localization.Res.common_Success}";
+                        LoginResultMessage = $"조회 필터 초기화(과금정보) {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -1083,7 +1083,7 @@ namespace NorveVio
                         var sharpDeclineVM = new CommunicationStatusSharpDeclineViewModel(commDropThread?.ResultData.Value ?? 3d);
                         sharpDeclineVM.InitiaizeVM();
                         MainVM.CommStatusSharpDeclineVM = sharpDeclineVM;
-                        LoginResultMessage = $"통신현황 급락기준 설정값 조회 {Localization.Res.common_Success}";
+                        LoginResultMessage = $"통신현황 급락기준 설정값 조회 {FensaTia.Localization.Res.common_Success}";
                         IsJobSuccess = true;
                     }
                     else
@@ -1102,7 +1102,7 @@ namespace NorveVio
                     IsJobSuccess = true;
 
 
-                    LogStr = $"{Localization.Res.common_QueryFundamentalInfo} {Localization.Res.common_End}";
+                    LogStr = $"{FensaTia.Localization.Res.common_QueryFundamentalInfo} {FensaTia.Localization.Res.common_End}";
                     LoginGuideMessage = LogStr;
 
                     App.Current.AppSaveConfig();
@@ -1118,7 +1118,7 @@ namespace NorveVio
                     IsBusy = false;
                     LogUtil.AddLog("LoginWindow Closing... MainWindow Calling....", LogType.INFO, LogSrcType.PC);
 
-                    LogStr = Localization.Res.common_EnteringMainWindow ?? "";
+                    LogStr = FensaTia.Localization.Res.common_EnteringMainWindow ?? "";
                     LoginGuideMessage = LogStr;
 
                     #region 로그인 및 초기 데이터 쿼리 대기후 메인 창 진입
@@ -1172,9 +1172,9 @@ namespace NorveVio
                     }
 
 
-                    // The login menu is requested after the main window is open, and the dialog
-                    // closes last.
-                    await Overlay.RequestMenu(MenuType.LOGIN);
+                    // The window-closing menu is requested after the main window is open, and the
+                    // dialog closes last.
+                    await Overlay.RequestMenu(MenuType.CLOSE_WINDOW);
 
                     OnCloseRequested();
 
@@ -1182,7 +1182,7 @@ namespace NorveVio
                 }
                 else
                 {
-                    LogStr = $"{runResult.ResultCode}({Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                    LogStr = $"{runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
 
 
                     // Lockout details are used only when the server returned a status. Without
@@ -1204,15 +1204,13 @@ namespace NorveVio
 
                         LogStr = $"{sLoginStatusCode}";
 
-                        // Only LockedOnRetryExceed gets a custom message. Every other code keeps
+                        // Only the lock (잠김) gets a custom message. Every other code keeps
                         // the bare status name set just above.
                         switch (sLoginStatusCode)
                         {
                             case LoginStatusCode.로그인:
                                 break;
                             case LoginStatusCode.ID오류:
-                                break;
-                            case LoginStatusCode.잠김:
                                 break;
                             case LoginStatusCode.비밀번호오류:
                                 break;
@@ -1224,12 +1222,6 @@ namespace NorveVio
                                 break;
                             case LoginStatusCode.유효기간만료:
                                 break;
-                            case LoginStatusCode.비밀번호오류:
-                                break;
-                            case LoginStatusCode.유효기간만료:
-                                break;
-                            case LoginStatusCode.잠김:
-                                break;
                             case LoginStatusCode.세션만료:
                                 break;
                             case LoginStatusCode.인증토큰오류:
@@ -1238,10 +1230,8 @@ namespace NorveVio
                                 break;
                             case LoginStatusCode.미정의:
                                 break;
-                            case LoginStatusCode.세션만료:
-                                break;
                             case LoginStatusCode.잠김:
-                                LogStr = $"{sLoginStatusCode}\r\n{Localization.Res.common_CanNotLogin}\r\n- {Localization.Res.common_ExceedsRetryChanceCount}({Localization.Res.common_LockOnUI})\r\n- {Localization.Res.common_ReleaseLockOnUI} at {MainVM.AppConfig.LoginLockReleaseTime.ToString("yyyy년MM월dd일HH시mm분")}\r\n- {LoginLockReleaseTimeSpan.Hours} {Localization.Res.common_Hours} {LoginLockReleaseTimeSpan.Minutes} {Localization.Res.common_Minute} {Localization.Res.common_After}{Localization.Res.common_CanRetry}";
+                                LogStr = $"{sLoginStatusCode}\r\n{FensaTia.Localization.Res.common_CanNotLogin}\r\n- {FensaTia.Localization.Res.common_ExceedsRetryChanceCount}({FensaTia.Localization.Res.common_LockOnUI})\r\n- {FensaTia.Localization.Res.common_ReleaseLockOnUI} at {MainVM.AppConfig.LoginLockReleaseTime.ToString("yyyy년MM월dd일HH시mm분")}\r\n- {LoginLockReleaseTimeSpan.Hours} {FensaTia.Localization.Res.common_Hours} {LoginLockReleaseTimeSpan.Minutes} {FensaTia.Localization.Res.common_Minute} {FensaTia.Localization.Res.common_After}{FensaTia.Localization.Res.common_CanRetry}";
                                 break;
                             default:
                                 break;
@@ -1253,11 +1243,11 @@ namespace NorveVio
                         // status name. The result code and reason are always appended after it.
                         if (string.IsNullOrWhiteSpace(LogStr))
                         {
-                            LogStr = $"{runResult.ResultCode}({Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                            LogStr = $"{runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                         }
                         else
                         {
-                            LogStr += $"\r\n- {runResult.ResultCode}({Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
+                            LogStr += $"\r\n- {runResult.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})\r\n- {runResult.Reason}";
                         }
                     }
                     else if (CustomerInfo.IsUseVpn) //로그인 실패(교육 시연서버 포함..)
@@ -1275,7 +1265,7 @@ namespace NorveVio
                             targetUrl = targetUrl.StripHttpProtocolPart();
                             var _canReach = await Util.IsNetworkReacheableByTcpConnect(targetUrl, port);
                             if (!_canReach)
-                                LogUtil.AddLog($"{Localization.Res.common_NeedVPN} ({targetUrl})", LogType.ERROR, LogSrcType.PC);
+                                LogUtil.AddLog($"{FensaTia.Localization.Res.common_NeedVPN} ({targetUrl})", LogType.ERROR, LogSrcType.PC);
                             // The outcome decides below whether the user sees the VPN prompt or
                             // the server error.
                             IsVpnConnected = _canReach;
@@ -1311,10 +1301,10 @@ namespace NorveVio
                             LogStr = "메인서비스 응답이 없습니다(서버접속에 실패하였습니다).\r\n서버 구동 상태를 확인하세요.";
                         }
                     }
-                    LogUtil.AddLog($"{Localization.Res.common_LoginFailed}\r\n{LogStr}", LogType.ERROR, LogSrcType.PC);
+                    LogUtil.AddLog($"{FensaTia.Localization.Res.common_LoginFailed}\r\n{LogStr}", LogType.ERROR, LogSrcType.PC);
 
 
-                    LoginGuideMessage = Localization.Res.common_LoginFailed ?? "";
+                    LoginGuideMessage = FensaTia.Localization.Res.common_LoginFailed ?? "";
                     LoginResultMessage = LogStr;
                     App.Current.AppSaveConfig();
 
@@ -1325,7 +1315,7 @@ namespace NorveVio
                     // instead of the server error, which stays in LoginResultMessage.
                     if (CustomerInfo.IsUseVpn && !IsVpnConnected)
                     {
-                        LoginGuideMessage += $" - {Localization.Res.common_NeedVPN}";
+                        LoginGuideMessage += $" - {FensaTia.Localization.Res.common_NeedVPN}";
                         DialogManager.DisplayMessage(Overlay, "VPN 보안 로그인이 필요합니다.\r\nVPN 회선 연결 후 사용 가능합니다.");
                     }
                     else

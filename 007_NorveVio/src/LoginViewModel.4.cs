@@ -83,10 +83,10 @@ public partial class LoginViewModel : DialogViewModel
                 MainVM.AppConfig.IsUseKeyLock = customerInfoViewModel.IsUseKeyLock;
 
                 // 고객사별 에셋 처리
-                string logoCustomerPath = Path.Combine(MainVM.DownloadAssetsSaveFolderPath, customerInfoViewModel.CustomerSiteGroupName, "LogoCustomer.png");
+                string logoCustomerPath = System.IO.Path.Combine(MainVM.DownloadAssetsSaveFolderPath, customerInfoViewModel.CustomerSiteGroupName, "LogoCustomer.png");
                 // A zero-byte LogoCustomer.png is treated as missing, so the code falls through to
                 // the built-in logo check below.
-                if (File.Exists(logoCustomerPath) && GetFileSizeInBytes(logoCustomerPath) > 0) // 만약 LogoCustomer.png 파일이 존재한다면
+                if (File.Exists(logoCustomerPath) && new FileInfo(logoCustomerPath).Length > 0) // 만약 LogoCustomer.png 파일이 존재한다면
                 {
                     BitmapImage bitmap = new BitmapImage();
                     bitmap.BeginInit();
@@ -172,7 +172,7 @@ public partial class LoginViewModel : DialogViewModel
                 {
                     // The product logo folder is named after CustomerSite.ToString(), while the
                     // customer logo folder uses CustomerSiteGroupName.
-                    string productLogoPath = Path.Combine(MainVM.DownloadAssetsSaveFolderPath, customerInfoViewModel.CustomerSite.ToString(), "LogoProduct.png");
+                    string productLogoPath = System.IO.Path.Combine(MainVM.DownloadAssetsSaveFolderPath, customerInfoViewModel.CustomerSite.ToString(), "LogoProduct.png");
                     if (File.Exists(productLogoPath))
                     {
                         BitmapImage bitmap = new BitmapImage();
@@ -199,7 +199,7 @@ public partial class LoginViewModel : DialogViewModel
                     if (vps != null)
                     {
                         vpnServerAddress = vpnServerAddress.StripHttpProtocolPart();
-                        bool online = await IsNetworkReacheableByTcpConnect(vpnServerAddress, vpnServerPort, waitMs: 1500);
+                        bool online = await IsNetworkReacheableByTcpConnect(vpnServerAddress, vpnServerPort, timeoutMilliseconds: 1500);
                         if (!online)
                         {
                             LogUtil.AddLog(Res.common_NeedVPN + " (" + targetAddress + ")", LogType.ERROR);

@@ -181,7 +181,7 @@ namespace NorveVio // 네임스페이스 정의
             // The extra shutdown message, when present, is placed on its own line above the
             // standard exit question.
             var msg = string.IsNullOrWhiteSpace(MainVM.ExtraShutdownMessage) ? Res.common_ExitAsk : $"{MainVM.ExtraShutdownMessage}\r\n{Res.common_ExitAsk}";
-            var result = DialogManager.Confirm(Overlay, msg, icon: MessageBoxIconType.INFO);
+            var result = DialogManager.Confirm(Overlay, msg, useOkCancelResult: true, iconType: MessageBoxIconType.INFO);
             // Any answer other than OK leaves the app running and the timing fields untouched.
             if (result is DialogReturnType.OK)
             {

@@ -1175,7 +1175,7 @@ namespace NorveVio
 					// login dialog closes, so the application keeps a main window when this one
 					// shuts.
 					Window iMainWindow = (Window)await Overlay.RequestMenu(MenuType.MAIN,
-							parameter: defaultOpenMenu, caller: nameof(OnLogin));
+							loadParam: defaultOpenMenu, caller: nameof(OnLogin));
 					Application.Current.MainWindow = iMainWindow;
 
 

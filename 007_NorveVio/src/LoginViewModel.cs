@@ -336,7 +336,7 @@ namespace NorveVio
 
 			// The manual opens through the main view model's menu request with no dialog, using
 			// ManualLinkUrl as the address.
-			MainVM.RequestMenu(menuTypeByTarget: MenuType.MANUAL_WEB, isVisibleDialog:false, menuType: default, linkUrl: ManualLinkUrl);
+			MainVM.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
         }
 
 		private bool CanSelectAllItemsToggle(object obj) => true;

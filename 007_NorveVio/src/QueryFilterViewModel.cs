@@ -769,7 +769,7 @@ namespace NorveVio
 
             // With no changed items the result is blank and the tooltip holds only the reset hint;
             // otherwise the hint goes on a new line after the list of changed names.
-            DataChangedFilterItemNameListDisplayName = DataChangedFilterItemNameList.AggregatedPrint(prefix: "항목", printSep: ",");
+            DataChangedFilterItemNameListDisplayName = DataChangedFilterItemNameList.AggregatedPrint(separator: ",", unit: "항목");
             if (string.IsNullOrWhiteSpace(DataChangedFilterItemNameListDisplayName))
                 DataChangedFilterItemNameListDisplayName = _toolTipHeader;
             else

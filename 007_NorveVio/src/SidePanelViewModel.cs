@@ -140,7 +140,7 @@ namespace NorveVio
                 // Flips the current state, so two calls in a row bring the panel back to where it
                 // was.
                 IsSidePanelOn = !IsSidePanelOn;
-                DLogUtil.Log($"사이드패널상태={IsSidePanelOn}");
+                LogUtil.AddLog($"사이드패널상태={IsSidePanelOn}");
             }
             catch (Exception ex)
             {

@@ -40,7 +40,7 @@ namespace NorveVio
 			IsFunctionLinkEnabled			= false;
 
 			// The title is still set so the link reads correctly if it is ever enabled.
-			FunctionLinkTitle				= Localization.Res.common_CommunicationTest;
+			FunctionLinkTitle				= FensaTia.Localization.Res.common_CommunicationTest;
 		}
 		#endregion
 

@@ -33,7 +33,7 @@ namespace NorveVio
 		{
 			WhoAmI										= "서브패널 항목 통신현황분석 정보 VM";
 
-			Title										= Localization.Res.common_CommunicationStatusAnalysis;
+			Title										= FensaTia.Localization.Res.common_CommunicationStatusAnalysis;
 		}
 		#endregion
 

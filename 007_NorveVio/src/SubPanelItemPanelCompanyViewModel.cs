@@ -23,7 +23,7 @@ namespace NorveVio
 			WhoAmI										= "서브 패널 항목 패널 단말기 기본정보 VM";
 
 			// Derived classes overwrite this title in their own constructors.
-			Title										= Localization.Res.common_Company;
+			Title										= FensaTia.Localization.Res.common_Company;
 		}
 		#endregion
 

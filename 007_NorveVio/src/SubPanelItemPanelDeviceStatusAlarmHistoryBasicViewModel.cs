@@ -32,7 +32,7 @@ namespace NorveVio
 			WhoAmI										= "서브 패널 항목 패널 기기상태암람이력 기본정보 VM";
 
 			// The title comes from localized resources, so it follows the UI language.
-			Title										= Localization.Res.common_DeviceStatusAlarmHistory;
+			Title										= FensaTia.Localization.Res.common_DeviceStatusAlarmHistory;
 		}
 		#endregion
 

@@ -21,7 +21,7 @@ namespace NorveVio
 		{
 			WhoAmI										= "부가정보 서브패널 항목 구역 정보 VM";
 
-			Title										= Localization.Res.common_DistrictInfo;
+			Title										= FensaTia.Localization.Res.common_DistrictInfo;
 		}
 		#endregion
 

@@ -24,7 +24,7 @@ namespace NorveVio
 		{
 			WhoAmI										= "부가정보 서브패널 항목 패널 관리이력 기본 VM";
 
-			Title										= Localization.Res.common_ManagementHistory;
+			Title										= FensaTia.Localization.Res.common_ManagementHistory;
 
 			// Bindings see an empty list until items are added; adding to this collection updates
 			// the view without resetting the property.

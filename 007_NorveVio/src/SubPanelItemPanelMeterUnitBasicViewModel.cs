@@ -32,7 +32,7 @@ namespace NorveVio
 			WhoAmI										= "서브 패널 항목 패널 계량기 기본정보 VM";
 
 			// The title comes from localized resources, so it follows the UI language.
-			Title										= Localization.Res.common_MeterInfo;
+			Title										= FensaTia.Localization.Res.common_MeterInfo;
 		}
 		#endregion
 

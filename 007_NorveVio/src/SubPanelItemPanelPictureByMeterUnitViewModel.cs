@@ -17,7 +17,7 @@ namespace NorveVio
 		{
 			WhoAmI							= "부가정보 서브패널 항목 사진 정보(계량기) VM";
 
-			Title							= Localization.Res.common_PictureOnSiteByMeteringUnit;
+			Title							= FensaTia.Localization.Res.common_PictureOnSiteByMeteringUnit;
 
 			// Meter photos are limited to 6 per panel; the remote unit panel uses 5.
 			PictureCountLimit				= 6;

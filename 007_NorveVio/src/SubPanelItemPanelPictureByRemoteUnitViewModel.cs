@@ -17,7 +17,7 @@ namespace NorveVio
 		{
 			WhoAmI								= "부가정보 서브패널 항목 사진 정보(원격단말기) VM";
 
-			Title								= Localization.Res.common_PictureOnSiteByRemoteUnit;
+			Title								= FensaTia.Localization.Res.common_PictureOnSiteByRemoteUnit;
 
 			// Remote unit photos are limited to 5 per panel; the meter panel uses 6.
 			PictureCountLimit					= 5;

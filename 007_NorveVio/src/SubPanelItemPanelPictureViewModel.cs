@@ -27,7 +27,7 @@ namespace NorveVio
 		{
 			WhoAmI								= "부가정보 서브패널 항목 사진 정보 VM";
 
-			Title								= Localization.Res.common_Picture;
+			Title								= FensaTia.Localization.Res.common_Picture;
 
 			// The list starts out empty, so the select command stays disabled until pictures are
 			// added.

@@ -28,13 +28,13 @@ namespace NorveVio
 		{
 			WhoAmI										= "서브 패널 항목 패널 위치지도 기본정보 VM";
 
-			Title										= Localization.Res.common_PosMap;
+			Title										= FensaTia.Localization.Res.common_PosMap;
 
 			// The road view link is enabled here, but this class does not override the link
 			// command, so the base handler decides what happens.
 			IsFunctionLinkEnabled						= true;
 
-			FunctionLinkTitle							= Localization.Res.common_RoadView;
+			FunctionLinkTitle							= FensaTia.Localization.Res.common_RoadView;
 
 			// This panel shows a single content area only, which suits the map view.
 			IsSingleContentOnly							= true;

@@ -33,12 +33,12 @@ namespace NorveVio
 		{
 			WhoAmI							= "서브 패널 항목 패널 단말기 기본정보 VM";
 
-			Title							= Localization.Res.common_RemoteUnitInfo;
+			Title							= FensaTia.Localization.Res.common_RemoteUnitInfo;
 
 			// With this on, the override below opens the communication test popup.
 			IsFunctionLinkEnabled			= true;
 
-			FunctionLinkTitle				= Localization.Res.common_CommunicationTest;
+			FunctionLinkTitle				= FensaTia.Localization.Res.common_CommunicationTest;
 		}
 		#endregion
 

@@ -31,11 +31,11 @@ namespace NorveVio
 
 			// Uses the same localized title as the basic remote unit panel, so the two panels
 			// cannot be told apart by title.
-			Title							= Localization.Res.common_RemoteUnitInfo;
+			Title							= FensaTia.Localization.Res.common_RemoteUnitInfo;
 
 			IsFunctionLinkEnabled			= true;
 
-			FunctionLinkTitle				= Localization.Res.common_CommunicationTest;
+			FunctionLinkTitle				= FensaTia.Localization.Res.common_CommunicationTest;
 		}
 		#endregion
 

@@ -22,7 +22,7 @@ namespace NorveVio
 		{
 			WhoAmI										= "서브 패널 항목 패널 수용가 기본정보 VM";
 
-			Title										= Localization.Res.common_SuyonggaInfo;
+			Title										= FensaTia.Localization.Res.common_SuyonggaInfo;
 		}
 		#endregion
 

@@ -498,7 +498,7 @@ namespace NorveVio
                     progress?.Report(Res.common_Begin);
                     await Task.Delay(1000);
                     progress?.Report(Res.common_End);
-                }, title: Res.common_OnQuery, hasCloseButton: true);
+                }, message: Res.common_OnQuery);
             }
             catch (Exception ex)
             {
@@ -584,7 +584,7 @@ namespace NorveVio
                     progress?.Report(Res.common_Begin);
                     await Task.Delay(1000);
                     progress?.Report(Res.common_End);
-                }, title: Res.common_OnQuery, hasCloseButton: true);
+                }, message: Res.common_OnQuery);
 
             }
             catch (Exception ex)
@@ -685,7 +685,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = SuyonggaTotalInfo,
                 };
 
-                await this.Overlay.RequestMenu(MenuType.수용가별종합정보, parameter: parameter);
+                await this.Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: parameter);
             }
             catch (Exception ex)
             {
@@ -727,7 +727,7 @@ namespace NorveVio
                     SuyonggaTotalInfo = SuyonggaTotalInfo,
                 };
 
-                await this.Overlay.RequestMenu(MenuType.수용가_변동이력, parameter: parameter);
+                await this.Overlay.RequestMenu(MenuType.수용가_변동이력, loadParam: parameter);
             }
             catch (Exception ex)
             {
@@ -775,7 +775,7 @@ namespace NorveVio
                     SelectedSuyonggaInfo = SuyonggaTotalInfo,
                 };
 
-                await this.Overlay.RequestMenu(MenuType.수용가별종합정보, parameter: parameter);
+                await this.Overlay.RequestMenu(MenuType.수용가별종합정보, loadParam: parameter);
             }
             catch (Exception ex)
             {
@@ -821,7 +821,7 @@ namespace NorveVio
                     SuyonggaTotalInfo = SuyonggaTotalInfo,
                 };
 
-                await this.Overlay.RequestMenu(MenuType.원격단말기_변동이력, parameter: parameter);
+                await this.Overlay.RequestMenu(MenuType.원격단말기_변동이력, loadParam: parameter);
             }
             catch (Exception ex)
             {
@@ -862,7 +862,7 @@ namespace NorveVio
 
                 // SuyonggaTotalInfo is passed as the parameter directly, not wrapped in a query
                 // DTO like the other menus.
-                await this.Overlay.RequestMenu(MenuType.통신시험, parameter: SuyonggaTotalInfo);
+                await this.Overlay.RequestMenu(MenuType.통신시험, loadParam: SuyonggaTotalInfo);
 
             }
             catch (Exception ex)
@@ -960,7 +960,7 @@ namespace NorveVio
                 string url = $"http://roadview.example:7021/RoadView.html?xPoint={meterUnitInfo.GisX}&yPoint={meterUnitInfo.GisY}";
 
                 // The URL is opened inside the WebView2 menu.
-                await this.Overlay.RequestMenu(MenuType.로드뷰, parameter: url);
+                await this.Overlay.RequestMenu(MenuType.로드뷰, loadParam: url);
 
             }
             catch (Exception ex)
@@ -1014,7 +1014,7 @@ namespace NorveVio
                 LocationMapQueryParameterDtoViewModel queryparams = new(null);
                 queryparams.SuyonggaTotalInfoList.Add(SuyonggaTotalInfo);
 
-                await this.Overlay.RequestMenu(MenuType.위치지도, parameter: queryparams);
+                await this.Overlay.RequestMenu(MenuType.위치지도, loadParam: queryparams);
 
             }
             catch (Exception ex)
@@ -1063,7 +1063,7 @@ namespace NorveVio
                     SuyonggaTotalInfo = SuyonggaTotalInfo
                 };
 
-                await Overlay.RequestMenu(MenuType.대표사진등록_원격단말기, parameter: parameter);
+                await Overlay.RequestMenu(MenuType.대표사진등록_원격단말기, loadParam: parameter);
             }
             catch (Exception ex)
             {
@@ -1108,7 +1108,7 @@ namespace NorveVio
                     SuyonggaTotalInfo = SuyonggaTotalInfo
                 };
 
-                await Overlay.RequestMenu(MenuType.대표사진등록_계량기, parameter: parameter);
+                await Overlay.RequestMenu(MenuType.대표사진등록_계량기, loadParam: parameter);
             }
             catch (Exception ex)
             {

@@ -464,32 +464,32 @@ namespace NorveVio
         /// <summary>
         /// 글로벌 설정 공통코드 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByGlobalSettingList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.ParameterValueGlobalSetting).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByGlobalSettingList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.GlobalSetting).OrderBy(i => i.MstDisplayName);
 
         /// <summary>
         /// 공통코드 모델 검침기단위의 측정원리 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByCalibrationCodeList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AnyOfMeasureType).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByCalibrationCodeList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.JojungCD).OrderBy(i => i.MstDisplayName);
 
         /// <summary>
         /// 공통코드 모델 업종코드 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByBusinessSectorCodeList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AnyOfIndustryType).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByBusinessSectorCodeList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.UpJong).OrderBy(i => i.MstDisplayName);
 
         /// <summary>
         /// 공통코드 모델 수량계(검침기) 종류정보의 구분 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByMeterUnitTypeCodeList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AnyOfMeterTypeInName).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByMeterUnitTypeCodeList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.MeterType).OrderBy(i => i.MstDisplayName);
 
         /// <summary>
         /// 공통코드 모델 수량계(검침기) 종류정보의 종류 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByMeterUnitKindCodeList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AnyOfMeterKind).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByMeterUnitKindCodeList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.MeterKind).OrderBy(i => i.MstDisplayName);
 
         /// <summary>
         /// 공통코드 모델 수용가시군구코드 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeBySuyonggaSiGunGuCodeList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AnyOfSiGunGuCode).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeBySuyonggaSiGunGuCodeList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.CityCD).OrderBy(i => i.MstDisplayName);
 
         /// <summary>
         /// 수용가시군구코드 목록에 아이템이 존재하는지
@@ -499,7 +499,7 @@ namespace NorveVio
         /// <summary>
         /// 공통코드 모델 검침단위(원격단위) 비고 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByRemoteUnitRemarkList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AnyOfMeachineNote).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByRemoteUnitRemarkList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.RmUnitMngNote).OrderBy(i => i.MstDisplayName);
 
         /// <summary>
         /// 공통코드 모델 수량계(검침기) 비고 목록
@@ -509,27 +509,27 @@ namespace NorveVio
         /// <summary>
         /// 공통코드 As원인 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByAsFaultReasonList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AnyOfAsCause).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByAsFaultReasonList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AsFaultReason).OrderBy(i => i.MstDisplayName);
 
         /// <summary>
         /// 원격검침단위에서 사용하는 As원인 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByAsFaultReasonOnRemoteUnitList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AnyOfAsCause && i.IsAsReqTypeRemoteUnit == true).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByAsFaultReasonOnRemoteUnitList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AsFaultReason && i.IsAsReqTypeRemoteUnit == true).OrderBy(i => i.MstDisplayName);
 
         /// <summary>
         /// 필터설치단위(검침기(수량계))에서 사용하는 As원인 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByAsFaultReasonOnMeterFilterUnitList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AnyOfAsCause && i.IsAsReqTypeRemoteUnit != true).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByAsFaultReasonOnMeterFilterUnitList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AsFaultReason && i.IsAsReqTypeRemoteUnit != true).OrderBy(i => i.MstDisplayName);
 
         /// <summary>
         /// 원격검침단위(검침기(수량계))에서 사용하는 As원인 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByAsFaultReasonOnMeterUnitList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AnyOfAsCause && (i.IsAsReqTypeRemoteUnit != null && i.IsAsReqTypeRemoteUnit == false)).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByAsFaultReasonOnMeterUnitList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AsFaultReason && (i.IsAsReqTypeRemoteUnit != null && i.IsAsReqTypeRemoteUnit == false)).OrderBy(i => i.MstDisplayName);
 
         /// <summary>
         /// 공통코드 As처리 목록
         /// </summary>
-        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByAsFaultReasonHandleList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AnyOfAsTreatment).OrderBy(i => i.MstDisplayName);
+        public IEnumerable<CommonCodeInfoDtoViewModel> CommonCodeByAsFaultReasonHandleList => CommonCodeList.Where(i => i.MstIndex is CommonIndex.AsWarrantyClaim).OrderBy(i => i.MstDisplayName);
 
     }
 

@@ -25,7 +25,7 @@ namespace NorveVio
                 // CommonCodeList at that moment, and every binding or enumeration filters and
                 // sorts again.
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_AFTER_SEARVICE_REASON && i.IsAsReqTypeRemoteUnit == true)
+                    .Where(i => i.MstIndex == CommonIndex.AsFaultReason && i.IsAsReqTypeRemoteUnit == true)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -37,7 +37,7 @@ namespace NorveVio
                 // Using "== false" leaves out codes whose IsAsReqTypeRemoteUnit is null. The
                 // remote and meter lists together therefore do not cover every fault-reason code.
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_AFTER_SEARVICE_REASON && i.IsAsReqTypeRemoteUnit == false)
+                    .Where(i => i.MstIndex == CommonIndex.AsFaultReason && i.IsAsReqTypeRemoteUnit == false)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -47,7 +47,7 @@ namespace NorveVio
             get
             {
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_AFTER_SEARVICE_REASON && i.IsAsFaultReasonHandleByReRegisterOnRemoteUnit == true)
+                    .Where(i => i.MstIndex == CommonIndex.AsFaultReason && i.IsAsFaultReasonHandleByReRegisterOnRemoteUnit == true)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -59,7 +59,7 @@ namespace NorveVio
                 // Using "== false" leaves out codes whose re-register flag is null. Those codes
                 // appear only in the meter-quantity list.
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_AFTER_SEARVICE_REASON && i.IsAsFaultReasonHandleByReRegisterOnRemoteUnit == false)
+                    .Where(i => i.MstIndex == CommonIndex.AsFaultReason && i.IsAsFaultReasonHandleByReRegisterOnRemoteUnit == false)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -71,7 +71,7 @@ namespace NorveVio
                 // This is a plain bool flag, so there is no null case. Any fault-reason code with
                 // it set is listed, whatever its remote/meter flags.
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_AFTER_SEARVICE_REASON && i.IsAsFaultReasonHandleByUnresolvable)
+                    .Where(i => i.MstIndex == CommonIndex.AsFaultReason && i.IsAsFaultReasonHandleByUnresolvable)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -85,7 +85,7 @@ namespace NorveVio
                 // met by null. A code with both flags null is listed here but in none of the "==
                 // true" or "== false" lists. Switching to "== false" would drop those codes.
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_AFTER_SEARVICE_REASON && i.IsAsReqTypeRemoteUnit != true && i.IsAsFaultReasonHandleByReRegisterOnRemoteUnit != true)
+                    .Where(i => i.MstIndex == CommonIndex.AsFaultReason && i.IsAsReqTypeRemoteUnit != true && i.IsAsFaultReasonHandleByReRegisterOnRemoteUnit != true)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -98,7 +98,7 @@ namespace NorveVio
                 // Recall locations are listed by display name. Codes with other MstIndex values
                 // are left out.
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_RE_MGR_RECALL_LOCATION)
+                    .Where(i => i.MstIndex == CommonIndex.RmUnitRecallLocation)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -109,7 +109,7 @@ namespace NorveVio
             get
             {
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_CLIENT_TYPE)
+                    .Where(i => i.MstIndex == CommonIndex.WorkDivision)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -120,7 +120,7 @@ namespace NorveVio
             get
             {
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_CLIENT_REASON)
+                    .Where(i => i.MstIndex == CommonIndex.WorkReason)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -131,7 +131,7 @@ namespace NorveVio
             get
             {
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_CLIENT_REASON_DETAIL)
+                    .Where(i => i.MstIndex == CommonIndex.WorkReason2)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -142,7 +142,7 @@ namespace NorveVio
             get
             {
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_WORK_ORDER_CANCEL_REASON)
+                    .Where(i => i.MstIndex == CommonIndex.JobCancelReason)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -155,7 +155,7 @@ namespace NorveVio
                 // This is the base list that the remote, meter, TBD and equipment action-type
                 // lists filter further.
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_AFTER_SEARVICE_REQUEST_TYPE)
+                    .Where(i => i.MstIndex == CommonIndex.AsType)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -214,7 +214,7 @@ namespace NorveVio
             get
             {
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_METER_SUBSTITUTE_REASON)
+                    .Where(i => i.MstIndex == CommonIndex.MeterReplaceReason)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -225,7 +225,7 @@ namespace NorveVio
             get
             {
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_METER_INSTALL_GUBUN)
+                    .Where(i => i.MstIndex == CommonIndex.MeterInstallDivision)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -236,7 +236,7 @@ namespace NorveVio
             get
             {
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_INSTITUTE_CODE)
+                    .Where(i => i.MstIndex == CommonIndex.AgencyCode)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -247,7 +247,7 @@ namespace NorveVio
             get
             {
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_BUILDING_USE)
+                    .Where(i => i.MstIndex == CommonIndex.BuildingUse)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -258,7 +258,7 @@ namespace NorveVio
             get
             {
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_BURST_REASON)
+                    .Where(i => i.MstIndex == CommonIndex.FrozenBurstReason)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -269,7 +269,7 @@ namespace NorveVio
             get
             {
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_AIR_LEAK_TYPE)
+                    .Where(i => i.MstIndex == CommonIndex.LaggingType)
                     .OrderBy(i => i.MstDisplayName);
             }
         }
@@ -280,7 +280,7 @@ namespace NorveVio
             get
             {
                 return CommonCodeList
-                    .Where(i => i.MstIndex == MstTypeIdentifier._MT_METER_CAPA)
+                    .Where(i => i.MstIndex == CommonIndex.MeterType)
                     .OrderBy(i => i.MstDisplayName);
             }
         }

@@ -83,7 +83,7 @@ namespace NorveVio
             {
                 // Only the message is logged. The type name goes into the returned result alone.
                 errLog = err.Message;
-                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, toFile: true);
+                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC);
 
                 // Failures are returned, not thrown. The text is the exception type and message
                 // joined by a CRLF, for example "System.NullReferenceException\r\nObject reference
@@ -124,7 +124,7 @@ namespace NorveVio
             catch (Exception err)
             {
                 errLog = err.Message;
-                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, toFile: true);
+                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC);
 
                 var newResult = new RunResult(false, $"{err.GetType().ToString()}\r\n{err.Message}")
                 {
@@ -160,7 +160,7 @@ namespace NorveVio
             catch (Exception err)
             {
                 errLog = err.Message;
-                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, toFile: true);
+                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC);
 
                 var newResult = new RunResult(false, $"{err.GetType().ToString()}\r\n{err.Message}")
                 {
@@ -272,7 +272,7 @@ namespace NorveVio
             catch (Exception err)
             {
                 errLog = err.Message;
-                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, toFile: true);
+                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC);
 
                 var newResult = new RunResult(false, $"{err.GetType().ToString()}\r\n{err.Message}")
                 {
@@ -370,7 +370,7 @@ namespace NorveVio
             catch (Exception err)
             {
                 errLog = err.Message;
-                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, toFile: true);
+                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC);
 
                 var newResult = new RunResult(false, $"{err.GetType().ToString()}\r\n{err.Message}")
                 {
@@ -466,7 +466,7 @@ namespace NorveVio
             catch (Exception err)
             {
                 errLog = err.Message;
-                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC, toFile: true);
+                LogUtil.AddLog(errLog, LogType.ERROR, LogSrcType.PC);
 
                 var newResult = new RunResult(false, $"{err.GetType().ToString()}\r\n{err.Message}")
                 {

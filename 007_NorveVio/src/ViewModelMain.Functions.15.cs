@@ -150,31 +150,31 @@ namespace NorveVio
 
             // The returned task is discarded, so the next request is issued without waiting for
             // this one to close.
-            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, loadParam: "TestACommand");
 
             await Task.Delay(1000);
 
-            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, loadParam: "TestACommand");
 
             await Task.Delay(1000);
 
-            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, loadParam: "TestACommand");
 
             await Task.Delay(1000);
 
-            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, loadParam: "TestACommand");
 
             await Task.Delay(1000);
 
-            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.MESSAGEBOX, loadParam: "TestACommand");
 
             await Task.Delay(1000);
 
-            _ = Overlay.RequestMenu(MenuType.DEBUG, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.DEBUG, loadParam: "TestACommand");
 
             await Task.Delay(1000);
 
-            _ = Overlay.RequestMenu(MenuType.TEST2, cmdParam: "TestACommand");
+            _ = Overlay.RequestMenu(MenuType.TEST2, loadParam: "TestACommand");
 
             await Task.Delay(1000);
 
@@ -221,7 +221,7 @@ namespace NorveVio
 
             // This request is awaited, unlike those in TestA, so the following steps run only once
             // it completes.
-            var window = await Overlay.RequestMenu(MenuType.DEBUG, typeof(DebugWindow), cmdParam: "TestCommand2");
+            var window = await Overlay.RequestMenu(MenuType.DEBUG, typeof(DebugWindow), loadParam: "TestCommand2");
 
             await Task.Delay(1000);
 

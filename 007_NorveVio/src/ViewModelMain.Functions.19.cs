@@ -24,7 +24,7 @@ namespace NorveVio
 		/// <summary>
 		/// 메뉴 리스트 생성
 		/// </summary>
-		async Task CreateFunctionMenuViewModel()
+		public async Task CreateFunctionMenuViewModel()
         {
             // Every failure below, including the thrown validation exceptions, is caught at the
             // end and only logged, so the method can leave the menu lists partly built and

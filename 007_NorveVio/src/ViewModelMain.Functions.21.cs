@@ -89,7 +89,7 @@ namespace NorveVio
                     {
                         runResult.ErrorLog = errorLog;
                         LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC,
-                            true, source: "RefreshUserListByDivision");
+                            true, logSrcType: "RefreshUserListByDivision");
                     }
                 }
                 else
@@ -99,7 +99,7 @@ namespace NorveVio
                     errorLog = $"{dataQueryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: " +
                         $"{runResult.ResultErrorCodeDisplay})" + $"\r\n- {runResult.Reason}";
                     LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC,
-                        true, source: "RefreshUserListByDivision");
+                        true, logSrcType: "RefreshUserListByDivision");
                     runResult.ErrorLog = errorLog;
                 }
                 return runResult;
@@ -108,7 +108,7 @@ namespace NorveVio
             {
                 errorLog = ddd.Message;
                 LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC,
-                    true, source: "RefreshUserListByDivision");
+                    true, logSrcType: "RefreshUserListByDivision");
                 return new RunResult(false, $"{ddd.GetType()}\r\n{ddd.Message}")
                 { ErrorLog = errorLog };
             }

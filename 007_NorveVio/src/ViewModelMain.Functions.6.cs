@@ -226,7 +226,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 			{
 				// On a failed query errorLog is already set, so the mapping section below appends
 				// to it and the LOG region logs the combined text a second time.
-				errorLog = $"{projectInfoRr.ErrorLog}\r\n- {rr.ResultCode}({Localization.Res.common_ErrorCode}: {rr.ResultErrorCodeDisplay})\r\n- {rr.Reason}";
+				errorLog = $"{projectInfoRr.ErrorLog}\r\n- {rr.ResultCode}({FensaTia.Localization.Res.common_ErrorCode}: {rr.ResultErrorCodeDisplay})\r\n- {rr.Reason}";
 				LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 			}
 			#endregion

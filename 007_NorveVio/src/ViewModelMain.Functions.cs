@@ -240,7 +240,7 @@ public partial class ViewModelMain
 
         // reqParam stays null on the start menu request. No sub-menu parameter is delivered at
         // startup.
-        await Overlay.RequestMenu(selectedMenuType, reqParam: reqParam);
+        await Overlay.RequestMenu(selectedMenuType, loadParam: reqParam);
     }
 
     #endregion
@@ -610,7 +610,7 @@ public partial class ViewModelMain
 
         // The manual opens as an external link menu using the URL chosen by the last routed menu.
         // That URL is null when that menu has no manual entry.
-        Overlay.RequestMenu(MenuType.MANUAL_WEB, reqParam: ManualLinkUrl);
+        Overlay.RequestMenu(MenuType.MANUAL_WEB, loadParam: ManualLinkUrl);
     }
 
     #endregion
