@@ -42,7 +42,7 @@ namespace NorveVio
         /// <param name="customerInfo">속할 고객</param>
         public async Task<RunResult> RefreshQueryFilterByRemoteUnit(CustomerInfoViewModel customerInfo)
         {
-            RunResult rr = new(true, Caption: null, Error: null);
+            RunResult rr = new(true);
             String errLog = null;
 
             try
@@ -54,7 +54,7 @@ namespace NorveVio
                 // another customer keep the first values and rebuild only the lists below.
                 if (QueryFilterByRemoteUnitVM is null)
                 {
-                    QueryFilterByRemoteUnitVM = new(parentVM: this);
+                    QueryFilterByRemoteUnitVM = new(parentViewModel: this);
                     QueryFilterByRemoteUnitVM.CustomerSite = customerInfo.CustomerSite;
                     QueryFilterByRemoteUnitVM.CustomerSiteName = customerInfo.CustomerSiteName;
                     QueryFilterByRemoteUnitVM.AsCompanyRole = userInfo.AsCompanyRole;
@@ -64,7 +64,7 @@ namespace NorveVio
                 {
                     // The dummy "-----" entry goes in first, so it always sits at index 0 of
                     // TargetProjectList, ahead of the real projects.
-                    TreeViewItemByProjectInfoViewModel addElements = new(payloadFrom: null, transFunc: null, nodeTitle: "-----", isExpanded: false, isSelected: false, isDummy: true, isRootNode: false, parentNode: null);
+                    TreeViewItemByProjectInfoViewModel addElements = new(payload: null, parentNode: null, displayName: "-----", isExpanded: false, isDummy: true);
                     QueryFilterByRemoteUnitVM.TargetProjectList.Clear();
                     QueryFilterByRemoteUnitVM.TargetProjectList.Add(addElements);
 
@@ -103,7 +103,7 @@ namespace NorveVio
                         // touched and both keep their previous contents.
                         QueryFilterByRemoteUnitVM.IspCommTypeListSource = tmpData.ToList();
 
-                        TreeViewItemByIspCommTypeInfoViewModel addElements = new(payloadFrom: null, transFunc: null, nodeTitle: "-----", isExpanded: false, isSelected: false, isDummy: true, isRootNode: false, parentNode: null);
+                        TreeViewItemByIspCommTypeInfoViewModel addElements = new(payload: null, parentNode: null, displayName: "-----", isExpanded: false, isDummy: true);
                         QueryFilterByRemoteUnitVM.IspCommTypeList.Clear();
                         QueryFilterByRemoteUnitVM.IspCommTypeList.Add(addElements);
                         QueryFilterByRemoteUnitVM.IspCommTypeList.AddRange(tmpData);
@@ -133,7 +133,7 @@ namespace NorveVio
                         // contents.
                         QueryFilterByRemoteUnitVM.ProtocolTypeListSource = tmpData.ToList();
 
-                        TreeViewItemByProtocolTypeInfoViewModel addElements = new(payloadFrom: null, transFunc: null, nodeTitle: "-----", isExpanded: false, isSelected: false, isDummy: true, isRootNode: false, parentNode: null);
+                        TreeViewItemByProtocolTypeInfoViewModel addElements = new(payload: null, parentNode: null, displayName: "-----", isExpanded: false, isDummy: true);
                         QueryFilterByRemoteUnitVM.ProtocolTypeList.Clear();
                         QueryFilterByRemoteUnitVM.ProtocolTypeList.Add(addElements);
                         QueryFilterByRemoteUnitVM.ProtocolTypeList.AddRange(tmpData);
@@ -150,7 +150,7 @@ namespace NorveVio
                     // Unlike the project and type dummies, this dummy gets a non-null Payload
                     // built with new(). Code that reads Payload on any item of the worker list
                     // therefore gets an object for the dummy too.
-                    TreeViewItemByUserInfoViewModel addElements = new(payloadFrom: new(), transFunc: null, nodeTitle: "-----", isExpanded: false, isSelected: false, isDummy: true, isRootNode: false, parentNode: null);
+                    TreeViewItemByUserInfoViewModel addElements = new(payload: new(), parentNode: null, displayName: "-----", isExpanded: false, isDummy: true);
                     QueryFilterByRemoteUnitVM.RemoteUnitWorkerList.Clear();
                     QueryFilterByRemoteUnitVM.RemoteUnitWorkerList.Add(addElements);
                     // The selection is reset to the dummy before the source is filled. So it is
@@ -207,7 +207,7 @@ namespace NorveVio
 
                     // The dummy uses MstType.직접입력 and CommonIndex.NONE, so it can be
                     // told apart from a real common code by its fields as well as by IsDummy.
-                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
+                    CommonCodeInfoDtoViewModel addElements = new() { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
                     QueryFilterByRemoteUnitVM.RemoteUnitRemarkTypeList.Clear();
                     QueryFilterByRemoteUnitVM.RemoteUnitRemarkTypeList.Add(addElements);
                     // When there are no remark codes, the list still holds the dummy and the
@@ -226,7 +226,7 @@ namespace NorveVio
 
                     // This dummy is marked only by its "-----" ContractName; IsDummy is not set
                     // here.
-                    CommChargeInfoDtoViewModel addElements = new(checkVal: null) { ContractName = "-----" };
+                    CommChargeInfoDtoViewModel addElements = new() { ContractName = "-----" };
                     QueryFilterByRemoteUnitVM.CommChargeInfoList.Clear();
                     QueryFilterByRemoteUnitVM.CommChargeInfoList.Add(addElements);
                     if (CommChargeModelInfoList.IsNullOrEmpty() is false)
@@ -249,7 +249,7 @@ namespace NorveVio
                 LogUtil.AddLog(errLog);
                 // The failure caption is the exception type and message on two lines, and the same
                 // message goes into ErrorLog.
-                return new(false, Caption: $"{ex.GetType()}\r\n{ex.Message}", Error: null) { ErrorLog = errLog };
+                return new(false, reason: $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = errLog };
             }
         }
 
@@ -260,7 +260,7 @@ namespace NorveVio
         public async Task<RunResult> RefreshQueryFilterByMeterUnit(CustomerInfoViewModel customerInfo)
         {
             // Same flow as the remote-unit filter, for the meter search.
-            RunResult rr = new(true, Caption: null, Error: null);
+            RunResult rr = new(true);
             String errLog = null;
 
             try
@@ -280,7 +280,7 @@ namespace NorveVio
                     // Reads the meter-specific project node, newest contract first.
                     var tmpData = HierarchicalCustomerInfoVM.CustomerByCompanyByMeterUnitNode.ChildrenNodeItems.Cast<TreeViewItemByProjectInfoViewModel>()?.OrderByDescending(i => i.Payload.ContractDate);
 
-                    TreeViewItemByProjectInfoViewModel addElements = new(payloadFrom: null, transFunc: null, nodeTitle: "-----", isExpanded: false, isSelected: false, isDummy: true, isRootNode: false, parentNode: null);
+                    TreeViewItemByProjectInfoViewModel addElements = new(payload: null, parentNode: null, displayName: "-----", isExpanded: false, isDummy: true);
                     QueryFilterByMeterUnitVM.TargetProjectList.Clear();
                     QueryFilterByMeterUnitVM.TargetProjectList.Add(addElements);
                     // Unlike the remote-unit filter, nothing is logged when there are no projects.
@@ -297,7 +297,7 @@ namespace NorveVio
                     // Each code list below follows one pattern: clear, add the dummy at index 0,
                     // append the codes if any, then select index 0. The result is never empty, and
                     // the selection always ends on the dummy.
-                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
+                    CommonCodeInfoDtoViewModel addElements = new() { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
                     QueryFilterByMeterUnitVM.MeterUnitTypeList.Clear();
                     QueryFilterByMeterUnitVM.MeterUnitTypeList.Add(addElements);
 
@@ -311,7 +311,7 @@ namespace NorveVio
 
                 // 계량기구분 리스트
                 {
-                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
+                    CommonCodeInfoDtoViewModel addElements = new() { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
                     QueryFilterByMeterUnitVM.MeterCategoryList.Clear();
                     QueryFilterByMeterUnitVM.MeterCategoryList.Add(addElements);
 
@@ -326,7 +326,7 @@ namespace NorveVio
                 // 계량기구경 리스트
                 {
                     // The caliber dummy is marked by MeterCaliberName "-----" and IsDummy.
-                    MeterCaliberInfoDtoViewModel addElements = new(checkVal: null) { MeterCaliberName = "-----", IsDummy = true };
+                    MeterCaliberInfoDtoViewModel addElements = new() { MeterCaliberName = "-----", IsDummy = true };
                     QueryFilterByMeterUnitVM.CaliberTypeList.Clear();
                     QueryFilterByMeterUnitVM.CaliberTypeList.Add(addElements);
                     if (MeterCaliberInfoList.IsNullOrEmpty() is false)
@@ -338,7 +338,7 @@ namespace NorveVio
 
                 // 계량기 교정 리스트
                 {
-                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
+                    CommonCodeInfoDtoViewModel addElements = new() { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
                     QueryFilterByMeterUnitVM.FaucetStatusList.Clear();
                     QueryFilterByMeterUnitVM.FaucetStatusList.Add(addElements);
                     // FaucetStatusList is filled from the calibration code list.
@@ -352,7 +352,7 @@ namespace NorveVio
 
                 // 계량기업종 리스트
                 {
-                    CommonCodeInfoDtoViewModel addElements = new(payloadFrom: null) { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
+                    CommonCodeInfoDtoViewModel addElements = new() { MstType = MstType.직접입력, MstIndex = CommonIndex.NONE, MstName = "-----", MstDisplayName = "-----", IsDummy = true };
                     QueryFilterByMeterUnitVM.BusinessSectorList.Clear();
                     QueryFilterByMeterUnitVM.BusinessSectorList.Add(addElements);
                     var tmpData = CommonCodeByBusinessSectorCodeList;
@@ -367,7 +367,7 @@ namespace NorveVio
                 {
                     // The manufacturer list holds model entries; the dummy is identified by
                     // ModelName "-----" and IsDummy.
-                    MeterUnitModelInfoDtoViewModel addElements = new(checkVal: null) { ModelName = "-----", IsDummy = true };
+                    MeterUnitModelInfoDtoViewModel addElements = new() { ModelName = "-----", IsDummy = true };
                     QueryFilterByMeterUnitVM.MeterUnitCompanyList.Clear();
                     QueryFilterByMeterUnitVM.MeterUnitCompanyList.Add(addElements);
                     if (MeterUnitModelInfoList.IsNullOrEmpty() is false)
@@ -381,7 +381,7 @@ namespace NorveVio
                 {
                     // Same worker build as the remote-unit filter: the dummy has a non-null
                     // Payload and is selected before the source is filled.
-                    TreeViewItemByUserInfoViewModel addElements = new(payloadFrom: new(), transFunc: null, nodeTitle: "-----", isExpanded: false, isSelected: false, isDummy: true, isRootNode: false, parentNode: null);
+                    TreeViewItemByUserInfoViewModel addElements = new(payload: new(), parentNode: null, displayName: "-----", isExpanded: false, isDummy: true);
                     QueryFilterByMeterUnitVM.MeterUnitWorkerList.Clear();
                     QueryFilterByMeterUnitVM.MeterUnitWorkerList.Add(addElements);
                     QueryFilterByMeterUnitVM.SelectedMeterUnitWorker = QueryFilterByMeterUnitVM.MeterUnitWorkerList.FirstOrDefault();
@@ -432,7 +432,7 @@ namespace NorveVio
                 LogUtil.AddLog(errLog);
                 // Failure result in the same shape as the remote-unit method; lists rebuilt before
                 // the exception stay as they are.
-                return new(false, Caption: $"{ex.GetType()}\r\n{ex.Message}", Error: null) { ErrorLog = errLog };
+                return new(false, reason: $"{ex.GetType()}\r\n{ex.Message}") { ErrorLog = errLog };
             }
         }
         #endregion

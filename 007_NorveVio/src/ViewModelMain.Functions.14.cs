@@ -169,9 +169,9 @@ public sealed partial class ViewModelMain : WindowViewModel
             }
 
             // 미확인 알림의 갯수에 따라 LED Icon Type을 결정함.
-            if (ViewModelMain.Instance.NoticeMessagesVM != null && ViewModelMain.Instance.NoticeMessagesVM.ChildrenNodeItems != null)
+            if (ViewModelMain.Instance.NoticeMessagesVM != null && ViewModelMain.Instance.NoticeMessagesVM.RawItems != null)
             {
-                var unreadNotiCount = ViewModelMain.Instance.NoticeMessagesVM.ChildrenNodeItems
+                var unreadNotiCount = ViewModelMain.Instance.NoticeMessagesVM.RawItems
                     .Where(p => p is SystemMessageItemViewModel)
                     .Select(p => p as SystemMessageItemViewModel)
                     .Where(x => x != null)
@@ -200,7 +200,7 @@ public sealed partial class ViewModelMain
         {
             // The path is relative to the process working directory, for example
             // .\Localization\ko-KR\UiText.xml for the code ko-KR.
-            var xmlPath = Path.Combine(@".\Localization", langCode, "UiText.xml");
+            var xmlPath = System.IO.Path.Combine(@".\Localization", langCode, "UiText.xml");
             var result = Util.ReadXML<ViewModelUiText>(xmlPath, out var uiTextDto);
             // On failure, UiLangVM and CurLangSet are left unchanged, so the previous language
             // stays active.

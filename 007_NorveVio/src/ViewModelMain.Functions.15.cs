@@ -106,7 +106,7 @@ namespace NorveVio
             CheckedDataGridColumnTypeList = DataGridColumnFilterListVM?.CheckedItems.Select(i => i.Payload).Select(i => i.ColumnType).ToList();
 
             // 2- 모델 DataColumnItem의 IsSeleced 속성 초기화
-            DataColumnItem[] arr = AppConfig.DataGridColumnFilteListDict[DataGridColumnFilterTarget.MAIN];
+            List<DataColumnItem> arr = AppConfig.DataGridColumnFilteListDict[DataGridColumnFilterTarget.MAIN];
 
             // Fixed-selected columns always end up selected whatever the checked list holds; every
             // other column in the MAIN configuration array is set to match membership in
@@ -178,14 +178,14 @@ namespace NorveVio
 
             await Task.Delay(1000);
 
-            _ = DialogManager.TextInput(Overlay, "싱글라인", "텍스트입력 시험 ABCD 1234", "싱글 플레이스 홀더", maxLength: 1023, isShowWordCount: true, isShowCloseButton: true);
+            _ = DialogManager.TextInput(Overlay, "싱글라인", "텍스트입력 시험 ABCD 1234", "싱글 플레이스 홀더", maxLength: 1023, isTextLengthVisible: true);
 
             await Task.Delay(1000);
 
             _ = DialogManager.TextInputMultiLine(Overlay, "멀티라인",
                "텍스트입력 시험 ABCD 1234",
                "멀티 플레이스 홀더",
-               minLength: 500000000, isShowByteSize: true, lineIndentCount: 10, wordWrapByteSizeBase: 10, isShowCloseButton: true);
+               maxLength: 500000000, maxLengthAsByte: true, isTextLengthVisible: true);
         }
 
 
@@ -221,7 +221,7 @@ namespace NorveVio
 
             // This request is awaited, unlike those in TestA, so the following steps run only once
             // it completes.
-            var window = await Overlay.RequestMenu(MenuType.DEBUG, typeof(DebugWindow), loadParam: "TestCommand2");
+            var window = await Overlay.RequestMenu(MenuType.DEBUG, closeTargetWindowType: typeof(DebugWindow), loadParam: "TestCommand2");
 
             await Task.Delay(1000);
 

@@ -37,7 +37,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				ex.AddErrLog("CreateCaptureQueryViewModel");
+				LogUtil.AddLog($"CreateCaptureQueryViewModel: {ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -67,7 +67,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				ex.AddErrLog("CreateCommonViewModels");
+				LogUtil.AddLog($"CreateCommonViewModels: {ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -105,7 +105,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				ex.AddErrLog("CreateCommunicationManagementSidePanelVM");
+				LogUtil.AddLog($"CreateCommunicationManagementSidePanelVM: {ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -126,7 +126,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				ex.AddErrLog("CreateCustomerInfoViewModel");
+				LogUtil.AddLog($"CreateCustomerInfoViewModel: {ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -140,7 +140,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				ex.AddErrLog("CreateCustomerSupportViewModel");
+				LogUtil.AddLog($"CreateCustomerSupportViewModel: {ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 
@@ -190,7 +190,7 @@ namespace NorveVio
 				DataGridColumnFilterListVM.InitiaizeVM("CreateDataGridColumnFilterListViewModel");
 				// The handler is attached before the saved choices are restored, so restoring them
 				// can raise it.
-				DataGridColumnFilterListVM.ItemCheckedChanged += DataGridColumnFilterListVM_ItemCheckedChanged;
+				DataGridColumnFilterListVM.ItemCheckedChanged += OnDataGridColumnFilterItemCheckedChanged;
 
 
 				#region # DataGridColumnFilterListVM Load Data...
@@ -227,7 +227,7 @@ namespace NorveVio
 			}
 			catch (Exception ex)
 			{
-				ex.AddErrLog("CreateDataGridColumnFilterListViewModel");
+				LogUtil.AddLog($"CreateDataGridColumnFilterListViewModel: {ex.GetType()}\r\n{ex.Message}\r\n{ex.StackTrace}", LogType.ERROR);
 			}
 		}
 	}

@@ -145,7 +145,7 @@ namespace NorveVio
                                     {
                                         // SuperAdmin sees every entry that passed the group check,
                                         // whatever the level segment says.
-                                        if (userAuthType == AuthorityType.슈퍼관리자)
+                                        if (userAuthType == LanvoRix.AuthorityType.슈퍼관리자)
                                         {
                                             groupVM = new BaseFunctionMenuItemGroupViewModel<MenuType>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupList.Add(groupVM);
@@ -155,7 +155,7 @@ namespace NorveVio
                                             groupVM = new BaseFunctionMenuItemGroupViewModel<MenuType>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupList.Add(groupVM);
                                         }
-                                        else if (userAuthType == AuthorityType.관리자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.관리자)
                                         {
                                             // The "ALL" test here repeats the branch above and
                                             // never decides the result at this point.
@@ -165,7 +165,7 @@ namespace NorveVio
                                                 AllMenuGroupList.Add(groupVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.운영자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -173,7 +173,7 @@ namespace NorveVio
                                                 AllMenuGroupList.Add(groupVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.현장작업자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -189,7 +189,7 @@ namespace NorveVio
                                     // the group segment has to be "ALL" or "업체".
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "업체")
                                     {
-                                        if (userAuthType == AuthorityType.슈퍼관리자)
+                                        if (userAuthType == LanvoRix.AuthorityType.슈퍼관리자)
                                         {
                                             groupVM = new BaseFunctionMenuItemGroupViewModel<MenuType>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupList.Add(groupVM);
@@ -199,7 +199,7 @@ namespace NorveVio
                                             groupVM = new BaseFunctionMenuItemGroupViewModel<MenuType>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupList.Add(groupVM);
                                         }
-                                        else if (userAuthType == AuthorityType.관리자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -207,7 +207,7 @@ namespace NorveVio
                                                 AllMenuGroupList.Add(groupVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.운영자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -215,7 +215,7 @@ namespace NorveVio
                                                 AllMenuGroupList.Add(groupVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.현장작업자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -246,7 +246,7 @@ namespace NorveVio
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "고객사")
                                     {
-                                        if (userAuthType == AuthorityType.슈퍼관리자)
+                                        if (userAuthType == LanvoRix.AuthorityType.슈퍼관리자)
                                         {
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
@@ -256,7 +256,7 @@ namespace NorveVio
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
                                         }
-                                        else if (userAuthType == AuthorityType.관리자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -264,7 +264,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.운영자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -272,7 +272,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.현장작업자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -286,7 +286,7 @@ namespace NorveVio
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "업체")
                                     {
-                                        if (userAuthType == AuthorityType.슈퍼관리자)
+                                        if (userAuthType == LanvoRix.AuthorityType.슈퍼관리자)
                                         {
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
@@ -296,7 +296,7 @@ namespace NorveVio
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
                                         }
-                                        else if (userAuthType == AuthorityType.관리자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -304,7 +304,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.운영자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -312,7 +312,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.현장작업자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -339,7 +339,7 @@ namespace NorveVio
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "고객사")
                                     {
-                                        if (userAuthType == AuthorityType.슈퍼관리자)
+                                        if (userAuthType == LanvoRix.AuthorityType.슈퍼관리자)
                                         {
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
@@ -349,7 +349,7 @@ namespace NorveVio
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
                                         }
-                                        else if (userAuthType == AuthorityType.관리자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -357,7 +357,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.운영자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -365,7 +365,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.현장작업자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -379,7 +379,7 @@ namespace NorveVio
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "업체")
                                     {
-                                        if (userAuthType == AuthorityType.슈퍼관리자)
+                                        if (userAuthType == LanvoRix.AuthorityType.슈퍼관리자)
                                         {
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
@@ -389,7 +389,7 @@ namespace NorveVio
                                             accessVM = new BaseFunctionMenuItemViewModel<MenuType>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuList.Add(accessVM);
                                         }
-                                        else if (userAuthType == AuthorityType.관리자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -397,7 +397,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.운영자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -405,7 +405,7 @@ namespace NorveVio
                                                 AllMenuList.Add(accessVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.현장작업자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -478,7 +478,7 @@ namespace NorveVio
                                     // twelve chains to keep desktop and mobile consistent.
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "고객사")
                                     {
-                                        if (userAuthType == AuthorityType.슈퍼관리자)
+                                        if (userAuthType == LanvoRix.AuthorityType.슈퍼관리자)
                                         {
                                             groupByMobileVM = new BaseFunctionMenuItemGroupViewModel<MenuTypeMobile>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupByMobileList.Add(groupByMobileVM);
@@ -488,7 +488,7 @@ namespace NorveVio
                                             groupByMobileVM = new BaseFunctionMenuItemGroupViewModel<MenuTypeMobile>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupByMobileList.Add(groupByMobileVM);
                                         }
-                                        else if (userAuthType == AuthorityType.관리자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -496,7 +496,7 @@ namespace NorveVio
                                                 AllMenuGroupByMobileList.Add(groupByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.운영자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -504,7 +504,7 @@ namespace NorveVio
                                                 AllMenuGroupByMobileList.Add(groupByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.현장작업자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -518,7 +518,7 @@ namespace NorveVio
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "업체")
                                     {
-                                        if (userAuthType == AuthorityType.슈퍼관리자)
+                                        if (userAuthType == LanvoRix.AuthorityType.슈퍼관리자)
                                         {
                                             groupByMobileVM = new BaseFunctionMenuItemGroupViewModel<MenuTypeMobile>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupByMobileList.Add(groupByMobileVM);
@@ -528,7 +528,7 @@ namespace NorveVio
                                             groupByMobileVM = new BaseFunctionMenuItemGroupViewModel<MenuTypeMobile>(item, false, false, IsConfigurationMenu, this);
                                             AllMenuGroupByMobileList.Add(groupByMobileVM);
                                         }
-                                        else if (userAuthType == AuthorityType.관리자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -536,7 +536,7 @@ namespace NorveVio
                                                 AllMenuGroupByMobileList.Add(groupByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.운영자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -544,7 +544,7 @@ namespace NorveVio
                                                 AllMenuGroupByMobileList.Add(groupByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.현장작업자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -571,7 +571,7 @@ namespace NorveVio
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "고객사")
                                     {
-                                        if (userAuthType == AuthorityType.슈퍼관리자)
+                                        if (userAuthType == LanvoRix.AuthorityType.슈퍼관리자)
                                         {
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
@@ -581,7 +581,7 @@ namespace NorveVio
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
                                         }
-                                        else if (userAuthType == AuthorityType.관리자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -589,7 +589,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.운영자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -597,7 +597,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.현장작업자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -611,7 +611,7 @@ namespace NorveVio
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "업체")
                                     {
-                                        if (userAuthType == AuthorityType.슈퍼관리자)
+                                        if (userAuthType == LanvoRix.AuthorityType.슈퍼관리자)
                                         {
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
@@ -621,7 +621,7 @@ namespace NorveVio
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, true, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
                                         }
-                                        else if (userAuthType == AuthorityType.관리자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -629,7 +629,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.운영자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -637,7 +637,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.현장작업자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -664,7 +664,7 @@ namespace NorveVio
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "고객사")
                                     {
-                                        if (userAuthType == AuthorityType.슈퍼관리자)
+                                        if (userAuthType == LanvoRix.AuthorityType.슈퍼관리자)
                                         {
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
@@ -674,7 +674,7 @@ namespace NorveVio
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
                                         }
-                                        else if (userAuthType == AuthorityType.관리자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -682,7 +682,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.운영자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -690,7 +690,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.현장작업자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -704,7 +704,7 @@ namespace NorveVio
                                 {
                                     if (accessMenuGroup == "ALL" || accessMenuGroup == "업체")
                                     {
-                                        if (userAuthType == AuthorityType.슈퍼관리자)
+                                        if (userAuthType == LanvoRix.AuthorityType.슈퍼관리자)
                                         {
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
@@ -714,7 +714,7 @@ namespace NorveVio
                                             accessByMobileVM = new BaseFunctionMenuItemViewModel<MenuTypeMobile>(item, false, false, null, funcName, null, null, null, null, null, null, this);
                                             AllMenuByMobileList.Add(accessByMobileVM);
                                         }
-                                        else if (userAuthType == AuthorityType.관리자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.관리자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자" || accessMenu == "관리자")
                                             {
@@ -722,7 +722,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.운영자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.운영자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자" || accessMenu == "운영자")
                                             {
@@ -730,7 +730,7 @@ namespace NorveVio
                                                 AllMenuByMobileList.Add(accessByMobileVM);
                                             }
                                         }
-                                        else if (userAuthType == AuthorityType.현장작업자)
+                                        else if (userAuthType == LanvoRix.AuthorityType.현장작업자)
                                         {
                                             if (accessMenu == "ALL" || accessMenu == "현장작업자")
                                             {
@@ -761,7 +761,7 @@ namespace NorveVio
                 // In dev mode, the role-filtered lists built above are not used for the visible
                 // menu: a fixed set of groups is shown, and AppConfig lists are neither filtered
                 // nor saved.
-                if (isDev)
+                if (IsDebugMode)
                 {
                     if (true)
                     {
@@ -775,11 +775,11 @@ namespace NorveVio
                                     // Each dev item carries its own query parameter object, which
                                     // the opened screen receives; the two OVERVIEW items use
                                     // different parameter types.
-                                    QueryParameter = ProjectProgressOverviewQueryType.ByStatusOverview,
+                                    LoadParam = ProjectProgressOverviewQueryType.ByStatusOverview,
                                 },
                                 new BaseFunctionMenuItemViewModel<MenuType>(MenuType.사업관리종합정보,true,true)
                                 {
-                                    QueryParameter = ProjectStatusOverviewTarget.사업구분,
+                                    LoadParam = ProjectStatusOverviewTarget.사업구분,
                                 }
                             }
                         };
@@ -816,7 +816,7 @@ namespace NorveVio
                                     // The DETAIL item is given the non-detail MenuType both as a
                                     // string key and as a value, so the screen it opens is tied to
                                     // the DELIVERBYDELIVERCOMPLETED entry.
-                                    QueryParameter=new DeliveredItem<object>(MenuType.NONE.ToString(),MenuType.NONE)
+                                    LoadParam = new DeliveredItem<object>(MenuType.NONE.ToString(),MenuType.NONE)
                                 }
                             }
                         };
@@ -850,9 +850,9 @@ namespace NorveVio
                             {
                                 new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,true,true)
                                 {
-                                    QueryParameter=new DeliveredItem<object>(MenuType.NONE.ToString(),MenuType.NONE)
+                                    LoadParam = new DeliveredItem<object>(MenuType.NONE.ToString(),MenuType.NONE)
                                 },
-                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,QueryParameter:new OverallBySuyonggaQueryParameterDtoViewModel(null)),
+                                new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE,loadParam: new OverallBySuyonggaQueryParameterDtoViewModel(null)),
                                 new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE),
                                 new BaseFunctionMenuItemViewModel<MenuType>(MenuType.NONE)
                             }

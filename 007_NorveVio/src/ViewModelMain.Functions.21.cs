@@ -88,8 +88,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         runResult.ErrorLog = errorLog;
-                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC,
-                            true, logSrcType: "RefreshUserListByDivision");
+                        LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
                     }
                 }
                 else
@@ -98,8 +97,7 @@ namespace NorveVio
                     // and the reason, one per line.
                     errorLog = $"{dataQueryResult.ErrorLog}\r\n- {runResult.ResultCode}({Res.common_ErrorCode}: " +
                         $"{runResult.ResultErrorCodeDisplay})" + $"\r\n- {runResult.Reason}";
-                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC,
-                        true, logSrcType: "RefreshUserListByDivision");
+                    LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
                     runResult.ErrorLog = errorLog;
                 }
                 return runResult;
@@ -107,8 +105,7 @@ namespace NorveVio
             catch (Exception ddd)
             {
                 errorLog = ddd.Message;
-                LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC,
-                    true, logSrcType: "RefreshUserListByDivision");
+                LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC, true);
                 return new RunResult(false, $"{ddd.GetType()}\r\n{ddd.Message}")
                 { ErrorLog = errorLog };
             }

@@ -70,7 +70,7 @@ namespace NorveVio
                 // optional columns can be switched on or off by the user.
                 listVM.Filter = (item) =>
                 {
-                    if (item.IsDefaultDisplayed == true) return false;
+                    if (item.IsFixedSelected == true) return false;
                     return true;
                 };
                 // Initialize after the display, category and filter delegates are set, so it runs

@@ -130,7 +130,7 @@ namespace NorveVio
 
                                             // Select is lazy. The nodes are created when AddRange2
                                             // enumerates them, inside the deferred refresh.
-                                            var distrNodesByAdmin = distrListByAdmin.Select(i => new TreeViewItemByDistrictInfoViewModel(i, eachDivisionAsAdmin, toolTip: i.LocGovName));
+                                            var distrNodesByAdmin = distrListByAdmin.Select(i => new TreeViewItemByDistrictInfoViewModel(i, eachDivisionAsAdmin, i.LocGovName));
 
                                             // DeferRefresh holds back the view refresh until
                                             // dispose, so adding many children causes one refresh
@@ -164,7 +164,7 @@ namespace NorveVio
                                                     if (!umd.IsNullOrEmpty())
                                                     {
 
-                                                        var umdNodes  = umd.Select(i => new TreeViewItemByDistrictInfoViewModel(i, distr, toolTip: i.LocGovName));
+                                                        var umdNodes  = umd.Select(i => new TreeViewItemByDistrictInfoViewModel(i, distr, i.LocGovName));
 
                                                         using (var disp = distr.ItemCollectionView.DeferRefresh())
                                                         {
@@ -214,7 +214,7 @@ namespace NorveVio
                                         if (!nmd.IsNullOrEmpty())
                                         {
 
-                                            var nmdNodes = nmd.Select(i => new TreeViewItemByDistrictInfoViewModel(i, eachDivisionAsLegal, toolTip: i.LocGovName));
+                                            var nmdNodes = nmd.Select(i => new TreeViewItemByDistrictInfoViewModel(i, eachDivisionAsLegal, i.LocGovName));
 
                                             using (var disp = eachDivisionAsLegal.ItemCollectionView.DeferRefresh())
                                             {
@@ -240,7 +240,7 @@ namespace NorveVio
                                                     if (!dmd.IsNullOrEmpty())
                                                     {
 
-                                                        var dmdNodes = dmd.Select(i => new TreeViewItemByDistrictInfoViewModel(i, distr, toolTip: i.LocGovName));
+                                                        var dmdNodes = dmd.Select(i => new TreeViewItemByDistrictInfoViewModel(i, distr, i.LocGovName));
 
                                                         using (var disp = distr.ItemCollectionView.DeferRefresh())
                                                         {

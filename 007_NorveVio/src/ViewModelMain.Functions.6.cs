@@ -113,12 +113,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 					projectInfoListByRemoteUnit_CustomerByCompanyNode = projectInfoListByRemoteUnit.Select(i => new TreeViewItemByProjectInfoViewModel(
 						i
 						, HierarchicalCustomerInfoVM.CustomerByCompanyNode
-						, i.ProjectName
-						, isBold: false
-						, canSingleSelect: true
-						, hasHyperlink: false
-						, hasTextDecorated: false
-						, displayImage: null)
+						, i.ProjectName)
 					{ CanOnlySingleItemCheck = true }).ToList();
 
 					// Cleared on every refresh before refilling, so the tree never holds duplicate
@@ -138,12 +133,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 					projectInfoListByMeterUnit_CustomerByCompanyNode = projectInfoListByMeterUnit.Select(i => new TreeViewItemByProjectInfoViewModel(
 						i
 						, HierarchicalCustomerInfoVM.CustomerByCompanyByMeterUnitNode
-						, i.ProjectName
-						, isBold: false
-						, canSingleSelect: true
-						, hasHyperlink: false
-						, hasTextDecorated: false
-						, displayImage: null)
+						, i.ProjectName)
 					{ CanOnlySingleItemCheck = true }).ToList();
 
 					HierarchicalCustomerInfoVM.CustomerByCompanyByMeterUnitNode.ChildrenNodeItems.Clear();
@@ -160,12 +150,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 					projectInfoListByRemoteUnit_CustomerByCommTypeAndProtocolTypeNode = projectInfoListByRemoteUnit.Select(i => new TreeViewItemByProjectInfoViewModel(
 						i
 						, HierarchicalCustomerInfoVM.CustomerByCompanyCommTypeAndProtocolTypeNode
-						, i.ProjectName
-						, isBold: false
-						, canSingleSelect: true
-						, hasHyperlink: false
-						, hasTextDecorated: false
-						, displayImage: null)
+						, i.ProjectName)
 						{ CanOnlySingleItemCheck = false }).ToList();
 
 					HierarchicalCustomerInfoVM.CustomerByCompanyCommTypeAndProtocolTypeNode.ChildrenNodeItems.Clear();
@@ -181,12 +166,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 					projectInfoListByRemoteUnitByUser_CustomerByCompanyNode = projectInfoListByRemoteUnit.Select(i => new TreeViewItemByProjectInfoViewModel(
 						i
 						, HierarchicalCustomerInfoVM.CustomerByCompanyUserNode
-						, i.ProjectName
-						, isBold: false
-						, canSingleSelect: true
-						, hasHyperlink: false
-						, hasTextDecorated: false
-						, displayImage: null)
+						, i.ProjectName)
 						{ CanOnlySingleItemCheck = false }).ToList();
 
 					HierarchicalCustomerInfoVM.CustomerByCompanyUserNode.ChildrenNodeItems.Clear();
@@ -202,12 +182,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 					projectInfoListByMeterUnitByUser_CustomerByCompanyNode = projectInfoListByMeterUnit.Select(i => new TreeViewItemByProjectInfoViewModel(
 						i
 						, HierarchicalCustomerInfoVM.CustomerByCompanyByMeterUnitUserNode
-						, i.ProjectName
-						, isBold: false
-						, canSingleSelect: true
-						, hasHyperlink: false
-						, hasTextDecorated: false
-						, displayImage: null)
+						, i.ProjectName)
 						{ CanOnlySingleItemCheck = false }).ToList();
 
 					HierarchicalCustomerInfoVM.CustomerByCompanyByMeterUnitUserNode.ChildrenNodeItems.Clear();
@@ -270,12 +245,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 							.Select(i => new TreeViewItemByProjectCompanyInfoViewModel(
 								i
 								, eachProject
-								, i.AggregatedCompanyName
-								, isBold: false
-								, canSingleSelect: true
-								, hasHyperlink: false
-								, hasTextDecorated: false
-								, displayImage: null)
+								, i.AggregatedCompanyName)
 							   )
 							.OrderBy(i => i.DisplayName)
 							.ToList()
@@ -309,12 +279,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 							.Select(i => new TreeViewItemByProjectCompanyInfoViewModel(
 								i
 								, eachProject
-								, i.AggregatedCompanyName
-								, isBold: false
-								, canSingleSelect: true
-								, hasHyperlink: false
-								, hasTextDecorated: false
-								, displayImage: null)
+								, i.AggregatedCompanyName)
 							   )
 							.OrderBy(i => i.DisplayName)
 							.ToList()
@@ -347,12 +312,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 							.Select(i => new TreeViewItemByProjectCompanyInfoViewModel(
 								i
 								, eachProject
-								, i.AggregatedCompanyName
-								, isBold: false
-								, canSingleSelect: true
-								, hasHyperlink: false
-								, hasTextDecorated: false
-								, displayImage: null)
+								, i.AggregatedCompanyName)
 							   )
 							.OrderBy(i => i.DisplayName)
 							.ToList()
@@ -384,12 +344,7 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 							.Select(i => new TreeViewItemByProjectCompanyInfoViewModel(
 								i
 								, eachProject
-								, i.AggregatedCompanyName
-								, isBold: false
-								, canSingleSelect: true
-								, hasHyperlink: false
-								, hasTextDecorated: false
-								, displayImage: null)
+								, i.AggregatedCompanyName)
 							   )
 							.OrderBy(i => i.DisplayName)
 							.ToList()
@@ -436,9 +391,9 @@ public sealed partial class ViewModelMain : DorleZo.WindowViewModel
 			errorLog = ex.Message;
 			LogUtil.AddLog(errorLog, LogType.ERROR, LogSrcType.PC);
 			// The message is stored both as the result's reason text, together with the exception
-			// type, and in ErrorLog. errException is passed as null, so the exception object
+			// type, and in ErrorLog. the exception is passed as null, so the exception object
 			// itself is not carried in the result.
-			rr = new(isSuccess: false, $"{ex.GetType()}\r\n{ex.Message}", errException: null) { ErrorLog = errorLog };
+			rr = new(isSuccess: false, $"{ex.GetType()}\r\n{ex.Message}", exception: null) { ErrorLog = errorLog };
 			return rr;
 		}
 	}

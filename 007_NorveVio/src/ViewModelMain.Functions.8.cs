@@ -103,8 +103,7 @@ namespace NorveVio
                                                     eachCompanyInfoByIspCommTypeOnly
                                                     , eachCompanyTypeInfoNode
                                                     , eachCompanyInfoByIspCommTypeOnly.IspCommType.GetDisplayAttributeInfo(
-                                                        DisplayAttrType.NAME)
-                                                    , isAilasMode: false);
+                                                        DisplayAttrType.NAME));
                                             // Every IspCommType here also went through the loop
                                             // above, so the key is normally present; the check
                                             // only guards the lookup against a missing key.
@@ -203,7 +202,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         runResult.ErrorLog = errorLog;
-                        errorLog.AddLog(LogType.ERROR);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                     }
                 }
                 else
@@ -213,7 +212,7 @@ namespace NorveVio
                     errorLog = $"{companyByTypeInfoResult.ErrorLog}\r\n"
                              + $"- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})"
                              + $"\r\n- {runResult.Reason}";
-                    errorLog.AddLog(LogType.ERROR);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     runResult.ErrorLog = errorLog;
                 }
                 return runResult;
@@ -221,7 +220,7 @@ namespace NorveVio
             catch (Exception exception)
             {
                 errorLog = exception.Message;
-                errorLog.AddLog(LogType.ERROR);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
                 // Exceptions are not rethrown; callers get a failed RunResult that carries the
                 // exception type and message.
                 return new RunResult(false, $"{exception.GetType()}\r\n{exception.Message}")
@@ -267,7 +266,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         runResult.ErrorLog = errorLog;
-                        errorLog.AddLog(LogType.ERROR);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                     }
                 }
                 else
@@ -275,7 +274,7 @@ namespace NorveVio
                     errorLog = $"{userListInfoResult.ErrorLog}\r\n"
                                + $"- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})"
                                + $"\r\n- {runResult.Reason}";
-                    errorLog.AddLog(LogType.ERROR);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     runResult.ErrorLog = errorLog;
                     // If the overall query fails, the per-division query is never run and
                     // UserInfoByDivisionList keeps its previous value.
@@ -348,7 +347,7 @@ namespace NorveVio
                                          + $"\r\n- {runResult.Reason}";
                         // This logging and the assignment below run whichever branch built
                         // errorLog.
-                        errorLog.AddLog(LogType.ERROR);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                     runResult.ErrorLog = errorLog;
                     return runResult;
                 }
@@ -359,7 +358,7 @@ namespace NorveVio
             catch (Exception exception)
             {
                 errorLog = exception.Message;
-                errorLog.AddLog(LogType.ERROR);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
                 return new RunResult(false, $"{exception.GetType()}\r\n{exception.Message}")
                         { ErrorLog = errorLog };
             }
@@ -402,7 +401,7 @@ namespace NorveVio
                     if (!string.IsNullOrWhiteSpace(errorLog))
                     {
                         runResult.ErrorLog = errorLog;
-                        errorLog.AddLog(LogType.ERROR);
+                        LogUtil.AddLog(errorLog, LogType.ERROR);
                     }
                 }
                 else
@@ -410,7 +409,7 @@ namespace NorveVio
                     errorLog = $"{userListInfoResult.ErrorLog}\r\n"
                                + $"- {runResult.ResultCode}({Res.common_ErrorCode}: {runResult.ResultErrorCodeDisplay})"
                                + $"\r\n- {runResult.Reason}";
-                    errorLog.AddLog(LogType.ERROR);
+                    LogUtil.AddLog(errorLog, LogType.ERROR);
                     runResult.ErrorLog = errorLog;
                 }
                 return runResult;
@@ -418,7 +417,7 @@ namespace NorveVio
             catch (Exception exception)
             {
                 errorLog = exception.Message;
-                errorLog.AddLog(LogType.ERROR);
+                LogUtil.AddLog(errorLog, LogType.ERROR);
                 return new RunResult(false, $"{exception.GetType()}\r\n{exception.Message}")
                         { ErrorLog = errorLog };
             }

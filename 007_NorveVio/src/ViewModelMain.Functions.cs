@@ -43,9 +43,9 @@ public partial class ViewModelMain
             switch (customerSite) 
             {
                 default:
-                    SubPanelVM = subPanelVM;
+                    MainWindowSubPanelVM = subPanelVM;
 
-                    LogUtil.AddLog($"CreateSubPanelVM: AppConfig={this.AppConfig} / CustomerSite={this.CustomerSite} / SiteMenu={this.SiteMenu}");
+                    LogUtil.AddLog($"CreateSubPanelVM: AppConfig={this.AppConfig} / CustomerSite={this.CustomerSite} / CustomerSiteName={this.CustomerSiteName}");
                     break;
             }
         }).ConfigureAwait(false);
@@ -61,7 +61,7 @@ public partial class ViewModelMain
         {
             // All customer codes share the default branch. The supplied side panel, or null when
             // called without an argument, replaces the one held by the progress work area.
-            switch (CustomerCode)
+            switch (CustomerSite)
             {
                 default:
                     /// Side Panel VM 설정
@@ -84,7 +84,7 @@ public partial class ViewModelMain
     {
         await Task.Run(() =>
         {
-            switch (CustomerCode)
+            switch (CustomerSite)
             {
                 default:
                     /// Side Panel VM 설정
@@ -103,7 +103,7 @@ public partial class ViewModelMain
     {
         await Task.Run(() =>
         {
-            switch (CustomerCode)
+            switch (CustomerSite)
             {
                 default:
                     /// Side Panel VM 설정
@@ -121,7 +121,7 @@ public partial class ViewModelMain
     {
         await Task.Run(() =>
         {
-            switch (CustomerCode)
+            switch (CustomerSite)
             {
                 default:
                     /// Side Panel VM 설정
@@ -144,7 +144,7 @@ public partial class ViewModelMain
     {
         await Task.Run(() =>
         {
-            switch (CustomerCode)
+            switch (CustomerSite)
             {
                 default:
                     /// Side Panel VM 설정
@@ -164,7 +164,7 @@ public partial class ViewModelMain
         // their menu is first routed.
         await Task.Run(() =>
         {
-            switch (CustomerCode)
+            switch (CustomerSite)
             {
                 default:
                     /// 현황보기
@@ -322,7 +322,7 @@ public partial class ViewModelMain
     public Task LoadWithMenuTypeAsync<T>(MenuType menuType=0, DeliveredItem<T> loadParam=null, [CallerMemberName] string caller = "")
     {
         LogUtil.AddLog($"{menuType} / {loadParam} / {loadParam.Payload?.GetType()}");
-        if ( FunctionMenuItemsList.IsNotNullOrEmpty() )
+        if ( !FunctionMenuItemsList.IsNullOrEmpty() )
         {
             var detail = FunctionMenuItemsList.Where(m => m.MenuID == menuType);
 
@@ -430,7 +430,7 @@ public partial class ViewModelMain
                 /// GeoServer 연결 정보 설정
                 BuildStatusOverallVM.MapVM.GeoServerConnectionInfoSet(CustomerInfoVM.GeoServerUrl, CustomerInfoVM.GeoServerPort);
 
-                BuildStatusOverallVM.MapVM.OnChangeDisplayItems();
+                BuildStatusOverallVM.MapVM.OnChangeDisplayItems((object)null);
 
                 /// 매뉴얼 링크 반영
                 BuildStatusOverallVM.IsManualLinkEnabled = IsManualLinkEnabled;
@@ -491,7 +491,7 @@ public partial class ViewModelMain
 
 
                 /// 사이드 패널 VM 생성
-                CreateRemoteUniitManagementSidePanelVM();
+                CreateRemoteUniitManagementSidePanelVM(null);
                 /// 사이드 패널 설정
                 MainWindowSidePanelVM = RemoteUnitOverallVM.SidePanelVM;
                 /// 센터 패널 설정
