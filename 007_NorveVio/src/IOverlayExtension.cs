@@ -101,6 +101,37 @@ namespace NorveVio
             {
                    
 
+                // The overall (TOTAL_MENU) menus open no window: they switch the main window's
+                // centre and side panels (LoadWithMenuTypeAsync), with loadParam delivered as is.
+                case var _ when targetMenu is MenuType.사업추진종합정보
+                                                    or MenuType.사업관리종합정보
+                                                    or MenuType.사업관리종합정보_사업구분
+                                                    or MenuType.사업관리종합정보_업체구분
+                                                    or MenuType.사업관리종합정보_통신타입구분
+                                                    or MenuType.사업관리종합정보_프로토콜구분
+                                                    or MenuType.설치현황종합정보
+                                                    or MenuType.검침관리종합정보_일_시단위통합조회
+                                                    or MenuType.검침관리종합정보_일단위이력조회
+                                                    or MenuType.검침관리종합정보_시단위이력조회
+                                                    or MenuType.검침관리종합정보_실시간검침조회
+                                                    or MenuType.검침관리종합정보_기간별사용량비교
+                                                    or MenuType.검침관리종합정보_경보이상알람분석현황
+                                                    or MenuType.검침관리종합정보_월과금사용량분석
+                                                    or MenuType.원격단말기종합정보
+                                                    or MenuType.유지관리종합정보_원격대상변동현황게시판
+                                                    or MenuType.유지관리종합정보_수용가메모관리게시판
+                                                    or MenuType.유지관리종합정보_유지관리게시판
+                                                    or MenuType.유지관리종합정보_AS요청게시판
+                                                    or MenuType.유지관리종합정보_AS승인게시판
+                                                    or MenuType.유지관리종합정보_업무관리게시판
+                                                    or MenuType.유지관리종합정보_민원관리게시판
+                                                    or MenuType.유지관리종합정보
+                                                    or MenuType.계량기종합정보
+                                                    or MenuType.통신관리종합정보:
+                    await MenuViewModel.LoadWithMenuTypeAsync(targetMenu, loadParam as DeliveredItem<object> ?? new DeliveredItem<object>(targetMenu.ToString(), loadParam));
+                    break;
+
+
                 case var _ when targetMenu == MenuType.MAIN:
                     // When asDialog is true, RequestWindow returns null, so callers in dialog mode
                     // get a null WindowBase here and in every case below.
@@ -260,7 +291,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.사업별수용가등록관리_신규등록:
+                case var _ when targetMenu is MenuType.사업별수용가등록관리_신규등록 or MenuType.사업별수용가등록관리_등록취소:
 
                     dialog = await RequestWindow<RegisterSuyonggaManagementByProjectWindow, ViewModelMain>
                                                             (          targetMenu
@@ -348,7 +379,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_설치이전:
+                case var _ when targetMenu is MenuType.설치관리_설치변경요청관리_설치이전 or MenuType.설치관리_설치변경요청관리_설치취소 or MenuType.설치관리_설치변경요청관리_교체목록일괄등록 or MenuType.설치관리_설치변경요청관리_설치맞교환:
                     dialog = await RequestWindow<InstallChangeReqestManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -366,7 +397,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_거절사유등록:
+                case var _ when targetMenu is MenuType.설치관리_설치변경요청관리_거절사유등록 or MenuType.계량기_설치변경요청관리_거절사유등록:
                     dialog = await RequestWindow<RegisterRejectReasonDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -425,7 +456,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.원격단말기작업자간대상관리:
+                case var _ when targetMenu is MenuType.원격단말기작업자간대상관리 or MenuType.원격단말기작업자간대상관리_작업자간대상관리 or MenuType.원격단말기작업자간대상관리_작업자대상초기화:
                     dialog = await RequestWindow<RemoteUnitWorkManTargetManagementOverallDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -604,7 +635,7 @@ namespace NorveVio
 
                     break;
 
-                case var _ when targetMenu == MenuType.통신현황분석:
+                case var _ when targetMenu is MenuType.통신현황분석 or MenuType.통신현황분석_일 or MenuType.통신현황분석_시:
                     dialog = await RequestWindow<CommunicationStatusAnalysisOverallWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -631,7 +662,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.통신시험:
+                case var _ when targetMenu is MenuType.통신시험 or MenuType.통신시험_지정기기서버수신데이터검증 or MenuType.통신시험_지정기기수신로그조회:
                     dialog = await RequestWindow<CommunicationTestOverallWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -640,7 +671,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.통신현황기간별분석:
+                case var _ when targetMenu is MenuType.통신현황기간별분석 or MenuType.통신현황기간별분석_통신타입별 or MenuType.통신현황기간별분석_단말기업체제조사별 or MenuType.통신현황기간별분석_사업_단말기업체제조사별:
                     dialog = await RequestWindow<AnalysisByCommunicationStatusPeriodOverallWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -685,7 +716,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.수용가별종합정보:
+                case var _ when targetMenu is MenuType.수용가별종합정보 or MenuType.수용가별종합정보_수용가정보 or MenuType.수용가별종합정보_단말기정보 or MenuType.수용가별종합정보_검침이력_일 or MenuType.수용가별종합정보_검침이력_시 or MenuType.수용가별종합정보_월과금연계이력 or MenuType.수용가별종합정보_경보_이상_알람 or MenuType.수용가별종합정보_AS요청현황 or MenuType.수용가별종합정보_통신현황:
                     dialog = await RequestWindow<OverallBySuyonggaWindow, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -712,7 +743,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.이상사용량감지예외등록:
+                case var _ when targetMenu is MenuType.이상사용량감지예외등록 or MenuType.이상사용량감지예외등록_수용가별 or MenuType.이상사용량감지예외등록_업종_구경별:
                     dialog = await RequestWindow<AbnormalUsagedDetectExceptionRegisterDialog, ViewModelMain>
                                                         (          targetMenu
                                                                  , MenuViewModel
@@ -939,7 +970,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.대표사진등록:
+                case var _ when targetMenu is MenuType.대표사진등록 or MenuType.대표사진등록_원격단말기 or MenuType.대표사진등록_계량기:
                     dialog = await RequestWindow<RegisterCoverPhotoDialog, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1031,7 +1062,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.통신비트렌드분석:
+                case var _ when targetMenu is MenuType.통신비트렌드분석 or MenuType.통신비트렌드분석_통신타입별 or MenuType.통신비트렌드분석_단기품목별 or MenuType.통신비트렌드분석_기기상태별:
                     dialog = await RequestWindow<CommunicationCostTrendAnalysisWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1103,7 +1134,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.관리필요단말기현황:
+                case var _ when targetMenu is MenuType.관리필요단말기현황 or MenuType.관리필요단말기현황_설치취소_회수_단말관리 or MenuType.관리필요단말기현황_폐기처리_통신해지_단말관리 or MenuType.관리필요단말기현황_재약정필요_단말관리 or MenuType.관리필요단말기현황_확인불가_서버수신_단말관리 or MenuType.관리필요단말기현황_재전송_과다_단말관리:
                     dialog = await RequestWindow<ManagementRequiredRmUnitStatusOverallWindow, ViewModelMain>
                                         (         targetMenu
                                                 , MenuViewModel
@@ -1174,7 +1205,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.계량기작업등록관리:
+                case var _ when targetMenu is MenuType.계량기작업등록관리 or MenuType.계량기작업등록관리_신규등록 or MenuType.계량기작업등록관리_작업취소관리:
 
                     dialog = await RequestWindow<RegisterWorkManagementByDeviceWindow, ViewModelMain>
                                                             (          targetMenu
@@ -1261,7 +1292,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.계량기작업자간대상관리:
+                case var _ when targetMenu is MenuType.계량기작업자간대상관리 or MenuType.계량기작업자간대상관리_작업자간대상관리 or MenuType.계량기작업자간대상관리_작업자대상초기화:
                     dialog = await RequestWindow<MeterUnitWorkManTargetManagementOverallDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1298,7 +1329,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.계량기_설치변경요청관리_설치이전:
+                case var _ when targetMenu is MenuType.계량기_설치변경요청관리_설치이전 or MenuType.계량기_설치변경요청관리_설치취소 or MenuType.계량기_설치변경요청관리_교체목록일괄등록:
                     dialog = await RequestWindow<MeterUnitInstallChangeReqestManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1316,7 +1347,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.계량기수용가연결관리:
+                case var _ when targetMenu is MenuType.계량기수용가연결관리 or MenuType.계량기수용가연결관리_수용가연결 or MenuType.계량기수용가연결관리_수용가연결이력:
                     dialog = await RequestWindow<SuyonggaLinkManagementWindow, ViewModelMain>
                                                                 (           targetMenu
                                                                          , MenuViewModel
@@ -1362,7 +1393,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.환경설정:
+                case var _ when targetMenu is MenuType.환경설정 or MenuType.환경설정_권한관리 or MenuType.환경설정_사용자관리 or MenuType.환경설정_사업소관리 or MenuType.환경설정_업체관리 or MenuType.환경설정_업체별통신타입관리 or MenuType.환경설정_공통코드관리 or MenuType.환경설정_라이선스관리 or MenuType.환경설정_기술지원:
                     dialog = await RequestWindow<SystemConfigWindow, ViewModelMain>
                                                                 (           targetMenu
                                                                          , MenuViewModel
