@@ -70,6 +70,7 @@ public partial class App : Application
             return;
         }
 
+        vm.ActionMiniViewAlarm = vm.RunMiniViewAlarm;
         vm.InitiaizeVM();
         MainWindow = await vm.RequestMenu(appConfig.IsAuthenticationCompleted ? MenuType.LOGIN : MenuType.AUTHENTICATION);
     }

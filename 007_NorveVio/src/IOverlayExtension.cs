@@ -172,7 +172,7 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.미니뷰알람공지팝업:
-                    dialog = await RequestWindow<CommonMiniViewAlarmWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<CommonMiniViewAlarmWindow, CommonMiniViewAlarmPopupViewModel>(targetMenu, new CommonMiniViewAlarmPopupViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가검색결과:

@@ -230,7 +230,7 @@ namespace NorveVio
         {
             return true;
         }
-        private void OnExcuteMiniViewCommand(object obj)
+        private async void OnExcuteMiniViewCommand(object obj)
         {
             try
             {
@@ -249,6 +249,11 @@ namespace NorveVio
                     // The main window is hidden before the mini view is shown, so only one of the
                     // two is visible at a time.
                     MainWnd?.HideWindow(); // [[[230406_#313]]]
+                    // The mini view window opens on its first use.
+                    if (MiniViewVM?.MiniViewWnd == null)
+                    {
+                        await Overlay.RequestMenu(MenuType.MINI_VIEW);
+                    }
                     // Every call is null-conditional, so a missing mini view or window makes the
                     // toggle change the flag and nothing else.
                     MiniViewVM?.MiniViewWnd?.ShowWindow();
