@@ -890,9 +890,9 @@ public class AppConfigInfo : ConfigInfo
     public bool IsMiniViewVisible { get; set; }
 
     /// <summary>
-    /// The server the client connects to, for the authentication (portal) and the site's main
-    /// server; the local server stand-in unless the file says otherwise. Null: the addresses the
-    /// code and the portal name.
+    /// The server the client connects to, for the authentication (portal) and the site's main and
+    /// geo servers; the local server stand-in unless the file says otherwise. Null: the addresses
+    /// the code and the portal name.
     /// </summary>
     public string? ServerUrl { get; set; } = "http://127.0.0.1:5000";
 

@@ -54,6 +54,11 @@ public partial class LoginViewModel : DialogViewModel
                 string targetAddress = MainVM.AppConfig.ServerUrl ?? customerInfoViewModel.AccessServerList.FirstOrDefault();
                 if (string.IsNullOrWhiteSpace(targetAddress)) { throw new ArgumentNullException("targetAddress"); }
                 if (targetAddress.IsValidURL() == false) { throw new Exception("targetAddress is Invalid: " + targetAddress); }
+                // The config's ServerUrl, when set, names the site's geo server as well.
+                if (MainVM.AppConfig.ServerUrl != null && Uri.TryCreate(MainVM.AppConfig.ServerUrl, UriKind.Absolute, out Uri serverUri))
+                {
+                    (customerInfoViewModel.GeoServerUrl, customerInfoViewModel.GeoServerPort) = ($"{serverUri.Scheme}://{serverUri.Host}", serverUri.Port);
+                }
 
                 // These are read before any change is made. The VPN check below uses
                 // AccessServerUrl and AccessServerPort, not the entry taken from VpnServerList.

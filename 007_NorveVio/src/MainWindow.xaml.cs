@@ -91,7 +91,14 @@ public partial class MainWindow : MainWindowBase
             
             MainVM.MainTimer = new ();
             MainVM.MainTimer.Interval = TimeSpan.FromMilliseconds (1000);
-            MainVM.MainTimer.Tick += (s, e) => { };
+            // Each tick checks for an update once UpdateCheckPeriod (minutes) has passed since the last check.
+            MainVM.MainTimer.Tick += (s, e) =>
+            {
+                if (DateTime.Now - UpdateManager.Instance.LastUpdateCheckTime >= TimeSpan.FromMinutes(UpdateManager.Instance.UpdateCheckPeriod))
+                {
+                    UpdateManager.Instance.UpdateCheckOnRunning();
+                }
+            };
 
             // The timer starts only after both earlier steps finish without fault or cancellation;
             // if either fails, the clock never ticks.
