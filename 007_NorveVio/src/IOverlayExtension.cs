@@ -1563,10 +1563,16 @@ namespace NorveVio
         {
             TWindow window = null;
 
-            // The view model is initialized before it is handed to the window. Shared instances
-            // such as MenuViewModel are re-initialized on every request, so state from a previous
-            // screen does not carry over.
-            viewModel.InitiaizeVM();
+            // The view model is initialized before it is handed to the window. The shared
+            // MenuViewModel was initialized once at start (App) and holds what the login set up,
+            // so it is not initialized again; its load is the main window's (the start menu), so
+            // other windows sharing it do not run it.
+            bool isSharedMainVM = ReferenceEquals(viewModel, MenuViewModel);
+            if (!isSharedMainVM)
+            {
+                viewModel.InitiaizeVM();
+            }
+            Func<TViewModel, Task> load = (vm) => isSharedMainVM && typeof(TWindow) != typeof(MainWindow) ? Task.CompletedTask : vm.LoadAsync(loadParam);
 
             if (asDialog)
             {
@@ -1575,7 +1581,7 @@ namespace NorveVio
                 // close time.
                 viewModel = DorleZo.NewWindow.ShowWindow<TWindow, TViewModel>(
                                         () => viewModel,
-                                        (vm) => vm.LoadAsync(loadParam),
+                                        load,
                                         overlay: overlay);
                 // SelectedRestult may be null, for example when the dialog was closed without a
                 // choice, and a view model that is no dialog has neither. The null-conditionals
@@ -1589,7 +1595,7 @@ namespace NorveVio
                 // this file.
                 window = await DorleZo.NewWindow.ShowWindowAsync<TWindow, TViewModel>(
                                         () => viewModel,
-                                        (vm) => vm.LoadAsync(loadParam), isNewWindow, overlay: overlay);
+                                        load, isNewWindow, overlay: overlay);
             }
 
             if (asFullScreen)
