@@ -135,25 +135,27 @@ namespace NorveVio
                 case var _ when targetMenu == MenuType.MAIN:
                     // When asDialog is true, RequestWindow returns null, so callers in dialog mode
                     // get a null WindowBase here and in every case below.
-                    dialog = await RequestWindow<MainWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<MainWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: null);
                     break;
 
 
                 // The mini view, the authentication and the login windows run on their own view
-                // models (their loads and close requests are theirs), kept in MenuViewModel.
+                // models (their loads and close requests are theirs), kept in MenuViewModel. Like
+                // the main window they are top-level (no overlay, so no owner): closing the window
+                // that asked for one does not close it.
                 case var _ when targetMenu == MenuType.MINI_VIEW:
-                    dialog = await RequestWindow<MainWindowMiniView, MiniViewViewModel>(targetMenu, MenuViewModel.MiniViewVM ??= new MiniViewViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<MainWindowMiniView, MiniViewViewModel>(targetMenu, MenuViewModel.MiniViewVM ??= new MiniViewViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: null);
                     break;
 
 
                 case var _ when targetMenu == MenuType.AUTHENTICATION:
-                    dialog = await RequestWindow<AuthenticationWindow, AuthenticationViewModel>(targetMenu, MenuViewModel.AuthenticationVM, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<AuthenticationWindow, AuthenticationViewModel>(targetMenu, MenuViewModel.AuthenticationVM, asDialog, loadParam: loadParam, overlay: null);
                     break;
 
 
                 case var _ when targetMenu == MenuType.LOGIN:
                     MenuViewModel.CreateLoginViewModel();
-                    dialog = await RequestWindow<LoginWindow, LoginViewModel>(targetMenu, MenuViewModel.LoginVM, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<LoginWindow, LoginViewModel>(targetMenu, MenuViewModel.LoginVM, asDialog, loadParam: loadParam, overlay: null);
                     break;
 
 
