@@ -58,11 +58,11 @@ namespace NorveVio
                                                        , [CallerMemberName] string caller = "") 
         {
 
-            // MenuViewModel is static and resolved once from the first overlay that calls in.
-            // Every later call reuses it, whichever overlay it comes from.
+            // MenuViewModel is static and resolved once, on the first call: the one main view
+            // model. Every later call reuses it, whichever overlay it comes from.
             if (MenuViewModel == null)
             {
-                MenuViewModel = (ViewModelMain)ViewModelMain.Find(overlay, out _);
+                MenuViewModel = ViewModelMain.Instance;
             }
 
             // The windows of closeTargetWindowType are cleared before the new screen is resolved
@@ -71,16 +71,16 @@ namespace NorveVio
 
             // Top-level menu items are searched first. Submenus are only searched when no
             // top-level item has this MenuID.
-            var originMainMenu = MenuViewModel.MainMenuItemViewModels.FirstOrDefault(m => m.MenuID == targetMenu);
+            var originMainMenu = MenuViewModel.AllMenuList?.FirstOrDefault(m => m.MenuID == targetMenu);
 
             if (originMainMenu == null)
             {
                 // Only one level of submenus is searched, and the first parent whose submenu
                 // matches wins. If nothing matches, originMainMenu stays null and the window below
                 // is still opened.
-                foreach (var item in MenuViewModel.MainMenuItemViewModels)
+                foreach (var item in MenuViewModel.AllMenuGroupList ?? new())
                 {
-                    originMainMenu = item.SubMenuItemViewModels.FirstOrDefault(m => m.MenuID == targetMenu);
+                    originMainMenu = item.GroupedMenuItems?.FirstOrDefault(m => m.MenuID == targetMenu);
 
                     if (originMainMenu != null)
                         break;
@@ -101,25 +101,61 @@ namespace NorveVio
             {
                    
 
-                case var _ when targetMenu == MenuType.MAIN:
-                    // When asDialog is true, RequestWindow returns null, so callers in dialog mode
-                    // get a null WindowBase here and in every case below.
-                    dialog = await RequestWindow<MainWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                // The overall (TOTAL_MENU) menus open no window: they switch the main window's
+                // centre and side panels (LoadWithMenuTypeAsync), with loadParam delivered as is.
+                case var _ when targetMenu is MenuType.사업추진종합정보
+                                                    or MenuType.사업관리종합정보
+                                                    or MenuType.사업관리종합정보_사업구분
+                                                    or MenuType.사업관리종합정보_업체구분
+                                                    or MenuType.사업관리종합정보_통신타입구분
+                                                    or MenuType.사업관리종합정보_프로토콜구분
+                                                    or MenuType.설치현황종합정보
+                                                    or MenuType.검침관리종합정보_일_시단위통합조회
+                                                    or MenuType.검침관리종합정보_일단위이력조회
+                                                    or MenuType.검침관리종합정보_시단위이력조회
+                                                    or MenuType.검침관리종합정보_실시간검침조회
+                                                    or MenuType.검침관리종합정보_기간별사용량비교
+                                                    or MenuType.검침관리종합정보_경보이상알람분석현황
+                                                    or MenuType.검침관리종합정보_월과금사용량분석
+                                                    or MenuType.원격단말기종합정보
+                                                    or MenuType.유지관리종합정보_원격대상변동현황게시판
+                                                    or MenuType.유지관리종합정보_수용가메모관리게시판
+                                                    or MenuType.유지관리종합정보_유지관리게시판
+                                                    or MenuType.유지관리종합정보_AS요청게시판
+                                                    or MenuType.유지관리종합정보_AS승인게시판
+                                                    or MenuType.유지관리종합정보_업무관리게시판
+                                                    or MenuType.유지관리종합정보_민원관리게시판
+                                                    or MenuType.유지관리종합정보
+                                                    or MenuType.계량기종합정보
+                                                    or MenuType.통신관리종합정보:
+                    await MenuViewModel.LoadWithMenuTypeAsync(targetMenu, loadParam as DeliveredItem<object> ?? new DeliveredItem<object>(targetMenu.ToString(), loadParam));
                     break;
 
 
+                case var _ when targetMenu == MenuType.MAIN:
+                    // When asDialog is true, RequestWindow returns null, so callers in dialog mode
+                    // get a null WindowBase here and in every case below.
+                    dialog = await RequestWindow<MainWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: null);
+                    break;
+
+
+                // The mini view, the authentication and the login windows run on their own view
+                // models (their loads and close requests are theirs), kept in MenuViewModel. Like
+                // the main window they are top-level (no overlay, so no owner): closing the window
+                // that asked for one does not close it.
                 case var _ when targetMenu == MenuType.MINI_VIEW:
-                    dialog = await RequestWindow<MainWindowMiniView, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<MainWindowMiniView, MiniViewViewModel>(targetMenu, MenuViewModel.MiniViewVM ??= new MiniViewViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: null);
                     break;
 
 
                 case var _ when targetMenu == MenuType.AUTHENTICATION:
-                    dialog = await RequestWindow<AuthenticationWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<AuthenticationWindow, AuthenticationViewModel>(targetMenu, MenuViewModel.AuthenticationVM, asDialog, loadParam: loadParam, overlay: null);
                     break;
 
 
                 case var _ when targetMenu == MenuType.LOGIN:
-                    dialog = await RequestWindow<LoginWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    MenuViewModel.CreateLoginViewModel();
+                    dialog = await RequestWindow<LoginWindow, LoginViewModel>(targetMenu, MenuViewModel.LoginVM, asDialog, loadParam: loadParam, overlay: null);
                     break;
 
 
@@ -138,7 +174,7 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.미니뷰알람공지팝업:
-                    dialog = await RequestWindow<CommonMiniViewAlarmWindow, ViewModelMain>(targetMenu, MenuViewModel, asDialog, loadParam: loadParam, overlay: overlay);
+                    dialog = await RequestWindow<CommonMiniViewAlarmWindow, CommonMiniViewAlarmPopupViewModel>(targetMenu, new CommonMiniViewAlarmPopupViewModel(MenuViewModel), asDialog, loadParam: loadParam, overlay: overlay);
                     break;
 
                 case var _ when targetMenu == MenuType.수용가검색결과:
@@ -257,7 +293,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.사업별수용가등록관리_신규등록:
+                case var _ when targetMenu is MenuType.사업별수용가등록관리_신규등록 or MenuType.사업별수용가등록관리_등록취소:
 
                     dialog = await RequestWindow<RegisterSuyonggaManagementByProjectWindow, ViewModelMain>
                                                             (          targetMenu
@@ -345,7 +381,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_설치이전:
+                case var _ when targetMenu is MenuType.설치관리_설치변경요청관리_설치이전 or MenuType.설치관리_설치변경요청관리_설치취소 or MenuType.설치관리_설치변경요청관리_교체목록일괄등록 or MenuType.설치관리_설치변경요청관리_설치맞교환:
                     dialog = await RequestWindow<InstallChangeReqestManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -363,7 +399,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.설치관리_설치변경요청관리_거절사유등록:
+                case var _ when targetMenu is MenuType.설치관리_설치변경요청관리_거절사유등록 or MenuType.계량기_설치변경요청관리_거절사유등록:
                     dialog = await RequestWindow<RegisterRejectReasonDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -422,7 +458,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.원격단말기작업자간대상관리:
+                case var _ when targetMenu is MenuType.원격단말기작업자간대상관리 or MenuType.원격단말기작업자간대상관리_작업자간대상관리 or MenuType.원격단말기작업자간대상관리_작업자대상초기화:
                     dialog = await RequestWindow<RemoteUnitWorkManTargetManagementOverallDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -682,7 +718,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.수용가별종합정보:
+                case var _ when targetMenu is MenuType.수용가별종합정보 or MenuType.수용가별종합정보_수용가정보 or MenuType.수용가별종합정보_단말기정보 or MenuType.수용가별종합정보_검침이력_일 or MenuType.수용가별종합정보_검침이력_시 or MenuType.수용가별종합정보_월과금연계이력 or MenuType.수용가별종합정보_경보_이상_알람 or MenuType.수용가별종합정보_AS요청현황 or MenuType.수용가별종합정보_통신현황:
                     dialog = await RequestWindow<OverallBySuyonggaWindow, OverallBySuyonggaViewModel>
                                                         (          targetMenu
                                                                  , targetViewModel as OverallBySuyonggaViewModel ?? new OverallBySuyonggaViewModel(MenuViewModel)
@@ -709,7 +745,7 @@ namespace NorveVio
                                                                  , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.이상사용량감지예외등록:
+                case var _ when targetMenu is MenuType.이상사용량감지예외등록 or MenuType.이상사용량감지예외등록_수용가별 or MenuType.이상사용량감지예외등록_업종_구경별:
                     dialog = await RequestWindow<AbnormalUsagedDetectExceptionRegisterDialog, AbnormalUsagedDetectExceptionRegisterViewModel>
                                                         (          targetMenu
                                                                  , targetViewModel as AbnormalUsagedDetectExceptionRegisterViewModel ?? new AbnormalUsagedDetectExceptionRegisterViewModel(MenuViewModel)
@@ -936,7 +972,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.대표사진등록:
+                case var _ when targetMenu is MenuType.대표사진등록 or MenuType.대표사진등록_원격단말기 or MenuType.대표사진등록_계량기:
                     dialog = await RequestWindow<RegisterCoverPhotoDialog, RegisterCoverPhotoViewModel>
                                         (         targetMenu
                                                 , targetViewModel as RegisterCoverPhotoViewModel ?? new RegisterCoverPhotoViewModel(MenuViewModel)
@@ -1028,7 +1064,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.통신비트렌드분석:
+                case var _ when targetMenu is MenuType.통신비트렌드분석 or MenuType.통신비트렌드분석_통신타입별 or MenuType.통신비트렌드분석_단기품목별 or MenuType.통신비트렌드분석_기기상태별:
                     dialog = await RequestWindow<CommunicationCostTrendAnalysisWindow, CommunicationCostTrendAnalysisViewModel>
                                         (         targetMenu
                                                 , targetViewModel as CommunicationCostTrendAnalysisViewModel ?? new CommunicationCostTrendAnalysisViewModel(MenuViewModel)
@@ -1100,7 +1136,7 @@ namespace NorveVio
                                                 , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.관리필요단말기현황:
+                case var _ when targetMenu is MenuType.관리필요단말기현황 or MenuType.관리필요단말기현황_설치취소_회수_단말관리 or MenuType.관리필요단말기현황_폐기처리_통신해지_단말관리 or MenuType.관리필요단말기현황_재약정필요_단말관리 or MenuType.관리필요단말기현황_확인불가_서버수신_단말관리 or MenuType.관리필요단말기현황_재전송_과다_단말관리:
                     dialog = await RequestWindow<ManagementRequiredRmUnitStatusOverallWindow, ManagementRequiredRmUnitStatusOverallViewModel>
                                         (         targetMenu
                                                 , targetViewModel as ManagementRequiredRmUnitStatusOverallViewModel ?? new ManagementRequiredRmUnitStatusOverallViewModel(MenuViewModel)
@@ -1171,7 +1207,7 @@ namespace NorveVio
                     break;
 
 
-                case var _ when targetMenu == MenuType.계량기작업등록관리:
+                case var _ when targetMenu is MenuType.계량기작업등록관리 or MenuType.계량기작업등록관리_신규등록 or MenuType.계량기작업등록관리_작업취소관리:
 
                     dialog = await RequestWindow<RegisterWorkManagementByDeviceWindow, ViewModelMain>
                                                             (          targetMenu
@@ -1258,7 +1294,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.계량기작업자간대상관리:
+                case var _ when targetMenu is MenuType.계량기작업자간대상관리 or MenuType.계량기작업자간대상관리_작업자간대상관리 or MenuType.계량기작업자간대상관리_작업자대상초기화:
                     dialog = await RequestWindow<MeterUnitWorkManTargetManagementOverallDialog, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1295,7 +1331,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.계량기_설치변경요청관리_설치이전:
+                case var _ when targetMenu is MenuType.계량기_설치변경요청관리_설치이전 or MenuType.계량기_설치변경요청관리_설치취소 or MenuType.계량기_설치변경요청관리_교체목록일괄등록:
                     dialog = await RequestWindow<MeterUnitInstallChangeReqestManagementWindow, ViewModelMain>
                                                             (          targetMenu
                                                                      , MenuViewModel
@@ -1313,7 +1349,7 @@ namespace NorveVio
                                                                      , overlay: overlay);
                     break;
 
-                case var _ when targetMenu == MenuType.계량기수용가연결관리:
+                case var _ when targetMenu is MenuType.계량기수용가연결관리 or MenuType.계량기수용가연결관리_수용가연결 or MenuType.계량기수용가연결관리_수용가연결이력:
                     dialog = await RequestWindow<SuyonggaLinkManagementWindow, ViewModelMain>
                                                                 (           targetMenu
                                                                          , MenuViewModel
@@ -1482,13 +1518,13 @@ namespace NorveVio
                     break;
 
                 case var _ when targetMenu == MenuType.로드뷰:
-                    // The road view uses a new RoadMapDialogViewModel set to RoadView, not the
-                    // shared MenuViewModel. Each request therefore starts with fresh map state.
+                    // The road view uses a new RoadViewModel on the requested URL (loadParam), not
+                    // the shared MenuViewModel. Each request therefore starts with fresh map state.
                     // The MenuType is passed as a literal, and it is equal to targetMenu in this
                     // case.
-                    dialog = await RequestWindow<AlraVio.RoadViewDialog, RoadMapDialogViewModel>(
+                    dialog = await RequestWindow<AlraVio.RoadViewDialog, AlraVio.RoadViewModel>(
                           MenuType.로드뷰
-                        , new RoadMapDialogViewModel() { RoadMapType = RoadMapDialogType.RoadView }
+                        , new AlraVio.RoadViewModel(loadParam as string)
                         , asDialog
                         , loadParam: loadParam
                         , overlay: overlay
@@ -1538,14 +1574,20 @@ namespace NorveVio
         private static async Task<TWindow> RequestWindow<TWindow, TViewModel>(MenuType targetMenu, TViewModel viewModel, bool asDialog = false, bool asFullScreen = false
                                                                     , int delayToFullScreenMSec = 100, object loadParam = null, IOverlay overlay = null
                                                                     , bool isNewWindow = false ) where TWindow : WindowBase
-                                                                                                 where TViewModel : DialogViewModel
+                                                                                                 where TViewModel : WindowViewModel
         {
             TWindow window = null;
 
-            // The view model is initialized before it is handed to the window. Shared instances
-            // such as MenuViewModel are re-initialized on every request, so state from a previous
-            // screen does not carry over.
-            viewModel.InitiaizeVM();
+            // The view model is initialized before it is handed to the window. The shared
+            // MenuViewModel was initialized once at start (App) and holds what the login set up,
+            // so it is not initialized again; its load is the main window's (the start menu), so
+            // other windows sharing it do not run it.
+            bool isSharedMainVM = ReferenceEquals(viewModel, MenuViewModel);
+            if (!isSharedMainVM)
+            {
+                viewModel.InitiaizeVM();
+            }
+            Func<TViewModel, Task> load = (vm) => isSharedMainVM && typeof(TWindow) != typeof(MainWindow) ? Task.CompletedTask : vm.LoadAsync(loadParam);
 
             if (asDialog)
             {
@@ -1554,20 +1596,21 @@ namespace NorveVio
                 // close time.
                 viewModel = DorleZo.NewWindow.ShowWindow<TWindow, TViewModel>(
                                         () => viewModel,
-                                        (vm) => vm.LoadAsync(loadParam),
+                                        load,
                                         overlay: overlay);
                 // SelectedRestult may be null, for example when the dialog was closed without a
-                // choice. The null-conditional logs an empty result in that case.
-                LogUtil.AddLog($"IsOk={viewModel.IsOk} / DialogResult={viewModel.SelectedRestult?.Result}", LogType.INFO, LogSrcType.PC);
+                // choice, and a view model that is no dialog has neither. The null-conditionals
+                // log empty values in those cases.
+                LogUtil.AddLog($"IsOk={(viewModel as DialogViewModel)?.IsOk} / DialogResult={(viewModel as DialogViewModel)?.SelectedRestult?.Result}", LogType.INFO, LogSrcType.PC);
             }
             else
             {
-                // showWindow is false, so ShowWindowAsync decides when the window actually
-                // appears. isNewWindow is forwarded unchanged, and it is false for every caller in
+                // ShowWindowAsync closes an open window of the same type first and shows the new
+                // one. isNewWindow is forwarded unchanged, and it is false for every caller in
                 // this file.
                 window = await DorleZo.NewWindow.ShowWindowAsync<TWindow, TViewModel>(
                                         () => viewModel,
-                                        (vm) => vm.LoadAsync(loadParam), isNewWindow, overlay: overlay, showWindow : false);
+                                        load, isNewWindow, overlay: overlay);
             }
 
             if (asFullScreen)
